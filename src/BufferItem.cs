@@ -1,0 +1,366 @@
+using System;
+using System.Collections.Generic;
+using net_pb;
+using UnityEngine;
+
+/// <summary>
+/// One row in the boosts list: icon, title, description and a countdown bar for a running boost or
+/// a server-wide buff.
+/// </summary>
+public class BufferItem : MonoBehaviour
+{
+	public UITexture image;
+	private string imageStr;
+	public UILabel title;
+	public UILabel des;
+	public UILabel ProBarLbl;
+	public GameObject slider;
+	public UISprite bgSprite;
+	[HideInInspector]
+	public ExlRow row;
+	public UILabel iconJiaobiao;
+	private string _strctText;
+	public bool IsPirate;
+	[HideInInspector]
+	public bool IsAllBuff;
+	private double nowTime;
+	private double totalTime;
+	/// <summary>
+	/// True while the countdown runs; Update advances the bar and label only then.
+	/// </summary>
+	private bool flag;
+	private int BuffID;
+	private Dictionary<int, PBBoostsLimitCount> dict;
+
+	private void OnEnable()
+	{
+		Game.Instance.BuffUpdate += new Game.OnBuffUpdate(this.InitBufferState);
+	}
+
+	private void OnDisable()
+	{
+		Game.Instance.BuffUpdate -= new Game.OnBuffUpdate(this.InitBufferState);
+	}
+
+	private void InitBufferState()
+	{
+		this.RefreshUI(BufferMgr.itemUserBuff);
+	}
+
+	private void Update()
+	{
+		bool flag = this.flag;
+		if (flag)
+		{
+			this.nowTime -= (double)RealTime.deltaTime;
+			this.ProBarLbl.text = this._strctText + " " + ((int)this.nowTime).ToSmartTimeFormatString();
+			// Bar fills as time passes: 30 left of 120 total shows 0.75. A zero totalTime would
+			// divide to infinity.
+			this.slider.GetComponent<UISlider>().value = (float)(1.0 - this.nowTime / this.totalTime);
+			bool flag2 = this.nowTime <= 0.0;
+			if (flag2)
+			{
+				this.flag = false;
+				this.slider.SetActive(false);
+				// Hiding the bar changes row height, so the parent table is asked to relayout.
+				this.transform.parent.GetComponent<UITable>().repositionNow = true;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Overload for server-wide buffs; rows come from the AllBuff table, not Buff.
+	/// </summary>
+	public void Init(ExlRow line, bool ISAllBUff = false)
+	{
+		this.row = line;
+		this.IsAllBuff = ISAllBUff;
+		this.BuffID = (int)this.row.GetRowField(ExlField_AllBuff.BuffID);
+		this.imageStr = this.row.GetRowField(ExlField_AllBuff.Res).ToString();
+		this.image.mainTexture = GameAssetCache.LoadTexture(this.imageStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
+		this.title.text = ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_AllBuff.Name).ToString());
+		this.des.text = ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_AllBuff.Show).ToString());
+		this.slider.gameObject.SetActive(false);
+		this.RefreshUI(BufferMgr.itemUserBuff);
+	}
+
+	/// <summary>
+	/// Overload for Buff table rows. pb with id -1 marks the pirate march row.
+	/// </summary>
+	public void Init(ExlRow line, PBBoostsLimitCount pb = null, PBMarchInfo buffMarch = null, long PirateTime = 0L)
+	{
+		this.row = line;
+		int num = (int)this.row.GetRowField(ExlField_Buff.BoostsID);
+		this.imageStr = this.row.GetRowField(ExlField_Buff.Icon).ToString();
+		this.image.mainTexture = GameAssetCache.LoadTexture(this.imageStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
+		this.title.text = ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_Buff.Title).ToString());
+		this.des.text = ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_Buff.Tip).ToString());
+		// Boosts 58, 52 and 59 show no timer while cross-server; RefreshUI applies the same rule.
+		bool flag = (num == 58 || num == 52 || num == 59) && Game.CrossServerMgr.IsCrossServer;
+		if (flag)
+		{
+			this.flag = false;
+			this.slider.SetActive(false);
+		}
+		else
+		{
+			bool flag2 = pb != null;
+			if (flag2)
+			{
+				bool flag3 = pb.id == -1;
+				if (flag3)
+				{
+					this.IsPirate = true;
+					this.nowTime = (double)(pb.end_time - pb.begin_time);
+					long num2 = 0L;
+					bool flag4 = PirateTime > 0L;
+					if (flag4)
+					{
+						num2 = Game.GetServerTimeSeconds() / 1000L - PirateTime;
+					}
+					// Total includes seconds already elapsed since PirateTime, so the bar starts
+					// part-filled.
+					this.totalTime = this.nowTime + (double)num2;
+					ExlRow rowById = ExlDataMgr.GameConfig.GetRowById(87);
+					int num3 = 0;
+					bool flag5 = rowById != null;
+					if (flag5)
+					{
+						// The config value is divided by 100 before display, so 2500 shows as
+						// "25%".
+						num3 = int.Parse(rowById.GetRowField(ExlField_GameConfig.Arg1).ToString());
+					}
+					this.des.text = string.Format(ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_Buff.Tip).ToString()), new object[]
+					{
+						(num3 / 100).ToString() + "%"
+					});
+					bool flag6 = buffMarch != null;
+					if (flag6)
+					{
+						// State checks later in the chain win; states 1 and 11 share the same
+						// text.
+						bool flag7 = buffMarch.marchType == 20 || buffMarch.marchType == 22 || buffMarch.marchType == 21;
+						if (flag7)
+						{
+							bool flag8 = buffMarch.state == 1;
+							if (flag8)
+							{
+								this._strctText = ExlDataMgr.GetText(6039);
+							}
+							bool flag9 = buffMarch.state == 6;
+							if (flag9)
+							{
+								this._strctText = ExlDataMgr.GetText(6040);
+							}
+							bool flag10 = buffMarch.state == 9;
+							if (flag10)
+							{
+								this._strctText = ExlDataMgr.GetText(6043);
+							}
+							bool flag11 = buffMarch.state == 7;
+							if (flag11)
+							{
+								this._strctText = ExlDataMgr.GetText(6044);
+							}
+							bool flag12 = buffMarch.state == 1;
+							if (flag12)
+							{
+								this._strctText = ExlDataMgr.GetText(6039);
+							}
+							bool flag13 = buffMarch.state == 6;
+							if (flag13)
+							{
+								this._strctText = ExlDataMgr.GetText(6040);
+							}
+							bool flag14 = buffMarch.state == 9;
+							if (flag14)
+							{
+								this._strctText = ExlDataMgr.GetText(6043);
+							}
+							bool flag15 = buffMarch.state == 7;
+							if (flag15)
+							{
+								this._strctText = ExlDataMgr.GetText(6044);
+							}
+							bool flag16 = buffMarch.state == 11;
+							if (flag16)
+							{
+								this._strctText = ExlDataMgr.GetText(6039);
+							}
+						}
+					}
+				}
+				else
+				{
+					this.IsPirate = false;
+					// Absolute value keeps the countdown positive even if end_time has already
+					// passed.
+					this.nowTime = (double)Mathf.Abs((float)((long)pb.end_time - Game.GetServerTimeSeconds() / 1000L));
+					this.totalTime = (double)(pb.end_time - pb.begin_time);
+					this._strctText = ExlDataMgr.GetText(1036);
+				}
+				this.slider.SetActive(true);
+				this.flag = true;
+			}
+			else
+			{
+				this.flag = false;
+				this.slider.SetActive(false);
+			}
+			this.RefreshUI(BufferMgr.itemUserBuff);
+		}
+	}
+
+	private void DownLoadAssetCallback(string assetName)
+	{
+		bool flag = string.IsNullOrEmpty(assetName);
+		if (!flag)
+		{
+			assetName = assetName.ToLower();
+			bool flag2 = this.imageStr.ToLower() == assetName;
+			if (flag2)
+			{
+				this.image.mainTexture = GameAssetCache.LoadTexture(this.imageStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
+			}
+		}
+	}
+
+	private void RefreshUI(Dictionary<int, PBBoostsLimitCount> buffers)
+	{
+		bool isAllBuff = this.IsAllBuff;
+		if (!isAllBuff)
+		{
+			// Stored for CheckGetState, which reads it after a later click.
+			this.dict = buffers;
+			bool flag = this.row != null;
+			if (flag)
+			{
+				int num = (int)this.row.GetRowField(ExlField_Buff.BoostsID);
+				bool flag2 = (num == 58 || num == 52 || num == 59) && Game.CrossServerMgr.IsCrossServer;
+				if (!flag2)
+				{
+					// Also hides these three boosts while the player has joined the league match.
+					bool flag3 = (num == 58 || num == 52 || num == 59) && Game.LeagueMatchMgr.GetJoinState();
+					if (!flag3)
+					{
+						bool flag4 = buffers.ContainsKey(num);
+						if (flag4)
+						{
+							this.slider.SetActive(true);
+							this.nowTime = (double)Mathf.Abs((float)((long)buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeSeconds() / 1000L));
+							this.totalTime = (double)(buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].end_time - buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].begin_time);
+							this._strctText = ExlDataMgr.GetText(1036);
+							this.transform.parent.GetComponent<UITable>().Reposition();
+							this.flag = true;
+						}
+					}
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Called when an item is chosen. If this boost is running and the item's Arg3 differs from the
+	/// active count, a confirmation is asked before use; otherwise shield rules apply.
+	/// </summary>
+	public void CheckGetState(object msg, int itemId)
+	{
+		bool flag = this.dict.ContainsKey((int)this.row.GetRowField(ExlField_Buff.BoostsID));
+		if (flag)
+		{
+			ExlRow rowById = ExlDataMgr.Item.GetRowById(itemId);
+			bool flag2 = (int)rowById.GetRowField(ExlField_Item.Arg2) == (int)this.row.GetRowField(ExlField_Buff.BoostsID) && (int)rowById.GetRowField(ExlField_Item.Arg3) != this.dict[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].count;
+			if (flag2)
+			{
+				MessageCase messageCase = new MessageCase();
+				messageCase.Show(ExlDataMgr.GetText(2402), null, delegate(object dex)
+				{
+					GameSendMsg.C2SItemUSe(itemId, 1);
+				}, null, null, null, string.Empty, 0);
+			}
+			else
+			{
+				bool flag3 = !this.IsUseTheShield(itemId);
+				if (!flag3)
+				{
+					LittleLoading.Open(10f);
+					GameSendMsg.C2SItemUSe(itemId, 1);
+				}
+			}
+		}
+		else
+		{
+			// Item types 25, 26 and 29 are refused with a message when cross-server and the boost
+			// is not already active.
+			bool flag4 = Game.CrossServerMgr.IsCrossServer && (ExlField_Item.GetItemType(itemId) == 25 || ExlField_Item.GetItemType(itemId) == 26 || ExlField_Item.GetItemType(itemId) == 29);
+			if (flag4)
+			{
+				Game.CrossServerMgr.PushMessage();
+			}
+			else
+			{
+				bool flag5 = !this.IsUseTheShield(itemId);
+				if (!flag5)
+				{
+					LittleLoading.Open(10f);
+					GameSendMsg.C2SItemUSe(itemId, 1);
+				}
+			}
+		}
+	}
+
+	private void OnClick()
+	{
+		bool isAllBuff = this.IsAllBuff;
+		if (isAllBuff)
+		{
+			ComponentBase componentBase = WorldUIMain.Instance.OpenWindowsBase("Prefabs/BufferUI/AllBuffWindow", 0);
+			bool flag = componentBase == null;
+			if (!flag)
+			{
+				((AllBuffeWindow)componentBase).Init(this.row);
+			}
+		}
+		else
+		{
+			// The pirate row has no item box, so clicks do nothing.
+			bool isPirate = this.IsPirate;
+			if (!isPirate)
+			{
+				ComponentBase componentBase = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon", 0, 0);
+				bool flag2 = componentBase == null;
+				if (!flag2)
+				{
+					((ItemCommon)componentBase).InitItemCommon((int)this.row.GetRowField(ExlField_Buff.ItemBox), new ItemCommon.ItemUseFunction(this.CheckGetState), null);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Items 97, 98, 99 and 162 pass at base level 8 or above; below it, role flag 114 set to 1
+	/// blocks use with a message.
+	/// </summary>
+	private bool IsUseTheShield(int itemID)
+	{
+		bool result;
+		if (itemID == 97 || itemID == 98 || itemID == 99 || itemID == 162)
+		{
+			bool flag = Game.CityMgr.BuildLevel(BuildingType.CVBase) >= 8;
+			if (flag)
+			{
+				result = true;
+				return result;
+			}
+			bool flag2 = Singleton<Game>.Instance.RoleData[114] == 1L;
+			if (flag2)
+			{
+				Singleton<MessageTotalMgr>.Instance.PushMessage(-127119, false, new object[0]);
+				result = false;
+				return result;
+			}
+		}
+		result = true;
+		return result;
+	}
+}

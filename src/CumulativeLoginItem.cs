@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty placeholder for the cumulative login item.
+/// </summary>
+public class CumulativeLoginItem : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+}

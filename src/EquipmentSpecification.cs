@@ -1,0 +1,21 @@
+using UnityEngine;
+#if UNITY_EDITOR
+using Timer = Base.Timer.STimer;
+#else
+using Timer = Base.Timer.STimer;
+#endif
+using Cornerstone.Algorithm;
+
+public class EquipmentSpecification : MonoBehaviour
+{
+    void Start()
+    {
+    
+    }
+
+    
+    void Update()
+    {
+    
+    }
+}

@@ -1,0 +1,111 @@
+using UnityEngine;
+
+public class MinMiracleRewardItem : MonoBehaviour
+{
+	public UITexture ItemIcon;
+
+	public UITexture ItemBg;
+
+	public UILabel ItemInfo;
+
+	public GameObject Effect;
+
+	private string Dec;
+
+	private int _itemNum;
+
+	private string _CurrItemIcon;
+
+	private string namedes = string.Empty;
+
+	private string namedesLab = string.Empty;
+
+	private int itemId;
+
+	/// <summary>
+	/// Does nothing when the item id is not in the Item table, leaving the previous display in
+	/// place.
+	/// </summary>
+	public void InitReward(int itemId, int itemNum, bool isEffect = false, bool isMinItem = true)
+	{
+		_itemNum = itemNum;
+		ExlRow rowById = ExlDataMgr.Item.GetRowById(itemId);
+		this.itemId = itemId;
+		if (rowById != null)
+		{
+			Dec = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemDescription).ToString());
+			// A translated "0" means the item has no description, so it is blanked.
+			if (Dec == "0")
+			{
+				Dec = string.Empty;
+			}
+			namedes = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemDescription).ToString());
+			namedesLab = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemName).ToString());
+			if (isMinItem)
+			{
+				ItemInfo.text = "X" + itemNum;
+				if (isEffect && Effect != null)
+				{
+					Effect.SetActive(value: true);
+				}
+				else if (!isEffect && Effect != null)
+				{
+					Effect.SetActive(value: false);
+				}
+			}
+			else
+			{
+				ItemInfo.text = "X" + itemNum;
+			}
+			ItemBg.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath((int)rowById.GetRowField(ExlField_Item.ItemQuality)), true, true, true, true, true, null, DownLoadAssetCallback);
+			_CurrItemIcon = rowById.GetRowField(ExlField_Item.Res).ToString();
+			ItemIcon.mainTexture = GameAssetCache.LoadTexture(_CurrItemIcon, true, true, true, true, true, null, DownLoadAssetCallback);
+		}
+	}
+
+	/// <summary>
+	/// Only the item icon reloads on download; the quality background shares this callback but is
+	/// never reloaded by it.
+	/// </summary>
+	private void DownLoadAssetCallback(string assetName)
+	{
+		if (!string.IsNullOrEmpty(_CurrItemIcon) && _CurrItemIcon.ToLower() == assetName.ToLower())
+		{
+			ItemIcon.mainTexture = GameAssetCache.LoadTexture(_CurrItemIcon, true, true, true, true, true, null, DownLoadAssetCallback);
+		}
+	}
+
+	public void ClickPhotoDown()
+	{
+		ExlRow rowById = ExlDataMgr.Item.GetRowById(itemId);
+		if (rowById != null)
+		{
+			int num = (int)rowById.GetRowField(ExlField_Item.ItemType);
+			// Names of these item types are format strings that take the reward count with
+			// thousands separators.
+			if (num == 101 || num == 102 || num == 103 || num == 104 || num == 105 || num == 106 || num == 108 || num == 109 || num == 111)
+			{
+				namedesLab = string.Format(ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemName).ToString()), GameCoinUtil.ToQianFenHaoString(_itemNum));
+			}
+			else
+			{
+				namedesLab = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemName).ToString());
+			}
+		}
+		Dec = ExlField_Item.GetItemDes(itemId);
+		// A name of "0" or an empty name shows the tip without a title at a different offset.
+		if (!string.IsNullOrEmpty(namedesLab) && namedesLab != "0")
+		{
+			DesTipMgr.OnenTip(namedesLab, Dec, base.gameObject, new Vector3(10f, -30f, 0f), true);
+		}
+		else
+		{
+			DesTipMgr.OnenTip(string.Empty, Dec, base.gameObject, new Vector3(0f, -50f, 0f));
+		}
+	}
+
+	public void ClickPhotoUp()
+	{
+		DesTipMgr.CloseTip();
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds a key, a begin time and a parameter string.
+/// </summary>
+public class RUMStruct
+{
+    public int key;
+    public long BeginTime;
+    public string Params;
+}
+public class RUMCtrl : MonoBehaviour {
+
+}

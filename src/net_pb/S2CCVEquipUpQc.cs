@@ -1,0 +1,36 @@
+using System;
+using ProtoBuf;
+namespace net_pb
+{
+    /// <summary>
+    /// Same shape as S2CCVEquipUpLv under a different contract name. The two are told apart only by
+    /// message routing, not by their contents.
+    /// </summary>
+    [Serializable, ProtoContract(Name=@"S2CCVEquipUpQc")]
+  public class S2CCVEquipUpQc : IExtensible
+  {
+    private int _equipId = default(int);
+    [ProtoMember(1, IsRequired = false, Name=@"equipId", DataFormat = DataFormat.TwosComplement)]
+    [System.ComponentModel.DefaultValue(default(int))]
+    public int equipId
+    {
+      get { return _equipId; }
+      set { _equipId = value; }
+    }
+    /// <summary>
+    /// The field is null when omitted.
+    /// </summary>
+    private PBCVEquip _cvEquip = null;
+    [ProtoMember(2, IsRequired = false, Name=@"cvEquip", DataFormat = DataFormat.Default)]
+    [System.ComponentModel.DefaultValue(null)]
+    public PBCVEquip cvEquip
+    {
+      get { return _cvEquip; }
+      set { _cvEquip = value; }
+    }
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}
