@@ -3,7 +3,6 @@
 /// </summary>
 using UnityEngine;
 using net_pb;
-using ExcelCSV;
 using System.Collections.Generic;
 using LitJson;
 

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using WeldaNix.ClientClass;
-using net.elvobex.bi.rta;
 
 /// <summary>
 /// Builds the list of materials to buy for one evolution step. Item rows are pooled under Uitable

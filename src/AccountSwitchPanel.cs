@@ -2,7 +2,6 @@ using BattleWarShip.SDK;
 using cn.sharesdk.unity3d;
 using LitJson;
 using System;
-using seltaTor.Utility;
 using UnityEngine;
 
 public class AccountSwitchPanel : ComponentBase

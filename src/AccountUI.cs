@@ -1,5 +1,4 @@
 using UnityEngine;
-using net;
 
 /// <summary>
 /// The bind button stays hidden behind the loading overlay until the bind-info reply arrives.

@@ -3,7 +3,6 @@ using LitJson;
 using UnityEngine;
 using BattleWarShip.SDK;
 using cn.sharesdk.unity3d;
-using net.vexelon.smsretriever;
 using UnityEngine.SceneManagement;
 using net_pb;
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using nm;
 using System.Collections;
 using System.Collections.Generic;
 using net_pb;

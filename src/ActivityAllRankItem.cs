@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using nm;
 using net_pb;
 
 //活动排行榜

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using nm;
 
 public class ActivityBlock : MonoBehaviour {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using RTLNet;
 
 /// <summary>
 /// Reward cell showing an item's icon, quality frame, name, amount, an optional count badge, and a

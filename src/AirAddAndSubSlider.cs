@@ -1,4 +1,3 @@
-using WeldaNix.ClientClass;
 using UnityEngine;
 using System;
 

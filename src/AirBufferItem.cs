@@ -1,7 +1,4 @@
 using UnityEngine;
-using WeldaNix.ClientClass;
-using WeldaNix;
-using net.elvobex.bi.rta;
 
 /// <summary>
 /// Buff icon with a highlight frame, name label and press-and-hold tooltip.

@@ -1,7 +1,5 @@
-using WeldaNix.ClientClass;
 using UnityEngine;
 using System.Collections.Generic;
-using net.elvobex.bi.rta;
 
 /// <summary>
 /// Large blueprint card showing the plane image, quality frame, source text and lock state.

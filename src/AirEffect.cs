@@ -1,7 +1,5 @@
 using UnityEngine;
-using Net;
 using net_pb;
-using Framework.Manager.Audio;
 /// <summary>
 /// Animated reveal shown when a plane is obtained; also ties into the tutorial steps.
 /// </summary>

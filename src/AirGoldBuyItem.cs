@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using Config;
 
 /// <summary>
 /// One tier of a content row, holding the aircraft, its price options, prerequisite, ownership

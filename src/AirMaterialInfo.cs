@@ -1,4 +1,3 @@
-using net.msg;
 using net_pb;
 using UnityEngine;
 

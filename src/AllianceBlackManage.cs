@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using net_pb;
-using RTLNet;
 
 using UnityEngine;
 

@@ -2,12 +2,9 @@
 
 using System;
 using System.Collections.Generic;
-using Game_Logic_RTL;
 using net_pb;
 using UnityEngine;
-using ExcelAsset;
 using LitJson;
-using NetLib;
 
 #endregion
 

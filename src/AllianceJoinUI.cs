@@ -3,7 +3,6 @@ using System.Text.RegularExpressions;
 
 using UnityEngine;
 
-using net.msg;
 using net_pb;
 
 public class AllianceJoinUI : ComponentBase

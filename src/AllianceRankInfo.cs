@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Rennolia.Game;
 using System;
 
 public class AllianceRankInfo : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using NewResourceSolution;
 
 /// <summary>
 /// Store lists items whose IFAllianceSell value is at least 1. A value of 2 or more goes into the

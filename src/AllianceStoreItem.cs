@@ -1,5 +1,4 @@
 using UnityEngine;
-using NewResourceSolution;
 
 /// <summary>
 /// One store tile. It keeps its table row so that clicking it can open the buy dialog with the same

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ExcelData;
 using net_pb;
 
 public class AllianceTimeHelpList : MonoBehaviour {

@@ -1,6 +1,5 @@
 using System;
 using net_pb;
-using ExcelData;
 using UnityEngine;
 
 public class AllianceTowerDoanteRankUI : ComponentBase {

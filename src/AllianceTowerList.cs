@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExcelData;
 using net_pb;
 
 public class AllianceTowerList : MonoBehaviour {

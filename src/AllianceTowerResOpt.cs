@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using net_proto;
 using net_pb;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Client.Free;
-using Datas.Field;
 using net_pb;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using net;
 using net_pb;
-using RTL;
 
 /// <summary>
 /// Detail window for one alliance tech: shows the current and next-level bonuses and the next

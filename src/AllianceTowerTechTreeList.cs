@@ -1,7 +1,5 @@
 using UnityEngine;
-using UI;
 using net_pb;
-using CSV;
 using LitJson;
 using UnityEngine.EventSystems;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UI;
-using CSV;
 using LitJson;
 using net_pb;
 

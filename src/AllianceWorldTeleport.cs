@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Log;
 using LitJson;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using Module.Log;
 using System;
 using UnityEngine.EventSystems;
 using DG.Tweening;

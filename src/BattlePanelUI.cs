@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using QUATAFEN;
 
 /// <summary>
 /// 战斗界面左侧创建队列列表

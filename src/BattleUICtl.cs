@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using net.torvifen.config;
 
 /// <summary>
 /// Battle screen controller; the last enabled instance is reachable through Instance, which Awake

@@ -1,5 +1,4 @@
 using UnityEngine;
-using net;
 
 /// <summary>
 /// All handlers except close are empty, so this window does nothing but close itself.

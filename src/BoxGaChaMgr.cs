@@ -1,4 +1,3 @@
-using Config;
 using net_pb;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System;
-using net.torvifen.config;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HelpToolsLibrary;
 
 public class BulletCreateCtl : MonoBehaviour
 {

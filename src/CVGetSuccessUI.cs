@@ -1,4 +1,3 @@
-using Exceloude.Generic;
 using net_pb;
 using UnityEngine;
 

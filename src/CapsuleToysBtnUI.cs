@@ -1,11 +1,8 @@
 using UnityEngine;
-using JavaScript;
 using Vectrosity;
 using System;
 using UnityEngine.Events;
 using System.Net.Sockets;
-using Service;
-using XMLDatas;
 using UnityEngine.UI;
 
 public class CapsuleToysBtnUI : MonoBehaviour

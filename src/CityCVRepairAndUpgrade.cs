@@ -1,11 +1,4 @@
 using UnityEngine;
-using Unity.Linq;
-using net.cellcloud.core;
-using net.cellcloud.common;
-using net.cellcloud.exception;
-using net.cellcloud.talk.dispatcher;
-using net.cellcloud.talk;
-using net.cell_cloud.tcp;
 using net_pb;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
-using net.cellcloud.common;
 using System;
 using net_pb;
 

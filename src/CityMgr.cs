@@ -5,7 +5,6 @@ using UnityEngine.EventSystems;
 
 using PB = global::proto.Protocol;
 using net_pb = global::proto.Protocol;
-using GF;
 
 
 //总揽城市界面的显示，建筑的开启状态，解锁状态，

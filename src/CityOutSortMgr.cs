@@ -1,4 +1,3 @@
-using Logic_db;
 using net_pb;
 using System;
 using System.Collections.Generic;

@@ -1,20 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using net.player;
-using net.battle;
-using net.chat;
-using net.map;
-using net.world;
-using proto;
-using LibNet;
-using LibLogic;
-using data_statistics;
 using MapInstance = net.map.MapInstance;
-using Assets.Scripts.Model;
-using Assets.Scripts.Common;
 using net_pb;
-using QueueScripts;
 using Random = UnityEngine.Random;
 
 /// <summary>

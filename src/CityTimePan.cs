@@ -1,18 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using net.player;
-using net.battle;
-using net.chat;
-using net.map;
-using net.world;
-using proto;
-using LibNet;
-using LibLogic;
-using data_statistics;
 using MapInstance = net.map.MapInstance;
-using Assets.Scripts.Model;
 using net_pb;
-using QueueScripts;
 
 /// <summary>
 /// Detail panel that rebuilds its children from scratch on every call. Each section first clears

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using net;
 using net_pb;
 using System;
 

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using com.game.vo;
-using com.game.module.map;
 
 public class CrossServerUI : ComponentBase
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using net.csharp.tcp;
-using net.csharp.message;
 using System;
 /// <summary>
 /// Shop tile with two purchase styles; Init picks which background and pay button are visible.

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Net;
-using net.sydelix.mango.client;
 
 /// <summary>
 /// Lists allied troops stationed in the player's own city. The list is rebuilt from server replies;

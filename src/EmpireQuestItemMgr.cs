@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Linq;
 using net_pb;
-using Data;
 
 public class EmpireQuestItemMgr : MonoBehaviour
 {

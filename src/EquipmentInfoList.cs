@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net.pbdata;
-using net.webgame.com.cfg;
-using net.pb;
 
 /// <summary>
 /// Lists one carrier's fittable equipment for a single slot in a five-column wrap grid, marks the

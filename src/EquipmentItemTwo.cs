@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net.pbdata;
 
 /// <summary>
 /// Drop-list cell that shows an item as owned or not owned; clicking it fills the drop-down panel.

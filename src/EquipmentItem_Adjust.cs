@@ -1,8 +1,6 @@
 using System;
 using net_pb;
 using UnityEngine;
-using ExcelField;
-using ExcelLogic;
 
 /// <summary>
 /// Item cell built from a bare equipment id; clicking it opens the unload details window for that

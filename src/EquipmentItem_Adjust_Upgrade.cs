@@ -1,8 +1,6 @@
 using System;
 using net_pb;
 using UnityEngine;
-using ExcelField;
-using ExcelLogic;
 
 /// <summary>
 /// Upgrade-screen item cell built from a server equipment record; it also shows the owned count and

@@ -1,8 +1,6 @@
 using System;
 using net_pb;
 using UnityEngine;
-using ExcelField;
-using ExcelLogic;
 
 /// <summary>
 /// Inventory cell built from a PBCVEquip; clicks go to the caller's delegate rather than opening a

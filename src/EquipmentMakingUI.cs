@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Net;
-using net.sydelix.mango.client;
 /// <summary>
 /// 装备详图界面
 /// </summary>

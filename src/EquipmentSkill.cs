@@ -1,8 +1,6 @@
 using System;
 using net_pb;
 using UnityEngine;
-using ExcelField;
-using ExcelLogic;
 
 /// <summary>
 /// Skill panel; Update refreshes the cooldown every frame.

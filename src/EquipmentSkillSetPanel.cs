@@ -7,7 +7,6 @@ using Timer = Base.Timer.STimer;
 #else
 using Timer = Base.Timer.STimer;
 #endif
-using Cornerstone.Algorithm;
 
 public class EquipmentSkillSetPanel : ComponentBase
 {

@@ -4,7 +4,6 @@ using Timer = Base.Timer.STimer;
 #else
 using Timer = Base.Timer.STimer;
 #endif
-using Cornerstone.Algorithm;
 
 public class EquipmentSpecification : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using net;
 
 /// <summary>
 /// Upgrade panel for one equipment item: shows up to three possible next tiers, the selected tier's

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using net.sf.json;
 
 /// <summary>
 /// One shop entry: shows the reward card matching its config row's ItemType, the token price, the

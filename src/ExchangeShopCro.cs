@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using net.sf.json;
 using net_pb;
 
 /// <summary>

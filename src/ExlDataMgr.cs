@@ -1,4 +1,3 @@
-using CSharpConfig.And_test;
 using System;
 using System.Collections.Generic;
 

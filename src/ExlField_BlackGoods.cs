@@ -1,4 +1,3 @@
-using SLGGame;
 
 /// <summary>
 /// Column indices for the BlackGoods table, looked up by header name; they stay 0 if the table is

@@ -1,4 +1,3 @@
-using SLGGame;
 /// <summary>
 /// Column indices for the Buff table, plus lookups by row id that return the string "null" when the
 /// row is missing.

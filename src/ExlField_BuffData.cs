@@ -1,4 +1,3 @@
-using SLGGame;
 /// <summary>
 /// Column indices for BuffData; several fields are bound to columns with different names, such as
 /// Class into AttributeValueType and Time into RroundCount.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
 
 /// <summary>
 /// Column indexes and lookups for the dormation table. Each row grants IncreaseNumber once building

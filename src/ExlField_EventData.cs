@@ -1,5 +1,4 @@
 using System;
-using Priveza;
 
 /// <summary>
 /// Holds column indexes into the EventData table, resolved once by name in the static constructor.

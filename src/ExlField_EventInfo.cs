@@ -1,5 +1,4 @@
 using System;
-using Priveza;
 
 /// <summary>
 /// Column indexes for the EventInfo table. The Rank_Text column is read into RankText.

@@ -1,4 +1,3 @@
-using Priveza;
 
 /// <summary>
 /// Column indexes for ExchangeConfig. The column "EGroup" is read into ExchangeGroupID, so a column

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Priveza;
 
 public class ExlField_ExclusiveAward
 {

@@ -1,5 +1,4 @@
 using System;
-using Priveza;
 
 public class ExlField_ExclusiveTime
 {

@@ -1,4 +1,3 @@
-using Priveza;
 
 /// <summary>
 /// Column indexes for the Expression table. All of them stay 0 when the table is missing.

@@ -1,4 +1,3 @@
-using Priveza;
 using UnityEngine;
 /// <summary>
 /// Derives from MonoBehaviour, but only static column indexes are declared here. They are resolved

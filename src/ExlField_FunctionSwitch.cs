@@ -1,4 +1,3 @@
-using Priveza;
 
 public class ExlField_FunctionSwitch
 {

@@ -2,7 +2,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using System;
-using RTL;
 
 public class FString
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using net_pb;
-using helper;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,22 +1,8 @@
 using System.Collections.Generic;
-using GameCore.Utils;
-using GameCore;
 using UnityEngine;
 using System;
 using net_pb;
-using GameCore.Command;
 using System.Linq;
-using KXDBC;
-using SuperMap.Util;
-using XMLConfigData;
-using GameCore.FastSocketEvent;
-using GameCore.FastSocket;
-using GameCore.Platform;
-using GameCore.FastSocketEvent.Config;
-using GameCore.FastSocketEvent.EventHandlers;
-using GameCore.Platform.Commands;
-using Winsocks;
-using WinsocketServicer;
 
 
 

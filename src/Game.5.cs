@@ -1,10 +1,4 @@
-using Assets.Scripts.MoleMole;
-using Client.Utils.TriggerSystem;
-using CSProtocol;
-using DataAnalysis;
 using HtmlAgilityPack;
-using LibUtil;
-using net.util;
 using net_pb;
 using UnityEngine;
 

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using net;
 using net_pb;
-using Utils;
 using LitJson;
 using ProtoBuf;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using net_pb;
 using LitJson;
 using System.Collections.Generic;
-using RTL;
 
 /// <summary>
 /// 接收服务器的消息。。。。

@@ -1,7 +1,5 @@
-using protocol;
 using net_pb;
 using System.Collections.Generic;
-using Map;
 
 public partial class GameProcessMsg : IGameProcess_bw
 {

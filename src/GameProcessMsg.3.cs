@@ -1,4 +1,3 @@
-using Logic_160_0;
 using net_pb;
 using System;
 using UnityEngine;

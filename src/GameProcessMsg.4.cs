@@ -1,4 +1,3 @@
-using com.game.Public.Message;
 using Game;
 using net_pb;
 using System;

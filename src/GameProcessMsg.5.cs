@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using net_pb;
-using TcpClientImplementation;
 using LitJson;
-using com.tencent.sdk;
 using Battlehub.RTCommon;
 
 public partial class GameProcessMsg : IGameProcess_bw

@@ -3,8 +3,6 @@ using System;
 using PBJson;
 using System.Collections.Generic;
 using pb = global::Google.ProtocolBuffers;
-using ProtocolBuffers;
-using RTL;
 using UnityEngine;
 using MonitorSDK;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Md5;
-using net;
 using net_pb;
 using ProtoBuf;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Torbedex.Util;
 
 /// <summary>
 /// One selectable item in the genius clone list, showing icon, quality frame and owned count.

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using varUI;
-using UIClientUtility;
 
 /// <summary>
 /// Alliance war screen. It lists the alliance's rally and defence marches, shows the two boost

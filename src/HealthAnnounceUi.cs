@@ -1,8 +1,5 @@
 using UnityEngine;
 using net_pb;
-using VelnelinExt;
-using varUI;
-using UIClientUtility;
 
 /// <summary>
 /// Health notice window. Its labels are filled from text ids 2000688 through 2000692.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
-using PCustomDataType;
 
 /// <summary>
 /// Info window whose rows are added under Grid. Layout is left to the UITable, so rows are only

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UI;
 
 /// <summary>
 /// Window for exchanging several units at once, where the count runs from 1 to MaxExchangeCount.

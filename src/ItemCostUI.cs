@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using UI;
 
 /// <summary>
 /// Cost confirmation window, showing either one cost item or a grid of several.

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System;
 using net_pb;
-using XUtliPoolLib;
 using LuaInterface;
-using PCounter;
 
 /// <summary>
 /// Holds the player's full inventory in ascending rank order plus per-category views of it. The

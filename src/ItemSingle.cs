@@ -1,5 +1,4 @@
 using UnityEngine;
-using net;
 using net_pb;
 /// <summary>
 /// Dialog for one item: shows name, description, icon, owned count and gold price, and lets the

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using XUtliPoolLib;
 using System.IO;
 using System.Xml;
 using net_pb;
-using PCounter;
 
 /// <summary>
 /// Downloads the maintenance notice XML, saves it, and decides whether to show a notice or let

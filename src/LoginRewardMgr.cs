@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
-using PCounter;
 
 /// <summary>
 /// Tracks two sign-in schemes selected by IsNew. The old scheme derives the reward from hours since

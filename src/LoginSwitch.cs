@@ -1,5 +1,4 @@
 using UnityEngine;
-using MILELOR;
 
 public class LoginSwitch : MonoBehaviour
 {  

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rennolia.Game;
 using net_pb;
 
 public class MLTopInfo : MonoBehaviour

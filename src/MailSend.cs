@@ -1,5 +1,4 @@
 using UnityEngine;
-using Net;
 using System;
 using net_pb;
 

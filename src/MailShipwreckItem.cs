@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Net;
 
 /// <summary>
 /// Tile for ships lost in battle, built from an "id:count" string.

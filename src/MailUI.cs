@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using sydavan.tstd.rtl.platform;
 
 /// <summary>
 /// Screen for one mail group: shows mail rows ten at a time, tracks selection, and keeps the id

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Rennolia.Game;
 
 /// <summary>
 /// 主界面的奇迹连盟

@@ -1,6 +1,5 @@
 using System;
 using net_pb;
-using RTL;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ExcelData;
 using net_pb;
 
 public class MaterialItemList : MonoBehaviour

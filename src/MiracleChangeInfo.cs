@@ -1,5 +1,4 @@
 using UnityEngine;
-using TW.Error;
 
 public class MiracleChangeInfo : ComponentBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TW.Error;
 
 public class MiracleHistoryUI : ComponentBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
-using DDD;
 
 /// <summary>
 /// Screen for granting, swapping and removing honorary titles; it fills the ruler card and the

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Game;
-using GameUtils;
 
 /// <summary>
 /// Reward panel for the large (rewardType 0) and small (rewardType 1) wonder point events: earning

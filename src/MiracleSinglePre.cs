@@ -1,10 +1,7 @@
 using UnityEngine;
 using Game;
 using System;
-using GameUtils;
-using Net;
 using LitJson;
-using NetEnum;
 using net_pb;
 /// <summary>
 /// 单条神迹实体数据

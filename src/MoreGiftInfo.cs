@@ -1,18 +1,8 @@
-using net.game_engine;
-using net.client_agent;
-using net.EXL_Data;
 using System;
 using System.Collections.Generic;
-using Excel;
 using LitJson;
 using UnityEngine;
-using Log;
-using net.push;
-using net.message_pool;
 using net_pb;
-using Module.Log;
-using code_analysis;
-using xy_utils;
 
 /// <summary>
 /// Shows reward item cells in a grid of oneLineCount per row, and by default lists at most

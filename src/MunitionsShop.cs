@@ -2,13 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Module.Log;
-using net.sf.welsaria.game.sguofw.threekingdoms;
-using net.sf.json;
-using com.google.protobuf;
-using net;
-using enums;
-using  States;
 public class MunitionsShop : ComponentBase
 {
     public UITexture NPCTex;

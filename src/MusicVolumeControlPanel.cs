@@ -1,12 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using Module.Log;
-using enums;
-using com.google.protobuf;
-using net.sf.json;
-using net.sf.welsaria.game.sguofw.threekingdoms;
-using net;
-using States;
 
 public class MusicVolumeControlPanel : ComponentBase
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using proto;
 using net_pb = proto.proto;
 
 /// <summary>

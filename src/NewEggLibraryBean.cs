@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using proto;
 using net_pb = proto.proto;
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
 using LuaInterface;
-using RTL;
 using System;
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using com.game;
 using System;
 using net_pb;
 

@@ -1,8 +1,5 @@
 using UnityEngine;
 using net_pb;
-using com.game.Public.Radio;
-using com.net;
-using com.game;
 
 public class PayActivityCostRankItem : MonoBehaviour
 {

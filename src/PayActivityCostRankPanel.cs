@@ -1,7 +1,6 @@
 using System;
 using net_pb;
 using UnityEngine;
-using com.game;
 
 public class PayActivityCostRankPanel : ComponentBase
 {

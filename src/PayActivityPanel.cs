@@ -1,7 +1,6 @@
 using UnityEngine;
 using net_pb;
 using System.Collections.Generic;
-using Games.LogicObj;
 /// <summary>
 /// Tab panel for up to four timed promotions. Slot 1 may hold a promote-pay event (EvetnType 1) or
 /// a power-rank event (EvetnType 2); slots 2 to 4 are read only as promote-pay events.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using NiceData;
 
 /// <summary>
 /// Carrier reward tile. Shows one star per quality level and greys out when the tile is not

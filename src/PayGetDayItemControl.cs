@@ -1,5 +1,4 @@
 using UnityEngine;
-using NiceData;
 
 /// <summary>
 /// 天数控制

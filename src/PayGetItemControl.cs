@@ -1,5 +1,4 @@
 using UnityEngine;
-using NiceData;
 
 /// <summary>
 /// Item reward tile. Only the background and border lines change between the selected and

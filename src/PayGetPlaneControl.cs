@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using NiceData;
 
 /// <summary>
 /// Plane reward tile. Call InitPlane before OnClickIcon, because the detail view is built from

@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.pay;
 using net_pb;
 using System;
 using LitJson;

@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Torbedex.Net;
-using GameExlData;
-using net.mivodor.unity.backstage;
-using net.mivodor.unity.maildocument;
-using Ext;
 using net_pb;
-using Httpg;
 
 /// <summary>
 /// Legacy top-up screen. It shows the player's gold and progress toward the next pay-reward tier,

@@ -2,13 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
-using Torbedex.Net;
-using GameExlData;
-using net.mivodor.unity.backstage;
-using net.mivodor.unity.maildocument;
-using Ext;
 using net_pb;
-using Httpg;
 
 /// <summary>
 /// Current top-up screen. It builds one pack item per table row over several frames and lays out

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameExlData;
 
 /// <summary>
 /// One promotion tab button. Made with InitNull, it becomes a blank filler that ignores clicks and

@@ -1,11 +1,5 @@
 using UnityEngine;
-using Torbedex.Net;
-using GameExlData;
-using net.mivodor.unity.backstage;
-using net.mivodor.unity.maildocument;
-using Ext;
 using net_pb;
-using Httpg;
 
 /// <summary>
 /// VIP details window. The slider is copied from slider_index every frame, and nothing shown here

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using LuaInterface;
 using net_pb;
-using NetContant;
 
 
 public class PirateMgr

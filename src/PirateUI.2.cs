@@ -1,20 +1,8 @@
 using System;
 using UnityEngine;
-using net.vellelin.ioc;
-using net.vellelin.rpc;
-using logic.entity.npc.state;
 using ProtoBuf;
 using net_pb;
 using RTLDefine;
-using logic.manager;
-using Config;
-using logic.entity;
-using logic.entity.pb;
-using logic.config;
-using logic.manager.powerpoint;
-using logic.manager.task;
-using Common.Utils;
-using Common.ExcelExport;
 /// <summary>
 /// Detail panel for one pirate camp on the world map. InitPirate must run before any button
 /// handler, since they all read Res, PirateLandData or PirateLine.

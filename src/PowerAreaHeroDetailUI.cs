@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using net.csdn.msdn;
 using UnityEngine;
 using net_pb;
 

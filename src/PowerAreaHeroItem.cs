@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.csdn.msdn;
 using net_pb;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using Engine;
-using Net;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,3 @@
-using Engine;
-using Net;
 using UnityEngine;
 
 /// <summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using ExcelData;
-using Utility;
 
 public class PowerAreaMgr
 {

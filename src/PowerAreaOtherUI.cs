@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net.LANBENIA;
-using net.NetworkGameServe.Differential;
 using net_pb;
 
 /// <summary>

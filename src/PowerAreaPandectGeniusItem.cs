@@ -1,6 +1,4 @@
 using UnityEngine;
-using net.LANBENIA;
-using net.NetworkGameServe.Differential;
 using net_pb;
 
 /// <summary>

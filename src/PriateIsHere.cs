@@ -1,7 +1,4 @@
 using UnityEngine;
-using logic.maplogic;
-using Common.ExcelExport;
-using logic.manager;
 
 /// <summary>
 /// Keeps a single shared marker, made once under WorldNameParent, that shows which camp is

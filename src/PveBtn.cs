@@ -1,5 +1,3 @@
-using errcode;
-using Module.Log;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
-using Module.Log;
 
 /// <summary>
 /// One row of the chapter's mission list: shows one subsection's name, required strength, rewards

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Module.Log;
 
 /// <summary>
 /// Shows one enemy boost: its name and its value as a plain number or a percentage, green when

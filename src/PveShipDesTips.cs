@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Module.Log;
 
 /// <summary>
 /// Ship stat tooltip: each stat shows its value and a bar filled to value divided by the row's

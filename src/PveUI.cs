@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net;
-using net_error;
-using net_game;
 using net_pb;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using UnityEngine;
-using RalvaVia.Base;
-using RalvaVia.Core;
-using RalvaVia.ED;
 
 /// <summary>
 /// Start and Update are empty, so this component has no behaviour yet.

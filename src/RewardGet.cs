@@ -1,5 +1,3 @@
-using RalvaVia.Core;
-using RalvaVia.ED;
 using UnityEngine;
 
 /// <summary>

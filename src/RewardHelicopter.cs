@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RalvaVia.Core;
-using RalvaVia.ED;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using net_pb;
-using RalvaVia.Core;
 /// <summary>
 /// Holds the online reward state: the countdown, whether the reward can be taken, and the last
 /// reward list.

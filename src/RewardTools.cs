@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using net_pb;
-using RalvaVia.ED;
 using UnityEngine;
 /// <summary>
 /// Turns PBReward entries into icon paths, names, amounts and display text.

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System;
-using Common.ExcelExport;
-using RTL;
-using logic.manager.powerpoint;
-using logic.manager.task;
 /// <summary>
 /// One sweep voucher in the chooser list. It shows the owned count and reports clicks through
 /// OnClickSweepItemEvent.

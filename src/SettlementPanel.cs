@@ -1,6 +1,4 @@
 using UnityEngine;
-using PCustomDataType;
-using Rennolia.Game;
 using System;
 using net_pb;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LuaInterface;
 using net_pb;
-using VirtualFunction;
 
 public class ShipFactoryWarShipLock : MonoBehaviour 
 {

@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using net.User.LogicData;
 using UnityEngine.EventSystems;
-using net;
 using System.Net.Sockets;
-using net.User.LogicEvent;
-using net.User;
 using net_pb;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using Observer;
 
 /// <summary>
 /// Fills the opening scene's textures, 3D carrier models and water splashes once at Start; every

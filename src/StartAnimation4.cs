@@ -1,5 +1,4 @@
 using UnityEngine;
-using Observer;
 
 //世界地图2次元开场动画 背景
 public class StartAnimation4 : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Observer;
 
 /// <summary>
 /// 进城、大地图动画 特效.

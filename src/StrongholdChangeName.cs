@@ -1,4 +1,3 @@
-using net.csharp.message;
 using net_pb;
 using System;
 using UnityEngine;

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
-using net.csharp.tcp;
-using net.csharp.message;
 using net_pb;
-using GT;
 public class StrongholdListInfo : MonoBehaviour
 {
     public GameObject InfoListParents;

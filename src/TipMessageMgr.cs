@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net.vellelin.common;
-using net.vellelin.common.message;
-using net.vellelin.common.protocol;
 using System;
 
 /// <summary>

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using net.vellelin.common.constant;
-using net.vellelin.common;
-using com.nucleus.data.setting;
 using UnityEngine;
 
 /// <summary>

@@ -1,10 +1,5 @@
 using UnityEngine;
 using System;
-using net.vellelin.common.message;
-using net.vellelin.common.constant;
-using net.vellelin.common;
-using com.nucleus.data.setting;
-using net.vellelin.common.protocol;
 
 public class TipsGeniusInfosItem : MonoBehaviour
 {

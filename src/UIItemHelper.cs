@@ -1,6 +1,4 @@
 using System;
-using RalvaVia.Core;
-using RalvaVia.ED;
 
 using System.IO;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using Game;
-using Config;
 
 /// <summary>
 /// Shipyard weapon card: dark until unlocked, shows fragment progress, plays a one-off flame on

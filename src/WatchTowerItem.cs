@@ -1,5 +1,4 @@
 using UnityEngine;
-using Torbedex.Util;
 using net_pb;
 /// <summary>
 /// One row in the lookout tower list, either a server watch entry or a pirate raid. Below tower

@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.pb;
 
 /// <summary>
 /// Edit dialog for one bookmark; Init must run before OnConfirm so id and the view coordinates are

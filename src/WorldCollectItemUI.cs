@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.pb;
 
 /// <summary>
 /// One row of the bookmark list; Init must run before the buttons are used.

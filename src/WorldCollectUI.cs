@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net.pb;
 /// <summary>
 /// Bookmark list with a type filter; rows are pooled and reused across refreshes.
 /// </summary>

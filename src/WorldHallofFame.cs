@@ -1,4 +1,3 @@
-using net.pb;
 using UnityEngine;
 
 public class WorldHallofFameList : MonoBehaviour

@@ -1,7 +1,5 @@
 using System;
 using net_pb;
-using cm;
-using Proto;
 using UnityEngine;
 
 /// <summary>

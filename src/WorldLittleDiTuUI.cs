@@ -1,9 +1,7 @@
-using Logic;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using xys;
 
 /// <summary>
 /// Mini-map panel. Marks and rank badges are pooled children of _BiaoJiParent and are re-placed

@@ -1,7 +1,5 @@
-using Logic;
 using UnityEngine;
 using net_pb;
-using xys;
 
 public class WorldLittleDiTuUIDetail : ComponentBase
 {

@@ -1,4 +1,3 @@
-using Net;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using net.dows;
-using exbattle;
 using System.Linq;
-using NRC;
 using NGUI;
 using net_pb;
 

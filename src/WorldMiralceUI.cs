@@ -1,4 +1,3 @@
-using Rennolia.Game;
 using net_pb;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Win;
-using net.vs.api;
-using net.vs.common;
-using net;
 using net_pb;
 
 public class WorldQiJi : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using ExcelDataMgr;
 
 public class WorldWonderItem : MonoBehaviour
 {

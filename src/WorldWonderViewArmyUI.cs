@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
-using ExcelDataMgr;
 
 /// <summary>
 /// Lists the marches garrisoning the wonder: hero-led entries first, then the rest, numbered from

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExcelDataMgr;
 
 /// <summary>
 /// One ship slot of a support selection, showing count against limit and passing changes back to

@@ -1,4 +1,3 @@
-using ExcelDataMgr;
 using UnityEngine;
 
 /// <summary>

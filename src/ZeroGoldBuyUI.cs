@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using GameData;
-using DataTable;
 using net_pb;
 /// <summary>
 /// 零元购Panel

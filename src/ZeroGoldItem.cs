@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameData;
-using DataTable;
 using net_pb;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameData;
-using DataTable;
 using net_pb;
 
 /// <summary>
