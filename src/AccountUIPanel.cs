@@ -5,17 +5,6 @@ using BattleWarShip.SDK;
 using cn.sharesdk.unity3d;
 using UnityEngine.SceneManagement;
 using net_pb;
-/// <summary>
-/// This tells OnClickOKBtn which confirmation the shared warning window is showing. Set it before
-/// opening the window.
-/// </summary>
-public enum WarningState
-{
-    Unbind = 0,
-    BeginNewGame_Nobind = 1,
-    BeginNewGame_Bind = 2,
-    Account_BeginNewGame_Bind = 3,
-}
 public class AccountUIPanel : ComponentBase
 {
     /// <summary>

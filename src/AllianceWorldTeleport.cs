@@ -5,7 +5,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System;
 using UnityEngine.EventSystems;
-using DG.Tweening;
 
 /// <summary>
 /// Drag-to-place marker for summoning an alliance boss; Target follows the pointer, Down is tinted

@@ -6,6 +6,13 @@ using UnityEngine;
 /// </summary>
 public class BackSoundMgr : MonoBehaviour
 {
+	/// <summary>Values of MusicState: 0 off, 1 on.</summary>
+	public enum State
+	{
+		Off = 0,
+		On = 1,
+	}
+
 	public const string LoadingMusic = "Musics/backmusic/Loading";
 
 	public const string CityMusic = "Musics/backmusic/citybackmusic";

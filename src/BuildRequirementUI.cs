@@ -172,7 +172,7 @@ public class BuildRequirementUI : ComponentBase
             // The countdown bar is made once and then reused on later calls.
             if (QueueTimeBottom == null)
             {
-                GameObject qtPrefab = GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/CreateBuildTimeUI", false);
+                GameObject qtPrefab = GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/CreateBuildTimeUI", false) as GameObject;
                 GameObject objQT = NGUITools.AddChild(gameObject, qtPrefab);
                 QueueTimeBottom = objQT.GetComponent<QueueTimeBuildList>();
             }
@@ -211,7 +211,7 @@ public class BuildRequirementUI : ComponentBase
         // 如果没有空闲的,新建一个对象
         if (item == null)
         {
-            item = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingRequirementItemRes", false);
+            item = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingRequirementItemRes", false) as GameObject;
         }
         GameObject obj1 = NGUITools.AddChild(TopRequireGrid, item);
         // The error is only logged, so SetName on the next line would still throw on a null
@@ -245,7 +245,7 @@ public class BuildRequirementUI : ComponentBase
         // 如果没有空闲的,新建一个对象
         if (buildingrewarditem == null)
         {
-            buildingrewarditem = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingRewardItemRes", false);
+            buildingrewarditem = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingRewardItemRes", false) as GameObject;
         }
         GameObject obj1 = NGUITools.AddChild(CenterRewardGrid, buildingrewarditem);
         SetName(obj1);
@@ -490,7 +490,7 @@ public class BuildRequirementUI : ComponentBase
                 int needRealGold = totalRequireGold + needTime;
                 totalRequireGold += needGoldZero;
                 //升级按钮信息
-                BuildingUI.Init(info, state, CityBuildNeedChecker.CheckBuildUpState(line), totalRequireGold, needRealGold);
+                BuildingUI.Init(info, state, CityBuildNeedChecker.CheckBuildUpState(line, null), totalRequireGold, needRealGold);
 
                 int info1 = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Boosts_1);
                 int info2 = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Boosts_2);

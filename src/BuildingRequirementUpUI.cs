@@ -231,7 +231,7 @@ public class BuildingRequirementUpUI : MonoBehaviour
 
         leftBtnGlodNumLab.text = GameCoinUtil.ToQianFenHaoString(gold);
         //金币动画
-        CommonCostGold.AddCostGold(leftBtnGlodNumLab, oldgold, gold);
+        CommonCostGold.AddCostGold(leftBtnGlodNumLab, oldgold, gold, Vector3.zero);
         GoldCost = gold;
     }
 
@@ -327,7 +327,7 @@ public class BuildingRequirementUpUI : MonoBehaviour
             });
             if (Game.ClientControlMgr.IsSelfControlByLv())
             {
-                Game.ClientControlMgr.AddBuildingQueue(iRealTime, mInfo.id, mInfo.type);
+                Game.ClientControlMgr.AddBuildingQueue(iRealTime, mInfo.id, mInfo.type, mInfo.level + 1);
             }
 
             //加个时间消耗为0 立刻关闭

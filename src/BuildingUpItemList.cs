@@ -229,7 +229,7 @@ public class BuildingUpItemList:MonoBehaviour
 		if (info.type == 1 && int.Parse (info.args.values [0]) == curLandId) {
 			if (QueueTimeBottom == null) {
 				// The countdown bar is created once and reused for later timers of this panel.
-				GameObject itemPrefab = GameAssetCache.LoadPrefab ("Prefabs/QueueTimePrefab/QueueTimeBottomUI", false, true, true);	
+				GameObject itemPrefab = GameAssetCache.LoadPrefab ("Prefabs/QueueTimePrefab/QueueTimeBottomUI", false, true, true) as GameObject;	
 				GameObject obj = NGUITools.AddChild (this.gameObject, itemPrefab);
 
 				QueueTimeBottom = obj.GetComponent<QueueTimeBuildList> ();
@@ -282,7 +282,7 @@ public class BuildingUpItemList:MonoBehaviour
 		// The prefab is loaded once and cached in the field item. Inside the loop above, the name
 		// item refers to the loop variable instead.
 		if (item == null)
-			item = GameAssetCache.LoadPrefab ("Prefabs/CityUI/BuildingRequirementItem", false, true, true);
+			item = GameAssetCache.LoadPrefab ("Prefabs/CityUI/BuildingRequirementItem", false, true, true) as GameObject;
 
 		GameObject itemObj = NGUITools.AddChild (TopRequireGrid, item);
 		// Only logs the problem. GetComponent on the next line still runs on the null object and
@@ -308,7 +308,7 @@ public class BuildingUpItemList:MonoBehaviour
 			}
 		}
 		if (buildingrewarditem == null)
-			buildingrewarditem = GameAssetCache.LoadPrefab ("Prefabs/CityUI/BuildingRewardItem", false, true, true);
+			buildingrewarditem = GameAssetCache.LoadPrefab ("Prefabs/CityUI/BuildingRewardItem", false, true, true) as GameObject;
 			
 		GameObject itemObj = NGUITools.AddChild (TopRequireGrid, buildingrewarditem);
 		BuildingRewardItem obj = itemObj.GetComponent<BuildingRewardItem> ();
@@ -472,12 +472,12 @@ public class BuildingUpItemList:MonoBehaviour
 			
 			int itemId = (int)nextLine.GetRowField (ExlField_BuildingUpgradeCommon.NeedItem);
 			// The same type is passed for every needed item, whatever the item is.
-			ResourceType type = ResourceType.RallyBook;
+			ResourceType itemType = ResourceType.RallyBook;
 			if (itemId != -1) {
 				int itemNum = (int)nextLine.GetRowField (ExlField_BuildingUpgradeCommon.NeedItemNum);
 				CityBUildingRequireItemMgr itemMgr = GetFreeItem ();
 				SetName (itemMgr.gameObject, 1);
-				itemMgr.InitItemRequire (itemId, itemNum, type, 0, true);
+				itemMgr.InitItemRequire (itemId, itemNum, itemType, 0, true);
 				itemMgr.SetBgTitle (index);
 				totalGold += CityBuildNeedChecker.GetNeedItemGold (itemId, itemNum);
 			}
@@ -728,7 +728,7 @@ public class BuildingUpItemList:MonoBehaviour
 				}
 			}
 			if (AirChipObj == null)
-				AirChipObj = GameAssetCache.LoadPrefab ("Prefabs/Factory/AirChipItemList", false, true, true);
+				AirChipObj = GameAssetCache.LoadPrefab ("Prefabs/Factory/AirChipItemList", false, true, true) as GameObject;
 			GameObject itemObj = NGUITools.AddChild (PlaneRewardGrid, AirChipObj);
 			AirChipItemList obj = itemObj.GetComponent<AirChipItemList> ();
 			totalPlaneReward.Add (obj);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using DG.Tweening;
 
 /// <summary>
 /// Panel for raising a carrier to its next colour quality tier: shows the uranium and material cost

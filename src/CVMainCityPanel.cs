@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using DataLoader;
 
 
 public class CVMainCityPanel : ComponentBase 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using DataLoader;
 using net_pb;
 
 /// <summary>

@@ -1,11 +1,5 @@
 using UnityEngine;
 
-public enum SKILLSTATE
-{
-  LOCK = 0,
-  ACTIVE,
-}
-
 /// <summary>
 /// CV技能天赋
 /// </summary>

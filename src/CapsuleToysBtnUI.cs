@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vectrosity;
 using System;
 using UnityEngine.Events;
 using System.Net.Sockets;

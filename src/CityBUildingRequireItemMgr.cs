@@ -418,7 +418,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 				}
 				if (item.unlock == 0)
 				{
-					Singleton<MessageTotalMgr>.Instance.PushMessage(-120014);
+					Singleton<MessageTotalMgr>.Instance.PushMessage(-120014, false);
 				}
 				else
 				{

@@ -983,7 +983,7 @@ public class CityBuildingText : MonoBehaviour
 					}
 					AirBtnState = 1;
 				}
-				else if (Game.AirPlaneMgr.IfCanQualityAir(isCheck: true) && Game.CityMgr.BuildLevel(BuildingType.AircraftFactory) >= 6)
+				else if (Game.AirPlaneMgr.IfCanQualityAir(true) && Game.CityMgr.BuildLevel(BuildingType.AircraftFactory) >= 6)
 				{
 					SetbuildingBg("TY-tubiankuang_daisanjiao");
 					SetbuildingIcon("DL-shengpinzhi_01");
@@ -1064,7 +1064,7 @@ public class CityBuildingText : MonoBehaviour
 				}
 				else
 				{
-					AllianceMgr.OpenAllianceJoinTipsUI();
+					AllianceMgr.OpenAllianceJoinTipsUI(false);
 				}
 			}
 			return;
@@ -1188,7 +1188,7 @@ public class CityBuildingText : MonoBehaviour
 				}
 				if (item.unlock == 0)
 				{
-					Singleton<MessageTotalMgr>.Instance.PushMessage(-120012);
+					Singleton<MessageTotalMgr>.Instance.PushMessage(-120012, false);
 					continue;
 				}
 				ComponentBase componentBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI");
@@ -1224,7 +1224,7 @@ public class CityBuildingText : MonoBehaviour
 				}
 				if (item2.unlock == 0)
 				{
-					Singleton<MessageTotalMgr>.Instance.PushMessage(-120013);
+					Singleton<MessageTotalMgr>.Instance.PushMessage(-120013, false);
 					continue;
 				}
 				ComponentBase componentBase2 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/LabImproved/LabImprovedUI");
@@ -1255,7 +1255,7 @@ public class CityBuildingText : MonoBehaviour
 					}
 					if (item3.unlock == 0)
 					{
-						Singleton<MessageTotalMgr>.Instance.PushMessage(-127005);
+						Singleton<MessageTotalMgr>.Instance.PushMessage(-127005, false);
 						continue;
 					}
 					ComponentBase componentBase3 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Factory/FactoryUI");
@@ -1338,7 +1338,7 @@ public class CityBuildingText : MonoBehaviour
 			}
 			if (!Game.PowerAreaMgr.GetIfOpen())
 			{
-				Singleton<MessageTotalMgr>.Instance.PushMessage(-13115);
+				Singleton<MessageTotalMgr>.Instance.PushMessage(-13115, false);
 				return;
 			}
 			// Role key 216 must be nonzero before the inner city and the panel open. Otherwise the
@@ -1346,7 +1346,7 @@ public class CityBuildingText : MonoBehaviour
 			int num = 216;
 			if (Singleton<Game>.Instance.RoleData.ContainsKey(num) && Singleton<Game>.Instance.RoleData[num] != 0L)
 			{
-				CityMainManager.Instance.ChangeInnerCity(isIn: true);
+				CityMainManager.Instance.ChangeInnerCity(true);
 				WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/PowerArea/PowerAreaUI");
 			}
 		}
@@ -1363,7 +1363,7 @@ public class CityBuildingText : MonoBehaviour
 			if (componentBase4 != null)
 			{
 				PowerAreaInfoUI powerAreaInfoUI = (PowerAreaInfoUI)componentBase4;
-				powerAreaInfoUI.InitPowerAreaInfoUI(fromCityOrPA: false);
+				powerAreaInfoUI.InitPowerAreaInfoUI(false);
 			}
 		}
 	}

@@ -329,7 +329,7 @@ public class CityFreeTime : MonoBehaviour
             }
             else if (!Game.AlliancesMgr.AllianceState)
             {
-                AllianceMgr.OpenAllianceJoinTipsUI();
+                AllianceMgr.OpenAllianceJoinTipsUI(false);
             }
         }
 		if (_Tag == 2 && !noLock)
@@ -453,7 +453,7 @@ public class CityFreeTime : MonoBehaviour
 		if (_Tag == 121)
 		{
 			// The current panel is closed first so that the quest guide is not shown behind it.
-			WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);
+			WorldUIMain.Instance.CloseLastUIPanel(WorldUIMain.ClosePanelEnum.CLOSE_EFFECT);
 			int questid = Game.QuestMgr.GetBuildingRecommonedQuestId();
 			// A quest id of 0 or less means there is no recommended building quest. A message is
 			// shown instead.
@@ -472,7 +472,7 @@ public class CityFreeTime : MonoBehaviour
 			// choice here follows the state when the row was built.
 			if(StratTime > 0)
 			{
-				WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);
+				WorldUIMain.Instance.CloseLastUIPanel(WorldUIMain.ClosePanelEnum.CLOSE_EFFECT);
 				int questid = Game.QuestMgr.GetBuildingRecommonedQuestId();
 				if (questid > 0)
 				{

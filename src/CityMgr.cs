@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-using PB = global::proto.Protocol;
-using net_pb = global::proto.Protocol;
+using PB = net_pb;
 
 
 //总揽城市界面的显示，建筑的开启状态，解锁状态，

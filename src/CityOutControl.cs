@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using net_pb = proto.Protocol;
 using UnityEngine.Events;
 
 /// <summary>
@@ -66,7 +65,7 @@ public class CityOutControl : MonoBehaviour {
     }
 
     public int ResCVInfoID = 0;
-	public void SetRes(int type,int id,net_pb.S2CAirCraftCarrier cvInfo = null) {
+	public void SetRes(int type,int id = 0,net_pb.S2CAirCraftCarrier cvInfo = null) {
 		// Type 1 is a carrier: enlarged and clickable; any other type is a ship at normal scale
 		// with its collider off.
 		if (type == 1) {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using MapInstance = net.map.MapInstance;
 using net_pb;
 using Random = UnityEngine.Random;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MapInstance = net.map.MapInstance;
 using net_pb;
 
 /// <summary>

@@ -102,7 +102,7 @@ public class ClientControlMgr
         // build still gets slot 2.
         foreach (var e in Game.QueTimeMgr.QueueTimeList)
         {
-            if (e.type == (int)QueType.Building)
+            if (e.type == (int)QueueTimeType.QUEUE_BUILDING)
             {
                 //如果存在则走2号队列
                 index = 2;
@@ -110,7 +110,7 @@ public class ClientControlMgr
             }
         }
 
-        AddQueue((int)QueType.Building, usetime, landid.ToString(), buildingid.ToString(), level.ToString(), index.ToString());
+        AddQueue((int)QueueTimeType.QUEUE_BUILDING, usetime, landid.ToString(), buildingid.ToString(), level.ToString(), index.ToString());
     }
     /// <summary>
     /// 生产舰船

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine.Local.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 using net_pb;

@@ -1,4 +1,3 @@
-using UnityEngine.Local.Extensions;
 using UnityEngine;
 using System;
 using net_pb;
@@ -123,9 +122,9 @@ public class CommQueueTime : MonoBehaviour
         // Type 9 gets a different confirmation text from other queues; both confirmations send the
         // same delete request.
         if (TimeInfo.type == 9)
-            msgCase.Show(ExlDataMgr.GetText(6037), WorldUIMain.Instance.CenterCityUI, Queuetimeover);  //确定要解散军舰
+            msgCase.Show(ExlDataMgr.GetText(6037), WorldUIMain.Instance.CenterCityUI, Queuetimeover, null);  //确定要解散军舰
         else
-            msgCase.Show(ExlDataMgr.GetText(6038), WorldUIMain.Instance.CenterCityUI, Queuetimeover);  //确定要取消
+            msgCase.Show(ExlDataMgr.GetText(6038), WorldUIMain.Instance.CenterCityUI, Queuetimeover, null);  //确定要取消
     }
 
     void Queuetimeover(object obj)

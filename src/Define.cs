@@ -346,6 +346,15 @@ public enum QueueTimeType
     QUEUE_WAR = 603, //战争队列（搭乘队列等，也在此处）
     QUEUE_RESOURCE = 604, //资源运送队列
     QUEUE_ALLIANCEREPAIR = 605, //联盟军需维修队列
+    /// <summary>
+    /// Other names the code uses: CQT_BUILDING_OPT is the building queue and QUEUE_STUDY the
+    /// science queue; QUEUE_FLY_FACTORY and QUEUE_AIRPLANE name the aircraft factory's queue.
+    /// </summary>
+    CQT_BUILDING_OPT = QUEUE_BUILDING,
+    QUEUE_STUDY = QUEUE_SCIENCE,
+    QUEUE_TRAINING = 13,
+    QUEUE_AIRPLANE = 14,
+    QUEUE_FLY_FACTORY = QUEUE_AIRPLANE,
 };
 
 /// <summary>
@@ -375,10 +384,12 @@ public enum ResourceType
 {
 	/// <summary>
 	/// ENull is -1 and ESilver is 0, so an unset ResourceType field reads as ESilver, not ENull.
-	/// Values 1 and 4 are unnamed.
+	/// Value 4 is unnamed; E_alone (1) is the ResourcesType of a ResourcesDetail icon that has an
+	/// atlas of its own.
 	/// </summary>
 	ENull = -1,
 	ESilver = 0,
+	E_alone = 1,
 	EWood = 2,
 	EStone = 3,
 	RallyBook=5,

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
-using DG.Tweening;
 
 /// <summary>
 /// Picker for how many ships of one type go into a formation grid slot. Items are laid out by ship

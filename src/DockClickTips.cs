@@ -1,6 +1,5 @@
 using net_pb;
 using UnityEngine;
-using LuaInterface;
 
 /// <summary>
 /// Press-and-hold tip: ClickDown opens the tip and ClickUP closes it.

@@ -2,11 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-#if UNITY_EDITOR
-using Timer = Base.Timer.STimer;
-#else
-using Timer = Base.Timer.STimer;
-#endif
 
 public class EquipmentSkillSetPanel : ComponentBase
 {

@@ -39,7 +39,7 @@ public class ExlField_BossHP
 				string[] arr = areaStr.Split(',');
 				// AreaStart must have exactly two parts; with "1,7", days 1 through 7 match and
 				// day 8 does not.
-				if(arr.Length == 2 && Singleton<SLGGame.Game>.Instance.GameStartDays >= int.Parse(arr[0]) && Singleton<SLGGame.Game>.Instance.GameStartDays <= int.Parse(arr[1]))
+				if(arr.Length == 2 && Singleton<Game>.Instance.GameStartDays >= int.Parse(arr[0]) && Singleton<Game>.Instance.GameStartDays <= int.Parse(arr[1]))
 				{
 					return (int)row.GetRowField(ExlField_BossHP.BossHP);
 				}

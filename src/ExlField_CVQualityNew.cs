@@ -5,6 +5,26 @@ using System;
 /// </summary>
 public class ExlField_CVQualityNew
 {
+    /// <summary>
+    /// The attributes asked of GetQualityAttriValue: extra speed and extra command.
+    /// </summary>
+    public enum cvqualitytype
+    {
+        ExtraAddition2 = ROLE_ATTRIBUTE.MARCH_SPEED,
+        ExtraAddition3 = ROLE_ATTRIBUTE.COMMAIND,
+    }
+
+    /// <summary>
+    /// The value types asked of GetQualityAttriValue: a flat value, or a ratio ("plus").
+    /// </summary>
+    public enum cvqualitybuffertype
+    {
+        skill = 0,
+        skillplus = ROLE_ATTRIBUTE.VALUE_TYPE_RATIO,
+        commander = 0,
+        commanderplus = ROLE_ATTRIBUTE.VALUE_TYPE_RATIO,
+    }
+
     public static readonly int ID;
     public static readonly int CVImageID;
     public static readonly int CVQualityNew;

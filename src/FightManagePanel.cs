@@ -1,3 +1,4 @@
+using net_pb;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -958,7 +958,6 @@ public partial class Game : Singleton<Game>
         if (Singleton<Game>.instance.AllianceMyInviteSendCount != null)
         { Singleton<Game>.instance.AllianceMyInviteSendCount(); }
     }
-    public delegate void OnAllianceBlockListResp();
     public event OnAllianceBlockListResp AllianceBlockListResp;
     #endregion
 }

@@ -1,4 +1,3 @@
-using HtmlAgilityPack;
 using net_pb;
 using UnityEngine;
 

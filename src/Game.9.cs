@@ -4,37 +4,6 @@ using System.Collections.Generic;
 public partial class Game : Singleton<Game>
 {
 
-    public delegate void OnS2CScoreActivityScore(net_pb.S2CScoreActivityScore info);
-
-    /// <summary>
-    /// This reuses the shared S2CCommonRanking payload, as other ranking callbacks in this class
-    /// do. A handler subscribed to several of them cannot tell which one fired from the argument
-    /// type alone.
-    /// </summary>
-    public delegate void OnS2CScoreActivityAllRank(net_pb.S2CCommonRanking info);
-
-    /// <summary>
-    /// This uses the indexed ranking variant, not the full S2CCommonRanking list used by the
-    /// all-rank callback.
-    /// </summary>
-    public delegate void OnS2CScoreActivityRank(net_pb.S2CIndexCommonRanking info);
-
-    public delegate void OnUpdateWatchTowerInfoListDel(net_pb.S2CWatchInfo watch);
-
-    public delegate void OnWatchTowerInfoRmDel(net_pb.S2CWatchInfo watch);
-
-    /// <summary>
-    /// This takes no arguments. It only signals that watch tower data changed, and handlers must
-    /// read the current state themselves.
-    /// </summary>
-    public delegate void OnWathTowerInfoTrigger();
-
-    public delegate void OnTopMessage(int messageId);
-
-    public delegate void OnWindowsOpen(bool isOpen);
-
-    public delegate void OnSetTitleSuccess(int titleId);
-
     public delegate void OnS2CHeroExpUpdate();
 
     public delegate void OnS2CHeroLevelUpdate();
@@ -44,10 +13,6 @@ public partial class Game : Singleton<Game>
 
     public delegate void S2CExchangeInfosEgg();
 
-    /// <summary>
-    /// Only the int type is passed. Handlers must fetch the new amount themselves.
-    /// </summary>
-    public delegate void ResourceUpdate(int type);
     public delegate void OnS2CItemUpdate(int itemId);
 
     public delegate void OnS2CItemUseSuccess(int itemId);
@@ -61,12 +26,8 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CTrapAllUpdate();
 
-    //队列时间管理
-    public delegate void OnUpdateQueuetime();
-
     public delegate void OnS2CResUpdate(net_pb.S2CBuildingInfo info);
     public delegate void OnS2CGetARes(net_pb.S2CRoleCreateRss info);
-    public delegate void OnS2CLandResChange(net_pb.PBRss info);
 
     /// <summary>
     /// The optional null default on this delegate type applies when the delegate is invoked, so a
@@ -136,16 +97,9 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CMiracleVideoList();//威档战报
 
-    //攻打海盗击败海盗
-    public delegate void OnS2CPirateBloodLose();
-
     public delegate void OnUpdateArmTowerEnergy();
 
     public delegate void OnUpdateAttackPirateEnergy();
-
-    public delegate void OnS2CPirateBloodRewardUI();
-
-    public delegate void OnWantedPirateUpdate();
 
     public delegate void OnWantedResUpdate();
 
@@ -159,9 +113,6 @@ public partial class Game : Singleton<Game>
     public delegate void OnS2COnlineRewardInfo(net_pb.S2COnlineRewardInfo bInfo);
 
     public delegate void OnS2COnlineRewardDeliverResp(net_pb.PBRewardList bInfo);
-
-    //月卡领取完成刷新主界面
-    public delegate void OnS2CMonthReward();
 
     public delegate void OnS2CVIPLevel();
 
@@ -178,12 +129,6 @@ public partial class Game : Singleton<Game>
     public delegate void OnS2CGetPayInfoEvent(net_pb.S2CPayChannelGoodsList value);
 
     public delegate void OnS2CGetChannelOrder(net_pb.S2CPayChannelOrder value);
-
-    public delegate void OnS2CGetServer(net_pb.S2CServerList list);
-
-    public delegate void OnS2C_BERMUDA_WAR_WINRANKING(net_pb.S2CBattleAlliances pbdata);
-
-    public delegate void nS2CZeroGoldInfo();
 
 
     public delegate void OnS2CUnlockOk(int id);
@@ -203,8 +148,6 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CWonderMarchsDel(net_pb.S2CMarches info);
 
-    public delegate void OnS2CShowWonderInfoDel(net_pb.S2CWonderInfo info);
-
     public delegate void OnS2COneFormationState(net_pb.PBIntKeyValue info);
 
     public delegate void OnS2CInitBlackItems();
@@ -223,24 +166,13 @@ public partial class Game : Singleton<Game>
     //提示
     public delegate void OnS2CTeleport(net_pb.S2CTeleport info);
 
-    public delegate void OnS2CTranslationText(net_pb.S2CTranslateText translationText);
-
 
     /// <summary>
     /// The king ID is Int64 like other player identifiers here, so it must not be narrowed to int.
     /// </summary>
     public delegate void OnS2CWorldKingID(Int64 KingID);
 
-    public delegate void OnS2CGetPlane();
     public delegate void OnS2CGetCV(net_pb.S2CAirCraftCarrier newinfo);
-
-    public delegate void OnUpdateCVEquip();
-
-    public delegate void OnUpdateFirePower(net_pb.S2CAirCraftCarrier info);
-
-    public delegate void OnS2CGetGiftsLater();
-
-    public delegate void OnS2CGetTowerResLater();
 
     public delegate void OnS2CGetGoAllOut();
 
@@ -248,11 +180,7 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CRefreshGetAHero();
 
-    public delegate void OnS2CEvolution();
-
     public delegate void OnS2CGetAllicesList();
-
-    public delegate void OnS2CGetHelpsLater();
 
     public delegate void OnS2CGetCanHelpList(net_pb.S2CGetCanHelpList info);
 
@@ -260,13 +188,7 @@ public partial class Game : Singleton<Game>
     //搜索联盟信息list
     public delegate void OnS2CSearchAllianceList();
 
-    public delegate void OnS2CGetMemebersLater();
-
     public delegate void OnS2CGetRallyTroops(net_pb.PBMarchInfo info);
-
-    public delegate void OnS2CPlayerMarchChange(net_pb.PBMarchInfo info);
-
-    public delegate void OnS2CPlayerMarchInit();
 
     public delegate void OnS2COneFormation(net_pb.S2CWarShipFormation info);
     public delegate void OnS2CGetPrepareFormation();
@@ -292,27 +214,8 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CRefreshEgg(net_pb.PBInt pbdata);
 
-    public delegate void OnS2COpenCapsuleToys(net_pb.S2CExtractGashapon info);
-
-    public delegate void OnWishRespDelagate(net_pb.S2CNewWishInfo info);
-
-    public delegate void OnWishRespNewDelagate(net_pb.S2CNewWishInfoNew info);
-    public delegate void OnWishBoxInfoItemNewDelagate(net_pb.S2CItemInfos info);
-
-    public delegate void OnWishBoxRespDelagate(net_pb.S2CNewWishInfo info);
-    /// <summary>
-    /// This receives a plain List of PBReward rather than a message wrapper, so the list may be
-    /// empty and handlers should allow for that.
-    /// </summary>
-    public delegate void OnS2CGetRewardAll(List<net_pb.PBReward> infos);
-
     //获取鱼雷碎片
     public delegate void OnS2CWeaponDebris();
-
-    /// <summary>
-    /// The Int64 argId widens the key beyond int range, so handlers should not narrow it to int.
-    /// </summary>
-    public delegate void OnSortTable(int groupId, Int64 argId);
 
     //事件
     public delegate void S2CWoundDelegate();
@@ -347,11 +250,6 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CUpdateWorldBossCD(net_pb.PBWorldBossCD info);
 
-    /// <summary>
-    /// This receives a bare List of PBReward, which can be empty when nothing was granted.
-    /// </summary>
-    public delegate void OnS2CUseExchange(List<net_pb.PBReward> ays);
-
     public delegate void OnS2CRankingDetailDel();
 
 
@@ -363,25 +261,12 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CDailyMission(net_pb.S2CDailyMission info);
 
-    //标记
-    //领取成功
-    public delegate void OnS2CGetRewardSuccess();
-
-    public delegate void OnS2CGetRewardRet();
-
-    //标记操作
-    public delegate void OnS2CMarkState(Int32 typeId, Int32 valueId);
-
-    public delegate void OnS2CMarkStateInit();
-
     /// <summary>
     /// The five ints arrive as one positional list with no wrapper type, so callers and handlers
     /// must agree on the order x, y, rallyId, count, rallyType. Swapping two of them still
     /// compiles.
     /// </summary>
     public delegate void OnS2CMaxRallyCountDel(int x, int y, int rallyId, int count, int rallyType);
-
-    public delegate void OnS2CRefreshMaxRallyCountDel(int count);
 
     //同一个联盟只能发起一起战役
     public delegate void OnS2CGetPveRallyList();
@@ -402,24 +287,12 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CGetGeniusRank(net_pb.S2CPeculiarGeniusRanking info);
 
-    public delegate void OnS2CWonderDevendWinCount(net_pb.PBInt ays);
-
-    public delegate void OnS2CWonderDevendInfo(net_pb.S2CWonderDefendInfo ays);
-
-    public delegate void OnS2CWONDER_SEE_SCORE(net_pb.PBIntKeyValue info);
-
     public delegate void OnS2CWallRealCount(net_pb.PBInt info);
     /// <summary>
     /// The float value and the display text are separate arguments, so the shown text is not
     /// derived from the value by this signature.
     /// </summary>
     public delegate void OnSetProgress(float value, string text);
-
-    public delegate void OnS2CGetUploadAuth(string auth);
-
-    public delegate void OnS2CGetUploadPhoto(net_pb.S2CRoleAvatar ays);
-
-    public delegate void OnS2CGetUploadPhotos(net_pb.S2CRoleAvatars ays);
 
     public delegate void OnS2CHeadChange(string avatar);
     public delegate void OnS2CHeadIconChangeDel();
@@ -442,13 +315,6 @@ public partial class Game : Singleton<Game>
     public delegate void OnS2CChatRoomUpdate(net_pb.S2CChatRoomInfo info);
 
     public delegate void OnS2CChatUpdate(net_pb.PBChatMessage info);
-
-    public delegate void OnS2CGroupDelResp();
-
-    public delegate void OnUpdateGroupListInfo(net_pb.S2CMaillInfo info);
-    public delegate void OnUpdateActivity();
-
-    public delegate void OnServerTimeUpdate();
 
     public delegate void OnS2CGameStartDaysDel();
 
@@ -503,8 +369,6 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnS2CCrossWorldActivityUpdate();
 
-    public delegate void OnS2CFightScriptID(net_pb.PBArg3 info);
-
     public delegate void OnWorldCityPointChange();
 
     /// <summary>
@@ -512,23 +376,13 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public delegate void OnS2CLoginFail(int errorCode);
 
-    public delegate void OnS2CFBAuthFail(int failtype);
-
     public delegate void OnS2CThroughArg(string Through_arg);
 
     public delegate void OnS2CIsFristPeaceTime(int index);
 
-    public delegate void OnS2CGetBermudaWarMembers(net_pb.S2CBermudaWarAllianceMembers ays);
-
     public delegate void OnS2CGetAllReinforcesArmy();
 
-    public delegate void OnWorldMianRadioBtnState(int StackCount);
-
     public delegate void OnSetBtnUseSkillState();
-
-    public delegate void OnS2CCityWarBegin();
-
-    public delegate void OnS2CCityWarOver(int result);
 
     /// <summary>
     /// This carries a single Int64 value with no surrounding message object.
@@ -538,16 +392,6 @@ public partial class Game : Singleton<Game>
     public delegate void OnSubmarineAddOrUpdate(net_pb.PBSubmarines info);
     public delegate void OnSubmarineFresh(net_pb.S2CSubmarineBuffSmelt info);
     public delegate void OnSubmarineReplace();
-
-    public delegate void OnShipSkinReddot();
-
-    public delegate void OnShipSkinInit();
-
-    public delegate void OnShipSkinBuy(int skinId);
-
-    public delegate void OnShipSkinUse();
-
-    public delegate void OnS2CGetFreedTeleportBuilding(net_pb.PBInts ays);
 
     public delegate void OnS2CUpdateQuestProgress(int type);
 
@@ -560,15 +404,4 @@ public partial class Game : Singleton<Game>
     public delegate void OnS2CDailyMissionResp(net_pb.S2CDailyMissionInfo info);
     public delegate void OnS2CRefreshMission(net_pb.S2CRefreshMission info);
 
-    public delegate void OnS2CThirtyDayReward(net_pb.S2CThirtyDayReward data);
-
-    public delegate void OnS2CThirtyDayRewardInto();
-
-    public delegate void OnUpdateDockState();
-
-    public delegate void OnShipOtherSkin(net_pb.S2CShipSkinShow other);
-
-    public delegate void OnS2CTowerChange(net_pb.S2CTower info);
-
-    public delegate void OnUpdatePayActivity(int payId);
 }

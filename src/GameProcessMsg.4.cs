@@ -1,4 +1,3 @@
-using Game;
 using net_pb;
 using System;
 using UnityEngine;

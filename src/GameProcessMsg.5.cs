@@ -4,7 +4,6 @@ using System.Linq;
 using UnityEngine;
 using net_pb;
 using LitJson;
-using Battlehub.RTCommon;
 
 public partial class GameProcessMsg : IGameProcess_bw
 {
@@ -664,7 +663,7 @@ public partial class GameProcessMsg : IGameProcess_bw
             if (info.id == buildInfo.id)
             {
                 // SDK建筑升级监控
-				if (buildInfo.state == (int)EBuildingState.Finished)
+				if (buildInfo.state == (int)EBuildingState.ENORMAL)
 				{
 					if (buildInfo.level > info.level)
 					{
@@ -676,8 +675,8 @@ public partial class GameProcessMsg : IGameProcess_bw
 				// A main-city upgrade is only detected before the stored entry is overwritten
 				// below. This block and the pirate block must read info.level while it still holds
 				// the old level, or the upgrade is never seen.
-				if (buildInfo.type==(int)EBuildingType.EBT_MainCity
-				    && buildInfo.state==(int)EBuildingState.Finished
+				if (buildInfo.type==(int)BuildingType.CVBase
+				    && buildInfo.state==(int)EBuildingState.ENORMAL
 				    && buildInfo.level>info.level)
 				{
 					//base upgrade over to tip reward
@@ -693,15 +692,15 @@ public partial class GameProcessMsg : IGameProcess_bw
 					LogManager.Instance.PushLvLog(info.level);
 				}
 
-                if (buildInfo.type == (int)EBuildingType.EBT_Radar && info.unlock != buildInfo.unlock)
+                if (buildInfo.type == (int)BuildingType.Radar && info.unlock != buildInfo.unlock)
                 {
                     Game.OnRadarUnLockEvt();
                 }
 
                 //Pirate notifyLv limit(parse use+)
-                if (buildInfo.type == (int)EBuildingType.EBT_MainCity 
+                if (buildInfo.type == (int)BuildingType.CVBase 
                     && buildInfo.level > info.level
-				    && buildInfo.state == (int)EBuildingState.Finished)
+				    && buildInfo.state == (int)EBuildingState.ENORMAL)
                 {
                     string punityStr = ((object)ExlField_GameConfig.GetArg1(101)).ToString();
                     string[] puntitySplits = punityStr.Split('|');
@@ -713,8 +712,8 @@ public partial class GameProcessMsg : IGameProcess_bw
 				// Non-main-city buildings are copied early here so the guide check sees the new
 				// level. The same fields are copied again just below for every matched building,
 				// so this early copy only matters for the timing of the guide check.
-				if (buildInfo.type != (int)EBuildingType.EBT_MainCity
-				    && buildInfo.state == (int)EBuildingState.Finished
+				if (buildInfo.type != (int)BuildingType.CVBase
+				    && buildInfo.state == (int)EBuildingState.ENORMAL
 				    && buildInfo.level > info.level)
                 {
                     info.is_empty = buildInfo.is_empty;
@@ -728,9 +727,9 @@ public partial class GameProcessMsg : IGameProcess_bw
                 // Resource buildings, and buildings of type 0, carry a collection summary time.
                 // The old value is kept in preSummaryTime before it is overwritten, so the refresh
                 // check further down can compare the old and new times.
-                if (buildInfo.type == (int)EBuildingType.EBT_NotCollect_Cache
-                    || buildInfo.type == (int)EBuildingType.EBT_NotCollect_Metal
-                    || buildInfo.type == (int)EBuildingType.EBT_NotCollect_Oil
+                if (buildInfo.type == (int)BuildingType.NuclearReactor
+                    || buildInfo.type == (int)BuildingType.OilRig
+                    || buildInfo.type == (int)BuildingType.PowerPlant
                     || buildInfo.type == 0)
                 {
                     preSummaryTime = info.summary_time;
@@ -745,8 +744,8 @@ public partial class GameProcessMsg : IGameProcess_bw
                 info.unlock = buildInfo.unlock;
             }
         }
-        if (buildInfo.type == (int)EBuildingType.EBT_DockYardUP && 
-            buildInfo.state == (int)EBuildingState.Finished)
+        if (buildInfo.type == (int)BuildingType.shipyard && 
+            buildInfo.state == (int)EBuildingState.ENORMAL)
         {
             if (buildInfo.level == 1)
             {
@@ -807,12 +806,12 @@ public partial class GameProcessMsg : IGameProcess_bw
         }
 
         LittleLoading.Close();
-        if (buildInfo.state == (int)EBuildingState.Upgrade)//新手指引 升级
+        if (buildInfo.state == (int)EBuildingState.EUPGRADEING)//新手指引 升级
         {
             Game.FreshmanGuideMgr.judge(GuideTouchTypeEnum.IS_UPGRADING, 0);
         }
 
-        if (buildInfo.type == (int)EBuildingType.EBT_Radar && buildInfo.state == (int)EBuildingState.Finished && buildInfo.unlock == (int)EBuildingUnLockType.NotUnLock && buildInfo.level == 1)//雷达 大本升级
+        if (buildInfo.type == (int)BuildingType.Radar && buildInfo.state == (int)EBuildingState.ENORMAL && buildInfo.unlock == (int)EBuildingUnLockType.NotUnLock && buildInfo.level == 1)//雷达 大本升级
         {
             WorldUIMain.Instance.PirateAttackMe();
         }

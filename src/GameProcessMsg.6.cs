@@ -1,8 +1,6 @@
 using net_pb;
 using System;
-using PBJson;
 using System.Collections.Generic;
-using pb = global::Google.ProtocolBuffers;
 using UnityEngine;
 using MonitorSDK;
 
@@ -63,7 +61,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 
         // The result is stored before this check, so a fight that arrives while the socket is
         // disconnected is still kept in Game.S2CFightResult. Only the scene switch is skipped.
-        if (Singleton<Game>.Instance.SocketState == (int)NetState.GameSocketDisConnect)
+        if (Singleton<Game>.Instance.SocketState == (int)ESocketState_bw.EDISCONNECT)
         {
             return;
         }

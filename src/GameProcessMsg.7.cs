@@ -1,6 +1,5 @@
 using System;
 using ProtoBuf;
-using LuaInterface;
 using net_pb;
 
 public partial class GameProcessMsg : IGameProcess_bw

@@ -11,13 +11,22 @@ using System.Collections.Generic;
 public partial class GameProcessMsg : IGameProcess_bw
 {
     /// <summary>
-    /// Maps incoming message numbers to their handlers; a duplicate number would need a replacement
-    /// or a rejected add.
-    /// </summary>
-    private Dictionary<int, GameProcessHandler> _MsgHandles;
-
-    /// <summary>
     /// Static, so one confirmation callback is shared by every instance.
     /// </summary>
     private static MessageCase.OnOK oa;
+
+    /// <summary>
+    /// 绑定处理方法: each reply id in S2C_ActionEnumEnum goes to the handler of the same name.
+    /// </summary>
+    public GameProcessMsg()
+    {
+        _MsgHandles = new Dictionary<int, GameProcessHandler>();
+        foreach (System.Reflection.FieldInfo id in typeof(S2C_ActionEnumEnum).GetFields())
+        {
+            System.Reflection.MethodInfo handler = typeof(GameProcessMsg).GetMethod(id.Name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            if (handler != null)
+                _MsgHandles[(int)id.GetValue(null)] = (GameProcessHandler)System.Delegate.CreateDelegate(typeof(GameProcessHandler), this, handler);
+        }
+        _MsgHandles[S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER] = S2CGetServerTime;
+    }
 }

@@ -114,13 +114,13 @@ public class Global : MonoBehaviour
         Singleton<PluginMgr>.Instance.GetPhoneStateRight();
         string phoneState = Singleton<PluginMgr>.Instance.GetDeviceInfo();
         
-        if (GamePlayerConfig.ClientChannel == (int)ChannelType.ChannelGoogle)
+        if (GamePlayerConfig.ClientChannel == (int)ChannelType.Main_Anroid)
         {
             OnDownloadGoogleObb();
         }
         
 
-        if (GamePlayerConfig.ClientChannel != (int)ChannelType.ChannelGoogle)
+        if (GamePlayerConfig.ClientChannel != (int)ChannelType.Main_Anroid)
         {
             Singleton<Game>.Instance.InitGameClient(new OnBeginInitGame(StartInitGame));  
         }
@@ -198,23 +198,23 @@ public class Global : MonoBehaviour
             gameFpsTest.logPost("this is a call back  StartInitGame");
         }
         
-        if (GamePlayerConfig.ClientChannel == (int)ChannelType.ChannelNormal || GamePlayerConfig.ClientChannel == (int)ChannelType.ChannelGoogle)
+        if (GamePlayerConfig.ClientChannel == (int)ChannelType.Main_IOS || GamePlayerConfig.ClientChannel == (int)ChannelType.Main_Anroid)
         {
             GetChannelInfo("Channel_Normal");
         }
-        else if (GamePlayerConfig.ClientChannel == (int)ChannelType.Channel3)
+        else if (GamePlayerConfig.ClientChannel == (int)ChannelType.MMO_Anroid)
         {
             GetChannelInfo("Channel_3");
         }
-        else if (GamePlayerConfig.ClientChannel == (int)ChannelType.Channel4)
+        else if (GamePlayerConfig.ClientChannel == (int)ChannelType.CN_Anroid)
         {
             GetChannelInfo("Channel_4");
         }
-        else if (GamePlayerConfig.ClientChannel == (int)ChannelType.Channel5)
+        else if (GamePlayerConfig.ClientChannel == (int)ClientChannelEnum.IND)
         {
             GetChannelInfo("Channel_5");
         }
-        else if (GamePlayerConfig.ClientChannel == (int)ChannelType.Channel6)
+        else if (GamePlayerConfig.ClientChannel == (int)ChannelType.OPPO_Anroid)
         {
             GetChannelInfo("Channel_6");
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using net_pb;
-using LuaInterface;
 
 /// <summary>
 /// Holds the player's full inventory in ascending rank order plus per-category views of it. The

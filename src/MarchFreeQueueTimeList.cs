@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using UnityEngine.Local.Extensions;
 
 /// <summary>
 /// Shows a fleet's state text and offers jumps to the player's position or to the fleet's formation

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Game;
 
 /// <summary>
 /// Reward panel for the large (rewardType 0) and small (rewardType 1) wonder point events: earning
@@ -64,8 +63,8 @@ public class MiracleReward : ComponentBase {
 			// event; otherwise points are zero and 9999 is passed, an id that InitItem ignores on
 			// this path because it picks a row by power and days.
 			if (MiracleStrct) {
-				Game.Singleton<Game.Game>.Instance.S2CWONDER_SEE_SCORE_Event += OnC2S_WONDER_SEE_SCORE;	
-				Game.GameSendMsg.C2S_WONDER_SEE_SCORE();
+				Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event += OnC2S_WONDER_SEE_SCORE;	
+				GameSendMsg.C2S_WONDER_SEE_SCORE();
 			}else{
 				myPoints = 0;
 				labelPointNum.text = myPoints.ToQianFenHaoString()+"";
@@ -76,8 +75,8 @@ public class MiracleReward : ComponentBase {
 			if (MinMiracleStrct) {
 				// The small wonder reply is handled by the same S2CWONDER_SEE_SCORE_Event handler,
 				// not by On_Minwonder_see_Score.
-				Game.Singleton<Game.Game>.Instance.S2CWONDER_SEE_SCORE_Event += OnC2S_WONDER_SEE_SCORE;	
-				Game.GameSendMsg.C2S_Minwonder_see_Score(curWonderId);
+				Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event += OnC2S_WONDER_SEE_SCORE;	
+				GameSendMsg.C2S_Minwonder_see_Score(curWonderId);
 			}else{
 				myPoints = 0;
 				labelPointNum.text = myPoints.ToQianFenHaoString()+"";
@@ -110,9 +109,9 @@ public class MiracleReward : ComponentBase {
 	/// </summary>
 	void OnDisable(){
 		if (rewardType == 0 && MiracleStrct) {
-			Game.Singleton<Game.Game>.Instance.S2CWONDER_SEE_SCORE_Event -= OnC2S_WONDER_SEE_SCORE;
+			Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event -= OnC2S_WONDER_SEE_SCORE;
 		}else if(rewardType == 1 && MinMiracleStrct){
-			Game.Singleton<Game.Game>.Instance.S2CWONDER_SEE_SCORE_Event -= OnC2S_WONDER_SEE_SCORE;
+			Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event -= OnC2S_WONDER_SEE_SCORE;
 		}
 	}
 
@@ -241,8 +240,8 @@ public class MiracleReward : ComponentBase {
 			if (MiracleStrct) {
 				row = ExlDataMgr.BermudaAward.GetRowById(id);
 			}else{
-				long selfPower = Game.Singleton<Game.Game>.Instance.GetTotalPower();
-				int days =  Game.Singleton<Game.Game>.Instance.GameStartDays;
+				long selfPower = Singleton<Game>.Instance.GetTotalPower();
+				int days =  Singleton<Game>.Instance.GameStartDays;
 				for (int i = 0; i < ExlDataMgr.BermudaAward.GetRowCount(); i++) {
 					var tempRow = ExlDataMgr.BermudaAward.GetRowByIndex(i);
 					if (tempRow != null) {
@@ -272,8 +271,8 @@ public class MiracleReward : ComponentBase {
 			if(MinMiracleStrct) {
 				row = ExlDataMgr.MinWonderPointReward.GetRowById(id);
 			} else {
-				long selfPower = Game.Singleton<Game.Game>.Instance.GetTotalPower();
-				int days =  Game.Singleton<Game.Game>.Instance.GameStartDays;
+				long selfPower = Singleton<Game>.Instance.GetTotalPower();
+				int days =  Singleton<Game>.Instance.GameStartDays;
 				for (int i = 0; i < ExlDataMgr.MinWonderPointReward.GetRowCount(); i++) {
 					var tempRow = ExlDataMgr.MinWonderPointReward.GetRowByIndex(i);
 					if (tempRow != null) {

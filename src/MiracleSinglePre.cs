@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 using System;
 using LitJson;
 using net_pb;
@@ -174,7 +173,7 @@ public class MiracleSinglePre : MonoBehaviour {
 	#region OnClickEvent
 	public void OnClicks () {
 		//判断是否是军师团领奖，是的话直接打开修改名字界面
-		if(Game.Singleton<Game.Game>.Instance.ClientRoleInfo.title == 1 && Game.MiracleMgr.IsOtherInfo == 1){
+		if(Singleton<Game>.Instance.ClientRoleInfo.title == 1 && Game.MiracleMgr.IsOtherInfo == 1){
 			MiracleNameUI.Single.changerName(miracleSingInfo);
 		}else{
 			if (!miracleSingInfo.IsOpenName) {

@@ -315,7 +315,7 @@ public class SubmarinePropertyFreshen : ComponentBase
             (_) =>
             {
                 WorldUIMain.Instance.CloseWindowsBase();
-            });
+            }, null);
         }
         else
         {
@@ -471,7 +471,7 @@ public class SubmarinePropertyFreshen : ComponentBase
         public void Show(int buffId, List<int> now)
         {
             BuffId = buffId;
-            Buffer.InitAirBufferItem(buffId);
+            Buffer.InitAirBufferItem(buffId, true);
             if (ExlField_BuffData.GetBufferObjById(buffId) == 1)
             {
                 Buffer.showName(1);

@@ -108,7 +108,7 @@ public class NeedItemUI : MonoBehaviour
         }
         // Example: owning 3 of 5 needed shows "3/5" in the unfulfilled colour; owning exactly 5
         // counts as fulfilled.
-        NumDesLabel.text = FString.Format("{0}/{1}",currCount.ToString(),needCount.ToString());
+        NumDesLabel.text = FString.Format("{0}/{1}",new string[] { currCount.ToString(),needCount.ToString() });
         if (currCount < needCount)
         {
             NumDesLabel.color = NoFulfilColor;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using net_pb = proto.proto;
 
 /// <summary>
 /// Shows one draw pool's top prize: name, count, stars, picture or model, and a countdown to
@@ -54,7 +53,7 @@ public class NewEggFirstPrizeInfo : MonoBehaviour
     /// Every draw refreshes the "already drawn" mark from the pool's top-prize count; until
     /// InitNewEgg has run there is no pool to read, so nothing changes.
     /// </summary>
-    private void GetEgg(int clientBoxId, proto.proto.S2CExtractGashaponNew pbdata)
+    private void GetEgg(int clientBoxId, net_pb.S2CExtractGashaponNew pbdata)
     {
         if (libBean != null)
         {

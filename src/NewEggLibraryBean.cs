@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using net_pb = proto.proto;
 
 /// <summary>
 /// State for one draw pool: its time window, its servers, its box slots, its top prize and the cost
@@ -80,7 +79,7 @@ public class NewEggLibraryBean
             {
                 Int32 formServerId = Int32.Parse(str[0]);
                 Int32 toServerId = Int32.Parse(str[1]);
-                proto.proto.PBIntKeyValue pb = new proto.proto.PBIntKeyValue();
+                net_pb.PBIntKeyValue pb = new net_pb.PBIntKeyValue();
                 pb.key = formServerId;
                 pb.value = toServerId;
                 serverIdList.Add(pb);
@@ -382,7 +381,7 @@ public class NewEggLibraryBean
             int curActiveId = (int)row.GetRowField(ExlField_Gold_New.ContentId);
             if (curActiveId == contentId)
             {
-                proto.proto.PBIntKeyValue pb = new proto.proto.PBIntKeyValue();
+                net_pb.PBIntKeyValue pb = new net_pb.PBIntKeyValue();
                 int order = int.Parse(row.GetRowField(ExlField_Gold_New.Order).ToString());
                 pb.key = int.Parse(row.GetRowField(ExlField_Gold_New.PriceType).ToString());
                 pb.value = int.Parse(row.GetRowField(ExlField_Gold_New.Price).ToString());

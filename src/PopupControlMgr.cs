@@ -513,7 +513,7 @@ public class PopupControlMgr
             PopupControlShowType tempType = PopupControlShowType.Normal;
             if (WorldUIMain.Instance.isInWorld)
             {
-                tempType = PopupControlShowType.World;
+                tempType = PopupControlShowType.InWorld;
             }
             else
             {

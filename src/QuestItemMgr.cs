@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using net_pb;
-using LuaInterface;
 
 
 /// <summary>

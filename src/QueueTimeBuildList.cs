@@ -178,7 +178,7 @@ public class QueueTimeBuildList : MonoBehaviour
 
         private void JustGoHome(object obj)
         {
-                GameSendMsg.C2SMarchGoHome((long)_marchInfo.marchId);
+                GameSendMsg.C2SMarchGoHome((int)_marchInfo.marchId);
         }
 
         public void ClickFinishBtn()
@@ -210,7 +210,7 @@ public class QueueTimeBuildList : MonoBehaviour
                 // state goes home at once.
                 if (IsOpenMarchInfo)
                 {
-                        if (Game.MiracleMgr.RetrunMarch((long)_marchInfo.marchId))
+                        if (Game.MiracleMgr.RetrunMarch((int)_marchInfo.marchId))
                         {
                                 if (_marchInfo.state == (int)MarchStateEnum.M_START)
                                 {

@@ -185,7 +185,7 @@ public class QueueTimeList : MonoBehaviour
         {
             // States 3 and 2 both send the speed-up request directly without opening a window.
             // State 3 also pushes message 71 first.
-            Singleton<MessageTotalMgr>.Instance.PushMessage(71);
+            Singleton<MessageTotalMgr>.Instance.PushMessage(71, false);
             if (TimeInfo.args != null && TimeInfo.type == 1)
             {
                 GameSendMsg.C2SQueueTimeSpeedUp(QueueTState, type, index, 0, TimeInfo.args.values[0]);

@@ -414,17 +414,17 @@ public class QueueTimeSpeedUp : ComponentBase
                 else
                 {
                     QueueListObj.SetActive(false);
-                    WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);
+                    WorldUIMain.Instance.CloseLastUIPanel(WorldUIMain.ClosePanelEnum.CLOSE_EFFECT);
                 }
             }
             else
             {
-                WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);
+                WorldUIMain.Instance.CloseLastUIPanel(WorldUIMain.ClosePanelEnum.CLOSE_EFFECT);
             }
         }
         else
         {
-            WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);
+            WorldUIMain.Instance.CloseLastUIPanel(WorldUIMain.ClosePanelEnum.CLOSE_EFFECT);
         }
     }
 

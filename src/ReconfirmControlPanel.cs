@@ -114,11 +114,11 @@ public class ReconfirmControlPanel : ComponentBase
         // it on.
         if (curPushState == 0)
         {
-            GameSendMsg.C2SPushNotification(pushTypeId,2);
+            GameSendMsg.C2SPushNotification(pushTypeId,2,false);
         }
         else if (curPushState == 2)
         {
-            GameSendMsg.C2SPushNotification(pushTypeId,0);
+            GameSendMsg.C2SPushNotification(pushTypeId,0,false);
         }
     }
 }

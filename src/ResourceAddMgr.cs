@@ -18,7 +18,7 @@ public class ResourceAddMgr
         return null;
     }
 
-    public static ResourceMgr AddRes(GameObject parent, int resId, int defaultDepth, int show = 1)
+    public static ResourceMgr AddRes(GameObject parent, int resId, int defaultDepth = 0, int show = 1)
     {
         ResourceMgr resMgr = AddRes(parent);
         if (resMgr != null)

@@ -314,7 +314,7 @@ public class ResourceBuildingMgr : ComponentBase {
 	{
 		MessageCase messageCase = new MessageCase();
 		messageCase.Show(ExlDataMgr.GetText(219),
-		                 WorldUIMain.Instance.CenterCityUI,new MessageCase.OnOK(OnBuildingDestroy2));
+		                 WorldUIMain.Instance.CenterCityUI,new MessageCase.OnOK(OnBuildingDestroy2), null);
 	}
 	
 	/// <summary>

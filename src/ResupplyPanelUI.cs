@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net_pb = proto.proto;
 
 /// <summary>
 /// Lists the top-prize cells for the current activity's pools, reusing cell objects across server
@@ -64,7 +63,7 @@ public class ResupplyPanelUI : ComponentBase
         GameSendMsg.C2SGetEggNum(activityId);
     }
 
-    private void S2CLookHasGotFirstReward(proto.proto.S2CSeeFirstPirceContentId pbdata)
+    private void S2CLookHasGotFirstReward(net_pb.S2CSeeFirstPirceContentId pbdata)
     {
         int libCount = Game.ResupplyMgr.GetCurrentLibCount();
         // When the reply arrives with no pools, the panel closes.

@@ -1,7 +1,6 @@
 using System.Collections;
 using System;
 using UnityEngine;
-using LuaInterface;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.IO;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
 
 /// <summary>
 /// Builds one row per title table entry, then asks the server who holds each title and updates rows

@@ -1,4 +1,3 @@
-using Game;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,11 +41,11 @@ public class SdkforWin
             return;
         // Unsubscribes the handlers from init() and from ThroughArgs(); nothing runs if init() was
         // never called, and isNull is reset so the next ThroughArgs subscribes again.
-        Game.Game.Instance.S2CThroughArgEvent -= buyGold;
-        Game.Game.Instance.OnS2CGetChannelOrderEvent -= orderInfo;//sp
-        Game.Game.Instance.S2CchargeUpdateEvent -= updateInfo;
-        Game.Game.Instance.OnsetRewardCNDSingle -= SetRewardCNDSingle;
-        Game.Game.Instance.OnsetRewardCNDALL -= SetRewardCNDALL;
+        Game.Instance.S2CThroughArgEvent -= buyGold;
+        Game.Instance.OnS2CGetChannelOrderEvent -= orderInfo;//sp
+        Game.Instance.S2CchargeUpdateEvent -= updateInfo;
+        Game.Instance.OnsetRewardCNDSingle -= SetRewardCNDSingle;
+        Game.Instance.OnsetRewardCNDALL -= SetRewardCNDALL;
         _Inited = false;
         isNull = true;
         GameDebug.Log("=====SdkforWin==== ");
@@ -115,9 +114,9 @@ public class SdkforWin
     public static void init()
     {
         GameDebug.Log("-------------SdkforWin .................init : ");
-        Game.Game.Instance.S2CchargeUpdateEvent += updateInfo;
-        Game.Game.Instance.OnsetRewardCNDSingle += SetRewardCNDSingle;
-        Game.Game.Instance.OnsetRewardCNDALL += SetRewardCNDALL;
+        Game.Instance.S2CchargeUpdateEvent += updateInfo;
+        Game.Instance.OnsetRewardCNDSingle += SetRewardCNDSingle;
+        Game.Instance.OnsetRewardCNDALL += SetRewardCNDALL;
         _Inited = true;
         GameDebug.Log("=====SdkforWin Init===== ");
     }
@@ -132,8 +131,8 @@ public class SdkforWin
         // Destroy().
         if (isNull)                        //只订阅一次
         {
-            Game.Game.Instance.S2CThroughArgEvent += buyGold;
-            Game.Game.Instance.OnS2CGetChannelOrderEvent += orderInfo;//sp
+            Game.Instance.S2CThroughArgEvent += buyGold;
+            Game.Instance.OnS2CGetChannelOrderEvent += orderInfo;//sp
             isNull = false;
         }
         GoodsID = goodsID;
@@ -168,7 +167,7 @@ public class SdkforWin
 
         try
         {
-            www = new WWW(Game.Game.Instance.GetTransUrl(url), form);
+            www = new WWW(Game.Instance.GetTransUrl(url), form);
         }
         catch (Exception ex)
         {
@@ -190,16 +189,16 @@ public class SdkforWin
                 GameDebug.Log("sdkforWin.Post 136 url : " + url + "    error is :" + www.error + "    _CurrPostErrorCount : " + _CurrPostErrorCount);
                 if (GameFps.GetInstance() != null)
                     GameFps.GetInstance().CurrPostCount = GameFps.GetInstance().CurrPostCount - 1;
-                if (Game.Game.Instance != null)
+                if (Game.Instance != null)
                 {
                     // On an HTTP error the request is handed to the next address from the HTTP DNS
                     // lookup.
-                    Game.Game.Instance.ProcessHttpdnslogNext(url);
+                    Game.Instance.ProcessHttpdnslogNext(url);
                 }
 
                 if (Global.Instance != null)
                 {
-                    GameDebug.Log("上传到这个网址失败 " + url + " | " + Game.Game.Instance.GetTransUrl(url));
+                    GameDebug.Log("上传到这个网址失败 " + url + " | " + Game.Instance.GetTransUrl(url));
                     Global.Instance.RemoveCurrentIp();
                 }
             }
@@ -246,7 +245,7 @@ public class SdkforWin
 
         byte[] rawData = System.Text.Encoding.UTF8.GetBytes(postData);
 
-        WWW www = new WWW(Game.Game.Instance.GetTransUrl(url), rawData, headers);
+        WWW www = new WWW(Game.Instance.GetTransUrl(url), rawData, headers);
 
         yield return www;
         if (www.error != null)
@@ -324,11 +323,11 @@ public class SdkforWin
         // overlay closed and the order unused.
         if (info.channel != GamePlayerConfig.ClientChannel)
             return;
-        if (info.type != (int)EM_ThirdPlatformNetType.EM_ThirdPlatfrom_NetType_SP)
+        if (info.type != (int)ChannelPayType.OPPOPay)
             return;
         if (info.resutl == 1)
         {
-            if (info.type == (int)EM_ThirdPlatformNetType.EM_ThirdPlatfrom_NetType_SP)
+            if (info.type == (int)ChannelPayType.OPPOPay)
             {
                 GameDebug.Log("======sdkforwin orderInfo success :  " + info.order);
                 if (SpecialWarShips_SDK.Instance != null)
@@ -386,9 +385,9 @@ public class SdkforWin
         bool isFirstVip = false;
         // A reward whose effect is 1 means a first-VIP reward, which triggers the full-screen
         // reward check.
-        for (int i = 0; i < Game.Game.PayMsg.PayRewardList.Count; i++)
+        for (int i = 0; i < Game.PayMsg.PayRewardList.Count; i++)
         {
-            net_pb.S2CPayReward item = Game.Game.PayMsg.PayRewardList[i];
+            net_pb.S2CPayReward item = Game.PayMsg.PayRewardList[i];
             if (item != null)
             {
                 if (item.id == key)
@@ -405,8 +404,8 @@ public class SdkforWin
         }
         if (arg != null)
         {
-            Game.Game.PayMsg.InitRewardByQuest();
-            Game.Game.PayMsg.JudgeRewardByQuest(arg.key);
+            Game.PayMsg.InitRewardByQuest();
+            Game.PayMsg.JudgeRewardByQuest(arg.key);
         }
     }
     /// <summary>
@@ -424,7 +423,7 @@ public class SdkforWin
             net_pb.S2CPayReward tempS2CPayReward = null;
             for (int i = 0; i < testReward.Count; i++)
             {
-                tempS2CPayReward = Game.Game.PayMsg.GetPayRewardById(testReward[i].key);
+                tempS2CPayReward = Game.PayMsg.GetPayRewardById(testReward[i].key);
                 if (tempS2CPayReward != null && tempS2CPayReward.rewardSpecial == 1)
                 {
                     isRewardSpecial = true;
@@ -438,12 +437,12 @@ public class SdkforWin
             Product_Pay pay = null;
             // Outside test mode a special reward counts only if its goods id maps to a known
             // product.
-            for (int i = 0; i < Game.Game.PayMsg.PayRewardList.Count; i++)
+            for (int i = 0; i < Game.PayMsg.PayRewardList.Count; i++)
             {
-                tempS2CPayReward = Game.Game.PayMsg.PayRewardList[i];
+                tempS2CPayReward = Game.PayMsg.PayRewardList[i];
                 if (tempS2CPayReward != null && tempS2CPayReward.rewardSpecial == 1)
                 {
-                    pay = Game.Game.PayMsg.getProductItem(tempS2CPayReward.goodsId);
+                    pay = Game.PayMsg.getProductItem(tempS2CPayReward.goodsId);
                     if (pay != null)
                     {
                         isRewardSpecial = true;
@@ -478,7 +477,7 @@ public class SdkforWin
                 if (row != null)
                 {
                     GameDebug.Log("------isPay true SetRewardCNDALL-----");
-                    Product_Pay pay = Game.Game.PayMsg.getProductItem(row.GetRowField(ExlField_Pay.Goods_ID).ToString());
+                    Product_Pay pay = Game.PayMsg.getProductItem(row.GetRowField(ExlField_Pay.Goods_ID).ToString());
                     if (pay != null)
                     {
                         pay.setCND_Start_time(arg[i].value);
@@ -486,19 +485,19 @@ public class SdkforWin
                 }
                 else
                 {
-                    for (int j = 0; j < Game.Game.PayMsg.PayRewardList.Count; j++)
+                    for (int j = 0; j < Game.PayMsg.PayRewardList.Count; j++)
                     {
-                        if (Game.Game.PayMsg.PayRewardList[j].id == arg[i].key)
+                        if (Game.PayMsg.PayRewardList[j].id == arg[i].key)
                         {
-                            if (Game.Game.PayMsg.ExceptCndType(Game.Game.PayMsg.PayRewardList[j].rewardCnd))
+                            if (Game.PayMsg.ExceptCndType(Game.PayMsg.PayRewardList[j].rewardCnd))
                                 continue;
                             // Server time is divided by 1000 here, which gives seconds only if it
                             // is returned in milliseconds.
-                            int curTime = (int)(Game.Game.GetServerTimeSeconds() / 1000);
+                            int curTime = (int)(Game.GetServerTimeSeconds() / 1000);
                             long targetTime = 0;
                             long endTargetTime = 0;
-                            targetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.Game.PayMsg.PayRewardList[j].startingTime));
-                            endTargetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.Game.PayMsg.PayRewardList[j].rewardTs));
+                            targetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.PayMsg.PayRewardList[j].startingTime));
+                            endTargetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.PayMsg.PayRewardList[j].rewardTs));
 
                             GameDebug.Log("-----isPay false  SdkForWin SetRewardCNDALL----curTime==" + curTime + ",,,targetTime==" + targetTime + ",,,endTargetTime==" + endTargetTime);
 
@@ -507,7 +506,7 @@ public class SdkforWin
                             if (curTime >= targetTime && curTime < endTargetTime)
                             {
                                 GameDebug.Log("------isPay false SdkForWin SetRewardCNDALL-----");
-                                Product_Pay pay = Game.Game.PayMsg.getProductItem(Game.Game.PayMsg.PayRewardList[j].goodsId);
+                                Product_Pay pay = Game.PayMsg.getProductItem(Game.PayMsg.PayRewardList[j].goodsId);
                                 if (pay != null)
                                 {
                                     pay.setCND_Start_time(arg[i].value);
@@ -520,7 +519,7 @@ public class SdkforWin
             // Only marks assignment as finished when the pay item list is non-empty.
             if (PayMgr.payItemList != null && PayMgr.payItemList.Count > 0)
             {
-                Game.Game.PayMsg.isAssignFinishByServer = true;
+                Game.PayMsg.isAssignFinishByServer = true;
             }
         }
     }
@@ -588,7 +587,7 @@ public class SdkforWin
                 SetBuyLimit(arg.args);
             }
         }
-        Game.Game.S2CchargeUpdateAfterDelete();
+        Game.S2CchargeUpdateAfterDelete();
     }
     /// <summary>
     /// A non-positive pay id always counts as a first purchase; otherwise it is first only if its
@@ -633,7 +632,7 @@ public class SdkforWin
                 if (row != null)
                 {
                     GameDebug.Log("-----isPay true SdkForWin SetBuyLimit--------");
-                    Product_Pay pay = Game.Game.PayMsg.getProductItem(row.GetRowField(ExlField_Pay.Goods_ID).ToString());
+                    Product_Pay pay = Game.PayMsg.getProductItem(row.GetRowField(ExlField_Pay.Goods_ID).ToString());
                     if(pay!=null)
                     {
                         GameDebug.Log("-----isPay true SdkForWin listTemp[i].arg2-----+ " + listTemp[i].arg2 + ",  listTemp[i].arg4==" + listTemp[i].arg3);
@@ -642,24 +641,24 @@ public class SdkforWin
                 }
                 else
                 {
-                    for (int j = 0; j < Game.Game.PayMsg.PayRewardList.Count; j++)
+                    for (int j = 0; j < Game.PayMsg.PayRewardList.Count; j++)
                     {
-                        if (Game.Game.PayMsg.PayRewardList[j].id == (int)listTemp[i].arg1)
+                        if (Game.PayMsg.PayRewardList[j].id == (int)listTemp[i].arg1)
                         {
-                            if (Game.Game.PayMsg.ExceptCndType(Game.Game.PayMsg.PayRewardList[j].rewardCnd))
+                            if (Game.PayMsg.ExceptCndType(Game.PayMsg.PayRewardList[j].rewardCnd))
                                 continue;
-                            int curTime = (int)(Game.Game.GetServerTimeSeconds() / 1000);
+                            int curTime = (int)(Game.GetServerTimeSeconds() / 1000);
                             long targetTime = 0;
                             long endTargetTime = 0;
-                            targetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.Game.PayMsg.PayRewardList[j].startingTime));
-                            endTargetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.Game.PayMsg.PayRewardList[j].rewardTs));
+                            targetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.PayMsg.PayRewardList[j].startingTime));
+                            endTargetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.PayMsg.PayRewardList[j].rewardTs));
 
                             GameDebug.Log("-----SdkForWin SetBuyLimit----curTime==" + curTime + ",,,targetTime==" + targetTime + ",,,endTargetTime==" + endTargetTime);
 
                             if (curTime >= targetTime && curTime < endTargetTime)
                             {
                                 GameDebug.Log("-----isPay false SdkForWin SetBuyLimit--------");
-                                Product_Pay pay = Game.Game.PayMsg.getProductItem(Game.Game.PayMsg.PayRewardList[j].goodsId);
+                                Product_Pay pay = Game.PayMsg.getProductItem(Game.PayMsg.PayRewardList[j].goodsId);
                                 if (pay != null)
                                 {
                                     GameDebug.Log("-----isPay false SdkForWin listTemp[i].arg2-----+ " + listTemp[i].arg2 + ",  listTemp[i].arg4==" + listTemp[i].arg3);
@@ -672,7 +671,7 @@ public class SdkforWin
             }
             if (PayMgr.payItemList != null && PayMgr.payItemList.Count > 0)
             {
-                Game.Game.PayMsg.isAssignFinishByCount = true;
+                Game.PayMsg.isAssignFinishByCount = true;
             }
         }
     }

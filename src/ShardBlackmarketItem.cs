@@ -799,13 +799,19 @@ public enum BufferEnums
     TITLE = 3,
 }
 /// <summary>
-/// No member is 0, so an unset value matches neither name.
+/// ENormal and EUpgrade say what a building screen does (build or upgrade). DEFAULT (0) is the
+/// unset value, and EUpgradeConstrucing is the state (S2CBuildingInfo.state) of a building under
+/// construction, BuildingState.EBuilding.
 /// </summary>
 public enum BuildingCreateOrUpgradeState
 {
+    DEFAULT = 0,
+
     ENormal = 1,
 
     EUpgrade = 2,
+
+    EUpgradeConstrucing = 2,
 }
 /// <summary>
 /// This enum is internal while the others here are public. It cannot appear in the signature of a
@@ -915,10 +921,56 @@ public enum BuildingType
     InnerCityInfo = 46,
 
     /// <summary>
-    /// Max is one above the highest value in the enum, InnerCityInfo at 46. A new value at or above
-    /// 47 would fall outside any loop or array bounded by Max, so move Max up with it.
+    /// Other names the city code uses for the buildings above: the cruiser shipyard, the improved
+    /// lab, the aircraft factory, the help desk (FAQ), the live gift building, the radar (watch
+    /// tower), the carrier base and the alliance center.
     /// </summary>
-    Max = 47,
+    ShipFactory = CruiserShipFactory,
+
+    Lab = ImprovedLab,
+
+    Factory = AircraftFactory,
+
+    Guild = HelpShift,
+
+    LiveGiftReward = LiveGiftBuilding,
+
+    RadarStation = Radar,
+
+    BUILDING_TYPE_WATCH_TOWER = Radar,
+
+    AirBase = CVBase,
+
+    BUILDING_GUILDHALL = AllianceCenter,
+
+    /// <summary>
+    /// Buildings the city code names that have no other name here, numbered on from 47.
+    /// </summary>
+    LotteryTower = 47,
+
+    LaborUnion = 48,
+
+    PowerArea_Academy = 49,
+
+    PowerArea_MilitaryIndustry = 50,
+
+    PowerArea_SkillAcademy = 51,
+
+    PowerArea_TechAcademy = 52,
+
+    PowerArea_CommandCenter = 53,
+
+    BUILDING_AIRPORT = 54,
+
+    BUILDING_AIRMILITARY = 55,
+
+    BUILDING_AIRTANK = 56,
+
+    /// <summary>
+    /// Max is one above the highest value in the enum, BUILDING_AIRTANK at 56. A new value at or
+    /// above 57 would fall outside any loop or array bounded by Max, so move Max up with it.
+    /// </summary>
+    Max = 57,
 }
 /// <summary>
 /// Obtain is 0 and is the default state.
@@ -1046,20 +1098,9 @@ public delegate void ClickBtn(int itemid);
 
 public delegate void ClickEnemyAllValue(int profileID);
 
-/// <summary>
-/// Receives the tab index and the GameObject of the tab that was clicked.
-/// </summary>
-public delegate void ClickLeftEquipTab(int index, GameObject obj);
 
 public delegate void ClickMyAllValue(int profileID);
 
-public delegate void ClickRightEquipTab(int index, GameObject obj);
-
-/// <summary>
-/// Receives the slot position and the skill id, in that order. Both are int, so swapped arguments
-/// still compile.
-/// </summary>
-public delegate void ClickSkillItem(int position, int skillid);
 public enum ClosePanelEnum
 {
     /// <summary> 关闭窗口有动画</summary>
@@ -1303,15 +1344,6 @@ public enum EBuildingState
 
     EREMOVEING = 4
 }
-/// <summary>
-/// None is the implicit 0, so an unset direction reads as None.
-/// </summary>
-public enum EBulletRunDir { None, Top, Bottom }
-/// <summary>
-/// Value 2 is unused. ChangeDir is pinned at 3, so the later states do not shift if a member is
-/// added between Top and ChangeDir.
-/// </summary>
-public enum EBulletRunState { None=0, Top = 1, ChangeDir = 3, FlyTarget = 4, FlyBack = 5, FlyLanding = 6, EndWaiting = 7 }
 public enum EBulletRunType
 {
     /// <summary>
@@ -1924,7 +1956,15 @@ public enum EffectType
     /// <summary>
     /// 界面入场动画
     /// </summary>
-    Effect_Login = 1
+    Effect_Login = 1,
+
+    /// <summary>
+    /// Battle buffer effect types (BufferCtl) that stay until the battle ends: the defence effect
+    /// and the left-right screen shake. The buffers processed in turn use 1 to 5 and 10.
+    /// </summary>
+    PlaneDefend = 6,
+
+    ScreenLRShake = 7,
 }
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LuaInterface;
 using net_pb;
 
 public class ShipFactoryWarShipLock : MonoBehaviour 

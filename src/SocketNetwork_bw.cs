@@ -491,11 +491,15 @@ public class SocketNetWork_bw
 
         if (_socket != null)
         {
+            // No longer the current socket before it is shut: its callbacks ending from here on
+            // know they belong to a closed socket.
+            Socket socket = _socket;
+            _socket = null;
             try
             {
                 // Shutdown runs only on a connected socket; any error from it is printed, and
                 // Close still runs in finally.
-                if (_socket.Connected) _socket.Shutdown(SocketShutdown.Both);
+                if (socket.Connected) socket.Shutdown(SocketShutdown.Both);
             }
             catch (Exception ex)
             {
@@ -503,8 +507,7 @@ public class SocketNetWork_bw
             }
             finally
             {
-                _socket.Close();
-                _socket = null;
+                socket.Close();
             }
 
         }
@@ -652,7 +655,12 @@ public class SocketNetWork_bw
         }
         catch (Exception exp)
         {
-            DidConnectError(exp.ToString());
+            // A receive still pending on a socket that SocketClose closed also ends here, possibly
+            // after the next connect began: only the current socket's failure is reported.
+            if (((StateObjectForRecvData)ar.AsyncState)._Socket == _socket)
+            {
+                DidConnectError(exp.ToString());
+            }
         }
     }
 	#endregion

@@ -69,7 +69,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
         }
 
         //OPPO
-        if (GamePlayerConfig.ClientChannel == (int)SdkForHuawei.OppoChannelTag.ID)
+        if (GamePlayerConfig.ClientChannel == (int)ChannelType.OPPO_Anroid)
         {
             InitOPPOSdk();
         }
@@ -83,7 +83,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
             }
             // The WeChat channel sets up WeChat and PlayMad instead of Firebase. All other
             // channels start Firebase.
-            if (GamePlayerConfig.ClientChannel != (int)SdkForHuawei.WeChatChannelTag.ID)
+            if (GamePlayerConfig.ClientChannel != (int)ChannelType.CN_Anroid)
             {
                 StartFireBase();
             }
@@ -1571,9 +1571,9 @@ public class SpecialWarShips_SDK : MonoBehaviour
     public void OPPO_Pay(string payInfo)
     {
         oppy_payInfo = payInfo;
-        if ((int)GamePlayerConfig.ClientChannel == (int)SdkForHuawei.OppoChannelTag.ID)
+        if ((int)GamePlayerConfig.ClientChannel == (int)ChannelType.OPPO_Anroid)
         {
-            if (Singleton<Game>.Instance.BindType == (int)LoginServer.dSDKType.SDK_OPPO)
+            if (Singleton<Game>.Instance.BindType == (int)BattleWarShip.SDK.SDKLoginType.OPPO)
             {
                 Game.IsInGamePausding = true;
                 GameDebug.Log("  OPPO OPPO_Pay oppy_payInfo  ：" + oppy_payInfo);
@@ -1608,7 +1608,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
         // This loading overlay is closed by BindTypeSuccess when the server answers the bind.
         LittleLoading.Open(3.0f);
 
-        GameSendMsg.C2SAccountBind((int)LoginServer.dSDKType.SDK_OPPO, ssoid, token);
+        GameSendMsg.C2SAccountBind((int)BattleWarShip.SDK.SDKLoginType.OPPO, ssoid, token);
         GameDebug.Log("------------OPPO LoginSuccess,,session.id ==" + ssoid);
     }
 
@@ -1626,9 +1626,9 @@ public class SpecialWarShips_SDK : MonoBehaviour
     {
         LittleLoading.Close();
 
-        if (bindType == (int)LoginServer.dSDKType.SDK_OPPO)
+        if (bindType == (int)BattleWarShip.SDK.SDKLoginType.OPPO)
         {
-            Singleton<Game>.Instance.BindType = (int)LoginServer.dSDKType.SDK_OPPO;
+            Singleton<Game>.Instance.BindType = (int)BattleWarShip.SDK.SDKLoginType.OPPO;
             GameDebug.Log("-----------绑定成功oppo---------");
             Singleton<Game>.Instance.LastLoginBingType = bindType;
 
@@ -1650,11 +1650,11 @@ public class SpecialWarShips_SDK : MonoBehaviour
     private void UnBindTypeSuccess(int bindType)
     {
 
-        if (bindType == (int)LoginServer.dSDKType.SDK_OPPO)
+        if (bindType == (int)BattleWarShip.SDK.SDKLoginType.OPPO)
         {
             GameDebug.Log("-----------解绑成功 OPPO----------");
             // After an OPPO unbind, the last login type falls back to SDK_IP.
-            Singleton<Game>.Instance.LastLoginBingType = (int)LoginServer.dSDKType.SDK_IP;
+            Singleton<Game>.Instance.LastLoginBingType = (int)BattleWarShip.SDK.SDKLoginType.DeviceCode;
         }
     }
 

@@ -371,7 +371,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
                         shipId = int.Parse(arrayStr[1]);
                         shipName = ExlField_Ship.GetShipName(int.Parse(arrayStr[2]));
                     }
-                    Desc = FString.Format(desc, arrayStr[1], shipName);
+                    Desc = FString.Format(desc, new string[] { arrayStr[1], shipName });
                     IconImg = ExlField_Ship.GetShipIcon(shipId);
 
                     // An Unlock row with UnlockType 1 for this ship replaces the ship icon. The
@@ -394,7 +394,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
                         shipId = int.Parse(arrayStr[0]);
                         shipName = ExlField_Ship.GetShipName(shipId);
                     }
-                    Desc = FString.Format(desc, shipName, arrayStr[1]);
+                    Desc = FString.Format(desc, new string[] { shipName, arrayStr[1] });
                     IconImg = ExlField_Ship.GetShipIcon(shipId);
 
                     // This works the same as above: the last Unlock row with type 1 for this ship

@@ -1,4 +1,3 @@
-using Game;
 using System.Collections.Generic;
 
 public class TwentyFourHourRewardMgr
@@ -33,7 +32,7 @@ public class TwentyFourHourRewardMgr
         {
             CountDwon = -1;
         }
-        Game.Game.RefreshTwentyFourGift();
+        Game.RefreshTwentyFourGift();
     }
 
     private void ParseRewardToString(List<net_pb.PBReward> itemIds)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 
 public class TwentyFourHourRewardUI : MonoBehaviour {
 
@@ -12,13 +11,13 @@ public class TwentyFourHourRewardUI : MonoBehaviour {
     /// </summary>
     private void Awake()
     {
-        Game.Game.TwentyFourHourRewardMgr.InitTwentyFourHourRewardMgr();
-        Singleton<Game.Game>.Instance.RefreshTwentyFourEve += InitTwentyFourHourRewardUI;
+        Game.TwentyFourHourRewardMgr.InitTwentyFourHourRewardMgr();
+        Singleton<Game>.Instance.RefreshTwentyFourEve += InitTwentyFourHourRewardUI;
     }
 
     private void OnDestroy()
     {
-        Singleton<Game.Game>.Instance.RefreshTwentyFourEve -= InitTwentyFourHourRewardUI;
+        Singleton<Game>.Instance.RefreshTwentyFourEve -= InitTwentyFourHourRewardUI;
     }
 
     private void OnEnable()
@@ -44,7 +43,7 @@ public class TwentyFourHourRewardUI : MonoBehaviour {
     {
         // Copies the manager's countdown; both copies then tick down on their own in separate
         // Update calls.
-        Countdown = Game.Game.TwentyFourHourRewardMgr.GetCountDown();
+        Countdown = Game.TwentyFourHourRewardMgr.GetCountDown();
 
         if (Countdown > 0)
         {
@@ -60,14 +59,14 @@ public class TwentyFourHourRewardUI : MonoBehaviour {
 
     public void ClickTweetyFourGift()
     {
-        if (Game.Game.TwentyFourHourRewardMgr == null)
+        if (Game.TwentyFourHourRewardMgr == null)
             return;
         var com = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PayPopupPayUI", 0);
         if (null == com)
             return;
         Pay_ToPopup ppt = (Pay_ToPopup)com;
         // The three fixed ids are passed to the popup unchanged.
-        ppt.InitItemDetail(Game.Game.TwentyFourHourRewardMgr.RewardsItems(), 2001069, 2001039, 2000976);
+        ppt.InitItemDetail(Game.TwentyFourHourRewardMgr.RewardsItems(), 2001069, 2001039, 2000976);
     }
 
 }

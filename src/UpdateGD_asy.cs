@@ -3,15 +3,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using _MiraLia.Util;
 using System.Text;
-using _MiraLia.Interface;
-using _MiraLia.Main.Require;
-using _MiraLia.Framework;
-using _MiraLia.Utils;
 using LitJson;
-using Game.Framework.Version;
-using Game.Framework.Loader;
 
 
 #region 二级

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 using LitJson;
 
 
@@ -53,13 +52,13 @@ public class WarshipSkillList : MonoBehaviour
         // Sentinel outside every band, so the first Update after enabling always differs from the
         // computed position and reapplies scale.
         CurrentPositionX = -10;
-        Singleton<Game.Game>.Instance.UnlockOK += UnlockOK;
+        Singleton<Game>.Instance.UnlockOK += UnlockOK;
 
     }
 
     void  OnDisable()
     {
-        Singleton<Game.Game>.Instance.UnlockOK -= UnlockOK;
+        Singleton<Game>.Instance.UnlockOK -= UnlockOK;
     }
 
     void UnlockOK(int id)
@@ -115,7 +114,7 @@ public class WarshipSkillList : MonoBehaviour
     //判断能否解锁
     public void TryToUnlock()
     {
-        if (Game.Game.WarshipAcademyMgr.CanIfUnlock(UnlockLine))
+        if (Game.WarshipAcademyMgr.CanIfUnlock(UnlockLine))
         {
             Unlock();
             // Refreshes the slider only when this card sits in the centre band, so the shown lock

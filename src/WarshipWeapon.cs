@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Game;
 
 /// <summary>
 /// Shipyard weapon card: dark until unlocked, shows fragment progress, plays a one-off flame on
@@ -50,18 +49,18 @@ public class WarshipWeapon : ComponentBase
 
     void OnEnable()
     {
-        Singleton<Game.Game>.Instance.UnlockOK += UnlockOK;
-        Singleton<Game.Game>.Instance.OnS2CWeaponDebrisEvent += Referch;
-        Singleton<Game.Game>.Instance.ShowWindowEffect += PlayParticleSysAlways;
-        Singleton<Game.Game>.Instance.ShowEffect += PlayParticleSysAlways;
+        Singleton<Game>.Instance.UnlockOK += UnlockOK;
+        Singleton<Game>.Instance.OnS2CWeaponDebrisEvent += Referch;
+        Singleton<Game>.Instance.ShowWindowEffect += PlayParticleSysAlways;
+        Singleton<Game>.Instance.ShowEffect += PlayParticleSysAlways;
     }
 
     void OnDisable()
     {
-        Singleton<Game.Game>.Instance.UnlockOK -= UnlockOK;
-        Singleton<Game.Game>.Instance.OnS2CWeaponDebrisEvent -= Referch;
-        Singleton<Game.Game>.Instance.ShowWindowEffect -= PlayParticleSysAlways;
-        Singleton<Game.Game>.Instance.ShowEffect -= PlayParticleSysAlways;
+        Singleton<Game>.Instance.UnlockOK -= UnlockOK;
+        Singleton<Game>.Instance.OnS2CWeaponDebrisEvent -= Referch;
+        Singleton<Game>.Instance.ShowWindowEffect -= PlayParticleSysAlways;
+        Singleton<Game>.Instance.ShowEffect -= PlayParticleSysAlways;
     }
 
     void UnlockOK(int id)
@@ -169,7 +168,7 @@ public class WarshipWeapon : ComponentBase
         _shipline = shipline;
 
         int weaqua = int.Parse(line.GetRowField(ExlField_ShipWeapon.WeaponQua).ToString());
-        WeaponPinzhiBg.mainTexture = GameAssetCache.LoadTexture(Game.Game.AirPlaneMgr.ShowQualBackgroundSpr(weaqua), true, true, true, true, true, null, DownLoadAssetCallback);
+        WeaponPinzhiBg.mainTexture = GameAssetCache.LoadTexture(Game.AirPlaneMgr.ShowQualBackgroundSpr(weaqua), true, true, true, true, true, null, DownLoadAssetCallback);
 
         SetIconActivite(false);
         unlockId = (int)line.GetRowField(ExlField_ShipWeapon.WeaponUnlockId);
@@ -213,7 +212,7 @@ public class WarshipWeapon : ComponentBase
     public void Referch()
     {
         //激活状态
-        foreach (int key in Game.Game.WarshipAcademyMgr.UnlockShipWeaponList)
+        foreach (int key in Game.WarshipAcademyMgr.UnlockShipWeaponList)
         {
             if (key == unlockId)
             {
@@ -222,7 +221,7 @@ public class WarshipWeapon : ComponentBase
         }
 
         //当前拥有的材料数量
-        foreach (KeyValuePair<int, int> item in Game.Game.BarrackMgr.ShipWeaponPatchList)
+        foreach (KeyValuePair<int, int> item in Game.BarrackMgr.ShipWeaponPatchList)
         {
             if (item.Key == needId)
             {
@@ -268,7 +267,7 @@ public class WarshipWeapon : ComponentBase
         {
             return;
         }
-        foreach (int key in Game.Game.WarshipAcademyMgr.UnlockShipWeaponList)
+        foreach (int key in Game.WarshipAcademyMgr.UnlockShipWeaponList)
         {
             if (key == unlockId)
             {
@@ -321,7 +320,7 @@ public class WarshipWeapon : ComponentBase
     private bool CheckWeaponPath(int id, int num)
     {
         bool flag = false;
-        int weaponCount = Game.Game.BarrackMgr.ItemOwnCount(id);
+        int weaponCount = Game.BarrackMgr.ItemOwnCount(id);
         if (weaponCount >= num)
         {
             flag = true;

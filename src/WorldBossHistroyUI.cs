@@ -1,3 +1,4 @@
+using net_pb;
 using System;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using net_pb;
 using System.Collections.Generic;
 using UnityEngine;
 

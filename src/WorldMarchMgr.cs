@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Linq;
-using NGUI;
 using net_pb;
 
 public class WorldMarchMgr

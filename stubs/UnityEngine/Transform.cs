@@ -1,7 +1,212 @@
 // Stand-in for the Unity engine (UnityEngine.dll): Unity is the host of this code and is not rebuilt here.
+// Transform: a parent chain with local position, rotation and scale; world values are worked out through the parents.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
-	public partial class Transform : Component
+	public partial class Transform : Component, IEnumerable
 	{
+		internal Transform m_Parent;
+		internal readonly List<Transform> m_Children = new List<Transform>();
+		internal Vector3 m_LocalPosition = new Vector3(0f, 0f, 0f);
+		internal Quaternion m_LocalRotation = new Quaternion(0f, 0f, 0f, 1f);
+		internal Vector3 m_LocalScale = new Vector3(1f, 1f, 1f);
+
+		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
+		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
+		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
+		public Vector3 localEulerAngles { get { return ToEuler(m_LocalRotation); } set { m_LocalRotation = FromEuler(value); } }
+
+		public Vector3 position
+		{
+			get { return m_Parent == null ? m_LocalPosition : m_Parent.TransformPoint(m_LocalPosition); }
+			set { m_LocalPosition = m_Parent == null ? value : m_Parent.InverseTransformPoint(value); }
+		}
+
+		public Quaternion rotation
+		{
+			get { return m_Parent == null ? m_LocalRotation : Mul(m_Parent.rotation, m_LocalRotation); }
+			set { m_LocalRotation = m_Parent == null ? value : Mul(Inverse(m_Parent.rotation), value); }
+		}
+
+		public Vector3 eulerAngles { get { return ToEuler(rotation); } set { rotation = FromEuler(value); } }
+
+		internal Vector3 lossyScale
+		{
+			get
+			{
+				Vector3 s = m_LocalScale;
+				for (Transform p = m_Parent; p != null; p = p.m_Parent)
+					s = new Vector3(s.x * p.m_LocalScale.x, s.y * p.m_LocalScale.y, s.z * p.m_LocalScale.z);
+				return s;
+			}
+		}
+
+		public Vector3 TransformPoint(Vector3 position)
+		{
+			Vector3 s = Rotate(m_LocalRotation, new Vector3(position.x * m_LocalScale.x, position.y * m_LocalScale.y, position.z * m_LocalScale.z));
+			Vector3 p = new Vector3(s.x + m_LocalPosition.x, s.y + m_LocalPosition.y, s.z + m_LocalPosition.z);
+			return m_Parent == null ? p : m_Parent.TransformPoint(p);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 position)
+		{
+			Vector3 p = m_Parent == null ? position : m_Parent.InverseTransformPoint(position);
+			Vector3 r = Rotate(Inverse(m_LocalRotation), new Vector3(p.x - m_LocalPosition.x, p.y - m_LocalPosition.y, p.z - m_LocalPosition.z));
+			return new Vector3(Div(r.x, m_LocalScale.x), Div(r.y, m_LocalScale.y), Div(r.z, m_LocalScale.z));
+		}
+
+		public Vector3 TransformDirection(Vector3 direction) { return Rotate(rotation, direction); }
+
+		public Vector3 InverseTransformDirection(Vector3 direction) { return Rotate(Inverse(rotation), direction); }
+
+		public void Rotate(Vector3 axis, float angle) { m_LocalRotation = Mul(m_LocalRotation, AngleAxis(angle, axis)); }
+
+		public void LookAt(Vector3 worldPosition)
+		{
+			Vector3 p = position;
+			Vector3 d = new Vector3(worldPosition.x - p.x, worldPosition.y - p.y, worldPosition.z - p.z);
+			double len = Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
+			if (len < 1e-6) return;
+			// yaw about y, then pitch about x, with the world's up kept up
+			float yaw = (float)(Math.Atan2(d.x, d.z) * 180.0 / Math.PI);
+			float pitch = (float)(-Math.Asin(d.y / len) * 180.0 / Math.PI);
+			rotation = FromEuler(new Vector3(pitch, yaw, 0f));
+		}
+
+		// ---- hierarchy ----
+
+		public Transform parent { get { return m_Parent; } set { SetParent(value, true); } }
+
+		public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
+
+		public int childCount { get { return m_Children.Count; } }
+
+		[Obsolete("warning use Transform.childCount instead.")]
+		public int GetChildCount() { return m_Children.Count; }
+
+		public Transform GetChild(int index)
+		{
+			if (index < 0 || index >= m_Children.Count) throw new ArgumentOutOfRangeException("index", "Transform child out of bounds");
+			return m_Children[index];
+		}
+
+		public void SetParent(Transform parent) { SetParent(parent, true); }
+
+		public void SetParent(Transform p, bool worldPositionStays)
+		{
+			if (p == m_Parent) return;
+			for (Transform a = p; a != null; a = a.m_Parent) if (a == this) return;
+			Vector3 pos = position, scale = lossyScale;
+			Quaternion rot = rotation;
+			bool was = gameObject.activeInHierarchy;
+			Detach();
+			m_Parent = p;
+			if (p != null) p.m_Children.Add(this);
+			if (worldPositionStays)
+			{
+				position = pos;
+				rotation = rot;
+				Vector3 ps = p == null ? new Vector3(1f, 1f, 1f) : p.lossyScale;
+				m_LocalScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+			}
+			bool now = gameObject.activeInHierarchy;
+			if (was != now) gameObject.ActivateTree(now);
+		}
+
+		internal void Detach()
+		{
+			if (m_Parent != null) m_Parent.m_Children.Remove(this);
+			m_Parent = null;
+		}
+
+		public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
+
+		// a child by name, or a path "a/b/c" below this transform; inactive children are found too
+		public Transform Find(string n)
+		{
+			if (n == null) return null;
+			Transform t = this;
+			foreach (string part in n.Split('/'))
+			{
+				if (part.Length == 0) continue;
+				Transform next = null;
+				foreach (Transform c in t.m_Children) if (c.name == part) { next = c; break; }
+				if (next == null) return null;
+				t = next;
+			}
+			return t;
+		}
+
+		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
+
+		internal IEnumerable<Transform> SelfAndDescendants()
+		{
+			yield return this;
+			foreach (Transform c in m_Children.ToArray())
+				foreach (Transform d in c.SelfAndDescendants()) yield return d;
+		}
+
+		// ---- rotation arithmetic (x, y, z, w quaternions; Unity's Euler order z, x, y) ----
+
+		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
+
+		static Quaternion Mul(Quaternion a, Quaternion b)
+		{
+			return new Quaternion(
+				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
+				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
+				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
+				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+		}
+
+		static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
+
+		static Vector3 Rotate(Quaternion q, Vector3 v)
+		{
+			Quaternion r = Mul(Mul(q, new Quaternion(v.x, v.y, v.z, 0f)), Inverse(q));
+			return new Vector3(r.x, r.y, r.z);
+		}
+
+		static Quaternion AngleAxis(float angle, Vector3 axis)
+		{
+			double len = Math.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
+			if (len < 1e-9) return new Quaternion(0f, 0f, 0f, 1f);
+			double h = angle * Math.PI / 360.0, s = Math.Sin(h) / len;
+			return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)Math.Cos(h));
+		}
+
+		internal static Quaternion FromEuler(Vector3 e)
+		{
+			return Mul(Mul(AngleAxis(e.y, new Vector3(0f, 1f, 0f)), AngleAxis(e.x, new Vector3(1f, 0f, 0f))), AngleAxis(e.z, new Vector3(0f, 0f, 1f)));
+		}
+
+		internal static Vector3 ToEuler(Quaternion q)
+		{
+			double sx = 2.0 * (q.w * q.x - q.y * q.z);
+			sx = Math.Max(-1.0, Math.Min(1.0, sx));
+			double x = Math.Asin(sx), y, z;
+			if (Math.Abs(sx) < 0.9999)
+			{
+				y = Math.Atan2(2.0 * (q.w * q.y + q.x * q.z), 1.0 - 2.0 * (q.x * q.x + q.y * q.y));
+				z = Math.Atan2(2.0 * (q.w * q.z + q.x * q.y), 1.0 - 2.0 * (q.x * q.x + q.z * q.z));
+			}
+			else
+			{
+				y = Math.Atan2(-2.0 * (q.x * q.z - q.w * q.y), 1.0 - 2.0 * (q.y * q.y + q.z * q.z));
+				z = 0.0;
+			}
+			return new Vector3(Deg(x), Deg(y), Deg(z));
+		}
+
+		static float Deg(double rad)
+		{
+			double d = rad * 180.0 / Math.PI % 360.0;
+			if (d < 0) d += 360.0;
+			if (d > 359.9995) d = 0.0;
+			return (float)d;
+		}
 	}
 }

@@ -111,6 +111,8 @@ namespace BattleWarShip.SDK
 		public static void GooglePay(string produceId,string payLoad,string buyType="1"){
 			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
 				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject> ("currentActivity")) {
+					// Off Android there is no activity: the store never opens, so nothing is bought.
+					if (jo == null) return;
 					jo.Call("GooglePay",produceId,payLoad,buyType);
 				}
 			}
@@ -392,6 +394,8 @@ namespace BattleWarShip.SDK
 		{
 			using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
 				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")) {
+					// Off Android there is no activity, and no notch to report.
+					if (jo == null) return false;
 					bool isBumpScreen = jo.Call<bool>("GetIsBumpScreen");
 					return isBumpScreen;
 				}

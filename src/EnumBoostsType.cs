@@ -1,0 +1,7 @@
+/// <summary>
+/// RoleBoosts ids of boosts that are read by id.
+/// </summary>
+public enum EnumBoostsType
+{
+	ResetNum = 201,
+}

@@ -1,0 +1,21 @@
+/// <summary>
+/// Text table ids of the queue screens' messages (QueueTimeBuildList), in the order they are
+/// first used.
+/// </summary>
+public enum GameTextItemEnum
+{
+	CONFIRM_FOR_MSTONES = 1,
+	TEXT_CAN_NOT_FR_GO_HOME,
+	CONFIRM_FOR_SAMPLE_CANCLE,
+	CONFIRM_FOR_SAMPLE_MAKING_CANCLE,
+	CONFIRM_FOR_BUILDING_CANCLE,
+	TEXT_ERR_ON_SPEED_MARCH,
+	MSG_ITEM_MIND_EVENT,
+	QUEUETIME_RETURN,
+	QUEUETIME_MOVE,
+	QUEUETIME_RESETTLE,
+	QUEUETIME_MISSILE,
+	INSTANT_QUEUING,
+	ITEM_ALLIANCE_HELP,
+	GENERAL_SPEED_UP,
+}

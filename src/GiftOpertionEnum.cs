@@ -1,0 +1,6 @@
+/// <summary>
+/// Operation types of the GiftPush table (OperationType).
+/// </summary>
+public enum GiftOpertionEnum
+{
+}

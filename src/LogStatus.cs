@@ -1,0 +1,7 @@
+/// <summary>
+/// Step of the start written by LogManager.PushLoginLog(step).
+/// </summary>
+public enum LogStatus
+{
+    Login
+}

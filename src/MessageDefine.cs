@@ -1,0 +1,7 @@
+/// <summary>
+/// Message ids pushed to the tip bar (MessageTotalMgr.PushMessage) by the queue screens.
+/// </summary>
+public enum MessageDefine
+{
+	ALLIANCESHAVEASK = 1,
+}

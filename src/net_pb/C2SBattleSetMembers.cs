@@ -1,0 +1,26 @@
+namespace net_pb
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"C2SBattleSetMembers")]
+  public partial class C2SBattleSetMembers : global::ProtoBuf.IExtensible
+  {
+    private int _battleTimeId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"battleTimeId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int battleTimeId
+    {
+      get { return _battleTimeId; }
+      set { _battleTimeId = value; }
+    }
+
+    private readonly global::System.Collections.Generic.List<long> _members = new global::System.Collections.Generic.List<long>();
+    [global::ProtoBuf.ProtoMember(2, Name=@"members", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<long> members
+    {
+      get { return _members; }
+    }
+
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,10 @@
+namespace net_pb
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"C2SCVEvolutionTrigger")]
+  public partial class C2SCVEvolutionTrigger : global::ProtoBuf.IExtensible
+  {
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

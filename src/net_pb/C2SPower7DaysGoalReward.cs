@@ -1,0 +1,28 @@
+namespace net_pb
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"C2SPower7DaysGoalReward")]
+  public partial class C2SPower7DaysGoalReward : global::ProtoBuf.IExtensible
+  {
+    private int _eventId;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"eventId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int eventId
+    {
+      get { return _eventId; }
+      set { _eventId = value; }
+    }
+
+    private int _rewardId;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"rewardId", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int rewardId
+    {
+      get { return _rewardId; }
+      set { _rewardId = value; }
+    }
+
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,28 @@
+namespace net_pb
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBLongKeyValue")]
+  public partial class PBLongKeyValue : global::ProtoBuf.IExtensible
+  {
+    private long _key;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"key", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(long))]
+    public long key
+    {
+      get { return _key; }
+      set { _key = value; }
+    }
+
+    private long _value;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"value", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(long))]
+    public long value
+    {
+      get { return _value; }
+      set { _value = value; }
+    }
+
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

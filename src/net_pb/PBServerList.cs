@@ -1,0 +1,17 @@
+namespace net_pb
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"PBServerList")]
+  public partial class PBServerList : global::ProtoBuf.IExtensible
+  {
+    private readonly global::System.Collections.Generic.List<PBServerInfo> _servers = new global::System.Collections.Generic.List<PBServerInfo>();
+    [global::ProtoBuf.ProtoMember(1, Name=@"servers", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    public global::System.Collections.Generic.List<PBServerInfo> servers
+    {
+      get { return _servers; }
+    }
+
+    private global::ProtoBuf.IExtension extensionObject;
+    global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+      { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+}

@@ -1,0 +1,364 @@
+// Stands in for the game server (not rebuilt): listens on 127.0.0.1, reads the client's frames
+// (4-byte big-endian size, 4-byte id, 4-byte type, 1 reward byte, protobuf body: see
+// SocketStreamReader_bw) and answers the requests of the login and the first steps in the game
+// from a small in-memory state. Two listeners, as the client expects: the passport server
+// (version check, account login, server list, choice of game server: GameIpConfig.LocalServerIp)
+// and the game server (session on connect, auth, enter game, server time, server list:
+// GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using net_pb;
+
+namespace GameServer
+{
+	public class StandInServer
+	{
+		public const int SERVER_ID = 1;
+		public const string SERVER_NAME = "Local 1";
+
+		private class Account
+		{
+			public long UserId;
+			public string Token;
+			public Dictionary<int, PBRoleInfo> Roles = new Dictionary<int, PBRoleInfo>();
+		}
+
+		private class Client
+		{
+			public Stream Stream;
+			public Account Account;		// set by a successful auth
+		}
+
+		private readonly Action<string> _Log;
+		private readonly object _Lock = new object();
+		private readonly Dictionary<string, Account> _AccountsByDevice = new Dictionary<string, Account>();
+		private readonly Dictionary<string, Account> _AccountsByToken = new Dictionary<string, Account>();
+		private readonly Dictionary<int, Action<Client, byte[]>> _Requests = new Dictionary<int, Action<Client, byte[]>>();
+		private readonly List<TcpListener> _Listeners = new List<TcpListener>();
+		private long _NextUserId = 10000;
+		private long _NextRoleId = 500000;
+		private long _NextSession = 0;
+
+		public int PassportPort { get; private set; }
+		public int GamePort { get; private set; }
+
+		public StandInServer(Action<string> log)
+		{
+			_Log = log;
+			_Requests[C2S_ActionEnumEnum.C2S_CHECK_VERSION_NEW] = CheckVersion;
+			_Requests[C2S_ActionEnumEnum.C2S_LOGIN] = (c, b) => Login(c, b, S2C_ActionEnumEnum.LoginGameServer_bw);
+			_Requests[C2S_ActionEnumEnum.C2S_GAME_LOGIN] = (c, b) => Login(c, b, S2C_ActionEnumEnum.LoginGameServer_New);
+			_Requests[C2S_ActionEnumEnum.C2S_LOGIN_SERVER] = LoginServer;
+			_Requests[C2S_ActionEnumEnum.C2S_GET_SERVERS] = (c, b) => Send(c, S2C_ActionEnumEnum.S2CGetServerList, ServerList(c));
+			_Requests[C2S_ActionEnumEnum.C2S_AUTH] = Auth;
+			_Requests[C2S_ActionEnumEnum.C2S_GET_SERVER_TIME] = (c, b) => ServerTime(c, b, S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER);
+			_Requests[C2S_ActionEnumEnum.C2S_GET_ACT_SERVER_TIME] = (c, b) => ServerTime(c, b, S2C_ActionEnumEnum.S2CActivityGetServerTime);
+			_Requests[C2S_ActionEnumEnum.C2S_PING_ALIVE] = (c, b) => Send(c, S2C_ActionEnumEnum.S2CGamePing, null);
+		}
+
+		/// <summary>
+		/// Port 0 takes a free port; PassportPort and GamePort tell which.
+		/// </summary>
+		public void Start(int passportPort, int gamePort)
+		{
+			PassportPort = Listen(passportPort, false);
+			GamePort = Listen(gamePort, true);
+		}
+
+		public void Stop()
+		{
+			foreach (TcpListener listener in _Listeners)
+			{
+				listener.Stop();
+			}
+		}
+
+		private int Listen(int port, bool gameServer)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+			listener.Start();
+			_Listeners.Add(listener);
+			Thread thread = new Thread(() => Accept(listener, gameServer));
+			thread.IsBackground = true;
+			thread.Start();
+			return ((IPEndPoint)listener.LocalEndpoint).Port;
+		}
+
+		private void Accept(TcpListener listener, bool gameServer)
+		{
+			try
+			{
+				while (true)
+				{
+					TcpClient client = listener.AcceptTcpClient();
+					Thread thread = new Thread(() => Serve(client, gameServer));
+					thread.IsBackground = true;
+					thread.Start();
+				}
+			}
+			catch (Exception)
+			{
+				// the listener was stopped
+			}
+		}
+
+		private void Serve(TcpClient client, bool gameServer)
+		{
+			string who = (gameServer ? "game " : "passport ") + client.Client.RemoteEndPoint;
+			_Log(who + " connected");
+			try
+			{
+				using (client)
+				{
+					NetworkStream stream = client.GetStream();
+					Client connection = new Client { Stream = stream };
+					if (gameServer)
+					{
+						// the game server gives each connection its session first
+						Send(connection, S2C_ActionEnumEnum.CreateSessionSuccessProcessMsg_bw, new PBLong { value = Interlocked.Increment(ref _NextSession) });
+					}
+					byte[] head = new byte[4];
+					while (ReadFully(stream, head))
+					{
+						int size = ReadInt(head, 0);
+						// the sizes SocketStreamReader_bw accepts
+						if (size < 9 || size > 2 * 1024 * 1000)
+						{
+							break;
+						}
+						byte[] frame = new byte[size];
+						if (!ReadFully(stream, frame))
+						{
+							break;
+						}
+						int id = ReadInt(frame, 0);
+						byte[] body = new byte[frame.Length - 9];
+						Array.Copy(frame, 9, body, 0, body.Length);
+						_Log(who + " <- " + Name(typeof(C2S_ActionEnumEnum), id) + " (" + id + ") " + body.Length + " bytes");
+						Action<Client, byte[]> answer;
+						if (_Requests.TryGetValue(id, out answer))
+						{
+							answer(connection, body);
+						}
+						else
+						{
+							_Log("   no answer for " + Name(typeof(C2S_ActionEnumEnum), id));
+						}
+					}
+				}
+			}
+			catch (Exception e)
+			{
+				_Log(who + " error : " + e.Message);
+			}
+			_Log(who + " closed");
+		}
+
+		private void CheckVersion(Client client, byte[] body)
+		{
+			C2SCheckVersionNew request = Read<C2SCheckVersionNew>(body);
+			// the client's own version is the current one: nothing to update; the account platform
+			// comes back as the bind type
+			S2CCDNVersion version = new S2CCDNVersion();
+			version.canVersion = request.version;
+			version.mustVersion = request.version;
+			version.platform = request.platform;
+			Send(client, S2C_ActionEnumEnum.S2CVerSion, version);
+			PBServerList servers = new PBServerList();
+			servers.servers.AddRange(ServerList(client).servers);
+			Send(client, S2C_ActionEnumEnum.S2C_CheckGetServerLst, servers);
+			Send(client, S2C_ActionEnumEnum.S2CVerSionLanguage, new S2CCDNLanguages());
+		}
+
+		private void Login(Client client, byte[] body, int reply)
+		{
+			C2SLogin request = Read<C2SLogin>(body);
+			S2CLogin login = new S2CLogin();
+			lock (_Lock)
+			{
+				Account account;
+				string device = request.devicecode ?? string.Empty;
+				login.is_first_login = _AccountsByDevice.TryGetValue(device, out account) ? 0 : 1;
+				if (account == null)
+				{
+					account = new Account { UserId = ++_NextUserId };
+					_AccountsByDevice[device] = account;
+				}
+				_AccountsByToken.Remove(account.Token ?? string.Empty);
+				account.Token = Guid.NewGuid().ToString("N");
+				_AccountsByToken[account.Token] = account;
+				login.userId = account.UserId;
+				login.token = account.Token;
+				login.last_login_server_id = SERVER_ID;
+				foreach (KeyValuePair<int, PBRoleInfo> role in account.Roles)
+				{
+					login.roles.Add(new PBIntLongKeyValue { key = role.Key, value = role.Value.role_id });
+				}
+			}
+			Send(client, reply, login);
+		}
+
+		private void LoginServer(Client client, byte[] body)
+		{
+			// every server id is served by this stand-in's game server; the client takes the
+			// address from "test|overseas" by its GetLoginServer setting
+			PBStringKeyValue address = new PBStringKeyValue();
+			address.key = IPAddress.Loopback + "|" + IPAddress.Loopback;
+			address.value = GamePort.ToString();
+			Send(client, S2C_ActionEnumEnum.GetServerIpPort, address);
+		}
+
+		/// <summary>
+		/// The one server, and the roles of the account authenticated on this connection.
+		/// </summary>
+		private S2CServerList ServerList(Client client)
+		{
+			S2CServerList list = new S2CServerList();
+			PBServerInfo info = new PBServerInfo();
+			info.server_id = SERVER_ID;
+			info.server_name = SERVER_NAME;
+			info.is_recommend = 1;
+			list.servers.Add(info);
+			lock (_Lock)
+			{
+				if (client.Account != null)
+				{
+					foreach (KeyValuePair<int, PBRoleInfo> role in client.Account.Roles)
+					{
+						list.roles.Add(new PBUserRole { server_id = role.Key, role_id = (int)role.Value.role_id });
+					}
+				}
+			}
+			return list;
+		}
+
+		private void Auth(Client client, byte[] body)
+		{
+			C2SAuth request = Read<C2SAuth>(body);
+			PBRoleInfo role = null;
+			lock (_Lock)
+			{
+				Account account;
+				if (request.token != null && _AccountsByToken.TryGetValue(request.token, out account) && account.UserId == request.user_id)
+				{
+					int serverId = request.server_id > 0 ? (int)request.server_id : SERVER_ID;
+					if (!account.Roles.TryGetValue(serverId, out role))
+					{
+						role = NewRole(serverId);
+						account.Roles[serverId] = role;
+						_Log("   created role " + role.role_id + " on server " + serverId);
+					}
+					client.Account = account;
+				}
+			}
+			if (role == null)
+			{
+				// the login failure the client knows: token check failed
+				Send(client, S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = -10012 });
+				return;
+			}
+			S2CEnterGame enter = new S2CEnterGame();
+			enter.has_role = true;
+			enter.server_id = role.serverId;
+			enter.server_name = SERVER_NAME;
+			Send(client, S2C_ActionEnumEnum.S2CEnterGame, enter);
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameRoleInfo, role);
+			S2CMainCityInfo city = new S2CMainCityInfo();
+			city.building_info.Add(new S2CBuildingInfo { id = 1, type = 1, level = 1 });
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameCityInfo, city);
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, new S2CTrack());
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, new PBIntMap());
+		}
+
+		private PBRoleInfo NewRole(int serverId)
+		{
+			PBRoleInfo role = new PBRoleInfo();
+			role.role_id = ++_NextRoleId;
+			role.city_name = "Commander" + role.role_id;
+			role.level = 1;
+			role.serverId = serverId;
+			role.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			role.loginTime = role.createTime;
+			role.gold = 1000;
+			role.oil = 5000;
+			role.electric = 5000;
+			role.uranium = 5000;
+			return role;
+		}
+
+		private void ServerTime(Client client, byte[] body, int reply)
+		{
+			PBLong request = Read<PBLong>(body);
+			// key: the client's time as sent, value: the server time, both in milliseconds
+			Send(client, reply, new PBLongKeyValue { key = request.value, value = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
+		}
+
+		private static T Read<T>(byte[] body)
+		{
+			return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
+		}
+
+		/// <summary>
+		/// A null message is an answer without body.
+		/// </summary>
+		private void Send(Client client, int id, object message)
+		{
+			MemoryStream body = new MemoryStream();
+			if (message != null)
+			{
+				ProtoBuf.Serializer.NonGeneric.Serialize(body, message);
+			}
+			byte[] frame = new byte[13 + body.Length];
+			WriteInt(frame, 0, frame.Length - 4);
+			WriteInt(frame, 4, id);
+			body.ToArray().CopyTo(frame, 13);
+			client.Stream.Write(frame, 0, frame.Length);
+			_Log("   -> " + Name(typeof(S2C_ActionEnumEnum), id) + " (" + id + ") " + body.Length + " bytes");
+		}
+
+		/// <summary>
+		/// The name of an id among the constants of C2S_ActionEnumEnum or S2C_ActionEnumEnum.
+		/// </summary>
+		private static string Name(Type ids, int id)
+		{
+			foreach (FieldInfo field in ids.GetFields(BindingFlags.Public | BindingFlags.Static))
+			{
+				if (field.IsLiteral && (int)field.GetValue(null) == id)
+				{
+					return field.Name;
+				}
+			}
+			return "unknown";
+		}
+
+		private static bool ReadFully(Stream stream, byte[] buffer)
+		{
+			int read = 0;
+			while (read < buffer.Length)
+			{
+				int n = stream.Read(buffer, read, buffer.Length - read);
+				if (n <= 0)
+				{
+					return false;
+				}
+				read += n;
+			}
+			return true;
+		}
+
+		private static int ReadInt(byte[] buffer, int offset)
+		{
+			return IPAddress.NetworkToHostOrder(BitConverter.ToInt32(buffer, offset));
+		}
+
+		private static void WriteInt(byte[] buffer, int offset, int value)
+		{
+			BitConverter.GetBytes(IPAddress.HostToNetworkOrder(value)).CopyTo(buffer, offset);
+		}
+	}
+}

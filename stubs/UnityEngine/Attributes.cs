@@ -1,0 +1,37 @@
+// Stand-in for the Unity engine (UnityEngine.dll): the editor and serialization attributes the scripts carry.
+// They only mark fields, methods and classes for the Unity editor; nothing reads them here.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+	public sealed class ContextMenu : Attribute
+	{
+		public readonly string menuItem;
+
+		public ContextMenu(string itemName) { menuItem = itemName; }
+	}
+
+	// the engine does not limit where it goes (the scripts put it on an enum too)
+	public sealed class ExecuteInEditMode : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class AddComponentMenu : Attribute
+	{
+		public readonly string componentMenu;
+
+		public AddComponentMenu(string menuName) { componentMenu = menuName; }
+	}
+}
