@@ -787,7 +787,7 @@ public class ACEvolutionUI : ComponentBase
             var uiObj = GameAssetCache.LoadPrefab("Prefabs/Base/CVGetSuccessPanel") as GameObject;
             var panel = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, uiObj);
             panel.GetComponent<CVGetSuccessUI>().Init(row, info.colorQuality);
-            Singleton<MessageTotalMgr>.Instance.PushMessage((int)Message.MSG_ID_TEXT.ACCVEvolutionSuccess2, (int)row.GetRowField(ExlField_CVData.CVImageID));
+            Singleton<MessageTotalMgr>.Instance.PushMessage((int)Message.MSG_ID_TEXT.ACCVEvolutionSuccess2, false, (int)row.GetRowField(ExlField_CVData.CVImageID));
         }
 
 

@@ -38,7 +38,7 @@ public class AccumulativeLoginTopItem : ComponentBase
             string icon = row.GetRowField(ExlField_StageReward.IconRes).ToString();
             // With no IconRes the standard item frame is used. Otherwise a custom texture with its
             // background replaces the frame.
-            if (icon.TextIsNullEmpty())
+            if (AllianceBossHelper.TextIsNullEmpty(icon))
             {
                 ItemInfo.InitItemShow(_itemId, 1);
                 AllianceBossHelper.SetActiveObject(ItemInfo.fangkuang, true);

@@ -408,7 +408,7 @@ public class ActivityDetail : ComponentBase
             || EventObjType == (int)ActivityType.kvkkill || EventObjType == (int)ActivityType.kvkalliance)
         {
             ExchangeShopCro data = new ExchangeShopCro();
-            if (ExlField_FunctionSwitch.IsOpenFunctionbyId((int)Hitpoint.ExchangeShop) && data.IfOpenAtlastType() && data.IsOpenMunitionsShop())
+            if (ExlField_FunctionSwitch.IsOpenFunctionbyId((int)FunctionSwitchType.ExchangeShop) && data.IfOpenAtlastType() && data.IsOpenMunitionsShop())
             {
                 if (MunitionsShopBtn != null)
                 {

@@ -49,7 +49,7 @@ public class AirInfo : ComponentBase
         }
     }
 
-    public void Init(net_pb.PBItem airItem, net_pb.PBPlaneInfo planeinfo, ExlRow row, bool IsOnAC)
+    public void Init(net_pb.PBItem airItem, net_pb.PBPlaneInfo planeinfo, ExlRow row, bool IsOnAC = false)
     {
         this.IsOnAC = IsOnAC;
         // A null row returns before anything is redrawn, so labels, grid cells and buff items from

@@ -627,7 +627,7 @@ public class AirPlaneMgr
     }
 
     //显示类型层级
-    public List<PBItem> ShowAirByType(int TagIndex, int AirTypeIndex)
+    public List<PBItem> ShowAirByType(int TagIndex, int AirTypeIndex = (int)AirIndex.all)
     {
         switch (TagIndex)
         {

@@ -13,7 +13,7 @@ public class AllianceMgr
 	/// <summary>
 	/// 当前打开的联盟界面
 	/// </summary>
-	public EAllianceOpenPanelType CurrAllianceOpenPanel = EAllianceOpenPanelType.None;
+	public EAllianceOpenPanelType CurrAllianceOpenPanel = EAllianceOpenPanelType.ENone;
     //==联盟事件数量==
     private int _eventMsgNoReadCount = 0;
     //==是否打开联盟事件界面==
@@ -512,7 +512,7 @@ public class AllianceMgr
         get
         {
             // The repair queue limit is the CVP base value plus a one-time boost total.
-            return maxRepairCount + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.KiefAnimalsTrainNoTimeConsumeCount);
+            return maxRepairCount + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.KiefAnimalsTrainNoTimeConsumeCount);
             
         }
     }
@@ -1609,11 +1609,11 @@ public class AllianceMgr
     {
         int cdTime = 0;
         int recoverNum = int.Parse(ExlField_GameConfig.GetArg1(138));
-        recoverNum += (int)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.TOWER_DONATE_MORE);
+        recoverNum += (int)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_MORE);
         int peerRecoverTime = int.Parse(ExlField_GameConfig.GetArg2(138));
         // The TOWER_DONATE_FAST boost is in ten-thousandths. A value of 5000 divides the base time
         // by 1.5, so 300 seconds becomes 200. The result is truncated to int.
-        peerRecoverTime = (int)(peerRecoverTime / (1 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.TOWER_DONATE_FAST) / 10000.0f));
+        peerRecoverTime = (int)(peerRecoverTime / (1 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_FAST) / 10000.0f));
         // GetServerTimeSeconds is divided by 1000 here, so it is treated as milliseconds despite
         // its name. donateFinishTime is compared in seconds.
         int shengyuCDtime = (int)(donateFinishTime - Game.GetServerTimeSeconds() / 1000);
@@ -1633,7 +1633,7 @@ public class AllianceMgr
     {
         int maxRecoverNum = int.Parse(ExlField_GameConfig.GetArg1(138));
         // The TOWER_DONATE_MORE boost adds flat charges on top of config arg1 of row 138.
-        maxRecoverNum += (int)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.TOWER_DONATE_MORE);
+        maxRecoverNum += (int)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_MORE);
         if (CanDonateNum > maxRecoverNum)
         {
             return CanDonateNum;
@@ -1642,7 +1642,7 @@ public class AllianceMgr
         {
             int shengyuCDtime = (int)(donateFinishTime - Game.GetServerTimeSeconds() / 1000);
             int peerRecoverTime = int.Parse(ExlField_GameConfig.GetArg2(138));
-            peerRecoverTime = (int)(peerRecoverTime / (1 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.TOWER_DONATE_FAST) / 10000.0f));
+            peerRecoverTime = (int)(peerRecoverTime / (1 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_FAST) / 10000.0f));
             int recoverd = (int)Mathf.Ceil((shengyuCDtime * 1.0f) / (peerRecoverTime * 1.0f));
             // Each recovery step still pending takes one charge away from the capacity. Example:
             // capacity 5 with 700 seconds left at 300 per step leaves 5 - 3 = 2.

@@ -92,7 +92,7 @@ public class AllianceTowerRepairUI : ComponentBase
 
         // The repair effect is shown only while the march is actually repairing at the tower, not
         // while it is travelling there.
-        if (marchInfo != null && marchInfo.marchType == (int)(WorldMarchEnum.AllianceTowerRepair) && marchInfo.state == (int)(WorldMarchStateEnum.WorldMarchStateAllianceTowerRepair))
+        if (marchInfo != null && marchInfo.marchType == (int)(WorldMarchEnum.AllianceTowerRepair) && marchInfo.state == (int)(WorldMarchStateEnum.AllianceRepairIng))
         {
             QueueTimeEffect = true;
             SetRepairEffect();
@@ -164,7 +164,7 @@ public class AllianceTowerRepairUI : ComponentBase
             {
                 return;
             }
-            if (info.state == (int)(WorldMarchStateEnum.WorldMarchStateDriveBack))
+            if (info.state == (int)(WorldMarchStateEnum.Returning))
             {
                 isHaveMarch = false;
                 QueueTimeEffect = false;
@@ -187,7 +187,7 @@ public class AllianceTowerRepairUI : ComponentBase
             {
                 marchInfo = info;
                 isHaveMarch = true;
-                if (info.state == (int)(WorldMarchStateEnum.WorldMarchStateAllianceTowerRepair))
+                if (info.state == (int)(WorldMarchStateEnum.AllianceRepairIng))
                 {
                     QueueTimeEffect = true;
                     SetRepairEffect();

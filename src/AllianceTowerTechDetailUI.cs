@@ -46,7 +46,7 @@ public class AllianceTowerTechDetailUI : ComponentBase
     void Awake()
     {
         // Loaded once per instance; GetFreeItem clones this prefab whenever no pooled row is free.
-        needItem = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceTowerTechDetailReqItem");
+        needItem = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceTowerTechDetailReqItem") as GameObject;
     }
 
     void OnEnable()

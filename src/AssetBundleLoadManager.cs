@@ -159,7 +159,7 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
     /// The cache is wiped first so the version and checksum lists always reflect the current
     /// published copy; a missing source file throws and aborts the update.
     /// </summary>
-    private Properties DownloadVersionTxt()
+    private DataPro DownloadVersionTxt()
     {
         if (Directory.Exists(CachePath))
         {
@@ -167,7 +167,7 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
         }
         NetToLocalTest(downloadVersionFileUrl, CachePath + @"/" + FileName_AssetbundleVersion);
        
-        Properties properties = new Properties(CachePath + @"/" + FileName_AssetbundleVersion);
+        DataPro properties = new DataPro(CachePath + @"/" + FileName_AssetbundleVersion);
         foreach (var pair in properties.keyAndValue)
         {
             // Each key names a checksum list such as "Item-md5.txt"; dropping the suffix gives the
@@ -198,7 +198,7 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
             Directory.CreateDirectory(StreamingAssetPath);
         }
         //从线上下载haspcnt 文件到Cache文件中
-        Properties netVersion = DownloadVersionTxt();
+        DataPro netVersion = DownloadVersionTxt();
 
         //如果字节点位置没有haspcnt
         if (!File.Exists(DestPath + @"/" + FileName_AssetbundleVersion))
@@ -216,7 +216,7 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
                 foreach (var pair in netVersion.keyAndValue)
                 {
                     string pathName = pair.Key.Substring(0, pair.Key.Length - FileSuffix_Md5.Length);
-                    Properties netMd5 = new Properties(CachePath + @"/" + pair.Key);
+                    DataPro netMd5 = new DataPro(CachePath + @"/" + pair.Key);
                 
                     foreach(var netPair in netMd5.keyAndValue)
                     {
@@ -268,8 +268,8 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
             if (File.Exists(StreamingAssetPath + @"/" + FileName_AssetbundleVersion))
             {
                 GameDebug.Log("satPath 存在 " + FileName_AssetbundleVersion);
-                Properties satPro = new Properties(StreamingAssetPath + @"/" + FileName_AssetbundleVersion);
-                Properties destPro = new Properties(DestPath + @"/" + FileName_AssetbundleVersion);
+                DataPro satPro = new DataPro(StreamingAssetPath + @"/" + FileName_AssetbundleVersion);
+                DataPro destPro = new DataPro(DestPath + @"/" + FileName_AssetbundleVersion);
                 List<string> keys = new List<string>(satPro.keyAndValue.Keys);
                 // FindAll is used for its side effect too: keys missing from destPro are added to
                 // it, and destPro.Output() then persists the merged list. Versions are compared as
@@ -422,7 +422,7 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
         for (int i = 0; i < netKeys.Count; i++)
         {
             //遍历线上文件夹中的md5一致性 发现不一致那么删除DestPath的线上文件夹重新下载
-            Properties abFilePro = new Properties(CachePath + @"/" + netKeys[i] + FileSuffix_Md5);
+            DataPro abFilePro = new DataPro(CachePath + @"/" + netKeys[i] + FileSuffix_Md5);
             List<string> abFiles = new List<string>(abFilePro.keyAndValue.Keys);
 
             List<string> destFiles = GetAllFilesStr(DestPath + @"/" + netKeys[i] + "/", false, "*.*");

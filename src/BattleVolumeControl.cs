@@ -93,11 +93,11 @@ public class BattleVolumeControl : ComponentBase
         // until its timeout.
         if (pushState == 0)
         {
-            GameSendMsg.C2SPushNotification(pushTypeId,2);
+            GameSendMsg.C2SPushNotification(pushTypeId,2,false);
         }
         else if (pushState == 2)
         {
-            GameSendMsg.C2SPushNotification(pushTypeId,0);
+            GameSendMsg.C2SPushNotification(pushTypeId,0,false);
            
         }
     }

@@ -494,7 +494,7 @@ public class BlackMarketItem : MonoBehaviour
 			}
 			else
 			{
-				DesTipMgr.OnenTip(ItemName.text, Dec, base.gameObject, new Vector3(0f, -50f, 0f), isStory: true);
+				DesTipMgr.OnenTip(ItemName.text, Dec, base.gameObject, new Vector3(0f, -50f, 0f));
 			}
 		}
 	}

@@ -24,6 +24,9 @@ public class BundleConfig
 	public const string CanUpdateResMD5 = "canupdateresMD5.ab.txt";
 	public const string UpdatedResMD5 = "UpdatedResMD5.ab.txt";
     public const string CAN_UPDATE_RES_PATH = "CanUpdateRes";
+    public const string CanUpdateResMd5FileName = CAN_UPDATE_RES_PATH + "/" + ResMd5FileName;
+    // 下载超时: seconds a download may go without progress before it counts as failed
+    public const float downFileTimeOut = 10f;
 	public static int MINI_CLIENT = 0;
 
 	public static Dictionary<string, string> CanUpdateResMd5Dic = new Dictionary<string, string>();

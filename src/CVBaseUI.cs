@@ -11,6 +11,8 @@ using LitJson;
 /// </summary>
 public class CVBaseUI : ComponentBase
 {
+    /// <summary>航母基地打开的子窗口用默认的层</summary>
+    private const int _DEFAULT_UI_GENERATE_Z = 0;
     public GameObject CVBaseBtn;					//CV基地按钮
     public GameObject CVResearchBtn;			    //CV研发按钮
     public GameObject CVUpdateBtn;				    //CV升级按钮

@@ -58,7 +58,7 @@ public class CVSkillList : MonoBehaviour
 
     void Awake()
     {
-        CVSkillBoxPrefab = GameAssetCache.LoadPrefab("Prefabs/Base/CVSkillBox", false, true, true, null);
+        CVSkillBoxPrefab = GameAssetCache.LoadPrefab("Prefabs/Base/CVSkillBox", false, true, true, null) as GameObject;
     }
 
     void Start()

@@ -43,7 +43,7 @@ public class CVSkillPanel : ComponentBase
     void Awake()
     {
         _instance = this;
-        SkillPrefab = GameAssetCache.LoadPrefab("Prefabs/Base/CVSkillList", false, true, true, null);
+        SkillPrefab = GameAssetCache.LoadPrefab("Prefabs/Base/CVSkillList", false, true, true, null) as GameObject;
     }
 
     void OnEnable()

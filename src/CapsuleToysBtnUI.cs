@@ -31,12 +31,12 @@ public class CapsuleToysBtnUI : MonoBehaviour
 		Game.BoxGaChaMgr.InitResupplyMgr();
 
 		string s = ExlField_EggActivity.GetStartDate(CYL_STATE);
-		SecondIntSTART = long.Parse(EBG_OA.PayAcvitityList.endDateSeconds(s));
+		SecondIntSTART = long.Parse(PayAcvitityList.endDateSeconds(s));
 		
 		string s1 = ExlField_EggActivity.GetOverDate(CYL_STATE);
 		// The end is pushed one day (86400 s) past the parsed over date, so an end of 1,000,000
 		// becomes 1,086,400 and the button stays up through that extra day.
-		SecondIntEND = long.Parse(EBG_OA.PayAcvitityList.endDateSeconds(s1)) + 86400;
+		SecondIntEND = long.Parse(PayAcvitityList.endDateSeconds(s1)) + 86400;
 
 		limieLevel = int.Parse(ExlField_EggConfig.GetEggConfigArg1((int)Constants.GaChaEggConfig._boxLimieLevel));
 		string strCacheContext = ExlField_EggActivity.GetServerIds(CYL_STATE);
@@ -100,7 +100,7 @@ public class CapsuleToysBtnUI : MonoBehaviour
 			return;
 		}
 		
-		if (Game.CityMgr.BuildLevel (YXBuildingType.BuildingType.CVBase) < limieLevel) {
+		if (Game.CityMgr.BuildLevel (BuildingType.CVBase) < limieLevel) {
 			return;
 		}
 		
@@ -108,7 +108,7 @@ public class CapsuleToysBtnUI : MonoBehaviour
 			return;
 		}
 
-		if (Game.CityMgr.BuildLevel (YXBuildingType.BuildingType.CVBase) < int.Parse (ExlField_EggConfig.GetEggConfigArg1 ((int)Constants.GaChaEggConfig._boxLimieLevel))) {
+		if (Game.CityMgr.BuildLevel (BuildingType.CVBase) < int.Parse (ExlField_EggConfig.GetEggConfigArg1 ((int)Constants.GaChaEggConfig._boxLimieLevel))) {
 			return;
 		}
 
@@ -117,7 +117,7 @@ public class CapsuleToysBtnUI : MonoBehaviour
 			return;
 		}
 
-		long SecondIntCurr = long.Parse (EBG_OA.PayAcvitityList.xDateSeconds ());
+		long SecondIntCurr = long.Parse (PayAcvitityList.xDateSeconds ());
 		// The window is inclusive at both ends.
 		if (SecondIntCurr > SecondIntEND || SecondIntCurr < SecondIntSTART) {
 			if (CapsuleToysBtn != null && CapsuleToysBtn.activeSelf) {

@@ -1,5 +1,4 @@
 using System;
-using NGUI = UIHelper;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

@@ -50,7 +50,7 @@ public class ChatRoomChat : ComponentBase
     {
         Count = 0;
         ChatingList.Clear();
-        ChatingPrefab = GameAssetCache.LoadPrefab("Prefabs/Chat/Chating", false, true, true, null);
+        ChatingPrefab = GameAssetCache.LoadPrefab("Prefabs/Chat/Chating", false, true, true, null) as GameObject;
         table = ListParent.GetComponent<UITable>();
         Down = true;
     }

@@ -53,7 +53,7 @@ public class ChatRoomManage:ComponentBase
 
     void Awake()
     {
-        MemberPrefab = GameAssetCache.LoadPrefab("Prefabs/Chat/ChatMember", false, true, true, null);
+        MemberPrefab = GameAssetCache.LoadPrefab("Prefabs/Chat/ChatMember", false, true, true, null) as GameObject;
         OwersAmount = 0;
         AdminsAmount = 0;
         UsersAmount = 0;

@@ -42,6 +42,7 @@ public class ChatWindow : MonoBehaviour {
 		
 			// Return only counts as sending below when the input box has focus.
 			bool doSendChat = Event.current.Equals(Event.KeyboardEvent("return"));
+			bool gmPanel = false;
 		
 			GUILayout.BeginArea( new Rect(10, 10, 300, 300),GUI.skin.box );
 			GUILayout.BeginVertical();
@@ -70,7 +71,7 @@ public class ChatWindow : MonoBehaviour {
 				GUI.SetNextControlName("inputbox");
 				m_name = GUILayout.TextField(m_name);
 				doSendChat |= GUILayout.Button("Enter");
-				bool gmPanel = GUILayout.Button("GmPanel");
+				gmPanel = GUILayout.Button("GmPanel");
 			
 				GUILayout.EndVertical();
 			}

@@ -193,7 +193,7 @@ public class ClientControlMgr
     /// </summary>
     /// <param name="ays"></param>
     /// <param name="Speedtime"></param>
-    public void UpdateQueue(PBQueueTimeInfo ays,int Speedtime=0)
+    public void UpdateQueue(PBQueueTimeInfo ays,long Speedtime=0)
     {
         // A speed-up of zero, or one at least as long as the time left, removes the entry at once.
         if (Speedtime >= (ays.endTime - Game.GetServerTimeSeconds() / 1000) || Speedtime == 0)
@@ -202,7 +202,7 @@ public class ClientControlMgr
         }
         else
         {
-            ays.endTime -= Speedtime;
+            ays.endTime -= (int)Speedtime;
             Game.QueTimeMgr.QueueTimeUpdate(ays);
             GameDebug.Log("自己控制时间队列");
             LittleLoading.Close();
@@ -229,7 +229,7 @@ public class ClientControlMgr
 
             ExlRow pe = ExlDataMgr.Guide.GetRowById(UIGuideMgr.Instance.GuideId);
 
-            if (pe != null && (int)pe.GetRowField(ExlField_Guide.TouchType) == (int)GuideTouchType.Quest)
+            if (pe != null && (int)pe.GetRowField(ExlField_Guide.TouchType) == (int)GuideTouchTypeEnum.FINISH_QUEST)
             {
                 FinshQuest(int.Parse(pe.GetRowField(ExlField_Guide.TouchParam_1).ToString()));
             }

@@ -73,11 +73,11 @@ public class CommonCVItem : MonoBehaviour
 		{
 			// The body resource string must parse as an integer resource id; int.Parse throws
 			// otherwise. The manager is created once and then only switched to the new resource.
-			this._shipResMgr = ResourceAddMgr.AddRes(this.Cvobj, int.Parse(resId), 0, 2, -1);
+			this._shipResMgr = ResourceAddMgr.AddRes(this.Cvobj, int.Parse(resId), 0, 2);
 		}
 		if (this._shipResMgr != null)
 		{
-			this._shipResMgr.SetRes(int.Parse(resId), 0, 2, EResourceState.E_Normal, -1);
+			this._shipResMgr.SetRes(int.Parse(resId), 0, 2, EResourceState.E_Normal);
 		}
 	}
 

@@ -24,7 +24,7 @@ public class ConvenientItemBoxMgr
     /// </summary>
     public void InitConvenientItemBoxMgr(int itemid, int itemnum,int oldcount =0)
     {
-        ExlTable chesttable = ExlDataMgr.Item;
+        ExlData chesttable = ExlDataMgr.Item;
 
         ExlRow currrow = chesttable.GetRowById(itemid);
         if (currrow == null)

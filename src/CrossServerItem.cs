@@ -39,10 +39,10 @@ public class CrossServerItem : MonoBehaviour
 
     public void InitCrossServerItem()
     {
-        if (Game.CrossServerMgr.CrossState == MeleeActivityEnum.NotShow)
+        if (Game.CrossServerMgr.CrossState == MeleeActivityEnum.Unshow)
         {
             ActivityState = ExlDataMgr.GetText(2000423);
-            // In NotShow the label shows only the state text, as Update does not write the
+            // In Unshow the label shows only the state text, as Update does not write the
             // countdown then.
             EventTime.text = ActivityState;
         }
@@ -97,7 +97,7 @@ public class CrossServerItem : MonoBehaviour
 
             if (Game.CrossServerMgr != null)
             {
-                if (Game.CrossServerMgr.CrossState != MeleeActivityEnum.NotShow)
+                if (Game.CrossServerMgr.CrossState != MeleeActivityEnum.Unshow)
                 {
                     EventTime.text = ActivityState + " " + DateTimeExtend.ToSmartTimeFormatString((int)CountDown);
                 }

@@ -296,7 +296,7 @@ public class CrossServerUI : ComponentBase
     {
         // All four states enable the transfer button; the states differ only in which background
         // is shown.
-        if (CrossState == MeleeActivityEnum.init)  //活动尚未开启
+        if (CrossState == MeleeActivityEnum.Unshow)  //活动尚未开启
         {
             ActivityOn.SetActive(false);
             ActivityOff.SetActive(true);
@@ -383,7 +383,7 @@ public class CrossServerUI : ComponentBase
 
     private void SetTimeLabel()
     {
-        if (CrossState == MeleeActivityEnum.init)
+        if (CrossState == MeleeActivityEnum.Unshow)
         {
             StateString = ExlDataMgr.GetText(2000423);
             TimeLabel.text = StateString;

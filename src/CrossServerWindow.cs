@@ -100,7 +100,7 @@ public class CrossServerWindow : ComponentBase
 			text = "(" + text + ")";
 		}
 		string title = text + info.role_name + WorldLandName.GetFromServer(info.role_id);
-		item.InitScoreItem(title, GameCoinUtil.ToQianFenHaoString(info.value), index, State: false);
+		item.InitScoreItem(title, GameCoinUtil.ToQianFenHaoString(info.value), index, isMine: false);
 	}
 
 	public void InitCrossServerWindow()
@@ -160,8 +160,8 @@ public class CrossServerWindow : ComponentBase
 	{
 		switch (CrossState)
 		{
-		case MeleeActivityEnum.Stop:
-			// In the Stop state only the text is shown, with no countdown, so the method returns
+		case MeleeActivityEnum.Unshow:
+			// In the Unshow state only the text is shown, with no countdown, so the method returns
 			// early.
 			StateString = ExlDataMgr.GetText(2000423);
 			TimeLabel.text = StateString;
@@ -271,9 +271,9 @@ public class CrossServerWindow : ComponentBase
 	public void ClickT1Btn()
 	{
 		WarZone = 3;
-		CompetitionAreaBtns[0].Set(present: true);
-		CompetitionAreaBtns[1].Set(present: false);
-		CompetitionAreaBtns[2].Set(present: false);
+		CompetitionAreaBtns[0].Set(true);
+		CompetitionAreaBtns[1].Set(false);
+		CompetitionAreaBtns[2].Set(false);
 		Singleton<Game>.Instance.ChangeRadioButton(0, CompetitionAreaBtns[0].gameObject, 120);
 		Singleton<Game>.Instance.ChangeRadioButton(1, CompetitionAreaBtns[1].gameObject, 120);
 		// The first argument is 0 for the selected button and 1 for the others, matching the Set
@@ -285,9 +285,9 @@ public class CrossServerWindow : ComponentBase
 	public void ClickT2Btn()
 	{
 		WarZone = 4;
-		CompetitionAreaBtns[0].Set(present: false);
-		CompetitionAreaBtns[1].Set(present: true);
-		CompetitionAreaBtns[2].Set(present: false);
+		CompetitionAreaBtns[0].Set(false);
+		CompetitionAreaBtns[1].Set(true);
+		CompetitionAreaBtns[2].Set(false);
 		Singleton<Game>.Instance.ChangeRadioButton(1, CompetitionAreaBtns[0].gameObject, 120);
 		Singleton<Game>.Instance.ChangeRadioButton(0, CompetitionAreaBtns[1].gameObject, 120);
 		Singleton<Game>.Instance.ChangeRadioButton(1, CompetitionAreaBtns[2].gameObject, 120);
@@ -297,9 +297,9 @@ public class CrossServerWindow : ComponentBase
 	public void ClickT3Btn()
 	{
 		WarZone = 5;
-		CompetitionAreaBtns[0].Set(present: false);
-		CompetitionAreaBtns[1].Set(present: false);
-		CompetitionAreaBtns[2].Set(present: true);
+		CompetitionAreaBtns[0].Set(false);
+		CompetitionAreaBtns[1].Set(false);
+		CompetitionAreaBtns[2].Set(true);
 		Singleton<Game>.Instance.ChangeRadioButton(1, CompetitionAreaBtns[0].gameObject, 120);
 		Singleton<Game>.Instance.ChangeRadioButton(1, CompetitionAreaBtns[1].gameObject, 120);
 		Singleton<Game>.Instance.ChangeRadioButton(0, CompetitionAreaBtns[2].gameObject, 120);
@@ -386,11 +386,11 @@ public class CrossServerWindow : ComponentBase
 		// configured amount.
 		if (ag2 > 10000 && ag2 <= 10011 && ag2 != 10010)
 		{
-			item.Init(RewardIcon(ag1, ag2, ag3), RewardText(ag1, ag2, ag3), "1", ag2, State: false);
+			item.Init(RewardIcon(ag1, ag2, ag3), RewardText(ag1, ag2, ag3), "1", ag2, fromworldboss: false);
 		}
 		else
 		{
-			item.Init(RewardIcon(ag1, ag2, ag3), RewardText(ag1, ag2, ag3), GameCoinUtil.ToQianFenHaoString(ag3), ag2, State: false);
+			item.Init(RewardIcon(ag1, ag2, ag3), RewardText(ag1, ag2, ag3), GameCoinUtil.ToQianFenHaoString(ag3), ag2, fromworldboss: false);
 		}
 	}
 

@@ -123,7 +123,7 @@ public class CrossWorldBattleGuideUI : ComponentBase
 		BattleAllianceBean battleAllianceBean = currentDuelBean.GetBattleAllianceBean(groupAliance);
 		// The second call fetches the opposing alliance; each bean is routed to blue or red by its
 		// color type, 2 being blue.
-		BattleAllianceBean battleAllianceBean2 = currentDuelBean.GetBattleAllianceBean(groupAliance, isBlue: false);
+		BattleAllianceBean battleAllianceBean2 = currentDuelBean.GetBattleAllianceBean(groupAliance, isEqual: false);
 		if (battleAllianceBean != null)
 		{
 			if (battleAllianceBean.GetColorType() == 2)

@@ -465,6 +465,16 @@ public enum PayRewardEnum
     AirEvolution = 4,
     WeekReward = 5,
     PermanentReward = 6,
+    // 7 is a carrier offer that PayActivity shows like StarKing_HuangJiao
+    StarKing_JiGun = 8,
+    StarKing_RongYao = 9,
+    StarKing_HuangJiao = 10,
+    StarKing_LanYao = 11,
+    StarKing_HongYao = 12,
+    StarKing_ZiYao = 13,
+    SpecialGoods_Diamond = 14,
+    SpecialGoods_MonthCard = MonthReward,
+    SpecialGoods_MonthCard_FREE = 15,
 }
 
 public enum MailGroupType
@@ -681,6 +691,7 @@ public enum MailTypeEnum
 	INBOX_PirateFirstBlood	= 300,//海盗首次击杀
 	PVE_Pirate_WIN				= 185, //pve 海盗攻占 胜利
 	PVE_Pirate_Loser				= 186, //pve 海盗攻占 失败
+    MailTypeIngame = 0, // the whole in-game mailbox, as PveMissionUI opens it
 };
 
 public enum MatProperty

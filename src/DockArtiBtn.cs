@@ -94,7 +94,7 @@ public class DockArtiBtn : MonoBehaviour
         {
             if (item.type == (int)BuildingType.ArtiDock)
             {
-                if (item.unlock == (int)BuildingUnLockState.ELock)
+                if (item.unlock == (int)EBuildingUnLockType.NotUnLock)
                 {
                 }
                 else

@@ -323,7 +323,7 @@ public class DockFormationInfo : ComponentBase
 		SendArmyTime.SetActive(false);
 		currentPlaneDic = new Dictionary<int, PBPlaneInfo>();
 		NemberSpr.gameObject.SetActive(false);
-		Game.Instance.SetBtnUseSkillStateEvent = (Game.OnSetBtnUseSkillState)Delegate.Combine(Game.Instance.SetBtnUseSkillStateEvent, new Game.OnSetBtnUseSkillState(SetBtnSkillSetState));
+		Game.Instance.SetBtnUseSkillStateEvent += new Game.OnSetBtnUseSkillState(SetBtnSkillSetState);
 	}
 
 	private void Start()
@@ -345,17 +345,17 @@ public class DockFormationInfo : ComponentBase
 		}
 		SetNormalShow();
 		CenterOnChild.onCenter = (UICenterOnChild.OnCenterCallback)Delegate.Combine(CenterOnChild.onCenter, new UICenterOnChild.OnCenterCallback(OnCenter));
-		Game.Instance.OneFormation = (Game.OnS2COneFormation)Delegate.Combine(Game.Instance.OneFormation, new Game.OnS2COneFormation(UpdateOneFormation));
-		Game.Instance.GetSupportArmy = (Game.OnS2CGetSupportArmy)Delegate.Combine(Game.Instance.GetSupportArmy, new Game.OnS2CGetSupportArmy(GetsupportArmy));
-		Game.Instance.OneFormationState = (Game.OnS2COneFormationState)Delegate.Combine(Game.Instance.OneFormationState, new Game.OnS2COneFormationState(FormationChangState));
-		Game.Instance.S2CCVInfoUpdateEvent = (Game.OnS2CCVInfoUpdate)Delegate.Combine(Game.Instance.S2CCVInfoUpdateEvent, new Game.OnS2CCVInfoUpdate(UpdateCV));
-		Game.Instance.GetAlertFormation = (Game.OnS2CGetAlertFormation)Delegate.Combine(Game.Instance.GetAlertFormation, new Game.OnS2CGetAlertFormation(UpdateFprmation));
-		Game.Instance.GetPrepareFormation = (Game.OnS2CGetPrepareFormation)Delegate.Combine(Game.Instance.GetPrepareFormation, new Game.OnS2CGetPrepareFormation(PrepareFormation));
-		Game.Instance.RoleBoostsUpdateTo = (Game.OnRoleBoostsUpdateTo)Delegate.Combine(Game.Instance.RoleBoostsUpdateTo, new Game.OnRoleBoostsUpdateTo(PrepareFormation));
-		Game.Instance.GetReinforcesArmy = (Game.OnS2CGetAllReinforcesArmy)Delegate.Combine(Game.Instance.GetReinforcesArmy, new Game.OnS2CGetAllReinforcesArmy(GetsupportArmy));
+		Game.Instance.OneFormation += new Game.OnS2COneFormation(UpdateOneFormation);
+		Game.Instance.GetSupportArmy += new Game.OnS2CGetSupportArmy(GetsupportArmy);
+		Game.Instance.OneFormationState += new Game.OnS2COneFormationState(FormationChangState);
+		Game.Instance.S2CCVInfoUpdateEvent += new Game.OnS2CCVInfoUpdate(UpdateCV);
+		Game.Instance.GetAlertFormation += new Game.OnS2CGetAlertFormation(UpdateFprmation);
+		Game.Instance.GetPrepareFormation += new Game.OnS2CGetPrepareFormation(PrepareFormation);
+		Game.Instance.RoleBoostsUpdateTo += new Game.OnRoleBoostsUpdateTo(PrepareFormation);
+		Game.Instance.GetReinforcesArmy += new Game.OnS2CGetAllReinforcesArmy(GetsupportArmy);
 		CenterOnChild.onFinished = (SpringPanel.OnFinished)Delegate.Combine(CenterOnChild.onFinished, new SpringPanel.OnFinished(InitCurrentAC));
 		CenterOnChild.onFinished = (SpringPanel.OnFinished)Delegate.Combine(CenterOnChild.onFinished, new SpringPanel.OnFinished(OnFinish));
-		Game.Instance.IsFristPeaceTime = (Game.OnS2CIsFristPeaceTime)Delegate.Combine(Game.Instance.IsFristPeaceTime, new Game.OnS2CIsFristPeaceTime(FristPeaceTime));
+		Game.Instance.IsFristPeaceTime += new Game.OnS2CIsFristPeaceTime(FristPeaceTime);
         Game.Instance.onUpdateCVEquipEvent += UpdateCVEquipment;
     }
 
@@ -378,19 +378,19 @@ public class DockFormationInfo : ComponentBase
 
 	private void OnDestroy()
 	{
-		Game.Instance.OneFormation = (Game.OnS2COneFormation)Delegate.Remove(Game.Instance.OneFormation, new Game.OnS2COneFormation(UpdateOneFormation));
-		Game.Instance.GetSupportArmy = (Game.OnS2CGetSupportArmy)Delegate.Remove(Game.Instance.GetSupportArmy, new Game.OnS2CGetSupportArmy(GetsupportArmy));
-		Game.Instance.OneFormationState = (Game.OnS2COneFormationState)Delegate.Remove(Game.Instance.OneFormationState, new Game.OnS2COneFormationState(FormationChangState));
-		Game.Instance.S2CCVInfoUpdateEvent = (Game.OnS2CCVInfoUpdate)Delegate.Remove(Game.Instance.S2CCVInfoUpdateEvent, new Game.OnS2CCVInfoUpdate(UpdateCV));
-		Game.Instance.GetAlertFormation = (Game.OnS2CGetAlertFormation)Delegate.Remove(Game.Instance.GetAlertFormation, new Game.OnS2CGetAlertFormation(UpdateFprmation));
-		Game.Instance.GetPrepareFormation = (Game.OnS2CGetPrepareFormation)Delegate.Remove(Game.Instance.GetPrepareFormation, new Game.OnS2CGetPrepareFormation(PrepareFormation));
-		Game.Instance.RoleBoostsUpdateTo = (Game.OnRoleBoostsUpdateTo)Delegate.Remove(Game.Instance.RoleBoostsUpdateTo, new Game.OnRoleBoostsUpdateTo(PrepareFormation));
-		Game.Instance.GetReinforcesArmy = (Game.OnS2CGetAllReinforcesArmy)Delegate.Remove(Game.Instance.GetReinforcesArmy, new Game.OnS2CGetAllReinforcesArmy(GetsupportArmy));
+		Game.Instance.OneFormation -= new Game.OnS2COneFormation(UpdateOneFormation);
+		Game.Instance.GetSupportArmy -= new Game.OnS2CGetSupportArmy(GetsupportArmy);
+		Game.Instance.OneFormationState -= new Game.OnS2COneFormationState(FormationChangState);
+		Game.Instance.S2CCVInfoUpdateEvent -= new Game.OnS2CCVInfoUpdate(UpdateCV);
+		Game.Instance.GetAlertFormation -= new Game.OnS2CGetAlertFormation(UpdateFprmation);
+		Game.Instance.GetPrepareFormation -= new Game.OnS2CGetPrepareFormation(PrepareFormation);
+		Game.Instance.RoleBoostsUpdateTo -= new Game.OnRoleBoostsUpdateTo(PrepareFormation);
+		Game.Instance.GetReinforcesArmy -= new Game.OnS2CGetAllReinforcesArmy(GetsupportArmy);
 		CenterOnChild.onFinished = (SpringPanel.OnFinished)Delegate.Remove(CenterOnChild.onFinished, new SpringPanel.OnFinished(InitCurrentAC));
 		CenterOnChild.onFinished = (SpringPanel.OnFinished)Delegate.Remove(CenterOnChild.onFinished, new SpringPanel.OnFinished(OnFinish));
-		Game.Instance.IsFristPeaceTime = (Game.OnS2CIsFristPeaceTime)Delegate.Remove(Game.Instance.IsFristPeaceTime, new Game.OnS2CIsFristPeaceTime(FristPeaceTime));
+		Game.Instance.IsFristPeaceTime -= new Game.OnS2CIsFristPeaceTime(FristPeaceTime);
         Game.Instance.onUpdateCVEquipEvent -= UpdateCVEquipment;
-        Game.Instance.SetBtnUseSkillStateEvent = (Game.OnSetBtnUseSkillState)Delegate.Remove(Game.Instance.SetBtnUseSkillStateEvent, new Game.OnSetBtnUseSkillState(SetBtnSkillSetState));
+        Game.Instance.SetBtnUseSkillStateEvent -= new Game.OnSetBtnUseSkillState(SetBtnSkillSetState);
 		instatnce = null;
 	}
 
@@ -1051,7 +1051,7 @@ public class DockFormationInfo : ComponentBase
 			while (i < FormationShips.Length)
 			{
 				FormationShips[i].InitFormationID(formationID);
-				FormationShips[i].InitShip(null, All, false);
+				FormationShips[i].InitShip(null, All);
 				i++;
 			}
 			int j = 0;
@@ -1061,7 +1061,7 @@ public class DockFormationInfo : ComponentBase
 				{
 					if (FormationShips[j].GridID == current2.gridId)
 					{
-						FormationShips[j].InitShip(current2, All, false);
+						FormationShips[j].InitShip(current2, All);
 					}
 				}
 				j++;
@@ -1176,7 +1176,7 @@ public class DockFormationInfo : ComponentBase
 			while (i < FormationShips.Length)
 			{
 				FormationShips[i].InitFormationID(formationID);
-				FormationShips[i].InitShip(null, All, false);
+				FormationShips[i].InitShip(null, All);
 				i++;
 			}
 			int j = 0;
@@ -1186,7 +1186,7 @@ public class DockFormationInfo : ComponentBase
 				{
 					if (FormationShips[j].GridID == current2.gridId)
 					{
-						FormationShips[j].InitShip(current2, All, false);
+						FormationShips[j].InitShip(current2, All);
 					}
 				}
 				j++;
@@ -1370,7 +1370,7 @@ public class DockFormationInfo : ComponentBase
 					}
 					else
 					{
-						FormationShips[i].InitNumAndIcon(ShipId, num, All, false);
+						FormationShips[i].InitNumAndIcon(ShipId, num, All);
 					}
 					break;
 				}
@@ -3758,7 +3758,7 @@ public class DockFormationInfo : ComponentBase
                 {
                     if (FormationShips[i].GridID == current2.gridId)
                     {
-                        FormationShips[i].InitShip(current2, All, false);
+                        FormationShips[i].InitShip(current2, All);
                     }
                 }
             }

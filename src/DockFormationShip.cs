@@ -255,7 +255,7 @@ public class DockFormationShip : MonoBehaviour
         // ShipId 0 means no ship, so no description opens; unknown ids are also ignored.
         if (ShipId != 0)
         {
-            ExlShip exlShip = ExlDataMgr.Ship;
+            ExlData exlShip = ExlDataMgr.Ship;
             ExlRow row = exlShip.GetRowById(ShipId);
             if (row == null)
                 return;

@@ -195,8 +195,8 @@ public class DockUI : ComponentBase
 	/// </summary>
 	void InitStart()
 	{
-		if (Game.Instance.RoleData != null && Game.Instance.RoleData.ContainsKey((long)net_pb.EnumRoleData.kBattleMsgSwitch)
-		    && Game.Instance.RoleData[(long)net_pb.EnumRoleData.kBattleMsgSwitch] == 1)
+		if (Game.Instance.RoleData != null && Game.Instance.RoleData.ContainsKey((int)net_pb.EnumRoleData.kBattleMsgSwitch)
+		    && Game.Instance.RoleData[(int)net_pb.EnumRoleData.kBattleMsgSwitch] == 1)
 		{
 			GameSendMsg.C2SIsFristPeaceTime();
 			SendPeaceMessage = true;

@@ -818,7 +818,7 @@ public class DuelFieldBean
     /// With isEqual set, returns the side whose id equals id. Otherwise returns a side with a
     /// nonzero id that differs from id, which is the opponent. Blue is checked first in both cases.
     /// </summary>
-    public BattleAllianceBean GetBattleAllianceBean(long id, bool isEqual)
+    public BattleAllianceBean GetBattleAllianceBean(long id, bool isEqual = true)
     {
         if (blueBean != null)
         {

@@ -5,4 +5,5 @@
 public enum EResType
 {
 	E_RES_BUILD = 2,
+	ER_Tank,
 }

@@ -53,7 +53,7 @@ public class EquipMentSummaryStats : MonoBehaviour
             AttrbuteBg.spriteName = "TY-biaogetiao01";
         }
 
-        AttrbuteName.text = ExlDataMgr.RoleBoosts.GetField(boostsId, "BoostsName").ToString();
+        AttrbuteName.text = ExlDataMgr.RoleBoosts.GetField(boostsId, ExlField_RoleBoosts.BoostsName).ToString();
         // Value = count × (step + quality-1 promote) / 1,000,000 as a percent, e.g. 5000 × (100 +
         // 1000) / 1e6 = 5.5%.
         AttrbuteNum.text =  (float)boostsCount * (float)( prompttime + promote) / 1000000 + "%";

@@ -5,6 +5,15 @@ using System.Linq;
 
 public class EquipmentSkillSetPanel : ComponentBase
 {
+    /// <summary>技能消耗的资源（装备技能表ResourceType）：1金币 2铀 3电 4油</summary>
+    public enum ResourceType
+    {
+        Money = 1,
+        Silver,
+        Wood,
+        Stone,
+    }
+
     #region 数据结构
 
     public class SkillItem

@@ -4,9 +4,9 @@ using UnityEngine;
 /// Child lists built from one prefab: children are reused by index and hidden rather than
 /// destroyed, so a list that shrinks and grows again keeps its objects.
 /// </summary>
-public class ExtendTransformTools
+public static class ExtendTransformTools
 {
-	public static void ShowAllChild(Transform parent, bool show)
+	public static void ShowAllChild(this Transform parent, bool show)
 	{
 		for (int i = 0; i < parent.childCount; i++)
 		{
@@ -18,7 +18,7 @@ public class ExtendTransformTools
 	/// The child at index, shown; a new one from prefab (appended with NGUITools.AddChild) when the
 	/// parent has no child there yet.
 	/// </summary>
-	public static GameObject GetOrCreateChild(Transform parent, int index, GameObject prefab)
+	public static GameObject GetOrCreateChild(this Transform parent, int index, GameObject prefab)
 	{
 		GameObject child = index < parent.childCount ? parent.GetChild(index).gameObject : NGUITools.AddChild(parent.gameObject, prefab);
 		child.SetActive(true);

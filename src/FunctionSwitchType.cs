@@ -24,4 +24,8 @@ public enum FunctionSwitchType
 	FuseGenius,
 	GeniusClone,
 	AllServerBuff,
+	AllianceWeeklyCard,
+	DecomposeAC,
+	CVEquipment,
+	AirEvolutionGift,
 }

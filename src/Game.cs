@@ -47,6 +47,14 @@ public partial class Game : Singleton<Game>
     public bool EnterGameServerState = false;
     public bool EnterBeginAnimServerState = false;
 	
+	/// <summary>
+	/// The equipment an inventory item carries.
+	/// </summary>
+	public static net_pb.PBEquipInfo GetEquipInfo(net_pb.PBItem item)
+	{
+		return item.equip;
+	}
+
 	public Dictionary<int,long> RoleData
 	{
 		get

@@ -90,7 +90,7 @@ public partial class GameProcessMsg : IGameProcess_bw
         PBIntKeyValue s2cbuffer = this.DeSerializeProtocol<PBIntKeyValue>(message);
         // Closes the topmost panel without its close effect before the equipment change is
         // applied. The put-off handler below repeats this order.
-        WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.NO_CLOSE_EFFECT);
+        WorldUIMain.Instance.CloseLastUIPanel(WorldUIMain.ClosePanelEnum.NO_CLOSE_EFFECT);
         // The first argument tells put-on (1) from put-off (0). The key and value are forwarded
         // unchanged from the pushed pair.
         Game.EquipmentMgr.EquipmentChange(1, s2cbuffer.key, s2cbuffer.value);
@@ -99,7 +99,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     public void S2CEquipPutOff(MessageStruct message)
     {
         PBIntKeyValue s2cbuffer = this.DeSerializeProtocol<PBIntKeyValue>(message);
-        WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.NO_CLOSE_EFFECT);
+        WorldUIMain.Instance.CloseLastUIPanel(WorldUIMain.ClosePanelEnum.NO_CLOSE_EFFECT);
         Game.EquipmentMgr.EquipmentChange(0, s2cbuffer.key, s2cbuffer.value);
     }
 

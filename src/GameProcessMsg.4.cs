@@ -1009,7 +1009,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 
         // A build queue ending while guide 45 is showing closes that guide. The check comes before
         // the queue delete and is skipped whenever a local queue matched above.
-        if (UIGuideMgr.Instance != null && UIGuideMgr.Instance.GuideId == 45 && pbQueueTimeInfo.type == (int)QueueType.BUILD)
+        if (UIGuideMgr.Instance != null && UIGuideMgr.Instance.GuideId == 45 && pbQueueTimeInfo.type == (int)QueueTimeType.QUEUE_BUILDING)
         {
             Game.FreshmanGuideMgr.EndGuide(45);
         }

@@ -63,6 +63,12 @@ public class ItemCommon : ComponentBase {
     private GameObject ItemPrefab;
     private int useItemCount;
     public delegate void ItemUseFunction(object msg, int itemId);
+    // ItemBox ids of the VIP point and VIP activation boxes (VIPUI), after the ones ItemBox names
+    public static class ItemArryType
+    {
+        public const int GetPoint = 21;
+        public const int Active = 22;
+    }
     private ItemUseFunction ItemFunctionEvt;                    
     private ItemUseFunction Oldfunction;                        
     private object ObjFunction;

@@ -396,8 +396,8 @@ public class ItemUI : ComponentBase
             if (row != null)
             {
                 int itemId = (int)row.GetRowField(ExlField_Item.ItemID);
-                itemGroup = row.GetRowField(ExlField_Item.ItemGroup);
-                int iFSell = row.GetRowField(ExlField_Item.IFSell);
+                itemGroup = (int)row.GetRowField(ExlField_Item.ItemGroup);
+                int iFSell = (int)row.GetRowField(ExlField_Item.IFSell);
                 if (itemGroup == groupId && iFSell == 1)
                 {
                     TempItemList.Add(itemId);
@@ -751,7 +751,7 @@ public class ItemUI : ComponentBase
             ItemNewController itemNew = LabName[i].transform.parent.gameObject.GetComponent<ItemNewController>();
             if (itemNew != null)
             {
-                itemNew.CheckNewItem();
+                itemNew.CheckNewItem(-1);
             }
         }
     }

@@ -19,7 +19,7 @@ public class LeagueBuildingInfo : MonoBehaviour
     /// Fills the labels and icon from a building distribution row. Types 204 and 205 fill
     /// percentage placeholders in the description from battle config rows 2 and 3.
     /// </summary>
-    public void SetBuildingRow(ExlRow row,bool isReSize)
+    public void SetBuildingRow(ExlRow row,bool isReSize = true)
     {
         buildId = int.Parse(row.GetRowField(ExlField_BuildingDistribution.Building).ToString());
         BuildingTitleLabel.text = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_BuildingDistribution.BuildingName).ToString());

@@ -799,7 +799,7 @@ public class Loadddd : MonoBehaviour
                 // other copied file is LZMA-decompressed in place.
                 if (name != "data.ab" && name != Singleton<UpdateGD_asy>.Instance.textData_fileName
              && name != "bundleDepend.ab" &&
-             name != BundleConfig.ResDependFile)
+             name != BundleConfig.ResDependName)
                 {
                     AssetBundleLoadManagerBase.DecompressFileLZMA_DelInFile(BundleConfig.LOCAL_RESOURCE_PATH + name);
                 }
@@ -2264,7 +2264,7 @@ public class Loadddd : MonoBehaviour
             if (name != BundleConfig.DataFileName && 
                 name != Game.CheckVersionMgr.LanguageDir + "/" + Singleton<UpdateGD_asy>.Instance.textData_fileName
                 && name != BundleConfig.DependFileName &&
-                name != BundleConfig.ResDependFile)
+                name != BundleConfig.ResDependName)
             {
                 AssetBundleLoadManagerBase.DecompressFileLZMA_DelInFile(BundleConfig.LOCAL_RESOURCE_PATH + name);
             }
@@ -2650,10 +2650,10 @@ public class Loadddd : MonoBehaviour
                 }
 
                 //第二次如果ResDepend.ab有更新的话
-                if (BundleConfig.CanUpdateResMd5Dic.ContainsKey(BundleConfig.ResDependFile))
+                if (BundleConfig.CanUpdateResMd5Dic.ContainsKey(BundleConfig.ResDependName))
                 {
                     _downLoadTimeout = 0;
-                    WWW ResDependMd5WWW = new WWW(Game.CheckVersionMgr.GetDownUrl() + BundleConfig.ResDependFile);
+                    WWW ResDependMd5WWW = new WWW(Game.CheckVersionMgr.GetDownUrl() + BundleConfig.ResDependName);
                     while (!ResDependMd5WWW.isDone)
                     {
                         if (ResDependMd5WWW.progress == 0)
@@ -2681,8 +2681,8 @@ public class Loadddd : MonoBehaviour
                     }
                     else
                     {
-                        WriteFile(ResDependMd5WWW.bytes, BundleConfig.ResDependFile);             
-                        ReplaceMd5ToFile(BundleConfig.ResDependFile, BundleConfig.CanUpdateResMd5Dic[BundleConfig.ResDependFile]);
+                        WriteFile(ResDependMd5WWW.bytes, BundleConfig.ResDependName);             
+                        ReplaceMd5ToFile(BundleConfig.ResDependName, BundleConfig.CanUpdateResMd5Dic[BundleConfig.ResDependName]);
                     }
                 }
                 sr.Close();

@@ -431,10 +431,10 @@ public class LoginRewardItem  : MonoBehaviour {
 	}
 	
 	void ShowCountDown(){
-		// LoginRewardUI.ShowCountDown is a shared flag, so once a row takes the countdown no other
+		// LoginRewardNewUI.ShowCountDown is a shared flag, so once a row takes the countdown no other
 		// row shows one.
-		if(LoginRewardUI.ShowCountDown==false){
-			LoginRewardUI.ShowCountDown=true;
+		if(LoginRewardNewUI.ShowCountDown==false){
+			LoginRewardNewUI.ShowCountDown=true;
 			StartCountDown=true;
 			CountDownLabel.gameObject.SetActive(true);	
 			CountDown=Game.LoginRewardMgr.GetCountDown();
@@ -521,7 +521,7 @@ public class LoginRewardItem  : MonoBehaviour {
 	
 	
 	void SetCanGet(int lastId){
-		LoginRewardUI.CanGet = true;
+		LoginRewardNewUI.CanGet = true;
 		SetFreeBtn(true);
 		CanGet = true;
 		if (lastId > 0) {

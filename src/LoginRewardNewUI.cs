@@ -25,6 +25,11 @@ public class LoginRewardNewUI  : ComponentBase {
 
 	GameObject              Target;
 
+	// one row of the list shows the countdown to the next reward; one can be collected now
+	public static bool ShowCountDown;
+
+	public static bool CanGet;
+
 	void Awake()
 	{
 		LoginRewardItemPrefab=GameAssetCache.LoadPrefab("Prefabs/LoginReward/LoginRewardItem") as GameObject;
@@ -47,6 +52,8 @@ public class LoginRewardNewUI  : ComponentBase {
 
 	public void InitLoginRewardUI()
 	{
+		ShowCountDown = false;
+		CanGet = false;
 		GameObject Item = null;
 		ExlRow line = null;
 		// Rows are built only once; on later calls only their state is refreshed.

@@ -39,6 +39,6 @@ public class MailInfoOnEquipSkillItem : ComponentBase
     public void ClickPhotoDown()
     {
      
-        DesTipMgr.OnenTip(Title, Dec, this.transform.root.gameObject);
+        DesTipMgr.OnenTip(Title, Dec, this.transform.root.gameObject, Vector3.zero);
     }
 }

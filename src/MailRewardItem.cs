@@ -218,7 +218,7 @@ public class MailRewardItem : MonoBehaviour
             {
                 // ScienceRandom descriptions are format strings; a malformed one throws and is
                 // then shown unformatted through noIcondec.
-                if (ExlField_Item.GetItemType(ItemId) == ItemType.ScienceRandom)
+                if (ExlField_Item.GetItemType(ItemId) == (int)ItemType.ScienceRandom)
                 {
                     desc = string.Format(ExlDataMgr.GetTranslation(exlRow.GetRowField(ExlField_Item.ItemDescription).ToString()), ExlField_Genius.GetGeniusNameBYID(ExlField_Item.GetItemArg1(ItemId)), ExlField_Item.GetItemArg2(ItemId), ExlField_Item.GetItemArg3(ItemId));
                 }

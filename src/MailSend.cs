@@ -30,7 +30,7 @@ public class MailSend : ComponentBase
     {
         if (prefab == null)
         {
-            prefab = GameAssetCache.LoadPrefab("Prefabs/Mail/MailLinkMan");
+            prefab = GameAssetCache.LoadPrefab("Prefabs/Mail/MailLinkMan") as GameObject;
         }
         Singleton<Game>.Instance.MailSend += S2CMailSendSuccess;
 

@@ -168,7 +168,7 @@ public class MarketplaceHelp : MonoBehaviour
         if (int.Parse(SelectStoneNum.text.Replace(",", string.Empty)) > 0)
         {
             PBNeedResource StoreRow = new PBNeedResource();
-            StoreRow.resource_id = (int)ResourceType.STONE;
+            StoreRow.resource_id = (int)ResourceS2CType.STONE;
             StoreRow.value = long.Parse(SelectStoneNum.text.Replace(",", string.Empty));
             ResourceList.Add(StoreRow);
         }
@@ -176,7 +176,7 @@ public class MarketplaceHelp : MonoBehaviour
         if (int.Parse(SelectWoodNum.text.Replace(",", string.Empty)) > 0)
         {
             PBNeedResource WoodRow = new PBNeedResource();
-            WoodRow.resource_id = (int)ResourceType.WOOD;
+            WoodRow.resource_id = (int)ResourceS2CType.WOOD;
             WoodRow.value = long.Parse(SelectWoodNum.text.Replace(",", string.Empty));
             ResourceList.Add(WoodRow);
         }
@@ -184,7 +184,7 @@ public class MarketplaceHelp : MonoBehaviour
         if (int.Parse(SelectSilverNum.text.Replace(",", string.Empty)) > 0)
         {
             PBNeedResource SilverRow = new PBNeedResource();
-            SilverRow.resource_id = (int)ResourceType.SILVER;
+            SilverRow.resource_id = (int)ResourceS2CType.SILVER;
             SilverRow.value = long.Parse(SelectSilverNum.text.Replace(",", string.Empty));
             ResourceList.Add(SilverRow);
         }

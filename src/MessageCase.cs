@@ -120,7 +120,7 @@ public class MessageCase
 	/// Two-button confirm box. A non-empty OkBtnLabel replaces the OK caption. A non-zero GoldCost
 	/// swaps in the gold OK button, showing the cost with thousands separators.
 	/// </summary>
-	public GameObject Show(string msg, GameObject parent, OnOK ok, OnCancel cancel, object okData = null, object cancelData = null, string OkBtnLabel = "", int GoldCost = 0)
+	public GameObject Show(string msg, GameObject parent, OnOK ok, OnCancel cancel = null, object okData = null, object cancelData = null, string OkBtnLabel = "", int GoldCost = 0)
 	{
 		LittleLoading.Close();
 		if (parent == null)

@@ -17,7 +17,14 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 {
 	private List<MessageItem> _List = new List<MessageItem>();
 
-	public void PushMessage(int msgId, bool isNotice, params object[] paramsList)
+	/// <summary>提示 id（Cue 表）</summary>
+	public static class MSGTYPE
+	{
+		public const int CITY_OUT_BOXCOLLIDER = 1;
+		public const int CVBASE_GETNEWSHIP = 2;
+	}
+
+	public void PushMessage(int msgId, bool isNotice = false, params object[] paramsList)
 	{
 		// An id with no Cue row is dropped here, so the "No Error MsgId" branch further down is
 		// never reached.
@@ -216,10 +223,10 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 			{
 				text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Cue.CueText).ToString());
 			}
-			// Only -127019 opens the error box with added text and without a time lock.
+			// Only -127019 opens the error box, without a lock.
 			if (msgId == -127019)
 			{
-				ErrorBox.InitErrorBox(text, isLockTime: false, isAddText: true);
+				ErrorBox.InitErrorBox(text, needLock: false);
 			}
 			else
 			{

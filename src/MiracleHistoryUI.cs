@@ -43,7 +43,7 @@ public class MiracleHistoryUI : ComponentBase
 
         // Single is set on enable because rows and buttons call back through it.
         Single = this;
-        miracleHistoryItemPrefab = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleHistoryItem");
+        miracleHistoryItemPrefab = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleHistoryItem") as GameObject;
         Singleton<Game>.Instance.OnS2CMiracleVideoListEvt += InitVideo;
         // The loading indicator has a 3 s limit. InitVideo does not close it.
         LittleLoading.Open(3f);

@@ -222,7 +222,7 @@ public class NeedItemUI : MonoBehaviour
     public void SetEquipNumDesLabel(int itemId, int needCount)
     {
         var currCount = Game.CVMgr.GetOwnEquipmentNum(itemId);
-        NumDesLabel.text = FString.Format("{0}/{1}", currCount.ToString(), needCount.ToString()); 
+        NumDesLabel.text = FString.Format("{0}/{1}", new string[] { currCount.ToString(), needCount.ToString() }); 
         if (currCount < needCount)
         {
             NumDesLabel.color = NoFulfilColor;

@@ -1,3 +1,4 @@
+using net_pb;
 using UnityEngine;
 
 /// <summary>

@@ -432,7 +432,7 @@ public class PayActivity : MonoBehaviour
                         if (_itemInfo.Length == 2)
                         {
                             int starCount = ExlField_AirPlane.GetPlaneStartCount(int.Parse(_itemInfo[0]));
-                            PlaneStarsManager.AddPlanStars(starCount, 28, StarGrid.gameObject, new Vector2(0, 70));
+                            PlaneStarsManager.AddPlanStars(starCount, 28, StarGrid.gameObject, new Vector2(0, 70), 1f);
                         }
 
                         string[] coordinate_info = payReward.coordinate.Split(',');

@@ -2232,7 +2232,7 @@ public class PayMgr
                     long CND_END_TIME = 0;
                     CND_Start_Time = long.Parse(PayAcvitityList.endDateSeconds(_payRewardList[i].startingTime));
                     CND_END_TIME = long.Parse(PayAcvitityList.endDateSeconds(_payRewardList[i].rewardTs));
-                    bool isAwards = _payRewardList[i].id > (int)PayAcvitityList.ActivityEnum.Activity ? false : true;
+                    bool isAwards = _payRewardList[i].id > (int)ActivityEnum.Activity ? false : true;
 
                     if (!isAwards) //是赠送就不受时间限制
                     {

@@ -461,7 +461,7 @@ public class Paypackage_info : MonoBehaviour {
             ExlRow itemRow = ExlDataMgr.CVEquipment.GetRowById(itemID);
             if (itemRow != null)
             {
-                ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase(prefabPath: "Prefabs/Decompose/DecomposeDec");
+                ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Decompose/DecomposeDec");
 
                 DecomposeDec detailEquipment = (DecomposeDec)panel;
                 detailEquipment.InitDecomposeDec(itemID);
@@ -533,13 +533,13 @@ public class Paypackage_info : MonoBehaviour {
                 cv.infoId = carrierid;
                 cv.level = 1;
                 cv.colorQuality = 1;
-                ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase(prefabPath: "Prefabs/Base/CVDesOtherPanel");
+                ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVDesOtherPanel");
                 ((CVDesOtherPanel)panel).Init(cv, true);
             }
         }
         else if (itemGroup == 9)
         {
-            ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase(prefabPath: "Prefabs/Factory/AirItemInfoUI");
+            ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/AirItemInfoUI");
             AirInfoUI Airinfo = (AirInfoUI)panel;
             net_pb.PBItem taporailitem = new net_pb.PBItem();
             net_pb.PBPlaneInfo taporailitem_plane_info = new net_pb.PBPlaneInfo();

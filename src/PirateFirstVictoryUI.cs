@@ -386,7 +386,7 @@ public class PirateFirstVictoryUI : ComponentBase
     public void DoBuyEnergyItem(object obj)
     {
         int needgold = ExlField_Item.GetItemCost(EnergyItemID);
-        RoleAssetInfo roleinfo = Singleton<Game>.Instance.ClientRoleInfo;
+        PBRoleInfo roleinfo = Singleton<Game>.Instance.ClientRoleInfo;
 
         //如果钱不够  金币不足
         if (needgold > roleinfo.gold)

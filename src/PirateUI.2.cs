@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using ProtoBuf;
 using net_pb;
-using RTLDefine;
 /// <summary>
 /// Detail panel for one pirate camp on the world map. InitPirate must run before any button
 /// handler, since they all read Res, PirateLandData or PirateLine.

@@ -108,9 +108,9 @@ public class PowerAreaOtherHeroDetailUI : ComponentBase
         {
             return;
         }
-        HeroName.text = ExlDataMgr.GetTranslation(row.GetRowField(net.LANBENIA.ExlField_Genius.Name).ToString());
+        HeroName.text = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Genius.Name).ToString());
         TipsName.text = HeroName.text;
-        _CurrHeroIcon = row.GetRowField(net.LANBENIA.ExlField_Genius.Head).ToString();
+        _CurrHeroIcon = row.GetRowField(ExlField_Genius.Head).ToString();
         HeroIcon.mainTexture = GameAssetCache.LoadTexture(_CurrHeroIcon, true, true, true, true, true, null, DownLoadHeroIconIconCallback);
 
     }
@@ -130,15 +130,15 @@ public class PowerAreaOtherHeroDetailUI : ComponentBase
         {
             return;
         }
-        HeroBuffer[0].InitPowerAreaHeroBuffer(row.GetRowField(net.LANBENIA.ExlField_Genius.Res_1).ToString(), (int)row.GetRowField(net.LANBENIA.ExlField_Genius.BonusID_1),
-            (int)row.GetRowField(net.LANBENIA.ExlField_Genius.ValueID_1), (int)talent, herolevel, (float)row.GetRowField(net.LANBENIA.ExlField_Genius.Arg_1), 
-            (int)row.GetRowField(net.LANBENIA.ExlField_Genius.ResQua_1));
-        HeroBuffer[1].InitPowerAreaHeroBuffer(row.GetRowField(net.LANBENIA.ExlField_Genius.Res_2).ToString(), (int)row.GetRowField(net.LANBENIA.ExlField_Genius.BonusID_2),
-            (int)row.GetRowField(net.LANBENIA.ExlField_Genius.ValueID_2), (int)talent, herolevel, (float)row.GetRowField(net.LANBENIA.ExlField_Genius.Arg_2), 
-            (int)row.GetRowField(net.LANBENIA.ExlField_Genius.ResQua_2));
-        HeroBuffer[2].InitPowerAreaHeroBuffer(row.GetRowField(net.LANBENIA.ExlField_Genius.Res_3).ToString(), (int)row.GetRowField(net.LANBENIA.ExlField_Genius.BonusID_3),
-            (int)row.GetRowField(net.LANBENIA.ExlField_Genius.ValueID_3), (int)talent, herolevel, (float)row.GetRowField(net.LANBENIA.ExlField_Genius.Arg_3),
-            (int)row.GetRowField(net.LANBENIA.ExlField_Genius.ResQua_3));
+        HeroBuffer[0].InitPowerAreaHeroBuffer(row.GetRowField(ExlField_Genius.Res_1).ToString(), (int)row.GetRowField(ExlField_Genius.BonusID_1),
+            (int)row.GetRowField(ExlField_Genius.ValueID_1), (int)talent, herolevel, (float)row.GetRowField(ExlField_Genius.Arg_1), 
+            (int)row.GetRowField(ExlField_Genius.ResQua_1));
+        HeroBuffer[1].InitPowerAreaHeroBuffer(row.GetRowField(ExlField_Genius.Res_2).ToString(), (int)row.GetRowField(ExlField_Genius.BonusID_2),
+            (int)row.GetRowField(ExlField_Genius.ValueID_2), (int)talent, herolevel, (float)row.GetRowField(ExlField_Genius.Arg_2), 
+            (int)row.GetRowField(ExlField_Genius.ResQua_2));
+        HeroBuffer[2].InitPowerAreaHeroBuffer(row.GetRowField(ExlField_Genius.Res_3).ToString(), (int)row.GetRowField(ExlField_Genius.BonusID_3),
+            (int)row.GetRowField(ExlField_Genius.ValueID_3), (int)talent, herolevel, (float)row.GetRowField(ExlField_Genius.Arg_3),
+            (int)row.GetRowField(ExlField_Genius.ResQua_3));
     }
 
     public void ClickClose()

@@ -14,7 +14,7 @@ public class PowerAreaOtherItem : MonoBehaviour {
         ExlRow row = ExlField_AbilityAreaBuiding.GetLineByBuildingId(info.buildId);
         if (row != null)
         {
-            BuildNameLv.text = ExlDataMgr.GetTranslation(row.GetRowField(net.LANBENIA.ExlField_AbilityAreaBuiding.BuildingText).ToString()) + " " + ExlDataMgr.GetText(2000051) + info.buildLevel;
+            BuildNameLv.text = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_AbilityAreaBuiding.BuildingText).ToString()) + " " + ExlDataMgr.GetText(2000051) + info.buildLevel;
         }
         // Named by building id so the table's name-based sorting groups it with its heroes, whose
         // names start the same way.

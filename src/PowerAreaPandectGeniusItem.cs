@@ -88,9 +88,9 @@ public class PowerAreaPandectGeniusItem : MonoBehaviour {
         {
             return;
         }
-        HeroName.text = ExlDataMgr.GetTranslation(row.GetRowField(net.LANBENIA.ExlField_Genius.Name).ToString());
+        HeroName.text = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Genius.Name).ToString());
         HeroName.color = Game.PowerAreaMgr.GetQualityTextColor(quality);
-        _CurrHeroIcon = row.GetRowField(net.LANBENIA.ExlField_Genius.Head).ToString();
+        _CurrHeroIcon = row.GetRowField(ExlField_Genius.Head).ToString();
         HeroIcon.mainTexture = GameAssetCache.LoadTexture(_CurrHeroIcon, true, true, true, true, true, null, DownLoadHeroIconIconCallback);
 
     }

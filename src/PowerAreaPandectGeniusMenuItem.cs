@@ -24,12 +24,12 @@ public class PowerAreaPandectGeniusMenuItem : MonoBehaviour
     {
         _parentUI = parentUI;
         _info = info;
-        ExlRow row = net.LANBENIA.ExlField_AbilityAreaBuiding.GetLineByBuildingId(info.buildId);
+        ExlRow row = ExlField_AbilityAreaBuiding.GetLineByBuildingId(info.buildId);
         if (row == null)
         {
             return;
         }
-        LabName.text = ExlDataMgr.GetTranslation(row.GetRowField(net.LANBENIA.ExlField_AbilityAreaBuiding.BuildingText).ToString());
+        LabName.text = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_AbilityAreaBuiding.BuildingText).ToString());
     }
 
     public void SetValue(bool value)

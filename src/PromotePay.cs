@@ -278,7 +278,7 @@ public class PromotePay : MonoBehaviour {
 	//点击促销按钮
 	void OnClickBtn()
 	{
-		ComponentBase panel = WorldUIMain.Instance.OpenCommonUIPanelBase(prefabPath: "Prefabs/Pay/PayActivityPanel");
+		ComponentBase panel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Pay/PayActivityPanel");
 		panel.InitUI();
 	}
 }

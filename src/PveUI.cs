@@ -35,7 +35,7 @@ public class PveUI : ComponentBase {
 		// rebuild the list from the table without asking again.
 		GameSendMsg.C2SPVEStageInfos (Singleton<Game>.Instance.ClientRoleInfo.role_id);
 		
-		chaterListPrefab = GameAssetCache.LoadPrefab("Prefabs/PVE/PveList",false,true,true);
+		chaterListPrefab = GameAssetCache.LoadPrefab("Prefabs/PVE/PveList",false,true,true) as GameObject;
 	}
 
 	void OnDestroy() {

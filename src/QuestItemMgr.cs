@@ -100,13 +100,13 @@ public class QuestItemMgr :MonoBehaviour
 
 	public void OnStartBtnClick()
 	{
-		GameSendMsg.C2SDoDailyMission(mInfo.id,(QuestTab)mInfo.type);
+		GameSendMsg.C2SDoDailyMission(mInfo.id,mInfo.type);
 	}
 
 	private void OnCollectBtnClick()
 	{
 		LittleLoading.Open(5f);
-		GameSendMsg.C2SDeliverMission((QuestTab)mInfo.type,mInfo.id);
+		GameSendMsg.C2SDeliverMission(mInfo.type,mInfo.id);
 	}
 
 	/// <summary>
@@ -321,7 +321,7 @@ public class QuestItemMgr :MonoBehaviour
 	
 		// Only one quest per tab can run at a time, so the start button is greyed out while
 		// another quest on the tab is in progress.
-		bool ifdialing = QuestMgr.IsQuestDoingByType((QuestTab)mInfo.type);
+		bool ifdialing = QuestMgr.IsQuestDoingByType(mInfo.type);
 
 
 		if(mInfo.state == (int)QuestState.QUEST_STATE_INIT)

@@ -75,7 +75,7 @@ public class RallyDefendInfo : ComponentBase
         {
             TypeTitleLabel.text = ExlDataMgr.GetText(2806);
             Icon.mainTexture = GameAssetCache.LoadTexture("Textures/HeadIcons/" + march.avatar);
-            if (march.marchType == (int)net.MarchType.REBEL_ATTACK)
+            if (march.marchType == (int)MarchType.REBEL_ATTACK)
             {
                 IsPvERally = true;
                 // A PvE rally ignores ships already in the rally, so the label counts only this
@@ -551,7 +551,7 @@ public class RallyDefendInfo : ComponentBase
     void SendRallyArmy(object obj)
     {
         WorldMarchEnum type;
-        if (march.marchType == (int)net.MarchType.REBEL_ATTACK)
+        if (march.marchType == (int)MarchType.REBEL_ATTACK)
         {
             type = WorldMarchEnum.PVERallyJoin;
         }
@@ -590,7 +590,7 @@ public class RallyDefendInfo : ComponentBase
 
         // Joining a city rally while the city is protected first asks for confirmation;
         // CancleProtect then sends the march.
-        if (IsCityInProtect() && (march.marchType != (int)net.MarchType.REBEL_ATTACK) && (HallType==0))
+        if (IsCityInProtect() && (march.marchType != (int)MarchType.REBEL_ATTACK) && (HallType==0))
         {
             MessageCase mc = new MessageCase();
             mc.Show(ExlDataMgr.GetText(2000069), WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(CancleProtect));
@@ -598,7 +598,7 @@ public class RallyDefendInfo : ComponentBase
         }
         // A rebel rally with no energy offers to buy item EnergyItemID, and the purchase sends the
         // march through ClickReinforceBtnForPirate.
-        if (march.marchType == (int)net.MarchType.REBEL_ATTACK && Game.ArmTowerMgr.GetEnergy() <= 0)
+        if (march.marchType == (int)MarchType.REBEL_ATTACK && Game.ArmTowerMgr.GetEnergy() <= 0)
         {
             int itemcost = ExlField_Item.GetItemCost(EnergyItemID);
             MessageCase mc = new MessageCase();
@@ -633,7 +633,7 @@ public class RallyDefendInfo : ComponentBase
     {
         foreach (net_pb.PBBoostsLimitCount buff in Game.BufferMgr.BuffList)
         {
-            if (buff.id == (int)net.BufferType.CITY_PROTECT)
+            if (buff.id == (int)BufferType.CITY_PROTECT)
             {
                 // The server time is divided by 1000 before being compared with buff.end_time.
                 long NowTime = Game.GetServerTimeSeconds() / 1000;
@@ -653,7 +653,7 @@ public class RallyDefendInfo : ComponentBase
     /// </summary>
     void CancleProtect(object objs)
     {
-        if (march.marchType == (int)net.MarchType.REBEL_ATTACK && Game.ArmTowerMgr.GetEnergy() <= 0)
+        if (march.marchType == (int)MarchType.REBEL_ATTACK && Game.ArmTowerMgr.GetEnergy() <= 0)
         {
             int itemcost = ExlField_Item.GetItemCost(EnergyItemID);
             MessageCase mc = new MessageCase();
@@ -662,7 +662,7 @@ public class RallyDefendInfo : ComponentBase
         }
 
         WorldMarchEnum type;
-        if (march.marchType == (int)net.MarchType.REBEL_ATTACK)
+        if (march.marchType == (int)MarchType.REBEL_ATTACK)
         {
             type = WorldMarchEnum.PVERallyJoin;
         }

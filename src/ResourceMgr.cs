@@ -25,7 +25,7 @@ public class ResourceMgr : ComponentBase
 		set { this.gameObject.SetActive(value); }
 	}
 
-	public void SetRes(int resId, int depth, int show = 1, EResourceState state = EResourceState.E_Normal)
+	public void SetRes(int resId, int depth = 0, int show = 1, EResourceState state = EResourceState.E_Normal)
 	{
 		SetRes(ExlDataMgr.ResourcesData.GetRowById(resId), depth, show, state);
 	}

@@ -133,7 +133,7 @@ public class ReturnToTheReward : ComponentBase {
        // without initialising anything.
        WorldUIMain.Instance.CloseAllUIPanel();  
 
-       ComponentBase cPanel =  WorldUIMain.Instance.OpenUIWindowBase(prefabPath: "Prefabs/Pay/ReturnToTheRewardPanel");
+       ComponentBase cPanel =  WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Pay/ReturnToTheRewardPanel");
 
          if (cPanel == null)
         {

@@ -74,7 +74,7 @@ public class RewardGet : MonoBehaviour
             return;
         }
 
-         prefab =GameAssetCache.LoadPrefab( "Prefabs/Items/ItemEffects");
+         prefab =GameAssetCache.LoadPrefab( "Prefabs/Items/ItemEffects") as GameObject;
          Effect.SetActive(true);
          Box.SetActive(false);
          this.Invoke("GetReward", 2.0f);

@@ -766,7 +766,7 @@ public class RoleAttrbute : ComponentBase
     private void refreshOther()
     {
         //聊天切换头像
-        Game.S2CHeadChange();
+        Game.S2CHeadChange(Singleton<Game>.Instance.ClientRoleInfo.avatar);
     }
 
    

@@ -84,7 +84,7 @@ public class RoleOtherAttrbute : ComponentBase
         }
     }
 
-    public void InitOtherAttrbute(long roleId, long userId, bool isActiveAllianceBtn = true)
+    public void InitOtherAttrbute(long roleId, long userId = 0, bool isActiveAllianceBtn = true)
     {
         _isActiveAllianceBtn = isActiveAllianceBtn;
         UserId = userId;
@@ -653,7 +653,7 @@ public class RoleOtherAttrbute : ComponentBase
         }
         else
         {
-            Singleton<MessageTotalMgr>.Instance.PushMessage(-120004, level_limit);
+            Singleton<MessageTotalMgr>.Instance.PushMessage(-120004, false, level_limit);
         }
     }
 

@@ -314,23 +314,23 @@ public class SetItemValue : MonoBehaviour
         {
             case 1:
                 Singleton<Game>.Instance.IsAllianceToAttr = false;
-                WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/RoleAttrbutePrefab/RoleAttrbute", 0, new object[0]); ;
+                WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/RoleAttrbutePrefab/RoleAttrbute", 0); ;
                 break;
             case 2:
                 Game.RankingMgr.IsOpenRank = true;
-                var ranking = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Ranking/RankingPanel", 0, new object[0]).GetComponent<RankingUI>();
+                var ranking = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Ranking/RankingPanel", 0).GetComponent<RankingUI>();
                 ranking.Init();
                 break;
             case 9:
                 WorldUIMain.Instance.OpenWindowsBase("Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", 0);
                 break;
             case 10:
-                var view = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Account/AccountUIPanel", 0, new object[0]);
+                var view = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Account/AccountUIPanel", 0);
                 var accountUI = (AccountUIPanel)view;
                 accountUI.Init(0);
                 break;
             case 11:
-                var view1 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Chat/ChatBlockManage", 0, new object[0]);
+                var view1 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Chat/ChatBlockManage", 0);
                 ((ChatBlockManage)(object)view1).Init();
                 break;
             case 12:
@@ -346,7 +346,7 @@ public class SetItemValue : MonoBehaviour
                 WorldUIMain.Instance.OpenWindowsBase("Prefabs/More/ReconfirmControlPanel", 0);
                 break;
             case 16:
-                WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Language/Language", 0, new object[0]);
+                WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Language/Language", 0);
                 break;
             case 17:
                 WorldUIMain.Instance.OpenWindowsBase("Prefabs/ExchangeCode/ExchangeCodeUI", 0);
@@ -360,7 +360,7 @@ public class SetItemValue : MonoBehaviour
                 NumAll.SetActive(false);
                 break;
             case 19:
-                ComponentBase switchServerPanelBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/SwitchServer/SwitchServerPanel", 0, new object[0]);
+                ComponentBase switchServerPanelBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/SwitchServer/SwitchServerPanel", 0);
                 if (switchServerPanelBase != null)
                 {
                     switchServerPanelBase.InitUI();
@@ -395,7 +395,7 @@ public class SetItemValue : MonoBehaviour
         }
         else
         {
-            ComponentBase view = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Lottery/LotteryUI", 0, new object[0]);
+            ComponentBase view = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Lottery/LotteryUI", 0);
             if (view != null)
             {
                 LotteryUI Lottery = (LotteryUI)view;
@@ -429,7 +429,7 @@ public class SetItemValue : MonoBehaviour
                 // All panels are closed before opening, so the building panel is the only one
                 // shown.
                 WorldUIMain.Instance.CloseAllUIPanel();
-                view = WorldUIMain.Instance.OpenCommonUIPanelBase(path, 0, new object[0]);
+                view = WorldUIMain.Instance.OpenCommonUIPanelBase(path, 0);
                 if (view == null)
                 {
                     return;

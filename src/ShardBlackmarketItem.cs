@@ -1,3 +1,5 @@
+// the close modes are WorldUIMain's (CloseLastUIPanel takes them); callers name them unqualified
+global using ClosePanelEnum = WorldUIMain.ClosePanelEnum;
 using UnityEngine;
 
 /// <summary>
@@ -783,6 +785,11 @@ public enum BossState
 
     Start = 0,
 
+    // a started boss that is up (WorldBossItem, WorldBossUI)
+    Alive = Start,
+
+    Active = Start,
+
     Dead = 1,
 
     Escape = 2,
@@ -819,6 +826,11 @@ public enum BuildingCreateOrUpgradeState
 /// </summary>
 internal enum BuildingState
 {
+    // state of a wonder's site: 0 has no owner (MiracleActioningUI), 1 is held
+    UNOCCUPIED = 0,
+
+    ACTIVE = 1,
+
     ENormal = 1,
 
     EBuilding = 2,
@@ -1101,15 +1113,6 @@ public delegate void ClickEnemyAllValue(int profileID);
 
 public delegate void ClickMyAllValue(int profileID);
 
-public enum ClosePanelEnum
-{
-    /// <summary> 关闭窗口有动画</summary>
-    CLOSE_EFFECT,
-
-    /// <summary> 关闭窗口无动画</summary>
-    NO_CLOSE_EFFECT
-}
-
 /// <summary>
 /// 关闭界面的类型 
 /// </summary>
@@ -1299,10 +1302,10 @@ public enum EAllianceOpenPanelType
 public enum EAnimTriggerCondition
 {
     /// <summary>
-    /// Normal is 0 and is the value of an unset field. The other triggers are numbered 1 to 15 with
+    /// Normaled is 0 and is the value of an unset field. The other triggers are numbered 1 to 15 with
     /// no gaps.
     /// </summary>
-    Normal = 0,
+    Normaled = 0,
 
     MakingPlane = 1,
 

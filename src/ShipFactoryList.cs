@@ -136,7 +136,7 @@ public class ShipFactoryList : MonoBehaviour
     /// </summary>
     void QueueTimeUpdate(PBQueueTimeInfo qInfo)
     {
-        if (warShipType == 1 && qInfo.type == (int)QueueTimeType.QUEUE_TROOP)
+        if (warShipType == 1 && qInfo.type == (int)QueueTimeType.QUEUE_BBSHIP)
         {
             // Any other value in args[0] leaves the effect unchanged, and args must hold at least
             // two values.
@@ -152,7 +152,7 @@ public class ShipFactoryList : MonoBehaviour
                 }
             }
         }
-        else if (warShipType == 2 && qInfo.type == (int)QueueTimeType.QUEUE_TROOP_II)
+        else if (warShipType == 2 && qInfo.type == (int)QueueTimeType.QUEUE_CCSHIP)
         {
             if (qInfo.args.values[0] != null && qInfo.args.values[0] == "2")
             {
@@ -166,7 +166,7 @@ public class ShipFactoryList : MonoBehaviour
                 }
             }
         }
-        else if (warShipType == 3 && qInfo.type == (int)QueueTimeType.QUEUE_TROOP_III)
+        else if (warShipType == 3 && qInfo.type == (int)QueueTimeType.QUEUE_DDSHIP)
         {
             if (qInfo.args.values[0] != null && qInfo.args.values[0] == "2")
             {

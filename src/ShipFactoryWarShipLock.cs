@@ -440,7 +440,7 @@ public class ShipFactoryWarShipLock : MonoBehaviour
             // to 0, and it keeps its old value if SetNecessary is called with a null row.
             GoldCost = need + needGold;
             UnlockNowNeedGoldLab.text = GameCoinUtil.ToQianFenHaoString(GoldCost);
-            CommonCostGold.AddCostGold(UnlockNowNeedGoldLab, TimeGold+needGold, GoldCost);
+            CommonCostGold.AddCostGold(UnlockNowNeedGoldLab, TimeGold+needGold, GoldCost, Vector3.zero);
             SetButton();
         }
         LockNeedParent.GetComponent<UITable>().Reposition();

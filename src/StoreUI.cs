@@ -106,7 +106,7 @@ public class StoreUI : ComponentBase
     private void InitFristBtn()
     {
         // Selects the first tab so the screen always opens on the black market.
-        radioBtn[0].Set();
+        radioBtn[0].Set(true);
         ClickMarketBtn();
 
         // The title prefab and its instance are created only once and reused when the screen is
@@ -810,7 +810,7 @@ public class StoreUI : ComponentBase
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127006);  //"航母建造所等级不足，不能进入"
             // The level requirement comes from game config entry 89. If it fails, the selection
             // goes back to the previous tab without changing LastGroupId.
-            radioBtn[LastGroupId - 1].Set();
+            radioBtn[LastGroupId - 1].Set(true);
             return;
         }
         if (!ExlField_ShopGroup.IfUnlockByID(ShopGroupId))
@@ -1182,7 +1182,7 @@ public class StoreUI : ComponentBase
     {
         // Switches the radio selection back to the previous tab. This relies on LastGroupId being
         // at least 1, because ids are 1-based and the array is 0-based.
-        radioBtn[LastGroupId - 1].Set();
+        radioBtn[LastGroupId - 1].Set(true);
         Singleton<MessageTotalMgr>.Instance.PushMessage(-13115); //此功能尚未开放
     }
 

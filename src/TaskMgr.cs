@@ -114,7 +114,7 @@ public class TaskMgr
                     continue;
                 }
                 PBReward pb = new PBReward();
-                pb.type = (int)Game_Reward_Type.Item;
+                pb.type = (int)GameReward.ITEM;
                 pb.arg1 = ItemID;
                 pb.arg2 = int.Parse(ItemNum_array[i]);
                 PBRewardlist.Add(pb);

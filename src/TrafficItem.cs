@@ -213,7 +213,7 @@ public class TrafficItem : MonoBehaviour
         }
 	    InformationUI TheInfoUI = (InformationUI)cb;
         TheInfoUI.SetInfoHeading(ExlDataMgr.GetText(1042));
-        TheInfoUI.SetInfoTitle(ExlDataMgr.GetText(ExlField_Building.GetBuildingDescription((int)net.BuildingType.MARKETPLACE)));
+        TheInfoUI.SetInfoTitle(ExlDataMgr.GetText(ExlField_Building.GetBuildingDescription((int)BuildingType.Marketplace)));
         TheInfoUI.SetInfoKeyLabelOneCenter(ExlDataMgr.GetText(1905));
         TheInfoUI.SetInfoValueLabelThreeCenter(ExlDataMgr.GetText(1328), ExlDataMgr.GetText(1906), ExlDataMgr.GetText(1907), false, false);
         

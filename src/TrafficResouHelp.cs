@@ -195,21 +195,21 @@ public class TrafficResouHelp : ComponentBase
         if (StoneNum > 0)
         {
             PBNeedResource PBNeedRes = new PBNeedResource();
-            PBNeedRes.resource_id = (int)ResourceType.Stone;
+            PBNeedRes.resource_id = (int)ResourceType.EStone;
             PBNeedRes.value = StoneNum;
             needRes.Add(PBNeedRes);
         }
         if (WoodNum > 0)
         {
             PBNeedResource PBNeedRes = new PBNeedResource();
-            PBNeedRes.resource_id = (int)ResourceType.Wood;
+            PBNeedRes.resource_id = (int)ResourceType.EWood;
             PBNeedRes.value = WoodNum;
             needRes.Add(PBNeedRes);
         }
         if (SilverNum > 0)
         {
             PBNeedResource PBNeedRes = new PBNeedResource();
-            PBNeedRes.resource_id = (int)ResourceType.Silver;
+            PBNeedRes.resource_id = (int)ResourceType.ESilver;
             PBNeedRes.value = SilverNum;
             needRes.Add(PBNeedRes);
         }

@@ -7,6 +7,12 @@ using System.Collections.Generic;
 /// </summary>
 public class WarshipAcademyMgr
 {
+    /// <summary>解锁的种类（研究所解锁列表）</summary>
+    public enum UnLockType
+    {
+        Unlock_Weapon,
+    }
+
     List<int> _UnlockShipWeaponList = new List<int>();
     // Export=client
     public List<int> UnlockShipWeaponList

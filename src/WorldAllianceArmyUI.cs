@@ -32,7 +32,7 @@ public class WorldAllianceArmyUI : ComponentBase
     private void Awake()
     {
         SetBtnFalse();
-        EmbassyListPerfab = GameAssetCache.LoadPrefab("Prefabs/DockArti/HallRallyItemList", false, true);
+        EmbassyListPerfab = GameAssetCache.LoadPrefab("Prefabs/DockArti/HallRallyItemList", false, true) as GameObject;
     }
     S2CDefendWarshipFormation currDefencer = null;
     public void InitWorldAllianceArmy(long roleid, long userid, string name, S2CDefendWarshipFormation defencer)

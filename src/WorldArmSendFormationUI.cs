@@ -43,7 +43,7 @@ public class WorldArmSendFormationUI : ComponentBase
     {
         // The default formation id is 1 until SetFormationID is called.
         FormationID = 1;
-        FormationList = GameAssetCache.LoadPrefab("Prefabs/Dock/DockFormationlist", false, true);
+        FormationList = GameAssetCache.LoadPrefab("Prefabs/Dock/DockFormationlist", false, true) as GameObject;
 
         // Role data slot 114 equal to 1 triggers a request for first-peace-time state; the reply
         // arrives through the IsFristPeaceTime event.

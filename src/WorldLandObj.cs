@@ -2645,6 +2645,15 @@ public class WorldLandObj : ComponentBase
             LockObj = null;
         }
     }
+    /// <summary>
+    /// Puts the lock overlay on again after the cross-server range changed.
+    /// </summary>
+    public void RefreshLockLand()
+    {
+        RemoveLockObj();
+        ShowLockObj();
+    }
+
     private void ShowLockObj()
     {
         if (Game.CrossServerMgr.IsCrossServer && worldLandData != null)

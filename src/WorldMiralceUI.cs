@@ -72,8 +72,8 @@ public class WorldMiralceUI : MonoBehaviour
     {
         Single = this;
         _otherObjet = GameObject.Find(OtherPath);
-        _MiracleHistory = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleHistoryUI");
-        _MiracleAction = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleActioningUI");
+        _MiracleHistory = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleHistoryUI") as GameObject;
+        _MiracleAction = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleActioningUI") as GameObject;
     }
 
     public void MiracleBt(MiracleBtnType smType)
@@ -90,7 +90,7 @@ public class WorldMiralceUI : MonoBehaviour
                 return;
             }
         }
-        if (smType == MiracleBtnType.Btn_Scanning)//历史战报 
+        if (smType == MiracleBtnType.Btn_FightInfo)//历史战报 
         {
             // An occupied or alliance-type landmark opens the live battle view; otherwise it opens
             // the past battle reports.
@@ -222,7 +222,7 @@ public class WorldMiralceUI : MonoBehaviour
         Singleton<Game>.Instance.S2CPlayerMarchChangeEvt += MarchChangeEvt;
         if (miracleBtInfo == null)
         {
-            miracleBtInfo = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleBtInfo");
+            miracleBtInfo = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleBtInfo") as GameObject;
 
         }
         // Scales the menu up from zero; OnDisable plays the reverse.
@@ -503,7 +503,7 @@ public class WorldMiralceUI : MonoBehaviour
     public static string GetBtSp(MiracleBtnType BtSp)
     {
         string sp = null;
-        if (BtSp == MiracleBtnType.Btn_Scanning)
+        if (BtSp == MiracleBtnType.Btn_FightInfo)
         {
             sp = "SJ-buduixiangqing";
         }
@@ -535,7 +535,7 @@ public class WorldMiralceUI : MonoBehaviour
     public static string GetBtIcon(MiracleBtnType BtSp)
     {
         string sp = null;
-        if (BtSp == MiracleBtnType.Btn_Scanning)
+        if (BtSp == MiracleBtnType.Btn_FightInfo)
         {
             sp = "Textures/NewCommonIcons/QJ-zhankuang";
         }
@@ -565,7 +565,7 @@ public class WorldMiralceUI : MonoBehaviour
     public static string GetBtName(MiracleBtnType BtName)
     {
         string BtNametext = null;
-        if (BtName == MiracleBtnType.Btn_Scanning)
+        if (BtName == MiracleBtnType.Btn_FightInfo)
         {
             BtNametext = ExlDataMgr.GetText(7001);
         }

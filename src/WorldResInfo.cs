@@ -1000,7 +1000,7 @@ public class WorldResInfo : MonoBehaviour
         // time is subtracted; the difference is then turned into whole hours. The int cast happens
         // before the division. Example: logged out 7,500 s ago gives 2 hours.
         int num3 = (int)(Game.GetServerTimeSeconds() / 1000L - num2) / 3600;
-        if (ExlField_GameConfig.CanKickOut((long)num3, num) && flag)
+        if (ExlField_GameConfig.CanKickOut(num3, num) && flag)
         {
             if (type == 2)
             {
@@ -1057,7 +1057,7 @@ public class WorldResInfo : MonoBehaviour
         // Same hour computation as in ShowCity. Milliseconds are divided down to seconds, the
         // logout time is subtracted, and the result is divided by 3600.
         int num = (int)(Game.GetServerTimeSeconds() / 1000L - last_logout_time) / 3600;
-        if (ExlField_GameConfig.CanKickOut((long)num, power) && this.IfInCVp(this.Res.point))
+        if (ExlField_GameConfig.CanKickOut(num, power) && this.IfInCVp(this.Res.point))
         {
             if (Game.AlliancesMgr.AllianceState && ExlField_AllianceLimit.GetAllianceLimitRank(19, Game.AlliancesMgr.SelfRank) == 1)
             {

@@ -61,6 +61,14 @@ public class WorldUIMain : MonoBehaviour
 
 	public static WorldUIMain Instance;
 
+	/// <summary>
+	/// deathOrZ values for OpenWindowsBase; Normal is its default.
+	/// </summary>
+	public static class UILevelNum
+	{
+		public const int Normal = 0;
+	}
+
 	//主UI显示界面的布尔值，防止多次点击按钮，发送界面切换的请求
 	public bool isWorldUIView = false;
 	//判断是世界还是城市
@@ -1452,6 +1460,18 @@ public class WorldUIMain : MonoBehaviour
 		ProcessPanelCloseDestroy();
 	}
 
+	/// <summary>
+	/// OnSceneChange value that keeps the world view (1 cancels a move to the city).
+	/// </summary>
+	public const int MainCityState = 1;
+
+	/// <summary>
+	/// Kinds of shared or bookmarked places (C2SShareLand).
+	/// </summary>
+	public enum WorldCollectionType{
+		land,
+	}
+
 	public enum ClosePanelEnum{
 		CLOSE_PANEL,
 		NO_CLOSE_EFFECT,
@@ -1984,7 +2004,7 @@ public class WorldUIMain : MonoBehaviour
 		}
 	}
 
-	public void OnProfile(long roleId,long userId, WorldLandData landData = null)
+	public void OnProfile(long roleId,long userId = 0, WorldLandData landData = null)
 	{
 		ComponentBase comp = OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute");
 		RoleOtherAttrbute dis = (RoleOtherAttrbute) comp;

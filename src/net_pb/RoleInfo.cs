@@ -836,6 +836,14 @@ namespace net_pb
             get { return _is_new; }
             set { _is_new = value; }
         }
+        private PBEquipInfo _equip = null;
+        [global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"equip", DataFormat = global::ProtoBuf.DataFormat.Default)]
+        [global::System.ComponentModel.DefaultValue(null)]
+        public PBEquipInfo equip
+        {
+            get { return _equip; }
+            set { _equip = value; }
+        }
         /// <summary>
         /// Keeps unknown tags from newer peers so round-tripping an item preserves them.
         /// </summary>

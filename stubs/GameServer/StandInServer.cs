@@ -26,12 +26,18 @@ namespace GameServer
 			public long UserId;
 			public string Token;
 			public Dictionary<int, PBRoleInfo> Roles = new Dictionary<int, PBRoleInfo>();
+			public CityUiHandlers CityUi = new CityUiHandlers();
+			public WorldWarHandlers WorldWar = new WorldWarHandlers();
+			public FleetHandlers Fleet = new FleetHandlers();
+			public EventsShopHandlers EventsShop = new EventsShopHandlers();
+			public SocialHandlers Social = new SocialHandlers();
 		}
 
 		private class Client
 		{
 			public Stream Stream;
 			public Account Account;		// set by a successful auth
+			public PBRoleInfo Role;		// the account's role on the server it entered
 		}
 
 		private readonly Action<string> _Log;
@@ -59,6 +65,23 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_GET_SERVER_TIME] = (c, b) => ServerTime(c, b, S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER);
 			_Requests[C2S_ActionEnumEnum.C2S_GET_ACT_SERVER_TIME] = (c, b) => ServerTime(c, b, S2C_ActionEnumEnum.S2CActivityGetServerTime);
 			_Requests[C2S_ActionEnumEnum.C2S_PING_ALIVE] = (c, b) => Send(c, S2C_ActionEnumEnum.S2CGamePing, null);
+			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b));
+			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.WorldWar.Answer(id, b, c.Role));
+			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b));
+			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b));
+			Register(SocialHandlers.Requests, (c, id, b) => c.Account.Social.Answer(id, b, c.Role));
+		}
+
+		/// <summary>
+		/// Requests that a part of the game's state answers: each reply (id, message) is sent back.
+		/// </summary>
+		private void Register(int[] requests, Func<Client, int, byte[], List<KeyValuePair<int, object>>> answer)
+		{
+			foreach (int r in requests)
+			{
+				int id = r;
+				_Requests[id] = (c, b) => { foreach (KeyValuePair<int, object> reply in answer(c, id, b)) Send(c, reply.Key, reply.Value); };
+			}
 		}
 
 		/// <summary>
@@ -254,6 +277,8 @@ namespace GameServer
 						_Log("   created role " + role.role_id + " on server " + serverId);
 					}
 					client.Account = account;
+					client.Role = role;
+					account.WorldWar.PlaceCity(role);
 				}
 			}
 			if (role == null)
@@ -268,11 +293,10 @@ namespace GameServer
 			enter.server_name = SERVER_NAME;
 			Send(client, S2C_ActionEnumEnum.S2CEnterGame, enter);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameRoleInfo, role);
-			S2CMainCityInfo city = new S2CMainCityInfo();
-			city.building_info.Add(new S2CBuildingInfo { id = 1, type = 1, level = 1 });
-			Send(client, S2C_ActionEnumEnum.S2CEnterGameCityInfo, city);
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameCityInfo, client.Account.CityUi.City());
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameQueueTimes, client.Account.CityUi.Queues());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, new S2CTrack());
-			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, new PBIntMap());
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, client.Account.CityUi.NewGuide());
 		}
 
 		private PBRoleInfo NewRole(int serverId)

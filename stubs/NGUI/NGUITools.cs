@@ -37,8 +37,8 @@ public static class NGUITools
 		return comp != null ? comp : go.AddComponent<T>();
 	}
 
-	// Destroys all children; they leave the parent at once so a following layout no longer sees them.
-	public static void ClearChildren(Transform t, bool immediate = false)
+	// Destroys all children; they leave the parent at once so a following layout no longer sees them. Also called as t.ClearChildren(...).
+	public static void ClearChildren(this Transform t, bool immediate = false)
 	{
 		if (t == null) return;
 		for (int i = t.childCount - 1; i >= 0; i--)

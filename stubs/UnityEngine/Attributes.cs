@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine.dll): the editor and serialization attributes the scripts carry.
-// They only mark fields, methods and classes for the Unity editor; nothing reads them here.
+// Instantiate copies the fields marked SerializeField, as the engine's serialization does; the others only mark
+// fields, methods and classes for the Unity editor.
 using System;
 
 namespace UnityEngine

@@ -4,6 +4,13 @@ using Xunit;
 // The game's own UI scripts driven through the NGUI replacement (stubs/NGUI) on the stand-in's frames.
 public class NguiTests
 {
+	// a scene load that an earlier test's game code asked for happens in the next frame, as in Unity:
+	// it is let happen before the widgets are made, so that it does not take them away
+	public NguiTests()
+	{
+		StandInPlayer.Frame();
+	}
+
 	// counts the message UIFade sends when all its colour tweens are done
 	public class FadeEndProbe : MonoBehaviour
 	{

@@ -1,0 +1,7 @@
+/// <summary>
+/// 军备道具的用途
+/// </summary>
+public enum ArmPropType
+{
+	RallyBuildingRecall,
+}

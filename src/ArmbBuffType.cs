@@ -1,0 +1,8 @@
+/// <summary>
+/// 航母加成（CVData表的加成id）
+/// </summary>
+public enum ArmbBuffType
+{
+	commanderLimit,
+	troopCapacityScale,
+}

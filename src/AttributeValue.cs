@@ -1,0 +1,7 @@
+/// <summary>
+/// Attribute value bounds of the attribute diagram.
+/// </summary>
+public enum AttributeValue
+{
+	AttributeMaxTotal = 100,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 背包类型（BackPackStaple）：4飞机制造材料，5飞机
+/// </summary>
+public static class BackBagMgr
+{
+	public const int UPDATE_BAG_TYPE_MATERIAL = 4;
+	public const int UPDATE_BAG_TYPE_AIR = 5;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The ChatTypeEnum values that PirateUI.2 use, numbered in the order the code first names them.
+/// </summary>
+public enum ChatTypeEnum
+{
+    CHANNEL_WORLD,
+}

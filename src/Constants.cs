@@ -1,0 +1,11 @@
+/// <summary>
+/// Row ids of config tables that the code names.
+/// </summary>
+public static class Constants
+{
+	// EggConfig rows
+	public enum GaChaEggConfig
+	{
+		_boxLimieLevel = 1,
+	}
+}

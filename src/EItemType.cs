@@ -1,0 +1,9 @@
+/// <summary>
+/// Item types (Item table's type column) that open land or people screens.
+/// </summary>
+public enum EItemType
+{
+	DefLand = 1,
+	ExpandLand,
+	UpPeaple,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 装备的穿/脱
+/// </summary>
+public enum EquipmentUpDown
+{
+	down,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// GameConfig表的行
+/// </summary>
+public enum ExlValue_GameConfig
+{
+	CVCureCost,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// 飞机工厂材料的分页
+/// </summary>
+public enum FactoryTabPanel
+{
+	SectionMetal,
+	SectionEnergy,
+	SectionSpecial,
+}

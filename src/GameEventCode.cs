@@ -1,0 +1,7 @@
+/// <summary>
+/// Cue table ids of the generic messages.
+/// </summary>
+public enum GameEventCode
+{
+	GameEvent_CommonErrorCode = 1,
+}

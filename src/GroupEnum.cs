@@ -1,0 +1,7 @@
+/// <summary>
+/// The GroupEnum values that PveMissionUI use, numbered in the order the code first names them.
+/// </summary>
+public enum GroupEnum
+{
+    BattleRecord,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 王国行军的状态
+/// </summary>
+public enum KingdomMarchState
+{
+	MarchStateUnloaded,
+}

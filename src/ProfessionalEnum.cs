@@ -1,0 +1,7 @@
+/// <summary>
+/// 职业
+/// </summary>
+public enum ProfessionalEnum
+{
+	TYPE_COMMAND,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 服务端参数
+/// </summary>
+public enum ServiceArg
+{
+	EvolutionLimit,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Ids of Text table rows (ExlDataMgr.GetText) that the marketplace help screen names.
+/// </summary>
+public enum TextForMatEnum
+{
+	_position_assistance = 1,
+	_at_resource_cannot_be_empty,
+}

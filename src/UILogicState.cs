@@ -1,0 +1,7 @@
+/// <summary>
+/// The UILogicState values that TrafficResouHelp use, numbered in the order the code first names them.
+/// </summary>
+public enum UILogicState
+{
+    Normal,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 界面层
+/// </summary>
+public enum UI_GAMELAYERTYPE
+{
+	FUNCTION,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Styles of the attribute diagram.
+/// </summary>
+public enum UpCvViewType
+{
+	FirstViewStyle = 0,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 编队在外的状态
+/// </summary>
+public enum WarShipFormationState
+{
+	Outing,
+	Battling,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 世界节点类型：代码用到的值，按首次出现的顺序编号
+/// </summary>
+public enum WorldNodeType
+{
+    AREA,
+}

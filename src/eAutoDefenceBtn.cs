@@ -1,0 +1,7 @@
+/// <summary>
+/// 自动防守按钮
+/// </summary>
+public enum eAutoDefenceBtn
+{
+	AutoDefence,
+}

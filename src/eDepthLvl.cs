@@ -1,0 +1,7 @@
+/// <summary>
+/// 显示层次
+/// </summary>
+public enum eDepthLvl
+{
+	BUTTOM,
+}

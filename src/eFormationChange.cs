@@ -1,0 +1,7 @@
+/// <summary>
+/// 编队的改动方式
+/// </summary>
+public enum eFormationChange
+{
+	ChangeOnly,
+}

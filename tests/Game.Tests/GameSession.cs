@@ -1,0 +1,110 @@
+// The game as the tests drive it: the game server stand-in (stubs/GameServer) started on free
+// 127.0.0.1 ports, the managers made as Global's start makes them, and the login through the game's
+// own network layer (Game.ClientNetWork), request senders (GameSendMsg) and reply handlers
+// (GameProcessMsg). Replies are handed to the handlers by Game.ProCessMsg, as the frame loop
+// (Global.Update) does.
+using System;
+using System.Threading;
+using GameServer;
+using net_pb;
+using Xunit;
+
+public abstract class GameSession : IDisposable
+{
+	protected readonly StandInServer Server = new StandInServer(Console.WriteLine);
+
+	static GameSession()
+	{
+		// Global listens to the socket's errors; without a listener a dropped socket throws
+		Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError += error => Console.WriteLine("socket error : " + error);
+	}
+
+	protected GameSession()
+	{
+		Singleton<GameClientConfig>.Instance.Init();
+		Server.Start(0, 0);
+		GameIpConfig.LocalServerIp = "127.0.0.1";
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		// Global.BeginInitGame makes the version manager that the auth request reads
+		Singleton<Game>.Instance.InitBaseGame_bw();
+		Singleton<Game>.Instance.InitGame_bw();
+		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
+	}
+
+	public virtual void Dispose()
+	{
+		Game.ClientNetWork.SocketClose();
+		Game.ClientNetWork.StreamReset();
+		Server.Stop();
+	}
+
+	protected static bool Pump(Func<bool> done)
+	{
+		for (int i = 0; i < 500; i++)
+		{
+			Singleton<Game>.Instance.ProCessMsg();
+			if (done())
+			{
+				return true;
+			}
+			Thread.Sleep(10);
+		}
+		return false;
+	}
+
+	protected static void Connect(string ip, ushort port)
+	{
+		bool connected = false;
+		Game.ClientNetWork.SocketClose();
+		Game.ClientNetWork.StreamReset();
+		Assert.True(Game.ClientNetWork.SocketConnectByIp(ip, port, () => connected = true));
+		Assert.True(Pump(() => connected));
+	}
+
+	/// <summary>
+	/// Account login and choice of server on the passport server.
+	/// </summary>
+	protected void Passport(string device)
+	{
+		Connect(GameIpConfig.LocalServerIp, GameIpConfig.LocalPort);
+		Singleton<Game>.Instance._UserID = 0;
+		C2SLogin login = new C2SLogin();
+		login.auth_type = 1;
+		login.devicecode = device;
+		Assert.True(Game.ClientNetWork.SendNetMessage<C2SLogin>(C2S_ActionEnumEnum.C2S_LOGIN, login));
+		Assert.True(Pump(() => Singleton<Game>.Instance._UserID != 0));
+		Assert.Equal(StandInServer.SERVER_ID, Singleton<Game>.Instance.LastLoginServerId);
+
+		GameIpConfig.LoginServerPort = 0;
+		Assert.True(GameSendMsg.SendEnterServerId(Singleton<Game>.Instance.LastLoginServerId));
+		Assert.True(Pump(() => GameIpConfig.LoginServerPort == Server.GamePort));
+		Assert.Equal("127.0.0.1", GameIpConfig.LoginServerIp);
+	}
+
+	/// <summary>
+	/// Auth on the game server, as the session's arrival makes the game send it; gives the role id.
+	/// </summary>
+	protected long Auth()
+	{
+		Game.OnS2CCreatSessionSuccess_bw auth = () => GameSendMsg.LoginGameAuth_bw();
+		Singleton<Game>.Instance.CreatSessionSuccess += auth;
+		try
+		{
+			Singleton<Game>.Instance.ClientRoleInfo = new PBRoleInfo();
+			Singleton<Game>.Instance.ays_EnterGame = null;
+			Connect(GameIpConfig.LoginServerIp, GameIpConfig.LoginServerPort);
+			Assert.True(Pump(() => Singleton<Game>.Instance.ays_EnterGame != null && Singleton<Game>.Instance.ays_EnterGame.new_guide != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.CreatSessionSuccess -= auth;
+		}
+		return Singleton<Game>.Instance.ClientRoleInfo.role_id;
+	}
+
+	protected long EnterGame(string device)
+	{
+		Passport(device);
+		return Auth();
+	}
+}

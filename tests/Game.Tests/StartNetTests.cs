@@ -1,0 +1,138 @@
+// The start and the plumbing of part start-net: the start-up callback chain and the channel
+// info asset, the keep-alive ping against the game server stand-in (stubs/GameServer), and the
+// rules of the managers the start creates (function switches, version of the updatable
+// resources, Android back key, shown parts) and of the game's JSON reader.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using GameServer;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+public class StartNetTests : GameSession
+{
+	public StartNetTests()
+	{
+
+	}
+
+	[Fact]
+	public void StartUpCallsTheGameBackAndTheChannelInfoLoads()
+	{
+		bool began = false;
+		Singleton<Game>.Instance.InitGameClient(() => began = true);
+		Assert.True(began);
+
+		// Global.StartInitGame loads this asset for the channel of the settings (1)
+		Assert.Equal((int)ChannelType.Main_IOS, GamePlayerConfig.ClientChannel);
+		ChannelInfo info = Resources.Load<ChannelInfo>("ChannelInfo/Channel_Normal");
+		Assert.NotNull(info);
+		Assert.Equal(string.Empty, info.HelpShiftInfo.ApiKey);
+		Assert.NotNull(info.WeChatInfo);
+	}
+
+	[Fact]
+	public void PingIsAnsweredByTheServer()
+	{
+		bool connected = false;
+		Assert.True(Game.ClientNetWork.SocketConnectByIp(GameIpConfig.LocalServerIp, GameIpConfig.LocalPort, () => connected = true));
+		Assert.True(Pump(() => connected));
+		int pings = 0;
+		Game.OnGamePing onPing = () => pings++;
+		Singleton<Game>.Instance.GamePing += onPing;
+		try
+		{
+			Assert.True(GameSendMsg.C2SGamePing());
+			Assert.True(Pump(() => pings == 1));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.GamePing -= onPing;
+		}
+	}
+
+	[Fact]
+	public void OnlyModulesTheServerSwitchedOnAreOpen()
+	{
+		S2CFunctionSwitch msg = new S2CFunctionSwitch();
+		msg.funcSwitchs = new PBIntMap();
+		msg.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.QiJi, value = 1 });
+		msg.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.NewEgg, value = 0 });
+		Game.FunctionMgr.AddFuncSwitchs(msg);
+		Assert.True(Game.FunctionMgr.IsOpenModule(FunctionSwitchType.QiJi));
+		Assert.False(Game.FunctionMgr.IsOpenModule(FunctionSwitchType.NewEgg));
+		Assert.False(Game.FunctionMgr.IsOpenModule(FunctionSwitchType.AllianceBoss));
+
+		// a later message switches the module named again
+		msg.funcSwitchs.entry.RemoveAt(1);
+		msg.funcSwitchs.entry[0].value = 0;
+		Game.FunctionMgr.AddFuncSwitchs(msg);
+		Assert.False(Game.FunctionMgr.IsOpenModule(FunctionSwitchType.QiJi));
+	}
+
+	[Fact]
+	public void UpdatableResourcesNeedAnUpdateUntilTheServersVersionIsWritten()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "startnet-" + Guid.NewGuid().ToString("N")) + "/";
+		string old = BundleConfig.LOCAL_RESOURCE_PATH;
+		BundleConfig.LOCAL_RESOURCE_PATH = dir;
+		// the start (Global.BeginInitGame) creates the version managers
+		Singleton<Game>.Instance.InitBaseGame_bw();
+		try
+		{
+			Assert.False(Game.CheckCanUpdateVersionMgr.IFNeedUpdateRes());
+			Game.CheckCanUpdateVersionMgr.CheckCurrentVerson(new S2CCDNVersion { canVersion = "1.0.2" });
+			Assert.True(Game.CheckCanUpdateVersionMgr.IFNeedUpdateRes());
+			Game.CheckCanUpdateVersionMgr.WriteNewVersionFile();
+			Assert.False(Game.CheckCanUpdateVersionMgr.IFNeedUpdateRes());
+			Game.CheckCanUpdateVersionMgr.CheckCurrentVerson(new S2CCDNVersion { canVersion = "1.0.3" });
+			Assert.True(Game.CheckCanUpdateVersionMgr.IFNeedUpdateRes());
+		}
+		finally
+		{
+			BundleConfig.LOCAL_RESOURCE_PATH = old;
+			if (Directory.Exists(dir)) Directory.Delete(dir, true);
+		}
+	}
+
+	[Fact]
+	public void BackKeyClosesTheTopScreenUnlessSwitchedOff()
+	{
+		List<string> closed = new List<string>();
+		Transform first = new GameObject("first").transform;
+		Transform second = new GameObject("second").transform;
+		Game.AndroidBackBtnMgr.PushUI(first, () => { closed.Add("first"); Game.AndroidBackBtnMgr.PopUI(); });
+		Game.AndroidBackBtnMgr.PushUI(second, () => { closed.Add("second"); Game.AndroidBackBtnMgr.PopUI(); });
+
+		Game.AndroidBackBtnMgr.ifOpen = false;
+		Game.AndroidBackBtnMgr.OnAndroidBtnBackClicked();
+		Assert.Empty(closed);
+
+		Game.AndroidBackBtnMgr.ifOpen = true;
+		Game.AndroidBackBtnMgr.OnAndroidBtnBackClicked();
+		Game.AndroidBackBtnMgr.OnAndroidBtnBackClicked();
+		Game.AndroidBackBtnMgr.OnAndroidBtnBackClicked();
+		Assert.Equal(new[] { "second", "first" }, closed);
+	}
+
+	[Fact]
+	public void PartsTheServerListsAreShownOthersHidden()
+	{
+		Game.HideOrShowMgr.InitHideList(new List<int> { 10000 });
+		Assert.True(Game.HideOrShowMgr.GetIfShowByID(10000));
+		Assert.False(Game.HideOrShowMgr.GetIfShowByID(0x2711));
+	}
+
+	[Fact]
+	public void JsonTextBecomesTheGamesJsonObjects()
+	{
+		JSONObject json = JSONConvert.DeserializeObject("{\"channel\":\"gp\",\"n\":3,\"list\":[1,\"a\"],\"sub\":{\"ok\":true}}");
+		Assert.Equal("gp", json["channel"]);
+		Assert.Equal("3", json["n"].ToString());
+		Assert.Equal(2, ((JSONArray)json["list"]).Count);
+		Assert.Equal(true, ((JSONObject)json["sub"])["ok"]);
+		Assert.ThrowsAny<Exception>(() => JSONConvert.DeserializeObject("not json"));
+	}
+}
