@@ -11,6 +11,16 @@ using LitJson;
 public class LogManager : MonoBehaviour
 {
 /// <summary>
+/// The device plugin's number, 0 where it gives none (no device info off Android and iOS).
+/// </summary>
+static int ParseDeviceInt(string value)
+{
+    int number;
+    int.TryParse(value, out number);
+    return number;
+}
+
+/// <summary>
 /// Lazy accessor. It reuses a LogManager already in the scene, otherwise creates a host GameObject.
 /// Awake then keeps that object alive across scene loads, so later lookups return the same
 /// instance.
@@ -166,10 +176,10 @@ public void PushLoginLog(int step)
     data[VERSION] = VERSION_VALUE;
     data[OPERATORNAME] = OPERATORNAME_VALUE;
     data[NETWORK] = NETWORK_VALUE;
-    // Throws if the plugin value is not a plain integer, for example an empty string or "1080.0".
-    data[SCREENWIDTH] = int.Parse(SCREENWIDTH_VALUE);
-    data[SCREENHIGHT] =  int.Parse(SCREENHIGHT_VALUE);
-    data[MEMORY] = int.Parse(MEMORY_VALUE);
+    // A plugin value that is not a plain integer, such as the empty string of a player with no device info, logs 0.
+    data[SCREENWIDTH] = ParseDeviceInt(SCREENWIDTH_VALUE);
+    data[SCREENHIGHT] =  ParseDeviceInt(SCREENHIGHT_VALUE);
+    data[MEMORY] = ParseDeviceInt(MEMORY_VALUE);
     data[MAC] = MAC_VALUE;
     data[IDFA] = IDFA_VALUE;
     data[GAID] = GAID_VALUE;
@@ -240,9 +250,9 @@ public void PushLoginLog()
     data[VERSION] = VERSION_VALUE;
     data[OPERATORNAME] = OPERATORNAME_VALUE;
     data[NETWORK] = NETWORK_VALUE;
-    data[SCREENWIDTH] = int.Parse(SCREENWIDTH_VALUE);
-    data[SCREENHIGHT] = int.Parse(SCREENHIGHT_VALUE);
-    data[MEMORY] = int.Parse(MEMORY_VALUE);
+    data[SCREENWIDTH] = ParseDeviceInt(SCREENWIDTH_VALUE);
+    data[SCREENHIGHT] = ParseDeviceInt(SCREENHIGHT_VALUE);
+    data[MEMORY] = ParseDeviceInt(MEMORY_VALUE);
     data[MAC] = MAC_VALUE;
     data[IDFA] = IDFA_VALUE;
     data[GAID] = GAID_VALUE;
@@ -294,9 +304,9 @@ public void PushPayChargeLog(string productId, string productName, string orderI
     data[VERSION] = VERSION_VALUE;
     data[OPERATORNAME] = OPERATORNAME_VALUE;
     data[NETWORK] = NETWORK_VALUE;
-    data[SCREENWIDTH] = int.Parse(SCREENWIDTH_VALUE);
-    data[SCREENHIGHT] = int.Parse(SCREENHIGHT_VALUE);
-    data[MEMORY] = int.Parse(MEMORY_VALUE);
+    data[SCREENWIDTH] = ParseDeviceInt(SCREENWIDTH_VALUE);
+    data[SCREENHIGHT] = ParseDeviceInt(SCREENHIGHT_VALUE);
+    data[MEMORY] = ParseDeviceInt(MEMORY_VALUE);
     data[MAC] = MAC_VALUE;
     data[IDFA] = IDFA_VALUE;
     data[GAID] = GAID_VALUE;
@@ -523,9 +533,9 @@ public void PushGuideLog(int guideId, int key)
     data[VERSION] = VERSION_VALUE;
     data[OPERATORNAME] = OPERATORNAME_VALUE;
     data[NETWORK] = NETWORK_VALUE;
-    data[SCREENWIDTH] = int.Parse(SCREENWIDTH_VALUE);
-    data[SCREENHIGHT] = int.Parse(SCREENHIGHT_VALUE);
-    data[MEMORY] = int.Parse(MEMORY_VALUE);
+    data[SCREENWIDTH] = ParseDeviceInt(SCREENWIDTH_VALUE);
+    data[SCREENHIGHT] = ParseDeviceInt(SCREENHIGHT_VALUE);
+    data[MEMORY] = ParseDeviceInt(MEMORY_VALUE);
     data[MAC] = MAC_VALUE;
     data[IDFA] = IDFA_VALUE;
     data[GAID] = GAID_VALUE;

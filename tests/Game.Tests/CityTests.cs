@@ -123,7 +123,7 @@ public class CityTests : GameSession
 	/// <summary>
 	/// A tutorial step the client reports is among the steps done at the next enter game.
 	/// </summary>
-	[Fact(Skip = "open fault: LogManager.PushGuideLog int.Parses device fields that PluginMgr leaves empty off Android, so C2SAddNewGuide throws before it sends")]
+	[Fact]
 	public void GuideStepIsKeptForTheNextEnterGame()
 	{
 		Assert.True(GameSendMsg.C2SAddNewGuide(3, 302));
