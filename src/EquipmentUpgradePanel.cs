@@ -226,7 +226,7 @@ public class EquipmentUpgradePanel : ComponentBase
         }
         Skill.SetActive(false);
     }
-    public Color ShowQualgroundSpr(int qualityId)
+    public static Color ShowQualgroundSpr(int qualityId)
     {
         switch (qualityId)
         {

@@ -291,22 +291,7 @@ public class GameAssetCache
 	/// </summary>
 	public static Color GetQualityPlaneBgColor(int quality)
 	{
-		switch (quality)
-		{
-			case 1:
-				return new Color(126 / 255f, 167 / 255f, 195 / 255f);
-			case 2:
-				return new Color(76 / 255f, 234 / 255f, 189 / 255f);
-			case 3:
-				return new Color(6 / 255f, 121 / 255f, 189 / 255f);
-			case 4:
-				return new Color(217 / 255f, 45 / 255f, 189 / 255f);
-			case 5:
-				return new Color(255 / 255f, 153 / 255f, 0);
-			case 6:
-				return new Color(255 / 255f, 0, 0);
-		}
-		return new Color(231 / 255f, 231 / 255f, 231 / 255f);
+		return EquipmentUpgradePanel.ShowQualgroundSpr(quality);
 	}
 
 	/// <summary>

@@ -17,7 +17,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
 		public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
 		public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-		public Vector3 localEulerAngles { get { return ToEuler(m_LocalRotation); } set { m_LocalRotation = FromEuler(value); } }
+		public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
 		{
@@ -27,11 +27,11 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return m_Parent == null ? m_LocalRotation : Mul(m_Parent.rotation, m_LocalRotation); }
-			set { m_LocalRotation = m_Parent == null ? value : Mul(Inverse(m_Parent.rotation), value); }
+			get { return m_Parent == null ? m_LocalRotation : m_Parent.rotation * m_LocalRotation; }
+			set { m_LocalRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return ToEuler(rotation); } set { rotation = FromEuler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
 		internal Vector3 lossyScale
 		{
@@ -46,7 +46,7 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 position)
 		{
-			Vector3 s = Rotate(m_LocalRotation, new Vector3(position.x * m_LocalScale.x, position.y * m_LocalScale.y, position.z * m_LocalScale.z));
+			Vector3 s = m_LocalRotation * new Vector3(position.x * m_LocalScale.x, position.y * m_LocalScale.y, position.z * m_LocalScale.z);
 			Vector3 p = new Vector3(s.x + m_LocalPosition.x, s.y + m_LocalPosition.y, s.z + m_LocalPosition.z);
 			return m_Parent == null ? p : m_Parent.TransformPoint(p);
 		}
@@ -54,15 +54,15 @@ namespace UnityEngine
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
 			Vector3 p = m_Parent == null ? position : m_Parent.InverseTransformPoint(position);
-			Vector3 r = Rotate(Inverse(m_LocalRotation), new Vector3(p.x - m_LocalPosition.x, p.y - m_LocalPosition.y, p.z - m_LocalPosition.z));
+			Vector3 r = Quaternion.Inverse(m_LocalRotation) * new Vector3(p.x - m_LocalPosition.x, p.y - m_LocalPosition.y, p.z - m_LocalPosition.z);
 			return new Vector3(Div(r.x, m_LocalScale.x), Div(r.y, m_LocalScale.y), Div(r.z, m_LocalScale.z));
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) { return Rotate(rotation, direction); }
+		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
-		public Vector3 InverseTransformDirection(Vector3 direction) { return Rotate(Inverse(rotation), direction); }
+		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
-		public void Rotate(Vector3 axis, float angle) { m_LocalRotation = Mul(m_LocalRotation, AngleAxis(angle, axis)); }
+		public void Rotate(Vector3 axis, float angle) { m_LocalRotation = m_LocalRotation * Quaternion.AngleAxis(angle, axis); }
 
 		public void LookAt(Vector3 worldPosition)
 		{
@@ -73,7 +73,7 @@ namespace UnityEngine
 			// yaw about y, then pitch about x, with the world's up kept up
 			float yaw = (float)(Math.Atan2(d.x, d.z) * 180.0 / Math.PI);
 			float pitch = (float)(-Math.Asin(d.y / len) * 180.0 / Math.PI);
-			rotation = FromEuler(new Vector3(pitch, yaw, 0f));
+			rotation = Quaternion.Euler(pitch, yaw, 0f);
 		}
 
 		// ---- hierarchy ----
@@ -149,64 +149,8 @@ namespace UnityEngine
 				foreach (Transform d in c.SelfAndDescendants()) yield return d;
 		}
 
-		// ---- rotation arithmetic (x, y, z, w quaternions; Unity's Euler order z, x, y) ----
+		// ---- scale arithmetic (rotations are Quaternion's) ----
 
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-
-		static Quaternion Mul(Quaternion a, Quaternion b)
-		{
-			return new Quaternion(
-				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-				a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
-				a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x,
-				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-		}
-
-		static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-
-		static Vector3 Rotate(Quaternion q, Vector3 v)
-		{
-			Quaternion r = Mul(Mul(q, new Quaternion(v.x, v.y, v.z, 0f)), Inverse(q));
-			return new Vector3(r.x, r.y, r.z);
-		}
-
-		static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			double len = Math.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z);
-			if (len < 1e-9) return new Quaternion(0f, 0f, 0f, 1f);
-			double h = angle * Math.PI / 360.0, s = Math.Sin(h) / len;
-			return new Quaternion((float)(axis.x * s), (float)(axis.y * s), (float)(axis.z * s), (float)Math.Cos(h));
-		}
-
-		internal static Quaternion FromEuler(Vector3 e)
-		{
-			return Mul(Mul(AngleAxis(e.y, new Vector3(0f, 1f, 0f)), AngleAxis(e.x, new Vector3(1f, 0f, 0f))), AngleAxis(e.z, new Vector3(0f, 0f, 1f)));
-		}
-
-		internal static Vector3 ToEuler(Quaternion q)
-		{
-			double sx = 2.0 * (q.w * q.x - q.y * q.z);
-			sx = Math.Max(-1.0, Math.Min(1.0, sx));
-			double x = Math.Asin(sx), y, z;
-			if (Math.Abs(sx) < 0.9999)
-			{
-				y = Math.Atan2(2.0 * (q.w * q.y + q.x * q.z), 1.0 - 2.0 * (q.x * q.x + q.y * q.y));
-				z = Math.Atan2(2.0 * (q.w * q.z + q.x * q.y), 1.0 - 2.0 * (q.x * q.x + q.z * q.z));
-			}
-			else
-			{
-				y = Math.Atan2(-2.0 * (q.x * q.z - q.w * q.y), 1.0 - 2.0 * (q.y * q.y + q.z * q.z));
-				z = 0.0;
-			}
-			return new Vector3(Deg(x), Deg(y), Deg(z));
-		}
-
-		static float Deg(double rad)
-		{
-			double d = rad * 180.0 / Math.PI % 360.0;
-			if (d < 0) d += 360.0;
-			if (d > 359.9995) d = 0.0;
-			return (float)d;
-		}
 	}
 }
