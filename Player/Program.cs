@@ -1,5 +1,6 @@
-// The start: does Unity's part. It creates the start scene's root object with the game's start
-// components (Global, the share SDK, the SDK bridge) and runs the engine stand-in's player loop. Usage: Player [frames] (0 = until Quit).
+// The start: does Unity's part. It creates the start scene's root objects with the game's start
+// components, "Global" (Global, the share SDK, the SDK bridge) and "LoginMain" (the login screen), their scene
+// references as blank placeholders (StandInScene), and runs the engine stand-in's player loop. Usage: Player [frames] (0 = until Quit).
 using UnityEngine;
 
 public static class Program
@@ -7,10 +8,22 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		int frames = args.Length > 0 ? int.Parse(args[0]) : 0;
-		GameObject global = new GameObject("Global");
-		global.AddComponent<Global>();
-		global.AddComponent<cn.sharesdk.unity3d.ShareSDK>();
-		global.AddComponent<SpecialWarShips_SDK>();
+		CreateStartScene();
 		StandInPlayer.Run(frames);
+	}
+
+	// each root comes alive (Awake, OnEnable) once whole, as after the scene's load
+	public static void CreateStartScene()
+	{
+		StandInScene.CreateRoot("Global", 2, typeof(Global), typeof(cn.sharesdk.unity3d.ShareSDK), typeof(SpecialWarShips_SDK)).SetActive(true);
+		GameObject login = StandInScene.CreateRoot("LoginMain", 2, typeof(LoginMain));
+		LoginMain main = login.GetComponent<LoginMain>();
+		// what the scene puts on two of its plain objects: the background's fade, whose end starts the login
+		// (Global.Start, LoginMain.InitGameLoginMain), and the login's own loading screen (LoginMain.Loading)
+		main.BgSpr.AddComponent<TweenColor>();
+		LoadingUI loading = main.LoginLoadingUI.AddComponent<LoadingUI>();
+		loading.IsLoginLoading = true;
+		StandInScene.FillReferences(loading, 1);
+		login.SetActive(true);
 	}
 }

@@ -3,5 +3,6 @@
 /// </summary>
 public enum ALLIACNE_GET_PARTLIST_TYPE
 {
-    TYPE_LICENSE,
+    // the gift list (AllianceUI: 1 members, 2 gifts, 3 help, 4 tower)
+    TYPE_LICENSE = 2,
 }

@@ -3,7 +3,8 @@
 /// </summary>
 public enum ALLIANCEGIFTSTATE
 {
-    NEW,
+    // a gift opened (claimed): server state 1 (AllianceGiftsList shows every state but 0/2/3 as claimed)
+    NEW = 1,
     OPEN,
     FROZEN,
     CLOSE,

@@ -3,5 +3,6 @@
 /// </summary>
 public enum ALLIANCE_OPERATE_TYPE
 {
-    ALLIANCE_OPERATE_CLEAR_GIFT,
+    // opening, swapping and clearing gifts share one operation (AllianceGiftsList sends 120)
+    ALLIANCE_OPERATE_CLEAR_GIFT = 120,
 }

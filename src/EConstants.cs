@@ -4,8 +4,10 @@
 public enum EConstants
 {
     OPT_TYPE_ACCEPT,
-    OPT_TYPE_RECRUIT_STATUS_CHANGE,
-    OPT_TYPE_INVITE,
+    // AllianceOpenRecruitment sends 8 to switch recruiting
+    OPT_TYPE_RECRUIT_STATUS_CHANGE = 8,
+    // RoleOtherAttrbute/WorldResInfo send 2 to invite a player (S2CAllianceOptResp's opt_type 2)
+    OPT_TYPE_INVITE = 2,
     OPT_TYPE_RESET_BLACKLIST,
     OPT_TYPE_KICK,
     OPT_TYPE_UP_RANK,

@@ -4,5 +4,6 @@
 public enum GiftState
 {
     CAN_GET,
-    EXPIRED,
+    // the server's gift states: 0 can claim, 1 claimed, 2 waiting, 3 expired
+    EXPIRED = 3,
 }

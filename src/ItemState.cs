@@ -1,10 +1,10 @@
 /// <summary>
-/// What a queue's finish button does (QueueTimeStudyList, QueueTimeSpeedUp): finish for free,
-/// ask the alliance for help, or buy speed-up with gold.
+/// The state of an item row (ItemInfo.InitItemList: 0 buy, 1 use) and of a queue's button
+/// (QueueTimeStudyList: 1 opens speed-up items, 3 is sent as the alliance-help speed_type).
 /// </summary>
 public enum ItemState
 {
-	HAVE,
-	NEED_ALLSTANCES,
-	PURCHASE_RESOURCE,
+	PURCHASE_RESOURCE = 0,
+	HAVE = 1,
+	NEED_ALLSTANCES = 3,
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// The JoinKing values that CrossServerWindow use, numbered in the order the code first names them.
+/// The cross-server world that CrossServerWindow joins and leaves: the first melee world, the one
+/// CrossServerUI names as 1 (zone 0 is the home world).
 /// </summary>
 public static class JoinKing
 {
-    public const int Melee = 0;
+    public const int Melee = (int)WorldMarchType.MeleeWorldOne;
 }

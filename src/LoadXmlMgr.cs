@@ -47,6 +47,9 @@ public class LoadXmlMgr : MonoBehaviour
                 // The prefab is added under Global's object and Awake sets Instance. The
                 // assignment below covers the case where Awake has not run yet.
                 var go = GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/LoadXmlMgrUI", false, true, true) as GameObject;
+                // Without the notice prefab there is no downloader: Instance stays null and the
+                // login screen connects at once (LoginMain.GetServerStateNotice).
+                if (go == null) return;
                 GameObject goIns = NGUITools.AddChild(Global.Instance.gameObject, go);
 
                 Instance = goIns.GetComponent<LoadXmlMgr>();

@@ -1,10 +1,12 @@
 /// <summary>
-/// What a queue's finish button does (QueueTimeBuildList), in the order of ItemState: finish for
-/// free once the time left is below the free time, ask the alliance for help, or open speed-up.
+/// What a queue's finish button does (QueueTimeBuildList); the free and help states are sent as
+/// C2SSpeedUpTimeQueue.speed_type, as CommQueueTime and QueueTimeList send 1 speed-up, 2 free,
+/// 3 alliance help: open speed-up, finish for free once the time left is below the free time, ask
+/// the alliance for help.
 /// </summary>
 public enum QueueFinishType
 {
-	FINISH_TIME_EVENT = ItemState.HAVE,
-	FINISH_ALLIANCE_HELP = ItemState.NEED_ALLSTANCES,
-	FINISH_SPEED_UP = ItemState.PURCHASE_RESOURCE,
+	FINISH_SPEED_UP = 1,
+	FINISH_TIME_EVENT = 2,
+	FINISH_ALLIANCE_HELP = 3,
 }

@@ -1,9 +1,10 @@
 /// <summary>
-/// The WorldMarchType values that CrossServerMgr use, numbered in the order the code first names them.
+/// The cross-server (melee) worlds that CrossServerMgr tells from a role's zone: zone 0 is the home
+/// world, the melee worlds are 1 to 3 (CrossServerUI joins world 1).
 /// </summary>
 public enum WorldMarchType
 {
-    MeleeWorldOne,
+    MeleeWorldOne = 1,
     MeleeWorldTwo,
     MeleeWorldThree,
 }

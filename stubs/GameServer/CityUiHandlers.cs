@@ -1,7 +1,7 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role, its building
-// queues, the buffs of used items, the tutorial steps done, and the GM commands. Answer(request id,
-// body) gives the replies (reply id, message) of one request, from the request and this state;
-// StandInServer sends them to the client.
+// queues, the buffs of used items, the city's defence, the tutorial steps done, and the GM
+// commands. Answer(request id, body) gives the replies (reply id, message) of one request, from the
+// request and this state; StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,18 +11,11 @@ namespace GameServer
 {
 	public class CityUiHandlers
 	{
-		/// <summary>Seconds a building takes per level it goes to.</summary>
+		/// <summary>Seconds a building takes per level it goes to where its upgrade table has none.</summary>
 		public const int BUILD_SECONDS_PER_LEVEL = 60;
 
-		/// <summary>Seconds one speed-up item takes off a queue.</summary>
-		public const int ITEM_SPEED_UP_SECONDS = 300;
-
-		/// <summary>Items whose use gives a buff: item id, boost id, seconds, value.</summary>
-		public static readonly int[][] BUFF_ITEMS =
-		{
-			new int[] { 201, (int)BoostsEnum.OTHER_UNABLEIN, 8 * 3600, 1 },
-			new int[] { 202, (int)BoostsEnum.ECONOMICS_OIL_OUTPUT, 24 * 3600, 2500 },
-		};
+		/// <summary>The error code of a refused build or upgrade (GameProcessMsg.S2CErrorCode).</summary>
+		public const int BUILD_FAILED = -10100;
 
 		public static readonly int[] Requests =
 		{
@@ -31,9 +24,10 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_DESTROY,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER,
-			C2S_ActionEnumEnum.C2S_ITEM_USE,
 			C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE,
 			C2S_ActionEnumEnum.C2S_GM_COMMAND,
+			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INFO,
+			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INCR,
 		};
 
 		private readonly object _Lock = new object();
@@ -41,6 +35,9 @@ namespace GameServer
 		private readonly List<PBQueueTimeInfo> _Queues = new List<PBQueueTimeInfo>();
 		private readonly Dictionary<int, int> _Guides = new Dictionary<int, int>();
 		private int _NextQueueIndex = 0;
+		private int _DefenceValue = 0;
+		private int _DefenceIncrCD = 0;
+		private readonly Dictionary<int, PBBoostsLimitCount> _Buffs = new Dictionary<int, PBBoostsLimitCount>();
 
 		/// <summary>
 		/// The city of a new role: the carrier base (land 1) and empty lands 2 to 10.
@@ -91,6 +88,52 @@ namespace GameServer
 			return map;
 		}
 
+		/// <summary>What the after-enter-game answer carries (limitBoosts): the buffs still running.</summary>
+		public List<PBBoostsLimitCount> LimitBoosts()
+		{
+			lock (_Lock)
+			{
+				List<PBBoostsLimitCount> running = new List<PBBoostsLimitCount>();
+				foreach (PBBoostsLimitCount buff in _Buffs.Values)
+				{
+					if (buff.end_time > Now())
+					{
+						running.Add(buff);
+					}
+				}
+				return running;
+			}
+		}
+
+		/// <summary>
+		/// The buff of an item the bag has given up (C2S_ITEM_USE, answered by the bag's part): an
+		/// item whose Arg2 names a boost gives it with the value Arg3 (as BufferItem reads them) for
+		/// Arg1 seconds per item; a running buff of that boost is lengthened.
+		/// </summary>
+		public List<KeyValuePair<int, object>> ItemUsed(int itemId, int count)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
+			if (item == null || (int)item.GetRowField(ExlField_Item.Arg2) <= 0)
+			{
+				return replies;
+			}
+			lock (_Lock)
+			{
+				PBBoostsLimitCount buff;
+				int boost = (int)item.GetRowField(ExlField_Item.Arg2);
+				if (!_Buffs.TryGetValue(boost, out buff) || buff.end_time <= Now())
+				{
+					buff = new PBBoostsLimitCount { id = boost, begin_time = Now(), end_time = Now() };
+					_Buffs[boost] = buff;
+				}
+				buff.end_time += (int)item.GetRowField(ExlField_Item.Arg1) * Math.Max(count, 1);
+				buff.count = (int)item.GetRowField(ExlField_Item.Arg3);
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CBufferUpdate, buff));
+			}
+			return replies;
+		}
+
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
@@ -101,6 +144,10 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_BUILD:
 						C2SBuild build = Read<C2SBuild>(body);
 						S2CBuildingInfo empty;
+						if (build.opt_type != 1 && BuilderBusy(replies))
+						{
+							break;
+						}
 						if (_Lands.TryGetValue(build.land_id, out empty) && empty.is_empty)
 						{
 							empty.is_empty = false;
@@ -111,6 +158,10 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_UPGRADE:
 						C2SUpgrade upgrade = Read<C2SUpgrade>(body);
 						S2CBuildingInfo building;
+						if (upgrade.opt_type != 1 && BuilderBusy(replies))
+						{
+							break;
+						}
 						if (_Lands.TryGetValue(upgrade.land_id, out building) && !building.is_empty && building.state == (int)EBuildingState.ENORMAL)
 						{
 							StartWork(building, EBuildingState.EUPGRADEING, upgrade.opt_type, replies);
@@ -119,13 +170,17 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_DESTROY:
 						C2SDestroy destroy = Read<C2SDestroy>(body);
 						S2CBuildingInfo removed;
-						if (_Lands.TryGetValue(destroy.land_id, out removed) && !removed.is_empty && removed.type != (int)BuildingType.CVBase)
+						if (!_Lands.TryGetValue(destroy.land_id, out removed) || removed.is_empty || removed.type == (int)BuildingType.CVBase || removed.state != (int)EBuildingState.ENORMAL)
 						{
-							removed.is_empty = true;
-							removed.type = 0;
-							removed.level = 0;
-							removed.state = 0;
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(removed)));
+							break;
+						}
+						if (destroy.opt_type == (int)E_DestroyOptType.E_DestroyOpt_Remove)
+						{
+							Empty(removed, replies);
+						}
+						else if (!BuilderBusy(replies))
+						{
+							StartWork(removed, EBuildingState.EREMOVEING, destroy.opt_type, replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP:
@@ -139,15 +194,22 @@ namespace GameServer
 							Finish(due, replies);
 						}
 						break;
-					case C2S_ActionEnumEnum.C2S_ITEM_USE:
-						UseItem(Read<PBIntKeyValue>(body), replies);
-						break;
 					case C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE:
+						// key -1 is a step report for the log (GameSendMsg.C2SAddNewGuide), not a guide
 						PBIntKeyValue step = Read<PBIntKeyValue>(body);
-						_Guides[step.key] = step.value;
+						if (step.key >= 0)
+						{
+							_Guides[step.key] = step.value;
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_GM_COMMAND:
 						Gm(Read<C2SGM>(body), replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INFO:
+						replies.Add(Reply(S2C_ActionEnumEnum.s2cDefenceInfo, new S2CCityDefenceInfo { roleId = Read<C2SCityDefenceInfo>(body).destRoleId, defenceInfo = Defence() }));
+						break;
+					case C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INCR:
+						RepairDefence(Read<C2SCityDefenceIncr>(body), replies);
 						break;
 				}
 			}
@@ -156,11 +218,12 @@ namespace GameServer
 
 		/// <summary>
 		/// opt_type 1 pays gold and finishes at once; otherwise a building queue (type 1, args: land
-		/// id, building type, level it goes to, builder slot) runs for the level's time.
+		/// id, building type, level it goes to, builder slot) runs for the level's time. A
+		/// demolition (BuildingDeconstructUI) runs for the time of the building's own level.
 		/// </summary>
 		private void StartWork(S2CBuildingInfo building, EBuildingState state, int optType, List<KeyValuePair<int, object>> replies)
 		{
-			int toLevel = building.level + 1;
+			int toLevel = state == EBuildingState.EREMOVEING ? building.level : building.level + 1;
 			if (optType == 1)
 			{
 				building.level = toLevel;
@@ -173,7 +236,7 @@ namespace GameServer
 			queue.type = (int)QueueTimeType.QUEUE_BUILDING;
 			queue.index = ++_NextQueueIndex;
 			queue.beginTime = Now();
-			queue.endTime = queue.beginTime + BUILD_SECONDS_PER_LEVEL * toLevel;
+			queue.endTime = queue.beginTime + BuildSeconds(building.type, toLevel);
 			queue.finalTime = queue.endTime;
 			queue.args = new PBStrings();
 			queue.args.values.AddRange(new string[] { building.id.ToString(), building.type.ToString(), toLevel.ToString(), "1" });
@@ -183,8 +246,45 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// speed_type 1 uses items (ITEM_SPEED_UP_SECONDS each); 0 (free time) and 2 (gold) finish
-		/// the queue.
+		/// The OriginalTime of the level in the building's upgrade table (Building.Upgrade names it),
+		/// as the client's building screens show it.
+		/// </summary>
+		private static int BuildSeconds(int type, int level)
+		{
+			ExlRow building = ExlDataMgr.Building.GetRowById(type);
+			ExlData levels = building == null ? null : ExlDataMgr.GetDataByName((string)building.GetRowField(ExlField_Building.Upgrade));
+			int levelIndex;
+			int timeIndex;
+			if (levels != null && levels.GetFieldByName("Level", out levelIndex) && levels.GetFieldByName("OriginalTime", out timeIndex))
+			{
+				for (int i = 0; i < levels.GetRowCount(); i++)
+				{
+					if ((int)levels.GetRowByIndex(i).GetRowField(levelIndex) == level)
+					{
+						return (int)levels.GetRowByIndex(i).GetRowField(timeIndex);
+					}
+				}
+			}
+			return BUILD_SECONDS_PER_LEVEL * level;
+		}
+
+		/// <summary>
+		/// One builder: a timed build or upgrade waits for the running building queue to end
+		/// (CityBuildNeedChecker.CheckNeedQueueTime on the client).
+		/// </summary>
+		private bool BuilderBusy(List<KeyValuePair<int, object>> replies)
+		{
+			if (!_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING))
+			{
+				return false;
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BUILD_FAILED }));
+			return true;
+		}
+
+		/// <summary>
+		/// speed_type 1 uses items (each takes its Arg1 seconds of the Item table); 2 (free) finishes
+		/// the queue when no more than the free time of the VIPLimit table (VIP 0) is left.
 		/// </summary>
 		private void SpeedUp(C2SSpeedUpTimeQueue request, List<KeyValuePair<int, object>> replies)
 		{
@@ -195,12 +295,16 @@ namespace GameServer
 			}
 			if (request.speed_type == 1)
 			{
-				queue.endTime -= ITEM_SPEED_UP_SECONDS * Math.Max(request.item_num, 1);
+				queue.endTime -= ExlField_Item.GetItemTime(request.item_id) * Math.Max(request.item_num, 1);
 				if (queue.endTime > Now())
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
 					return;
 				}
+			}
+			else if (request.speed_type != 2 || queue.endTime - Now() > ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME))
+			{
+				return;
 			}
 			Finish(queue, replies);
 		}
@@ -212,27 +316,24 @@ namespace GameServer
 			S2CBuildingInfo building;
 			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING && _Lands.TryGetValue(int.Parse(queue.args.values[0]), out building))
 			{
+				if (building.state == (int)EBuildingState.EREMOVEING)
+				{
+					Empty(building, replies);
+					return;
+				}
 				building.level = int.Parse(queue.args.values[2]);
 				building.state = (int)EBuildingState.ENORMAL;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 			}
 		}
 
-		private void UseItem(PBIntKeyValue request, List<KeyValuePair<int, object>> replies)
+		private void Empty(S2CBuildingInfo land, List<KeyValuePair<int, object>> replies)
 		{
-			foreach (int[] item in BUFF_ITEMS)
-			{
-				if (item[0] == request.key)
-				{
-					PBBoostsLimitCount buff = new PBBoostsLimitCount();
-					buff.id = item[1];
-					buff.begin_time = Now();
-					buff.end_time = buff.begin_time + item[2] * Math.Max(request.value, 1);
-					buff.count = item[3];
-					buff.show_msg = 0;
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CBufferUpdate, buff));
-				}
-			}
+			land.is_empty = true;
+			land.type = 0;
+			land.level = 0;
+			land.state = 0;
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(land)));
 		}
 
 		/// <summary>
@@ -255,6 +356,47 @@ namespace GameServer
 					}
 				}
 			}
+		}
+
+		/// <summary>
+		/// The wall holds at most the Defend value of the dock's level (DockUP table); it only
+		/// rises by repairs.
+		/// </summary>
+		private PBCityDefence Defence()
+		{
+			int limit = 0;
+			foreach (S2CBuildingInfo land in _Lands.Values)
+			{
+				if (!land.is_empty && land.type == (int)BuildingType.Dock)
+				{
+					for (int i = 0; i < ExlDataMgr.DockUP.GetRowCount(); i++)
+					{
+						ExlRow row = ExlDataMgr.DockUP.GetRowByIndex(i);
+						if ((int)row.GetRowField(ExlField_DockUP.Level) == land.level)
+						{
+							limit = (int)row.GetRowField(ExlField_DockUP.Defend);
+						}
+					}
+				}
+			}
+			_DefenceValue = Math.Min(_DefenceValue, limit);
+			return new PBCityDefence { defenceValue = _DefenceValue, defenceLimit = limit, defenceState = 1 };
+		}
+
+		/// <summary>
+		/// A repair adds the GameConfig 184 amount (Arg3), up to the limit, and may not be repeated
+		/// for the cooldown (Arg4 seconds).
+		/// </summary>
+		private void RepairDefence(C2SCityDefenceIncr request, List<KeyValuePair<int, object>> replies)
+		{
+			if (_DefenceIncrCD > Now())
+			{
+				return;
+			}
+			int limit = Defence().defenceLimit;
+			_DefenceValue = Math.Min(limit, _DefenceValue + int.Parse(ExlField_GameConfig.GetArg3(184)) * Math.Max(request.incrCount, 1));
+			_DefenceIncrCD = Now() + int.Parse(ExlField_GameConfig.GetArg4(184));
+			replies.Add(Reply(S2C_ActionEnumEnum.s2cDefenceIncr, new S2CCityDefenceIncr { defenceInfo = Defence(), cityDefenceIncrCD = _DefenceIncrCD }));
 		}
 
 		private PBQueueTimeInfo FindQueue(int type, int index)

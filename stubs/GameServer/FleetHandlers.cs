@@ -1,5 +1,7 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built at
-// once, no build queue), its carriers, the carrier equipment in the bag and on the carriers.
+// once, no build queue), its formations, its wounded warships and their repair, its carriers and
+// their skins, its planes, the forged equipment, the carrier equipment in the bag and on the
+// carriers, the research levels, unlocks and research queues.
 // Answer(request id, body) gives the replies (reply id, message) of one request, from the request
 // and this state; StandInServer sends them to the client.
 using System.Collections.Generic;
@@ -22,6 +24,21 @@ namespace GameServer
 		public const int SKILL_POINTS_PER_LEVEL = 1;
 		/// <summary>What a decomposed carrier gives: item id per level of the carrier.</summary>
 		public const int DECOMPOSE_DROP_ITEM = 3001;
+		/// <summary>The plane a new role has: produce id, kind (AirPlane table id); what a decomposed
+		/// plane gives: plane material (bag 4) per level of the plane.</summary>
+		public const int FIRST_PLANE_PRODUCE_ID = 1;
+		public const int FIRST_PLANE_ID = 101;
+		public const int PLANE_DECOMPOSE_DROP_ITEM = 401;
+		/// <summary>The formations a new role has (ids 1..FORMATIONS), each of FORMATION_GRIDS grids.</summary>
+		public const int FORMATIONS = 2;
+		public const int FORMATION_GRIDS = 9;
+		/// <summary>Wounded warships a new role has (this stand-in fights no battles): ship id, count.</summary>
+		public static readonly int[][] FIRST_WOUNDED = { new int[] { 1, 4 } };
+		/// <summary>Seconds the dock's repair with resources takes per ship.</summary>
+		public const int REPAIR_SECONDS_PER_SHIP = 1;
+		/// <summary>Science queues that may run at once; seconds a research level takes.</summary>
+		public const int RESEARCH_QUEUES = 2;
+		public const int RESEARCH_SECONDS_PER_LEVEL = 60;
 
 		public static readonly int[] Requests =
 		{
@@ -34,6 +51,20 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_RESEARCH_SKILL_UP,
 			C2S_ActionEnumEnum.C2S_SUBMARINE_TAKEON,
 			C2S_ActionEnumEnum.C2S_SUBMARINE_TAKEOFF,
+			C2S_ActionEnumEnum.C2S_ARRANGE_FORMATION_WARSHIP,
+			C2S_ActionEnumEnum.C2S_ARRANGE_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_CURE,
+			C2S_ActionEnumEnum.C2S_CURE_OUT_TIME_END,
+			C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_BUY_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_SHIP_SKIN_INFO,
+			C2S_ActionEnumEnum.C2S_SHIP_SKIN_BUY,
+			C2S_ActionEnumEnum.C2S_SHIP_SKIN_USE,
+			C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPLV,
+			C2S_ActionEnumEnum.C2S_PLANE_DECOMPOSE,
+			C2S_ActionEnumEnum.C2S_RESEARCH_UNLOCK,
+			C2S_ActionEnumEnum.C2S_EQUIP_CONBINE,
+			C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM,
 		};
 
 		/// <summary>C2S_RESEARCH_SKILL_UP key: 1 finishes the research at once with gold.</summary>
@@ -46,6 +77,19 @@ namespace GameServer
 		private readonly List<PBRoleAircraftCVEquip> _OnCarriers = new List<PBRoleAircraftCVEquip>();
 		private readonly Dictionary<int, int> _Research = new Dictionary<int, int>();
 		private readonly Dictionary<int, PBSubmarine> _Submarines = new Dictionary<int, PBSubmarine>();
+		private readonly Dictionary<int, S2CWarShipFormation> _Formations = new Dictionary<int, S2CWarShipFormation>();
+		private readonly Dictionary<int, int> _Wounded = new Dictionary<int, int>();
+		private readonly Dictionary<int, int> _Repairing = new Dictionary<int, int>();
+		private int _RepairEnd;
+		private readonly Dictionary<int, PBShipSkin> _Skins = new Dictionary<int, PBShipSkin>();
+		private readonly List<PBQueueTimeInfo> _ResearchQueues = new List<PBQueueTimeInfo>();
+		private int _NextQueueIndex;
+		private readonly Dictionary<int, PBPlaneInfo> _Planes = new Dictionary<int, PBPlaneInfo>();
+		private readonly Dictionary<int, int> _PlaneMaterials = new Dictionary<int, int>();
+		private readonly PBInts _Unlocked = new PBInts();
+		private readonly PBAllBags _Equipment = new PBAllBags { type = 2 };
+		private int _LastCarrier = FIRST_CV_PRODUCE_ID;
+		private int _LastPlane = FIRST_PLANE_PRODUCE_ID;
 
 		public FleetHandlers()
 		{
@@ -55,6 +99,82 @@ namespace GameServer
 			{
 				_Bag[equip[0]] = equip[1];
 			}
+			for (int id = 1; id <= FORMATIONS; id++)
+			{
+				S2CWarShipFormation formation = new S2CWarShipFormation { formationId = id };
+				for (int grid = 1; grid <= FORMATION_GRIDS; grid++)
+				{
+					formation.ship.Add(new S2CGridWarShip { gridId = grid });
+				}
+				_Formations[id] = formation;
+			}
+			foreach (int[] wound in FIRST_WOUNDED)
+			{
+				_Wounded[wound[0]] = wound[1];
+			}
+			_Planes[FIRST_PLANE_PRODUCE_ID] = new PBPlaneInfo { produce_id = FIRST_PLANE_PRODUCE_ID, plane_id = FIRST_PLANE_ID, level = 1 };
+		}
+
+		/// <summary>What the after-enter-game answer carries (Allunlock): the warships and weapons unlocked.</summary>
+		public PBInts Unlocked()
+		{
+			PBInts unlocked = new PBInts();
+			lock (_Lock)
+			{
+				unlocked.ids.AddRange(_Unlocked.ids);
+			}
+			return unlocked;
+		}
+
+		/// <summary>What the after-enter-game answer carries in its bags: the forged equipment (bag 2).</summary>
+		public PBAllBags Equipment()
+		{
+			PBAllBags equipment = new PBAllBags { type = _Equipment.type };
+			lock (_Lock)
+			{
+				equipment.items.AddRange(_Equipment.items);
+			}
+			return equipment;
+		}
+
+		/// <summary>What the after-enter-game answer carries in its bags: the planes (bag 5).</summary>
+		public PBAllBags Planes()
+		{
+			PBAllBags planes = new PBAllBags { type = BackBagMgr.UPDATE_BAG_TYPE_AIR };
+			lock (_Lock)
+			{
+				foreach (PBPlaneInfo plane in _Planes.Values)
+				{
+					planes.items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
+				}
+			}
+			return planes;
+		}
+
+		/// <summary>What the after-enter-game answer carries (roleFormation): the formations.</summary>
+		public S2CRoleWarShipFormation Formations()
+		{
+			S2CRoleWarShipFormation formations = new S2CRoleWarShipFormation();
+			lock (_Lock)
+			{
+				formations.formation.AddRange(_Formations.Values);
+			}
+			return formations;
+		}
+
+		/// <summary>What the after-enter-game answer carries (wound): the wounded warships.</summary>
+		public S2CTroop Wounded()
+		{
+			S2CTroop wounded = new S2CTroop();
+			lock (_Lock)
+			{
+				foreach (KeyValuePair<int, int> w in _Wounded)
+				{
+					wounded.troops.Add(new S2CTroopInfo { id = w.Key, count = w.Value });
+					wounded.troopsNum += w.Value;
+				}
+			}
+			return wounded;
 		}
 
 		/// <summary>What the after-enter-game answer carries: the warships.</summary>
@@ -133,6 +253,30 @@ namespace GameServer
 			return equips;
 		}
 
+		/// <summary>
+		/// The end of a science queue (C2S_TIME_QUEUE_OVER once due, or C2S_TIME_QUEUE_SPEED_UP with
+		/// now set; both answered by CityUiHandlers, which holds the other queues): the research
+		/// reaches its level.
+		/// </summary>
+		public List<KeyValuePair<int, object>> EndResearch(int index, bool now)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				PBQueueTimeInfo queue = _ResearchQueues.Find(q => q.index == index);
+				if (queue != null && (now || queue.endTime <= Now()))
+				{
+					_ResearchQueues.Remove(queue);
+					int skill = int.Parse(queue.args.values[0]);
+					_Research[skill] = int.Parse(queue.args.values[1]);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdate, new PBIntKeyValue { key = skill, value = _Research[skill] }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdateOk, null));
+				}
+			}
+			return replies;
+		}
+
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
@@ -144,10 +288,7 @@ namespace GameServer
 						C2STroop build = Read<C2STroop>(body);
 						if (build.id > 0 && build.count > 0)
 						{
-							int had;
-							_Troops.TryGetValue(build.id, out had);
-							_Troops[build.id] = had + build.count;
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CBarrackTroopUpdate, new S2CTroopInfo { id = build.id, count = had + build.count }));
+							replies.Add(AddTroops(build.id, build.count));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CVEQUIP_AIRCRAFT_ON:
@@ -170,12 +311,25 @@ namespace GameServer
 						C2SAirCraftCarrierDecompose decompose = Read<C2SAirCraftCarrierDecompose>(body);
 						S2CAirCraftCarrierDecompose result = new S2CAirCraftCarrierDecompose { produceId = decompose.produceId };
 						S2CAirCraftCarrier cv;
-						// the last carrier is kept
+						// the last carrier is kept; the formation it leads goes with it, its ships back to the
+						// barracks
 						if (_Carriers.TryGetValue(decompose.produceId, out cv) && _Carriers.Count > 1)
 						{
 							for (int pos = 1; pos <= 6; pos++)
 							{
 								TakeOff(cv.produceId, pos, replies);
+							}
+							S2CWarShipFormation led;
+							if (_Formations.TryGetValue(cv.formationId, out led))
+							{
+								foreach (S2CGridWarShip grid in led.ship)
+								{
+									if (grid.num > 0)
+									{
+										replies.Add(AddTroops(grid.warShipId, grid.num));
+									}
+								}
+								_Formations.Remove(led.formationId);
 							}
 							_Carriers.Remove(cv.produceId);
 							result.result = 1;
@@ -186,15 +340,27 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.AirCraftcarrierDecompose, result));
 						break;
 					case C2S_ActionEnumEnum.C2S_RESEARCH_SKILL_UP:
-						// the timed research (keys 0 and 3, a science queue) is not stood in for
 						PBIntKeyValue research = Read<PBIntKeyValue>(body);
+						int level;
+						_Research.TryGetValue(research.value, out level);
 						if (research.key == RESEARCH_WITH_GOLD)
 						{
-							int level;
-							_Research.TryGetValue(research.value, out level);
 							_Research[research.value] = level + 1;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdate, new PBIntKeyValue { key = research.value, value = level + 1 }));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdateOk, null));
+						}
+						// keys 0 and 3 (resources held or bought) start a science queue: args skill id, level it
+						// reaches, slot; one queue per skill, RESEARCH_QUEUES at most
+						else if (_ResearchQueues.Count < RESEARCH_QUEUES && !_ResearchQueues.Exists(q => q.args.values[0] == research.value.ToString()))
+						{
+							PBQueueTimeInfo queue = new PBQueueTimeInfo { type = (int)QueueTimeType.QUEUE_SCIENCE, index = ++_NextQueueIndex };
+							queue.beginTime = Now();
+							queue.endTime = queue.beginTime + RESEARCH_SECONDS_PER_LEVEL * (level + 1);
+							queue.finalTime = queue.endTime;
+							queue.args = new PBStrings();
+							queue.args.values.AddRange(new string[] { research.value.ToString(), (level + 1).ToString(), (_ResearchQueues.Count + 1).ToString() });
+							_ResearchQueues.Add(queue);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SUBMARINE_TAKEON:
@@ -259,9 +425,281 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVPointUpdate, new PBIntKeyValue { key = resetCv.produceId, value = resetCv.skillPoint }));
 						}
 						break;
+					case C2S_ActionEnumEnum.C2S_RESEARCH_UNLOCK:
+						// key 1 unlocks at once with gold (the unlock with resources, keys 0 and 3, is not
+						// stood in for); an unlock is granted once
+						PBIntKeyValue unlock = Read<PBIntKeyValue>(body);
+						if (unlock.key == RESEARCH_WITH_GOLD && unlock.value > 0 && !_Unlocked.ids.Contains(unlock.value))
+						{
+							_Unlocked.ids.Add(unlock.value);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademyUnlock, new PBInt { value = unlock.value }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_EQUIP_CONBINE:
+						// the forge's make-now (value 1) gives the piece at once, quality 1, level 1; the recipe
+						// id stands for the piece's equip id (no recipe table here; the forge has checked the
+						// materials). The timed forge (value 0, a forging queue) is not stood in for.
+						PBIntKeyValue forge = Read<PBIntKeyValue>(body);
+						if (forge.value == 1 && forge.key > 0)
+						{
+							PBItem made = new PBItem { item_id = _Equipment.items.Count + 1, num = 1, equip = new PBEquipInfo { equip_id = forge.key, quality = 1, level = 1 } };
+							_Equipment.items.Add(made);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CEquipAdd, made));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PLANE_DECOMPOSE:
+						PBInt planeId = Read<PBInt>(body);
+						S2CPlaneDecomPose taken = new S2CPlaneDecomPose { produceId = planeId.value };
+						PBPlaneInfo plane;
+						if (_Planes.TryGetValue(planeId.value, out plane))
+						{
+							_Planes.Remove(plane.produce_id);
+							int materials = CountOf(_PlaneMaterials, PLANE_DECOMPOSE_DROP_ITEM) + plane.level;
+							_PlaneMaterials[PLANE_DECOMPOSE_DROP_ITEM] = materials;
+							taken.result = 1;
+							taken.drop.Add(new S2CPlaneDecomPoseDrop { dropId = PLANE_DECOMPOSE_DROP_ITEM, dropNum = plane.level });
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CItemUpdate, new S2CItemUpdate { type = BackBagMgr.UPDATE_BAG_TYPE_MATERIAL, item_id = PLANE_DECOMPOSE_DROP_ITEM, num = materials }));
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPlaneDecompose, taken));
+						break;
+					case C2S_ActionEnumEnum.C2S_ARRANGE_FORMATION_WARSHIP:
+						Arrange(Read<C2SWarshipArrange>(body), replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_ARRANGE_AIRCRAFTCARRIER:
+						// value: the carrier's produce id, -1 takes the formation's carrier off
+						PBIntKeyValue arrange = Read<PBIntKeyValue>(body);
+						S2CWarShipFormation target;
+						S2CAirCraftCarrier flagship = null;
+						if (_Formations.TryGetValue(arrange.key, out target) && (arrange.value == -1 || _Carriers.TryGetValue(arrange.value, out flagship)))
+						{
+							// a carrier leads one formation: taken from another one, the two swap carriers
+							S2CAirCraftCarrier before;
+							_Carriers.TryGetValue(target.airCraft, out before);
+							S2CWarShipFormation other = null;
+							if (flagship != null)
+							{
+								_Formations.TryGetValue(flagship.formationId, out other);
+							}
+							target.airCraft = flagship == null ? 0 : flagship.produceId;
+							if (before != null)
+							{
+								before.formationId = other == null ? 0 : other.formationId;
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, before));
+							}
+							if (other != null)
+							{
+								other.airCraft = before == null ? 0 : before.produceId;
+								replies.Add(Reply(S2C_ActionEnumEnum.FormationUpdate, other));
+							}
+							if (flagship != null)
+							{
+								flagship.formationId = target.formationId;
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, flagship));
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.FormationUpdate, target));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CURE:
+						// type 1 repairs at once with gold: the ships go back to the barracks; type 0 (with
+						// resources) takes REPAIR_SECONDS_PER_SHIP a ship, one repair at a time
+						C2SCure cure = Read<C2SCure>(body);
+						if ((cure.type == 1 || _Repairing.Count == 0) && cure.wound.TrueForAll(w => w.count > 0 && CountOf(_Wounded, w.id) >= w.count))
+						{
+							foreach (C2SCureTroop healed in cure.wound)
+							{
+								_Wounded[healed.id] -= healed.count;
+								if (_Wounded[healed.id] == 0)
+								{
+									_Wounded.Remove(healed.id);
+								}
+								if (cure.type == 1)
+								{
+									replies.Add(AddTroops(healed.id, healed.count));
+								}
+								else
+								{
+									_Repairing[healed.id] = CountOf(_Repairing, healed.id) + healed.count;
+									_RepairEnd += REPAIR_SECONDS_PER_SHIP * healed.count;
+								}
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CWound, Wounded()));
+							if (cure.type != 1)
+							{
+								_RepairEnd += Now();
+								replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
+							}
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CURE_OUT_TIME_END:
+						// asked before the end, the end time is sent again
+						if (_Repairing.Count > 0 && _RepairEnd <= Now())
+						{
+							foreach (KeyValuePair<int, int> repaired in _Repairing)
+							{
+								replies.Add(AddTroops(repaired.Key, repaired.Value));
+							}
+							_Repairing.Clear();
+							_RepairEnd = 0;
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
+						break;
+					case C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER:
+						PBInt qualityUp = Read<PBInt>(body);
+						S2CAirCraftCarrier raised;
+						if (_Carriers.TryGetValue(qualityUp.value, out raised))
+						{
+							raised.colorQuality++;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, raised));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_BUY_AIRCRAFTCARRIER:
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(Read<PBInt>(body).value)));
+						break;
+					case C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM:
+						// the refit with items (the refit screen has checked them) gives the carrier (type 1)
+						// or plane (type 2) of the kind asked for
+						C2SWorkContentItem refit = Read<C2SWorkContentItem>(body);
+						if (refit.type == 1 && refit.infoId > 0)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, NewCarrier(refit.infoId)));
+						}
+						else if (refit.type == 2 && refit.infoId > 0)
+						{
+							int planeProduceId = ++_LastPlane;
+							PBPlaneInfo refitted = new PBPlaneInfo { produce_id = planeProduceId, plane_id = refit.infoId, level = 1 };
+							_Planes[planeProduceId] = refitted;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAirItemAdd, new PBItem { item_id = planeProduceId, num = 1, plane = refitted }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_INFO:
+						S2CShipSkinInfo skins = new S2CShipSkinInfo();
+						skins.shipSkins.AddRange(_Skins.Values);
+						replies.Add(Reply(S2C_ActionEnumEnum.s2cSkinInfo, skins));
+						break;
+					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_BUY:
+						C2SShipSkinBuy skinBuy = Read<C2SShipSkinBuy>(body);
+						PBShipSkin skin;
+						if (!_Skins.TryGetValue(skinBuy.skinId, out skin))
+						{
+							skin = new PBShipSkin { skinId = skinBuy.skinId };
+							_Skins[skin.skinId] = skin;
+						}
+						skin.count++;
+						replies.Add(Reply(S2C_ActionEnumEnum.s2cSkinBuy, new S2CShipSkinBuy { shipSkin = skin }));
+						break;
+					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_USE:
+						// a skin not yet active takes one bought copy; the skin in use before is put by
+						C2SShipSkinUse skinUse = Read<C2SShipSkinUse>(body);
+						PBShipSkin worn;
+						if (_Skins.TryGetValue(skinUse.skinId, out worn) && (worn.active == 1 || worn.count > 0))
+						{
+							if (worn.active == 0)
+							{
+								worn.count--;
+								worn.active = 1;
+							}
+							S2CShipSkinUse used = new S2CShipSkinUse { currSkinInfo = worn };
+							foreach (PBShipSkin prev in _Skins.Values)
+							{
+								if (prev != worn && prev.inUse == 1)
+								{
+									prev.inUse = 0;
+									used.prevSkinInfo = prev;
+								}
+							}
+							worn.inUse = 1;
+							worn.skinIdx = skinUse.skinIdx;
+							replies.Add(Reply(S2C_ActionEnumEnum.s2cSkinUse, used));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPLV:
+						// one piece from the bag becomes the next level's piece
+						C2SCVEquipItemUpLv upLv = Read<C2SCVEquipItemUpLv>(body);
+						int pieces;
+						if (upLv.nextId > 0 && _Bag.TryGetValue(upLv.itemId, out pieces) && pieces > 0)
+						{
+							replies.Add(BagChange(upLv.itemId, -1));
+							replies.Add(BagChange(upLv.nextId, 1));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVEquipUPLV, new PBRoleItemCVEquip { itemId = upLv.nextId, num = _Bag[upLv.nextId] }));
+						}
+						break;
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>
+		/// The ships of each grid sent go back to the barracks and the grid takes the new ones from
+		/// there; a request that asks for more ships than the barracks then hold changes nothing.
+		/// </summary>
+		void Arrange(C2SWarshipArrange arrange, List<KeyValuePair<int, object>> replies)
+		{
+			S2CWarShipFormation formation;
+			if (!_Formations.TryGetValue(arrange.id, out formation))
+			{
+				return;
+			}
+			Dictionary<int, int> change = new Dictionary<int, int>();
+			foreach (C2SFormationWarshipArrange grid in arrange.warshipId)
+			{
+				S2CGridWarShip slot = formation.ship.Find(g => g.gridId == grid.gridId);
+				if (slot == null || grid.num < 0)
+				{
+					return;
+				}
+				int add;
+				change.TryGetValue(slot.warShipId, out add);
+				change[slot.warShipId] = add + slot.num;
+				change.TryGetValue(grid.warshipId, out add);
+				change[grid.warshipId] = add - grid.num;
+			}
+			foreach (KeyValuePair<int, int> c in change)
+			{
+				if (CountOf(_Troops, c.Key) + c.Value < 0)
+				{
+					return;
+				}
+			}
+			foreach (C2SFormationWarshipArrange grid in arrange.warshipId)
+			{
+				S2CGridWarShip slot = formation.ship.Find(g => g.gridId == grid.gridId);
+				slot.warShipId = grid.num > 0 ? grid.warshipId : 0;
+				slot.num = grid.num;
+			}
+			foreach (KeyValuePair<int, int> c in change)
+			{
+				if (c.Key > 0 && c.Value != 0)
+				{
+					replies.Add(AddTroops(c.Key, c.Value));
+				}
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.FormationUpdate, formation));
+		}
+
+		S2CAirCraftCarrier NewCarrier(int infoId)
+		{
+			int produceId = ++_LastCarrier;
+			S2CAirCraftCarrier cv = new S2CAirCraftCarrier { produceId = produceId, infoId = infoId, level = 1, colorQuality = 1, skillPoint = SKILL_POINTS_PER_LEVEL };
+			_Carriers[produceId] = cv;
+			return cv;
+		}
+
+		KeyValuePair<int, object> AddTroops(int shipId, int add)
+		{
+			_Troops[shipId] = CountOf(_Troops, shipId) + add;
+			return Reply(S2C_ActionEnumEnum.S2CBarrackTroopUpdate, new S2CTroopInfo { id = shipId, count = _Troops[shipId] });
+		}
+
+		static int CountOf(Dictionary<int, int> counts, int id)
+		{
+			int count;
+			counts.TryGetValue(id, out count);
+			return count;
+		}
+
+		private static int Now()
+		{
+			return (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		}
 
 		void TakeOff(int produceId, int pos, List<KeyValuePair<int, object>> replies)

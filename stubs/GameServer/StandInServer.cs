@@ -2,9 +2,10 @@
 // (4-byte big-endian size, 4-byte id, 4-byte type, 1 reward byte, protobuf body: see
 // SocketStreamReader_bw) and answers the requests of the login and the first steps in the game
 // from a small in-memory state. Two listeners, as the client expects: the passport server
-// (version check, account login, server list, choice of game server: GameIpConfig.LocalServerIp)
-// and the game server (session on connect, auth, enter game, server time, server list:
-// GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
+// (version check, account login by device or bound platform account, server list, choice of game
+// server: GameIpConfig.LocalServerIp) and the game server (session on connect, auth, enter game and
+// after-enter-game answers from the account's parts, server time, ping, server list, account bind,
+// unbind and switch: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,11 +27,18 @@ namespace GameServer
 			public long UserId;
 			public string Token;
 			public Dictionary<int, PBRoleInfo> Roles = new Dictionary<int, PBRoleInfo>();
+			public Dictionary<int, string> Binds = new Dictionary<int, string>();	// platform (bind type) -> its account id
 			public CityUiHandlers CityUi = new CityUiHandlers();
 			public WorldWarHandlers WorldWar = new WorldWarHandlers();
 			public FleetHandlers Fleet = new FleetHandlers();
 			public EventsShopHandlers EventsShop = new EventsShopHandlers();
 			public SocialHandlers Social = new SocialHandlers();
+
+			public Account()
+			{
+				// an item used from the bag gives the city its buff
+				EventsShop.ItemUsed = CityUi.ItemUsed;
+			}
 		}
 
 		private class Client
@@ -44,8 +52,10 @@ namespace GameServer
 		private readonly object _Lock = new object();
 		private readonly Dictionary<string, Account> _AccountsByDevice = new Dictionary<string, Account>();
 		private readonly Dictionary<string, Account> _AccountsByToken = new Dictionary<string, Account>();
+		private readonly Dictionary<string, Account> _AccountsByBind = new Dictionary<string, Account>();
 		private readonly Dictionary<int, Action<Client, byte[]>> _Requests = new Dictionary<int, Action<Client, byte[]>>();
 		private readonly List<TcpListener> _Listeners = new List<TcpListener>();
+		private readonly List<TcpClient> _GameClients = new List<TcpClient>();
 		private long _NextUserId = 10000;
 		private long _NextRoleId = 500000;
 		private long _NextSession = 0;
@@ -65,10 +75,17 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_GET_SERVER_TIME] = (c, b) => ServerTime(c, b, S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER);
 			_Requests[C2S_ActionEnumEnum.C2S_GET_ACT_SERVER_TIME] = (c, b) => ServerTime(c, b, S2C_ActionEnumEnum.S2CActivityGetServerTime);
 			_Requests[C2S_ActionEnumEnum.C2S_PING_ALIVE] = (c, b) => Send(c, S2C_ActionEnumEnum.S2CGamePing, null);
+			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_BIND] = AccountBind;
+			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_TYPE_UNBIND] = AccountUnbind;
+			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_CHANGE] = AccountChange;
 			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b));
-			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.WorldWar.Answer(id, b, c.Role));
+			// a science queue that is due ends in the fleet part's research, the others in the city's
+			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER }, (c, id, b) =>
+				Read<PBQueueTimeInfo>(b).type == (int)QueueTimeType.QUEUE_SCIENCE ? c.Account.Fleet.EndResearch(Read<PBQueueTimeInfo>(b).index, false) : c.Account.CityUi.Answer(id, b));
+			// the world's fights come back to the role as battle-report mails
+			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.Social.Reports(c.Account.WorldWar.Answer(id, b, c.Role), c.Role));
 			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b));
-			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b));
+			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b, c.Role));
 			Register(SocialHandlers.Requests, (c, id, b) => c.Account.Social.Answer(id, b, c.Role));
 		}
 
@@ -130,10 +147,30 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// The connections to the game server break off as a lost network does (reset, no goodbye).
+		/// </summary>
+		public void DropGameConnections()
+		{
+			lock (_GameClients)
+			{
+				foreach (TcpClient client in _GameClients)
+				{
+					client.Client.LingerState = new LingerOption(true, 0);
+					client.Client.Close();
+				}
+				_GameClients.Clear();
+			}
+		}
+
 		private void Serve(TcpClient client, bool gameServer)
 		{
 			string who = (gameServer ? "game " : "passport ") + client.Client.RemoteEndPoint;
 			_Log(who + " connected");
+			if (gameServer)
+			{
+				lock (_GameClients) _GameClients.Add(client);
+			}
 			try
 			{
 				using (client)
@@ -179,6 +216,7 @@ namespace GameServer
 			{
 				_Log(who + " error : " + e.Message);
 			}
+			lock (_GameClients) _GameClients.Remove(client);
 			_Log(who + " closed");
 		}
 
@@ -191,6 +229,10 @@ namespace GameServer
 			version.canVersion = request.version;
 			version.mustVersion = request.version;
 			version.platform = request.platform;
+			// the download folders on this machine's content address (nothing serves it); the
+			// client takes the head icons' address from the part before "client"
+			version.androidDir = "http://127.0.0.1:9080/client/android/";
+			version.iosDir = "http://127.0.0.1:9080/client/ios/";
 			Send(client, S2C_ActionEnumEnum.S2CVerSion, version);
 			PBServerList servers = new PBServerList();
 			servers.servers.AddRange(ServerList(client).servers);
@@ -206,11 +248,28 @@ namespace GameServer
 			{
 				Account account;
 				string device = request.devicecode ?? string.Empty;
-				login.is_first_login = _AccountsByDevice.TryGetValue(device, out account) ? 0 : 1;
+				// a platform sign-in (LoginByAccountBind: bind type and the platform's account id)
+				// gives the game account bound to it, a device login the device's own
+				string bind = string.IsNullOrEmpty(request.other_id) ? null : BindKey(request.auth_type, request.other_id);
+				login.is_first_login = (bind != null ? _AccountsByBind.TryGetValue(bind, out account) : _AccountsByDevice.TryGetValue(device, out account)) ? 0 : 1;
 				if (account == null)
 				{
 					account = new Account { UserId = ++_NextUserId };
-					_AccountsByDevice[device] = account;
+					if (bind != null)
+					{
+						account.Binds[request.auth_type] = request.other_id;
+						_AccountsByBind[bind] = account;
+					}
+					else
+					{
+						_AccountsByDevice[device] = account;
+					}
+				}
+				// bound or not, and the name of a bound platform account
+				login.is_bind = account.Binds.Count > 0 ? 1 : 0;
+				foreach (string name in account.Binds.Values)
+				{
+					login.account_name = name;
 				}
 				_AccountsByToken.Remove(account.Token ?? string.Empty);
 				account.Token = Guid.NewGuid().ToString("N");
@@ -295,8 +354,128 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameRoleInfo, role);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameCityInfo, client.Account.CityUi.City());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameQueueTimes, client.Account.CityUi.Queues());
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameTroop, client.Account.Fleet.Wounded());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, new S2CTrack());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, client.Account.CityUi.NewGuide());
+			// what follows the entry, the after-enter-game answer last: its handler's end (the address
+			// saved) closes the entry
+			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGameSubmarines, client.Account.Fleet.Submarines());
+			Send(client, S2C_ActionEnumEnum.S2CRoleItemCVEquips, client.Account.Fleet.Equips());
+			Send(client, S2C_ActionEnumEnum.S2CRoleAircraftCVEquips, client.Account.Fleet.EquipsOnCarriers());
+			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGame, AfterEnterGame(client.Account, role));
+		}
+
+		/// <summary>
+		/// What follows the enter-game answers, from the account's parts: the warships, carriers,
+		/// research, unlocks and formations, the bags (items, equipment, planes), the daily missions,
+		/// the running buffs, the role's creation time; the other parts present and empty.
+		/// </summary>
+		private static S2CAfterEnterGame AfterEnterGame(Account account, PBRoleInfo role)
+		{
+			S2CAfterEnterGame after = new S2CAfterEnterGame();
+			after.research_skills = account.Fleet.Research();
+			after.traps = new S2CWallInfo();
+			after.troops = account.Fleet.Troops();
+			after.hero_skills = new PBIntMap();
+			after.bags.AddRange(account.EventsShop.Bags());
+			after.bags.Add(account.Fleet.Equipment());
+			after.bags.Add(account.Fleet.Planes());
+			after.dailyMission = account.EventsShop.DailyMissions();
+			after.mission = new S2CMission();
+			after.day_counts = new S2CDayCount();
+			after.limitBoosts.AddRange(account.CityUi.LimitBoosts());
+			after.troopsTrained = new PBIntMap();
+			after.roleEquip = new S2CRoleEquip();
+			after.roleWish = new S2CRoleWish();
+			after.roleAirCraft = account.Fleet.Carriers();
+			after.roleFormation = account.Fleet.Formations();
+			after.Allunlock = account.Fleet.Unlocked();
+			after.defend = new PBInt();
+			after.allOut = new PBInt();
+			after.autoDefend = new PBInt();
+			after.isAttack = new PBInt();
+			after.missionRequire = new S2CMissionTypeRequireList();
+			after.deliver = new PBIntMap();
+			after.chargeCount = new PBArg3List();
+			after.wantedPirateId = new PBIntMap();
+			after.createTime = role.createTime;
+			return after;
+		}
+
+		/// <summary>
+		/// The account screen binds the signed-in platform account to the game account; one that
+		/// another game account holds is refused with the code of its platform (LoginUI's codes 1-5
+		/// for bind types 4-8).
+		/// </summary>
+		private void AccountBind(Client client, byte[] body)
+		{
+			C2SAccountBind request = Read<C2SAccountBind>(body);
+			string key = BindKey(request.type, request.account_id);
+			Account holder;
+			lock (_Lock)
+			{
+				if (!_AccountsByBind.TryGetValue(key, out holder) || holder == client.Account)
+				{
+					string old;
+					if (client.Account.Binds.TryGetValue(request.type, out old))
+					{
+						_AccountsByBind.Remove(BindKey(request.type, old));
+					}
+					client.Account.Binds[request.type] = request.account_id;
+					_AccountsByBind[key] = client.Account;
+					holder = null;
+				}
+			}
+			if (holder != null)
+			{
+				Send(client, S2C_ActionEnumEnum.S2CAccountBindErrcode, new S2CAccountErrCode { code = request.type - 3, bindName = request.account_id });
+				return;
+			}
+			Send(client, S2C_ActionEnumEnum.s2cAccountTypeBind, new S2CAccountTypeInfo { type = request.type });
+		}
+
+		/// <summary>A platform account (bind type, its account id) as the key of _AccountsByBind.</summary>
+		private static string BindKey(int type, string platformId)
+		{
+			return type + ":" + platformId;
+		}
+
+		private void AccountUnbind(Client client, byte[] body)
+		{
+			C2SAccountUnBind request = Read<C2SAccountUnBind>(body);
+			lock (_Lock)
+			{
+				string old;
+				if (client.Account.Binds.TryGetValue(request.type, out old))
+				{
+					_AccountsByBind.Remove(BindKey(request.type, old));
+					client.Account.Binds.Remove(request.type);
+				}
+			}
+			Send(client, S2C_ActionEnumEnum.s2cAccountTypeUnbind, new S2CAccountTypeInfo { type = request.type });
+		}
+
+		/// <summary>
+		/// The switch screen asks what the signed-in platform account holds: result 1 with its role
+		/// on this server (the client then logs in with that platform), 0 when it holds none.
+		/// </summary>
+		private void AccountChange(Client client, byte[] body)
+		{
+			C2SAccountChange request = Read<C2SAccountChange>(body);
+			S2CAccountChange change = new S2CAccountChange();
+			lock (_Lock)
+			{
+				Account account;
+				PBRoleInfo role;
+				if (_AccountsByBind.TryGetValue(BindKey(request.type, request.account_id), out account) && account.Roles.TryGetValue(SERVER_ID, out role))
+				{
+					change.result = 1;
+					change.serverName = SERVER_NAME;
+					change.roleName = role.city_name;
+					change.roleLevel = role.level;
+				}
+			}
+			Send(client, S2C_ActionEnumEnum.S2CAccountSwitch, change);
 		}
 
 		private PBRoleInfo NewRole(int serverId)

@@ -1,8 +1,10 @@
 // Stands in for the game server's world map part (not rebuilt): the lands of the map (the role's
 // city, a few resource points), the role's marches. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
-// loading an area, a land's info, teleporting the city, a march and its recall; the PVE stages
-// and their fights, the power area's buildings, the replay of a kept fight.
+// loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
+// something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
+// and their fights, the power area's buildings, the wonder's titles, the league's battle times and
+// sign-ups, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -27,6 +29,21 @@ namespace GameServer
 		public static readonly int[] POWER_AREA_BUILDINGS = { 49, 50, 51, 52, 53 };
 		/// <summary>PBArg3.arg6 of a PVE stage's fight, the value PveMissionUI listens for.</summary>
 		public const int FIGHT_PVE = 33;
+		/// <summary>Pirate bases on the map (land x, land y): rings 2, 6, 7 and 12 around CITY_X, CITY_Y.</summary>
+		public static readonly int[][] PIRATES = { new int[] { 254, 1002 }, new int[] { 262, 997 }, new int[] { 249, 1007 }, new int[] { 268, 1000 } };
+		/// <summary>The first ring the pirate search asks for (PirateMgr starts its list over on it); wider asks give one ring each.</summary>
+		public const int PIRATE_FIRST_RING = 6;
+		/// <summary>Seconds before a wonder title given can be given again.</summary>
+		public const int TITLE_CD_SECONDS = 3600;
+		/// <summary>The wonder's king: title 1 comes from holding the wonder, not from a grant.</summary>
+		public const int TITLE_KING = 1;
+		/// <summary>The storm war's time picks a role may save, once.</summary>
+		public const int STORM_MAX_TIMES = 3;
+		/// <summary>The league's battle times of the sign-up now open (BattleSignUp's BattleTimeRank), and how many of them an alliance may sign up for (its BattleTimes).</summary>
+		public static readonly int[] LEAGUE_TIMES = { 1, 2 };
+		public const int LEAGUE_MAX_SIGNS = 1;
+		/// <summary>Where a role lands in a cross-server (melee) world.</summary>
+		public const int MELEE_X = 512, MELEE_Y = 512;
 
 		public static readonly int[] Requests =
 		{
@@ -35,10 +52,25 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_TELEPORT,
 			C2S_ActionEnumEnum.C2S_MARCH,
 			C2S_ActionEnumEnum.C2S_MARCH_RECALL,
+			C2S_ActionEnumEnum.C2S_RELOAD_MARCHES,
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_INFOS,
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_ATTACK,
 			C2S_ActionEnumEnum.C2S_PECULIAR_UNLOCK,
 			C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT_NEW,
+			C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT,
+			C2S_ActionEnumEnum.C2S_BOOKMARK_ADD,
+			C2S_ActionEnumEnum.C2S_BOOKMARK_EDIT,
+			C2S_ActionEnumEnum.C2S_BOOKMARK_DELETE,
+			C2S_ActionEnumEnum.C2S_BOOKMARK_INFOS,
+			C2S_ActionEnumEnum.C2S_GET_RANGE_PIRATES,
+			C2S_ActionEnumEnum.C2S_SET_TITLE,
+			C2S_ActionEnumEnum.C2S_GET_TITLES,
+			C2S_ActionEnumEnum.C2S_BATTLE_TOP_SET_TIME,
+			C2S_ActionEnumEnum.C2S_BATTLE_TOP_GET_TIME,
+			C2S_ActionEnumEnum.C2S_BATTLE_GET_BATTLE_TIMES,
+			C2S_ActionEnumEnum.C2S_BATTLE_SIGNUP,
+			C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR,
+			C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR,
 		};
 
 		private readonly object _Lock = new object();
@@ -49,6 +81,15 @@ namespace GameServer
 		/// <summary>The fights fought here, by fight id (from 1), kept for their replays.</summary>
 		private readonly Dictionary<int, S2CFightResult> _Fights = new Dictionary<int, S2CFightResult>();
 		private readonly S2CPeculiarInfo _PowerArea = new S2CPeculiarInfo();
+		private readonly Dictionary<int, S2CBookMarkInfo> _Marks = new Dictionary<int, S2CBookMarkInfo>();
+		private int _NextMarkId = 0;
+		/// <summary>The wonder's titles given, by title.</summary>
+		private readonly Dictionary<int, PBTitle> _Titles = new Dictionary<int, PBTitle>();
+		private readonly PBBattleSelectTime _StormTimes = new PBBattleSelectTime();
+		/// <summary>The league's battle times the role's alliance signed up for.</summary>
+		private readonly List<int> _LeagueSigned = new List<int>();
+		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
+		private PBPoint _Home;
 
 		public WorldWarHandlers()
 		{
@@ -116,7 +157,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH:
 						C2SMarch march = Read<C2SMarch>(body);
-						if (march.target != null && role.point != null)
+						if (march.target != null && role.point != null && CanMarch(march, role))
 						{
 							PBMarchInfo go = new PBMarchInfo
 							{
@@ -127,6 +168,7 @@ namespace GameServer
 								roleId = role.role_id,
 								targetRoleId = march.targetRoleId,
 								formationId = march.formationId,
+								pirateId = march.pirateId,
 								state = MARCH_GO,
 								targetTime = Steps(role.point, march.target) * SECONDS_PER_STEP,
 							};
@@ -143,6 +185,11 @@ namespace GameServer
 							back.curTime = 0;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, back));
 						}
+						break;
+					case C2S_ActionEnumEnum.C2S_RELOAD_MARCHES:
+						S2CMarches mine = new S2CMarches();
+						mine.marches.AddRange(_Marches.Values);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchs, mine));
 						break;
 					case C2S_ActionEnumEnum.C2S_PVE_STAGE_INFOS:
 						S2CPVEStageInfos stages = new S2CPVEStageInfos { roleId = role.role_id };
@@ -170,9 +217,159 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScript, fight));
 						}
 						break;
+					case C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT:
+						// the own battle report's replay, by fight id
+						if (_Fights.TryGetValue(Read<PBInt>(body).value, out fight))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScript, fight));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_BOOKMARK_ADD:
+						S2CBookMarkInfo mark = ToMark(Read<C2SBookMarkInfo>(body));
+						mark.id = ++_NextMarkId;
+						_Marks[mark.id] = mark;
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBookMarkAdd, mark));
+						break;
+					case C2S_ActionEnumEnum.C2S_BOOKMARK_EDIT:
+						S2CBookMarkInfo edit = ToMark(Read<C2SBookMarkInfo>(body));
+						if (_Marks.ContainsKey(edit.id))
+						{
+							_Marks[edit.id] = edit;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CBookMarkEdit, edit));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_BOOKMARK_DELETE:
+						PBInt gone = Read<PBInt>(body);
+						if (_Marks.Remove(gone.value))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CBookMarkDelete, gone));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_BOOKMARK_INFOS:
+						S2CBookmark marks = new S2CBookmark();
+						marks.info.AddRange(_Marks.Values);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBookMarkInfo, marks));
+						break;
+					case C2S_ActionEnumEnum.C2S_GET_RANGE_PIRATES:
+						// the first ring gives every base within it, a wider one the bases on that ring only
+						S2CRangePirate pirates = new S2CRangePirate { range = Read<PBInt>(body).value };
+						foreach (int[] p in PIRATES)
+						{
+							PBPoint point = new PBPoint { x = p[0], y = p[1] };
+							int ring = Steps(role.point, point);
+							if (pirates.range <= PIRATE_FIRST_RING ? ring <= pirates.range : ring == pirates.range)
+							{
+								pirates.point.Add(point);
+							}
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.GetPirates, pirates));
+						break;
+					case C2S_ActionEnumEnum.C2S_SET_TITLE:
+						SetTitle(Read<C2SSetTitle>(body), replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_GET_TITLES:
+						S2CTitles titles = new S2CTitles();
+						titles.titles.AddRange(_Titles.Values);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CShowGetTitle, titles));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_TOP_SET_TIME:
+						// the picks are saved once; later asks get the saved ones back
+						PBBattleSelectTime picks = Read<PBBattleSelectTime>(body);
+						if (_StormTimes.times.Count == 0 && picks.times.Count > 0 && picks.times.Count <= STORM_MAX_TIMES)
+						{
+							_StormTimes.times.AddRange(picks.times);
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTopSelectTime, _StormTimes));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_TOP_GET_TIME:
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTopSelectTime, _StormTimes));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_GET_BATTLE_TIMES:
+						// the alliances signed up are not listed: the role's alliance is the social part's
+						S2CBattleTimes times = new S2CBattleTimes();
+						foreach (int id in LEAGUE_TIMES)
+						{
+							times.battleTimes.Add(new S2CBattleTime { battleTimeId = id });
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleGetBattleTimes, times));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_SIGNUP:
+						int timeId = Read<C2SBattleSignUp>(body).battleTimeId;
+						if (Array.IndexOf(LEAGUE_TIMES, timeId) >= 0 && !_LeagueSigned.Contains(timeId) && _LeagueSigned.Count < LEAGUE_MAX_SIGNS)
+						{
+							_LeagueSigned.Add(timeId);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleSignup, new S2CBattleSignUp { battleTimeId = timeId }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
+						int zone = Read<PBInt>(body).value;
+						if (role.zone == 0 && zone > 0 && role.point != null)
+						{
+							_Home = role.point;
+							role.zone = zone;
+							role.point = new PBPoint { x = MELEE_X, y = MELEE_Y };
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CJoinUniverseWar, new S2CWorldPoint { zone = role.zone, point = role.point }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR:
+						if (role.zone != 0)
+						{
+							role.zone = 0;
+							role.point = _Home;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CLeaveUniverseWar, new S2CWorldPoint { zone = role.zone, point = role.point }));
+						}
+						break;
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>
+		/// A scout goes only to a land that holds something, and not to the role's own city; an attack
+		/// on pirates goes only to a pirate base.
+		/// </summary>
+		private bool CanMarch(C2SMarch march, PBRoleInfo role)
+		{
+			PBRss land;
+			switch (march.marchType)
+			{
+				case (int)WorldMarchEnum.Scout:
+					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id;
+				case (int)WorldMarchEnum.PVEAttack:
+					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y);
+			}
+			return true;
+		}
+
+		private static S2CBookMarkInfo ToMark(C2SBookMarkInfo ask)
+		{
+			return new S2CBookMarkInfo { id = ask.id, name = ask.name, type = ask.type, point = ask.point, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+		}
+
+		/// <summary>
+		/// Gives a wonder title to a role (title 0 takes the role's title away): a role holds one title
+		/// at most, a title moves only once its cool-down is over, and the king's title is not given.
+		/// </summary>
+		private void SetTitle(C2SSetTitle ask, List<KeyValuePair<int, object>> replies)
+		{
+			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			PBTitle held;
+			if (ask.title == TITLE_KING || (_Titles.TryGetValue(ask.title, out held) && held.cd > now))
+			{
+				return;
+			}
+			foreach (PBTitle old in new List<PBTitle>(_Titles.Values))
+			{
+				if (old.roleId == ask.roleId)
+				{
+					_Titles.Remove(old.title);
+				}
+			}
+			if (ask.title != 0)
+			{
+				_Titles[ask.title] = new PBTitle { title = ask.title, roleId = ask.roleId, userId = ask.userId, roleName = ask.roleNname, cd = now + TITLE_CD_SECONDS };
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CSetTitle, new PBInt { value = ask.title }));
 		}
 
 		/// <summary>

@@ -1,7 +1,9 @@
-// The events and shop jobs through the game's own request senders (GameSendMsg, as LotteryUI and
-// QuestItemMgr send them) and reply handlers (GameProcessMsg), against the game server stand-in's
-// events and shop part (stubs/GameServer/EventsShopHandlers): the lucky wheel, and the daily
-// missions from offered to reward taken.
+// The events and shop jobs through the game's own request senders (GameSendMsg, as LotteryUI,
+// QuestItemMgr, ItemUI, ItemCostUI, BlackMarketItem, CapsuleToysPanel and LoginRewardItem send
+// them) and reply handlers (GameProcessMsg), against the game server stand-in's events and shop
+// part (stubs/GameServer/EventsShopHandlers): the lucky wheel, the daily missions from offered to
+// reward taken and the activity points they earn, the bag's chests, the black market, the
+// munitions exchange, the capsule toys, the login rewards, buying for gold and VIP.
 using System;
 using System.Threading;
 using GameServer;
@@ -66,5 +68,200 @@ public class EventsShopTests : GameSession
 		Assert.True(GameSendMsg.C2SDeliverMission(mission.type, mission.id));
 		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Count == 1));
 		Assert.DoesNotContain(Game.QuestMgr.dailyMissionList, m => m.id == mission.id);
+	}
+
+	/// <summary>
+	/// Using a chest of the bag (ItemUI's use button) opens it: ItemsMgr gets the Chest table's items
+	/// and one chest less. Using more chests than the bag holds, or buying for more gold than the
+	/// role has, changes nothing.
+	/// </summary>
+	[Fact]
+	public void UsingAChestPutsItsItemsInTheBag()
+	{
+		int used = 0;
+		Singleton<Game>.Instance.ItemUseSuccess += item => used++;
+		Assert.True(GameSendMsg.C2SItemUSe(3001, 1));
+		Assert.True(Pump(() => used == 1));
+		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(2001));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(3001));
+
+		int bought = Game.ItemsMgr.ItemOwnCount(1002);
+		Assert.True(GameSendMsg.C2SItemUSe(3001, 5));
+		Assert.True(GameSendMsg.C2SItemBuy(1002, 3));
+		Assert.True(GameSendMsg.C2SItemUSe(3001, 1));
+		Assert.True(Pump(() => used == 2));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+		Assert.Equal(4, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(bought, Game.ItemsMgr.ItemOwnCount(1002));
+		Assert.False(Game.ItemsMgr.ContainsItemById(3001));
+	}
+
+	/// <summary>
+	/// The munitions shop (ItemCostUI) trades the tab's coins for the exchange's items and counts the
+	/// exchange in MunitionStoreMgr; past its limit the server refuses and coins and count stay.
+	/// </summary>
+	[Fact]
+	public void MunitionsExchangeTradesCoinsUpToItsLimit()
+	{
+		int opened = 0;
+		Singleton<Game>.Instance.S2CExchangeInfosEggEvent += () => opened++;
+		Assert.True(GameSendMsg.C2SExchangeUIOpenNew(1));
+		Assert.True(Pump(() => opened == 1));
+		Assert.Empty(Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum());
+
+		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1));
+		Assert.True(Pump(() => Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum().ContainsKey(1)));
+		Assert.Equal(1, Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1]);
+		Assert.Equal(5, Game.ItemsMgr.ItemOwnCount(1002));
+		Assert.Equal(20, Game.ItemsMgr.ItemOwnCount(4001));
+
+		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1, 2));
+		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1));
+		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1));
+		Assert.True(GameSendMsg.C2SExchangeUIOpenNew(1));
+		Assert.True(Pump(() => opened == 2));
+		Assert.Equal(2, Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1]);
+		Assert.Equal(10, Game.ItemsMgr.ItemOwnCount(4001));
+		Assert.Equal(10, Game.ItemsMgr.ItemOwnCount(1002));
+	}
+
+	/// <summary>
+	/// The capsule toys screen asks for its boxes and pulls one: the day's free pull takes one item
+	/// out of the first box into the bag, adds a record, and no free pull is left.
+	/// </summary>
+	[Fact]
+	public void CapsuleToyPullTakesAnItemFromTheBoxes()
+	{
+		bool timed = false, pulled = false;
+		Singleton<Game>.Instance.OnS2CCapsuleToysTimesEvent += () => timed = true;
+		Singleton<Game>.Instance.OnS2COpenCapsuleToysEvent += info => pulled = true;
+		bool boxes = false;
+		Singleton<Game>.Instance.OnS2CCapsuleToysInfoEvent += () => boxes = true;
+		Assert.True(GameSendMsg.C2SCapsuleToysInfo());
+		Assert.True(GameSendMsg.C2SCapsuleToysTimes());
+		Assert.True(Pump(() => boxes && timed));
+		Assert.Equal(5, Game.PayMsg.CurOpenCount);
+		Assert.Equal(EventsShopHandlers.CAPSULE_FREE, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
+
+		Assert.True(GameSendMsg.C2SOpenCapsuleToys(1));
+		Assert.True(Pump(() => pulled));
+		Assert.Equal(4, Game.PayMsg.CurOpenCount);
+		Assert.Equal(0, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
+		Assert.Single(Game.PayMsg.CapsuleToysInfo.records);
+		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1001));
+	}
+
+	/// <summary>
+	/// Login rewards (LoginRewardItem's button): the second day, not unlocked yet, is refused and the
+	/// server's state sets right the day the screen marked taken; the first day's reward goes to the
+	/// bag and LoginRewardMgr shows it taken.
+	/// </summary>
+	[Fact]
+	public void LoginRewardOfAnUnlockedDayIsTaken()
+	{
+		int told = 0;
+		Singleton<Game>.Instance.LoginRewardResp += () => told++;
+		Assert.True(GameSendMsg.C2SGetLoginRewardNew(2));
+		Game.LoginRewardMgr.AddGetReward(2);
+		Assert.True(Pump(() => told == 1));
+		Assert.Empty(Game.LoginRewardMgr.GetRewardList);
+
+		Assert.True(GameSendMsg.C2SGetLoginRewardNew(1));
+		Assert.True(Pump(() => told == 2));
+		Assert.Equal(new[] { 1 }, Game.LoginRewardMgr.GetRewardList);
+		Assert.False(Game.LoginRewardMgr.IfCanGet(1));
+		Assert.False(Game.LoginRewardMgr.IfCanGet(2));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+	}
+
+	/// <summary>
+	/// The black market (StoreMgr.Update asks for it when its countdown has run out) lays out the
+	/// first BlackGoods rows and counts down to the restock; asked again before it, the same goods.
+	/// </summary>
+	[Fact]
+	public void BlackMarketKeepsItsGoodsUntilTheRestock()
+	{
+		int laid = 0;
+		Singleton<Game>.Instance.InitBlackItemsEve += () => laid++;
+		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
+		Assert.True(Pump(() => laid == 1));
+		Assert.Equal(new[] { 1, 2, 3 }, Game.StoreMgr.BlackMarketItemList);
+		Assert.InRange(Game.StoreMgr.GetCountDown(), EventsShopHandlers.BLACK_HOURS * 3600 - 60, EventsShopHandlers.BLACK_HOURS * 3600);
+
+		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
+		Assert.True(Pump(() => laid == 2));
+		Assert.Equal(new[] { 1, 2, 3 }, Game.StoreMgr.BlackMarketItemList);
+	}
+
+	/// <summary>
+	/// Activity points (ActiveDailyMgr): a daily mission's reward taken earns its points, told at once;
+	/// a box within the day's points gives its items and shows opened, one beyond them is refused.
+	/// </summary>
+	[Fact]
+	public void DailyMissionsEarnActivityPointsThatOpenBoxes()
+	{
+		int scored = 0, opened = 0;
+		Singleton<Game>.Instance.ActiveDailyScoreEve += () => scored++;
+		Singleton<Game>.Instance.ActiveDailyBoxEve += () => opened++;
+		Assert.True(GameSendMsg.C2SActiveDaily());
+		Assert.True(Pump(() => scored == 1));
+		Assert.Equal(0, Game.ActiveDailyMgr.GetAllScore());
+
+		Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
+		Thread.Sleep(EventsShopHandlers.MISSION_SECONDS * 1000);
+		Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
+		Assert.True(Pump(() => scored == 2));
+		Assert.Equal(10, Game.ActiveDailyMgr.GetAllScore());
+
+		Assert.True(GameSendMsg.C2SActiveDailyBox(2));
+		Assert.True(GameSendMsg.C2SActiveDailyBox(1));
+		Assert.True(Pump(() => opened == 1));
+		Assert.Equal(new[] { 1 }, Game.ActiveDailyMgr.BoxList.ConvertAll(box => box.key));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(2001));
+	}
+
+	/// <summary>
+	/// Buying (ItemUI's buy button) and a black market slot (BlackMarketItem) cost the role's gold:
+	/// the game's gold goes down, the items come into the bag, the bought slot is empty.
+	/// </summary>
+	[Fact]
+	public void BuyingTakesTheRolesGold()
+	{
+		bool bought = false, laid = false;
+		Singleton<Game>.Instance.ItemBuySuccess += item => bought = true;
+		Singleton<Game>.Instance.InitBlackItemsEve += () => laid = true;
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		Assert.True(GameSendMsg.C2SItemBuy(1001, 2));
+		Assert.True(Pump(() => bought));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(gold - 200, Singleton<Game>.Instance.ClientRoleInfo.gold);
+
+		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
+		Assert.True(Pump(() => laid));
+		Assert.True(GameSendMsg.C2SBuyBlackItem(2));
+		Assert.True(Pump(() => Game.StoreMgr.BlackMarketItemList[1] == 0));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
+		Assert.Equal(gold - 600, Singleton<Game>.Instance.ClientRoleInfo.gold);
+	}
+
+	/// <summary>
+	/// VIP (VIPUI's item windows, ItemBox 21 and 22): a VIP points item raises the role's points and,
+	/// past VIPLimit's NeedPt, its VIP level; a VIP time item makes VIP active (VIPMgr).
+	/// </summary>
+	[Fact]
+	public void VipItemsRaiseTheLevelAndMakeVipActive()
+	{
+		int used = 0;
+		Singleton<Game>.Instance.ItemUseSuccess += item => used++;
+		Assert.True(GameSendMsg.C2SItemBuy(5001));
+		Assert.True(GameSendMsg.C2SItemBuy(5002));
+		Assert.True(GameSendMsg.C2SItemUSe(5001));
+		Assert.True(GameSendMsg.C2SItemUSe(5002));
+		Assert.True(Pump(() => used == 2));
+		Assert.Equal(100, Singleton<Game>.Instance.ClientRoleInfo.vip_point);
+		Assert.Equal(1, Singleton<Game>.Instance.ClientRoleInfo.vip_level);
+		Assert.True(Game.VIPMgr.GetifActive());
 	}
 }

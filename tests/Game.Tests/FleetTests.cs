@@ -1,9 +1,13 @@
 // The fleet's jobs through the game's own request senders (GameSendMsg, as the shipyard, the
-// carrier skill box and the carrier equipment panels send them) and reply handlers
-// (GameProcessMsg), against the game server stand-in's fleet part (stubs/GameServer/FleetHandlers):
-// building warships, carrier skills, carrier equipment on and off, research with gold,
-// submarines on and off, and the managers' own rules.
+// dock's formation and repair screens, the carrier skill, class, skin and decompose screens, the
+// plane decompose box, the carrier equipment panels, the forge and the research window send them)
+// and reply handlers (GameProcessMsg), against the game server stand-in's fleet part
+// (stubs/GameServer/FleetHandlers): building and unlocking warships, formations, dock repair, the
+// fleet card's counts, carrier skills, class, skins and decompose, plane decompose, carrier
+// equipment on, off and upgraded, forged equipment, research with gold and timed, submarines on
+// and off, and the managers' own rules.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using GameServer;
 using net_pb;
@@ -22,6 +26,14 @@ public class FleetTests : GameSession
 		Game.BarrackMgr.InitBarrackInfo(new FleetHandlers().Troops());
 		Game.CVMgr.CVInfoListInit(new FleetHandlers().Carriers());
 		Game.AcademyMgr.InitAcadmyList(new FleetHandlers().Research().entry);
+		// the formations, unlocks, planes, equipment and wounded warships as the after-enter answers
+		// (roleFormation, Allunlock, bags, S2CEnterGameTroop) hand them over; no queues
+		Game.DockMgr.AllFormations(new FleetHandlers().Formations());
+		Game.HospitalMgr.Init(new FleetHandlers().Wounded());
+		Game.QueTimeMgr.InitQueueTimeList(new List<PBQueueTimeInfo>());
+		Game.AirPlaneMgr.InitAirPlane(new FleetHandlers().Planes());
+		Game.WarshipAcademyMgr.AllUnlockOne(new FleetHandlers().Unlocked().ids);
+		Game.EquipmentMgr.InitEquipment(new FleetHandlers().Equipment());
 		Game.CVMgr.RoleItemCVEquipList.Clear();
 		Game.CVMgr.RoleAircraftCVEquipList.Clear();
 	}
@@ -154,5 +166,316 @@ public class FleetTests : GameSession
 		Game.CVMgr.UpdateRoleAircraftCVEquipList(new PBRoleAircraftCVEquip { produceId = 7, pos = 4, itemId = 2 });
 		Assert.Single(Game.CVMgr.RoleAircraftCVEquipList.FindAll(e => e.produceId == 7));
 		Assert.Equal(2, Game.CVMgr.RoleAircraftCVEquipList.Find(e => e.produceId == 7).itemId);
+	}
+
+	private static void Build(int shipId, int count)
+	{
+		Assert.True(GameSendMsg.C2STroopBuild(shipId, count, (int)BBCoinType.ECT_Gold));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(shipId) == count));
+	}
+
+	private static List<C2SFormationWarshipArrange> Grid(int gridId, int shipId, int num)
+	{
+		return new List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = gridId, warshipId = shipId, num = num } };
+	}
+
+	/// <summary>
+	/// The formation screen (DockFormationInfo.ChangeShipInPrepareFormation) puts built warships
+	/// into a grid: the barracks give them up; emptying the grid gives them back.
+	/// </summary>
+	[Fact]
+	public void AFormationTakesItsShipsFromTheBarracks()
+	{
+		Build(1, 5);
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 3)));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 3));
+		Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
+
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 0, 0)));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 0));
+		Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+	}
+
+	/// <summary>
+	/// A formation cannot take more ships than the barracks hold: nothing moves.
+	/// </summary>
+	[Fact]
+	public void AFormationAskingForMoreShipsThanBuiltIsRefused()
+	{
+		Build(1, 2);
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 3)));
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(4, 1, 1)));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 1));
+		Assert.Equal(0, Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).ship.Find(g => g.gridId == 1).num);
+	}
+
+	private static int BuyCarrier()
+	{
+		int had = Game.CVMgr.CVInfoList.Count;
+		Assert.True(GameSendMsg.C2SBuyCV(FleetHandlers.FIRST_CV_INFO_ID));
+		Assert.True(Pump(() => Game.CVMgr.CVInfoList.Count == had + 1));
+		return Game.CVMgr.CVInfoList.Find(c => c.produceId != CV).produceId;
+	}
+
+	/// <summary>
+	/// The carrier chosen in the formation screen leads it; chosen for another formation it leaves
+	/// the first, or the two swap carriers; -1 (DockFormationInfo.WillHaveNoAC) takes it off.
+	/// </summary>
+	[Fact]
+	public void ACarrierLeadsOneFormation()
+	{
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
+		Assert.Equal(1, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV && Game.DockMgr.GetFormationCVId(1) == 0));
+
+		int other = BuyCarrier();
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, other));
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.DockMgr.GetFormationCVId(2) == other));
+		Assert.Equal(2, Game.CVMgr.GetCVInfoByProduceId(other).formationId);
+
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, -1));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == 0));
+		Assert.Equal(0, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+	}
+
+	/// <summary>
+	/// The fleet card counts a ship kind wherever it is: barracks, formations, the dock's wounded;
+	/// it lists a kind only while some are left.
+	/// </summary>
+	[Fact]
+	public void TheFleetCardCountsShipsWhereverTheyAre()
+	{
+		int wounded = FleetHandlers.FIRST_WOUNDED[0][1];
+		Build(1, 5);
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 3)));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 3));
+
+		Assert.Equal(5 + wounded, Game.FleetCardMgr.GetAllCount(1));
+		Assert.Equal(2, Game.FleetCardMgr.BarrackCount);
+		Assert.Equal(3, Game.FleetCardMgr.ShipsCount);
+		Assert.Equal(wounded, Game.FleetCardMgr.WoundCount);
+		Assert.Equal(0, Game.FleetCardMgr.GetAllCount(4));
+		Game.FleetCardMgr.fleetCardMgr();
+		Assert.Contains(1, Game.FleetCardMgr.BattlesSort);
+	}
+
+	/// <summary>
+	/// The dock's repair-with-gold button (DockUI.OnInstanceRepairBtn2) sends the picked wounded
+	/// ships back to the barracks at once; more than are wounded is refused.
+	/// </summary>
+	[Fact]
+	public void RepairWithGoldSendsTheWoundedBackToTheBarracks()
+	{
+		int wounded = FleetHandlers.FIRST_WOUNDED[0][1];
+		Assert.True(GameSendMsg.C2SHeal(1, new List<C2SCureTroop> { new C2SCureTroop { id = 1, count = wounded + 1 } }));
+		Game.HospitalMgr.TroopToHeal.Add(new C2SCureTroop { id = 1, count = wounded - 1 });
+		Assert.True(GameSendMsg.C2SHeal(1, Game.HospitalMgr.TroopToHeal));
+		Assert.True(Pump(() => Game.HospitalMgr.GetCountByShipId(1) == 1));
+		Assert.Equal(wounded - 1, Game.BarrackMgr.GetShipNumById(1));
+		Assert.Equal(1, Game.HospitalMgr.WoundNum);
+	}
+
+	/// <summary>
+	/// The dock's repair button (DockUI.OnRepairBtn) repairs with resources: the ships leave the
+	/// wounded and come back to the barracks when the countdown, ticked by the frame loop, ends.
+	/// </summary>
+	[Fact]
+	public void RepairWithResourcesEndsWithTheCountdown()
+	{
+		Game.HospitalMgr.TroopToHeal.Add(new C2SCureTroop { id = 1, count = 1 });
+		Assert.True(GameSendMsg.C2SHeal(0, Game.HospitalMgr.TroopToHeal));
+		Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > 0));
+		Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1] - 1, Game.HospitalMgr.GetCountByShipId(1));
+		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
+
+		Assert.True(Pump(() =>
+		{
+			Game.HospitalMgr.Update(0.01f);
+			return Game.BarrackMgr.GetShipNumById(1) == 1;
+		}));
+		Assert.Equal(0, Game.HospitalMgr.GetCountDown());
+	}
+
+	/// <summary>
+	/// The carrier class screen (CVBaseClassUI) raises the carrier's colour quality.
+	/// </summary>
+	[Fact]
+	public void CarrierClassUpRaisesItsQuality()
+	{
+		int quality = Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality;
+		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality == quality + 1));
+	}
+
+	/// <summary>
+	/// The refit screens' confirm (ACEvolutionUI.OnClidkOK for carriers, AirGoldBuyItem for planes)
+	/// give the carrier or plane of the kind refitted to.
+	/// </summary>
+	[Fact]
+	public void ARefitGivesTheCarrierOrPlaneOfItsKind()
+	{
+		Assert.True(GameSendMsg.C2SEvolutionByItem(1, 10002));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(10002) != null));
+		Assert.Equal(2, Game.CVMgr.CVInfoList.Count);
+
+		Assert.True(GameSendMsg.C2SEvolutionByItem(2, 102));
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Exists(p => p.plane.plane_id == 102)));
+		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.Count);
+	}
+
+	/// <summary>
+	/// The skin screen (CVSkinList) asks for the skins, buys one and wears it; wearing another
+	/// puts the first by.
+	/// </summary>
+	[Fact]
+	public void ABoughtSkinIsWornAndTheOneBeforePutBy()
+	{
+		Assert.True(GameSendMsg.C2SShipSkinInfo());
+		Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != null));
+		Assert.False(Game.CVMgr.HaveSkin(11));
+
+		Assert.True(GameSendMsg.C2SUseShipSkin(11, 0));
+		Assert.True(GameSendMsg.C2SBuyShipSkin(11));
+		Assert.True(Pump(() => Game.CVMgr.HaveSkin(11)));
+		Assert.Null(Game.CVMgr.CurShipSkinInfo);
+
+		Assert.True(GameSendMsg.C2SUseShipSkin(11, 0));
+		Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo != null));
+		Assert.Equal(1, Game.CVMgr.getShipSkinInfo(11).active);
+
+		Assert.True(GameSendMsg.C2SBuyShipSkin(12));
+		Assert.True(GameSendMsg.C2SUseShipSkin(12, 0));
+		Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo.currSkinInfo.skinId == 12));
+		Assert.Equal(0, Game.CVMgr.getShipSkinInfo(11).inUse);
+	}
+
+	/// <summary>
+	/// The decompose box (DecomposeTips) takes a carrier apart for pieces of equipment; the last
+	/// carrier is kept.
+	/// </summary>
+	[Fact]
+	public void DecomposingACarrierGivesEquipmentButTheLastIsKept()
+	{
+		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(CV));
+		int bought = BuyCarrier();
+
+		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(bought));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		Assert.Equal(FleetHandlers.FIRST_EQUIPS[0][1] + 1, Game.CVMgr.GetOwnEquipmentNum(FleetHandlers.DECOMPOSE_DROP_ITEM));
+		Assert.NotNull(Game.CVMgr.GetCVInfoByProduceId(CV));
+	}
+
+	/// <summary>
+	/// The equipment upgrade panel (EquipmentUpgradePanel.ForceUpgradeBtn) turns a piece in the
+	/// bag into the next level's piece.
+	/// </summary>
+	[Fact]
+	public void EquipmentUpgradeTurnsAPieceIntoTheNextLevel()
+	{
+		Assert.True(GameSendMsg.C2SCVEquipUpLv(EQUIP, 3002));
+		Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3002) == 2));
+		Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+	}
+
+	/// <summary>
+	/// The forge's make-now button (EquipmentComBinUI.ClickNowCraft) makes the recipe's piece at
+	/// once: it comes into the equipment list.
+	/// </summary>
+	[Fact]
+	public void TheForgeMakesAPieceAtOnce()
+	{
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
+		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
+		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
+		Assert.Equal(1, Game.EquipmentMgr.EquipmentList[0].equip.level);
+	}
+
+	private static PBItem Piece(int id, int quality, int level)
+	{
+		return new PBItem { item_id = id, num = 1, equip = new PBEquipInfo { equip_id = 5001, quality = quality, level = level } };
+	}
+
+	/// <summary>
+	/// The equipment list puts pieces that reached their quality's promote level (LevelLimit)
+	/// first; a piece whose quality has no LevelLimit row is left out.
+	/// </summary>
+	[Fact]
+	public void PromotableEquipmentComesFirst()
+	{
+		PBAllBags bag = new PBAllBags { type = 2 };
+		bag.items.AddRange(new[] { Piece(1, 1, 1), Piece(2, 1, 10), Piece(3, 9, 10) });
+		Game.EquipmentMgr.InitEquipment(bag);
+		Assert.Equal(new List<int> { 2, 1 }, Game.EquipmentMgr.EquipmentList.ConvertAll(e => e.item_id));
+	}
+
+	/// <summary>
+	/// The shipyard's unlock-now button (ShipFactoryWarShipLock.OnClickUnlockNowBtn2) unlocks the
+	/// warship's research at once; it is unlocked once only.
+	/// </summary>
+	[Fact]
+	public void AWarshipIsUnlockedOnceWithGold()
+	{
+		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 301));
+		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 301));
+		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 302));
+		Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(302)));
+		Assert.Equal(new[] { 301, 302 }, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+	}
+
+	/// <summary>
+	/// The research button (StrengthenOneSkill.ClickResearch) starts a science queue for the
+	/// research instead of raising its level; a skill runs once, two queues at most.
+	/// </summary>
+	[Fact]
+	public void TimedResearchRunsInAScienceQueue()
+	{
+		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
+		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null));
+		Assert.Equal("1", QueueTimeUI.GetCurrentResearchQueue(201).args.values[1]);
+		Assert.Equal(0, Game.AcademyMgr.GetLevel(201));
+
+		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
+		Assert.True(GameSendMsg.C2SSkillUp(3, 202));
+		Assert.True(GameSendMsg.C2SSkillUp(0, 203));
+		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 204));
+		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(204) == 1));
+		Assert.Equal(2, Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_SCIENCE).Count);
+		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(203));
+	}
+
+	/// <summary>
+	/// A decomposed carrier takes the formation it leads with it; the formation's ships go back to
+	/// the barracks.
+	/// </summary>
+	[Fact]
+	public void DecomposingAFlagshipDissolvesItsFormation()
+	{
+		Build(1, 3);
+		int bought = BuyCarrier();
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(1, 1, 3)));
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, bought));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == bought && Game.BarrackMgr.GetShipNumById(1) == 0));
+
+		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(bought));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 3 && Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		Assert.Null(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2));
+	}
+
+	/// <summary>
+	/// The plane decompose box (AirDecomposeUI.ClickDecomposeOk) takes a plane apart: it leaves the
+	/// hangar and its material comes into the bag.
+	/// </summary>
+	[Fact]
+	public void DecomposingAPlaneGivesItsMaterial()
+	{
+		Assert.Single(Game.AirPlaneMgr.AirPlaneList);
+		Assert.True(GameSendMsg.C2SPlaneDecompose(FleetHandlers.FIRST_PLANE_PRODUCE_ID));
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
+		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
 	}
 }

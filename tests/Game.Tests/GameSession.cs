@@ -87,17 +87,22 @@ public abstract class GameSession : IDisposable
 	protected long Auth()
 	{
 		Game.OnS2CCreatSessionSuccess_bw auth = () => GameSendMsg.LoginGameAuth_bw();
+		bool after = false;
+		Game.OnAfterEnterGame onAfter = () => after = true;
 		Singleton<Game>.Instance.CreatSessionSuccess += auth;
+		Singleton<Game>.Instance.AfterEnterGame += onAfter;
 		try
 		{
 			Singleton<Game>.Instance.ClientRoleInfo = new PBRoleInfo();
 			Singleton<Game>.Instance.ays_EnterGame = null;
 			Connect(GameIpConfig.LoginServerIp, GameIpConfig.LoginServerPort);
-			Assert.True(Pump(() => Singleton<Game>.Instance.ays_EnterGame != null && Singleton<Game>.Instance.ays_EnterGame.new_guide != null));
+			// the entry ends with the after-enter-game answer
+			Assert.True(Pump(() => after));
 		}
 		finally
 		{
 			Singleton<Game>.Instance.CreatSessionSuccess -= auth;
+			Singleton<Game>.Instance.AfterEnterGame -= onAfter;
 		}
 		return Singleton<Game>.Instance.ClientRoleInfo.role_id;
 	}

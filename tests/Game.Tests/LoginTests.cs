@@ -65,6 +65,122 @@ public class LoginTests : GameSession
 		Assert.NotEqual(first, Auth());
 	}
 
+	/// <summary>
+	/// The after-enter-game answers hand the account's carriers, submarines, daily missions, bag and
+	/// carrier equipment to the managers and, at the end, save the game server's port; a warship
+	/// built before is there again on the next entry.
+	/// </summary>
+	[Fact]
+	public void AfterEnteringTheManagersHoldTheAccountsState()
+	{
+		EnterGame("device-after-enter");
+		Assert.True(Pump(() => Singleton<Game>.Instance.LastLoginServerPort == Server.GamePort.ToString()));
+		Assert.NotNull(Game.CVMgr.GetCVInfoByProduceId(FleetHandlers.FIRST_CV_PRODUCE_ID));
+		Assert.Single(Game.SubmarineMgr.SubmarineInfos);
+		Assert.Contains(Game.QuestMgr.dailyMissionList, m => m.id == EventsShopHandlers.MISSIONS[0][0]);
+		Assert.Equal(EventsShopHandlers.BAG[1][1], Game.ItemsMgr.ItemOwnCount(EventsShopHandlers.BAG[1][0]));
+		Assert.Equal(FleetHandlers.FIRST_EQUIPS[1][1], Game.CVMgr.GetOwnEquipmentNum(FleetHandlers.FIRST_EQUIPS[1][0]));
+
+		Assert.True(GameSendMsg.C2STroopBuild(1, 5, (int)BBCoinType.ECT_Gold));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 5));
+		Game.BarrackMgr.InitBarrackInfo(new S2CTroop());
+		Singleton<Game>.Instance.LastLoginServerPort = string.Empty;
+		EnterGame("device-after-enter");
+		Assert.True(Pump(() => Singleton<Game>.Instance.LastLoginServerPort == Server.GamePort.ToString()));
+		Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+	}
+
+	/// <summary>
+	/// The login of a platform sign-in (LoginUI's LoginByAccountBind), the choice of server and the
+	/// auth: gives the role id.
+	/// </summary>
+	private long PlatformLogin(int type, string platformId)
+	{
+		Connect(GameIpConfig.LocalServerIp, GameIpConfig.LocalPort);
+		Singleton<Game>.Instance._UserID = 0;
+		Assert.True(GameSendMsg.LoginByAccountBind(platformId, "platform-token", type));
+		Assert.True(Pump(() => Singleton<Game>.Instance._UserID != 0));
+		GameIpConfig.LoginServerPort = 0;
+		Assert.True(GameSendMsg.SendEnterServerId(Singleton<Game>.Instance.LastLoginServerId));
+		Assert.True(Pump(() => GameIpConfig.LoginServerPort == Server.GamePort));
+		return Auth();
+	}
+
+	/// <summary>
+	/// The account screen's bind, after the platform sign-in (AccountUIPanel.LoginSuccess): the game
+	/// takes the bind type and the device's next login says bound, under the platform's name; the
+	/// same platform account is refused to another game account; after the unbind the login says
+	/// unbound.
+	/// </summary>
+	[Fact]
+	public void ABindIsKeptOnTheAccountUntilUnbound()
+	{
+		EnterGame("device-bind");
+		Singleton<Game>.Instance.BindType = 1;
+		Assert.True(GameSendMsg.C2SAccountBind(4, "fb-bind", "fb-token"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 4));
+		Passport("device-bind");
+		Assert.Equal(1, Singleton<Game>.Instance.IsBind);
+		Assert.Equal("fb-bind", Singleton<Game>.Instance.AccountBindName);
+
+		EnterGame("device-bind-other");
+		S2CAccountErrCode refused = null;
+		Game.OnS2CAccountBindErr onError = e => refused = e;
+		Singleton<Game>.Instance.S2CAccountBindErrEvent += onError;
+		try
+		{
+			Assert.True(GameSendMsg.C2SAccountBind(4, "fb-bind", "fb-token"));
+			Assert.True(Pump(() => refused != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CAccountBindErrEvent -= onError;
+		}
+		Assert.Equal(1, refused.code);
+
+		EnterGame("device-bind");
+		Assert.True(GameSendMsg.C2SAccountUnBindByType(4));
+		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 1));
+		Passport("device-bind");
+		Assert.Equal(0, Singleton<Game>.Instance.IsBind);
+	}
+
+	/// <summary>
+	/// The switch screen, after the platform sign-in (AccountSwitchPanel.TwitterLoginSuccess), learns
+	/// the role the platform account holds, or that it holds none; its OK then logs in with that
+	/// platform, into the other account's role.
+	/// </summary>
+	[Fact]
+	public void SwitchingAccountsShowsTheOtherRoleAndLogsIntoIt()
+	{
+		long other = EnterGame("device-switch-a");
+		string otherName = Singleton<Game>.Instance.ClientRoleInfo.city_name;
+		Assert.True(GameSendMsg.C2SAccountBind(5, "tw-switch", "tw-token"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 5));
+
+		long own = EnterGame("device-switch-b");
+		S2CAccountChange answer = null;
+		Game.OnS2CAccountSwitch onSwitch = info => answer = info;
+		Singleton<Game>.Instance.OnS2CAccountSwitchEvent += onSwitch;
+		try
+		{
+			Assert.True(GameSendMsg.C2SAccountSwitch(5, "tw-nobody", string.Empty));
+			Assert.True(Pump(() => answer != null));
+			Assert.Equal(0, answer.result);
+			answer = null;
+			Assert.True(GameSendMsg.C2SAccountSwitch(5, "tw-switch", string.Empty));
+			Assert.True(Pump(() => answer != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.OnS2CAccountSwitchEvent -= onSwitch;
+		}
+		Assert.Equal(1, answer.result);
+		Assert.Equal(otherName, answer.roleName);
+		Assert.Equal(other, PlatformLogin(5, "tw-switch"));
+		Assert.NotEqual(own, other);
+	}
+
 	[Fact]
 	public void AuthWithAWrongTokenEndsInTheLoginFailure()
 	{

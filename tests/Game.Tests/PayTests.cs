@@ -1,12 +1,21 @@
+// The pay job through the game's own pay code: the pay screen's SdkforWin.ThroughArgs asks the game
+// server stand-in for the order (GetPayThroughArg), and the store that the order is handed to never
+// answers on this player: the game waits, unpaid. The gift packs the pay screens offer come from the
+// stand-in's events and shop part (stubs/GameServer/EventsShopHandlers).
+using GameServer;
 using UnityEngine;
 using Xunit;
 
-public class PayTests
+public class PayTests : GameSession
 {
+	public PayTests()
+	{
+		EnterGame("device-pay-test");
+	}
+
 	[Fact]
 	public void StorePurchaseOnThisPlayerEndsUnpaid()
 	{
-		Game.Instance.ClientRoleInfo = new net_pb.PBRoleInfo();
 		var chargedBefore = Game.Instance.ClientRoleInfo.total_charge;
 		new GameObject("Global").AddComponent<SpecialWarShips_SDK>();
 		// the game's own start step: log and charge addresses come from the settings
@@ -14,14 +23,12 @@ public class PayTests
 		// a store build: the Google store path, not the game server's test buy
 		bool testBuy = SdkforWin.isTestBuy;
 		SdkforWin.isTestBuy = false;
-		SdkforWin.GoodsID = "com.special.ageofsail.strategygames.001.gem";
 		Game.IsInGamePausding = false;
 		try
 		{
-			// the server's answer to ThroughArgs hands the order to the store
-			SdkforWin.buyGold("order-1");
-
-			Assert.True(Game.IsInGamePausding);
+			// the pay screen's buy button; the server's answer (the order) hands it to the store
+			SdkforWin.ThroughArgs("com.special.ageofsail.strategygames.001.gem");
+			Assert.True(Pump(() => Game.IsInGamePausding));
 			// the store never answers on this player: no order is recorded and nothing is charged
 			Assert.Equal(string.Empty, Pay.PayCheckGoogleMgr.GetStateByPayLoad("order-1"));
 			Assert.Equal(chargedBefore, Game.Instance.ClientRoleInfo.total_charge);
@@ -32,5 +39,20 @@ public class PayTests
 			Game.IsInGamePausding = false;
 			SdkforWin.isTestBuy = testBuy;
 		}
+	}
+
+	/// <summary>
+	/// The 24-hour gift screen asks for the new role's gift pack: TwentyFourHourRewardMgr shows it,
+	/// counting down from at most GIFT_HOURS, with its items.
+	/// </summary>
+	[Fact]
+	public void NewRoleIsOfferedTheTwentyFourHourGift()
+	{
+		bool shown = false;
+		Singleton<Game>.Instance.RefreshTwentyFourEve += () => shown = true;
+		Game.TwentyFourHourRewardMgr.InitTwentyFourHourRewardMgr();
+		Assert.True(Pump(() => shown));
+		Assert.InRange(Game.TwentyFourHourRewardMgr.GetCountDown(), EventsShopHandlers.GIFT_HOURS * 3600 - 60, EventsShopHandlers.GIFT_HOURS * 3600);
+		Assert.Equal("1002:5,2001:3", Game.TwentyFourHourRewardMgr.RewardsItems());
 	}
 }

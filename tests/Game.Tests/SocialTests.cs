@@ -1,7 +1,8 @@
 // The social jobs through the game's own request senders (GameSendMsg, as the mail, chat and
 // ranking screens send them) and reply handlers (GameProcessMsg), against the game server
 // stand-in's social part (stubs/GameServer/SocialHandlers): rankings, the mailbox, chat, chat
-// rooms and the block list, and the managers' own rules.
+// rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
+// science, tower, boss), the role's name and avatar, and the managers' own rules.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -16,6 +17,9 @@ public class SocialTests : GameSession
 		EnterGame("device-social-test");
 		// as S2CAfterEnterGame does
 		Game.ChatMgr.Init();
+		// each test has a new server, whose mail ids start again and whose role has no items yet
+		Game.MailMgr.MailGroupList.Clear();
+		Game.ItemsMgr.ItemAllList.Clear();
 	}
 
 	/// <summary>
@@ -59,8 +63,8 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// A sent mail is kept in its group; deleting it (MailOnceDelete, as the mail screens do) takes
-	/// it out of the group again.
+	/// A letter to a player is kept in the thread with that player; deleting it (MailOnceDelete, as
+	/// the mail screens do) takes it out of the thread again.
 	/// </summary>
 	[Fact]
 	public void SentMailIsKeptAndDeleted()
@@ -70,33 +74,70 @@ public class SocialTests : GameSession
 		Singleton<Game>.Instance.MailSend += onSend;
 		try
 		{
-			Assert.True(GameSendMsg.MailSend(0, 99, "title", "content"));
+			Assert.True(GameSendMsg.MailSend(SocialHandlers.PLAYER_LETTER, 99, "title", "content"));
 			Assert.True(Pump(() => sent != null));
 		}
 		finally
 		{
 			Singleton<Game>.Instance.MailSend -= onSend;
 		}
-		int count = Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 0);
+		int count = Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 99);
 		Assert.True(count >= 1);
 
 		Game.MailMgr.MailOnceDelete(sent.id);
-		Assert.True(Pump(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 0) == count - 1));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 99) == count - 1));
+	}
+
+	/// <summary>A letter to the alliance is refused without one; in one it goes to the alliance's thread.</summary>
+	[Fact]
+	public void AllianceLetterNeedsAnAlliance()
+	{
+		S2CMaillInfo sent = null;
+		Game.OnMailSend onSend = m => sent = m;
+		Singleton<Game>.Instance.MailSend += onSend;
+		try
+		{
+			Assert.True(GameSendMsg.MailSend(SocialHandlers.ALLIANCE_LETTER, 0, string.Empty, "alone"));
+			AnsweredSoFar();
+			Assert.Null(sent);
+
+			JoinOldAlliance();
+			Assert.True(GameSendMsg.MailSend(SocialHandlers.ALLIANCE_LETTER, 0, string.Empty, "to all"));
+			Assert.True(Pump(() => sent != null && sent.content == "to all"));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.MailSend -= onSend;
+		}
+		Assert.Equal(SocialHandlers.ALLIANCE_GROUP, sent.group);
+		Assert.Equal(sent.id, Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.ALLIANCE_GROUP, 0)].CurShowInfo.id);
 	}
 
 	/// <summary>
-	/// Taking a mail's reward: the server answers and the game's reward event fires.
+	/// Taking a mail's reward gives its items and fires the game's reward event; the reward is
+	/// given once.
 	/// </summary>
 	[Fact]
 	public void TakingTheRewardOfAMail()
 	{
-		bool rewarded = false;
-		Game.OnS2CGetRewardRet onReward = () => rewarded = true;
+		Assert.True(GameSendMsg.MailGroupOpen(SocialHandlers.SYSTEM_GROUP, 0));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupIsOpenedByType(SocialHandlers.SYSTEM_GROUP, 0) == 1));
+		S2CMaillInfo welcome = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.SYSTEM_GROUP, 0)].GroupMail.mails[0];
+		PBReward item = welcome.accessory.rewards.rewards.Find(r => r.type == SocialHandlers.REWARD_ITEM);
+		int had = Game.ItemsMgr.ItemOwnCount((int)item.arg1);
+
+		int rewarded = 0;
+		Game.OnS2CGetRewardRet onReward = () => rewarded++;
 		Singleton<Game>.Instance.MailGetRewardEvent += onReward;
 		try
 		{
-			Assert.True(GameSendMsg.MailDeliverReward(1));
-			Assert.True(Pump(() => rewarded));
+			Assert.True(GameSendMsg.MailDeliverReward(welcome.id));
+			Assert.True(Pump(() => rewarded == 1));
+			Assert.Equal(had + item.arg2, Game.ItemsMgr.ItemOwnCount((int)item.arg1));
+
+			Assert.True(GameSendMsg.MailDeliverReward(welcome.id));
+			AnsweredSoFar();
+			Assert.Equal(1, rewarded);
 		}
 		finally
 		{
@@ -169,13 +210,32 @@ public class SocialTests : GameSession
 		Assert.Equal(SocialHandlers.LEADER_RANK, Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id).rank);
 	}
 
-	/// <summary>Joining the alliance that exists (the join list's button) makes it the role's alliance.</summary>
+	/// <summary>
+	/// The join screen's search finds the alliance that exists by a piece of its name; joining it
+	/// (the list's button) makes it the role's alliance.
+	/// </summary>
 	[Fact]
 	public void JoinedAllianceIsTheRolesAlliance()
 	{
-		Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+		Game.AlliancesMgr.AllianceList.Clear();
+		Assert.True(GameSendMsg.C2SAllianceListNew("harbor"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 1));
+		long found = Game.AlliancesMgr.AllianceList[0].id;
+		Assert.Equal(SocialHandlers.OLD_ALLIANCE_ID, found);
+
+		Assert.True(GameSendMsg.C2SAllianceJoin(found));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID));
 		Assert.Equal(2, Game.AlliancesMgr.AllianceInfo.members_num);
+	}
+
+	/// <summary>A search that matches no alliance empties the join list.</summary>
+	[Fact]
+	public void SearchWithoutMatchEmptiesTheJoinList()
+	{
+		Assert.True(GameSendMsg.C2SAllianceListNew(string.Empty));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Exists(a => a.id == SocialHandlers.OLD_ALLIANCE_ID)));
+		Assert.True(GameSendMsg.C2SAllianceListNew("no such fleet"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 0));
 	}
 
 	/// <summary>Renaming the role changes the city name the game holds.</summary>
@@ -184,6 +244,34 @@ public class SocialTests : GameSession
 	{
 		Assert.True(GameSendMsg.C2SChangeName("Renamed"));
 		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.city_name == "Renamed"));
+	}
+
+	/// <summary>
+	/// The rename screen checks the name first: another player's name fails the check and the
+	/// rename; a free one passes.
+	/// </summary>
+	[Fact]
+	public void AnotherPlayersNameIsRefused()
+	{
+		string before = Singleton<Game>.Instance.ClientRoleInfo.city_name;
+		bool free = false;
+		Game.OnStrongholdCheckName onCheck = () => free = true;
+		Singleton<Game>.Instance.StrongholdCheckName += onCheck;
+		try
+		{
+			Assert.True(GameSendMsg.C2SCheckName("Admiral"));
+			Assert.True(GameSendMsg.C2SChangeName("Admiral"));
+			AnsweredSoFar();
+			Assert.False(free);
+			Assert.Equal(before, Singleton<Game>.Instance.ClientRoleInfo.city_name);
+
+			Assert.True(GameSendMsg.C2SCheckName("Free Name"));
+			Assert.True(Pump(() => free));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.StrongholdCheckName -= onCheck;
+		}
 	}
 
 	/// <summary>Going back to the normal avatar drops the uploaded one.</summary>
@@ -204,5 +292,235 @@ public class SocialTests : GameSession
 		ids.ids.Add(long.MaxValue);
 		Game.MailMgr.MailDeleteUpdate(ids);
 		Assert.Equal(inbox, Game.MailMgr.InboxCount);
+	}
+
+	/// <summary>
+	/// Waits until the server has answered every request sent so far (it answers in turn): a world
+	/// line sent now comes back last. A refused request leaves no reply to wait for.
+	/// </summary>
+	private static void AnsweredSoFar()
+	{
+		string mark = "mark " + Guid.NewGuid();
+		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.KingDom, mark));
+		Assert.True(Pump(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == mark)));
+	}
+
+	/// <summary>The role joins the alliance that exists (its leader, the Admiral, and the role).</summary>
+	private static void JoinOldAlliance()
+	{
+		Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID && Game.AlliancesMgr.AllianceInfo.members_num == 2));
+	}
+
+	/// <summary>The alliance screen's member list gives the manager the role's own rank.</summary>
+	[Fact]
+	public void MemberListGivesTheRolesRank()
+	{
+		JoinOldAlliance();
+		Game.AlliancesMgr.SelfRank = -1;
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
+		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == 1));
+		Assert.Equal(2, Game.AlliancesMgr.AllianceInfo.members.Count);
+	}
+
+	/// <summary>
+	/// Helping a member's request takes it off the role's help list and earns loyalty, once; the
+	/// loyalty pays for an item of the alliance store, which was refused before.
+	/// </summary>
+	[Fact]
+	public void HelpEarnsLoyaltyThatTheStoreTakes()
+	{
+		JoinOldAlliance();
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_HELPS));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.helps.Exists(h => h.role_id == SocialHandlers.OLD_ALLIANCE_ID)));
+
+		int bought = 0;
+		Game.OnS2CAllianceStoreItemBuy onBuy = id => bought = id;
+		Singleton<Game>.Instance.AllianceStoreItemBuy += onBuy;
+		try
+		{
+			// no loyalty yet: the store refuses; the world line after it shows the refusal has passed
+			Assert.True(GameSendMsg.C2SAllianceBuyItem(2001));
+			AnsweredSoFar();
+			Assert.Equal(0, bought);
+
+			Assert.True(GameSendMsg.AllianceHelpTime(SocialHandlers.OLD_ALLIANCE_ID, SocialHandlers.OLD_HELP_QUEUE, 1, 0));
+			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.loyalty == SocialHandlers.HELP_LOYALTY
+				&& !Game.AlliancesMgr.AllianceInfo.helps.Exists(h => h.role_id == SocialHandlers.OLD_ALLIANCE_ID)));
+
+			// a second help of the same request counts nothing, and the list still leaves it out
+			Assert.True(GameSendMsg.AllianceHelpTime(SocialHandlers.OLD_ALLIANCE_ID, SocialHandlers.OLD_HELP_QUEUE, 1, 0));
+			Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_HELPS));
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.helps.Count == 0));
+			Assert.Equal(SocialHandlers.HELP_LOYALTY, Singleton<Game>.Instance.ClientRoleInfo.loyalty);
+
+			Assert.True(GameSendMsg.C2SAllianceBuyItem(2001));
+			Assert.True(Pump(() => bought == 2001));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.AllianceStoreItemBuy -= onBuy;
+		}
+		Assert.Equal(SocialHandlers.HELP_LOYALTY - (int)ExlDataMgr.Item.GetRowById(2001).GetRowField(ExlField_Item.CostAlliance), Singleton<Game>.Instance.ClientRoleInfo.loyalty);
+		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(2001));
+	}
+
+	/// <summary>
+	/// The gift list drops the expired gift; claiming the other gives its item and the alliance
+	/// gift experience, and the claimed gift stays listed as claimed.
+	/// </summary>
+	[Fact]
+	public void ClaimedGiftGivesItsItemAndExperience()
+	{
+		JoinOldAlliance();
+		Game.AlliancesMgr.AllianceInfo.gifts.Clear();
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList((int)ALLIACNE_GET_PARTLIST_TYPE.TYPE_LICENSE));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.gifts.Count == 1));
+		PBAllianceGift gift = Game.AlliancesMgr.AllianceInfo.gifts[0];
+		Assert.Equal((int)GiftState.CAN_GET, gift.state);
+		int items = Game.ItemsMgr.ItemOwnCount(gift.got_item_id);
+
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE_TYPE.ALLIANCE_OPERATE_CLEAR_GIFT, gift.index, "1", string.Empty, null, gift.type.ToString(), null));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.gift_exp == SocialHandlers.GIFT_EXP));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(gift.got_item_id) == items + gift.num));
+
+		Game.AlliancesMgr.AllianceInfo.gifts.Clear();
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList((int)ALLIACNE_GET_PARTLIST_TYPE.TYPE_LICENSE));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.gifts.Count == 1));
+		Assert.Equal(SocialHandlers.GIFT_CLAIMED, Game.AlliancesMgr.AllianceInfo.gifts[0].state);
+	}
+
+	/// <summary>
+	/// The leader of a new alliance chooses its research from the science tree; a plain member of
+	/// another alliance may not.
+	/// </summary>
+	[Fact]
+	public void OnlyOfficersChooseTheResearch()
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("Science Fleet", "SF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Science Fleet"));
+		Assert.True(GameSendMsg.C2SGetAllianceCVPTech());
+		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != null && Game.AlliancesMgr.TechInfo.scienceInfo != null));
+		Assert.Equal(0, Game.AlliancesMgr.GetTechLvById(101));
+
+		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
+		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo.scienceInfo.scienceId == 101));
+	}
+
+	[Fact]
+	public void PlainMemberCannotChooseTheResearch()
+	{
+		JoinOldAlliance();
+		Assert.True(GameSendMsg.C2SGetAllianceCVPTech());
+		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != null && Game.AlliancesMgr.TechInfo.scienceInfo != null && Game.AlliancesMgr.TechInfo.scienceInfo.scienceId == 0));
+
+		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
+		Assert.True(GameSendMsg.C2SGetAllianceCVPTech());
+		PBAllianceSciencePanleInfo before = Game.AlliancesMgr.TechInfo;
+		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != before));
+		Assert.Equal(0, Game.AlliancesMgr.TechInfo.scienceInfo.scienceId);
+	}
+
+	/// <summary>Helping a member's resources in the alliance tower counts the role among its helpers, once.</summary>
+	[Fact]
+	public void TowerStoreHelpCountsTheRoleOnce()
+	{
+		JoinOldAlliance();
+		Game.AlliancesMgr.AllianceResOptInfoList.Clear();
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_TOWER));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.marchId == SocialHandlers.OLD_STORE_MARCH)));
+		PBTowerStore store = Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.marchId == SocialHandlers.OLD_STORE_MARCH);
+
+		Assert.True(GameSendMsg.AllianceTowerResHelp(SocialHandlers.OLD_STORE_MARCH));
+		long role = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Assert.True(Pump(() => store.helpedRoles.Contains(role)));
+		Assert.True(GameSendMsg.AllianceTowerResHelpAll());
+		Game.AlliancesMgr.AllianceResOptInfoList.Clear();
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_TOWER));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.marchId == SocialHandlers.OLD_STORE_MARCH)));
+		Assert.Equal(new List<long> { role }, Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.marchId == SocialHandlers.OLD_STORE_MARCH).helpedRoles);
+	}
+
+	/// <summary>The leader places the alliance's one tower on the map, then may only move it.</summary>
+	[Fact]
+	public void AllianceTowerIsPlacedOnceThenMoved()
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("Tower Fleet", "TF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Tower Fleet"));
+		Assert.Null(Game.AlliancesMgr.AllianceInfo.towerPoint);
+
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = 10, y = 20 }));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null && Game.AlliancesMgr.AllianceInfo.towerPoint.x == 10));
+
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = 30, y = 40 }));
+		AnsweredSoFar();
+		Assert.Equal(10, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_MOVE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = 50, y = 60 }));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == 50 && Game.AlliancesMgr.AllianceInfo.towerPoint.y == 60));
+	}
+
+	/// <summary>A summoned alliance boss is the alliance's battle; a second one is refused while it is out.</summary>
+	[Fact]
+	public void SummonedBossIsTheAlliancesBattle()
+	{
+		JoinOldAlliance();
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(SocialHandlers.OLD_ALLIANCE_ID, 1, 11, 200, 300));
+		Assert.True(Pump(() => Game.AlliancesBossMgr.BossBattleInfo != null && Game.AlliancesBossMgr.BossBattleInfo.partId == 11));
+		int battle = Game.AlliancesBossMgr.BossBattleInfo.battleId;
+
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(SocialHandlers.OLD_ALLIANCE_ID, 2, 21, 200, 300));
+		bool listed = false;
+		Game.OnS2CAllianceBossInfos onInfos = () => listed = true;
+		Singleton<Game>.Instance.AllianceBossInfos += onInfos;
+		try
+		{
+			Assert.True(GameSendMsg.C2SAllianceBossInfos(SocialHandlers.OLD_ALLIANCE_ID));
+			Assert.True(Pump(() => listed));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.AllianceBossInfos -= onInfos;
+		}
+		Assert.Equal(battle, Game.AlliancesBossMgr.BossBattleInfo.battleId);
+		Assert.Equal(11, Game.AlliancesBossMgr.BossBattleInfo.partId);
+	}
+
+	/// <summary>
+	/// An alliance line goes nowhere without an alliance; in one it comes back and is kept in the
+	/// alliance's record that the chat screen loads.
+	/// </summary>
+	[Fact]
+	public void AllianceChatNeedsAnAllianceAndIsKept()
+	{
+		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "alone"));
+		AnsweredSoFar();
+		Assert.DoesNotContain(Game.ChatMgr.AllianceChatList, m => m.content == "alone");
+
+		JoinOldAlliance();
+		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "hello alliance"));
+		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
+		Game.ChatMgr.AllianceChatList.Clear();
+		Assert.True(GameSendMsg.C2SChatAllianceRecord(10));
+		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
+	}
+
+	/// <summary>
+	/// A friend invitation waits in the sent list until it is taken back; a line written to the
+	/// contact is kept under the contact, not counted as unread.
+	/// </summary>
+	[Fact]
+	public void ContactInvitationWaitsUntilRevoked()
+	{
+		Assert.True(GameSendMsg.C2SFriendInvite(55, 0, "friend"));
+		Assert.True(Pump(() => Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == 55 && a.name == "friend")));
+
+		int unread = Game.ChatMgr.ContactChatCount;
+		Assert.True(GameSendMsg.C2SChatSend((int)ChatType.CHAT_TYPE_FRIEND, "hi friend", -1, 55));
+		Assert.True(Pump(() => Game.ChatMgr.ChatList.ContainsKey(55) && Game.ChatMgr.ChatList[55].Exists(m => m.content == "hi friend")));
+		Assert.Equal(unread, Game.ChatMgr.ContactChatCount);
+
+		Assert.True(GameSendMsg.C2SFriendRevoke(55));
+		Assert.True(Pump(() => !Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == 55)));
 	}
 }

@@ -53,6 +53,81 @@ public class StartNetTests : GameSession
 		}
 	}
 
+	/// <summary>
+	/// The server drops the game connection: the socket layer reports it (the event Global and
+	/// LoginMain listen to) and is left unconnected; its ReConnect to the same address gets a new
+	/// session, on which the auth with the login's token (as LoginUI.SessionSuccess sends it) gives
+	/// the same role back.
+	/// </summary>
+	[Fact]
+	public void AfterTheServerDropsTheSocketReconnectGetsTheRoleBack()
+	{
+		long role = EnterGame("device-reconnect");
+		long session = Singleton<Game>.Instance.CInfo.Session;
+		string error = null;
+		SocketNetWork_bw.OnDidConnectError onError = e => error = e;
+		Game.OnS2CCreatSessionSuccess_bw auth = () => GameSendMsg.LoginGameAuth_bw();
+		Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError += onError;
+		try
+		{
+			Server.DropGameConnections();
+			Assert.True(Pump(() => error != null));
+			Assert.Equal((int)ESocketState_bw.ENOT_CONNECT, Game.ClientNetWork.SocketState);
+
+			Singleton<Game>.Instance.CreatSessionSuccess += auth;
+			Singleton<Game>.Instance.ClientRoleInfo = new PBRoleInfo();
+			Assert.True(Game.ClientNetWork._SocketNetWork.ReConnect());
+			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.role_id == role));
+			Assert.NotEqual(session, Singleton<Game>.Instance.CInfo.Session);
+		}
+		finally
+		{
+			Singleton<Game>.Instance.CreatSessionSuccess -= auth;
+			Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError -= onError;
+		}
+	}
+
+	/// <summary>
+	/// The sound settings' switches (MusicVolumeControlPanel), both on before: background music off
+	/// silences its source, effects off mutes the effect sources and tells the game; the sound
+	/// manager of the next start (its Awake) reads both back off.
+	/// </summary>
+	[Fact]
+	public void SoundSwitchesSilenceTheSourcesAndAreKeptForTheNextStart()
+	{
+		foreach (string key in new[] { "BgSound", "MusicSound" })
+		{
+			PlayerPrefs.SetInt(key, 1);
+			Singleton<CacheDataManager>.Instance.SaveCacheIntData(key, 1);
+		}
+		BackSoundMgr sound = new GameObject("BackSoundMgr").AddComponent<BackSoundMgr>();
+		GameObject screen = StandInScene.CreateRoot("MusicVolumeControlPanel", 1, typeof(MusicVolumeControlPanel));
+		screen.SetActive(true);
+		MusicVolumeControlPanel panel = screen.GetComponent<MusicVolumeControlPanel>();
+		int told = -1;
+		Game.ChangSoundStateDelegate onSound = state => told = state;
+		Singleton<Game>.Instance.ChangSoundStateEve += onSound;
+		try
+		{
+			panel.OnClickChangeBg();
+			panel.OnClickChangeMusic();
+		}
+		finally
+		{
+			Singleton<Game>.Instance.ChangSoundStateEve -= onSound;
+		}
+		Assert.Equal(0f, sound.BackgroudSoundRes.volume);
+		Assert.True(sound.SoundRes.mute);
+		Assert.Equal(0, told);
+		Assert.Equal("TY_shurukuang2", panel.BgStateBgSpr.spriteName);
+
+		BackSoundMgr next = new GameObject("BackSoundMgr").AddComponent<BackSoundMgr>();
+		Assert.Equal(0, next.BgState);
+		Assert.Equal(0, next.MusicState);
+		Assert.Equal(0f, next.BackgroudSoundRes.volume);
+		Assert.True(next.SpeakSoundRes.mute);
+	}
+
 	[Fact]
 	public void OnlyModulesTheServerSwitchedOnAreOpen()
 	{

@@ -1,7 +1,8 @@
 // The world map's jobs through the game's own request senders (GameSendMsg) and reply handlers
 // (GameProcessMsg, the World of the main scene, MyMarchListMgr), against the game server
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area, march to a resource
-// point and recall it, teleport the city.
+// point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
+// power area, wonder titles, the storm war's times, the cross-server war, replays.
 using System;
 using System.Threading;
 using GameServer;
@@ -20,6 +21,9 @@ public class WorldWarTests : GameSession
 		// the world map object of the main scene, as the scene would hold it
 		_WorldObj = new GameObject("World");
 		_WorldObj.AddComponent<World>();
+		// the role's marches on this server (the march list is the game's, kept from earlier sessions)
+		Assert.True(GameSendMsg.C2SReloadMyMarchsInfo());
+		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
 	}
 
 	public override void Dispose()
@@ -156,5 +160,212 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SFightScriptNew(Singleton<Game>.Instance.LastLoginServerId, fight.arg1));
 		Assert.True(Pump(() => Game.S2CFightResult != null));
 		Assert.True(Game.S2CFightResult.result.result);
+	}
+
+	/// <summary>
+	/// The own battle report's replay (GameSendMsg.C2SShowFight, as MailInfoWar sends it) brings the
+	/// fight back and sends the game to the battle scene through the loading scene.
+	/// </summary>
+	[Fact]
+	public void ReplayFromTheOwnReportOpensTheBattleScene()
+	{
+		PBArg3 fight = AttackStage(1, 1);
+		Assert.NotNull(fight);
+		Game.S2CFightResult = null;
+		Singleton<LoadingMgr>.Instance.NextScene = null;
+		Assert.True(GameSendMsg.C2SShowFight(fight.arg1));
+		Assert.True(Pump(() => Game.S2CFightResult != null));
+		Assert.Equal("BattleScene", Singleton<LoadingMgr>.Instance.NextScene);
+	}
+
+	/// <summary>
+	/// A scout (GameSendMsg.C2SMarch with WorldMarchEnum.Scout, as WorldScoutUI sends it) goes to a
+	/// land that holds something; an empty land and the own city are refused.
+	/// </summary>
+	[Fact]
+	public void ScoutGoesOnlyToALandThatHoldsSomething()
+	{
+		int[] r = WorldWarHandlers.RESOURCES[0];
+		WorldUnit empty = World.TransformLandToUnit(MyCity().x + 3, MyCity().y + 5);
+		WorldUnit city = World.TransformLandToUnit(MyCity().x, MyCity().y);
+		WorldUnit res = World.TransformLandToUnit(r[0], r[1]);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Scout, empty.x, empty.y, 0, -1));
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Scout, city.x, city.y, 0, -1));
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Scout, res.x, res.y, 0, -1));
+		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count > 0));
+		Assert.Single(Game.MyMarchListMgr.MyBattleMarchInfoList);
+		PBMarchInfo scout = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values)[0];
+		Assert.Equal((int)WorldMarchEnum.Scout, scout.marchType);
+		Assert.Equal(r[0], scout.target.x);
+		Assert.Equal(r[1], scout.target.y);
+	}
+
+	/// <summary>
+	/// Bookmarks as the bookmark screens send them: two added, one renamed, one deleted; the list
+	/// the bookmark screen asks for when it opens (C2SBookMarkInfo) gives the one left back.
+	/// </summary>
+	[Fact]
+	public void BookmarksAreAddedEditedDeletedAndListed()
+	{
+		Assert.True(GameSendMsg.C2SBookMarkInfo());
+		Assert.True(Pump(() => Game.BookMarkMgr.hasInit && Game.BookMarkMgr.bookMarkInfoList.Count == 0));
+		Assert.True(GameSendMsg.C2SBookMarkAdd("home", 1, MyCity().x, MyCity().y));
+		Assert.True(GameSendMsg.C2SBookMarkAdd("ore", 2, 258, 1002));
+		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 2));
+		S2CBookMarkInfo ore = Game.BookMarkMgr.bookMarkInfoList.Find(m => m.name == "ore");
+		S2CBookMarkInfo home = Game.BookMarkMgr.bookMarkInfoList.Find(m => m.name == "home");
+
+		Assert.True(GameSendMsg.C2SBookMarkEdit(ore.id, "gold", 3, 258, 1002));
+		Assert.True(GameSendMsg.C2SBookMarkDelete(home.id));
+		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1 && Game.BookMarkMgr.bookMarkInfoList[0].name == "gold"));
+
+		Game.BookMarkMgr.bookMarkInfoList = new System.Collections.Generic.List<S2CBookMarkInfo>();
+		Assert.True(GameSendMsg.C2SBookMarkInfo());
+		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
+		Assert.Equal(ore.id, Game.BookMarkMgr.bookMarkInfoList[0].id);
+		Assert.Equal(3, Game.BookMarkMgr.bookMarkInfoList[0].type);
+		Assert.Equal(1002, Game.BookMarkMgr.bookMarkInfoList[0].point.y);
+	}
+
+	/// <summary>
+	/// The pirate search (GameSendMsg.C2SGetPirates, as PirateMgr asks ring by ring): the first ring
+	/// gives the bases within it, nearest first; a wider ring adds only the bases on it.
+	/// </summary>
+	[Fact]
+	public void PirateSearchGivesTheBasesRingByRing()
+	{
+		Assert.True(GameSendMsg.C2SGetPirates(WorldWarHandlers.PIRATE_FIRST_RING));
+		Assert.True(Pump(() => Game.PirateMgr.PirateList.Count == 2));
+		Assert.Equal(WorldWarHandlers.PIRATES[0][0], Game.PirateMgr.PirateList[0].x);
+		Assert.Equal(WorldWarHandlers.PIRATES[1][0], Game.PirateMgr.PirateList[1].x);
+
+		Assert.True(GameSendMsg.C2SGetPirates(WorldWarHandlers.PIRATE_FIRST_RING + 1));
+		Assert.True(Pump(() => Game.PirateMgr.PirateList.Count == 3));
+		Assert.Equal(WorldWarHandlers.PIRATES[2][1], Game.PirateMgr.PirateList[2].y);
+	}
+
+	/// <summary>
+	/// An attack on pirates (C2SMarch with WorldMarchEnum.PVEAttack and the pirate's id, as the fleet
+	/// screen sends it) marches to a pirate base; one on a land without pirates is refused.
+	/// </summary>
+	[Fact]
+	public void AttackOnPiratesGoesToAPirateBase()
+	{
+		int[] p = WorldWarHandlers.PIRATES[0];
+		WorldUnit pirate = World.TransformLandToUnit(p[0], p[1]);
+		WorldUnit empty = World.TransformLandToUnit(p[0] + 1, p[1]);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, empty.x, empty.y, -1, -1, 1, 7));
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, pirate.x, pirate.y, -1, -1, 1, 7));
+		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count > 0));
+		PBMarchInfo attack = Assert.Single(Game.MyMarchListMgr.MyBattleMarchInfoList).Value;
+		Assert.Equal((int)WorldMarchEnum.PVEAttack, attack.marchType);
+		Assert.Equal(p[0], attack.target.x);
+		Assert.Equal(7, attack.pirateId);
+	}
+
+	private static void GetTitles()
+	{
+		Game.MiracleMgr.MiracleNameList = null;
+		Assert.True(GameSendMsg.C2SGetTitles());
+		Assert.True(Pump(() => Game.MiracleMgr.MiracleNameList != null));
+	}
+
+	/// <summary>
+	/// A wonder title given (GameSendMsg.C2SSetTitle, as MiracleNameUI sends it) is in the title
+	/// list the wonder screen asks for, with the time until it can move again.
+	/// </summary>
+	[Fact]
+	public void AWonderTitleGivenIsListed()
+	{
+		PBRoleInfo me = Singleton<Game>.Instance.ClientRoleInfo;
+		Assert.True(GameSendMsg.C2SSetTitle(0, me.role_id, me.city_name, 2));
+		GetTitles();
+		IMiracleName title = Assert.Single(Game.MiracleMgr.MiracleNameList);
+		Assert.Equal(me.role_id, title.MiracleNameInfo.roleId);
+		Assert.Equal(2, title.MiracleNameInfo.title);
+		Assert.True(title.MiracleSingleTime > Game.GetServerTimeSeconds() / 1000);
+	}
+
+	/// <summary>
+	/// A role holds one title: a new one frees the old; a title in its cool-down does not move, and
+	/// the king's title is not given.
+	/// </summary>
+	[Fact]
+	public void WonderTitlesMoveOnlyWhenFree()
+	{
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		const long other = 999;
+		Assert.True(GameSendMsg.C2SSetTitle(0, me, "me", 2));
+		Assert.True(GameSendMsg.C2SSetTitle(0, me, "me", 3));
+		Assert.True(GameSendMsg.C2SSetTitle(0, other, "other", 3));
+		Assert.True(GameSendMsg.C2SSetTitle(0, other, "other", WorldWarHandlers.TITLE_KING));
+		Assert.True(GameSendMsg.C2SSetTitle(0, other, "other", 2));
+		GetTitles();
+		Assert.Equal(2, Game.MiracleMgr.MiracleNameList.Count);
+		Assert.Equal(3, Game.MiracleMgr.MiracleNameList.Find(t => t.MiracleNameInfo.roleId == me).MiracleNameInfo.title);
+		Assert.Equal(2, Game.MiracleMgr.MiracleNameList.Find(t => t.MiracleNameInfo.roleId == other).MiracleNameInfo.title);
+	}
+
+	/// <summary>
+	/// The league's battle times (GameSendMsg.C2SGetBattleTimes) become LeagueMatchMgr's times of the
+	/// sign-up now open; signing up for one (C2SBattleSignUp, as the league screen sends it) makes it
+	/// signed, up to the sign-up's count: a second time is refused.
+	/// </summary>
+	[Fact]
+	public void LeagueSignUpTakesTheOpenTimesUpToItsCount()
+	{
+		Assert.Equal(LeagueMatchState.SignUp, Game.LeagueMatchMgr.GetBean().GetState());
+		Assert.True(GameSendMsg.C2SGetBattleTimes());
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList().Count == WorldWarHandlers.LEAGUE_TIMES.Length));
+		Assert.Equal(WorldWarHandlers.LEAGUE_MAX_SIGNS, Game.LeagueMatchMgr.GetMaxSignCount());
+
+		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[1]));
+		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[0]));
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count > 0));
+		Assert.False(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count > 1));
+		Assert.Equal(WorldWarHandlers.LEAGUE_TIMES[1], Game.LeagueMatchMgr.GetSignUpTimeComBean()[0].GetId());
+	}
+
+	private static System.Collections.Generic.List<PBBattleSelectTimeInfo> NextStormTimes(Func<bool> send)
+	{
+		System.Collections.Generic.List<PBBattleSelectTimeInfo> before = Game.LeagueMatchMgr.GetSelectTimeList();
+		Assert.True(send());
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSelectTimeList() != before));
+		return Game.LeagueMatchMgr.GetSelectTimeList();
+	}
+
+	/// <summary>
+	/// The storm war's times (GameSendMsg.C2SSetBattleSelectTime, as StormSelectTime sends the
+	/// picked slots): more than three are refused; the picks saved are final and come back when the
+	/// screen asks for them (C2SGetBattleTopGetTime).
+	/// </summary>
+	[Fact]
+	public void StormWarTimesAreSavedOnce()
+	{
+		Assert.Empty(NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 2, 3, 4 })));
+		Assert.Equal(new[] { "1", "3" }, NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 3 })).ConvertAll(t => t.time));
+		Assert.Equal(2, NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 2 })).Count);
+		Assert.Equal(new[] { "1", "3" }, NextStormTimes(() => GameSendMsg.C2SGetBattleTopGetTime()).ConvertAll(t => t.time));
+	}
+
+	/// <summary>
+	/// Joining the cross-server war (GameSendMsg.C2SJoinUniverseWar, as CrossServerUI sends it)
+	/// takes the city to the melee world and CrossServerMgr counts the role across; leaving brings it
+	/// home.
+	/// </summary>
+	[Fact]
+	public void CrossServerWarJoinAndLeave()
+	{
+		Assert.False(Game.CrossServerMgr.IsCrossServer);
+		PBPoint home = new PBPoint { x = MyCity().x, y = MyCity().y };
+		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
+		Assert.True(Pump(() => Game.CrossServerMgr.IsCrossServer));
+		Assert.Equal(1, Game.CrossServerMgr.CurrentWorldServer);
+		Assert.Equal(WorldWarHandlers.MELEE_X, MyCity().x);
+
+		Assert.True(GameSendMsg.C2SLeaveUniverseWar(1));
+		Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
+		Assert.Equal(home.x, MyCity().x);
+		Assert.Equal(home.y, MyCity().y);
 	}
 }

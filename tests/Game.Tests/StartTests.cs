@@ -1,0 +1,39 @@
+// The program's own start as Player runs it: the start scene's root objects (Program.CreateStartScene) and the engine
+// stand-in's frames, from Global's start through the login screen's own steps (passport, version, device login,
+// server, game server, auth) into the game, against the server stand-in started here on free ports.
+using System;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class StartTests : GameSession
+{
+	[Fact]
+	public void StartLogsInWithoutAClickAndEntersTheGameWithTheRole()
+	{
+		Program.CreateStartScene();
+		// Global.Start reads the settings file, which names the passport port 9000: it is pointed at this test's server
+		Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		Assert.True(Frames(() => Singleton<Game>.Instance.EnterGameServerState));
+		long roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Assert.True(roleId > 0);
+		Assert.Equal(roleId, Singleton<Game>.Instance.ays_EnterGame.roleInfo.role_id);
+		// the enter-game event reached the login screen, which starts loading the city
+		Assert.Equal(GamePlayerConfig.CitySceneName, Singleton<LoadingMgr>.Instance.NextScene);
+	}
+
+	static bool Frames(Func<bool> done)
+	{
+		for (int i = 0; i < 1000; i++)
+		{
+			StandInPlayer.Frame();
+			if (done())
+			{
+				return true;
+			}
+			Thread.Sleep(2);
+		}
+		return false;
+	}
+}
