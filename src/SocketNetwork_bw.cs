@@ -640,7 +640,7 @@ public class SocketNetWork_bw
                 return;
             }
 
-            // A result of 0 passes nothing to the reader, but a new receive is still posted.
+            // A result of 0 is the server's close: reported as a failed receive is, with no new receive.
             int bytesRead = clientSocket.EndReceive(ar);
 
 			if (bytesRead > 0)
@@ -649,6 +649,11 @@ public class SocketNetWork_bw
                 // The reader copies the bytes into its own stream before the next BeginReceive
                 // reuses _Buffer.
                 ProcessAndPushMsg(recvData._Buffer, bytesRead);
+            }
+            else
+            {
+                if (clientSocket == _socket) DidConnectError("socket closed by the server.");
+                return;
             }
 			_AsyncReceiveResult = clientSocket.BeginReceive(recvData._Buffer, 0, 4096, SocketFlags.None, new AsyncCallback(ReceiveCallback), recvData);
 			

@@ -1,11 +1,12 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role, its building
-// queues, the buffs of used items, the city's defence, the tutorial steps done, and the GM
-// commands. Answer(request id, body) gives the replies (reply id, message) of one request, from the
-// request and this state; StandInServer sends them to the client.
+// queues, the buffs of used items, the city's defence and its fire, the tutorial steps done, and the
+// GM commands. Answer(request id, body, role) gives the replies (reply id, message) of one request,
+// from the request, this state and the role's gold; StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using net_pb;
+using static GameServer.Replies;
 
 namespace GameServer
 {
@@ -24,11 +25,16 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_DESTROY,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER,
+			C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH,
 			C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE,
 			C2S_ActionEnumEnum.C2S_GM_COMMAND,
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INFO,
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INCR,
+			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_OUTFIRE,
 		};
+
+		/// <summary>PBCityDefence.defenceState of a burning wall (DefenceCityMgr); 1 is a whole one.</summary>
+		public const int WALL_BURNING = 3;
 
 		private readonly object _Lock = new object();
 		private readonly Dictionary<int, S2CBuildingInfo> _Lands = new Dictionary<int, S2CBuildingInfo>();
@@ -37,6 +43,8 @@ namespace GameServer
 		private int _NextQueueIndex = 0;
 		private int _DefenceValue = 0;
 		private int _DefenceIncrCD = 0;
+		private int _BurnStart = 0;
+		private int _BurnEnd = 0;
 		private readonly Dictionary<int, PBBoostsLimitCount> _Buffs = new Dictionary<int, PBBoostsLimitCount>();
 
 		/// <summary>
@@ -134,7 +142,7 @@ namespace GameServer
 			return replies;
 		}
 
-		public List<KeyValuePair<int, object>> Answer(int request, byte[] body)
+		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role = null)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
@@ -194,6 +202,14 @@ namespace GameServer
 							Finish(due, replies);
 						}
 						break;
+					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH:
+						C2SBuyFinshTimeQueue buy = Read<C2SBuyFinshTimeQueue>(body);
+						PBQueueTimeInfo bought = FindQueue(buy.queue_type, buy.queue_index);
+						if (bought != null && PayGold(role, FinishGold(bought), replies))
+						{
+							Finish(bought, replies);
+						}
+						break;
 					case C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE:
 						// key -1 is a step report for the log (GameSendMsg.C2SAddNewGuide), not a guide
 						PBIntKeyValue step = Read<PBIntKeyValue>(body);
@@ -210,6 +226,14 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INCR:
 						RepairDefence(Read<C2SCityDefenceIncr>(body), replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_CITY_DEFENCE_OUTFIRE:
+						// the put-out button costs the GameConfig 184 gold (Arg2, DefenceCityMgr.NeedMoney)
+						if (Defence().defenceState == WALL_BURNING && PayGold(role, int.Parse(ExlField_GameConfig.GetArg2(184)) * Math.Max(Read<C2SCityDefenceOutFire>(body).ofCount, 1), replies))
+						{
+							_BurnEnd = 0;
+							replies.Add(Reply(S2C_ActionEnumEnum.s2cDefenceOutfire, new S2CCityDefenceOutFire { outfireResult = 1 }));
+						}
 						break;
 				}
 			}
@@ -309,6 +333,22 @@ namespace GameServer
 			Finish(queue, replies);
 		}
 
+		/// <summary>
+		/// The finish button's price (QueueTimeBuildList.SetNeedGold): the speed-up items that cover
+		/// the time left (ItemInstantCost), at the AccelerateDiscounts discount, plus for a building
+		/// queue the GameConfig CONFIG_FILLMONEY_IMMEDIATELY charge.
+		/// </summary>
+		private static int FinishGold(PBQueueTimeInfo queue)
+		{
+			int gold = ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(queue.endTime - Now()));
+			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING)
+			{
+				gold += int.Parse(ExlField_GameConfig.GetArg1((int)GameConfig_ConfigID.CONFIG_FILLMONEY_IMMEDIATELY));
+			}
+			return gold;
+		}
+
+
 		private void Finish(PBQueueTimeInfo queue, List<KeyValuePair<int, object>> replies)
 		{
 			_Queues.Remove(queue);
@@ -338,7 +378,8 @@ namespace GameServer
 
 		/// <summary>
 		/// "setbuilding type level" sets the level of the city's building of that type (the GmCmd
-		/// table's Building command); other commands are taken without answer.
+		/// table's Building command); "burn" sets the wall on fire, as a lost defence does, for the
+		/// GameConfig 184 time (Arg1) and tells the client; other commands are taken without answer.
 		/// </summary>
 		private void Gm(C2SGM request, List<KeyValuePair<int, object>> replies)
 		{
@@ -356,11 +397,17 @@ namespace GameServer
 					}
 				}
 			}
+			else if (request.command == "burn")
+			{
+				_BurnStart = Now();
+				_BurnEnd = _BurnStart + int.Parse(ExlField_GameConfig.GetArg1(184));
+				replies.Add(Reply(S2C_ActionEnumEnum.s2cDefenceInfo, new S2CCityDefenceInfo { defenceInfo = Defence() }));
+			}
 		}
 
 		/// <summary>
 		/// The wall holds at most the Defend value of the dock's level (DockUP table); it only
-		/// rises by repairs.
+		/// rises by repairs. A fire burns until its end time or until it is put out.
 		/// </summary>
 		private PBCityDefence Defence()
 		{
@@ -380,7 +427,15 @@ namespace GameServer
 				}
 			}
 			_DefenceValue = Math.Min(_DefenceValue, limit);
-			return new PBCityDefence { defenceValue = _DefenceValue, defenceLimit = limit, defenceState = 1 };
+			PBCityDefence defence = new PBCityDefence { defenceValue = _DefenceValue, defenceLimit = limit, defenceState = 1 };
+			if (_BurnEnd > Now())
+			{
+				defence.defenceState = WALL_BURNING;
+				defence.stateStartTime = _BurnStart;
+				defence.stateEndTime = _BurnEnd;
+				defence.stateKeepTime = _BurnEnd - _BurnStart;
+			}
+			return defence;
 		}
 
 		/// <summary>
@@ -404,24 +459,10 @@ namespace GameServer
 			return _Queues.Find(q => q.type == type && q.index == index);
 		}
 
-		private static int Now()
-		{
-			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
 
 		private static S2CBuildingInfo Copy(S2CBuildingInfo land)
 		{
 			return new S2CBuildingInfo { id = land.id, is_empty = land.is_empty, type = land.type, level = land.level, state = land.state, unlock = land.unlock };
-		}
-
-		private static KeyValuePair<int, object> Reply(int id, object message)
-		{
-			return new KeyValuePair<int, object>(id, message);
-		}
-
-		private static T Read<T>(byte[] body)
-		{
-			return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
 		}
 	}
 }

@@ -2,8 +2,11 @@
 // slots and chests), the daily missions of the role (offered, under way, finished, reward taken)
 // and the day's activity points they earn (and the boxes those open), the bag (items used, bought
 // for gold, chests opened, VIP points and time), the black market, the munitions exchange, the
-// capsule toys, the seven days' login rewards, the new role's 24-hour gift pack and the orders of
-// the pay screens (never paid here: no store's receipt ever reaches this server).
+// capsule toys, the seven days' login rewards, the thirty login days' rewards, the new role's
+// 24-hour gift pack, the gift packs on sale, the egg draws (resupply and box gacha: their
+// configuration, the eggs drawn and the refreshes), the zero-gold offer, the function switches of
+// these modules, and the orders of the pay screens (never paid here: no store's receipt ever
+// reaches this server).
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -11,6 +14,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using net_pb;
+using static GameServer.Replies;
 
 namespace GameServer
 {
@@ -57,7 +61,50 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_BLACK_MARKEY_BUY,
 			C2S_ActionEnumEnum.C2S_ANIMATE_PANE,
 			C2S_ActionEnumEnum.C2S_ANIMATE_RECEIVE,
+			C2S_ActionEnumEnum.C2S_EGG_CONFIGURATION,
+			C2S_ActionEnumEnum.C2S_SEE_GASHAPON_FIRST_PRIZE_NEW,
+			C2S_ActionEnumEnum.C2S_SEE_GASHAPON_NUMS_NEW,
+			C2S_ActionEnumEnum.C2S_SEE_GASHAPON_NEW,
+			C2S_ActionEnumEnum.C2S_EXTRACT_GASHAPON_NEW,
+			C2S_ActionEnumEnum.C2S_REFRESH_GASHAPON_NEW,
+			C2S_ActionEnumEnum.C2S_ZERO_BUY_INFO,
+			C2S_ActionEnumEnum.C2S_THIRTY_DAY_REWARD_INTO,
+			C2S_ActionEnumEnum.C2S_THIRTY_DAY_REWARD,
+			C2S_ActionEnumEnum.C2S_CHARGE_INFO_NEW,
 		};
+
+		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
+		public static readonly int[][] GIFT_PACKS = { new int[] { 1, 101, 1002, 10, 1 } };
+
+		/// <summary>Login days the cumulative login counts (AccumulativeLoginMgr: thirty).</summary>
+		public const int THIRTY_DAYS = 30;
+
+		/// <summary>
+		/// Egg libraries (the BoxGacha rows the server sends): id, activity (order), content id,
+		/// ifBoxGacha (0 resupply, 1 box gacha); each runs EGG_HOURS from the role's start on this
+		/// server.
+		/// </summary>
+		public static readonly int[][] EGG_LIBRARIES = { new int[] { 1, 1, 11, 0 }, new int[] { 2, 2, 21, 1 } };
+		public const int EGG_HOURS = 7 * 24;
+
+		/// <summary>Eggs of the libraries (Egg rows): egg id, content id, item id, count, limit; a library's first egg is its top prize (egg level 1, its limit the top prizes that allow a refresh).</summary>
+		public static readonly int[][] EGGS =
+		{
+			new int[] { 101, 11, 1002, 1, 2 }, new int[] { 102, 11, 1001, 2, 0 }, new int[] { 103, 11, 2001, 1, 0 },
+			new int[] { 201, 21, 1002, 2, 1 }, new int[] { 202, 21, 1001, 1, 0 },
+		};
+
+		/// <summary>The egg's item type (NewEggBean: 4, a card put in the bag) and the gold of a round's draws in turn (Gold_New, price type 1), the last for any later draw.</summary>
+		public const int EGG_ITEM_TYPE = 4;
+		public static readonly int[] EGG_PRICES = { 0, 50, 100 };
+
+		/// <summary>The GameConfig rows of the paid egg refresh (Arg1 its gold) and of the zero-gold offer (Arg1 its items, the first a plane, Arg2 their counts, Arg3 its gold).</summary>
+		public const int EGG_REFRESH_CONFIG = 208;
+		public const int ZERO_CONFIG = 212;
+
+		/// <summary>Hours the zero-gold offer stays open after the role's start; its buy states (S2CZeroBuyInfo): open, bought, over.</summary>
+		public const int ZERO_HOURS = 72;
+		public const int ZERO_OPEN = 1, ZERO_BOUGHT = 2, ZERO_OVER = 0;
 
 		/// <summary>The BehaviorAndScore row of a daily mission's reward taken: its GetPoints each time, up to Arg3 times a day.</summary>
 		public const int MISSION_BEHAVIOUR = 1;
@@ -123,6 +170,12 @@ namespace GameServer
 		private DateTime _ActiveDay = DateTime.UtcNow.Date;
 		private readonly Dictionary<int, int> _ActivePoints = new Dictionary<int, int>();
 		private readonly List<int> _ActiveBoxes = new List<int>();
+		private readonly Dictionary<int, List<PBNewGasahpon>> _EggsDrawn = new Dictionary<int, List<PBNewGasahpon>>();
+		private readonly Dictionary<int, int> _TopPrizes = new Dictionary<int, int>();
+		private readonly Dictionary<int, int> _EggDraws = new Dictionary<int, int>();
+		private bool _ZeroBought;
+		private readonly List<S2CThirtyDayReward> _LoginDays = new List<S2CThirtyDayReward>();
+		private DateTime _LastLogin;
 
 		public EventsShopHandlers()
 		{
@@ -171,11 +224,11 @@ namespace GameServer
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_WISH_INFO:
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CWishTurnTableInfo, Wheel()));
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CWishBoxInfo, Chests()));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CWishTurnTableInfo, Wheel()));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CWishBoxInfo, Chests()));
 						break;
 					case C2S_ActionEnumEnum.C2S_DAILY_MISSION_REFRESH:
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CDailyMissionInfo, Missions()));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionInfo, Missions()));
 						break;
 					case C2S_ActionEnumEnum.C2S_DO_DAILY_MISSION:
 						C2SDoMission start = Read<C2SDoMission>(body);
@@ -184,7 +237,7 @@ namespace GameServer
 						{
 							offered.state = (int)QuestState.QUEST_STATE_GIVED;
 							_MissionEnds[offered.id] = DateTime.UtcNow.AddSeconds(MISSION_SECONDS);
-							replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(offered)));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(offered)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_DELIVER_MISSION:
@@ -194,7 +247,7 @@ namespace GameServer
 						{
 							done.state = (int)QuestState.QUEST_STATE_DELIVERED;
 							_Missions.Remove(done);
-							replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(done)));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(done)));
 							Earn(MISSION_BEHAVIOUR, replies);
 						}
 						break;
@@ -211,7 +264,7 @@ namespace GameServer
 							infos.infos.Add(new PBIntKeyValue { key = made.Key, value = made.Value });
 							infos.firstExchangeTimes.Add(new PBIntKeyValue { key = made.Key, value = _FirstExchange[made.Key] });
 						}
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CExchangeUIPanelNew, infos));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CExchangeUIPanelNew, infos));
 						break;
 					case C2S_ActionEnumEnum.C2S_EXCHANGE_SHOP_NEW:
 						Exchange(Read<C2SExchangeShop>(body), replies);
@@ -220,10 +273,10 @@ namespace GameServer
 						S2CLoadGashaponInfo capsules = new S2CLoadGashaponInfo();
 						capsules.gashaponList.AddRange(_Capsules.ConvertAll(Copy));
 						capsules.records.AddRange(_CapsuleRecords);
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.s2cCapsuleToysInfo, capsules));
+						replies.Add(Reply(S2C_ActionEnumEnum.s2cCapsuleToysInfo, capsules));
 						break;
 					case C2S_ActionEnumEnum.C2S_SYNC_GASHAPON_NUM:
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.s2cCapsuleToysTimes, CapsuleTimes()));
+						replies.Add(Reply(S2C_ActionEnumEnum.s2cCapsuleToysTimes, CapsuleTimes()));
 						break;
 					case C2S_ActionEnumEnum.C2S_RECEIVE_CONTINUE_REWARD_NEW:
 						// a day unlocked and not taken gives its reward; either way the rewards' state
@@ -235,14 +288,14 @@ namespace GameServer
 							_LoginRewards.Add(day);
 							PBReward got = new PBReward { type = (int)reward.GetRowField(ExlField_LoginReward.ItemType), arg1 = (int)reward.GetRowField(ExlField_LoginReward.ItemId), arg2 = (int)reward.GetRowField(ExlField_LoginReward.ItemNumber) };
 							Add((int)got.arg1, got.arg2, replies);
-							replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CGetLoginRewardRespNew, got));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CGetLoginRewardRespNew, got));
 						}
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CLoginRewardNew, Logins()));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CLoginRewardNew, Logins()));
 						break;
 					case C2S_ActionEnumEnum.C2S_GET_CHARGE_THROUGH_CARGO:
 						// the order the store's receipt would name; it stays open, as no receipt comes
 						_Orders.Add("order-" + (_Orders.Count + 1));
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.GetPayThroughArg, new PBString { value = _Orders[_Orders.Count - 1] }));
+						replies.Add(Reply(S2C_ActionEnumEnum.GetPayThroughArg, new PBString { value = _Orders[_Orders.Count - 1] }));
 						break;
 					case C2S_ActionEnumEnum.C2S_BORN_PAY_GIFT:
 						S2CBornPayGift gift = new S2CBornPayGift();
@@ -256,7 +309,7 @@ namespace GameServer
 								gift.reward.Add(new PBReward { type = REWARD_ITEM, arg1 = item[0], arg2 = item[1] });
 							}
 						}
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CBornPayGift, gift));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBornPayGift, gift));
 						break;
 					case C2S_ActionEnumEnum.C2S_BLACK_MARKEY_TIME_REF:
 						if (DateTime.UtcNow >= _BlackNext)
@@ -265,7 +318,7 @@ namespace GameServer
 						}
 						S2CBlackMarket market = new S2CBlackMarket { refTime = new DateTimeOffset(_BlackNext).ToUnixTimeSeconds() };
 						market.goodId.AddRange(_BlackGoods);
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.InitBlackMarketGoods, market));
+						replies.Add(Reply(S2C_ActionEnumEnum.InitBlackMarketGoods, market));
 						break;
 					case C2S_ActionEnumEnum.C2S_BLACK_MARKEY_BUY:
 						BuyBlack(Read<PBInt>(body).value, role, replies);
@@ -278,10 +331,48 @@ namespace GameServer
 						{
 							active.idAndScore.Add(new PBIntKeyValue { key = points.Key, value = points.Value });
 						}
-						replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CGetActiveDaily, active));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetActiveDaily, active));
 						break;
 					case C2S_ActionEnumEnum.C2S_ANIMATE_RECEIVE:
 						OpenActiveBox(Read<PBInt>(body).value, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_EGG_CONFIGURATION:
+						replies.AddRange(Eggs(role));
+						break;
+					case C2S_ActionEnumEnum.C2S_SEE_GASHAPON_FIRST_PRIZE_NEW:
+						int order = Read<PBInt>(body).value;
+						S2CSeeFirstPirceContentId tops = new S2CSeeFirstPirceContentId();
+						foreach (int[] lib in Array.FindAll(EGG_LIBRARIES, l => l[1] == order))
+						{
+							tops.contentIds.Add(new PBNewGashaponFirstPirce { contentId = lib[2], FirstPirceNum = Count(_TopPrizes, lib[2]) });
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CLookHasGotFirstReward, tops));
+						break;
+					case C2S_ActionEnumEnum.C2S_SEE_GASHAPON_NUMS_NEW:
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetEggNum, new PBInt { value = Count(_EggDraws, Read<PBInt>(body).value) }));
+						break;
+					case C2S_ActionEnumEnum.C2S_SEE_GASHAPON_NEW:
+						S2CSeeAllGashaponNew seen = new S2CSeeAllGashaponNew();
+						seen.gashaponBoxIds.AddRange(Drawn(Read<C2SGashaponNew>(body).contentId));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CLookHasGotEgg, seen));
+						break;
+					case C2S_ActionEnumEnum.C2S_EXTRACT_GASHAPON_NEW:
+						Draw(Read<C2SExtratGashpon>(body), role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_REFRESH_GASHAPON_NEW:
+						RefreshEggs(Read<C2SGashaponNew>(body), role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_THIRTY_DAY_REWARD_INTO:
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CThirtyDayRewardInto, ThirtyDays()));
+						break;
+					case C2S_ActionEnumEnum.C2S_THIRTY_DAY_REWARD:
+						ClaimThirtyDay(Read<C2SThirtyDayReward>(body), role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_CHARGE_INFO_NEW:
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPayRewardNewList, GiftPacks()));
+						break;
+					case C2S_ActionEnumEnum.C2S_ZERO_BUY_INFO:
+						BuyZero(role, replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_EXTRACT_GASHAPON:
 						Pull(Read<C2SExtractGashapon>(body).type == 2 ? 10 : 1, role, replies);
@@ -289,6 +380,227 @@ namespace GameServer
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>
+		/// The switches of this part's modules that the enter-game answers carry (module id, 1 on):
+		/// the eggs while a library runs, the zero-gold gift while its offer is open, the exchange
+		/// shop that this part serves.
+		/// </summary>
+		public S2CFunctionSwitch Switches()
+		{
+			lock (_Lock)
+			{
+				S2CFunctionSwitch switches = new S2CFunctionSwitch { funcSwitchs = new PBIntMap() };
+				switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.NewEgg, value = Array.Exists(EGG_LIBRARIES, EggOpen) ? 1 : 0 });
+				switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.ZeroGoldGift, value = ZeroState().buyState == ZERO_OPEN ? 1 : 0 });
+				switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.ExchangeShop, value = 1 });
+				return switches;
+			}
+		}
+
+		/// <summary>
+		/// A login (the enter-game answers): the first of a day (UTC) counts one more login day, up
+		/// to THIRTY_DAYS; gives the state of the login days' rewards.
+		/// </summary>
+		public S2CThirtyDayRewardInto Login()
+		{
+			lock (_Lock)
+			{
+				if (_LastLogin != DateTime.UtcNow.Date && _LoginDays.Count < THIRTY_DAYS)
+				{
+					_LastLogin = DateTime.UtcNow.Date;
+					_LoginDays.Add(new S2CThirtyDayReward { dayNum = _LoginDays.Count + 1 });
+				}
+				return ThirtyDays();
+			}
+		}
+
+		private S2CThirtyDayRewardInto ThirtyDays()
+		{
+			S2CThirtyDayRewardInto days = new S2CThirtyDayRewardInto();
+			days.thirtyDayRewardList.AddRange(_LoginDays.ConvertAll(Copy));
+			return days;
+		}
+
+		/// <summary>
+		/// The reward of a login day (RewardConfig row: RewardNum of its RewardID) or of a stage
+		/// (StageReward row: one RewardID), of the server's group, once the role has logged in on
+		/// that many days; each once.
+		/// </summary>
+		private void ClaimThirtyDay(C2SThirtyDayReward claim, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			bool stage = claim.stageId > 0;
+			ExlRow row = stage ? ExlDataMgr.StageReward.GetRowById(claim.stageId) : ExlDataMgr.RewardConfig.GetRowById(claim.dayId);
+			if (row == null || role == null || row.GetRowFieldInt(stage ? ExlField_StageReward.Type : ExlField_RewardConfig.Type) != ExlField_SeverGroup.GetTypeByServerid(role.serverId))
+			{
+				return;
+			}
+			int day = row.GetRowFieldInt(stage ? ExlField_StageReward.NeedDay : ExlField_RewardConfig.Days);
+			S2CThirtyDayReward record = day >= 1 && day <= _LoginDays.Count ? _LoginDays[day - 1] : null;
+			if (record == null || (stage ? record.stageRewardState : record.rewardState) != 0)
+			{
+				return;
+			}
+			if (stage)
+			{
+				record.stageRewardState = 1;
+				Add(row.GetRowFieldInt(ExlField_StageReward.RewardID), 1, replies);
+			}
+			else
+			{
+				record.rewardState = 1;
+				Add(row.GetRowFieldInt(ExlField_RewardConfig.RewardID), row.GetRowFieldInt(ExlField_RewardConfig.RewardNum), replies);
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CThirtyDayReward, Copy(record)));
+		}
+
+		/// <summary>
+		/// The gift packs on sale, each with its store goods, items, limit and sale times (UTC, as the
+		/// client reads them); none has a purchase made, as no store's receipt reaches this server.
+		/// </summary>
+		private S2CPayRewardsNew GiftPacks()
+		{
+			S2CPayRewardsNew packs = new S2CPayRewardsNew();
+			foreach (int[] pack in GIFT_PACKS)
+			{
+				ExlRow goods = ExlDataMgr.PayReward.GetRowById(pack[1]);
+				S2CPayReward reward = new S2CPayReward { id = pack[0], goodsId = goods.GetRowField(ExlField_PayReward.Goods_ID).ToString(), dealType = (int)goods.GetRowField(ExlField_PayReward.DealType), reward = pack[2] + ":" + pack[3], rewardLimit = pack[4], res = pack[0].ToString() };
+				reward.startingTime = _Start.ToString("yyyy/MM/dd HH:mm:ss");
+				reward.rewardTs = _Start.AddHours(GIFT_HOURS).ToString("yyyy/MM/dd HH:mm:ss");
+				reward.pay = reward.heading = reward.payShould = reward.carrierR = reward.rewardStatus = reward.rewardText = string.Empty;
+				packs.payReward.Add(new S2CPayRewardNew { reward = reward });
+			}
+			return packs;
+		}
+
+		/// <summary>What the enter-game answers carry: the zero-gold offer, also sent after a buy.</summary>
+		public S2CZeroBuyInfo ZeroBuy()
+		{
+			lock (_Lock)
+			{
+				return ZeroState();
+			}
+		}
+
+		private S2CZeroBuyInfo ZeroState()
+		{
+			DateTime end = _Start.AddHours(ZERO_HOURS);
+			return new S2CZeroBuyInfo { buyState = _ZeroBought ? ZERO_BOUGHT : DateTime.UtcNow < end ? ZERO_OPEN : ZERO_OVER, showEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() };
+		}
+
+		/// <summary>The zero-gold offer bought while open: GameConfig ZERO_CONFIG's Arg3 gold for its items after the plane (the fleet's part holds planes).</summary>
+		private void BuyZero(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			if (ZeroState().buyState == ZERO_OPEN && PayGold(role, int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG)), replies))
+			{
+				_ZeroBought = true;
+				string[] items = ExlField_GameConfig.GetArg1(ZERO_CONFIG).Split('|'), nums = ExlField_GameConfig.GetArg2(ZERO_CONFIG).Split('|');
+				for (int i = 1; i < items.Length && i < nums.Length; i++)
+				{
+					Add(int.Parse(items[i]), int.Parse(nums[i]), replies);
+				}
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CZeroBuy, ZeroState()));
+		}
+
+		/// <summary>What the enter-game answers carry and the egg configuration request gets: the libraries, their eggs and the gold of their draws.</summary>
+		public List<KeyValuePair<int, object>> Eggs(PBRoleInfo role)
+		{
+			S2CEggBoxGachas libraries = new S2CEggBoxGachas();
+			S2CEggEggs eggs = new S2CEggEggs();
+			S2CEggGoldNews prices = new S2CEggGoldNews();
+			string server = role == null ? string.Empty : role.serverId + "," + role.serverId;
+			foreach (int[] lib in EGG_LIBRARIES)
+			{
+				libraries.gachas.Add(new S2CEggBoxGacha { id = lib[0], order = lib[1], startTime = _Start.ToString("yyyy-MM-dd HH:mm:ss"), contentId = lib[2], workServer = server, continueTime = EGG_HOURS, show = 1, ifBoxGacha = lib[3] });
+				foreach (int[] egg in Array.FindAll(EGGS, e => e[1] == lib[2]))
+				{
+					eggs.eggs.Add(new S2CEgg { id = egg[0], order = lib[1], contentId = lib[2], itemType = EGG_ITEM_TYPE, itemId = egg[2], quantity = egg[3], limitNum = egg[4], eggLevel = egg == TopPrize(lib[2]) ? 1 : 2 });
+				}
+				for (int i = 0; i < EGG_PRICES.Length; i++)
+				{
+					prices.goldNews.Add(new S2CEggGoldNew { id = lib[2] * 100 + i + 1, order = i + 1, contentId = lib[2], price = EGG_PRICES[i], priceType = 1 });
+				}
+			}
+			return new List<KeyValuePair<int, object>>
+			{
+				Reply(S2C_ActionEnumEnum.S2CEggBoxGachas, libraries),
+				Reply(S2C_ActionEnumEnum.S2CEggEggs, eggs),
+				Reply(S2C_ActionEnumEnum.S2CEggGoldNews, prices),
+			};
+		}
+
+		/// <summary>Whether a library runs now (each runs EGG_HOURS from the role's start).</summary>
+		private bool EggOpen(int[] library)
+		{
+			return DateTime.UtcNow < _Start.AddHours(EGG_HOURS);
+		}
+
+		private static int[] TopPrize(int content)
+		{
+			return Array.Find(EGGS, e => e[1] == content);
+		}
+
+		private List<PBNewGasahpon> Drawn(int content)
+		{
+			List<PBNewGasahpon> drawn;
+			if (!_EggsDrawn.TryGetValue(content, out drawn))
+			{
+				drawn = _EggsDrawn[content] = new List<PBNewGasahpon>();
+			}
+			return drawn;
+		}
+
+		private static int Count(Dictionary<int, int> counts, int key)
+		{
+			int n;
+			return counts.TryGetValue(key, out n) ? n : 0;
+		}
+
+		/// <summary>
+		/// Opens the clicked slot (an egg of the library) of a running library, once a round, for the
+		/// gold of the round's next draw: its items go to the bag; the top prize is counted.
+		/// </summary>
+		private void Draw(C2SExtratGashpon draw, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			int[] lib = Array.Find(EGG_LIBRARIES, l => l[1] == draw.orderId && l[2] == draw.contentId);
+			int[] egg = Array.Find(EGGS, e => e[0] == draw.clientBoxId && e[1] == draw.contentId);
+			List<PBNewGasahpon> drawn = Drawn(draw.contentId);
+			if (lib == null || egg == null || !EggOpen(lib) || drawn.Exists(d => d.clientBoxId == draw.clientBoxId) || !PayGold(role, EGG_PRICES[Math.Min(drawn.Count, EGG_PRICES.Length - 1)], replies))
+			{
+				return;
+			}
+			drawn.Add(new PBNewGasahpon { boxId = egg[0], clientBoxId = draw.clientBoxId });
+			_EggDraws[lib[1]] = Count(_EggDraws, lib[1]) + 1;
+			if (egg == TopPrize(lib[2]))
+			{
+				_TopPrizes[lib[2]] = Count(_TopPrizes, lib[2]) + 1;
+			}
+			Add(egg[2], egg[3], replies);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetEgg, new S2CExtractGashaponNew { boxId = egg[0], clientBoxId = draw.clientBoxId, FirstPriceNum = Count(_TopPrizes, lib[2]) }));
+		}
+
+		/// <summary>
+		/// Lays a running library's eggs out afresh: free once its top prize is drawn this round,
+		/// else for GameConfig EGG_REFRESH_CONFIG's gold; refused (LIMIT_REACHED) once its top
+		/// prizes reach their limit.
+		/// </summary>
+		private void RefreshEggs(C2SGashaponNew refresh, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			int[] lib = Array.Find(EGG_LIBRARIES, l => l[1] == refresh.orderId && l[2] == refresh.contentId);
+			if (lib == null || !EggOpen(lib) || Count(_TopPrizes, lib[2]) >= TopPrize(lib[2])[4])
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));
+				return;
+			}
+			List<PBNewGasahpon> drawn = Drawn(lib[2]);
+			if (!drawn.Exists(d => d.boxId == TopPrize(lib[2])[0]) && !PayGold(role, int.Parse(ExlField_GameConfig.GetArg1(EGG_REFRESH_CONFIG)), replies))
+			{
+				return;
+			}
+			drawn.Clear();
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshEgg, new PBInt { value = 1 }));
 		}
 
 		/// <summary>What the login answer carries: the login rewards (S2CLoginRewardNew), also sent after each one taken.</summary>
@@ -321,7 +633,7 @@ namespace GameServer
 			bool vipPoints = InBox(VIP_POINT_BOX, use.key), vipTime = InBox(VIP_TIME_BOX, use.key);
 			if (item == null || use.value <= 0 || Owned(use.key) < use.value || (role == null && (vipPoints || vipTime)))
 			{
-				replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
 				return;
 			}
 			Add(use.key, -use.value, replies);
@@ -337,7 +649,7 @@ namespace GameServer
 			{
 				// the points raise the VIP level to the last whose VIPLimit NeedPt they reach
 				role.vip_point += arg1;
-				replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.VIPPoint, new PBInt { value = role.vip_point }));
+				replies.Add(Reply(S2C_ActionEnumEnum.VIPPoint, new PBInt { value = role.vip_point }));
 				int level = role.vip_level;
 				while (ExlDataMgr.VIPLimit.GetRowById(level + 1) != null && (int)ExlDataMgr.VIPLimit.GetRowById(level + 1).GetRowField(ExlField_VIPLimit.NeedPt) <= role.vip_point)
 				{
@@ -346,19 +658,19 @@ namespace GameServer
 				if (level != role.vip_level)
 				{
 					role.vip_level = level;
-					replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.VIPLevel, new PBInt { value = level }));
+					replies.Add(Reply(S2C_ActionEnumEnum.VIPLevel, new PBInt { value = level }));
 				}
 			}
 			if (vipTime)
 			{
-				role.vip_expire_time = Math.Max(role.vip_expire_time, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) + arg1;
-				replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.VIPTime, new PBInt { value = role.vip_expire_time }));
+				role.vip_expire_time = Math.Max(role.vip_expire_time, Now()) + arg1;
+				replies.Add(Reply(S2C_ActionEnumEnum.VIPTime, new PBInt { value = role.vip_expire_time }));
 			}
 			if (ItemUsed != null)
 			{
 				replies.AddRange(ItemUsed(use.key, use.value));
 			}
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CItemUseSuccess, new PBIntKeyValue { key = use.key, value = use.value }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CItemUseSuccess, new PBIntKeyValue { key = use.key, value = use.value }));
 		}
 
 		/// <summary>Buys count of an item on sale (IFSell 1) for its Cost in gold each.</summary>
@@ -369,26 +681,14 @@ namespace GameServer
 			{
 				return;
 			}
-			if (!Pay(role, (int)item.GetRowField(ExlField_Item.Cost) * buy.value, replies))
+			if (!PayGold(role, (int)item.GetRowField(ExlField_Item.Cost) * buy.value, replies))
 			{
 				return;
 			}
 			Add(buy.key, buy.value, replies);
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CItemBuySuccess, new PBIntKeyValue { key = buy.key, value = buy.key }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CItemBuySuccess, new PBIntKeyValue { key = buy.key, value = buy.key }));
 		}
 
-		/// <summary>Takes gold from the role and tells the client its gold; without the gold (or a role) refuses with NO_GOLD.</summary>
-		private static bool Pay(PBRoleInfo role, int gold, List<KeyValuePair<int, object>> replies)
-		{
-			if (role == null || role.gold < gold)
-			{
-				replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_GOLD }));
-				return false;
-			}
-			role.gold -= gold;
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
-			return true;
-		}
 
 		/// <summary>A new day (UTC) starts the activity points and boxes afresh.</summary>
 		private void NewDay()
@@ -410,7 +710,7 @@ namespace GameServer
 			_ActivePoints.TryGetValue(behaviour, out points);
 			int each = (int)row.GetRowField(ExlField_BehaviorAndScore.GetPoints);
 			_ActivePoints[behaviour] = Math.Min(points + each, each * (int)row.GetRowField(ExlField_BehaviorAndScore.Arg3));
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CGetActiveDailyScore, new PBIntKeyValue { key = behaviour, value = _ActivePoints[behaviour] }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetActiveDailyScore, new PBIntKeyValue { key = behaviour, value = _ActivePoints[behaviour] }));
 		}
 
 		/// <summary>An activity box (PointsCorrespondingReward row) not opened today, once the day's points reach its Target_1: its Arg1_1 items, Arg1_2 of each.</summary>
@@ -429,7 +729,7 @@ namespace GameServer
 			{
 				Add(int.Parse(items[i]), int.Parse(nums[i]), replies);
 			}
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CGetActiveDailyReward, new S2CAnimateReceive { id = box, receiveTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetActiveDailyReward, new S2CAnimateReceive { id = box, receiveTime = Now() }));
 		}
 
 		/// <summary>The black market's next BLACK_SLOTS goods, in turn through the BlackGoods table, until the next restock.</summary>
@@ -452,13 +752,13 @@ namespace GameServer
 		private void BuyBlack(int slot, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			ExlRow goods = slot >= 1 && slot <= _BlackGoods.Count ? ExlDataMgr.BlackGoods.GetRowById(_BlackGoods[slot - 1]) : null;
-			if (goods == null || (int)goods.GetRowField(ExlField_BlackGoods.CostType) != 1 || !Pay(role, (int)goods.GetRowField(ExlField_BlackGoods.CostNUM), replies))
+			if (goods == null || (int)goods.GetRowField(ExlField_BlackGoods.CostType) != 1 || !PayGold(role, (int)goods.GetRowField(ExlField_BlackGoods.CostNUM), replies))
 			{
 				return;
 			}
 			_BlackGoods[slot - 1] = 0;
 			Add((int)goods.GetRowField(ExlField_BlackGoods.ItemID), (int)goods.GetRowField(ExlField_BlackGoods.ItemNUM), replies);
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.UpdateBlackMarket, new PBIntKeyValue { key = slot, value = 0 }));
+			replies.Add(Reply(S2C_ActionEnumEnum.UpdateBlackMarket, new PBIntKeyValue { key = slot, value = 0 }));
 		}
 
 		/// <summary>
@@ -477,24 +777,24 @@ namespace GameServer
 			_Exchanged.TryGetValue(exchange.eid, out done);
 			if ((int)row.GetRowField(ExlField_ExchangeConfig.Restrict) == 1 && done + exchange.num > (int)row.GetRowField(ExlField_ExchangeConfig.RestrictNumber))
 			{
-				replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));
 				return;
 			}
 			int coin = (int)tab.GetRowField(ExlField_ActivityTab.ConsumeItemID);
 			int cost = (int)row.GetRowField(ExlField_ExchangeConfig.ConsumeNumber) * exchange.num;
 			if (Owned(coin) < cost)
 			{
-				replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
 				return;
 			}
 			Add(coin, -cost, replies);
 			Add((int)row.GetRowField(ExlField_ExchangeConfig.ItemID), (int)row.GetRowField(ExlField_ExchangeConfig.ItemNumber) * exchange.num, replies);
 			if (done == 0)
 			{
-				_FirstExchange[exchange.eid] = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				_FirstExchange[exchange.eid] = Now();
 			}
 			_Exchanged[exchange.eid] = done + exchange.num;
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CExchangeItemInfoNew, new S2CExchangeShopNew { eid = exchange.eid, exchangeNum = done + exchange.num, everyRoundNum = done + exchange.num, firstExchangeTime = _FirstExchange[exchange.eid] }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CExchangeItemInfoNew, new S2CExchangeShopNew { eid = exchange.eid, exchangeNum = done + exchange.num, everyRoundNum = done + exchange.num, firstExchangeTime = _FirstExchange[exchange.eid] }));
 		}
 
 		/// <summary>
@@ -512,7 +812,7 @@ namespace GameServer
 			{
 				_CapsuleFree--;
 			}
-			else if (!Pay(role, (int)(int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_GOLD_ROW)) * pulls * (pulls > 1 ? int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_DISCOUNT_ROW)) / 10000.0 : 1)), replies))
+			else if (!PayGold(role, (int)(int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_GOLD_ROW)) * pulls * (pulls > 1 ? int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_DISCOUNT_ROW)) / 10000.0 : 1)), replies))
 			{
 				return;
 			}
@@ -523,17 +823,17 @@ namespace GameServer
 				box.itemNum--;
 				Add(box.itemId, 1, replies);
 				pulled.rewards.Add(new PBReward { type = REWARD_ITEM, arg1 = box.itemId, arg2 = 1 });
-				pulled.addRecords.Add(new PBGashaponRecord { recordTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(), itemId = box.itemId, itemNum = 1, orderId = box.orderId });
+				pulled.addRecords.Add(new PBGashaponRecord { recordTime = Now(), itemId = box.itemId, itemNum = 1, orderId = box.orderId });
 			}
 			_CapsuleRecords.AddRange(pulled.addRecords);
 			pulled.gashaponList.AddRange(_Capsules.ConvertAll(Copy));
 			pulled.gashaponNum = CapsuleTimes();
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.s2cCapsuleToysOpen, pulled));
+			replies.Add(Reply(S2C_ActionEnumEnum.s2cCapsuleToysOpen, pulled));
 		}
 
 		private S2CSyncGashaponNum CapsuleTimes()
 		{
-			return new S2CSyncGashaponNum { freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 24 * 3600 };
+			return new S2CSyncGashaponNum { freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : Now() + 24 * 3600 };
 		}
 
 		/// <summary>Whether an ItemBox row (BoxRule 1: TypeOrID lists item ids) holds the item.</summary>
@@ -561,7 +861,7 @@ namespace GameServer
 			{
 				_Bag.Remove(item);
 			}
-			replies.Add(new KeyValuePair<int, object>(S2C_ActionEnumEnum.S2CItemUpdate, new S2CItemUpdate { type = BAG_ITEMS, item_id = item, num = num }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CItemUpdate, new S2CItemUpdate { type = BAG_ITEMS, item_id = item, num = num }));
 		}
 
 		/// <summary>The mission of this id and type, its state brought up to now (a started mission finishes when its time is up).</summary>
@@ -579,7 +879,7 @@ namespace GameServer
 		private S2CDailyMission Missions()
 		{
 			S2CDailyMission list = new S2CDailyMission();
-			list.refreshTime = (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 24 * 3600);
+			list.refreshTime = Now() + 24 * 3600;
 			foreach (S2CDailyMissionInfo mission in _Missions)
 			{
 				list.info.Add(Copy(Find(mission.id, mission.type)));
@@ -615,14 +915,14 @@ namespace GameServer
 			return new PBGashapon { eggId = box.eggId, itemId = box.itemId, itemNum = box.itemNum, orderId = box.orderId };
 		}
 
+		private static S2CThirtyDayReward Copy(S2CThirtyDayReward day)
+		{
+			return new S2CThirtyDayReward { dayNum = day.dayNum, rewardState = day.rewardState, stageRewardState = day.stageRewardState };
+		}
+
 		private static S2CDailyMissionInfo Copy(S2CDailyMissionInfo mission)
 		{
 			return new S2CDailyMissionInfo { id = mission.id, type = mission.type, state = mission.state };
-		}
-
-		private static T Read<T>(byte[] body)
-		{
-			return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
 		}
 	}
 }

@@ -1,12 +1,13 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built at
 // once, no build queue), its formations, its wounded warships and their repair, its carriers and
-// their skins, its planes, the forged equipment, the carrier equipment in the bag and on the
-// carriers, the research levels, unlocks and research queues.
+// their skins, its planes, the forged equipment and the forging queue, the carrier equipment in the
+// bag and on the carriers, the research levels and queues, the unlocks and their queues.
 // Answer(request id, body) gives the replies (reply id, message) of one request, from the request
-// and this state; StandInServer sends them to the client.
+// and this state (Queue those of the time queues it holds); StandInServer sends them to the client.
 using System.Collections.Generic;
 using System.IO;
 using net_pb;
+using static GameServer.Replies;
 
 namespace GameServer
 {
@@ -36,9 +37,10 @@ namespace GameServer
 		public static readonly int[][] FIRST_WOUNDED = { new int[] { 1, 4 } };
 		/// <summary>Seconds the dock's repair with resources takes per ship.</summary>
 		public const int REPAIR_SECONDS_PER_SHIP = 1;
-		/// <summary>Science queues that may run at once; seconds a research level takes.</summary>
+		/// <summary>Science queues that may run at once (a level takes the OriginalTime of its Skill row).</summary>
 		public const int RESEARCH_QUEUES = 2;
-		public const int RESEARCH_SECONDS_PER_LEVEL = 60;
+		/// <summary>The queue of a warship's unlock, by its UnlockGroup (1 BB, 2 CC, 3 DD).</summary>
+		private static readonly int[] UNLOCK_QUEUES = { (int)QueueTimeType.QUEUE_BBSHIP, (int)QueueTimeType.QUEUE_CCSHIP, (int)QueueTimeType.QUEUE_DDSHIP };
 
 		public static readonly int[] Requests =
 		{
@@ -83,6 +85,8 @@ namespace GameServer
 		private int _RepairEnd;
 		private readonly Dictionary<int, PBShipSkin> _Skins = new Dictionary<int, PBShipSkin>();
 		private readonly List<PBQueueTimeInfo> _ResearchQueues = new List<PBQueueTimeInfo>();
+		/// <summary>The forging queue and the warships' unlock queues, one of each type.</summary>
+		private readonly List<PBQueueTimeInfo> _Queues = new List<PBQueueTimeInfo>();
 		private int _NextQueueIndex;
 		private readonly Dictionary<int, PBPlaneInfo> _Planes = new Dictionary<int, PBPlaneInfo>();
 		private readonly Dictionary<int, int> _PlaneMaterials = new Dictionary<int, int>();
@@ -254,9 +258,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The end of a science queue (C2S_TIME_QUEUE_OVER once due, or C2S_TIME_QUEUE_SPEED_UP with
-		/// now set; both answered by CityUiHandlers, which holds the other queues): the research
-		/// reaches its level.
+		/// The end of a science queue (C2S_TIME_QUEUE_OVER once due, or Queue's speed-up with now set;
+		/// CityUiHandlers answers the other queues): the research reaches its level.
 		/// </summary>
 		public List<KeyValuePair<int, object>> EndResearch(int index, bool now)
 		{
@@ -275,6 +278,62 @@ namespace GameServer
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>
+		/// C2S_TIME_QUEUE_OVER and C2S_TIME_QUEUE_SPEED_UP of the fleet's queues (science, forging,
+		/// warship unlocks); null for the others (the city's). Over ends a queue that is due; the
+		/// speed-up goes by the city's queue rules: speed_type 1 takes the items' time (Arg1 of the Item
+		/// table) off, 2 (free) ends the queue when no more than the free time of the VIPLimit table
+		/// (VIP 0) is left.
+		/// </summary>
+		public List<KeyValuePair<int, object>> Queue(int request, byte[] body)
+		{
+			C2SSpeedUpTimeQueue speed = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP ? Read<C2SSpeedUpTimeQueue>(body) : null;
+			PBQueueTimeInfo over = speed == null ? Read<PBQueueTimeInfo>(body) : null;
+			int type = speed == null ? over.type : speed.queue_type;
+			int index = speed == null ? over.index : speed.queue_index;
+			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
+			{
+				return null;
+			}
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
+				int free = 0;
+				if (queue != null && speed != null && speed.speed_type == 1)
+				{
+					queue.endTime -= ExlField_Item.GetItemTime(speed.item_id) * System.Math.Max(speed.item_num, 1);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
+				}
+				else if (speed != null)
+				{
+					free = speed.speed_type == 2 ? ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME) : -1;
+				}
+				if (queue == null || free < 0 || queue.endTime - Now() > free)
+				{
+					return replies;
+				}
+				if (type == (int)QueueTimeType.QUEUE_SCIENCE)
+				{
+					return EndResearch(index, true);
+				}
+				_Queues.Remove(queue);
+				replies.Clear();
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
+				int id = int.Parse(queue.args.values[0]);
+				if (type == (int)QueueTimeType.QUEUE_FORGING)
+				{
+					replies.Add(Made(id));
+				}
+				else if (!_Unlocked.ids.Contains(id))
+				{
+					_Unlocked.ids.Add(id);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademyUnlock, new PBInt { value = id }));
+				}
+				return replies;
+			}
 		}
 
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body)
@@ -349,18 +408,11 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdate, new PBIntKeyValue { key = research.value, value = level + 1 }));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdateOk, null));
 						}
-						// keys 0 and 3 (resources held or bought) start a science queue: args skill id, level it
-						// reaches, slot; one queue per skill, RESEARCH_QUEUES at most
-						else if (_ResearchQueues.Count < RESEARCH_QUEUES && !_ResearchQueues.Exists(q => q.args.values[0] == research.value.ToString()))
+						// keys 0 and 3 (resources held or bought) start a science queue of the next level's Skill
+						// row: args skill id, level it reaches, slot; one queue per skill, RESEARCH_QUEUES at most
+						else if (ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1) != null && _ResearchQueues.Count < RESEARCH_QUEUES && !_ResearchQueues.Exists(q => q.args.values[0] == research.value.ToString()))
 						{
-							PBQueueTimeInfo queue = new PBQueueTimeInfo { type = (int)QueueTimeType.QUEUE_SCIENCE, index = ++_NextQueueIndex };
-							queue.beginTime = Now();
-							queue.endTime = queue.beginTime + RESEARCH_SECONDS_PER_LEVEL * (level + 1);
-							queue.finalTime = queue.endTime;
-							queue.args = new PBStrings();
-							queue.args.values.AddRange(new string[] { research.value.ToString(), (level + 1).ToString(), (_ResearchQueues.Count + 1).ToString() });
-							_ResearchQueues.Add(queue);
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
+							replies.Add(StartQueue(_ResearchQueues, (int)QueueTimeType.QUEUE_SCIENCE, (int)ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1).GetRowField(ExlField_Skill.OriginalTime), research.value.ToString(), (level + 1).ToString(), (_ResearchQueues.Count + 1).ToString()));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SUBMARINE_TAKEON:
@@ -426,25 +478,35 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_RESEARCH_UNLOCK:
-						// key 1 unlocks at once with gold (the unlock with resources, keys 0 and 3, is not
-						// stood in for); an unlock is granted once
+						// key 1 unlocks at once with gold; keys 0 and 3 (resources held or bought) start the
+						// unlock queue of a warship's Unlock row (UnlockType 1) for its OriginalTime, one per
+						// queue (UNLOCK_QUEUES); an unlock is granted once
 						PBIntKeyValue unlock = Read<PBIntKeyValue>(body);
+						ExlRow unlockRow = ExlDataMgr.Unlock.GetRowById(unlock.value);
+						int group = unlockRow == null || (int)unlockRow.GetRowField(ExlField_Unlock.UnlockType) != 1 ? 0 : (int)unlockRow.GetRowField(ExlField_Unlock.UnlockGroup);
 						if (unlock.key == RESEARCH_WITH_GOLD && unlock.value > 0 && !_Unlocked.ids.Contains(unlock.value))
 						{
 							_Unlocked.ids.Add(unlock.value);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademyUnlock, new PBInt { value = unlock.value }));
 						}
+						else if (unlock.key != RESEARCH_WITH_GOLD && group >= 1 && group <= UNLOCK_QUEUES.Length && !_Unlocked.ids.Contains(unlock.value) && !_Queues.Exists(q => q.type == UNLOCK_QUEUES[group - 1]))
+						{
+							replies.Add(StartQueue(_Queues, UNLOCK_QUEUES[group - 1], (int)unlockRow.GetRowField(ExlField_Unlock.OriginalTime), unlock.value.ToString()));
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_EQUIP_CONBINE:
-						// the forge's make-now (value 1) gives the piece at once, quality 1, level 1; the recipe
-						// id stands for the piece's equip id (no recipe table here; the forge has checked the
-						// materials). The timed forge (value 0, a forging queue) is not stood in for.
+						// the recipe is the EquipmentMake row of the piece's equip id (the forge has checked the
+						// materials): make-now (value 1) gives the piece at once; value 0 starts the forging
+						// queue of the row's OriginalTime (args: equip id, quality, name, level), one at a time
 						PBIntKeyValue forge = Read<PBIntKeyValue>(body);
-						if (forge.value == 1 && forge.key > 0)
+						ExlRow recipe = ExlDataMgr.EquipmentMake.GetRowById(forge.key);
+						if (recipe != null && forge.value == 1)
 						{
-							PBItem made = new PBItem { item_id = _Equipment.items.Count + 1, num = 1, equip = new PBEquipInfo { equip_id = forge.key, quality = 1, level = 1 } };
-							_Equipment.items.Add(made);
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CEquipAdd, made));
+							replies.Add(Made(forge.key));
+						}
+						else if (recipe != null && forge.value == 0 && !_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_FORGING))
+						{
+							replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)recipe.GetRowField(ExlField_EquipMentMaking.OriginalTime), forge.key.ToString(), "1", recipe.GetRowField(ExlField_EquipMentMaking.EquipName).ToString(), "1"));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_PLANE_DECOMPOSE:
@@ -676,6 +738,25 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.FormationUpdate, formation));
 		}
 
+		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>
+		KeyValuePair<int, object> StartQueue(List<PBQueueTimeInfo> queues, int type, int seconds, params string[] args)
+		{
+			PBQueueTimeInfo queue = new PBQueueTimeInfo { type = type, index = ++_NextQueueIndex, beginTime = Now(), args = new PBStrings() };
+			queue.endTime = queue.beginTime + seconds;
+			queue.finalTime = queue.endTime;
+			queue.args.values.AddRange(args);
+			queues.Add(queue);
+			return Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue);
+		}
+
+		/// <summary>A forged piece, quality 1, level 1, into the equipment list.</summary>
+		KeyValuePair<int, object> Made(int equipId)
+		{
+			PBItem made = new PBItem { item_id = _Equipment.items.Count + 1, num = 1, equip = new PBEquipInfo { equip_id = equipId, quality = 1, level = 1 } };
+			_Equipment.items.Add(made);
+			return Reply(S2C_ActionEnumEnum.S2CEquipAdd, made);
+		}
+
 		S2CAirCraftCarrier NewCarrier(int infoId)
 		{
 			int produceId = ++_LastCarrier;
@@ -697,10 +778,6 @@ namespace GameServer
 			return count;
 		}
 
-		private static int Now()
-		{
-			return (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
 
 		void TakeOff(int produceId, int pos, List<KeyValuePair<int, object>> replies)
 		{
@@ -719,16 +796,6 @@ namespace GameServer
 			_Bag.TryGetValue(itemId, out num);
 			_Bag[itemId] = num + add;
 			return Reply(S2C_ActionEnumEnum.S2CPBRoleItemCVEquip, new PBRoleItemCVEquip { itemId = itemId, num = num + add });
-		}
-
-		private static KeyValuePair<int, object> Reply(int id, object message)
-		{
-			return new KeyValuePair<int, object>(id, message);
-		}
-
-		private static T Read<T>(byte[] body)
-		{
-			return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
 		}
 	}
 }

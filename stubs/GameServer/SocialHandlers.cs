@@ -3,13 +3,15 @@
 // goes back to its sender; alliance lines are kept in the alliance's record), chat rooms, friend
 // invitations, the block list, the rankings of the role, alliances (one that exists already, with
 // its leader's help request, gifts, resources stored in the tower; and the ones the role creates):
-// members, helps and the loyalty they earn, gifts, the store, science, the tower, bosses; and the
-// role's name and avatar. Answer(request id, body, role) gives the replies (reply id, message) of
-// one request, from the request and this state; StandInServer sends them.
+// members (applicants accepted, promoted, kicked, leaving), helps and the loyalty they earn, gifts,
+// the store, science, the tower, bosses; and the role's name and avatar. Answer(request id, body,
+// role) gives the replies (reply id, message) of one request, from the request and this state;
+// StandInServer sends them.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using net_pb;
+using static GameServer.Replies;
 
 namespace GameServer
 {
@@ -63,6 +65,9 @@ namespace GameServer
 		/// <summary>How long a summoned alliance boss stays.</summary>
 		public const int BOSS_SECONDS = 3600;
 
+		/// <summary>A captain in no alliance, who applies to each alliance the role creates.</summary>
+		public const long APPLICANT_ID = 1001;
+
 		public static readonly int[] Requests =
 		{
 			C2S_ActionEnumEnum.C2S_MAIL_BOX_OPEN,
@@ -90,6 +95,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_PART_LIST,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_HELP_TIME,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_OPERATE,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_APPLY_LIST,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_BUY_MALL,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_INFO,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_UP,
@@ -118,6 +124,8 @@ namespace GameServer
 		/// <summary>Per alliance: its science (tree and research) and its bosses.</summary>
 		private readonly Dictionary<long, PBAllianceSciencePanleInfo> _Science = new Dictionary<long, PBAllianceSciencePanleInfo>();
 		private readonly Dictionary<long, S2CAllianceBossInfos> _Bosses = new Dictionary<long, S2CAllianceBossInfos>();
+		/// <summary>Per alliance: the players who applied to join it.</summary>
+		private readonly Dictionary<long, List<PBPlayerInfo>> _Applicants = new Dictionary<long, List<PBPlayerInfo>>();
 		private long _NextId = 0;
 
 		public SocialHandlers()
@@ -290,6 +298,7 @@ namespace GameServer
 							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord() };
 							_Alliances.Add(alliance);
 							AddMember(alliance, LEADER_RANK);
+							_Applicants[alliance.id] = new List<PBPlayerInfo> { new PBPlayerInfo { role_id = APPLICANT_ID, role_name = "Cadet", apply_time = Now() } };
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCreateSuccess, alliance));
 						}
 						break;
@@ -354,6 +363,18 @@ namespace GameServer
 							operated.towerPoint = operate.towerPoint;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceTowerChangePoint, operated.towerPoint));
 						}
+						else if (operated != null)
+						{
+							Manage(operated, operate, replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_APPLY_LIST:
+						S2CPlayerInfoList applied = new S2CPlayerInfoList();
+						if (InAlliance() != null && _Applicants.ContainsKey(InAlliance().id))
+						{
+							applied.players.AddRange(_Applicants[InAlliance().id]);
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceApplyListResp, applied));
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_BUY_MALL:
 						Buy(Read<PBInt>(body).value, replies);
@@ -639,6 +660,63 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOptResp, new S2CAllianceOperate { opt_type = GIFT_OPERATE, extend = request.extend1, be_opt_role_id = request.be_operated_role_id, name = RoleName() }));
 		}
 
+		/// <summary>
+		/// The members' operations, by rank as the manage screens allow them: an officer accepts
+		/// (extend1 "1") or refuses an applicant; a member kicks one of lower rank, promotes one at
+		/// least two ranks below (up to FELLOW); anyone but the leader leaves.
+		/// </summary>
+		private void Manage(PBAlliance alliance, C2SAllianceOperate request, List<KeyValuePair<int, object>> replies)
+		{
+			int rank = Member(alliance).rank;
+			PBAllianceMember target = alliance.members.Find(m => m.role_id == request.be_operated_role_id);
+			switch (request.opt_type)
+			{
+				case (int)EConstants.OPT_TYPE_ACCEPT:
+					List<PBPlayerInfo> applicants;
+					PBPlayerInfo applicant = _Applicants.TryGetValue(alliance.id, out applicants) ? applicants.Find(p => p.role_id == request.be_operated_role_id) : null;
+					if (applicant == null || rank < OFFICER_RANK)
+					{
+						return;
+					}
+					applicants.Remove(applicant);
+					if (request.extend1 == "1")
+					{
+						PBAllianceMember member = new PBAllianceMember { role_id = applicant.role_id, role_name = applicant.role_name, alliance_id = alliance.id, rank = (int)AllianceRank.MEMBER, join_time = Now() };
+						alliance.members.Add(member);
+						alliance.members_num = alliance.members.Count;
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceNoticeMember, member));
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOptResp, new S2CAllianceOperate { opt_type = request.opt_type, extend = request.extend1, be_opt_role_id = applicant.role_id, name = applicant.role_name }));
+					break;
+				case (int)EConstants.OPT_TYPE_KICK:
+					if (target != null && rank - target.rank >= 1)
+					{
+						alliance.members.Remove(target);
+						alliance.members_num = alliance.members.Count;
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceKickMemberSuccess, new PBLong { value = target.role_id }));
+					}
+					break;
+				case (int)EConstants.OPT_TYPE_UP_RANK:
+					if (target != null && rank - target.rank >= 2 && target.rank < (int)AllianceRank.FELLOW)
+					{
+						target.rank++;
+						target.last_up_time = Now();
+						S2CAllianceRankChangeList changed = new S2CAllianceRankChangeList();
+						changed.rank_change_list.Add(new S2CAllianceRankChange { role_id = target.role_id, rank = target.rank, last_up_time = target.last_up_time, last_down_time = target.last_down_time });
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeRank, changed));
+					}
+					break;
+				case (int)ALLIANCE_OPERATE.LEAVE_ALLIANCE:
+					if (rank < LEADER_RANK)
+					{
+						alliance.members.Remove(Member(alliance));
+						alliance.members_num = alliance.members.Count;
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() }));
+					}
+					break;
+			}
+		}
+
 		/// <summary>The alliance store sells the items of the Item table marked IFAllianceSell, for their CostAlliance in loyalty.</summary>
 		private void Buy(int itemId, List<KeyValuePair<int, object>> replies)
 		{
@@ -756,21 +834,6 @@ namespace GameServer
 		private long RoleId()
 		{
 			return Role == null ? 0 : Role.role_id;
-		}
-
-		private static int Now()
-		{
-			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
-
-		private static KeyValuePair<int, object> Reply(int id, object message)
-		{
-			return new KeyValuePair<int, object>(id, message);
-		}
-
-		private static T Read<T>(byte[] body)
-		{
-			return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
 		}
 	}
 }

@@ -14,6 +14,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using net_pb;
+using static GameServer.Replies;
 
 namespace GameServer
 {
@@ -78,10 +79,9 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_BIND] = AccountBind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_TYPE_UNBIND] = AccountUnbind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_CHANGE] = AccountChange;
-			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b));
-			// a science queue that is due ends in the fleet part's research, the others in the city's
-			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER }, (c, id, b) =>
-				Read<PBQueueTimeInfo>(b).type == (int)QueueTimeType.QUEUE_SCIENCE ? c.Account.Fleet.EndResearch(Read<PBQueueTimeInfo>(b).index, false) : c.Account.CityUi.Answer(id, b));
+			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b, c.Role));
+			// the fleet part's time queues (science, forging, warship unlocks) end and speed up there, the others in the city's
+			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP }, (c, id, b) => c.Account.Fleet.Queue(id, b) ?? c.Account.CityUi.Answer(id, b, c.Role));
 			// the world's fights come back to the role as battle-report mails
 			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.Social.Reports(c.Account.WorldWar.Answer(id, b, c.Role), c.Role));
 			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b));
@@ -357,6 +357,17 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTroop, client.Account.Fleet.Wounded());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, new S2CTrack());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, client.Account.CityUi.NewGuide());
+			// the switches of the modules, then what their managers start from: the login rewards
+			// (the login counted among the thirty login days), the egg draws' configuration, the
+			// zero-gold offer
+			Send(client, S2C_ActionEnumEnum.S2CFunctionSwitch, client.Account.EventsShop.Switches());
+			Send(client, S2C_ActionEnumEnum.S2CLoginRewardNew, client.Account.EventsShop.LoginRewards());
+			Send(client, S2C_ActionEnumEnum.S2CThirtyDayRewardInto, client.Account.EventsShop.Login());
+			foreach (KeyValuePair<int, object> eggs in client.Account.EventsShop.Eggs(role))
+			{
+				Send(client, eggs.Key, eggs.Value);
+			}
+			Send(client, S2C_ActionEnumEnum.S2CZeroBuy, client.Account.EventsShop.ZeroBuy());
 			// what follows the entry, the after-enter-game answer last: its handler's end (the address
 			// saved) closes the entry
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGameSubmarines, client.Account.Fleet.Submarines());
@@ -485,7 +496,7 @@ namespace GameServer
 			role.city_name = "Commander" + role.role_id;
 			role.level = 1;
 			role.serverId = serverId;
-			role.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			role.createTime = Now();
 			role.loginTime = role.createTime;
 			role.gold = 1000;
 			role.oil = 5000;
@@ -501,10 +512,6 @@ namespace GameServer
 			Send(client, reply, new PBLongKeyValue { key = request.value, value = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
 		}
 
-		private static T Read<T>(byte[] body)
-		{
-			return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
-		}
 
 		/// <summary>
 		/// A null message is an answer without body.

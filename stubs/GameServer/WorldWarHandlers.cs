@@ -3,13 +3,14 @@
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
-// and their fights, the power area's buildings, the wonder's titles, the league's battle times and
-// sign-ups, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
+// and their fights, the power area's buildings and their upgrades, the wonder's titles, the league's
+// battle times, sign-ups and their cancelling, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using net_pb;
+using static GameServer.Replies;
 
 namespace GameServer
 {
@@ -27,6 +28,8 @@ namespace GameServer
 		public const int SECONDS_PER_STEP = 10;
 		/// <summary>The power area's buildings (their ids are the building types 49..53), given at level 1 when it unlocks.</summary>
 		public static readonly int[] POWER_AREA_BUILDINGS = { 49, 50, 51, 52, 53 };
+		/// <summary>An AbilityArea requirement of type 4 is a resource (PowerAreaBuildingUI.InitLevelUpDetail): its id 4 is oil, 3 electric, any other uranium.</summary>
+		public const int NEED_RESOURCE = 4, RES_OIL = 4, RES_ELECTRIC = 3;
 		/// <summary>PBArg3.arg6 of a PVE stage's fight, the value PveMissionUI listens for.</summary>
 		public const int FIGHT_PVE = 33;
 		/// <summary>Pirate bases on the map (land x, land y): rings 2, 6, 7 and 12 around CITY_X, CITY_Y.</summary>
@@ -56,6 +59,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_INFOS,
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_ATTACK,
 			C2S_ActionEnumEnum.C2S_PECULIAR_UNLOCK,
+			C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_UPLV,
 			C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT_NEW,
 			C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT,
 			C2S_ActionEnumEnum.C2S_BOOKMARK_ADD,
@@ -69,6 +73,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_BATTLE_TOP_GET_TIME,
 			C2S_ActionEnumEnum.C2S_BATTLE_GET_BATTLE_TIMES,
 			C2S_ActionEnumEnum.C2S_BATTLE_SIGNUP,
+			C2S_ActionEnumEnum.C2S_BATTLE_CANCLE_SIGNUP,
 			C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR,
 			C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR,
 		};
@@ -210,6 +215,9 @@ namespace GameServer
 						_PowerArea.roleId = role.role_id;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaBuildings, _PowerArea));
 						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_UPLV:
+						UpgradePowerBuilding(Read<C2SPeculiarBuildUpLevel>(body).buildId, role, replies);
+						break;
 					case C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT_NEW:
 						S2CFightResult fight;
 						if (_Fights.TryGetValue(Read<C2SFightScript>(body).fightScriptId, out fight))
@@ -301,6 +309,13 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleSignup, new S2CBattleSignUp { battleTimeId = timeId }));
 						}
 						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_CANCLE_SIGNUP:
+						int cancelled = Read<C2SBattleCancleSignUp>(body).battleTimeId;
+						if (_LeagueSigned.Remove(cancelled))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleCancleSignup, new S2CBattleCancleSignUp { battleTimeId = cancelled }));
+						}
+						break;
 					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
 						int zone = Read<PBInt>(body).value;
 						if (role.zone == 0 && zone > 0 && role.point != null)
@@ -343,7 +358,7 @@ namespace GameServer
 
 		private static S2CBookMarkInfo ToMark(C2SBookMarkInfo ask)
 		{
-			return new S2CBookMarkInfo { id = ask.id, name = ask.name, type = ask.type, point = ask.point, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() };
+			return new S2CBookMarkInfo { id = ask.id, name = ask.name, type = ask.type, point = ask.point, time = Now() };
 		}
 
 		/// <summary>
@@ -396,6 +411,68 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg3 = 1, arg6 = FIGHT_PVE }));
 		}
 
+		/// <summary>
+		/// A power area building goes up one level at once (the building screen's upgrade button) when
+		/// the AbilityArea table has its next level and the role holds the resources that level asks
+		/// for, which it pays; its other requirements (city buildings, research, items) are the other
+		/// parts' state, checked by the screen before it sends.
+		/// </summary>
+		private void UpgradePowerBuilding(int buildId, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBPeculiarBuildInfo building = _PowerArea.buildInfos.Find(b => b.buildId == buildId);
+			ExlRow next = building == null ? null : ExlField_AbilityArea.GetBuildingLinebyIDAndLevel(buildId, building.buildLevel + 1);
+			if (next == null)
+			{
+				return;
+			}
+			int[][] needs =
+			{
+				new int[] { ExlField_AbilityArea.Types_1, ExlField_AbilityArea.ID_1, ExlField_AbilityArea.Value_1 },
+				new int[] { ExlField_AbilityArea.Types_2, ExlField_AbilityArea.ID_2, ExlField_AbilityArea.Value_2 },
+				new int[] { ExlField_AbilityArea.Types_3, ExlField_AbilityArea.ID_3, ExlField_AbilityArea.Value_3 },
+				new int[] { ExlField_AbilityArea.Types_4, ExlField_AbilityArea.ID_4, ExlField_AbilityArea.Value_4 },
+				new int[] { ExlField_AbilityArea.Types_5, ExlField_AbilityArea.ID_5, ExlField_AbilityArea.Value_5 },
+			};
+			List<int[]> costs = new List<int[]>();
+			foreach (int[] need in needs)
+			{
+				if ((int)next.GetRowField(need[0]) == NEED_RESOURCE)
+				{
+					costs.Add(new int[] { (int)next.GetRowField(need[1]), (int)next.GetRowField(need[2]) });
+				}
+			}
+			// paying nothing tells what the role holds
+			if (costs.Exists(c => Pay(role, c[0], 0).value < c[1]))
+			{
+				return;
+			}
+			foreach (int[] cost in costs)
+			{
+				S2CResourceChange left = Pay(role, cost[0], cost[1]);
+				replies.Add(Reply(cost[0] == RES_OIL ? S2C_ActionEnumEnum.S2CStoneUpdate : cost[0] == RES_ELECTRIC ? S2C_ActionEnumEnum.S2CWoodUpdate : S2C_ActionEnumEnum.S2CSilverUpdate, left));
+			}
+			building.buildLevel++;
+			S2CPeculiarBuildUpLevel up = new S2CPeculiarBuildUpLevel { buildId = buildId, buildLevel = building.buildLevel, geniusId = building.geniusId, upgradeId = building.upgradeId, upgradeTime = building.upgradeTime, surplusTime = building.surplusTime, upgSpeedUpTime = building.upgSpeedUpTime };
+			up.geniusIds.AddRange(building.geniusIds);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaBuildingUpgrade, up));
+		}
+
+		/// <summary>Takes an amount of a resource (AbilityArea's resource id) from the role; gives what is left, as the resource's update tells it.</summary>
+		private static S2CResourceChange Pay(PBRoleInfo role, int resource, int amount)
+		{
+			switch (resource)
+			{
+				case RES_OIL:
+					role.oil -= amount;
+					return new S2CResourceChange { type = (int)ResourceType.EStone, value = (int)role.oil, extra = role.oilExtra };
+				case RES_ELECTRIC:
+					role.electric -= amount;
+					return new S2CResourceChange { type = (int)ResourceType.EWood, value = (int)role.electric, extra = role.electricExtra };
+			}
+			role.uranium -= amount;
+			return new S2CResourceChange { type = (int)ResourceType.ESilver, value = (int)role.uranium, extra = role.uraniumExtra };
+		}
+
 		private static PBRss City(PBRoleInfo role)
 		{
 			return new PBRss { point = new PBPoint { x = role.point.x, y = role.point.y }, type = TYPE_CITY, roleId = role.role_id, roleName = role.city_name, level = role.level };
@@ -409,16 +486,6 @@ namespace GameServer
 		private static long Key(int x, int y)
 		{
 			return ((long)x << 32) | (uint)y;
-		}
-
-		private static KeyValuePair<int, object> Reply(int id, object message)
-		{
-			return new KeyValuePair<int, object>(id, message);
-		}
-
-		private static T Read<T>(byte[] body)
-		{
-			return ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
 		}
 	}
 }

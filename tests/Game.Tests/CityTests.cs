@@ -1,18 +1,22 @@
 // The city's jobs through the game's own request senders (GameSendMsg, GMCommon, the GM panel's
 // GmTypeBean) and reply handlers (GameProcessMsg), against the game server stand-in's city part
 // (stubs/GameServer/CityUiHandlers): build, speed-up, free finish, upgrade and removal of a
-// building, the one builder's queue, a buff from an item, the city defence's repair, a GM command
-// from the GmCmd table, a tutorial step.
+// building, the one builder's queue, its finish with gold, a buff from an item, the city defence's
+// repair, a burning wall put out, a GM command from the GmCmd table, a tutorial step, the weak
+// guide's steps (WorldUIMain) on the city's screen objects.
 using System;
 using System.Threading;
 using GameServer;
 using net_pb;
+using UnityEngine;
 using Xunit;
 
 public class CityTests : GameSession
 {
 	private const int LAND = 3;
 
+	// what gold buys needs the role's gold: once StandInServer passes the role to the city's
+	// answers (c.Role), the tests that pay run
 	public CityTests()
 	{
 		EnterGame("device-city-test");
@@ -140,6 +144,76 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
+	/// The queue's finish button (QueueTimeBuildList.ClickFinishBtnSure) buys the rest of the dock's
+	/// 360 seconds: two 5-minute items' worth (ItemInstantCost: 2 × 50 gold) at the
+	/// AccelerateDiscounts half price, plus a building queue's GameConfig 1001 charge of 20.
+	/// </summary>
+	[Fact]
+	public void FinishButtonBuysTheRestOfAQueueWithGold()
+	{
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue(LAND) != null));
+		Assert.True(GameSendMsg.QueueTimeBuyOver(BuildingQueue(LAND).index, BuildingQueue(LAND).type));
+		Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue(LAND) == null));
+		Assert.Equal(gold - 70, Singleton<Game>.Instance.ClientRoleInfo.gold);
+	}
+
+	/// <summary>
+	/// With its gold spent on two shields (item 97, 500 gold each), the role cannot pay the dock's
+	/// 70: the queue runs on.
+	/// </summary>
+	[Fact]
+	public void FinishWithoutEnoughGoldLeavesTheQueueRunning()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(97) && GameSendMsg.C2SItemBuy(97));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 2));
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		Assert.True(gold < 70);
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue(LAND) != null));
+
+		Assert.True(GameSendMsg.QueueTimeBuyOver(BuildingQueue(LAND).index, BuildingQueue(LAND).type));
+		// the defence info answered after it shows the refusal was taken
+		Game.DefenceMgr.Cur_defence_value = -1;
+		Assert.True(GameSendMsg.C2SCityDefence());
+		Assert.True(Pump(() => Game.DefenceMgr.Cur_defence_value >= 0));
+		Assert.NotNull(BuildingQueue(LAND));
+		Assert.Equal(0, Land(LAND).level);
+		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+	}
+
+	/// <summary>
+	/// A lost defence sets the wall on fire (the GM command line's "burn", as ChatWindow sends
+	/// "!burn"), for GameConfig 184's 1800 seconds. The defence panel's put-out button
+	/// (DefencePanel.DestroyBurning) pays its 100 gold and the fire is out, also for the server.
+	/// </summary>
+	[Fact]
+	public void PutOutButtonEndsTheWallsFireForGold()
+	{
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		Assert.True(GMCommon.Execute("burn"));
+		Assert.True(Pump(() => Game.DefenceMgr.IsBurning));
+		Assert.Equal(1800, Game.DefenceMgr.BurningTime);
+
+		GameObject screen = StandInScene.CreateRoot("DefencePanel", 1, typeof(DefencePanel));
+		screen.SetActive(true);
+		try
+		{
+			screen.GetComponent<DefencePanel>().DestroyBurning();
+			Assert.True(Pump(() => !Game.DefenceMgr.IsBurning));
+			Assert.Equal(gold - 100, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Game.DefenceMgr.IsBurning = true;
+			Assert.True(GameSendMsg.C2SCityDefence());
+			Assert.True(Pump(() => !Game.DefenceMgr.IsBurning));
+		}
+		finally
+		{
+			screen.SetActive(false);
+		}
+	}
+
+	/// <summary>
 	/// Using a shield item (97: Arg2 the boost OTHER_UNABLEIN, Arg1 its seconds), bought first,
 	/// gives the buff: the city is protected while it lasts.
 	/// </summary>
@@ -209,6 +283,100 @@ public class CityTests : GameSession
 		building.commonParams[0].param = 5;
 		building.GetAll();
 		Assert.True(Pump(() => Land(LAND).level == 5));
+	}
+
+	/// <summary>
+	/// The city's main screen (WorldUIMain, which runs the weak guide) and quest bar (AjustQuest,
+	/// whose recommended quest names the guide's steps), with the quests as LoginMain lists them,
+	/// the given buttons of the screens, and the guide's finger prefab (WeakGuide), the scene and
+	/// prefabs' objects as blank placeholders. Taken down after the test.
+	/// </summary>
+	private static void WithWeakGuideScene(Action<Func<GameObject, WeakGuide>> test, params string[] buttons)
+	{
+		Game.QuestMgr.Clear();
+		Game.QuestMgr.InitEmpireQuestList();
+		GameObject finger = StandInScene.CreateRoot("WeakGuide", 1, typeof(WeakGuide));
+		finger.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/FreshmanGuide/WeakGuide"] = finger;
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		GameObject quest = StandInScene.CreateRoot("AjustQuest", 1, typeof(AjustQuest));
+		main.SetActive(true);
+		quest.SetActive(true);
+		GameObject[] objects = Array.ConvertAll(buttons, name => new GameObject(name));
+		Array.ForEach(objects, button => button.AddComponent<BoxCollider>());
+		try
+		{
+			// the finger shown on a button once the guide's delay (Invoke) has run
+			test(button =>
+			{
+				for (int i = 0; i < 30; i++)
+				{
+					StandInPlayer.Frame();
+				}
+				WeakGuide shown = button.GetComponentInChildren<WeakGuide>();
+				return shown != null && shown.gameObject.activeSelf ? shown : null;
+			});
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/FreshmanGuide/WeakGuide");
+			Array.ForEach(new[] { main, quest, finger }, UnityEngine.Object.DestroyImmediate);
+			Array.ForEach(objects, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// The recommended quest (1004, the first by Sort) guides to the aircraft factory (Referralguide
+	/// 9) by the weak-guide steps 11|12|13. A click on the factory (CityBuildingText) shows the first
+	/// step's finger on its button, sized by the step's Xscale and Yscale; pressing that button
+	/// (AirPlaneUI.ClickUpgrade) ends the step and, with no building queue, moves the finger to the
+	/// second step's button, turned over on "5MakeBtn".
+	/// </summary>
+	[Fact]
+	public void WeakGuideStepsFollowTheRecommendedQuest()
+	{
+		WithWeakGuideScene(fingerOn =>
+		{
+			Assert.Equal(1004, AjustQuest.Instance.RecommonedID);
+			WorldUIMain.WeakGuideBuildingID = (int)BuildingType.AircraftFactory;
+			WorldUIMain.Instance.OpenWeakGuide();
+			WeakGuide first = fingerOn(GameObject.Find("4UpBtn"));
+			Assert.NotNull(first);
+			Assert.Equal(150, first.Toushi.width);
+			Assert.Equal(80, first.Toushi.height);
+			Assert.False(first.WeakGuideEffect.activeSelf);
+
+			WorldUIMain.Instance.HideForUpAirFactury();
+			WorldUIMain.Instance.OpenSecondWeakGuide();
+			Assert.Null(fingerOn(GameObject.Find("4UpBtn")));
+			WeakGuide second = fingerOn(GameObject.Find("5MakeBtn"));
+			Assert.Same(first, second);
+			Assert.Equal(-1f, second.transform.localScale.y);
+		}, "4UpBtn", "5MakeBtn");
+	}
+
+	/// <summary>
+	/// A click on a building other than the quest's shows no finger. While the carrier base or the
+	/// radar is being built (a building queue from the server), the guide goes straight to the
+	/// third step, the queue's.
+	/// </summary>
+	[Fact]
+	public void WeakGuideSkipsToTheQueueStepWhileTheRadarIsBuilt()
+	{
+		WithWeakGuideScene(fingerOn =>
+		{
+			WorldUIMain.WeakGuideBuildingID = (int)BuildingType.PowerPlant;
+			WorldUIMain.Instance.OpenWeakGuide();
+			Assert.Null(fingerOn(GameObject.Find("QueueSpeedUpBtn")));
+			Assert.Null(fingerOn(GameObject.Find("4UpBtn")));
+
+			Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Radar, land_id = LAND, opt_type = 0 }));
+			Assert.True(Pump(() => BuildingQueue(LAND) != null));
+			WorldUIMain.WeakGuideBuildingID = (int)BuildingType.AircraftFactory;
+			WorldUIMain.Instance.OpenWeakGuide();
+			Assert.Null(fingerOn(GameObject.Find("4UpBtn")));
+			Assert.NotNull(fingerOn(GameObject.Find("QueueSpeedUpBtn")));
+		}, "4UpBtn", "QueueSpeedUpBtn");
 	}
 
 	/// <summary>

@@ -3,8 +3,10 @@
 // them) and reply handlers (GameProcessMsg), against the game server stand-in's events and shop
 // part (stubs/GameServer/EventsShopHandlers): the lucky wheel, the daily missions from offered to
 // reward taken and the activity points they earn, the bag's chests, the black market, the
-// munitions exchange, the capsule toys, the login rewards, buying for gold and VIP.
+// munitions exchange, the capsule toys, the login rewards, buying for gold and VIP, the egg draws
+// (resupply and box gacha) and the zero-gold offer.
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using GameServer;
 using net_pb;
@@ -209,6 +211,8 @@ public class EventsShopTests : GameSession
 		Assert.Equal(0, Game.ActiveDailyMgr.GetAllScore());
 
 		Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
+		// the mission's time runs from the server's answer
+		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_GIVED)));
 		Thread.Sleep(EventsShopHandlers.MISSION_SECONDS * 1000);
 		Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
 		Assert.True(Pump(() => scored == 2));
@@ -263,5 +267,129 @@ public class EventsShopTests : GameSession
 		Assert.Equal(100, Singleton<Game>.Instance.ClientRoleInfo.vip_point);
 		Assert.Equal(1, Singleton<Game>.Instance.ClientRoleInfo.vip_level);
 		Assert.True(Game.VIPMgr.GetifActive());
+	}
+
+	/// <summary>
+	/// The egg configuration request (which BoxGaChaMgr.CheckSendMsg sends after the server's
+	/// notice) refills the BoxGacha, Egg and Gold_New tables; the capsule button's start
+	/// (CapsuleToysBtnUI.Initial) then finds the resupply library and the box gacha library
+	/// running, their switch on.
+	/// </summary>
+	[Fact]
+	public void EggConfigurationOpensResupplyAndBoxGacha()
+	{
+		ExlData entry = ExlDataMgr.BoxGacha;
+		Assert.True(GameSendMsg.C2SEggConfiguartion());
+		Assert.True(Pump(() => ExlDataMgr.BoxGacha != entry && ExlDataMgr.Gold_New.GetRowCount() > 0));
+		Assert.Equal(EventsShopHandlers.EGG_LIBRARIES.Length, ExlDataMgr.BoxGacha.RowList.Length);
+
+		OpenEggs();
+		Assert.Equal(11, Game.ResupplyMgr.GetCurrentLib(0).GetContentId());
+		Assert.Equal(3, Game.ResupplyMgr.GetCurrentLib(0).GetMaxCount());
+		Assert.Equal(1, Game.BoxGaChaMgr.GetCurrentLibCount());
+		Assert.Equal(21, Game.BoxGaChaMgr.GetCurrentLib(0).GetContentId());
+	}
+
+	/// <summary>
+	/// Resupply (EggBoxItem's slots): each slot of the open library opens once a round, the round's
+	/// draws costing more gold in turn; the top prize drawn makes the refresh free, and the refresh
+	/// lays the slots out afresh.
+	/// </summary>
+	[Fact]
+	public void ResupplyDrawsEachSlotOnceARound()
+	{
+		OpenEggs();
+		NewEggLibraryBean library = Game.ResupplyMgr.GetCurrentLib(0);
+		int activity = Game.ResupplyMgr.GetCurrentActivityId();
+		Game.ResupplyMgr.ChangeOpenLibrary(library);
+		Assert.True(GameSendMsg.C2SLookHasGotEgg(activity, library.GetContentId()));
+		Assert.True(Pump(() => library.GetGotEggIdList() != null));
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+
+		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 102));
+		Assert.True(Pump(() => library.GetEggNum() == 2));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.False(library.GetCanFreeRefresh());
+
+		// the same slot again is refused; the top prize's slot is the round's second draw
+		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 102));
+		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 101));
+		Assert.True(Pump(() => library.GetEggNum() == 3));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1002));
+		Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
+		Assert.Equal(1, library.GetFirstPrizeCount());
+		Assert.True(library.GetCanFreeRefresh());
+
+		Assert.True(GameSendMsg.C2SRefreshEgg(activity, library.GetContentId()));
+		Assert.True(Pump(() => library.GetEggNum() == 1));
+		Assert.Empty(library.GetGotEggIdList());
+		Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
+	}
+
+	/// <summary>What CapsuleToysBtnUI.Initial and its button's check do with the entry's egg configuration and switches.</summary>
+	private static void OpenEggs()
+	{
+		Game.ResupplyMgr.InitResupplyMgr();
+		Game.BoxGaChaMgr.InitResupplyMgr();
+		Assert.True(Game.ResupplyMgr.IsShowNewEggBtn(Game.GetServerTimeSeconds()));
+		Assert.True(Game.BoxGaChaMgr.IsShowNewEggBtn(Game.GetServerTimeSeconds()));
+		Assert.Equal(1, Game.ResupplyMgr.GetCurrentLibCount());
+	}
+
+	/// <summary>
+	/// The 30-day cumulative login (AccumulativeLoginItem and AccumulativeLoginTopItem): the entry
+	/// counts the first login day; its reward and its stage reward are taken once each, the
+	/// second day's is refused until a second day's login.
+	/// </summary>
+	[Fact]
+	public void CumulativeLoginRewardsFollowTheLoginDays()
+	{
+		int told = 0;
+		Singleton<Game>.Instance.ThirtyDayRewardInto += () => told++;
+		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardInto();
+		Assert.True(Pump(() => told == 1));
+		Assert.Equal(1, Game.AccumulativeLoginMgr.GetSumDayCount());
+		Assert.Equal(AccumulativeRewardState.CanGet, Game.AccumulativeLoginMgr.GetRewardState(1));
+		Assert.Equal(AccumulativeRewardState.CanGet, Game.AccumulativeLoginMgr.GetRewardStageState(1));
+
+		List<int> days = new List<int>();
+		Singleton<Game>.Instance.ThirtyDayReward += day => days.Add(day.dayNum);
+		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardDay(2);
+		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardDay(1);
+		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardDay(1);
+		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardState(1);
+		Assert.True(Pump(() => days.Count == 2));
+		Assert.Equal(new[] { 1, 1 }, days);
+		Assert.Equal(AccumulativeRewardState.Get, Game.AccumulativeLoginMgr.GetRewardState(1));
+		Assert.Equal(AccumulativeRewardState.Get, Game.AccumulativeLoginMgr.GetRewardStageState(1));
+		Assert.False(Game.AccumulativeLoginMgr.CanGetReward);
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1002));
+	}
+
+	/// <summary>
+	/// Zero-gold (ZeroGoldBuyUI's buy): the entry's offer counts down with its switch on; buying it
+	/// takes its gold and gives its items, ends the offer, and a second buy changes nothing.
+	/// </summary>
+	[Fact]
+	public void ZeroGoldOfferIsBoughtOnce()
+	{
+		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		Assert.True(Game.ZeroGoldBuyMgr.GetCountDown() > (EventsShopHandlers.ZERO_HOURS - 1) * 3600);
+		int told = 0;
+		Singleton<Game>.Instance.S2CZeroGoldInfoEve += () => told++;
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		Assert.True(GameSendMsg.C2SZeroGoldBuy());
+		Assert.True(Pump(() => told == 1));
+		Assert.Equal(-1, Game.ZeroGoldBuyMgr.GetCountDown());
+		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+
+		Assert.True(GameSendMsg.C2SZeroGoldBuy());
+		Assert.True(Pump(() => told == 2));
+		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
 	}
 }

@@ -4,8 +4,8 @@
 // and reply handlers (GameProcessMsg), against the game server stand-in's fleet part
 // (stubs/GameServer/FleetHandlers): building and unlocking warships, formations, dock repair, the
 // fleet card's counts, carrier skills, class, skins and decompose, plane decompose, carrier
-// equipment on, off and upgraded, forged equipment, research with gold and timed, submarines on
-// and off, and the managers' own rules.
+// equipment on, off and upgraded, forged equipment (at once or queued), research with gold and
+// timed (to the queue's end), submarines on and off, and the managers' own rules.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -383,14 +383,21 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The forge's make-now button (EquipmentComBinUI.ClickNowCraft) makes the recipe's piece at
-	/// once: it comes into the equipment list.
+	/// once: it comes into the equipment list; its make button (ClickNormalCraft) starts a forging
+	/// queue of the recipe (EquipmentMake) instead, one at a time; a piece with no recipe is not
+	/// forged.
 	/// </summary>
 	[Fact]
-	public void TheForgeMakesAPieceAtOnce()
+	public void TheForgeMakesAPieceAtOnceOrInAForgingQueue()
 	{
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(9999, 0));
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(9999, 1));
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
 		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
+		Assert.Equal("5001", Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING).args.values[0]);
+		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_FORGING));
 		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
 		Assert.Equal(1, Game.EquipmentMgr.EquipmentList[0].equip.level);
 	}
@@ -428,8 +435,26 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The shipyard's unlock button (ShipFactoryWarShipLock.OnClickUnlockBtn) starts the unlock in
+	/// the queue of the warship's kind (the Unlock row's group: BB, CC, DD) instead of unlocking it;
+	/// one unlock of a kind runs at a time.
+	/// </summary>
+	[Fact]
+	public void TimedUnlockRunsInTheQueueOfTheWarshipsKind()
+	{
+		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
+		Assert.True(GameSendMsg.C2SUnlockSkill(3, 302));
+		Assert.True(GameSendMsg.C2SUnlockSkill(0, 303));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP) != null));
+		Assert.Equal("301", Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP).args.values[0]);
+		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BBSHIP));
+		Assert.Empty(Game.WarshipAcademyMgr.UnlockShipWeaponList);
+	}
+
+	/// <summary>
 	/// The research button (StrengthenOneSkill.ClickResearch) starts a science queue for the
-	/// research instead of raising its level; a skill runs once, two queues at most.
+	/// research instead of raising its level; a skill runs once, two queues at most, and a level
+	/// with no Skill row is not researched.
 	/// </summary>
 	[Fact]
 	public void TimedResearchRunsInAScienceQueue()
@@ -440,12 +465,104 @@ public class FleetTests : GameSession
 		Assert.Equal(0, Game.AcademyMgr.GetLevel(201));
 
 		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
+		Assert.True(GameSendMsg.C2SSkillUp(0, 205));
 		Assert.True(GameSendMsg.C2SSkillUp(3, 202));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 203));
 		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 204));
 		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(204) == 1));
 		Assert.Equal(2, Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_SCIENCE).Count);
 		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(203));
+		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(205));
+	}
+
+	/// <summary>
+	/// Waits until the queue's end has passed on the client's clock, moved on as the frame loop
+	/// (Global.Update) moves it, as the queue's countdown sees it.
+	/// </summary>
+	private static void WaitPast(PBQueueTimeInfo queue)
+	{
+		Assert.True(Pump(() =>
+		{
+			Game.UpdateLocalServerTime(0.01f);
+			return Game.GetServerTimeSeconds() / 1000 > queue.endTime;
+		}));
+	}
+
+	/// <summary>
+	/// The speed-up window (QueueTimeSpeedUp.ClickUseSpeedItem2, ClickUseSpeedItemMore) takes each
+	/// item's time (Item Arg1: 300 s for item 2001) off a research queue of 600 s; when the time is
+	/// used up the research reaches its level.
+	/// </summary>
+	[Fact]
+	public void SpeedUpItemsFinishAResearchQueue()
+	{
+		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
+		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202) != null));
+		PBQueueTimeInfo queue = QueueTimeUI.GetCurrentResearchQueue(202);
+		int endTime = queue.endTime;
+
+		Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 2001, "0", 1));
+		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202).endTime == endTime - 300));
+		Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
+		Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 2001, "0", 2));
+		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(202) == 1));
+		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(202));
+	}
+
+	/// <summary>
+	/// The forge's queue bar (QueueTimeBottomUI) reports the forging over when it is due: the piece
+	/// comes into the equipment list.
+	/// </summary>
+	[Fact]
+	public void ADueForgingQueueGivesThePiece()
+	{
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
+		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING);
+		WaitPast(queue);
+		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
+		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
+		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
+		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING));
+	}
+
+	/// <summary>
+	/// The shipyard's queue bar (QueueTimeBuildList) reports the unlock over when it is due: the
+	/// warship is unlocked.
+	/// </summary>
+	[Fact]
+	public void ADueUnlockQueueUnlocksTheWarship()
+	{
+		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
+		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP);
+		WaitPast(queue);
+		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
+		Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301)));
+		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
+	}
+
+	/// <summary>
+	/// The science queue's countdown (QueueTimeStudyList.Update) reports the queue over when its
+	/// time (the Skill row's OriginalTime) is up: the queue ends and the research reaches its level;
+	/// a queue reported before its end runs on.
+	/// </summary>
+	[Fact]
+	public void ADueResearchQueueEndsAndRaisesTheLevel()
+	{
+		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
+		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
+		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null && QueueTimeUI.GetCurrentResearchQueue(202) != null));
+		PBQueueTimeInfo early = QueueTimeUI.GetCurrentResearchQueue(202);
+		PBQueueTimeInfo due = QueueTimeUI.GetCurrentResearchQueue(201);
+		WaitPast(due);
+
+		Assert.True(GameSendMsg.C2SQueueTimeOver(early.type, early.index, DateTime.UtcNow.Ticks, "0"));
+		Assert.True(GameSendMsg.C2SQueueTimeOver(due.type, due.index, DateTime.UtcNow.Ticks, "0"));
+		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
+		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(201));
+		Assert.NotNull(QueueTimeUI.GetCurrentResearchQueue(202));
+		Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
 	}
 
 	/// <summary>

@@ -13,12 +13,6 @@ public abstract class GameSession : IDisposable
 {
 	protected readonly StandInServer Server = new StandInServer(Console.WriteLine);
 
-	static GameSession()
-	{
-		// Global listens to the socket's errors; without a listener a dropped socket throws
-		Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError += error => Console.WriteLine("socket error : " + error);
-	}
-
 	protected GameSession()
 	{
 		Singleton<GameClientConfig>.Instance.Init();
@@ -29,6 +23,13 @@ public abstract class GameSession : IDisposable
 		Singleton<Game>.Instance.InitBaseGame_bw();
 		Singleton<Game>.Instance.InitGame_bw();
 		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
+		// the start scene's root Global, as Player makes it: its Awake gives Global.Instance, which the
+		// enter-game handler reads, and its OnEnable listens to the ping and the socket's errors; its
+		// Start, the start-up, runs only in a frame
+		if (Global.Instance == null)
+		{
+			UnityEngine.StandInScene.CreateRoot("Global", 2, typeof(Global)).SetActive(true);
+		}
 	}
 
 	public virtual void Dispose()

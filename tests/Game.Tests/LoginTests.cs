@@ -39,7 +39,10 @@ public class LoginTests : GameSession
 	public void LoginEntersTheGameWithTheRoleFromTheServer()
 	{
 		Passport("device-login-test");
+		// the server list's choice (SelectServerUI.OnClickServer), which the entry ends
+		Singleton<Game>.Instance._ServerID = StandInServer.SERVER_ID;
 		long roleId = Auth();
+		Assert.Equal(0, Singleton<Game>.Instance._ServerID);
 
 		Assert.True(Singleton<Game>.Instance.CInfo.Session > 0);
 		Assert.Equal(StandInServer.SERVER_ID, Singleton<Game>.Instance.ClientRoleInfo.serverId);

@@ -1,7 +1,8 @@
 // The pay job through the game's own pay code: the pay screen's SdkforWin.ThroughArgs asks the game
 // server stand-in for the order (GetPayThroughArg), and the store that the order is handed to never
-// answers on this player: the game waits, unpaid. The gift packs the pay screens offer come from the
-// stand-in's events and shop part (stubs/GameServer/EventsShopHandlers).
+// answers on this player: the game waits, unpaid. The gift packs the pay screens offer (the 24-hour
+// gift, the packs on sale) come from the stand-in's events and shop part
+// (stubs/GameServer/EventsShopHandlers).
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -54,5 +55,24 @@ public class PayTests : GameSession
 		Assert.True(Pump(() => shown));
 		Assert.InRange(Game.TwentyFourHourRewardMgr.GetCountDown(), EventsShopHandlers.GIFT_HOURS * 3600 - 60, EventsShopHandlers.GIFT_HOURS * 3600);
 		Assert.Equal("1002:5,2001:3", Game.TwentyFourHourRewardMgr.RewardsItems());
+	}
+
+	/// <summary>
+	/// The server's gift-pack list (CheckVersionMgr.HotUpdateGD asks for it): PayMgr holds the
+	/// packs on sale with their store goods and items, within their sale times, none bought.
+	/// </summary>
+	[Fact]
+	public void GiftPacksOnSaleReachThePayManager()
+	{
+		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		bool told = false;
+		Singleton<Game>.Instance.OnPayRewardEvt += () => told = true;
+		Assert.True(GameSendMsg.C2SGetPayRewardsNew());
+		Assert.True(Pump(() => told));
+		net_pb.S2CPayReward pack = Assert.Single(Game.PayMsg.PayRewardList);
+		Assert.Equal("gift_499", pack.goodsId);
+		Assert.Equal("1002:10", pack.reward);
+		Assert.True(PayMgr.isAvailable(pack));
+		Assert.Equal(1, Game.PayMsg.GetLeftCount(pack));
 	}
 }

@@ -523,4 +523,68 @@ public class SocialTests : GameSession
 		Assert.True(GameSendMsg.C2SFriendRevoke(55));
 		Assert.True(Pump(() => !Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == 55)));
 	}
+
+	/// <summary>A fight (a PvE stage attacked as the stage screen does) leaves a new battle report that names it.</summary>
+	[Fact]
+	public void FightLeavesABattleReport()
+	{
+		PBArg3 fight = null;
+		Game.OnS2CFightScriptID told = info => fight = info;
+		Singleton<Game>.Instance.S2CFightScriptID += told;
+		try
+		{
+			Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = 1, orderId = 1 }));
+			Assert.True(Pump(() => fight != null && Game.MailMgr.ReportsCount == 1));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CFightScriptID -= told;
+		}
+		S2CMaillInfo report = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo;
+		Assert.Equal(fight.arg1, report.accessory.fightMail.fightId);
+	}
+
+	/// <summary>
+	/// The leader of a new alliance accepts its applicant (the manage screen's list), promotes him
+	/// and kicks him out; the leader himself may not leave.
+	/// </summary>
+	[Fact]
+	public void LeaderAcceptsPromotesAndKicksAMember()
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("Home Fleet", "HF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Home Fleet"));
+		Game.AlliancesMgr.ApplicantsInvites.Clear();
+		Assert.True(GameSendMsg.AllianceGetApplyList());
+		Assert.True(Pump(() => Game.AlliancesMgr.ApplicantsInvites.Exists(p => p.role_id == SocialHandlers.APPLICANT_ID)));
+		List<PBAllianceMember> members = Game.AlliancesMgr.AllianceInfo.members;
+
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_ACCEPT, SocialHandlers.APPLICANT_ID, "1", string.Empty, null, "Cadet"));
+		Assert.True(Pump(() => members.Exists(m => m.role_id == SocialHandlers.APPLICANT_ID && m.rank == (int)AllianceRank.MEMBER)));
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_UP_RANK, SocialHandlers.APPLICANT_ID, string.Empty, string.Empty));
+		Assert.True(Pump(() => members.Exists(m => m.role_id == SocialHandlers.APPLICANT_ID && m.rank == 2)));
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_KICK, SocialHandlers.APPLICANT_ID, string.Empty, string.Empty));
+		Assert.True(Pump(() => !members.Exists(m => m.role_id == SocialHandlers.APPLICANT_ID)));
+
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
+		AnsweredSoFar();
+		Assert.True(Game.AlliancesMgr.AllianceState);
+	}
+
+	/// <summary>A plain member may not kick his leader; he may leave, and the alliance has one member again.</summary>
+	[Fact]
+	public void PlainMemberMayLeaveButNotKick()
+	{
+		JoinOldAlliance();
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_KICK, SocialHandlers.OLD_ALLIANCE_ID, string.Empty, string.Empty));
+		AnsweredSoFar();
+		Assert.True(Game.AlliancesMgr.isInMyAlliance(SocialHandlers.OLD_ALLIANCE_ID));
+
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
+		Assert.True(Pump(() => !Game.AlliancesMgr.AllianceState));
+		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.id);
+		Game.AlliancesMgr.AllianceList.Clear();
+		Assert.True(GameSendMsg.C2SAllianceListNew("harbor"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 1));
+		Assert.Equal(1, Game.AlliancesMgr.AllianceList[0].members_num);
+	}
 }

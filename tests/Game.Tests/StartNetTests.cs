@@ -5,6 +5,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using GameServer;
 using net_pb;
@@ -84,6 +86,32 @@ public class StartNetTests : GameSession
 		{
 			Singleton<Game>.Instance.CreatSessionSuccess -= auth;
 			Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError -= onError;
+		}
+	}
+
+	/// <summary>
+	/// The server closes the connection with a goodbye (its end of the stream, where the stand-in's
+	/// drop resets): the socket layer reports it as it reports a drop and is left unconnected.
+	/// </summary>
+	[Fact]
+	public void AServersCloseIsReportedAsALostConnection()
+	{
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		string error = null;
+		SocketNetWork_bw.OnDidConnectError onError = e => error = e;
+		Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError += onError;
+		try
+		{
+			Connect("127.0.0.1", (ushort)((IPEndPoint)server.LocalEndpoint).Port);
+			server.AcceptSocket().Close();
+			Assert.True(Pump(() => error != null));
+			Assert.Equal((int)ESocketState_bw.ENOT_CONNECT, Game.ClientNetWork.SocketState);
+		}
+		finally
+		{
+			Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError -= onError;
+			server.Stop();
 		}
 	}
 

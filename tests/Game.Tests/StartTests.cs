@@ -11,6 +11,8 @@ public class StartTests : GameSession
 	[Fact]
 	public void StartLogsInWithoutAClickAndEntersTheGameWithTheRole()
 	{
+		// the scene's own Global takes the place of the one the session made
+		if (Global.Instance != null) UnityEngine.Object.DestroyImmediate(Global.Instance.gameObject);
 		Program.CreateStartScene();
 		// Global.Start reads the settings file, which names the passport port 9000: it is pointed at this test's server
 		Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));

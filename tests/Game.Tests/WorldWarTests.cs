@@ -2,7 +2,9 @@
 // (GameProcessMsg, the World of the main scene, MyMarchListMgr), against the game server
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area, march to a resource
 // point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
-// power area, wonder titles, the storm war's times, the cross-server war, replays.
+// power area and its buildings' upgrade, wonder titles, the league's sign-ups, the storm war's
+// times, the cross-server war, replays. A refusal is seen once a later request's answer is in,
+// as the server answers a connection's requests in order.
 using System;
 using System.Threading;
 using GameServer;
@@ -87,11 +89,14 @@ public class WorldWarTests : GameSession
 	{
 		int[] r = WorldWarHandlers.RESOURCES[1];
 		PBPoint before = MyCity();
+		int moves = 0;
+		Game.OnS2CTeleport moved = info => moves++;
+		Singleton<Game>.Instance.S2CTeleportEvt += moved;
 		Assert.True(GameSendMsg.C2STeleport(r[0], r[1]));
-		Assert.False(Pump(() => MyCity().x != before.x || MyCity().y != before.y));
-
 		Assert.True(GameSendMsg.C2STeleport(before.x + 4, before.y + 6));
 		Assert.True(Pump(() => MyCity().x == before.x + 4 && MyCity().y == before.y + 6));
+		Singleton<Game>.Instance.S2CTeleportEvt -= moved;
+		Assert.Equal(1, moves);
 	}
 
 	/// <summary>
@@ -122,7 +127,8 @@ public class WorldWarTests : GameSession
 	[Fact]
 	public void PveStagesOpenInOrder()
 	{
-		Assert.Null(AttackStage(1, 2));
+		// the second stage first: refused, so the stages listed at the end hold the first one only
+		Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = 1, orderId = 2 }));
 		PBArg3 fight = AttackStage(1, 1);
 		Assert.NotNull(fight);
 		Assert.Equal(1, fight.arg3);
@@ -145,6 +151,30 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SUnlockPowerArea());
 		Assert.True(Pump(() => Game.PowerAreaMgr.BuildingList.Count == WorldWarHandlers.POWER_AREA_BUILDINGS.Length));
 		Assert.Equal(1, Game.PowerAreaMgr.GetBuildingInfo((int)BuildingType.PowerArea_CommandCenter).buildLevel);
+	}
+
+	/// <summary>
+	/// A power area building's upgrade (GameSendMsg.C2SPowerAreaBuildingUpgrade, as the building
+	/// screen's button sends it) raises its level at once and takes the oil the next level asks for
+	/// (AbilityArea); a level whose oil the role lacks is refused.
+	/// </summary>
+	[Fact]
+	public void PowerAreaBuildingUpgradePaysItsOil()
+	{
+		const int center = (int)BuildingType.PowerArea_CommandCenter;
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center) != null));
+		long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
+		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel == 2));
+		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
+
+		PBPeculiarBuildInfo before = Game.PowerAreaMgr.GetBuildingInfo(center);
+		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center) != before));
+		Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
+		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
 	}
 
 	/// <summary>
@@ -309,7 +339,8 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// The league's battle times (GameSendMsg.C2SGetBattleTimes) become LeagueMatchMgr's times of the
 	/// sign-up now open; signing up for one (C2SBattleSignUp, as the league screen sends it) makes it
-	/// signed, up to the sign-up's count: a second time is refused.
+	/// signed, up to the sign-up's count: a second time is refused until the first is cancelled
+	/// (C2SBattleCancelSignUp, as BattleSignUpPanel sends it).
 	/// </summary>
 	[Fact]
 	public void LeagueSignUpTakesTheOpenTimesUpToItsCount()
@@ -320,10 +351,14 @@ public class WorldWarTests : GameSession
 		Assert.Equal(WorldWarHandlers.LEAGUE_MAX_SIGNS, Game.LeagueMatchMgr.GetMaxSignCount());
 
 		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[1]));
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
 		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[0]));
-		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count > 0));
-		Assert.False(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count > 1));
-		Assert.Equal(WorldWarHandlers.LEAGUE_TIMES[1], Game.LeagueMatchMgr.GetSignUpTimeComBean()[0].GetId());
+		Assert.True(GameSendMsg.C2SBattleCancelSignUp(WorldWarHandlers.LEAGUE_TIMES[1]));
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 0));
+
+		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[0]));
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
+		Assert.Equal(WorldWarHandlers.LEAGUE_TIMES[0], Game.LeagueMatchMgr.GetSignUpTimeComBean()[0].GetId());
 	}
 
 	private static System.Collections.Generic.List<PBBattleSelectTimeInfo> NextStormTimes(Func<bool> send)
