@@ -85,15 +85,10 @@ namespace GameServer
 
 		public PBIntMap NewGuide()
 		{
-			PBIntMap map = new PBIntMap();
 			lock (_Lock)
 			{
-				foreach (KeyValuePair<int, int> step in _Guides)
-				{
-					map.entry.Add(new PBIntKeyValue { key = step.Key, value = step.Value });
-				}
+				return IntMap(_Guides);
 			}
-			return map;
 		}
 
 		/// <summary>What the after-enter-game answer carries (limitBoosts): the buffs still running.</summary>

@@ -169,31 +169,31 @@ namespace GameServer
 		/// <summary>What the after-enter-game answer carries (wound): the wounded warships.</summary>
 		public S2CTroop Wounded()
 		{
-			S2CTroop wounded = new S2CTroop();
 			lock (_Lock)
 			{
-				foreach (KeyValuePair<int, int> w in _Wounded)
-				{
-					wounded.troops.Add(new S2CTroopInfo { id = w.Key, count = w.Value });
-					wounded.troopsNum += w.Value;
-				}
+				return TroopList(_Wounded);
 			}
-			return wounded;
 		}
 
 		/// <summary>What the after-enter-game answer carries: the warships.</summary>
 		public S2CTroop Troops()
 		{
-			S2CTroop troops = new S2CTroop();
 			lock (_Lock)
 			{
-				foreach (KeyValuePair<int, int> t in _Troops)
-				{
-					troops.troops.Add(new S2CTroopInfo { id = t.Key, count = t.Value });
-					troops.troopsNum += t.Value;
-				}
+				return TroopList(_Troops);
 			}
-			return troops;
+		}
+
+		/// <summary>Warships by kind: their counts and total.</summary>
+		private static S2CTroop TroopList(Dictionary<int, int> counts)
+		{
+			S2CTroop list = new S2CTroop();
+			foreach (KeyValuePair<int, int> t in counts)
+			{
+				list.troops.Add(new S2CTroopInfo { id = t.Key, count = t.Value });
+				list.troopsNum += t.Value;
+			}
+			return list;
 		}
 
 		/// <summary>What the after-enter-game answer carries: the carriers.</summary>
@@ -210,15 +210,10 @@ namespace GameServer
 		/// <summary>What the after-enter-game answer carries: the research levels.</summary>
 		public PBIntMap Research()
 		{
-			PBIntMap research = new PBIntMap();
 			lock (_Lock)
 			{
-				foreach (KeyValuePair<int, int> r in _Research)
-				{
-					research.entry.Add(new PBIntKeyValue { key = r.Key, value = r.Value });
-				}
+				return IntMap(_Research);
 			}
-			return research;
 		}
 
 		/// <summary>Sent after entering the game (S2CAfterEnterGameSubmarines): the submarines.</summary>

@@ -24,6 +24,16 @@ namespace GameServer
 			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		}
 
+		public static PBIntMap IntMap(Dictionary<int, int> values)
+		{
+			PBIntMap map = new PBIntMap();
+			foreach (KeyValuePair<int, int> value in values)
+			{
+				map.entry.Add(new PBIntKeyValue { key = value.Key, value = value.Value });
+			}
+			return map;
+		}
+
 		/// <summary>
 		/// Takes the gold and tells the client the role's new gold, or refuses with the not-enough-gold code.
 		/// </summary>
