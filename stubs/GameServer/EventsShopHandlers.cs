@@ -152,6 +152,9 @@ namespace GameServer
 		/// <summary>What an item used does beyond the bag (its buff: CityUiHandlers.ItemUsed, joined by StandInServer): the replies for item id, count.</summary>
 		public Func<int, int, List<KeyValuePair<int, object>>> ItemUsed;
 
+		/// <summary>Gives the role a plane of this kind (FleetHandlers.AddPlane, joined by StandInServer): the replies.</summary>
+		public Func<int, List<KeyValuePair<int, object>>> PlaneGiven;
+
 		private readonly object _Lock = new object();
 		private readonly List<S2CDailyMissionInfo> _Missions = new List<S2CDailyMissionInfo>();
 		private readonly Dictionary<int, DateTime> _MissionEnds = new Dictionary<int, DateTime>();
@@ -489,13 +492,17 @@ namespace GameServer
 			return new S2CZeroBuyInfo { buyState = _ZeroBought ? ZERO_BOUGHT : DateTime.UtcNow < end ? ZERO_OPEN : ZERO_OVER, showEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() };
 		}
 
-		/// <summary>The zero-gold offer bought while open: GameConfig ZERO_CONFIG's Arg3 gold for its items after the plane (the fleet's part holds planes).</summary>
+		/// <summary>The zero-gold offer bought while open: GameConfig ZERO_CONFIG's Arg3 gold for its plane (the fleet's part holds planes: PlaneGiven) and the items after it.</summary>
 		private void BuyZero(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			if (ZeroState().buyState == ZERO_OPEN && PayGold(role, int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG)), replies))
 			{
 				_ZeroBought = true;
 				string[] items = ExlField_GameConfig.GetArg1(ZERO_CONFIG).Split('|'), nums = ExlField_GameConfig.GetArg2(ZERO_CONFIG).Split('|');
+				for (int n = 0; PlaneGiven != null && n < int.Parse(nums[0]); n++)
+				{
+					replies.AddRange(PlaneGiven(int.Parse(items[0])));
+				}
 				for (int i = 1; i < items.Length && i < nums.Length; i++)
 				{
 					Add(int.Parse(items[i]), int.Parse(nums[i]), replies);

@@ -155,6 +155,17 @@ namespace GameServer
 			return planes;
 		}
 
+		/// <summary>A plane of this kind (AirPlane table id) that another part gives (the zero-gold offer's buy), told to the client.</summary>
+		public List<KeyValuePair<int, object>> AddPlane(int planeId)
+		{
+			lock (_Lock)
+			{
+				PBPlaneInfo plane = new PBPlaneInfo { produce_id = ++_LastPlane, plane_id = planeId, level = 1 };
+				_Planes[plane.produce_id] = plane;
+				return new List<KeyValuePair<int, object>> { Reply(S2C_ActionEnumEnum.S2CAirItemAdd, new PBItem { item_id = plane.produce_id, num = 1, plane = plane }) };
+			}
+		}
+
 		/// <summary>What the after-enter-game answer carries (roleFormation): the formations.</summary>
 		public S2CRoleWarShipFormation Formations()
 		{

@@ -810,6 +810,15 @@ namespace GameServer
 			return alliance.members.Find(m => m.role_id == RoleId());
 		}
 
+		/// <summary>The role's alliance (null outside one), for the other parts of the account.</summary>
+		public PBAlliance Alliance()
+		{
+			lock (_Lock)
+			{
+				return InAlliance();
+			}
+		}
+
 		private PBAlliance InAlliance()
 		{
 			return _Alliances.Find(a => Member(a) != null);

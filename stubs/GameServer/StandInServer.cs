@@ -39,6 +39,8 @@ namespace GameServer
 			{
 				// an item used from the bag gives the city its buff
 				EventsShop.ItemUsed = CityUi.ItemUsed;
+				EventsShop.PlaneGiven = Fleet.AddPlane;
+				WorldWar.Alliance = Social.Alliance;
 			}
 		}
 

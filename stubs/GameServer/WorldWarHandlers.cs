@@ -4,7 +4,7 @@
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times, sign-ups and their cancelling, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
+// battle times with the role's alliance signed up, its sign-ups (needing an alliance) and their cancelling, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -91,8 +91,10 @@ namespace GameServer
 		/// <summary>The wonder's titles given, by title.</summary>
 		private readonly Dictionary<int, PBTitle> _Titles = new Dictionary<int, PBTitle>();
 		private readonly PBBattleSelectTime _StormTimes = new PBBattleSelectTime();
-		/// <summary>The league's battle times the role's alliance signed up for.</summary>
-		private readonly List<int> _LeagueSigned = new List<int>();
+		/// <summary>The role's alliance signed up for each league battle time, by time.</summary>
+		private readonly Dictionary<int, S2CBattleAlliance> _LeagueSigned = new Dictionary<int, S2CBattleAlliance>();
+		/// <summary>The role's alliance (the social part's), null outside one.</summary>
+		public Func<PBAlliance> Alliance;
 		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
 		private PBPoint _Home;
 
@@ -293,19 +295,26 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTopSelectTime, _StormTimes));
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_GET_BATTLE_TIMES:
-						// the alliances signed up are not listed: the role's alliance is the social part's
 						S2CBattleTimes times = new S2CBattleTimes();
 						foreach (int id in LEAGUE_TIMES)
 						{
-							times.battleTimes.Add(new S2CBattleTime { battleTimeId = id });
+							S2CBattleTime time = new S2CBattleTime { battleTimeId = id };
+							S2CBattleAlliance signed;
+							if (_LeagueSigned.TryGetValue(id, out signed))
+							{
+								time.battleAlliances.Add(signed);
+							}
+							times.battleTimes.Add(time);
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleGetBattleTimes, times));
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_SIGNUP:
+						// an alliance signs up; it stands signed, its members not yet confirmed (state 1, as BattleSignup's SignCallBack adds it)
 						int timeId = Read<C2SBattleSignUp>(body).battleTimeId;
-						if (Array.IndexOf(LEAGUE_TIMES, timeId) >= 0 && !_LeagueSigned.Contains(timeId) && _LeagueSigned.Count < LEAGUE_MAX_SIGNS)
+						PBAlliance alliance = Alliance();
+						if (alliance != null && Array.IndexOf(LEAGUE_TIMES, timeId) >= 0 && !_LeagueSigned.ContainsKey(timeId) && _LeagueSigned.Count < LEAGUE_MAX_SIGNS)
 						{
-							_LeagueSigned.Add(timeId);
+							_LeagueSigned[timeId] = new S2CBattleAlliance { allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag, alliancePower = alliance.power, memberCount = alliance.members_num, state = 1 };
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleSignup, new S2CBattleSignUp { battleTimeId = timeId }));
 						}
 						break;

@@ -370,7 +370,8 @@ public class EventsShopTests : GameSession
 
 	/// <summary>
 	/// Zero-gold (ZeroGoldBuyUI's buy): the entry's offer counts down with its switch on; buying it
-	/// takes its gold and gives its items, ends the offer, and a second buy changes nothing.
+	/// takes its gold and gives its plane (GameConfig 212's first reward: the fleet part's, joined by
+	/// StandInServer) and items, ends the offer, and a second buy changes nothing.
 	/// </summary>
 	[Fact]
 	public void ZeroGoldOfferIsBoughtOnce()
@@ -380,8 +381,11 @@ public class EventsShopTests : GameSession
 		int told = 0;
 		Singleton<Game>.Instance.S2CZeroGoldInfoEve += () => told++;
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		int plane = int.Parse(ExlField_GameConfig.GetArg1(EventsShopHandlers.ZERO_CONFIG).Split('|')[0]);
+		int planes = Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count;
 		Assert.True(GameSendMsg.C2SZeroGoldBuy());
 		Assert.True(Pump(() => told == 1));
+		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 		Assert.Equal(-1, Game.ZeroGoldBuyMgr.GetCountDown());
 		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
 		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
@@ -391,5 +395,6 @@ public class EventsShopTests : GameSession
 		Assert.True(Pump(() => told == 2));
 		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
 		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 	}
 }

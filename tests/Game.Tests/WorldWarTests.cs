@@ -340,7 +340,8 @@ public class WorldWarTests : GameSession
 	/// The league's battle times (GameSendMsg.C2SGetBattleTimes) become LeagueMatchMgr's times of the
 	/// sign-up now open; signing up for one (C2SBattleSignUp, as the league screen sends it) makes it
 	/// signed, up to the sign-up's count: a second time is refused until the first is cancelled
-	/// (C2SBattleCancelSignUp, as BattleSignUpPanel sends it).
+	/// (C2SBattleCancelSignUp, as BattleSignUpPanel sends it). Only an alliance signs up, and a
+	/// reload of the times keeps its signed time.
 	/// </summary>
 	[Fact]
 	public void LeagueSignUpTakesTheOpenTimesUpToItsCount()
@@ -349,6 +350,10 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SGetBattleTimes());
 		Assert.True(Pump(() => Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList().Count == WorldWarHandlers.LEAGUE_TIMES.Length));
 		Assert.Equal(WorldWarHandlers.LEAGUE_MAX_SIGNS, Game.LeagueMatchMgr.GetMaxSignCount());
+		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[1]));
+		Assert.True(GameSendMsg.C2SCreatAlliance("League Fleet", "LF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "League Fleet"));
+		Assert.Empty(Game.LeagueMatchMgr.GetSignUpTimeComBean());
 
 		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[1]));
 		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
@@ -359,6 +364,13 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[0]));
 		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
 		Assert.Equal(WorldWarHandlers.LEAGUE_TIMES[0], Game.LeagueMatchMgr.GetSignUpTimeComBean()[0].GetId());
+
+		TimeCompetitionBean signed = Game.LeagueMatchMgr.GetSignUpTimeComBean()[0];
+		System.Collections.Generic.List<S2CBattleAlliance> before = signed.GetAllianceList();
+		Assert.True(GameSendMsg.C2SGetBattleTimes());
+		Assert.True(Pump(() => signed.GetAllianceList() != before));
+		Assert.Equal(WorldWarHandlers.LEAGUE_TIMES[0], Assert.Single(Game.LeagueMatchMgr.GetSignUpTimeComBean()).GetId());
+		Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Assert.Single(signed.GetAllianceList()).allianceId);
 	}
 
 	private static System.Collections.Generic.List<PBBattleSelectTimeInfo> NextStormTimes(Func<bool> send)
