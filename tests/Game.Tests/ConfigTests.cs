@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 public class ConfigTests
@@ -14,6 +15,45 @@ public class ConfigTests
 		Assert.True(ExlField_FunctionSwitch.IsOpenFunctionbyId(45));
 		Assert.False(ExlField_FunctionSwitch.IsOpenFunctionbyId(28));
 		Assert.Equal("Please enter an account name.", ExlDataMgr.GetText(2));
+	}
+
+	/// <summary>
+	/// The update loader's data load, as LoginMain.InitGameInfo starts it when a Loadddd is present (this
+	/// build's flags skip it): the move of the packaged data and the version check find no bundles and no
+	/// update, and the data-load end runs: the tables count as loaded, the version check is over, the loader
+	/// is gone and the login screen shows a loading tip from the shipped tables.
+	/// </summary>
+	[Fact]
+	public void UpdateLoaderRunsTheDataLoadToItsEnd()
+	{
+		// the settings (every address at this machine), the managers and the tips, as Global's start makes them
+		Singleton<GameClientConfig>.Instance.Init();
+		Singleton<Game>.Instance.InitBaseGame_bw();
+		Singleton<Game>.Instance.InitGame_bw();
+		Singleton<LoginTipsText>.Instance.InitTipsText();
+		LoginMain login = StandInScene.CreateRoot("LoginMain", 2, typeof(LoginMain)).GetComponent<LoginMain>();
+		// the scene keeps the tip on a hidden panel
+		GameObject tips = new GameObject("Tips");
+		tips.transform.SetParent(login.transform, false);
+		login.TipTextLabel.transform.SetParent(tips.transform, false);
+		tips.SetActive(false);
+		login.gameObject.SetActive(true);
+		// what the Update_GD prefab gives, made as InitGameInfo makes it
+		StandInScene.CreateRoot("Update_GD", 1, typeof(Loadddd)).SetActive(true);
+		Singleton<GameDataLoader_bw>.Instance.flag = 2;
+		bool over = false;
+		Game.OnCheckVersionOver onOver = () => over = true;
+		Singleton<Game>.Instance.CheckVersionOverEvent += onOver;
+		Loadddd.Instance.CheckIfMoveStreamingAsset();
+		for (int i = 0; i < 50 && Loadddd.Instance != null; i++) StandInPlayer.Frame();
+		Singleton<Game>.Instance.CheckVersionOverEvent -= onOver;
+		Assert.Null(Loadddd.Instance);
+		Assert.True(over);
+		Assert.Equal(1, Singleton<GameDataLoader_bw>.Instance.flag);
+		Assert.True(tips.activeSelf);
+		// a tip of the shipped table, its key translated
+		Assert.NotEmpty(login.TipTextLabel.text);
+		Assert.DoesNotContain("{", login.TipTextLabel.text);
 	}
 
 	[Fact]
