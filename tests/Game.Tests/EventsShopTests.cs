@@ -189,7 +189,8 @@ public class EventsShopTests : GameSession
 		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
 		Assert.True(Pump(() => laid == 1));
 		Assert.Equal(new[] { 1, 2, 3 }, Game.StoreMgr.BlackMarketItemList);
-		Assert.InRange(Game.StoreMgr.GetCountDown(), EventsShopHandlers.BLACK_HOURS * 3600 - 60, EventsShopHandlers.BLACK_HOURS * 3600);
+		// the client's estimate of the server's clock may be a second or so behind it
+		Assert.InRange(Game.StoreMgr.GetCountDown(), EventsShopHandlers.BLACK_HOURS * 3600 - 60, EventsShopHandlers.BLACK_HOURS * 3600 + 5);
 
 		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
 		Assert.True(Pump(() => laid == 2));

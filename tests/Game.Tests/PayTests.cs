@@ -53,7 +53,8 @@ public class PayTests : GameSession
 		Singleton<Game>.Instance.RefreshTwentyFourEve += () => shown = true;
 		Game.TwentyFourHourRewardMgr.InitTwentyFourHourRewardMgr();
 		Assert.True(Pump(() => shown));
-		Assert.InRange(Game.TwentyFourHourRewardMgr.GetCountDown(), EventsShopHandlers.GIFT_HOURS * 3600 - 60, EventsShopHandlers.GIFT_HOURS * 3600);
+		// the client's estimate of the server's clock may be a second or so behind it
+		Assert.InRange(Game.TwentyFourHourRewardMgr.GetCountDown(), EventsShopHandlers.GIFT_HOURS * 3600 - 60, EventsShopHandlers.GIFT_HOURS * 3600 + 5);
 		Assert.Equal("1002:5,2001:3", Game.TwentyFourHourRewardMgr.RewardsItems());
 	}
 
