@@ -155,7 +155,7 @@ namespace GameServer
 			return planes;
 		}
 
-		/// <summary>A plane of this kind (AirPlane table id) that another part gives (the zero-gold offer's buy), told to the client.</summary>
+		/// <summary>A new plane of this kind (AirPlane table id), from a refit or another part (the zero-gold offer's buy), told to the client.</summary>
 		public List<KeyValuePair<int, object>> AddPlane(int planeId)
 		{
 			lock (_Lock)
@@ -264,26 +264,19 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The end of a science queue (C2S_TIME_QUEUE_OVER once due, or Queue's speed-up with now set;
-		/// CityUiHandlers answers the other queues): the research reaches its level.
+		/// The end of a science queue that Queue found ended: the research reaches its level.
 		/// </summary>
-		public List<KeyValuePair<int, object>> EndResearch(int index, bool now)
+		private List<KeyValuePair<int, object>> EndResearch(PBQueueTimeInfo queue)
 		{
-			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
-			lock (_Lock)
+			_ResearchQueues.Remove(queue);
+			int skill = int.Parse(queue.args.values[0]);
+			_Research[skill] = int.Parse(queue.args.values[1]);
+			return new List<KeyValuePair<int, object>>
 			{
-				PBQueueTimeInfo queue = _ResearchQueues.Find(q => q.index == index);
-				if (queue != null && (now || queue.endTime <= Now()))
-				{
-					_ResearchQueues.Remove(queue);
-					int skill = int.Parse(queue.args.values[0]);
-					_Research[skill] = int.Parse(queue.args.values[1]);
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdate, new PBIntKeyValue { key = skill, value = _Research[skill] }));
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdateOk, null));
-				}
-			}
-			return replies;
+				Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue),
+				Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdate, new PBIntKeyValue { key = skill, value = _Research[skill] }),
+				Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdateOk, null),
+			};
 		}
 
 		/// <summary>
@@ -323,7 +316,7 @@ namespace GameServer
 				}
 				if (type == (int)QueueTimeType.QUEUE_SCIENCE)
 				{
-					return EndResearch(index, true);
+					return EndResearch(queue);
 				}
 				_Queues.Remove(queue);
 				replies.Clear();
@@ -633,10 +626,7 @@ namespace GameServer
 						}
 						else if (refit.type == 2 && refit.infoId > 0)
 						{
-							int planeProduceId = ++_LastPlane;
-							PBPlaneInfo refitted = new PBPlaneInfo { produce_id = planeProduceId, plane_id = refit.infoId, level = 1 };
-							_Planes[planeProduceId] = refitted;
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CAirItemAdd, new PBItem { item_id = planeProduceId, num = 1, plane = refitted }));
+							replies.AddRange(AddPlane(refit.infoId));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_INFO:

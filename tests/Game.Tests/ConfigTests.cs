@@ -26,8 +26,7 @@ public class ConfigTests
 	[Fact]
 	public void UpdateLoaderRunsTheDataLoadToItsEnd()
 	{
-		// the settings (every address at this machine), the managers and the tips, as Global's start makes them
-		Singleton<GameClientConfig>.Instance.Init();
+		// the managers and the tips, as Global's start makes them (the settings are loaded in TestSetup)
 		Singleton<Game>.Instance.InitBaseGame_bw();
 		Singleton<Game>.Instance.InitGame_bw();
 		Singleton<LoginTipsText>.Instance.InitTipsText();
