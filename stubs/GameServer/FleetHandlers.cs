@@ -335,6 +335,15 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// What the server does by itself as time passes (called about once a second for each role in
+		/// the game): the messages to push to the role.
+		/// </summary>
+		public List<KeyValuePair<int, object>> Tick(PBRoleInfo role)
+		{
+			return new List<KeyValuePair<int, object>>();
+		}
+
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();

@@ -1,8 +1,10 @@
 // Part of the game server stand-in (not rebuilt): what the handlers of every part share to read a
-// request, build an answer, tell the server's time and take gold from the role.
+// request, build an answer, tell the server's time, take gold from the role, keep the role's data
+// (Game.RoleData) and push a message to another role's connection.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using net_pb;
 
 namespace GameServer
@@ -48,5 +50,35 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
 			return true;
 		}
+	
+		private static readonly ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>> _RoleDatas = new ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>>();
+
+		/// <summary>
+		/// The role's data (type -> value), as the after-enter-game answer sends it; a new role's from
+		/// RoleDatas.Start.
+		/// </summary>
+		public static Dictionary<int, long> RoleData(PBRoleInfo role)
+		{
+			return _RoleDatas.GetValue(role, r => RoleDatas.Start(r));
+		}
+
+		/// <summary>
+		/// Sets one of the role's data and tells the client (S2CRoleDataUpdate).
+		/// </summary>
+		public static void SetRoleData(PBRoleInfo role, int type, long value, List<KeyValuePair<int, object>> replies)
+		{
+			Dictionary<int, long> data = RoleData(role);
+			lock (data)
+			{
+				data[type] = value;
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CRoleDataUpdate, new PBRoleData { type = type, data = value }));
+		}
+
+		/// <summary>
+		/// Sends a message to the connections of a role (by role id) that are in the game now; false
+		/// when none is. Set by the running StandInServer.
+		/// </summary>
+		public static Func<long, int, object, bool> Push = (roleId, id, message) => false;
 	}
 }

@@ -811,12 +811,22 @@ namespace GameServer
 		}
 
 		/// <summary>The role's alliance (null outside one), for the other parts of the account.</summary>
-		public PBAlliance Alliance()
+		/// <summary>The alliance the role is in, or null.</summary>
+		public PBAlliance Alliance(PBRoleInfo role)
 		{
 			lock (_Lock)
 			{
+				Role = role;
 				return InAlliance();
 			}
+		}
+
+		/// <summary>
+		/// What the role gets when it enters the game, after the entry's answers.
+		/// </summary>
+		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role)
+		{
+			return new List<KeyValuePair<int, object>>();
 		}
 
 		private PBAlliance InAlliance()

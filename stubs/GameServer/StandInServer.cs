@@ -33,14 +33,15 @@ namespace GameServer
 			public WorldWarHandlers WorldWar = new WorldWarHandlers();
 			public FleetHandlers Fleet = new FleetHandlers();
 			public EventsShopHandlers EventsShop = new EventsShopHandlers();
-			public SocialHandlers Social = new SocialHandlers();
+			/// <summary>What players share (mail, chat, friends, alliances, rankings): one for the server.</summary>
+			public SocialHandlers Social;
 
-			public Account()
+			public Account(SocialHandlers social)
 			{
+				Social = social;
 				// an item used from the bag gives the city its buff
 				EventsShop.ItemUsed = CityUi.ItemUsed;
 				EventsShop.PlaneGiven = Fleet.AddPlane;
-				WorldWar.Alliance = Social.Alliance;
 			}
 		}
 
@@ -59,6 +60,10 @@ namespace GameServer
 		private readonly Dictionary<int, Action<Client, byte[]>> _Requests = new Dictionary<int, Action<Client, byte[]>>();
 		private readonly List<TcpListener> _Listeners = new List<TcpListener>();
 		private readonly List<TcpClient> _GameClients = new List<TcpClient>();
+		/// <summary>The game-server connections whose role is in the game.</summary>
+		private readonly List<Client> _InGame = new List<Client>();
+		private readonly SocialHandlers _Social = new SocialHandlers();
+		private Timer _Tick;
 		private long _NextUserId = 10000;
 		private long _NextRoleId = 500000;
 		private long _NextSession = 0;
@@ -110,10 +115,13 @@ namespace GameServer
 		{
 			PassportPort = Listen(passportPort, false);
 			GamePort = Listen(gamePort, true);
+			Replies.Push = Push;
+			_Tick = new Timer(_ => Tick(), null, 1000, 1000);
 		}
 
 		public void Stop()
 		{
+			_Tick?.Dispose();
 			foreach (TcpListener listener in _Listeners)
 			{
 				listener.Stop();
@@ -173,12 +181,13 @@ namespace GameServer
 			{
 				lock (_GameClients) _GameClients.Add(client);
 			}
+			Client connection = new Client();
 			try
 			{
 				using (client)
 				{
 					NetworkStream stream = client.GetStream();
-					Client connection = new Client { Stream = stream };
+					connection.Stream = stream;
 					if (gameServer)
 					{
 						// the game server gives each connection its session first
@@ -219,6 +228,7 @@ namespace GameServer
 				_Log(who + " error : " + e.Message);
 			}
 			lock (_GameClients) _GameClients.Remove(client);
+			lock (_InGame) _InGame.RemoveAll(c => c.Stream == connection.Stream);
 			_Log(who + " closed");
 		}
 
@@ -256,7 +266,7 @@ namespace GameServer
 				login.is_first_login = (bind != null ? _AccountsByBind.TryGetValue(bind, out account) : _AccountsByDevice.TryGetValue(device, out account)) ? 0 : 1;
 				if (account == null)
 				{
-					account = new Account { UserId = ++_NextUserId };
+					account = new Account(_Social) { UserId = ++_NextUserId };
 					if (bind != null)
 					{
 						account.Binds[request.auth_type] = request.other_id;
@@ -340,6 +350,8 @@ namespace GameServer
 					client.Account = account;
 					client.Role = role;
 					account.WorldWar.PlaceCity(role);
+					PBRoleInfo entered = role;
+					account.WorldWar.Alliance = () => _Social.Alliance(entered);
 				}
 			}
 			if (role == null)
@@ -376,6 +388,58 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CRoleItemCVEquips, client.Account.Fleet.Equips());
 			Send(client, S2C_ActionEnumEnum.S2CRoleAircraftCVEquips, client.Account.Fleet.EquipsOnCarriers());
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGame, AfterEnterGame(client.Account, role));
+			foreach (KeyValuePair<int, object> reply in _Social.Entered(role))
+			{
+				Send(client, reply.Key, reply.Value);
+			}
+			lock (_InGame) _InGame.Add(client);
+		}
+
+		/// <summary>
+		/// Sends a message to each connection whose role (by id) is in the game.
+		/// </summary>
+		private bool Push(long roleId, int id, object message)
+		{
+			List<Client> to;
+			lock (_InGame) to = _InGame.FindAll(c => c.Role.role_id == roleId);
+			foreach (Client client in to)
+			{
+				TrySend(client, id, message);
+			}
+			return to.Count > 0;
+		}
+
+		/// <summary>
+		/// About once a second: what each part does by itself as time passes, pushed to the roles in the game.
+		/// </summary>
+		private void Tick()
+		{
+			List<Client> clients;
+			lock (_InGame) clients = new List<Client>(_InGame);
+			foreach (Client client in clients)
+			{
+				List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+				replies.AddRange(client.Account.CityUi.Tick(client.Role));
+				replies.AddRange(client.Account.WorldWar.Tick(client.Role));
+				replies.AddRange(client.Account.Fleet.Tick(client.Role));
+				foreach (KeyValuePair<int, object> reply in replies)
+				{
+					TrySend(client, reply.Key, reply.Value);
+				}
+			}
+		}
+
+		/// <summary>A send to a connection that may have gone meanwhile.</summary>
+		private void TrySend(Client client, int id, object message)
+		{
+			try
+			{
+				Send(client, id, message);
+			}
+			catch (Exception e)
+			{
+				_Log("   push failed : " + e.Message);
+			}
 		}
 
 		/// <summary>
@@ -412,6 +476,14 @@ namespace GameServer
 			after.chargeCount = new PBArg3List();
 			after.wantedPirateId = new PBIntMap();
 			after.createTime = role.createTime;
+			Dictionary<int, long> data = RoleData(role);
+			lock (data)
+			{
+				foreach (KeyValuePair<int, long> value in data)
+				{
+					after.role_datas.Add(new PBRoleData { type = value.Key, data = value.Value });
+				}
+			}
 			return after;
 		}
 
@@ -529,7 +601,10 @@ namespace GameServer
 			WriteInt(frame, 0, frame.Length - 4);
 			WriteInt(frame, 4, id);
 			body.ToArray().CopyTo(frame, 13);
-			client.Stream.Write(frame, 0, frame.Length);
+			lock (client)
+			{
+				client.Stream.Write(frame, 0, frame.Length);
+			}
 			_Log("   -> " + Name(typeof(S2C_ActionEnumEnum), id) + " (" + id + ") " + body.Length + " bytes");
 		}
 
