@@ -1,12 +1,36 @@
 // Part of the game server stand-in (not rebuilt): the role's data (Game.RoleData, type -> value)
-// that a new role starts with; the after-enter-game answer sends them all.
+// that a new role starts with; the after-enter-game answer sends them all. A settings switch
+// (ReconfirmControlPanel, BattleVolumeControl) sets its type and the client is told the new value.
 using System.Collections.Generic;
 using net_pb;
+using static GameServer.Replies;
 
 namespace GameServer
 {
 	public static class RoleDatas
 	{
+		public static readonly int[] Requests = { C2S_ActionEnumEnum.C2S_PUSH_CONTROL_SWITCH };
+
+		/// <summary>
+		/// A switch (its type and state: 0 off, 2 on) of a type that the role has.
+		/// </summary>
+		public static List<KeyValuePair<int, object>> Answer(int id, byte[] body, PBRoleInfo role)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			C2SPushControlSwitch change = Read<C2SPushControlSwitch>(body);
+			Dictionary<int, long> data = RoleData(role);
+			bool known;
+			lock (data)
+			{
+				known = data.ContainsKey(change.id);
+			}
+			if (known)
+			{
+				SetRoleData(role, change.id, change.state, replies);
+			}
+			return replies;
+		}
+
 		/// <summary>
 		/// Every type that the client reads (the named keys as their enums give them), with a new
 		/// role's value: counters, powers, end times and guide flags 0; the switches as a new role
