@@ -39,12 +39,16 @@ namespace GameServer
 		public static Dictionary<int, long> Start(PBRoleInfo role)
 		{
 			Dictionary<int, long> data = new Dictionary<int, long>();
-			// 0-4, 8-12, 28: battle counts (ATSType, the guide's checks); 35-39: powers; 101, 104, 301:
-			// guide flags; 107: lottery locked; 114, 305: not in the first peace time; 123, 128: free
-			// speed-up end times; 124: arm tower locked; 125: the account's first-time flag shown;
-			// 216: power area locked; 302, 303: the alliance tips not shown yet; 304: tower energy;
-			// 308: time-limited items; 401-403: ground line hidden, kills, no login teleport
-			foreach (int type in new int[] { 0, 1, 2, 3, 4, 8, 9, 10, 11, 12, 28, 35, 36, 37, 38, 39, 101, 104, 107, 114, 123, 124, 125, 128, 216,
+			// 0-4, 8-12, 28: battle counts (ATSType, the guide's checks); 32: the activity entry hidden
+			// (ActivityEnter shows it from 5000); 35-39: powers; 101, 104, 301: guide flags; 107: lottery
+			// locked; 114, 305: not in the first peace time; 123, 128: free speed-up end times; 124: arm
+			// tower locked; 125: the account's first-time flag shown; 216: power area locked; 302, 303:
+			// the alliance tips not shown yet; 304: tower energy; 308: time-limited items; 401-403:
+			// ground line hidden, kills, no login teleport. Other names of the same keys: 0 is
+			// Role_Type.ACCELERATE_NEED_CONFIRM, EPlayerGameData.GotCV, eRoleAttr.LIFE and
+			// RoleInfoType.ALLIANCE_NO; 1 and 2 the wish list's; 2 FunctionSwitchType.AllianceHall; 209
+			// MaxEnum.MAX_STONE_HADBUY and COMPACT_FIELD.ROLE_FIELD_PROTECT_TIME
+			foreach (int type in new int[] { 0, 1, 2, 3, 4, 8, 9, 10, 11, 12, 28, 32, 35, 36, 37, 38, 39, 101, 104, 107, 114, 123, 124, 125, 128, 216,
 				(int)RoleDataType.DATA_GUIDE_2, (int)RoleDataType.DATA_SHOW_ALLIANCE_TIPS, (int)RoleDataType.eAllianceTimes,
 				(int)RoleDataType.pve_tower_cur_energy, (int)EnumRoleData.kBattleMsgSwitch, (int)PBRoleDataType.TIMELIMIT_ITEM,
 				RoleAttributeType.GroundLineVisible, RoleAttributeType.Kills, RoleAttributeType.LoginFlyStatus })
