@@ -94,6 +94,7 @@ namespace GameServer
 			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b));
 			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b, c.Role));
 			Register(SocialHandlers.Requests, (c, id, b) => c.Account.Social.Answer(id, b, c.Role));
+			Register(RoleDatas.Requests, (c, id, b) => RoleDatas.Answer(id, b, c.Role));
 		}
 
 		/// <summary>

@@ -113,6 +113,43 @@ public class RoleDataTests : GameSession
 	}
 
 	/// <summary>
+	/// The gold confirm switch (ReconfirmControlPanel.OnClickChange) turns on for the server, and
+	/// the screen shows it on; then the build screen's gold button asks before it spends
+	/// (MessageCase over the message box prefab) and sends only on OK.
+	/// </summary>
+	[Fact]
+	public void GoldConfirmSwitchMakesTheGoldButtonAskFirst()
+	{
+		GameObject settings = StandInScene.CreateRoot("ReconfirmControlPanel", 1, typeof(ReconfirmControlPanel));
+		settings.SetActive(true);
+		settings.GetComponent<ReconfirmControlPanel>().OnClickChange();
+		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[209] == 2));
+		Assert.Equal("On", settings.GetComponent<ReconfirmControlPanel>().StateLabal.text);
+		UnityEngine.Object.DestroyImmediate(settings);
+
+		GameObject box = StandInScene.CreateRoot("MessageBox", 1, typeof(MessageBoxMgr));
+		box.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
+		WithCityScreen(errorText =>
+		{
+			GameObject screen = StandInScene.CreateRoot("BuildingRequirementUpUI", 1, typeof(BuildingRequirementUpUI));
+			screen.SetActive(true);
+			BuildingRequirementUpUI ui = screen.GetComponent<BuildingRequirementUpUI>();
+			ui.Init(new S2CBuildingInfo { id = LAND, type = (int)BuildingType.PowerPlant }, BuildingCreateOrUpgradeState.ENormal, 3, 100, 0);
+			ui.OnLeftButtonClick();
+			MessageBoxMgr asked = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true);
+			Assert.Equal("Spend 100 gold?", asked.Message);
+			Assert.True(Land(LAND).is_empty);
+			// the OK button's message
+			asked.gameObject.SendMessage("OnClickOK");
+			Assert.True(Pump(() => Land(LAND).level == 1));
+			UnityEngine.Object.DestroyImmediate(screen);
+		});
+		GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
+		UnityEngine.Object.DestroyImmediate(box);
+	}
+
+	/// <summary>
 	/// A downloaded bundle packed by LZMA (5 bytes of properties, the unpacked size as 8 bytes or
 	/// -1 with an end mark, the packed data) is unpacked in place.
 	/// </summary>
