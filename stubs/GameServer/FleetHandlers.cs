@@ -67,7 +67,26 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_RESEARCH_UNLOCK,
 			C2S_ActionEnumEnum.C2S_EQUIP_CONBINE,
 			C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM,
+			C2S_ActionEnumEnum.C2S_UPGRADE_TROOP,
+			C2S_ActionEnumEnum.C2S_ARRANGE_AUTO_CREEPS,
+			C2S_ActionEnumEnum.C2S_CANCLE_WARSHIP,
+			C2S_ActionEnumEnum.C2S_FORMATION_UPDATE_STATE,
+			C2S_ActionEnumEnum.C2S_QUALITY_UP_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_CURE_AIRCRAFTCARRIER_BY_MONEY,
+			C2S_ActionEnumEnum.C2S_SELL_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_SHIP_SKIN_REDDOT,
+			C2S_ActionEnumEnum.C2S_EQUIP_ADVANCE,
+			C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPQC,
+			C2S_ActionEnumEnum.C2S_SUBMARINE_BUFF_SMELT,
+			C2S_ActionEnumEnum.C2S_SUBMARINE_SMELT_REPLACE,
 		};
+
+		/// <summary>The formation grids that hold warships (the carrier's command fills each of them).</summary>
+		public const int SHIP_GRIDS = 6;
+		/// <summary>The client's codes for too little uranium, electricity, oil (Cue rows).</summary>
+		public const int NO_URANIUM = -10101, NO_ELECTRIC = -10102, NO_OIL = -10103;
+		/// <summary>GameConfig rows: the carrier repair's gold a minute (Arg2), the gold carrier upgrade's discount (Arg1).</summary>
+		public const int CONFIG_CV_CURE_GOLD = 73, CONFIG_CV_UPGRADE_DISCOUNT = 103;
 
 		/// <summary>C2S_RESEARCH_SKILL_UP key: 1 finishes the research at once with gold.</summary>
 		public const int RESEARCH_WITH_GOLD = 1;
@@ -94,6 +113,10 @@ namespace GameServer
 		private readonly PBAllBags _Equipment = new PBAllBags { type = 2 };
 		private int _LastCarrier = FIRST_CV_PRODUCE_ID;
 		private int _LastPlane = FIRST_PLANE_PRODUCE_ID;
+		/// <summary>The role the last request or tick came for: what costs are taken from.</summary>
+		private PBRoleInfo _Role;
+		/// <summary>A submarine's smelted buffs, waiting for the replace (by the sub's produce id).</summary>
+		private readonly Dictionary<int, List<PBRanDataBuff>> _Smelted = new Dictionary<int, List<PBRanDataBuff>>();
 
 		public FleetHandlers()
 		{
@@ -341,22 +364,191 @@ namespace GameServer
 		/// </summary>
 		public List<KeyValuePair<int, object>> Tick(PBRoleInfo role)
 		{
+			lock (_Lock)
+			{
+				_Role = role;
+			}
 			return new List<KeyValuePair<int, object>>();
 		}
 
+		/// <summary>A request, its costs taken from the role of the last request or tick.</summary>
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body)
+		{
+			return Answer(request, body, null);
+		}
+
+		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
+				_Role = role ?? _Role;
+				role = _Role;
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_TROOP_BUILD:
+						// the Ship row's needs for each ship (opt_type 0 resources, 1 the lacking ones
+						// bought with gold, 2 at once with the gold of its time too)
 						C2STroop build = Read<C2STroop>(body);
-						if (build.id > 0 && build.count > 0)
+						ExlRow built = ExlDataMgr.Ship.GetRowById(build.id);
+						if (built != null && build.count > 0 && PayShips(role, build.opt_type, built, null, build.count, replies))
 						{
 							replies.Add(AddTroops(build.id, build.count));
 						}
+						break;
+					case C2S_ActionEnumEnum.C2S_UPGRADE_TROOP:
+						// warships of the barracks become the next rank of their type (the shipyard's
+						// upgrade), for what the next rank's row needs more than theirs
+						C2SUpgradeTroop upgrade = Read<C2SUpgradeTroop>(body);
+						ExlRow from = ExlDataMgr.Ship.GetRowById(upgrade.troopId);
+						int nextId = from == null ? 0 : ExlField_Ship.GetShipNextLvId((int)from.GetRowField(ExlField_Ship.ShipRank), (int)from.GetRowField(ExlField_Ship.ShipType));
+						ExlRow to = nextId > 0 ? ExlDataMgr.Ship.GetRowById(nextId) : null;
+						if (to != null && upgrade.num > 0 && CountOf(_Troops, upgrade.troopId) >= upgrade.num && PayShips(role, upgrade.optType, to, from, upgrade.num, replies))
+						{
+							replies.Add(AddTroops(upgrade.troopId, -upgrade.num));
+							replies.Add(AddTroops(nextId, upgrade.num));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ARRANGE_AUTO_CREEPS:
+						AutoFill(Read<PBInt>(body).value, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_CANCLE_WARSHIP:
+						// every grid's warships go back to the barracks
+						S2CWarShipFormation emptied;
+						if (_Formations.TryGetValue(Read<PBInt>(body).value, out emptied))
+						{
+							C2SWarshipArrange all = new C2SWarshipArrange { id = emptied.formationId };
+							foreach (S2CGridWarShip grid in emptied.ship)
+							{
+								all.warshipId.Add(new C2SFormationWarshipArrange { gridId = grid.gridId, warshipId = 0, num = 0 });
+							}
+							Arrange(all, replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_FORMATION_UPDATE_STATE:
+						// the state button sets a formation at home ready (SET) and back
+						S2CWarShipFormation state;
+						if (_Formations.TryGetValue(Read<PBInt>(body).value, out state) && (state.state == (int)eFormationState.JUNYING_STATE_HOME || state.state == (int)eFormationState.JUNYING_STATE_SET))
+						{
+							state.state = state.state == (int)eFormationState.JUNYING_STATE_HOME ? (int)eFormationState.JUNYING_STATE_SET : (int)eFormationState.JUNYING_STATE_HOME;
+							replies.Add(Reply(S2C_ActionEnumEnum.FormationState, new PBIntKeyValue { key = state.formationId, value = state.state }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_QUALITY_UP_AIRCRAFTCARRIER:
+						// the gold upgrade (CvGoldBuyItem): the carrier becomes its NextCVID kind for that
+						// kind's GoldPrice, times GameConfig 103's discount
+						S2CAirCraftCarrier raisedCv;
+						ExlRow cvRow = _Carriers.TryGetValue(Read<PBInt>(body).value, out raisedCv) ? ExlDataMgr.CVData.GetRowById(raisedCv.infoId) : null;
+						int nextCv = cvRow == null ? 0 : (int)cvRow.GetRowField(ExlField_CVData.NextCVID);
+						ExlRow nextCvRow = nextCv > 0 ? ExlDataMgr.CVData.GetRowById(nextCv) : null;
+						float discount;
+						if (!float.TryParse(ExlField_GameConfig.GetArg1(CONFIG_CV_UPGRADE_DISCOUNT), out discount))
+						{
+							discount = 1f;
+						}
+						if (nextCvRow != null && PayGold(role, (int)(float.Parse(nextCvRow.GetRowField(ExlField_CVData.GoldPrice).ToString()) * discount), replies))
+						{
+							raisedCv.infoId = nextCv;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, raisedCv));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CURE_AIRCRAFTCARRIER_BY_MONEY:
+						// a carrier under repair is whole at once for GameConfig 73's gold a minute begun
+						S2CAirCraftCarrier hurt;
+						if (_Carriers.TryGetValue(Read<PBInt>(body).value, out hurt) && (hurt.needTime > 0 || hurt.currentHp < hurt.maxHp))
+						{
+							int perMinute;
+							int.TryParse(ExlField_GameConfig.GetArg2(CONFIG_CV_CURE_GOLD), out perMinute);
+							if (PayGold(role, System.Math.Max(1, (hurt.needTime + 59) / 60) * perMinute, replies))
+							{
+								hurt.needTime = 0;
+								hurt.currentHp = hurt.maxHp;
+								hurt.state = 0;
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVStateUpdate, new S2CAirCraftCarrierState { produceId = hurt.produceId, state = hurt.state, currentHp = hurt.currentHp, needTime = 0 }));
+							}
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_SELL_AIRCRAFTCARRIER:
+						// a carrier leading no formation, not the last one, goes for its CVSale gold
+						S2CAirCraftCarrier sold;
+						if (_Carriers.TryGetValue(Read<PBInt>(body).value, out sold) && sold.formationId == 0 && _Carriers.Count > 1)
+						{
+							_Carriers.Remove(sold.produceId);
+							ExlRow soldRow = ExlDataMgr.CVData.GetRowById(sold.infoId);
+							if (role != null && soldRow != null)
+							{
+								role.gold += (int)soldRow.GetRowField(ExlField_CVData.CVSale);
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoDelete, sold));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_REDDOT:
+						// the skin seen: its red dot goes
+						C2SShipSkinReddot seen = Read<C2SShipSkinReddot>(body);
+						if (_Skins.ContainsKey(seen.skinId))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.s2cSkinReddot, new S2CShipSkinReddot { skinId = seen.skinId, skinIdx = seen.skinIdx }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_EQUIP_ADVANCE:
+						// a forged piece (its item id) goes up a quality: at once (value 1) for the gold of
+						// its EquipmentMake row's time, or (0) for its resources
+						PBIntKeyValue advance = Read<PBIntKeyValue>(body);
+						PBItem piece = _Equipment.items.Find(i => i.item_id == advance.key);
+						ExlRow advanceRow = piece == null ? null : ExlDataMgr.EquipmentMake.GetRowById(piece.equip.equip_id);
+						if (advanceRow != null && PayForging(role, advanceRow, advance.value == 1, replies))
+						{
+							piece.equip.quality++;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CEquipUpdate, piece));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPQC:
+						// a carrier equipment piece of the bag becomes the piece of the next quality
+						// (EquipmentQualityUp's NextID) for the row's resource (ResourceId 1 gold, 2
+						// uranium, 3 electricity, 4 oil; NeedNum)
+						C2SCVEquipItemUpQc upQc = Read<C2SCVEquipItemUpQc>(body);
+						int better = ExlField_EquipmentQualityUp.GetNextIDbyid(upQc.itemId);
+						int resource = ExlField_EquipmentQualityUp.GetResourceIDbyid(upQc.itemId);
+						ExlRow qcRow = ExlDataMgr.EquipmentQualityUp.GetRowById(upQc.itemId);
+						int needNum = qcRow == null ? 0 : (int)qcRow.GetRowField(ExlField_EquipmentQualityUp.NeedNum);
+						if (better > 0 && CountOf(_Bag, upQc.itemId) > 0 && (resource == 1 ? PayGold(role, needNum, replies) : PayResources(role, resource == 4 ? needNum : 0, resource == 3 ? needNum : 0, resource == 2 ? needNum : 0, false, 0, replies)))
+						{
+							replies.Add(BagChange(upQc.itemId, -1));
+							replies.Add(BagChange(better, 1));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVEquipUPQC, new PBRoleItemCVEquip { itemId = better, num = _Bag[better] }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_SUBMARINE_BUFF_SMELT:
+						// the submarine's buffs not kept (the ids sent are kept) get new values, shown
+						// until the replace takes them
+						C2SSubmarineBuffSmelt smelt = Read<C2SSubmarineBuffSmelt>(body);
+						PBSubmarine smelted;
+						if (_Submarines.TryGetValue(smelt.submarineProduceId, out smelted))
+						{
+							S2CSubmarineBuffSmelt smelting = new S2CSubmarineBuffSmelt();
+							foreach (PBRanDataBuff buff in smelted.buffDatas)
+							{
+								bool kept = smelt.buffDataIds.Contains(buff.dataId);
+								smelting.smeltDatas.Add(new PBRanDataBuff { dataId = buff.dataId, probability = buff.probability, times = buff.times + (kept ? 0 : 1), value = kept ? buff.value : buff.value + 1 });
+							}
+							_Smelted.Clear();
+							_Smelted[smelted.produceId] = smelting.smeltDatas;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CSubmarineBuffSmelt, smelting));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_SUBMARINE_SMELT_REPLACE:
+						foreach (KeyValuePair<int, List<PBRanDataBuff>> waiting in _Smelted)
+						{
+							PBSubmarine changedSub = _Submarines[waiting.Key];
+							changedSub.buffDatas.Clear();
+							changedSub.buffDatas.AddRange(waiting.Value);
+							PBSubmarines subs = new PBSubmarines();
+							subs.datas.Add(changedSub);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CSubmarineAddOrUpdate, subs));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CSubmarineSmeltReplace, null));
+						}
+						_Smelted.Clear();
 						break;
 					case C2S_ActionEnumEnum.C2S_CVEQUIP_AIRCRAFT_ON:
 						C2SCVEquipAirCraftOn on = Read<C2SCVEquipAirCraftOn>(body);
@@ -410,6 +602,18 @@ namespace GameServer
 						PBIntKeyValue research = Read<PBIntKeyValue>(body);
 						int level;
 						_Research.TryGetValue(research.value, out level);
+						ExlRow skillRow = ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1);
+						if (skillRow == null || _ResearchQueues.Exists(q => q.args.values[0] == research.value.ToString()) || research.key != RESEARCH_WITH_GOLD && _ResearchQueues.Count >= RESEARCH_QUEUES)
+						{
+							break;
+						}
+						// the next level's Skill row: its resources (key 3: the lacking ones bought with
+						// gold), at once (key 1) with the gold of its time too, as the research window shows
+						int researchGold = research.key == RESEARCH_WITH_GOLD ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)skillRow.GetRowField(ExlField_Skill.OriginalTime))) : 0;
+						if (!PayResources(role, Need(skillRow, ExlField_Skill.NeedOil), Need(skillRow, ExlField_Skill.NeedEnergy), Need(skillRow, ExlField_Skill.NeedUranium), research.key != 0, researchGold, replies))
+						{
+							break;
+						}
 						if (research.key == RESEARCH_WITH_GOLD)
 						{
 							_Research[research.value] = level + 1;
@@ -418,7 +622,7 @@ namespace GameServer
 						}
 						// keys 0 and 3 (resources held or bought) start a science queue of the next level's Skill
 						// row: args skill id, level it reaches, slot; one queue per skill, RESEARCH_QUEUES at most
-						else if (ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1) != null && _ResearchQueues.Count < RESEARCH_QUEUES && !_ResearchQueues.Exists(q => q.args.values[0] == research.value.ToString()))
+						else
 						{
 							replies.Add(StartQueue(_ResearchQueues, (int)QueueTimeType.QUEUE_SCIENCE, (int)ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1).GetRowField(ExlField_Skill.OriginalTime), research.value.ToString(), (level + 1).ToString(), (_ResearchQueues.Count + 1).ToString()));
 						}
@@ -492,12 +696,20 @@ namespace GameServer
 						PBIntKeyValue unlock = Read<PBIntKeyValue>(body);
 						ExlRow unlockRow = ExlDataMgr.Unlock.GetRowById(unlock.value);
 						int group = unlockRow == null || (int)unlockRow.GetRowField(ExlField_Unlock.UnlockType) != 1 ? 0 : (int)unlockRow.GetRowField(ExlField_Unlock.UnlockGroup);
-						if (unlock.key == RESEARCH_WITH_GOLD && unlock.value > 0 && !_Unlocked.ids.Contains(unlock.value))
+						// the Unlock row's resources (key 3: the lacking ones bought with gold), at once (key 1)
+						// with the gold of its time too, as the shipyard's lock panel shows
+						bool unlockable = unlockRow != null && !_Unlocked.ids.Contains(unlock.value) && (unlock.key == RESEARCH_WITH_GOLD || group >= 1 && group <= UNLOCK_QUEUES.Length && !_Queues.Exists(q => q.type == UNLOCK_QUEUES[group - 1]));
+						int unlockGold = unlockable && unlock.key == RESEARCH_WITH_GOLD ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)unlockRow.GetRowField(ExlField_Unlock.OriginalTime))) : 0;
+						if (!unlockable || !PayResources(role, Need(unlockRow, ExlField_Unlock.NeedOil), Need(unlockRow, ExlField_Unlock.NeedEnergy), Need(unlockRow, ExlField_Unlock.NeedUranium), unlock.key != 0, unlockGold, replies))
+						{
+							break;
+						}
+						if (unlock.key == RESEARCH_WITH_GOLD)
 						{
 							_Unlocked.ids.Add(unlock.value);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademyUnlock, new PBInt { value = unlock.value }));
 						}
-						else if (unlock.key != RESEARCH_WITH_GOLD && group >= 1 && group <= UNLOCK_QUEUES.Length && !_Unlocked.ids.Contains(unlock.value) && !_Queues.Exists(q => q.type == UNLOCK_QUEUES[group - 1]))
+						else
 						{
 							replies.Add(StartQueue(_Queues, UNLOCK_QUEUES[group - 1], (int)unlockRow.GetRowField(ExlField_Unlock.OriginalTime), unlock.value.ToString()));
 						}
@@ -508,11 +720,11 @@ namespace GameServer
 						// queue of the row's OriginalTime (args: equip id, quality, name, level), one at a time
 						PBIntKeyValue forge = Read<PBIntKeyValue>(body);
 						ExlRow recipe = ExlDataMgr.EquipmentMake.GetRowById(forge.key);
-						if (recipe != null && forge.value == 1)
+						if (recipe != null && forge.value == 1 && PayForging(role, recipe, true, replies))
 						{
 							replies.Add(Made(forge.key));
 						}
-						else if (recipe != null && forge.value == 0 && !_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_FORGING))
+						else if (recipe != null && forge.value == 0 && !_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_FORGING) && PayForging(role, recipe, false, replies))
 						{
 							replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)recipe.GetRowField(ExlField_EquipMentMaking.OriginalTime), forge.key.ToString(), "1", recipe.GetRowField(ExlField_EquipMentMaking.EquipName).ToString(), "1"));
 						}
@@ -573,7 +785,17 @@ namespace GameServer
 						// type 1 repairs at once with gold: the ships go back to the barracks; type 0 (with
 						// resources) takes REPAIR_SECONDS_PER_SHIP a ship, one repair at a time
 						C2SCure cure = Read<C2SCure>(body);
-						if ((cure.type == 1 || _Repairing.Count == 0) && cure.wound.TrueForAll(w => w.count > 0 && CountOf(_Wounded, w.id) >= w.count))
+						// the Ship rows' Heal resources for each ship; with gold (type 1) what the role lacks
+						// of them is bought with gold, as the dock shows
+						long[] heal = new long[3];
+						foreach (C2SCureTroop hurtShips in cure.wound)
+						{
+							ExlRow shipRow = ExlDataMgr.Ship.GetRowById(hurtShips.id);
+							heal[0] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealOil) * hurtShips.count;
+							heal[1] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealEnergy) * hurtShips.count;
+							heal[2] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealUranium) * hurtShips.count;
+						}
+						if ((cure.type == 1 || _Repairing.Count == 0) && cure.wound.TrueForAll(w => w.count > 0 && CountOf(_Wounded, w.id) >= w.count) && PayResources(role, heal[0], heal[1], heal[2], cure.type == 1, 0, replies))
 						{
 							foreach (C2SCureTroop healed in cure.wound)
 							{
@@ -616,7 +838,9 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER:
 						PBInt qualityUp = Read<PBInt>(body);
 						S2CAirCraftCarrier raised;
-						if (_Carriers.TryGetValue(qualityUp.value, out raised))
+						// the uranium of the carrier's CVQualityNew row (its items are the bag's, the events part's)
+						ExlRow qualityRow = _Carriers.TryGetValue(qualityUp.value, out raised) ? ExlField_CVQualityNew.GetQualityRow(raised.infoId, raised.colorQuality) : null;
+						if (qualityRow != null && PayResources(role, 0, 0, System.Math.Max(0, (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedU)), false, 0, replies))
 						{
 							raised.colorQuality++;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, raised));
@@ -741,6 +965,143 @@ namespace GameServer
 				}
 			}
 			replies.Add(Reply(S2C_ActionEnumEnum.FormationUpdate, formation));
+		}
+
+		/// <summary>
+		/// The warships' cost (their Ship row's, less the row they are upgraded from, for each ship):
+		/// opt 0 (ECT_Gold) the resources, refused with the lacking one's code; 1 (ECT_Money) what the
+		/// role lacks bought with gold (ItemInstantCost); 2 (ECT_BB, at once) that and the gold of the
+		/// time (MakeShipSpeed, AccelerateDiscounts' price).
+		/// </summary>
+		bool PayShips(PBRoleInfo role, int opt, ExlRow row, ExlRow less, int count, List<KeyValuePair<int, object>> replies)
+		{
+			long[] needs = new long[3];
+			int[] columns = { ExlField_Ship.NeedOil, ExlField_Ship.NeedEnergy, ExlField_Ship.NeedUranium };
+			for (int i = 0; i < 3; i++)
+			{
+				needs[i] = (Need(row, columns[i]) - (less == null ? 0 : Need(less, columns[i]))) * count;
+			}
+			long seconds = (Need(row, ExlField_Ship.MakeShipSpeed) - (less == null ? 0 : Need(less, ExlField_Ship.MakeShipSpeed))) * count;
+			int gold = opt == (int)BBCoinType.ECT_BB ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)seconds)) : 0;
+			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
+		}
+
+		static long Need(ExlRow row, int column)
+		{
+			return long.Parse(row.GetRowField(column).ToString());
+		}
+
+		/// <summary>
+		/// A forging's cost (its EquipmentMake row): the uranium (NeedSilver), or at once the gold
+		/// of its time with the lacking uranium bought with gold, as the forge shows.
+		/// </summary>
+		bool PayForging(PBRoleInfo role, ExlRow recipe, bool now, List<KeyValuePair<int, object>> replies)
+		{
+			int gold = now ? ExlField_ItemInstantCost.GetCostGoldByTime((int)recipe.GetRowField(ExlField_EquipMentMaking.OriginalTime)) : 0;
+			return PayResources(role, 0, 0, Need(recipe, ExlField_EquipMentMaking.NeedSilver), now, gold, replies);
+		}
+
+		/// <summary>
+		/// Takes oil, electricity and uranium and the gold given; with buy, what the role lacks of a
+		/// resource is bought with gold (ItemInstantCost) instead, else a lack refuses with its code.
+		/// Each change is told (S2CStoneUpdate oil, S2CWoodUpdate electricity, S2CSilverUpdate
+		/// uranium, S2CGoldUpdate).
+		/// </summary>
+		bool PayResources(PBRoleInfo role, long oil, long electric, long uranium, bool buy, int gold, List<KeyValuePair<int, object>> replies)
+		{
+			if (role == null)
+			{
+				return false;
+			}
+			long[] needs = { oil, electric, uranium };
+			long[] held = { role.oil, role.electric, role.uranium };
+			int[] codes = { NO_OIL, NO_ELECTRIC, NO_URANIUM };
+			CostTypes[] kinds = { CostTypes.STONE, CostTypes.WOOD, CostTypes.SILVER };
+			long[] taken = new long[3];
+			for (int i = 0; i < 3; i++)
+			{
+				taken[i] = System.Math.Min(System.Math.Max(needs[i], 0), held[i]);
+				if (taken[i] < needs[i] && !buy)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = codes[i] }));
+					return false;
+				}
+				gold += ExlField_ItemInstantCost.GetCostGold(kinds[i], needs[i] - taken[i]);
+			}
+			if (gold > 0 && !PayGold(role, gold, replies))
+			{
+				return false;
+			}
+			if (taken[0] > 0)
+			{
+				role.oil -= taken[0];
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CStoneUpdate, new S2CResourceChange { type = (int)ResourceType.EStone, value = (int)role.oil, extra = role.oilExtra }));
+			}
+			if (taken[1] > 0)
+			{
+				role.electric -= taken[1];
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CWoodUpdate, new S2CResourceChange { type = (int)ResourceType.EWood, value = (int)role.electric, extra = role.electricExtra }));
+			}
+			if (taken[2] > 0)
+			{
+				role.uranium -= taken[2];
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CSilverUpdate, new S2CResourceChange { type = (int)ResourceType.ESilver, value = (int)role.uranium, extra = role.uraniumExtra }));
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The formation's auto-fill: each warship grid (1..SHIP_GRIDS) is filled up to the command of
+		/// the formation's carrier (its CVData command at its level and CVQualityNew's, as the
+		/// formation screen counts it) from the barracks: a grid keeps its warship kind, an empty one
+		/// takes the kind of the highest rank the barracks hold most of. No carrier, nothing changes.
+		/// </summary>
+		void AutoFill(int formationId, List<KeyValuePair<int, object>> replies)
+		{
+			S2CWarShipFormation formation;
+			S2CAirCraftCarrier carrier;
+			if (!_Formations.TryGetValue(formationId, out formation) || !_Carriers.TryGetValue(formation.airCraft, out carrier))
+			{
+				return;
+			}
+			int command = (ExlField_CVData.GetCommandRealValue(carrier.infoId, carrier.level) + ExlField_CVQualityNew.GetQualityAttriValue(carrier.infoId, carrier.colorQuality, 11, 0)) * (10000 + ExlField_CVQualityNew.GetQualityAttriValue(carrier.infoId, carrier.colorQuality, 11, 1)) / 10000;
+			Dictionary<int, int> barracks = new Dictionary<int, int>(_Troops);
+			C2SWarshipArrange arrange = new C2SWarshipArrange { id = formationId };
+			foreach (S2CGridWarShip grid in formation.ship)
+			{
+				if (grid.gridId > SHIP_GRIDS || grid.num >= command)
+				{
+					continue;
+				}
+				int kind = grid.warShipId;
+				if (grid.num == 0)
+				{
+					kind = 0;
+					foreach (KeyValuePair<int, int> t in barracks)
+					{
+						if (t.Value > 0 && (kind == 0 || Rank(t.Key) > Rank(kind) || Rank(t.Key) == Rank(kind) && t.Value > barracks[kind]))
+						{
+							kind = t.Key;
+						}
+					}
+				}
+				int add = kind == 0 ? 0 : System.Math.Min(command - grid.num, CountOf(barracks, kind));
+				if (add > 0)
+				{
+					barracks[kind] -= add;
+					arrange.warshipId.Add(new C2SFormationWarshipArrange { gridId = grid.gridId, warshipId = kind, num = grid.num + add });
+				}
+			}
+			if (arrange.warshipId.Count > 0)
+			{
+				Arrange(arrange, replies);
+			}
+		}
+
+		static int Rank(int shipId)
+		{
+			ExlRow row = ExlDataMgr.Ship.GetRowById(shipId);
+			return row == null ? 0 : (int)row.GetRowField(ExlField_Ship.ShipRank);
 		}
 
 		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>

@@ -14,7 +14,7 @@ using static GameServer.Replies;
 
 namespace GameServer
 {
-	public class WorldWarHandlers
+	public partial class WorldWarHandlers
 	{
 		/// <summary>Where a role's city stands before it teleports (land point).</summary>
 		public const int CITY_X = 256, CITY_Y = 1000;

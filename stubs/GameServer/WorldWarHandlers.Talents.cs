@@ -1,0 +1,275 @@
+// Stands in for the game server's talents of the power area (not rebuilt), a piece of the world
+// part (WorldWarHandlers) that keeps the power area's buildings: finding a talent (the day's first
+// free, else the gold of the RecruitNew row), appointing one to a building's post,
+// training one (a level each GeniusLevel CostTime step, up to the building's level) and its
+// speed-up, firing, fusing two of one kind, the appraisal (its gold, GameConfig 215), the daily
+// refresh and the power area's show. Talent(request id, body, role) gives the replies.
+using System;
+using System.Collections.Generic;
+using net_pb;
+using static GameServer.Replies;
+
+namespace GameServer
+{
+	public partial class WorldWarHandlers
+	{
+		/// <summary>The level and talent of a talent found.</summary>
+		public const int FOUND_LEVEL = 1, FOUND_TALENT = 1;
+
+		public static readonly int[] TalentRequests =
+		{
+			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIND_NEW,
+			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_GEN_NEW,
+			C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_AUTHENTICATE,
+			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FUSE,
+			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIRE,
+			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_INFO,
+			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_NEW,
+			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_UP,
+			C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_REFRESH,
+			C2S_ActionEnumEnum.C2S_PECULIAR_SHOW,
+		};
+
+		private int _LastMember;
+		private readonly Random _Random = new Random();
+
+		public List<KeyValuePair<int, object>> Talent(int request, byte[] body, PBRoleInfo role)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				switch (request)
+				{
+					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIND_NEW:
+						FindTalent(Read<C2SPeculiarMemberFind>(body).buildId, role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_GEN_NEW:
+						// grid 1..n of the building's posts; a talent holds one post
+						C2SPeculiarMemberGen gen = Read<C2SPeculiarMemberGen>(body);
+						PBPeculiarBuildInfo post = Building(gen.buildId);
+						if (post != null && gen.gridId > 0 && post.members.Exists(m => m.memberId == gen.memberId))
+						{
+							for (int i = 0; i < post.geniusIds.Count; i++)
+							{
+								if (post.geniusIds[i] == gen.memberId)
+								{
+									post.geniusIds[i] = 0;
+								}
+							}
+							while (post.geniusIds.Count < gen.gridId)
+							{
+								post.geniusIds.Add(0);
+							}
+							post.geniusIds[gen.gridId - 1] = gen.memberId;
+							post.geniusId = post.geniusIds[0];
+							S2CPeculiarMemberGen appointed = new S2CPeculiarMemberGen { buildId = post.buildId, buildLevel = post.buildLevel, geniusId = post.geniusId, upgradeId = post.upgradeId, upgradeTime = post.upgradeTime, surplusTime = post.surplusTime, upgSpeedUpTime = post.upgSpeedUpTime };
+							appointed.geniusIds.AddRange(post.geniusIds);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaApointHeroNew, appointed));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_INFO:
+						PBPeculiarBuildInfo asked = Building(Read<C2SPeculiarMemberUpgInfo>(body).buildId);
+						if (asked != null)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerGetAreaExperenceHero, Training(asked)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_NEW:
+						C2SPeculiarMemberUpgrade train = Read<C2SPeculiarMemberUpgrade>(body);
+						PBPeculiarBuildInfo school = Building(train.buildId);
+						if (school != null && school.members.Exists(m => m.memberId == train.memberId))
+						{
+							Training(school);
+							school.upgradeId = train.memberId;
+							school.upgradeTime = Now();
+							school.surplusTime = 0;
+							school.upgSpeedUpTime = 0;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaExperenceHeroNew, Training(school)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_UP:
+						// an item of time (Item Arg1 seconds each) brings the training forward
+						C2SPeculiarMemberUpgUp speed = Read<C2SPeculiarMemberUpgUp>(body);
+						PBPeculiarBuildInfo sped = Building(speed.buildId);
+						if (sped != null && sped.upgradeId != 0)
+						{
+							sped.upgSpeedUpTime += ExlField_Item.GetItemTime(speed.itemId) * Math.Max(speed.itemNum, 1);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerHeroUpSpeedUp, Training(sped)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIRE:
+						C2SPeculiarMemberFire fire = Read<C2SPeculiarMemberFire>(body);
+						PBPeculiarBuildInfo left = Building(fire.buildId);
+						if (left != null && left.members.RemoveAll(m => m.memberId == fire.memberId) > 0)
+						{
+							for (int i = 0; i < left.geniusIds.Count; i++)
+							{
+								if (left.geniusIds[i] == fire.memberId)
+								{
+									left.geniusIds[i] = 0;
+								}
+							}
+							left.geniusId = left.geniusIds.Count > 0 ? left.geniusIds[0] : 0;
+							if (left.upgradeId == fire.memberId)
+							{
+								left.upgradeId = 0;
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaFireHero, new S2CPeculiarMemberFire { buildId = fire.buildId, memberId = fire.memberId }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FUSE:
+						// two talents of one kind, both at the fuse level (GameConfig 174 Arg3): the upper
+						// one takes the lower one's talent, the lower one goes
+						C2SPeculiarMemberFuse fuse = Read<C2SPeculiarMemberFuse>(body);
+						PBPeculiarBuildInfo forge = Building(fuse.buildId);
+						PBPeculiarMemberInfo up = forge == null ? null : forge.members.Find(m => m.memberId == fuse.upMemberId);
+						PBPeculiarMemberInfo down = forge == null ? null : forge.members.Find(m => m.memberId == fuse.downMemberId);
+						int fuseLevel;
+						int.TryParse(ExlField_GameConfig.GetArg3(174), out fuseLevel);
+						if (up != null && down != null && up != down && up.geniusId == down.geniusId && up.level >= fuseLevel && down.level >= fuseLevel)
+						{
+							up.talent += down.talent;
+							forge.members.Remove(down);
+							if (forge.upgradeId == down.memberId)
+							{
+								forge.upgradeId = 0;
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPeculiarMemberFuse, new S2CPeculiarMemberFuse { integResult = true, buildId = forge.buildId, upMemberId = up.memberId, downMemberId = down.memberId, upMemberInfo = up }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_AUTHENTICATE:
+						// the appraisal takes the gold of its item (GameConfig 215: item, count)
+						C2SPeculiarGeniusAuthenticate appraise = Read<C2SPeculiarGeniusAuthenticate>(body);
+						PBPeculiarBuildInfo home = Building(appraise.buildId);
+						PBPeculiarMemberInfo judged = home == null ? null : home.members.Find(m => m.memberId == appraise.memberId);
+						int item, items;
+						int.TryParse(ExlField_GameConfig.GetArg1(215), out item);
+						int.TryParse(ExlField_GameConfig.GetArg2(215), out items);
+						if (judged != null && judged.state != 1 && PayGold(role, ExlField_Item.GetItemCost(item) * Math.Max(items, 1), replies))
+						{
+							judged.state = 1;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPeculiarGeniusAuthenticate, new S2CPeculiarGeniusAuthenticate { buildId = home.buildId, memberId = judged.memberId, state = judged.state }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_REFRESH:
+						// the day's finds start again
+						S2CPeculiarBuildRefresh refresh = new S2CPeculiarBuildRefresh { roleId = role.role_id };
+						foreach (PBPeculiarBuildInfo building in _PowerArea.buildInfos)
+						{
+							building.findDayFree = 0;
+							building.findDayCost = 0;
+							building.findDayTotal = 0;
+							S2CPeculiarMemberUpg training = Training(building);
+							PBPeculiarBuildRefresh day = new PBPeculiarBuildRefresh { buildId = building.buildId, buildLevel = building.buildLevel, geniusId = building.geniusId, upgradeId = building.upgradeId, upgradeTime = building.upgradeTime, surplusTime = building.surplusTime, upgSpeedUpTime = building.upgSpeedUpTime, findRefreshTime = building.findRefreshTime, findDayFree = building.findDayFree, findMustCount = building.findMustCount, findDayTotal = building.findDayTotal, findGeniusId = building.findGeniusId, findGeniusLine = building.findGeniusLine, upgradeMember = training.member };
+							day.geniusIds.AddRange(building.geniusIds);
+							refresh.refreshInfos.Add(day);
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshPowerAreaHero, refresh));
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_SHOW:
+						// only this role's power area is kept here: another role's shows empty
+						C2SPeculiarShowInfo show = Read<C2SPeculiarShowInfo>(body);
+						S2CPeculiarShowInfo shown = new S2CPeculiarShowInfo { roleId = show.showRoleId };
+						if (show.showRoleId == role.role_id)
+						{
+							foreach (PBPeculiarBuildInfo building in _PowerArea.buildInfos)
+							{
+								PBPeculiarBuildShow one = new PBPeculiarBuildShow { buildId = building.buildId, buildLevel = building.buildLevel, geniusId = building.geniusId };
+								one.members.AddRange(building.members);
+								one.geniusIds.AddRange(building.geniusIds);
+								shown.showInfos.Add(one);
+							}
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2COtherRolePowerArea, shown));
+						break;
+				}
+			}
+			return replies;
+		}
+
+		private PBPeculiarBuildInfo Building(int buildId)
+		{
+			return _PowerArea.buildInfos.Find(b => b.buildId == buildId);
+		}
+
+		/// <summary>
+		/// A find: free while the building has free finds left today, else the gold the RecruitNew row
+		/// (VIP 0) asks for the day's next paid find; a Genius row of the building (AbilityAreaID), by
+		/// its Weight, becomes a new talent of the building.
+		/// </summary>
+		private void FindTalent(int buildId, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBPeculiarBuildInfo building = Building(buildId);
+			if (building == null)
+			{
+				return;
+			}
+			// as the find screen tells it: free below GameConfig 172's Arg4 free finds, or while the
+			// day's free find (findDayFree, finds made free today) is not used
+			int firstFree;
+			int.TryParse(ExlField_GameConfig.GetArg4(172), out firstFree);
+			bool free = building.findFree < firstFree || building.findDayFree <= 0;
+			int gold = free ? 0 : ExlField_RecruitNew.GetCostGold(ExlField_RecruitNew.GetCurrentLine(0), building.findDayCost + 1);
+			List<ExlRow> kinds = new List<ExlRow>();
+			int weights = 0;
+			for (int i = 0; ExlDataMgr.Genius != null && i < ExlDataMgr.Genius.GetRowCount(); i++)
+			{
+				ExlRow row = ExlDataMgr.Genius.GetRowByIndex(i);
+				if ((int)row.GetRowField(ExlField_Genius.AbilityAreaID) == buildId)
+				{
+					kinds.Add(row);
+					weights += Math.Max(1, Convert.ToInt32(row.GetRowField(ExlField_Genius.Weight)));
+				}
+			}
+			if (kinds.Count == 0 || !PayGold(role, gold, replies))
+			{
+				return;
+			}
+			int pick = _Random.Next(weights);
+			ExlRow kind = kinds.Find(k => (pick -= Math.Max(1, Convert.ToInt32(k.GetRowField(ExlField_Genius.Weight)))) < 0);
+			PBPeculiarMemberInfo member = new PBPeculiarMemberInfo { memberId = ++_LastMember, geniusId = (int)kind.GetRowField(ExlField_Genius.GeniusID), geniusLine = 1, level = FOUND_LEVEL, talent = FOUND_TALENT };
+			building.members.Add(member);
+			building.findDayTotal++;
+			if (free)
+			{
+				building.findFree++;
+				building.findDayFree++;
+			}
+			else
+			{
+				building.findDayCost++;
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaFindHero, new S2CPeculiarMemberFind { buildId = buildId, member = member, findDayFree = building.findDayFree, findDayTotal = building.findDayTotal, findMustCount = building.findMustCount, findGeniusId = building.findGeniusId, findGeniusLine = building.findGeniusLine, findFree = building.findFree, findDayCost = building.findDayCost }));
+		}
+
+		/// <summary>
+		/// The building's training now: the talent in training goes up a level for each step of the
+		/// GeniusLevel table's CostTime (shortened by the building's AbilityArea rate) that has passed,
+		/// speed-ups counted, up to the building's level.
+		/// </summary>
+		private S2CPeculiarMemberUpg Training(PBPeculiarBuildInfo building)
+		{
+			PBPeculiarMemberInfo member = building.members.Find(m => m.memberId == building.upgradeId);
+			if (member != null)
+			{
+				float rate = 1f + ExlField_AbilityArea.GetExperenceRate(building.buildId, building.buildLevel) / 10000f;
+				while (member.level < building.buildLevel)
+				{
+					int step = (int)((ExlField_GeniusLevel.GetCostTime(member.level + 1) - ExlField_GeniusLevel.GetCostTime(member.level)) / rate);
+					int passed = Now() - building.upgradeTime + building.upgSpeedUpTime + building.surplusTime;
+					if (step <= 0 || passed < step)
+					{
+						break;
+					}
+					member.level++;
+					building.upgradeTime = Now();
+					building.surplusTime = passed - step;
+					building.upgSpeedUpTime = 0;
+				}
+			}
+			S2CPeculiarMemberUpg upg = new S2CPeculiarMemberUpg { buildId = building.buildId, upgradeId = building.upgradeId, upgradeTime = building.upgradeTime, surplusTime = building.surplusTime, upgSpeedUpTime = building.upgSpeedUpTime, member = member, geniusId = building.geniusId };
+			upg.geniusIds.AddRange(building.geniusIds);
+			return upg;
+		}
+	}
+}
