@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using GameServer;
+using UnityEngine;
 using net_pb;
 using Xunit;
 
@@ -36,6 +37,67 @@ public class FleetTests : GameSession
 		Game.EquipmentMgr.InitEquipment(new FleetHandlers().Equipment());
 		Game.CVMgr.RoleItemCVEquipList.Clear();
 		Game.CVMgr.RoleAircraftCVEquipList.Clear();
+	}
+
+	/// <summary>The prefabs a test's screens load (blank placeholders with their component), taken down after the test.</summary>
+	private readonly Dictionary<string, GameObject> _Prefabs = new Dictionary<string, GameObject>();
+
+	private void Prefab(string path, Type component)
+	{
+		GameObject prefab = StandInScene.CreateRoot(System.IO.Path.GetFileName(path), 1, component);
+		GameAssetCache.CachePrefabs[path] = prefab;
+		_Prefabs[path] = prefab;
+	}
+
+	/// <summary>
+	/// The city's screen (WorldUIMain, over which message boxes open), the message box's prefab, and
+	/// the MyUI camera with the error tip's prefab (ErrorTipMild) under which a refusal shows, as
+	/// blank placeholders; the test gets the text of the error tip shown (or null).
+	/// </summary>
+	private void WithCityScreen(Action<Func<string>> test)
+	{
+		Prefab("Prefabs/TipBox/MessageBox", typeof(MessageBoxMgr));
+		_Prefabs["Prefabs/TipBox/MessageBox"].SetActive(true);
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		StandInScene.FillReferences(main.GetComponent<WorldUIMain>().WorldTopUI, 2);
+		GameObject camera = new GameObject("UICamera");
+		camera.layer = LayerMask.NameToLayer("MyUI");
+		camera.AddComponent<Camera>().cullingMask = 1 << camera.layer;
+		camera.AddComponent<UICamera>();
+		GameObject tip = StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel));
+		tip.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
+		_Prefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
+		main.SetActive(true);
+		try
+		{
+			test(() =>
+			{
+				ErrorBox shown = camera.GetComponentInChildren<ErrorBox>();
+				return shown != null && shown.gameObject.activeSelf ? shown.ErrorLab.text : null;
+			});
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(main);
+			UnityEngine.Object.DestroyImmediate(camera);
+		}
+	}
+
+	/// <summary>The OK of the message box open over the city's screen.</summary>
+	private static void ConfirmMessageBox()
+	{
+		WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+	}
+
+	public override void Dispose()
+	{
+		foreach (KeyValuePair<string, GameObject> prefab in _Prefabs)
+		{
+			GameAssetCache.CachePrefabs.Remove(prefab.Key);
+			UnityEngine.Object.DestroyImmediate(prefab.Value);
+		}
+		base.Dispose();
 	}
 
 	private static PBRoleAircraftCVEquip OnCarrier(int pos)
@@ -225,7 +287,8 @@ public class FleetTests : GameSession
 	public void ACarrierLeadsOneFormation()
 	{
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 1)));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.BarrackMgr.GetShipNumById(1) == 29));
 		Assert.Equal(1, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
 
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
@@ -594,5 +657,86 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SPlaneDecompose(FleetHandlers.FIRST_PLANE_PRODUCE_ID));
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
 		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
+	}
+
+	/// <summary>
+	/// The power area's talent screen (PowerAreaOperationHeroUI.ClickFindBtn) finds a talent of
+	/// the building, the day's first find free; the hero list's button (PowerAreaHeroUI
+	/// .ClickReplaceBtn, opened to appoint) gives it the building's first post.
+	/// </summary>
+	[Fact]
+	public void ATalentIsFoundAndAppointed()
+	{
+		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+
+		GameObject finder = StandInScene.CreateRoot("PowerAreaOperationHeroUI", 1, typeof(PowerAreaOperationHeroUI));
+		// the prefab's talent buff rows
+		finder.GetComponent<PowerAreaOperationHeroUI>().HeroBuffer = new PowerAreaHeroBuffer[0];
+		finder.SetActive(true);
+		finder.GetComponent<PowerAreaOperationHeroUI>().InitPowerAreaOperationHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building));
+		finder.GetComponent<PowerAreaOperationHeroUI>().ClickFindBtn();
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		PBPeculiarMemberInfo found = Game.PowerAreaMgr.GetBuildingInfo(building).members[0];
+		Assert.Equal(building, (int)ExlDataMgr.Genius.GetRowById(found.geniusId).GetRowField(ExlField_Genius.AbilityAreaID));
+		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		UnityEngine.Object.DestroyImmediate(finder);
+
+		Prefab("Prefabs/PowerArea/PowerAreaHeroItem", typeof(PowerAreaHeroItem));
+		GameObject list = StandInScene.CreateRoot("PowerAreaHeroUI", 1, typeof(PowerAreaHeroUI));
+		list.SetActive(true);
+		list.GetComponent<PowerAreaHeroUI>().InitPowerAreaHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building), 2, 0);
+		list.GetComponent<PowerAreaHeroUI>().ClickReplaceBtn();
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).geniusIds.Count > 0));
+		Assert.Equal(found.memberId, Game.PowerAreaMgr.GetBuildingInfo(building).geniusIds[0]);
+		UnityEngine.Object.DestroyImmediate(list);
+	}
+
+	/// <summary>
+	/// The formation screen (DockFormationInfo) of a formation led by a carrier: its state button
+	/// (ClickState) readies it, its auto button (ClickAutoAdd) fills each warship grid from the
+	/// barracks up to the carrier's command (the screen offers it once a grid holds a kind it has
+	/// more of), and pressed again empties the grids.
+	/// </summary>
+	[Fact]
+	public void FormationAutoFillTakesTheBarracksUpToTheCarriersCommand()
+	{
+		Build(1, 30);
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 1)));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.BarrackMgr.GetShipNumById(1) == 29));
+		int command = ExlField_CVData.GetCommandRealValue(FleetHandlers.FIRST_CV_INFO_ID, 1) + ExlField_CVQualityNew.GetQualityAttriValue(FleetHandlers.FIRST_CV_INFO_ID, 1, 11, 0);
+
+		// the carrier list's item and its model's prefabs
+		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		WithCityScreen(errorText =>
+		{
+			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo));
+			// the prefab's grid rows and its state button's button
+			screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+			screen.GetComponent<DockFormationInfo>().ChangStateBtn.AddComponent<UIButton>();
+			screen.SetActive(true);
+			// its Start listens to the formation's updates
+			StandInPlayer.Frame();
+			DockFormationInfo info = screen.GetComponent<DockFormationInfo>();
+			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1);
+			// no formation stands guard: the state button asks first
+			info.ClickState();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => info.State == (int)eFormationState.JUNYING_STATE_SET));
+			info.ClickAutoAdd();
+			// the grid's kind up to the command, the empty grids in turn with what is left
+			Assert.True(Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).ship.Find(g => g.gridId == 1).num == command));
+			S2CWarShipFormation filled = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
+			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
+			Assert.Equal(command, filled.ship.Find(g => g.gridId == 2).num);
+			Assert.Equal(30 - 2 * command, filled.ship.Find(g => g.gridId == 3).num);
+			info.ClickAutoAdd();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 30));
+			UnityEngine.Object.DestroyImmediate(screen);
+		});
 	}
 }
