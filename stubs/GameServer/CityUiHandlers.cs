@@ -1,7 +1,10 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role, its building
-// queues, the buffs of used items, the city's defence and its fire, the tutorial steps done, and the
+// queues and their costs (gold, resources, speed-up items), the resources its buildings produce and
+// resource items give, the buffs of used items, the city's defence and its fire, the main quests
+// and chapter tasks that its buildings fulfil and their rewards, the tutorial steps done, and the
 // GM commands. Answer(request id, body, role) gives the replies (reply id, message) of one request,
-// from the request, this state and the role's gold; StandInServer sends them to the client.
+// from the request, this state and the role's gold and resources; StandInServer sends them to the
+// client.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -31,7 +34,47 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INFO,
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INCR,
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_OUTFIRE,
+			C2S_ActionEnumEnum.C2S_RES_ITEM_BATCH_USE,
+			C2S_ActionEnumEnum.C2S_EPIC_MISSION_REWARD,
+			C2S_ActionEnumEnum.C2S_EPIC_MISSIONS_REWARD,
 		};
+
+		// The role's resources, by index, as the build screens name and price them (BuildRequirementUI,
+		// CityBuildNeedChecker.GetNeedResGold): 0 electricity (wood), 1 oil (stone), 2 uranium (silver).
+		/// <summary>The upgrade tables' columns of what a level needs of each resource.</summary>
+		private static readonly string[] NEED_COLUMNS = { "NeedNum_1", "NeedNum_2", "NeedNum_3" };
+		/// <summary>The message that tells the client a resource's new amount (GameProcessMsg), with its S2CResourceChange type.</summary>
+		private static readonly int[] UPDATES = { S2C_ActionEnumEnum.S2CWoodUpdate, S2C_ActionEnumEnum.S2CStoneUpdate, S2C_ActionEnumEnum.S2CSilverUpdate };
+		private static readonly int[] CHANGE_TYPES = { (int)ResourceS2CType.WOOD, (int)ResourceS2CType.STONE, (int)ResourceS2CType.SILVER };
+		/// <summary>The error code of a refusal for want of the resource (as PaySalePromotionUI shows them).</summary>
+		public static readonly int[] NO_RESOURCE = { -10102, -10103, -10101 };
+		/// <summary>The ItemInstantCost row that prices a resource the role lacks.</summary>
+		private static readonly CostTypes[] COST_TYPES = { CostTypes.WOOD, CostTypes.STONE, CostTypes.SILVER };
+		/// <summary>The ItemBox rows of the resource items (ItemCommon.InitItemResources: its tabs).</summary>
+		private static readonly int[] ITEM_BOXES = { (int)ItemBox.ResourcesWood, (int)ItemBox.ResourcesStone, (int)ItemBox.ResourcesSilver };
+		/// <summary>The buildings that produce the resource, their levels' HourlyIncome an hour (ResourceBuildingUIItem.SetIncome).</summary>
+		private static readonly int[] PRODUCERS = { (int)BuildingType.PowerPlant, (int)BuildingType.OilRig, (int)BuildingType.NuclearReactor };
+		/// <summary>The reward type of the resource in a reward list (RewardTools.GetRewardText: texts 11, 10, 14).</summary>
+		private static readonly int[] REWARD_TYPES = { (int)GameReward.RES_ELE, (int)GameReward.RES_ORE, (int)GameReward.RES_OIL };
+
+		/// <summary>Item type of a resource item: it gives its Arg1 of the resource whose ItemBox row lists it.</summary>
+		public const int RESOURCE_ITEM = 1;
+
+		/// <summary>Main quest types (EmpireQuest, EpicQuest): a building of type Arg1 built; one at level Arg2.</summary>
+		public const int QUEST_BUILD = 1001;
+		public const int QUEST_BUILDING_LEVEL = 1002;
+
+		/// <summary>States of a main quest (S2CMissionInfo.state): under way, done, reward collected.</summary>
+		public const int QUEST_OPEN = 0, QUEST_DONE = 1, QUEST_COLLECTED = 2;
+
+		/// <summary>States of a chapter task's reward (S2CEpicMission.rewardState, TaskNeedItem): none yet, to take, taken.</summary>
+		public const int TASK_REWARD_NONE = 0, TASK_REWARD_READY = 1, TASK_REWARD_TAKEN = 2;
+
+		/// <summary>
+		/// Takes (count below 0) or gives items in the events part's bag (EventsShopHandlers.AddItems, joined by
+		/// StandInServer): the replies, or null when the bag holds too few to take.
+		/// </summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
 
 		/// <summary>PBCityDefence.defenceState of a burning wall (DefenceCityMgr); 1 is a whole one.</summary>
 		public const int WALL_BURNING = 3;
@@ -46,6 +89,16 @@ namespace GameServer
 		private int _BurnStart = 0;
 		private int _BurnEnd = 0;
 		private readonly Dictionary<int, PBBoostsLimitCount> _Buffs = new Dictionary<int, PBBoostsLimitCount>();
+		/// <summary>What the buildings have produced of each resource and not yet credited (a part of one unit), and when.</summary>
+		private readonly double[] _Produced = new double[3];
+		private DateTime _ProducedAt = DateTime.MinValue;
+		/// <summary>The role whose city this is, as its last request or tick named it (an item used from the bag names none).</summary>
+		private PBRoleInfo _Role;
+		/// <summary>The state of each main quest (EmpireQuest id).</summary>
+		private readonly Dictionary<int, int> _Quests = new Dictionary<int, int>();
+		/// <summary>The chapter (EpicGroup) under way and its tasks.</summary>
+		private int _Chapter;
+		private readonly List<S2CEpicMission> _Tasks = new List<S2CEpicMission>();
 
 		/// <summary>
 		/// The city of a new role: the carrier base (land 1) and empty lands 2 to 10.
@@ -57,6 +110,11 @@ namespace GameServer
 			{
 				_Lands[land] = new S2CBuildingInfo { id = land, is_empty = true, unlock = 1 };
 			}
+			for (int i = 0; i < ExlDataMgr.EmpireQuest.GetRowCount(); i++)
+			{
+				_Quests[(int)ExlDataMgr.EmpireQuest.GetRowByIndex(i).GetRowField(ExlField_EmpireQuest.EmpireQuestID)] = QUEST_OPEN;
+			}
+			StartChapter(1);
 		}
 
 		/// <summary>What the enter-game answers carry: the city, its queues, the guide steps done.</summary>
@@ -91,6 +149,55 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>What the after-enter-game answer carries (mission): the main quests and their states.</summary>
+		public S2CMission Missions()
+		{
+			S2CMission missions = new S2CMission();
+			lock (_Lock)
+			{
+				foreach (KeyValuePair<int, int> quest in _Quests)
+				{
+					missions.infos.Add(Mission(quest.Key));
+				}
+			}
+			return missions;
+		}
+
+		/// <summary>What follows the enter-game (S2CAllTask): the chapter under way and its tasks.</summary>
+		public S2CEpicMissions Chapter()
+		{
+			lock (_Lock)
+			{
+				return Tasks();
+			}
+		}
+
+		/// <summary>
+		/// The collect button of a main quest (C2S_DELIVER_MISSION, mission_type 1: AjustQuest,
+		/// EmpireQuestItemMgr) gives a done quest's reward; null for the daily missions, the events
+		/// part's.
+		/// </summary>
+		public List<KeyValuePair<int, object>> Deliver(int request, byte[] body, PBRoleInfo role)
+		{
+			C2SMissionReward deliver = Read<C2SMissionReward>(body);
+			if (deliver.mission_type != QuestConstant.QUEST_TYPE_EMPIRE)
+			{
+				return null;
+			}
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				int state;
+				if (_Quests.TryGetValue(deliver.missionId, out state) && state == QUEST_DONE)
+				{
+					_Quests[deliver.missionId] = QUEST_COLLECTED;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CMainMissionResp, Mission(deliver.missionId)));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CQuestReward, new S2CMissionRewrds { type = QuestConstant.QUEST_TYPE_EMPIRE, rewards = QuestReward(deliver.missionId, role, replies) }));
+				}
+			}
+			return replies;
+		}
+
 		/// <summary>What the after-enter-game answer carries (limitBoosts): the buffs still running.</summary>
 		public List<PBBoostsLimitCount> LimitBoosts()
 		{
@@ -109,14 +216,22 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The buff of an item the bag has given up (C2S_ITEM_USE, answered by the bag's part): an
-		/// item whose Arg2 names a boost gives it with the value Arg3 (as BufferItem reads them) for
+		/// What an item the bag has given up does (C2S_ITEM_USE, answered by the bag's part): a
+		/// resource item (type 1) gives its Arg1 of its resource per item; an item whose Arg2 names a boost gives it with the value Arg3 (as BufferItem reads them) for
 		/// Arg1 seconds per item; a running buff of that boost is lengthened.
 		/// </summary>
 		public List<KeyValuePair<int, object>> ItemUsed(int itemId, int count)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
+			if (item != null && (int)item.GetRowField(ExlField_Item.ItemType) == RESOURCE_ITEM)
+			{
+				lock (_Lock)
+				{
+					ResourceItem(itemId, count, false, replies);
+				}
+				return replies;
+			}
 			if (item == null || (int)item.GetRowField(ExlField_Item.Arg2) <= 0)
 			{
 				return replies;
@@ -143,7 +258,41 @@ namespace GameServer
 		/// </summary>
 		public List<KeyValuePair<int, object>> Tick(PBRoleInfo role)
 		{
-			return new List<KeyValuePair<int, object>>();
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				_Role = role ?? _Role;
+				Produce(role, replies);
+			}
+			return replies;
+		}
+
+		/// <summary>
+		/// The resource buildings produce their level's HourlyIncome an hour since the last time; each
+		/// whole unit is the role's, told to the client.
+		/// </summary>
+		private void Produce(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			DateTime now = DateTime.UtcNow;
+			double hours = _ProducedAt == DateTime.MinValue ? 0 : (now - _ProducedAt).TotalHours;
+			_ProducedAt = now;
+			foreach (S2CBuildingInfo land in _Lands.Values)
+			{
+				int resource = Array.IndexOf(PRODUCERS, land.type);
+				if (!land.is_empty && resource >= 0 && land.level > 0)
+				{
+					_Produced[resource] += LevelValue(land.type, land.level, "HourlyIncome", 0) * hours;
+				}
+			}
+			for (int resource = 0; resource < _Produced.Length; resource++)
+			{
+				long whole = (long)Math.Floor(_Produced[resource]);
+				if (whole > 0 && role != null)
+				{
+					_Produced[resource] -= whole;
+					Change(role, resource, whole, replies);
+				}
+			}
 		}
 
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role = null)
@@ -151,6 +300,7 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
+				_Role = role ?? _Role;
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_BUILD:
@@ -160,7 +310,7 @@ namespace GameServer
 						{
 							break;
 						}
-						if (_Lands.TryGetValue(build.land_id, out empty) && empty.is_empty)
+						if (_Lands.TryGetValue(build.land_id, out empty) && empty.is_empty && Pay(build.build_id, 1, build.opt_type, role, replies))
 						{
 							empty.is_empty = false;
 							empty.type = build.build_id;
@@ -174,7 +324,8 @@ namespace GameServer
 						{
 							break;
 						}
-						if (_Lands.TryGetValue(upgrade.land_id, out building) && !building.is_empty && building.state == (int)EBuildingState.ENORMAL)
+						if (_Lands.TryGetValue(upgrade.land_id, out building) && !building.is_empty && building.state == (int)EBuildingState.ENORMAL
+							&& Pay(building.type, building.level + 1, upgrade.opt_type, role, replies))
 						{
 							StartWork(building, EBuildingState.EUPGRADEING, upgrade.opt_type, replies);
 						}
@@ -196,7 +347,7 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP:
-						SpeedUp(Read<C2SSpeedUpTimeQueue>(body), replies);
+						SpeedUp(Read<C2SSpeedUpTimeQueue>(body), role, replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER:
 						PBQueueTimeInfo over = Read<PBQueueTimeInfo>(body);
@@ -239,6 +390,20 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.s2cDefenceOutfire, new S2CCityDefenceOutFire { outfireResult = 1 }));
 						}
 						break;
+					case C2S_ActionEnumEnum.C2S_RES_ITEM_BATCH_USE:
+						// the one-click use of the resource screen (ItemCommon): each item and count from the bag
+						foreach (PBIntKeyValue use in Read<PBIntMap>(body).entry)
+						{
+							ResourceItem(use.key, use.value, true, replies);
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CResItemBatchUse, null));
+						break;
+					case C2S_ActionEnumEnum.C2S_EPIC_MISSION_REWARD:
+						TaskReward(Read<C2SEpicMissionReward>(body).missionId, role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_EPIC_MISSIONS_REWARD:
+						ChapterReward(replies);
+						break;
 				}
 			}
 			return replies;
@@ -257,6 +422,7 @@ namespace GameServer
 				building.level = toLevel;
 				building.state = (int)EBuildingState.ENORMAL;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
+				QuestsDone(replies);
 				return;
 			}
 			building.state = (int)state;
@@ -279,21 +445,154 @@ namespace GameServer
 		/// </summary>
 		private static int BuildSeconds(int type, int level)
 		{
+			return LevelValue(type, level, "OriginalTime", BUILD_SECONDS_PER_LEVEL * level);
+		}
+
+		/// <summary>
+		/// A column of the level's row in the building's upgrade table (Building.Upgrade names it), or
+		/// otherwise where the table, row or column is not there.
+		/// </summary>
+		private static int LevelValue(int type, int level, string column, int otherwise)
+		{
 			ExlRow building = ExlDataMgr.Building.GetRowById(type);
 			ExlData levels = building == null ? null : ExlDataMgr.GetDataByName((string)building.GetRowField(ExlField_Building.Upgrade));
 			int levelIndex;
-			int timeIndex;
-			if (levels != null && levels.GetFieldByName("Level", out levelIndex) && levels.GetFieldByName("OriginalTime", out timeIndex))
+			int valueIndex;
+			if (levels != null && levels.GetFieldByName("Level", out levelIndex) && levels.GetFieldByName(column, out valueIndex))
 			{
 				for (int i = 0; i < levels.GetRowCount(); i++)
 				{
 					if ((int)levels.GetRowByIndex(i).GetRowField(levelIndex) == level)
 					{
-						return (int)levels.GetRowByIndex(i).GetRowField(timeIndex);
+						return (int)levels.GetRowByIndex(i).GetRowField(valueIndex);
 					}
 				}
 			}
-			return BUILD_SECONDS_PER_LEVEL * level;
+			return otherwise;
+		}
+
+		/// <summary>
+		/// What a build or upgrade to the level costs. A timed one (opt_type 0) takes the resources
+		/// that the level's row needs, refused with the code of the first the role lacks. The gold
+		/// button (opt_type 1) pays the gold the build screen shows (BuildRequirementUI.Init): the
+		/// resources the role lacks priced by ItemInstantCost, and the level's time past the free
+		/// time (CityBuildNeedChecker.GetNeedQueueTimeGold) at the AccelerateDiscounts discount; it
+		/// then takes what the role has of the resources.
+		/// </summary>
+		private bool Pay(int type, int level, int optType, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			long[] need = new long[NEED_COLUMNS.Length];
+			for (int resource = 0; resource < need.Length; resource++)
+			{
+				need[resource] = LevelValue(type, level, NEED_COLUMNS[resource], 0);
+			}
+			if (optType == 1)
+			{
+				int gold = ExlField_AccelerateDiscounts.GetDisCount(TimeGold(BuildSeconds(type, level)));
+				for (int resource = 0; role != null && resource < need.Length; resource++)
+				{
+					gold += ExlField_ItemInstantCost.GetCostGold(COST_TYPES[resource], Math.Max(0, need[resource] - Amount(role, resource)));
+				}
+				if (!PayGold(role, gold, replies))
+				{
+					return false;
+				}
+				for (int resource = 0; resource < need.Length; resource++)
+				{
+					need[resource] = Math.Min(need[resource], Amount(role, resource));
+				}
+			}
+			else
+			{
+				for (int resource = 0; resource < need.Length; resource++)
+				{
+					if (need[resource] > 0 && (role == null || Amount(role, resource) < need[resource]))
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[resource] }));
+						return false;
+					}
+				}
+			}
+			for (int resource = 0; resource < need.Length; resource++)
+			{
+				if (need[resource] > 0)
+				{
+					Change(role, resource, -need[resource], replies);
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The gold of a build's time (CityBuildNeedChecker.GetNeedQueueTimeGold): 1 within the free
+		/// time of the VIPLimit table (VIP 0), else 1 more than the speed-up items that cover the rest.
+		/// </summary>
+		private static int TimeGold(int seconds)
+		{
+			int free = ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME);
+			return seconds <= free ? 1 : ExlField_ItemInstantCost.GetCostGoldByTime(seconds - free) + 1;
+		}
+
+		private static long Amount(PBRoleInfo role, int resource)
+		{
+			return resource == 0 ? role.electric : resource == 1 ? role.oil : role.uranium;
+		}
+
+		/// <summary>Adds to (or with a negative amount takes from) a resource of the role and tells the client.</summary>
+		private static void Change(PBRoleInfo role, int resource, long amount, List<KeyValuePair<int, object>> replies)
+		{
+			long value = Amount(role, resource) + amount;
+			long extra;
+			if (resource == 0)
+			{
+				role.electric = value;
+				extra = role.electricExtra;
+			}
+			else if (resource == 1)
+			{
+				role.oil = value;
+				extra = role.oilExtra;
+			}
+			else
+			{
+				role.uranium = value;
+				extra = role.uraniumExtra;
+			}
+			replies.Add(Reply(UPDATES[resource], new S2CResourceChange { type = CHANGE_TYPES[resource], value = (int)value, extra = extra }));
+		}
+
+		/// <summary>
+		/// A resource item (type 1) gives its Arg1 per item of the resource whose ItemBox row lists it
+		/// (BoxRule 1: item ids; 0: item types). From the bag first when taken is true.
+		/// </summary>
+		private void ResourceItem(int itemId, int count, bool take, List<KeyValuePair<int, object>> replies)
+		{
+			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
+			int resource = -1;
+			for (int i = 0; item != null && i < ITEM_BOXES.Length; i++)
+			{
+				ExlRow box = ExlDataMgr.ItemBox.GetRowById(ITEM_BOXES[i]);
+				string listed = (int)box.GetRowField(ExlField_ItemBox.BoxRule) == 1 ? itemId.ToString() : item.GetRowField(ExlField_Item.ItemType).ToString();
+				if (Array.IndexOf(box.GetRowField(ExlField_ItemBox.TypeOrID).ToString().Split(','), listed) >= 0)
+				{
+					resource = i;
+				}
+			}
+			if (resource < 0 || count <= 0 || _Role == null)
+			{
+				return;
+			}
+			if (take)
+			{
+				List<KeyValuePair<int, object>> taken = AddItems == null ? null : AddItems(itemId, -count);
+				if (taken == null)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = EventsShopHandlers.NO_ITEMS }));
+					return;
+				}
+				replies.AddRange(taken);
+			}
+			Change(_Role, resource, (long)(int)item.GetRowField(ExlField_Item.Arg1) * count, replies);
 		}
 
 		/// <summary>
@@ -311,10 +610,10 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// speed_type 1 uses items (each takes its Arg1 seconds of the Item table); 2 (free) finishes
+		/// speed_type 1 uses items from the bag (each takes its Arg1 seconds of the Item table); 2 (free) finishes
 		/// the queue when no more than the free time of the VIPLimit table (VIP 0) is left.
 		/// </summary>
-		private void SpeedUp(C2SSpeedUpTimeQueue request, List<KeyValuePair<int, object>> replies)
+		private void SpeedUp(C2SSpeedUpTimeQueue request, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			PBQueueTimeInfo queue = FindQueue(request.queue_type, request.queue_index);
 			if (queue == null)
@@ -323,6 +622,14 @@ namespace GameServer
 			}
 			if (request.speed_type == 1)
 			{
+				// the items come out of the events part's bag, refused when it holds too few
+				List<KeyValuePair<int, object>> taken = AddItems == null ? new List<KeyValuePair<int, object>>() : AddItems(request.item_id, -Math.Max(request.item_num, 1));
+				if (taken == null)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = EventsShopHandlers.NO_ITEMS }));
+					return;
+				}
+				replies.AddRange(taken);
 				queue.endTime -= ExlField_Item.GetItemTime(request.item_id) * Math.Max(request.item_num, 1);
 				if (queue.endTime > Now())
 				{
@@ -368,6 +675,7 @@ namespace GameServer
 				building.level = int.Parse(queue.args.values[2]);
 				building.state = (int)EBuildingState.ENORMAL;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
+				QuestsDone(replies);
 			}
 		}
 
@@ -456,6 +764,209 @@ namespace GameServer
 			_DefenceValue = Math.Min(limit, _DefenceValue + int.Parse(ExlField_GameConfig.GetArg3(184)) * Math.Max(request.incrCount, 1));
 			_DefenceIncrCD = Now() + int.Parse(ExlField_GameConfig.GetArg4(184));
 			replies.Add(Reply(S2C_ActionEnumEnum.s2cDefenceIncr, new S2CCityDefenceIncr { defenceInfo = Defence(), cityDefenceIncrCD = _DefenceIncrCD }));
+		}
+
+		private S2CMissionInfo Mission(int id)
+		{
+			ExlRow row = ExlDataMgr.EmpireQuest.GetRowById(id);
+			return new S2CMissionInfo { id = id, state = _Quests[id], group = row == null ? 0 : (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestGroup) };
+		}
+
+		/// <summary>
+		/// Whether the city fulfils a quest's condition: a building of type arg1 built (1001), or at
+		/// level arg2 (1002).
+		/// </summary>
+		private bool Met(int questType, string arg1, int arg2)
+		{
+			int type;
+			int level = questType == QUEST_BUILDING_LEVEL ? arg2 : 1;
+			if ((questType != QUEST_BUILD && questType != QUEST_BUILDING_LEVEL) || !int.TryParse(arg1, out type))
+			{
+				return false;
+			}
+			foreach (S2CBuildingInfo land in _Lands.Values)
+			{
+				if (!land.is_empty && land.type == type && land.level >= level)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// After a build or upgrade: the main quests and the chapter's tasks that the city now
+		/// fulfils are done, told to the client (the quest's progress, then the quest done; the
+		/// task with its reward to take).
+		/// </summary>
+		private void QuestsDone(List<KeyValuePair<int, object>> replies)
+		{
+			for (int i = 0; i < ExlDataMgr.EmpireQuest.GetRowCount(); i++)
+			{
+				ExlRow row = ExlDataMgr.EmpireQuest.GetRowByIndex(i);
+				int id = (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestID);
+				int type = (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestType);
+				string arg1 = row.GetRowField(ExlField_EmpireQuest.Arg1).ToString();
+				int arg2 = (int)row.GetRowField(ExlField_EmpireQuest.Arg2);
+				if (_Quests[id] == QUEST_OPEN && Met(type, arg1, arg2))
+				{
+					_Quests[id] = QUEST_DONE;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CUpdateQuestProgress, new S2CMissionRequire { type = type, arg1 = arg1, arg2 = arg2 }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CMainMissionResp, Mission(id)));
+				}
+			}
+			foreach (S2CEpicMission task in _Tasks)
+			{
+				if (task.state == 0 && TaskMet(task.missionId))
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CTaskUpdate, Copy(task)));
+				}
+			}
+		}
+
+		/// <summary>
+		/// A main quest's reward (EmpireQuest RewardGold, RewardEnergy, RewardOil, RewardUranium,
+		/// RewardItem and Num), given to the role: the list the reward message shows.
+		/// </summary>
+		private PBRewardList QuestReward(int id, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			ExlRow row = ExlDataMgr.EmpireQuest.GetRowById(id);
+			PBRewardList rewards = new PBRewardList();
+			int gold = (int)row.GetRowField(ExlField_EmpireQuest.RewardGold);
+			if (gold > 0 && role != null)
+			{
+				role.gold += gold;
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
+				rewards.reward.Add(new PBReward { type = (int)GameReward.RES_COIN, arg1 = gold });
+			}
+			int[] amounts =
+			{
+				(int)row.GetRowField(ExlField_EmpireQuest.RewardEnergy),
+				(int)row.GetRowField(ExlField_EmpireQuest.RewardOil),
+				(int)row.GetRowField(ExlField_EmpireQuest.RewardUranium),
+			};
+			for (int resource = 0; resource < amounts.Length; resource++)
+			{
+				GiveResource(role, resource, amounts[resource], rewards, replies);
+			}
+			GiveItems((int)row.GetRowField(ExlField_EmpireQuest.RewardItem), (int)row.GetRowField(ExlField_EmpireQuest.Num), rewards, replies);
+			return rewards;
+		}
+
+		private void GiveResource(PBRoleInfo role, int resource, int amount, PBRewardList rewards, List<KeyValuePair<int, object>> replies)
+		{
+			if (amount > 0 && role != null)
+			{
+				Change(role, resource, amount, replies);
+				rewards.reward.Add(new PBReward { type = REWARD_TYPES[resource], arg1 = amount });
+			}
+		}
+
+		private void GiveItems(int item, int count, PBRewardList rewards, List<KeyValuePair<int, object>> replies)
+		{
+			if (item > 0 && count > 0 && AddItems != null)
+			{
+				replies.AddRange(AddItems(item, count));
+				rewards.reward.Add(new PBReward { type = (int)GameReward.ITEM, arg1 = item, arg2 = count });
+			}
+		}
+
+		/// <summary>
+		/// The chapter's tasks (the EpicQuest rows of its EpicGroup), those the city already
+		/// fulfils done.
+		/// </summary>
+		private void StartChapter(int chapter)
+		{
+			_Chapter = chapter;
+			_Tasks.Clear();
+			for (int i = 0; i < ExlDataMgr.EpicQuest.GetRowCount(); i++)
+			{
+				ExlRow row = ExlDataMgr.EpicQuest.GetRowByIndex(i);
+				if ((int)row.GetRowField(ExlField_EpicQuest.EpicGroup) == chapter)
+				{
+					S2CEpicMission task = new S2CEpicMission { missionId = (int)row.GetRowField(ExlField_EpicQuest.EpicQuestID) };
+					TaskMet(task.missionId, task);
+					_Tasks.Add(task);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Whether the city fulfils the chapter task (its EpicQuestType, Arg1, Arg2 as a main
+		/// quest's); a task newly done gets its reward to take.
+		/// </summary>
+		private bool TaskMet(int id, S2CEpicMission task = null)
+		{
+			ExlRow row = ExlDataMgr.EpicQuest.GetRowById(id);
+			task = task ?? _Tasks.Find(t => t.missionId == id);
+			if (row == null || task == null || task.state != 0
+				|| !Met((int)row.GetRowField(ExlField_EpicQuest.EpicQuestType), row.GetRowField(ExlField_EpicQuest.Arg1).ToString(), (int)row.GetRowField(ExlField_EpicQuest.Arg2)))
+			{
+				return false;
+			}
+			task.state = 1;
+			task.progress = (int)row.GetRowField(ExlField_EpicQuest.Arg2);
+			task.rewardState = TASK_REWARD_READY;
+			return true;
+		}
+
+		private S2CEpicMissions Tasks()
+		{
+			S2CEpicMissions tasks = new S2CEpicMissions { groupId = _Chapter };
+			tasks.mission.AddRange(_Tasks.ConvertAll(Copy));
+			return tasks;
+		}
+
+		/// <summary>
+		/// A done task's reward (TaskNeedItem.GetbtnRew): its Reward_Type and Reward_NUM, as the
+		/// chapter screen shows them (GetItem: 2 uranium, 3 oil, any other electricity).
+		/// </summary>
+		private void TaskReward(int id, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			S2CEpicMission task = _Tasks.Find(t => t.missionId == id);
+			if (task == null || task.rewardState != TASK_REWARD_READY)
+			{
+				return;
+			}
+			task.rewardState = TASK_REWARD_TAKEN;
+			ExlRow row = ExlDataMgr.EpicQuest.GetRowById(id);
+			string[] types = row.GetRowField(ExlField_EpicQuest.Reward_Type).ToString().Split('|');
+			string[] nums = row.GetRowField(ExlField_EpicQuest.Reward_NUM).ToString().Split('|');
+			PBRewardList rewards = new PBRewardList();
+			for (int i = 0; i < types.Length && i < nums.Length; i++)
+			{
+				int type = int.Parse(types[i]);
+				GiveResource(role, type == 2 ? 2 : type == 3 ? 1 : 0, int.Parse(nums[i]), rewards, replies);
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CTaskUpdate, Copy(task)));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CetReward, rewards));
+		}
+
+		/// <summary>
+		/// The chapter's reward (SectionTaskFinishUI.GetAllReward) once each of its tasks' rewards is
+		/// taken: the EpicGroup's items (Reward_ID, Reward_NUM), then the next chapter's tasks (none
+		/// after the last).
+		/// </summary>
+		private void ChapterReward(List<KeyValuePair<int, object>> replies)
+		{
+			ExlRow group = ExlDataMgr.EpicGroup.GetRowById(_Chapter);
+			if (group == null || _Tasks.Count == 0 || _Tasks.Exists(t => t.rewardState != TASK_REWARD_TAKEN))
+			{
+				return;
+			}
+			string[] items = group.GetRowField(ExlField_EpicGroup.Reward_ID).ToString().Split('|');
+			string[] nums = group.GetRowField(ExlField_EpicGroup.Reward_NUM).ToString().Split('|');
+			for (int i = 0; i < items.Length && i < nums.Length; i++)
+			{
+				GiveItems(int.Parse(items[i]), int.Parse(nums[i]), new PBRewardList(), replies);
+			}
+			StartChapter(_Chapter + 1);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllTask, Tasks()));
+		}
+
+		private static S2CEpicMission Copy(S2CEpicMission task)
+		{
+			return new S2CEpicMission { missionId = task.missionId, state = task.state, progress = task.progress, rewardState = task.rewardState };
 		}
 
 		private PBQueueTimeInfo FindQueue(int type, int index)

@@ -856,6 +856,24 @@ namespace GameServer
 			return _Bag.TryGetValue(item, out num) ? num : 0;
 		}
 
+		/// <summary>
+		/// Items given or taken (a negative count) by another part (the city's speed-ups, resource items and rewards,
+		/// CityUiHandlers.AddItems, joined by StandInServer): the replies, or null when the bag holds too few to take.
+		/// </summary>
+		public List<KeyValuePair<int, object>> AddItems(int item, int count)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				if (Owned(item) + count < 0)
+				{
+					return null;
+				}
+				Add(item, count, replies);
+			}
+			return replies;
+		}
+
 		/// <summary>Adds (or with a negative count takes) items to the bag and tells the client the new count.</summary>
 		private void Add(int item, int count, List<KeyValuePair<int, object>> replies)
 		{

@@ -1,9 +1,11 @@
-// The city's jobs through the game's own request senders (GameSendMsg, GMCommon, the GM panel's
-// GmTypeBean) and reply handlers (GameProcessMsg), against the game server stand-in's city part
-// (stubs/GameServer/CityUiHandlers): build, speed-up, free finish, upgrade and removal of a
-// building, the one builder's queue, its finish with gold, a buff from an item, the city defence's
-// repair, a burning wall put out, a GM command from the GmCmd table, a tutorial step, the weak
-// guide's steps (WorldUIMain) on the city's screen objects.
+// The city's jobs through the game's own screens (the build screen, the quest and chapter task
+// rows), request senders (GameSendMsg, GMCommon, the GM panel's GmTypeBean) and reply handlers
+// (GameProcessMsg), against the game server stand-in's city part (stubs/GameServer/CityUiHandlers):
+// build (paid with gold or resources), speed-up, free finish, upgrade and removal of a building,
+// the one builder's queue, its finish with gold, a buff from an item, resources produced and given
+// by items, the main quests and chapter tasks and their rewards, the city defence's repair, a
+// burning wall put out, a GM command from the GmCmd table, a tutorial step, the weak guide's steps
+// (WorldUIMain) on the city's screen objects.
 using System;
 using System.Threading;
 using GameServer;
@@ -103,12 +105,15 @@ public class CityTests : GameSession
 
 	/// <summary>
 	/// The dock's level 1 takes 360 seconds (DockUP OriginalTime), more than the free time of 300:
-	/// the free finish is refused. A 5-minute speed-up item (item 2001, as QueueTimeSpeedUp sends
-	/// it) takes 300 seconds off and leaves it running; then the free finish ends it.
+	/// the free finish is refused. A 5-minute speed-up item (item 2001, bought first, as
+	/// QueueTimeSpeedUp sends it) leaves the bag and takes 300 seconds off, leaving it running;
+	/// then the free finish ends it.
 	/// </summary>
 	[Fact]
 	public void FreeFinishNeedsTheTimeLeftWithinTheFreeTime()
 	{
+		Assert.True(GameSendMsg.C2SItemBuy(2001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 0 }));
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
 		PBQueueTimeInfo queue = BuildingQueue(LAND);
@@ -393,5 +398,228 @@ public class CityTests : GameSession
 		EnterGame("device-city-test");
 		Assert.True(Game.FreshmanGuideMgr.ifHappendByID(1));
 		Assert.Equal(new[] { 1 }, Game.FreshmanGuideMgr.GuidedList.ConvertAll(e => e.key));
+	}
+
+	/// <summary>
+	/// The build screen of a land (BuildRequirementUI, as CityBuildingListUIMgr opens it for the
+	/// building chosen) on the city's main screen (WorldUIMain), with its rows' prefabs; the scene
+	/// and prefabs' objects blank placeholders, the grids tables as the prefab has them. The
+	/// screen's Init reads the building's upgrade table and the role's resources and gold.
+	/// </summary>
+	private static void WithBuildScreen(BuildingType type, Action<BuildingRequirementUpUI> test)
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
+		GameObject require = StandInScene.CreateRoot("BuildingRequirementItemRes", 2, typeof(CityBUildingRequireItemMgr));
+		GameObject reward = StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem));
+		GameObject price = StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold));
+		BuildRequirementUI ui = screen.GetComponent<BuildRequirementUI>();
+		ui.TopRequireGrid.AddComponent<UITable>();
+		ui.CenterRewardGrid.AddComponent<UITable>();
+		GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRequirementItemRes"] = require;
+		GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRewardItemRes"] = reward;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/CommonCostGold"] = price;
+		Array.ForEach(new[] { main, screen, require, reward, price }, o => o.SetActive(true));
+		try
+		{
+			ui.Init(new S2CBuildingInfo { id = LAND, type = (int)type, is_empty = true, state = 1 }, BuildingCreateOrUpgradeState.ENormal);
+			test(ui.BuildingUI);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CityUI/BuildingRequirementItemRes");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CityUI/BuildingRewardItemRes");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/CommonCostGold");
+			Array.ForEach(new[] { main, screen, require, reward, price }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// The build screen's gold button (BuildingRequirementUpUI.OnLeftButtonClick) for an aircraft
+	/// factory shows (its price widget, CommonCostGold) the gold of the level's 900 seconds past
+	/// the free time (FactoryUP) at the discount, and pays it: the factory stands at once, and the
+	/// level's 300 oil and 200 electricity are taken.
+	/// </summary>
+	[Fact]
+	public void GoldBuildPaysTheGoldTheScreenShows()
+	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long gold = role.gold, oil = role.oil, electric = role.electric;
+		WithBuildScreen(BuildingType.AircraftFactory, screen =>
+		{
+			int shown = int.Parse(screen.leftBtnGlodNumLab.transform.parent.GetComponentInChildren<CommonCostGold>().NewGoldLabel.text.Replace(",", ""));
+			Assert.True(shown > 1);
+			screen.OnLeftButtonClick();
+			Assert.True(Pump(() => Land(LAND).type == (int)BuildingType.AircraftFactory && Land(LAND).level == 1));
+			Assert.True(Pump(() => role.oil == oil - 300 && role.electric == electric - 200));
+			Assert.Equal(gold - shown, role.gold);
+			Assert.Null(BuildingQueue(LAND));
+		});
+	}
+
+	/// <summary>
+	/// With its gold spent on two shields, the gold button refuses before it sends (the
+	/// not-enough-gold cue); the confirm box's send (OnLeftButtonClick2, as when the gold went
+	/// meanwhile) is refused by the server, whose error closes the send's loading overlay: the land
+	/// stays empty and nothing is taken.
+	/// </summary>
+	[Fact]
+	public void GoldBuildIsRefusedWithoutTheGold()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(97) && GameSendMsg.C2SItemBuy(97));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 2));
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long gold = role.gold, oil = role.oil;
+		WithBuildScreen(BuildingType.AircraftFactory, screen =>
+		{
+			LittleLoading.Close();
+			screen.OnLeftButtonClick();
+			Assert.Null(GameObject.Find("LittleLoading"));
+
+			screen.OnLeftButtonClick2(null);
+			Assert.NotNull(GameObject.Find("LittleLoading"));
+			Assert.True(Pump(() => GameObject.Find("LittleLoading") == null));
+			Assert.True(Land(LAND).is_empty);
+			Assert.Equal(gold, role.gold);
+			Assert.Equal(oil, role.oil);
+		});
+	}
+
+	/// <summary>
+	/// An oil rig built on its screen (BuildingRequirementUpUI.OnRightButtonClick, a timed build
+	/// ended by the free finish) takes its level's 100 electricity, then produces its level's 3,600
+	/// oil an hour, a unit a second (S2CStoneUpdate). An oil item used from the bag (1003) gives
+	/// its 1,000 oil.
+	/// </summary>
+	[Fact]
+	public void OilRigProducesAndResourceItemsGive()
+	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long electric = role.electric;
+		WithBuildScreen(BuildingType.OilRig, screen => screen.OnRightButtonClick());
+		Assert.True(Pump(() => BuildingQueue(LAND) != null));
+		Assert.Equal(electric - 100, role.electric);
+		FreeFinish(BuildingQueue(LAND));
+		Assert.True(Pump(() => Land(LAND).level == 1));
+		long oil = role.oil;
+		Assert.True(Pump(() => role.oil >= oil + 2));
+
+		Assert.True(GameSendMsg.C2SItemBuy(1003));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1003) == 1));
+		oil = role.oil;
+		Assert.True(GameSendMsg.C2SItemUSe(1003));
+		Assert.True(Pump(() => role.oil >= oil + 1000 && Game.ItemsMgr.ItemOwnCount(1003) == 0));
+	}
+
+	/// <summary>
+	/// The resource screen's one-click use (ItemCommon, C2S_RES_ITEM_BATCH_USE) of two
+	/// electricity items (1004, 1,000 each) takes them from the bag, gives their electricity, and
+	/// its answer closes the loading overlay.
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/city-StandInServer.diff (the bag joined to the city, the main quests and chapter tasks at the entry, a main quest's collect routed to the city)")]
+	public void OneClickUseOfResourceItems()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(1004) && GameSendMsg.C2SItemBuy(1004));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1004) == 2));
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long electric = role.electric;
+		LittleLoading.Close();
+		GameSendMsg.C2SResItemBatchUse(new System.Collections.Generic.List<ResouseNote> { new ResouseNote { ResouseItemID = 1004, ResouseCount = 2 } });
+		Assert.True(Pump(() => role.electric == electric + 2000 && GameObject.Find("LittleLoading") == null));
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(1004));
+	}
+
+	/// <summary>
+	/// Quest 1004 (build the aircraft factory) is done once the factory stands, and the next entry
+	/// carries it done (QuestMgr lists it finished, after LoginMain has listed the quests from the
+	/// table). The quest row's collect button (EmpireQuestItemMgr.OnCollectBtnClick) gives its 50
+	/// gold, 500 electricity and 500 oil; the quest is collected.
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/city-StandInServer.diff (the bag joined to the city, the main quests and chapter tasks at the entry, a main quest's collect routed to the city)")]
+	public void AircraftFactoryQuestIsDoneAndCollected()
+	{
+		Game.QuestMgr.Clear();
+		Game.QuestMgr.InitEmpireQuestList();
+		Assert.Equal(2, Game.QuestMgr.GetEmpireQuestType(1004));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 1 }));
+		Assert.True(Pump(() => Game.QuestMgr.GetEmpireQuestType(1004) == 1));
+
+		Game.QuestMgr.Clear();
+		Game.QuestMgr.InitEmpireQuestList();
+		EnterGame("device-city-test");
+		Assert.Equal(1, Game.QuestMgr.GetEmpireQuestType(1004));
+		Assert.Equal(2, Game.QuestMgr.GetEmpireQuestType(1005));
+
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long gold = role.gold, oil = role.oil, electric = role.electric;
+		GameObject row = StandInScene.CreateRoot("EmpireQuestItem", 1, typeof(EmpireQuestItemMgr));
+		row.SetActive(true);
+		try
+		{
+			EmpireQuestItemMgr quest = row.GetComponent<EmpireQuestItemMgr>();
+			quest.Init(null, Game.QuestMgr.EmpireQuestFinished.Find(q => q.id == 1004));
+			quest.TP.enabled = false;
+			quest.OnCollectBtnClick();
+			Assert.True(Pump(() => Game.QuestMgr.CollectedQuests.Exists(q => q.id == 1004)));
+			Assert.True(Pump(() => role.gold == gold + 50 && role.oil == oil + 500 && role.electric == electric + 500));
+			Assert.Equal(-1, Game.QuestMgr.GetEmpireQuestType(1004));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(row);
+		}
+	}
+
+	/// <summary>
+	/// The entry carries chapter 1's tasks (TaskMgr): an oil rig and a power plant to build. Once
+	/// built, each is done with its reward to take; the task row's claim button
+	/// (TaskNeedItem.GetbtnRew) gives the oil rig task's 200 oil and 100 electricity. With both
+	/// taken, the chapter's reward (SectionTaskFinishUI.GetAllReward) gives its items (two 5-minute
+	/// speed-ups, a uranium item) and chapter 2's task follows.
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/city-StandInServer.diff (the bag joined to the city, the main quests and chapter tasks at the entry, a main quest's collect routed to the city)")]
+	public void ChapterTasksAreRewarded()
+	{
+		Assert.Equal(new[] { 101, 102 }, Game.TaskMgr.TaskList.ConvertAll(t => t.missionId));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.OilRig, land_id = LAND, opt_type = 1 }));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND + 1, opt_type = 1 }));
+		Assert.True(Pump(() => Game.TaskMgr.TaskList.TrueForAll(t => t.state == 1 && t.rewardState == 1)));
+
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		GameObject row = StandInScene.CreateRoot("TaskNeedItem", 1, typeof(TaskNeedItem));
+		row.SetActive(true);
+		try
+		{
+			TaskNeedItem task = row.GetComponent<TaskNeedItem>();
+			foreach (S2CEpicMission done in Game.TaskMgr.TaskList.ToArray())
+			{
+				long oil = role.oil, electric = role.electric;
+				task.InitNeedTask(done, 0);
+				task.GetbtnRew();
+				Assert.True(Pump(() => Game.TaskMgr.TaskList.Find(t => t.missionId == done.missionId).rewardState == 2));
+				if (done.missionId == 101)
+				{
+					Assert.True(Pump(() => role.oil == oil + 200 && role.electric == electric + 100));
+				}
+			}
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(row);
+		}
+
+		GameObject finish = StandInScene.CreateRoot("SectionTaskFinishUI", 1, typeof(SectionTaskFinishUI));
+		try
+		{
+			finish.GetComponent<SectionTaskFinishUI>().GetAllReward();
+			Assert.True(Pump(() => Game.TaskMgr._CurrSection == 2));
+			Assert.Equal(new[] { 201 }, Game.TaskMgr.TaskList.ConvertAll(t => t.missionId));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1001));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(finish);
+		}
 	}
 }
