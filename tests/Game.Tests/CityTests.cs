@@ -408,6 +408,12 @@ public class CityTests : GameSession
 	/// </summary>
 	private static void WithBuildScreen(BuildingType type, Action<BuildingRequirementUpUI> test)
 	{
+		WithBuildScreen(new S2CBuildingInfo { id = LAND, type = (int)type, is_empty = true, state = 1 }, BuildingCreateOrUpgradeState.ENormal, test);
+	}
+
+	/// <summary>The screen for a building of the city, to upgrade it (as CVBaseUI, DockyardUI ... open it).</summary>
+	private static void WithBuildScreen(S2CBuildingInfo info, BuildingCreateOrUpgradeState state, Action<BuildingRequirementUpUI> test)
+	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
 		GameObject require = StandInScene.CreateRoot("BuildingRequirementItemRes", 2, typeof(CityBUildingRequireItemMgr));
@@ -422,7 +428,7 @@ public class CityTests : GameSession
 		Array.ForEach(new[] { main, screen, require, reward, price }, o => o.SetActive(true));
 		try
 		{
-			ui.Init(new S2CBuildingInfo { id = LAND, type = (int)type, is_empty = true, state = 1 }, BuildingCreateOrUpgradeState.ENormal);
+			ui.Init(info, state);
 			test(ui.BuildingUI);
 		}
 		finally
@@ -482,6 +488,38 @@ public class CityTests : GameSession
 			Assert.True(Land(LAND).is_empty);
 			Assert.Equal(gold, role.gold);
 			Assert.Equal(oil, role.oil);
+		});
+	}
+
+	/// <summary>
+	/// The power plant's level 2 needs 6,000 oil (FarmUP), more than the role has: a timed upgrade
+	/// is refused for want of oil, nothing taken and no queue started (sent straight to the socket:
+	/// the timed button's sender first moves the city camera, CityMgr.GoToBuilding, which needs the
+	/// unwritten city scene); the upgrade screen's gold button pays the gold the screen shows, the
+	/// lacking oil priced by its items (ItemInstantCost), and takes all the role's oil.
+	/// </summary>
+	[Fact]
+	public void UpgradeBeyondTheOilIsRefusedOrPaidWithGold()
+	{
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND, opt_type = 1 }));
+		Assert.True(Pump(() => Land(LAND).level == 1));
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long gold = role.gold, oil = role.oil;
+		Assert.True(oil < 6000);
+		WithBuildScreen(Land(LAND), BuildingCreateOrUpgradeState.EUpgrade, screen =>
+		{
+			Assert.True(Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, new C2SUpgrade { land_id = LAND, opt_type = 0 }));
+			Game.DefenceMgr.Cur_defence_value = -1;
+			Assert.True(GameSendMsg.C2SCityDefence());
+			Assert.True(Pump(() => Game.DefenceMgr.Cur_defence_value >= 0));
+			Assert.Null(BuildingQueue(LAND));
+			Assert.Equal(oil, role.oil);
+
+			int shown = int.Parse(screen.leftBtnGlodNumLab.transform.parent.GetComponentInChildren<CommonCostGold>().NewGoldLabel.text.Replace(",", ""));
+			Assert.True(shown >= ExlField_ItemInstantCost.GetCostGold(CostTypes.STONE, 6000 - oil));
+			screen.OnLeftButtonClick();
+			Assert.True(Pump(() => Land(LAND).level == 2 && role.oil == 0));
+			Assert.Equal(gold - shown, role.gold);
 		});
 	}
 
