@@ -217,7 +217,8 @@ namespace GameServer
 
 		/// <summary>
 		/// What an item the bag has given up does (C2S_ITEM_USE, answered by the bag's part): a
-		/// resource item (type 1) gives its Arg1 of its resource per item; an item whose Arg2 names a boost gives it with the value Arg3 (as BufferItem reads them) for
+		/// resource item (type 1) gives its Arg1 of its resource per item; an item whose Arg2 names
+		/// a boost gives it with the value Arg3 (as BufferItem reads them) for
 		/// Arg1 seconds per item; a running buff of that boost is lengthened.
 		/// </summary>
 		public List<KeyValuePair<int, object>> ItemUsed(int itemId, int count)
