@@ -41,6 +41,8 @@ namespace GameServer
 				Social = social;
 				// an item used from the bag gives the city its buff
 				EventsShop.ItemUsed = CityUi.ItemUsed;
+				// the city's speed-ups, resource items and rewards take and give items of the bag
+				CityUi.AddItems = EventsShop.AddItems;
 				EventsShop.PlaneGiven = Fleet.AddPlane;
 			}
 		}
@@ -93,6 +95,8 @@ namespace GameServer
 			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.Social.Reports(c.Account.WorldWar.Answer(id, b, c.Role), c.Role));
 			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b));
 			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b, c.Role));
+			// a main quest's reward is the city's to give, a daily mission's the events part's
+			Register(new int[] { C2S_ActionEnumEnum.C2S_DELIVER_MISSION }, (c, id, b) => c.Account.CityUi.Deliver(id, b, c.Role) ?? c.Account.EventsShop.Answer(id, b, c.Role));
 			Register(SocialHandlers.Requests, (c, id, b) => c.Account.Social.Answer(id, b, c.Role));
 			Register(RoleDatas.Requests, (c, id, b) => RoleDatas.Answer(id, b, c.Role));
 		}
@@ -383,6 +387,8 @@ namespace GameServer
 				Send(client, eggs.Key, eggs.Value);
 			}
 			Send(client, S2C_ActionEnumEnum.S2CZeroBuy, client.Account.EventsShop.ZeroBuy());
+			// the chapter under way and its tasks (TaskMgr)
+			Send(client, S2C_ActionEnumEnum.S2CAllTask, client.Account.CityUi.Chapter());
 			// what follows the entry, the after-enter-game answer last: its handler's end (the address
 			// saved) closes the entry
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGameSubmarines, client.Account.Fleet.Submarines());
@@ -459,7 +465,7 @@ namespace GameServer
 			after.bags.Add(account.Fleet.Equipment());
 			after.bags.Add(account.Fleet.Planes());
 			after.dailyMission = account.EventsShop.DailyMissions();
-			after.mission = new S2CMission();
+			after.mission = account.CityUi.Missions();
 			after.day_counts = new S2CDayCount();
 			after.limitBoosts.AddRange(account.CityUi.LimitBoosts());
 			after.troopsTrained = new PBIntMap();
