@@ -3,12 +3,23 @@
 // field of GameObject or component type that the scene would have set gets a blank placeholder object instead, as
 // missing art is blank. Called before the root object is activated, so Awake sees the references, as after a load.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 
 namespace UnityEngine
 {
 	public static class StandInScene
 	{
+		// what each scene holds, by name: its root objects, made by the given action when the scene is loaded (Player/
+		// gives the scenes it makes); a scene with none loads empty
+		public static readonly Dictionary<string, Action> Contents = new Dictionary<string, Action>();
+
+		internal static void Load(string scene)
+		{
+			Action make;
+			if (scene != null && Contents.TryGetValue(scene, out make)) make();
+		}
+
 		// a root object of the scene with its components and their references to the given depth, not yet active: the
 		// caller activates it once it is whole
 		public static GameObject CreateRoot(string name, int depth, params Type[] components)

@@ -90,6 +90,62 @@ public class StartNetTests : GameSession
 	}
 
 	/// <summary>
+	/// From Player's start scene into the game; the city shows (its background starts the ping watch) and the server
+	/// drops the connection: Global's frame shows the retry box under the UI camera (the MessageBox prefab where it
+	/// would be), whose OK (Global.ReLogin) loads the start scene again, whose new login screen logs in from the start
+	/// into the same role.
+	/// </summary>
+	[Fact]
+	public void ALostConnectionsBoxLogsInAgainOnItsOk()
+	{
+		if (Global.Instance != null) UnityEngine.Object.DestroyImmediate(Global.Instance.gameObject);
+		Program.CreateStartScene();
+		Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		Assert.True(Frames(() => Singleton<Game>.Instance.EnterGameServerState));
+		long roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		S2CEnterGame entry = Singleton<Game>.Instance.ays_EnterGame;
+		LoginMain login = LoginMain.Instance;
+		Global.Instance.GamePingWorking = true;
+
+		GameObject prefab = StandInScene.CreateRoot("MessageBox", 2, typeof(MessageBoxMgr));
+		prefab.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = prefab;
+		try
+		{
+			Server.DropGameConnections();
+			Camera ui = null;
+			MessageBoxMgr box = null;
+			Assert.True(Frames(() => (ui = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI"))) != null && (box = ui.GetComponentInChildren<MessageBoxMgr>()) != null));
+			Assert.Equal(ExlDataMgr.GetText(1), box.Message);
+
+			box.gameObject.SendMessage("OnClickOK");
+			Assert.True(Frames(() => Singleton<Game>.Instance.ays_EnterGame != entry && Singleton<Game>.Instance.EnterGameServerState));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
+			UnityEngine.Object.DestroyImmediate(prefab);
+		}
+		Assert.NotSame(login, LoginMain.Instance);
+		Assert.Equal(roleId, Singleton<Game>.Instance.ays_EnterGame.roleInfo.role_id);
+	}
+
+	static bool Frames(Func<bool> done)
+	{
+		for (int i = 0; i < 1000; i++)
+		{
+			StandInPlayer.Frame();
+			if (done())
+			{
+				return true;
+			}
+			Thread.Sleep(2);
+		}
+		return false;
+	}
+
+	/// <summary>
 	/// The server closes the connection with a goodbye (its end of the stream, where the stand-in's
 	/// drop resets): the socket layer reports it as it reports a drop and is left unconnected.
 	/// </summary>
