@@ -99,20 +99,22 @@ public class StartNetTests : GameSession
 	public void ALostConnectionsBoxLogsInAgainOnItsOk()
 	{
 		if (Global.Instance != null) UnityEngine.Object.DestroyImmediate(Global.Instance.gameObject);
-		Program.CreateStartScene();
-		Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
-		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
-		Assert.True(Frames(() => Singleton<Game>.Instance.EnterGameServerState));
-		long roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-		S2CEnterGame entry = Singleton<Game>.Instance.ays_EnterGame;
-		LoginMain login = LoginMain.Instance;
-		Global.Instance.GamePingWorking = true;
-
+		int entries = 0;
+		Game.OnAfterEnterGame onEntry = () => entries++;
+		Singleton<Game>.Instance.AfterEnterGame += onEntry;
 		GameObject prefab = StandInScene.CreateRoot("MessageBox", 2, typeof(MessageBoxMgr));
 		prefab.SetActive(true);
 		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = prefab;
 		try
 		{
+			Program.CreateStartScene();
+			Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
+			GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+			Assert.True(Frames(() => entries == 1));
+			long roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			LoginMain login = LoginMain.Instance;
+			Global.Instance.GamePingWorking = true;
+
 			Server.DropGameConnections();
 			Camera ui = null;
 			MessageBoxMgr box = null;
@@ -120,15 +122,16 @@ public class StartNetTests : GameSession
 			Assert.Equal(ExlDataMgr.GetText(1), box.Message);
 
 			box.gameObject.SendMessage("OnClickOK");
-			Assert.True(Frames(() => Singleton<Game>.Instance.ays_EnterGame != entry && Singleton<Game>.Instance.EnterGameServerState));
+			Assert.True(Frames(() => entries == 2));
+			Assert.NotSame(login, LoginMain.Instance);
+			Assert.Equal(roleId, Singleton<Game>.Instance.ClientRoleInfo.role_id);
 		}
 		finally
 		{
+			Singleton<Game>.Instance.AfterEnterGame -= onEntry;
 			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
 			UnityEngine.Object.DestroyImmediate(prefab);
 		}
-		Assert.NotSame(login, LoginMain.Instance);
-		Assert.Equal(roleId, Singleton<Game>.Instance.ays_EnterGame.roleInfo.role_id);
 	}
 
 	static bool Frames(Func<bool> done)
