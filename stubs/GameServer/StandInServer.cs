@@ -20,13 +20,18 @@ namespace GameServer
 {
 	public class StandInServer
 	{
-		public const int SERVER_ID = 1;
+		/// <summary>The servers listed, by id in the client's form (it shows id - 1000: S1, S2); the first is the default.</summary>
+		public static readonly int[] SERVER_IDS = { 1001, 1002 };
+		public const int SERVER_ID = 1001;
 		public const string SERVER_NAME = "Local 1";
+		/// <summary>The refusal of a server id that the list does not hold (its Cue row says so).</summary>
+		public const int NO_SUCH_SERVER = -10031;
 
 		private class Account
 		{
 			public long UserId;
 			public string Token;
+			public int LastServer = SERVER_ID;	// the server of the last entry
 			public Dictionary<int, PBRoleInfo> Roles = new Dictionary<int, PBRoleInfo>();
 			public Dictionary<int, string> Binds = new Dictionary<int, string>();	// platform (bind type) -> its account id
 			public CityUiHandlers CityUi = new CityUiHandlers();
@@ -288,7 +293,7 @@ namespace GameServer
 				_AccountsByToken[account.Token] = account;
 				login.userId = account.UserId;
 				login.token = account.Token;
-				login.last_login_server_id = SERVER_ID;
+				login.last_login_server_id = account.LastServer;
 				foreach (KeyValuePair<int, PBRoleInfo> role in account.Roles)
 				{
 					login.roles.Add(new PBIntLongKeyValue { key = role.Key, value = role.Value.role_id });
@@ -299,7 +304,12 @@ namespace GameServer
 
 		private void LoginServer(Client client, byte[] body)
 		{
-			// every server id is served by this stand-in's game server; the client takes the
+			if (Array.IndexOf(SERVER_IDS, (int)Read<PBLong>(body).value) < 0)
+			{
+				Send(client, S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_SUCH_SERVER });
+				return;
+			}
+			// every listed server is served by this stand-in's game server; the client takes the
 			// address from "test|overseas" by its GetLoginServer setting
 			PBStringKeyValue address = new PBStringKeyValue();
 			address.key = IPAddress.Loopback + "|" + IPAddress.Loopback;
@@ -307,17 +317,27 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.GetServerIpPort, address);
 		}
 
+		/// <summary>A listed server's name: "Local 1" for 1001.</summary>
+		public static string ServerName(int serverId)
+		{
+			return "Local " + (serverId - 1000);
+		}
+
 		/// <summary>
-		/// The one server, and the roles of the account authenticated on this connection.
+		/// The servers, open (the newest recommended), and the roles of the account authenticated on this connection.
 		/// </summary>
 		private S2CServerList ServerList(Client client)
 		{
 			S2CServerList list = new S2CServerList();
-			PBServerInfo info = new PBServerInfo();
-			info.server_id = SERVER_ID;
-			info.server_name = SERVER_NAME;
-			info.is_recommend = 1;
-			list.servers.Add(info);
+			foreach (int id in SERVER_IDS)
+			{
+				PBServerInfo info = new PBServerInfo();
+				info.server_id = id;
+				info.server_name = ServerName(id);
+				info.state = 1;
+				info.is_recommend = id == SERVER_IDS[SERVER_IDS.Length - 1] ? 1 : 0;
+				list.servers.Add(info);
+			}
 			lock (_Lock)
 			{
 				if (client.Account != null)
@@ -335,12 +355,17 @@ namespace GameServer
 		{
 			C2SAuth request = Read<C2SAuth>(body);
 			PBRoleInfo role = null;
+			bool unknown = false;
 			lock (_Lock)
 			{
 				Account account;
-				if (request.token != null && _AccountsByToken.TryGetValue(request.token, out account) && account.UserId == request.user_id)
+				int serverId = request.server_id > 0 ? (int)request.server_id : SERVER_ID;
+				if (Array.IndexOf(SERVER_IDS, serverId) < 0)
 				{
-					int serverId = request.server_id > 0 ? (int)request.server_id : SERVER_ID;
+					unknown = true;
+				}
+				else if (request.token != null && _AccountsByToken.TryGetValue(request.token, out account) && account.UserId == request.user_id)
+				{
 					if (!account.Roles.TryGetValue(serverId, out role))
 					{
 						role = NewRole(serverId);
@@ -349,6 +374,7 @@ namespace GameServer
 					}
 					client.Account = account;
 					client.Role = role;
+					account.LastServer = serverId;
 					account.WorldWar.PlaceCity(role);
 					PBRoleInfo entered = role;
 					account.WorldWar.Alliance = () => _Social.Alliance(entered);
@@ -356,14 +382,14 @@ namespace GameServer
 			}
 			if (role == null)
 			{
-				// the login failure the client knows: token check failed
-				Send(client, S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = -10012 });
+				// the login failure the client knows: token check failed; or a server not listed
+				Send(client, S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = unknown ? NO_SUCH_SERVER : -10012 });
 				return;
 			}
 			S2CEnterGame enter = new S2CEnterGame();
 			enter.has_role = true;
 			enter.server_id = role.serverId;
-			enter.server_name = SERVER_NAME;
+			enter.server_name = ServerName(role.serverId);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGame, enter);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameRoleInfo, role);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameCityInfo, client.Account.CityUi.City());
@@ -542,7 +568,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The switch screen asks what the signed-in platform account holds: result 1 with its role
-		/// on this server (the client then logs in with that platform), 0 when it holds none.
+		/// on the server of this connection's role (the client then logs in with that platform), 0 when it holds none.
 		/// </summary>
 		private void AccountChange(Client client, byte[] body)
 		{
@@ -552,10 +578,11 @@ namespace GameServer
 			{
 				Account account;
 				PBRoleInfo role;
-				if (_AccountsByBind.TryGetValue(BindKey(request.type, request.account_id), out account) && account.Roles.TryGetValue(SERVER_ID, out role))
+				int serverId = client.Role != null ? client.Role.serverId : SERVER_ID;
+				if (_AccountsByBind.TryGetValue(BindKey(request.type, request.account_id), out account) && account.Roles.TryGetValue(serverId, out role))
 				{
 					change.result = 1;
-					change.serverName = SERVER_NAME;
+					change.serverName = ServerName(serverId);
 					change.roleName = role.city_name;
 					change.roleLevel = role.level;
 				}

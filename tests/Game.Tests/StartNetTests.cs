@@ -91,26 +91,14 @@ public class StartNetTests : GameSession
 
 	/// <summary>
 	/// From Player's start scene into the game; the city shows (its background starts the ping watch) and the server
-	/// drops the connection: Global's frame shows the retry box under the UI camera (the MessageBox prefab where it
-	/// would be), whose OK (Global.ReLogin) loads the start scene again, whose new login screen logs in from the start
-	/// into the same role.
+	/// drops the connection: Global's frame shows the retry box under the UI camera, whose OK (Global.ReLogin) loads
+	/// the start scene again, whose new login screen logs in from the start into the same role.
 	/// </summary>
 	[Fact]
 	public void ALostConnectionsBoxLogsInAgainOnItsOk()
 	{
-		if (Global.Instance != null) UnityEngine.Object.DestroyImmediate(Global.Instance.gameObject);
-		int entries = 0;
-		Game.OnAfterEnterGame onEntry = () => entries++;
-		Singleton<Game>.Instance.AfterEnterGame += onEntry;
-		GameObject prefab = StandInScene.CreateRoot("MessageBox", 2, typeof(MessageBoxMgr));
-		prefab.SetActive(true);
-		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = prefab;
-		try
+		WithStartScene(() =>
 		{
-			Program.CreateStartScene();
-			Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
-			GameIpConfig.LocalPort = (ushort)Server.PassportPort;
-			Assert.True(Frames(() => entries == 1));
 			long roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id;
 			LoginMain login = LoginMain.Instance;
 			Global.Instance.GamePingWorking = true;
@@ -122,15 +110,113 @@ public class StartNetTests : GameSession
 			Assert.Equal(ExlDataMgr.GetText(1), box.Message);
 
 			box.gameObject.SendMessage("OnClickOK");
-			Assert.True(Frames(() => entries == 2));
+			Assert.True(Frames(() => _Entries == 2));
 			Assert.NotSame(login, LoginMain.Instance);
 			Assert.Equal(roleId, Singleton<Game>.Instance.ClientRoleInfo.role_id);
+		});
+	}
+
+	/// <summary>
+	/// The server switch screen (SwitchServerPanel, over the city's main screen) lists both servers, the other one
+	/// as S2; its row's click asks to confirm, whose OK loads the start scene, whose login enters the other server
+	/// with a new role. A server the list does not hold is refused.
+	/// </summary>
+	[Fact]
+	public void TheSwitchScreensRowEntersTheOtherServerWithANewRole()
+	{
+		WithStartScene(() =>
+		{
+			long first = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			Assert.Equal(StandInServer.SERVER_ID, Singleton<Game>.Instance.ClientRoleInfo.serverId);
+			GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+			main.SetActive(true);
+			// the screen's prefab: its title, and the scroll view's rows
+			GameObject screen = StandInScene.CreateRoot("SwitchServerPanel", 2, typeof(SwitchServerPanel), typeof(UIPanel), typeof(UIScrollView));
+			screen.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			StandInScene.FillReferences(NGUITools.AddChild<CommonUITitleSmall>(screen), 1);
+			GameObject list = screen.GetComponent<SwitchServerPanel>().ListParemt;
+			list.AddComponent<UIWrapContent>();
+			for (int i = 0; i < 2; i++)
+			{
+				StandInScene.FillReferences(NGUITools.AddChild<SwitchServerList>(list), 1);
+			}
+			try
+			{
+				screen.SetActive(true);
+				SwitchServerList other = null;
+				Assert.True(Frames(() => (other = Array.Find(list.GetComponentsInChildren<SwitchServerList>(), row => row.ServerIdLab.text == "S2")) != null));
+
+				UICamera.Notify(other.gameObject, "OnClick", null);
+				MessageBoxMgr confirm = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>();
+				Assert.Equal(string.Format(ExlDataMgr.GetText(2000167), StandInServer.ServerName(1002)), confirm.Message);
+				confirm.gameObject.SendMessage("OnClickOK");
+				Assert.True(Frames(() => _Entries == 2));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+				UnityEngine.Object.DestroyImmediate(main);
+			}
+			Assert.Equal(1002, Singleton<Game>.Instance.ClientRoleInfo.serverId);
+			Assert.NotEqual(first, Singleton<Game>.Instance.ClientRoleInfo.role_id);
+			Assert.Equal(StandInServer.ServerName(1002), Singleton<Game>.Instance.ays_EnterGame.server_name);
+
+			// the choice of a server that the list does not hold: its Cue text in the error box
+			GameObject error = StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale));
+			error.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = error;
+			try
+			{
+				Connect(GameIpConfig.LocalServerIp, GameIpConfig.LocalPort);
+				Assert.True(GameSendMsg.SendEnterServerId(1003));
+				ErrorBox shown = null;
+				Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+				Assert.Equal("This server does not exist.", shown.ErrorLab.text);
+			}
+			finally
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/ErrorTipMild");
+				UnityEngine.Object.DestroyImmediate(error);
+			}
+		});
+	}
+
+	private int _Entries;
+
+	/// <summary>
+	/// Player's start scene (with the message box prefab where it would be), its login into the game, then the test;
+	/// _Entries counts the entries (their after-enter-game answers).
+	/// </summary>
+	private void WithStartScene(Action test)
+	{
+		if (Global.Instance != null) UnityEngine.Object.DestroyImmediate(Global.Instance.gameObject);
+		Game.OnAfterEnterGame onEntry = () => _Entries++;
+		Singleton<Game>.Instance.AfterEnterGame += onEntry;
+		GameObject prefab = StandInScene.CreateRoot("MessageBox", 2, typeof(MessageBoxMgr));
+		prefab.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = prefab;
+		try
+		{
+			Program.CreateStartScene();
+			Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
+			// Global.Start reads the settings file, which names the passport port 9000: it is pointed at this test's server
+			GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+			Assert.True(Frames(() => _Entries == 1));
+			test();
 		}
 		finally
 		{
 			Singleton<Game>.Instance.AfterEnterGame -= onEntry;
 			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
 			UnityEngine.Object.DestroyImmediate(prefab);
+			// the start scene's objects (those of its last load) go with the test
+			foreach (string root in new[] { "LoginMain", "UI Root" })
+			{
+				for (GameObject go = GameObject.Find(root); go != null; go = GameObject.Find(root))
+				{
+					UnityEngine.Object.DestroyImmediate(go);
+				}
+			}
 		}
 	}
 
