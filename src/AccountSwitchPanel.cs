@@ -320,7 +320,7 @@ public class AccountSwitchPanel : ComponentBase
 				else
 				{
 					LittleLoading.Open(3f);
-					GameSendMsg.C2SAccountSwitch(5, "userId118", "accountToken");
+					TwitterLoginSuccess("userId118", "accountToken", "accountToken");
 				}
 			}
 			else

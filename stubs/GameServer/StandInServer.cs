@@ -5,7 +5,7 @@
 // (version check, account login by device or bound platform account, server list, choice of game
 // server: GameIpConfig.LocalServerIp) and the game server (session on connect, auth, enter game and
 // after-enter-game answers from the account's parts, server time, ping, server list, account bind,
-// unbind and switch: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
+// unbind and switch, the photo upload's key: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,6 +91,7 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_BIND] = AccountBind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_TYPE_UNBIND] = AccountUnbind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_CHANGE] = AccountChange;
+			_Requests[C2S_ActionEnumEnum.C2S_AVATAR_UPLOAD_AUTH] = AvatarUploadAuth;
 			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b, c.Role));
 			// the fleet part's time queues (science, forging, warship unlocks) end and speed up there, the others in the city's
 			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP }, (c, id, b) => c.Account.Fleet.Queue(id, b) ?? c.Account.CityUi.Answer(id, b, c.Role));
@@ -588,6 +589,20 @@ namespace GameServer
 				}
 			}
 			Send(client, S2C_ActionEnumEnum.S2CAccountSwitch, change);
+		}
+
+		/// <summary>
+		/// The role screen's own photo asks leave to upload an image of the given kind: the role's photo as it is and a
+		/// new key for this upload (role, kind, one use).
+		/// </summary>
+		private void AvatarUploadAuth(Client client, byte[] body)
+		{
+			string extension = Read<PBString>(body).value;
+			S2CAvatarUploadAuth auth = new S2CAvatarUploadAuth();
+			auth.avatarCustom = client.Role.avatarCustom;
+			auth.avatarCustomCD = client.Role.avatarCustomCD;
+			auth.uploadAuth = client.Role.role_id + "-" + Guid.NewGuid().ToString("N") + "." + extension;
+			Send(client, S2C_ActionEnumEnum.s2cGetPhotoAuth, auth);
 		}
 
 		private PBRoleInfo NewRole(int serverId)

@@ -181,6 +181,84 @@ public class StartNetTests : GameSession
 		});
 	}
 
+	/// <summary>
+	/// Another account's role is bound to the platform account this build (test buy, no SDK) signs in with. The
+	/// account screen opens and binds the game account; its switch screen asks what the platform account holds and
+	/// shows the warning, whose OK loads the start scene, whose new login signs in with that platform account into
+	/// the other role.
+	/// </summary>
+	[Fact]
+	public void TheSwitchAccountsOkLogsIntoTheOtherAccountsRole()
+	{
+		long other = EnterGame("device-switch-other");
+		Assert.True(GameSendMsg.C2SAccountBind(5, "userId118", "accountToken"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 5));
+		Singleton<Game>.Instance.BindType = 1;
+		WithStartScene(() =>
+		{
+			long own = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			GameObject account = StandInScene.CreateRoot("AccountUIPanel", 2, typeof(AccountUIPanel));
+			GameObject switching = StandInScene.CreateRoot("AccountSwitchPanel", 2, typeof(AccountSwitchPanel));
+			try
+			{
+				account.SetActive(true);
+				AccountUIPanel panel = account.GetComponent<AccountUIPanel>();
+				panel.Init(0);
+				panel.OnClickTopBtn();
+				Assert.True(Frames(() => Singleton<Game>.Instance.BindType == 4));
+
+				// the account screen's switch (OnClickSwitchBtn) opens the switch screen so
+				switching.SetActive(true);
+				AccountSwitchPanel screen = switching.GetComponent<AccountSwitchPanel>();
+				screen.Init(0);
+				// the warning, hidden in the prefab, shows the answer
+				screen.WarningWindows.SetActive(false);
+				screen.OnClickSwitchTwitterAccount();
+				Assert.True(Frames(() => screen.WarningWindows.activeSelf));
+				screen.OnClickSingleOKBind();
+				Assert.True(Frames(() => _Entries == 2));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(account);
+				UnityEngine.Object.DestroyImmediate(switching);
+			}
+			Assert.Equal(other, Singleton<Game>.Instance.ClientRoleInfo.role_id);
+			Assert.NotEqual(own, other);
+			Assert.Equal(5, Singleton<Game>.Instance.BindType);
+		});
+	}
+
+	/// <summary>
+	/// The language screen lists a row of the Language table's languages under its title from the More table.
+	/// </summary>
+	[Fact]
+	public void TheLanguageScreenListsTheLanguages()
+	{
+		// the text tables as the start loads them (Global.BeginInitGame)
+		Singleton<Game>.Instance.InitBaseData();
+		GameObject row = new GameObject("MoreRowLine");
+		GameObject item = StandInScene.CreateRoot("LanguageFunctionItem", 1, typeof(SetItemValue_Language));
+		item.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/More/MoreRowLine"] = row;
+		GameAssetCache.CachePrefabs["Prefabs/Language/LanguageFunctionItem"] = item;
+		GameObject screen = StandInScene.CreateRoot("Language", 2, typeof(LanguageUI));
+		try
+		{
+			screen.SetActive(true);
+			LanguageUI language = screen.GetComponent<LanguageUI>();
+			Assert.Equal("Language", language.title.text);
+			SetItemValue_Language[] items = language.table.GetComponentsInChildren<SetItemValue_Language>();
+			Assert.Equal(new[] { "English", "Chinese" }, Array.ConvertAll(items, i => i.desc.text));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/More/MoreRowLine");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Language/LanguageFunctionItem");
+			Array.ForEach(new[] { screen, row, item }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
 	private int _Entries;
 
 	/// <summary>
