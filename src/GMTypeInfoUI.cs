@@ -60,6 +60,13 @@ public class GMTypeInfoUI : MonoBehaviour
 
     private void AddItem(GmTypeBean gtBean)
     {
+        for (int i = 0; i < ExlDataMgr.Item.GetRowCount(); i++)
+        {
+            ExlRow row = ExlDataMgr.Item.GetRowByIndex(i);
+            int id = (int) row.GetRowField(ExlField_Item.ItemID);
+            string name = ExlDataMgr.GetTranslation((string) row.GetRowField(ExlField_Item.ItemName));
+            this.GetMainInfoUI().SetParamData(this, 0, id, name);
+        }
     }
 
     private void AddPlane(GmTypeBean gtBean)

@@ -387,14 +387,16 @@ namespace GameServer
 		/// </summary>
 		private void Gm(C2SGM request, List<KeyValuePair<int, object>> replies)
 		{
-			int type;
+			int type = 0;
 			int level;
+			// the GM panel writes a type of 2 as "all" (GMItemBean.GetGmCmdStr): every building
+			bool all = request.command_args.Count >= 2 && request.command_args[0] == "all";
 			if (request.command == "setbuilding" && request.command_args.Count >= 2
-				&& int.TryParse(request.command_args[0], out type) && int.TryParse(request.command_args[1], out level))
+				&& (all || int.TryParse(request.command_args[0], out type)) && int.TryParse(request.command_args[1], out level))
 			{
 				foreach (S2CBuildingInfo building in _Lands.Values)
 				{
-					if (!building.is_empty && building.type == type)
+					if (!building.is_empty && (all || building.type == type))
 					{
 						building.level = level;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));

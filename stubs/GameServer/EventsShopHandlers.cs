@@ -856,6 +856,17 @@ namespace GameServer
 			return _Bag.TryGetValue(item, out num) ? num : 0;
 		}
 
+		/// <summary>Items given to the bag by another part (a GM command: GmCommands.ItemsGiven), told to the client.</summary>
+		public List<KeyValuePair<int, object>> AddItems(int item, int count)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				Add(item, count, replies);
+			}
+			return replies;
+		}
+
 		/// <summary>Adds (or with a negative count takes) items to the bag and tells the client the new count.</summary>
 		private void Add(int item, int count, List<KeyValuePair<int, object>> replies)
 		{

@@ -770,6 +770,24 @@ namespace GameServer
 			return cv;
 		}
 
+		/// <summary>Warships given by another part (a GM command: GmCommands.ShipsGiven), told to the client.</summary>
+		public List<KeyValuePair<int, object>> AddShips(int shipId, int count)
+		{
+			lock (_Lock)
+			{
+				return new List<KeyValuePair<int, object>> { AddTroops(shipId, count) };
+			}
+		}
+
+		/// <summary>A carrier of this kind (CVData id) given by another part (a GM command: GmCommands.CarrierGiven), told to the client.</summary>
+		public List<KeyValuePair<int, object>> AddCarrier(int infoId)
+		{
+			lock (_Lock)
+			{
+				return new List<KeyValuePair<int, object>> { Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(infoId)) };
+			}
+		}
+
 		KeyValuePair<int, object> AddTroops(int shipId, int add)
 		{
 			_Troops[shipId] = CountOf(_Troops, shipId) + add;

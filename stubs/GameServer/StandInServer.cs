@@ -38,6 +38,7 @@ namespace GameServer
 			public WorldWarHandlers WorldWar = new WorldWarHandlers();
 			public FleetHandlers Fleet = new FleetHandlers();
 			public EventsShopHandlers EventsShop = new EventsShopHandlers();
+			public GmCommands Gm = new GmCommands();
 			/// <summary>What players share (mail, chat, friends, alliances, rankings): one for the server.</summary>
 			public SocialHandlers Social;
 
@@ -47,6 +48,10 @@ namespace GameServer
 				// an item used from the bag gives the city its buff
 				EventsShop.ItemUsed = CityUi.ItemUsed;
 				EventsShop.PlaneGiven = Fleet.AddPlane;
+				// the GM commands give the bag's items and the fleet's warships and carriers
+				Gm.ItemsGiven = EventsShop.AddItems;
+				Gm.ShipsGiven = Fleet.AddShips;
+				Gm.CarrierGiven = Fleet.AddCarrier;
 			}
 		}
 
@@ -93,6 +98,13 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_CHANGE] = AccountChange;
 			_Requests[C2S_ActionEnumEnum.C2S_AVATAR_UPLOAD_AUTH] = AvatarUploadAuth;
 			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b, c.Role));
+			// a GM command: the city's own (setbuilding, burn), then those that give the other parts' things
+			Register(new int[] { C2S_ActionEnumEnum.C2S_GM_COMMAND }, (c, id, b) =>
+			{
+				List<KeyValuePair<int, object>> replies = c.Account.CityUi.Answer(id, b, c.Role);
+				replies.AddRange(c.Account.Gm.Answer(Read<C2SGM>(b)));
+				return replies;
+			});
 			// the fleet part's time queues (science, forging, warship unlocks) end and speed up there, the others in the city's
 			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP }, (c, id, b) => c.Account.Fleet.Queue(id, b) ?? c.Account.CityUi.Answer(id, b, c.Role));
 			// the world's fights come back to the role as battle-report mails

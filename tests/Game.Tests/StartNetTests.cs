@@ -259,6 +259,53 @@ public class StartNetTests : GameSession
 		}
 	}
 
+	/// <summary>
+	/// The GM panel's item row, made as GMPanel.Init makes each GmCmd type's row (its other types list the Ship table
+	/// of the world part): an item picked (its id's row) and a count typed; the panel's add sends "additem id count"
+	/// and the bag holds them. A type of 2 ("setbuilding all 4") sets every building, the carrier base among them,
+	/// whose level-up shows its reward row.
+	/// </summary>
+	[Fact]
+	public void TheGmPanelsItemCommandFillsTheBag()
+	{
+		EnterGame("device-gm");
+		int item = 1002;
+		int before = Game.ItemsMgr.ItemOwnCount(item);
+		GameObject mainId = StandInScene.CreateRoot("GmMainIdInfoUI", 1, typeof(GmMainIdInfoUI));
+		GameObject common = StandInScene.CreateRoot("GmCommonInfoUI", 1, typeof(GmCommonInfoUI));
+		GameObject type = StandInScene.CreateRoot("GmTypeInfoUI", 1, typeof(GMTypeInfoUI));
+		GameObject screen = StandInScene.CreateRoot("GMPanel", 1, typeof(GMPanel));
+		try
+		{
+			GMTypeInfoUI row = type.GetComponent<GMTypeInfoUI>();
+			row.GmMainIdInfoUIPre = mainId;
+			row.GmCommonInfoUIPre = common;
+			screen.SetActive(true);
+			GMPanel panel = screen.GetComponent<GMPanel>();
+			GameObject typeRow = NGUITools.AddChild(panel.GmTypeInfoUITable.gameObject, type);
+			typeRow.SetActive(true);
+			GMTypeInfoUI items = typeRow.GetComponent<GMTypeInfoUI>();
+			items.SetGmTypeBean(ExlField_GmCmd.GetAllTypeBean()[GMCmdEnum.Item]);
+			panel.tpList = new System.Collections.Generic.List<GMTypeInfoUI> { items };
+
+			Array.Find(items.GetComponentsInChildren<GmMainIdInfoUI>(), id => id.mainBean.param == item).OnClick();
+			GmCommonInfoUI count = items.GetComponentInChildren<GmCommonInfoUI>();
+			count.valueInput.value = "5";
+			count.OnCommonValueCommit();
+			panel.AddBtnClick();
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == before + 5));
+		}
+		finally
+		{
+			Array.ForEach(new[] { screen, type, common, mainId }, UnityEngine.Object.DestroyImmediate);
+		}
+
+		Assert.True(GMCommon.Execute("setbuilding all 4"));
+		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == 4));
+		Assert.Equal(4, Game.LevelUpRewardManger.Level);
+		Assert.NotNull(Game.LevelUpRewardManger.RewardRow);
+	}
+
 	private int _Entries;
 
 	/// <summary>
