@@ -5,7 +5,7 @@
 // (version check, account login by device or bound platform account, server list, choice of game
 // server: GameIpConfig.LocalServerIp) and the game server (session on connect, auth, enter game and
 // after-enter-game answers from the account's parts, server time, ping, server list, account bind,
-// unbind and switch, the photo upload's key: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
+// unbind and switch, the photo upload's key, the online rewards: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,12 +26,16 @@ namespace GameServer
 		public const string SERVER_NAME = "Local 1";
 		/// <summary>The refusal of a server id that the list does not hold (its Cue row says so).</summary>
 		public const int NO_SUCH_SERVER = -10031;
+		/// <summary>The online rewards, one after another: seconds online (since the entry or the last one taken), item, count.</summary>
+		public static readonly int[][] ONLINE_REWARDS = { new int[] { 60, 1001, 1 }, new int[] { 300, 1002, 1 } };
 
 		private class Account
 		{
 			public long UserId;
 			public string Token;
 			public int LastServer = SERVER_ID;	// the server of the last entry
+			public int OnlineStage;		// the online reward to come (ONLINE_REWARDS)
+			public int OnlineSince;		// when its time online began
 			public Dictionary<int, PBRoleInfo> Roles = new Dictionary<int, PBRoleInfo>();
 			public Dictionary<int, string> Binds = new Dictionary<int, string>();	// platform (bind type) -> its account id
 			public CityUiHandlers CityUi = new CityUiHandlers();
@@ -97,6 +101,8 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_TYPE_UNBIND] = AccountUnbind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_CHANGE] = AccountChange;
 			_Requests[C2S_ActionEnumEnum.C2S_AVATAR_UPLOAD_AUTH] = AvatarUploadAuth;
+			_Requests[C2S_ActionEnumEnum.C2S_ONLINE_REWARD_END] = (c, b) => OnlineReward(c, false);
+			_Requests[C2S_ActionEnumEnum.C2S_ONLINE_REWARD_DELIVER] = (c, b) => OnlineReward(c, true);
 			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b, c.Role));
 			// a GM command: the city's own (setbuilding, burn), then those that give the other parts' things
 			Register(new int[] { C2S_ActionEnumEnum.C2S_GM_COMMAND }, (c, id, b) =>
@@ -388,6 +394,7 @@ namespace GameServer
 					client.Account = account;
 					client.Role = role;
 					account.LastServer = serverId;
+					account.OnlineSince = Now();
 					account.WorldWar.PlaceCity(role);
 					PBRoleInfo entered = role;
 					account.WorldWar.Alliance = () => _Social.Alliance(entered);
@@ -615,6 +622,57 @@ namespace GameServer
 			auth.avatarCustomCD = client.Role.avatarCustomCD;
 			auth.uploadAuth = client.Role.role_id + "-" + Guid.NewGuid().ToString("N") + "." + extension;
 			Send(client, S2C_ActionEnumEnum.s2cGetPhotoAuth, auth);
+		}
+
+		/// <summary>
+		/// The frame loop's countdown to the online reward ended (RewardMgr): the reward, deliverable once its time
+		/// online is over, else the time left; the take (deliver) gives its items to the bag and starts the next one's
+		/// time. No answer once all are taken.
+		/// </summary>
+		private void OnlineReward(Client client, bool take)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				Account account = client.Account;
+				if (account.OnlineStage >= ONLINE_REWARDS.Length)
+				{
+					return;
+				}
+				int[] reward = ONLINE_REWARDS[account.OnlineStage];
+				int left = account.OnlineSince + reward[0] - Now();
+				if (take && left <= 0)
+				{
+					replies.AddRange(account.EventsShop.AddItems(reward[1], reward[2]));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2COnlineRewardDeliverResp, OnlineRewards(reward)));
+					account.OnlineStage++;
+					account.OnlineSince = Now();
+					if (account.OnlineStage >= ONLINE_REWARDS.Length)
+					{
+						reward = null;
+					}
+					else
+					{
+						reward = ONLINE_REWARDS[account.OnlineStage];
+						left = reward[0];
+					}
+				}
+				if (reward != null)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2COnlineRewardInfo, new S2COnlineRewardInfo { can_deliver = left <= 0, lef_time = Math.Max(left, 0), start_time = account.OnlineSince, rewards = OnlineRewards(reward) }));
+				}
+			}
+			foreach (KeyValuePair<int, object> reply in replies)
+			{
+				Send(client, reply.Key, reply.Value);
+			}
+		}
+
+		private static PBRewardList OnlineRewards(int[] reward)
+		{
+			PBRewardList list = new PBRewardList();
+			list.reward.Add(new PBReward { type = EventsShopHandlers.REWARD_ITEM, arg1 = reward[1], arg2 = reward[2] });
+			return list;
 		}
 
 		private PBRoleInfo NewRole(int serverId)

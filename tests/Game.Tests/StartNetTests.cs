@@ -306,6 +306,20 @@ public class StartNetTests : GameSession
 		Assert.NotNull(Game.LevelUpRewardManger.RewardRow);
 	}
 
+	/// <summary>
+	/// The frame loop's online reward countdown (RewardMgr, which starts at 0 after the entry) ends: the server
+	/// tells the time left to the first reward, which the countdown then runs.
+	/// </summary>
+	[Fact]
+	public void TheOnlineRewardsCountdownComesFromTheServer()
+	{
+		EnterGame("device-online");
+		Game.RewardMgr.Update(1f);
+		Assert.True(Pump(() => Game.RewardMgr.CountDown > 0));
+		Assert.False(Game.RewardMgr.CanGetReward);
+		Assert.InRange(Game.RewardMgr.CountDown, StandInServer.ONLINE_REWARDS[0][0] - 5, StandInServer.ONLINE_REWARDS[0][0]);
+	}
+
 	private int _Entries;
 
 	/// <summary>
