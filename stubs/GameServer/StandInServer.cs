@@ -5,7 +5,8 @@
 // (version check, account login by device or bound platform account, server list, choice of game
 // server: GameIpConfig.LocalServerIp) and the game server (session on connect, auth, enter game and
 // after-enter-game answers from the account's parts, server time, ping, server list, account bind,
-// unbind and switch, the photo upload's key, the online rewards: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
+// unbind and switch, the photo upload's key, the online rewards, the GM commands that give the parts'
+// things: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
 using System;
 using System.Collections.Generic;
 using System.IO;
