@@ -1,7 +1,9 @@
 // The start and the plumbing of part start-net: the start-up callback chain and the channel
-// info asset, the keep-alive ping against the game server stand-in (stubs/GameServer), and the
-// rules of the managers the start creates (function switches, version of the updatable
-// resources, Android back key, shown parts) and of the game's JSON reader.
+// info asset, the keep-alive ping against the game server stand-in (stubs/GameServer), the lost
+// connection's retry box, the server switch and the account switch from Player's start scene, the
+// language screen, the GM panel's commands, the online reward's countdown, and the rules of the
+// managers the start creates (function switches, version of the updatable resources, Android back
+// key, shown parts) and of the game's JSON reader.
 using System;
 using System.Collections.Generic;
 using System.IO;
