@@ -858,7 +858,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Items given or taken (a negative count) by another part (the city's speed-ups, resource items and rewards,
-		/// CityUiHandlers.AddItems, joined by StandInServer): the replies, or null when the bag holds too few to take.
+		/// CityUiHandlers.AddItems, joined by StandInServer; a GM command: GmCommands.ItemsGiven): the replies, or null when the bag holds too few to take.
 		/// </summary>
 		public List<KeyValuePair<int, object>> AddItems(int item, int count)
 		{

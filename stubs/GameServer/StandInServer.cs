@@ -5,7 +5,8 @@
 // (version check, account login by device or bound platform account, server list, choice of game
 // server: GameIpConfig.LocalServerIp) and the game server (session on connect, auth, enter game and
 // after-enter-game answers from the account's parts, server time, ping, server list, account bind,
-// unbind and switch: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
+// unbind and switch, the photo upload's key, the online rewards, the GM commands that give the parts'
+// things: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,19 +21,29 @@ namespace GameServer
 {
 	public class StandInServer
 	{
-		public const int SERVER_ID = 1;
+		/// <summary>The servers listed, by id in the client's form (it shows id - 1000: S1, S2); the first is the default.</summary>
+		public static readonly int[] SERVER_IDS = { 1001, 1002 };
+		public const int SERVER_ID = 1001;
 		public const string SERVER_NAME = "Local 1";
+		/// <summary>The refusal of a server id that the list does not hold (its Cue row says so).</summary>
+		public const int NO_SUCH_SERVER = -10031;
+		/// <summary>The online rewards, one after another: seconds online (since the entry or the last one taken), item, count.</summary>
+		public static readonly int[][] ONLINE_REWARDS = { new int[] { 60, 1001, 1 }, new int[] { 300, 1002, 1 } };
 
 		private class Account
 		{
 			public long UserId;
 			public string Token;
+			public int LastServer = SERVER_ID;	// the server of the last entry
+			public int OnlineStage;		// the online reward to come (ONLINE_REWARDS)
+			public int OnlineSince;		// when its time online began
 			public Dictionary<int, PBRoleInfo> Roles = new Dictionary<int, PBRoleInfo>();
 			public Dictionary<int, string> Binds = new Dictionary<int, string>();	// platform (bind type) -> its account id
 			public CityUiHandlers CityUi = new CityUiHandlers();
 			public WorldWarHandlers WorldWar = new WorldWarHandlers();
 			public FleetHandlers Fleet = new FleetHandlers();
 			public EventsShopHandlers EventsShop = new EventsShopHandlers();
+			public GmCommands Gm = new GmCommands();
 			/// <summary>What players share (mail, chat, friends, alliances, rankings): one for the server.</summary>
 			public SocialHandlers Social;
 
@@ -44,6 +55,10 @@ namespace GameServer
 				// the city's speed-ups, resource items and rewards take and give items of the bag
 				CityUi.AddItems = EventsShop.AddItems;
 				EventsShop.PlaneGiven = Fleet.AddPlane;
+				// the GM commands give the bag's items and the fleet's warships and carriers
+				Gm.ItemsGiven = EventsShop.AddItems;
+				Gm.ShipsGiven = Fleet.AddShips;
+				Gm.CarrierGiven = Fleet.AddCarrier;
 			}
 		}
 
@@ -88,7 +103,17 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_BIND] = AccountBind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_TYPE_UNBIND] = AccountUnbind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_CHANGE] = AccountChange;
+			_Requests[C2S_ActionEnumEnum.C2S_AVATAR_UPLOAD_AUTH] = AvatarUploadAuth;
+			_Requests[C2S_ActionEnumEnum.C2S_ONLINE_REWARD_END] = (c, b) => OnlineReward(c, false);
+			_Requests[C2S_ActionEnumEnum.C2S_ONLINE_REWARD_DELIVER] = (c, b) => OnlineReward(c, true);
 			Register(CityUiHandlers.Requests, (c, id, b) => c.Account.CityUi.Answer(id, b, c.Role));
+			// a GM command: the city's own (setbuilding, burn), then those that give the other parts' things
+			Register(new int[] { C2S_ActionEnumEnum.C2S_GM_COMMAND }, (c, id, b) =>
+			{
+				List<KeyValuePair<int, object>> replies = c.Account.CityUi.Answer(id, b, c.Role);
+				replies.AddRange(c.Account.Gm.Answer(Read<C2SGM>(b)));
+				return replies;
+			});
 			// the fleet part's time queues (science, forging, warship unlocks) end and speed up there, the others in the city's
 			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP }, (c, id, b) => c.Account.Fleet.Queue(id, b) ?? c.Account.CityUi.Answer(id, b, c.Role));
 			// the world's fights come back to the role as battle-report mails
@@ -293,7 +318,7 @@ namespace GameServer
 				_AccountsByToken[account.Token] = account;
 				login.userId = account.UserId;
 				login.token = account.Token;
-				login.last_login_server_id = SERVER_ID;
+				login.last_login_server_id = account.LastServer;
 				foreach (KeyValuePair<int, PBRoleInfo> role in account.Roles)
 				{
 					login.roles.Add(new PBIntLongKeyValue { key = role.Key, value = role.Value.role_id });
@@ -304,7 +329,12 @@ namespace GameServer
 
 		private void LoginServer(Client client, byte[] body)
 		{
-			// every server id is served by this stand-in's game server; the client takes the
+			if (Array.IndexOf(SERVER_IDS, (int)Read<PBLong>(body).value) < 0)
+			{
+				Send(client, S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_SUCH_SERVER });
+				return;
+			}
+			// every listed server is served by this stand-in's game server; the client takes the
 			// address from "test|overseas" by its GetLoginServer setting
 			PBStringKeyValue address = new PBStringKeyValue();
 			address.key = IPAddress.Loopback + "|" + IPAddress.Loopback;
@@ -312,17 +342,27 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.GetServerIpPort, address);
 		}
 
+		/// <summary>A listed server's name: "Local 1" for 1001.</summary>
+		public static string ServerName(int serverId)
+		{
+			return "Local " + (serverId - 1000);
+		}
+
 		/// <summary>
-		/// The one server, and the roles of the account authenticated on this connection.
+		/// The servers, open (the newest recommended), and the roles of the account authenticated on this connection.
 		/// </summary>
 		private S2CServerList ServerList(Client client)
 		{
 			S2CServerList list = new S2CServerList();
-			PBServerInfo info = new PBServerInfo();
-			info.server_id = SERVER_ID;
-			info.server_name = SERVER_NAME;
-			info.is_recommend = 1;
-			list.servers.Add(info);
+			foreach (int id in SERVER_IDS)
+			{
+				PBServerInfo info = new PBServerInfo();
+				info.server_id = id;
+				info.server_name = ServerName(id);
+				info.state = 1;
+				info.is_recommend = id == SERVER_IDS[SERVER_IDS.Length - 1] ? 1 : 0;
+				list.servers.Add(info);
+			}
 			lock (_Lock)
 			{
 				if (client.Account != null)
@@ -340,12 +380,17 @@ namespace GameServer
 		{
 			C2SAuth request = Read<C2SAuth>(body);
 			PBRoleInfo role = null;
+			bool unknown = false;
 			lock (_Lock)
 			{
 				Account account;
-				if (request.token != null && _AccountsByToken.TryGetValue(request.token, out account) && account.UserId == request.user_id)
+				int serverId = request.server_id > 0 ? (int)request.server_id : SERVER_ID;
+				if (Array.IndexOf(SERVER_IDS, serverId) < 0)
 				{
-					int serverId = request.server_id > 0 ? (int)request.server_id : SERVER_ID;
+					unknown = true;
+				}
+				else if (request.token != null && _AccountsByToken.TryGetValue(request.token, out account) && account.UserId == request.user_id)
+				{
 					if (!account.Roles.TryGetValue(serverId, out role))
 					{
 						role = NewRole(serverId);
@@ -354,6 +399,8 @@ namespace GameServer
 					}
 					client.Account = account;
 					client.Role = role;
+					account.LastServer = serverId;
+					account.OnlineSince = Now();
 					account.WorldWar.PlaceCity(role);
 					PBRoleInfo entered = role;
 					account.WorldWar.Alliance = () => _Social.Alliance(entered);
@@ -361,14 +408,14 @@ namespace GameServer
 			}
 			if (role == null)
 			{
-				// the login failure the client knows: token check failed
-				Send(client, S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = -10012 });
+				// the login failure the client knows: token check failed; or a server not listed
+				Send(client, S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = unknown ? NO_SUCH_SERVER : -10012 });
 				return;
 			}
 			S2CEnterGame enter = new S2CEnterGame();
 			enter.has_role = true;
 			enter.server_id = role.serverId;
-			enter.server_name = SERVER_NAME;
+			enter.server_name = ServerName(role.serverId);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGame, enter);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameRoleInfo, role);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameCityInfo, client.Account.CityUi.City());
@@ -549,7 +596,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The switch screen asks what the signed-in platform account holds: result 1 with its role
-		/// on this server (the client then logs in with that platform), 0 when it holds none.
+		/// on the server of this connection's role (the client then logs in with that platform), 0 when it holds none.
 		/// </summary>
 		private void AccountChange(Client client, byte[] body)
 		{
@@ -559,15 +606,81 @@ namespace GameServer
 			{
 				Account account;
 				PBRoleInfo role;
-				if (_AccountsByBind.TryGetValue(BindKey(request.type, request.account_id), out account) && account.Roles.TryGetValue(SERVER_ID, out role))
+				int serverId = client.Role != null ? client.Role.serverId : SERVER_ID;
+				if (_AccountsByBind.TryGetValue(BindKey(request.type, request.account_id), out account) && account.Roles.TryGetValue(serverId, out role))
 				{
 					change.result = 1;
-					change.serverName = SERVER_NAME;
+					change.serverName = ServerName(serverId);
 					change.roleName = role.city_name;
 					change.roleLevel = role.level;
 				}
 			}
 			Send(client, S2C_ActionEnumEnum.S2CAccountSwitch, change);
+		}
+
+		/// <summary>
+		/// The role screen's own photo asks leave to upload an image of the given kind: the role's photo as it is and a
+		/// new key for this upload (role, kind, one use).
+		/// </summary>
+		private void AvatarUploadAuth(Client client, byte[] body)
+		{
+			string extension = Read<PBString>(body).value;
+			S2CAvatarUploadAuth auth = new S2CAvatarUploadAuth();
+			auth.avatarCustom = client.Role.avatarCustom;
+			auth.avatarCustomCD = client.Role.avatarCustomCD;
+			auth.uploadAuth = client.Role.role_id + "-" + Guid.NewGuid().ToString("N") + "." + extension;
+			Send(client, S2C_ActionEnumEnum.s2cGetPhotoAuth, auth);
+		}
+
+		/// <summary>
+		/// The frame loop's countdown to the online reward ended (RewardMgr): the reward, deliverable once its time
+		/// online is over, else the time left; the take (deliver) gives its items to the bag and starts the next one's
+		/// time. No answer once all are taken.
+		/// </summary>
+		private void OnlineReward(Client client, bool take)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				Account account = client.Account;
+				if (account.OnlineStage >= ONLINE_REWARDS.Length)
+				{
+					return;
+				}
+				int[] reward = ONLINE_REWARDS[account.OnlineStage];
+				int left = account.OnlineSince + reward[0] - Now();
+				if (take && left <= 0)
+				{
+					replies.AddRange(account.EventsShop.AddItems(reward[1], reward[2]));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2COnlineRewardDeliverResp, OnlineRewards(reward)));
+					account.OnlineStage++;
+					account.OnlineSince = Now();
+					if (account.OnlineStage >= ONLINE_REWARDS.Length)
+					{
+						reward = null;
+					}
+					else
+					{
+						reward = ONLINE_REWARDS[account.OnlineStage];
+						left = reward[0];
+					}
+				}
+				if (reward != null)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2COnlineRewardInfo, new S2COnlineRewardInfo { can_deliver = left <= 0, lef_time = Math.Max(left, 0), start_time = account.OnlineSince, rewards = OnlineRewards(reward) }));
+				}
+			}
+			foreach (KeyValuePair<int, object> reply in replies)
+			{
+				Send(client, reply.Key, reply.Value);
+			}
+		}
+
+		private static PBRewardList OnlineRewards(int[] reward)
+		{
+			PBRewardList list = new PBRewardList();
+			list.reward.Add(new PBReward { type = EventsShopHandlers.REWARD_ITEM, arg1 = reward[1], arg2 = reward[2] });
+			return list;
 		}
 
 		private PBRoleInfo NewRole(int serverId)
