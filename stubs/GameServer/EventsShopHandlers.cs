@@ -29,6 +29,20 @@ namespace GameServer
 		/// <summary>Items of the wheel's item slots, in turn (rows of the Item table).</summary>
 		public static readonly int[] WHEEL_ITEMS = { 1001, 1002, 2001 };
 
+		/// <summary>What a draw stopping on a chest slot gives: a chest of the Chest table.</summary>
+		public const int WHEEL_CHEST_ITEM = 3001;
+
+		/// <summary>The GameConfig rows of a draw's lottery coins (Arg1, LotteryUI.InitCost): one draw, ten draws.</summary>
+		public const int WISH_ONE_CONFIG = 64;
+		public const int WISH_TEN_CONFIG = 65;
+
+		/// <summary>The role data of the free draws left (LotteryUI.UpdateFreeCount), and the draws a ten draw makes.</summary>
+		public const int WISH_FREE_DATA = 110;
+		public const int WISH_TEN = 10;
+
+		/// <summary>The ItemBox row of the lottery coin items (LotteryUI.GetLotteryCoins): each gives Arg1 coins.</summary>
+		public const int CHIP_BOX = 35;
+
 		/// <summary>Seconds a daily mission takes once started.</summary>
 		public const int MISSION_SECONDS = 1;
 
@@ -44,6 +58,7 @@ namespace GameServer
 		public static readonly int[] Requests =
 		{
 			C2S_ActionEnumEnum.C2S_WISH_INFO,
+			C2S_ActionEnumEnum.C2S_WISH,
 			C2S_ActionEnumEnum.C2S_DAILY_MISSION_REFRESH,
 			C2S_ActionEnumEnum.C2S_DO_DAILY_MISSION,
 			C2S_ActionEnumEnum.C2S_DELIVER_MISSION,
@@ -54,11 +69,13 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_LOAD_GASHAPON_INFO,
 			C2S_ActionEnumEnum.C2S_SYNC_GASHAPON_NUM,
 			C2S_ActionEnumEnum.C2S_EXTRACT_GASHAPON,
+			C2S_ActionEnumEnum.C2S_REFRESH_GASHAPON_BOX,
 			C2S_ActionEnumEnum.C2S_RECEIVE_CONTINUE_REWARD_NEW,
 			C2S_ActionEnumEnum.C2S_GET_CHARGE_THROUGH_CARGO,
 			C2S_ActionEnumEnum.C2S_BORN_PAY_GIFT,
 			C2S_ActionEnumEnum.C2S_BLACK_MARKEY_TIME_REF,
 			C2S_ActionEnumEnum.C2S_BLACK_MARKEY_BUY,
+			C2S_ActionEnumEnum.C2S_BLACK_MARKEY_MANUAL_REF,
 			C2S_ActionEnumEnum.C2S_ANIMATE_PANE,
 			C2S_ActionEnumEnum.C2S_ANIMATE_RECEIVE,
 			C2S_ActionEnumEnum.C2S_EGG_CONFIGURATION,
@@ -75,6 +92,11 @@ namespace GameServer
 
 		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
 		public static readonly int[][] GIFT_PACKS = { new int[] { 1, 101, 1002, 10, 1 } };
+
+		/// <summary>The gift packs' price in dollars, the factor of their old price (without the store's data), and their sale title (Text row).</summary>
+		public const string GIFT_PACK_PRICE = "4.99";
+		public const string GIFT_PACK_OLD_FACTOR = "2";
+		public const int GIFT_PACK_TITLE = 2000496;
 
 		/// <summary>Login days the cumulative login counts (AccumulativeLoginMgr: thirty).</summary>
 		public const int THIRTY_DAYS = 30;
@@ -113,6 +135,9 @@ namespace GameServer
 		public const int BLACK_SLOTS = 3;
 		public const int BLACK_HOURS = 6;
 
+		/// <summary>The GameConfig row of the manual restocks' gold between two timed ones (Arg1, one price each in turn: StoreMgr.GetCost).</summary>
+		public const int BLACK_REFRESH_CONFIG = (int)GameConfigEnum.BlackMarketRefreshCost;
+
 		/// <summary>The gift pack a new role is offered for its first GIFT_HOURS hours: item id, count.</summary>
 		public static readonly int[][] GIFT = { new int[] { 1002, 5 }, new int[] { 2001, 3 } };
 		public const int GIFT_HOURS = 24;
@@ -149,6 +174,10 @@ namespace GameServer
 		public const int CAPSULE_GOLD_ROW = 5;
 		public const int CAPSULE_DISCOUNT_ROW = 6;
 
+		/// <summary>The EggConfig rows of the lever's refill (CapsuleToysPanel): the first free, the next for row 1's Arg1 gold, each later one row 2's Arg1 more, up to row 1's Arg2.</summary>
+		public const int CAPSULE_REFRESH_ROW = 1;
+		public const int CAPSULE_REFRESH_STEP_ROW = 2;
+
 		/// <summary>What an item used does beyond the bag (its buff: CityUiHandlers.ItemUsed, joined by StandInServer): the replies for item id, count.</summary>
 		public Func<int, int, List<KeyValuePair<int, object>>> ItemUsed;
 
@@ -164,6 +193,10 @@ namespace GameServer
 		private readonly List<PBGashapon> _Capsules = new List<PBGashapon>();
 		private readonly List<PBGashaponRecord> _CapsuleRecords = new List<PBGashaponRecord>();
 		private int _CapsuleFree = CAPSULE_FREE;
+		private int _CapsuleRefreshes;
+		private int _WheelAt;
+		private DateTime _WishDay;
+		private int _BlackRefreshes;
 		private readonly DateTime _Start = DateTime.UtcNow;
 		private readonly List<int> _LoginRewards = new List<int>();
 		private readonly List<string> _Orders = new List<string>();
@@ -227,8 +260,17 @@ namespace GameServer
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_WISH_INFO:
+						// the first look at the wheel on a day (UTC) gives the day's free draw
+						if (role != null && _WishDay != DateTime.UtcNow.Date)
+						{
+							_WishDay = DateTime.UtcNow.Date;
+							SetRoleData(role, WISH_FREE_DATA, 1, replies);
+						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CWishTurnTableInfo, Wheel()));
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CWishBoxInfo, Chests()));
+						break;
+					case C2S_ActionEnumEnum.C2S_WISH:
+						Wish(Read<C2SWish>(body), role, replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_DAILY_MISSION_REFRESH:
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionInfo, Missions()));
@@ -319,12 +361,30 @@ namespace GameServer
 						{
 							Restock();
 						}
-						S2CBlackMarket market = new S2CBlackMarket { refTime = new DateTimeOffset(_BlackNext).ToUnixTimeSeconds() };
-						market.goodId.AddRange(_BlackGoods);
-						replies.Add(Reply(S2C_ActionEnumEnum.InitBlackMarketGoods, market));
+						replies.Add(Reply(S2C_ActionEnumEnum.InitBlackMarketGoods, BlackMarket()));
 						break;
 					case C2S_ActionEnumEnum.C2S_BLACK_MARKEY_BUY:
 						BuyBlack(Read<PBInt>(body).value, role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_BLACK_MARKEY_MANUAL_REF:
+						// a manual restock for the next of its prices, refused once they are used up
+						string[] prices = ExlField_GameConfig.GetArg1(BLACK_REFRESH_CONFIG).Split('|');
+						if (DateTime.UtcNow >= _BlackNext)
+						{
+							Restock();
+						}
+						if (_BlackRefreshes >= prices.Length)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));
+						}
+						else if (PayGold(role, int.Parse(prices[_BlackRefreshes]), replies))
+						{
+							DateTime next = _BlackNext;
+							Restock();
+							_BlackNext = next;
+							_BlackRefreshes++;
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.InitBlackMarketGoods, BlackMarket()));
 						break;
 					case C2S_ActionEnumEnum.C2S_ANIMATE_PANE:
 						NewDay();
@@ -379,6 +439,9 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_EXTRACT_GASHAPON:
 						Pull(Read<C2SExtractGashapon>(body).type == 2 ? 10 : 1, role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_REFRESH_GASHAPON_BOX:
+						RefillCapsules(role, replies);
 						break;
 				}
 			}
@@ -471,7 +534,11 @@ namespace GameServer
 				S2CPayReward reward = new S2CPayReward { id = pack[0], goodsId = goods.GetRowField(ExlField_PayReward.Goods_ID).ToString(), dealType = (int)goods.GetRowField(ExlField_PayReward.DealType), reward = pack[2] + ":" + pack[3], rewardLimit = pack[4], res = pack[0].ToString() };
 				reward.startingTime = _Start.ToString("yyyy/MM/dd HH:mm:ss");
 				reward.rewardTs = _Start.AddHours(GIFT_HOURS).ToString("yyyy/MM/dd HH:mm:ss");
-				reward.pay = reward.heading = reward.payShould = reward.carrierR = reward.rewardStatus = reward.rewardText = string.Empty;
+				reward.heading = reward.carrierR = reward.rewardText = string.Empty;
+				// the price and old-price factor and the sale title's Text row, as PayActivityGiftUI parses them
+				reward.pay = GIFT_PACK_PRICE;
+				reward.payShould = GIFT_PACK_OLD_FACTOR;
+				reward.rewardStatus = GIFT_PACK_TITLE.ToString();
 				packs.payReward.Add(new S2CPayRewardNew { reward = reward });
 			}
 			return packs;
@@ -633,12 +700,12 @@ namespace GameServer
 			return Math.Min((int)(DateTime.UtcNow - _Start).TotalDays + 2, LOGIN_DAYS + 1);
 		}
 
-		/// <summary>Uses count of an owned item; a chest (CHEST_TYPE, Arg1 1) gives its Chest row's items for each one opened.</summary>
+		/// <summary>Uses count of an owned item; a chest (CHEST_TYPE, Arg1 1) gives its Chest row's items for each one opened, a lottery coin item (CHIP_BOX) its Arg1 coins.</summary>
 		private void Use(PBIntKeyValue use, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			ExlRow item = ExlDataMgr.Item.GetRowById(use.key);
-			bool vipPoints = InBox(VIP_POINT_BOX, use.key), vipTime = InBox(VIP_TIME_BOX, use.key);
-			if (item == null || use.value <= 0 || Owned(use.key) < use.value || (role == null && (vipPoints || vipTime)))
+			bool vipPoints = InBox(VIP_POINT_BOX, use.key), vipTime = InBox(VIP_TIME_BOX, use.key), chips = InBox(CHIP_BOX, use.key);
+			if (item == null || use.value <= 0 || Owned(use.key) < use.value || (role == null && (vipPoints || vipTime || chips)))
 			{
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
 				return;
@@ -672,6 +739,11 @@ namespace GameServer
 			{
 				role.vip_expire_time = Math.Max(role.vip_expire_time, Now()) + arg1;
 				replies.Add(Reply(S2C_ActionEnumEnum.VIPTime, new PBInt { value = role.vip_expire_time }));
+			}
+			if (chips)
+			{
+				role.chip += arg1;
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CChipRespUpdate, new PBLongKeyValue { key = role.role_id, value = role.chip }));
 			}
 			if (ItemUsed != null)
 			{
@@ -750,6 +822,15 @@ namespace GameServer
 			}
 			_BlackRound++;
 			_BlackNext = DateTime.UtcNow.AddHours(BLACK_HOURS);
+			_BlackRefreshes = 0;
+		}
+
+		/// <summary>The goods laid out, the time of the next timed restock and the manual restocks made since the last.</summary>
+		private S2CBlackMarket BlackMarket()
+		{
+			S2CBlackMarket market = new S2CBlackMarket { refTime = new DateTimeOffset(_BlackNext).ToUnixTimeSeconds(), refNum = _BlackRefreshes };
+			market.goodId.AddRange(_BlackGoods);
+			return market;
 		}
 
 		/// <summary>
@@ -759,7 +840,13 @@ namespace GameServer
 		private void BuyBlack(int slot, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			ExlRow goods = slot >= 1 && slot <= _BlackGoods.Count ? ExlDataMgr.BlackGoods.GetRowById(_BlackGoods[slot - 1]) : null;
-			if (goods == null || (int)goods.GetRowField(ExlField_BlackGoods.CostType) != 1 || !PayGold(role, (int)goods.GetRowField(ExlField_BlackGoods.CostNUM), replies))
+			if (goods == null || (int)goods.GetRowField(ExlField_BlackGoods.CostType) != 1)
+			{
+				// no goods in the slot (bought, or no such slot): the limit is reached
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));
+				return;
+			}
+			if (!PayGold(role, (int)goods.GetRowField(ExlField_BlackGoods.CostNUM), replies))
 			{
 				return;
 			}
@@ -838,9 +925,33 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.s2cCapsuleToysOpen, pulled));
 		}
 
+		/// <summary>
+		/// The lever: the boxes filled again as a new role's (CAPSULES); the first refill is free, the
+		/// others cost the gold CapsuleToysPanel shows (EggConfig CAPSULE_REFRESH_ROW and _STEP_ROW).
+		/// </summary>
+		private void RefillCapsules(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			if (_CapsuleRefreshes > 0)
+			{
+				int gold = Math.Min(int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_REFRESH_ROW)) + (_CapsuleRefreshes - 1) * int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_REFRESH_STEP_ROW)), int.Parse(ExlField_EggConfig.GetEggConfigArg2(CAPSULE_REFRESH_ROW)));
+				if (!PayGold(role, gold, replies))
+				{
+					return;
+				}
+			}
+			_CapsuleRefreshes++;
+			foreach (int[] box in CAPSULES)
+			{
+				_Capsules.Find(b => b.eggId == box[0]).itemNum = box[1];
+			}
+			S2CRefreshGashaponBox refilled = new S2CRefreshGashaponBox { refreshBoxNum = _CapsuleRefreshes };
+			refilled.gashaponList.AddRange(_Capsules.ConvertAll(Copy));
+			replies.Add(Reply(S2C_ActionEnumEnum.s2cRefreshCapsuleToysBox, refilled));
+		}
+
 		private S2CSyncGashaponNum CapsuleTimes()
 		{
-			return new S2CSyncGashaponNum { freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : Now() + 24 * 3600 };
+			return new S2CSyncGashaponNum { refreshBoxNum = _CapsuleRefreshes, freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : Now() + 24 * 3600 };
 		}
 
 		/// <summary>Whether an ItemBox row (BoxRule 1: TypeOrID lists item ids) holds the item.</summary>
@@ -904,6 +1015,48 @@ namespace GameServer
 				wheel.tunTable.Add(new S2CTunTable { id = slot + 1, ifchest = chest ? 1 : 0, itemId = chest ? 0 : WHEEL_ITEMS[slot % WHEEL_ITEMS.Length], commonNum = chest ? 0 : slot + 1 });
 			}
 			return wheel;
+		}
+
+		/// <summary>
+		/// A draw of the wheel (mode 1 one, 2 ten): a free draw while the role has one (one draw only),
+		/// else the lottery coins of GameConfig WISH_ONE_CONFIG or WISH_TEN_CONFIG. The wheel turns on
+		/// from where it stopped, one slot and as many more as the charge (per, 0 to 1) of fifteen; the
+		/// slot's stack goes to the bag, ten times over for ten draws (a chest slot: a chest).
+		/// </summary>
+		private void Wish(C2SWish wish, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			if (role == null)
+			{
+				return;
+			}
+			bool ten = wish.mode == 2;
+			Dictionary<int, long> data = RoleData(role);
+			long free;
+			lock (data)
+			{
+				data.TryGetValue(WISH_FREE_DATA, out free);
+			}
+			if (!ten && free > 0)
+			{
+				SetRoleData(role, WISH_FREE_DATA, free - 1, replies);
+			}
+			else
+			{
+				int cost = int.Parse(ExlField_GameConfig.GetArg1(ten ? WISH_TEN_CONFIG : WISH_ONE_CONFIG));
+				if (role.chip < cost)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
+					return;
+				}
+				role.chip -= cost;
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CChipRespUpdate, new PBLongKeyValue { key = role.role_id, value = role.chip }));
+			}
+			_WheelAt = (_WheelAt + 1 + (int)(Math.Max(0f, Math.Min(1f, wish.per)) * (WHEEL_SLOTS - 1))) % WHEEL_SLOTS;
+			S2CTunTable slot = Wheel().tunTable[_WheelAt];
+			int item = slot.ifchest == 1 ? WHEEL_CHEST_ITEM : slot.itemId;
+			int count = (slot.ifchest == 1 ? 1 : slot.commonNum) * (ten ? WISH_TEN : 1);
+			Add(item, count, replies);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CWishResp, new S2CNewWishInfo { location = _WheelAt + 1, reward = new PBReward { type = REWARD_ITEM, arg1 = item, arg2 = count } }));
 		}
 
 		/// <summary>The chests a wheel's chest slot may open, one per quality (LotteryMgr.GetBoxRes counts quality from 2).</summary>

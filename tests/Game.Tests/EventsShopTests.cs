@@ -41,6 +41,59 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The lottery screen (LotteryUI; its slot and backdrop prefabs, the scene's sound object
+	/// BackSoundMgr and UI camera, as blank placeholders): its
+	/// first look at the wheel gives the day's free draw, shown on the free button; the free draw's
+	/// slot stack comes into the bag and the free draw is used. Coins bought and used (the lottery
+	/// coin item of LotteryUI.GetLotteryCoins), the ten draws take GameConfig 65's coins and give
+	/// the next slot's stack ten times over.
+	/// </summary>
+	[Fact]
+	public void LotteryScreenDrawsFreeThenTen()
+	{
+		Game.LotteryMgr.LotteryList.Clear();
+		GameObject slot = StandInScene.CreateRoot("LotteryItem", 1, typeof(LotteryItem));
+		GameAssetCache.CachePrefabs["Prefabs/Lottery/LotteryItem"] = slot;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject sound = StandInScene.CreateRoot("BackSoundMgr", 1, typeof(BackSoundMgr), typeof(Camera), typeof(UICamera));
+		sound.SetActive(true);
+		GameObject screen = StandInScene.CreateRoot("LotteryUI", 1, typeof(LotteryUI));
+		LotteryUI lottery = screen.GetComponent<LotteryUI>();
+		try
+		{
+			screen.SetActive(true);
+			Assert.True(Pump(() => lottery.FreeBtn.gameObject.activeSelf && lottery.ItemParent.transform.childCount == EventsShopHandlers.WHEEL_SLOTS));
+			int wished = 0;
+			Singleton<Game>.Instance.WishingResp += info => wished++;
+
+			lottery.PressFreeBtnDown();
+			lottery.ClickFreeDrawLotteryBtn();
+			Assert.True(Pump(() => wished == 1));
+			Assert.Equal(0, Singleton<Game>.Instance.RoleData[EventsShopHandlers.WISH_FREE_DATA]);
+			Assert.False(lottery.FreeBtn.gameObject.activeSelf);
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
+
+			Assert.True(GameSendMsg.C2SItemBuy(6001));
+			Assert.True(GameSendMsg.C2SItemUSe(6001));
+			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.chip == 1000));
+			lottery.PressBtn10Down();
+			lottery.ClickDrawLottery10Btn();
+			Assert.True(Pump(() => wished == 2));
+			Assert.Equal(100, Singleton<Game>.Instance.ClientRoleInfo.chip);
+			Assert.Equal(30, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal("100", lottery.MyLotteryCoins.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Lottery/LotteryItem");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(slot);
+			UnityEngine.Object.DestroyImmediate(sound);
+		}
+	}
+
+	/// <summary>
 	/// Daily missions: the refresh fills QuestMgr's lists by kind; starting one puts it under way;
 	/// asking for its reward before it has finished changes nothing; once finished, the reward
 	/// takes it off the list.
@@ -152,6 +205,66 @@ public class EventsShopTests : GameSession
 		Assert.Equal(0, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
 		Assert.Single(Game.PayMsg.CapsuleToysInfo.records);
 		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1001));
+	}
+
+	/// <summary>
+	/// The capsule toys screen (CapsuleToysPanel; its box-list prefab as a blank placeholder) loads
+	/// its boxes at its start; after a pull, its lever (OnClickDrag, the request after the lever's
+	/// animation) fills the boxes again for free, and the screen shows the next refill's gold
+	/// (EggConfig row 1), which the next refill takes.
+	/// </summary>
+	[Fact]
+	public void CapsuleLeverRefillsTheBoxes()
+	{
+		GameObject list = StandInScene.CreateRoot("CapsuleToysList", 1, typeof(CapsuleToysList));
+		GameAssetCache.CachePrefabs["Prefabs/CapsuleToys/CapsuleToysList"] = list;
+		GameObject screen = StandInScene.CreateRoot("CapsuleToysPanel", 2, typeof(CapsuleToysPanel));
+		CapsuleToysPanel panel = screen.GetComponent<CapsuleToysPanel>();
+		try
+		{
+			screen.SetActive(true);
+			Assert.True(Frames(() => Game.PayMsg.CapsuleToysTimes != null && Game.PayMsg.CurOpenCount == 5));
+			Assert.Equal("5/5", panel.CapsuleToysCountLabel.text);
+			bool pulled = false;
+			Singleton<Game>.Instance.OnS2COpenCapsuleToysEvent += info => pulled = true;
+			Assert.True(GameSendMsg.C2SOpenCapsuleToys(1));
+			Assert.True(Pump(() => pulled));
+			Assert.Equal(4, Game.PayMsg.CurOpenCount);
+
+			panel.OnClickDrag();
+			Assert.True(Frames(() => Game.PayMsg.RefreshBoxNum == 1));
+			Assert.Equal(5, Game.PayMsg.CurOpenCount);
+			Assert.True(panel.ChangeCostTitleLab.gameObject.activeSelf);
+			Assert.Equal("50", panel.ChangeCostGoldLab.text);
+
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			Assert.True(GameSendMsg.C2SRefreshCapsuleToys());
+			Assert.True(Pump(() => Game.PayMsg.RefreshBoxNum == 2));
+			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal("100", panel.ChangeCostGoldLab.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CapsuleToys/CapsuleToysList");
+			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(list);
+		}
+	}
+
+	/// <summary>Runs the game's frames (Start, Update, Invoke, tweens) and its replies until done.</summary>
+	private static bool Frames(Func<bool> done)
+	{
+		for (int i = 0; i < 300; i++)
+		{
+			StandInPlayer.Frame();
+			Singleton<Game>.Instance.ProCessMsg();
+			if (done())
+			{
+				return true;
+			}
+			Thread.Sleep(5);
+		}
+		return false;
 	}
 
 	/// <summary>
