@@ -311,6 +311,60 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The store screen (StoreUI, opened on the black market; its tab, title and goods prefabs as
+	/// blank placeholders) refreshes the black market from its button: GameConfig 2's first price
+	/// in gold, the next goods of the BlackGoods table, and the button showing the next price.
+	/// </summary>
+	[Fact]
+	public void BlackMarketRefreshButtonRestocksForGold()
+	{
+		int laid = 0;
+		Singleton<Game>.Instance.InitBlackItemsEve += () => laid++;
+		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
+		Assert.True(Pump(() => laid == 1));
+		GameObject title = StandInScene.CreateRoot("StoreCommonUITitleSmall", 1, typeof(CommonUITitleSmall));
+		GameObject goods = StandInScene.CreateRoot("BlackMarketItem", 2, typeof(BlackMarketItem));
+		goods.GetComponent<BlackMarketItem>().ResSprs = new[] { new GameObject("ResSpr").AddComponent<UISprite>() };
+		goods.GetComponent<BlackMarketItem>().ResSprs[0].transform.SetParent(goods.transform, false);
+		goods.GetComponent<BlackMarketItem>().QualityEffect = new GameObject[0];
+		GameAssetCache.CachePrefabs["Prefabs/Store/StoreCommonUITitleSmall"] = title;
+		GameAssetCache.CachePrefabs["Prefabs/Store/BlackMarketItem"] = goods;
+		GameObject screen = StandInScene.CreateRoot("StoreUI", 2, typeof(StoreUI));
+		StoreUI store = screen.GetComponent<StoreUI>();
+		// the black market's tab, its name under it
+		store.radioBtn = new[] { new GameObject("radioBtn").AddComponent<UIRadioButton>() };
+		store.LabName = new[] { new GameObject("LabName").AddComponent<UILabel>() };
+		store.LabName[0].transform.SetParent(store.radioBtn[0].transform, false);
+		store.RedPoint = new[] { new GameObject("RedPoint") };
+		store.Stars = new[] { new GameObject("Stars") };
+		// the goods' list scrolls
+		GameObject scroll = new GameObject("BlackMarketScroll");
+		scroll.AddComponent<UIScrollView>();
+		scroll.transform.SetParent(screen.transform, false);
+		store.BlackMarketParent.transform.SetParent(scroll.transform, false);
+		try
+		{
+			screen.SetActive(true);
+			StandInPlayer.Frame();
+			store.Init();
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+
+			UICamera.Notify(store.RefreshBlackMarketBtn.gameObject, "OnClick", null);
+			Assert.True(Pump(() => laid == 2));
+			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(new[] { 4, 1, 2 }, Game.StoreMgr.BlackMarketItemList);
+			Assert.Equal(1, Game.StoreMgr.GetRefreshCount());
+			Assert.Equal("100", store.GoldBtnLabel.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Store/StoreCommonUITitleSmall");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Store/BlackMarketItem");
+			Array.ForEach(new[] { screen, title, goods }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// Activity points (ActiveDailyMgr): a daily mission's reward taken earns its points, told at once;
 	/// a box within the day's points gives its items and shows opened, one beyond them is refused.
 	/// </summary>
