@@ -208,6 +208,64 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The munitions shop (MunitionsShop; its tab prefab as a blank placeholder) opens on its
+	/// ActivityTab tab running now and asks for the exchanges made; the exchange's cost window
+	/// (ItemCostUI, over the main screen WorldUIMain that closes it): its confirm button trades the
+	/// tab's coins for the items, and MunitionStoreMgr counts the exchange.
+	/// </summary>
+	[Fact]
+	public void MunitionsCostWindowExchangesCoins()
+	{
+		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		GameObject tab = StandInScene.CreateRoot("OnClickTypeItem", 1, typeof(OnClickTypeItem));
+		GameAssetCache.CachePrefabs["Prefabs/MunitionStore/OnClickTypeItem"] = tab;
+		GameObject goods = ItemTwoList();
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemTwoList"] = goods;
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject shop = StandInScene.CreateRoot("MunitionsShop", 2, typeof(MunitionsShop));
+		GameObject window = StandInScene.CreateRoot("ItemCostUI", 1, typeof(ItemCostUI));
+		try
+		{
+			main.SetActive(true);
+			int opened = 0;
+			Singleton<Game>.Instance.S2CExchangeInfosEggEvent += () => opened++;
+			shop.SetActive(true);
+			Assert.True(Pump(() => opened == 1));
+			window.SetActive(true);
+			ItemCostUI cost = window.GetComponent<ItemCostUI>();
+			cost.InitUI(ExlDataMgr.ExchangeConfig.GetRowById(1), 1);
+			Assert.Equal("30/10", cost.CostCount.text);
+			Assert.True(new ExchangeShopCro().IfOpenAtlastType());
+
+			cost.OnclickCostBtn();
+			Assert.True(Pump(() => Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum().ContainsKey(1)));
+			Assert.Equal(1, Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1]);
+			Assert.Equal(20, Game.ItemsMgr.ItemOwnCount(4001));
+			Assert.Equal(5, Game.ItemsMgr.ItemOwnCount(1002));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/MunitionStore/OnClickTypeItem");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemTwoList");
+			Array.ForEach(new[] { window, shop, main, tab, goods }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>What the ItemTwoList prefab gives: a row of two item entries (ItemInfoItem), their references blank placeholders.</summary>
+	private static GameObject ItemTwoList()
+	{
+		GameObject row = StandInScene.CreateRoot("ItemTwoList", 1, typeof(ItemInfoGroup));
+		row.GetComponent<ItemInfoGroup>().Iteminfo = new ItemInfoItem[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject entry = StandInScene.CreateRoot("Iteminfo" + i, 2, typeof(ItemInfoItem));
+			entry.transform.SetParent(row.transform, false);
+			row.GetComponent<ItemInfoGroup>().Iteminfo[i] = entry.GetComponent<ItemInfoItem>();
+		}
+		return row;
+	}
+
+	/// <summary>
 	/// The capsule toys screen (CapsuleToysPanel; its box-list prefab as a blank placeholder) loads
 	/// its boxes at its start; after a pull, its lever (OnClickDrag, the request after the lever's
 	/// animation) fills the boxes again for free, and the screen shows the next refill's gold
