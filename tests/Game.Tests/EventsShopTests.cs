@@ -423,6 +423,43 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// A buy of a black market slot already bought (a second buy before the slot shows empty) is
+	/// refused with the code the client shows as "no longer available" (Cue -127146), under the MyUI
+	/// camera's error tip (ErrorTipMild, a blank placeholder); the gold stays.
+	/// </summary>
+	[Fact]
+	public void BuyOfAnEmptyBlackMarketSlotShowsItsCueText()
+	{
+		GameObject camera = new GameObject("UICamera");
+		camera.layer = LayerMask.NameToLayer("MyUI");
+		camera.AddComponent<Camera>().cullingMask = 1 << camera.layer;
+		camera.AddComponent<UICamera>();
+		GameObject tip = StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel));
+		tip.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
+		try
+		{
+			bool laid = false;
+			Singleton<Game>.Instance.InitBlackItemsEve += () => laid = true;
+			Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
+			Assert.True(Pump(() => laid));
+			Assert.True(GameSendMsg.C2SBuyBlackItem(1));
+			Assert.True(Pump(() => Game.StoreMgr.BlackMarketItemList[0] == 0));
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+
+			Assert.True(GameSendMsg.C2SBuyBlackItem(1));
+			Assert.True(Pump(() => camera.GetComponentInChildren<ErrorBox>() != null));
+			Assert.Equal("This is no longer available.", camera.GetComponentInChildren<ErrorBox>().ErrorLab.text);
+			Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/ErrorTipMild");
+			Array.ForEach(new[] { camera, tip }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// Activity points (ActiveDailyMgr): a daily mission's reward taken earns its points, told at once;
 	/// a box within the day's points gives its items and shows opened, one beyond them is refused.
 	/// </summary>
@@ -609,8 +646,26 @@ public class EventsShopTests : GameSession
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 		int plane = int.Parse(ExlField_GameConfig.GetArg1(EventsShopHandlers.ZERO_CONFIG).Split('|')[0]);
 		int planes = Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count;
-		Assert.True(GameSendMsg.C2SZeroGoldBuy());
-		Assert.True(Pump(() => told == 1));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject effect = StandInScene.CreateRoot("AirEffect", 1, typeof(AirEffect));
+		GameAssetCache.CachePrefabs["Prefabs/Factory/AirEffect"] = effect;
+		GameObject screen = StandInScene.CreateRoot("ZeroGoldBuyUI", 2, typeof(ZeroGoldBuyUI));
+		ZeroGoldBuyUI offer = screen.GetComponent<ZeroGoldBuyUI>();
+		offer.ItemInfos = new[] { StandInScene.CreateRoot("ItemInfo1", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>(), StandInScene.CreateRoot("ItemInfo2", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>() };
+		offer.TopPanel.AddComponent<UIPanel>();
+		try
+		{
+			main.SetActive(true);
+			screen.SetActive(true);
+			offer.InitZeroGoldBuyUI();
+			offer.BuyZeroItem();
+			Assert.True(Pump(() => told == 1));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Factory/AirEffect");
+			Array.ForEach(new[] { screen, main, effect }, UnityEngine.Object.DestroyImmediate);
+		}
 		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 		Assert.Equal(-1, Game.ZeroGoldBuyMgr.GetCountDown());
 		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
