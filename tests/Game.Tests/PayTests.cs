@@ -11,6 +11,8 @@ public class PayTests : GameSession
 {
 	public PayTests()
 	{
+		// what Global's start does first: the texts and translations, from Resources/Data
+		Singleton<ExlDataMgr>.Instance.InitBase();
 		EnterGame("device-pay-test");
 	}
 
@@ -60,7 +62,8 @@ public class PayTests : GameSession
 
 	/// <summary>
 	/// The server's gift-pack list (CheckVersionMgr.HotUpdateGD asks for it): PayMgr holds the
-	/// packs on sale with their store goods and items, within their sale times, none bought.
+	/// packs on sale with their store goods and items, within their sale times, none bought; the
+	/// pack's screen shows it.
 	/// </summary>
 	[Fact]
 	public void GiftPacksOnSaleReachThePayManager()
@@ -75,5 +78,16 @@ public class PayTests : GameSession
 		Assert.Equal("1002:10", pack.reward);
 		Assert.True(PayMgr.isAvailable(pack));
 		Assert.Equal(1, Game.PayMsg.GetLeftCount(pack));
+
+		// the gift pack's screen (PayActivityGiftUI; one item slot as its prefab gives it) shows the
+		// sale title and the prices
+		GameObject screen = StandInScene.CreateRoot("PayActivityGiftUI", 2, typeof(PayActivityGiftUI));
+		PayActivityGiftUI gift = screen.GetComponent<PayActivityGiftUI>();
+		gift.GetItems = new[] { StandInScene.CreateRoot("GetItem", 2, typeof(PayActivityGetItem)).GetComponent<PayActivityGetItem>() };
+		screen.SetActive(true);
+		gift.InitPayActivityGiftUI(pack);
+		Assert.Equal("Limited offer", gift.Sale.text);
+		Assert.NotEmpty(gift.OldPrice.text);
+		UnityEngine.Object.DestroyImmediate(screen);
 	}
 }
