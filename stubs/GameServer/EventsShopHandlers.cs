@@ -1,12 +1,13 @@
 // Stands in for the game server's events and shop part (not rebuilt): the lucky wheel (its sixteen
-// slots and chests), the daily missions of the role (offered, under way, finished, reward taken)
-// and the day's activity points they earn (and the boxes those open), the bag (items used, bought
-// for gold, chests opened, VIP points and time), the black market, the munitions exchange, the
-// capsule toys, the seven days' login rewards, the thirty login days' rewards, the new role's
-// 24-hour gift pack, the gift packs on sale, the egg draws (resupply and box gacha: their
-// configuration, the eggs drawn and the refreshes), the zero-gold offer, the function switches of
-// these modules, and the orders of the pay screens (never paid here: no store's receipt ever
-// reaches this server).
+// slots and chests, its draws: the day's free one, one or ten for lottery coins), the daily
+// missions of the role (offered, under way, finished, reward taken) and the day's activity points
+// they earn (and the boxes those open), the bag (items used, bought for gold, chests opened, VIP
+// points, VIP time and lottery coins), the black market (restocked on time or for gold), the
+// munitions exchange, the capsule toys (pulls, the lever's refill), the seven days' login rewards,
+// the thirty login days' rewards, the new role's 24-hour gift pack, the gift packs on sale, the egg
+// draws (resupply and box gacha: their configuration, the eggs drawn and the refreshes), the
+// zero-gold offer, the function switches of these modules, and the orders of the pay screens
+// (never paid here: no store's receipt ever reaches this server).
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;

@@ -1,6 +1,7 @@
-// The events and shop jobs through the game's own request senders (GameSendMsg, as LotteryUI,
-// QuestItemMgr, ItemUI, ItemCostUI, BlackMarketItem, CapsuleToysPanel and LoginRewardItem send
-// them) and reply handlers (GameProcessMsg), against the game server stand-in's events and shop
+// The events and shop jobs from their screens (LotteryUI's draws, CapsuleToysPanel's lever,
+// StoreUI's black-market refresh, MunitionsShop and ItemCostUI's exchange, ZeroGoldBuyUI's buy)
+// or through the game's own request senders (GameSendMsg, as QuestItemMgr, ItemUI,
+// BlackMarketItem and LoginRewardItem send them), and reply handlers (GameProcessMsg), against the game server stand-in's events and shop
 // part (stubs/GameServer/EventsShopHandlers): the lucky wheel, the daily missions from offered to
 // reward taken and the activity points they earn, the bag's chests, the black market, the
 // munitions exchange, the capsule toys, the login rewards, buying for gold and VIP, the egg draws
