@@ -1020,9 +1020,10 @@ namespace GameServer
 
 		/// <summary>
 		/// A draw of the wheel (mode 1 one, 2 ten): a free draw while the role has one (one draw only),
-		/// else the lottery coins of GameConfig WISH_ONE_CONFIG or WISH_TEN_CONFIG. The wheel turns on
-		/// from where it stopped, one slot and as many more as the charge (per, 0 to 1) of fifteen; the
-		/// slot's stack goes to the bag, ten times over for ten draws (a chest slot: a chest).
+		/// else the lottery coins of GameConfig WISH_ONE_CONFIG or WISH_TEN_CONFIG (the latter at VIP's
+		/// price while VIP is active). The wheel turns on from where it stopped, one slot and as many
+		/// more as the charge (per, 0 to 1) of fifteen; the slot's stack goes to the bag, ten times
+		/// over for ten draws (a chest slot: a chest).
 		/// </summary>
 		private void Wish(C2SWish wish, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
@@ -1044,6 +1045,11 @@ namespace GameServer
 			else
 			{
 				int cost = int.Parse(ExlField_GameConfig.GetArg1(ten ? WISH_TEN_CONFIG : WISH_ONE_CONFIG));
+				if (ten && role.vip_expire_time > Now())
+				{
+					// VIP's price of ten draws, in ten-thousandths (VIPLimit DiscountPumpingTimes), as LotteryUI.InitCost shows it
+					cost = (int)(cost * (ExlField_VIPLimit.GetVIPLimit(role.vip_level, VIPEnum.DrawLotteryCost) / 10000.0f));
+				}
 				if (role.chip < cost)
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
