@@ -26,36 +26,22 @@ public class RoleDataTests : GameSession
 	}
 
 	/// <summary>
-	/// The city's screen (WorldUIMain, which the build screen closes) and the MyUI camera with the
-	/// error tip's prefab (ErrorTipMild) under which the client shows a refusal, as blank
-	/// placeholders; taken down after the test.
+	/// The city's screen (WorldUIMain, which the build screen closes) as a blank placeholder, taken
+	/// down after the test; the test gets the text of the error tip shown (GameSession.ErrorText).
 	/// </summary>
 	private static void WithCityScreen(Action<Func<string>> test)
 	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
 		// the pirate button's finger that closing a window hides
 		StandInScene.FillReferences(main.GetComponent<WorldUIMain>().WorldTopUI, 2);
-		GameObject camera = new GameObject("UICamera");
-		camera.layer = LayerMask.NameToLayer("MyUI");
-		camera.AddComponent<Camera>().cullingMask = 1 << camera.layer;
-		camera.AddComponent<UICamera>();
-		GameObject tip = StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel));
-		tip.SetActive(true);
-		GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
 		main.SetActive(true);
 		try
 		{
-			// the text of the error tip shown under the camera, or null
-			test(() =>
-			{
-				ErrorBox shown = camera.GetComponentInChildren<ErrorBox>();
-				return shown != null && shown.gameObject.activeSelf ? shown.ErrorLab.text : null;
-			});
+			test(ErrorText);
 		}
 		finally
 		{
-			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/ErrorTipMild");
-			Array.ForEach(new[] { main, camera, tip }, UnityEngine.Object.DestroyImmediate);
+			UnityEngine.Object.DestroyImmediate(main);
 		}
 	}
 
