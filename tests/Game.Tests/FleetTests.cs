@@ -50,37 +50,23 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The city's screen (WorldUIMain, over which message boxes open), the message box's prefab, and
-	/// the MyUI camera with the error tip's prefab (ErrorTipMild) under which a refusal shows, as
-	/// blank placeholders; the test gets the text of the error tip shown (or null).
+	/// The city's screen (WorldUIMain, over which message boxes open) and the message box's prefab,
+	/// as blank placeholders, while the test runs.
 	/// </summary>
-	private void WithCityScreen(Action<Func<string>> test)
+	private void WithCityScreen(Action test)
 	{
 		Prefab("Prefabs/TipBox/MessageBox", typeof(MessageBoxMgr));
 		_Prefabs["Prefabs/TipBox/MessageBox"].SetActive(true);
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
 		StandInScene.FillReferences(main.GetComponent<WorldUIMain>().WorldTopUI, 2);
-		GameObject camera = new GameObject("UICamera");
-		camera.layer = LayerMask.NameToLayer("MyUI");
-		camera.AddComponent<Camera>().cullingMask = 1 << camera.layer;
-		camera.AddComponent<UICamera>();
-		GameObject tip = StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel));
-		tip.SetActive(true);
-		GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
-		_Prefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
 		main.SetActive(true);
 		try
 		{
-			test(() =>
-			{
-				ErrorBox shown = camera.GetComponentInChildren<ErrorBox>();
-				return shown != null && shown.gameObject.activeSelf ? shown.ErrorLab.text : null;
-			});
+			test();
 		}
 		finally
 		{
 			UnityEngine.Object.DestroyImmediate(main);
-			UnityEngine.Object.DestroyImmediate(camera);
 		}
 	}
 
@@ -712,7 +698,7 @@ public class FleetTests : GameSession
 		// the carrier list's item and its model's prefabs
 		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
 		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
-		WithCityScreen(errorText =>
+		WithCityScreen(() =>
 		{
 			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo));
 			// the prefab's grid rows and its state button's button
@@ -737,6 +723,41 @@ public class FleetTests : GameSession
 			info.ClickAutoAdd();
 			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 30));
 			UnityEngine.Object.DestroyImmediate(screen);
+		});
+	}
+
+	/// <summary>
+	/// The shipyard's warship panel (ShipFactoryWarShipUnLock) for built BB1s: its upgrade button
+	/// (OnClickUpgrade) and make button (OnClickMakeBtn) turn them into the next rank, BB2, for
+	/// the oil and electricity a BB2 needs more than a BB1 (Ship rows).
+	/// </summary>
+	[Fact]
+	public void ShipyardUpgradesWarshipsToTheNextRank()
+	{
+		Build(1, 5);
+		Assert.True(Pump(() => Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100));
+		// the battleship store's size, a boost of the role as the enter-game's boosts give it (the
+		// stand-in sends none yet: the shipyard's slider would stand at 0)
+		S2CBoosts store = new S2CBoosts { type = (int)BoostType.COMMON };
+		store.boosts_count.Add(new PBBoostsCount { id = (int)PropertyChecker.BattleShipStore, count = 3 });
+		Game.RoleBoostsMgr.RoleBoostsDictionary(new List<S2CBoosts> { store });
+		GameObject yard = StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI));
+		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		// the prefab's attribute bars
+		foreach (UISlider bar in new[] { panel.AtkSlider, panel.DefSlider, panel.HealthSlider, panel.SpeedSlider, panel.LoadSlider })
+		{
+			bar.gameObject.AddComponent<SliderValueAndAddValue>();
+		}
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			panel.Init(1, Game.BarrackMgr.BarrackInfo.Find(t => t.id == 1), true);
+			panel.OnClickUpgrade();
+			panel.OnClickMakeBtn();
+			// as many as the store holds
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 3 && Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100 - 3 * (200 - 100)));
+			Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
+			UnityEngine.Object.DestroyImmediate(yard);
 		});
 	}
 }
