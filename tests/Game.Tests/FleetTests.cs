@@ -70,6 +70,25 @@ public class FleetTests : GameSession
 		}
 	}
 
+	/// <summary>
+	/// The shipyard screen (ShipFactoryUI, its warship panel with the prefab's attribute bars), not
+	/// yet active, for a battleship store of the size given: a boost of the role as the enter-game's
+	/// boosts give it (the stand-in sends none yet, and the shipyard's slider would stand at 0).
+	/// </summary>
+	private static GameObject Shipyard(int store)
+	{
+		S2CBoosts boosts = new S2CBoosts { type = (int)BoostType.COMMON };
+		boosts.boosts_count.Add(new PBBoostsCount { id = (int)PropertyChecker.BattleShipStore, count = store });
+		Game.RoleBoostsMgr.RoleBoostsDictionary(new List<S2CBoosts> { boosts });
+		GameObject yard = StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI));
+		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		foreach (UISlider bar in new[] { panel.AtkSlider, panel.DefSlider, panel.HealthSlider, panel.SpeedSlider, panel.LoadSlider })
+		{
+			bar.gameObject.AddComponent<SliderValueAndAddValue>();
+		}
+		return yard;
+	}
+
 	/// <summary>The OK of the message box open over the city's screen.</summary>
 	private static void ConfirmMessageBox()
 	{
@@ -736,18 +755,8 @@ public class FleetTests : GameSession
 	{
 		Build(1, 5);
 		Assert.True(Pump(() => Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100));
-		// the battleship store's size, a boost of the role as the enter-game's boosts give it (the
-		// stand-in sends none yet: the shipyard's slider would stand at 0)
-		S2CBoosts store = new S2CBoosts { type = (int)BoostType.COMMON };
-		store.boosts_count.Add(new PBBoostsCount { id = (int)PropertyChecker.BattleShipStore, count = 3 });
-		Game.RoleBoostsMgr.RoleBoostsDictionary(new List<S2CBoosts> { store });
-		GameObject yard = StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI));
+		GameObject yard = Shipyard(3);
 		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
-		// the prefab's attribute bars
-		foreach (UISlider bar in new[] { panel.AtkSlider, panel.DefSlider, panel.HealthSlider, panel.SpeedSlider, panel.LoadSlider })
-		{
-			bar.gameObject.AddComponent<SliderValueAndAddValue>();
-		}
 		WithCityScreen(() =>
 		{
 			yard.SetActive(true);
@@ -757,6 +766,35 @@ public class FleetTests : GameSession
 			// as many as the store holds
 			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 3 && Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100 - 3 * (200 - 100)));
 			Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
+			UnityEngine.Object.DestroyImmediate(yard);
+		});
+	}
+
+	/// <summary>
+	/// The shipyard's build with the lacking resources bought (the buy window's confirm,
+	/// ShipFactoryWarShipUnLock.OnClickMakeBtnBuyRes) for the store's 200 BB1s: the lacking oil
+	/// and electricity cost more gold than the role has, and the server's refusal shows the
+	/// not-enough-gold Cue text; nothing is built or taken.
+	/// </summary>
+	[Fact]
+	public void ShipyardBuildBuyingTheLackIsRefusedForWantOfGold()
+	{
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		GameObject yard = Shipyard(200);
+		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			panel.Init(1, new S2CTroopInfo { id = 1 }, true);
+			// the slider at the store's end
+			panel.MakeShipSlider.value = 1;
+			panel.SliderChangeValue();
+			panel.OnClickMakeBtnBuyRes();
+			Assert.True(Pump(() => ErrorText() != null));
+			Assert.Equal("Not enough gold.", ErrorText());
+			Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(5000, Game.LocalResMgr.GetLocalStone());
+			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 			UnityEngine.Object.DestroyImmediate(yard);
 		});
 	}
