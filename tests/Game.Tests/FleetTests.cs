@@ -798,4 +798,35 @@ public class FleetTests : GameSession
 			UnityEngine.Object.DestroyImmediate(yard);
 		});
 	}
+
+	/// <summary>
+	/// The fleet card window (FleetCardMain, its data filled as it opens) lists the role's carrier
+	/// and warships (built and wounded): their counts and a row for each kind.
+	/// </summary>
+	[Fact]
+	public void FleetCardsListTheCarriersAndWarships()
+	{
+		Build(1, 3);
+		Prefab("Prefabs/FleetCard/FleetCardAircraftItem", typeof(FleetCradCvItem));
+		Prefab("Prefabs/FleetCard/FleetCardShipItem", typeof(FleetCardShipItem));
+		Prefab("Prefabs/FleetCard/FleetCardFlyItem", typeof(FleetCradFlyItem));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		GameObject cards = StandInScene.CreateRoot("FleetCardMain", 1, typeof(FleetCardMain));
+		// the prefab's table
+		cards.GetComponent<FleetCardMain>().Grid.AddComponent<UITable>();
+		cards.SetActive(true);
+		try
+		{
+			FleetCardMain main = cards.GetComponent<FleetCardMain>();
+			Assert.Equal("1", main.CvAllCount.text);
+			// the barracks' and the dock's wounded
+			Assert.Equal((3 + FleetHandlers.FIRST_WOUNDED[0][1]).ToString(), main.ShipsAllCount.text);
+			Assert.Single(main.Grid.GetComponentsInChildren<FleetCradCvItem>(true));
+			Assert.Single(main.Grid.GetComponentsInChildren<FleetCardShipItem>(true));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(cards);
+		}
+	}
 }
