@@ -85,6 +85,8 @@ namespace GameServer
 		public const int SHIP_GRIDS = 6;
 		/// <summary>The client's codes for too little uranium, electricity, oil (Cue rows).</summary>
 		public const int NO_URANIUM = -10101, NO_ELECTRIC = -10102, NO_OIL = -10103;
+		/// <summary>Hours the gold upgrade offer of the first carrier stays open (S2CCVBuyAndUpTime), from the role's first second in the game.</summary>
+		public const int UPGRADE_OFFER_HOURS = 72;
 		/// <summary>GameConfig rows: the carrier repair's gold a minute (Arg2), the gold carrier upgrade's discount (Arg1).</summary>
 		public const int CONFIG_CV_CURE_GOLD = 73, CONFIG_CV_UPGRADE_DISCOUNT = 103;
 
@@ -115,6 +117,8 @@ namespace GameServer
 		private int _LastPlane = FIRST_PLANE_PRODUCE_ID;
 		/// <summary>The role the last request or tick came for: what costs are taken from.</summary>
 		private PBRoleInfo _Role;
+		/// <summary>When the gold upgrade offer ends (0: not opened yet, -1: taken).</summary>
+		private int _UpgradeOfferEnd;
 		/// <summary>A submarine's smelted buffs, waiting for the replace (by the sub's produce id).</summary>
 		private readonly Dictionary<int, List<PBRanDataBuff>> _Smelted = new Dictionary<int, List<PBRanDataBuff>>();
 
@@ -364,11 +368,18 @@ namespace GameServer
 		/// </summary>
 		public List<KeyValuePair<int, object>> Tick(PBRoleInfo role)
 		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
 				_Role = role;
+				// the gold upgrade offer (CvGoldBuyItem) opens with the role's first second here
+				if (_UpgradeOfferEnd == 0)
+				{
+					_UpgradeOfferEnd = Now() + UPGRADE_OFFER_HOURS * 3600;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVBuyAndUpTime, new S2CQualityInfo { upTime = _UpgradeOfferEnd - Now(), isBuy = 1, buyType = 1 }));
+				}
 			}
-			return new List<KeyValuePair<int, object>>();
+			return replies;
 		}
 
 		/// <summary>A request, its costs taken from the role of the last request or tick.</summary>
@@ -435,8 +446,9 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_QUALITY_UP_AIRCRAFTCARRIER:
-						// the gold upgrade (CvGoldBuyItem): the carrier becomes its NextCVID kind for that
-						// kind's GoldPrice, times GameConfig 103's discount
+						// the gold upgrade (CvGoldBuyItem) while its offer is open: the carrier becomes its
+						// NextCVID kind for that kind's GoldPrice, times GameConfig 103's discount; the
+						// offer is taken
 						S2CAirCraftCarrier raisedCv;
 						ExlRow cvRow = _Carriers.TryGetValue(Read<PBInt>(body).value, out raisedCv) ? ExlDataMgr.CVData.GetRowById(raisedCv.infoId) : null;
 						int nextCv = cvRow == null ? 0 : (int)cvRow.GetRowField(ExlField_CVData.NextCVID);
@@ -446,10 +458,12 @@ namespace GameServer
 						{
 							discount = 1f;
 						}
-						if (nextCvRow != null && PayGold(role, (int)(float.Parse(nextCvRow.GetRowField(ExlField_CVData.GoldPrice).ToString()) * discount), replies))
+						if (nextCvRow != null && _UpgradeOfferEnd > Now() && PayGold(role, (int)(float.Parse(nextCvRow.GetRowField(ExlField_CVData.GoldPrice).ToString()) * discount), replies))
 						{
 							raisedCv.infoId = nextCv;
+							_UpgradeOfferEnd = -1;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, raisedCv));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVBuyAndUpTime, new S2CQualityInfo { isBuy = 1, buyType = 1 }));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE_AIRCRAFTCARRIER_BY_MONEY:

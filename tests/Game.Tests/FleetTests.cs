@@ -42,9 +42,9 @@ public class FleetTests : GameSession
 	/// <summary>The prefabs a test's screens load (blank placeholders with their component), taken down after the test.</summary>
 	private readonly Dictionary<string, GameObject> _Prefabs = new Dictionary<string, GameObject>();
 
-	private void Prefab(string path, Type component)
+	private void Prefab(string path, params Type[] components)
 	{
-		GameObject prefab = StandInScene.CreateRoot(System.IO.Path.GetFileName(path), 1, component);
+		GameObject prefab = StandInScene.CreateRoot(System.IO.Path.GetFileName(path), 1, components);
 		GameAssetCache.CachePrefabs[path] = prefab;
 		_Prefabs[path] = prefab;
 	}
@@ -828,5 +828,39 @@ public class FleetTests : GameSession
 		{
 			UnityEngine.Object.DestroyImmediate(cards);
 		}
+	}
+
+	/// <summary>
+	/// The gold carrier upgrade offer (S2CCVBuyAndUpTime, open from the role's first second) lets
+	/// the upgrade box's buy button (CvGoldBuyItem.ClickBuyBt) make the gold carrier B (10007,
+	/// bought) its next kind (CVData NextCVID, A) for that kind's gold price; the offer is taken.
+	/// </summary>
+	[Fact]
+	public void CarrierGoldUpgradeMakesTheNextKind()
+	{
+		const int GOLD_CARRIER = 10007;
+		Assert.True(GameSendMsg.C2SBuyCV(GOLD_CARRIER));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(GOLD_CARRIER) != null && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
+		int carrier = Game.CVMgr.GetCVInfo(GOLD_CARRIER).produceId;
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		int next = (int)ExlDataMgr.CVData.GetRowById(GOLD_CARRIER).GetRowField(ExlField_CVData.NextCVID);
+		int price = int.Parse(ExlDataMgr.CVData.GetRowById(next).GetRowField(ExlField_CVData.GoldPrice).ToString());
+		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
+		Prefab("Prefabs/Base/CVBaseStarsPrefab", typeof(UISprite));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		WithCityScreen(() =>
+		{
+			GameObject box = StandInScene.CreateRoot("CvGoldBuyItem", 3, typeof(CvGoldBuyItem), typeof(UIPanel));
+			// the prefab's offer background and attribute diagram's labels
+			box.GetComponent<CvGoldBuyItem>().CvGoldBuyItemChild.BgSpr_jfe.AddComponent<UITexture>();
+			box.GetComponent<CvGoldBuyItem>().AttrDiagramMgr.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
+			box.GetComponent<CvGoldBuyItem>().AttrDiagramMgr.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
+			box.SetActive(true);
+			box.GetComponent<CvGoldBuyItem>().CvGoldInit(GOLD_CARRIER, true);
+			box.GetComponent<CvGoldBuyItem>().ClickBuyBt();
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(carrier).infoId == next && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime == 0));
+			Assert.Equal(gold - price, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			UnityEngine.Object.DestroyImmediate(box);
+		});
 	}
 }
