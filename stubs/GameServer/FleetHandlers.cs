@@ -375,7 +375,7 @@ namespace GameServer
 				// the gold upgrade offer (CvGoldBuyItem) opens with the role's first second here
 				if (_UpgradeOfferEnd == 0)
 				{
-					_UpgradeOfferEnd = Now() + UPGRADE_OFFER_HOURS * 3600;
+					OpenUpgradeOffer();
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVBuyAndUpTime, new S2CQualityInfo { upTime = _UpgradeOfferEnd - Now(), isBuy = 1, buyType = 1 }));
 				}
 			}
@@ -458,6 +458,7 @@ namespace GameServer
 						{
 							discount = 1f;
 						}
+						OpenUpgradeOffer();
 						if (nextCvRow != null && _UpgradeOfferEnd > Now() && PayGold(role, (int)(float.Parse(nextCvRow.GetRowField(ExlField_CVData.GoldPrice).ToString()) * discount), replies))
 						{
 							raisedCv.infoId = nextCv;
@@ -998,6 +999,15 @@ namespace GameServer
 			long seconds = (Need(row, ExlField_Ship.MakeShipSpeed) - (less == null ? 0 : Need(less, ExlField_Ship.MakeShipSpeed))) * count;
 			int gold = opt == (int)BBCoinType.ECT_BB ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)seconds)) : 0;
 			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
+		}
+
+		/// <summary>The gold upgrade offer opens once, at the role's first second here (its first tick or request).</summary>
+		void OpenUpgradeOffer()
+		{
+			if (_UpgradeOfferEnd == 0)
+			{
+				_UpgradeOfferEnd = Now() + UPGRADE_OFFER_HOURS * 3600;
+			}
 		}
 
 		static long Need(ExlRow row, int column)

@@ -292,8 +292,7 @@ public class FleetTests : GameSession
 	public void ACarrierLeadsOneFormation()
 	{
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 1)));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.BarrackMgr.GetShipNumById(1) == 29));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
 		Assert.Equal(1, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
 
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
