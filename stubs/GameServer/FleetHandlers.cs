@@ -372,6 +372,9 @@ namespace GameServer
 			lock (_Lock)
 			{
 				_Role = role;
+				// a due repair ends here: the dock's countdown (HospitalMgr) stops at 0 on the frame
+				// loop's whole seconds and never asks for its end
+				EndRepair(replies);
 				// the gold upgrade offer (CvGoldBuyItem) opens with the role's first second here
 				if (_UpgradeOfferEnd == 0)
 				{
@@ -839,16 +842,10 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE_OUT_TIME_END:
 						// asked before the end, the end time is sent again
-						if (_Repairing.Count > 0 && _RepairEnd <= Now())
+						if (!EndRepair(replies))
 						{
-							foreach (KeyValuePair<int, int> repaired in _Repairing)
-							{
-								replies.Add(AddTroops(repaired.Key, repaired.Value));
-							}
-							_Repairing.Clear();
-							_RepairEnd = 0;
+							replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
 						}
-						replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
 						break;
 					case C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER:
 						PBInt qualityUp = Read<PBInt>(body);
@@ -999,6 +996,23 @@ namespace GameServer
 			long seconds = (Need(row, ExlField_Ship.MakeShipSpeed) - (less == null ? 0 : Need(less, ExlField_Ship.MakeShipSpeed))) * count;
 			int gold = opt == (int)BBCoinType.ECT_BB ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)seconds)) : 0;
 			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
+		}
+
+		/// <summary>A due repair's warships go back to the barracks and the dock's countdown ends; false when none is due.</summary>
+		bool EndRepair(List<KeyValuePair<int, object>> replies)
+		{
+			if (_Repairing.Count == 0 || _RepairEnd > Now())
+			{
+				return false;
+			}
+			foreach (KeyValuePair<int, int> repaired in _Repairing)
+			{
+				replies.Add(AddTroops(repaired.Key, repaired.Value));
+			}
+			_Repairing.Clear();
+			_RepairEnd = 0;
+			replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = 0 }));
+			return true;
 		}
 
 		/// <summary>The gold upgrade offer opens once, at the role's first second here (its first tick or request).</summary>

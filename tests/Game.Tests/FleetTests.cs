@@ -368,6 +368,26 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The dock's countdown ticked by whole seconds, as Global's frame loop ticks it, stops at 0
+	/// and never asks for the repair's end (HospitalMgr asks only below 0): the server ends the due
+	/// repair by itself and the ships come back to the barracks.
+	/// </summary>
+	[Fact]
+	public void ADueRepairEndsThoughTheCountdownStopsAtZero()
+	{
+		Game.HospitalMgr.TroopToHeal.Add(new C2SCureTroop { id = 1, count = 1 });
+		Assert.True(GameSendMsg.C2SHeal(0, Game.HospitalMgr.TroopToHeal));
+		Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > 0));
+		Assert.True(Pump(() =>
+		{
+			Thread.Sleep(100);
+			Game.HospitalMgr.Update(1f);
+			return Game.HospitalMgr.GetCountDown() == 0;
+		}));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 1));
+	}
+
+	/// <summary>
 	/// The carrier class screen (CVBaseClassUI) raises the carrier's colour quality.
 	/// </summary>
 	[Fact]
