@@ -790,6 +790,32 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The shipyard's make-now button (ShipFactoryWarShipUnLock.OnClickMakeNowBtn, its gold confirm
+	/// switch RoleData[ACCELERATE_NEED_CONFIRM] off for a new role) builds the store's warships at
+	/// once for the gold the panel shows (their time's), and their resources.
+	/// </summary>
+	[Fact]
+	public void ShipyardMakeNowBuildsForTheGoldShown()
+	{
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		// the price widget that takes the gold label's place
+		Prefab("Prefabs/CommonPrefab/CommonCostGold", typeof(CommonCostGold));
+		GameObject yard = Shipyard(4);
+		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			panel.Init(1, new S2CTroopInfo { id = 1 }, true);
+			int shown = int.Parse(panel.MakeNowNeedGoldLabel.transform.parent.GetComponentInChildren<CommonCostGold>(true).NewGoldLabel.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			panel.OnClickMakeNowBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4 && Singleton<Game>.Instance.ClientRoleInfo.gold == gold - shown));
+			Assert.True(Pump(() => Game.LocalResMgr.GetLocalStone() == 5000 - 4 * 100));
+			UnityEngine.Object.DestroyImmediate(yard);
+		});
+	}
+
+	/// <summary>
 	/// The shipyard's build with the lacking resources bought (the buy window's confirm,
 	/// ShipFactoryWarShipUnLock.OnClickMakeBtnBuyRes) for the store's 200 BB1s: the lacking oil
 	/// and electricity cost more gold than the role has, and the server's refusal shows the
