@@ -908,4 +908,34 @@ public class FleetTests : GameSession
 			UnityEngine.Object.DestroyImmediate(box);
 		});
 	}
+
+	/// <summary>
+	/// The research window's gold button (StrengthenOneSkill.ClickImmediatelyBtn, its gold confirm
+	/// switch RoleData[209] off for a new role) raises the research a level at once for the gold
+	/// it shows.
+	/// </summary>
+	[Fact]
+	public void ResearchGoldButtonRaisesTheLevelForTheGoldShown()
+	{
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		// the window's need rows
+		Prefab("Prefabs/LabImproved/LabRequireitem", typeof(LabRequireitem));
+		WithCityScreen(() =>
+		{
+			// the city screen's queue bar, whose free research time the window reads
+			GameObject queues = StandInScene.CreateRoot("QueueTimeUI", 1, typeof(QueueTimeUI));
+			queues.SetActive(true);
+			GameObject window = StandInScene.CreateRoot("StrengthenOneSkill", 1, typeof(StrengthenOneSkill));
+			window.SetActive(true);
+			StrengthenOneSkill skill = window.GetComponent<StrengthenOneSkill>();
+			skill.InitOneSkill(null, "Research", 201, 0, null);
+			int shown = int.Parse(skill.GoldNum.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			skill.ClickImmediatelyBtn();
+			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
+			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			UnityEngine.Object.DestroyImmediate(window);
+			UnityEngine.Object.DestroyImmediate(queues);
+		});
+	}
 }
