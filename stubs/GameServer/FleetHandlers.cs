@@ -1,9 +1,13 @@
-// Stands in for the game server's fleet part (not rebuilt): the warships of the role (built at
-// once, no build queue), its formations, its wounded warships and their repair, its carriers and
-// their skins, its planes, the forged equipment and the forging queue, the carrier equipment in the
-// bag and on the carriers, the research levels and queues, the unlocks and their queues.
-// Answer(request id, body) gives the replies (reply id, message) of one request, from the request
-// and this state (Queue those of the time queues it holds); StandInServer sends them to the client.
+// Stands in for the game server's fleet part (not rebuilt): the warships of the role (built and
+// upgraded to the next rank at once, no build queue), its formations (auto-fill, emptying, state),
+// its wounded warships and their repair (ended by the tick when due), its carriers (class up, the
+// gold upgrade offer, repair with gold, sale) and their skins, its planes, the forged equipment
+// (advance) and the forging queue, the carrier equipment in the bag and on the carriers (quality
+// up), the research levels and queues, the unlocks and their queues, the submarines' buff smelt.
+// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, GameConfig),
+// taken from the role, refused with the client's codes when short.
+// Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
+// request and this state (Queue those of the time queues it holds); StandInServer sends them.
 using System.Collections.Generic;
 using System.IO;
 using net_pb;

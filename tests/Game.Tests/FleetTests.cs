@@ -5,7 +5,10 @@
 // (stubs/GameServer/FleetHandlers): building and unlocking warships, formations, dock repair, the
 // fleet card's counts, carrier skills, class, skins and decompose, plane decompose, carrier
 // equipment on, off and upgraded, forged equipment (at once or queued), research with gold and
-// timed (to the queue's end), submarines on and off, and the managers' own rules.
+// timed (to the queue's end), submarines on and off, and the managers' own rules; from the screens'
+// own handlers: the shipyard's upgrade, make-now and bought-resources build (refused for want of
+// gold), the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
+// research window's gold button, the power area's talent found and appointed; a due repair's end.
 using System;
 using System.Collections.Generic;
 using System.Threading;
