@@ -1,12 +1,15 @@
-// Stands in for the game server's social part (not rebuilt): the mailbox of the role (a welcome
-// mail with a reward, then the letters it sends and the reports of its fights), chat (every message
-// goes back to its sender; alliance lines are kept in the alliance's record), chat rooms, friend
-// invitations, the block list, the rankings of the role, alliances (one that exists already, with
-// its leader's help request, gifts, resources stored in the tower; and the ones the role creates):
-// members (applicants accepted, promoted, kicked, leaving), helps and the loyalty they earn, gifts,
-// the store, science, the tower, bosses; and the role's name and avatar. Answer(request id, body,
-// role) gives the replies (reply id, message) of one request, from the request and this state;
-// StandInServer sends them.
+// Stands in for the game server's social part (not rebuilt), one for the whole server. What each
+// role has (kept by role id): its mailbox (a welcome mail with a reward, the letters it sends and
+// gets, the reports of its fights), its private lines, friends, friend invitations sent and got,
+// its block list, the help requests it helped and the items it got here. What players share (kept
+// once): world chat, chat rooms (members, lines, welcome), the rankings of every role and alliance,
+// alliances (one that exists already, with its leader's help request, gifts, resources stored in
+// the tower; and the ones roles create): members (applicants and other roles joining, promoted,
+// demoted, kicked, leaving, the leader handing over, the alliance disbanded), helps and the loyalty
+// they earn, gifts, the store, science, the tower, bosses; and the role's name and avatar.
+// Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
+// request and this state; StandInServer sends them. What reaches another role is pushed to it
+// when it is in the game (Replies.Push) and kept for it in any case: Entered gives it at its entry.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -68,6 +71,21 @@ namespace GameServer
 		/// <summary>A captain in no alliance, who applies to each alliance the role creates.</summary>
 		public const long APPLICANT_ID = 1001;
 
+		/// <summary>The refusal of a letter to a role that is not on this server (its Cue row tells it).</summary>
+		public const int NO_SUCH_ROLE = -11201;
+
+		/// <summary>The ranking detail's lists: the roles', the alliances'.</summary>
+		public const int ROLE_RANKING = 1, ALLIANCE_RANKING = 2;
+
+		/// <summary>World chat lines kept for the roles that come later.</summary>
+		public const int WORLD_KEPT = 50;
+
+		/// <summary>Chat room operations (C2SOptChatRoom.opt_type): dissolve, reset (the owner's delete), put out, hand over.</summary>
+		public const int ROOM_DISSOLVE = 0, ROOM_RESET = 1, ROOM_KICK = 2, ROOM_HAND_OVER = 3;
+
+		/// <summary>Branch types of a battle report: won, lost.</summary>
+		public const int REPORT_WON = 11, REPORT_LOST = 12;
+
 		public static readonly int[] Requests =
 		{
 			C2S_ActionEnumEnum.C2S_MAIL_BOX_OPEN,
@@ -106,23 +124,55 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_CHAT_ALLIANCE_RECORD,
 			C2S_ActionEnumEnum.C2S_FRIEND_INVITE,
 			C2S_ActionEnumEnum.C2S_FRIEND_APPLY_DELETE,
+			C2S_ActionEnumEnum.C2S_FRIEND_ACCEPT,
+			C2S_ActionEnumEnum.C2S_FRIEND_REJECT,
+			C2S_ActionEnumEnum.C2S_FRIEND_DELETE,
+			C2S_ActionEnumEnum.C2S_CHATROOM_JOIN,
+			C2S_ActionEnumEnum.C2S_CHATROOM_MEMBER,
+			C2S_ActionEnumEnum.C2S_CHATROOM_RECORD,
+			C2S_ActionEnumEnum.C2S_CHATROOM_WELCOM,
+			C2S_ActionEnumEnum.C2S_CHATROOM_OPERATE,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_INFO,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_HURT_RANK,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_RANK,
 		};
 
 		/// <summary>The role that sent the request being answered.</summary>
 		private PBRoleInfo Role;
 
+		/// <summary>What one role has here.</summary>
+		private class Own
+		{
+			public PBRoleInfo Role;
+			public readonly List<S2CMaillInfo> Mails = new List<S2CMaillInfo>();
+			public readonly List<S2CFriendBlock> Blocks = new List<S2CFriendBlock>();
+			public readonly List<S2CFriendInfo> Friends = new List<S2CFriendInfo>();
+			/// <summary>Friend invitations it sent (invite_id: the invitee) and got (invite_id: the inviter).</summary>
+			public readonly List<S2CFriendApply> Sent = new List<S2CFriendApply>();
+			public readonly List<S2CFriendApply> Received = new List<S2CFriendApply>();
+			/// <summary>Private lines, by the other role.</summary>
+			public readonly Dictionary<long, List<PBChatMessage>> Lines = new Dictionary<long, List<PBChatMessage>>();
+			/// <summary>Help requests the role has helped (they leave its list).</summary>
+			public readonly List<PBAllianceHelpInfo> Helped = new List<PBAllianceHelpInfo>();
+			/// <summary>Items the role got here (mail rewards, gifts, the alliance store): item id, count.</summary>
+			public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
+			/// <summary>When its science donations are all back (0: never donated), and how many it has left.</summary>
+			public int DonateCd;
+			public int DonateLeft = -1;
+		}
+
 		private readonly object _Lock = new object();
-		private readonly List<S2CMaillInfo> _Mails = new List<S2CMaillInfo>();
+		/// <summary>Every role that has entered the game here, by role id.</summary>
+		private readonly Dictionary<long, Own> _Roles = new Dictionary<long, Own>();
 		private readonly List<S2CChatRoomInfo> _Rooms = new List<S2CChatRoomInfo>();
-		private readonly List<S2CFriendBlock> _Blocks = new List<S2CFriendBlock>();
+		/// <summary>Per chat room: its members (job 1 the owner).</summary>
+		private readonly Dictionary<long, List<PBChatMember>> _RoomMembers = new Dictionary<long, List<PBChatMember>>();
+		/// <summary>World chat, the last WORLD_KEPT lines.</summary>
+		private readonly List<PBChatMessage> _World = new List<PBChatMessage>();
 		private readonly List<PBAlliance> _Alliances = new List<PBAlliance>();
-		private readonly List<S2CFriendApply> _Invites = new List<S2CFriendApply>();
-		/// <summary>Help requests the role has helped (they leave its list).</summary>
-		private readonly List<PBAllianceHelpInfo> _Helped = new List<PBAllianceHelpInfo>();
-		/// <summary>Items the role got here (mail rewards, gifts, the alliance store): item id, count.</summary>
-		private readonly Dictionary<int, int> _Items = new Dictionary<int, int>();
-		/// <summary>Per alliance: its science (tree and research) and its bosses.</summary>
+		/// <summary>Per alliance: its science (tree and research), the donations to it (role, points), and its bosses.</summary>
 		private readonly Dictionary<long, PBAllianceSciencePanleInfo> _Science = new Dictionary<long, PBAllianceSciencePanleInfo>();
+		private readonly Dictionary<long, Dictionary<long, long>> _Donations = new Dictionary<long, Dictionary<long, long>>();
 		private readonly Dictionary<long, S2CAllianceBossInfos> _Bosses = new Dictionary<long, S2CAllianceBossInfos>();
 		/// <summary>Per alliance: the players who applied to join it.</summary>
 		private readonly Dictionary<long, List<PBPlayerInfo>> _Applicants = new Dictionary<long, List<PBPlayerInfo>>();
@@ -130,16 +180,6 @@ namespace GameServer
 
 		public SocialHandlers()
 		{
-			S2CMaillInfo welcome = new S2CMaillInfo();
-			welcome.id = ++_NextId;
-			welcome.group = SYSTEM_GROUP;
-			welcome.title = "Welcome";
-			welcome.content = "Welcome, commander.";
-			welcome.time = Now();
-			welcome.have_reward = true;
-			welcome.accessory = new S2CAccessory { rewards = new S2CActivityRewards() };
-			welcome.accessory.rewards.rewards.Add(new PBReward { type = REWARD_ITEM, arg1 = GIFT_ITEM, arg2 = 2 });
-			_Mails.Add(welcome);
 			PBAlliance old = new PBAlliance { id = OLD_ALLIANCE_ID, name = "Harbor Guard", tag = "HG", role_id = OLD_ALLIANCE_ID, role_name = "Admiral", chat_record = new PBChatRecord() };
 			old.members.Add(new PBAllianceMember { role_id = OLD_ALLIANCE_ID, role_name = "Admiral", alliance_id = OLD_ALLIANCE_ID, rank = LEADER_RANK });
 			old.members_num = 1;
@@ -150,12 +190,59 @@ namespace GameServer
 			_Alliances.Add(old);
 		}
 
+		/// <summary>What a role has here; a role new here gets its welcome mail.</summary>
+		private Own Of(PBRoleInfo role)
+		{
+			Own own;
+			if (!_Roles.TryGetValue(role == null ? 0 : role.role_id, out own))
+			{
+				own = new Own();
+				S2CMaillInfo welcome = new S2CMaillInfo();
+				welcome.id = ++_NextId;
+				welcome.group = SYSTEM_GROUP;
+				welcome.title = "Welcome";
+				welcome.content = "Welcome, commander.";
+				welcome.time = Now();
+				welcome.have_reward = true;
+				welcome.accessory = new S2CAccessory { rewards = new S2CActivityRewards() };
+				welcome.accessory.rewards.rewards.Add(new PBReward { type = REWARD_ITEM, arg1 = GIFT_ITEM, arg2 = 2 });
+				own.Mails.Add(welcome);
+				_Roles[role == null ? 0 : role.role_id] = own;
+			}
+			if (role != null)
+			{
+				own.Role = role;
+			}
+			return own;
+		}
+
+		/// <summary>What the role answered now has here.</summary>
+		private Own Mine()
+		{
+			return Of(Role);
+		}
+
+		/// <summary>Another role known here, or null.</summary>
+		private Own Other(long roleId)
+		{
+			Own own;
+			return roleId != RoleId() && _Roles.TryGetValue(roleId, out own) && own.Role != null ? own : null;
+		}
+
+		/// <summary>Sends a message to another role if it is in the game (what it is kept for reaches it at its entry otherwise).</summary>
+		private static void PushTo(long roleId, int id, object message)
+		{
+			Replies.Push(roleId, id, message);
+		}
+
+
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
 				Role = role;
+				Own me = Mine();
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_MAIL_BOX_OPEN:
@@ -166,7 +253,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CMailList, Group(group.key, group.value)));
 						break;
 					case C2S_ActionEnumEnum.C2S_MAIL_OPEN:
-						S2CMaillInfo opened = _Mails.Find(m => m.id == Read<PBLong>(body).value);
+						S2CMaillInfo opened = me.Mails.Find(m => m.id == Read<PBLong>(body).value);
 						if (opened != null)
 						{
 							opened.state = (int)Mail.State.STATE_READ;
@@ -180,7 +267,7 @@ namespace GameServer
 						PBLongs deleted = new PBLongs();
 						foreach (long id in Read<C2SDeleteMail>(body).mail_id.ids)
 						{
-							if (_Mails.RemoveAll(m => m.id == id) > 0)
+							if (me.Mails.RemoveAll(m => m.id == id) > 0)
 							{
 								deleted.ids.Add(id);
 							}
@@ -188,7 +275,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CMailDeleteOnce, deleted));
 						break;
 					case C2S_ActionEnumEnum.C2S_MAIL_DELIVER_REWARD:
-						S2CMaillInfo rewarded = _Mails.Find(m => m.id == Read<PBLong>(body).value);
+						S2CMaillInfo rewarded = me.Mails.Find(m => m.id == Read<PBLong>(body).value);
 						if (rewarded != null && rewarded.have_reward)
 						{
 							rewarded.have_reward = false;
@@ -201,67 +288,179 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CHAT:
-						PBChatMessage line = Chat(Read<C2SChat>(body));
-						if (line.type == (int)ResChat.Alliance)
-						{
-							// an alliance line is kept in the alliance's record; without an alliance it goes nowhere
-							if (InAlliance() == null)
-							{
-								break;
-							}
-							InAlliance().chat_record.message.Add(line);
-						}
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CChatUpdate, line));
+						Chat(Read<C2SChat>(body), replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_CHAT_ALLIANCE_RECORD:
 						if (InAlliance() != null)
 						{
-							List<PBChatMessage> kept = InAlliance().chat_record.message;
-							int count = Math.Min(Math.Max(Read<PBInt>(body).value, 0), kept.Count);
 							PBChatRecord record = new PBChatRecord();
-							record.message.AddRange(kept.GetRange(kept.Count - count, count));
+							record.message.AddRange(Last(InAlliance().chat_record.message, Read<PBInt>(body).value));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceChatUpdate, record));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_FRIEND_INVITE:
+						// an invitation reaches a role of this server that is not the inviter, once
 						C2SInvite invite = Read<C2SInvite>(body);
-						if (invite.role_id != RoleId() && !_Invites.Exists(i => i.invite_id == invite.role_id))
+						Own invitee = Other(invite.role_id);
+						if (invitee != null && !me.Sent.Exists(i => i.invite_id == invite.role_id) && !me.Friends.Exists(f => f.role_id == invite.role_id))
 						{
-							S2CFriendApply apply = new S2CFriendApply { invite_id = invite.role_id, user_id = invite.user_id, name = invite.name, alliance_Tag = invite.alliance_Tag, avatar = invite.avatar };
-							_Invites.Add(apply);
+							S2CFriendApply apply = new S2CFriendApply { invite_id = invite.role_id, user_id = invite.user_id, name = invitee.Role.city_name, alliance_Tag = TagOf(invite.role_id), avatar = invitee.Role.avatar ?? string.Empty };
+							S2CFriendApply got = new S2CFriendApply { invite_id = RoleId(), name = RoleName(), alliance_Tag = TagOf(RoleId()), avatar = Avatar() };
+							me.Sent.Add(apply);
+							invitee.Received.RemoveAll(i => i.invite_id == RoleId());
+							invitee.Received.Add(got);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendInviteResp, apply));
+							PushTo(invite.role_id, S2C_ActionEnumEnum.S2CFriendInviteNotice, got);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_FRIEND_APPLY_DELETE:
 						PBLong revoked = Read<PBLong>(body);
-						if (_Invites.RemoveAll(i => i.invite_id == revoked.value) > 0)
+						if (me.Sent.RemoveAll(i => i.invite_id == revoked.value) > 0)
 						{
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendApplyDeleteResp, new PBLongKeyValue { key = RoleId(), value = revoked.value }));
+							PBLongKeyValue withdrawn = new PBLongKeyValue { key = RoleId(), value = revoked.value };
+							Own withdrawnFrom = Other(revoked.value);
+							if (withdrawnFrom != null)
+							{
+								withdrawnFrom.Received.RemoveAll(i => i.invite_id == RoleId());
+								PushTo(revoked.value, S2C_ActionEnumEnum.S2CFriendApplyDeleteResp, withdrawn);
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendApplyDeleteResp, withdrawn));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_FRIEND_ACCEPT:
+					case C2S_ActionEnumEnum.C2S_FRIEND_REJECT:
+						// the invitee answers an invitation it got: both become friends, or the inviter's invitation is gone
+						long inviterId = Read<PBLong>(body).value;
+						Own inviter = Other(inviterId);
+						if (me.Received.RemoveAll(i => i.invite_id == inviterId) == 0 || inviter == null)
+						{
+							break;
+						}
+						inviter.Sent.RemoveAll(i => i.invite_id == RoleId());
+						if (request == C2S_ActionEnumEnum.C2S_FRIEND_REJECT)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendRejectResp, new PBLong { value = inviterId }));
+							PushTo(inviterId, S2C_ActionEnumEnum.S2CFriendRejectNotice, new PBLong { value = RoleId() });
+							break;
+						}
+						S2CFriendInfo friend = Friend(inviter.Role);
+						S2CFriendInfo self = Friend(Role);
+						me.Friends.RemoveAll(f => f.role_id == inviterId);
+						me.Friends.Add(friend);
+						inviter.Friends.RemoveAll(f => f.role_id == RoleId());
+						inviter.Friends.Add(self);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendAcceptResp, friend));
+						PushTo(inviterId, S2C_ActionEnumEnum.S2CFriendAcceptNotice, self);
+						break;
+					case C2S_ActionEnumEnum.C2S_FRIEND_DELETE:
+						long unfriended = Read<PBLong>(body).value;
+						if (me.Friends.RemoveAll(f => f.role_id == unfriended) > 0)
+						{
+							Own former = Other(unfriended);
+							if (former != null)
+							{
+								former.Friends.RemoveAll(f => f.role_id == RoleId());
+								PushTo(unfriended, S2C_ActionEnumEnum.S2CFriendDeleteNotice, new PBLong { value = RoleId() });
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendDeleteResp, new PBLong { value = unfriended }));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CHATROOM_CREATE:
 						PBStringKeyValue create = Read<PBStringKeyValue>(body);
-						S2CChatRoomInfo room = new S2CChatRoomInfo { id = ++_NextId, name = create.key, welcomeMessage = create.value, owner = RoleId() };
+						S2CChatRoomInfo room = new S2CChatRoomInfo { id = ++_NextId, name = create.key, welcomeMessage = create.value ?? string.Empty, owner = RoleId() };
 						_Rooms.Add(room);
+						_RoomMembers[room.id] = new List<PBChatMember> { RoomMember(room.id, ChatRoomPower.Owner) };
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomCreat, room));
+						break;
+					case C2S_ActionEnumEnum.C2S_CHATROOM_JOIN:
+						// a room is joined by its name
+						string roomName = Read<PBString>(body).value;
+						S2CChatRoomInfo joinedRoom = _Rooms.Find(r => r.name == roomName);
+						if (joinedRoom != null && !InRoom(joinedRoom.id))
+						{
+							PBChatMember member = RoomMember(joinedRoom.id, ChatRoomPower.User);
+							foreach (PBChatMember other in _RoomMembers[joinedRoom.id])
+							{
+								PushTo(other.role_id, S2C_ActionEnumEnum.S2CChatRoomJoinNotice, member);
+							}
+							_RoomMembers[joinedRoom.id].Add(member);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomJoin, joinedRoom));
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CHATROOM_QUIT:
 						PBLong quit = Read<PBLong>(body);
-						if (_Rooms.RemoveAll(r => r.id == quit.value) > 0)
+						if (InRoom(quit.value))
 						{
+							_RoomMembers[quit.value].RemoveAll(m => m.role_id == RoleId());
+							if (_RoomMembers[quit.value].Count == 0)
+							{
+								_Rooms.RemoveAll(r => r.id == quit.value);
+								_RoomMembers.Remove(quit.value);
+							}
+							else if (_Rooms.Find(r => r.id == quit.value).owner == RoleId())
+							{
+								// the first who joined after the owner owns the room now
+								_Rooms.Find(r => r.id == quit.value).owner = _RoomMembers[quit.value][0].role_id;
+								_RoomMembers[quit.value][0].job = (int)ChatRoomPower.Owner;
+							}
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomQuit, quit));
 						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CHATROOM_MEMBER:
+						long listed = Read<PBLong>(body).value;
+						if (InRoom(listed))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomMember, RoomMembers(listed)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CHATROOM_RECORD:
+						// the same request reads a room's lines (a room id) and the private lines with a role (its id)
+						PBLongIntKeyValue read = Read<PBLongIntKeyValue>(body);
+						if (InRoom(read.key))
+						{
+							S2CChatRoomRecord roomRecord = new S2CChatRoomRecord { chatRoomId = read.key };
+							roomRecord.message.AddRange(Last(_Rooms.Find(r => r.id == read.key).message, read.value));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomRecord, roomRecord));
+						}
+						else if (Other(read.key) != null)
+						{
+							List<PBChatMessage> lines;
+							S2CFriendRecord friendRecord = new S2CFriendRecord { roleId = read.key, message = new PBChatRecord() };
+							if (me.Lines.TryGetValue(read.key, out lines))
+							{
+								friendRecord.message.message.AddRange(Last(lines, read.value));
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendRecord, friendRecord));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CHATROOM_WELCOM:
+						PBLongStringKeyValue welcome = Read<PBLongStringKeyValue>(body);
+						S2CChatRoomInfo welcomed = _Rooms.Find(r => r.id == welcome.key);
+						if (welcomed != null && welcomed.owner == RoleId())
+						{
+							welcomed.welcomeMessage = welcome.value ?? string.Empty;
+							foreach (PBChatMember other in _RoomMembers[welcomed.id].FindAll(m => m.role_id != RoleId()))
+							{
+								PushTo(other.role_id, S2C_ActionEnumEnum.S2CChatRoomJoin, welcomed);
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomJoin, welcomed));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomWelcome, null));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CHATROOM_OPERATE:
+						RoomOperate(Read<C2SOptChatRoom>(body), replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_FRIEND_BLOCK:
 						C2SFriendBlock block = Read<C2SFriendBlock>(body);
 						S2CFriendBlock blocked = new S2CFriendBlock { roleId = block.roleId, name = block.name, allianceTag = block.allianceTag, avatar = block.avatar, power = block.power };
-						_Blocks.RemoveAll(b => b.roleId == block.roleId);
-						_Blocks.Add(blocked);
+						me.Blocks.RemoveAll(b => b.roleId == block.roleId);
+						me.Blocks.Add(blocked);
+						me.Friends.RemoveAll(f => f.role_id == block.roleId);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendBlockResp, blocked));
 						break;
 					case C2S_ActionEnumEnum.C2S_FRIEND_UNBLOCK:
 						PBLong unblock = Read<PBLong>(body);
-						if (_Blocks.RemoveAll(b => b.roleId == unblock.value) > 0)
+						if (me.Blocks.RemoveAll(b => b.roleId == unblock.value) > 0)
 						{
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendUnBlockResp, unblock));
 						}
@@ -270,16 +469,25 @@ namespace GameServer
 						S2CRankings rankings = new S2CRankings();
 						foreach (int stat in RANKED_STATS)
 						{
-							rankings.userRankings.Add(new S2CRanking { dataType = stat, ranker = Ranker() });
+							List<PBRanker> roles = RankRoles(stat);
+							List<PBRanker> alliances = RankAlliances(stat);
+							rankings.userRankings.Add(new S2CRanking { dataType = stat, ranker = roles[0] });
+							if (alliances.Count > 0)
+							{
+								rankings.allianceRankings.Add(new S2CRanking { dataType = stat, ranker = alliances[0] });
+							}
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CRanking, rankings));
 						break;
 					case C2S_ActionEnumEnum.C2S_RANKING_DETAIL:
+						// key 1 the roles' list, 2 the alliances'; value the stat
+						PBIntKeyValue asked = Read<PBIntKeyValue>(body);
 						S2CRankingDetail detail = new S2CRankingDetail();
-						if (Array.IndexOf(RANKED_STATS, Read<PBIntKeyValue>(body).value) >= 0)
+						if (Array.IndexOf(RANKED_STATS, asked.value) >= 0)
 						{
-							detail.myRanking = 1;
-							detail.ranker.Add(Ranker());
+							PBAlliance mine = InAlliance();
+							detail.ranker.AddRange(asked.key == ALLIANCE_RANKING ? RankAlliances(asked.value) : RankRoles(asked.value));
+							detail.myRanking = 1 + detail.ranker.FindIndex(r => asked.key == ALLIANCE_RANKING ? mine != null && r.allianceId == mine.id : r.role_id == RoleId());
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CRankingDetail, detail));
 						break;
@@ -287,7 +495,7 @@ namespace GameServer
 						PBIntMap ranks = new PBIntMap();
 						foreach (int stat in RANKED_STATS)
 						{
-							ranks.entry.Add(new PBIntKeyValue { key = stat, value = 1 });
+							ranks.entry.Add(new PBIntKeyValue { key = stat, value = 1 + RankRoles(stat).FindIndex(r => r.role_id == RoleId()) });
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CUserRanking, ranks));
 						break;
@@ -306,7 +514,8 @@ namespace GameServer
 						PBAlliance joined = _Alliances.Find(a => a.id == Read<PBLong>(body).value);
 						if (joined != null && InAlliance() == null)
 						{
-							AddMember(joined, 1);
+							PBAllianceMember newcomer = AddMember(joined, 1);
+							ToMembers(joined, S2C_ActionEnumEnum.S2CAllianceNoticeMember, newcomer);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceJoinSuccess, joined));
 						}
 						break;
@@ -432,6 +641,37 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_SUMMON:
 						Summon(Read<C2SAllianceBossSummon>(body), replies);
 						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_INFO:
+						C2SAllianceBossInfo bossAsked = Read<C2SAllianceBossInfo>(body);
+						PBAlliance bossOf = _Alliances.Find(a => a.id == bossAsked.allianceId);
+						if (bossOf != null)
+						{
+							S2CAllianceBossInfo boss = new S2CAllianceBossInfo { allianceId = bossOf.id, bossId = bossAsked.bossId };
+							S2CAllianceBossInfos known = Bosses(bossOf);
+							boss.infos.AddRange(known.allInfos.FindAll(b => b.bossId == bossAsked.bossId));
+							if (known.bossBattle != null && known.bossBattle.bossId == bossAsked.bossId)
+							{
+								boss.bossBattle = known.bossBattle;
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossInfo, boss));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_HURT_RANK:
+						// the hurts of the alliance's boss battle: none is dealt here until its fleets attack it on the map
+						C2SAllianceBossHurtRank hurtAsked = Read<C2SAllianceBossHurtRank>(body);
+						PBAlliance hurtOf = _Alliances.Find(a => a.id == hurtAsked.allianceId);
+						PBAllianceBossBattle battle = hurtOf == null ? null : Bosses(hurtOf).bossBattle;
+						if (battle != null && battle.battleId == hurtAsked.battleId)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossHurtRank, new S2CAllianceBossHurtRank { allianceId = hurtOf.id, battleId = battle.battleId, bossId = battle.bossId, partId = battle.partId }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_RANK:
+						if (InAlliance() != null)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceDonateRank, DonateRank(InAlliance())));
+						}
+						break;
 				}
 			}
 			return replies;
@@ -444,7 +684,7 @@ namespace GameServer
 			S2CMailNoReadNum counts = new S2CMailNoReadNum();
 			S2CMailNoReadNum unread = new S2CMailNoReadNum();
 			List<S2CGroupMail> groups = new List<S2CGroupMail>();
-			foreach (S2CMaillInfo mail in _Mails)
+			foreach (S2CMaillInfo mail in Mine().Mails)
 			{
 				if (!groups.Exists(g => g.group == mail.group && g.arg == mail.arg))
 				{
@@ -467,26 +707,35 @@ namespace GameServer
 		/// <summary>The mails of one group, newest first.</summary>
 		private S2CGroupMail Group(int groupId, long argId)
 		{
+			List<S2CMaillInfo> mails = Mine().Mails;
 			S2CGroupMail group = new S2CGroupMail { group = groupId, arg = argId };
-			for (int i = _Mails.Count - 1; i >= 0; i--)
+			for (int i = mails.Count - 1; i >= 0; i--)
 			{
-				if (_Mails[i].group == groupId && _Mails[i].arg == argId)
+				if (mails[i].group == groupId && mails[i].arg == argId)
 				{
-					group.mails.Add(_Mails[i]);
+					group.mails.Add(mails[i]);
 				}
 			}
 			return group;
 		}
 
 		/// <summary>
-		/// A letter to a player goes to the thread with that player; one to the role itself also
-		/// arrives as new mail. A letter to the alliance goes to the alliance's thread, when the role has one.
+		/// A letter to a player goes to the sender's thread with that player and, new, to the
+		/// player's thread with the sender; a letter to a role that is not on this server is refused
+		/// (NO_SUCH_ROLE). A letter to the alliance goes to the alliance's thread of each member,
+		/// when the role has one.
 		/// </summary>
 		private void Send(C2SSendMail request, List<KeyValuePair<int, object>> replies)
 		{
 			PBAlliance alliance = InAlliance();
 			if (request.type != PLAYER_LETTER && (request.type != ALLIANCE_LETTER || alliance == null))
 			{
+				return;
+			}
+			Own to = request.type == PLAYER_LETTER && request.receviceId != RoleId() ? Other(request.receviceId) : null;
+			if (request.type == PLAYER_LETTER && request.receviceId != RoleId() && to == null)
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_SUCH_ROLE }));
 				return;
 			}
 			S2CMaillInfo mail = new S2CMaillInfo();
@@ -502,47 +751,159 @@ namespace GameServer
 				mail.to = alliance.name;
 				mail.to_avatar = alliance.symbol;
 			}
+			else
+			{
+				mail.to = to == null ? RoleName() : to.Role.city_name;
+				mail.to_avatar = to == null ? Avatar() : to.Role.avatar ?? string.Empty;
+			}
 			mail.type = request.type;
 			mail.title = request.title;
 			mail.content = request.content;
 			mail.time = Now();
 			mail.from = RoleName();
-			mail.from_avatar = Role == null ? string.Empty : Role.avatar;
+			mail.from_avatar = Avatar();
 			mail.fromer_id = RoleId();
 			mail.to_id = request.receviceId;
 			mail.state = (int)Mail.State.STATE_READ;
-			_Mails.Add(mail);
+			Mine().Mails.Add(mail);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CMailSendSuccess, mail));
-			if (request.receviceId == RoleId())
+			List<long> receivers = new List<long>();
+			if (request.type == PLAYER_LETTER)
+			{
+				receivers.Add(request.receviceId);
+			}
+			else
+			{
+				alliance.members.FindAll(m => Other(m.role_id) != null).ForEach(m => receivers.Add(m.role_id));
+			}
+			foreach (long receiver in receivers)
 			{
 				S2CMaillInfo received = ProtoBuf.Serializer.DeepClone(mail);
 				received.id = ++_NextId;
 				received.state = (int)Mail.State.STATE_NONE;
-				_Mails.Add(received);
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, received));
+				if (request.type == PLAYER_LETTER)
+				{
+					received.arg = RoleId();
+				}
+				if (receiver == RoleId())
+				{
+					Mine().Mails.Add(received);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, received));
+				}
+				else
+				{
+					Other(receiver).Mails.Add(received);
+					PushTo(receiver, S2C_ActionEnumEnum.S2CMailGroupNew, received);
+				}
 			}
 		}
 
-		private PBChatMessage Chat(C2SChat request)
+		/// <summary>
+		/// A line comes back to its sender and reaches the roles it is for: a world line every
+		/// role (kept for the world's record), an alliance line the members (kept in the
+		/// alliance's record), a room line the room's members (kept in the room), a private line
+		/// the role written to (kept for both). An alliance or room line outside one goes nowhere,
+		/// as does a private line to a role not on this server.
+		/// </summary>
+		private void Chat(C2SChat request, List<KeyValuePair<int, object>> replies)
 		{
-			PBChatMessage message = new PBChatMessage();
-			message.type = request.type;
-			message.content = request.content;
-			message.chatRoomId = request.chatRoom_id;
-			message.chatToRole = request.chatTo;
-			message.role_id = RoleId();
-			message.role_name = RoleName();
-			message.avatar = Role == null ? string.Empty : Role.avatar;
-			message.time = Now();
-			message.isfinsh = true;
-			message.chatId = ++_NextId;
-			return message;
+			PBChatMessage line = new PBChatMessage();
+			line.type = request.type;
+			line.content = request.content;
+			line.chatRoomId = request.chatRoom_id;
+			line.chatToRole = request.chatTo;
+			line.role_id = RoleId();
+			line.role_name = RoleName();
+			line.avatar = Avatar();
+			line.time = Now();
+			line.isfinsh = true;
+			PBAlliance alliance = InAlliance();
+			if (alliance != null)
+			{
+				line.allianceId = alliance.id;
+				line.aliance_tag = alliance.tag;
+				line.aliance_name = alliance.name;
+			}
+			List<long> to = new List<long>();
+			if (line.type == (int)ResChat.KingDom)
+			{
+				_World.Add(line);
+				if (_World.Count > WORLD_KEPT)
+				{
+					_World.RemoveAt(0);
+				}
+				to.AddRange(_Roles.Keys);
+			}
+			else if (line.type == (int)ResChat.Alliance)
+			{
+				if (alliance == null)
+				{
+					return;
+				}
+				alliance.chat_record.message.Add(line);
+				alliance.members.ForEach(m => to.Add(m.role_id));
+			}
+			else if (line.type == (int)ChatType.CHAT_TYPE_ROOM)
+			{
+				if (!InRoom(line.chatRoomId))
+				{
+					return;
+				}
+				_Rooms.Find(r => r.id == line.chatRoomId).message.Add(line);
+				_RoomMembers[line.chatRoomId].ForEach(m => to.Add(m.role_id));
+			}
+			else if (line.type == (int)ChatType.CHAT_TYPE_FRIEND)
+			{
+				Own other = Other(line.chatToRole);
+				if (other == null)
+				{
+					return;
+				}
+				Kept(Mine(), line.chatToRole).Add(line);
+				Kept(other, RoleId()).Add(line);
+				to.Add(line.chatToRole);
+			}
+			else
+			{
+				return;
+			}
+			line.chatId = ++_NextId;
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CChatUpdate, line));
+			foreach (long roleId in to)
+			{
+				if (roleId != RoleId() && Other(roleId) != null)
+				{
+					PushTo(roleId, S2C_ActionEnumEnum.S2CChatUpdate, line);
+				}
+			}
+		}
+
+		/// <summary>The private lines a role has with another.</summary>
+		private static List<PBChatMessage> Kept(Own own, long with)
+		{
+			List<PBChatMessage> lines;
+			if (!own.Lines.TryGetValue(with, out lines))
+			{
+				lines = new List<PBChatMessage>();
+				own.Lines[with] = lines;
+			}
+			return lines;
+		}
+
+		/// <summary>The last count of the lines (none for no count).</summary>
+		private static List<PBChatMessage> Last(List<PBChatMessage> lines, int count)
+		{
+			count = Math.Min(Math.Max(count, 0), lines.Count);
+			return lines.GetRange(lines.Count - count, count);
 		}
 
 		/// <summary>
 		/// A fight that another part of the server tells the client (S2CFightScriptID among its
 		/// replies: arg1 the fight id) also leaves a battle report, new in the mailbox, that names
-		/// the fight for its replay.
+		/// the fight for its replay and carries both sides: those of the fight (S2CFightResult's
+		/// attaker and defender) when the world part gives it among its replies, else the role as
+		/// the attacker and the target the world part reports (the PvE stage attacked, the place
+		/// marched to) as the defender.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Reports(List<KeyValuePair<int, object>> replies, PBRoleInfo role)
 		{
@@ -551,15 +912,78 @@ namespace GameServer
 				Role = role;
 				foreach (KeyValuePair<int, object> reply in replies.FindAll(r => r.Key == S2C_ActionEnumEnum.S2CFightScriptID))
 				{
-					PBArg3 fight = (PBArg3)reply.Value;
+					PBArg3 fightId = (PBArg3)reply.Value;
 					S2CMaillInfo report = new S2CMaillInfo { id = ++_NextId, group = (int)GroupEnum.BattleRecord, time = Now(), to = RoleName(), to_id = RoleId() };
-					report.accessory = new S2CAccessory { fightMail = new S2CFightMail { fightId = fight.arg1, attackOrdefen = 1 } };
-					report.accessory.fightMail.attacker = new S2CTeam { leader = new S2CFightFighter { roleId = RoleId(), name = RoleName(), avatar = Role == null ? string.Empty : Role.avatar } };
-					_Mails.Add(report);
+					report.accessory = new S2CAccessory { fightMail = new S2CFightMail { fightId = fightId.arg1, attackOrdefen = 1 } };
+					S2CFightMail sides = report.accessory.fightMail;
+					sides.attacker = new S2CTeam { leader = new S2CFightFighter { roleId = RoleId(), name = RoleName(), avatar = Avatar(), point = Role == null ? null : Role.point } };
+					sides.defenser = new S2CTeam { leader = new S2CFightFighter() };
+					S2CFightResult fight = (S2CFightResult)replies.Find(r => r.Value is S2CFightResult).Value;
+					if (fight != null && fight.attaker != null)
+					{
+						Side(sides.attacker.leader, fight.attaker);
+					}
+					if (fight != null && fight.defender != null)
+					{
+						Side(sides.defenser.leader, fight.defender);
+					}
+					else
+					{
+						Target(sides.defenser.leader, replies);
+					}
+					if (sides.defenser.leader.point == null)
+					{
+						sides.defenser.leader.point = new PBPoint();
+					}
+					if (fight != null && fight.result != null)
+					{
+						report.branch_type = fight.result.result ? REPORT_WON : REPORT_LOST;
+					}
+					Mine().Mails.Add(report);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, report));
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>One side of a report from the fight's team: its first role, name, pirate, level.</summary>
+		private static void Side(S2CFightFighter leader, S2CFightTeam team)
+		{
+			if (team.roleId.Count > 0)
+			{
+				leader.roleId = team.roleId[0];
+			}
+			if (!string.IsNullOrEmpty(team.name))
+			{
+				leader.name = team.name;
+			}
+			if (team.prieId != 0)
+			{
+				leader.pirateId = team.prieId;
+			}
+			leader.level = team.level;
+			leader.currentHp = team.currentHp;
+			leader.maxHp = team.hp;
+		}
+
+		/// <summary>The target the world part reports among its replies: the PvE stage attacked (its subsection, by order id), or the place marched to.</summary>
+		private static void Target(S2CFightFighter leader, List<KeyValuePair<int, object>> replies)
+		{
+			foreach (KeyValuePair<int, object> reply in replies)
+			{
+				S2CPVEStageAttack stage = reply.Value as S2CPVEStageAttack;
+				if (stage != null && stage.info != null)
+				{
+					leader.pirateId = stage.info.orderId;
+				}
+				PBMarchInfo march = reply.Value as PBMarchInfo;
+				if (march != null && march.target != null)
+				{
+					leader.point = march.target;
+					leader.roleId = march.targetRoleId;
+					leader.name = march.targetRoleName;
+				}
+			}
 		}
 
 		/// <summary>One part of the alliance: its members, the role's gifts, the help requests it has not helped yet, the tower's stores.</summary>
@@ -579,7 +1003,7 @@ namespace GameServer
 					break;
 				case PART_HELPS:
 					PBAllianceHelpInfos helps = new PBAllianceHelpInfos();
-					helps.helps.AddRange(alliance.helps.FindAll(h => !_Helped.Contains(h)));
+					helps.helps.AddRange(alliance.helps.FindAll(h => !Mine().Helped.Contains(h)));
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CGetTimeHelpsList, helps));
 					break;
 				case PART_TOWER:
@@ -601,7 +1025,7 @@ namespace GameServer
 			{
 				return;
 			}
-			List<PBAllianceHelpInfo> helps = alliance.helps.FindAll(h => h.role_id != RoleId() && !_Helped.Contains(h)
+			List<PBAllianceHelpInfo> helps = alliance.helps.FindAll(h => h.role_id != RoleId() && !Mine().Helped.Contains(h)
 				&& (request.opt_type != 0 || (h.role_id == request.role_id && h.queue_type == request.queue_type && h.queue_index == request.index)));
 			if (helps.Count == 0)
 			{
@@ -609,7 +1033,7 @@ namespace GameServer
 			}
 			foreach (PBAllianceHelpInfo help in helps)
 			{
-				_Helped.Add(help);
+				Mine().Helped.Add(help);
 				if (++help.cur_help >= help.help_max)
 				{
 					alliance.helps.Remove(help);
@@ -706,12 +1130,52 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeRank, changed));
 					}
 					break;
+				case (int)EConstants.OPT_TYPE_DOWN_RANK:
+					if (target != null && rank - target.rank >= 1 && target.rank > (int)AllianceRank.MEMBER)
+					{
+						target.rank--;
+						target.last_down_time = Now();
+						S2CAllianceRankChangeList lowered = new S2CAllianceRankChangeList();
+						lowered.rank_change_list.Add(new S2CAllianceRankChange { role_id = target.role_id, rank = target.rank, last_up_time = target.last_up_time, last_down_time = target.last_down_time });
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CChangeRank, lowered);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeRank, lowered));
+					}
+					break;
+				case (int)EConstants.OPT_TYPE_DIMISSION:
+					// the leader hands the alliance to a member and takes the member's rank
+					if (target != null && rank == LEADER_RANK)
+					{
+						PBAllianceMember leader = Member(alliance);
+						leader.rank = target.rank;
+						target.rank = LEADER_RANK;
+						alliance.role_id = target.role_id;
+						alliance.role_name = target.role_name;
+						S2CAllianceRankChangeList handed = new S2CAllianceRankChangeList();
+						handed.rank_change_list.Add(new S2CAllianceRankChange { role_id = leader.role_id, rank = leader.rank, last_up_time = leader.last_up_time, last_down_time = leader.last_down_time });
+						handed.rank_change_list.Add(new S2CAllianceRankChange { role_id = target.role_id, rank = target.rank, last_up_time = target.last_up_time, last_down_time = target.last_down_time });
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceChangeLeaderSuccess, handed);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceChangeLeaderSuccess, handed));
+					}
+					break;
 				case (int)ALLIANCE_OPERATE.LEAVE_ALLIANCE:
 					if (rank < LEADER_RANK)
 					{
 						alliance.members.Remove(Member(alliance));
 						alliance.members_num = alliance.members.Count;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() }));
+					}
+					break;
+				case (int)ALLIANCE_OPERATE.DISMISS_ALLIANCE:
+					// the leader disbands the alliance: it is gone for every member
+					if (rank == LEADER_RANK)
+					{
+						_Alliances.Remove(alliance);
+						_Science.Remove(alliance.id);
+						_Bosses.Remove(alliance.id);
+						_Applicants.Remove(alliance.id);
+						_Donations.Remove(alliance.id);
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceDisMiss, null);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceDisMiss, null));
 					}
 					break;
 			}
@@ -740,8 +1204,8 @@ namespace GameServer
 		private KeyValuePair<int, object> AddItem(int itemId, int num)
 		{
 			int had;
-			_Items.TryGetValue(itemId, out had);
-			_Items[itemId] = had + num;
+			Mine().Items.TryGetValue(itemId, out had);
+			Mine().Items[itemId] = had + num;
 			return Reply(S2C_ActionEnumEnum.S2CItemUpdate, new S2CItemUpdate { item_id = itemId, num = had + num, is_new = true });
 		}
 
@@ -810,8 +1274,7 @@ namespace GameServer
 			return alliance.members.Find(m => m.role_id == RoleId());
 		}
 
-		/// <summary>The role's alliance (null outside one), for the other parts of the account.</summary>
-		/// <summary>The alliance the role is in, or null.</summary>
+		/// <summary>The alliance the role is in, or null (for the other parts of the server).</summary>
 		public PBAlliance Alliance(PBRoleInfo role)
 		{
 			lock (_Lock)
@@ -822,11 +1285,37 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// What the role gets when it enters the game, after the entry's answers.
+		/// What the role gets when it enters the game, after the entry's answers: what was kept for
+		/// it while it was away (its friends, the invitations it got and sent, its block list, its
+		/// private lines; the chat rooms it is in; the world's lines).
 		/// </summary>
 		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role)
 		{
-			return new List<KeyValuePair<int, object>>();
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				Role = role;
+				Own me = Mine();
+				S2CFriend friends = new S2CFriend();
+				friends.friendInfo.AddRange(me.Friends);
+				friends.receive.AddRange(me.Received);
+				friends.send.AddRange(me.Sent);
+				friends.block.AddRange(me.Blocks);
+				foreach (KeyValuePair<long, List<PBChatMessage>> lines in me.Lines)
+				{
+					S2CFriendChat chat = new S2CFriendChat { friend_id = lines.Key, record = new PBChatRecord() };
+					chat.record.message.AddRange(lines.Value);
+					friends.chat.Add(chat);
+				}
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendInfos, friends));
+				S2CChatRoom rooms = new S2CChatRoom();
+				rooms.info.AddRange(_Rooms.FindAll(r => InRoom(r.id)));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomInIt, rooms));
+				PBChatRecord world = new PBChatRecord();
+				world.message.AddRange(_World);
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomWorldInit, world));
+			}
+			return replies;
 		}
 
 		private PBAlliance InAlliance()
@@ -834,10 +1323,177 @@ namespace GameServer
 			return _Alliances.Find(a => Member(a) != null);
 		}
 
-		private void AddMember(PBAlliance alliance, int rank)
+		private PBAllianceMember AddMember(PBAlliance alliance, int rank)
 		{
-			alliance.members.Add(new PBAllianceMember { role_id = RoleId(), role_name = RoleName(), alliance_id = alliance.id, rank = rank });
+			PBAllianceMember member = new PBAllianceMember { role_id = RoleId(), role_name = RoleName(), role_avatar = Avatar(), alliance_id = alliance.id, rank = rank, join_time = Now() };
+			alliance.members.Add(member);
 			alliance.members_num = alliance.members.Count;
+			return member;
+		}
+
+		/// <summary>Sends a message to the alliance's other members who are roles here.</summary>
+		private void ToMembers(PBAlliance alliance, int id, object message)
+		{
+			foreach (PBAllianceMember member in alliance.members)
+			{
+				if (Other(member.role_id) != null)
+				{
+					PushTo(member.role_id, id, message);
+				}
+			}
+		}
+
+		/// <summary>The role as a friend in another's list.</summary>
+		private S2CFriendInfo Friend(PBRoleInfo role)
+		{
+			return new S2CFriendInfo { role_id = role.role_id, name = role.city_name ?? string.Empty, alliance_Tag = TagOf(role.role_id), vip_level = role.vip_level, avatar = role.avatar ?? string.Empty, online = true };
+		}
+
+		/// <summary>The tag of a role's alliance (empty outside one).</summary>
+		private string TagOf(long roleId)
+		{
+			PBAlliance alliance = _Alliances.Find(a => a.members.Exists(m => m.role_id == roleId));
+			return alliance == null ? string.Empty : alliance.tag;
+		}
+
+		/// <summary>
+		/// Every role of the server by the stat (its role data), highest first (the earlier role
+		/// first among equals).
+		/// </summary>
+		private List<PBRanker> RankRoles(int stat)
+		{
+			List<PBRanker> rankers = new List<PBRanker>();
+			foreach (Own own in _Roles.Values)
+			{
+				if (own.Role == null)
+				{
+					continue;
+				}
+				PBAlliance alliance = _Alliances.Find(a => a.members.Exists(m => m.role_id == own.Role.role_id));
+				rankers.Add(new PBRanker
+				{
+					role_id = own.Role.role_id, role_name = own.Role.city_name ?? string.Empty, avatar = own.Role.avatar ?? string.Empty, value = Stat(own.Role, stat),
+					allianceId = alliance == null ? 0 : alliance.id, aliance_tag = alliance == null ? string.Empty : alliance.tag, aliance_name = alliance == null ? string.Empty : alliance.name
+				});
+			}
+			rankers.Sort((a, b) => a.value != b.value ? b.value.CompareTo(a.value) : a.role_id.CompareTo(b.role_id));
+			return rankers;
+		}
+
+		/// <summary>Every alliance by the sum of its members' stat, highest first (the older alliance first among equals).</summary>
+		private List<PBRanker> RankAlliances(int stat)
+		{
+			List<PBRanker> rankers = new List<PBRanker>();
+			foreach (PBAlliance alliance in _Alliances)
+			{
+				double value = 0;
+				foreach (PBAllianceMember member in alliance.members)
+				{
+					Own own;
+					if (_Roles.TryGetValue(member.role_id, out own) && own.Role != null)
+					{
+						value += Stat(own.Role, stat);
+					}
+				}
+				rankers.Add(new PBRanker { role_id = alliance.role_id, role_name = alliance.role_name ?? string.Empty, allianceId = alliance.id, aliance_tag = alliance.tag, aliance_name = alliance.name, aliance_icon = alliance.symbol ?? string.Empty, value = value });
+			}
+			rankers.Sort((a, b) => a.value != b.value ? b.value.CompareTo(a.value) : a.allianceId.CompareTo(b.allianceId));
+			return rankers;
+		}
+
+		private static long Stat(PBRoleInfo role, int stat)
+		{
+			Dictionary<int, long> data = Replies.RoleData(role);
+			lock (data)
+			{
+				long value;
+				return data.TryGetValue(stat, out value) ? value : 0;
+			}
+		}
+
+		/// <summary>The alliance's donors by the points they donated, most first.</summary>
+		private S2CAllianceScienceRank DonateRank(PBAlliance alliance)
+		{
+			S2CAllianceScienceRank rank = new S2CAllianceScienceRank();
+			Dictionary<long, long> donations;
+			if (_Donations.TryGetValue(alliance.id, out donations))
+			{
+				foreach (KeyValuePair<long, long> donation in donations)
+				{
+					PBAllianceMember member = alliance.members.Find(m => m.role_id == donation.Key);
+					rank.rank.Add(new PBRanker { role_id = donation.Key, role_name = member == null ? string.Empty : member.role_name, value = donation.Value });
+				}
+			}
+			rank.rank.Sort((a, b) => b.value.CompareTo(a.value));
+			return rank;
+		}
+
+		private bool InRoom(long roomId)
+		{
+			List<PBChatMember> members;
+			return _RoomMembers.TryGetValue(roomId, out members) && members.Exists(m => m.role_id == RoleId());
+		}
+
+		private PBChatMember RoomMember(long roomId, ChatRoomPower job)
+		{
+			PBAlliance alliance = InAlliance();
+			return new PBChatMember { role_id = RoleId(), role_name = RoleName(), allianceId = alliance == null ? 0 : alliance.id, aliance_tag = alliance == null ? string.Empty : alliance.tag, job = (int)job, join_time = Now(), chatRoomId = roomId, avatar = Avatar() };
+		}
+
+		private S2CChatRoomMember RoomMembers(long roomId)
+		{
+			S2CChatRoomMember members = new S2CChatRoomMember();
+			members.member.AddRange(_RoomMembers[roomId]);
+			return members;
+		}
+
+		/// <summary>
+		/// The owner's operations on the room (as the manage screens send them): 0 and 1 dissolve it
+		/// (each member is told it is gone), 2 puts a member out (who is told), 3 hands the room to a
+		/// member; the changed member list comes back.
+		/// </summary>
+		private void RoomOperate(C2SOptChatRoom request, List<KeyValuePair<int, object>> replies)
+		{
+			S2CChatRoomInfo room = _Rooms.Find(r => r.id == request.chatRoom_id);
+			if (room == null || room.owner != RoleId())
+			{
+				return;
+			}
+			List<PBChatMember> members = _RoomMembers[room.id];
+			PBChatMember target = members.Find(m => m.role_id == request.opt_role && m.role_id != RoleId());
+			switch (request.opt_type)
+			{
+				case ROOM_DISSOLVE:
+				case ROOM_RESET:
+					_Rooms.Remove(room);
+					_RoomMembers.Remove(room.id);
+					foreach (PBChatMember member in members.FindAll(m => m.role_id != RoleId()))
+					{
+						PushTo(member.role_id, S2C_ActionEnumEnum.S2CChatRoomDropNotice, new PBLong { value = room.id });
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomQuit, new PBLong { value = room.id }));
+					break;
+				case ROOM_KICK:
+					if (target == null)
+					{
+						return;
+					}
+					members.Remove(target);
+					PushTo(target.role_id, S2C_ActionEnumEnum.S2CChatRoomBeOutNotice, new PBLong { value = room.id });
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomBeOut, RoomMembers(room.id)));
+					break;
+				case ROOM_HAND_OVER:
+					if (target == null)
+					{
+						return;
+					}
+					members.Find(m => m.role_id == RoleId()).job = (int)ChatRoomPower.User;
+					target.job = (int)ChatRoomPower.Owner;
+					room.owner = target.role_id;
+					PushTo(target.role_id, S2C_ActionEnumEnum.S2CChatRoomUpDown, RoomMembers(room.id));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomUpDown, RoomMembers(room.id)));
+					break;
+			}
 		}
 
 		private string RoleName()
@@ -845,9 +1501,9 @@ namespace GameServer
 			return Role == null ? string.Empty : Role.city_name;
 		}
 
-		private PBRanker Ranker()
+		private string Avatar()
 		{
-			return new PBRanker { role_id = RoleId(), role_name = RoleName(), avatar = Role == null ? string.Empty : Role.avatar };
+			return Role == null || Role.avatar == null ? string.Empty : Role.avatar;
 		}
 
 		private long RoleId()

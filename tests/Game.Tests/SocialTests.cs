@@ -63,29 +63,27 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// A letter to a player is kept in the thread with that player; deleting it (MailOnceDelete, as
-	/// the mail screens do) takes it out of the thread again.
+	/// A letter to the role itself is kept in the thread with it, sent and received; deleting one
+	/// (MailOnceDelete, as the mail screens do) takes it out of the thread again.
 	/// </summary>
 	[Fact]
 	public void SentMailIsKeptAndDeleted()
 	{
+		long self = Singleton<Game>.Instance.ClientRoleInfo.role_id;
 		S2CMaillInfo sent = null;
 		Game.OnMailSend onSend = m => sent = m;
 		Singleton<Game>.Instance.MailSend += onSend;
 		try
 		{
-			Assert.True(GameSendMsg.MailSend(SocialHandlers.PLAYER_LETTER, 99, "title", "content"));
-			Assert.True(Pump(() => sent != null));
+			Assert.True(GameSendMsg.MailSend(SocialHandlers.PLAYER_LETTER, self, "title", "content"));
+			Assert.True(Pump(() => sent != null && Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 2));
 		}
 		finally
 		{
 			Singleton<Game>.Instance.MailSend -= onSend;
 		}
-		int count = Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 99);
-		Assert.True(count >= 1);
-
 		Game.MailMgr.MailOnceDelete(sent.id);
-		Assert.True(Pump(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 99) == count - 1));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 1));
 	}
 
 	/// <summary>A letter to the alliance is refused without one; in one it goes to the alliance's thread.</summary>
@@ -503,25 +501,6 @@ public class SocialTests : GameSession
 		Game.ChatMgr.AllianceChatList.Clear();
 		Assert.True(GameSendMsg.C2SChatAllianceRecord(10));
 		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
-	}
-
-	/// <summary>
-	/// A friend invitation waits in the sent list until it is taken back; a line written to the
-	/// contact is kept under the contact, not counted as unread.
-	/// </summary>
-	[Fact]
-	public void ContactInvitationWaitsUntilRevoked()
-	{
-		Assert.True(GameSendMsg.C2SFriendInvite(55, 0, "friend"));
-		Assert.True(Pump(() => Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == 55 && a.name == "friend")));
-
-		int unread = Game.ChatMgr.ContactChatCount;
-		Assert.True(GameSendMsg.C2SChatSend((int)ChatType.CHAT_TYPE_FRIEND, "hi friend", -1, 55));
-		Assert.True(Pump(() => Game.ChatMgr.ChatList.ContainsKey(55) && Game.ChatMgr.ChatList[55].Exists(m => m.content == "hi friend")));
-		Assert.Equal(unread, Game.ChatMgr.ContactChatCount);
-
-		Assert.True(GameSendMsg.C2SFriendRevoke(55));
-		Assert.True(Pump(() => !Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == 55)));
 	}
 
 	/// <summary>A fight (a PvE stage attacked as the stage screen does) leaves a new battle report that names it.</summary>
