@@ -533,6 +533,7 @@ namespace GameServer
 						if (Role != null && NameFree(name.value))
 						{
 							Role.city_name = name.value;
+							Role.change_name_count++;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeName, name));
 						}
 						break;

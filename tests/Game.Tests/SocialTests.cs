@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Threading;
 using GameServer;
 using net_pb;
+using UnityEngine;
 using Xunit;
 
 public class SocialTests : GameSession
@@ -565,5 +566,132 @@ public class SocialTests : GameSession
 		Assert.True(GameSendMsg.C2SAllianceListNew("harbor"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 1));
 		Assert.Equal(1, Game.AlliancesMgr.AllianceList[0].members_num);
+	}
+
+	/// <summary>
+	/// A screen made where its prefab would be (its references blank placeholders), shown; and
+	/// the prefabs it makes rows of, each a blank object with the row's component.
+	/// </summary>
+	private static T Screen<T>(params Type[] rows) where T : Component
+	{
+		return Screen<T>(null, rows);
+	}
+
+	/// <summary>The same, with what its prefab gives the placeholders (components) set before it wakes.</summary>
+	private static T Screen<T>(Action<T> prefab, params Type[] rows) where T : Component
+	{
+		foreach (Type row in rows)
+		{
+			GameAssetCache.CachePrefabs[PrefabPath(row)] = StandInScene.CreateRoot(row.Name, 1, row);
+		}
+		GameObject screen = StandInScene.CreateRoot(typeof(T).Name, 1, typeof(T));
+		_Made.Add(screen);
+		if (prefab != null)
+		{
+			prefab(screen.GetComponent<T>());
+		}
+		screen.SetActive(true);
+		return screen.GetComponent<T>();
+	}
+
+	private static string PrefabPath(Type row)
+	{
+		return row == typeof(MailPlayerInboxPlayerList) ? "Prefabs/Mail/MailPlayerInboxPlayerList"
+			: row == typeof(UpdateForbid) ? "Prefabs/UpdateForbid/UpdateForbid"
+			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
+			: "Prefabs/" + row.Name;
+	}
+
+	/// <summary>
+	/// What the city scene gives the screens: the UI camera (layer MyUI), the main screen
+	/// (WorldUIMain) that opens windows and panels, and the backdrop prefab behind them.
+	/// </summary>
+	private static void CityScreens()
+	{
+		GameObject camera = new GameObject("UICamera");
+		camera.AddComponent<Camera>().cullingMask = 1 << LayerMask.NameToLayer("MyUI");
+		camera.AddComponent<UICamera>();
+		camera.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		main.SetActive(true);
+		_Made.Add(camera);
+		_Made.Add(main);
+	}
+
+	/// <summary>The screens made in a test, taken down when the player switches to another account.</summary>
+	private static readonly List<GameObject> _Made = new List<GameObject>();
+
+	/// <summary>
+	/// The player logs in with another account (the screens taken down, the client's chat and
+	/// mail state left behind, the passport address again, which the frames' start-up reset).
+	/// </summary>
+	private long Switch(string device)
+	{
+		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
+		_Made.Clear();
+		Game.ChatMgr.Init();
+		Game.MailMgr.MailGroupList.Clear();
+		GameIpConfig.LocalServerIp = "127.0.0.1";
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		return EnterGame(device);
+	}
+
+	/// <summary>What the chat screen's prefab gives: its title bar's script, its list's table.</summary>
+	private static void ChatPrefab(ChatRoomChat chat)
+	{
+		chat.chattitle.AddComponent<ChatTitle>();
+		chat.ListParent.AddComponent<UITable>();
+	}
+
+	/// <summary>Frames run (coroutines, Invoke) and replies handled until done.</summary>
+	private static bool Run(Func<bool> done)
+	{
+		return Pump(() =>
+		{
+			StandInPlayer.Frame();
+			return done();
+		});
+	}
+
+	/// <summary>
+	/// Two players meet: a letter written in one's thread with the other
+	/// (MailPlayerInboxPlayer.OnClickMailSendBtn), a world line (ChatRoom.ClickSend) and a private
+	/// line (ChatRoomChat.ClickSend) reach the other, who was away: the letter is new in its
+	/// mailbox, the world line in the kingdom list and the private line under the writer.
+	/// </summary>
+	[Fact]
+	public void LetterWorldAndPrivateLinesReachTheOtherRole()
+	{
+		long b = EnterGame("device-b");
+		long a = EnterGame("device-a");
+		// a commander names himself before he writes to another (ChatRoomChat.ClickSend)
+		Assert.True(GameSendMsg.C2SChangeName("Alfa"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.change_name_count == 1));
+		CityScreens();
+		MailPlayerInboxPlayer thread = Screen<MailPlayerInboxPlayer>(t => t.PlayerMailTable.AddComponent<UITable>(), typeof(MailPlayerInboxPlayerList), typeof(UpdateForbid));
+		thread.InitSendPlayer("Commander" + b, string.Empty, b);
+		thread.MailSendInput.value = "a letter";
+		thread.OnClickMailSendBtn();
+		Assert.True(Run(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 1));
+
+		ChatRoom chat = Screen<ChatRoom>();
+		chat.InitChatRoom((int)ResChat.KingDom, string.Empty);
+		chat.input.value = "a world line";
+		chat.ClickSend();
+		Assert.True(Run(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "a world line")));
+
+		ChatRoomChat contact = Screen<ChatRoomChat>(ChatPrefab);
+		contact.InitChatRoom(chat.gameObject, (int)ChatType.CHAT_TYPE_FRIEND, "Commander" + b, b);
+		contact.input.value = "a private line";
+		contact.gameObject.SendMessage("ClickSend");
+		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(b) && Game.ChatMgr.ChatList[b].Exists(m => m.content == "a private line")));
+
+		// the other comes in: the lines were kept for him, the letter is new in his thread with the writer
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "a world line" && m.role_id == a)
+			&& Game.FriendMgr.FriendChatList.ContainsKey(a) && Game.FriendMgr.FriendChatList[a].Exists(m => m.content == "a private line")));
+		Assert.True(GameSendMsg.MailInit(0));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.PLAYER_GROUP, a) == 1));
 	}
 }
