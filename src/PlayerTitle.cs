@@ -1,7 +1,7 @@
 /// <summary>
-/// 玩家称号：代码用到的值，按首次出现的顺序编号
+/// 玩家称号：1 是奇迹之王（ClientRoleInfo.title == 1 的国王），不能转让联盟盟主
 /// </summary>
 public enum PlayerTitle
 {
-    PT_ONLINE,
+    PT_ONLINE = 1,
 }

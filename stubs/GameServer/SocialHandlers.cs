@@ -135,6 +135,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_INFO,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_HURT_RANK,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_RANK,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_SHOW_INFO,
 		};
 
 		/// <summary>The role that sent the request being answered.</summary>
@@ -517,6 +518,13 @@ namespace GameServer
 							PBAllianceMember newcomer = AddMember(joined, 1);
 							ToMembers(joined, S2C_ActionEnumEnum.S2CAllianceNoticeMember, newcomer);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceJoinSuccess, joined));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_SHOW_INFO:
+						PBAlliance shown = _Alliances.Find(a => a.id == Read<PBLongIntKeyValue>(body).key);
+						if (shown != null)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2COtherAllianceInfo, shown));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_LIST:
@@ -1288,7 +1296,7 @@ namespace GameServer
 		/// <summary>
 		/// What the role gets when it enters the game, after the entry's answers: what was kept for
 		/// it while it was away (its friends, the invitations it got and sent, its block list, its
-		/// private lines; the chat rooms it is in; the world's lines).
+		/// private lines; the chat rooms it is in; the world's lines; its alliance as it is now).
 		/// </summary>
 		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role)
 		{
@@ -1315,6 +1323,10 @@ namespace GameServer
 				PBChatRecord world = new PBChatRecord();
 				world.message.AddRange(_World);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomWorldInit, world));
+				if (InAlliance() != null)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceInit, InAlliance()));
+				}
 			}
 			return replies;
 		}

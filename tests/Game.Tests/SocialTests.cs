@@ -578,17 +578,20 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>The same, with what its prefab gives the placeholders (components) set before it wakes.</summary>
-	private static T Screen<T>(Action<T> prefab, params Type[] rows) where T : Component
+	private static T Screen<T>(Action<T> prefabGives, params Type[] rows) where T : Component
 	{
 		foreach (Type row in rows)
 		{
-			GameAssetCache.CachePrefabs[PrefabPath(row)] = StandInScene.CreateRoot(row.Name, 1, row);
+			GameObject prefab = StandInScene.CreateRoot(row.Name, 1, row);
+			prefab.SetActive(true);
+			_Made.Add(prefab);
+			GameAssetCache.CachePrefabs[PrefabPath(row)] = prefab;
 		}
 		GameObject screen = StandInScene.CreateRoot(typeof(T).Name, 1, typeof(T));
 		_Made.Add(screen);
-		if (prefab != null)
+		if (prefabGives != null)
 		{
-			prefab(screen.GetComponent<T>());
+			prefabGives(screen.GetComponent<T>());
 		}
 		screen.SetActive(true);
 		return screen.GetComponent<T>();
@@ -599,6 +602,7 @@ public class SocialTests : GameSession
 		return row == typeof(MailPlayerInboxPlayerList) ? "Prefabs/Mail/MailPlayerInboxPlayerList"
 			: row == typeof(UpdateForbid) ? "Prefabs/UpdateForbid/UpdateForbid"
 			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
+			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
 			: "Prefabs/" + row.Name;
 	}
 
@@ -624,7 +628,7 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// The player logs in with another account (the screens taken down, the client's chat and
-	/// mail state left behind, the passport address again, which the frames' start-up reset).
+	/// mail and alliance state left behind, the passport address again, which the frames' start-up reset).
 	/// </summary>
 	private long Switch(string device)
 	{
@@ -632,6 +636,8 @@ public class SocialTests : GameSession
 		_Made.Clear();
 		Game.ChatMgr.Init();
 		Game.MailMgr.MailGroupList.Clear();
+		Game.AlliancesMgr.AllianceInfo = new PBAlliance();
+		Game.AlliancesMgr.AllianceState = false;
 		GameIpConfig.LocalServerIp = "127.0.0.1";
 		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
 		return EnterGame(device);
@@ -642,6 +648,21 @@ public class SocialTests : GameSession
 	{
 		chat.chattitle.AddComponent<ChatTitle>();
 		chat.ListParent.AddComponent<UITable>();
+	}
+
+	/// <summary>What the search screen's prefab gives: its lists' tables in scroll views.</summary>
+	private static void ListPrefab(PlayerAddAllianceSearchPanel search)
+	{
+		search.AllianceParents.AddComponent<UITable>();
+		search.AllianceParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+	}
+
+	/// <summary>What the information screen's prefab gives: the active score's label in a row of its own.</summary>
+	private static void InformationPrefab(AllianceInformation information)
+	{
+		GameObject row = new GameObject("ActiveRow");
+		row.transform.SetParent(information.transform, false);
+		information.ActiveLab.transform.SetParent(row.transform, false);
 	}
 
 	/// <summary>Frames run (coroutines, Invoke) and replies handled until done.</summary>
@@ -693,5 +714,63 @@ public class SocialTests : GameSession
 			&& Game.FriendMgr.FriendChatList.ContainsKey(a) && Game.FriendMgr.FriendChatList[a].Exists(m => m.content == "a private line")));
 		Assert.True(GameSendMsg.MailInit(0));
 		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.PLAYER_GROUP, a) == 1));
+	}
+
+	/// <summary>
+	/// One player's alliance is found by another's search (PlayerAddAllianceSearchPanel's find
+	/// button) and joined from its information (AllianceInformation's join button); its leader
+	/// promotes and demotes him (AllianceManageMemberList's button), then hands the alliance over
+	/// to him, who disbands it (AllianceLeaveOrDismissS, its second OK): gone for both.
+	/// </summary>
+	[Fact]
+	public void AllianceJoinedDemotedHandedOverAndDisbanded()
+	{
+		long b = EnterGame("device-b");
+		Assert.True(GameSendMsg.C2SCreatAlliance("Blue Fleet", "BF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		long a = Switch("device-a");
+		CityScreens();
+		PlayerAddAllianceSearchPanel search = Screen<PlayerAddAllianceSearchPanel>(ListPrefab, typeof(AllianceItem));
+		search.AllianceInput.value = "Blue";
+		search.gameObject.SendMessage("ClickFindAllianceBtn");
+		Assert.True(Run(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
+		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab);
+		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList.Find(f => f.name == "Blue Fleet"), 1);
+		information.gameObject.SendMessage("ClickJoinBtn");
+		Assert.True(Run(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+
+		// the leader sees him among the members (given at his entry) and ranks him up, then down
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.isInMyAlliance(a)));
+		Func<PBAllianceMember> member = () => Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == a);
+		Manage(ManageMemberType.Promote, a);
+		Assert.True(Run(() => member().rank == 2));
+		Manage(ManageMemberType.Downgrade, a);
+		Assert.True(Run(() => member().rank == 1));
+		Manage(ManageMemberType.ChangeLeader, a);
+		Assert.True(Run(() => Game.AlliancesMgr.AllianceInfo.role_id == a && member().rank == SocialHandlers.LEADER_RANK));
+		Assert.Equal(1, Game.AlliancesMgr.SelfRank);
+
+		// the new leader disbands it
+		Assert.Equal(a, Switch("device-a"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.role_id == a));
+		AllianceLeaveOrDismissS dismiss = Screen<AllianceLeaveOrDismissS>();
+		dismiss.CreateAllianceLeaveOrDismissS(1);
+		dismiss.gameObject.SendMessage(dismiss.OkBtn.functionName);
+		dismiss.gameObject.SendMessage(dismiss.OkBtn.functionName);
+		Assert.True(Run(() => !Game.AlliancesMgr.AllianceState));
+		Assert.Equal(b, Switch("device-b"));
+		Assert.False(Game.AlliancesMgr.AllianceState);
+		Assert.True(GameSendMsg.C2SSearchAlliance("Blue"));
+		Assert.True(Pump(() => !Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
+	}
+
+	/// <summary>The manage screen's row for a member, its button pressed.</summary>
+	private static void Manage(ManageMemberType type, long roleId)
+	{
+		AllianceManageMemberList row = Screen<AllianceManageMemberList>();
+		row.Type = (int)type;
+		row.RoleId = roleId;
+		row.gameObject.SendMessage("ClickChangeBtn");
 	}
 }
