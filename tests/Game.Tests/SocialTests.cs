@@ -603,6 +603,7 @@ public class SocialTests : GameSession
 			: row == typeof(UpdateForbid) ? "Prefabs/UpdateForbid/UpdateForbid"
 			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
 			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
+			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
 			: "Prefabs/" + row.Name;
 	}
 
@@ -617,14 +618,21 @@ public class SocialTests : GameSession
 		camera.AddComponent<UICamera>();
 		camera.SetActive(true);
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
-		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 2, typeof(WorldUIMain));
 		main.SetActive(true);
 		_Made.Add(camera);
 		_Made.Add(main);
 	}
 
-	/// <summary>The screens made in a test, taken down when the player switches to another account.</summary>
+	/// <summary>The screens made in a test, taken down when the player switches to another account and at its end.</summary>
 	private static readonly List<GameObject> _Made = new List<GameObject>();
+
+	public override void Dispose()
+	{
+		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
+		_Made.Clear();
+		base.Dispose();
+	}
 
 	/// <summary>
 	/// The player logs in with another account (the screens taken down, the client's chat and
@@ -663,6 +671,15 @@ public class SocialTests : GameSession
 		GameObject row = new GameObject("ActiveRow");
 		row.transform.SetParent(information.transform, false);
 		information.ActiveLab.transform.SetParent(row.transform, false);
+	}
+
+	/// <summary>What the ranking screen's prefab gives: its title bar, its lists' tables in scroll views.</summary>
+	private static void RankingPrefab(RankingUI ranking)
+	{
+		new GameObject("Title").AddComponent<CommonUITitleSmall>().transform.SetParent(ranking.transform, false);
+		ranking.worldTalbe.AddComponent<UITable>();
+		ranking.allianceTable.AddComponent<UITable>();
+		ranking.gameObject.AddComponent<UIScrollView>();
 	}
 
 	/// <summary>Frames run (coroutines, Invoke) and replies handled until done.</summary>
@@ -772,5 +789,27 @@ public class SocialTests : GameSession
 		row.Type = (int)type;
 		row.RoleId = roleId;
 		row.gameObject.SendMessage("ClickChangeBtn");
+	}
+
+	/// <summary>
+	/// The ranking screen (RankingUI) lists the first of each stat in its rows
+	/// (RankingDetailClick); a stat's detail panel (RankingDetailShow, as a row's click opens it)
+	/// ranks every role of the server (here equal, the earlier first) with the asking role's place.
+	/// </summary>
+	[Fact]
+	public void RankingsListEveryRoleInOrder()
+	{
+		long b = EnterGame("device-b");
+		long a = Switch("device-a");
+		CityScreens();
+		RankingUI ranking = Screen<RankingUI>(RankingPrefab, typeof(RankingDetailClick));
+		ranking.InitUI();
+		Assert.True(Run(() => Game.RankingMgr.userDict.Count == SocialHandlers.RANKED_STATS.Length && ranking.worldTalbe.GetComponentInChildren<RankingDetailClick>() != null));
+
+		Screen<RankingDetailShow>().Init(1, SocialHandlers.RANKED_STATS[0], Game.RankingMgr.userDict[SocialHandlers.RANKED_STATS[0]]);
+		Assert.True(Run(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.ranker.Count == 3));
+		List<long> ranked = Game.RankingMgr.rankDetail.ranker.ConvertAll(r => r.role_id);
+		Assert.True(ranked.IndexOf(b) < ranked.IndexOf(a));
+		Assert.Equal(ranked.IndexOf(a) + 1, Game.RankingMgr.rankDetail.myRanking);
 	}
 }
