@@ -504,7 +504,7 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
 	}
 
-	/// <summary>A fight (a PvE stage attacked as the stage screen does) leaves a new battle report that names it.</summary>
+	/// <summary>A fight (a PvE stage attacked as the stage screen does) leaves a new battle report that names it and carries both sides.</summary>
 	[Fact]
 	public void FightLeavesABattleReport()
 	{
@@ -522,6 +522,11 @@ public class SocialTests : GameSession
 		}
 		S2CMaillInfo report = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo;
 		Assert.Equal(fight.arg1, report.accessory.fightMail.fightId);
+		// both sides: the role attacking, the stage it attacked (its subsection) at a place
+		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.attacker.leader.roleId);
+		Assert.Equal(0, report.accessory.fightMail.defenser.leader.roleId);
+		Assert.Equal(1, report.accessory.fightMail.defenser.leader.pirateId);
+		Assert.NotNull(report.accessory.fightMail.defenser.leader.point);
 	}
 
 	/// <summary>
@@ -812,4 +817,5 @@ public class SocialTests : GameSession
 		Assert.True(ranked.IndexOf(b) < ranked.IndexOf(a));
 		Assert.Equal(ranked.IndexOf(a) + 1, Game.RankingMgr.rankDetail.myRanking);
 	}
+
 }
