@@ -607,6 +607,7 @@ public class SocialTests : GameSession
 		return row == typeof(MailPlayerInboxPlayerList) ? "Prefabs/Mail/MailPlayerInboxPlayerList"
 			: row == typeof(UpdateForbid) ? "Prefabs/UpdateForbid/UpdateForbid"
 			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
+			: row == typeof(Chating) ? "Prefabs/Chat/Chating"
 			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
 			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
 			: "Prefabs/" + row.Name;
@@ -818,4 +819,44 @@ public class SocialTests : GameSession
 		Assert.Equal(ranked.IndexOf(a) + 1, Game.RankingMgr.rankDetail.myRanking);
 	}
 
+
+	/// <summary>
+	/// A room one player creates (ChatCreatRoom's button) is joined by another by its name
+	/// (ChatJoinRoom's button), who writes in it (ChatRoomChat.ClickSend); the owner, back, has
+	/// the room given at his entry and reads its record (ChatRoomChat's record request).
+	/// </summary>
+	[Fact]
+	public void ChatRoomJoinedWrittenAndRead()
+	{
+		long b = EnterGame("device-b");
+		CityScreens();
+		ChatCreatRoom create = Screen<ChatCreatRoom>();
+		create.input1.value = "Harbor Room";
+		create.input2.value = "welcome aboard";
+		create.gameObject.SendMessage("ClickCreat");
+		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "Harbor Room")));
+		long room = Game.ChatMgr.ChatRoomList.Find(r => r.name == "Harbor Room").id;
+
+		long a = Switch("device-a");
+		Assert.True(GameSendMsg.C2SChangeName("Alfa"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.change_name_count == 1));
+		CityScreens();
+		ChatJoinRoom join = Screen<ChatJoinRoom>();
+		join.input.value = "Harbor Room";
+		join.gameObject.SendMessage("ClickJoin");
+		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "welcome aboard")));
+		ChatRoomChat chat = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
+		chat.InitChatRoom(join.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
+		chat.input.value = "a room line";
+		chat.gameObject.SendMessage("ClickSend");
+		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line")));
+
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
+		CityScreens();
+		ChatRoomChat owner = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
+		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
+		owner.gameObject.SendMessage("GetRecord");
+		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line" && m.role_id == a)));
+	}
 }
