@@ -136,6 +136,8 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_HURT_RANK,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_RANK,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SHOW_INFO,
+			C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO,
+			C2S_ActionEnumEnum.C2S_SEEK_PLAYER,
 		};
 
 		/// <summary>The role that sent the request being answered.</summary>
@@ -157,9 +159,6 @@ namespace GameServer
 			public readonly List<PBAllianceHelpInfo> Helped = new List<PBAllianceHelpInfo>();
 			/// <summary>Items the role got here (mail rewards, gifts, the alliance store): item id, count.</summary>
 			public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
-			/// <summary>When its science donations are all back (0: never donated), and how many it has left.</summary>
-			public int DonateCd;
-			public int DonateLeft = -1;
 		}
 
 		private readonly object _Lock = new object();
@@ -519,6 +518,21 @@ namespace GameServer
 							ToMembers(joined, S2C_ActionEnumEnum.S2CAllianceNoticeMember, newcomer);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceJoinSuccess, joined));
 						}
+						break;
+					case C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO:
+					case C2S_ActionEnumEnum.C2S_SEEK_PLAYER:
+						// the other roles of the server whose name holds the text
+						string sought = Read<PBString>(body).value ?? string.Empty;
+						S2CPlayerInfoList players = new S2CPlayerInfoList();
+						foreach (Own own in _Roles.Values)
+						{
+							if (own.Role != null && own.Role.role_id != RoleId() && (own.Role.city_name ?? string.Empty).IndexOf(sought, StringComparison.OrdinalIgnoreCase) >= 0)
+							{
+								PBAlliance theirs = _Alliances.Find(a => a.members.Exists(m => m.role_id == own.Role.role_id));
+								players.players.Add(new PBPlayerInfo { role_id = own.Role.role_id, role_name = own.Role.city_name, avatar = own.Role.avatar ?? string.Empty, alliance_id = theirs == null ? 0 : theirs.id, alliance_name = theirs == null ? string.Empty : theirs.name, alliance_tag = theirs == null ? string.Empty : theirs.tag });
+							}
+						}
+						replies.Add(Reply(request == C2S_ActionEnumEnum.C2S_SEEK_PLAYER ? S2C_ActionEnumEnum.S2CSearchPlayerInfo : S2C_ActionEnumEnum.S2CGetPlayerInfo, players));
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_SHOW_INFO:
 						PBAlliance shown = _Alliances.Find(a => a.id == Read<PBLongIntKeyValue>(body).key);

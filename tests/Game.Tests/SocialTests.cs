@@ -608,6 +608,7 @@ public class SocialTests : GameSession
 			: row == typeof(UpdateForbid) ? "Prefabs/UpdateForbid/UpdateForbid"
 			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
 			: row == typeof(Chating) ? "Prefabs/Chat/Chating"
+			: row == typeof(ChatSearchResult) ? "Prefabs/Chat/ChatSearchResult"
 			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
 			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
 			: "Prefabs/" + row.Name;
@@ -858,5 +859,57 @@ public class SocialTests : GameSession
 		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
 		owner.gameObject.SendMessage("GetRecord");
 		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line" && m.role_id == a)));
+	}
+
+	/// <summary>
+	/// A player found by name (ChatInvites' search) is invited (ChatSearchResult's button); the
+	/// invitation reaches him, kept while he was away, and his refusal (ChatYaoqing) takes it off
+	/// the inviter's list; a second invitation he accepts makes them friends on both sides.
+	/// </summary>
+	[Fact]
+	public void FriendInvitationRefusedThenAccepted()
+	{
+		long b = EnterGame("device-b");
+		long a = Switch("device-a");
+		CityScreens();
+		Invite("Commander" + b);
+		Assert.True(Run(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
+		Answer(a, "ClickRefuse");
+		Assert.True(Pump(() => !Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
+
+		Assert.Equal(a, Switch("device-a"));
+		Assert.True(Pump(() => !Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		CityScreens();
+		Invite("Commander" + b);
+		Assert.True(Run(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
+		Answer(a, "ClickAccept");
+		Assert.True(Pump(() => Game.FriendMgr.FriendList.Exists(f => f.role_id == a)));
+		Assert.Equal(a, Switch("device-a"));
+		Assert.True(Pump(() => Game.FriendMgr.FriendList.Exists(f => f.role_id == b)));
+	}
+
+	/// <summary>The invitation screen's search for a name, and the invite button of the one found.</summary>
+	private static void Invite(string name)
+	{
+		ChatInvites invites = Screen<ChatInvites>(i => i.ListParent.AddComponent<UITable>(), typeof(ChatSearchResult));
+		// a found player's row drags the list
+		((GameObject)GameAssetCache.CachePrefabs[PrefabPath(typeof(ChatSearchResult))]).AddComponent<UIDragScrollView>();
+		invites.input.value = name;
+		invites.gameObject.SendMessage("ClickSearch");
+		Assert.True(Run(() => invites.ListParent.GetComponentInChildren<ChatSearchResult>() != null));
+		invites.ListParent.GetComponentInChildren<ChatSearchResult>().gameObject.SendMessage("ClickInvite");
+	}
+
+	/// <summary>The invited player's row of an invitation, its button pressed.</summary>
+	private static void Answer(long inviter, string button)
+	{
+		ChatYaoqing row = Screen<ChatYaoqing>();
+		row.Init(Game.FriendMgr.BeiyaoqingList.Find(i => i.invite_id == inviter));
+		row.gameObject.SendMessage(button);
 	}
 }
