@@ -616,9 +616,10 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// What the city scene gives the screens: the UI camera (layer MyUI), the main screen
-	/// (WorldUIMain) that opens windows and panels, and the backdrop prefab behind them.
+	/// (WorldUIMain) that opens windows and panels, and the backdrop prefab behind them; gives
+	/// the camera.
 	/// </summary>
-	private static void CityScreens()
+	private static GameObject CityScreens()
 	{
 		GameObject camera = new GameObject("UICamera");
 		camera.AddComponent<Camera>().cullingMask = 1 << LayerMask.NameToLayer("MyUI");
@@ -629,6 +630,7 @@ public class SocialTests : GameSession
 		main.SetActive(true);
 		_Made.Add(camera);
 		_Made.Add(main);
+		return camera;
 	}
 
 	/// <summary>The screens made in a test, taken down when the player switches to another account and at its end.</summary>
@@ -738,6 +740,27 @@ public class SocialTests : GameSession
 			&& Game.FriendMgr.FriendChatList.ContainsKey(a) && Game.FriendMgr.FriendChatList[a].Exists(m => m.content == "a private line")));
 		Assert.True(GameSendMsg.MailInit(0));
 		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.PLAYER_GROUP, a) == 1));
+	}
+
+	/// <summary>
+	/// A letter to a role that is not on the server is refused: the error box under the UI camera
+	/// shows the refusal's Cue text, and no letter is kept in the thread.
+	/// </summary>
+	[Fact]
+	public void LetterToAnUnknownRoleShowsTheRefusal()
+	{
+		GameObject camera = CityScreens();
+		GameObject tip = StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale));
+		tip.SetActive(true);
+		_Made.Add(tip);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
+		MailPlayerInboxPlayer thread = Screen<MailPlayerInboxPlayer>(t => t.PlayerMailTable.AddComponent<UITable>(), typeof(MailPlayerInboxPlayerList), typeof(UpdateForbid));
+		thread.InitSendPlayer("Nobody", string.Empty, 999);
+		thread.MailSendInput.value = "anyone there?";
+		thread.OnClickMailSendBtn();
+		Assert.True(Run(() => camera.GetComponentInChildren<ErrorBox>() != null));
+		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(SocialHandlers.NO_SUCH_ROLE).GetRowField(ExlField_Cue.CueText).ToString()), camera.GetComponentInChildren<ErrorBox>().ErrorLab.text);
+		Assert.Equal(0, Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 999));
 	}
 
 	/// <summary>
