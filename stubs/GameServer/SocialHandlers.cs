@@ -1109,8 +1109,10 @@ namespace GameServer
 
 		/// <summary>
 		/// The members' operations, by rank as the manage screens allow them: an officer accepts
-		/// (extend1 "1") or refuses an applicant; a member kicks one of lower rank, promotes one at
-		/// least two ranks below (up to FELLOW); anyone but the leader leaves.
+		/// (extend1 "1") or refuses an applicant; a member kicks or demotes one of lower rank (down
+		/// to MEMBER), promotes one at least two ranks below (up to FELLOW); the leader hands the
+		/// alliance to a member or disbands it; anyone but the leader leaves. The other members
+		/// are told of a rank changed, a new leader, the alliance gone.
 		/// </summary>
 		private void Manage(PBAlliance alliance, C2SAllianceOperate request, List<KeyValuePair<int, object>> replies)
 		{
@@ -1286,9 +1288,16 @@ namespace GameServer
 			return list;
 		}
 
-		/// <summary>A name no other player here bears.</summary>
+		/// <summary>A name no other player here bears (no other role, no alliance member).</summary>
 		private bool NameFree(string name)
 		{
+			foreach (Own own in _Roles.Values)
+			{
+				if (own.Role != null && own.Role.role_id != RoleId() && own.Role.city_name == name)
+				{
+					return false;
+				}
+			}
 			return !string.IsNullOrEmpty(name) && !_Alliances.Exists(a => a.members.Exists(m => m.role_id != RoleId() && m.role_name == name));
 		}
 

@@ -847,7 +847,8 @@ public class SocialTests : GameSession
 	/// <summary>
 	/// A room one player creates (ChatCreatRoom's button) is joined by another by its name
 	/// (ChatJoinRoom's button), who writes in it (ChatRoomChat.ClickSend); the owner, back, has
-	/// the room given at his entry and reads its record (ChatRoomChat's record request).
+	/// the room given at his entry and reads its record (ChatRoomChat's record request), changes
+	/// its welcome and deletes it.
 	/// </summary>
 	[Fact]
 	public void ChatRoomJoinedWrittenAndRead()
@@ -882,6 +883,20 @@ public class SocialTests : GameSession
 		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
 		owner.gameObject.SendMessage("GetRecord");
 		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line" && m.role_id == a)));
+
+		// the owner changes the welcome (ChatEditWelcome), then deletes the room (ChatRoomDelete): gone for the other too
+		ChatEditWelcome welcome = Screen<ChatEditWelcome>(w => w.chattitle.AddComponent<ChatTitle>());
+		welcome.InitEditWelcome(owner.gameObject, room);
+		welcome.input.value = "new welcome";
+		welcome.gameObject.SendMessage("ClickRename");
+		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "new welcome")));
+		ChatRoomDelete delete = Screen<ChatRoomDelete>(d => d.chattitle.AddComponent<ChatTitle>());
+		delete.Init(owner.gameObject, SocialHandlers.ROOM_RESET, room, "Harbor Room");
+		delete.gameObject.SendMessage("ClickDelete");
+		Assert.True(Run(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
+		Assert.Equal(a, Switch("device-a"));
+		AnsweredSoFar();
+		Assert.DoesNotContain(Game.ChatMgr.ChatRoomList, r => r.id == room);
 	}
 
 	/// <summary>
