@@ -24,23 +24,6 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// The ranking screen asks for the rankings: the first of each stat lands in RankingMgr.userDict;
-	/// a stat's detail (RankingDetailShow) lands in rankDetail.
-	/// </summary>
-	[Fact]
-	public void RankingsAndDetailReachTheRankingManager()
-	{
-		Game.RankingMgr.userDict.Clear();
-		Assert.True(GameSendMsg.C2SSendRankings());
-		Assert.True(Pump(() => Game.RankingMgr.userDict.Count == SocialHandlers.RANKED_STATS.Length));
-		Assert.True(Game.RankingMgr.userDict.ContainsKey(35));
-
-		Assert.True(GameSendMsg.C2SSendRankingDetail(1, 35));
-		Assert.True(Pump(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.myRanking == 1));
-		Assert.Single(Game.RankingMgr.rankDetail.ranker);
-	}
-
-	/// <summary>
 	/// Opening the mailbox gives the group list and the unread count (the welcome mail); opening
 	/// the group gives its mails; reading the mail clears the unread count.
 	/// </summary>
@@ -824,7 +807,8 @@ public class SocialTests : GameSession
 	/// <summary>
 	/// The ranking screen (RankingUI) lists the first of each stat in its rows
 	/// (RankingDetailClick); a stat's detail panel (RankingDetailShow, as a row's click opens it)
-	/// ranks every role of the server (here equal, the earlier first) with the asking role's place.
+	/// ranks every role of the server (here equal, the earlier first) with the asking role's place;
+	/// the alliances' list ranks the alliances.
 	/// </summary>
 	[Fact]
 	public void RankingsListEveryRoleInOrder()
@@ -841,6 +825,13 @@ public class SocialTests : GameSession
 		List<long> ranked = Game.RankingMgr.rankDetail.ranker.ConvertAll(r => r.role_id);
 		Assert.True(ranked.IndexOf(b) < ranked.IndexOf(a));
 		Assert.Equal(ranked.IndexOf(a) + 1, Game.RankingMgr.rankDetail.myRanking);
+
+		// the alliances' list holds the alliances, the role in none has no place in it
+		S2CRankingDetail roles = Game.RankingMgr.rankDetail;
+		Screen<RankingDetailShow>().Init(2, SocialHandlers.RANKED_STATS[0], null);
+		Assert.True(Run(() => Game.RankingMgr.rankDetail != roles));
+		Assert.Contains(Game.RankingMgr.rankDetail.ranker, r => r.allianceId == SocialHandlers.OLD_ALLIANCE_ID && r.aliance_name == "Harbor Guard");
+		Assert.Equal(0, Game.RankingMgr.rankDetail.myRanking);
 	}
 
 
