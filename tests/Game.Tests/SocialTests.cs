@@ -1,6 +1,9 @@
-// The social jobs through the game's own request senders (GameSendMsg, as the mail, chat and
-// ranking screens send them) and reply handlers (GameProcessMsg), against the game server
-// stand-in's social part (stubs/GameServer/SocialHandlers): rankings, the mailbox, chat, chat
+// The social jobs through the game's own screens (their buttons' handlers, made where their
+// prefabs would be) or request senders (GameSendMsg, as the mail, chat and ranking screens send
+// them) and reply handlers (GameProcessMsg), against the game server stand-in's social part
+// (stubs/GameServer/SocialHandlers), one for the server: two accounts of one stand-in meet
+// (letters, world, room and private lines, friend invitations, one's alliance joined by the
+// other, demoted, handed over and disbanded, rankings of every role); the mailbox, chat, chat
 // rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
 // science, tower, boss), the role's name and avatar, and the managers' own rules.
 using System;
