@@ -1,10 +1,12 @@
 // Stands in for the game server's world map part (not rebuilt): the lands of the map (the role's
-// city, a few resource points), the role's marches. Answer(request id, body, role) gives the
+// city, a few resource points), the role's marches, which move on by themselves as their time runs
+// out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate, scout a
+// land and send its report mail, and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the role's alliance signed up, its sign-ups (needing an alliance) and their cancelling, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
+// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -20,19 +22,33 @@ namespace GameServer
 		public const int CITY_X = 256, CITY_Y = 1000;
 		/// <summary>Land types of the map's buildings: a player city, a resource point.</summary>
 		public const int TYPE_CITY = 5, TYPE_RESOURCE = 7;
-		/// <summary>Resource points on the map: land x, land y, level.</summary>
-		public static readonly int[][] RESOURCES = { new int[] { 258, 1002, 1 }, new int[] { 250, 996, 2 } };
-		/// <summary>March states: moving to the target, going home.</summary>
-		public const int MARCH_GO = 1, MARCH_BACK = 6;
-		/// <summary>Seconds a march takes per land step.</summary>
-		public const int SECONDS_PER_STEP = 10;
+		/// <summary>Resource points on the map: land x, land y, level, the resource they give (4 oil, 3 electric, 2 uranium, as PBReward's type), how much, and the seconds a march gathers it.</summary>
+		public static readonly int[][] RESOURCES = { new int[] { 258, 1002, 1, 4, 5000, 2 }, new int[] { 250, 996, 2, 3, 8000, 4 } };
+		/// <summary>March states: moving to the target, gathering at a resource point, going home, home (the march is gone).</summary>
+		public const int MARCH_GO = 1, MARCH_GATHER = 5, MARCH_BACK = 6, MARCH_HOME = 100;
+		/// <summary>The GameConfig row of a march's speed (view units a second, WorldScoutUI's time) and the one of the scout's cost.</summary>
+		public const int CONFIG_MARCH_SPEED = 17, CONFIG_SCOUT_COST = 67;
+		/// <summary>A fight ends after this many rounds at most; the attacker wins only when the defender's ships are all sunk.</summary>
+		public const int MAX_ROUNDS = 10;
+		/// <summary>Where a formation's grids (1..9) stand in a fight (BattleSceneCtl: 0 the carrier, 1..3 its planes).</summary>
+		public const int FIRST_SHIP_POS = 3;
+		/// <summary>A pirate's first cells (PirateData Cell1..) that hold its planes, not ships (PirateUI, BattleAnimation).</summary>
+		public const int PIRATE_PLANES = 3;
+		/// <summary>The attribute of a member's hit points and the change type of a hit (BattleSceneCtl.ProcessAttbuite).</summary>
+		public const int ATTRIB_HP = 10, CHANGE_HIT = 1;
+		/// <summary>Mail types of the reports sent here (MailTypeEnum): a scout's, a gathering's.</summary>
+		public const int MAIL_WATCH = 20, MAIL_GATHER = 5;
+		/// <summary>Ids of the report mails made here, apart from the social part's.</summary>
+		public const int FIRST_MAIL_ID = 1000000;
+		/// <summary>The refusal of an upgrade for want of a resource (BlackMarketItem's codes): uranium, electric, oil.</summary>
+		public const int NO_URANIUM = -10101, NO_ELECTRIC = -10102, NO_OIL = -10103;
 		/// <summary>The power area's buildings (their ids are the building types 49..53), given at level 1 when it unlocks.</summary>
 		public static readonly int[] POWER_AREA_BUILDINGS = { 49, 50, 51, 52, 53 };
 		/// <summary>An AbilityArea requirement of type 4 is a resource (PowerAreaBuildingUI.InitLevelUpDetail): its id 4 is oil, 3 electric, any other uranium.</summary>
 		public const int NEED_RESOURCE = 4, RES_OIL = 4, RES_ELECTRIC = 3;
 		/// <summary>PBArg3.arg6 of a PVE stage's fight, the value PveMissionUI listens for.</summary>
 		public const int FIGHT_PVE = 33;
-		/// <summary>Pirate bases on the map (land x, land y): rings 2, 6, 7 and 12 around CITY_X, CITY_Y.</summary>
+		/// <summary>Pirate bases on the map (land x, land y): rings 2, 6, 7 and 12 around CITY_X, CITY_Y. The pirate a march fights is the PirateData row of its pirateId.</summary>
 		public static readonly int[][] PIRATES = { new int[] { 254, 1002 }, new int[] { 262, 997 }, new int[] { 249, 1007 }, new int[] { 268, 1000 } };
 		/// <summary>The first ring the pirate search asks for (PirateMgr starts its list over on it); wider asks give one ring each.</summary>
 		public const int PIRATE_FIRST_RING = 6;
@@ -74,6 +90,10 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_BATTLE_GET_BATTLE_TIMES,
 			C2S_ActionEnumEnum.C2S_BATTLE_SIGNUP,
 			C2S_ActionEnumEnum.C2S_BATTLE_CANCLE_SIGNUP,
+			C2S_ActionEnumEnum.C2S_BATTLE_CAN_SIGNUP_ALLIANCES,
+			C2S_ActionEnumEnum.C2S_BATTLE_CONFIRM,
+			C2S_ActionEnumEnum.C2S_BATTLE_CONFIRM_MEMBERS,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_PVE_RALLIES,
 			C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR,
 			C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR,
 		};
@@ -82,6 +102,15 @@ namespace GameServer
 		private readonly Dictionary<long, PBRss> _Lands = new Dictionary<long, PBRss>();
 		private readonly Dictionary<int, PBMarchInfo> _Marches = new Dictionary<int, PBMarchInfo>();
 		private int _NextMarchId = 0;
+		/// <summary>When each march's present state ends (unix milliseconds).</summary>
+		private readonly Dictionary<int, long> _MarchEnds = new Dictionary<int, long>();
+		/// <summary>The role's fights with each pirate (PirateData id): fought, won.</summary>
+		private readonly Dictionary<int, PBRolePirateInfo> _Pirates = new Dictionary<int, PBRolePirateInfo>();
+		private int _NextMailId = FIRST_MAIL_ID;
+		/// <summary>The members of the role's alliance who confirmed a league battle time, by time.</summary>
+		private readonly Dictionary<int, List<S2CBattleConfirmMember>> _LeagueConfirmed = new Dictionary<int, List<S2CBattleConfirmMember>>();
+		/// <summary>The role's formations (the fleet part's), which its marches take.</summary>
+		public Func<S2CRoleWarShipFormation> Formations;
 		private readonly List<PBPVEStageInfo> _Stages = new List<PBPVEStageInfo>();
 		/// <summary>The fights fought here, by fight id (from 1), kept for their replays.</summary>
 		private readonly Dictionary<int, S2CFightResult> _Fights = new Dictionary<int, S2CFightResult>();
@@ -126,7 +155,264 @@ namespace GameServer
 		/// </summary>
 		public List<KeyValuePair<int, object>> Tick(PBRoleInfo role)
 		{
-			return new List<KeyValuePair<int, object>>();
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				long now = NowMs();
+				foreach (PBMarchInfo march in new List<PBMarchInfo>(_Marches.Values))
+				{
+					long end;
+					if (march.roleId == role.role_id && _MarchEnds.TryGetValue(march.marchId, out end) && end <= now)
+					{
+						MoveOn(march, role, replies);
+					}
+				}
+			}
+			return replies;
+		}
+
+		/// <summary>
+		/// A march whose time ran out moves on: one that arrives scouts, fights or gathers there; one
+		/// that gathered turns home with the point's resources; one that comes home gives the role
+		/// what it carries and is gone.
+		/// </summary>
+		private void MoveOn(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			switch (march.state)
+			{
+				case MARCH_GO:
+					int[] point = Array.Find(RESOURCES, r => r[0] == march.target.x && r[1] == march.target.y);
+					if (march.marchType == (int)WorldMarchEnum.OccupyRes && point != null)
+					{
+						march.getCount = point[4];
+						Start(march, MARCH_GATHER, point[5]);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
+						return;
+					}
+					if (march.marchType == (int)WorldMarchEnum.Scout)
+					{
+						Scout(march, role, replies);
+					}
+					else if (march.marchType == (int)WorldMarchEnum.PVEAttack)
+					{
+						FightPirate(march, role, replies);
+					}
+					break;
+				case MARCH_GATHER:
+					int[] gathered = Array.Find(RESOURCES, r => r[0] == march.target.x && r[1] == march.target.y);
+					march.rss.Add(new PBReward { type = gathered[3], arg1 = gathered[4] });
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, Report(role, MAIL_GATHER, GatherReport(march))));
+					break;
+				case MARCH_BACK:
+					foreach (PBReward res in march.rss)
+					{
+						S2CResourceChange left = Pay(role, res.type, (int)-res.arg1);
+						replies.Add(Reply(res.type == RES_OIL ? S2C_ActionEnumEnum.S2CStoneUpdate : res.type == RES_ELECTRIC ? S2C_ActionEnumEnum.S2CWoodUpdate : S2C_ActionEnumEnum.S2CSilverUpdate, left));
+					}
+					march.state = MARCH_HOME;
+					_Marches.Remove(march.marchId);
+					_MarchEnds.Remove(march.marchId);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
+					return;
+			}
+			Start(march, MARCH_BACK, MarchSeconds(march.origin, march.target));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
+		}
+
+		/// <summary>A march's state begins now and lasts the seconds given.</summary>
+		private void Start(PBMarchInfo march, int state, float seconds)
+		{
+			march.state = state;
+			march.curTime = 0;
+			march.targetTime = seconds;
+			_MarchEnds[march.marchId] = NowMs() + (long)(seconds * 1000);
+		}
+
+		/// <summary>
+		/// The scout's report mail (REPORT_WATCH_MAIL): the land scouted, what it holds (a resource
+		/// point's resources, a city's owner).
+		/// </summary>
+		private void Scout(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBRss land;
+			_Lands.TryGetValue(Key(march.target.x, march.target.y), out land);
+			S2CWatchMail watch = new S2CWatchMail { point = march.target, name = land == null ? string.Empty : land.roleName, watch_level = land == null ? 0 : land.level };
+			int[] point = Array.Find(RESOURCES, r => r[0] == march.target.x && r[1] == march.target.y);
+			if (point != null)
+			{
+				watch.rewards = new PBRewardList();
+				watch.rewards.reward.Add(new PBReward { type = point[3], arg1 = point[4] });
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, Report(role, MAIL_WATCH, new S2CAccessory { watchMail = watch, point = march.target })));
+		}
+
+		private S2CMaillInfo Report(PBRoleInfo role, int type, S2CAccessory accessory)
+		{
+			return new S2CMaillInfo { id = ++_NextMailId, type = type, group = (int)GroupEnum.BattleRecord, time = Now(), to = role.city_name, to_id = role.role_id, accessory = accessory };
+		}
+
+		/// <summary>The gathering's report mail (REPORT_RES_GATH_MAIL): where, and what the march carries home.</summary>
+		private static S2CAccessory GatherReport(PBMarchInfo march)
+		{
+			S2CAccessory report = new S2CAccessory { point = march.target, rewards = new S2CActivityRewards() };
+			report.rewards.rewards.AddRange(march.rss);
+			return report;
+		}
+
+		/// <summary>
+		/// The march's formation fights the pirate's ships (its PirateData row); the fight is kept for
+		/// its replay and told (S2CFightScriptID, from which the social part makes the battle report),
+		/// with the role's record against this pirate and, on its first win, the first-kill message.
+		/// </summary>
+		private void FightPirate(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			S2CFightTeam attacker = new S2CFightTeam { name = role.city_name, level = role.level, avatar = role.avatar };
+			attacker.roleId.Add(role.role_id);
+			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == march.formationId);
+			if (formation != null)
+			{
+				foreach (S2CGridWarShip grid in formation.ship)
+				{
+					if (grid.warShipId > 0 && grid.num > 0)
+					{
+						attacker.member.Add(new S2CFightMember { pos = FIRST_SHIP_POS + grid.gridId, troopId = grid.warShipId, num = grid.num, level = 1 });
+					}
+				}
+			}
+			S2CFightTeam defender = new S2CFightTeam { prieId = march.pirateId };
+			ExlRow pirate = ExlDataMgr.PirateData.GetRowById(march.pirateId);
+			if (pirate != null)
+			{
+				defender.name = pirate.GetRowField(ExlField_PirateData.PirateName).ToString();
+				defender.level = (int)pirate.GetRowField(ExlField_PirateData.Pirate_LV);
+				// its Cell1..Cell3 are its planes, the others its ships' grids
+				for (int cell = PIRATE_PLANES; cell < ExlField_PirateData.CellNum; cell++)
+				{
+					int ship = (int)pirate.GetRowField(ExlField_PirateData.Cell[cell]);
+					if (ship > 0)
+					{
+						defender.member.Add(new S2CFightMember { pos = FIRST_SHIP_POS + cell + 1, troopId = ship, num = (int)pirate.GetRowField(ExlField_PirateData.Command), level = defender.level });
+					}
+				}
+			}
+			S2CFightResult fight = Fight(attacker, defender);
+			int fightId = _Fights.Count + 1;
+			_Fights[fightId] = fight;
+			march.fightId = fightId;
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = fight.result.result ? 1 : 0, arg3 = 1 }));
+			PBRolePirateInfo record;
+			if (!_Pirates.TryGetValue(march.pirateId, out record))
+			{
+				record = _Pirates[march.pirateId] = new PBRolePirateInfo { pirateId = march.pirateId };
+			}
+			record.attCount++;
+			if (fight.result.result && ++record.winCount == 1)
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Bloods, new S2CPirateFirstBloodPop { pirateId = march.pirateId, mailId = fightId }));
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Info, new S2CRolePirateInfo { info = record }));
+		}
+
+		/// <summary>
+		/// Two sides' ships fight in rounds: in each, every stack still afloat (the attacker's first)
+		/// hits the first afloat stack of the other side for (its Attack less the target's Defense, at
+		/// least 1) times its ships, which sinks as many of the target's ships as the hit takes their
+		/// Health (Ship table). The fight ends when a side is sunk or after MAX_ROUNDS; the attacker
+		/// wins when the defender is sunk.
+		/// </summary>
+		private static S2CFightResult Fight(S2CFightTeam attacker, S2CFightTeam defender)
+		{
+			S2CFightTeam[] teams = { attacker, defender };
+			// each side's stacks: hit points left, by member
+			List<long>[] hp = { new List<long>(), new List<long>() };
+			for (int side = 0; side < 2; side++)
+			{
+				foreach (S2CFightMember member in teams[side].member)
+				{
+					hp[side].Add((long)member.num * Stat(member.troopId, ExlField_Ship.Health));
+				}
+				teams[side].hp = (int)Sum(hp[side]);
+			}
+			S2CFightResult fight = new S2CFightResult { attaker = attacker, defender = defender };
+			for (int round = 1; round <= MAX_ROUNDS && Sum(hp[0]) > 0 && Sum(hp[1]) > 0; round++)
+			{
+				S2CFightScript script = new S2CFightScript { round = round };
+				for (int side = 0; side < 2; side++)
+				{
+					for (int i = 0; i < teams[side].member.Count; i++)
+					{
+						int target = hp[1 - side].FindIndex(h => h > 0);
+						if (hp[side][i] <= 0 || target < 0)
+						{
+							continue;
+						}
+						S2CFightMember shooter = teams[side].member[i];
+						S2CFightMember hit = teams[1 - side].member[target];
+						int health = Stat(hit.troopId, ExlField_Ship.Health);
+						long afloat = (hp[side][i] + Stat(shooter.troopId, ExlField_Ship.Health) - 1) / Stat(shooter.troopId, ExlField_Ship.Health);
+						long damage = Math.Min(hp[1 - side][target], Math.Max(1, Stat(shooter.troopId, ExlField_Ship.Attack) - Stat(hit.troopId, ExlField_Ship.Defense)) * afloat);
+						long before = (hp[1 - side][target] + health - 1) / health;
+						hp[1 - side][target] -= damage;
+						long after = (hp[1 - side][target] + health - 1) / health;
+						S2CFightMemberChange change = new S2CFightMemberChange { isAttacker = side == 1, pos = hit.pos, isDead = hp[1 - side][target] <= 0 };
+						change.attChange.Add(new S2CFightMemberAttribChange { type = CHANGE_HIT, attribId = ATTRIB_HP, attribValue = (int)-damage, numChange = (int)(after - before) });
+						S2COneFightScript shot = new S2COneFightScript { attaker = new S2CFightMemberChange { isAttacker = side == 0, pos = shooter.pos } };
+						shot.defender.Add(change);
+						script.oneScript.Add(shot);
+					}
+				}
+				fight.script.Add(script);
+			}
+			attacker.currentHp = (int)Sum(hp[0]);
+			defender.currentHp = (int)Sum(hp[1]);
+			fight.result = new S2CFightResultShow { result = defender.currentHp == 0 && attacker.currentHp > 0, attacker = new S2CFightReward(), defender = new S2CFightReward() };
+			for (int side = 0; side < 2; side++)
+			{
+				S2CFightReward reward = side == 0 ? fight.result.attacker : fight.result.defender;
+				for (int i = 0; i < teams[side].member.Count; i++)
+				{
+					S2CFightMember member = teams[side].member[i];
+					int health = Stat(member.troopId, ExlField_Ship.Health);
+					int lost = member.num - (int)((Math.Max(0, hp[side][i]) + health - 1) / health);
+					if (lost > 0)
+					{
+						reward.lost.Add(new PBIntKeyValue { key = member.troopId, value = lost });
+					}
+				}
+			}
+			return fight;
+		}
+
+		/// <summary>A warship's stat from its Ship row (at least 1).</summary>
+		private static int Stat(int shipId, int column)
+		{
+			return Math.Max(1, int.Parse(ExlDataMgr.Ship.GetRowById(shipId).GetRowField(column).ToString()));
+		}
+
+		private static long Sum(List<long> hp)
+		{
+			long sum = 0;
+			hp.ForEach(h => sum += Math.Max(0, h));
+			return sum;
+		}
+
+		/// <summary>A march's speed: view units a second (GameConfig CONFIG_MARCH_SPEED).</summary>
+		private static float Speed()
+		{
+			return float.Parse(ExlField_GameConfig.GetArg1(CONFIG_MARCH_SPEED).ToString());
+		}
+
+		/// <summary>The seconds a march takes between two lands: their distance in view units (as WorldMarchMgr.GetMoveTotalTime measures it) over the march speed.</summary>
+		private static float MarchSeconds(PBPoint from, PBPoint to)
+		{
+			WorldUnit a = World.TransformLandToViewUnit(from.x, from.y);
+			WorldUnit b = World.TransformLandToViewUnit(to.x, to.y);
+			return (float)Math.Sqrt((double)(a.x - b.x) * (a.x - b.x) + (double)(a.y - b.y) * (a.y - b.y)) / Speed();
+		}
+
+		private static long NowMs()
+		{
+			return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 		}
 
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role)
@@ -186,9 +472,10 @@ namespace GameServer
 								formationId = march.formationId,
 								pirateId = march.pirateId,
 								state = MARCH_GO,
-								targetTime = Steps(role.point, march.target) * SECONDS_PER_STEP,
+								speed = Speed(),
 							};
 							_Marches[go.marchId] = go;
+							Start(go, go.state, MarchSeconds(go.origin, go.target));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, go));
 						}
 						break;
@@ -197,8 +484,8 @@ namespace GameServer
 						PBMarchInfo back;
 						if (_Marches.TryGetValue(recall.marchId, out back) && back.state == MARCH_GO)
 						{
-							back.state = MARCH_BACK;
-							back.curTime = 0;
+							// it goes home the way it came so far
+							Start(back, MARCH_BACK, back.targetTime - (_MarchEnds[back.marchId] - NowMs()) / 1000f);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, back));
 						}
 						break;
@@ -331,8 +618,55 @@ namespace GameServer
 						int cancelled = Read<C2SBattleCancleSignUp>(body).battleTimeId;
 						if (_LeagueSigned.Remove(cancelled))
 						{
+							_LeagueConfirmed.Remove(cancelled);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleCancleSignup, new S2CBattleCancleSignUp { battleTimeId = cancelled }));
 						}
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_CAN_SIGNUP_ALLIANCES:
+						// the alliances that may sign up: the role's own
+						S2CBattleAlliances may = new S2CBattleAlliances();
+						PBAlliance own = Alliance();
+						if (own != null)
+						{
+							may.battleAlliances.Add(new S2CBattleAlliance { allianceId = own.id, allianceName = own.name, allianceTag = own.tag, alliancePower = own.power, memberCount = own.members_num });
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleCanSignupAlliances, may));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_CONFIRM:
+						// a member of the signed alliance confirms that it fights at that time
+						int confirmed = Read<PBInt>(body).value;
+						if (_LeagueSigned.ContainsKey(confirmed) && Alliance() != null)
+						{
+							List<S2CBattleConfirmMember> members;
+							if (!_LeagueConfirmed.TryGetValue(confirmed, out members))
+							{
+								members = _LeagueConfirmed[confirmed] = new List<S2CBattleConfirmMember>();
+							}
+							if (!members.Exists(m => m.memberId == role.role_id))
+							{
+								members.Add(new S2CBattleConfirmMember { memberId = role.role_id, memberName = role.city_name });
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleConfirm, new PBInt { value = 1 }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_CONFIRM_MEMBERS:
+						int asked = Read<PBInt>(body).value;
+						S2CBattleConfirmMembers listed = new S2CBattleConfirmMembers { battleTimeId = asked };
+						List<S2CBattleConfirmMember> who;
+						if (_LeagueConfirmed.TryGetValue(asked, out who))
+						{
+							listed.members.AddRange(who);
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleConfirmMembers, listed));
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_PVE_RALLIES:
+						// the alliance's rallies on pirates: the role's, while it is in an alliance
+						S2CMarches rallies = new S2CMarches();
+						if (Alliance() != null)
+						{
+							rallies.marches.AddRange(new List<PBMarchInfo>(_Marches.Values).FindAll(m => m.marchType == (int)WorldMarchEnum.PVERally));
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.GetPVERallyList, rallies));
 						break;
 					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
 						int zone = Read<PBInt>(body).value;
@@ -432,7 +766,7 @@ namespace GameServer
 		/// <summary>
 		/// A power area building goes up one level at once (the building screen's upgrade button) when
 		/// the AbilityArea table has its next level and the role holds the resources that level asks
-		/// for, which it pays; its other requirements (city buildings, research, items) are the other
+		/// for, which it pays (else it is refused with the lacking resource's code); its other requirements (city buildings, research, items) are the other
 		/// parts' state, checked by the screen before it sends.
 		/// </summary>
 		private void UpgradePowerBuilding(int buildId, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
@@ -459,9 +793,11 @@ namespace GameServer
 					costs.Add(new int[] { (int)next.GetRowField(need[1]), (int)next.GetRowField(need[2]) });
 				}
 			}
-			// paying nothing tells what the role holds
-			if (costs.Exists(c => Pay(role, c[0], 0).value < c[1]))
+			// paying nothing tells what the role holds; a lack is refused with the resource's code
+			int[] lack = costs.Find(c => Pay(role, c[0], 0).value < c[1]);
+			if (lack != null)
 			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = lack[0] == RES_OIL ? NO_OIL : lack[0] == RES_ELECTRIC ? NO_ELECTRIC : NO_URANIUM }));
 				return;
 			}
 			foreach (int[] cost in costs)
