@@ -4,7 +4,10 @@
 // point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, the storm war's
 // times, the cross-server war, replays. A refusal is seen once a later request's answer is in,
-// as the server answers a connection's requests in order.
+// as the server answers a connection's requests in order. The marches' jobs start at their screens
+// (WorldArmSendFormationUI, WorldScoutUI, WorldCollectEditUI, BattleSignUpPanel, WorldBattleTip)
+// with the world's windows (WorldUIMain) as the main scene holds them; a march takes the time its
+// distance and the march speed (GameConfig 17) give, to the near points of the stand-in's map.
 using System;
 using System.Threading;
 using GameServer;
@@ -414,5 +417,93 @@ public class WorldWarTests : GameSession
 		Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
 		Assert.Equal(home.x, MyCity().x);
 		Assert.Equal(home.y, MyCity().y);
+	}
+
+	/// <summary>
+	/// Pumps the replies until done, for as long as a near march takes (its way there and back,
+	/// its gathering).
+	/// </summary>
+	private static bool PumpMarch(Func<bool> done)
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			if (Pump(done))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Runs a job with the world's windows of the main scene (WorldUIMain, its placeholders) and
+	/// the prefabs given (path, components) as the asset cache would hold them; taken down after.
+	/// </summary>
+	private static void WithWorldWindows(Action test, params object[] prefabs)
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		main.SetActive(true);
+		System.Collections.Generic.List<GameObject> made = new System.Collections.Generic.List<GameObject> { main };
+		for (int i = 0; i < prefabs.Length; i += 2)
+		{
+			Type[] components = (Type[])prefabs[i + 1];
+			GameObject prefab = StandInScene.CreateRoot(components[0].Name, 2, components);
+			GameAssetCache.CachePrefabs[(string)prefabs[i]] = prefab;
+			made.Add(prefab);
+		}
+		try
+		{
+			test();
+		}
+		finally
+		{
+			for (int i = 0; i < prefabs.Length; i += 2)
+			{
+				GameAssetCache.CachePrefabs.Remove((string)prefabs[i]);
+			}
+			made.ForEach(UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	private static PBMarchInfo MyMarch()
+	{
+		System.Collections.Generic.List<PBMarchInfo> marches = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values);
+		return marches.Count == 1 ? marches[0] : null;
+	}
+
+	/// <summary>
+	/// A march to a resource point sent from the formation screen (WorldArmSendFormationUI's
+	/// OnMarchGo, with the point and a formation) arrives and gathers for the point's time, turns home with the
+	/// point's resources, and once home is gone and the role holds them.
+	/// </summary>
+	[Fact]
+	public void GatherMarchArrivesGathersAndComesHomeWithResources()
+	{
+		WithWorldWindows(() =>
+		{
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+			send.gameObject.SetActive(true);
+			long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
+			// the target as Init sets it from the land (its formation list reads the Dormation table,
+			// which another part ships)
+			send.type = WorldMarchEnum.OccupyRes;
+			send.xIndex = unit.x;
+			send.yIndex = unit.y;
+			send.SetFormationID(1);
+			send.OnMarchGo();
+			Assert.True(Pump(() => MyMarch() != null));
+			Assert.Equal((int)WorldMarchEnum.OccupyRes, MyMarch().marchType);
+
+			Assert.True(PumpMarch(() => MyMarch().state == WorldWarHandlers.MARCH_GATHER));
+			Assert.Equal(r[5], MyMarch().targetTime);
+			Assert.True(PumpMarch(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
+			PBReward carried = Assert.Single(MyMarch().rss);
+			Assert.Equal(r[4], carried.arg1);
+			Assert.True(PumpMarch(() => MyMarch() == null));
+			Assert.Equal(oil + r[4], Singleton<Game>.Instance.ClientRoleInfo.oil);
+			UnityEngine.Object.DestroyImmediate(send.gameObject);
+		});
 	}
 }
