@@ -459,7 +459,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH:
 						C2SMarch march = Read<C2SMarch>(body);
-						if (march.target != null && role.point != null && CanMarch(march, role))
+						if (march.target != null && role.point != null && CanMarch(march, role) && PayScout(march, role, replies))
 						{
 							PBMarchInfo go = new PBMarchInfo
 							{
@@ -705,6 +705,27 @@ namespace GameServer
 				case (int)WorldMarchEnum.PVEAttack:
 					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y);
 			}
+			return true;
+		}
+
+		/// <summary>
+		/// A scout costs the uranium its screen shows (WorldScoutUI: GameConfig CONFIG_SCOUT_COST's
+		/// Arg1 + Arg2 times the land's level); one the role cannot pay is refused with the code of
+		/// too little uranium.
+		/// </summary>
+		private bool PayScout(C2SMarch march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			if (march.marchType != (int)WorldMarchEnum.Scout)
+			{
+				return true;
+			}
+			int cost = int.Parse(ExlField_GameConfig.GetArg1(CONFIG_SCOUT_COST)) + int.Parse(ExlField_GameConfig.GetArg2(CONFIG_SCOUT_COST)) * _Lands[Key(march.target.x, march.target.y)].level;
+			if (role.uranium < cost)
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_URANIUM }));
+				return false;
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CSilverUpdate, Pay(role, 0, cost)));
 			return true;
 		}
 

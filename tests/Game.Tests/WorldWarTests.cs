@@ -506,4 +506,48 @@ public class WorldWarTests : GameSession
 			UnityEngine.Object.DestroyImmediate(send.gameObject);
 		});
 	}
+
+	/// <summary>
+	/// A scout sent from the scout screen (WorldScoutUI.Init with the land, as the land's scout
+	/// button opens it, then OnScout) costs the uranium the screen shows, arrives, sends its report mail on the land scouted (what the
+	/// resource point holds) and comes home.
+	/// </summary>
+	[Fact]
+	public void ScoutBringsItsReport()
+	{
+		WithWorldWindows(() =>
+		{
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+			WorldScoutUI scout = StandInScene.CreateRoot("WorldScoutUI", 1, typeof(WorldScoutUI)).GetComponent<WorldScoutUI>();
+			scout.gameObject.SetActive(true);
+			S2CMaillInfo report = null;
+			Game.OnMailNew reported = mail => report = mail;
+			Singleton<Game>.Instance.MailNewEvent += reported;
+			try
+			{
+				scout.Init("ore", unit.x, unit.y, r[2]);
+				// the time the screen shows is the march's
+				Assert.Equal("00:03", scout.TimeLab.text);
+				long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+				scout.OnScout();
+				Assert.True(Pump(() => MyMarch() != null));
+				Assert.Equal((int)WorldMarchEnum.Scout, MyMarch().marchType);
+				// it costs what the screen shows
+				Assert.Equal(scout.Cost.text, (uranium - Singleton<Game>.Instance.ClientRoleInfo.uranium).ToString());
+				Assert.Equal(3, (int)MyMarch().targetTime);
+				Assert.True(PumpMarch(() => report != null));
+				Assert.Equal(WorldWarHandlers.MAIL_WATCH, report.type);
+				Assert.Equal(r[1], report.accessory.watchMail.point.y);
+				Assert.Equal(r[4], report.accessory.watchMail.rewards.reward[0].arg1);
+				Assert.Equal(WorldWarHandlers.MARCH_BACK, MyMarch().state);
+				Assert.True(PumpMarch(() => MyMarch() == null));
+			}
+			finally
+			{
+				Singleton<Game>.Instance.MailNewEvent -= reported;
+				UnityEngine.Object.DestroyImmediate(scout.gameObject);
+			}
+		});
+	}
 }
