@@ -448,6 +448,8 @@ public class WorldWarTests : GameSession
 		{
 			Type[] components = (Type[])prefabs[i + 1];
 			GameObject prefab = StandInScene.CreateRoot(components[0].Name, 2, components);
+			// active, as a prefab asset is
+			prefab.SetActive(true);
 			GameAssetCache.CachePrefabs[(string)prefabs[i]] = prefab;
 			made.Add(prefab);
 		}
@@ -549,5 +551,57 @@ public class WorldWarTests : GameSession
 				UnityEngine.Object.DestroyImmediate(scout.gameObject);
 			}
 		});
+	}
+
+	/// <summary>
+	/// An attack on a pirate base sent from the formation screen (OnMarchGo with the pirate and a
+	/// formation of ten built warships) fights the pirate's ships when it arrives and sinks them:
+	/// the world's battle tip shows and the first-kill message counts the pirate; the tip's
+	/// replay (WorldBattleTip.ClickGoToSee) brings the fight back with both sides' ships and its
+	/// rounds, and the march comes home.
+	/// </summary>
+	[Fact]
+	public void PirateFightKillsAndItsReplayHasShipsAndRounds()
+	{
+		const int pirateId = 7;
+		Assert.True(GameSendMsg.C2STroopBuild(1, 10, (int)BBCoinType.ECT_Gold));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
+		WithWorldWindows(() =>
+		{
+			int[] p = WorldWarHandlers.PIRATES[0];
+			WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
+			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+			send.gameObject.SetActive(true);
+			// the pirate's land as Init sets it (see GatherMarchArrivesGathersAndComesHomeWithResources)
+			send.type = WorldMarchEnum.PVEAttack;
+			send.xIndex = unit.x;
+			send.yIndex = unit.y;
+			send.pirateID = pirateId;
+			send.SetFormationID(1);
+			send.OnMarchGo();
+			Assert.True(Pump(() => MyMarch() != null));
+
+			// the player's battle-tip setting on (role data 208, as the settings screen keeps it)
+			Singleton<Game>.Instance.IsShowBattaleTip = true;
+			WorldBattleTip tip = null;
+			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
+			Assert.Contains(pirateId, Game.PirateFirstBloodMgr.BloodList);
+			Assert.Equal(1, Game.PirateFirstBloodMgr.winCount);
+
+			Game.S2CFightResult = null;
+			tip.ClickGoToSee();
+			Assert.True(Pump(() => Game.S2CFightResult != null));
+			S2CFightResult fight = Game.S2CFightResult;
+			Assert.True(fight.result.result);
+			Assert.Equal(10, Assert.Single(fight.attaker.member).num);
+			Assert.Equal(2, fight.defender.member.Count);
+			Assert.Equal(pirateId, fight.defender.prieId);
+			Assert.Equal(0, fight.defender.currentHp);
+			Assert.NotEmpty(fight.script);
+			Assert.All(fight.script, round => Assert.NotEmpty(round.oneScript));
+			Assert.True(PumpMarch(() => MyMarch() == null));
+			UnityEngine.Object.DestroyImmediate(send.gameObject);
+		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip) });
 	}
 }
