@@ -71,6 +71,7 @@ public class UpdateForbid : ComponentBase
 
 	public void InitBool(string text, UpdateForbid.ContainForbidCallBack callBack)
 	{
+		this.BackBool = false;
 		this.CallBack = callBack;
 		this.text = text;
 		this.ForbidCount = ExlDataMgr.Forbid.GetRowCount();
@@ -102,6 +103,7 @@ public class UpdateForbid : ComponentBase
 
 	public void InitBool(string text, string text1, UpdateForbid.ContainForbidCallBack callBack)
 	{
+		this.BackBool = false;
 		this.CallBack = callBack;
 		this.text = text;
 		this.ForbidCount = ExlDataMgr.Forbid.GetRowCount();
@@ -136,7 +138,6 @@ public class UpdateForbid : ComponentBase
 		base.StopCoroutine(this.Coroutine);
 		this.CallBack = null;
 		this.ForbidCount = 0;
-		this.BackBool = false;
 		this.text = string.Empty;
 		this.text1 = string.Empty;
 		this.line = null;

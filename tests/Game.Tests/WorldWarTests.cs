@@ -443,7 +443,11 @@ public class WorldWarTests : GameSession
 	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
 		main.SetActive(true);
-		System.Collections.Generic.List<GameObject> made = new System.Collections.Generic.List<GameObject> { main };
+		// the scene's UI camera, which draws the windows' backdrop (BackPanel)
+		GameObject camera = new GameObject("UICamera");
+		camera.AddComponent<Camera>().cullingMask = 1 << LayerMask.NameToLayer("MyUI");
+		camera.AddComponent<UICamera>();
+		System.Collections.Generic.List<GameObject> made = new System.Collections.Generic.List<GameObject> { main, camera };
 		for (int i = 0; i < prefabs.Length; i += 2)
 		{
 			Type[] components = (Type[])prefabs[i + 1];
@@ -603,5 +607,50 @@ public class WorldWarTests : GameSession
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			UnityEngine.Object.DestroyImmediate(send.gameObject);
 		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip) });
+	}
+
+	/// <summary>
+	/// Confirms the bookmark screen (WorldCollectEditUI.OnConfirm): its name check (UpdateForbid,
+	/// a coroutine over the Forbid table) runs in the frames that follow.
+	/// </summary>
+	private static void ConfirmMark(WorldCollectEditUI edit)
+	{
+		edit.OnConfirm();
+		for (int i = 0; i < 5; i++)
+		{
+			StandInPlayer.Frame();
+		}
+	}
+
+	/// <summary>
+	/// A bookmark added and then renamed through the bookmark screen (WorldCollectEditUI.Init for
+	/// the land, OnConfirm): the name passes the Forbid table's check and the bookmark list holds it
+	/// at the land's view point; a name with a forbidden word is not sent.
+	/// </summary>
+	[Fact]
+	public void BookmarkAddedAndEditedThroughItsScreen()
+	{
+		WithWorldWindows(() =>
+		{
+			WorldCollectEditUI edit = StandInScene.CreateRoot("WorldCollectEditUI", 1, typeof(WorldCollectEditUI)).GetComponent<WorldCollectEditUI>();
+			edit.gameObject.SetActive(true);
+			WorldUnit unit = World.TransformLandToUnit(MyCity().x, MyCity().y);
+			WorldUnit view = World.TransformUnitToViewUnit(unit.x, unit.y);
+			edit.Init(unit.x, unit.y, "home");
+			ConfirmMark(edit);
+			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
+			S2CBookMarkInfo home = Game.BookMarkMgr.bookMarkInfoList[0];
+			Assert.Equal("home", home.name);
+			Assert.Equal(view.x, home.point.x);
+			Assert.Equal(view.y, home.point.y);
+
+			edit.Init(unit.x, unit.y, "GM harbour", home.id);
+			ConfirmMark(edit);
+			edit.Init(unit.x, unit.y, "harbour", home.id);
+			ConfirmMark(edit);
+			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList[0].name != "home"));
+			Assert.Equal("harbour", Assert.Single(Game.BookMarkMgr.bookMarkInfoList).name);
+			UnityEngine.Object.DestroyImmediate(edit.gameObject);
+		}, "Prefabs/UpdateForbid/UpdateForbid", new[] { typeof(UpdateForbid) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
 	}
 }
