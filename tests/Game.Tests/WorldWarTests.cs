@@ -653,4 +653,50 @@ public class WorldWarTests : GameSession
 			UnityEngine.Object.DestroyImmediate(edit.gameObject);
 		}, "Prefabs/UpdateForbid/UpdateForbid", new[] { typeof(UpdateForbid) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
 	}
+
+	/// <summary>
+	/// An alliance's leader signs it up from the league's sign-up screen: the screen (opened with
+	/// the battle times and the alliances that may sign up, as the league screen asks for them)
+	/// shows the day's times once the day is picked; a time picked and the sign-up button
+	/// (BattleSignUpPanel.SignUpBtnClick) sign the alliance up for it.
+	/// </summary>
+	[Fact]
+	public void AllianceSignsUpToTheLeagueFromTheSignUpScreen()
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("League Fleet", "LF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "League Fleet"));
+		// the members (the role's rank in them), as the alliance screen lists them
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
+		Assert.True(GameSendMsg.C2SGetBattleTimes());
+		Assert.True(GameSendMsg.C2SBattleCanSignupAlliances());
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetCanSignList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
+		Assert.True(Game.LeagueMatchMgr.CanSignUpForRank());
+		Assert.True(Game.LeagueMatchMgr.GetSignLimit());
+		WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("BattleSignUpPanel", 2, typeof(BattleSignUpPanel));
+			BattleSignUpPanel panel = screen.GetComponent<BattleSignUpPanel>();
+			// the time row of the screen's prefab
+			panel.TimeCompetitionPre = StandInScene.CreateRoot("TimeCompetitionInfo", 2, typeof(TimeCompetitionInfo));
+			screen.SetActive(true);
+			try
+			{
+				panel.RefreshSignUpPanel();
+				LeagueMatchDayItem day = panel.TypeBtnGrid.GetComponentInChildren<LeagueMatchDayItem>();
+				day.OnClickList();
+				TimeCompetitionInfo time = panel.TimeCompetitionTable.GetComponentInChildren<TimeCompetitionInfo>();
+				time.gameObject.SendMessage("OnClick");
+				Assert.Same(time.bean, panel.lastBean);
+				Assert.True(panel.SignUpBtn.isEnabled);
+				panel.SignUpBtnClick();
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
+				Assert.Equal(time.bean.GetId(), Game.LeagueMatchMgr.GetSignUpTimeComBean()[0].GetId());
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(panel.TimeCompetitionPre);
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) });
+	}
 }
