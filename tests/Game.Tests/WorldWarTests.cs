@@ -209,6 +209,8 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SShowFight(fight.arg1));
 		Assert.True(Pump(() => Game.S2CFightResult != null));
 		Assert.Equal("BattleScene", Singleton<LoadingMgr>.Instance.NextScene);
+		// the loading scene comes, the world's objects go
+		StandInPlayer.Frame();
 	}
 
 	/// <summary>
@@ -467,6 +469,8 @@ public class WorldWarTests : GameSession
 			{
 				GameAssetCache.CachePrefabs.Remove((string)prefabs[i]);
 			}
+			// disabled first, so the camera leaves NGUI's camera list
+			made.ForEach(o => o.SetActive(false));
 			made.ForEach(UnityEngine.Object.DestroyImmediate);
 		}
 	}
@@ -590,8 +594,9 @@ public class WorldWarTests : GameSession
 			Singleton<Game>.Instance.IsShowBattaleTip = true;
 			WorldBattleTip tip = null;
 			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
-			Assert.Contains(pirateId, Game.PirateFirstBloodMgr.BloodList);
+			Assert.True(Pump(() => Game.PirateFirstBloodMgr.CurrPirateId == pirateId));
 			Assert.Equal(1, Game.PirateFirstBloodMgr.winCount);
+			Assert.Contains(pirateId, Game.PirateFirstBloodMgr.BloodList);
 
 			Game.S2CFightResult = null;
 			tip.ClickGoToSee();
@@ -605,7 +610,8 @@ public class WorldWarTests : GameSession
 			Assert.NotEmpty(fight.script);
 			Assert.All(fight.script, round => Assert.NotEmpty(round.oneScript));
 			Assert.True(PumpMarch(() => MyMarch() == null));
-			UnityEngine.Object.DestroyImmediate(send.gameObject);
+			// the loading scene the replay asked for comes, the world's objects go
+			StandInPlayer.Frame();
 		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip) });
 	}
 
@@ -632,6 +638,9 @@ public class WorldWarTests : GameSession
 	{
 		WithWorldWindows(() =>
 		{
+			// the list as the bookmark screen asks for it when it opens
+			Assert.True(GameSendMsg.C2SBookMarkInfo());
+			Assert.True(Pump(() => Game.BookMarkMgr.hasInit && Game.BookMarkMgr.bookMarkInfoList.Count == 0));
 			WorldCollectEditUI edit = StandInScene.CreateRoot("WorldCollectEditUI", 1, typeof(WorldCollectEditUI)).GetComponent<WorldCollectEditUI>();
 			edit.gameObject.SetActive(true);
 			WorldUnit unit = World.TransformLandToUnit(MyCity().x, MyCity().y);
