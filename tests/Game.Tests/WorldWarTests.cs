@@ -159,7 +159,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A power area building's upgrade (GameSendMsg.C2SPowerAreaBuildingUpgrade, as the building
 	/// screen's button sends it) raises its level at once and takes the oil the next level asks for
-	/// (AbilityArea); a level whose oil the role lacks is refused.
+	/// (AbilityArea); a level whose oil the role lacks is refused with the not-enough-oil Cue text.
 	/// </summary>
 	[Fact]
 	public void PowerAreaBuildingUpgradePaysItsOil()
@@ -172,12 +172,16 @@ public class WorldWarTests : GameSession
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel == 2));
 		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
 
-		PBPeculiarBuildInfo before = Game.PowerAreaMgr.GetBuildingInfo(center);
-		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
-		Assert.True(GameSendMsg.C2SUnlockPowerArea());
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center) != before));
-		Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
-		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
+		WithWorldWindows(() =>
+		{
+			Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
+			ErrorBox shown = null;
+			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+			Assert.Equal(ExlField_Cue.GetMessageById(WorldWarHandlers.NO_OIL), shown.ErrorLab.text);
+			Assert.Equal("Not enough stone.", shown.ErrorLab.text);
+			Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
+			Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
+		}, "Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
 	}
 
 	/// <summary>
