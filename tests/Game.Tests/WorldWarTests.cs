@@ -671,7 +671,8 @@ public class WorldWarTests : GameSession
 	/// An alliance's leader signs it up from the league's sign-up screen: the screen (opened with
 	/// the battle times and the alliances that may sign up, as the league screen asks for them)
 	/// shows the day's times once the day is picked; a time picked and the sign-up button
-	/// (BattleSignUpPanel.SignUpBtnClick) sign the alliance up for it.
+	/// (BattleSignUpPanel.SignUpBtnClick) sign the alliance up for it; the confirm button
+	/// (OnConfirmedBtnClick) confirms the leader as a member who fights then.
 	/// </summary>
 	[Fact]
 	public void AllianceSignsUpToTheLeagueFromTheSignUpScreen()
@@ -704,6 +705,17 @@ public class WorldWarTests : GameSession
 				panel.SignUpBtnClick();
 				Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
 				Assert.Equal(time.bean.GetId(), Game.LeagueMatchMgr.GetSignUpTimeComBean()[0].GetId());
+
+				// the leader confirms that he fights at that time (the screen's confirm button);
+				// the confirmed members the screen asks for list him
+				TimeCompetitionBean signed = Game.LeagueMatchMgr.GetSignUpTimeComBean()[0];
+				panel.SelectTimeCom(time, signed);
+				panel.OnConfirmedBtnClick();
+				Assert.True(Pump(() => signed.GetConfirmedMembers() != null && signed.GetConfirmedMembers().Count == 1));
+				signed.GetConfirmedMembers().Clear();
+				Assert.True(GameSendMsg.C2SBattleConfirmMembers(signed.GetId()));
+				Assert.True(Pump(() => signed.GetConfirmedMembers().Count == 1));
+				Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, signed.GetConfirmedMembers()[0].member.memberId);
 			}
 			finally
 			{
