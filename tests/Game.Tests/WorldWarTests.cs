@@ -518,7 +518,7 @@ public class WorldWarTests : GameSession
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			Assert.Equal(oil + r[4], Singleton<Game>.Instance.ClientRoleInfo.oil);
 			UnityEngine.Object.DestroyImmediate(send.gameObject);
-		});
+		}, "Prefabs/GetResourceEffect/GetResourceNumEffect", new[] { typeof(GetResourceNumEffect) });
 	}
 
 	/// <summary>
@@ -616,7 +616,7 @@ public class WorldWarTests : GameSession
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			// the loading scene the replay asked for comes, the world's objects go
 			StandInPlayer.Frame();
-		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip) });
+		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) });
 	}
 
 	/// <summary>
