@@ -59,6 +59,8 @@ namespace GameServer
 				Gm.ItemsGiven = EventsShop.AddItems;
 				Gm.ShipsGiven = Fleet.AddShips;
 				Gm.CarrierGiven = Fleet.AddCarrier;
+				// a march takes one of the role's formations
+				WorldWar.Formations = Fleet.Formations;
 			}
 		}
 
@@ -474,7 +476,8 @@ namespace GameServer
 			{
 				List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 				replies.AddRange(client.Account.CityUi.Tick(client.Role));
-				replies.AddRange(client.Account.WorldWar.Tick(client.Role));
+				// a fight of a march that arrived leaves its battle report, as one answered does
+				replies.AddRange(client.Account.Social.Reports(client.Account.WorldWar.Tick(client.Role), client.Role));
 				replies.AddRange(client.Account.Fleet.Tick(client.Role));
 				foreach (KeyValuePair<int, object> reply in replies)
 				{

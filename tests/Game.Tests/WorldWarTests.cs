@@ -4,7 +4,10 @@
 // point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, the storm war's
 // times, the cross-server war, replays. A refusal is seen once a later request's answer is in,
-// as the server answers a connection's requests in order.
+// as the server answers a connection's requests in order. The marches' jobs start at their screens
+// (WorldArmSendFormationUI, WorldScoutUI, WorldCollectEditUI, BattleSignUpPanel, WorldBattleTip)
+// with the world's windows (WorldUIMain) as the main scene holds them; a march takes the time its
+// distance and the march speed (GameConfig 17) give, to the near points of the stand-in's map.
 using System;
 using System.Threading;
 using GameServer;
@@ -156,7 +159,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A power area building's upgrade (GameSendMsg.C2SPowerAreaBuildingUpgrade, as the building
 	/// screen's button sends it) raises its level at once and takes the oil the next level asks for
-	/// (AbilityArea); a level whose oil the role lacks is refused.
+	/// (AbilityArea); a level whose oil the role lacks is refused with the not-enough-oil Cue text.
 	/// </summary>
 	[Fact]
 	public void PowerAreaBuildingUpgradePaysItsOil()
@@ -169,12 +172,16 @@ public class WorldWarTests : GameSession
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel == 2));
 		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
 
-		PBPeculiarBuildInfo before = Game.PowerAreaMgr.GetBuildingInfo(center);
-		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
-		Assert.True(GameSendMsg.C2SUnlockPowerArea());
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center) != before));
-		Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
-		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
+		WithWorldWindows(() =>
+		{
+			Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
+			ErrorBox shown = null;
+			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+			Assert.Equal(ExlField_Cue.GetMessageById(WorldWarHandlers.NO_OIL), shown.ErrorLab.text);
+			Assert.Equal("Not enough stone.", shown.ErrorLab.text);
+			Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
+			Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
+		}, "Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
 	}
 
 	/// <summary>
@@ -206,6 +213,8 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SShowFight(fight.arg1));
 		Assert.True(Pump(() => Game.S2CFightResult != null));
 		Assert.Equal("BattleScene", Singleton<LoadingMgr>.Instance.NextScene);
+		// the loading scene comes, the world's objects go
+		StandInPlayer.Frame();
 	}
 
 	/// <summary>
@@ -414,5 +423,305 @@ public class WorldWarTests : GameSession
 		Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
 		Assert.Equal(home.x, MyCity().x);
 		Assert.Equal(home.y, MyCity().y);
+	}
+
+	/// <summary>
+	/// Pumps the replies until done, for as long as a near march takes (its way there and back,
+	/// its gathering).
+	/// </summary>
+	private static bool PumpMarch(Func<bool> done)
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			if (Pump(done))
+			{
+				return true;
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Runs a job with the world's windows of the main scene (WorldUIMain, its placeholders) and
+	/// the prefabs given (path, components) as the asset cache would hold them; taken down after.
+	/// </summary>
+	private static void WithWorldWindows(Action test, params object[] prefabs)
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		main.SetActive(true);
+		// the scene's UI camera, which draws the windows' backdrop (BackPanel)
+		GameObject camera = new GameObject("UICamera");
+		camera.AddComponent<Camera>().cullingMask = 1 << LayerMask.NameToLayer("MyUI");
+		camera.AddComponent<UICamera>();
+		System.Collections.Generic.List<GameObject> made = new System.Collections.Generic.List<GameObject> { main, camera };
+		for (int i = 0; i < prefabs.Length; i += 2)
+		{
+			Type[] components = (Type[])prefabs[i + 1];
+			GameObject prefab = StandInScene.CreateRoot(components[0].Name, 2, components);
+			// active, as a prefab asset is
+			prefab.SetActive(true);
+			GameAssetCache.CachePrefabs[(string)prefabs[i]] = prefab;
+			made.Add(prefab);
+		}
+		try
+		{
+			test();
+		}
+		finally
+		{
+			for (int i = 0; i < prefabs.Length; i += 2)
+			{
+				GameAssetCache.CachePrefabs.Remove((string)prefabs[i]);
+			}
+			// disabled first, so the camera leaves NGUI's camera list
+			made.ForEach(o => o.SetActive(false));
+			made.ForEach(UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	private static PBMarchInfo MyMarch()
+	{
+		System.Collections.Generic.List<PBMarchInfo> marches = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values);
+		return marches.Count == 1 ? marches[0] : null;
+	}
+
+	/// <summary>
+	/// A march to a resource point sent from the formation screen (WorldArmSendFormationUI's
+	/// OnMarchGo, with the point and a formation) arrives and gathers for the point's time, turns home with the
+	/// point's resources, and once home is gone and the role holds them.
+	/// </summary>
+	[Fact]
+	public void GatherMarchArrivesGathersAndComesHomeWithResources()
+	{
+		WithWorldWindows(() =>
+		{
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+			send.gameObject.SetActive(true);
+			long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
+			// the target as Init sets it from the land (its formation list reads the Dormation table,
+			// which another part ships)
+			send.type = WorldMarchEnum.OccupyRes;
+			send.xIndex = unit.x;
+			send.yIndex = unit.y;
+			send.SetFormationID(1);
+			send.OnMarchGo();
+			Assert.True(Pump(() => MyMarch() != null));
+			Assert.Equal((int)WorldMarchEnum.OccupyRes, MyMarch().marchType);
+
+			Assert.True(PumpMarch(() => MyMarch().state == WorldWarHandlers.MARCH_GATHER));
+			Assert.Equal(r[5], MyMarch().targetTime);
+			Assert.True(PumpMarch(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
+			PBReward carried = Assert.Single(MyMarch().rss);
+			Assert.Equal(r[4], carried.arg1);
+			Assert.True(PumpMarch(() => MyMarch() == null));
+			Assert.Equal(oil + r[4], Singleton<Game>.Instance.ClientRoleInfo.oil);
+			UnityEngine.Object.DestroyImmediate(send.gameObject);
+		}, "Prefabs/GetResourceEffect/GetResourceNumEffect", new[] { typeof(GetResourceNumEffect) });
+	}
+
+	/// <summary>
+	/// A scout sent from the scout screen (WorldScoutUI.Init with the land, as the land's scout
+	/// button opens it, then OnScout) costs the uranium the screen shows, arrives, sends its report mail on the land scouted (what the
+	/// resource point holds) and comes home.
+	/// </summary>
+	[Fact]
+	public void ScoutBringsItsReport()
+	{
+		WithWorldWindows(() =>
+		{
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+			WorldScoutUI scout = StandInScene.CreateRoot("WorldScoutUI", 1, typeof(WorldScoutUI)).GetComponent<WorldScoutUI>();
+			scout.gameObject.SetActive(true);
+			S2CMaillInfo report = null;
+			Game.OnMailNew reported = mail => report = mail;
+			Singleton<Game>.Instance.MailNewEvent += reported;
+			try
+			{
+				scout.Init("ore", unit.x, unit.y, r[2]);
+				// the time the screen shows is the march's
+				Assert.Equal("00:03", scout.TimeLab.text);
+				long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+				scout.OnScout();
+				Assert.True(Pump(() => MyMarch() != null));
+				Assert.Equal((int)WorldMarchEnum.Scout, MyMarch().marchType);
+				// it costs what the screen shows
+				Assert.Equal(scout.Cost.text, (uranium - Singleton<Game>.Instance.ClientRoleInfo.uranium).ToString());
+				Assert.Equal(3, (int)MyMarch().targetTime);
+				Assert.True(PumpMarch(() => report != null));
+				Assert.Equal(WorldWarHandlers.MAIL_WATCH, report.type);
+				Assert.Equal(r[1], report.accessory.watchMail.point.y);
+				Assert.Equal(r[4], report.accessory.watchMail.rewards.reward[0].arg1);
+				Assert.Equal(WorldWarHandlers.MARCH_BACK, MyMarch().state);
+				Assert.True(PumpMarch(() => MyMarch() == null));
+			}
+			finally
+			{
+				Singleton<Game>.Instance.MailNewEvent -= reported;
+				UnityEngine.Object.DestroyImmediate(scout.gameObject);
+			}
+		});
+	}
+
+	/// <summary>
+	/// An attack on a pirate base sent from the formation screen (OnMarchGo with the pirate and a
+	/// formation of ten built warships) fights the pirate's ships when it arrives and sinks them:
+	/// the world's battle tip shows and the first-kill message counts the pirate; the tip's
+	/// replay (WorldBattleTip.ClickGoToSee) brings the fight back with both sides' ships and its
+	/// rounds, and the march comes home.
+	/// </summary>
+	[Fact]
+	public void PirateFightKillsAndItsReplayHasShipsAndRounds()
+	{
+		const int pirateId = 7;
+		Assert.True(GameSendMsg.C2STroopBuild(1, 10, (int)BBCoinType.ECT_Gold));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
+		WithWorldWindows(() =>
+		{
+			int[] p = WorldWarHandlers.PIRATES[0];
+			WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
+			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+			send.gameObject.SetActive(true);
+			// the pirate's land as Init sets it (see GatherMarchArrivesGathersAndComesHomeWithResources)
+			send.type = WorldMarchEnum.PVEAttack;
+			send.xIndex = unit.x;
+			send.yIndex = unit.y;
+			send.pirateID = pirateId;
+			send.SetFormationID(1);
+			send.OnMarchGo();
+			Assert.True(Pump(() => MyMarch() != null));
+
+			// the player's battle-tip setting on (role data 208, as the settings screen keeps it)
+			Singleton<Game>.Instance.IsShowBattaleTip = true;
+			WorldBattleTip tip = null;
+			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
+			Assert.True(Pump(() => Game.PirateFirstBloodMgr.CurrPirateId == pirateId));
+			Assert.Equal(1, Game.PirateFirstBloodMgr.winCount);
+			Assert.Contains(pirateId, Game.PirateFirstBloodMgr.BloodList);
+
+			Game.S2CFightResult = null;
+			tip.ClickGoToSee();
+			Assert.True(Pump(() => Game.S2CFightResult != null));
+			S2CFightResult fight = Game.S2CFightResult;
+			Assert.True(fight.result.result);
+			Assert.Equal(10, Assert.Single(fight.attaker.member).num);
+			Assert.Equal(2, fight.defender.member.Count);
+			Assert.Equal(pirateId, fight.defender.prieId);
+			Assert.Equal(0, fight.defender.currentHp);
+			Assert.NotEmpty(fight.script);
+			Assert.All(fight.script, round => Assert.NotEmpty(round.oneScript));
+			Assert.True(PumpMarch(() => MyMarch() == null));
+			// the loading scene the replay asked for comes, the world's objects go
+			StandInPlayer.Frame();
+		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) });
+	}
+
+	/// <summary>
+	/// Confirms the bookmark screen (WorldCollectEditUI.OnConfirm): its name check (UpdateForbid,
+	/// a coroutine over the Forbid table) runs in the frames that follow.
+	/// </summary>
+	private static void ConfirmMark(WorldCollectEditUI edit)
+	{
+		edit.OnConfirm();
+		for (int i = 0; i < 5; i++)
+		{
+			StandInPlayer.Frame();
+		}
+	}
+
+	/// <summary>
+	/// A bookmark added and then renamed through the bookmark screen (WorldCollectEditUI.Init for
+	/// the land, OnConfirm): the name passes the Forbid table's check and the bookmark list holds it
+	/// at the land's view point; a name with a forbidden word is not sent.
+	/// </summary>
+	[Fact]
+	public void BookmarkAddedAndEditedThroughItsScreen()
+	{
+		WithWorldWindows(() =>
+		{
+			// the list as the bookmark screen asks for it when it opens
+			Assert.True(GameSendMsg.C2SBookMarkInfo());
+			Assert.True(Pump(() => Game.BookMarkMgr.hasInit && Game.BookMarkMgr.bookMarkInfoList.Count == 0));
+			WorldCollectEditUI edit = StandInScene.CreateRoot("WorldCollectEditUI", 1, typeof(WorldCollectEditUI)).GetComponent<WorldCollectEditUI>();
+			edit.gameObject.SetActive(true);
+			WorldUnit unit = World.TransformLandToUnit(MyCity().x, MyCity().y);
+			WorldUnit view = World.TransformUnitToViewUnit(unit.x, unit.y);
+			edit.Init(unit.x, unit.y, "home");
+			ConfirmMark(edit);
+			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
+			S2CBookMarkInfo home = Game.BookMarkMgr.bookMarkInfoList[0];
+			Assert.Equal("home", home.name);
+			Assert.Equal(view.x, home.point.x);
+			Assert.Equal(view.y, home.point.y);
+
+			edit.Init(unit.x, unit.y, "GM harbour", home.id);
+			ConfirmMark(edit);
+			edit.Init(unit.x, unit.y, "harbour", home.id);
+			ConfirmMark(edit);
+			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList[0].name != "home"));
+			Assert.Equal("harbour", Assert.Single(Game.BookMarkMgr.bookMarkInfoList).name);
+			UnityEngine.Object.DestroyImmediate(edit.gameObject);
+		}, "Prefabs/UpdateForbid/UpdateForbid", new[] { typeof(UpdateForbid) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
+	}
+
+	/// <summary>
+	/// An alliance's leader signs it up from the league's sign-up screen: the screen (opened with
+	/// the battle times and the alliances that may sign up, as the league screen asks for them)
+	/// shows the day's times once the day is picked; a time picked and the sign-up button
+	/// (BattleSignUpPanel.SignUpBtnClick) sign the alliance up for it; the confirm button
+	/// (OnConfirmedBtnClick) confirms the leader as a member who fights then.
+	/// </summary>
+	[Fact]
+	public void AllianceSignsUpToTheLeagueFromTheSignUpScreen()
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("League Fleet", "LF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "League Fleet"));
+		// the members (the role's rank in them), as the alliance screen lists them
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
+		Assert.True(GameSendMsg.C2SGetBattleTimes());
+		Assert.True(GameSendMsg.C2SBattleCanSignupAlliances());
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetCanSignList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
+		Assert.True(Game.LeagueMatchMgr.CanSignUpForRank());
+		Assert.True(Game.LeagueMatchMgr.GetSignLimit());
+		WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("BattleSignUpPanel", 2, typeof(BattleSignUpPanel));
+			BattleSignUpPanel panel = screen.GetComponent<BattleSignUpPanel>();
+			// the time row of the screen's prefab
+			panel.TimeCompetitionPre = StandInScene.CreateRoot("TimeCompetitionInfo", 2, typeof(TimeCompetitionInfo));
+			screen.SetActive(true);
+			try
+			{
+				panel.RefreshSignUpPanel();
+				LeagueMatchDayItem day = panel.TypeBtnGrid.GetComponentInChildren<LeagueMatchDayItem>();
+				day.OnClickList();
+				TimeCompetitionInfo time = panel.TimeCompetitionTable.GetComponentInChildren<TimeCompetitionInfo>();
+				time.gameObject.SendMessage("OnClick");
+				Assert.Same(time.bean, panel.lastBean);
+				Assert.True(panel.SignUpBtn.isEnabled);
+				panel.SignUpBtnClick();
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
+				Assert.Equal(time.bean.GetId(), Game.LeagueMatchMgr.GetSignUpTimeComBean()[0].GetId());
+
+				// the leader confirms that he fights at that time (the screen's confirm button);
+				// the confirmed members the screen asks for list him
+				TimeCompetitionBean signed = Game.LeagueMatchMgr.GetSignUpTimeComBean()[0];
+				panel.SelectTimeCom(time, signed);
+				panel.OnConfirmedBtnClick();
+				Assert.True(Pump(() => signed.GetConfirmedMembers() != null && signed.GetConfirmedMembers().Count == 1));
+				signed.GetConfirmedMembers().Clear();
+				Assert.True(GameSendMsg.C2SBattleConfirmMembers(signed.GetId()));
+				Assert.True(Pump(() => signed.GetConfirmedMembers().Count == 1));
+				Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, signed.GetConfirmedMembers()[0].member.memberId);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(panel.TimeCompetitionPre);
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) });
 	}
 }
