@@ -500,6 +500,52 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The item screen's buy button (ItemInfoItem, gold price shown) opens its count window
+	/// (ItemBuyMoreIconUI, over the main screen WorldUIMain that closes it); the count raised to
+	/// three and confirmed (ItemBuyMoreIconOK), three items come into the bag for three times the
+	/// item's gold.
+	/// </summary>
+	[Fact]
+	public void ItemScreenBuysTheCountChosen()
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject window = StandInScene.CreateRoot("ItemBuyMoreIconUI", 2, typeof(ItemBuyMoreIconUI));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemBuyMoreIconUI"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject effect = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = effect;
+		GameObject row = StandInScene.CreateRoot("Iteminfo", 2, typeof(ItemInfoItem));
+		try
+		{
+			main.SetActive(true);
+			row.SetActive(true);
+			ItemInfoItem item = row.GetComponent<ItemInfoItem>();
+			item.InitItemList(1001, 0);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			bool bought = false;
+			Singleton<Game>.Instance.ItemBuySuccess += info => bought = true;
+
+			item.ClickBuyItem();
+			ItemBuyMoreIconUI count = main.GetComponentInChildren<ItemBuyMoreIconUI>();
+			count.OnClickAdd();
+			count.OnClickAdd();
+			count.OnChangeBar();
+			Assert.Equal("300", count.CostGold.text);
+			count.OnClickSubmit();
+			Assert.True(Pump(() => bought));
+			Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemBuyMoreIconUI");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { row, window, effect, main }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// VIP (VIPUI's item windows, ItemBox 21 and 22): a VIP points item raises the role's points and,
 	/// past VIPLimit's NeedPt, its VIP level; a VIP time item makes VIP active (VIPMgr).
 	/// </summary>
