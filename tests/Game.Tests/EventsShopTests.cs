@@ -681,6 +681,8 @@ public class EventsShopTests : GameSession
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject effect = StandInScene.CreateRoot("AirEffect", 1, typeof(AirEffect));
 		GameAssetCache.CachePrefabs["Prefabs/Factory/AirEffect"] = effect;
+		GameObject gain = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = gain;
 		GameObject screen = StandInScene.CreateRoot("ZeroGoldBuyUI", 2, typeof(ZeroGoldBuyUI));
 		ZeroGoldBuyUI offer = screen.GetComponent<ZeroGoldBuyUI>();
 		offer.ItemInfos = new[] { StandInScene.CreateRoot("ItemInfo1", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>(), StandInScene.CreateRoot("ItemInfo2", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>() };
@@ -696,7 +698,8 @@ public class EventsShopTests : GameSession
 		finally
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Factory/AirEffect");
-			Array.ForEach(new[] { screen, main, effect }, UnityEngine.Object.DestroyImmediate);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { screen, main, effect, gain }, UnityEngine.Object.DestroyImmediate);
 		}
 		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 		Assert.Equal(-1, Game.ZeroGoldBuyMgr.GetCountDown());
