@@ -500,6 +500,52 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The item screen's buy button (ItemInfoItem, gold price shown) opens its count window
+	/// (ItemBuyMoreIconUI, over the main screen WorldUIMain that closes it); the count raised to
+	/// three and confirmed (ItemBuyMoreIconOK), three items come into the bag for three times the
+	/// item's gold.
+	/// </summary>
+	[Fact]
+	public void ItemScreenBuysTheCountChosen()
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject window = StandInScene.CreateRoot("ItemBuyMoreIconUI", 2, typeof(ItemBuyMoreIconUI));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemBuyMoreIconUI"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject effect = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = effect;
+		GameObject row = StandInScene.CreateRoot("Iteminfo", 2, typeof(ItemInfoItem));
+		try
+		{
+			main.SetActive(true);
+			row.SetActive(true);
+			ItemInfoItem item = row.GetComponent<ItemInfoItem>();
+			item.InitItemList(1001, 0);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			bool bought = false;
+			Singleton<Game>.Instance.ItemBuySuccess += info => bought = true;
+
+			item.ClickBuyItem();
+			ItemBuyMoreIconUI count = main.GetComponentInChildren<ItemBuyMoreIconUI>();
+			count.OnClickAdd();
+			count.OnClickAdd();
+			count.OnChangeBar();
+			Assert.Equal("300", count.CostGold.text);
+			count.OnClickSubmit();
+			Assert.True(Pump(() => bought));
+			Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemBuyMoreIconUI");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { row, window, effect, main }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// VIP (VIPUI's item windows, ItemBox 21 and 22): a VIP points item raises the role's points and,
 	/// past VIPLimit's NeedPt, its VIP level; a VIP time item makes VIP active (VIPMgr).
 	/// </summary>
@@ -635,6 +681,8 @@ public class EventsShopTests : GameSession
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject effect = StandInScene.CreateRoot("AirEffect", 1, typeof(AirEffect));
 		GameAssetCache.CachePrefabs["Prefabs/Factory/AirEffect"] = effect;
+		GameObject gain = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = gain;
 		GameObject screen = StandInScene.CreateRoot("ZeroGoldBuyUI", 2, typeof(ZeroGoldBuyUI));
 		ZeroGoldBuyUI offer = screen.GetComponent<ZeroGoldBuyUI>();
 		offer.ItemInfos = new[] { StandInScene.CreateRoot("ItemInfo1", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>(), StandInScene.CreateRoot("ItemInfo2", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>() };
@@ -650,7 +698,8 @@ public class EventsShopTests : GameSession
 		finally
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Factory/AirEffect");
-			Array.ForEach(new[] { screen, main, effect }, UnityEngine.Object.DestroyImmediate);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { screen, main, effect, gain }, UnityEngine.Object.DestroyImmediate);
 		}
 		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 		Assert.Equal(-1, Game.ZeroGoldBuyMgr.GetCountDown());
