@@ -476,17 +476,19 @@ public class SocketNetWork_bw
     /// </summary>
     public void SocketClose()
     {
-        if (_AsyncReceiveResult != null && _AsyncReceiveResult.AsyncWaitHandle != null)
+        // each read once: the socket's callbacks clear them on their own threads
+        IAsyncResult receive = _AsyncReceiveResult, send = _AsyncSendResult, connect = _AsyncConnectResult;
+        if (receive != null && receive.AsyncWaitHandle != null)
         {
-            _AsyncReceiveResult.AsyncWaitHandle.Close();
+            receive.AsyncWaitHandle.Close();
         }
-        if (_AsyncSendResult != null && _AsyncSendResult.AsyncWaitHandle != null)
+        if (send != null && send.AsyncWaitHandle != null)
         {
-            _AsyncSendResult.AsyncWaitHandle.Close();
+            send.AsyncWaitHandle.Close();
         }
-        if (_AsyncConnectResult != null && _AsyncConnectResult.AsyncWaitHandle != null)
+        if (connect != null && connect.AsyncWaitHandle != null)
         {
-            _AsyncConnectResult.AsyncWaitHandle.Close();
+            connect.AsyncWaitHandle.Close();
         }
 
         if (_socket != null)

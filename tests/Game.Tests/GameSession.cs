@@ -16,6 +16,8 @@ public abstract class GameSession : IDisposable
 	protected GameSession()
 	{
 		Singleton<GameClientConfig>.Instance.Init();
+		// the text and translation tables, as Global's start reads them (Game.InitBaseData)
+		Singleton<ExlDataMgr>.Instance.InitBase();
 		Server.Start(0, 0);
 		GameIpConfig.LocalServerIp = "127.0.0.1";
 		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
