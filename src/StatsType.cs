@@ -1,8 +1,9 @@
 /// <summary>
-/// 统计数值的显示方式：代码用到的值，按首次出现的顺序编号
+/// 统计数值的显示方式：Digit is the RoleStats StatsType shown with no number (RoleOtherAttrbute leaves type 2 out);
+/// Speed the StatsID of the win rate (keys 1 over 1 + 2, as RoleOtherAttrbute and AllianceSummaryStats read StatsID 7)
 /// </summary>
 public enum StatsType
 {
-    Digit,
-    Speed,
+    Digit = 2,
+    Speed = 7,
 }

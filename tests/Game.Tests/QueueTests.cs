@@ -1,0 +1,117 @@
+// The city's queues and the role's statistics through the game's own screens: the city's queue panel
+// (QueueTimeUI, its buttons CityTimeBt and their rows CityTimeInfoControl, each a QueueTimeCity of the
+// Slots and SlotsCount tables), the queue bar of a running job (QueueTimeBuildList) and its finish
+// button, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the RoleStats
+// table), against the game server stand-in's city part (stubs/GameServer/CityUiHandlers).
+using System;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+public class QueueTests : GameSession
+{
+	private const int LAND = 3;
+
+	public QueueTests()
+	{
+		EnterGame("device-queue-test");
+		Game.CityMgr.MainCityInfo = Singleton<Game>.Instance.ays_EnterGame.city_info;
+		// as LoadingUI does when the city scene loads
+		Game.QueTimeMgr.InitQueueTimeList(Singleton<Game>.Instance.ays_EnterGame.timeQueue.queueTimeList);
+	}
+
+	private static S2CBuildingInfo Land(int id)
+	{
+		return Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == id);
+	}
+
+	private static PBQueueTimeInfo BuildingQueue()
+	{
+		return Game.QueTimeMgr.QueueTimeList.Find(q => q.type == (int)QueueTimeType.QUEUE_BUILDING);
+	}
+
+	/// <summary>
+	/// The city's queue panel as the city scene holds it: the five queue buttons (building, making,
+	/// research, tasks, marches) and their five row panels, the rows' tables, and the row's prefab
+	/// (QueueTimeCity: its timer CommQueueTime and its idle view CityFreeTime).
+	/// </summary>
+	private static GameObject QueuePanel()
+	{
+		GameObject row = StandInScene.CreateRoot("QueueTimeCity", 3, typeof(QueueTimeCity));
+		row.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeCity"] = row;
+		GameObject panel = StandInScene.CreateRoot("QueueTimeUI", 2, typeof(QueueTimeUI));
+		QueueTimeUI ui = panel.GetComponent<QueueTimeUI>();
+		ui.QueueTimeParent_5.AddComponent<UITable>();
+		CityTimeBt buttons = ui.CityTimeBT;
+		buttons.cityTimeBtn = new CityTimeBtn[5];
+		buttons.PanelClose = new QueuePanelClose[0];
+		CityTimeInfoControl rows = buttons.cityTimeInfoControl;
+		rows.cityTimePan = new CityTimePan[5];
+		rows._Obj = new GameObject[4];
+		for (int i = 0; i < 5; i++)
+		{
+			buttons.cityTimeBtn[i] = StandInScene.CreateRoot("CityTimeBtn" + i, 2, typeof(CityTimeBtn)).GetComponent<CityTimeBtn>();
+			buttons.cityTimeBtn[i].transform.SetParent(buttons.transform, false);
+			rows.cityTimePan[i] = StandInScene.CreateRoot("CityTimePan" + i, 2, typeof(CityTimePan)).GetComponent<CityTimePan>();
+			rows.cityTimePan[i].transform.SetParent(rows.transform, false);
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			rows._Obj[i] = new GameObject("Table" + i);
+			rows._Obj[i].transform.SetParent(rows.cityTimePan[i].transform, false);
+			rows._Obj[i].AddComponent<UITable>();
+		}
+		Array.ForEach(buttons.cityTimeBtn, b => b.gameObject.SetActive(true));
+		Array.ForEach(rows.cityTimePan, p => p.gameObject.SetActive(true));
+		// the city scene's objects are awake (the rows have read SlotsCount) when the panel shows
+		ui.enabled = false;
+		panel.SetActive(true);
+		ui.enabled = true;
+		return panel;
+	}
+
+	/// <summary>
+	/// A timed build (sent to the socket: the timed build button's sender first moves the city
+	/// camera, which needs the unwritten city scene) runs the builder's queue: the city's queue panel
+	/// shows it on the builder's row (its Slots name, the building button busy 1 of 1); the queue bar
+	/// that the building's screens open for it (QueueTimeBuildList.InitQueueTimeBottomUI) shows its
+	/// name and its finish button (ClickFinishBtn) buys the rest with gold: the land's building
+	/// stands, the bar closes and the builder's row is idle again.
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
+	public void QueueBarOfARunningBuildFinishesIt()
+	{
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue() != null));
+		GameObject panel = QueuePanel();
+		GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
+		try
+		{
+			CityTimeInfoControl rows = panel.GetComponent<QueueTimeUI>().CityTimeBT.cityTimeInfoControl;
+			QueueTimeCity builder = rows._Obj[0].GetComponentInChildren<QueueTimeCity>();
+			Assert.True(builder.commQueue.gameObject.activeSelf);
+			Assert.Equal("Building", builder.commQueue.labName.text);
+			Assert.Equal("Speed Up", builder.commQueue.timeListBtnLab.text);
+			Assert.Equal("1/1", panel.GetComponent<QueueTimeUI>().CityTimeBT.cityTimeBtn[0]._Text.text);
+
+			QueueTimeBuildList queueBar = bar.GetComponent<QueueTimeBuildList>();
+			bar.SetActive(true);
+			queueBar.InitQueueTimeBottomUI(QueueTimeType.QUEUE_BUILDING, 1);
+			Assert.True(bar.activeSelf);
+			Assert.Equal("Building", queueBar.labName.text);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			queueBar.ClickFinishBtn();
+			Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue() == null));
+			Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < gold);
+			Assert.False(bar.activeSelf);
+			Assert.False(builder.commQueue.gameObject.activeSelf);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			UnityEngine.Object.DestroyImmediate(bar);
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+	}
+}
