@@ -114,4 +114,54 @@ public class QueueTests : GameSession
 			UnityEngine.Object.DestroyImmediate(panel);
 		}
 	}
+
+	/// <summary>
+	/// The role's attribute screen (RoleAttrbute, as the city's role button opens it) lists on its
+	/// statistics tab one row (the RoleAttrbuteList prefab) for each RoleStats row shown, with the
+	/// role's data: the attacks won (key 1) as a number, the win rate from keys 1 and 2, the
+	/// destroyed/lost ratio from keys 9 to 12; its power tab's rows (PowerInfo.Init) are RoleStats'
+	/// powers. The screen asks for the role's ranks, which the server answers.
+	/// </summary>
+	[Fact]
+	public void RoleAttributeScreenListsTheRolesStats()
+	{
+		GameObject row = StandInScene.CreateRoot("RoleAttrbuteList", 2, typeof(RoleAttrbuteList));
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/RoleAttrbuteList"] = row;
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/HeroRoleAttrbuteList"] = row;
+		row.SetActive(true);
+		GameObject screen = StandInScene.CreateRoot("RoleAttrbute", 2, typeof(RoleAttrbute));
+		GameObject power = StandInScene.CreateRoot("PowerInfo", 2, typeof(PowerInfo));
+		try
+		{
+			RoleAttrbute ui = screen.GetComponent<RoleAttrbute>();
+			ui.Buttons = new UIRadioButton[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.Buttons[i] = StandInScene.CreateRoot("Button" + i, 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>();
+				ui.Buttons[i].transform.SetParent(ui.AllButtons.transform, false);
+				ui.Buttons[i].gameObject.SetActive(true);
+			}
+			ui.StatsParents.AddComponent<UITable>();
+			ui.AttributePanel.AddComponent<UIScrollView>();
+			screen.SetActive(true);
+			Assert.True(Pump(() => GameObject.Find("LittleLoading") == null));
+
+			RoleAttrbuteList[] rows = ui.StatsParents.GetComponentsInChildren<RoleAttrbuteList>();
+			Assert.Equal(ExlDataMgr.RoleStats.GetRowCount(), rows.Length);
+			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Attacks Won").AttrbuteNum.text);
+			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Win Rate").AttrbuteNum.text);
+			Assert.Equal("1", Array.Find(rows, r => r.AttrbuteName.text == "Destroyed/Lost Ratio").AttrbuteNum.text);
+
+			power.GetComponent<PowerInfo>().Grid.AddComponent<UITable>();
+			power.SetActive(true);
+			power.GetComponent<PowerInfo>().Init();
+			Assert.Equal(4, power.GetComponent<PowerInfo>().Grid.transform.childCount);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/RoleAttrbutePrefab/RoleAttrbuteList");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/RoleAttrbutePrefab/HeroRoleAttrbuteList");
+			Array.ForEach(new[] { row, screen, power }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
 }
