@@ -116,6 +116,57 @@ public class QueueTests : GameSession
 	}
 
 	/// <summary>
+	/// A 15-minute build is past the free time: the builder's row on the city's queue panel offers
+	/// the speed-up (CommQueueTime.ClickQueueSpeedUp), which opens the speed-up window
+	/// (QueueTimeSpeedUp, on the city's main screen) for its queue; the window's row of the owned
+	/// 5-minute speed-up item (its use button sends ClickUseSpeedItem) uses it: the item leaves the
+	/// bag and the queue ends 300 seconds sooner, on the window's queue bar too.
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff (the role's plane state) and world-GameObject.diff (the opened window finds its screen)")]
+	public void QueueRowSpeedUpUsesASpeedUpItem()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(2001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue() != null));
+		int endTime = BuildingQueue().endTime;
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject window = StandInScene.CreateRoot("QueueTimeSpeedUp", 2, typeof(QueueTimeSpeedUp));
+		QueueTimeSpeedUp speedUp = window.GetComponent<QueueTimeSpeedUp>();
+		StandInScene.FillReferences(speedUp.QueueListObj.AddComponent<QueueTimeList>(), 2);
+		speedUp.ItemParents.AddComponent<UITable>();
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeSpeedUp"] = window;
+		// the window's dark back (a blank placeholder)
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		main.SetActive(true);
+		GameObject panel = QueuePanel();
+		try
+		{
+			CommQueueTime builder = panel.GetComponent<QueueTimeUI>().CityTimeBT.cityTimeInfoControl._Obj[0].GetComponentInChildren<QueueTimeCity>().commQueue;
+			builder.gameObject.SendMessage("ClickQueueSpeedUp");
+			QueueTimeSpeedUp opened = Array.Find(main.GetComponentsInChildren<QueueTimeSpeedUp>(), w => w.gameObject != window);
+			Assert.NotNull(opened);
+			// the prefab (which the opening activates) is an asset, not a screen that hears replies
+			window.SetActive(false);
+			Assert.True(opened.QueueListObj.activeSelf);
+
+			opened.gameObject.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => BuildingQueue().endTime == endTime - 300));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal(0, Land(LAND).level);
+			// past the free time, what is left to pay for: about 900 - 300 - 300 seconds
+			Assert.InRange(opened.QueueListObj.GetComponent<QueueTimeList>().GetQueueTimeLeft(), 295, 305);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { panel, window, main }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// The role's attribute screen (RoleAttrbute, as the city's role button opens it) lists on its
 	/// statistics tab one row (the RoleAttrbuteList prefab) for each RoleStats row shown, with the
 	/// role's data: the attacks won (key 1) as a number, the win rate from keys 1 and 2, the
