@@ -167,6 +167,38 @@ public class QueueTests : GameSession
 	}
 
 	/// <summary>
+	/// The fleet's queues on the city's queue panel's making rows (SlotsCount group 2, one row a
+	/// queue type): a forging and a battleship unlock (the forge's and the shipyard's timed
+	/// buttons) each busy its own type's row, the cruiser and destroyer rows stay idle and the
+	/// repair row is hidden while no warship is wounded; the making button counts 2 busy of 4.
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
+	public void FleetQueuesBusyTheirMakingRows()
+	{
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
+		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
+		GameObject panel = QueuePanel();
+		try
+		{
+			QueueTimeUI ui = panel.GetComponent<QueueTimeUI>();
+			QueueTimeCity[] making = ui.CityTimeBT.cityTimeInfoControl._Obj[1].GetComponentsInChildren<QueueTimeCity>(true);
+			Func<QueueTimeType, QueueTimeCity> row = type => Array.Find(making, r => r.TypeInfo == (int)type);
+			Assert.True(row(QueueTimeType.QUEUE_FORGING).commQueue.gameObject.activeSelf);
+			Assert.True(row(QueueTimeType.QUEUE_BBSHIP).commQueue.gameObject.activeSelf);
+			Assert.False(row(QueueTimeType.QUEUE_CCSHIP).commQueue.gameObject.activeSelf);
+			Assert.False(row(QueueTimeType.QUEUE_DDSHIP).commQueue.gameObject.activeSelf);
+			Assert.False(row(QueueTimeType.QUEUE_HEALING).gameObject.activeSelf);
+			Assert.Equal("2/4", ui.CityTimeBT.cityTimeBtn[1]._Text.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+	}
+
+	/// <summary>
 	/// The role's attribute screen (RoleAttrbute, as the city's role button opens it) lists on its
 	/// statistics tab one row (the RoleAttrbuteList prefab) for each RoleStats row shown, with the
 	/// role's data: the attacks won (key 1) as a number, the win rate from keys 1 and 2, the
