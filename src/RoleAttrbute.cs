@@ -213,13 +213,13 @@ public class RoleAttrbute : ComponentBase
             ExlRow rowByIndex = ExlDataMgr.Stats.GetRowByIndex(i);
 			if (rowByIndex != null)
             {
-				int num2 = (int)rowByIndex.GetRowField(ExlField_RoleStats.If_Rank);
+				int num2 = (int)rowByIndex.GetRowField(ExlField_Stats.If_Rank);
 				if (num2 == 1)
                 {
 					RoleAttrbuteList freeAttributeList = this.GetFreeAttributeList();
                     // The object name sorts rows in the UITable; "{0:d2}" pads the ID so that ID 7
                     // becomes "Stats207" and sorts before ID 12 as "Stats212".
-                    freeAttributeList.gameObject.name = "Stats2" + string.Format("{0:d2}", (int)rowByIndex.GetRowField(ExlField_RoleStats.ID));
+                    freeAttributeList.gameObject.name = "Stats2" + string.Format("{0:d2}", (int)rowByIndex.GetRowField(ExlField_Stats.ID));
 					// A stat missing from userRanking is shown with rank 0 and the flag false
 					// rather than being skipped, so every If_Rank row always gets a line.
 					if (Game.RankingMgr.userRanking.ContainsKey(int.Parse(rowByIndex.GetRowField(ExlField_Stats.StatsID).ToString())))
