@@ -4,6 +4,7 @@
 // button, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the RoleStats
 // table), against the game server stand-in's city part (stubs/GameServer/CityUiHandlers).
 using System;
+using GameServer;
 using net_pb;
 using UnityEngine;
 using Xunit;
@@ -195,6 +196,40 @@ public class QueueTests : GameSession
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
 			UnityEngine.Object.DestroyImmediate(panel);
+		}
+	}
+
+	/// <summary>
+	/// A march to a resource point (the land's occupy button's C2SMarch) shows on the city's queue
+	/// panel's march rows (QueueTimeMarchInfo): named by its Slots row while it marches, the march
+	/// button counting it.
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
+	public void MarchShowsOnTheMarchRows()
+	{
+		GameObject world = new GameObject("World");
+		world.AddComponent<World>();
+		GameObject march = StandInScene.CreateRoot("QueueTimeMarchInfo", 2, typeof(QueueTimeMarchInfo));
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeMarchInfo"] = march;
+		GameObject panel = null;
+		try
+		{
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, unit.x, unit.y, 0, 0));
+			Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
+			march.SetActive(true);
+			panel = QueuePanel();
+			QueueTimeUI ui = panel.GetComponent<QueueTimeUI>();
+			QueueTimeMarchInfo[] rows = ui.QueueTimeParent_5.GetComponentsInChildren<QueueTimeMarchInfo>();
+			Assert.Equal("Marching", Assert.Single(rows).labName.text);
+			Assert.Equal("1", ui.CityTimeBT.cityTimeBtn[4]._Text.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeMarchInfo");
+			Array.ForEach(new[] { panel, march, world }, o => { if (o != null) UnityEngine.Object.DestroyImmediate(o); });
 		}
 	}
 
