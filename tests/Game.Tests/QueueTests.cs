@@ -1,8 +1,9 @@
 // The city's queues and the role's statistics through the game's own screens: the city's queue panel
 // (QueueTimeUI, its buttons CityTimeBt and their rows CityTimeInfoControl, each a QueueTimeCity of the
-// Slots and SlotsCount tables), the queue bar of a running job (QueueTimeBuildList) and its finish
-// button, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the RoleStats
-// table), against the game server stand-in's city part (stubs/GameServer/CityUiHandlers).
+// Slots and SlotsCount tables, and its march rows QueueTimeMarchInfo), the queue bar of a running job
+// (QueueTimeBuildList) and its finish button, the speed-up window (QueueTimeSpeedUp) that a row's
+// button opens, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the
+// RoleStats table), against the game server stand-in's city, fleet and world parts.
 using System;
 using GameServer;
 using net_pb;
@@ -38,11 +39,13 @@ public class QueueTests : GameSession
 	/// </summary>
 	private static GameObject QueuePanel()
 	{
-		GameObject row = StandInScene.CreateRoot("QueueTimeCity", 3, typeof(QueueTimeCity));
-		row.SetActive(true);
-		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeCity"] = row;
 		GameObject panel = StandInScene.CreateRoot("QueueTimeUI", 2, typeof(QueueTimeUI));
 		QueueTimeUI ui = panel.GetComponent<QueueTimeUI>();
+		// the row's prefab, gone with the panel
+		GameObject row = StandInScene.CreateRoot("QueueTimeCity", 3, typeof(QueueTimeCity));
+		row.transform.SetParent(panel.transform, false);
+		row.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeCity"] = row;
 		ui.QueueTimeParent_5.AddComponent<UITable>();
 		CityTimeBt buttons = ui.CityTimeBT;
 		buttons.cityTimeBtn = new CityTimeBtn[5];
