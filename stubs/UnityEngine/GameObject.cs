@@ -104,6 +104,10 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
+			// the object itself is searched first even when inactive, as Unity does (a window
+			// cloned and hidden at once finds its own screen)
+			T[] own = Find<T>(false, false, false);
+			if (own.Length > 0) return own[0];
 			T[] all = Find<T>(true, false, includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
 		}

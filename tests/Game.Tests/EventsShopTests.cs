@@ -1,6 +1,7 @@
-// The events and shop jobs through the game's own request senders (GameSendMsg, as LotteryUI,
-// QuestItemMgr, ItemUI, ItemCostUI, BlackMarketItem, CapsuleToysPanel and LoginRewardItem send
-// them) and reply handlers (GameProcessMsg), against the game server stand-in's events and shop
+// The events and shop jobs from their screens (LotteryUI's draws, CapsuleToysPanel's lever,
+// StoreUI's black-market refresh, MunitionsShop and ItemCostUI's exchange, ZeroGoldBuyUI's buy)
+// or through the game's own request senders (GameSendMsg, as QuestItemMgr, ItemUI,
+// BlackMarketItem and LoginRewardItem send them), and reply handlers (GameProcessMsg), against the game server stand-in's events and shop
 // part (stubs/GameServer/EventsShopHandlers): the lucky wheel, the daily missions from offered to
 // reward taken and the activity points they earn, the bag's chests, the black market, the
 // munitions exchange, the capsule toys, the login rewards, buying for gold and VIP, the egg draws
@@ -38,6 +39,59 @@ public class EventsShopTests : GameSession
 		Assert.True(chest.IsBox);
 		chest.Init(0, Game.LotteryMgr.LotteryList[0]);
 		Assert.False(chest.IsBox);
+	}
+
+	/// <summary>
+	/// The lottery screen (LotteryUI; its slot and backdrop prefabs, the scene's sound object
+	/// BackSoundMgr and UI camera, as blank placeholders): its
+	/// first look at the wheel gives the day's free draw, shown on the free button; the free draw's
+	/// slot stack comes into the bag and the free draw is used. Coins bought and used (the lottery
+	/// coin item of LotteryUI.GetLotteryCoins), the ten draws take GameConfig 65's coins and give
+	/// the next slot's stack ten times over.
+	/// </summary>
+	[Fact]
+	public void LotteryScreenDrawsFreeThenTen()
+	{
+		Game.LotteryMgr.LotteryList.Clear();
+		GameObject slot = StandInScene.CreateRoot("LotteryItem", 1, typeof(LotteryItem));
+		GameAssetCache.CachePrefabs["Prefabs/Lottery/LotteryItem"] = slot;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject sound = StandInScene.CreateRoot("BackSoundMgr", 1, typeof(BackSoundMgr), typeof(Camera), typeof(UICamera));
+		sound.SetActive(true);
+		GameObject screen = StandInScene.CreateRoot("LotteryUI", 1, typeof(LotteryUI));
+		LotteryUI lottery = screen.GetComponent<LotteryUI>();
+		try
+		{
+			screen.SetActive(true);
+			Assert.True(Pump(() => lottery.FreeBtn.gameObject.activeSelf && lottery.ItemParent.transform.childCount == EventsShopHandlers.WHEEL_SLOTS));
+			int wished = 0;
+			Singleton<Game>.Instance.WishingResp += info => wished++;
+
+			lottery.PressFreeBtnDown();
+			lottery.ClickFreeDrawLotteryBtn();
+			Assert.True(Pump(() => wished == 1));
+			Assert.Equal(0, Singleton<Game>.Instance.RoleData[EventsShopHandlers.WISH_FREE_DATA]);
+			Assert.False(lottery.FreeBtn.gameObject.activeSelf);
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
+
+			Assert.True(GameSendMsg.C2SItemBuy(6001));
+			Assert.True(GameSendMsg.C2SItemUSe(6001));
+			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.chip == 1000));
+			lottery.PressBtn10Down();
+			lottery.ClickDrawLottery10Btn();
+			Assert.True(Pump(() => wished == 2));
+			Assert.Equal(100, Singleton<Game>.Instance.ClientRoleInfo.chip);
+			Assert.Equal(30, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal("100", lottery.MyLotteryCoins.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Lottery/LotteryItem");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(slot);
+			UnityEngine.Object.DestroyImmediate(sound);
+		}
 	}
 
 	/// <summary>
@@ -155,6 +209,124 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The munitions shop (MunitionsShop; its tab prefab as a blank placeholder) opens on its
+	/// ActivityTab tab running now and asks for the exchanges made; the exchange's cost window
+	/// (ItemCostUI, over the main screen WorldUIMain that closes it): its confirm button trades the
+	/// tab's coins for the items, and MunitionStoreMgr counts the exchange.
+	/// </summary>
+	[Fact]
+	public void MunitionsCostWindowExchangesCoins()
+	{
+		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		GameObject tab = StandInScene.CreateRoot("OnClickTypeItem", 1, typeof(OnClickTypeItem));
+		GameAssetCache.CachePrefabs["Prefabs/MunitionStore/OnClickTypeItem"] = tab;
+		GameObject goods = ItemTwoList();
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemTwoList"] = goods;
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject shop = StandInScene.CreateRoot("MunitionsShop", 2, typeof(MunitionsShop));
+		GameObject window = StandInScene.CreateRoot("ItemCostUI", 1, typeof(ItemCostUI));
+		try
+		{
+			main.SetActive(true);
+			int opened = 0;
+			Singleton<Game>.Instance.S2CExchangeInfosEggEvent += () => opened++;
+			shop.SetActive(true);
+			Assert.True(Pump(() => opened == 1));
+			window.SetActive(true);
+			ItemCostUI cost = window.GetComponent<ItemCostUI>();
+			cost.InitUI(ExlDataMgr.ExchangeConfig.GetRowById(1), 1);
+			Assert.Equal("30/10", cost.CostCount.text);
+			Assert.True(new ExchangeShopCro().IfOpenAtlastType());
+
+			cost.OnclickCostBtn();
+			Assert.True(Pump(() => Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum().ContainsKey(1)));
+			Assert.Equal(1, Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1]);
+			Assert.Equal(20, Game.ItemsMgr.ItemOwnCount(4001));
+			Assert.Equal(5, Game.ItemsMgr.ItemOwnCount(1002));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/MunitionStore/OnClickTypeItem");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemTwoList");
+			Array.ForEach(new[] { window, shop, main, tab, goods }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>What the ItemTwoList prefab gives: a row of two item entries (ItemInfoItem), their references blank placeholders.</summary>
+	private static GameObject ItemTwoList()
+	{
+		GameObject row = StandInScene.CreateRoot("ItemTwoList", 1, typeof(ItemInfoGroup));
+		row.GetComponent<ItemInfoGroup>().Iteminfo = new ItemInfoItem[2];
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject entry = StandInScene.CreateRoot("Iteminfo" + i, 2, typeof(ItemInfoItem));
+			entry.transform.SetParent(row.transform, false);
+			row.GetComponent<ItemInfoGroup>().Iteminfo[i] = entry.GetComponent<ItemInfoItem>();
+		}
+		return row;
+	}
+
+	/// <summary>
+	/// The capsule toys screen (CapsuleToysPanel; its box-list prefab as a blank placeholder) loads
+	/// its boxes at its start; after a pull, its lever (OnClickDrag, the request after the lever's
+	/// animation) fills the boxes again for free, and the screen shows the next refill's gold
+	/// (EggConfig row 1), which the next refill takes.
+	/// </summary>
+	[Fact]
+	public void CapsuleLeverRefillsTheBoxes()
+	{
+		GameObject list = StandInScene.CreateRoot("CapsuleToysList", 1, typeof(CapsuleToysList));
+		GameAssetCache.CachePrefabs["Prefabs/CapsuleToys/CapsuleToysList"] = list;
+		GameObject screen = StandInScene.CreateRoot("CapsuleToysPanel", 2, typeof(CapsuleToysPanel));
+		CapsuleToysPanel panel = screen.GetComponent<CapsuleToysPanel>();
+		try
+		{
+			screen.SetActive(true);
+			Assert.True(Frames(() => Game.PayMsg.CapsuleToysTimes != null && Game.PayMsg.CurOpenCount == 5));
+			Assert.Equal("5/5", panel.CapsuleToysCountLabel.text);
+			bool pulled = false;
+			Singleton<Game>.Instance.OnS2COpenCapsuleToysEvent += info => pulled = true;
+			Assert.True(GameSendMsg.C2SOpenCapsuleToys(1));
+			Assert.True(Pump(() => pulled));
+			Assert.Equal(4, Game.PayMsg.CurOpenCount);
+
+			panel.OnClickDrag();
+			Assert.True(Frames(() => Game.PayMsg.RefreshBoxNum == 1));
+			Assert.Equal(5, Game.PayMsg.CurOpenCount);
+			Assert.True(panel.ChangeCostTitleLab.gameObject.activeSelf);
+			Assert.Equal("50", panel.ChangeCostGoldLab.text);
+
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			Assert.True(GameSendMsg.C2SRefreshCapsuleToys());
+			Assert.True(Pump(() => Game.PayMsg.RefreshBoxNum == 2));
+			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal("100", panel.ChangeCostGoldLab.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CapsuleToys/CapsuleToysList");
+			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(list);
+		}
+	}
+
+	/// <summary>Runs the game's frames (Start, Update, Invoke, tweens) and its replies until done.</summary>
+	private static bool Frames(Func<bool> done)
+	{
+		for (int i = 0; i < 300; i++)
+		{
+			StandInPlayer.Frame();
+			Singleton<Game>.Instance.ProCessMsg();
+			if (done())
+			{
+				return true;
+			}
+			Thread.Sleep(5);
+		}
+		return false;
+	}
+
+	/// <summary>
 	/// Login rewards (LoginRewardItem's button): the second day, not unlocked yet, is refused and the
 	/// server's state sets right the day the screen marked taken; the first day's reward goes to the
 	/// bag and LoginRewardMgr shows it taken.
@@ -195,6 +367,82 @@ public class EventsShopTests : GameSession
 		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
 		Assert.True(Pump(() => laid == 2));
 		Assert.Equal(new[] { 1, 2, 3 }, Game.StoreMgr.BlackMarketItemList);
+	}
+
+	/// <summary>
+	/// The store screen (StoreUI, opened on the black market; its tab, title and goods prefabs as
+	/// blank placeholders) refreshes the black market from its button: GameConfig 2's first price
+	/// in gold, the next goods of the BlackGoods table, and the button showing the next price.
+	/// </summary>
+	[Fact]
+	public void BlackMarketRefreshButtonRestocksForGold()
+	{
+		int laid = 0;
+		Singleton<Game>.Instance.InitBlackItemsEve += () => laid++;
+		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
+		Assert.True(Pump(() => laid == 1));
+		GameObject title = StandInScene.CreateRoot("StoreCommonUITitleSmall", 1, typeof(CommonUITitleSmall));
+		GameObject goods = StandInScene.CreateRoot("BlackMarketItem", 2, typeof(BlackMarketItem));
+		goods.GetComponent<BlackMarketItem>().ResSprs = new[] { new GameObject("ResSpr").AddComponent<UISprite>() };
+		goods.GetComponent<BlackMarketItem>().ResSprs[0].transform.SetParent(goods.transform, false);
+		goods.GetComponent<BlackMarketItem>().QualityEffect = new GameObject[0];
+		GameAssetCache.CachePrefabs["Prefabs/Store/StoreCommonUITitleSmall"] = title;
+		GameAssetCache.CachePrefabs["Prefabs/Store/BlackMarketItem"] = goods;
+		GameObject screen = StandInScene.CreateRoot("StoreUI", 2, typeof(StoreUI));
+		StoreUI store = screen.GetComponent<StoreUI>();
+		// the black market's tab, its name under it
+		store.radioBtn = new[] { new GameObject("radioBtn").AddComponent<UIRadioButton>() };
+		store.LabName = new[] { new GameObject("LabName").AddComponent<UILabel>() };
+		store.LabName[0].transform.SetParent(store.radioBtn[0].transform, false);
+		store.RedPoint = new[] { new GameObject("RedPoint") };
+		store.Stars = new[] { new GameObject("Stars") };
+		// the goods' list scrolls
+		GameObject scroll = new GameObject("BlackMarketScroll");
+		scroll.AddComponent<UIScrollView>();
+		scroll.transform.SetParent(screen.transform, false);
+		store.BlackMarketParent.transform.SetParent(scroll.transform, false);
+		try
+		{
+			screen.SetActive(true);
+			StandInPlayer.Frame();
+			store.Init();
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+
+			UICamera.Notify(store.RefreshBlackMarketBtn.gameObject, "OnClick", null);
+			Assert.True(Pump(() => laid == 2));
+			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(new[] { 4, 1, 2 }, Game.StoreMgr.BlackMarketItemList);
+			Assert.Equal(1, Game.StoreMgr.GetRefreshCount());
+			Assert.Equal("100", store.GoldBtnLabel.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Store/StoreCommonUITitleSmall");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Store/BlackMarketItem");
+			Array.ForEach(new[] { screen, title, goods }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// A buy of a black market slot already bought (a second buy before the slot shows empty) is
+	/// refused with the code the client shows as "no longer available" (Cue -127146), in the error
+	/// tip; the gold stays.
+	/// </summary>
+	[Fact]
+	public void BuyOfAnEmptyBlackMarketSlotShowsItsCueText()
+	{
+		bool laid = false;
+		Singleton<Game>.Instance.InitBlackItemsEve += () => laid = true;
+		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
+		Assert.True(Pump(() => laid));
+		Assert.True(GameSendMsg.C2SBuyBlackItem(1));
+		Assert.True(Pump(() => Game.StoreMgr.BlackMarketItemList[0] == 0));
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+
+		Assert.True(GameSendMsg.C2SBuyBlackItem(1));
+		Assert.True(Pump(() => ErrorText() != null));
+		Assert.Equal("This is no longer available.", ErrorText());
+		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
 	}
 
 	/// <summary>
@@ -384,8 +632,26 @@ public class EventsShopTests : GameSession
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 		int plane = int.Parse(ExlField_GameConfig.GetArg1(EventsShopHandlers.ZERO_CONFIG).Split('|')[0]);
 		int planes = Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count;
-		Assert.True(GameSendMsg.C2SZeroGoldBuy());
-		Assert.True(Pump(() => told == 1));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject effect = StandInScene.CreateRoot("AirEffect", 1, typeof(AirEffect));
+		GameAssetCache.CachePrefabs["Prefabs/Factory/AirEffect"] = effect;
+		GameObject screen = StandInScene.CreateRoot("ZeroGoldBuyUI", 2, typeof(ZeroGoldBuyUI));
+		ZeroGoldBuyUI offer = screen.GetComponent<ZeroGoldBuyUI>();
+		offer.ItemInfos = new[] { StandInScene.CreateRoot("ItemInfo1", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>(), StandInScene.CreateRoot("ItemInfo2", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>() };
+		offer.TopPanel.AddComponent<UIPanel>();
+		try
+		{
+			main.SetActive(true);
+			screen.SetActive(true);
+			offer.InitZeroGoldBuyUI();
+			offer.BuyZeroItem();
+			Assert.True(Pump(() => told == 1));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Factory/AirEffect");
+			Array.ForEach(new[] { screen, main, effect }, UnityEngine.Object.DestroyImmediate);
+		}
 		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 		Assert.Equal(-1, Game.ZeroGoldBuyMgr.GetCountDown());
 		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);

@@ -32,29 +32,29 @@ public abstract class GameSession : IDisposable
 		}
 		// the start scene's UI camera (layer MyUI), under which the error tips show, and the mild
 		// error tip's prefab (a blank placeholder with its components)
-		if (UICamera == null)
+		if (SceneCamera == null)
 		{
-			UICamera = new UnityEngine.GameObject("Camera");
-			UICamera.layer = UnityEngine.LayerMask.NameToLayer("MyUI");
-			UICamera.AddComponent<UnityEngine.Camera>().cullingMask = 1 << UICamera.layer;
-			UICamera.AddComponent<global::UICamera>();
+			SceneCamera = new UnityEngine.GameObject("Camera");
+			SceneCamera.layer = UnityEngine.LayerMask.NameToLayer("MyUI");
+			SceneCamera.AddComponent<UnityEngine.Camera>().cullingMask = 1 << SceneCamera.layer;
+			SceneCamera.AddComponent<global::UICamera>();
 			UnityEngine.GameObject tip = UnityEngine.StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel));
 			tip.SetActive(true);
 			GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = tip;
 		}
 		// an earlier test's tip goes
-		foreach (ErrorBox shown in UICamera.GetComponentsInChildren<ErrorBox>(true))
+		foreach (ErrorBox shown in SceneCamera.GetComponentsInChildren<ErrorBox>(true))
 		{
 			UnityEngine.Object.DestroyImmediate(shown.gameObject);
 		}
 	}
 
-	protected static UnityEngine.GameObject UICamera;
+	protected static UnityEngine.GameObject SceneCamera;
 
 	/// <summary>The text of the mild error tip shown under the UI camera, or null.</summary>
 	protected static string ErrorText()
 	{
-		ErrorBox shown = UICamera.GetComponentInChildren<ErrorBox>();
+		ErrorBox shown = SceneCamera.GetComponentInChildren<ErrorBox>();
 		return shown != null && shown.gameObject.activeSelf ? shown.ErrorLab.text : null;
 	}
 

@@ -1,7 +1,9 @@
 // The start and the plumbing of part start-net: the start-up callback chain and the channel
-// info asset, the keep-alive ping against the game server stand-in (stubs/GameServer), and the
-// rules of the managers the start creates (function switches, version of the updatable
-// resources, Android back key, shown parts) and of the game's JSON reader.
+// info asset, the keep-alive ping against the game server stand-in (stubs/GameServer), the lost
+// connection's retry box, the server switch and the account switch from Player's start scene, the
+// language screen, the GM panel's commands, the online reward's countdown, and the rules of the
+// managers the start creates (function switches, version of the updatable resources, Android back
+// key, shown parts) and of the game's JSON reader.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -87,6 +89,290 @@ public class StartNetTests : GameSession
 			Singleton<Game>.Instance.CreatSessionSuccess -= auth;
 			Game.ClientNetWork._SocketNetWork.OnSocketDidConnectError -= onError;
 		}
+	}
+
+	/// <summary>
+	/// From Player's start scene into the game; the city shows (its background starts the ping watch) and the server
+	/// drops the connection: Global's frame shows the retry box under the UI camera, whose OK (Global.ReLogin) loads
+	/// the start scene again, whose new login screen logs in from the start into the same role.
+	/// </summary>
+	[Fact]
+	public void ALostConnectionsBoxLogsInAgainOnItsOk()
+	{
+		WithStartScene(() =>
+		{
+			long roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			LoginMain login = LoginMain.Instance;
+			Global.Instance.GamePingWorking = true;
+
+			Server.DropGameConnections();
+			Camera ui = null;
+			MessageBoxMgr box = null;
+			Assert.True(Frames(() => (ui = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI"))) != null && (box = ui.GetComponentInChildren<MessageBoxMgr>()) != null));
+			Assert.Equal(ExlDataMgr.GetText(1), box.Message);
+
+			box.gameObject.SendMessage("OnClickOK");
+			Assert.True(Frames(() => _Entries == 2));
+			Assert.NotSame(login, LoginMain.Instance);
+			Assert.Equal(roleId, Singleton<Game>.Instance.ClientRoleInfo.role_id);
+		});
+	}
+
+	/// <summary>
+	/// The server switch screen (SwitchServerPanel, over the city's main screen) lists both servers, the other one
+	/// as S2; its row's click asks to confirm, whose OK loads the start scene, whose login enters the other server
+	/// with a new role. A server the list does not hold is refused.
+	/// </summary>
+	[Fact]
+	public void TheSwitchScreensRowEntersTheOtherServerWithANewRole()
+	{
+		WithStartScene(() =>
+		{
+			long first = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			Assert.Equal(StandInServer.SERVER_ID, Singleton<Game>.Instance.ClientRoleInfo.serverId);
+			GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+			main.SetActive(true);
+			// the screen's prefab: its title, and the scroll view's rows
+			GameObject screen = StandInScene.CreateRoot("SwitchServerPanel", 2, typeof(SwitchServerPanel), typeof(UIPanel), typeof(UIScrollView));
+			screen.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+			StandInScene.FillReferences(NGUITools.AddChild<CommonUITitleSmall>(screen), 1);
+			GameObject list = screen.GetComponent<SwitchServerPanel>().ListParemt;
+			list.AddComponent<UIWrapContent>();
+			for (int i = 0; i < 2; i++)
+			{
+				StandInScene.FillReferences(NGUITools.AddChild<SwitchServerList>(list), 1);
+			}
+			try
+			{
+				screen.SetActive(true);
+				SwitchServerList other = null;
+				Assert.True(Frames(() => (other = Array.Find(list.GetComponentsInChildren<SwitchServerList>(), row => row.ServerIdLab.text == "S2")) != null));
+
+				UICamera.Notify(other.gameObject, "OnClick", null);
+				MessageBoxMgr confirm = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>();
+				Assert.Equal(string.Format(ExlDataMgr.GetText(2000167), StandInServer.ServerName(1002)), confirm.Message);
+				confirm.gameObject.SendMessage("OnClickOK");
+				Assert.True(Frames(() => _Entries == 2));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+				UnityEngine.Object.DestroyImmediate(main);
+			}
+			Assert.Equal(1002, Singleton<Game>.Instance.ClientRoleInfo.serverId);
+			Assert.NotEqual(first, Singleton<Game>.Instance.ClientRoleInfo.role_id);
+			Assert.Equal(StandInServer.ServerName(1002), Singleton<Game>.Instance.ays_EnterGame.server_name);
+
+			// the choice of a server that the list does not hold: its Cue text in the error box
+			GameObject error = StandInScene.CreateRoot("ErrorTipMild", 1, typeof(ErrorBox), typeof(TweenScale));
+			error.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/TipBox/ErrorTipMild"] = error;
+			try
+			{
+				Connect(GameIpConfig.LocalServerIp, GameIpConfig.LocalPort);
+				Assert.True(GameSendMsg.SendEnterServerId(1003));
+				ErrorBox shown = null;
+				Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+				Assert.Equal("This server does not exist.", shown.ErrorLab.text);
+			}
+			finally
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/ErrorTipMild");
+				UnityEngine.Object.DestroyImmediate(error);
+			}
+		});
+	}
+
+	/// <summary>
+	/// Another account's role is bound to the platform account this build (test buy, no SDK) signs in with. The
+	/// account screen opens and binds the game account; its switch screen asks what the platform account holds and
+	/// shows the warning, whose OK loads the start scene, whose new login signs in with that platform account into
+	/// the other role.
+	/// </summary>
+	[Fact]
+	public void TheSwitchAccountsOkLogsIntoTheOtherAccountsRole()
+	{
+		long other = EnterGame("device-switch-other");
+		Assert.True(GameSendMsg.C2SAccountBind(5, "userId118", "accountToken"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 5));
+		Singleton<Game>.Instance.BindType = 1;
+		WithStartScene(() =>
+		{
+			long own = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			GameObject account = StandInScene.CreateRoot("AccountUIPanel", 2, typeof(AccountUIPanel));
+			GameObject switching = StandInScene.CreateRoot("AccountSwitchPanel", 2, typeof(AccountSwitchPanel));
+			try
+			{
+				account.SetActive(true);
+				AccountUIPanel panel = account.GetComponent<AccountUIPanel>();
+				panel.Init(0);
+				panel.OnClickTopBtn();
+				Assert.True(Frames(() => Singleton<Game>.Instance.BindType == 4));
+
+				// the account screen's switch (OnClickSwitchBtn) opens the switch screen so
+				switching.SetActive(true);
+				AccountSwitchPanel screen = switching.GetComponent<AccountSwitchPanel>();
+				screen.Init(0);
+				// the warning, hidden in the prefab, shows the answer
+				screen.WarningWindows.SetActive(false);
+				screen.OnClickSwitchTwitterAccount();
+				Assert.True(Frames(() => screen.WarningWindows.activeSelf));
+				screen.OnClickSingleOKBind();
+				Assert.True(Frames(() => _Entries == 2));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(account);
+				UnityEngine.Object.DestroyImmediate(switching);
+			}
+			Assert.Equal(other, Singleton<Game>.Instance.ClientRoleInfo.role_id);
+			Assert.NotEqual(own, other);
+			Assert.Equal(5, Singleton<Game>.Instance.BindType);
+		});
+	}
+
+	/// <summary>
+	/// The language screen lists a row of the Language table's languages under its title from the More table.
+	/// </summary>
+	[Fact]
+	public void TheLanguageScreenListsTheLanguages()
+	{
+		// the text tables as the start loads them (Global.BeginInitGame)
+		Singleton<Game>.Instance.InitBaseData();
+		GameObject row = new GameObject("MoreRowLine");
+		GameObject item = StandInScene.CreateRoot("LanguageFunctionItem", 1, typeof(SetItemValue_Language));
+		item.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/More/MoreRowLine"] = row;
+		GameAssetCache.CachePrefabs["Prefabs/Language/LanguageFunctionItem"] = item;
+		GameObject screen = StandInScene.CreateRoot("Language", 2, typeof(LanguageUI));
+		try
+		{
+			screen.SetActive(true);
+			LanguageUI language = screen.GetComponent<LanguageUI>();
+			Assert.Equal("Language", language.title.text);
+			SetItemValue_Language[] items = language.table.GetComponentsInChildren<SetItemValue_Language>();
+			Assert.Equal(new[] { "English", "Chinese" }, Array.ConvertAll(items, i => i.desc.text));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/More/MoreRowLine");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Language/LanguageFunctionItem");
+			Array.ForEach(new[] { screen, row, item }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// The GM panel's item row, made as GMPanel.Init makes each GmCmd type's row (its other types list the Ship table
+	/// of the world part): an item picked (its id's row) and a count typed; the panel's add sends "additem id count"
+	/// and the bag holds them. A type of 2 ("setbuilding all 4") sets every building, the carrier base among them,
+	/// whose level-up shows its reward row.
+	/// </summary>
+	[Fact]
+	public void TheGmPanelsItemCommandFillsTheBag()
+	{
+		EnterGame("device-gm");
+		int item = 1002;
+		int before = Game.ItemsMgr.ItemOwnCount(item);
+		GameObject mainId = StandInScene.CreateRoot("GmMainIdInfoUI", 1, typeof(GmMainIdInfoUI));
+		GameObject common = StandInScene.CreateRoot("GmCommonInfoUI", 1, typeof(GmCommonInfoUI));
+		GameObject type = StandInScene.CreateRoot("GmTypeInfoUI", 1, typeof(GMTypeInfoUI));
+		GameObject screen = StandInScene.CreateRoot("GMPanel", 1, typeof(GMPanel));
+		try
+		{
+			GMTypeInfoUI row = type.GetComponent<GMTypeInfoUI>();
+			row.GmMainIdInfoUIPre = mainId;
+			row.GmCommonInfoUIPre = common;
+			screen.SetActive(true);
+			GMPanel panel = screen.GetComponent<GMPanel>();
+			GameObject typeRow = NGUITools.AddChild(panel.GmTypeInfoUITable.gameObject, type);
+			typeRow.SetActive(true);
+			GMTypeInfoUI items = typeRow.GetComponent<GMTypeInfoUI>();
+			items.SetGmTypeBean(ExlField_GmCmd.GetAllTypeBean()[GMCmdEnum.Item]);
+			panel.tpList = new System.Collections.Generic.List<GMTypeInfoUI> { items };
+
+			Array.Find(items.GetComponentsInChildren<GmMainIdInfoUI>(), id => id.mainBean.param == item).OnClick();
+			GmCommonInfoUI count = items.GetComponentInChildren<GmCommonInfoUI>();
+			count.valueInput.value = "5";
+			count.OnCommonValueCommit();
+			panel.AddBtnClick();
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == before + 5));
+		}
+		finally
+		{
+			Array.ForEach(new[] { screen, type, common, mainId }, UnityEngine.Object.DestroyImmediate);
+		}
+
+		Assert.True(GMCommon.Execute("setbuilding all 4"));
+		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == 4));
+		Assert.Equal(4, Game.LevelUpRewardManger.Level);
+		Assert.NotNull(Game.LevelUpRewardManger.RewardRow);
+	}
+
+	/// <summary>
+	/// The frame loop's online reward countdown (RewardMgr, which starts at 0 after the entry) ends: the server
+	/// tells the time left to the first reward, which the countdown then runs.
+	/// </summary>
+	[Fact]
+	public void TheOnlineRewardsCountdownComesFromTheServer()
+	{
+		EnterGame("device-online");
+		Game.RewardMgr.Update(1f);
+		Assert.True(Pump(() => Game.RewardMgr.CountDown > 0));
+		Assert.False(Game.RewardMgr.CanGetReward);
+		Assert.InRange(Game.RewardMgr.CountDown, StandInServer.ONLINE_REWARDS[0][0] - 5, StandInServer.ONLINE_REWARDS[0][0]);
+	}
+
+	private int _Entries;
+
+	/// <summary>
+	/// Player's start scene (with the message box prefab where it would be), its login into the game, then the test;
+	/// _Entries counts the entries (their after-enter-game answers).
+	/// </summary>
+	private void WithStartScene(Action test)
+	{
+		if (Global.Instance != null) UnityEngine.Object.DestroyImmediate(Global.Instance.gameObject);
+		Game.OnAfterEnterGame onEntry = () => _Entries++;
+		Singleton<Game>.Instance.AfterEnterGame += onEntry;
+		GameObject prefab = StandInScene.CreateRoot("MessageBox", 2, typeof(MessageBoxMgr));
+		prefab.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = prefab;
+		try
+		{
+			Program.CreateStartScene();
+			Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
+			// Global.Start reads the settings file, which names the passport port 9000: it is pointed at this test's server
+			GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+			Assert.True(Frames(() => _Entries == 1));
+			test();
+		}
+		finally
+		{
+			Singleton<Game>.Instance.AfterEnterGame -= onEntry;
+			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
+			UnityEngine.Object.DestroyImmediate(prefab);
+			// the start scene's objects (those of its last load) go with the test
+			foreach (string root in new[] { "LoginMain", "UI Root" })
+			{
+				for (GameObject go = GameObject.Find(root); go != null; go = GameObject.Find(root))
+				{
+					UnityEngine.Object.DestroyImmediate(go);
+				}
+			}
+		}
+	}
+
+	static bool Frames(Func<bool> done)
+	{
+		for (int i = 0; i < 1000; i++)
+		{
+			StandInPlayer.Frame();
+			if (done())
+			{
+				return true;
+			}
+			Thread.Sleep(2);
+		}
+		return false;
 	}
 
 	/// <summary>
