@@ -126,7 +126,7 @@ public class QueueTests : GameSession
 	/// 5-minute speed-up item (its use button sends ClickUseSpeedItem) uses it: the item leaves the
 	/// bag and the queue ends 300 seconds sooner, on the window's queue bar too.
 	/// </summary>
-	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff (the role's plane state) and world-GameObject.diff (the opened window finds its screen)")]
+	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
 	public void QueueRowSpeedUpUsesASpeedUpItem()
 	{
 		Assert.True(GameSendMsg.C2SItemBuy(2001));
@@ -241,7 +241,8 @@ public class QueueTests : GameSession
 	/// statistics tab one row (the RoleAttrbuteList prefab) for each RoleStats row shown, with the
 	/// role's data: the attacks won (key 1) as a number, the win rate from keys 1 and 2, the
 	/// destroyed/lost ratio from keys 9 to 12; its power tab's rows (PowerInfo.Init) are RoleStats'
-	/// powers. The screen asks for the role's ranks, which the server answers.
+	/// powers. The screen asks for the role's ranks, which the server answers; shown again, it lists
+	/// the role's place in each ranked stat (the Stats table's rows).
 	/// </summary>
 	[Fact]
 	public void RoleAttributeScreenListsTheRolesStats()
@@ -272,6 +273,13 @@ public class QueueTests : GameSession
 			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Attacks Won").AttrbuteNum.text);
 			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Win Rate").AttrbuteNum.text);
 			Assert.Equal("1", Array.Find(rows, r => r.AttrbuteName.text == "Destroyed/Lost Ratio").AttrbuteNum.text);
+
+			screen.SetActive(false);
+			screen.SetActive(true);
+			Assert.True(Pump(() => GameObject.Find("LittleLoading") == null && ui.StatsParents.transform.childCount > rows.Length));
+			RoleAttrbuteList[] ranks = Array.FindAll(ui.StatsParents.GetComponentsInChildren<RoleAttrbuteList>(), r => r.name.StartsWith("Stats2"));
+			Assert.Equal(5, ranks.Length);
+			Assert.All(ranks, r => Assert.Equal((Game.RankingMgr.userRanking[int.Parse(r.name.Substring(6))] + 1).ToString(), r.AttrbuteNum.text));
 
 			power.GetComponent<PowerInfo>().Grid.AddComponent<UITable>();
 			power.SetActive(true);
