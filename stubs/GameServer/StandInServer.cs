@@ -699,6 +699,8 @@ namespace GameServer
 			role.oil = 5000;
 			role.electric = 5000;
 			role.uranium = 5000;
+			// no carrier plane yet (opt 0), which the city's queue panel (QueueTimeUI) reads
+			role.planeInfo = new PBHavePlaneInfo();
 			return role;
 		}
 

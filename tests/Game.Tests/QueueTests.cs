@@ -83,7 +83,7 @@ public class QueueTests : GameSession
 	/// name and its finish button (ClickFinishBtn) buys the rest with gold: the land's building
 	/// stands, the bar closes and the builder's row is idle again.
 	/// </summary>
-	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
+	[Fact]
 	public void QueueBarOfARunningBuildFinishesIt()
 	{
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
@@ -126,7 +126,7 @@ public class QueueTests : GameSession
 	/// 5-minute speed-up item (its use button sends ClickUseSpeedItem) uses it: the item leaves the
 	/// bag and the queue ends 300 seconds sooner, on the window's queue bar too.
 	/// </summary>
-	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
+	[Fact]
 	public void QueueRowSpeedUpUsesASpeedUpItem()
 	{
 		Assert.True(GameSendMsg.C2SItemBuy(2001));
@@ -176,7 +176,7 @@ public class QueueTests : GameSession
 	/// buttons) each busy its own type's row, the cruiser and destroyer rows stay idle and the
 	/// repair row is hidden while no warship is wounded; the making button counts 2 busy of 4.
 	/// </summary>
-	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
+	[Fact]
 	public void FleetQueuesBusyTheirMakingRows()
 	{
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
@@ -207,7 +207,7 @@ public class QueueTests : GameSession
 	/// panel's march rows (QueueTimeMarchInfo): named by its Slots row while it marches, the march
 	/// button counting it.
 	/// </summary>
-	[Fact(Skip = "needs /work/patches/queues-StandInServer.diff: the role's plane state, which the queue panel reads")]
+	[Fact]
 	public void MarchShowsOnTheMarchRows()
 	{
 		GameObject world = new GameObject("World");
