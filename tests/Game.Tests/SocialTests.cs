@@ -1,6 +1,9 @@
-// The social jobs through the game's own request senders (GameSendMsg, as the mail, chat and
-// ranking screens send them) and reply handlers (GameProcessMsg), against the game server
-// stand-in's social part (stubs/GameServer/SocialHandlers): rankings, the mailbox, chat, chat
+// The social jobs through the game's own screens (their buttons' handlers, made where their
+// prefabs would be) or request senders (GameSendMsg, as the mail, chat and ranking screens send
+// them) and reply handlers (GameProcessMsg), against the game server stand-in's social part
+// (stubs/GameServer/SocialHandlers), one for the server: two accounts of one stand-in meet
+// (letters, world, room and private lines, friend invitations, one's alliance joined by the
+// other, demoted, handed over and disbanded, rankings of every role); the mailbox, chat, chat
 // rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
 // science, tower, boss), the role's name and avatar, and the managers' own rules.
 using System;
@@ -8,6 +11,7 @@ using System.Collections.Generic;
 using System.Threading;
 using GameServer;
 using net_pb;
+using UnityEngine;
 using Xunit;
 
 public class SocialTests : GameSession
@@ -20,23 +24,6 @@ public class SocialTests : GameSession
 		// each test has a new server, whose mail ids start again and whose role has no items yet
 		Game.MailMgr.MailGroupList.Clear();
 		Game.ItemsMgr.ItemAllList.Clear();
-	}
-
-	/// <summary>
-	/// The ranking screen asks for the rankings: the first of each stat lands in RankingMgr.userDict;
-	/// a stat's detail (RankingDetailShow) lands in rankDetail.
-	/// </summary>
-	[Fact]
-	public void RankingsAndDetailReachTheRankingManager()
-	{
-		Game.RankingMgr.userDict.Clear();
-		Assert.True(GameSendMsg.C2SSendRankings());
-		Assert.True(Pump(() => Game.RankingMgr.userDict.Count == SocialHandlers.RANKED_STATS.Length));
-		Assert.True(Game.RankingMgr.userDict.ContainsKey(35));
-
-		Assert.True(GameSendMsg.C2SSendRankingDetail(1, 35));
-		Assert.True(Pump(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.myRanking == 1));
-		Assert.Single(Game.RankingMgr.rankDetail.ranker);
 	}
 
 	/// <summary>
@@ -63,29 +50,27 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// A letter to a player is kept in the thread with that player; deleting it (MailOnceDelete, as
-	/// the mail screens do) takes it out of the thread again.
+	/// A letter to the role itself is kept in the thread with it, sent and received; deleting one
+	/// (MailOnceDelete, as the mail screens do) takes it out of the thread again.
 	/// </summary>
 	[Fact]
 	public void SentMailIsKeptAndDeleted()
 	{
+		long self = Singleton<Game>.Instance.ClientRoleInfo.role_id;
 		S2CMaillInfo sent = null;
 		Game.OnMailSend onSend = m => sent = m;
 		Singleton<Game>.Instance.MailSend += onSend;
 		try
 		{
-			Assert.True(GameSendMsg.MailSend(SocialHandlers.PLAYER_LETTER, 99, "title", "content"));
-			Assert.True(Pump(() => sent != null));
+			Assert.True(GameSendMsg.MailSend(SocialHandlers.PLAYER_LETTER, self, "title", "content"));
+			Assert.True(Pump(() => sent != null && Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 2));
 		}
 		finally
 		{
 			Singleton<Game>.Instance.MailSend -= onSend;
 		}
-		int count = Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 99);
-		Assert.True(count >= 1);
-
 		Game.MailMgr.MailOnceDelete(sent.id);
-		Assert.True(Pump(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 99) == count - 1));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 1));
 	}
 
 	/// <summary>A letter to the alliance is refused without one; in one it goes to the alliance's thread.</summary>
@@ -505,26 +490,7 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
 	}
 
-	/// <summary>
-	/// A friend invitation waits in the sent list until it is taken back; a line written to the
-	/// contact is kept under the contact, not counted as unread.
-	/// </summary>
-	[Fact]
-	public void ContactInvitationWaitsUntilRevoked()
-	{
-		Assert.True(GameSendMsg.C2SFriendInvite(55, 0, "friend"));
-		Assert.True(Pump(() => Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == 55 && a.name == "friend")));
-
-		int unread = Game.ChatMgr.ContactChatCount;
-		Assert.True(GameSendMsg.C2SChatSend((int)ChatType.CHAT_TYPE_FRIEND, "hi friend", -1, 55));
-		Assert.True(Pump(() => Game.ChatMgr.ChatList.ContainsKey(55) && Game.ChatMgr.ChatList[55].Exists(m => m.content == "hi friend")));
-		Assert.Equal(unread, Game.ChatMgr.ContactChatCount);
-
-		Assert.True(GameSendMsg.C2SFriendRevoke(55));
-		Assert.True(Pump(() => !Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == 55)));
-	}
-
-	/// <summary>A fight (a PvE stage attacked as the stage screen does) leaves a new battle report that names it.</summary>
+	/// <summary>A fight (a PvE stage attacked as the stage screen does) leaves a new battle report that names it and carries both sides.</summary>
 	[Fact]
 	public void FightLeavesABattleReport()
 	{
@@ -542,6 +508,11 @@ public class SocialTests : GameSession
 		}
 		S2CMaillInfo report = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo;
 		Assert.Equal(fight.arg1, report.accessory.fightMail.fightId);
+		// both sides: the role attacking, the stage it attacked (its subsection) at a place
+		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.attacker.leader.roleId);
+		Assert.Equal(0, report.accessory.fightMail.defenser.leader.roleId);
+		Assert.Equal(1, report.accessory.fightMail.defenser.leader.pirateId);
+		Assert.NotNull(report.accessory.fightMail.defenser.leader.point);
 	}
 
 	/// <summary>
@@ -586,5 +557,387 @@ public class SocialTests : GameSession
 		Assert.True(GameSendMsg.C2SAllianceListNew("harbor"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 1));
 		Assert.Equal(1, Game.AlliancesMgr.AllianceList[0].members_num);
+	}
+
+	/// <summary>
+	/// A screen made where its prefab would be (its references blank placeholders), shown; and
+	/// the prefabs it makes rows of, each a blank object with the row's component.
+	/// </summary>
+	private static T Screen<T>(params Type[] rows) where T : Component
+	{
+		return Screen<T>(null, rows);
+	}
+
+	/// <summary>The same, with what its prefab gives the placeholders (components) set before it wakes.</summary>
+	private static T Screen<T>(Action<T> prefabGives, params Type[] rows) where T : Component
+	{
+		foreach (Type row in rows)
+		{
+			GameObject prefab = StandInScene.CreateRoot(row.Name, 1, row);
+			prefab.SetActive(true);
+			_Made.Add(prefab);
+			GameAssetCache.CachePrefabs[PrefabPath(row)] = prefab;
+		}
+		GameObject screen = StandInScene.CreateRoot(typeof(T).Name, 1, typeof(T));
+		_Made.Add(screen);
+		if (prefabGives != null)
+		{
+			prefabGives(screen.GetComponent<T>());
+		}
+		screen.SetActive(true);
+		return screen.GetComponent<T>();
+	}
+
+	private static string PrefabPath(Type row)
+	{
+		return row == typeof(MailPlayerInboxPlayerList) ? "Prefabs/Mail/MailPlayerInboxPlayerList"
+			: row == typeof(UpdateForbid) ? "Prefabs/UpdateForbid/UpdateForbid"
+			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
+			: row == typeof(Chating) ? "Prefabs/Chat/Chating"
+			: row == typeof(ChatSearchResult) ? "Prefabs/Chat/ChatSearchResult"
+			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
+			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
+			: "Prefabs/" + row.Name;
+	}
+
+	/// <summary>
+	/// What the city scene gives the screens: the UI camera (layer MyUI), the main screen
+	/// (WorldUIMain) that opens windows and panels, and the backdrop prefab behind them; gives
+	/// the camera.
+	/// </summary>
+	private static GameObject CityScreens()
+	{
+		GameObject camera = new GameObject("UICamera");
+		camera.AddComponent<Camera>().cullingMask = 1 << LayerMask.NameToLayer("MyUI");
+		camera.AddComponent<UICamera>();
+		camera.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 2, typeof(WorldUIMain));
+		main.SetActive(true);
+		_Made.Add(camera);
+		_Made.Add(main);
+		return camera;
+	}
+
+	/// <summary>The screens made in a test, taken down when the player switches to another account and at its end.</summary>
+	private static readonly List<GameObject> _Made = new List<GameObject>();
+
+	public override void Dispose()
+	{
+		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
+		_Made.Clear();
+		base.Dispose();
+	}
+
+	/// <summary>
+	/// The player logs in with another account (the screens taken down, the client's chat and
+	/// mail and alliance state left behind, the passport address again, which the frames' start-up reset).
+	/// </summary>
+	private long Switch(string device)
+	{
+		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
+		_Made.Clear();
+		Game.ChatMgr.Init();
+		Game.MailMgr.MailGroupList.Clear();
+		Game.AlliancesMgr.AllianceInfo = new PBAlliance();
+		Game.AlliancesMgr.AllianceState = false;
+		GameIpConfig.LocalServerIp = "127.0.0.1";
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		return EnterGame(device);
+	}
+
+	/// <summary>What the chat screen's prefab gives: its title bar's script, its list's table.</summary>
+	private static void ChatPrefab(ChatRoomChat chat)
+	{
+		chat.chattitle.AddComponent<ChatTitle>();
+		chat.ListParent.AddComponent<UITable>();
+	}
+
+	/// <summary>What the search screen's prefab gives: its lists' tables in scroll views.</summary>
+	private static void ListPrefab(PlayerAddAllianceSearchPanel search)
+	{
+		search.AllianceParents.AddComponent<UITable>();
+		search.AllianceParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+	}
+
+	/// <summary>What the information screen's prefab gives: the active score's label in a row of its own.</summary>
+	private static void InformationPrefab(AllianceInformation information)
+	{
+		GameObject row = new GameObject("ActiveRow");
+		row.transform.SetParent(information.transform, false);
+		information.ActiveLab.transform.SetParent(row.transform, false);
+	}
+
+	/// <summary>What the ranking screen's prefab gives: its title bar, its lists' tables in scroll views.</summary>
+	private static void RankingPrefab(RankingUI ranking)
+	{
+		new GameObject("Title").AddComponent<CommonUITitleSmall>().transform.SetParent(ranking.transform, false);
+		ranking.worldTalbe.AddComponent<UITable>();
+		ranking.allianceTable.AddComponent<UITable>();
+		ranking.gameObject.AddComponent<UIScrollView>();
+	}
+
+	/// <summary>Frames run (coroutines, Invoke) and replies handled until done.</summary>
+	private static bool Run(Func<bool> done)
+	{
+		return Pump(() =>
+		{
+			StandInPlayer.Frame();
+			return done();
+		});
+	}
+
+	/// <summary>
+	/// Two players meet: a letter written in one's thread with the other
+	/// (MailPlayerInboxPlayer.OnClickMailSendBtn), a world line (ChatRoom.ClickSend) and a private
+	/// line (ChatRoomChat.ClickSend) reach the other, who was away: the letter is new in its
+	/// mailbox, the world line in the kingdom list and the private line under the writer.
+	/// </summary>
+	[Fact]
+	public void LetterWorldAndPrivateLinesReachTheOtherRole()
+	{
+		long b = EnterGame("device-b");
+		long a = EnterGame("device-a");
+		// a commander names himself before he writes to another (ChatRoomChat.ClickSend)
+		Assert.True(GameSendMsg.C2SChangeName("Alfa"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.change_name_count == 1));
+		CityScreens();
+		MailPlayerInboxPlayer thread = Screen<MailPlayerInboxPlayer>(t => t.PlayerMailTable.AddComponent<UITable>(), typeof(MailPlayerInboxPlayerList), typeof(UpdateForbid));
+		thread.InitSendPlayer("Commander" + b, string.Empty, b);
+		thread.MailSendInput.value = "a letter";
+		thread.OnClickMailSendBtn();
+		Assert.True(Run(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 1));
+
+		ChatRoom chat = Screen<ChatRoom>();
+		chat.InitChatRoom((int)ResChat.KingDom, string.Empty);
+		chat.input.value = "a world line";
+		chat.ClickSend();
+		Assert.True(Run(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "a world line")));
+
+		ChatRoomChat contact = Screen<ChatRoomChat>(ChatPrefab);
+		contact.InitChatRoom(chat.gameObject, (int)ChatType.CHAT_TYPE_FRIEND, "Commander" + b, b);
+		contact.input.value = "a private line";
+		contact.gameObject.SendMessage("ClickSend");
+		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(b) && Game.ChatMgr.ChatList[b].Exists(m => m.content == "a private line")));
+
+		// the other comes in: the lines were kept for him, the letter is new in his thread with the writer
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "a world line" && m.role_id == a)
+			&& Game.FriendMgr.FriendChatList.ContainsKey(a) && Game.FriendMgr.FriendChatList[a].Exists(m => m.content == "a private line")));
+		Assert.True(GameSendMsg.MailInit(0));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.PLAYER_GROUP, a) == 1));
+	}
+
+	/// <summary>
+	/// A letter to a role that is not on the server is refused: the error tip shows the refusal's
+	/// Cue text, and no letter is kept in the thread.
+	/// </summary>
+	[Fact]
+	public void LetterToAnUnknownRoleShowsTheRefusal()
+	{
+		CityScreens();
+		MailPlayerInboxPlayer thread = Screen<MailPlayerInboxPlayer>(t => t.PlayerMailTable.AddComponent<UITable>(), typeof(MailPlayerInboxPlayerList), typeof(UpdateForbid));
+		thread.InitSendPlayer("Nobody", string.Empty, 999);
+		thread.MailSendInput.value = "anyone there?";
+		thread.OnClickMailSendBtn();
+		Assert.True(Run(() => ErrorText() != null));
+		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(SocialHandlers.NO_SUCH_ROLE).GetRowField(ExlField_Cue.CueText).ToString()), ErrorText());
+		Assert.Equal(0, Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 999));
+	}
+
+	/// <summary>
+	/// One player's alliance is found by another's search (PlayerAddAllianceSearchPanel's find
+	/// button) and joined from its information (AllianceInformation's join button); its leader
+	/// promotes and demotes him (AllianceManageMemberList's button), then hands the alliance over
+	/// to him, who disbands it (AllianceLeaveOrDismissS, its second OK): gone for both.
+	/// </summary>
+	[Fact]
+	public void AllianceJoinedDemotedHandedOverAndDisbanded()
+	{
+		long b = EnterGame("device-b");
+		Assert.True(GameSendMsg.C2SCreatAlliance("Blue Fleet", "BF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		long a = Switch("device-a");
+		CityScreens();
+		PlayerAddAllianceSearchPanel search = Screen<PlayerAddAllianceSearchPanel>(ListPrefab, typeof(AllianceItem));
+		search.AllianceInput.value = "Blue";
+		search.gameObject.SendMessage("ClickFindAllianceBtn");
+		Assert.True(Run(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
+		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab);
+		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList.Find(f => f.name == "Blue Fleet"), 1);
+		information.gameObject.SendMessage("ClickJoinBtn");
+		Assert.True(Run(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+
+		// the leader sees him among the members (given at his entry) and ranks him up, then down
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.isInMyAlliance(a)));
+		Func<PBAllianceMember> member = () => Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == a);
+		Manage(ManageMemberType.Promote, a);
+		Assert.True(Run(() => member().rank == 2));
+		Manage(ManageMemberType.Downgrade, a);
+		Assert.True(Run(() => member().rank == 1));
+		Manage(ManageMemberType.ChangeLeader, a);
+		Assert.True(Run(() => Game.AlliancesMgr.AllianceInfo.role_id == a && member().rank == SocialHandlers.LEADER_RANK));
+		Assert.Equal(1, Game.AlliancesMgr.SelfRank);
+
+		// the new leader disbands it
+		Assert.Equal(a, Switch("device-a"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.role_id == a));
+		AllianceLeaveOrDismissS dismiss = Screen<AllianceLeaveOrDismissS>();
+		dismiss.CreateAllianceLeaveOrDismissS(1);
+		dismiss.gameObject.SendMessage(dismiss.OkBtn.functionName);
+		dismiss.gameObject.SendMessage(dismiss.OkBtn.functionName);
+		Assert.True(Run(() => !Game.AlliancesMgr.AllianceState));
+		Assert.Equal(b, Switch("device-b"));
+		Assert.False(Game.AlliancesMgr.AllianceState);
+		Assert.True(GameSendMsg.C2SSearchAlliance("Blue"));
+		Assert.True(Pump(() => !Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
+	}
+
+	/// <summary>The manage screen's row for a member, its button pressed.</summary>
+	private static void Manage(ManageMemberType type, long roleId)
+	{
+		AllianceManageMemberList row = Screen<AllianceManageMemberList>();
+		row.Type = (int)type;
+		row.RoleId = roleId;
+		row.gameObject.SendMessage("ClickChangeBtn");
+	}
+
+	/// <summary>
+	/// The ranking screen (RankingUI) lists the first of each stat in its rows
+	/// (RankingDetailClick); a stat's detail panel (RankingDetailShow, as a row's click opens it)
+	/// ranks every role of the server (here equal, the earlier first) with the asking role's place;
+	/// the alliances' list ranks the alliances.
+	/// </summary>
+	[Fact]
+	public void RankingsListEveryRoleInOrder()
+	{
+		long b = EnterGame("device-b");
+		long a = Switch("device-a");
+		CityScreens();
+		RankingUI ranking = Screen<RankingUI>(RankingPrefab, typeof(RankingDetailClick));
+		ranking.InitUI();
+		Assert.True(Run(() => Game.RankingMgr.userDict.Count == SocialHandlers.RANKED_STATS.Length && ranking.worldTalbe.GetComponentInChildren<RankingDetailClick>() != null));
+
+		Screen<RankingDetailShow>().Init(1, SocialHandlers.RANKED_STATS[0], Game.RankingMgr.userDict[SocialHandlers.RANKED_STATS[0]]);
+		Assert.True(Run(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.ranker.Count == 3));
+		List<long> ranked = Game.RankingMgr.rankDetail.ranker.ConvertAll(r => r.role_id);
+		Assert.True(ranked.IndexOf(b) < ranked.IndexOf(a));
+		Assert.Equal(ranked.IndexOf(a) + 1, Game.RankingMgr.rankDetail.myRanking);
+
+		// the alliances' list holds the alliances, the role in none has no place in it
+		S2CRankingDetail roles = Game.RankingMgr.rankDetail;
+		Screen<RankingDetailShow>().Init(2, SocialHandlers.RANKED_STATS[0], null);
+		Assert.True(Run(() => Game.RankingMgr.rankDetail != roles));
+		Assert.Contains(Game.RankingMgr.rankDetail.ranker, r => r.allianceId == SocialHandlers.OLD_ALLIANCE_ID && r.aliance_name == "Harbor Guard");
+		Assert.Equal(0, Game.RankingMgr.rankDetail.myRanking);
+	}
+
+
+	/// <summary>
+	/// A room one player creates (ChatCreatRoom's button) is joined by another by its name
+	/// (ChatJoinRoom's button), who writes in it (ChatRoomChat.ClickSend); the owner, back, has
+	/// the room given at his entry and reads its record (ChatRoomChat's record request), changes
+	/// its welcome and deletes it.
+	/// </summary>
+	[Fact]
+	public void ChatRoomJoinedWrittenAndRead()
+	{
+		long b = EnterGame("device-b");
+		CityScreens();
+		ChatCreatRoom create = Screen<ChatCreatRoom>();
+		create.input1.value = "Harbor Room";
+		create.input2.value = "welcome aboard";
+		create.gameObject.SendMessage("ClickCreat");
+		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "Harbor Room")));
+		long room = Game.ChatMgr.ChatRoomList.Find(r => r.name == "Harbor Room").id;
+
+		long a = Switch("device-a");
+		Assert.True(GameSendMsg.C2SChangeName("Alfa"));
+		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.change_name_count == 1));
+		CityScreens();
+		ChatJoinRoom join = Screen<ChatJoinRoom>();
+		join.input.value = "Harbor Room";
+		join.gameObject.SendMessage("ClickJoin");
+		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "welcome aboard")));
+		ChatRoomChat chat = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
+		chat.InitChatRoom(join.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
+		chat.input.value = "a room line";
+		chat.gameObject.SendMessage("ClickSend");
+		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line")));
+
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
+		CityScreens();
+		ChatRoomChat owner = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
+		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
+		owner.gameObject.SendMessage("GetRecord");
+		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line" && m.role_id == a)));
+
+		// the owner changes the welcome (ChatEditWelcome), then deletes the room (ChatRoomDelete): gone for the other too
+		ChatEditWelcome welcome = Screen<ChatEditWelcome>(w => w.chattitle.AddComponent<ChatTitle>());
+		welcome.InitEditWelcome(owner.gameObject, room);
+		welcome.input.value = "new welcome";
+		welcome.gameObject.SendMessage("ClickRename");
+		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "new welcome")));
+		ChatRoomDelete delete = Screen<ChatRoomDelete>(d => d.chattitle.AddComponent<ChatTitle>());
+		delete.Init(owner.gameObject, SocialHandlers.ROOM_RESET, room, "Harbor Room");
+		delete.gameObject.SendMessage("ClickDelete");
+		Assert.True(Run(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
+		Assert.Equal(a, Switch("device-a"));
+		AnsweredSoFar();
+		Assert.DoesNotContain(Game.ChatMgr.ChatRoomList, r => r.id == room);
+	}
+
+	/// <summary>
+	/// A player found by name (ChatInvites' search) is invited (ChatSearchResult's button); the
+	/// invitation reaches him, kept while he was away, and his refusal (ChatYaoqing) takes it off
+	/// the inviter's list; a second invitation he accepts makes them friends on both sides.
+	/// </summary>
+	[Fact]
+	public void FriendInvitationRefusedThenAccepted()
+	{
+		long b = EnterGame("device-b");
+		long a = Switch("device-a");
+		CityScreens();
+		Invite("Commander" + b);
+		Assert.True(Run(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
+		Answer(a, "ClickRefuse");
+		Assert.True(Pump(() => !Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
+
+		Assert.Equal(a, Switch("device-a"));
+		Assert.True(Pump(() => !Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		CityScreens();
+		Invite("Commander" + b);
+		Assert.True(Run(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
+		Answer(a, "ClickAccept");
+		Assert.True(Pump(() => Game.FriendMgr.FriendList.Exists(f => f.role_id == a)));
+		Assert.Equal(a, Switch("device-a"));
+		Assert.True(Pump(() => Game.FriendMgr.FriendList.Exists(f => f.role_id == b)));
+	}
+
+	/// <summary>The invitation screen's search for a name, and the invite button of the one found.</summary>
+	private static void Invite(string name)
+	{
+		ChatInvites invites = Screen<ChatInvites>(i => i.ListParent.AddComponent<UITable>(), typeof(ChatSearchResult));
+		// a found player's row drags the list
+		((GameObject)GameAssetCache.CachePrefabs[PrefabPath(typeof(ChatSearchResult))]).AddComponent<UIDragScrollView>();
+		invites.input.value = name;
+		invites.gameObject.SendMessage("ClickSearch");
+		Assert.True(Run(() => invites.ListParent.GetComponentInChildren<ChatSearchResult>() != null));
+		invites.ListParent.GetComponentInChildren<ChatSearchResult>().gameObject.SendMessage("ClickInvite");
+	}
+
+	/// <summary>The invited player's row of an invitation, its button pressed.</summary>
+	private static void Answer(long inviter, string button)
+	{
+		ChatYaoqing row = Screen<ChatYaoqing>();
+		row.Init(Game.FriendMgr.BeiyaoqingList.Find(i => i.invite_id == inviter));
+		row.gameObject.SendMessage(button);
 	}
 }

@@ -1,0 +1,296 @@
+// The city's queues and the role's statistics through the game's own screens: the city's queue panel
+// (QueueTimeUI, its buttons CityTimeBt and their rows CityTimeInfoControl, each a QueueTimeCity of the
+// Slots and SlotsCount tables, and its march rows QueueTimeMarchInfo), the queue bar of a running job
+// (QueueTimeBuildList) and its finish button, the speed-up window (QueueTimeSpeedUp) that a row's
+// button opens, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the
+// RoleStats table), against the game server stand-in's city, fleet and world parts.
+using System;
+using GameServer;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+public class QueueTests : GameSession
+{
+	private const int LAND = 3;
+
+	public QueueTests()
+	{
+		EnterGame("device-queue-test");
+		Game.CityMgr.MainCityInfo = Singleton<Game>.Instance.ays_EnterGame.city_info;
+		// as LoadingUI does when the city scene loads
+		Game.QueTimeMgr.InitQueueTimeList(Singleton<Game>.Instance.ays_EnterGame.timeQueue.queueTimeList);
+	}
+
+	private static S2CBuildingInfo Land(int id)
+	{
+		return Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == id);
+	}
+
+	private static PBQueueTimeInfo BuildingQueue()
+	{
+		return Game.QueTimeMgr.QueueTimeList.Find(q => q.type == (int)QueueTimeType.QUEUE_BUILDING);
+	}
+
+	/// <summary>
+	/// The city's queue panel as the city scene holds it: the five queue buttons (building, making,
+	/// research, tasks, marches) and their five row panels, the rows' tables, and the row's prefab
+	/// (QueueTimeCity: its timer CommQueueTime and its idle view CityFreeTime).
+	/// </summary>
+	private static GameObject QueuePanel()
+	{
+		GameObject panel = StandInScene.CreateRoot("QueueTimeUI", 2, typeof(QueueTimeUI));
+		QueueTimeUI ui = panel.GetComponent<QueueTimeUI>();
+		// the row's prefab, gone with the panel
+		GameObject row = StandInScene.CreateRoot("QueueTimeCity", 3, typeof(QueueTimeCity));
+		row.transform.SetParent(panel.transform, false);
+		row.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeCity"] = row;
+		ui.QueueTimeParent_5.AddComponent<UITable>();
+		CityTimeBt buttons = ui.CityTimeBT;
+		buttons.cityTimeBtn = new CityTimeBtn[5];
+		buttons.PanelClose = new QueuePanelClose[0];
+		CityTimeInfoControl rows = buttons.cityTimeInfoControl;
+		rows.cityTimePan = new CityTimePan[5];
+		rows._Obj = new GameObject[4];
+		for (int i = 0; i < 5; i++)
+		{
+			buttons.cityTimeBtn[i] = StandInScene.CreateRoot("CityTimeBtn" + i, 2, typeof(CityTimeBtn)).GetComponent<CityTimeBtn>();
+			buttons.cityTimeBtn[i].transform.SetParent(buttons.transform, false);
+			rows.cityTimePan[i] = StandInScene.CreateRoot("CityTimePan" + i, 2, typeof(CityTimePan)).GetComponent<CityTimePan>();
+			rows.cityTimePan[i].transform.SetParent(rows.transform, false);
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			rows._Obj[i] = new GameObject("Table" + i);
+			rows._Obj[i].transform.SetParent(rows.cityTimePan[i].transform, false);
+			rows._Obj[i].AddComponent<UITable>();
+		}
+		Array.ForEach(buttons.cityTimeBtn, b => b.gameObject.SetActive(true));
+		Array.ForEach(rows.cityTimePan, p => p.gameObject.SetActive(true));
+		// the city scene's objects are awake (the rows have read SlotsCount) when the panel shows
+		ui.enabled = false;
+		panel.SetActive(true);
+		ui.enabled = true;
+		return panel;
+	}
+
+	/// <summary>
+	/// A timed build (sent to the socket: the timed build button's sender first moves the city
+	/// camera, which needs the unwritten city scene) runs the builder's queue: the city's queue panel
+	/// shows it on the builder's row (its Slots name, the building button busy 1 of 1); the queue bar
+	/// that the building's screens open for it (QueueTimeBuildList.InitQueueTimeBottomUI) shows its
+	/// name and its finish button (ClickFinishBtn) buys the rest with gold: the land's building
+	/// stands, the bar closes and the builder's row is idle again.
+	/// </summary>
+	[Fact]
+	public void QueueBarOfARunningBuildFinishesIt()
+	{
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue() != null));
+		GameObject panel = QueuePanel();
+		GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
+		try
+		{
+			CityTimeInfoControl rows = panel.GetComponent<QueueTimeUI>().CityTimeBT.cityTimeInfoControl;
+			QueueTimeCity builder = rows._Obj[0].GetComponentInChildren<QueueTimeCity>();
+			Assert.True(builder.commQueue.gameObject.activeSelf);
+			Assert.Equal("Building", builder.commQueue.labName.text);
+			Assert.Equal("Speed Up", builder.commQueue.timeListBtnLab.text);
+			Assert.Equal("1/1", panel.GetComponent<QueueTimeUI>().CityTimeBT.cityTimeBtn[0]._Text.text);
+
+			QueueTimeBuildList queueBar = bar.GetComponent<QueueTimeBuildList>();
+			bar.SetActive(true);
+			queueBar.InitQueueTimeBottomUI(QueueTimeType.QUEUE_BUILDING, 1);
+			Assert.True(bar.activeSelf);
+			Assert.Equal("Building", queueBar.labName.text);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			queueBar.ClickFinishBtn();
+			Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue() == null));
+			Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < gold);
+			Assert.False(bar.activeSelf);
+			Assert.False(builder.commQueue.gameObject.activeSelf);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			UnityEngine.Object.DestroyImmediate(bar);
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+	}
+
+	/// <summary>
+	/// A 15-minute build is past the free time: the builder's row on the city's queue panel offers
+	/// the speed-up (CommQueueTime.ClickQueueSpeedUp), which opens the speed-up window
+	/// (QueueTimeSpeedUp, on the city's main screen) for its queue; the window's row of the owned
+	/// 5-minute speed-up item (its use button sends ClickUseSpeedItem) uses it: the item leaves the
+	/// bag and the queue ends 300 seconds sooner, on the window's queue bar too.
+	/// </summary>
+	[Fact]
+	public void QueueRowSpeedUpUsesASpeedUpItem()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(2001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue() != null));
+		int endTime = BuildingQueue().endTime;
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject window = StandInScene.CreateRoot("QueueTimeSpeedUp", 2, typeof(QueueTimeSpeedUp));
+		QueueTimeSpeedUp speedUp = window.GetComponent<QueueTimeSpeedUp>();
+		StandInScene.FillReferences(speedUp.QueueListObj.AddComponent<QueueTimeList>(), 2);
+		speedUp.ItemParents.AddComponent<UITable>();
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeSpeedUp"] = window;
+		// the window's dark back (a blank placeholder)
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		main.SetActive(true);
+		GameObject panel = QueuePanel();
+		try
+		{
+			CommQueueTime builder = panel.GetComponent<QueueTimeUI>().CityTimeBT.cityTimeInfoControl._Obj[0].GetComponentInChildren<QueueTimeCity>().commQueue;
+			builder.gameObject.SendMessage("ClickQueueSpeedUp");
+			QueueTimeSpeedUp opened = Array.Find(main.GetComponentsInChildren<QueueTimeSpeedUp>(), w => w.gameObject != window);
+			Assert.NotNull(opened);
+			// the prefab (which the opening activates) is an asset, not a screen that hears replies
+			window.SetActive(false);
+			Assert.True(opened.QueueListObj.activeSelf);
+
+			opened.gameObject.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => BuildingQueue().endTime == endTime - 300));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal(0, Land(LAND).level);
+			// past the free time, what is left to pay for: about 900 - 300 - 300 seconds
+			Assert.InRange(opened.QueueListObj.GetComponent<QueueTimeList>().GetQueueTimeLeft(), 295, 305);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { panel, window, main }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// The fleet's queues on the city's queue panel's making rows (SlotsCount group 2, one row a
+	/// queue type): a forging and a battleship unlock (the forge's and the shipyard's timed
+	/// buttons) each busy its own type's row, the cruiser and destroyer rows stay idle and the
+	/// repair row is hidden while no warship is wounded; the making button counts 2 busy of 4.
+	/// </summary>
+	[Fact]
+	public void FleetQueuesBusyTheirMakingRows()
+	{
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
+		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
+		GameObject panel = QueuePanel();
+		try
+		{
+			QueueTimeUI ui = panel.GetComponent<QueueTimeUI>();
+			QueueTimeCity[] making = ui.CityTimeBT.cityTimeInfoControl._Obj[1].GetComponentsInChildren<QueueTimeCity>(true);
+			Func<QueueTimeType, QueueTimeCity> row = type => Array.Find(making, r => r.TypeInfo == (int)type);
+			Assert.True(row(QueueTimeType.QUEUE_FORGING).commQueue.gameObject.activeSelf);
+			Assert.True(row(QueueTimeType.QUEUE_BBSHIP).commQueue.gameObject.activeSelf);
+			Assert.False(row(QueueTimeType.QUEUE_CCSHIP).commQueue.gameObject.activeSelf);
+			Assert.False(row(QueueTimeType.QUEUE_DDSHIP).commQueue.gameObject.activeSelf);
+			Assert.False(row(QueueTimeType.QUEUE_HEALING).gameObject.activeSelf);
+			Assert.Equal("2/4", ui.CityTimeBT.cityTimeBtn[1]._Text.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+	}
+
+	/// <summary>
+	/// A march to a resource point (the land's occupy button's C2SMarch) shows on the city's queue
+	/// panel's march rows (QueueTimeMarchInfo): named by its Slots row while it marches, the march
+	/// button counting it.
+	/// </summary>
+	[Fact]
+	public void MarchShowsOnTheMarchRows()
+	{
+		GameObject world = new GameObject("World");
+		world.AddComponent<World>();
+		GameObject march = StandInScene.CreateRoot("QueueTimeMarchInfo", 2, typeof(QueueTimeMarchInfo));
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeMarchInfo"] = march;
+		GameObject panel = null;
+		try
+		{
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, unit.x, unit.y, 0, 0));
+			Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
+			march.SetActive(true);
+			panel = QueuePanel();
+			QueueTimeUI ui = panel.GetComponent<QueueTimeUI>();
+			QueueTimeMarchInfo[] rows = ui.QueueTimeParent_5.GetComponentsInChildren<QueueTimeMarchInfo>();
+			Assert.Equal("Marching", Assert.Single(rows).labName.text);
+			Assert.Equal("1", ui.CityTimeBT.cityTimeBtn[4]._Text.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeMarchInfo");
+			Array.ForEach(new[] { panel, march, world }, o => { if (o != null) UnityEngine.Object.DestroyImmediate(o); });
+		}
+	}
+
+	/// <summary>
+	/// The role's attribute screen (RoleAttrbute, as the city's role button opens it) lists on its
+	/// statistics tab one row (the RoleAttrbuteList prefab) for each RoleStats row shown, with the
+	/// role's data: the attacks won (key 1) as a number, the win rate from keys 1 and 2, the
+	/// destroyed/lost ratio from keys 9 to 12; its power tab's rows (PowerInfo.Init) are RoleStats'
+	/// powers. The screen asks for the role's ranks, which the server answers; shown again, it lists
+	/// the role's place in each ranked stat (the Stats table's rows).
+	/// </summary>
+	[Fact]
+	public void RoleAttributeScreenListsTheRolesStats()
+	{
+		GameObject row = StandInScene.CreateRoot("RoleAttrbuteList", 2, typeof(RoleAttrbuteList));
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/RoleAttrbuteList"] = row;
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/HeroRoleAttrbuteList"] = row;
+		row.SetActive(true);
+		GameObject screen = StandInScene.CreateRoot("RoleAttrbute", 2, typeof(RoleAttrbute));
+		GameObject power = StandInScene.CreateRoot("PowerInfo", 2, typeof(PowerInfo));
+		try
+		{
+			RoleAttrbute ui = screen.GetComponent<RoleAttrbute>();
+			ui.Buttons = new UIRadioButton[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.Buttons[i] = StandInScene.CreateRoot("Button" + i, 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>();
+				ui.Buttons[i].transform.SetParent(ui.AllButtons.transform, false);
+				ui.Buttons[i].gameObject.SetActive(true);
+			}
+			ui.StatsParents.AddComponent<UITable>();
+			ui.AttributePanel.AddComponent<UIScrollView>();
+			screen.SetActive(true);
+			Assert.True(Pump(() => GameObject.Find("LittleLoading") == null));
+
+			RoleAttrbuteList[] rows = ui.StatsParents.GetComponentsInChildren<RoleAttrbuteList>();
+			Assert.Equal(ExlDataMgr.RoleStats.GetRowCount(), rows.Length);
+			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Attacks Won").AttrbuteNum.text);
+			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Win Rate").AttrbuteNum.text);
+			Assert.Equal("1", Array.Find(rows, r => r.AttrbuteName.text == "Destroyed/Lost Ratio").AttrbuteNum.text);
+
+			screen.SetActive(false);
+			screen.SetActive(true);
+			Assert.True(Pump(() => GameObject.Find("LittleLoading") == null && ui.StatsParents.transform.childCount > rows.Length));
+			RoleAttrbuteList[] ranks = Array.FindAll(ui.StatsParents.GetComponentsInChildren<RoleAttrbuteList>(), r => r.name.StartsWith("Stats2"));
+			Assert.Equal(5, ranks.Length);
+			Assert.All(ranks, r => Assert.Equal((Game.RankingMgr.userRanking[int.Parse(r.name.Substring(6))] + 1).ToString(), r.AttrbuteNum.text));
+
+			power.GetComponent<PowerInfo>().Grid.AddComponent<UITable>();
+			power.SetActive(true);
+			power.GetComponent<PowerInfo>().Init();
+			Assert.Equal(4, power.GetComponent<PowerInfo>().Grid.transform.childCount);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/RoleAttrbutePrefab/RoleAttrbuteList");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/RoleAttrbutePrefab/HeroRoleAttrbuteList");
+			Array.ForEach(new[] { row, screen, power }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+}
