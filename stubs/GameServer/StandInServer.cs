@@ -120,7 +120,8 @@ namespace GameServer
 			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP }, (c, id, b) => c.Account.Fleet.Queue(id, b) ?? c.Account.CityUi.Answer(id, b, c.Role));
 			// the world's fights come back to the role as battle-report mails
 			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.Social.Reports(c.Account.WorldWar.Answer(id, b, c.Role), c.Role));
-			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b));
+			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b, c.Role));
+			Register(WorldWarHandlers.TalentRequests, (c, id, b) => c.Account.WorldWar.Talent(id, b, c.Role));
 			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b, c.Role));
 			// a main quest's reward is the city's to give, a daily mission's the events part's
 			Register(new int[] { C2S_ActionEnumEnum.C2S_DELIVER_MISSION }, (c, id, b) => c.Account.CityUi.Deliver(id, b, c.Role) ?? c.Account.EventsShop.Answer(id, b, c.Role));
