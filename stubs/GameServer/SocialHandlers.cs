@@ -86,6 +86,16 @@ namespace GameServer
 		/// <summary>Branch types of a battle report: won, lost.</summary>
 		public const int REPORT_WON = 11, REPORT_LOST = 12;
 
+		/// <summary>The item a member donates to the alliance's science (AllianceTowerTechUI counts it): each one is a point of the research's experience and of the member's loyalty.</summary>
+		public const int DONATE_ITEM = 201;
+
+		/// <summary>
+		/// GameConfig rows of the donations (as AllianceMgr reads them): how many a member may give
+		/// (Arg1) and the seconds each one given takes to come back (Arg2); the gold that brings one
+		/// back at once (Arg1, times the donations a member may give, as the screen's button shows).
+		/// </summary>
+		public const int CONFIG_DONATIONS = 138, CONFIG_DONATION_GOLD = 178;
+
 		public static readonly int[] Requests =
 		{
 			C2S_ActionEnumEnum.C2S_MAIL_BOX_OPEN,
@@ -135,6 +145,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_INFO,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_HURT_RANK,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_RANK,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_BUY_CD,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SHOW_INFO,
 			C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO,
 			C2S_ActionEnumEnum.C2S_SEEK_PLAYER,
@@ -174,6 +185,8 @@ namespace GameServer
 		private readonly Dictionary<long, PBAllianceSciencePanleInfo> _Science = new Dictionary<long, PBAllianceSciencePanleInfo>();
 		private readonly Dictionary<long, Dictionary<long, long>> _Donations = new Dictionary<long, Dictionary<long, long>>();
 		private readonly Dictionary<long, S2CAllianceBossInfos> _Bosses = new Dictionary<long, S2CAllianceBossInfos>();
+		/// <summary>Per role: when all the donations it gave are back (unix seconds).</summary>
+		private readonly Dictionary<long, int> _DonationsBack = new Dictionary<long, int>();
 		/// <summary>Per alliance: the players who applied to join it.</summary>
 		private readonly Dictionary<long, List<PBPlayerInfo>> _Applicants = new Dictionary<long, List<PBPlayerInfo>>();
 		private long _NextId = 0;
@@ -693,6 +706,14 @@ namespace GameServer
 						if (InAlliance() != null)
 						{
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceDonateRank, DonateRank(InAlliance())));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_BUY_CD:
+						// the gold the screen shows brings every donation back at once
+						if (InAlliance() != null && DonationsLeft() < Donations() && PayGold(Role, int.Parse(ExlField_GameConfig.GetArg1(CONFIG_DONATION_GOLD)) * Donations(), replies))
+						{
+							_DonationsBack[RoleId()] = Now();
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceDonateCDFinish, new PBInt { value = Now() }));
 						}
 						break;
 				}
@@ -1349,6 +1370,11 @@ namespace GameServer
 				if (InAlliance() != null)
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceInit, InAlliance()));
+					int back;
+					if (_DonationsBack.TryGetValue(RoleId(), out back))
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCVPDonateNew, new S2CAllianceDonate { cd = back, leftTimes = DonationsLeft() }));
+					}
 				}
 			}
 			return replies;
@@ -1361,7 +1387,7 @@ namespace GameServer
 
 		private PBAllianceMember AddMember(PBAlliance alliance, int rank)
 		{
-			PBAllianceMember member = new PBAllianceMember { role_id = RoleId(), role_name = RoleName(), role_avatar = Avatar(), alliance_id = alliance.id, rank = rank, join_time = Now() };
+			PBAllianceMember member = new PBAllianceMember { role_id = RoleId(), role_name = RoleName(), role_avatar = Avatar(), alliance_id = alliance.id, rank = rank, join_time = Now(), lastDonate = new PBAllianceScienceDonate() };
 			alliance.members.Add(member);
 			alliance.members_num = alliance.members.Count;
 			return member;
@@ -1444,6 +1470,86 @@ namespace GameServer
 			{
 				long value;
 				return data.TryGetValue(stat, out value) ? value : 0;
+			}
+		}
+
+		/// <summary>How many donations a member may give when all are back.</summary>
+		private static int Donations()
+		{
+			return int.Parse(ExlField_GameConfig.GetArg1(CONFIG_DONATIONS));
+		}
+
+		/// <summary>The donations the role may give now: all, less one for each that is not back yet (as AllianceMgr.GetCanDonateNum counts them).</summary>
+		private int DonationsLeft()
+		{
+			int back;
+			_DonationsBack.TryGetValue(RoleId(), out back);
+			int each = int.Parse(ExlField_GameConfig.GetArg2(CONFIG_DONATIONS));
+			return Math.Max(0, Donations() - (int)Math.Ceiling(Math.Max(0, back - Now()) / (double)each));
+		}
+
+		/// <summary>
+		/// A donation march that reached the alliance's tower (the world part's): while the alliance
+		/// researches a tech whose experience is not full and the role has donations left, the items
+		/// donated are taken from the bag (takeItems: item, count) and become the research's
+		/// experience (up to what its level needs: then the tech goes up a level), the role's loyalty
+		/// and its points in the donation rank; each donation comes back after its time. The donor
+		/// gets its donation and its donations left; every member (the donor too) the research's
+		/// progress and the donation's record. Null when refused.
+		/// </summary>
+		public List<KeyValuePair<int, object>> Donate(PBRoleInfo role, int count, Func<int, int, List<KeyValuePair<int, object>>> takeItems)
+		{
+			lock (_Lock)
+			{
+				Role = role;
+				PBAlliance alliance = InAlliance();
+				PBAllianceScienceInfo research = alliance == null ? null : Science(alliance).scienceInfo;
+				ExlRow level = research == null || research.scienceId <= 0 ? null : ExlField_SkillCVP.GetRowByIdAndLv(research.scienceId, research.scienceOldLv + 1);
+				if (level == null || count <= 0 || count > DonationsLeft() || research.scienceExp >= (int)level.GetRowField(ExlField_SkillCVP.NeedCVPEXP))
+				{
+					return null;
+				}
+				List<KeyValuePair<int, object>> replies = takeItems(DONATE_ITEM, -count);
+				if (replies == null)
+				{
+					return null;
+				}
+				research.scienceExp = Math.Min(research.scienceExp + count, (int)level.GetRowField(ExlField_SkillCVP.NeedCVPEXP));
+				if (research.scienceExp >= (int)level.GetRowField(ExlField_SkillCVP.NeedCVPEXP))
+				{
+					research.scienceLv = research.scienceOldLv + 1;
+					PBIntKeyValue tech = Science(alliance).scienceTree.Find(t => t.key == research.scienceId);
+					if (tech == null)
+					{
+						Science(alliance).scienceTree.Add(tech = new PBIntKeyValue { key = research.scienceId });
+					}
+					tech.value = research.scienceLv;
+				}
+				Role.loyalty += count;
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CLoyaltyUpdate, new PBLongKeyValue { key = RoleId(), value = Role.loyalty }));
+				PBAllianceMember member = Member(alliance);
+				member.lastDonate.donateNum += count;
+				member.lastDonate.loyalty += count;
+				member.lastDonate.exp += count;
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceSelfDonate, member.lastDonate));
+				int back;
+				_DonationsBack.TryGetValue(RoleId(), out back);
+				_DonationsBack[RoleId()] = Math.Max(back, Now()) + count * int.Parse(ExlField_GameConfig.GetArg2(CONFIG_DONATIONS));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCVPDonateNew, new S2CAllianceDonate { cd = _DonationsBack[RoleId()], leftTimes = DonationsLeft() }));
+				Dictionary<long, long> donations;
+				if (!_Donations.TryGetValue(alliance.id, out donations))
+				{
+					donations = _Donations[alliance.id] = new Dictionary<long, long>();
+				}
+				long given;
+				donations.TryGetValue(RoleId(), out given);
+				donations[RoleId()] = given + count;
+				PBAllianceScienceRecord record = new PBAllianceScienceRecord { donateTime = Now(), roleName = RoleName(), donateNum = count };
+				Science(alliance).record.record.Add(record);
+				S2CAllianceScienceNoticDonate notice = new S2CAllianceScienceNoticDonate { scienceInfo = research, record = record };
+				ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceOtherDonate, notice);
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOtherDonate, notice));
+				return replies;
 			}
 		}
 

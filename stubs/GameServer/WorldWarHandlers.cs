@@ -1,7 +1,8 @@
 // Stands in for the game server's world map part (not rebuilt): the lands of the map (the role's
 // city, a few resource points), the role's marches, which move on by themselves as their time runs
 // out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate, scout a
-// land and send its report mail, and come home with what they carry. Answer(request id, body, role) gives the
+// land and send its report mail, give a donation to the alliance's science at its tower (the social
+// part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
@@ -126,6 +127,10 @@ namespace GameServer
 		public Func<PBAlliance> Alliance;
 		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
 		private PBPoint _Home;
+		/// <summary>The items each donation march carries to the alliance's tower, by march.</summary>
+		private readonly Dictionary<int, int> _Donating = new Dictionary<int, int>();
+		/// <summary>The alliance's science takes a donation (the role, the items) that arrived at its tower (the social part's): the replies, null when refused.</summary>
+		public Func<PBRoleInfo, int, List<KeyValuePair<int, object>>> Donated;
 
 		public WorldWarHandlers()
 		{
@@ -196,6 +201,15 @@ namespace GameServer
 					else if (march.marchType == (int)WorldMarchEnum.PVEAttack)
 					{
 						FightPirate(march, role, replies);
+					}
+					else if (march.marchType == (int)WorldMarchEnum.Donate && Donated != null)
+					{
+						List<KeyValuePair<int, object>> donated = Donated(role, _Donating[march.marchId]);
+						if (donated != null)
+						{
+							replies.AddRange(donated);
+						}
+						_Donating.Remove(march.marchId);
 					}
 					break;
 				case MARCH_GATHER:
@@ -475,6 +489,10 @@ namespace GameServer
 								speed = Speed(),
 							};
 							_Marches[go.marchId] = go;
+							if (go.marchType == (int)WorldMarchEnum.Donate)
+							{
+								_Donating[go.marchId] = march.meteorite;
+							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, go));
 						}
@@ -693,7 +711,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A scout goes only to a land that holds something, and not to the role's own city; an attack
-		/// on pirates goes only to a pirate base.
+		/// on pirates goes only to a pirate base; a donation only to the role's alliance's tower.
 		/// </summary>
 		private bool CanMarch(C2SMarch march, PBRoleInfo role)
 		{
@@ -704,6 +722,9 @@ namespace GameServer
 					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id;
 				case (int)WorldMarchEnum.PVEAttack:
 					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y);
+				case (int)WorldMarchEnum.Donate:
+					PBAlliance alliance = Alliance == null ? null : Alliance();
+					return march.meteorite > 0 && alliance != null && alliance.towerPoint != null && alliance.towerPoint.x == march.target.x && alliance.towerPoint.y == march.target.y;
 			}
 			return true;
 		}

@@ -479,6 +479,22 @@ public class WorldWarTests : GameSession
 		}
 	}
 
+	/// <summary>
+	/// What the main scene holds besides the world's windows, which the view's change between city
+	/// and world shows and hides: its WorldInit (given), the world map's parents, the top bar with
+	/// its pirate button, the objects shown in the world only (none here).
+	/// </summary>
+	private static GameObject MainScene()
+	{
+		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
+		init.SetActive(true);
+		StandInScene.FillReferences(World.Instance, 1);
+		StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+		WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+		WorldUIMain.Instance.UIObjects = new GameObject[0];
+		return init;
+	}
+
 	private static PBMarchInfo MyMarch()
 	{
 		System.Collections.Generic.List<PBMarchInfo> marches = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values);
@@ -723,5 +739,57 @@ public class WorldWarTests : GameSession
 				UnityEngine.Object.DestroyImmediate(screen);
 			}
 		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) });
+	}
+
+	/// <summary>
+	/// A member donates from the alliance tower's tech screen (AllianceTowerTechUI's donate button,
+	/// the research chosen and the tower near the city): the march goes to the tower, where the items
+	/// become the research's experience, the member's donation and loyalty, its record on the
+	/// screen, its place in the donation rank (the screen's rank button); the donations given are
+	/// back only after their time.
+	/// </summary>
+	[Fact(Skip = "waits for /work/patches/worldsocial2-StandInServer.diff: the donation march reaches the alliance's science only through it")]
+	public void DonationMarchGivesTheAlliancesScienceItsItems()
+	{
+		int given = 3;
+		Assert.True(GameSendMsg.C2SCreatAlliance("Tech Fleet", "TF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Tech Fleet"));
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = MyCity().x, y = MyCity().y + 4 }));
+		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
+		Assert.True(GMCommon.Execute("additem " + SocialHandlers.DONATE_ITEM + " " + given));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null && Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM) == given));
+		long role = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			GameObject screen = StandInScene.CreateRoot("AllianceTowerTechUI", 1, typeof(AllianceTowerTechUI));
+			screen.SetActive(true);
+			AllianceTowerTechUI tech = screen.GetComponent<AllianceTowerTechUI>();
+			try
+			{
+				// the screen shows the research's experience and what its level needs
+				int need = (int)ExlField_SkillCVP.GetRowByIdAndLv(101, 1).GetRowField(ExlField_SkillCVP.NeedCVPEXP);
+				Assert.True(Pump(() => tech.TechExpLabel.text == "0/" + need));
+				tech.OnClickDonateBtn();
+				Assert.True(Pump(() => MyMarch() != null));
+				Assert.Equal((int)WorldMarchEnum.Donate, MyMarch().marchType);
+				Assert.True(PumpMarch(() => Game.AlliancesMgr.SelfDonate.donateNum == given && Game.AlliancesMgr.DonateRecordList.Count == 1));
+				Assert.Equal(given, Game.AlliancesMgr.TechInfo.scienceInfo.scienceExp);
+				Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM));
+				Assert.Equal(given, Singleton<Game>.Instance.ClientRoleInfo.loyalty);
+				// the ones given are not back yet
+				Assert.True(Game.AlliancesMgr.GetCanDonateNum() <= int.Parse(ExlField_GameConfig.GetArg1(SocialHandlers.CONFIG_DONATIONS)) - given);
+
+				tech.OnClickRecordRank();
+				Assert.True(Pump(() => Game.AlliancesMgr.DonateRankList != null && Game.AlliancesMgr.DonateRankList.Count == 1));
+				Assert.Equal(role, Game.AlliancesMgr.DonateRankList[0].role_id);
+				Assert.Equal(given, Game.AlliancesMgr.DonateRankList[0].value);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/Alliance/AllianceTowerTechRecordList", new[] { typeof(UILabel) }, "Prefabs/Alliance/AllianceTowerDoanteRankUI", new[] { typeof(AllianceTowerDoanteRankUI) });
 	}
 }
