@@ -1,12 +1,12 @@
 // Stands in for the game server's social part (not rebuilt), one for the whole server. What each
 // role has (kept by role id): its mailbox (a welcome mail with a reward, the letters it sends and
-// gets, the reports of its fights), its private lines, friends, friend invitations sent and got,
+// gets, the reports of its fights and the world part's scout and gather reports), its private lines, friends, friend invitations sent and got,
 // its block list, the help requests it helped and the items it got here. What players share (kept
 // once): world chat, chat rooms (members, lines, welcome), the rankings of every role and alliance,
 // alliances (one that exists already, with its leader's help request, gifts, resources stored in
 // the tower; and the ones roles create): members (applicants and other roles joining, promoted,
 // demoted, kicked, leaving, the leader handing over, the alliance disbanded), helps and the loyalty
-// they earn, gifts, the store, science, the tower, bosses; and the role's name and avatar.
+// they earn, gifts, the store, science (its research and the members' donations, as the world part's donation march brings them, and when they come back), the tower, bosses; and the role's name and avatar.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request and this state; StandInServer sends them. What reaches another role is pushed to it
 // when it is in the game (Replies.Push) and kept for it in any case: Entered gives it at its entry.
@@ -947,13 +947,23 @@ namespace GameServer
 		/// the fight for its replay and carries both sides: those of the fight (S2CFightResult's
 		/// attaker and defender) when the world part gives it among its replies, else the role as
 		/// the attacker and the target the world part reports (the PvE stage attacked, the place
-		/// marched to) as the defender.
+		/// marched to) as the defender. The report mails that the other part sends itself among its
+		/// replies are kept in the role's mailbox.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Reports(List<KeyValuePair<int, object>> replies, PBRoleInfo role)
 		{
 			lock (_Lock)
 			{
 				Role = role;
+				// the report mails the other part sends itself (a scout's, a gathering's) are kept in the mailbox too
+				foreach (KeyValuePair<int, object> reply in replies.FindAll(r => r.Key == S2C_ActionEnumEnum.S2CMailGroupNew))
+				{
+					S2CMaillInfo sent = (S2CMaillInfo)reply.Value;
+					if (!Mine().Mails.Exists(m => m.id == sent.id))
+					{
+						Mine().Mails.Add(sent);
+					}
+				}
 				foreach (KeyValuePair<int, object> reply in replies.FindAll(r => r.Key == S2C_ActionEnumEnum.S2CFightScriptID))
 				{
 					PBArg3 fightId = (PBArg3)reply.Value;

@@ -540,7 +540,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A scout sent from the scout screen (WorldScoutUI.Init with the land, as the land's scout
 	/// button opens it, then OnScout) costs the uranium the screen shows, arrives, sends its report mail on the land scouted (what the
-	/// resource point holds) and comes home.
+	/// resource point holds), kept in the mailbox, and comes home.
 	/// </summary>
 	[Fact]
 	public void ScoutBringsItsReport()
@@ -572,6 +572,12 @@ public class WorldWarTests : GameSession
 				Assert.Equal(r[4], report.accessory.watchMail.rewards.reward[0].arg1);
 				Assert.Equal(WorldWarHandlers.MARCH_BACK, MyMarch().state);
 				Assert.True(PumpMarch(() => MyMarch() == null));
+
+				// it is kept in the mailbox: the reports' list, asked for later, holds it
+				Game.MailMgr.MailGroupList.Clear();
+				Assert.True(GameSendMsg.MailGroupOpen((int)GroupEnum.BattleRecord, 0));
+				Assert.True(Pump(() => Game.MailMgr.CheckGroupListContainKey((int)GroupEnum.BattleRecord, 0)));
+				Assert.Contains(Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].GroupMail.mails, m => m.id == report.id);
 			}
 			finally
 			{
