@@ -7,7 +7,7 @@
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
+// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -64,6 +64,8 @@ namespace GameServer
 		public const int LEAGUE_MAX_SIGNS = 1;
 		/// <summary>Where a role lands in a cross-server (melee) world.</summary>
 		public const int MELEE_X = 512, MELEE_Y = 512;
+		/// <summary>The item whose use takes the city to a cross-server world (CrossServerWindow, ItemSingle).</summary>
+		public const int MELEE_PASS = 215;
 
 		public static readonly int[] Requests =
 		{
@@ -97,6 +99,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_PVE_RALLIES,
 			C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR,
 			C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR,
+			C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_TIME,
 		};
 
 		private readonly object _Lock = new object();
@@ -703,6 +706,10 @@ namespace GameServer
 							role.point = _Home;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CLeaveUniverseWar, new S2CWorldPoint { zone = role.zone, point = role.point }));
 						}
+						break;
+					case C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_TIME:
+						// the time (unix milliseconds) from which the client works out the war's state in its schedule (MeleeWorldOpen)
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetCrossTimes, new PBLong { value = NowMs() }));
 						break;
 				}
 			}

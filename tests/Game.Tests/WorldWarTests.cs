@@ -405,24 +405,52 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Joining the cross-server war (GameSendMsg.C2SJoinUniverseWar, as CrossServerUI sends it)
-	/// takes the city to the melee world and CrossServerMgr counts the role across; leaving brings it
-	/// home.
+	/// The cross-server window's button (CrossServerWindow.ClickTransferBtn) opens the use of the
+	/// war zone's pass (ItemSingle), whose use button joins the cross-server war while it is open:
+	/// the city moves to the melee world and CrossServerMgr counts the role across; the button
+	/// again asks (MessageCase over the message box) and its OK brings the city home.
 	/// </summary>
 	[Fact]
-	public void CrossServerWarJoinAndLeave()
+	public void CrossServerWindowJoinsAndLeaves()
 	{
-		Assert.False(Game.CrossServerMgr.IsCrossServer);
+		// the main quests as LoginMain lists them (the top bar's pirate button reads them)
+		Game.QuestMgr.Clear();
+		Game.QuestMgr.InitEmpireQuestList();
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
 		PBPoint home = new PBPoint { x = MyCity().x, y = MyCity().y };
-		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
-		Assert.True(Pump(() => Game.CrossServerMgr.IsCrossServer));
-		Assert.Equal(1, Game.CrossServerMgr.CurrentWorldServer);
-		Assert.Equal(WorldWarHandlers.MELEE_X, MyCity().x);
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			GameObject screen = StandInScene.CreateRoot("CrossServerWindow", 1, typeof(CrossServerWindow));
+			CrossServerWindow cross = screen.GetComponent<CrossServerWindow>();
+			// the button's backgrounds, as its prefab lists them
+			cross.TransFerBtnBgs = new UISprite[0];
+			screen.SetActive(true);
+			try
+			{
+				// the window asks for the time the war's schedule (MeleeWorldOpen) is read at
+				Assert.True(Pump(() => Game.CrossServerMgr.CrossState != MeleeActivityEnum.Unshow));
+				Assert.Equal(MeleeActivityEnum.Start, Game.CrossServerMgr.CrossState);
+				Assert.False(Game.CrossServerMgr.IsCrossServer);
+				cross.ClickTransferBtn();
+				WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true).gameObject.SendMessage("ClickUseItem");
+				Assert.True(Pump(() => Game.CrossServerMgr.IsCrossServer));
+				Assert.Equal(JoinKing.Melee, Game.CrossServerMgr.CurrentWorldServer);
+				Assert.Equal(WorldWarHandlers.MELEE_X, MyCity().x);
 
-		Assert.True(GameSendMsg.C2SLeaveUniverseWar(1));
-		Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
-		Assert.Equal(home.x, MyCity().x);
-		Assert.Equal(home.y, MyCity().y);
+				cross.ClickTransferBtn();
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+				Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
+				Assert.Equal(home.x, MyCity().x);
+				Assert.Equal(home.y, MyCity().y);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/Items/ItemSingle", new[] { typeof(ItemSingle) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
