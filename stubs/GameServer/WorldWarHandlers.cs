@@ -7,7 +7,7 @@
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
+// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -132,6 +132,8 @@ namespace GameServer
 		private PBPoint _Home;
 		/// <summary>The items each donation march carries to the alliance's tower, by march.</summary>
 		private readonly Dictionary<int, int> _Donating = new Dictionary<int, int>();
+		/// <summary>Takes items from the role's bag (the events part's): item, count (less than 0 to take); null when the bag lacks them.</summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> ItemsTaken;
 		/// <summary>The alliance's science takes a donation (the role, the items) that arrived at its tower (the social part's): the replies, null when refused.</summary>
 		public Func<PBRoleInfo, int, List<KeyValuePair<int, object>>> Donated;
 
@@ -691,7 +693,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
 						int zone = Read<PBInt>(body).value;
-						if (role.zone == 0 && zone > 0 && role.point != null)
+						if (role.zone == 0 && zone > 0 && role.point != null && PayPass(role, replies))
 						{
 							_Home = role.point;
 							role.zone = zone;
@@ -755,6 +757,21 @@ namespace GameServer
 			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CSilverUpdate, Pay(role, 0, cost)));
 			return true;
+		}
+
+		/// <summary>
+		/// Joining a cross-server world uses the pass (MELEE_PASS) from the bag, or buys it for its
+		/// Item Cost in gold when the bag has none (ItemSingle's use, or buy and use).
+		/// </summary>
+		private bool PayPass(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = ItemsTaken == null ? null : ItemsTaken(MELEE_PASS, -1);
+			if (taken != null)
+			{
+				replies.AddRange(taken);
+				return true;
+			}
+			return PayGold(role, (int)ExlDataMgr.Item.GetRowById(MELEE_PASS).GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		private static S2CBookMarkInfo ToMark(C2SBookMarkInfo ask)
