@@ -231,6 +231,8 @@ namespace GameServer
 					march.state = MARCH_HOME;
 					_Marches.Remove(march.marchId);
 					_MarchEnds.Remove(march.marchId);
+					// a donation recalled before it reached the tower comes home with its items
+					_Donating.Remove(march.marchId);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
 					return;
 			}

@@ -776,23 +776,18 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A member donates from the alliance tower's tech screen (AllianceTowerTechUI's donate button,
-	/// the research chosen and the tower near the city): the march goes to the tower, where the items
-	/// become the research's experience, the member's donation and loyalty, its record on the
-	/// screen, its place in the donation rank (the screen's rank button); the donations given are
-	/// back only after their time.
+	/// The alliance tower's tech screen (AllianceTowerTechUI) of a new alliance's leader, its
+	/// tower placed near the city and its research chosen, with the donated item in the bag, as the
+	/// main scene shows it over the world's windows; taken down after.
 	/// </summary>
-	[Fact(Skip = "waits for /work/patches/worldsocial2-StandInServer.diff: the donation march reaches the alliance's science only through it")]
-	public void DonationMarchGivesTheAlliancesScienceItsItems()
+	private static void WithTechScreen(int items, Action<AllianceTowerTechUI> test)
 	{
-		int given = 3;
 		Assert.True(GameSendMsg.C2SCreatAlliance("Tech Fleet", "TF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Tech Fleet"));
 		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = MyCity().x, y = MyCity().y + 4 }));
 		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
-		Assert.True(GMCommon.Execute("additem " + SocialHandlers.DONATE_ITEM + " " + given));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null && Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM) == given));
-		long role = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Assert.True(items == 0 || GMCommon.Execute("additem " + SocialHandlers.DONATE_ITEM + " " + items));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null && Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM) == items));
 		WithWorldWindows(() =>
 		{
 			GameObject scene = MainScene();
@@ -804,26 +799,59 @@ public class WorldWarTests : GameSession
 				// the screen shows the research's experience and what its level needs
 				int need = (int)ExlField_SkillCVP.GetRowByIdAndLv(101, 1).GetRowField(ExlField_SkillCVP.NeedCVPEXP);
 				Assert.True(Pump(() => tech.TechExpLabel.text == "0/" + need));
-				tech.OnClickDonateBtn();
-				Assert.True(Pump(() => MyMarch() != null));
-				Assert.Equal((int)WorldMarchEnum.Donate, MyMarch().marchType);
-				Assert.True(PumpMarch(() => Game.AlliancesMgr.SelfDonate.donateNum == given && Game.AlliancesMgr.DonateRecordList.Count == 1));
-				Assert.Equal(given, Game.AlliancesMgr.TechInfo.scienceInfo.scienceExp);
-				Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM));
-				Assert.Equal(given, Singleton<Game>.Instance.ClientRoleInfo.loyalty);
-				// the ones given are not back yet
-				Assert.True(Game.AlliancesMgr.GetCanDonateNum() <= int.Parse(ExlField_GameConfig.GetArg1(SocialHandlers.CONFIG_DONATIONS)) - given);
-
-				tech.OnClickRecordRank();
-				Assert.True(Pump(() => Game.AlliancesMgr.DonateRankList != null && Game.AlliancesMgr.DonateRankList.Count == 1));
-				Assert.Equal(role, Game.AlliancesMgr.DonateRankList[0].role_id);
-				Assert.Equal(given, Game.AlliancesMgr.DonateRankList[0].value);
+				test(tech);
 			}
 			finally
 			{
 				UnityEngine.Object.DestroyImmediate(screen);
 				UnityEngine.Object.DestroyImmediate(scene);
 			}
-		}, "Prefabs/Alliance/AllianceTowerTechRecordList", new[] { typeof(UILabel) }, "Prefabs/Alliance/AllianceTowerDoanteRankUI", new[] { typeof(AllianceTowerDoanteRankUI) });
+		}, "Prefabs/Alliance/AllianceTowerTechRecordList", new[] { typeof(UILabel) }, "Prefabs/Alliance/AllianceTowerDoanteRankUI", new[] { typeof(AllianceTowerDoanteRankUI) },
+			"Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
+	}
+
+	/// <summary>
+	/// A member donates from the tech screen (its donate button): the march goes to the tower,
+	/// where the items become the research's experience, the member's donation and loyalty, its
+	/// record on the screen, its place in the donation rank (the screen's rank button); the
+	/// donations given are back only after their time.
+	/// </summary>
+	[Fact(Skip = "waits for /work/patches/worldsocial2-StandInServer.diff: the donation march reaches the alliance's science only through it")]
+	public void DonationMarchGivesTheAlliancesScienceItsItems()
+	{
+		int given = 3;
+		long role = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		WithTechScreen(given, tech =>
+		{
+			tech.OnClickDonateBtn();
+			Assert.True(Pump(() => MyMarch() != null));
+			Assert.Equal((int)WorldMarchEnum.Donate, MyMarch().marchType);
+			Assert.True(PumpMarch(() => Game.AlliancesMgr.SelfDonate.donateNum == given && Game.AlliancesMgr.DonateRecordList.Count == 1));
+			Assert.Equal(given, Game.AlliancesMgr.TechInfo.scienceInfo.scienceExp);
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM));
+			Assert.Equal(given, Singleton<Game>.Instance.ClientRoleInfo.loyalty);
+			// the ones given are not back yet
+			Assert.True(Game.AlliancesMgr.GetCanDonateNum() <= int.Parse(ExlField_GameConfig.GetArg1(SocialHandlers.CONFIG_DONATIONS)) - given);
+
+			tech.OnClickRecordRank();
+			Assert.True(Pump(() => Game.AlliancesMgr.DonateRankList != null && Game.AlliancesMgr.DonateRankList.Count == 1));
+			Assert.Equal(role, Game.AlliancesMgr.DonateRankList[0].role_id);
+			Assert.Equal(given, Game.AlliancesMgr.DonateRankList[0].value);
+		});
+	}
+
+	/// <summary>A member with nothing to donate is told so (the Cue text of -127025), and no march goes.</summary>
+	[Fact]
+	public void DonatingWithNothingToGiveShowsTheRefusal()
+	{
+		WithTechScreen(0, tech =>
+		{
+			tech.OnClickDonateBtn();
+			// the tip shows under the world's UI camera
+			ErrorBox shown = null;
+			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+			Assert.Equal(ExlField_Cue.GetMessageById(-127025), shown.ErrorLab.text);
+			Assert.Null(MyMarch());
+		});
 	}
 }
