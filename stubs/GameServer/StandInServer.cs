@@ -61,6 +61,10 @@ namespace GameServer
 				Gm.CarrierGiven = Fleet.AddCarrier;
 				// a march takes one of the role's formations
 				WorldWar.Formations = Fleet.Formations;
+				// a donation march at the alliance's tower gives the bag's items to the alliance's science
+				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
+				// joining a cross-server world uses its pass from the bag
+				WorldWar.ItemsTaken = EventsShop.AddItems;
 			}
 		}
 

@@ -1,12 +1,13 @@
 // Stands in for the game server's world map part (not rebuilt): the lands of the map (the role's
 // city, a few resource points), the role's marches, which move on by themselves as their time runs
 // out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate, scout a
-// land and send its report mail, and come home with what they carry. Answer(request id, body, role) gives the
+// land and send its report mail, give a donation to the alliance's science at its tower (the social
+// part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining and leaving the cross-server war; the replay of a kept fight.
+// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -63,6 +64,8 @@ namespace GameServer
 		public const int LEAGUE_MAX_SIGNS = 1;
 		/// <summary>Where a role lands in a cross-server (melee) world.</summary>
 		public const int MELEE_X = 512, MELEE_Y = 512;
+		/// <summary>The item whose use takes the city to a cross-server world (CrossServerWindow, ItemSingle).</summary>
+		public const int MELEE_PASS = 215;
 
 		public static readonly int[] Requests =
 		{
@@ -96,6 +99,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_PVE_RALLIES,
 			C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR,
 			C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR,
+			C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_TIME,
 		};
 
 		private readonly object _Lock = new object();
@@ -126,6 +130,12 @@ namespace GameServer
 		public Func<PBAlliance> Alliance;
 		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
 		private PBPoint _Home;
+		/// <summary>The items each donation march carries to the alliance's tower, by march.</summary>
+		private readonly Dictionary<int, int> _Donating = new Dictionary<int, int>();
+		/// <summary>Takes items from the role's bag (the events part's): item, count (less than 0 to take); null when the bag lacks them.</summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> ItemsTaken;
+		/// <summary>The alliance's science takes a donation (the role, the items) that arrived at its tower (the social part's): the replies, null when refused.</summary>
+		public Func<PBRoleInfo, int, List<KeyValuePair<int, object>>> Donated;
 
 		public WorldWarHandlers()
 		{
@@ -197,6 +207,15 @@ namespace GameServer
 					{
 						FightPirate(march, role, replies);
 					}
+					else if (march.marchType == (int)WorldMarchEnum.Donate && Donated != null)
+					{
+						List<KeyValuePair<int, object>> donated = Donated(role, _Donating[march.marchId]);
+						if (donated != null)
+						{
+							replies.AddRange(donated);
+						}
+						_Donating.Remove(march.marchId);
+					}
 					break;
 				case MARCH_GATHER:
 					int[] gathered = Array.Find(RESOURCES, r => r[0] == march.target.x && r[1] == march.target.y);
@@ -212,6 +231,8 @@ namespace GameServer
 					march.state = MARCH_HOME;
 					_Marches.Remove(march.marchId);
 					_MarchEnds.Remove(march.marchId);
+					// a donation recalled before it reached the tower comes home with its items
+					_Donating.Remove(march.marchId);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
 					return;
 			}
@@ -475,6 +496,10 @@ namespace GameServer
 								speed = Speed(),
 							};
 							_Marches[go.marchId] = go;
+							if (go.marchType == (int)WorldMarchEnum.Donate)
+							{
+								_Donating[go.marchId] = march.meteorite;
+							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, go));
 						}
@@ -670,7 +695,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
 						int zone = Read<PBInt>(body).value;
-						if (role.zone == 0 && zone > 0 && role.point != null)
+						if (role.zone == 0 && zone > 0 && role.point != null && PayPass(role, replies))
 						{
 							_Home = role.point;
 							role.zone = zone;
@@ -686,6 +711,10 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CLeaveUniverseWar, new S2CWorldPoint { zone = role.zone, point = role.point }));
 						}
 						break;
+					case C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_TIME:
+						// the time (unix milliseconds) from which the client works out the war's state in its schedule (MeleeWorldOpen)
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetCrossTimes, new PBLong { value = NowMs() }));
+						break;
 				}
 			}
 			return replies;
@@ -693,7 +722,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A scout goes only to a land that holds something, and not to the role's own city; an attack
-		/// on pirates goes only to a pirate base.
+		/// on pirates goes only to a pirate base; a donation only to the role's alliance's tower.
 		/// </summary>
 		private bool CanMarch(C2SMarch march, PBRoleInfo role)
 		{
@@ -704,6 +733,9 @@ namespace GameServer
 					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id;
 				case (int)WorldMarchEnum.PVEAttack:
 					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y);
+				case (int)WorldMarchEnum.Donate:
+					PBAlliance alliance = Alliance == null ? null : Alliance();
+					return march.meteorite > 0 && alliance != null && alliance.towerPoint != null && alliance.towerPoint.x == march.target.x && alliance.towerPoint.y == march.target.y;
 			}
 			return true;
 		}
@@ -727,6 +759,21 @@ namespace GameServer
 			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CSilverUpdate, Pay(role, 0, cost)));
 			return true;
+		}
+
+		/// <summary>
+		/// Joining a cross-server world uses the pass (MELEE_PASS) from the bag, or buys it for its
+		/// Item Cost in gold when the bag has none (ItemSingle's use, or buy and use).
+		/// </summary>
+		private bool PayPass(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = ItemsTaken == null ? null : ItemsTaken(MELEE_PASS, -1);
+			if (taken != null)
+			{
+				replies.AddRange(taken);
+				return true;
+			}
+			return PayGold(role, (int)ExlDataMgr.Item.GetRowById(MELEE_PASS).GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		private static S2CBookMarkInfo ToMark(C2SBookMarkInfo ask)

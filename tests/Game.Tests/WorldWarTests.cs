@@ -405,24 +405,52 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Joining the cross-server war (GameSendMsg.C2SJoinUniverseWar, as CrossServerUI sends it)
-	/// takes the city to the melee world and CrossServerMgr counts the role across; leaving brings it
-	/// home.
+	/// The cross-server window's button (CrossServerWindow.ClickTransferBtn) opens the use of the
+	/// war zone's pass (ItemSingle), whose use button joins the cross-server war while it is open:
+	/// the city moves to the melee world and CrossServerMgr counts the role across; the button
+	/// again asks (MessageCase over the message box) and its OK brings the city home.
 	/// </summary>
 	[Fact]
-	public void CrossServerWarJoinAndLeave()
+	public void CrossServerWindowJoinsAndLeaves()
 	{
-		Assert.False(Game.CrossServerMgr.IsCrossServer);
+		// the main quests as LoginMain lists them (the top bar's pirate button reads them)
+		Game.QuestMgr.Clear();
+		Game.QuestMgr.InitEmpireQuestList();
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
 		PBPoint home = new PBPoint { x = MyCity().x, y = MyCity().y };
-		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
-		Assert.True(Pump(() => Game.CrossServerMgr.IsCrossServer));
-		Assert.Equal(1, Game.CrossServerMgr.CurrentWorldServer);
-		Assert.Equal(WorldWarHandlers.MELEE_X, MyCity().x);
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			GameObject screen = StandInScene.CreateRoot("CrossServerWindow", 1, typeof(CrossServerWindow));
+			CrossServerWindow cross = screen.GetComponent<CrossServerWindow>();
+			// the button's backgrounds, as its prefab lists them
+			cross.TransFerBtnBgs = new UISprite[0];
+			screen.SetActive(true);
+			try
+			{
+				// the window asks for the time the war's schedule (MeleeWorldOpen) is read at
+				Assert.True(Pump(() => Game.CrossServerMgr.CrossState != MeleeActivityEnum.Unshow));
+				Assert.Equal(MeleeActivityEnum.Start, Game.CrossServerMgr.CrossState);
+				Assert.False(Game.CrossServerMgr.IsCrossServer);
+				cross.ClickTransferBtn();
+				WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true).gameObject.SendMessage("ClickUseItem");
+				Assert.True(Pump(() => Game.CrossServerMgr.IsCrossServer));
+				Assert.Equal(JoinKing.Melee, Game.CrossServerMgr.CurrentWorldServer);
+				Assert.Equal(WorldWarHandlers.MELEE_X, MyCity().x);
 
-		Assert.True(GameSendMsg.C2SLeaveUniverseWar(1));
-		Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
-		Assert.Equal(home.x, MyCity().x);
-		Assert.Equal(home.y, MyCity().y);
+				cross.ClickTransferBtn();
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+				Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
+				Assert.Equal(home.x, MyCity().x);
+				Assert.Equal(home.y, MyCity().y);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/Items/ItemSingle", new[] { typeof(ItemSingle) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
@@ -479,6 +507,22 @@ public class WorldWarTests : GameSession
 		}
 	}
 
+	/// <summary>
+	/// What the main scene holds besides the world's windows, which the view's change between city
+	/// and world shows and hides: its WorldInit (given), the world map's parents, the top bar with
+	/// its pirate button, the objects shown in the world only (none here).
+	/// </summary>
+	private static GameObject MainScene()
+	{
+		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
+		init.SetActive(true);
+		StandInScene.FillReferences(World.Instance, 1);
+		StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+		WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+		WorldUIMain.Instance.UIObjects = new GameObject[0];
+		return init;
+	}
+
 	private static PBMarchInfo MyMarch()
 	{
 		System.Collections.Generic.List<PBMarchInfo> marches = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values);
@@ -524,7 +568,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A scout sent from the scout screen (WorldScoutUI.Init with the land, as the land's scout
 	/// button opens it, then OnScout) costs the uranium the screen shows, arrives, sends its report mail on the land scouted (what the
-	/// resource point holds) and comes home.
+	/// resource point holds), kept in the mailbox, and comes home.
 	/// </summary>
 	[Fact]
 	public void ScoutBringsItsReport()
@@ -556,6 +600,12 @@ public class WorldWarTests : GameSession
 				Assert.Equal(r[4], report.accessory.watchMail.rewards.reward[0].arg1);
 				Assert.Equal(WorldWarHandlers.MARCH_BACK, MyMarch().state);
 				Assert.True(PumpMarch(() => MyMarch() == null));
+
+				// it is kept in the mailbox: the reports' list, asked for later, holds it
+				Game.MailMgr.MailGroupList.Clear();
+				Assert.True(GameSendMsg.MailGroupOpen((int)GroupEnum.BattleRecord, 0));
+				Assert.True(Pump(() => Game.MailMgr.CheckGroupListContainKey((int)GroupEnum.BattleRecord, 0)));
+				Assert.Contains(Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].GroupMail.mails, m => m.id == report.id);
 			}
 			finally
 			{
@@ -723,5 +773,85 @@ public class WorldWarTests : GameSession
 				UnityEngine.Object.DestroyImmediate(screen);
 			}
 		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) });
+	}
+
+	/// <summary>
+	/// The alliance tower's tech screen (AllianceTowerTechUI) of a new alliance's leader, its
+	/// tower placed near the city and its research chosen, with the donated item in the bag, as the
+	/// main scene shows it over the world's windows; taken down after.
+	/// </summary>
+	private static void WithTechScreen(int items, Action<AllianceTowerTechUI> test)
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("Tech Fleet", "TF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Tech Fleet"));
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = MyCity().x, y = MyCity().y + 4 }));
+		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
+		Assert.True(items == 0 || GMCommon.Execute("additem " + SocialHandlers.DONATE_ITEM + " " + items));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null && Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM) == items));
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			GameObject screen = StandInScene.CreateRoot("AllianceTowerTechUI", 1, typeof(AllianceTowerTechUI));
+			screen.SetActive(true);
+			AllianceTowerTechUI tech = screen.GetComponent<AllianceTowerTechUI>();
+			try
+			{
+				// the screen shows the research's experience and what its level needs
+				int need = (int)ExlField_SkillCVP.GetRowByIdAndLv(101, 1).GetRowField(ExlField_SkillCVP.NeedCVPEXP);
+				Assert.True(Pump(() => tech.TechExpLabel.text == "0/" + need));
+				test(tech);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/Alliance/AllianceTowerTechRecordList", new[] { typeof(UILabel) }, "Prefabs/Alliance/AllianceTowerDoanteRankUI", new[] { typeof(AllianceTowerDoanteRankUI) },
+			"Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
+	}
+
+	/// <summary>
+	/// A member donates from the tech screen (its donate button): the march goes to the tower,
+	/// where the items become the research's experience, the member's donation and loyalty, its
+	/// record on the screen, its place in the donation rank (the screen's rank button); the
+	/// donations given are back only after their time.
+	/// </summary>
+	[Fact]
+	public void DonationMarchGivesTheAlliancesScienceItsItems()
+	{
+		int given = 3;
+		long role = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		WithTechScreen(given, tech =>
+		{
+			tech.OnClickDonateBtn();
+			Assert.True(Pump(() => MyMarch() != null));
+			Assert.Equal((int)WorldMarchEnum.Donate, MyMarch().marchType);
+			Assert.True(PumpMarch(() => Game.AlliancesMgr.SelfDonate.donateNum == given && Game.AlliancesMgr.DonateRecordList.Count == 1));
+			Assert.Equal(given, Game.AlliancesMgr.TechInfo.scienceInfo.scienceExp);
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM));
+			Assert.Equal(given, Singleton<Game>.Instance.ClientRoleInfo.loyalty);
+			// the ones given are not back yet
+			Assert.True(Game.AlliancesMgr.GetCanDonateNum() <= int.Parse(ExlField_GameConfig.GetArg1(SocialHandlers.CONFIG_DONATIONS)) - given);
+
+			tech.OnClickRecordRank();
+			Assert.True(Pump(() => Game.AlliancesMgr.DonateRankList != null && Game.AlliancesMgr.DonateRankList.Count == 1));
+			Assert.Equal(role, Game.AlliancesMgr.DonateRankList[0].role_id);
+			Assert.Equal(given, Game.AlliancesMgr.DonateRankList[0].value);
+		});
+	}
+
+	/// <summary>A member with nothing to donate is told so (the Cue text of -127025), and no march goes.</summary>
+	[Fact]
+	public void DonatingWithNothingToGiveShowsTheRefusal()
+	{
+		WithTechScreen(0, tech =>
+		{
+			tech.OnClickDonateBtn();
+			// the tip shows under the world's UI camera
+			ErrorBox shown = null;
+			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+			Assert.Equal(ExlField_Cue.GetMessageById(-127025), shown.ErrorLab.text);
+			Assert.Null(MyMarch());
+		});
 	}
 }
