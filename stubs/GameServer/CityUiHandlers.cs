@@ -89,6 +89,8 @@ namespace GameServer
 		private int _BurnStart = 0;
 		private int _BurnEnd = 0;
 		private readonly Dictionary<int, PBBoostsLimitCount> _Buffs = new Dictionary<int, PBBoostsLimitCount>();
+		/// <summary>The COMMON boosts (RoleBoosts id, count) the client was last told of.</summary>
+		private SortedDictionary<int, int> _Boosts;
 		/// <summary>What the buildings have produced of each resource and not yet credited (a part of one unit), and when.</summary>
 		private readonly double[] _Produced = new double[3];
 		private DateTime _ProducedAt = DateTime.MinValue;
@@ -115,6 +117,7 @@ namespace GameServer
 				_Quests[(int)ExlDataMgr.EmpireQuest.GetRowByIndex(i).GetRowField(ExlField_EmpireQuest.EmpireQuestID)] = QUEST_OPEN;
 			}
 			StartChapter(1);
+			_Boosts = CommonBoosts();
 		}
 
 		/// <summary>What the enter-game answers carry: the city, its queues, the guide steps done.</summary>
@@ -196,6 +199,78 @@ namespace GameServer
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>
+		/// What the after-enter-game answer carries (boosts, RoleBoostsMgr.RoleBoostsDictionary): the
+		/// COMMON boosts that the city's buildings give by their levels.
+		/// </summary>
+		public List<S2CBoosts> Boosts()
+		{
+			S2CBoosts common = new S2CBoosts { type = (int)BoostType.COMMON };
+			lock (_Lock)
+			{
+				_Boosts = CommonBoosts();
+				foreach (KeyValuePair<int, int> boost in _Boosts)
+				{
+					common.boosts_count.Add(new PBBoostsCount { type = (int)PBBoostsType.COMMON, id = boost.Key, count = boost.Value });
+				}
+			}
+			return new List<S2CBoosts> { common };
+		}
+
+		/// <summary>
+		/// The boosts of the buildings' levels: each level row's Boosts_n (a RoleBoosts id, -1 none)
+		/// gives its Num_n, as the build screens show them (BuildRequirementUI), summed over the city.
+		/// Every id that a level row names is there, 0 while no building gives it, for the client
+		/// writes an update (S2CBoostResp) only to an id it was given at the entry.
+		/// </summary>
+		private SortedDictionary<int, int> CommonBoosts()
+		{
+			SortedDictionary<int, int> boosts = new SortedDictionary<int, int>();
+			for (int i = 0; i < ExlDataMgr.Building.GetRowCount(); i++)
+			{
+				ExlData levels = ExlDataMgr.GetDataByName((string)ExlDataMgr.Building.GetRowByIndex(i).GetRowField(ExlField_Building.Upgrade));
+				int column;
+				for (int n = 1; levels != null && n <= 3; n++)
+				{
+					for (int row = 0; levels.GetFieldByName("Boosts_" + n, out column) && row < levels.GetRowCount(); row++)
+					{
+						int id = (int)levels.GetRowByIndex(row).GetRowField(column);
+						if (id >= 0)
+						{
+							boosts[id] = 0;
+						}
+					}
+				}
+			}
+			foreach (S2CBuildingInfo land in _Lands.Values)
+			{
+				for (int n = 1; !land.is_empty && land.level > 0 && n <= 3; n++)
+				{
+					int id = LevelValue(land.type, land.level, "Boosts_" + n, -1);
+					if (id >= 0)
+					{
+						boosts[id] += LevelValue(land.type, land.level, "Num_" + n, 0);
+					}
+				}
+			}
+			return boosts;
+		}
+
+		/// <summary>A building's level changed: each COMMON boost that changed with it, told to the client (S2CBoostResp).</summary>
+		private void BoostsChanged(List<KeyValuePair<int, object>> replies)
+		{
+			SortedDictionary<int, int> boosts = CommonBoosts();
+			foreach (KeyValuePair<int, int> boost in boosts)
+			{
+				int was;
+				if (!_Boosts.TryGetValue(boost.Key, out was) || was != boost.Value)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CBoostResp, new PBBoostsCount { type = (int)PBBoostsType.COMMON, id = boost.Key, count = boost.Value }));
+				}
+			}
+			_Boosts = boosts;
 		}
 
 		/// <summary>What the after-enter-game answer carries (limitBoosts): the buffs still running.</summary>
@@ -424,6 +499,7 @@ namespace GameServer
 				building.state = (int)EBuildingState.ENORMAL;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 				QuestsDone(replies);
+				BoostsChanged(replies);
 				return;
 			}
 			building.state = (int)state;
@@ -677,6 +753,7 @@ namespace GameServer
 				building.state = (int)EBuildingState.ENORMAL;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 				QuestsDone(replies);
+				BoostsChanged(replies);
 			}
 		}
 
@@ -687,6 +764,7 @@ namespace GameServer
 			land.level = 0;
 			land.state = 0;
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(land)));
+			BoostsChanged(replies);
 		}
 
 		/// <summary>
@@ -711,6 +789,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 					}
 				}
+				BoostsChanged(replies);
 			}
 			else if (request.command == "burn")
 			{
