@@ -75,14 +75,20 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The shipyard screen (ShipFactoryUI, its warship panel with the prefab's attribute bars), not
-	/// yet active, for a battleship store of the size given: a boost of the role as the enter-game's
-	/// boosts give it (the stand-in sends none yet, and the shipyard's slider would stand at 0).
+	/// yet active, with the headquarters at the level given (the GM command line's "setbuilding"):
+	/// its BaseUP row's battleship store (4, 50, 200 for levels 1 to 3) is the role's boost, sent
+	/// at the entry and updated as the level changes.
 	/// </summary>
-	private static GameObject Shipyard(int store)
+	private static GameObject Shipyard(int headquartersLevel)
 	{
-		S2CBoosts boosts = new S2CBoosts { type = (int)BoostType.COMMON };
-		boosts.boosts_count.Add(new PBBoostsCount { id = (int)PropertyChecker.BattleShipStore, count = store });
-		Game.RoleBoostsMgr.RoleBoostsDictionary(new List<S2CBoosts> { boosts });
+		int num;
+		Assert.True(ExlDataMgr.BaseUP.GetFieldByName("Num_1", out num));
+		int store = (int)ExlDataMgr.BaseUP.GetRowById(headquartersLevel).GetRowField(num);
+		if (headquartersLevel > 1)
+		{
+			Assert.True(GMCommon.Execute("setbuilding " + (int)BuildingType.CVBase + " " + headquartersLevel));
+		}
+		Assert.True(Pump(() => Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)PropertyChecker.BattleShipStore) == store));
 		GameObject yard = StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI));
 		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
 		foreach (UISlider bar in new[] { panel.AtkSlider, panel.DefSlider, panel.HealthSlider, panel.SpeedSlider, panel.LoadSlider })
@@ -777,7 +783,7 @@ public class FleetTests : GameSession
 	{
 		Build(1, 5);
 		Assert.True(Pump(() => Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100));
-		GameObject yard = Shipyard(3);
+		GameObject yard = Shipyard(1);
 		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
 		WithCityScreen(() =>
 		{
@@ -786,8 +792,8 @@ public class FleetTests : GameSession
 			panel.OnClickUpgrade();
 			panel.OnClickMakeBtn();
 			// as many as the store holds
-			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 3 && Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100 - 3 * (200 - 100)));
-			Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4 && Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100 - 4 * (200 - 100)));
+			Assert.Equal(1, Game.BarrackMgr.GetShipNumById(1));
 			UnityEngine.Object.DestroyImmediate(yard);
 		});
 	}
@@ -803,7 +809,7 @@ public class FleetTests : GameSession
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 		// the price widget that takes the gold label's place
 		Prefab("Prefabs/CommonPrefab/CommonCostGold", typeof(CommonCostGold));
-		GameObject yard = Shipyard(4);
+		GameObject yard = Shipyard(1);
 		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
 		WithCityScreen(() =>
 		{
@@ -827,8 +833,8 @@ public class FleetTests : GameSession
 	[Fact]
 	public void ShipyardBuildBuyingTheLackIsRefusedForWantOfGold()
 	{
+		GameObject yard = Shipyard(3);
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		GameObject yard = Shipyard(200);
 		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
 		WithCityScreen(() =>
 		{
