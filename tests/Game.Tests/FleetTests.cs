@@ -7,7 +7,8 @@
 // equipment on, off and upgraded, forged equipment (at once or queued), research with gold and
 // timed (to the queue's end), submarines on and off, and the managers' own rules; from the screens'
 // own handlers: the shipyard's upgrade, make-now and bought-resources build (refused for want of
-// gold), the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
+// gold) up to the store the headquarters' level gives (raised by its upgrade screen),
+// the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
 // research window's gold button, the power area's talent found and appointed; a due repair's end.
 using System;
 using System.Collections.Generic;
@@ -850,6 +851,34 @@ public class FleetTests : GameSession
 			Assert.Equal(5000, Game.LocalResMgr.GetLocalStone());
 			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 			UnityEngine.Object.DestroyImmediate(yard);
+		});
+	}
+
+	/// <summary>
+	/// The headquarters' upgrade screen (BuildRequirementUI, its gold button
+	/// BuildingRequirementUpUI.OnLeftButtonClick) takes it to level 2, whose BaseUP row raises
+	/// the battleship store that the shipyard builds up to from 4 to 50 (S2CBoostResp).
+	/// </summary>
+	[Fact]
+	public void HeadquartersUpgradeRaisesTheShipyardsStore()
+	{
+		Assert.True(Pump(() => Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)PropertyChecker.BattleShipStore) == 4));
+		S2CBuildingInfo headquarters = Game.CityMgr.MainCityInfo.building_info.Find(b => b.type == (int)BuildingType.CVBase);
+		Prefab("Prefabs/CityUI/BuildingRequirementItemRes", typeof(CityBUildingRequireItemMgr));
+		Prefab("Prefabs/CityUI/BuildingRewardItemRes", typeof(BuildingRewardItem));
+		Prefab("Prefabs/CommonPrefab/CommonCostGold", typeof(CommonCostGold));
+		GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
+		BuildRequirementUI ui = screen.GetComponent<BuildRequirementUI>();
+		ui.TopRequireGrid.AddComponent<UITable>();
+		ui.CenterRewardGrid.AddComponent<UITable>();
+		WithCityScreen(() =>
+		{
+			screen.SetActive(true);
+			ui.Init(headquarters, BuildingCreateOrUpgradeState.EUpgrade);
+			ui.BuildingUI.OnLeftButtonClick();
+			Assert.True(Pump(() => Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)PropertyChecker.BattleShipStore) == 50));
+			Assert.Equal(2, Game.CityMgr.MainCityInfo.building_info.Find(b => b.type == (int)BuildingType.CVBase).level);
+			UnityEngine.Object.DestroyImmediate(screen);
 		});
 	}
 
