@@ -523,6 +523,7 @@ namespace GameServer
 			after.mission = account.CityUi.Missions();
 			after.day_counts = new S2CDayCount();
 			after.limitBoosts.AddRange(account.CityUi.LimitBoosts());
+			after.boosts.AddRange(account.CityUi.Boosts());
 			after.troopsTrained = new PBIntMap();
 			after.roleEquip = new S2CRoleEquip();
 			after.roleWish = new S2CRoleWish();
