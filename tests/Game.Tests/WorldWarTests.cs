@@ -598,7 +598,7 @@ public class WorldWarTests : GameSession
 				Assert.Equal(WorldWarHandlers.MAIL_WATCH, report.type);
 				Assert.Equal(r[1], report.accessory.watchMail.point.y);
 				Assert.Equal(r[4], report.accessory.watchMail.rewards.reward[0].arg1);
-				Assert.Equal(WorldWarHandlers.MARCH_BACK, MyMarch().state);
+				Assert.True(Pump(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
 				Assert.True(PumpMarch(() => MyMarch() == null));
 
 				// it is kept in the mailbox: the reports' list, asked for later, holds it
