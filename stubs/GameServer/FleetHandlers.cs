@@ -4,10 +4,12 @@
 // gold upgrade offer, repair with gold, sale) and their skins, its planes, the forged equipment
 // (advance) and the forging queue, the carrier equipment in the bag and on the carriers (quality
 // up), the research levels and queues, the unlocks and their queues, the submarines' buff smelt.
-// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, GameConfig),
-// taken from the role, refused with the client's codes when short.
+// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, Sub, GameConfig),
+// taken from the role (the items from the events part's bag, AddItems), refused with the client's
+// codes when short.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request and this state (Queue those of the time queues it holds); StandInServer sends them.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using net_pb;
@@ -89,6 +91,10 @@ namespace GameServer
 		public const int SHIP_GRIDS = 6;
 		/// <summary>The client's codes for too little uranium, electricity, oil (Cue rows).</summary>
 		public const int NO_URANIUM = -10101, NO_ELECTRIC = -10102, NO_OIL = -10103;
+		/// <summary>The client's code for too few items (Cue row).</summary>
+		public const int NO_ITEMS = -10106;
+		/// <summary>GameConfig row: the item of the submarine's buff smelt (Arg1).</summary>
+		public const int CONFIG_SMELT_ITEM = 223;
 		/// <summary>Hours the gold upgrade offer of the first carrier stays open (S2CCVBuyAndUpTime), from the role's first second in the game.</summary>
 		public const int UPGRADE_OFFER_HOURS = 72;
 		/// <summary>GameConfig rows: the carrier repair's gold a minute (Arg2), the gold carrier upgrade's discount (Arg1).</summary>
@@ -96,6 +102,12 @@ namespace GameServer
 
 		/// <summary>C2S_RESEARCH_SKILL_UP key: 1 finishes the research at once with gold.</summary>
 		public const int RESEARCH_WITH_GOLD = 1;
+
+		/// <summary>
+		/// Takes (count below 0) or gives items in the events part's bag (EventsShopHandlers.AddItems, joined by
+		/// StandInServer): the replies, or null when the bag holds too few.
+		/// </summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
 
 		private readonly object _Lock = new object();
 		private readonly Dictionary<int, int> _Troops = new Dictionary<int, int>();
@@ -543,10 +555,11 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_SUBMARINE_BUFF_SMELT:
 						// the submarine's buffs not kept (the ids sent are kept) get new values, shown
-						// until the replace takes them
+						// until the replace takes them, for the smelt item (GameConfig 223) of the Sub
+						// row's Buff_price of each id sent (its BuffGroup's place)
 						C2SSubmarineBuffSmelt smelt = Read<C2SSubmarineBuffSmelt>(body);
 						PBSubmarine smelted;
-						if (_Submarines.TryGetValue(smelt.submarineProduceId, out smelted))
+						if (_Submarines.TryGetValue(smelt.submarineProduceId, out smelted) && TakeItems(AddItems, SmeltCost(smelted, smelt.buffDataIds), replies))
 						{
 							S2CSubmarineBuffSmelt smelting = new S2CSubmarineBuffSmelt();
 							foreach (PBRanDataBuff buff in smelted.buffDatas)
@@ -854,12 +867,25 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER:
 						PBInt qualityUp = Read<PBInt>(body);
 						S2CAirCraftCarrier raised;
-						// the uranium of the carrier's CVQualityNew row (its items are the bag's, the events part's)
+						// the items (from the events part's bag) and uranium of the carrier's CVQualityNew row
 						ExlRow qualityRow = _Carriers.TryGetValue(qualityUp.value, out raised) ? ExlField_CVQualityNew.GetQualityRow(raised.infoId, raised.colorQuality) : null;
-						if (qualityRow != null && PayResources(role, 0, 0, System.Math.Max(0, (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedU)), false, 0, replies))
+						int[] classUpItems = qualityRow == null ? null : new int[]
 						{
-							raised.colorQuality++;
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, raised));
+							(int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_1), (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_1),
+							(int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_2), (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_2),
+							(int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_3), (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_3),
+						};
+						if (qualityRow != null && TakeItems(AddItems, classUpItems, replies))
+						{
+							if (PayResources(role, 0, 0, System.Math.Max(0, (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedU)), false, 0, replies))
+							{
+								raised.colorQuality++;
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, raised));
+							}
+							else
+							{
+								GiveItems(AddItems, classUpItems, classUpItems.Length, replies);
+							}
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_BUY_AIRCRAFTCARRIER:
@@ -1195,6 +1221,66 @@ namespace GameServer
 		{
 			_Troops[shipId] = CountOf(_Troops, shipId) + add;
 			return Reply(S2C_ActionEnumEnum.S2CBarrackTroopUpdate, new S2CTroopInfo { id = shipId, count = _Troops[shipId] });
+		}
+
+		/// <summary>
+		/// Takes items (item id, count pairs; an id or count of 0 is none) from the bag through addItems (none
+		/// joined: nothing is taken): all or none, too few of one gives back those taken and refuses with
+		/// NO_ITEMS. The talents (WorldWarHandlers) take theirs here too.
+		/// </summary>
+		public static bool TakeItems(Func<int, int, List<KeyValuePair<int, object>>> addItems, int[] items, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
+			for (int i = 0; addItems != null && i + 1 < items.Length; i += 2)
+			{
+				List<KeyValuePair<int, object>> took = items[i] > 0 && items[i + 1] > 0 ? addItems(items[i], -items[i + 1]) : taken;
+				if (took == null)
+				{
+					GiveItems(addItems, items, i, new List<KeyValuePair<int, object>>());
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
+					return false;
+				}
+				if (took != taken)
+				{
+					taken.AddRange(took);
+				}
+			}
+			replies.AddRange(taken);
+			return true;
+		}
+
+		/// <summary>The smelt's items (GameConfig 223's item, the Sub row's Buff_price of each buff id sent, by its place in BuffGroup).</summary>
+		static int[] SmeltCost(PBSubmarine sub, List<int> buffIds)
+		{
+			ExlRow subRow = ExlDataMgr.Sub.GetRowById(sub.dataId);
+			int item, count = 0;
+			int.TryParse(ExlField_GameConfig.GetArg1(CONFIG_SMELT_ITEM), out item);
+			if (subRow != null)
+			{
+				List<string> group = new List<string>(subRow.GetRowField(ExlField_Sub.BuffGroup).ToString().Split('|'));
+				string[] prices = subRow.GetRowField(ExlField_Sub.Buff_price).ToString().Split('|');
+				foreach (int id in buffIds)
+				{
+					int place = group.IndexOf(id.ToString()), price;
+					if (place >= 0 && place < prices.Length && int.TryParse(prices[place], out price))
+					{
+						count += price;
+					}
+				}
+			}
+			return new int[] { item, count };
+		}
+
+		/// <summary>Gives back the items of the pairs before end that TakeItems took (a cost refused after them).</summary>
+		public static void GiveItems(Func<int, int, List<KeyValuePair<int, object>>> addItems, int[] items, int end, List<KeyValuePair<int, object>> replies)
+		{
+			for (int i = 0; addItems != null && i + 1 < end; i += 2)
+			{
+				if (items[i] > 0 && items[i + 1] > 0)
+				{
+					replies.AddRange(addItems(items[i], items[i + 1]));
+				}
+			}
 		}
 
 		static int CountOf(Dictionary<int, int> counts, int id)

@@ -2,8 +2,9 @@
 // part (WorldWarHandlers) that keeps the power area's buildings: finding a talent (the day's first
 // free, else the gold of the RecruitNew row), appointing one to a building's post,
 // training one (a level each GeniusLevel CostTime step, up to the building's level) and its
-// speed-up, firing, fusing two of one kind, the appraisal (its gold, GameConfig 215), the daily
-// refresh and the power area's show. Talent(request id, body, role) gives the replies.
+// speed-up (its items), firing, fusing two of one kind, the appraisal (its item, else its gold:
+// GameConfig 215), the daily refresh and the power area's show; items are the events part's bag's
+// (AddItems). Talent(request id, body, role) gives the replies.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -15,6 +16,12 @@ namespace GameServer
 	{
 		/// <summary>The level and talent of a talent found.</summary>
 		public const int FOUND_LEVEL = 1, FOUND_TALENT = 1;
+
+		/// <summary>
+		/// Takes (count below 0) or gives items in the events part's bag (EventsShopHandlers.AddItems, joined by
+		/// StandInServer): the replies, or null when the bag holds too few.
+		/// </summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
 
 		public static readonly int[] TalentRequests =
 		{
@@ -91,7 +98,7 @@ namespace GameServer
 						// an item of time (Item Arg1 seconds each) brings the training forward
 						C2SPeculiarMemberUpgUp speed = Read<C2SPeculiarMemberUpgUp>(body);
 						PBPeculiarBuildInfo sped = Building(speed.buildId);
-						if (sped != null && sped.upgradeId != 0)
+						if (sped != null && sped.upgradeId != 0 && FleetHandlers.TakeItems(AddItems, new int[] { speed.itemId, Math.Max(speed.itemNum, 1) }, replies))
 						{
 							sped.upgSpeedUpTime += ExlField_Item.GetItemTime(speed.itemId) * Math.Max(speed.itemNum, 1);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerHeroUpSpeedUp, Training(sped)));
@@ -138,14 +145,20 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_AUTHENTICATE:
-						// the appraisal takes the gold of its item (GameConfig 215: item, count)
+						// the appraisal takes its item (GameConfig 215: item, count) when the bag holds
+						// them (the screen then asks for the item), else their gold
 						C2SPeculiarGeniusAuthenticate appraise = Read<C2SPeculiarGeniusAuthenticate>(body);
 						PBPeculiarBuildInfo home = Building(appraise.buildId);
 						PBPeculiarMemberInfo judged = home == null ? null : home.members.Find(m => m.memberId == appraise.memberId);
 						int item, items;
 						int.TryParse(ExlField_GameConfig.GetArg1(215), out item);
 						int.TryParse(ExlField_GameConfig.GetArg2(215), out items);
-						if (judged != null && judged.state != 1 && PayGold(role, ExlField_Item.GetItemCost(item) * Math.Max(items, 1), replies))
+						List<KeyValuePair<int, object>> appraisal = judged == null || judged.state == 1 || AddItems == null ? null : AddItems(item, -Math.Max(items, 1));
+						if (appraisal != null)
+						{
+							replies.AddRange(appraisal);
+						}
+						if (judged != null && judged.state != 1 && (appraisal != null || PayGold(role, ExlField_Item.GetItemCost(item) * Math.Max(items, 1), replies)))
 						{
 							judged.state = 1;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPeculiarGeniusAuthenticate, new S2CPeculiarGeniusAuthenticate { buildId = home.buildId, memberId = judged.memberId, state = judged.state }));

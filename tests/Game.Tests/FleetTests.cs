@@ -8,7 +8,8 @@
 // timed (to the queue's end), submarines on and off, and the managers' own rules; from the screens'
 // own handlers: the shipyard's upgrade, make-now and bought-resources build (refused for want of
 // gold), the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
-// research window's gold button, the power area's talent found and appointed; a due repair's end.
+// research window's gold button, the power area's talent found and appointed, the talent training's
+// speed-up taking its item from the bag (skipped until the fleetitems StandInServer patch); a due repair's end.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -719,6 +720,34 @@ public class FleetTests : GameSession
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).geniusIds.Count > 0));
 		Assert.Equal(found.memberId, Game.PowerAreaMgr.GetBuildingInfo(building).geniusIds[0]);
 		UnityEngine.Object.DestroyImmediate(list);
+	}
+
+	/// <summary>
+	/// The talent training's speed-up window (PowerAreaSpeedUpUI, its item's ClickUseSpeedItem) takes
+	/// the speed-up item from the bag and its time (Item Arg1: 300 s for item 2001) off the training.
+	/// Needs /work/patches/fleetitems-StandInServer.diff (the fleet's and talents' AddItems wired).
+	/// </summary>
+	[Fact(Skip = "needs /work/patches/fleetitems-StandInServer.diff")]
+	public void TalentSpeedUpTakesItsItemFromTheBag()
+	{
+		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		Assert.True(GameSendMsg.C2SFindHero(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		Assert.True(GameSendMsg.C2SExperenceHeroNew(building, Game.PowerAreaMgr.GetBuildingInfo(building).members[0].memberId));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId != 0));
+		Assert.True(GMCommon.Execute("additem 2001 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+
+		GameObject window = StandInScene.CreateRoot("PowerAreaSpeedUpUI", 1, typeof(PowerAreaSpeedUpUI));
+		window.SetActive(true);
+		window.GetComponent<PowerAreaSpeedUpUI>().InitPowerAreaSpeedUpUI(Game.PowerAreaMgr.GetBuildingInfo(building), 600);
+		// the item's button (ItemInfo, FunctionName) sends its id to the window
+		window.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgSpeedUpTime == 300));
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
+		UnityEngine.Object.DestroyImmediate(window);
 	}
 
 	/// <summary>
