@@ -325,8 +325,8 @@ namespace GameServer
 		/// <summary>
 		/// C2S_TIME_QUEUE_OVER and C2S_TIME_QUEUE_SPEED_UP of the fleet's queues (science, forging,
 		/// warship unlocks); null for the others (the city's). Over ends a queue that is due; the
-		/// speed-up goes by the city's queue rules: speed_type 1 takes the items' time (Arg1 of the Item
-		/// table) off, 2 (free) ends the queue when no more than the free time of the VIPLimit table
+		/// speed-up goes by the city's queue rules: speed_type 1 takes the items (from the bag) and their
+		/// time (Arg1 of the Item table) off, 2 (free) ends the queue when no more than the free time of the VIPLimit table
 		/// (VIP 0) is left.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Queue(int request, byte[] body)
@@ -344,7 +344,7 @@ namespace GameServer
 			{
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
 				int free = 0;
-				if (queue != null && speed != null && speed.speed_type == 1)
+				if (queue != null && speed != null && speed.speed_type == 1 && TakeItems(AddItems, new int[] { speed.item_id, System.Math.Max(speed.item_num, 1) }, replies))
 				{
 					queue.endTime -= ExlField_Item.GetItemTime(speed.item_id) * System.Math.Max(speed.item_num, 1);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));

@@ -587,6 +587,8 @@ public class FleetTests : GameSession
 	[Fact]
 	public void SpeedUpItemsFinishAResearchQueue()
 	{
+		Assert.True(GMCommon.Execute("additem 2001 3"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 3));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
 		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202) != null));
 		PBQueueTimeInfo queue = QueueTimeUI.GetCurrentResearchQueue(202);
