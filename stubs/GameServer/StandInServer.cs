@@ -54,6 +54,9 @@ namespace GameServer
 				EventsShop.ItemUsed = CityUi.ItemUsed;
 				// the city's speed-ups, resource items and rewards take and give items of the bag
 				CityUi.AddItems = EventsShop.AddItems;
+				// the fleet's and the talents' item costs are taken from the bag
+				Fleet.AddItems = EventsShop.AddItems;
+				WorldWar.AddItems = EventsShop.AddItems;
 				EventsShop.PlaneGiven = Fleet.AddPlane;
 				// the GM commands give the bag's items and the fleet's warships and carriers
 				Gm.ItemsGiven = EventsShop.AddItems;
