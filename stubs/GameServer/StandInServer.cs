@@ -54,7 +54,7 @@ namespace GameServer
 				EventsShop.ItemUsed = CityUi.ItemUsed;
 				// the city's speed-ups, resource items and rewards take and give items of the bag
 				CityUi.AddItems = EventsShop.AddItems;
-				// the fleet's and the talents' item costs are taken from the bag
+				// the fleet's, the talents' and the cross-server pass's item costs are taken from the bag
 				Fleet.AddItems = EventsShop.AddItems;
 				WorldWar.AddItems = EventsShop.AddItems;
 				EventsShop.PlaneGiven = Fleet.AddPlane;
@@ -66,8 +66,6 @@ namespace GameServer
 				WorldWar.Formations = Fleet.Formations;
 				// a donation march at the alliance's tower gives the bag's items to the alliance's science
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
-				// joining a cross-server world uses its pass from the bag
-				WorldWar.ItemsTaken = EventsShop.AddItems;
 			}
 		}
 

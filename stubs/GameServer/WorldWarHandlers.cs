@@ -132,8 +132,6 @@ namespace GameServer
 		private PBPoint _Home;
 		/// <summary>The items each donation march carries to the alliance's tower, by march.</summary>
 		private readonly Dictionary<int, int> _Donating = new Dictionary<int, int>();
-		/// <summary>Takes items from the role's bag (the events part's): item, count (less than 0 to take); null when the bag lacks them.</summary>
-		public Func<int, int, List<KeyValuePair<int, object>>> ItemsTaken;
 		/// <summary>The alliance's science takes a donation (the role, the items) that arrived at its tower (the social part's): the replies, null when refused.</summary>
 		public Func<PBRoleInfo, int, List<KeyValuePair<int, object>>> Donated;
 
@@ -767,7 +765,7 @@ namespace GameServer
 		/// </summary>
 		private bool PayPass(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			List<KeyValuePair<int, object>> taken = ItemsTaken == null ? null : ItemsTaken(MELEE_PASS, -1);
+			List<KeyValuePair<int, object>> taken = AddItems == null ? null : AddItems(MELEE_PASS, -1);
 			if (taken != null)
 			{
 				replies.AddRange(taken);
