@@ -310,22 +310,6 @@ public class EventsShopTests : GameSession
 		}
 	}
 
-	/// <summary>Runs the game's frames (Start, Update, Invoke, tweens) and its replies until done.</summary>
-	private static bool Frames(Func<bool> done)
-	{
-		for (int i = 0; i < 300; i++)
-		{
-			StandInPlayer.Frame();
-			Singleton<Game>.Instance.ProCessMsg();
-			if (done())
-			{
-				return true;
-			}
-			Thread.Sleep(5);
-		}
-		return false;
-	}
-
 	/// <summary>
 	/// Login rewards (LoginRewardItem's button): the second day, not unlocked yet, is refused and the
 	/// server's state sets right the day the screen marked taken; the first day's reward goes to the

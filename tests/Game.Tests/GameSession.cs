@@ -81,6 +81,16 @@ public abstract class GameSession : IDisposable
 		return false;
 	}
 
+	/// <summary>The game's frames run (Start, Update, coroutines, Invoke, tweens) and its replies handled until done.</summary>
+	protected static bool Frames(Func<bool> done)
+	{
+		return Pump(() =>
+		{
+			UnityEngine.StandInPlayer.Frame();
+			return done();
+		});
+	}
+
 	protected static void Connect(string ip, ushort port)
 	{
 		bool connected = false;

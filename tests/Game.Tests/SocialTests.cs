@@ -677,16 +677,6 @@ public class SocialTests : GameSession
 		ranking.gameObject.AddComponent<UIScrollView>();
 	}
 
-	/// <summary>Frames run (coroutines, Invoke) and replies handled until done.</summary>
-	private static bool Run(Func<bool> done)
-	{
-		return Pump(() =>
-		{
-			StandInPlayer.Frame();
-			return done();
-		});
-	}
-
 	/// <summary>
 	/// Two players meet: a letter written in one's thread with the other
 	/// (MailPlayerInboxPlayer.OnClickMailSendBtn), a world line (ChatRoom.ClickSend) and a private
@@ -706,19 +696,19 @@ public class SocialTests : GameSession
 		thread.InitSendPlayer("Commander" + b, string.Empty, b);
 		thread.MailSendInput.value = "a letter";
 		thread.OnClickMailSendBtn();
-		Assert.True(Run(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 1));
+		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 1));
 
 		ChatRoom chat = Screen<ChatRoom>();
 		chat.InitChatRoom((int)ResChat.KingDom, string.Empty);
 		chat.input.value = "a world line";
 		chat.ClickSend();
-		Assert.True(Run(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "a world line")));
+		Assert.True(Frames(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "a world line")));
 
 		ChatRoomChat contact = Screen<ChatRoomChat>(ChatPrefab);
 		contact.InitChatRoom(chat.gameObject, (int)ChatType.CHAT_TYPE_FRIEND, "Commander" + b, b);
 		contact.input.value = "a private line";
 		contact.gameObject.SendMessage("ClickSend");
-		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(b) && Game.ChatMgr.ChatList[b].Exists(m => m.content == "a private line")));
+		Assert.True(Frames(() => Game.ChatMgr.ChatList.ContainsKey(b) && Game.ChatMgr.ChatList[b].Exists(m => m.content == "a private line")));
 
 		// the other comes in: the lines were kept for him, the letter is new in his thread with the writer
 		Assert.Equal(b, Switch("device-b"));
@@ -740,7 +730,7 @@ public class SocialTests : GameSession
 		thread.InitSendPlayer("Nobody", string.Empty, 999);
 		thread.MailSendInput.value = "anyone there?";
 		thread.OnClickMailSendBtn();
-		Assert.True(Run(() => ErrorText() != null));
+		Assert.True(Frames(() => ErrorText() != null));
 		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(SocialHandlers.NO_SUCH_ROLE).GetRowField(ExlField_Cue.CueText).ToString()), ErrorText());
 		Assert.Equal(0, Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 999));
 	}
@@ -762,22 +752,22 @@ public class SocialTests : GameSession
 		PlayerAddAllianceSearchPanel search = Screen<PlayerAddAllianceSearchPanel>(ListPrefab, typeof(AllianceItem));
 		search.AllianceInput.value = "Blue";
 		search.gameObject.SendMessage("ClickFindAllianceBtn");
-		Assert.True(Run(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
 		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab);
 		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList.Find(f => f.name == "Blue Fleet"), 1);
 		information.gameObject.SendMessage("ClickJoinBtn");
-		Assert.True(Run(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
 
 		// the leader sees him among the members (given at his entry) and ranks him up, then down
 		Assert.Equal(b, Switch("device-b"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.isInMyAlliance(a)));
 		Func<PBAllianceMember> member = () => Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == a);
 		Manage(ManageMemberType.Promote, a);
-		Assert.True(Run(() => member().rank == 2));
+		Assert.True(Frames(() => member().rank == 2));
 		Manage(ManageMemberType.Downgrade, a);
-		Assert.True(Run(() => member().rank == 1));
+		Assert.True(Frames(() => member().rank == 1));
 		Manage(ManageMemberType.ChangeLeader, a);
-		Assert.True(Run(() => Game.AlliancesMgr.AllianceInfo.role_id == a && member().rank == SocialHandlers.LEADER_RANK));
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.role_id == a && member().rank == SocialHandlers.LEADER_RANK));
 		Assert.Equal(1, Game.AlliancesMgr.SelfRank);
 
 		// the new leader disbands it
@@ -787,7 +777,7 @@ public class SocialTests : GameSession
 		dismiss.CreateAllianceLeaveOrDismissS(1);
 		dismiss.gameObject.SendMessage(dismiss.OkBtn.functionName);
 		dismiss.gameObject.SendMessage(dismiss.OkBtn.functionName);
-		Assert.True(Run(() => !Game.AlliancesMgr.AllianceState));
+		Assert.True(Frames(() => !Game.AlliancesMgr.AllianceState));
 		Assert.Equal(b, Switch("device-b"));
 		Assert.False(Game.AlliancesMgr.AllianceState);
 		Assert.True(GameSendMsg.C2SSearchAlliance("Blue"));
@@ -817,10 +807,10 @@ public class SocialTests : GameSession
 		CityScreens();
 		RankingUI ranking = Screen<RankingUI>(RankingPrefab, typeof(RankingDetailClick));
 		ranking.InitUI();
-		Assert.True(Run(() => Game.RankingMgr.userDict.Count == SocialHandlers.RANKED_STATS.Length && ranking.worldTalbe.GetComponentInChildren<RankingDetailClick>() != null));
+		Assert.True(Frames(() => Game.RankingMgr.userDict.Count == SocialHandlers.RANKED_STATS.Length && ranking.worldTalbe.GetComponentInChildren<RankingDetailClick>() != null));
 
 		Screen<RankingDetailShow>().Init(1, SocialHandlers.RANKED_STATS[0], Game.RankingMgr.userDict[SocialHandlers.RANKED_STATS[0]]);
-		Assert.True(Run(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.ranker.Count == 3));
+		Assert.True(Frames(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.ranker.Count == 3));
 		List<long> ranked = Game.RankingMgr.rankDetail.ranker.ConvertAll(r => r.role_id);
 		Assert.True(ranked.IndexOf(b) < ranked.IndexOf(a));
 		Assert.Equal(ranked.IndexOf(a) + 1, Game.RankingMgr.rankDetail.myRanking);
@@ -828,7 +818,7 @@ public class SocialTests : GameSession
 		// the alliances' list holds the alliances, the role in none has no place in it
 		S2CRankingDetail roles = Game.RankingMgr.rankDetail;
 		Screen<RankingDetailShow>().Init(2, SocialHandlers.RANKED_STATS[0], null);
-		Assert.True(Run(() => Game.RankingMgr.rankDetail != roles));
+		Assert.True(Frames(() => Game.RankingMgr.rankDetail != roles));
 		Assert.Contains(Game.RankingMgr.rankDetail.ranker, r => r.allianceId == SocialHandlers.OLD_ALLIANCE_ID && r.aliance_name == "Harbor Guard");
 		Assert.Equal(0, Game.RankingMgr.rankDetail.myRanking);
 	}
@@ -849,7 +839,7 @@ public class SocialTests : GameSession
 		create.input1.value = "Harbor Room";
 		create.input2.value = "welcome aboard";
 		create.gameObject.SendMessage("ClickCreat");
-		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "Harbor Room")));
+		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "Harbor Room")));
 		long room = Game.ChatMgr.ChatRoomList.Find(r => r.name == "Harbor Room").id;
 
 		long a = Switch("device-a");
@@ -859,12 +849,12 @@ public class SocialTests : GameSession
 		ChatJoinRoom join = Screen<ChatJoinRoom>();
 		join.input.value = "Harbor Room";
 		join.gameObject.SendMessage("ClickJoin");
-		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "welcome aboard")));
+		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "welcome aboard")));
 		ChatRoomChat chat = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
 		chat.InitChatRoom(join.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
 		chat.input.value = "a room line";
 		chat.gameObject.SendMessage("ClickSend");
-		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line")));
+		Assert.True(Frames(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line")));
 
 		Assert.Equal(b, Switch("device-b"));
 		Assert.True(Pump(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
@@ -872,18 +862,18 @@ public class SocialTests : GameSession
 		ChatRoomChat owner = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
 		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
 		owner.gameObject.SendMessage("GetRecord");
-		Assert.True(Run(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line" && m.role_id == a)));
+		Assert.True(Frames(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line" && m.role_id == a)));
 
 		// the owner changes the welcome (ChatEditWelcome), then deletes the room (ChatRoomDelete): gone for the other too
 		ChatEditWelcome welcome = Screen<ChatEditWelcome>(w => w.chattitle.AddComponent<ChatTitle>());
 		welcome.InitEditWelcome(owner.gameObject, room);
 		welcome.input.value = "new welcome";
 		welcome.gameObject.SendMessage("ClickRename");
-		Assert.True(Run(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "new welcome")));
+		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "new welcome")));
 		ChatRoomDelete delete = Screen<ChatRoomDelete>(d => d.chattitle.AddComponent<ChatTitle>());
 		delete.Init(owner.gameObject, SocialHandlers.ROOM_RESET, room, "Harbor Room");
 		delete.gameObject.SendMessage("ClickDelete");
-		Assert.True(Run(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
+		Assert.True(Frames(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
 		Assert.Equal(a, Switch("device-a"));
 		AnsweredSoFar();
 		Assert.DoesNotContain(Game.ChatMgr.ChatRoomList, r => r.id == room);
@@ -901,7 +891,7 @@ public class SocialTests : GameSession
 		long a = Switch("device-a");
 		CityScreens();
 		Invite("Commander" + b);
-		Assert.True(Run(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		Assert.True(Frames(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
 
 		Assert.Equal(b, Switch("device-b"));
 		Assert.True(Pump(() => Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
@@ -912,7 +902,7 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => !Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
 		CityScreens();
 		Invite("Commander" + b);
-		Assert.True(Run(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		Assert.True(Frames(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
 		Assert.Equal(b, Switch("device-b"));
 		Assert.True(Pump(() => Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
 		Answer(a, "ClickAccept");
@@ -929,7 +919,7 @@ public class SocialTests : GameSession
 		((GameObject)GameAssetCache.CachePrefabs[PrefabPath(typeof(ChatSearchResult))]).AddComponent<UIDragScrollView>();
 		invites.input.value = name;
 		invites.gameObject.SendMessage("ClickSearch");
-		Assert.True(Run(() => invites.ListParent.GetComponentInChildren<ChatSearchResult>() != null));
+		Assert.True(Frames(() => invites.ListParent.GetComponentInChildren<ChatSearchResult>() != null));
 		invites.ListParent.GetComponentInChildren<ChatSearchResult>().gameObject.SendMessage("ClickInvite");
 	}
 

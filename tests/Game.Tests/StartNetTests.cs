@@ -361,20 +361,6 @@ public class StartNetTests : GameSession
 		}
 	}
 
-	static bool Frames(Func<bool> done)
-	{
-		for (int i = 0; i < 1000; i++)
-		{
-			StandInPlayer.Frame();
-			if (done())
-			{
-				return true;
-			}
-			Thread.Sleep(2);
-		}
-		return false;
-	}
-
 	/// <summary>
 	/// The server closes the connection with a goodbye (its end of the stream, where the stand-in's
 	/// drop resets): the socket layer reports it as it reports a drop and is left unconnected.

@@ -24,18 +24,4 @@ public class StartTests : GameSession
 		// the enter-game event reached the login screen, which starts loading the city
 		Assert.Equal(GamePlayerConfig.CitySceneName, Singleton<LoadingMgr>.Instance.NextScene);
 	}
-
-	static bool Frames(Func<bool> done)
-	{
-		for (int i = 0; i < 1000; i++)
-		{
-			StandInPlayer.Frame();
-			if (done())
-			{
-				return true;
-			}
-			Thread.Sleep(2);
-		}
-		return false;
-	}
 }
