@@ -490,7 +490,11 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
 	}
 
-	/// <summary>A fight (a PvE stage attacked as the stage screen does) leaves a new battle report that names it and carries both sides.</summary>
+	/// <summary>
+	/// A fight (a PvE stage attacked as the stage screen does) leaves a new battle report; its row on
+	/// the mail screen (MailUI.Init with the report group, the row's click) opens it, and the report
+	/// screen (MailInfoWar.InitMailInfoWar) shows both sides: the role, and the stage's pirate.
+	/// </summary>
 	[Fact]
 	public void FightLeavesABattleReport()
 	{
@@ -506,13 +510,33 @@ public class SocialTests : GameSession
 		{
 			Singleton<Game>.Instance.S2CFightScriptID -= told;
 		}
-		S2CMaillInfo report = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo;
-		Assert.Equal(fight.arg1, report.accessory.fightMail.fightId);
-		// both sides: the role attacking, the stage it attacked (its subsection) at a place
-		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.attacker.leader.roleId);
-		Assert.Equal(0, report.accessory.fightMail.defenser.leader.roleId);
-		Assert.Equal(1, report.accessory.fightMail.defenser.leader.pirateId);
-		Assert.NotNull(report.accessory.fightMail.defenser.leader.point);
+		CityScreens();
+		GameObject rowPrefab = StandInScene.CreateRoot("MailList", 1, typeof(MailList));
+		rowPrefab.SetActive(true);
+		_Made.Add(rowPrefab);
+		GameAssetCache.CachePrefabs["Prefabs/Mail/MailList"] = rowPrefab;
+		MailUI list = Screen<MailUI>(m => m.MailListParents.AddComponent<UITable>());
+		list.Init(0, (int)GroupEnum.BattleRecord, 0);
+		MailList row = null;
+		Assert.True(Pump(() => (row = list.MailListParents.GetComponentInChildren<MailList>(true)) != null));
+		S2CMaillInfo opened = null;
+		Game.OnMailOpen open = mail => opened = mail;
+		Singleton<Game>.Instance.MailOpen += open;
+		try
+		{
+			row.gameObject.SendMessage("OnClick");
+			Assert.True(Pump(() => opened != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.MailOpen -= open;
+		}
+		Assert.Equal(fight.arg1, opened.accessory.fightMail.fightId);
+		MailInfoWar report = Screen<MailInfoWar>(w => Array.ForEach(new[] { w.MailWarParents, w.MyLossParent, w.EnemyLossParent, w.BottomLossParent, w.RewardItemParents, w.SelfSkillParent, w.EnemySkillParent }, t => t.AddComponent<UITable>()));
+		report.InitMailInfoWar(opened);
+		// the role's side, and the stage's pirates (PirateData by the stage's order id)
+		Assert.Equal("Commander" + Singleton<Game>.Instance.ClientRoleInfo.role_id, report.MyNameLabel.text);
+		Assert.Equal("Stage raiders", report.EnemyNameLabel.text);
 	}
 
 	/// <summary>
