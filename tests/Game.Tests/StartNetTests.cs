@@ -108,11 +108,11 @@ public class StartNetTests : GameSession
 			Server.DropGameConnections();
 			Camera ui = null;
 			MessageBoxMgr box = null;
-			Assert.True(Frames(() => (ui = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI"))) != null && (box = ui.GetComponentInChildren<MessageBoxMgr>()) != null));
+			Assert.True(PlayerFrames(() => (ui = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI"))) != null && (box = ui.GetComponentInChildren<MessageBoxMgr>()) != null));
 			Assert.Equal(ExlDataMgr.GetText(1), box.Message);
 
 			box.gameObject.SendMessage("OnClickOK");
-			Assert.True(Frames(() => _Entries == 2));
+			Assert.True(PlayerFrames(() => _Entries == 2));
 			Assert.NotSame(login, LoginMain.Instance);
 			Assert.Equal(roleId, Singleton<Game>.Instance.ClientRoleInfo.role_id);
 		});
@@ -146,13 +146,13 @@ public class StartNetTests : GameSession
 			{
 				screen.SetActive(true);
 				SwitchServerList other = null;
-				Assert.True(Frames(() => (other = Array.Find(list.GetComponentsInChildren<SwitchServerList>(), row => row.ServerIdLab.text == "S2")) != null));
+				Assert.True(PlayerFrames(() => (other = Array.Find(list.GetComponentsInChildren<SwitchServerList>(), row => row.ServerIdLab.text == "S2")) != null));
 
 				UICamera.Notify(other.gameObject, "OnClick", null);
 				MessageBoxMgr confirm = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>();
 				Assert.Equal(string.Format(ExlDataMgr.GetText(2000167), StandInServer.ServerName(1002)), confirm.Message);
 				confirm.gameObject.SendMessage("OnClickOK");
-				Assert.True(Frames(() => _Entries == 2));
+				Assert.True(PlayerFrames(() => _Entries == 2));
 			}
 			finally
 			{
@@ -207,7 +207,7 @@ public class StartNetTests : GameSession
 				AccountUIPanel panel = account.GetComponent<AccountUIPanel>();
 				panel.Init(0);
 				panel.OnClickTopBtn();
-				Assert.True(Frames(() => Singleton<Game>.Instance.BindType == 4));
+				Assert.True(PlayerFrames(() => Singleton<Game>.Instance.BindType == 4));
 
 				// the account screen's switch (OnClickSwitchBtn) opens the switch screen so
 				switching.SetActive(true);
@@ -216,9 +216,9 @@ public class StartNetTests : GameSession
 				// the warning, hidden in the prefab, shows the answer
 				screen.WarningWindows.SetActive(false);
 				screen.OnClickSwitchTwitterAccount();
-				Assert.True(Frames(() => screen.WarningWindows.activeSelf));
+				Assert.True(PlayerFrames(() => screen.WarningWindows.activeSelf));
 				screen.OnClickSingleOKBind();
-				Assert.True(Frames(() => _Entries == 2));
+				Assert.True(PlayerFrames(() => _Entries == 2));
 			}
 			finally
 			{
@@ -339,10 +339,10 @@ public class StartNetTests : GameSession
 		try
 		{
 			Program.CreateStartScene();
-			Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
+			Assert.True(PlayerFrames(() => Global.Instance != null && Global.Instance._Inited));
 			// Global.Start reads the settings file, which names the passport port 9000: it is pointed at this test's server
 			GameIpConfig.LocalPort = (ushort)Server.PassportPort;
-			Assert.True(Frames(() => _Entries == 1));
+			Assert.True(PlayerFrames(() => _Entries == 1));
 			test();
 		}
 		finally
@@ -359,6 +359,21 @@ public class StartNetTests : GameSession
 				}
 			}
 		}
+	}
+
+	/// <summary>Frames alone, as the player runs them: the replies are handled by Global's Update only.</summary>
+	static bool PlayerFrames(Func<bool> done)
+	{
+		for (int i = 0; i < 1000; i++)
+		{
+			StandInPlayer.Frame();
+			if (done())
+			{
+				return true;
+			}
+			Thread.Sleep(2);
+		}
+		return false;
 	}
 
 	/// <summary>
