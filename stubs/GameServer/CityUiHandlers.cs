@@ -700,13 +700,10 @@ namespace GameServer
 			if (request.speed_type == 1)
 			{
 				// the items come out of the events part's bag, refused when it holds too few
-				List<KeyValuePair<int, object>> taken = AddItems == null ? new List<KeyValuePair<int, object>>() : AddItems(request.item_id, -Math.Max(request.item_num, 1));
-				if (taken == null)
+				if (!TakeItems(AddItems, new int[] { request.item_id, Math.Max(request.item_num, 1) }, EventsShopHandlers.NO_ITEMS, replies))
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = EventsShopHandlers.NO_ITEMS }));
 					return;
 				}
-				replies.AddRange(taken);
 				queue.endTime -= ExlField_Item.GetItemTime(request.item_id) * Math.Max(request.item_num, 1);
 				if (queue.endTime > Now())
 				{

@@ -344,7 +344,7 @@ namespace GameServer
 			{
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
 				int free = 0;
-				if (queue != null && speed != null && speed.speed_type == 1 && TakeItems(AddItems, new int[] { speed.item_id, System.Math.Max(speed.item_num, 1) }, replies))
+				if (queue != null && speed != null && speed.speed_type == 1 && TakeItems(AddItems, new int[] { speed.item_id, System.Math.Max(speed.item_num, 1) }, NO_ITEMS, replies))
 				{
 					queue.endTime -= ExlField_Item.GetItemTime(speed.item_id) * System.Math.Max(speed.item_num, 1);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
@@ -559,7 +559,7 @@ namespace GameServer
 						// row's Buff_price of each id sent (its BuffGroup's place)
 						C2SSubmarineBuffSmelt smelt = Read<C2SSubmarineBuffSmelt>(body);
 						PBSubmarine smelted;
-						if (_Submarines.TryGetValue(smelt.submarineProduceId, out smelted) && TakeItems(AddItems, SmeltCost(smelted, smelt.buffDataIds), replies))
+						if (_Submarines.TryGetValue(smelt.submarineProduceId, out smelted) && TakeItems(AddItems, SmeltCost(smelted, smelt.buffDataIds), NO_ITEMS, replies))
 						{
 							S2CSubmarineBuffSmelt smelting = new S2CSubmarineBuffSmelt();
 							foreach (PBRanDataBuff buff in smelted.buffDatas)
@@ -875,7 +875,7 @@ namespace GameServer
 							(int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_2), (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_2),
 							(int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_3), (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_3),
 						};
-						if (qualityRow != null && TakeItems(AddItems, classUpItems, replies))
+						if (qualityRow != null && TakeItems(AddItems, classUpItems, NO_ITEMS, replies))
 						{
 							if (PayResources(role, 0, 0, System.Math.Max(0, (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedU)), false, 0, replies))
 							{
@@ -1223,32 +1223,6 @@ namespace GameServer
 			return Reply(S2C_ActionEnumEnum.S2CBarrackTroopUpdate, new S2CTroopInfo { id = shipId, count = _Troops[shipId] });
 		}
 
-		/// <summary>
-		/// Takes items (item id, count pairs; an id or count of 0 is none) from the bag through addItems (none
-		/// joined: nothing is taken): all or none, too few of one gives back those taken and refuses with
-		/// NO_ITEMS. The talents (WorldWarHandlers) take theirs here too.
-		/// </summary>
-		public static bool TakeItems(Func<int, int, List<KeyValuePair<int, object>>> addItems, int[] items, List<KeyValuePair<int, object>> replies)
-		{
-			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
-			for (int i = 0; addItems != null && i + 1 < items.Length; i += 2)
-			{
-				List<KeyValuePair<int, object>> took = items[i] > 0 && items[i + 1] > 0 ? addItems(items[i], -items[i + 1]) : taken;
-				if (took == null)
-				{
-					GiveItems(addItems, items, i, new List<KeyValuePair<int, object>>());
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
-					return false;
-				}
-				if (took != taken)
-				{
-					taken.AddRange(took);
-				}
-			}
-			replies.AddRange(taken);
-			return true;
-		}
-
 		/// <summary>The smelt's items (GameConfig 223's item, the Sub row's Buff_price of each buff id sent, by its place in BuffGroup).</summary>
 		static int[] SmeltCost(PBSubmarine sub, List<int> buffIds)
 		{
@@ -1271,25 +1245,12 @@ namespace GameServer
 			return new int[] { item, count };
 		}
 
-		/// <summary>Gives back the items of the pairs before end that TakeItems took (a cost refused after them).</summary>
-		public static void GiveItems(Func<int, int, List<KeyValuePair<int, object>>> addItems, int[] items, int end, List<KeyValuePair<int, object>> replies)
-		{
-			for (int i = 0; addItems != null && i + 1 < end; i += 2)
-			{
-				if (items[i] > 0 && items[i + 1] > 0)
-				{
-					replies.AddRange(addItems(items[i], items[i + 1]));
-				}
-			}
-		}
-
 		static int CountOf(Dictionary<int, int> counts, int id)
 		{
 			int count;
 			counts.TryGetValue(id, out count);
 			return count;
 		}
-
 
 		void TakeOff(int produceId, int pos, List<KeyValuePair<int, object>> replies)
 		{

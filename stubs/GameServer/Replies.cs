@@ -1,5 +1,5 @@
 // Part of the game server stand-in (not rebuilt): what the handlers of every part share to read a
-// request, build an answer, tell the server's time, take gold from the role, keep the role's data
+// request, build an answer, tell the server's time, take gold from the role and items from its bag, keep the role's data
 // (Game.RoleData) and push a message to another role's connection.
 using System;
 using System.Collections.Generic;
@@ -51,6 +51,44 @@ namespace GameServer
 			return true;
 		}
 	
+		/// <summary>
+		/// Takes items (item id, count pairs; an id or count of 0 is none) from the bag through addItems (none
+		/// joined: nothing is taken): all or none, too few of one gives back those taken and refuses with
+		/// the refusal code (the part's not-enough-items code).
+		/// </summary>
+		public static bool TakeItems(Func<int, int, List<KeyValuePair<int, object>>> addItems, int[] items, int refusal, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
+			for (int i = 0; addItems != null && i + 1 < items.Length; i += 2)
+			{
+				List<KeyValuePair<int, object>> took = items[i] > 0 && items[i + 1] > 0 ? addItems(items[i], -items[i + 1]) : taken;
+				if (took == null)
+				{
+					GiveItems(addItems, items, i, new List<KeyValuePair<int, object>>());
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = refusal }));
+					return false;
+				}
+				if (took != taken)
+				{
+					taken.AddRange(took);
+				}
+			}
+			replies.AddRange(taken);
+			return true;
+		}
+
+		/// <summary>Gives back the items of the pairs before end that TakeItems took (a cost refused after them).</summary>
+		public static void GiveItems(Func<int, int, List<KeyValuePair<int, object>>> addItems, int[] items, int end, List<KeyValuePair<int, object>> replies)
+		{
+			for (int i = 0; addItems != null && i + 1 < end; i += 2)
+			{
+				if (items[i] > 0 && items[i + 1] > 0)
+				{
+					replies.AddRange(addItems(items[i], items[i + 1]));
+				}
+			}
+		}
+
 		private static readonly ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>> _RoleDatas = new ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>>();
 
 		/// <summary>

@@ -98,7 +98,7 @@ namespace GameServer
 						// an item of time (Item Arg1 seconds each) brings the training forward
 						C2SPeculiarMemberUpgUp speed = Read<C2SPeculiarMemberUpgUp>(body);
 						PBPeculiarBuildInfo sped = Building(speed.buildId);
-						if (sped != null && sped.upgradeId != 0 && FleetHandlers.TakeItems(AddItems, new int[] { speed.itemId, Math.Max(speed.itemNum, 1) }, replies))
+						if (sped != null && sped.upgradeId != 0 && TakeItems(AddItems, new int[] { speed.itemId, Math.Max(speed.itemNum, 1) }, FleetHandlers.NO_ITEMS, replies))
 						{
 							sped.upgSpeedUpTime += ExlField_Item.GetItemTime(speed.itemId) * Math.Max(speed.itemNum, 1);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerHeroUpSpeedUp, Training(sped)));
