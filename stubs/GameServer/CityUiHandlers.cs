@@ -57,6 +57,9 @@ namespace GameServer
 		/// <summary>The reward type of the resource in a reward list (RewardTools.GetRewardText: texts 11, 10, 14).</summary>
 		private static readonly int[] REWARD_TYPES = { (int)GameReward.RES_ELE, (int)GameReward.RES_ORE, (int)GameReward.RES_OIL };
 
+		/// <summary>The Demolition Kit (Item row) that a removal at once takes (BuildingDeconstructUI).</summary>
+		public const int DEMOLITION_KIT = 33;
+
 		/// <summary>Item type of a resource item: it gives its Arg1 of the resource whose ItemBox row lists it.</summary>
 		public const int RESOURCE_ITEM = 1;
 
@@ -94,8 +97,6 @@ namespace GameServer
 		/// <summary>What the buildings have produced of each resource and not yet credited (a part of one unit), and when.</summary>
 		private readonly double[] _Produced = new double[3];
 		private DateTime _ProducedAt = DateTime.MinValue;
-		/// <summary>The role whose city this is, as its last request or tick named it (an item used from the bag names none).</summary>
-		private PBRoleInfo _Role;
 		/// <summary>The state of each main quest (EmpireQuest id).</summary>
 		private readonly Dictionary<int, int> _Quests = new Dictionary<int, int>();
 		/// <summary>The chapter (EpicGroup) under way and its tasks.</summary>
@@ -296,7 +297,7 @@ namespace GameServer
 		/// a boost gives it with the value Arg3 (as BufferItem reads them) for
 		/// Arg1 seconds per item; a running buff of that boost is lengthened.
 		/// </summary>
-		public List<KeyValuePair<int, object>> ItemUsed(int itemId, int count)
+		public List<KeyValuePair<int, object>> ItemUsed(int itemId, int count, PBRoleInfo role)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
@@ -304,7 +305,7 @@ namespace GameServer
 			{
 				lock (_Lock)
 				{
-					ResourceItem(itemId, count, false, replies);
+					ResourceItem(itemId, count, false, role, replies);
 				}
 				return replies;
 			}
@@ -337,7 +338,6 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
-				_Role = role ?? _Role;
 				Produce(role, replies);
 			}
 			return replies;
@@ -376,7 +376,6 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
-				_Role = role ?? _Role;
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_BUILD:
@@ -415,7 +414,11 @@ namespace GameServer
 						}
 						if (destroy.opt_type == (int)E_DestroyOptType.E_DestroyOpt_Remove)
 						{
-							Empty(removed, replies);
+							// at once with a Demolition Kit (BuildingDeconstructUI shows its count), refused without one
+							if (TakeItems(AddItems, new int[] { DEMOLITION_KIT, 1 }, FleetHandlers.NO_ITEMS, replies))
+							{
+								Empty(removed, replies);
+							}
 						}
 						else if (!BuilderBusy(replies))
 						{
@@ -423,7 +426,12 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP:
-						SpeedUp(Read<C2SSpeedUpTimeQueue>(body), role, replies);
+						C2SSpeedUpTimeQueue speed = Read<C2SSpeedUpTimeQueue>(body);
+						PBQueueTimeInfo sped = FindQueue(speed.queue_type, speed.queue_index);
+						if (sped != null && SpeedUp(speed, sped, role, AddItems, replies))
+						{
+							Finish(sped, replies);
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER:
 						PBQueueTimeInfo over = Read<PBQueueTimeInfo>(body);
@@ -470,7 +478,7 @@ namespace GameServer
 						// the one-click use of the resource screen (ItemCommon): each item and count from the bag
 						foreach (PBIntKeyValue use in Read<PBIntMap>(body).entry)
 						{
-							ResourceItem(use.key, use.value, true, replies);
+							ResourceItem(use.key, use.value, true, role, replies);
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CResItemBatchUse, null));
 						break;
@@ -642,7 +650,7 @@ namespace GameServer
 		/// A resource item (type 1) gives its Arg1 per item of the resource whose ItemBox row lists it
 		/// (BoxRule 1: item ids; 0: item types). From the bag first when taken is true.
 		/// </summary>
-		private void ResourceItem(int itemId, int count, bool take, List<KeyValuePair<int, object>> replies)
+		private void ResourceItem(int itemId, int count, bool take, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
 			int resource = -1;
@@ -655,7 +663,7 @@ namespace GameServer
 					resource = i;
 				}
 			}
-			if (resource < 0 || count <= 0 || _Role == null)
+			if (resource < 0 || count <= 0 || role == null)
 			{
 				return;
 			}
@@ -669,7 +677,7 @@ namespace GameServer
 				}
 				replies.AddRange(taken);
 			}
-			Change(_Role, resource, (long)(int)item.GetRowField(ExlField_Item.Arg1) * count, replies);
+			Change(role, resource, (long)(int)item.GetRowField(ExlField_Item.Arg1) * count, replies);
 		}
 
 		/// <summary>
@@ -687,45 +695,58 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// speed_type 1 uses items from the bag (each takes its Arg1 seconds of the Item table); 2 (free) finishes
-		/// the queue when no more than the free time of the VIPLimit table (VIP 0) is left.
+		/// The speed-up rules of every time queue, the city's and the fleet's (FleetHandlers.Queue).
+		/// speed_type 1 takes the items from the bag (addItems), or where the bag lacks them the gold
+		/// of the speed-up window's buy-and-use row (ItemInfo: the Item row's Cost each, an item on
+		/// sale), refused with the not-enough-items code, and takes their time (Arg1 of the Item
+		/// table) off; 2 (free) needs no more than the free time of the VIPLimit table (VIP 0) left.
+		/// True when the queue is to end now (the caller ends it).
 		/// </summary>
-		private void SpeedUp(C2SSpeedUpTimeQueue request, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		public static bool SpeedUp(C2SSpeedUpTimeQueue request, PBQueueTimeInfo queue, PBRoleInfo role, Func<int, int, List<KeyValuePair<int, object>>> addItems, List<KeyValuePair<int, object>> replies)
 		{
-			PBQueueTimeInfo queue = FindQueue(request.queue_type, request.queue_index);
-			if (queue == null)
+			if (request.speed_type != 1)
 			{
-				return;
+				return request.speed_type == 2 && queue.endTime - Now() <= ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME);
 			}
-			if (request.speed_type == 1)
+			int count = Math.Max(request.item_num, 1);
+			ExlRow item = ExlDataMgr.Item.GetRowById(request.item_id);
+			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
+			if (TakeItems(addItems, new int[] { request.item_id, count }, FleetHandlers.NO_ITEMS, taken))
 			{
-				// the items come out of the events part's bag, refused when it holds too few
-				if (!TakeItems(AddItems, new int[] { request.item_id, Math.Max(request.item_num, 1) }, EventsShopHandlers.NO_ITEMS, replies))
-				{
-					return;
-				}
-				queue.endTime -= ExlField_Item.GetItemTime(request.item_id) * Math.Max(request.item_num, 1);
-				if (queue.endTime > Now())
-				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
-					return;
-				}
+				replies.AddRange(taken);
 			}
-			else if (request.speed_type != 2 || queue.endTime - Now() > ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME))
+			else if (item == null || (int)item.GetRowField(ExlField_Item.IFSell) != 1)
 			{
-				return;
+				replies.AddRange(taken);
+				return false;
 			}
-			Finish(queue, replies);
+			else if (!PayGold(role, (int)item.GetRowField(ExlField_Item.Cost) * count, replies))
+			{
+				return false;
+			}
+			queue.endTime -= ExlField_Item.GetItemTime(request.item_id) * count;
+			if (queue.endTime > Now())
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
+				return false;
+			}
+			return true;
 		}
 
 		/// <summary>
 		/// The finish button's price (QueueTimeBuildList.SetNeedGold): the speed-up items that cover
-		/// the time left (ItemInstantCost), at the AccelerateDiscounts discount, plus for a building
+		/// the time left (ItemInstantCost), for a building queue only that past the free time (VIP 0's
+		/// FreeTime + 1, none within it), at the AccelerateDiscounts discount, plus for a building
 		/// queue the GameConfig CONFIG_FILLMONEY_IMMEDIATELY charge.
 		/// </summary>
 		private static int FinishGold(PBQueueTimeInfo queue)
 		{
-			int gold = ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(queue.endTime - Now()));
+			int left = queue.endTime - Now();
+			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING)
+			{
+				left -= ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME) + 1;
+			}
+			int gold = ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(left));
 			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING)
 			{
 				gold += int.Parse(ExlField_GameConfig.GetArg1((int)GameConfig_ConfigID.CONFIG_FILLMONEY_IMMEDIATELY));

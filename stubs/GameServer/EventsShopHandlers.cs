@@ -179,8 +179,8 @@ namespace GameServer
 		public const int CAPSULE_REFRESH_ROW = 1;
 		public const int CAPSULE_REFRESH_STEP_ROW = 2;
 
-		/// <summary>What an item used does beyond the bag (its buff: CityUiHandlers.ItemUsed, joined by StandInServer): the replies for item id, count.</summary>
-		public Func<int, int, List<KeyValuePair<int, object>>> ItemUsed;
+		/// <summary>What an item used does beyond the bag (its buff: CityUiHandlers.ItemUsed, joined by StandInServer): the replies for item id, count, the role.</summary>
+		public Func<int, int, PBRoleInfo, List<KeyValuePair<int, object>>> ItemUsed;
 
 		/// <summary>Gives the role a plane of this kind (FleetHandlers.AddPlane, joined by StandInServer): the replies.</summary>
 		public Func<int, List<KeyValuePair<int, object>>> PlaneGiven;
@@ -748,7 +748,7 @@ namespace GameServer
 			}
 			if (ItemUsed != null)
 			{
-				replies.AddRange(ItemUsed(use.key, use.value));
+				replies.AddRange(ItemUsed(use.key, use.value, role));
 			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CItemUseSuccess, new PBIntKeyValue { key = use.key, value = use.value }));
 		}

@@ -325,11 +325,10 @@ namespace GameServer
 		/// <summary>
 		/// C2S_TIME_QUEUE_OVER and C2S_TIME_QUEUE_SPEED_UP of the fleet's queues (science, forging,
 		/// warship unlocks); null for the others (the city's). Over ends a queue that is due; the
-		/// speed-up goes by the city's queue rules: speed_type 1 takes the items (from the bag) and their
-		/// time (Arg1 of the Item table) off, 2 (free) ends the queue when no more than the free time of the VIPLimit table
-		/// (VIP 0) is left.
+		/// speed-up goes by the city's queue rules (CityUiHandlers.SpeedUp), paid by the role (where none
+		/// is given, the last that the fleet was told of).
 		/// </summary>
-		public List<KeyValuePair<int, object>> Queue(int request, byte[] body)
+		public List<KeyValuePair<int, object>> Queue(int request, byte[] body, PBRoleInfo role = null)
 		{
 			C2SSpeedUpTimeQueue speed = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP ? Read<C2SSpeedUpTimeQueue>(body) : null;
 			PBQueueTimeInfo over = speed == null ? Read<PBQueueTimeInfo>(body) : null;
@@ -343,26 +342,16 @@ namespace GameServer
 			lock (_Lock)
 			{
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
-				int free = 0;
-				if (queue != null && speed != null && speed.speed_type == 1 && TakeItems(AddItems, new int[] { speed.item_id, System.Math.Max(speed.item_num, 1) }, NO_ITEMS, replies))
-				{
-					queue.endTime -= ExlField_Item.GetItemTime(speed.item_id) * System.Math.Max(speed.item_num, 1);
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
-				}
-				else if (speed != null)
-				{
-					free = speed.speed_type == 2 ? ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME) : -1;
-				}
-				if (queue == null || free < 0 || queue.endTime - Now() > free)
+				if (queue == null || (speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role ?? _Role, AddItems, replies)))
 				{
 					return replies;
 				}
 				if (type == (int)QueueTimeType.QUEUE_SCIENCE)
 				{
-					return EndResearch(queue);
+					replies.AddRange(EndResearch(queue));
+					return replies;
 				}
 				_Queues.Remove(queue);
-				replies.Clear();
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
 				int id = int.Parse(queue.args.values[0]);
 				if (type == (int)QueueTimeType.QUEUE_FORGING)

@@ -69,10 +69,12 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// The gold button (opt_type 1) upgrades at once; the remove button takes the building away.
+	/// The gold button (opt_type 1) upgrades at once. The demolish screen's remove-at-once button
+	/// (BuildingDeconstructUI.OnBuildingDestroy) is refused without a Demolition Kit (item 33); with
+	/// one bought, it takes the kit and the building away.
 	/// </summary>
 	[Fact]
-	public void GoldUpgradeIsInstantAndRemoveEmptiesTheLand()
+	public void GoldUpgradeIsInstantAndRemoveAtOnceTakesADemolitionKit()
 	{
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.OilRig, land_id = LAND, opt_type = 1 }));
 		Assert.True(Pump(() => Land(LAND).level == 1));
@@ -80,8 +82,32 @@ public class CityTests : GameSession
 		Assert.True(Pump(() => Land(LAND).level == 2));
 		Assert.Null(BuildingQueue(LAND));
 
-		Assert.True(GameSendMsg.SendC2SDestroy(new C2SDestroy { land_id = LAND, opt_type = (int)E_DestroyOptType.E_DestroyOpt_Remove }));
-		Assert.True(Pump(() => Land(LAND).type == 0));
+		// the main screen, whose panels the button closes, and the scene objects that it shows then
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
+		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
+		GameObject screen = StandInScene.CreateRoot("BuildingDeconstructUI", 1, typeof(BuildingDeconstructUI));
+		Array.ForEach(new[] { main, init, world, screen }, o => o.SetActive(true));
+		WorldUIMain.Instance.UIObjects = new GameObject[0];
+		WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+		try
+		{
+			BuildingDeconstructUI remove = screen.GetComponent<BuildingDeconstructUI>();
+			remove.Init(Land(LAND));
+			remove.OnBuildingDestroy();
+			// the kit bought after it shows the refusal was taken
+			Assert.True(GameSendMsg.C2SItemBuy(CityUiHandlers.DEMOLITION_KIT));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(CityUiHandlers.DEMOLITION_KIT) == 1));
+			Assert.Equal((int)BuildingType.OilRig, Land(LAND).type);
+
+			remove.Init(Land(LAND));
+			remove.OnBuildingDestroy();
+			Assert.True(Pump(() => Land(LAND).type == 0 && Game.ItemsMgr.ItemOwnCount(CityUiHandlers.DEMOLITION_KIT) == 0));
+		}
+		finally
+		{
+			Array.ForEach(new[] { main, init, world, screen }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>
@@ -150,9 +176,10 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// The queue's finish button (QueueTimeBuildList.ClickFinishBtnSure) buys the rest of the dock's
-	/// 360 seconds: two 5-minute items' worth (ItemInstantCost: 2 × 50 gold) at the
-	/// AccelerateDiscounts half price, plus a building queue's GameConfig 1001 charge of 20.
+	/// The queue bar's finish button (QueueTimeBuildList.ClickFinishBtn) buys the rest of the dock's
+	/// 360 seconds past the free time (300 + 1): a 5-minute item's worth (ItemInstantCost: 50 gold)
+	/// at the AccelerateDiscounts half price, plus a building queue's GameConfig 1001 charge of 20,
+	/// the 45 that the bar's price (CommonCostGold) shows.
 	/// </summary>
 	[Fact]
 	public void FinishButtonBuysTheRestOfAQueueWithGold()
@@ -160,14 +187,32 @@ public class CityTests : GameSession
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 0 }));
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
-		Assert.True(GameSendMsg.QueueTimeBuyOver(BuildingQueue(LAND).index, BuildingQueue(LAND).type));
-		Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue(LAND) == null));
-		Assert.Equal(gold - 70, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
+		GameObject price = StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold));
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/CommonCostGold"] = price;
+		price.SetActive(true);
+		try
+		{
+			QueueTimeBuildList queueBar = bar.GetComponent<QueueTimeBuildList>();
+			bar.SetActive(true);
+			queueBar.InitQueueTimeBottomUI(QueueTimeType.QUEUE_BUILDING, 1);
+			StandInPlayer.Frame();
+			int shown = int.Parse(queueBar.FinishBtnCostGold.transform.parent.GetComponentInChildren<CommonCostGold>().NewGoldLabel.text.Replace(",", ""));
+			Assert.Equal(45, shown);
+			queueBar.ClickFinishBtn();
+			Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue(LAND) == null));
+			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/CommonCostGold");
+			Array.ForEach(new[] { bar, price }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>
 	/// With its gold spent on two shields (item 97, 500 gold each), the role cannot pay the dock's
-	/// 70: the queue runs on.
+	/// 45: the queue runs on.
 	/// </summary>
 	[Fact]
 	public void FinishWithoutEnoughGoldLeavesTheQueueRunning()
@@ -175,7 +220,7 @@ public class CityTests : GameSession
 		Assert.True(GameSendMsg.C2SItemBuy(97) && GameSendMsg.C2SItemBuy(97));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 2));
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		Assert.True(gold < 70);
+		Assert.True(gold < 45);
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 0 }));
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
 
@@ -548,6 +593,30 @@ public class CityTests : GameSession
 		oil = role.oil;
 		Assert.True(GameSendMsg.C2SItemUSe(1003));
 		Assert.True(Pump(() => role.oil >= oil + 1000 && Game.ItemsMgr.ItemOwnCount(1003) == 0));
+	}
+
+	/// <summary>
+	/// An oil item (1003) used on the item window (ItemCommon's use button, ClickUseItem) as the
+	/// role's first city request after the entry gives its 1,000 oil.
+	/// </summary>
+	[Fact]
+	public void ResourceItemUsedFirstAfterTheEntryGives()
+	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		Assert.True(GameSendMsg.C2SItemBuy(1003));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1003) == 1));
+		long oil = role.oil;
+		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		window.SetActive(true);
+		try
+		{
+			window.SendMessage("ClickUseItem", 1003, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => role.oil == oil + 1000 && Game.ItemsMgr.ItemOwnCount(1003) == 0));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(window);
+		}
 	}
 
 	/// <summary>

@@ -122,9 +122,10 @@ public class QueueTests : GameSession
 	/// <summary>
 	/// A 15-minute build is past the free time: the builder's row on the city's queue panel offers
 	/// the speed-up (CommQueueTime.ClickQueueSpeedUp), which opens the speed-up window
-	/// (QueueTimeSpeedUp, on the city's main screen) for its queue; the window's row of the owned
-	/// 5-minute speed-up item (its use button sends ClickUseSpeedItem) uses it: the item leaves the
-	/// bag and the queue ends 300 seconds sooner, on the window's queue bar too.
+	/// (QueueTimeSpeedUp, on the city's main screen) for its queue; the window's row of the
+	/// 5-minute speed-up item (ItemInfo, its button ClickItemBtn) uses the owned one: the item
+	/// leaves the bag and the queue ends 300 seconds sooner, on the window's queue bar too. With
+	/// none left, the row buys and uses one for the gold it shows (the Item row's Cost, 50).
 	/// </summary>
 	[Fact]
 	public void QueueRowSpeedUpUsesASpeedUpItem()
@@ -139,7 +140,11 @@ public class QueueTests : GameSession
 		QueueTimeSpeedUp speedUp = window.GetComponent<QueueTimeSpeedUp>();
 		StandInScene.FillReferences(speedUp.QueueListObj.AddComponent<QueueTimeList>(), 2);
 		speedUp.ItemParents.AddComponent<UITable>();
+		speedUp.ItemParents.transform.parent.gameObject.AddComponent<UIScrollView>();
 		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeSpeedUp"] = window;
+		// the window's item row
+		GameObject itemRow = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo), typeof(UIDragScrollView));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = itemRow;
 		// the window's dark back (a blank placeholder)
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
 		main.SetActive(true);
@@ -154,19 +159,29 @@ public class QueueTests : GameSession
 			window.SetActive(false);
 			Assert.True(opened.QueueListObj.activeSelf);
 
-			opened.gameObject.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+			StandInPlayer.Frame();
+			ItemInfo row = Array.Find(opened.ItemParents.GetComponentsInChildren<ItemInfo>(), r => r.ItemId == 2001);
+			Assert.Equal("50", row.UseGold.text);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			row.gameObject.SendMessage("ClickItemBtn");
 			Assert.True(Pump(() => BuildingQueue().endTime == endTime - 300));
 			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
 			Assert.Equal(0, Land(LAND).level);
 			// past the free time, what is left to pay for: about 900 - 300 - 300 seconds
 			Assert.InRange(opened.QueueListObj.GetComponent<QueueTimeList>().GetQueueTimeLeft(), 295, 305);
+
+			Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			row.gameObject.SendMessage("ClickItemBtn");
+			Assert.True(Pump(() => BuildingQueue().endTime == endTime - 600));
+			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
 		}
 		finally
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			Array.ForEach(new[] { panel, window, main }, UnityEngine.Object.DestroyImmediate);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
+			Array.ForEach(new[] { panel, window, main, itemRow }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
