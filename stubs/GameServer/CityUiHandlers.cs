@@ -696,10 +696,11 @@ namespace GameServer
 
 		/// <summary>
 		/// The speed-up rules of every time queue, the city's and the fleet's (FleetHandlers.Queue).
-		/// speed_type 1 takes the items from the bag (addItems), or where the bag lacks them the gold
-		/// of the speed-up window's buy-and-use row (ItemInfo: the Item row's Cost each, an item on
-		/// sale), refused with the not-enough-items code, and takes their time (Arg1 of the Item
-		/// table) off; 2 (free) needs no more than the free time of the VIPLimit table (VIP 0) left.
+		/// speed_type 1 takes the items from the bag (addItems); where the bag lacks them, an item on
+		/// sale is bought for the gold of the speed-up window's buy-and-use row (ItemInfo: the Item
+		/// row's Cost each), another is refused with the not-enough-items code; then their time (Arg1
+		/// of the Item table) comes off. 2 (free) needs no more than the free time of the VIPLimit
+		/// table (VIP 0) left.
 		/// True when the queue is to end now (the caller ends it).
 		/// </summary>
 		public static bool SpeedUp(C2SSpeedUpTimeQueue request, PBQueueTimeInfo queue, PBRoleInfo role, Func<int, int, List<KeyValuePair<int, object>>> addItems, List<KeyValuePair<int, object>> replies)

@@ -70,8 +70,8 @@ public class CityTests : GameSession
 
 	/// <summary>
 	/// The gold button (opt_type 1) upgrades at once. The demolish screen's remove-at-once button
-	/// (BuildingDeconstructUI.OnBuildingDestroy) is refused without a Demolition Kit (item 33); with
-	/// one bought, it takes the kit and the building away.
+	/// (BuildingDeconstructUI.OnBuildingDestroy) is refused without a Demolition Kit (item 33), with
+	/// the not-enough-items tip; with one bought, it takes the kit and the building away.
 	/// </summary>
 	[Fact]
 	public void GoldUpgradeIsInstantAndRemoveAtOnceTakesADemolitionKit()
@@ -95,7 +95,8 @@ public class CityTests : GameSession
 			BuildingDeconstructUI remove = screen.GetComponent<BuildingDeconstructUI>();
 			remove.Init(Land(LAND));
 			remove.OnBuildingDestroy();
-			// the kit bought after it shows the refusal was taken
+			Assert.True(Pump(() => ErrorText() != null));
+			Assert.Equal("Not enough items.", ErrorText());
 			Assert.True(GameSendMsg.C2SItemBuy(CityUiHandlers.DEMOLITION_KIT));
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(CityUiHandlers.DEMOLITION_KIT) == 1));
 			Assert.Equal((int)BuildingType.OilRig, Land(LAND).type);
