@@ -63,11 +63,11 @@ public class ItemCommon : ComponentBase {
     private GameObject ItemPrefab;
     private int useItemCount;
     public delegate void ItemUseFunction(object msg, int itemId);
-    // ItemBox ids of the VIP point and VIP activation boxes (VIPUI), after the ones ItemBox names
+    // ItemBox ids of the VIP point and VIP activation boxes (VIPUI), the ones VIPDetailItem and VIPQuests open
     public static class ItemArryType
     {
-        public const int GetPoint = 21;
-        public const int Active = 22;
+        public const int GetPoint = 1;
+        public const int Active = 2;
     }
     private ItemUseFunction ItemFunctionEvt;                    
     private ItemUseFunction Oldfunction;                        

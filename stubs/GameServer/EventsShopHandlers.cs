@@ -91,13 +91,8 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_CHARGE_INFO_NEW,
 		};
 
-		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
+		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods, price, old price and sale title), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
 		public static readonly int[][] GIFT_PACKS = { new int[] { 1, 101, 1002, 10, 1 } };
-
-		/// <summary>The gift packs' price in dollars, the factor of their old price (without the store's data), and their sale title (Text row).</summary>
-		public const string GIFT_PACK_PRICE = "4.99";
-		public const string GIFT_PACK_OLD_FACTOR = "2";
-		public const int GIFT_PACK_TITLE = 2000496;
 
 		/// <summary>Login days the cumulative login counts (AccumulativeLoginMgr: thirty).</summary>
 		public const int THIRTY_DAYS = 30;
@@ -153,8 +148,8 @@ namespace GameServer
 		public const int BAG_ITEMS = 1;
 
 		/// <summary>ItemBox rows of the VIP items (ItemCommon.ItemArryType): each gives Arg1 VIP points, or Arg1 seconds of VIP.</summary>
-		public const int VIP_POINT_BOX = 21;
-		public const int VIP_TIME_BOX = 22;
+		public const int VIP_POINT_BOX = ItemCommon.ItemArryType.GetPoint;
+		public const int VIP_TIME_BOX = ItemCommon.ItemArryType.Active;
 
 		/// <summary>The reward type of items (PBReward.type, as MunitionStoreMgr credits them).</summary>
 		public const int REWARD_ITEM = 7;
@@ -170,7 +165,7 @@ namespace GameServer
 		/// <summary>Capsule toy boxes of a new role: its EggItem row (the box's egg and orderId, whose ItemId it holds), pulls in it.</summary>
 		public static readonly int[][] CAPSULES = { new int[] { 1, 3 }, new int[] { 2, 2 } };
 
-		/// <summary>Free capsule toy pulls a day; a pull after them costs the gold of EggConfig row 5, many pulls that times their number times row 6's discount (in ten-thousandths), as CapsuleToysPanel shows.</summary>
+		/// <summary>Free capsule toy pulls a day (UTC, given afresh on a new day as the wheel's free draw); a pull after them costs the gold of EggConfig row 5, many pulls that times their number times row 6's discount (in ten-thousandths), as CapsuleToysPanel shows.</summary>
 		public const int CAPSULE_FREE = 1;
 		public const int CAPSULE_GOLD_ROW = 5;
 		public const int CAPSULE_DISCOUNT_ROW = 6;
@@ -194,6 +189,7 @@ namespace GameServer
 		private readonly List<PBGashapon> _Capsules = new List<PBGashapon>();
 		private readonly List<PBGashaponRecord> _CapsuleRecords = new List<PBGashaponRecord>();
 		private int _CapsuleFree = CAPSULE_FREE;
+		private DateTime _CapsuleDay = DateTime.UtcNow.Date;
 		private int _CapsuleRefreshes;
 		private int _WheelAt;
 		private DateTime _WishDay;
@@ -322,6 +318,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.s2cCapsuleToysInfo, capsules));
 						break;
 					case C2S_ActionEnumEnum.C2S_SYNC_GASHAPON_NUM:
+						CapsuleDay();
 						replies.Add(Reply(S2C_ActionEnumEnum.s2cCapsuleToysTimes, CapsuleTimes()));
 						break;
 					case C2S_ActionEnumEnum.C2S_RECEIVE_CONTINUE_REWARD_NEW:
@@ -380,10 +377,12 @@ namespace GameServer
 						}
 						else if (PayGold(role, int.Parse(prices[_BlackRefreshes]), replies))
 						{
+							// the timed restock's time and the count of manual ones since it stay
 							DateTime next = _BlackNext;
+							int made = _BlackRefreshes;
 							Restock();
 							_BlackNext = next;
-							_BlackRefreshes++;
+							_BlackRefreshes = made + 1;
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.InitBlackMarketGoods, BlackMarket()));
 						break;
@@ -536,10 +535,10 @@ namespace GameServer
 				reward.startingTime = _Start.ToString("yyyy/MM/dd HH:mm:ss");
 				reward.rewardTs = _Start.AddHours(GIFT_HOURS).ToString("yyyy/MM/dd HH:mm:ss");
 				reward.heading = reward.carrierR = reward.rewardText = string.Empty;
-				// the price and old-price factor and the sale title's Text row, as PayActivityGiftUI parses them
-				reward.pay = GIFT_PACK_PRICE;
-				reward.payShould = GIFT_PACK_OLD_FACTOR;
-				reward.rewardStatus = GIFT_PACK_TITLE.ToString();
+				// the price, the factor of the old price and the sale title's Text row, from the pack's row
+				reward.pay = goods.GetRowField(ExlField_PayReward.Pay).ToString();
+				reward.payShould = goods.GetRowField(ExlField_PayReward.Pay_Should).ToString();
+				reward.rewardStatus = goods.GetRowField(ExlField_PayReward.Reward_status).ToString();
 				packs.payReward.Add(new S2CPayRewardNew { reward = reward });
 			}
 			return packs;
@@ -898,6 +897,7 @@ namespace GameServer
 		/// </summary>
 		private void Pull(int pulls, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
+			CapsuleDay();
 			pulls = Math.Min(pulls, _Capsules.Sum(box => box.itemNum));
 			if (pulls == 0)
 			{
@@ -950,9 +950,20 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.s2cRefreshCapsuleToysBox, refilled));
 		}
 
+		/// <summary>The pulls made, the free pulls left and, with none left, the seconds until the new day gives them back.</summary>
 		private S2CSyncGashaponNum CapsuleTimes()
 		{
-			return new S2CSyncGashaponNum { refreshBoxNum = _CapsuleRefreshes, freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : Now() + 24 * 3600 };
+			return new S2CSyncGashaponNum { refreshBoxNum = _CapsuleRefreshes, freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : (int)Math.Ceiling((_CapsuleDay.AddDays(1) - DateTime.UtcNow).TotalSeconds) };
+		}
+
+		/// <summary>A new day (UTC) gives the day's free pulls again.</summary>
+		private void CapsuleDay()
+		{
+			if (_CapsuleDay != DateTime.UtcNow.Date)
+			{
+				_CapsuleDay = DateTime.UtcNow.Date;
+				_CapsuleFree = CAPSULE_FREE;
+			}
 		}
 
 		/// <summary>Whether an ItemBox row (BoxRule 1: TypeOrID lists item ids) holds the item.</summary>

@@ -311,6 +311,61 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The capsule toys screen's free pull (OnClickOpenOneBtn, the request after its button's
+	/// turn): once used, the screen counts down the seconds to the new day (UTC) that the server
+	/// sends (PayMgr); on the new day the screen opened again offers the free pull, which takes no
+	/// gold.
+	/// </summary>
+	[Fact]
+	public void CapsuleFreePullComesBackOnANewDay()
+	{
+		GameObject list = StandInScene.CreateRoot("CapsuleToysList", 1, typeof(CapsuleToysList));
+		GameAssetCache.CachePrefabs["Prefabs/CapsuleToys/CapsuleToysList"] = list;
+		GameObject screen = StandInScene.CreateRoot("CapsuleToysPanel", 2, typeof(CapsuleToysPanel));
+		GameObject again = StandInScene.CreateRoot("CapsuleToysPanel", 2, typeof(CapsuleToysPanel));
+		CapsuleToysPanel panel = screen.GetComponent<CapsuleToysPanel>();
+		try
+		{
+			screen.SetActive(true);
+			Assert.True(Frames(() => Game.PayMsg.CapsuleToysTimes != null && panel.OpenFreeBtn.activeSelf));
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			int pulled = 0;
+			Singleton<Game>.Instance.OnS2COpenCapsuleToysEvent += info => pulled++;
+			panel.OnClickOpenOneBtn();
+			Assert.True(Frames(() => pulled == 1));
+			Assert.Equal(0, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
+			Assert.False(panel.OpenFreeBtn.activeSelf);
+			float left = Game.PayMsg.CapsuleToysFreeTime;
+			Assert.InRange(left, 1, (DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds + 1);
+			// the managers' frame update, as Global.Update runs it
+			Assert.True(Frames(() =>
+			{
+				Singleton<Game>.Instance.Update(Time.deltaTime);
+				return Game.PayMsg.CapsuleToysFreeTime <= left - 1;
+			}));
+
+			// the day turns on the server: the day of the account's free pulls is yesterday
+			System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-events-shop-test"];
+			object shop = account.GetType().GetField("EventsShop").GetValue(account);
+			typeof(EventsShopHandlers).GetField("_CapsuleDay", own).SetValue(shop, DateTime.UtcNow.Date.AddDays(-1));
+			screen.SetActive(false);
+			again.SetActive(true);
+			panel = again.GetComponent<CapsuleToysPanel>();
+			Assert.True(Frames(() => Game.PayMsg.CapsuleToysTimes.freeExtractNum == 1 && panel.OpenFreeBtn.activeSelf));
+			panel.OnClickOpenOneBtn();
+			Assert.True(Frames(() => pulled == 2));
+			Assert.Equal(0, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
+			Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CapsuleToys/CapsuleToysList");
+			Array.ForEach(new[] { screen, again, list }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// Login rewards (LoginRewardItem's button): the second day, not unlocked yet, is refused and the
 	/// server's state sets right the day the screen marked taken; the first day's reward goes to the
 	/// bag and LoginRewardMgr shows it taken.
@@ -356,7 +411,8 @@ public class EventsShopTests : GameSession
 	/// <summary>
 	/// The store screen (StoreUI, opened on the black market; its tab, title and goods prefabs as
 	/// blank placeholders) refreshes the black market from its button: GameConfig 2's first price
-	/// in gold, the next goods of the BlackGoods table, and the button showing the next price.
+	/// in gold, the next goods of the BlackGoods table, and the button showing the next price; the
+	/// next two take the next prices, then the button is off and a refresh past them is refused.
 	/// </summary>
 	[Fact]
 	public void BlackMarketRefreshButtonRestocksForGold()
@@ -398,6 +454,18 @@ public class EventsShopTests : GameSession
 			Assert.Equal(new[] { 4, 1, 2 }, Game.StoreMgr.BlackMarketItemList);
 			Assert.Equal(1, Game.StoreMgr.GetRefreshCount());
 			Assert.Equal("100", store.GoldBtnLabel.text);
+
+			UICamera.Notify(store.RefreshBlackMarketBtn.gameObject, "OnClick", null);
+			Assert.True(Pump(() => laid == 3));
+			UICamera.Notify(store.RefreshBlackMarketBtn.gameObject, "OnClick", null);
+			Assert.True(Pump(() => laid == 4));
+			Assert.Equal(gold - 350, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(3, Game.StoreMgr.GetRefreshCount());
+			Assert.False(store.RefreshBlackMarketBtn.isEnabled);
+			Assert.True(GameSendMsg.C2SRefreshBlackItems());
+			Assert.True(Pump(() => ErrorText() != null && laid == 5));
+			Assert.Equal("This is no longer available.", ErrorText());
+			Assert.Equal(gold - 350, Singleton<Game>.Instance.ClientRoleInfo.gold);
 		}
 		finally
 		{
@@ -530,7 +598,7 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// VIP (VIPUI's item windows, ItemBox 21 and 22): a VIP points item raises the role's points and,
+	/// VIP (VIPUI's item windows, ItemBox 1 and 2): a VIP points item raises the role's points and,
 	/// past VIPLimit's NeedPt, its VIP level; a VIP time item makes VIP active (VIPMgr).
 	/// </summary>
 	[Fact]
@@ -546,6 +614,56 @@ public class EventsShopTests : GameSession
 		Assert.Equal(100, Singleton<Game>.Instance.ClientRoleInfo.vip_point);
 		Assert.Equal(1, Singleton<Game>.Instance.ClientRoleInfo.vip_level);
 		Assert.True(Game.VIPMgr.GetifActive());
+	}
+
+	/// <summary>
+	/// The VIP screens' buttons (VIPUI's points and activation, VIPDetailItem's add points and
+	/// renewal, VIPQuests' activation) open the item window (ItemCommon, over the main screen
+	/// WorldUIMain; its item row prefab a blank placeholder) on the VIP points item or the VIP
+	/// time item, of ItemBox 1 and 2.
+	/// </summary>
+	[Fact]
+	public void VipButtonsOpenTheVipBoxes()
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		ItemCommon items = window.GetComponent<ItemCommon>();
+		// its two lists, each in a scroll view with its panel
+		foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
+		{
+			GameObject scroll = new GameObject(list.name + "Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(window.transform, false);
+			list.transform.SetParent(scroll.transform, false);
+		}
+		items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window;
+		GameObject row = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = row;
+		GameObject screens = StandInScene.CreateRoot("VIP", 0, typeof(VIPUI), typeof(VIPDetailItem), typeof(VIPQuests));
+		VIPUI vip = screens.GetComponent<VIPUI>();
+		VIPDetailItem detail = screens.GetComponent<VIPDetailItem>();
+		try
+		{
+			main.SetActive(true);
+			foreach (KeyValuePair<Action, int> button in new[]
+			{
+				new KeyValuePair<Action, int>(vip.ClickGetPoint, 5001), new KeyValuePair<Action, int>(vip.ClickActive, 5002),
+				new KeyValuePair<Action, int>(detail.AddPoints, 5001), new KeyValuePair<Action, int>(detail.ClickActive, 5002),
+				new KeyValuePair<Action, int>(screens.GetComponent<VIPQuests>().ClickActivatebtn, 5002),
+			})
+			{
+				button.Key();
+				Assert.True(Frames(() => Array.ConvertAll(Array.FindAll(main.GetComponentsInChildren<ItemInfo>(), i => i.gameObject.activeInHierarchy), i => i.ItemId) is int[] shown && shown.Length == 1 && shown[0] == button.Value));
+			}
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemCommon");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
+			Array.ForEach(new[] { screens, row, window, main }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>

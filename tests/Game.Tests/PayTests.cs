@@ -80,14 +80,17 @@ public class PayTests : GameSession
 		Assert.Equal(1, Game.PayMsg.GetLeftCount(pack));
 
 		// the gift pack's screen (PayActivityGiftUI; one item slot as its prefab gives it) shows the
-		// sale title and the prices
+		// sale title and the prices of the pack's PayReward row (the old price its factor times the
+		// price)
 		GameObject screen = StandInScene.CreateRoot("PayActivityGiftUI", 2, typeof(PayActivityGiftUI));
 		PayActivityGiftUI gift = screen.GetComponent<PayActivityGiftUI>();
 		gift.GetItems = new[] { StandInScene.CreateRoot("GetItem", 2, typeof(PayActivityGetItem)).GetComponent<PayActivityGetItem>() };
 		screen.SetActive(true);
 		gift.InitPayActivityGiftUI(pack);
-		Assert.Equal("Limited offer", gift.Sale.text);
-		Assert.NotEmpty(gift.OldPrice.text);
+		ExlRow row = ExlDataMgr.PayReward.GetRowById(EventsShopHandlers.GIFT_PACKS[0][1]);
+		Assert.Equal(ExlDataMgr.GetText(int.Parse(row.GetRowField(ExlField_PayReward.Reward_status).ToString())), gift.Sale.text);
+		Assert.Equal("$4.99", gift.CurrentPrice.text);
+		Assert.Equal("$9.98", gift.OldPrice.text);
 		UnityEngine.Object.DestroyImmediate(screen);
 	}
 }
