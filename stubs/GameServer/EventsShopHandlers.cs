@@ -950,7 +950,7 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.s2cRefreshCapsuleToysBox, refilled));
 		}
 
-		/// <summary>The pulls made, the free pulls left and, with none left, the seconds until the new day gives them back.</summary>
+		/// <summary>The lever's refills, the free pulls left and, with none left, the seconds until the new day gives them back.</summary>
 		private S2CSyncGashaponNum CapsuleTimes()
 		{
 			return new S2CSyncGashaponNum { refreshBoxNum = _CapsuleRefreshes, freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : (int)Math.Ceiling((_CapsuleDay.AddDays(1) - DateTime.UtcNow).TotalSeconds) };

@@ -327,7 +327,8 @@ public class EventsShopTests : GameSession
 		try
 		{
 			screen.SetActive(true);
-			Assert.True(Frames(() => Game.PayMsg.CapsuleToysTimes != null && panel.OpenFreeBtn.activeSelf));
+			Assert.True(Frames(() => panel.CapsuleToysCountLabel.text == "5/5"));
+			Assert.True(panel.OpenFreeBtn.activeSelf);
 			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 			int pulled = 0;
 			Singleton<Game>.Instance.OnS2COpenCapsuleToysEvent += info => pulled++;
