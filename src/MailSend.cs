@@ -146,6 +146,23 @@ public class MailSend : ComponentBase
     private void ClickMailSendBtn()
     {
         LittleLoading.Open(10);
+        if (SendType == MailSendType.MailAllianceSend)
+        {
+            GameSendMsg.MailSend((int)MailSendType.MailAllianceSend, 0, SubLab.value, DecLab.value);
+            return;
+        }
+        Singleton<Game>.Instance.GetPlayerInfo += SendToAddressee;
+        GameSendMsg.GetPlayerListInfo(AddresseeName.value);
+    }
+
+    /// <summary>
+    /// The letter goes to the role of exactly the typed name; with none, to no role, which the server refuses.
+    /// </summary>
+    private void SendToAddressee()
+    {
+        Singleton<Game>.Instance.GetPlayerInfo -= SendToAddressee;
+        PBPlayerInfo addressee = Game.AlliancesMgr.SendInvites.Find(p => p.role_name == AddresseeName.value);
+        GameSendMsg.MailSend((int)MailSendType.MailPlayerSend, addressee == null ? 0 : addressee.role_id, SubLab.value, DecLab.value);
     }
 
     private void ChangeName(string name)

@@ -339,6 +339,7 @@ namespace GameServer
 			{
 				_Role = role ?? _Role;
 				Produce(role, replies);
+				RoleDatas.CityPower(role, _Lands.Values, replies);
 			}
 			return replies;
 		}
@@ -529,7 +530,7 @@ namespace GameServer
 		/// A column of the level's row in the building's upgrade table (Building.Upgrade names it), or
 		/// otherwise where the table, row or column is not there.
 		/// </summary>
-		private static int LevelValue(int type, int level, string column, int otherwise)
+		public static int LevelValue(int type, int level, string column, int otherwise)
 		{
 			ExlRow building = ExlDataMgr.Building.GetRowById(type);
 			ExlData levels = building == null ? null : ExlDataMgr.GetDataByName((string)building.GetRowField(ExlField_Building.Upgrade));

@@ -397,6 +397,7 @@ namespace GameServer
 					OpenUpgradeOffer();
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVBuyAndUpTime, new S2CQualityInfo { upTime = _UpgradeOfferEnd - Now(), isBuy = 1, buyType = 1 }));
 				}
+				RoleDatas.FleetPowers(role, Research(), Troops(), Carriers(), EquipsOnCarriers(), Planes(), replies);
 			}
 			return replies;
 		}

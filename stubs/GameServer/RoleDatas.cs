@@ -1,6 +1,8 @@
 // Part of the game server stand-in (not rebuilt): the role's data (Game.RoleData, type -> value)
 // that a new role starts with; the after-enter-game answer sends them all. A settings switch
 // (ReconfirmControlPanel, BattleVolumeControl) sets its type and the client is told the new value.
+// The role's powers (building, technology, warship, carrier, plane) follow its city and fleet from
+// the tables' Power columns, and the client is told each one that changes.
 using System.Collections.Generic;
 using net_pb;
 using static GameServer.Replies;
@@ -10,6 +12,9 @@ namespace GameServer
 	public static class RoleDatas
 	{
 		public static readonly int[] Requests = { C2S_ActionEnumEnum.C2S_PUSH_CONTROL_SWITCH };
+
+		/// <summary>The role's powers (as PowerUI shows them and the rankings rank them): building, technology, warship, carrier, plane.</summary>
+		public const int BUILDING_POWER = 35, TECHNOLOGY_POWER = 36, SHIP_POWER = 37, CARRIER_POWER = 38, PLANE_POWER = 39;
 
 		/// <summary>
 		/// A switch (its type and state: 0 off, 2 on) of a type that the role has.
@@ -71,6 +76,72 @@ namespace GameServer
 			// the first login day (VIPUI counts the streak from 1)
 			data[RoleDataIndex.SERIES_LOGIN_DAY] = 1;
 			return data;
+		}
+
+		/// <summary>Building power: the Power of each building's level row (the upgrade table that Building names), as the build screens show it.</summary>
+		public static void CityPower(PBRoleInfo role, IEnumerable<S2CBuildingInfo> lands, List<KeyValuePair<int, object>> replies)
+		{
+			long power = 0;
+			foreach (S2CBuildingInfo land in lands)
+			{
+				power += land.is_empty || land.level < 1 ? 0 : CityUiHandlers.LevelValue(land.type, land.level, "Power", 0);
+			}
+			Power(role, BUILDING_POWER, power, replies);
+		}
+
+		/// <summary>
+		/// The fleet's powers: technology, the Power of each research level's Skill row; warships, the
+		/// Ship row's Power of each one; carriers, as CVMgr.GetACPower counts them (level and quality,
+		/// colour quality, the equipment on them); planes, as PveMgr.GetAirPower does.
+		/// </summary>
+		public static void FleetPowers(PBRoleInfo role, PBIntMap research, S2CTroop troops, S2CRoleAirCraftCarrier carriers, S2CRoleAircraftCVEquips equips, PBAllBags planes, List<KeyValuePair<int, object>> replies)
+		{
+			long technology = 0, ships = 0, carrier = 0, air = 0;
+			foreach (PBIntKeyValue skill in research.entry)
+			{
+				ExlRow row = ExlField_Skill.GetSkillRowByTypeAndLevel(skill.key, skill.value);
+				technology += row == null ? 0 : (int)row.GetRowField(ExlField_Skill.Power);
+			}
+			foreach (S2CTroopInfo troop in troops.troops)
+			{
+				ExlRow row = ExlDataMgr.Ship.GetRowById(troop.id);
+				ships += row == null ? 0 : (long)(int)row.GetRowField(ExlField_Ship.Power) * troop.count;
+			}
+			foreach (S2CAirCraftCarrier cv in carriers.airCraftCarrier)
+			{
+				carrier += ExlField_CVLevel.GetACPower(cv.level, ExlField_CVData.GetQuality(cv.infoId)) + ExlField_CVQualityNew.GetQualityAddPower(cv.infoId, cv.colorQuality);
+			}
+			foreach (PBRoleAircraftCVEquip equip in equips.cvEquips)
+			{
+				carrier += ExlField_CVEquipment.GetPowerById(equip.itemId);
+			}
+			foreach (PBItem plane in planes.items)
+			{
+				air += ExlField_AirPlane.GetPowerByIDandLv(plane.plane.plane_id, plane.plane.level);
+			}
+			Power(role, TECHNOLOGY_POWER, technology, replies);
+			Power(role, SHIP_POWER, ships, replies);
+			Power(role, CARRIER_POWER, carrier, replies);
+			Power(role, PLANE_POWER, air, replies);
+		}
+
+		/// <summary>Sets one of the role's powers, telling the client when it changed.</summary>
+		private static void Power(PBRoleInfo role, int type, long value, List<KeyValuePair<int, object>> replies)
+		{
+			if (role == null)
+			{
+				return;
+			}
+			Dictionary<int, long> data = RoleData(role);
+			long was;
+			lock (data)
+			{
+				data.TryGetValue(type, out was);
+			}
+			if (was != value)
+			{
+				SetRoleData(role, type, value, replies);
+			}
 		}
 	}
 }

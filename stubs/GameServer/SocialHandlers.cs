@@ -2,9 +2,11 @@
 // role has (kept by role id): its mailbox (a welcome mail with a reward, the letters it sends and
 // gets, the reports of its fights and the world part's scout and gather reports), its private lines, friends, friend invitations sent and got,
 // its block list, the help requests it helped and the items it got here. What players share (kept
-// once): world chat, chat rooms (members, lines, welcome), the rankings of every role and alliance,
+// once): world chat, chat rooms (members, lines, welcome), the rankings of every role (by the powers
+// of its role data) and alliance (by its members' sum), another role's attributes,
 // alliances (one that exists already, with its leader's help request, gifts, resources stored in
-// the tower; and the ones roles create): members (applicants and other roles joining, promoted,
+// the tower; and the ones roles create, for the gold the create screen shows): members (other roles
+// joining, or applying while it recruits by approval, accepted, promoted,
 // demoted, kicked, leaving, the leader handing over, the alliance disbanded), helps and the loyalty
 // they earn, gifts, the store, science (its research and the members' donations, as the world part's donation march brings them, and when they come back), the tower, bosses; and the role's name and avatar.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
@@ -68,8 +70,8 @@ namespace GameServer
 		/// <summary>How long a summoned alliance boss stays.</summary>
 		public const int BOSS_SECONDS = 3600;
 
-		/// <summary>A captain in no alliance, who applies to each alliance the role creates.</summary>
-		public const long APPLICANT_ID = 1001;
+		/// <summary>GameConfig row of the alliance's creation (as AllianceJoinUI reads it): the building (Arg1) and its level (Arg2) it needs, its gold (Arg3).</summary>
+		public const int CONFIG_ALLIANCE_CREATE = 5;
 
 		/// <summary>The refusal of a letter to a role that is not on this server (its Cue row tells it).</summary>
 		public const int NO_SUCH_ROLE = -11201;
@@ -149,6 +151,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SHOW_INFO,
 			C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO,
 			C2S_ActionEnumEnum.C2S_SEEK_PLAYER,
+			C2S_ActionEnumEnum.C2S_SHOW_OTHER_ATTRIBUTE,
 		};
 
 		/// <summary>The role that sent the request being answered.</summary>
@@ -427,12 +430,14 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CHATROOM_RECORD:
-						// the same request reads a room's lines (a room id) and the private lines with a role (its id)
+						// the same request reads a room's lines (a room id) and the private lines with a role (its id);
+						// it tells how many lines the screen holds, and the client puts the answer in place of
+						// its list: every line kept, those the screen lacks and those it holds
 						PBLongIntKeyValue read = Read<PBLongIntKeyValue>(body);
 						if (InRoom(read.key))
 						{
 							S2CChatRoomRecord roomRecord = new S2CChatRoomRecord { chatRoomId = read.key };
-							roomRecord.message.AddRange(Last(_Rooms.Find(r => r.id == read.key).message, read.value));
+							roomRecord.message.AddRange(_Rooms.Find(r => r.id == read.key).message);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomRecord, roomRecord));
 						}
 						else if (Other(read.key) != null)
@@ -441,7 +446,7 @@ namespace GameServer
 							S2CFriendRecord friendRecord = new S2CFriendRecord { roleId = read.key, message = new PBChatRecord() };
 							if (me.Lines.TryGetValue(read.key, out lines))
 							{
-								friendRecord.message.message.AddRange(Last(lines, read.value));
+								friendRecord.message.message.AddRange(lines);
 							}
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CFriendRecord, friendRecord));
 						}
@@ -514,18 +519,32 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_CREATE:
 						C2SAllianceCreate created = Read<C2SAllianceCreate>(body);
-						if (InAlliance() == null && !_Alliances.Exists(a => a.name == created.name || a.tag == created.tag))
+						if (InAlliance() == null && !_Alliances.Exists(a => a.name == created.name || a.tag == created.tag)
+							&& PayGold(Role, int.Parse(ExlField_GameConfig.GetArg3(CONFIG_ALLIANCE_CREATE)), replies))
 						{
 							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord() };
 							_Alliances.Add(alliance);
 							AddMember(alliance, LEADER_RANK);
-							_Applicants[alliance.id] = new List<PBPlayerInfo> { new PBPlayerInfo { role_id = APPLICANT_ID, role_name = "Cadet", apply_time = Now() } };
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCreateSuccess, alliance));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_JOIN:
 						PBAlliance joined = _Alliances.Find(a => a.id == Read<PBLong>(body).value);
-						if (joined != null && InAlliance() == null)
+						if (joined != null && InAlliance() == null && joined.recruit_state != 0)
+						{
+							// an alliance that recruits by approval takes the request as an application, which its members see
+							List<PBPlayerInfo> applying;
+							if (!_Applicants.TryGetValue(joined.id, out applying))
+							{
+								applying = _Applicants[joined.id] = new List<PBPlayerInfo>();
+							}
+							PBPlayerInfo application = new PBPlayerInfo { role_id = RoleId(), role_name = RoleName(), avatar = Avatar(), apply_time = Now() };
+							applying.RemoveAll(p => p.role_id == RoleId());
+							applying.Add(application);
+							ToMembers(joined, S2C_ActionEnumEnum.S2CApplyResp, application);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceApplySuccess, new PBLong { value = joined.id }));
+						}
+						else if (joined != null && InAlliance() == null)
 						{
 							PBAllianceMember newcomer = AddMember(joined, 1);
 							ToMembers(joined, S2C_ActionEnumEnum.S2CAllianceNoticeMember, newcomer);
@@ -546,6 +565,14 @@ namespace GameServer
 							}
 						}
 						replies.Add(Reply(request == C2S_ActionEnumEnum.C2S_SEEK_PLAYER ? S2C_ActionEnumEnum.S2CSearchPlayerInfo : S2C_ActionEnumEnum.S2CGetPlayerInfo, players));
+						break;
+					case C2S_ActionEnumEnum.C2S_SHOW_OTHER_ATTRIBUTE:
+						// key the user, value the role shown
+						Own shownRole;
+						if (_Roles.TryGetValue(Read<PBLongKeyValue>(body).value, out shownRole) && shownRole.Role != null)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CShowOtherAttribute, Attributes(shownRole.Role)));
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_SHOW_INFO:
 						PBAlliance shown = _Alliances.Find(a => a.id == Read<PBLongIntKeyValue>(body).key);
@@ -1142,8 +1169,9 @@ namespace GameServer
 		/// The members' operations, by rank as the manage screens allow them: an officer accepts
 		/// (extend1 "1") or refuses an applicant; a member kicks or demotes one of lower rank (down
 		/// to MEMBER), promotes one at least two ranks below (up to FELLOW); the leader hands the
-		/// alliance to a member or disbands it; anyone but the leader leaves. The other members
-		/// are told of a rank changed, a new leader, the alliance gone.
+		/// alliance to a member or disbands it; an officer switches the recruitment (at once or by
+		/// approval); anyone but the leader leaves. The other members are told of a rank changed, a
+		/// new leader, the recruitment switched, the alliance gone; an accepted applicant of his joining.
 		/// </summary>
 		private void Manage(PBAlliance alliance, C2SAllianceOperate request, List<KeyValuePair<int, object>> replies)
 		{
@@ -1159,12 +1187,14 @@ namespace GameServer
 						return;
 					}
 					applicants.Remove(applicant);
-					if (request.extend1 == "1")
+					// an applicant who is in an alliance by now stays there
+					if (request.extend1 == "1" && !_Alliances.Exists(a => a.members.Exists(m => m.role_id == applicant.role_id)))
 					{
-						PBAllianceMember member = new PBAllianceMember { role_id = applicant.role_id, role_name = applicant.role_name, alliance_id = alliance.id, rank = (int)AllianceRank.MEMBER, join_time = Now() };
+						PBAllianceMember member = new PBAllianceMember { role_id = applicant.role_id, role_name = applicant.role_name, role_avatar = applicant.avatar, alliance_id = alliance.id, rank = (int)AllianceRank.MEMBER, join_time = Now() };
 						alliance.members.Add(member);
 						alliance.members_num = alliance.members.Count;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceNoticeMember, member));
+						PushTo(applicant.role_id, S2C_ActionEnumEnum.S2CAllianceJoinSuccess, alliance);
 					}
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOptResp, new S2CAllianceOperate { opt_type = request.opt_type, extend = request.extend1, be_opt_role_id = applicant.role_id, name = applicant.role_name }));
 					break;
@@ -1183,6 +1213,7 @@ namespace GameServer
 						target.last_up_time = Now();
 						S2CAllianceRankChangeList changed = new S2CAllianceRankChangeList();
 						changed.rank_change_list.Add(new S2CAllianceRankChange { role_id = target.role_id, rank = target.rank, last_up_time = target.last_up_time, last_down_time = target.last_down_time });
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CChangeRank, changed);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeRank, changed));
 					}
 					break;
@@ -1211,6 +1242,15 @@ namespace GameServer
 						handed.rank_change_list.Add(new S2CAllianceRankChange { role_id = target.role_id, rank = target.rank, last_up_time = target.last_up_time, last_down_time = target.last_down_time });
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceChangeLeaderSuccess, handed);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceChangeLeaderSuccess, handed));
+					}
+					break;
+				case (int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE:
+					// the recruitment switch (AllianceOpenRecruitment): 0 any role joins at once, 1 by approval
+					if (rank >= OFFICER_RANK)
+					{
+						alliance.recruit_state = alliance.recruit_state == 0 ? 1 : 0;
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceChangeRecruitSuccess, new PBInt { value = alliance.recruit_state });
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceChangeRecruitSuccess, new PBInt { value = alliance.recruit_state }));
 					}
 					break;
 				case (int)ALLIANCE_OPERATE.LEAVE_ALLIANCE:
@@ -1481,6 +1521,37 @@ namespace GameServer
 				long value;
 				return data.TryGetValue(stat, out value) ? value : 0;
 			}
+		}
+
+		/// <summary>
+		/// What another role's attribute screen shows (RoleOtherAttrbute): its role data, its place in
+		/// each ranking (0 the first), its power (the sum of its ranked ones), kills, name and alliance.
+		/// </summary>
+		private S2COtherAttbrInfo Attributes(PBRoleInfo role)
+		{
+			S2COtherAttbrInfo info = new S2COtherAttbrInfo { name = role.city_name ?? string.Empty, avatar = role.avatar ?? string.Empty, avatarCustom = role.avatarCustom ?? string.Empty, vip_level = role.vip_level, loyalty = role.loyalty, title = role.title, point = role.point };
+			Dictionary<int, long> data = Replies.RoleData(role);
+			lock (data)
+			{
+				foreach (KeyValuePair<int, long> value in data)
+				{
+					info.role_datas.Add(new PBRoleData { type = value.Key, data = value.Value });
+				}
+			}
+			foreach (int stat in RANKED_STATS)
+			{
+				info.power += (int)Stat(role, stat);
+				info.rankings.Add(new PBIntKeyValue { key = stat, value = RankRoles(stat).FindIndex(r => r.role_id == role.role_id) });
+			}
+			info.kills = (int)Stat(role, RoleAttributeType.Kills);
+			PBAlliance alliance = _Alliances.Find(a => a.members.Exists(m => m.role_id == role.role_id));
+			if (alliance != null)
+			{
+				info.allianceInd = alliance.id;
+				info.allianceName = alliance.name;
+				info.allianceTag = alliance.tag;
+			}
+			return info;
 		}
 
 		/// <summary>How many donations a member may give when all are back.</summary>
