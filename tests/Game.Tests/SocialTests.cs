@@ -2,8 +2,9 @@
 // prefabs would be) or request senders (GameSendMsg, as the mail, chat and ranking screens send
 // them) and reply handlers (GameProcessMsg), against the game server stand-in's social part
 // (stubs/GameServer/SocialHandlers), one for the server: two accounts of one stand-in meet
-// (letters, world, room and private lines, friend invitations, one's alliance joined by the
-// other, demoted, handed over and disbanded, rankings of every role); the mailbox, chat, chat
+// (letters, from a thread and the compose form, world, room and private lines, friend invitations,
+// one's alliance applied to and joined by the other, promoted while he plays, demoted, handed over
+// and disbanded, rankings of every role by its power, another's attributes); the mailbox, chat, chat
 // rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
 // science, tower, boss), the role's name and avatar, and the managers' own rules.
 using System;
@@ -540,25 +541,40 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// The leader of a new alliance accepts its applicant (the manage screen's list), promotes him
-	/// and kicks him out; the leader himself may not leave.
+	/// A new alliance has no applicant; once its leader recruits by approval (the recruitment
+	/// switch's operation), another role's join request is an application, which the leader accepts
+	/// (the manage screen's list); he promotes the new member and kicks him out; the leader himself
+	/// may not leave.
 	/// </summary>
 	[Fact]
 	public void LeaderAcceptsPromotesAndKicksAMember()
 	{
+		long b = EnterGame("device-b");
 		Assert.True(GameSendMsg.C2SCreatAlliance("Home Fleet", "HF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Home Fleet"));
-		Game.AlliancesMgr.ApplicantsInvites.Clear();
+		long id = Game.AlliancesMgr.AllianceInfo.id;
+		Game.AlliancesMgr.ApplicantsInvites.Add(new PBPlayerInfo());
 		Assert.True(GameSendMsg.AllianceGetApplyList());
-		Assert.True(Pump(() => Game.AlliancesMgr.ApplicantsInvites.Exists(p => p.role_id == SocialHandlers.APPLICANT_ID)));
-		List<PBAllianceMember> members = Game.AlliancesMgr.AllianceInfo.members;
+		Assert.True(Pump(() => Game.AlliancesMgr.ApplicantsInvites.Count == 0));
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE, 0, string.Empty, string.Empty, null, string.Empty, null));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.recruit_state != 0));
 
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_ACCEPT, SocialHandlers.APPLICANT_ID, "1", string.Empty, null, "Cadet"));
-		Assert.True(Pump(() => members.Exists(m => m.role_id == SocialHandlers.APPLICANT_ID && m.rank == (int)AllianceRank.MEMBER)));
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_UP_RANK, SocialHandlers.APPLICANT_ID, string.Empty, string.Empty));
-		Assert.True(Pump(() => members.Exists(m => m.role_id == SocialHandlers.APPLICANT_ID && m.rank == 2)));
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_KICK, SocialHandlers.APPLICANT_ID, string.Empty, string.Empty));
-		Assert.True(Pump(() => !members.Exists(m => m.role_id == SocialHandlers.APPLICANT_ID)));
+		long a = Switch("device-a");
+		Assert.True(GameSendMsg.C2SAllianceJoin(id));
+		AnsweredSoFar();
+		Assert.False(Game.AlliancesMgr.AllianceState);
+
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+		Assert.True(GameSendMsg.AllianceGetApplyList());
+		Assert.True(Pump(() => Game.AlliancesMgr.ApplicantsInvites.Exists(p => p.role_id == a)));
+		List<PBAllianceMember> members = Game.AlliancesMgr.AllianceInfo.members;
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_ACCEPT, a, "1", string.Empty, null, "Commander" + a));
+		Assert.True(Pump(() => members.Exists(m => m.role_id == a && m.rank == (int)AllianceRank.MEMBER)));
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_UP_RANK, a, string.Empty, string.Empty));
+		Assert.True(Pump(() => members.Exists(m => m.role_id == a && m.rank == 2)));
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_KICK, a, string.Empty, string.Empty));
+		Assert.True(Pump(() => !members.Exists(m => m.role_id == a)));
 
 		Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
 		AnsweredSoFar();
@@ -621,6 +637,7 @@ public class SocialTests : GameSession
 			: row == typeof(ChatSearchResult) ? "Prefabs/Chat/ChatSearchResult"
 			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
 			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
+			: row == typeof(RoleAttrbuteList) ? "Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther"
 			: "Prefabs/" + row.Name;
 	}
 
@@ -668,6 +685,26 @@ public class SocialTests : GameSession
 		GameIpConfig.LocalServerIp = "127.0.0.1";
 		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
 		return EnterGame(device);
+	}
+
+	/// <summary>
+	/// Another account plays on a connection of its own (as another player's device would) while
+	/// this one's stays in the game; then this one's connection and role are back, with what was
+	/// pushed to it meanwhile waiting for its frames.
+	/// </summary>
+	private void Beside(string device, Action play)
+	{
+		SocketNetWork_bw mine = Game.ClientNetWork._SocketNetWork;
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
+		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
+		Switch(device);
+		play();
+		Game.ClientNetWork.SocketClose();
+		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
+		_Made.Clear();
+		Game.ClientNetWork._SocketNetWork = mine;
+		Singleton<Game>.Instance.ClientRoleInfo = role;
 	}
 
 	/// <summary>What the chat screen's prefab gives: its title bar's script, its list's table.</summary>
@@ -762,8 +799,9 @@ public class SocialTests : GameSession
 	/// <summary>
 	/// One player's alliance is found by another's search (PlayerAddAllianceSearchPanel's find
 	/// button) and joined from its information (AllianceInformation's join button); its leader
-	/// promotes and demotes him (AllianceManageMemberList's button), then hands the alliance over
-	/// to him, who disbands it (AllianceLeaveOrDismissS, its second OK): gone for both.
+	/// promotes him while he plays (AllianceManageMemberList's button), which his client is told,
+	/// and demotes him, then hands the alliance over to him, who disbands it
+	/// (AllianceLeaveOrDismissS, its second OK): gone for both.
 	/// </summary>
 	[Fact]
 	public void AllianceJoinedDemotedHandedOverAndDisbanded()
@@ -782,12 +820,19 @@ public class SocialTests : GameSession
 		information.gameObject.SendMessage("ClickJoinBtn");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
 
-		// the leader sees him among the members (given at his entry) and ranks him up, then down
-		Assert.Equal(b, Switch("device-b"));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.isInMyAlliance(a)));
+		// the leader, in the game at the same time, sees him among the members and ranks him up
 		Func<PBAllianceMember> member = () => Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == a);
-		Manage(ManageMemberType.Promote, a);
-		Assert.True(Frames(() => member().rank == 2));
+		Beside("device-b", () =>
+		{
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.isInMyAlliance(a)));
+			Manage(ManageMemberType.Promote, a);
+			Assert.True(Frames(() => member().rank == 2));
+		});
+		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == 2));
+
+		// then down
+		Assert.Equal(b, Switch("device-b"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && member().rank == 2));
 		Manage(ManageMemberType.Downgrade, a);
 		Assert.True(Frames(() => member().rank == 1));
 		Manage(ManageMemberType.ChangeLeader, a);
@@ -808,6 +853,28 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => !Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
 	}
 
+	/// <summary>
+	/// The build screen (BuildRequirementUI, as an empty land's click opens it) for a building on
+	/// the city's empty land 3, its gold button pressed.
+	/// </summary>
+	private static void GoldBuild(BuildingType type)
+	{
+		Game.CityMgr.MainCityInfo = Singleton<Game>.Instance.ays_EnterGame.city_info;
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
+		GameObject[] rows = { StandInScene.CreateRoot("BuildingRequirementItemRes", 2, typeof(CityBUildingRequireItemMgr)), StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem)), StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold)) };
+		_Made.AddRange(new[] { main, screen, rows[0], rows[1], rows[2] });
+		BuildRequirementUI ui = screen.GetComponent<BuildRequirementUI>();
+		ui.TopRequireGrid.AddComponent<UITable>();
+		ui.CenterRewardGrid.AddComponent<UITable>();
+		GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRequirementItemRes"] = rows[0];
+		GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRewardItemRes"] = rows[1];
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/CommonCostGold"] = rows[2];
+		_Made.ForEach(o => o.SetActive(true));
+		ui.Init(new S2CBuildingInfo { id = 3, type = (int)type, is_empty = true, state = 1 }, BuildingCreateOrUpgradeState.ENormal);
+		ui.BuildingUI.OnLeftButtonClick();
+	}
+
 	/// <summary>The manage screen's row for a member, its button pressed.</summary>
 	private static void Manage(ManageMemberType type, long roleId)
 	{
@@ -818,26 +885,35 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// The ranking screen (RankingUI) lists the first of each stat in its rows
-	/// (RankingDetailClick); a stat's detail panel (RankingDetailShow, as a row's click opens it)
-	/// ranks every role of the server (here equal, the earlier first) with the asking role's place;
-	/// the alliances' list ranks the alliances.
+	/// Each role's city gives it its building power, told to its client. One who builds an aircraft
+	/// factory with gold (the build screen's gold button, BuildingRequirementUpUI.OnLeftButtonClick)
+	/// gains the power of the factory's level row: the ranking screen (RankingUI) lists the first of
+	/// each stat in its rows (RankingDetailClick); the building stat's detail panel
+	/// (RankingDetailShow, as a row's click opens it) ranks every role of the server by its power,
+	/// the builder first, with the asking role's place; the alliances' list ranks the alliances.
 	/// </summary>
 	[Fact]
-	public void RankingsListEveryRoleInOrder()
+	public void RankingsFollowABuild()
 	{
 		long b = EnterGame("device-b");
+		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[RoleDatas.BUILDING_POWER] > 0));
+		long city = Singleton<Game>.Instance.RoleData[RoleDatas.BUILDING_POWER];
 		long a = Switch("device-a");
+		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[RoleDatas.BUILDING_POWER] == city));
+		GoldBuild(BuildingType.AircraftFactory);
+		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[RoleDatas.BUILDING_POWER] > city));
+		long built = Singleton<Game>.Instance.RoleData[RoleDatas.BUILDING_POWER];
 		CityScreens();
 		RankingUI ranking = Screen<RankingUI>(RankingPrefab, typeof(RankingDetailClick));
 		ranking.InitUI();
 		Assert.True(Frames(() => Game.RankingMgr.userDict.Count == SocialHandlers.RANKED_STATS.Length && ranking.worldTalbe.GetComponentInChildren<RankingDetailClick>() != null));
 
-		Screen<RankingDetailShow>().Init(1, SocialHandlers.RANKED_STATS[0], Game.RankingMgr.userDict[SocialHandlers.RANKED_STATS[0]]);
+		Screen<RankingDetailShow>().Init(1, RoleDatas.BUILDING_POWER, Game.RankingMgr.userDict[RoleDatas.BUILDING_POWER]);
 		Assert.True(Frames(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.ranker.Count == 3));
-		List<long> ranked = Game.RankingMgr.rankDetail.ranker.ConvertAll(r => r.role_id);
-		Assert.True(ranked.IndexOf(b) < ranked.IndexOf(a));
-		Assert.Equal(ranked.IndexOf(a) + 1, Game.RankingMgr.rankDetail.myRanking);
+		List<PBRanker> ranked = Game.RankingMgr.rankDetail.ranker;
+		Assert.Equal(new long[] { a, b }, new long[] { ranked[0].role_id, ranked[1].role_id });
+		Assert.Equal(new double[] { built, city }, new double[] { ranked[0].value, ranked[1].value });
+		Assert.Equal(1, Game.RankingMgr.rankDetail.myRanking);
 
 		// the alliances' list holds the alliances, the role in none has no place in it
 		S2CRankingDetail roles = Game.RankingMgr.rankDetail;
@@ -847,6 +923,32 @@ public class SocialTests : GameSession
 		Assert.Equal(0, Game.RankingMgr.rankDetail.myRanking);
 	}
 
+	/// <summary>
+	/// Another role's attribute screen (RoleOtherAttrbute, as a name's click opens it) shows that
+	/// role's name, power (the sum of its powers) and each stat of its role data, its building power
+	/// among them.
+	/// </summary>
+	[Fact]
+	public void AnotherRolesAttributesShown()
+	{
+		long b = EnterGame("device-b");
+		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
+		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0 && data[RoleDatas.PLANE_POWER] > 0));
+		long power = data[35] + data[36] + data[37] + data[38] + data[39];
+		long building = data[RoleDatas.BUILDING_POWER];
+		Switch("device-a");
+		CityScreens();
+		RoleOtherAttrbute screen = Screen<RoleOtherAttrbute>(s =>
+		{
+			s.RoleOtherStatsParents.AddComponent<UITable>();
+			s.RoleOtherStatsParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+		}, typeof(RoleAttrbuteList));
+		screen.InitOtherAttrbute(b);
+		Assert.True(Frames(() => screen.roleName.text == "Commander" + b));
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString(power), screen.powerLab.text);
+		RoleAttrbuteList row = Array.Find(screen.RoleOtherStatsParents.GetComponentsInChildren<RoleAttrbuteList>(), r => r.gameObject.name == "Stats112");
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString(building), row.AttrbuteNum.text);
+	}
 
 	/// <summary>
 	/// A room one player creates (ChatCreatRoom's button) is joined by another by its name
