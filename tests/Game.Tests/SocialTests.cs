@@ -186,12 +186,22 @@ public class SocialTests : GameSession
 		Assert.Equal(2, Game.ChatMgr.ChatList[5].Count);
 	}
 
-	/// <summary>Creating an alliance (the create screen's request) makes the role its leader in AllianceMgr.</summary>
+	/// <summary>
+	/// Creating an alliance (AllianceJoinUI's create button, past the name check) takes the gold
+	/// that the screen shows and makes the role its leader in AllianceMgr.
+	/// </summary>
 	[Fact]
 	public void CreatedAllianceIsTheRolesAlliance()
 	{
-		Assert.True(GameSendMsg.C2SCreatAlliance("Blue Fleet", "BF", "1"));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		CityScreens();
+		AllianceJoinUI create = Screen<AllianceJoinUI>(typeof(UpdateForbid));
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long gold = role.gold - int.Parse(create.CreateGoldLab.text);
+		create.ChooseName.value = "Blue Fleet";
+		create.AllianceTag.value = "BF";
+		create.gameObject.SendMessage("ClickCreateAlliance");
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		Assert.Equal(gold, role.gold);
 		Assert.True(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(SocialHandlers.LEADER_RANK, Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id).rank);
 	}
@@ -740,9 +750,10 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// Two players meet: a letter written in one's thread with the other
-	/// (MailPlayerInboxPlayer.OnClickMailSendBtn), a world line (ChatRoom.ClickSend) and a private
-	/// line (ChatRoomChat.ClickSend) reach the other, who was away: the letter is new in its
-	/// mailbox, the world line in the kingdom list and the private line under the writer.
+	/// (MailPlayerInboxPlayer.OnClickMailSendBtn), one from the compose form to the other's name
+	/// (MailSend's send button), a world line (ChatRoom.ClickSend) and a private line
+	/// (ChatRoomChat.ClickSend) reach the other, who was away: the letters are new in its mailbox,
+	/// the world line in the kingdom list and the private line under the writer.
 	/// </summary>
 	[Fact]
 	public void LetterWorldAndPrivateLinesReachTheOtherRole()
@@ -758,6 +769,8 @@ public class SocialTests : GameSession
 		thread.MailSendInput.value = "a letter";
 		thread.OnClickMailSendBtn();
 		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 1));
+		Compose("Commander" + b, "sail at dawn");
+		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 2));
 
 		ChatRoom chat = Screen<ChatRoom>();
 		chat.InitChatRoom((int)ResChat.KingDom, string.Empty);
@@ -776,24 +789,31 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "a world line" && m.role_id == a)
 			&& Game.FriendMgr.FriendChatList.ContainsKey(a) && Game.FriendMgr.FriendChatList[a].Exists(m => m.content == "a private line")));
 		Assert.True(GameSendMsg.MailInit(0));
-		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.PLAYER_GROUP, a) == 1));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.PLAYER_GROUP, a) == 2));
+	}
+
+	/// <summary>The compose form (MailSend, as the mail screen's write button opens it) filled in and sent.</summary>
+	private static void Compose(string to, string body)
+	{
+		MailSend compose = Screen<MailSend>();
+		compose.InitMailSend(MailSendType.MailPlayerSend, to);
+		compose.SubLab.value = "orders";
+		compose.DecLab.value = body;
+		compose.gameObject.SendMessage("ClickMailSendBtn");
 	}
 
 	/// <summary>
-	/// A letter to a role that is not on the server is refused: the error tip shows the refusal's
-	/// Cue text, and no letter is kept in the thread.
+	/// A letter from the compose form to a name that no role has is refused: the error tip shows
+	/// the refusal's Cue text, and no letter is kept.
 	/// </summary>
 	[Fact]
-	public void LetterToAnUnknownRoleShowsTheRefusal()
+	public void LetterToAnUnknownNameShowsTheRefusal()
 	{
 		CityScreens();
-		MailPlayerInboxPlayer thread = Screen<MailPlayerInboxPlayer>(t => t.PlayerMailTable.AddComponent<UITable>(), typeof(MailPlayerInboxPlayerList), typeof(UpdateForbid));
-		thread.InitSendPlayer("Nobody", string.Empty, 999);
-		thread.MailSendInput.value = "anyone there?";
-		thread.OnClickMailSendBtn();
+		Compose("Nobody", "anyone there?");
 		Assert.True(Frames(() => ErrorText() != null));
 		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(SocialHandlers.NO_SUCH_ROLE).GetRowField(ExlField_Cue.CueText).ToString()), ErrorText());
-		Assert.Equal(0, Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 999));
+		Assert.Equal(0, Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 0));
 	}
 
 	/// <summary>
@@ -952,9 +972,9 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// A room one player creates (ChatCreatRoom's button) is joined by another by its name
-	/// (ChatJoinRoom's button), who writes in it (ChatRoomChat.ClickSend); the owner, back, has
-	/// the room given at his entry and reads its record (ChatRoomChat's record request), changes
-	/// its welcome and deletes it.
+	/// (ChatJoinRoom's button), who writes in it (ChatRoomChat.ClickSend) while the owner plays;
+	/// the owner's fresh room screen, holding no line yet, reads its record (ChatRoomChat's record
+	/// request) and shows the line; he changes its welcome and deletes it.
 	/// </summary>
 	[Fact]
 	public void ChatRoomJoinedWrittenAndRead()
@@ -968,27 +988,29 @@ public class SocialTests : GameSession
 		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "Harbor Room")));
 		long room = Game.ChatMgr.ChatRoomList.Find(r => r.name == "Harbor Room").id;
 
-		long a = Switch("device-a");
-		Assert.True(GameSendMsg.C2SChangeName("Alfa"));
-		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.change_name_count == 1));
-		CityScreens();
-		ChatJoinRoom join = Screen<ChatJoinRoom>();
-		join.input.value = "Harbor Room";
-		join.gameObject.SendMessage("ClickJoin");
-		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "welcome aboard")));
-		ChatRoomChat chat = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
-		chat.InitChatRoom(join.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
-		chat.input.value = "a room line";
-		chat.gameObject.SendMessage("ClickSend");
-		Assert.True(Frames(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line")));
+		long a = 0;
+		Beside("device-a", () =>
+		{
+			a = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			Assert.True(GameSendMsg.C2SChangeName("Alfa"));
+			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.change_name_count == 1));
+			CityScreens();
+			ChatJoinRoom join = Screen<ChatJoinRoom>();
+			join.input.value = "Harbor Room";
+			join.gameObject.SendMessage("ClickJoin");
+			Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room && r.welcomeMessage == "welcome aboard")));
+			ChatRoomChat chat = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
+			chat.InitChatRoom(join.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
+			chat.input.value = "a room line";
+			chat.gameObject.SendMessage("ClickSend");
+			Assert.True(Frames(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line")));
+		});
 
-		Assert.Equal(b, Switch("device-b"));
-		Assert.True(Pump(() => Game.ChatMgr.ChatRoomList.Exists(r => r.id == room)));
 		CityScreens();
 		ChatRoomChat owner = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
 		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
 		owner.gameObject.SendMessage("GetRecord");
-		Assert.True(Frames(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line" && m.role_id == a)));
+		Assert.True(Frames(() => Array.Exists(owner.ListParent.GetComponentsInChildren<Chating>(), c => c.Message.text == "a room line" && c.Person.text == "Alfa")));
 
 		// the owner changes the welcome (ChatEditWelcome), then deletes the room (ChatRoomDelete): gone for the other too
 		ChatEditWelcome welcome = Screen<ChatEditWelcome>(w => w.chattitle.AddComponent<ChatTitle>());
