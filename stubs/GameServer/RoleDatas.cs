@@ -45,7 +45,8 @@ namespace GameServer
 		{
 			Dictionary<int, long> data = new Dictionary<int, long>();
 			// 0-4, 8-12, 28: battle counts (ATSType, the guide's checks); 32: the activity entry hidden
-			// (ActivityEnter shows it from 5000); 35-39: powers; 101, 104, 301: guide flags; 107: lottery
+			// (ActivityEnter shows it from 5000); 35-39: powers (until CityPower and FleetPowers
+			// count them); 101, 104, 301: guide flags; 107: lottery
 			// locked; 114, 305: not in the first peace time; 123, 128: free speed-up end times; 124: arm
 			// tower locked; 125: the account's first-time flag shown; 216: power area locked; 302, 303:
 			// the alliance tips not shown yet; 304: tower energy; 308: time-limited items; 401-403:
