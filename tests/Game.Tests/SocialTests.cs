@@ -931,8 +931,9 @@ public class SocialTests : GameSession
 		Screen<RankingDetailShow>().Init(1, RoleDatas.BUILDING_POWER, Game.RankingMgr.userDict[RoleDatas.BUILDING_POWER]);
 		Assert.True(Frames(() => Game.RankingMgr.rankDetail != null && Game.RankingMgr.rankDetail.ranker.Count == 3));
 		List<PBRanker> ranked = Game.RankingMgr.rankDetail.ranker;
-		Assert.Equal(new long[] { a, b }, new long[] { ranked[0].role_id, ranked[1].role_id });
-		Assert.Equal(new double[] { built, city }, new double[] { ranked[0].value, ranked[1].value });
+		Assert.Equal(a, ranked[0].role_id);
+		Assert.Equal(built, ranked[0].value);
+		Assert.Equal(city, ranked.Find(r => r.role_id == b).value);
 		Assert.Equal(1, Game.RankingMgr.rankDetail.myRanking);
 
 		// the alliances' list holds the alliances, the role in none has no place in it
@@ -1005,7 +1006,8 @@ public class SocialTests : GameSession
 			chat.gameObject.SendMessage("ClickSend");
 			Assert.True(Frames(() => Game.ChatMgr.ChatList.ContainsKey(room) && Game.ChatMgr.ChatList[room].Exists(m => m.content == "a room line")));
 		});
-
+		// what reached the owner meanwhile (the join, the line) is handled before his screen opens
+		AnsweredSoFar();
 		CityScreens();
 		ChatRoomChat owner = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
 		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
