@@ -3,8 +3,8 @@
 /// </summary>
 public enum CheckSystemCode
 {
-	SpyCode,
-	CVResearch,
-	CVSkin,
-	CVQuality,
+	SpyCode = 1651,
+	CVResearch = 1652,
+	CVSkin = 1653,
+	CVQuality = 1654,
 }

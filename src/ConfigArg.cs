@@ -1,8 +1,8 @@
 /// <summary>
-/// The ConfigArg values that WorldArmSendFormationUI use, numbered in the order the code first names them.
+/// GameConfig table rows that WorldArmSendFormationUI reads, each its own row.
 /// </summary>
 public enum ConfigArg
 {
-    First,
-    WorldBoss,
+    First = 1626,
+    WorldBoss = 1627,
 }

@@ -1,9 +1,9 @@
 /// <summary>
-/// The ConfigID values that WorldBossMgr, ActivityAllRankDetail use, numbered in the order the code first names them.
+/// GameConfig table rows that WorldBossMgr, ActivityAllRankDetail read, each its own row.
 /// </summary>
 public enum ConfigID
 {
-    World_Boss_Attack,
-    World_Boss_BaseLevel,
-    CONFIG_ACTIVITY_RANK_COUNT,
+    World_Boss_Attack = 1628,
+    World_Boss_BaseLevel = 1629,
+    CONFIG_ACTIVITY_RANK_COUNT = 1630,
 }

@@ -1,8 +1,8 @@
 /// <summary>
-/// GameConfig 表的行 id：代码用到的值，按首次出现的顺序编号
+/// GameConfig 表的行 id（每个常量一行）
 /// </summary>
 public enum ConfigKeyGame
 {
-    AllianceTowerRepairSpeed,
-    AllianceTowerRepairDistance,
+    AllianceTowerRepairSpeed = 1631,
+    AllianceTowerRepairDistance = 1632,
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// 提示消息 id：代码用到的值，按首次出现的顺序编号
+/// 提示消息 id（Cue 表的行）
 /// </summary>
 public enum ErrorCode
 {
-    AllianceRepairArmyFarestTransfer,
+    AllianceRepairArmyFarestTransfer = -16120,
 }

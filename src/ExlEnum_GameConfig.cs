@@ -4,6 +4,6 @@
 /// </summary>
 public enum ExlEnum_GameConfig
 {
-	Strategy_RewardLevel = 1,
-	Guide_WeakGuideTips_1,
+	Strategy_RewardLevel = 1644,
+	Guide_WeakGuideTips_1 = 1645,
 }

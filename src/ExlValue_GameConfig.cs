@@ -3,5 +3,5 @@
 /// </summary>
 public enum ExlValue_GameConfig
 {
-	CVCureCost,
+	CVCureCost = 1650,
 }

@@ -5,10 +5,10 @@ public static class FunctionModule
 {
     public enum FuncType
     {
-        NoPhaseFunction,
-        ModuleNoOpen,
-        BaseBuidLevelLow,
-        PlatPhotoOver,
-        UploadSuccess,
+        NoPhaseFunction = 3040,
+        ModuleNoOpen = -13115,
+        BaseBuidLevelLow = 3041,
+        PlatPhotoOver = 3042,
+        UploadSuccess = 3043,
     }
 }

@@ -1,9 +1,9 @@
 /// <summary>
-/// GameConfig 表的行 id：代码用到的值，按首次出现的顺序编号
+/// GameConfig 表的行 id（每个常量一行）
 /// </summary>
 public enum GameConfigEnum
 {
-    AllianceLeaderAbandonLeadTimeout,
-    AllianceWarOpenCondition,
-    BlackMarketRefreshCost,
+    AllianceLeaderAbandonLeadTimeout = 1633,
+    AllianceWarOpenCondition = 1634,
+    BlackMarketRefreshCost = 1635,
 }

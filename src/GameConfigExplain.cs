@@ -1,7 +1,7 @@
 /// <summary>
-/// GameConfig 表的行 id：代码用到的值，按首次出现的顺序编号
+/// GameConfig 表的行 id（每个常量一行）
 /// </summary>
 public enum GameConfigExplain
 {
-    傭兵兌換,
+    傭兵兌換 = 1636,
 }

@@ -1,8 +1,8 @@
 /// <summary>
-/// GameConfig 表的行 id：代码用到的值，按首次出现的顺序编号
+/// GameConfig 表的行 id（每个常量一行）
 /// </summary>
 public enum GameConfigField
 {
-    PG_AllianceCapitalMarket,
-    PG_MarchSpeedRate,
+    PG_AllianceCapitalMarket = 1637,
+    PG_MarchSpeedRate = 1638,
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public enum GameConfigID
 {
-	EVOLUTIONSET,
-	Pay_ShellCostForPromoteRankRewardCost,
-	IAP_StoreOpenBaseCond,
+	EVOLUTIONSET = 1641,
+	Pay_ShellCostForPromoteRankRewardCost = 1642,
+	IAP_StoreOpenBaseCond = 1643,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum GameConfigNames
 {
-	pve_energy_lost_times,
+	pve_energy_lost_times = 1649,
 }

@@ -1,8 +1,8 @@
 /// <summary>
-/// GameConfig 表的行 id：代码用到的值，按首次出现的顺序编号
+/// GameConfig 表的行 id（每个常量一行；PirateWanted 是 PirateFindItem 读的 109 行）
 /// </summary>
 public enum GameConfigType
 {
-    MailSendTextLength,
-    PirateWanted,
+    MailSendTextLength = 1639,
+    PirateWanted = 109,
 }

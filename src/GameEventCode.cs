@@ -3,5 +3,5 @@
 /// </summary>
 public enum GameEventCode
 {
-	GameEvent_CommonErrorCode = 1,
+	GameEvent_CommonErrorCode = 3039,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum GlobalConfigID
 {
-	RollTheSayID = 1,
+	RollTheSayID = 1648,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public enum MessageDefine
 {
-	ALLIANCESHAVEASK = 1,
+	ALLIANCESHAVEASK = 3038,
 }

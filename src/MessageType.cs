@@ -1,7 +1,7 @@
 /// <summary>
-/// The MessageType values that WorldCollectEditUI use, numbered in the order the code first names them.
+/// Cue table rows that WorldCollectEditUI pushes: the forbidden-name refusal is the -127105 that the other name screens push.
 /// </summary>
 public static class MessageType
 {
-    public const int MT_PullUserName_NameLoss = 0;
+    public const int MT_PullUserName_NameLoss = -127105;
 }

@@ -3,7 +3,7 @@
 /// </summary>
 public static class PromptType
 {
-	public const int WORN_FACTORY_WORKING = 0;
-	public const int ADD_UP_FLOAT_ERROR_PROMPT = 1;
-	public const int NO_ENOUGH_RESEARCH_ITEM = 2;
+	public const int WORN_FACTORY_WORKING = 3036;
+	public const int ADD_UP_FLOAT_ERROR_PROMPT = 3037;
+	public const int NO_ENOUGH_RESEARCH_ITEM = -10106;
 }

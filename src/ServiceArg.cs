@@ -3,5 +3,5 @@
 /// </summary>
 public enum ServiceArg
 {
-	EvolutionLimit,
+	EvolutionLimit = 1647,
 }

@@ -3,6 +3,6 @@
 /// </summary>
 public enum TextForMatEnum
 {
-	_position_assistance = 1,
-	_at_resource_cannot_be_empty,
+	_position_assistance = 2200015,
+	_at_resource_cannot_be_empty = 2200016,
 }

@@ -4,5 +4,5 @@
 /// </summary>
 public enum gamesetStringEnumElemId
 {
-    isclientshowclientlogin = 1
+    isclientshowclientlogin = 1646
 }

@@ -43,9 +43,6 @@ namespace GameServer
 		// CityBuildNeedChecker.GetNeedResGold): 0 electricity (wood), 1 oil (stone), 2 uranium (silver).
 		/// <summary>The upgrade tables' columns of what a level needs of each resource.</summary>
 		private static readonly string[] NEED_COLUMNS = { "NeedNum_1", "NeedNum_2", "NeedNum_3" };
-		/// <summary>The message that tells the client a resource's new amount (GameProcessMsg), with its S2CResourceChange type.</summary>
-		private static readonly int[] UPDATES = { S2C_ActionEnumEnum.S2CWoodUpdate, S2C_ActionEnumEnum.S2CStoneUpdate, S2C_ActionEnumEnum.S2CSilverUpdate };
-		private static readonly int[] CHANGE_TYPES = { (int)ResourceS2CType.WOOD, (int)ResourceS2CType.STONE, (int)ResourceS2CType.SILVER };
 		/// <summary>The error code of a refusal for want of the resource (as PaySalePromotionUI shows them).</summary>
 		public static readonly int[] NO_RESOURCE = { -10102, -10103, -10101 };
 		/// <summary>The ItemInstantCost row that prices a resource the role lacks.</summary>
@@ -612,30 +609,13 @@ namespace GameServer
 
 		private static long Amount(PBRoleInfo role, int resource)
 		{
-			return resource == 0 ? role.electric : resource == 1 ? role.oil : role.uranium;
+			return Resource(role, resource);
 		}
 
 		/// <summary>Adds to (or with a negative amount takes from) a resource of the role and tells the client.</summary>
 		private static void Change(PBRoleInfo role, int resource, long amount, List<KeyValuePair<int, object>> replies)
 		{
-			long value = Amount(role, resource) + amount;
-			long extra;
-			if (resource == 0)
-			{
-				role.electric = value;
-				extra = role.electricExtra;
-			}
-			else if (resource == 1)
-			{
-				role.oil = value;
-				extra = role.oilExtra;
-			}
-			else
-			{
-				role.uranium = value;
-				extra = role.uraniumExtra;
-			}
-			replies.Add(Reply(UPDATES[resource], new S2CResourceChange { type = CHANGE_TYPES[resource], value = (int)value, extra = extra }));
+			ChangeResource(role, resource, amount, replies);
 		}
 
 		/// <summary>
@@ -664,7 +644,7 @@ namespace GameServer
 				List<KeyValuePair<int, object>> taken = AddItems == null ? null : AddItems(itemId, -count);
 				if (taken == null)
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = EventsShopHandlers.NO_ITEMS }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
 					return;
 				}
 				replies.AddRange(taken);
@@ -700,7 +680,7 @@ namespace GameServer
 			if (request.speed_type == 1)
 			{
 				// the items come out of the events part's bag, refused when it holds too few
-				if (!TakeItems(AddItems, new int[] { request.item_id, Math.Max(request.item_num, 1) }, EventsShopHandlers.NO_ITEMS, replies))
+				if (!TakeItems(AddItems, new int[] { request.item_id, Math.Max(request.item_num, 1) }, FleetHandlers.NO_ITEMS, replies))
 				{
 					return;
 				}

@@ -708,7 +708,7 @@ namespace GameServer
 			bool vipPoints = InBox(VIP_POINT_BOX, use.key), vipTime = InBox(VIP_TIME_BOX, use.key), chips = InBox(CHIP_BOX, use.key);
 			if (item == null || use.value <= 0 || Owned(use.key) < use.value || (role == null && (vipPoints || vipTime || chips)))
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
 				return;
 			}
 			Add(use.key, -use.value, replies);
@@ -1070,7 +1070,7 @@ namespace GameServer
 				}
 				if (role.chip < cost)
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
 					return;
 				}
 				role.chip -= cost;

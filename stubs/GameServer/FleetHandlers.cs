@@ -1100,20 +1100,13 @@ namespace GameServer
 			{
 				return false;
 			}
-			if (taken[0] > 0)
+			int[] resources = { OIL, ELECTRIC, URANIUM };
+			for (int i = 0; i < 3; i++)
 			{
-				role.oil -= taken[0];
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CStoneUpdate, new S2CResourceChange { type = (int)ResourceType.EStone, value = (int)role.oil, extra = role.oilExtra }));
-			}
-			if (taken[1] > 0)
-			{
-				role.electric -= taken[1];
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CWoodUpdate, new S2CResourceChange { type = (int)ResourceType.EWood, value = (int)role.electric, extra = role.electricExtra }));
-			}
-			if (taken[2] > 0)
-			{
-				role.uranium -= taken[2];
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CSilverUpdate, new S2CResourceChange { type = (int)ResourceType.ESilver, value = (int)role.uranium, extra = role.uraniumExtra }));
+				if (taken[i] > 0)
+				{
+					ChangeResource(role, resources[i], -taken[i], replies);
+				}
 			}
 			return true;
 		}

@@ -1,5 +1,5 @@
 // Part of the game server stand-in (not rebuilt): what the handlers of every part share to read a
-// request, build an answer, tell the server's time, take gold from the role and items from its bag, keep the role's data
+// request, build an answer, tell the server's time, take gold from the role and items from its bag, change its resources, keep the role's data
 // (Game.RoleData) and push a message to another role's connection.
 using System;
 using System.Collections.Generic;
@@ -87,6 +87,40 @@ namespace GameServer
 					replies.AddRange(addItems(items[i], items[i + 1]));
 				}
 			}
+		}
+
+		/// <summary>The role's resources by index, as the build screens name them: electricity (wood), oil (stone), uranium (silver).</summary>
+		public const int ELECTRIC = 0, OIL = 1, URANIUM = 2;
+		/// <summary>The message that tells the client a resource's new amount (GameProcessMsg) and its S2CResourceChange type (WorldTop shows no change of type 0).</summary>
+		private static readonly int[] RESOURCE_UPDATES = { S2C_ActionEnumEnum.S2CWoodUpdate, S2C_ActionEnumEnum.S2CStoneUpdate, S2C_ActionEnumEnum.S2CSilverUpdate };
+		private static readonly int[] RESOURCE_TYPES = { (int)ResourceS2CType.WOOD, (int)ResourceS2CType.STONE, (int)ResourceS2CType.SILVER };
+
+		public static long Resource(PBRoleInfo role, int resource)
+		{
+			return resource == ELECTRIC ? role.electric : resource == OIL ? role.oil : role.uranium;
+		}
+
+		/// <summary>Adds to (or with a negative amount takes from) a resource of the role and tells the client.</summary>
+		public static void ChangeResource(PBRoleInfo role, int resource, long amount, List<KeyValuePair<int, object>> replies)
+		{
+			long value = Resource(role, resource) + amount;
+			long extra;
+			if (resource == ELECTRIC)
+			{
+				role.electric = value;
+				extra = role.electricExtra;
+			}
+			else if (resource == OIL)
+			{
+				role.oil = value;
+				extra = role.oilExtra;
+			}
+			else
+			{
+				role.uranium = value;
+				extra = role.uraniumExtra;
+			}
+			replies.Add(Reply(RESOURCE_UPDATES[resource], new S2CResourceChange { type = RESOURCE_TYPES[resource], value = (int)value, extra = extra }));
 		}
 
 		private static readonly ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>> _RoleDatas = new ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>>();

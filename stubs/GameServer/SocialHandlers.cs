@@ -73,6 +73,8 @@ namespace GameServer
 
 		/// <summary>The refusal of a letter to a role that is not on this server (its Cue row tells it).</summary>
 		public const int NO_SUCH_ROLE = -11201;
+		/// <summary>The refusal of a rename to a name another player bears (StrongholdChangeName: S2CCheckName answers only a free name; its Cue row tells it).</summary>
+		public const int NAME_TAKEN = -11202;
 
 		/// <summary>The ranking detail's lists: the roles', the alliances'.</summary>
 		public const int ROLE_RANKING = 1, ALLIANCE_RANKING = 2;
@@ -571,12 +573,13 @@ namespace GameServer
 							Role.change_name_count++;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeName, name));
 						}
+						else
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NAME_TAKEN }));
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CHANGE_NAME_CHECK:
-						if (NameFree(Read<PBString>(body).value))
-						{
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CCheckName, null));
-						}
+						replies.Add(NameFree(Read<PBString>(body).value) ? Reply(S2C_ActionEnumEnum.S2CCheckName, null) : Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NAME_TAKEN }));
 						break;
 					case C2S_ActionEnumEnum.C2S_AVATAR_RESET:
 						if (Role != null)

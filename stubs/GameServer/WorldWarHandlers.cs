@@ -223,8 +223,7 @@ namespace GameServer
 				case MARCH_BACK:
 					foreach (PBReward res in march.rss)
 					{
-						S2CResourceChange left = Pay(role, res.type, (int)-res.arg1);
-						replies.Add(Reply(res.type == RES_OIL ? S2C_ActionEnumEnum.S2CStoneUpdate : res.type == RES_ELECTRIC ? S2C_ActionEnumEnum.S2CWoodUpdate : S2C_ActionEnumEnum.S2CSilverUpdate, left));
+						ChangeResource(role, Kind(res.type), res.arg1, replies);
 					}
 					march.state = MARCH_HOME;
 					_Marches.Remove(march.marchId);
@@ -755,7 +754,7 @@ namespace GameServer
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_URANIUM }));
 				return false;
 			}
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CSilverUpdate, Pay(role, 0, cost)));
+			ChangeResource(role, URANIUM, -cost, replies);
 			return true;
 		}
 
@@ -859,8 +858,8 @@ namespace GameServer
 					costs.Add(new int[] { (int)next.GetRowField(need[1]), (int)next.GetRowField(need[2]) });
 				}
 			}
-			// paying nothing tells what the role holds; a lack is refused with the resource's code
-			int[] lack = costs.Find(c => Pay(role, c[0], 0).value < c[1]);
+			// a lack is refused with the resource's code
+			int[] lack = costs.Find(c => Resource(role, Kind(c[0])) < c[1]);
 			if (lack != null)
 			{
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = lack[0] == RES_OIL ? NO_OIL : lack[0] == RES_ELECTRIC ? NO_ELECTRIC : NO_URANIUM }));
@@ -868,8 +867,7 @@ namespace GameServer
 			}
 			foreach (int[] cost in costs)
 			{
-				S2CResourceChange left = Pay(role, cost[0], cost[1]);
-				replies.Add(Reply(cost[0] == RES_OIL ? S2C_ActionEnumEnum.S2CStoneUpdate : cost[0] == RES_ELECTRIC ? S2C_ActionEnumEnum.S2CWoodUpdate : S2C_ActionEnumEnum.S2CSilverUpdate, left));
+				ChangeResource(role, Kind(cost[0]), -cost[1], replies);
 			}
 			building.buildLevel++;
 			S2CPeculiarBuildUpLevel up = new S2CPeculiarBuildUpLevel { buildId = buildId, buildLevel = building.buildLevel, geniusId = building.geniusId, upgradeId = building.upgradeId, upgradeTime = building.upgradeTime, surplusTime = building.surplusTime, upgSpeedUpTime = building.upgSpeedUpTime };
@@ -877,20 +875,10 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaBuildingUpgrade, up));
 		}
 
-		/// <summary>Takes an amount of a resource (AbilityArea's resource id) from the role; gives what is left, as the resource's update tells it.</summary>
-		private static S2CResourceChange Pay(PBRoleInfo role, int resource, int amount)
+		/// <summary>The role's resource (Replies' index) of an AbilityArea resource id or a PBReward type: 4 oil, 3 electricity, any other uranium.</summary>
+		private static int Kind(int resource)
 		{
-			switch (resource)
-			{
-				case RES_OIL:
-					role.oil -= amount;
-					return new S2CResourceChange { type = (int)ResourceType.EStone, value = (int)role.oil, extra = role.oilExtra };
-				case RES_ELECTRIC:
-					role.electric -= amount;
-					return new S2CResourceChange { type = (int)ResourceType.EWood, value = (int)role.electric, extra = role.electricExtra };
-			}
-			role.uranium -= amount;
-			return new S2CResourceChange { type = (int)ResourceType.ESilver, value = (int)role.uranium, extra = role.uraniumExtra };
+			return resource == RES_OIL ? OIL : resource == RES_ELECTRIC ? ELECTRIC : URANIUM;
 		}
 
 		private static PBRss City(PBRoleInfo role)
