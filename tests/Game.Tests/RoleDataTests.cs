@@ -1,6 +1,8 @@
 // What every part's screens read: the role's data sent at the entry (a gold button reads its
 // confirm switch, RoleData[209], before it sends), the Cue rows that show a refusal's text, and
-// the LZMA unpacking of a downloaded bundle (AssetBundleLoadManagerBase, through SharpCompress).
+// the LZMA unpacking of a downloaded bundle (AssetBundleLoadManagerBase, through SharpCompress);
+// the texts and answers that the role's screens and the world's bars read (the resource tab, the
+// mail count, a uranium change, a taken name).
 using System;
 using System.IO;
 using System.Linq;
@@ -133,6 +135,130 @@ public class RoleDataTests : GameSession
 		});
 		GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
 		UnityEngine.Object.DestroyImmediate(box);
+	}
+
+	/// <summary>
+	/// The role screen's resource tab (RoleAttrbute.ClickBase, its third button) lists a row
+	/// (the RecourceList prefab) for each resource, named from the Text table.
+	/// </summary>
+	[Fact]
+	public void RoleScreensResourceTabNamesEachResource()
+	{
+		GameObject row = StandInScene.CreateRoot("RecourceList", 2, typeof(RoleRecourceList));
+		row.GetComponent<RoleRecourceList>().StatParents.AddComponent<UITable>();
+		row.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/RecourceList"] = row;
+		GameObject screen = StandInScene.CreateRoot("RoleAttrbute", 2, typeof(RoleAttrbute));
+		try
+		{
+			RoleAttrbute ui = screen.GetComponent<RoleAttrbute>();
+			ui.Buttons = new UIRadioButton[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.Buttons[i] = StandInScene.CreateRoot("Button" + i, 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>();
+				ui.Buttons[i].transform.SetParent(ui.AllButtons.transform, false);
+			}
+			ui.StatsParents.AddComponent<UITable>();
+			ui.AttributePanel.AddComponent<UIScrollView>();
+			ui.BaseStatsParents.AddComponent<UITable>();
+			ui.BaseAttributePanel.AddComponent<UIScrollView>();
+			screen.SetActive(true);
+			screen.SendMessage("ClickBase");
+			RoleRecourceList[] rows = ui.BaseStatsParents.GetComponentsInChildren<RoleRecourceList>();
+			Assert.Equal(new[] { "Electricity", "Oil", "Uranium" }, rows.Select(r => r.RecourceName.text));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/RoleAttrbutePrefab/RecourceList");
+			Array.ForEach(new[] { row, screen }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// The world's bottom bar (WorldBottomCity) counts the mailbox's unread mail on its mail button
+	/// when the mailbox's answer comes (MailInit, as the mail screen asks for it).
+	/// </summary>
+	[Fact]
+	public void BottomBarCountsTheUnreadMail()
+	{
+		WithCityScreen(errorText =>
+		{
+			WorldBottomCity bar = WorldUIMain.Instance.BottomUI;
+			StandInScene.FillReferences(bar, 2);
+			Assert.True(GameSendMsg.MailInit(0));
+			Assert.True(Pump(() => bar.MCountLab.text == "1"));
+			Assert.True(bar.MailSpr.activeSelf);
+		});
+	}
+
+	/// <summary>
+	/// A scout sent from the scout screen (WorldScoutUI.OnScout) takes uranium, which the top bar
+	/// (WorldTop) shows as a uranium loss (GetResourceNumEffect's GetResNumItem).
+	/// </summary>
+	[Fact]
+	public void TopBarShowsTheWorldPartsUraniumCost()
+	{
+		GameObject effect = StandInScene.CreateRoot("GetResourceNumEffect", 2, typeof(GetResourceNumEffect));
+		GameObject item = StandInScene.CreateRoot("GetResNumItem", 2, typeof(GetResNumItem));
+		item.GetComponent<GetResNumItem>().TP = item.AddComponent<TweenPosition>();
+		// active, as a prefab asset is
+		effect.SetActive(true);
+		item.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = effect;
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResNumItem"] = item;
+		// the world map object of the main scene
+		GameObject world = new GameObject("World");
+		world.AddComponent<World>();
+		try
+		{
+			WithCityScreen(errorText =>
+			{
+				int[] r = GameServer.WorldWarHandlers.RESOURCES[0];
+				WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+				WorldScoutUI scout = StandInScene.CreateRoot("WorldScoutUI", 1, typeof(WorldScoutUI)).GetComponent<WorldScoutUI>();
+				scout.gameObject.SetActive(true);
+				scout.Init("ore", unit.x, unit.y, r[2]);
+				scout.OnScout();
+				Assert.True(Frames(() => GetResourceNumEffect.Instance.GetComponentsInChildren<GetResNumItem>().Any(shown => shown.ResCount.text == "-" + scout.Cost.text)));
+				UnityEngine.Object.DestroyImmediate(scout.gameObject);
+			});
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResNumItem");
+			Array.ForEach(new[] { effect, item, world }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// The rename screen (StrongholdChangeName, its change button) checks the name with the
+	/// server: another player's name is refused with the refusal's Cue text and the name stays.
+	/// </summary>
+	[Fact]
+	public void RenameScreenRefusesATakenName()
+	{
+		GameObject forbid = StandInScene.CreateRoot("UpdateForbid", 2, typeof(UpdateForbid));
+		GameObject back = StandInScene.CreateRoot("BackPanel", 2, typeof(BackPanel));
+		forbid.SetActive(true);
+		back.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/UpdateForbid/UpdateForbid"] = forbid;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = back;
+		string before = Singleton<Game>.Instance.ClientRoleInfo.city_name;
+		WithCityScreen(errorText =>
+		{
+			GameObject screen = StandInScene.CreateRoot("StrongholdChangeName", 2, typeof(StrongholdChangeName));
+			screen.SetActive(true);
+			screen.GetComponent<StrongholdChangeName>().InputUserName.value = "Admiral";
+			screen.SendMessage("ClickChangeName");
+			Assert.True(Frames(() => errorText() != null));
+			Assert.Equal("That name is already taken.", errorText());
+			Assert.Equal(before, Singleton<Game>.Instance.ClientRoleInfo.city_name);
+			UnityEngine.Object.DestroyImmediate(screen);
+		});
+		GameAssetCache.CachePrefabs.Remove("Prefabs/UpdateForbid/UpdateForbid");
+		GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+		Array.ForEach(new[] { forbid, back }, UnityEngine.Object.DestroyImmediate);
 	}
 
 	/// <summary>
