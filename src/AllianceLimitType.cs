@@ -1,7 +1,7 @@
 /// <summary>
-/// 联盟权限表的权限 id：代码用到的值，按首次出现的顺序编号
+/// 联盟权限表（AllianceLimit）的权限 id（每个常量一行）
 /// </summary>
 public enum AllianceLimitType
 {
-    Agree,
+    Agree = 101,
 }

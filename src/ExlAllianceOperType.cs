@@ -1,10 +1,10 @@
 /// <summary>
-/// 联盟权限表的操作 id：代码用到的值，按首次出现的顺序编号
+/// 联盟权限表（AllianceLimit）的操作 id（每个常量一行）
 /// </summary>
 public enum ExlAllianceOperType
 {
-    AO_UP_RANK,
-    AO_DOWN_RANK,
-    AO_KICK,
-    AO_DIMISSION,
+    AO_UP_RANK = 102,
+    AO_DOWN_RANK = 103,
+    AO_KICK = 104,
+    AO_DIMISSION = 105,
 }

@@ -3,5 +3,5 @@
 /// </summary>
 public static class LimitDefind
 {
-    public const int 召唤联盟BOSS = 1;
+    public const int 召唤联盟BOSS = 106;
 }
