@@ -411,7 +411,7 @@ public class EventsShopTests : GameSession
 
 	/// <summary>
 	/// The store screen (StoreUI, opened on the black market; its tab, title and goods prefabs as
-	/// blank placeholders) refreshes the black market from its button: GameConfig 2's first price
+	/// blank placeholders) refreshes the black market from its button: GameConfig 1635's first price
 	/// in gold, the next goods of the BlackGoods table, and the button showing the next price; the
 	/// next two take the next prices, then the button is off and a refresh past them is refused.
 	/// </summary>
