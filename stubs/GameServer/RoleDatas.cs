@@ -105,8 +105,7 @@ namespace GameServer
 			}
 			foreach (S2CTroopInfo troop in troops.troops)
 			{
-				ExlRow row = ExlDataMgr.Ship.GetRowById(troop.id);
-				ships += row == null ? 0 : (long)(int)row.GetRowField(ExlField_Ship.Power) * troop.count;
+				ships += (long)ExlField_Ship.GetShipPower(troop.id) * troop.count;
 			}
 			foreach (S2CAirCraftCarrier cv in carriers.airCraftCarrier)
 			{
