@@ -109,6 +109,14 @@ namespace GameServer
 		/// </summary>
 		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
 
+		/// <summary>
+		/// The role's COMMON boosts as the after-enter-game answer sends them (the city's CityUiHandlers.Boosts,
+		/// joined by StandInServer): the shipyard's store, the carrier repair's gold off; none joined, no store.
+		/// </summary>
+		public Func<List<S2CBoosts>> Boosts;
+		/// <summary>RoleBoosts id of the build cap added to each ship type's store (as the shipyard adds it).</summary>
+		public const int BOOST_SHIP_STORE = 42;
+
 		private readonly object _Lock = new object();
 		private readonly Dictionary<int, int> _Troops = new Dictionary<int, int>();
 		private readonly Dictionary<int, S2CAirCraftCarrier> _Carriers = new Dictionary<int, S2CAirCraftCarrier>();
@@ -140,7 +148,7 @@ namespace GameServer
 
 		public FleetHandlers()
 		{
-			_Carriers[FIRST_CV_PRODUCE_ID] = new S2CAirCraftCarrier { produceId = FIRST_CV_PRODUCE_ID, infoId = FIRST_CV_INFO_ID, level = 1, colorQuality = 1, skillPoint = SKILL_POINTS_PER_LEVEL };
+			_Carriers[FIRST_CV_PRODUCE_ID] = Whole(new S2CAirCraftCarrier { produceId = FIRST_CV_PRODUCE_ID, infoId = FIRST_CV_INFO_ID, level = 1, colorQuality = 1, skillPoint = SKILL_POINTS_PER_LEVEL });
 			_Submarines[FIRST_SUB_PRODUCE_ID] = new PBSubmarine { produceId = FIRST_SUB_PRODUCE_ID, dataId = FIRST_SUB_DATA_ID };
 			foreach (int[] equip in FIRST_EQUIPS)
 			{
@@ -364,7 +372,7 @@ namespace GameServer
 				_Queues.Remove(queue);
 				replies.Clear();
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
-				int id = int.Parse(queue.args.values[0]);
+				int id = int.Parse(queue.args.values[type == (int)QueueTimeType.QUEUE_FORGING ? 0 : 1]);
 				if (type == (int)QueueTimeType.QUEUE_FORGING)
 				{
 					replies.Add(Made(id));
@@ -421,7 +429,10 @@ namespace GameServer
 						// bought with gold, 2 at once with the gold of its time too)
 						C2STroop build = Read<C2STroop>(body);
 						ExlRow built = ExlDataMgr.Ship.GetRowById(build.id);
-						if (built != null && build.count > 0 && PayShips(role, build.opt_type, built, null, build.count, replies))
+						// no more than the store the shipyard shows: the ship type's store boost
+						// (PropertyChecker, type 1..3) and boost 42
+						bool stored = built == null || Boosts == null || build.count <= Boost((int)built.GetRowField(ExlField_Ship.ShipType) - 1) + Boost(BOOST_SHIP_STORE);
+						if (built != null && build.count > 0 && stored && PayShips(role, build.opt_type, built, null, build.count, replies))
 						{
 							replies.Add(AddTroops(build.id, build.count));
 						}
@@ -488,17 +499,18 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE_AIRCRAFTCARRIER_BY_MONEY:
 						// a carrier under repair is whole at once for GameConfig 73's gold a minute begun
+						// of its repair time, less the repair's gold off (boost 0), as the repair box shows
 						S2CAirCraftCarrier hurt;
-						if (_Carriers.TryGetValue(Read<PBInt>(body).value, out hurt) && (hurt.needTime > 0 || hurt.currentHp < hurt.maxHp))
+						if (_Carriers.TryGetValue(Read<PBInt>(body).value, out hurt) && hurt.state == (int)CVState.CS_RECOVERING)
 						{
 							int perMinute;
 							int.TryParse(ExlField_GameConfig.GetArg2(CONFIG_CV_CURE_GOLD), out perMinute);
-							if (PayGold(role, System.Math.Max(1, (hurt.needTime + 59) / 60) * perMinute, replies))
+							if (PayGold(role, System.Math.Max(0, System.Math.Max(1, (hurt.needTime + 59) / 60) * perMinute - Boost(0)), replies))
 							{
 								hurt.needTime = 0;
 								hurt.currentHp = hurt.maxHp;
 								hurt.state = 0;
-								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVStateUpdate, new S2CAirCraftCarrierState { produceId = hurt.produceId, state = hurt.state, currentHp = hurt.currentHp, needTime = 0 }));
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, hurt));
 							}
 						}
 						break;
@@ -527,11 +539,12 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_EQUIP_ADVANCE:
 						// a forged piece (its item id) goes up a quality: at once (value 1) for the gold of
-						// its EquipmentMake row's time, or (0) for its resources
+						// its EquipmentMake row's time, or (0) for its resources; up to the last quality of
+						// the LevelLimit table
 						PBIntKeyValue advance = Read<PBIntKeyValue>(body);
 						PBItem piece = _Equipment.items.Find(i => i.item_id == advance.key);
 						ExlRow advanceRow = piece == null ? null : ExlDataMgr.EquipmentMake.GetRowById(piece.equip.equip_id);
-						if (advanceRow != null && PayForging(role, advanceRow, advance.value == 1, replies))
+						if (advanceRow != null && ExlDataMgr.LevelLimit.GetRowById(piece.equip.quality + 1) != null && PayForging(role, advanceRow, advance.value == 1, replies))
 						{
 							piece.equip.quality++;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CEquipUpdate, piece));
@@ -699,9 +712,15 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_SKILL_UP_AIRCRAFTCARRIER:
 						PBIntKeyValue skillUp = Read<PBIntKeyValue>(body);
 						S2CAirCraftCarrier learner;
-						if (_Carriers.TryGetValue(skillUp.key, out learner) && learner.skillPoint > 0)
+						// a skill of the CVSkillType table, up to its Skill_Lv
+						ExlRow skillType = ExlDataMgr.CVSkillType.GetRowById(skillUp.value);
+						if (_Carriers.TryGetValue(skillUp.key, out learner) && learner.skillPoint > 0 && skillType != null)
 						{
 							PBIntKeyValue skill = learner.skill.Find(s => s.key == skillUp.value);
+							if (skill != null && skill.value >= (int)skillType.GetRowField(ExlField_CVSkillType.SkillMaxLv))
+							{
+								break;
+							}
 							if (skill == null)
 							{
 								skill = new PBIntKeyValue { key = skillUp.value };
@@ -746,7 +765,8 @@ namespace GameServer
 						}
 						else
 						{
-							replies.Add(StartQueue(_Queues, UNLOCK_QUEUES[group - 1], (int)unlockRow.GetRowField(ExlField_Unlock.OriginalTime), unlock.value.ToString()));
+							// args as the queue rows read them: kind (1, an Unlock row), its id, count
+							replies.Add(StartQueue(_Queues, UNLOCK_QUEUES[group - 1], (int)unlockRow.GetRowField(ExlField_Unlock.OriginalTime), ((int)UnlockType.UNLOCK_BUILDINGGRID).ToString(), unlock.value.ToString(), "1"));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_EQUIP_CONBINE:
@@ -875,7 +895,8 @@ namespace GameServer
 							(int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_2), (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_2),
 							(int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_3), (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_3),
 						};
-						if (qualityRow != null && TakeItems(AddItems, classUpItems, NO_ITEMS, replies))
+						// the last quality (no next CVQualityNew row) goes no higher
+						if (qualityRow != null && ExlField_CVQualityNew.GetNextQualityRow(raised.infoId, raised.colorQuality) != null && TakeItems(AddItems, classUpItems, NO_ITEMS, replies))
 						{
 							if (PayResources(role, 0, 0, System.Math.Max(0, (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedU)), false, 0, replies))
 							{
@@ -910,8 +931,14 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.s2cSkinInfo, skins));
 						break;
 					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_BUY:
+						// for the gold of its ShipSkin row (Price), as the skin list shows it
 						C2SShipSkinBuy skinBuy = Read<C2SShipSkinBuy>(body);
+						ExlRow skinRow = ExlDataMgr.ShipSkin.GetRowById(skinBuy.skinId);
 						PBShipSkin skin;
+						if (skinRow == null || !PayGold(role, (int)skinRow.GetRowField(ExlField_ShipSkin.SkinPrice), replies))
+						{
+							break;
+						}
 						if (!_Skins.TryGetValue(skinBuy.skinId, out skin))
 						{
 							skin = new PBShipSkin { skinId = skinBuy.skinId };
@@ -1194,9 +1221,66 @@ namespace GameServer
 		S2CAirCraftCarrier NewCarrier(int infoId)
 		{
 			int produceId = ++_LastCarrier;
-			S2CAirCraftCarrier cv = new S2CAirCraftCarrier { produceId = produceId, infoId = infoId, level = 1, colorQuality = 1, skillPoint = SKILL_POINTS_PER_LEVEL };
+			S2CAirCraftCarrier cv = Whole(new S2CAirCraftCarrier { produceId = produceId, infoId = infoId, level = 1, colorQuality = 1, skillPoint = SKILL_POINTS_PER_LEVEL });
 			_Carriers[produceId] = cv;
 			return cv;
+		}
+
+		/// <summary>
+		/// The carrier at its full hp, as the client counts it (CVMgr.GetCVHpByCvId: its CVData hp at its
+		/// level, its quality's and its skills' hp, and its equipment's).
+		/// </summary>
+		S2CAirCraftCarrier Whole(S2CAirCraftCarrier cv)
+		{
+			int qualityHp, qualityRatio, skillHp, skillRatio, equipHp = 0, equipRatio = 0;
+			ExlField_CVQualityNew.GetCVQualityHpByCvId(cv.infoId, cv.colorQuality, out qualityHp, out qualityRatio);
+			ExlField_CVSkillType.GetCVSkillHpByCvId(cv.skill, out skillHp, out skillRatio);
+			foreach (PBRoleAircraftCVEquip equip in _OnCarriers.FindAll(e => e.produceId == cv.produceId))
+			{
+				equipHp += ExlField_CVEquipment.GetBoostAddHP(equip.itemId);
+				equipRatio += ExlField_CVEquipment.GetBoostAddOnHP(equip.itemId);
+			}
+			cv.maxHp = System.Math.Max(1, (int)((long)(ExlField_CVData.GetHpRealValue(cv.infoId, cv.level) + qualityHp + skillHp + equipHp) * (10000 + qualityRatio + skillRatio + equipRatio) / 10000));
+			cv.currentHp = cv.maxHp;
+			return cv;
+		}
+
+		/// <summary>
+		/// A fight of the formation the carrier leads (the world part's): the carrier loses the share of
+		/// its hp that its formation lost (hp before, hp left) and is under repair for the time its
+		/// screens show (the hp it lacks over GameConfig 73's Arg1 hp a second); told to the client.
+		/// </summary>
+		public List<KeyValuePair<int, object>> Hurt(int produceId, int hp, int left)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				S2CAirCraftCarrier cv;
+				int perSecond;
+				if (hp <= 0 || left >= hp || !_Carriers.TryGetValue(produceId, out cv) || !int.TryParse(ExlField_GameConfig.GetArg1(CONFIG_CV_CURE_GOLD), out perSecond))
+				{
+					return replies;
+				}
+				cv.currentHp -= (int)((long)cv.currentHp * (hp - System.Math.Max(left, 0)) / hp);
+				cv.state = (int)CVState.CS_RECOVERING;
+				cv.needTime = (cv.maxHp - cv.currentHp) / System.Math.Max(perSecond, 1);
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CCVStateUpdate, new S2CAirCraftCarrierState { produceId = cv.produceId, state = cv.state, currentHp = cv.currentHp, needTime = cv.needTime }));
+			}
+			return replies;
+		}
+
+		/// <summary>A COMMON boost of the role (Boosts), 0 when none is joined.</summary>
+		int Boost(int id)
+		{
+			int value = 0;
+			foreach (S2CBoosts group in Boosts == null ? new List<S2CBoosts>() : Boosts())
+			{
+				foreach (PBBoostsCount boost in group.boosts_count)
+				{
+					value += boost.id == id ? boost.count : 0;
+				}
+			}
+			return value;
 		}
 
 		/// <summary>Warships given by another part (a GM command: GmCommands.ShipsGiven), told to the client.</summary>

@@ -2,7 +2,7 @@
 // part (WorldWarHandlers) that keeps the power area's buildings: finding a talent (the day's first
 // free, else the gold of the RecruitNew row), appointing one to a building's post,
 // training one (a level each GeniusLevel CostTime step, up to the building's level) and its
-// speed-up (its items), firing, fusing two of one kind, the appraisal (its item, else its gold:
+// speed-up (its items), firing (its level's items given), fusing two of one kind, the appraisal (its item, else its gold:
 // GameConfig 215), the daily refresh and the power area's show; items are the events part's bag's
 // (AddItems). Talent(request id, body, role) gives the replies.
 using System;
@@ -107,8 +107,18 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIRE:
 						C2SPeculiarMemberFire fire = Read<C2SPeculiarMemberFire>(body);
 						PBPeculiarBuildInfo left = Building(fire.buildId);
-						if (left != null && left.members.RemoveAll(m => m.memberId == fire.memberId) > 0)
+						PBPeculiarMemberInfo fired = left == null ? null : left.members.Find(m => m.memberId == fire.memberId);
+						if (fired != null && left.members.Remove(fired))
 						{
+							// the fired talent leaves the items of its level's GeniusLevel row
+							// (ConvertItemId, ConvertItemNum), as the client shows them
+							ExlRow reward = ExlDataMgr.GeniusLevel.GetRowById(fired.level);
+							string[] ids = reward == null ? new string[0] : reward.GetRowField(ExlField_GeniusLevel.ConvertItemId).ToString().Split(',');
+							string[] nums = reward == null ? new string[0] : reward.GetRowField(ExlField_GeniusLevel.ConvertItemNum).ToString().Split(',');
+							for (int i = 0; AddItems != null && i < ids.Length && ids.Length == nums.Length; i++)
+							{
+								replies.AddRange(AddItems(int.Parse(ids[i]), int.Parse(nums[i])));
+							}
 							for (int i = 0; i < left.geniusIds.Count; i++)
 							{
 								if (left.geniusIds[i] == fire.memberId)

@@ -115,6 +115,8 @@ namespace GameServer
 		private readonly Dictionary<int, List<S2CBattleConfirmMember>> _LeagueConfirmed = new Dictionary<int, List<S2CBattleConfirmMember>>();
 		/// <summary>The role's formations (the fleet part's), which its marches take.</summary>
 		public Func<S2CRoleWarShipFormation> Formations;
+		/// <summary>The carrier leading a formation that fought (produce id, the side's hp before, hp left) loses its share (the fleet part's Hurt).</summary>
+		public Func<int, int, int, List<KeyValuePair<int, object>>> CarrierHurt;
 		private readonly List<PBPVEStageInfo> _Stages = new List<PBPVEStageInfo>();
 		/// <summary>The fights fought here, by fight id (from 1), kept for their replays.</summary>
 		private readonly Dictionary<int, S2CFightResult> _Fights = new Dictionary<int, S2CFightResult>();
@@ -315,6 +317,10 @@ namespace GameServer
 				}
 			}
 			S2CFightResult fight = Fight(attacker, defender);
+			if (formation != null && CarrierHurt != null)
+			{
+				replies.AddRange(CarrierHurt(formation.airCraft, attacker.hp, attacker.currentHp));
+			}
 			int fightId = _Fights.Count + 1;
 			_Fights[fightId] = fight;
 			march.fightId = fightId;

@@ -129,11 +129,11 @@ public class FleetTests : GameSession
 	public void BuiltWarshipsAreCountedInTheBarracks()
 	{
 		Assert.False(Game.BarrackMgr.GetIfUnlock(1));
-		Assert.True(GameSendMsg.C2STroopBuild(1, 5, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 5));
+		Assert.True(GameSendMsg.C2STroopBuild(1, 4, (int)BBCoinType.ECT_Gold));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
 		Assert.True(Game.BarrackMgr.GetIfUnlock(1));
 		Assert.True(GameSendMsg.C2STroopBuild(1, 3, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 8));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 7));
 		Assert.Single(Game.BarrackMgr.BarrackInfo);
 	}
 
@@ -246,9 +246,13 @@ public class FleetTests : GameSession
 		Assert.Equal(2, Game.CVMgr.RoleAircraftCVEquipList.Find(e => e.produceId == 7).itemId);
 	}
 
+	/// <summary>Warships built, the shipyard's store (4 for a new role) at a time.</summary>
 	private static void Build(int shipId, int count)
 	{
-		Assert.True(GameSendMsg.C2STroopBuild(shipId, count, (int)BBCoinType.ECT_Gold));
+		for (int built = 0; built < count; built += 4)
+		{
+			Assert.True(GameSendMsg.C2STroopBuild(shipId, Math.Min(4, count - built), (int)BBCoinType.ECT_Gold));
+		}
 		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(shipId) == count));
 	}
 
@@ -544,7 +548,7 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SUnlockSkill(3, 302));
 		Assert.True(GameSendMsg.C2SUnlockSkill(0, 303));
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP) != null));
-		Assert.Equal("301", Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP).args.values[0]);
+		Assert.Equal(new[] { "1", "301", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP).args.values);
 		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BBSHIP));
 		Assert.Empty(Game.WarshipAcademyMgr.UnlockShipWeaponList);
 	}
@@ -734,7 +738,6 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The talent training's speed-up window (PowerAreaSpeedUpUI, its item's ClickUseSpeedItem) takes
 	/// the speed-up item from the bag and its time (Item Arg1: 300 s for item 2001) off the training.
-	/// Needs /work/patches/fleetitems-StandInServer.diff (the fleet's and talents' AddItems wired).
 	/// </summary>
 	[Fact]
 	public void TalentSpeedUpTakesItsItemFromTheBag()
@@ -914,13 +917,16 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The fleet card window (FleetCardMain, its data filled as it opens) lists the role's carrier
-	/// and warships (built and wounded): their counts and a row for each kind.
+	/// The fleet card window (FleetCardMain, its data filled as it opens) lists the role's carrier,
+	/// which has a skill (its CVSkillType row read for the carrier's boosts), and warships (built
+	/// and wounded): their counts and a row for each kind.
 	/// </summary>
 	[Fact]
 	public void FleetCardsListTheCarriersAndWarships()
 	{
 		Build(1, 3);
+		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
+		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1));
 		Prefab("Prefabs/FleetCard/FleetCardAircraftItem", typeof(FleetCradCvItem));
 		Prefab("Prefabs/FleetCard/FleetCardShipItem", typeof(FleetCardShipItem));
 		Prefab("Prefabs/FleetCard/FleetCardFlyItem", typeof(FleetCradFlyItem));
@@ -1006,5 +1012,147 @@ public class FleetTests : GameSession
 			UnityEngine.Object.DestroyImmediate(window);
 			UnityEngine.Object.DestroyImmediate(queues);
 		});
+	}
+
+	/// <summary>
+	/// A build above the shipyard's store (4 battleships for a new role's headquarters; the screen
+	/// offers no more) is refused: nothing is built or taken; the store's count is built.
+	/// </summary>
+	[Fact(Skip = "needs the stand-in to join the fleet part to the city's boosts (Fleet.Boosts)")]
+	public void AWarshipBuildOverTheStoreIsRefused()
+	{
+		Assert.True(GameSendMsg.C2STroopBuild(1, 5, (int)BBCoinType.ECT_Gold));
+		Assert.True(GameSendMsg.C2STroopBuild(2, 4, (int)BBCoinType.ECT_Gold));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4));
+		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
+		Assert.Equal(5000 - 4 * 200, Game.LocalResMgr.GetLocalWood());
+	}
+
+	/// <summary>
+	/// The carrier leading a formation that fights a pirate base loses the share of hp its
+	/// formation lost and is under repair; the formation screen's repair button
+	/// (DockFormationInfo.ClickRepairBtn) opens the repair box, whose OK (CVCureBox.OnClickOkBtn)
+	/// makes it whole for the gold the box shows, and the box closes.
+	/// </summary>
+	[Fact(Skip = "needs the stand-in to join the world part's fights to the fleet part (WorldWar.CarrierHurt)")]
+	public void AHurtCarrierIsCuredForTheGoldItsBoxShows()
+	{
+		Build(1, 4);
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 4)));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 4));
+		// the world map object of the main scene, whose march sound the march plays
+		GameObject world = new GameObject("World");
+		world.AddComponent<World>();
+		int[] p = WorldWarHandlers.PIRATES[0];
+		WorldUnit pirate = World.TransformLandToUnit(p[0], p[1]);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, pirate.x, pirate.y, -1, -1, 1, 7));
+		S2CAirCraftCarrier carrier = Game.CVMgr.GetCVInfoByProduceId(CV);
+		for (int i = 0; i < 6 && carrier.state != CVMgr.STATE_CURE; i++)
+		{
+			Pump(() => carrier.state == CVMgr.STATE_CURE);
+		}
+		UnityEngine.Object.DestroyImmediate(world);
+		Assert.Equal(CVMgr.STATE_CURE, carrier.state);
+		Assert.True(carrier.currentHp < Game.CVMgr.GetCVHpByCvId(carrier));
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		// the repair box and the windows' backdrop
+		Prefab("Prefabs/Base/CVCureBox", typeof(CVCureBox));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		// the carrier list's item and its model's prefabs
+		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo));
+			screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+			screen.SetActive(true);
+			DockFormationInfo info = screen.GetComponent<DockFormationInfo>();
+			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1);
+			info.ClickRepairBtn();
+			CVCureBox box = WorldUIMain.Instance.GetComponentInChildren<CVCureBox>(true);
+			StandInPlayer.Frame();
+			int shown = int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			box.OnClickOkBtn();
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).state == 0));
+			Assert.Equal(Game.CVMgr.GetCVHpByCvId(carrier), Game.CVMgr.GetCVInfoByProduceId(CV).currentHp);
+			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			UnityEngine.Object.DestroyImmediate(screen);
+		});
+	}
+
+	/// <summary>
+	/// The forge screen (EquipmentComBinUI) set to advance a forged piece, as the equipment list's
+	/// piece sets it (EquipmentID, Isupgrade), advances it at once (ClickNowCraft): the piece, now of
+	/// quality 2, stays in the equipment list (its LevelLimit row); the last quality goes no higher.
+	/// </summary>
+	[Fact]
+	public void AnAdvancedPieceIsKept()
+	{
+		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
+		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
+		int piece = Game.EquipmentMgr.EquipmentList[0].item_id;
+		// the forge's effects
+		Prefab("Prefabs/EquipMentUI/EquipmentSmallEffect");
+		Prefab("Prefabs/EquipMentUI/EquipmentLongEffect");
+		GameObject forge = StandInScene.CreateRoot("EquipmentComBinUI", 2, typeof(EquipmentComBinUI));
+		forge.SetActive(true);
+		try
+		{
+			EquipmentComBinUI ui = forge.GetComponent<EquipmentComBinUI>();
+			ui.EquipmentID = piece;
+			ui.Isupgrade = true;
+			ui.ClickNowCraft();
+			Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1 && Game.EquipmentMgr.EquipmentList[0].equip.quality == 2));
+			Assert.Equal(piece, Game.EquipmentMgr.EquipmentList[0].item_id);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(forge);
+		}
+	}
+
+	/// <summary>
+	/// The power area's talents: in a building raised to level 2, the day's first find is free and
+	/// the next ones cost the RecruitNew row's gold; two talents of its one kind, trained to the fuse
+	/// level (GameConfig 174) with the training's speed-up items (a GeniusLevel step each), fuse; the
+	/// one left, fired, leaves its level's items (GeniusLevel ConvertItemId) in the bag and the
+	/// client's list.
+	/// </summary>
+	[Fact]
+	public void TalentsAreFusedAndFired()
+	{
+		const int building = 50;
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).buildLevel == 2));
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		for (int i = 1; i <= 3; i++)
+		{
+			Assert.True(GameSendMsg.C2SFindHero(building));
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == i));
+		}
+		ExlRow price = ExlField_RecruitNew.GetCurrentLine(0);
+		Assert.Equal(gold - ExlField_RecruitNew.GetCostGold(price, 1) - ExlField_RecruitNew.GetCostGold(price, 2), Singleton<Game>.Instance.ClientRoleInfo.gold);
+		List<PBPeculiarMemberInfo> members = Game.PowerAreaMgr.GetBuildingInfo(building).members;
+		int up = members[0].memberId, down = members[1].memberId, other = members[2].memberId;
+		int step = ExlField_GeniusLevel.GetCostTime(2) - ExlField_GeniusLevel.GetCostTime(1);
+		Assert.True(GMCommon.Execute("additem 2001 " + 2 * step / ExlField_Item.GetItemTime(2001)));
+		foreach (int trained in new[] { up, down })
+		{
+			Assert.True(GameSendMsg.C2SExperenceHeroNew(building, trained));
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId == trained));
+			Assert.True(GameSendMsg.C2SUpgradeHeroSpeedUp(building, 2001, step / ExlField_Item.GetItemTime(2001)));
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Find(m => m.memberId == trained).level == 2));
+		}
+		Assert.True(GameSendMsg.C2SPeculiarMemberFuse(building, up, down));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 2));
+		Assert.Equal(2.0 * WorldWarHandlers.FOUND_TALENT, (double)Game.PowerAreaMgr.GetBuildingInfo(building).members.Find(m => m.memberId == up).talent);
+
+		Assert.True(GameSendMsg.C2SFireHero(building, other));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
 	}
 }
