@@ -2,7 +2,7 @@
 // part (WorldWarHandlers) that keeps the power area's buildings: finding a talent (the day's first
 // free, else the gold of the RecruitNew row), appointing one to a building's post,
 // training one (a level each GeniusLevel CostTime step, up to the building's level) and its
-// speed-up (its items), firing (its level's items given), fusing two of one kind, the appraisal (its item, else its gold:
+// speed-up (its items), firing (its level's items given), fusing two of one kind (its GeniusIntegration cost), the appraisal (its item, else its gold:
 // GameConfig 215), the daily refresh and the power area's show; items are the events part's bag's
 // (AddItems). Talent(request id, body, role) gives the replies.
 using System;
@@ -135,17 +135,22 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FUSE:
-						// two talents of one kind, both at the fuse level (GameConfig 174 Arg3): the upper
-						// one takes the lower one's talent, the lower one goes
+						// two talents of one kind, both at the fuse level (GameConfig 174 Arg3), for the cost
+						// the fuse window shows (the GeniusIntegration row of the kind's GeniusType and the
+						// higher talent: ResourceType 1 gold, 2 uranium, 3 electricity, 4 oil, ResourceBaseNum):
+						// the upper one gains talent in the row's Add_NUM range ("a|b"), the lower one goes
 						C2SPeculiarMemberFuse fuse = Read<C2SPeculiarMemberFuse>(body);
 						PBPeculiarBuildInfo forge = Building(fuse.buildId);
 						PBPeculiarMemberInfo up = forge == null ? null : forge.members.Find(m => m.memberId == fuse.upMemberId);
 						PBPeculiarMemberInfo down = forge == null ? null : forge.members.Find(m => m.memberId == fuse.downMemberId);
 						int fuseLevel;
 						int.TryParse(ExlField_GameConfig.GetArg3(174), out fuseLevel);
-						if (up != null && down != null && up != down && up.geniusId == down.geniusId && up.level >= fuseLevel && down.level >= fuseLevel)
+						ExlRow fuseRow = up == null || down == null ? null : ExlField_GeniusIntegration.GetPercentLine(ExlField_Genius.GetGeniusType(up.geniusId), (int)Math.Max(up.talent, down.talent));
+						if (fuseRow != null && up != down && up.geniusId == down.geniusId && up.level >= fuseLevel && down.level >= fuseLevel
+							&& PayFuse(role, (int)fuseRow.GetRowField(ExlField_GeniusIntegration.ResourceType), (int)fuseRow.GetRowField(ExlField_GeniusIntegration.ResourceBaseNum), replies))
 						{
-							up.talent += down.talent;
+							string[] gain = fuseRow.GetRowField(ExlField_GeniusIntegration.Add_NUM).ToString().Split('|');
+							up.talent += _Random.Next(int.Parse(gain[0]), int.Parse(gain[gain.Length - 1]) + 1);
 							forge.members.Remove(down);
 							if (forge.upgradeId == down.memberId)
 							{
@@ -208,6 +213,22 @@ namespace GameServer
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>The fuse's cost: gold (resource 1), else the resource (Pay's ids), refused with the lacking one's code.</summary>
+		private static bool PayFuse(PBRoleInfo role, int resource, int amount, List<KeyValuePair<int, object>> replies)
+		{
+			if (resource == 1)
+			{
+				return PayGold(role, amount, replies);
+			}
+			if (Pay(role, resource, 0).value < amount)
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = resource == RES_OIL ? NO_OIL : resource == RES_ELECTRIC ? NO_ELECTRIC : NO_URANIUM }));
+				return false;
+			}
+			replies.Add(Reply(resource == RES_OIL ? S2C_ActionEnumEnum.S2CStoneUpdate : resource == RES_ELECTRIC ? S2C_ActionEnumEnum.S2CWoodUpdate : S2C_ActionEnumEnum.S2CSilverUpdate, Pay(role, resource, amount)));
+			return true;
 		}
 
 		private PBPeculiarBuildInfo Building(int buildId)

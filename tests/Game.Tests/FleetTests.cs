@@ -403,7 +403,8 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The carrier class screen (CVBaseClassUI) raises the carrier's colour quality.
+	/// The carrier class screen (CVBaseClassUI) raises the carrier's colour quality, up to its last
+	/// CVQualityNew row (3 for the first carrier's kind).
 	/// </summary>
 	[Fact]
 	public void CarrierClassUpRaisesItsQuality()
@@ -411,6 +412,11 @@ public class FleetTests : GameSession
 		int quality = Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality;
 		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
 		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality == quality + 1));
+		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
+		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
+		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
+		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1));
+		Assert.Equal(3, Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality);
 	}
 
 	/// <summary>
@@ -430,12 +436,13 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The skin screen (CVSkinList) asks for the skins, buys one and wears it; wearing another
-	/// puts the first by.
+	/// The skin screen (CVSkinList) asks for the skins, buys one for its ShipSkin price and wears
+	/// it; wearing another puts the first by.
 	/// </summary>
 	[Fact]
 	public void ABoughtSkinIsWornAndTheOneBeforePutBy()
 	{
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 		Assert.True(GameSendMsg.C2SShipSkinInfo());
 		Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != null));
 		Assert.False(Game.CVMgr.HaveSkin(11));
@@ -444,6 +451,7 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SBuyShipSkin(11));
 		Assert.True(Pump(() => Game.CVMgr.HaveSkin(11)));
 		Assert.Null(Game.CVMgr.CurShipSkinInfo);
+		Assert.Equal(gold - (int)ExlDataMgr.ShipSkin.GetRowById(11).GetRowField(ExlField_ShipSkin.SkinPrice), Singleton<Game>.Instance.ClientRoleInfo.gold);
 
 		Assert.True(GameSendMsg.C2SUseShipSkin(11, 0));
 		Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo != null));
@@ -1147,12 +1155,42 @@ public class FleetTests : GameSession
 			Assert.True(GameSendMsg.C2SUpgradeHeroSpeedUp(building, 2001, step / ExlField_Item.GetItemTime(2001)));
 			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Find(m => m.memberId == trained).level == 2));
 		}
-		Assert.True(GameSendMsg.C2SPeculiarMemberFuse(building, up, down));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 2));
-		Assert.Equal(2.0 * WorldWarHandlers.FOUND_TALENT, (double)Game.PowerAreaMgr.GetBuildingInfo(building).members.Find(m => m.memberId == up).talent);
+		// the fuse window and its talent rows, the windows' backdrop
+		Prefab("Prefabs/PowerArea/PowerAreaFuseUI", typeof(PowerAreaFuseUI));
+		Prefab("Prefabs/PowerArea/PowerAreaFuseItem", typeof(PowerAreaFuseItem));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		WithCityScreen(() =>
+		{
+			// the talent's detail screen (as the building's talent list opens it), its fuse button, the
+			// fuse window's button with the other talent of the kind chosen
+			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
+			detail.SetActive(true);
+			PowerAreaHeroDetailUI ui = detail.GetComponent<PowerAreaHeroDetailUI>();
+			// the prefab's three talent buff rows
+			ui.HeroBuffer = new PowerAreaHeroBuffer[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.HeroBuffer[i] = StandInScene.CreateRoot("PowerAreaHeroBuffer", 2, typeof(PowerAreaHeroBuffer)).GetComponent<PowerAreaHeroBuffer>();
+				ui.HeroBuffer[i].transform.parent = detail.transform;
+			}
+			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			ui.ClickFuseBtn();
+			PowerAreaFuseUI fuse = WorldUIMain.Instance.GetComponentInChildren<PowerAreaFuseUI>(true);
+			int shown = int.Parse(fuse.CostRes.text, System.Globalization.NumberStyles.AllowThousands);
+			long uranium = Game.LocalResMgr.GetLocalSilver();
+			fuse.ClickFuseBtn();
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 2));
+			double talent = Game.PowerAreaMgr.GetBuildingInfo(building).members.Find(m => m.memberId == up).talent;
+			Assert.InRange(talent, WorldWarHandlers.FOUND_TALENT + 1, WorldWarHandlers.FOUND_TALENT + 2);
+			Assert.Equal(uranium - shown, Game.LocalResMgr.GetLocalSilver());
 
-		Assert.True(GameSendMsg.C2SFireHero(building, other));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+			// the detail screen of the talent left, its fire button, confirmed
+			ui.InitPowerAreaHeroDetailUI(null, Game.PowerAreaMgr.GetBuildingInfo(building).members.FindIndex(m => m.memberId == other), Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			ui.ClickFireBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+			UnityEngine.Object.DestroyImmediate(detail);
+		});
 	}
 }
