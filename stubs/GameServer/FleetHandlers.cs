@@ -913,14 +913,19 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(Read<PBInt>(body).value)));
 						break;
 					case C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM:
-						// the refit with items (the refit screen has checked them) gives the carrier (type 1)
-						// or plane (type 2) of the kind asked for
+						// the refit with items gives the carrier (type 1) or plane (type 2) of the kind asked
+						// for, for the items its refit screen shows (the WorkContent tier of that class)
 						C2SWorkContentItem refit = Read<C2SWorkContentItem>(body);
-						if (refit.type == 1 && refit.infoId > 0)
+						int[] refitItems = RefitItems(refit.type, refit.infoId);
+						if (refitItems == null || !TakeItems(AddItems, refitItems, NO_ITEMS, replies))
+						{
+							break;
+						}
+						if (refit.type == 1)
 						{
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, NewCarrier(refit.infoId)));
 						}
-						else if (refit.type == 2 && refit.infoId > 0)
+						else
 						{
 							replies.AddRange(AddPlane(refit.infoId));
 						}
@@ -1267,6 +1272,35 @@ namespace GameServer
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CCVStateUpdate, new S2CAirCraftCarrierState { produceId = cv.produceId, state = cv.state, currentHp = cv.currentHp, needTime = cv.needTime }));
 			}
 			return replies;
+		}
+
+		/// <summary>
+		/// A refit's items (item id, count): the WorkContent tier (1..4) of a content of the type (1
+		/// carriers, 2 planes) whose Class_n is the kind, its ConsumeID_n and ConsumeNumber_n (none
+		/// below 0); null when no tier gives the kind.
+		/// </summary>
+		static int[] RefitItems(int type, int infoId)
+		{
+			int[][] tiers =
+			{
+				new int[] { ExlField_WorkContent.Class_1, ExlField_WorkContent.ConsumeID_1, ExlField_WorkContent.ConsumeNumber_1 },
+				new int[] { ExlField_WorkContent.Class_2, ExlField_WorkContent.ConsumeID_2, ExlField_WorkContent.ConsumeNumber_2 },
+				new int[] { ExlField_WorkContent.Class_3, ExlField_WorkContent.ConsumeID_3, ExlField_WorkContent.ConsumeNumber_3 },
+				new int[] { ExlField_WorkContent.Class_4, ExlField_WorkContent.ConsumeID_4, ExlField_WorkContent.ConsumeNumber_4 },
+			};
+			for (int i = 0; infoId > 0 && ExlDataMgr.WorkContent != null && i < ExlDataMgr.WorkContent.GetRowCount(); i++)
+			{
+				ExlRow content = ExlDataMgr.WorkContent.GetRowByIndex(i);
+				foreach (int[] tier in (int)content.GetRowField(ExlField_WorkContent.ContentType) == type ? tiers : new int[0][])
+				{
+					if ((int)content.GetRowField(tier[0]) == infoId)
+					{
+						int item = (int)content.GetRowField(tier[1]);
+						return new int[] { System.Math.Max(item, 0), item < 0 ? 0 : (int)content.GetRowField(tier[2]) };
+					}
+				}
+			}
+			return null;
 		}
 
 		/// <summary>A COMMON boost of the role (Boosts), 0 when none is joined.</summary>

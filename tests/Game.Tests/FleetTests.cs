@@ -421,11 +421,17 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The refit screens' confirm (ACEvolutionUI.OnClidkOK for carriers, AirGoldBuyItem for planes)
-	/// give the carrier or plane of the kind refitted to.
+	/// give the carrier or plane of the kind refitted to, for their WorkContent tier's items; without
+	/// them the refit is refused.
 	/// </summary>
 	[Fact]
 	public void ARefitGivesTheCarrierOrPlaneOfItsKind()
 	{
+		Assert.True(GameSendMsg.C2SEvolutionByItem(1, 10002));
+		Assert.True(Pump(() => ErrorText() == "Not enough items."));
+		Assert.Single(Game.CVMgr.CVInfoList);
+		Assert.True(GMCommon.Execute("additem 3101 3"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3101) == 3));
 		Assert.True(GameSendMsg.C2SEvolutionByItem(1, 10002));
 		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(10002) != null));
 		Assert.Equal(2, Game.CVMgr.CVInfoList.Count);
@@ -433,6 +439,7 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SEvolutionByItem(2, 102));
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Exists(p => p.plane.plane_id == 102)));
 		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.Count);
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(3101));
 	}
 
 	/// <summary>
