@@ -1,12 +1,14 @@
-// Stands in for the game server's fleet part (not rebuilt): the warships of the role (built and
-// upgraded to the next rank at once, no build queue), its formations (auto-fill, emptying, state),
-// its wounded warships and their repair (ended by the tick when due), its carriers (class up, the
-// gold upgrade offer, repair with gold, sale) and their skins, its planes, the forged equipment
-// (advance) and the forging queue, the carrier equipment in the bag and on the carriers (quality
-// up), the research levels and queues, the unlocks and their queues, the submarines' buff smelt.
-// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, Sub, GameConfig),
-// taken from the role (the items from the events part's bag, AddItems), refused with the client's
-// codes when short.
+// Stands in for the game server's fleet part (not rebuilt): the warships of the role (built up to
+// the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
+// its formations (auto-fill, emptying, state), its wounded warships and their repair (ended by the
+// tick when due), its carriers (class up to the last quality, the gold upgrade offer, hurt in their
+// formation's fights and repaired with gold, skills of CVSkillType, refits, sale) and their skins,
+// its planes, the forged equipment (advance up to the last LevelLimit quality) and the forging
+// queue, the carrier equipment in the bag and on the carriers (quality up), the research levels
+// and queues, the unlocks and their queues, the submarines' buff smelt.
+// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, Sub, ShipSkin,
+// WorkContent, GameConfig), taken from the role (the items from the events part's bag, AddItems),
+// refused with the client's codes when short.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request and this state (Queue those of the time queues it holds); StandInServer sends them.
 using System;

@@ -10,7 +10,9 @@
 // gold) up to the store the headquarters' level gives (raised by its upgrade screen),
 // the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
 // research window's gold button, the power area's talent found and appointed, the talent training's
-// speed-up taking its item from the bag; a due repair's end.
+// speed-up taking its item from the bag, talents fused and fired from their detail screen, a forged
+// piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box;
+// a due repair's end; a build over the store refused.
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -626,7 +626,7 @@ public class WorldWarTests : GameSession
 	public void PirateFightKillsAndItsReplayHasShipsAndRounds()
 	{
 		const int pirateId = 7;
-		Assert.True(GameSendMsg.C2STroopBuild(1, 10, (int)BBCoinType.ECT_Gold));
+		Assert.True(GMCommon.Execute("addship 1 10"));
 		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
 		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
 		WithWorldWindows(() =>
