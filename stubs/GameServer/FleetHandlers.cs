@@ -902,7 +902,10 @@ namespace GameServer
 						{
 							if (PayResources(role, 0, 0, System.Math.Max(0, (int)qualityRow.GetRowField(ExlField_CVQualityNew.NeedU)), false, 0, replies))
 							{
+								// its full hp of the new quality, less what it lacked
+								int lacked = raised.maxHp - raised.currentHp;
 								raised.colorQuality++;
+								Whole(raised).currentHp -= lacked;
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, raised));
 							}
 							else
