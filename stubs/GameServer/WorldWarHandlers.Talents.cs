@@ -2,9 +2,10 @@
 // part (WorldWarHandlers) that keeps the power area's buildings: finding a talent (the day's first
 // free, else the gold of the RecruitNew row), appointing one to a building's post,
 // training one (a level each GeniusLevel CostTime step, up to the building's level) and its
-// speed-up (its items), firing (its level's items given), fusing two of one kind (its GeniusIntegration cost), the appraisal (its item, else its gold:
-// GameConfig 215), the daily refresh and the power area's show; items are the events part's bag's
-// (AddItems). Talent(request id, body, role) gives the replies.
+// speed-up (its items), firing (its level's items given), fusing two of one kind (its
+// GeniusIntegration cost), the appraisal (its item, else its gold: GameConfig 215), the daily
+// refresh and the power area's show; items are the events part's bag's (AddItems).
+// Talent(request id, body, role) gives the replies.
 using System;
 using System.Collections.Generic;
 using net_pb;
