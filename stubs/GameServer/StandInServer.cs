@@ -64,6 +64,9 @@ namespace GameServer
 				Gm.CarrierGiven = Fleet.AddCarrier;
 				// a march takes one of the role's formations
 				WorldWar.Formations = Fleet.Formations;
+				// the shipyard's store and the carrier repair's gold off are the city's boosts; a fight hurts the carrier
+				Fleet.Boosts = CityUi.Boosts;
+				WorldWar.CarrierHurt = Fleet.Hurt;
 				// a donation march at the alliance's tower gives the bag's items to the alliance's science
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
 			}

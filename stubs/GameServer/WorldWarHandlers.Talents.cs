@@ -2,9 +2,10 @@
 // part (WorldWarHandlers) that keeps the power area's buildings: finding a talent (the day's first
 // free, else the gold of the RecruitNew row), appointing one to a building's post,
 // training one (a level each GeniusLevel CostTime step, up to the building's level) and its
-// speed-up (its items), firing, fusing two of one kind, the appraisal (its item, else its gold:
-// GameConfig 215), the daily refresh and the power area's show; items are the events part's bag's
-// (AddItems). Talent(request id, body, role) gives the replies.
+// speed-up (its items), firing (its level's items given), fusing two of one kind (its
+// GeniusIntegration cost), the appraisal (its item, else its gold: GameConfig 215), the daily
+// refresh and the power area's show; items are the events part's bag's (AddItems).
+// Talent(request id, body, role) gives the replies.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -107,8 +108,18 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIRE:
 						C2SPeculiarMemberFire fire = Read<C2SPeculiarMemberFire>(body);
 						PBPeculiarBuildInfo left = Building(fire.buildId);
-						if (left != null && left.members.RemoveAll(m => m.memberId == fire.memberId) > 0)
+						PBPeculiarMemberInfo fired = left == null ? null : left.members.Find(m => m.memberId == fire.memberId);
+						if (fired != null && left.members.Remove(fired))
 						{
+							// the fired talent leaves the items of its level's GeniusLevel row
+							// (ConvertItemId, ConvertItemNum), as the client shows them
+							ExlRow reward = ExlDataMgr.GeniusLevel.GetRowById(fired.level);
+							string[] ids = reward == null ? new string[0] : reward.GetRowField(ExlField_GeniusLevel.ConvertItemId).ToString().Split(',');
+							string[] nums = reward == null ? new string[0] : reward.GetRowField(ExlField_GeniusLevel.ConvertItemNum).ToString().Split(',');
+							for (int i = 0; AddItems != null && i < ids.Length && ids.Length == nums.Length; i++)
+							{
+								replies.AddRange(AddItems(int.Parse(ids[i]), int.Parse(nums[i])));
+							}
 							for (int i = 0; i < left.geniusIds.Count; i++)
 							{
 								if (left.geniusIds[i] == fire.memberId)
@@ -125,17 +136,22 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FUSE:
-						// two talents of one kind, both at the fuse level (GameConfig 174 Arg3): the upper
-						// one takes the lower one's talent, the lower one goes
+						// two talents of one kind, both at the fuse level (GameConfig 174 Arg3), for the cost
+						// the fuse window shows (the GeniusIntegration row of the kind's GeniusType and the
+						// higher talent: ResourceType 1 gold, 2 uranium, 3 electricity, 4 oil, ResourceBaseNum):
+						// the upper one gains talent in the row's Add_NUM range ("a|b"), the lower one goes
 						C2SPeculiarMemberFuse fuse = Read<C2SPeculiarMemberFuse>(body);
 						PBPeculiarBuildInfo forge = Building(fuse.buildId);
 						PBPeculiarMemberInfo up = forge == null ? null : forge.members.Find(m => m.memberId == fuse.upMemberId);
 						PBPeculiarMemberInfo down = forge == null ? null : forge.members.Find(m => m.memberId == fuse.downMemberId);
 						int fuseLevel;
 						int.TryParse(ExlField_GameConfig.GetArg3(174), out fuseLevel);
-						if (up != null && down != null && up != down && up.geniusId == down.geniusId && up.level >= fuseLevel && down.level >= fuseLevel)
+						ExlRow fuseRow = up == null || down == null ? null : ExlField_GeniusIntegration.GetPercentLine(ExlField_Genius.GetGeniusType(up.geniusId), (int)Math.Max(up.talent, down.talent));
+						if (fuseRow != null && up != down && up.geniusId == down.geniusId && up.level >= fuseLevel && down.level >= fuseLevel
+							&& PayFuse(role, (int)fuseRow.GetRowField(ExlField_GeniusIntegration.ResourceType), (int)fuseRow.GetRowField(ExlField_GeniusIntegration.ResourceBaseNum), replies))
 						{
-							up.talent += down.talent;
+							string[] gain = fuseRow.GetRowField(ExlField_GeniusIntegration.Add_NUM).ToString().Split('|');
+							up.talent += _Random.Next(int.Parse(gain[0]), int.Parse(gain[gain.Length - 1]) + 1);
 							forge.members.Remove(down);
 							if (forge.upgradeId == down.memberId)
 							{
@@ -198,6 +214,22 @@ namespace GameServer
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>The fuse's cost: gold (resource 1), else the resource (Pay's ids), refused with the lacking one's code.</summary>
+		private static bool PayFuse(PBRoleInfo role, int resource, int amount, List<KeyValuePair<int, object>> replies)
+		{
+			if (resource == 1)
+			{
+				return PayGold(role, amount, replies);
+			}
+			if (Resource(role, Kind(resource)) < amount)
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = resource == RES_OIL ? NO_OIL : resource == RES_ELECTRIC ? NO_ELECTRIC : NO_URANIUM }));
+				return false;
+			}
+			ChangeResource(role, Kind(resource), -amount, replies);
+			return true;
 		}
 
 		private PBPeculiarBuildInfo Building(int buildId)
