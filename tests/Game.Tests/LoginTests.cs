@@ -84,13 +84,13 @@ public class LoginTests : GameSession
 		Assert.Equal(EventsShopHandlers.BAG[1][1], Game.ItemsMgr.ItemOwnCount(EventsShopHandlers.BAG[1][0]));
 		Assert.Equal(FleetHandlers.FIRST_EQUIPS[1][1], Game.CVMgr.GetOwnEquipmentNum(FleetHandlers.FIRST_EQUIPS[1][0]));
 
-		Assert.True(GameSendMsg.C2STroopBuild(1, 5, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 5));
+		Assert.True(GameSendMsg.C2STroopBuild(1, 4, (int)BBCoinType.ECT_Gold));
+		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
 		Game.BarrackMgr.InitBarrackInfo(new S2CTroop());
 		Singleton<Game>.Instance.LastLoginServerPort = string.Empty;
 		EnterGame("device-after-enter");
 		Assert.True(Pump(() => Singleton<Game>.Instance.LastLoginServerPort == Server.GamePort.ToString()));
-		Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+		Assert.Equal(4, Game.BarrackMgr.GetShipNumById(1));
 	}
 
 	/// <summary>
