@@ -945,7 +945,7 @@ namespace GameServer
 		/// A fight that another part of the server tells the client (S2CFightScriptID among its
 		/// replies: arg1 the fight id) also leaves a battle report, new in the mailbox, that names
 		/// the fight for its replay and carries both sides: those of the fight (S2CFightResult's
-		/// attaker and defender) when the world part gives it among its replies, else the role as
+		/// attaker and defender) that the world part kept and gives among its replies (KEPT_FIGHT), else the role as
 		/// the attacker and the target the world part reports (the PvE stage attacked, the place
 		/// marched to) as the defender. The report mails that the other part sends itself among its
 		/// replies are kept in the role's mailbox.
@@ -964,6 +964,10 @@ namespace GameServer
 						Mine().Mails.Add(sent);
 					}
 				}
+				// the fights the world part kept, each given before its S2CFightScriptID, are not sent
+				List<KeyValuePair<int, object>> kept = replies.FindAll(r => r.Key == WorldWarHandlers.KEPT_FIGHT);
+				replies.RemoveAll(r => r.Key == WorldWarHandlers.KEPT_FIGHT);
+				int told = 0;
 				foreach (KeyValuePair<int, object> reply in replies.FindAll(r => r.Key == S2C_ActionEnumEnum.S2CFightScriptID))
 				{
 					PBArg3 fightId = (PBArg3)reply.Value;
@@ -972,18 +976,16 @@ namespace GameServer
 					S2CFightMail sides = report.accessory.fightMail;
 					sides.attacker = new S2CTeam { leader = new S2CFightFighter { roleId = RoleId(), name = RoleName(), avatar = Avatar(), point = Role == null ? null : Role.point } };
 					sides.defenser = new S2CTeam { leader = new S2CFightFighter() };
-					S2CFightResult fight = (S2CFightResult)replies.Find(r => r.Value is S2CFightResult).Value;
+					S2CFightResult fight = told < kept.Count ? (S2CFightResult)kept[told++].Value : null;
 					if (fight != null && fight.attaker != null)
 					{
 						Side(sides.attacker.leader, fight.attaker);
 					}
+					// the place marched to, which the fight's sides do not tell
+					Target(sides.defenser.leader, replies);
 					if (fight != null && fight.defender != null)
 					{
 						Side(sides.defenser.leader, fight.defender);
-					}
-					else
-					{
-						Target(sides.defenser.leader, replies);
 					}
 					if (sides.defenser.leader.point == null)
 					{

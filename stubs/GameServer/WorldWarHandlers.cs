@@ -49,6 +49,8 @@ namespace GameServer
 		public const int NEED_RESOURCE = 4, RES_OIL = 4, RES_ELECTRIC = 3;
 		/// <summary>PBArg3.arg6 of a PVE stage's fight, the value PveMissionUI listens for.</summary>
 		public const int FIGHT_PVE = 33;
+		/// <summary>Not a message id: the key under which a fight fought goes among the replies for its battle report (SocialHandlers.Reports takes it out).</summary>
+		public const int KEPT_FIGHT = 0;
 		/// <summary>Pirate bases on the map (land x, land y): rings 2, 6, 7 and 12 around CITY_X, CITY_Y. The pirate a march fights is the PirateData row of its pirateId.</summary>
 		public static readonly int[][] PIRATES = { new int[] { 254, 1002 }, new int[] { 262, 997 }, new int[] { 249, 1007 }, new int[] { 268, 1000 } };
 		/// <summary>The first ring the pirate search asks for (PirateMgr starts its list over on it); wider asks give one ring each.</summary>
@@ -280,14 +282,34 @@ namespace GameServer
 
 		/// <summary>
 		/// The march's formation fights the pirate's ships (its PirateData row); the fight is kept for
-		/// its replay and told (S2CFightScriptID, from which the social part makes the battle report),
+		/// its replay and the report and told (S2CFightScriptID, from which the social part makes the battle report),
 		/// with the role's record against this pirate and, on its first win, the first-kill message.
 		/// </summary>
 		private void FightPirate(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
+			S2CFightResult fight = Fight(Attacker(role, march.formationId), Pirate(march.pirateId));
+			int fightId = Keep(fight, replies);
+			march.fightId = fightId;
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = fight.result.result ? 1 : 0, arg3 = 1 }));
+			PBRolePirateInfo record;
+			if (!_Pirates.TryGetValue(march.pirateId, out record))
+			{
+				record = _Pirates[march.pirateId] = new PBRolePirateInfo { pirateId = march.pirateId };
+			}
+			record.attCount++;
+			if (fight.result.result && ++record.winCount == 1)
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Bloods, new S2CPirateFirstBloodPop { pirateId = march.pirateId, mailId = fightId }));
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Info, new S2CRolePirateInfo { info = record }));
+		}
+
+		/// <summary>The role's side of a fight: the warships of its formation (the fleet part's), none when it has no such formation.</summary>
+		private S2CFightTeam Attacker(PBRoleInfo role, int formationId)
+		{
 			S2CFightTeam attacker = new S2CFightTeam { name = role.city_name, level = role.level, avatar = role.avatar };
 			attacker.roleId.Add(role.role_id);
-			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == march.formationId);
+			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == formationId);
 			if (formation != null)
 			{
 				foreach (S2CGridWarShip grid in formation.ship)
@@ -298,8 +320,14 @@ namespace GameServer
 					}
 				}
 			}
-			S2CFightTeam defender = new S2CFightTeam { prieId = march.pirateId };
-			ExlRow pirate = ExlDataMgr.PirateData.GetRowById(march.pirateId);
+			return attacker;
+		}
+
+		/// <summary>A pirate's side of a fight: the ships of its PirateData row.</summary>
+		private static S2CFightTeam Pirate(int pirateId)
+		{
+			S2CFightTeam defender = new S2CFightTeam { prieId = pirateId };
+			ExlRow pirate = ExlDataMgr.PirateData.GetRowById(pirateId);
 			if (pirate != null)
 			{
 				defender.name = pirate.GetRowField(ExlField_PirateData.PirateName).ToString();
@@ -314,22 +342,19 @@ namespace GameServer
 					}
 				}
 			}
-			S2CFightResult fight = Fight(attacker, defender);
+			return defender;
+		}
+
+		/// <summary>
+		/// Keeps a fight for its replay: its id. The fight goes among the replies too (KEPT_FIGHT, before
+		/// the S2CFightScriptID that tells it), for the battle report that the social part makes of it.
+		/// </summary>
+		private int Keep(S2CFightResult fight, List<KeyValuePair<int, object>> replies)
+		{
 			int fightId = _Fights.Count + 1;
 			_Fights[fightId] = fight;
-			march.fightId = fightId;
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = fight.result.result ? 1 : 0, arg3 = 1 }));
-			PBRolePirateInfo record;
-			if (!_Pirates.TryGetValue(march.pirateId, out record))
-			{
-				record = _Pirates[march.pirateId] = new PBRolePirateInfo { pirateId = march.pirateId };
-			}
-			record.attCount++;
-			if (fight.result.result && ++record.winCount == 1)
-			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Bloods, new S2CPirateFirstBloodPop { pirateId = march.pirateId, mailId = fightId }));
-			}
-			replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Info, new S2CRolePirateInfo { info = record }));
+			replies.Add(Reply(KEPT_FIGHT, fight));
+			return fightId;
 		}
 
 		/// <summary>
@@ -469,6 +494,8 @@ namespace GameServer
 							if (role.point != null)
 							{
 								_Lands.Remove(Key(role.point.x, role.point.y));
+								// the old land empties on the client too
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldLandRemove, role.point));
 							}
 							role.point = new PBPoint { x = teleport.target.x, y = teleport.target.y };
 							PBRss city = City(role);
@@ -523,7 +550,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageInfos, stages));
 						break;
 					case C2S_ActionEnumEnum.C2S_PVE_STAGE_ATTACK:
-						AttackStage(Read<C2SPVEStageAttack>(body), replies);
+						AttackStage(Read<C2SPVEStageAttack>(body), role, replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_UNLOCK:
 						if (_PowerArea.buildInfos.Count == 0)
@@ -806,12 +833,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A stage opens once the one before it in its chapter is passed (order 1 is always open); the
-		/// stand-in's fleets win every fight. The fight is kept for its replay and its id told in S2CFightScriptID.
+		/// A stage (its PVESubsection row) opens as PveMgr shows it: once the stage of its chapter that
+		/// its ProSubsectionId names is passed, a chapter's first stage once every stage of the chapter
+		/// before it (PVEChapter's ProChapterId) is passed. The formation sent fights the stage's enemy,
+		/// the PirateData row of its order id; a won fight passes the stage. The fight is kept for its
+		/// replay and the report and its id told in S2CFightScriptID (arg2 the formation, arg3 1 when won).
 		/// </summary>
-		private void AttackStage(C2SPVEStageAttack attack, List<KeyValuePair<int, object>> replies)
+		private void AttackStage(C2SPVEStageAttack attack, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			if (attack.orderId > 1 && !_Stages.Exists(s => s.chapterId == attack.chapterId && s.orderId == attack.orderId - 1 && s.pass == 1))
+			ExlRow row = ExlDataMgr.PVESubsection.GetRowById(attack.orderId);
+			if (row == null || (int)row.GetRowField(ExlField_PVESubsection.ChapterId) != attack.chapterId || !StageOpen(row))
 			{
 				return;
 			}
@@ -821,12 +852,31 @@ namespace GameServer
 				stage = new PBPVEStageInfo { chapterId = attack.chapterId, orderId = attack.orderId };
 				_Stages.Add(stage);
 			}
-			stage.pass = 1;
+			S2CFightResult fight = Fight(Attacker(role, attack.formationId), Pirate(attack.orderId));
+			if (fight.result.result)
+			{
+				stage.pass = 1;
+			}
 			stage.attackCount++;
-			int fightId = _Fights.Count + 1;
-			_Fights[fightId] = new S2CFightResult { result = new S2CFightResultShow { result = true } };
+			int fightId = Keep(fight, replies);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageAttack, new S2CPVEStageAttack { info = stage }));
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg3 = 1, arg6 = FIGHT_PVE }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = attack.formationId, arg3 = fight.result.result ? 1 : 0, arg6 = FIGHT_PVE }));
+		}
+
+		private bool StageOpen(ExlRow row)
+		{
+			int chapter = (int)row.GetRowField(ExlField_PVESubsection.ChapterId);
+			if ((int)row.GetRowField(ExlField_PVESubsection.ProSubsectionId) > 0)
+			{
+				return Passed(ExlField_PVESubsection.GetProOrderId(chapter, (int)row.GetRowField(ExlField_PVESubsection.OrderId)));
+			}
+			int before = ExlField_PVEChapter.GetProChapterId(chapter);
+			return before <= 0 || ExlField_PVESubsection.GetSubsectionCount(before).TrueForAll(r => Passed((int)r.GetRowField(ExlField_PVESubsection.OrderId)));
+		}
+
+		private bool Passed(int orderId)
+		{
+			return _Stages.Exists(s => s.orderId == orderId && s.pass == 1);
 		}
 
 		/// <summary>

@@ -103,8 +103,8 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Attacks a PVE stage as the fleet screen does (GameSendMsg.C2SPVEStageAttack) and gives the
-	/// fight id the server tells through S2CFightScriptID, or null when no fight comes.
+	/// Attacks a PVE stage with formation 1 as the fleet screen does (GameSendMsg.C2SPVEStageAttack)
+	/// and gives the fight id the server tells through S2CFightScriptID, or null when no fight comes.
 	/// </summary>
 	private static PBArg3 AttackStage(int chapterId, int orderId)
 	{
@@ -113,7 +113,7 @@ public class WorldWarTests : GameSession
 		Singleton<Game>.Instance.S2CFightScriptID += told;
 		try
 		{
-			Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = chapterId, orderId = orderId }));
+			Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = chapterId, orderId = orderId, formationId = 1 }));
 			Pump(() => fight != null);
 			return fight;
 		}
@@ -124,24 +124,40 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A PVE stage opens once the one before it is passed: attacking it first is refused; the first
-	/// stage's fight is won and PveMgr holds the stage as passed.
+	/// Ten built warships in formation 1, as the formation screen sets them.
+	/// </summary>
+	private static void Fleet()
+	{
+		Assert.True(GameSendMsg.C2STroopBuild(1, 10, (int)BBCoinType.ECT_Gold));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
+	}
+
+	/// <summary>
+	/// A PVE stage opens once the one its row names before it (ProSubsectionId) is passed, and a
+	/// chapter's first stage once the chapter before it is passed, though the stages are numbered
+	/// across chapters: the second stage first is refused, as is chapter 2's first stage while
+	/// chapter 1 has a stage left; the fights are won and PveMgr holds the stages as passed.
 	/// </summary>
 	[Fact]
 	public void PveStagesOpenInOrder()
 	{
-		// the second stage first: refused, so the stages listed at the end hold the first one only
-		Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = 1, orderId = 2 }));
+		Fleet();
+		Assert.Null(AttackStage(1, 2));
 		PBArg3 fight = AttackStage(1, 1);
 		Assert.NotNull(fight);
 		Assert.Equal(1, fight.arg3);
 		Assert.Equal(WorldWarHandlers.FIGHT_PVE, fight.arg6);
-		PBPVEStageInfo stage = Game.PveMgr.PVEStageInfo.Find(s => s.chapterId == 1 && s.orderId == 1);
-		Assert.Equal(1, stage.pass);
+		Assert.Equal(1, Game.PveMgr.PVEStageInfo.Find(s => s.chapterId == 1 && s.orderId == 1).pass);
+		Assert.Null(AttackStage(2, 3));
+		Assert.NotNull(AttackStage(1, 2));
+		Assert.NotNull(AttackStage(2, 3));
+		Assert.Equal(SubsectionState.Pass, Game.PveMgr.GetSubsectionState(3));
 
 		Game.PveMgr.PVEStageInfo = new System.Collections.Generic.List<PBPVEStageInfo>();
 		Assert.True(GameSendMsg.C2SPVEStageInfos(Singleton<Game>.Instance.ClientRoleInfo.role_id));
-		Assert.True(Pump(() => Game.PveMgr.PVEStageInfo.Count == 1 && Game.PveMgr.PVEStageInfo[0].attackCount == 1));
+		Assert.True(Pump(() => Game.PveMgr.PVEStageInfo.Count == 3));
+		Assert.All(Game.PveMgr.PVEStageInfo, s => Assert.Equal(1, s.pass));
 	}
 
 	/// <summary>
@@ -191,6 +207,7 @@ public class WorldWarTests : GameSession
 	[Fact]
 	public void ReplayingAFightBringsItsResultBack()
 	{
+		Fleet();
 		PBArg3 fight = AttackStage(1, 1);
 		Assert.NotNull(fight);
 		Game.S2CFightResult = null;
@@ -626,9 +643,7 @@ public class WorldWarTests : GameSession
 	public void PirateFightKillsAndItsReplayHasShipsAndRounds()
 	{
 		const int pirateId = 7;
-		Assert.True(GameSendMsg.C2STroopBuild(1, 10, (int)BBCoinType.ECT_Gold));
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
-		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
+		Fleet();
 		WithWorldWindows(() =>
 		{
 			int[] p = WorldWarHandlers.PIRATES[0];
@@ -670,6 +685,62 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
+	/// The PvE screen (PveUI, as the world's PvE button opens it) lists the chapters; a chapter's
+	/// button opens its stages (PveMissionUI), a stage's challenge button the formations, a
+	/// formation's row its formation screen (DockFormationInfo), whose send fights the stage with
+	/// the formation's warships: the stage's battle tip shows the win, and its replay brings both
+	/// sides and the rounds back.
+	/// </summary>
+	[Fact]
+	public void PveStageFoughtFromItsScreens()
+	{
+		Fleet();
+		WithWorldWindows(() =>
+		{
+			// the top bar's pirate button, whose finger opening a screen hides, and the bottom bar's quest view
+			StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+			StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 2);
+			// the formation row's labels that it shows and hides with their holders stand in holders of their own in its prefab
+			GameObject row = (GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationlist"];
+			DockFormationlist rowLabels = row.GetComponent<DockFormationlist>();
+			foreach (UILabel label in new[] { rowLabels.FormationNum, rowLabels.SpeedNum, rowLabels.LoadNum })
+			{
+				label.transform.parent = new GameObject("Holder").transform;
+				label.transform.parent.parent = row.transform;
+			}
+			row.SetActive(true);
+			GameObject screen = StandInScene.CreateRoot("PveUI", 1, typeof(PveUI));
+			screen.SetActive(true);
+			PveChapterList chapter = screen.GetComponent<PveUI>().Parent.GetComponentInChildren<PveChapterList>();
+			Assert.Equal("Coastal Waters", chapter.ChapterName.text);
+			chapter.OnClickChallengeBtn();
+			PveMissionItem stage = PveMissionUI.Instance.MissionTable.GetComponentInChildren<PveMissionItem>();
+			Assert.Equal("Reef Patrol", stage.SubsectionName.text);
+			stage.OnClickChallengeBtn();
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationlist>(true).gameObject.SendMessage("OnClickFormation");
+			DockFormationInfo formation = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationInfo>(true);
+			formation.IfSendArmy();
+			WorldBattleTip tip = null;
+			Assert.True(Pump(() => (tip = PveMissionUI.Instance.BattleTipParent.GetComponentInChildren<WorldBattleTip>()) != null));
+			// the win's colour
+			Assert.Equal(new Color(224 / 255.0f, 200 / 255.0f, 132 / 255.0f, 1), tip.ResultLabel.color);
+
+			Game.S2CFightResult = null;
+			tip.ClickGoToSee();
+			Assert.True(Pump(() => Game.S2CFightResult != null));
+			Assert.Equal(10, Assert.Single(Game.S2CFightResult.attaker.member).num);
+			Assert.Equal(1, Game.S2CFightResult.defender.prieId);
+			Assert.NotEmpty(Game.S2CFightResult.script);
+			StandInPlayer.Frame();
+		}, "Prefabs/PVE/PveList", new[] { typeof(PveChapterList), typeof(UIPlayTween) }, "Prefabs/PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
+			"Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) }, "Prefabs/PVE/PveMissionUI", new[] { typeof(PveMissionUI) },
+			"Prefabs/PVE/PveMissionItem", new[] { typeof(PveMissionItem) }, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) },
+			"Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Dock/DockFormationInfo", new[] { typeof(DockFormationInfo) },
+			"Prefabs/Dock/DockChooseACList", new[] { typeof(DockChooseACList) }, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
+	}
+
+	/// <summary>
 	/// Confirms the bookmark screen (WorldCollectEditUI.OnConfirm): its name check (UpdateForbid,
 	/// a coroutine over the Forbid table) runs in the frames that follow.
 	/// </summary>
@@ -685,7 +756,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A bookmark added and then renamed through the bookmark screen (WorldCollectEditUI.Init for
 	/// the land, OnConfirm): the name passes the Forbid table's check and the bookmark list holds it
-	/// at the land's view point; a name with a forbidden word is not sent.
+	/// at the land's view point; a name with a forbidden word, confirmed first, is not sent.
 	/// </summary>
 	[Fact]
 	public void BookmarkAddedAndEditedThroughItsScreen()
@@ -699,6 +770,9 @@ public class WorldWarTests : GameSession
 			edit.gameObject.SetActive(true);
 			WorldUnit unit = World.TransformLandToUnit(MyCity().x, MyCity().y);
 			WorldUnit view = World.TransformUnitToViewUnit(unit.x, unit.y);
+			// a name with a forbidden word is not sent; the screen stays for another
+			edit.Init(unit.x, unit.y, "GM home");
+			ConfirmMark(edit);
 			edit.Init(unit.x, unit.y, "home");
 			ConfirmMark(edit);
 			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
@@ -707,8 +781,6 @@ public class WorldWarTests : GameSession
 			Assert.Equal(view.x, home.point.x);
 			Assert.Equal(view.y, home.point.y);
 
-			edit.Init(unit.x, unit.y, "GM harbour", home.id);
-			ConfirmMark(edit);
 			edit.Init(unit.x, unit.y, "harbour", home.id);
 			ConfirmMark(edit);
 			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList[0].name != "home"));
