@@ -214,6 +214,8 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SFightScriptNew(Singleton<Game>.Instance.LastLoginServerId, fight.arg1));
 		Assert.True(Pump(() => Game.S2CFightResult != null));
 		Assert.True(Game.S2CFightResult.result.result);
+		// the loading scene the replay asked for comes, the world's objects go
+		StandInPlayer.Frame();
 	}
 
 	/// <summary>
@@ -678,6 +680,14 @@ public class WorldWarTests : GameSession
 			Assert.Equal(0, fight.defender.currentHp);
 			Assert.NotEmpty(fight.script);
 			Assert.All(fight.script, round => Assert.NotEmpty(round.oneScript));
+			// its report, opened from the world (not the PvE screen's report button): the role against the pirate, won
+			BattleRecordMgr._isPveEnter = false;
+			MailInfoWar report = ShowReport(OpenedMail(() => GameSendMsg.MailOpen(Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo.id)));
+			Assert.Equal("Pirate scouts", report.EnemyNameLabel.text);
+			Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name, report.MyNameLabel.text);
+			Assert.True(report.MailResultLabelV.gameObject.activeSelf);
+			Assert.False(report.MailResultLabel.gameObject.activeSelf);
+			UnityEngine.Object.DestroyImmediate(report.gameObject);
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			// the loading scene the replay asked for comes, the world's objects go
 			StandInPlayer.Frame();
@@ -688,8 +698,8 @@ public class WorldWarTests : GameSession
 	/// The PvE screen (PveUI, as the world's PvE button opens it) lists the chapters; a chapter's
 	/// button opens its stages (PveMissionUI), a stage's challenge button the formations, a
 	/// formation's row its formation screen (DockFormationInfo), whose send fights the stage with
-	/// the formation's warships: the stage's battle tip shows the win, and its replay brings both
-	/// sides and the rounds back.
+	/// the formation's warships: the stage's battle tip shows the win, its replay brings both sides
+	/// and the rounds back, and the stage screen's report button opens the report of both sides and the win.
 	/// </summary>
 	[Fact]
 	public void PveStageFoughtFromItsScreens()
@@ -709,8 +719,15 @@ public class WorldWarTests : GameSession
 				label.transform.parent.parent = row.transform;
 			}
 			row.SetActive(true);
+			// the formation screen's grid rows (none here: the stand-in fights with the formation it keeps)
+			((GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationInfo"]).GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+			// the mailbox of this role only (the game keeps it from earlier sessions)
+			Game.MailMgr.MailGroupList.Clear();
+			System.Collections.Generic.List<PBPVEStageInfo> before = Game.PveMgr.PVEStageInfo;
 			GameObject screen = StandInScene.CreateRoot("PveUI", 1, typeof(PveUI));
 			screen.SetActive(true);
+			// the role's stages, which the screen asks for as it opens
+			Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
 			PveChapterList chapter = screen.GetComponent<PveUI>().Parent.GetComponentInChildren<PveChapterList>();
 			Assert.Equal("Coastal Waters", chapter.ChapterName.text);
 			chapter.OnClickChallengeBtn();
@@ -719,6 +736,8 @@ public class WorldWarTests : GameSession
 			stage.OnClickChallengeBtn();
 			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationlist>(true).gameObject.SendMessage("OnClickFormation");
 			DockFormationInfo formation = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationInfo>(true);
+			// the carrier cards centre on the formation's carrier a moment after they are laid out
+			Assert.True(Frames(() => formation.CenterOnChild.centeredObject != null));
 			formation.IfSendArmy();
 			WorldBattleTip tip = null;
 			Assert.True(Pump(() => (tip = PveMissionUI.Instance.BattleTipParent.GetComponentInChildren<WorldBattleTip>()) != null));
@@ -731,13 +750,52 @@ public class WorldWarTests : GameSession
 			Assert.Equal(10, Assert.Single(Game.S2CFightResult.attaker.member).num);
 			Assert.Equal(1, Game.S2CFightResult.defender.prieId);
 			Assert.NotEmpty(Game.S2CFightResult.script);
+
+			// the stage screen's report button opens the fight's report: the role against the stage's carrier, won
+			MailInfoWar report = ShowReport(OpenedMail(PveMissionUI.Instance.OnClickMail));
+			Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name, report.MyNameLabel.text);
+			Assert.Equal(ExlField_CVData.GetName(10001), report.EnemyNameLabel.text);
+			Assert.True(report.MailResultLabelV.gameObject.activeSelf);
+			Assert.False(report.MailResultLabel.gameObject.activeSelf);
+			UnityEngine.Object.DestroyImmediate(report.gameObject);
 			StandInPlayer.Frame();
 		}, "Prefabs/PVE/PveList", new[] { typeof(PveChapterList), typeof(UIPlayTween) }, "Prefabs/PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
 			"Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) }, "Prefabs/PVE/PveMissionUI", new[] { typeof(PveMissionUI) },
 			"Prefabs/PVE/PveMissionItem", new[] { typeof(PveMissionItem) }, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) },
-			"Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Dock/DockFormationInfo", new[] { typeof(DockFormationInfo) },
+			"Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Dock/DockFormationInfo", new[] { typeof(DockFormationInfo), typeof(UIPanel) },
 			"Prefabs/Dock/DockChooseACList", new[] { typeof(DockChooseACList) }, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) },
-			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) });
+	}
+
+	/// <summary>
+	/// The battle report (MailInfoWar, its prefab's tables) shows the report mail opened.
+	/// </summary>
+	private static MailInfoWar ShowReport(S2CMaillInfo opened)
+	{
+		GameObject screen = StandInScene.CreateRoot("MailInfoWar", 1, typeof(MailInfoWar));
+		MailInfoWar report = screen.GetComponent<MailInfoWar>();
+		Array.ForEach(new[] { report.MailWarParents, report.MyLossParent, report.EnemyLossParent, report.BottomLossParent, report.RewardItemParents, report.SelfSkillParent, report.EnemySkillParent }, t => t.AddComponent<UITable>());
+		screen.SetActive(true);
+		report.InitMailInfoWar(opened);
+		return report;
+	}
+
+	/// <summary>The report mail that the replies bring (MailOpen), once the action given is done.</summary>
+	private static S2CMaillInfo OpenedMail(Action open)
+	{
+		S2CMaillInfo opened = null;
+		Game.OnMailOpen told = mail => opened = mail;
+		Singleton<Game>.Instance.MailOpen += told;
+		try
+		{
+			open();
+			Assert.True(Pump(() => opened != null));
+			return opened;
+		}
+		finally
+		{
+			Singleton<Game>.Instance.MailOpen -= told;
+		}
 	}
 
 	/// <summary>
