@@ -103,6 +103,33 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
+	/// The teleport screen (Worldteleport, opened on a free land near the city) moves the city there
+	/// once its button and the message box's OK confirm: the old land empties on the world map.
+	/// </summary>
+	[Fact]
+	public void TeleportScreenMovesTheCityAndEmptiesTheOldLand()
+	{
+		PBPoint old = new PBPoint { x = MyCity().x, y = MyCity().y };
+		World.Instance.GotoMyPosition();
+		Assert.True(Pump(() => Land(old.x, old.y) != null && Land(old.x, old.y).res != null));
+		WithWorldWindows(() =>
+		{
+			// the world's camera and its control, as the main scene holds them
+			StandInScene.FillReferences(World.Instance, 1);
+			GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
+			Worldteleport teleport = screen.GetComponent<Worldteleport>();
+			// the prefab's four tiles are meshes with their material
+			Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
+			screen.SetActive(true);
+			teleport.InitWorldteleport(new WorldUnit(old.x + 4, old.y + 6));
+			teleport.ClickTeleport();
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+			Assert.True(Pump(() => MyCity().x == old.x + 4 && MyCity().y == old.y + 6));
+			Assert.Null(Land(old.x, old.y).res);
+		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>
 	/// Attacks a PVE stage with formation 1 as the fleet screen does (GameSendMsg.C2SPVEStageAttack)
 	/// and gives the fight id the server tells through S2CFightScriptID, or null when no fight comes.
 	/// </summary>
