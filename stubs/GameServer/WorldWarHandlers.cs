@@ -6,7 +6,7 @@
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
-// and their fights, the power area's buildings and their upgrades, the wonder's titles, the league's
+// and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
 // battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
@@ -79,6 +79,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_RELOAD_MARCHES,
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_INFOS,
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_ATTACK,
+			C2S_ActionEnumEnum.C2S_PVE_STAGE_RECEIVE,
 			C2S_ActionEnumEnum.C2S_PECULIAR_UNLOCK,
 			C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_UPLV,
 			C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT_NEW,
@@ -118,6 +119,8 @@ namespace GameServer
 		/// <summary>The role's formations (the fleet part's), which its marches take.</summary>
 		public Func<S2CRoleWarShipFormation> Formations;
 		private readonly List<PBPVEStageInfo> _Stages = new List<PBPVEStageInfo>();
+		/// <summary>The chapters whose reward the role took (chapter id, 1).</summary>
+		private readonly List<PBIntKeyValue> _ChapterRewards = new List<PBIntKeyValue>();
 		/// <summary>The fights fought here, by fight id (from 1), kept for their replays.</summary>
 		private readonly Dictionary<int, S2CFightResult> _Fights = new Dictionary<int, S2CFightResult>();
 		private readonly S2CPeculiarInfo _PowerArea = new S2CPeculiarInfo();
@@ -547,10 +550,14 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_PVE_STAGE_INFOS:
 						S2CPVEStageInfos stages = new S2CPVEStageInfos { roleId = role.role_id };
 						stages.infos.AddRange(_Stages);
+						stages.chapters.AddRange(_ChapterRewards);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageInfos, stages));
 						break;
 					case C2S_ActionEnumEnum.C2S_PVE_STAGE_ATTACK:
 						AttackStage(Read<C2SPVEStageAttack>(body), role, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_PVE_STAGE_RECEIVE:
+						TakeChapterReward(Read<C2SPVEStageReceive>(body), replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_UNLOCK:
 						if (_PowerArea.buildInfos.Count == 0)
@@ -861,6 +868,29 @@ namespace GameServer
 			int fightId = Keep(fight, replies);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageAttack, new S2CPVEStageAttack { info = stage }));
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = attack.formationId, arg3 = fight.result.result ? 1 : 0, arg6 = FIGHT_PVE }));
+		}
+
+		/// <summary>
+		/// A chapter's reward (its PVEChapter RewardIds, RewardNums, into the bag) is taken once, when
+		/// every stage of the chapter is passed, as the chapter list and the stage screen offer it.
+		/// </summary>
+		private void TakeChapterReward(C2SPVEStageReceive ask, List<KeyValuePair<int, object>> replies)
+		{
+			ExlRow chapter = ExlDataMgr.PVEChapter.GetRowById(ask.chapterId);
+			if (chapter == null || AddItems == null || _ChapterRewards.Exists(c => c.key == ask.chapterId) || !ExlField_PVESubsection.GetSubsectionCount(ask.chapterId).TrueForAll(r => Passed((int)r.GetRowField(ExlField_PVESubsection.OrderId))))
+			{
+				return;
+			}
+			S2CPVEStageReceive taken = new S2CPVEStageReceive { rewardType = ask.rewardType, chapterId = ask.chapterId, orderId = ask.orderId, receive = 1, rewards = new PBRewardList() };
+			string[] items = chapter.GetRowField(ExlField_PVEChapter.RewardIds).ToString().Split('|');
+			string[] nums = chapter.GetRowField(ExlField_PVEChapter.RewardNums).ToString().Split('|');
+			for (int i = 0; i < items.Length && i < nums.Length; i++)
+			{
+				replies.AddRange(AddItems(int.Parse(items[i]), int.Parse(nums[i])));
+				taken.rewards.reward.Add(new PBReward { type = (int)GameReward.ITEM, arg1 = int.Parse(items[i]), arg2 = int.Parse(nums[i]) });
+			}
+			_ChapterRewards.Add(new PBIntKeyValue { key = ask.chapterId, value = 1 });
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageReceive, taken));
 		}
 
 		private bool StageOpen(ExlRow row)

@@ -795,6 +795,41 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
+	/// The chapter list's button of a chapter whose stages are all passed (PveChapterList, as the
+	/// PvE screen lists it) takes the chapter's reward (PVEChapter's items) into the bag, once: the
+	/// chapter shows it taken, and the stages asked for again keep it so.
+	/// </summary>
+	[Fact]
+	public void ChapterRewardTakenOnceFromTheChapterList()
+	{
+		Fleet();
+		Assert.NotNull(AttackStage(1, 1));
+		Assert.NotNull(AttackStage(1, 2));
+		int owned = Game.ItemsMgr.ItemOwnCount(1003);
+		WithWorldWindows(() =>
+		{
+			System.Collections.Generic.List<PBPVEStageInfo> before = Game.PveMgr.PVEStageInfo;
+			GameObject screen = StandInScene.CreateRoot("PveUI", 1, typeof(PveUI));
+			screen.SetActive(true);
+			Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
+			PveChapterList chapter = screen.GetComponent<PveUI>().Parent.GetComponentInChildren<PveChapterList>();
+			Assert.Equal(ChapterBtnState.RECEIVE_NOT, Game.PveMgr.GetChapterBtnState(1));
+			chapter.OnClickChallengeBtn();
+			Assert.True(Pump(() => Game.PveMgr.GetChapterBtnState(1) == ChapterBtnState.RECEIVE_GOT));
+			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(1003));
+
+			// asked again: nothing more; the stages listed again tell it taken
+			Assert.True(GameSendMsg.C2SPVEStageReceive(Singleton<Game>.Instance.ClientRoleInfo.role_id, 1, 1, 0));
+			before = Game.PveMgr.PVEStageInfo;
+			Assert.True(GameSendMsg.C2SPVEStageInfos(Singleton<Game>.Instance.ClientRoleInfo.role_id));
+			Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
+			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(1003));
+			Assert.Equal(ChapterBtnState.RECEIVE_GOT, Game.PveMgr.GetChapterBtnState(1));
+		}, "Prefabs/PVE/PveList", new[] { typeof(PveChapterList), typeof(UIPlayTween) }, "Prefabs/PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
+			"Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) });
+	}
+
+	/// <summary>
 	/// The battle report (MailInfoWar, its prefab's tables) shows the report mail opened.
 	/// </summary>
 	private static MailInfoWar ShowReport(S2CMaillInfo opened)
