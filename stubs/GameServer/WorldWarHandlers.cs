@@ -843,7 +843,8 @@ namespace GameServer
 		/// A stage (its PVESubsection row) opens as PveMgr shows it: once the stage of its chapter that
 		/// its ProSubsectionId names is passed, a chapter's first stage once every stage of the chapter
 		/// before it (PVEChapter's ProChapterId) is passed. The formation sent fights the stage's enemy,
-		/// the PirateData row of its order id; a won fight passes the stage. The fight is kept for its
+		/// the PirateData row of its order id; a won fight passes the stage, the first one with the stage's
+		/// reward (its RewardIds, RewardNums) into the bag. The fight is kept for its
 		/// replay and the report and its id told in S2CFightScriptID (arg2 the formation, arg3 1 when won).
 		/// </summary>
 		private void AttackStage(C2SPVEStageAttack attack, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
@@ -860,6 +861,7 @@ namespace GameServer
 				_Stages.Add(stage);
 			}
 			S2CFightResult fight = Fight(Attacker(role, attack.formationId), Pirate(attack.orderId));
+			bool first = fight.result.result && stage.pass != 1;
 			if (fight.result.result)
 			{
 				stage.pass = 1;
@@ -867,6 +869,11 @@ namespace GameServer
 			stage.attackCount++;
 			int fightId = Keep(fight, replies);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageAttack, new S2CPVEStageAttack { info = stage }));
+			if (first)
+			{
+				// the stage's reward, on its first win
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageAttackRewards, new S2CPVEStageAttackRewards { chapterId = attack.chapterId, orderId = attack.orderId, rewards = GiveRewards(row.GetRowField(ExlField_PVESubsection.RewardIds), row.GetRowField(ExlField_PVESubsection.RewardNums), replies) }));
+			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = attack.formationId, arg3 = fight.result.result ? 1 : 0, arg6 = FIGHT_PVE }));
 		}
 
@@ -881,16 +888,23 @@ namespace GameServer
 			{
 				return;
 			}
-			S2CPVEStageReceive taken = new S2CPVEStageReceive { rewardType = ask.rewardType, chapterId = ask.chapterId, orderId = ask.orderId, receive = 1, rewards = new PBRewardList() };
-			string[] items = chapter.GetRowField(ExlField_PVEChapter.RewardIds).ToString().Split('|');
-			string[] nums = chapter.GetRowField(ExlField_PVEChapter.RewardNums).ToString().Split('|');
-			for (int i = 0; i < items.Length && i < nums.Length; i++)
+			PBRewardList given = GiveRewards(chapter.GetRowField(ExlField_PVEChapter.RewardIds), chapter.GetRowField(ExlField_PVEChapter.RewardNums), replies);
+			_ChapterRewards.Add(new PBIntKeyValue { key = ask.chapterId, value = 1 });
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageReceive, new S2CPVEStageReceive { rewardType = ask.rewardType, chapterId = ask.chapterId, orderId = ask.orderId, receive = 1, rewards = given }));
+		}
+
+		/// <summary>Gives a row's reward (its item ids and counts, each joined by '|') into the bag: what it gave.</summary>
+		private PBRewardList GiveRewards(object ids, object counts, List<KeyValuePair<int, object>> replies)
+		{
+			PBRewardList given = new PBRewardList();
+			string[] items = ids.ToString().Split('|');
+			string[] nums = counts.ToString().Split('|');
+			for (int i = 0; AddItems != null && i < items.Length && i < nums.Length; i++)
 			{
 				replies.AddRange(AddItems(int.Parse(items[i]), int.Parse(nums[i])));
-				taken.rewards.reward.Add(new PBReward { type = (int)GameReward.ITEM, arg1 = int.Parse(items[i]), arg2 = int.Parse(nums[i]) });
+				given.reward.Add(new PBReward { type = (int)GameReward.ITEM, arg1 = int.Parse(items[i]), arg2 = int.Parse(nums[i]) });
 			}
-			_ChapterRewards.Add(new PBIntKeyValue { key = ask.chapterId, value = 1 });
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CPVEStageReceive, taken));
+			return given;
 		}
 
 		private bool StageOpen(ExlRow row)

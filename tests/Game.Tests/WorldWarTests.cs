@@ -164,12 +164,14 @@ public class WorldWarTests : GameSession
 	/// A PVE stage opens once the one its row names before it (ProSubsectionId) is passed, and a
 	/// chapter's first stage once the chapter before it is passed, though the stages are numbered
 	/// across chapters: the second stage first is refused, as is chapter 2's first stage while
-	/// chapter 1 has a stage left; the fights are won and PveMgr holds the stages as passed.
+	/// chapter 1 has a stage left; the fights are won, a stage's first win gives its reward, and
+	/// PveMgr holds the stages as passed.
 	/// </summary>
 	[Fact]
 	public void PveStagesOpenInOrder()
 	{
 		Fleet();
+		int owned = Game.ItemsMgr.ItemOwnCount(1001);
 		Assert.Null(AttackStage(1, 2));
 		PBArg3 fight = AttackStage(1, 1);
 		Assert.NotNull(fight);
@@ -180,6 +182,9 @@ public class WorldWarTests : GameSession
 		Assert.NotNull(AttackStage(1, 2));
 		Assert.NotNull(AttackStage(2, 3));
 		Assert.Equal(SubsectionState.Pass, Game.PveMgr.GetSubsectionState(3));
+		// each stage's reward (PVESubsection) on its first win only
+		Assert.NotNull(AttackStage(1, 1));
+		Assert.Equal(owned + 1 + 2, Game.ItemsMgr.ItemOwnCount(1001));
 
 		Game.PveMgr.PVEStageInfo = new System.Collections.Generic.List<PBPVEStageInfo>();
 		Assert.True(GameSendMsg.C2SPVEStageInfos(Singleton<Game>.Instance.ClientRoleInfo.role_id));
