@@ -103,8 +103,35 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Attacks a PVE stage as the fleet screen does (GameSendMsg.C2SPVEStageAttack) and gives the
-	/// fight id the server tells through S2CFightScriptID, or null when no fight comes.
+	/// The teleport screen (Worldteleport, opened on a free land near the city) moves the city there
+	/// once its button and the message box's OK confirm: the old land empties on the world map.
+	/// </summary>
+	[Fact]
+	public void TeleportScreenMovesTheCityAndEmptiesTheOldLand()
+	{
+		PBPoint old = new PBPoint { x = MyCity().x, y = MyCity().y };
+		World.Instance.GotoMyPosition();
+		Assert.True(Pump(() => Land(old.x, old.y) != null && Land(old.x, old.y).res != null));
+		WithWorldWindows(() =>
+		{
+			// the world's camera and its control, as the main scene holds them
+			StandInScene.FillReferences(World.Instance, 1);
+			GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
+			Worldteleport teleport = screen.GetComponent<Worldteleport>();
+			// the prefab's four tiles are meshes with their material
+			Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
+			screen.SetActive(true);
+			teleport.InitWorldteleport(new WorldUnit(old.x + 4, old.y + 6));
+			teleport.ClickTeleport();
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+			Assert.True(Pump(() => MyCity().x == old.x + 4 && MyCity().y == old.y + 6));
+			Assert.Null(Land(old.x, old.y).res);
+		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>
+	/// Attacks a PVE stage with formation 1 as the fleet screen does (GameSendMsg.C2SPVEStageAttack)
+	/// and gives the fight id the server tells through S2CFightScriptID, or null when no fight comes.
 	/// </summary>
 	private static PBArg3 AttackStage(int chapterId, int orderId)
 	{
@@ -113,7 +140,7 @@ public class WorldWarTests : GameSession
 		Singleton<Game>.Instance.S2CFightScriptID += told;
 		try
 		{
-			Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = chapterId, orderId = orderId }));
+			Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = chapterId, orderId = orderId, formationId = 1 }));
 			Pump(() => fight != null);
 			return fight;
 		}
@@ -124,24 +151,45 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A PVE stage opens once the one before it is passed: attacking it first is refused; the first
-	/// stage's fight is won and PveMgr holds the stage as passed.
+	/// Ten built warships in formation 1, as the formation screen sets them.
+	/// </summary>
+	private static void Fleet()
+	{
+		Assert.True(GMCommon.Execute("addship 1 10"));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
+	}
+
+	/// <summary>
+	/// A PVE stage opens once the one its row names before it (ProSubsectionId) is passed, and a
+	/// chapter's first stage once the chapter before it is passed, though the stages are numbered
+	/// across chapters: the second stage first is refused, as is chapter 2's first stage while
+	/// chapter 1 has a stage left; the fights are won, a stage's first win gives its reward, and
+	/// PveMgr holds the stages as passed.
 	/// </summary>
 	[Fact]
 	public void PveStagesOpenInOrder()
 	{
-		// the second stage first: refused, so the stages listed at the end hold the first one only
-		Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = 1, orderId = 2 }));
+		Fleet();
+		int owned = Game.ItemsMgr.ItemOwnCount(1001);
+		Assert.Null(AttackStage(1, 2));
 		PBArg3 fight = AttackStage(1, 1);
 		Assert.NotNull(fight);
 		Assert.Equal(1, fight.arg3);
 		Assert.Equal(WorldWarHandlers.FIGHT_PVE, fight.arg6);
-		PBPVEStageInfo stage = Game.PveMgr.PVEStageInfo.Find(s => s.chapterId == 1 && s.orderId == 1);
-		Assert.Equal(1, stage.pass);
+		Assert.Equal(1, Game.PveMgr.PVEStageInfo.Find(s => s.chapterId == 1 && s.orderId == 1).pass);
+		Assert.Null(AttackStage(2, 3));
+		Assert.NotNull(AttackStage(1, 2));
+		Assert.NotNull(AttackStage(2, 3));
+		Assert.Equal(SubsectionState.Pass, Game.PveMgr.GetSubsectionState(3));
+		// each stage's reward (PVESubsection) on its first win only
+		Assert.NotNull(AttackStage(1, 1));
+		Assert.Equal(owned + 1 + 2, Game.ItemsMgr.ItemOwnCount(1001));
 
 		Game.PveMgr.PVEStageInfo = new System.Collections.Generic.List<PBPVEStageInfo>();
 		Assert.True(GameSendMsg.C2SPVEStageInfos(Singleton<Game>.Instance.ClientRoleInfo.role_id));
-		Assert.True(Pump(() => Game.PveMgr.PVEStageInfo.Count == 1 && Game.PveMgr.PVEStageInfo[0].attackCount == 1));
+		Assert.True(Pump(() => Game.PveMgr.PVEStageInfo.Count == 3));
+		Assert.All(Game.PveMgr.PVEStageInfo, s => Assert.Equal(1, s.pass));
 	}
 
 	/// <summary>
@@ -191,12 +239,15 @@ public class WorldWarTests : GameSession
 	[Fact]
 	public void ReplayingAFightBringsItsResultBack()
 	{
+		Fleet();
 		PBArg3 fight = AttackStage(1, 1);
 		Assert.NotNull(fight);
 		Game.S2CFightResult = null;
 		Assert.True(GameSendMsg.C2SFightScriptNew(Singleton<Game>.Instance.LastLoginServerId, fight.arg1));
 		Assert.True(Pump(() => Game.S2CFightResult != null));
 		Assert.True(Game.S2CFightResult.result.result);
+		// the loading scene the replay asked for comes, the world's objects go
+		StandInPlayer.Frame();
 	}
 
 	/// <summary>
@@ -626,9 +677,7 @@ public class WorldWarTests : GameSession
 	public void PirateFightKillsAndItsReplayHasShipsAndRounds()
 	{
 		const int pirateId = 7;
-		Assert.True(GMCommon.Execute("addship 1 10"));
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
-		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
+		Fleet();
 		WithWorldWindows(() =>
 		{
 			int[] p = WorldWarHandlers.PIRATES[0];
@@ -663,10 +712,157 @@ public class WorldWarTests : GameSession
 			Assert.Equal(0, fight.defender.currentHp);
 			Assert.NotEmpty(fight.script);
 			Assert.All(fight.script, round => Assert.NotEmpty(round.oneScript));
+			// its report, opened from the world (not the PvE screen's report button): the role against the pirate, won
+			BattleRecordMgr._isPveEnter = false;
+			MailInfoWar report = ShowReport(OpenedMail(() => GameSendMsg.MailOpen(Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo.id)));
+			Assert.Equal("Pirate scouts", report.EnemyNameLabel.text);
+			Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name, report.MyNameLabel.text);
+			Assert.True(report.MailResultLabelV.gameObject.activeSelf);
+			Assert.False(report.MailResultLabel.gameObject.activeSelf);
+			UnityEngine.Object.DestroyImmediate(report.gameObject);
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			// the loading scene the replay asked for comes, the world's objects go
 			StandInPlayer.Frame();
 		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) });
+	}
+
+	/// <summary>
+	/// The PvE screen (PveUI, as the world's PvE button opens it) lists the chapters; a chapter's
+	/// button opens its stages (PveMissionUI), a stage's challenge button the formations, a
+	/// formation's row its formation screen (DockFormationInfo), whose send fights the stage with
+	/// the formation's warships: the stage's battle tip shows the win, its replay brings both sides
+	/// and the rounds back, and the stage screen's report button opens the report of both sides and the win.
+	/// </summary>
+	[Fact]
+	public void PveStageFoughtFromItsScreens()
+	{
+		Fleet();
+		WithWorldWindows(() =>
+		{
+			// the top bar's pirate button, whose finger opening a screen hides, and the bottom bar's quest view
+			StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+			StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 2);
+			// the formation row's labels that it shows and hides with their holders stand in holders of their own in its prefab
+			GameObject row = (GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationlist"];
+			DockFormationlist rowLabels = row.GetComponent<DockFormationlist>();
+			foreach (UILabel label in new[] { rowLabels.FormationNum, rowLabels.SpeedNum, rowLabels.LoadNum })
+			{
+				label.transform.parent = new GameObject("Holder").transform;
+				label.transform.parent.parent = row.transform;
+			}
+			row.SetActive(true);
+			// the formation screen's grid rows (none here: the stand-in fights with the formation it keeps)
+			((GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationInfo"]).GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+			// the mailbox of this role only (the game keeps it from earlier sessions)
+			Game.MailMgr.MailGroupList.Clear();
+			System.Collections.Generic.List<PBPVEStageInfo> before = Game.PveMgr.PVEStageInfo;
+			GameObject screen = StandInScene.CreateRoot("PveUI", 1, typeof(PveUI));
+			screen.SetActive(true);
+			// the role's stages, which the screen asks for as it opens
+			Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
+			PveChapterList chapter = screen.GetComponent<PveUI>().Parent.GetComponentInChildren<PveChapterList>();
+			Assert.Equal("Coastal Waters", chapter.ChapterName.text);
+			chapter.OnClickChallengeBtn();
+			PveMissionItem stage = PveMissionUI.Instance.MissionTable.GetComponentInChildren<PveMissionItem>();
+			Assert.Equal("Reef Patrol", stage.SubsectionName.text);
+			stage.OnClickChallengeBtn();
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationlist>(true).gameObject.SendMessage("OnClickFormation");
+			DockFormationInfo formation = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationInfo>(true);
+			// the carrier cards centre on the formation's carrier a moment after they are laid out
+			Assert.True(Frames(() => formation.CenterOnChild.centeredObject != null));
+			formation.IfSendArmy();
+			WorldBattleTip tip = null;
+			Assert.True(Pump(() => (tip = PveMissionUI.Instance.BattleTipParent.GetComponentInChildren<WorldBattleTip>()) != null));
+			// the win's colour
+			Assert.Equal(new Color(224 / 255.0f, 200 / 255.0f, 132 / 255.0f, 1), tip.ResultLabel.color);
+
+			Game.S2CFightResult = null;
+			tip.ClickGoToSee();
+			Assert.True(Pump(() => Game.S2CFightResult != null));
+			Assert.Equal(10, Assert.Single(Game.S2CFightResult.attaker.member).num);
+			Assert.Equal(1, Game.S2CFightResult.defender.prieId);
+			Assert.NotEmpty(Game.S2CFightResult.script);
+
+			// the stage screen's report button opens the fight's report: the role against the stage's carrier, won
+			MailInfoWar report = ShowReport(OpenedMail(PveMissionUI.Instance.OnClickMail));
+			Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name, report.MyNameLabel.text);
+			Assert.Equal(ExlField_CVData.GetName(10001), report.EnemyNameLabel.text);
+			Assert.True(report.MailResultLabelV.gameObject.activeSelf);
+			Assert.False(report.MailResultLabel.gameObject.activeSelf);
+			UnityEngine.Object.DestroyImmediate(report.gameObject);
+			StandInPlayer.Frame();
+		}, "Prefabs/PVE/PveList", new[] { typeof(PveChapterList), typeof(UIPlayTween) }, "Prefabs/PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
+			"Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) }, "Prefabs/PVE/PveMissionUI", new[] { typeof(PveMissionUI) },
+			"Prefabs/PVE/PveMissionItem", new[] { typeof(PveMissionItem) }, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) },
+			"Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Dock/DockFormationInfo", new[] { typeof(DockFormationInfo), typeof(UIPanel) },
+			"Prefabs/Dock/DockChooseACList", new[] { typeof(DockChooseACList) }, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) });
+	}
+
+	/// <summary>
+	/// The chapter list's button of a chapter whose stages are all passed (PveChapterList, as the
+	/// PvE screen lists it) takes the chapter's reward (PVEChapter's items) into the bag, once: the
+	/// chapter shows it taken, and the stages asked for again keep it so.
+	/// </summary>
+	[Fact]
+	public void ChapterRewardTakenOnceFromTheChapterList()
+	{
+		Fleet();
+		Assert.NotNull(AttackStage(1, 1));
+		Assert.NotNull(AttackStage(1, 2));
+		int owned = Game.ItemsMgr.ItemOwnCount(1003);
+		WithWorldWindows(() =>
+		{
+			System.Collections.Generic.List<PBPVEStageInfo> before = Game.PveMgr.PVEStageInfo;
+			GameObject screen = StandInScene.CreateRoot("PveUI", 1, typeof(PveUI));
+			screen.SetActive(true);
+			Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
+			PveChapterList chapter = screen.GetComponent<PveUI>().Parent.GetComponentInChildren<PveChapterList>();
+			Assert.Equal(ChapterBtnState.RECEIVE_NOT, Game.PveMgr.GetChapterBtnState(1));
+			chapter.OnClickChallengeBtn();
+			Assert.True(Pump(() => Game.PveMgr.GetChapterBtnState(1) == ChapterBtnState.RECEIVE_GOT));
+			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(1003));
+
+			// asked again: nothing more; the stages listed again tell it taken
+			Assert.True(GameSendMsg.C2SPVEStageReceive(Singleton<Game>.Instance.ClientRoleInfo.role_id, 1, 1, 0));
+			before = Game.PveMgr.PVEStageInfo;
+			Assert.True(GameSendMsg.C2SPVEStageInfos(Singleton<Game>.Instance.ClientRoleInfo.role_id));
+			Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
+			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(1003));
+			Assert.Equal(ChapterBtnState.RECEIVE_GOT, Game.PveMgr.GetChapterBtnState(1));
+		}, "Prefabs/PVE/PveList", new[] { typeof(PveChapterList), typeof(UIPlayTween) }, "Prefabs/PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
+			"Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) });
+	}
+
+	/// <summary>
+	/// The battle report (MailInfoWar, its prefab's tables) shows the report mail opened.
+	/// </summary>
+	private static MailInfoWar ShowReport(S2CMaillInfo opened)
+	{
+		GameObject screen = StandInScene.CreateRoot("MailInfoWar", 1, typeof(MailInfoWar));
+		MailInfoWar report = screen.GetComponent<MailInfoWar>();
+		Array.ForEach(new[] { report.MailWarParents, report.MyLossParent, report.EnemyLossParent, report.BottomLossParent, report.RewardItemParents, report.SelfSkillParent, report.EnemySkillParent }, t => t.AddComponent<UITable>());
+		screen.SetActive(true);
+		report.InitMailInfoWar(opened);
+		return report;
+	}
+
+	/// <summary>The report mail that the replies bring (MailOpen), once the action given is done.</summary>
+	private static S2CMaillInfo OpenedMail(Action open)
+	{
+		S2CMaillInfo opened = null;
+		Game.OnMailOpen told = mail => opened = mail;
+		Singleton<Game>.Instance.MailOpen += told;
+		try
+		{
+			open();
+			Assert.True(Pump(() => opened != null));
+			return opened;
+		}
+		finally
+		{
+			Singleton<Game>.Instance.MailOpen -= told;
+		}
 	}
 
 	/// <summary>
@@ -685,7 +881,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A bookmark added and then renamed through the bookmark screen (WorldCollectEditUI.Init for
 	/// the land, OnConfirm): the name passes the Forbid table's check and the bookmark list holds it
-	/// at the land's view point; a name with a forbidden word is not sent.
+	/// at the land's view point; a name with a forbidden word, confirmed first, is not sent.
 	/// </summary>
 	[Fact]
 	public void BookmarkAddedAndEditedThroughItsScreen()
@@ -699,6 +895,9 @@ public class WorldWarTests : GameSession
 			edit.gameObject.SetActive(true);
 			WorldUnit unit = World.TransformLandToUnit(MyCity().x, MyCity().y);
 			WorldUnit view = World.TransformUnitToViewUnit(unit.x, unit.y);
+			// a name with a forbidden word is not sent; the screen stays for another
+			edit.Init(unit.x, unit.y, "GM home");
+			ConfirmMark(edit);
 			edit.Init(unit.x, unit.y, "home");
 			ConfirmMark(edit);
 			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
@@ -707,8 +906,6 @@ public class WorldWarTests : GameSession
 			Assert.Equal(view.x, home.point.x);
 			Assert.Equal(view.y, home.point.y);
 
-			edit.Init(unit.x, unit.y, "GM harbour", home.id);
-			ConfirmMark(edit);
 			edit.Init(unit.x, unit.y, "harbour", home.id);
 			ConfirmMark(edit);
 			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList[0].name != "home"));
