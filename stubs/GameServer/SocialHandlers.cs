@@ -309,10 +309,12 @@ namespace GameServer
 						Chat(Read<C2SChat>(body), replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_CHAT_ALLIANCE_RECORD:
+						// it tells how many lines the screen holds, and the client puts the answer in place of
+						// its list: every line kept, as a room's record
 						if (InAlliance() != null)
 						{
 							PBChatRecord record = new PBChatRecord();
-							record.message.AddRange(Last(InAlliance().chat_record.message, Read<PBInt>(body).value));
+							record.message.AddRange(InAlliance().chat_record.message);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceChatUpdate, record));
 						}
 						break;
@@ -962,13 +964,6 @@ namespace GameServer
 				own.Lines[with] = lines;
 			}
 			return lines;
-		}
-
-		/// <summary>The last count of the lines (none for no count).</summary>
-		private static List<PBChatMessage> Last(List<PBChatMessage> lines, int count)
-		{
-			count = Math.Min(Math.Max(count, 0), lines.Count);
-			return lines.GetRange(lines.Count - count, count);
 		}
 
 		/// <summary>

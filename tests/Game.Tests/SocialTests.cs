@@ -484,7 +484,8 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// An alliance line goes nowhere without an alliance; in one it comes back and is kept in the
-	/// alliance's record that the chat screen loads.
+	/// alliance's record: a fresh alliance chat screen (ChatRoom's record) shows a line that another
+	/// member wrote before it opened.
 	/// </summary>
 	[Fact]
 	public void AllianceChatNeedsAnAllianceAndIsKept()
@@ -496,9 +497,20 @@ public class SocialTests : GameSession
 		JoinOldAlliance();
 		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "hello alliance"));
 		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
+		Beside("device-a", () =>
+		{
+			Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID));
+			Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "from a member"));
+			Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "from a member")));
+		});
+		AnsweredSoFar();
 		Game.ChatMgr.AllianceChatList.Clear();
-		Assert.True(GameSendMsg.C2SChatAllianceRecord(10));
-		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
+		CityScreens();
+		ChatRoom chat = Screen<ChatRoom>(typeof(Chating));
+		chat.InitChatRoom((int)ResChat.Alliance, string.Empty);
+		chat.gameObject.SendMessage("GetRecord");
+		Assert.True(Frames(() => Array.Exists(chat.ListParent2.GetComponentsInChildren<Chating>(), c => c.Message.text == "from a member")));
 	}
 
 	/// <summary>
