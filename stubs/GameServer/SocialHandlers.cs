@@ -4,7 +4,7 @@
 // its block list, the help requests it helped and the items it got here. What players share (kept
 // once): world chat, chat rooms (members, lines, welcome), the rankings of every role (by the powers
 // of its role data) and alliance (by its members' sum), another role's attributes,
-// alliances (one that exists already, with its leader's help request, gifts, resources stored in
+// alliances (their power their members' sum; one that exists already, with its leader's help request, gifts, resources stored in
 // the tower; and the ones roles create, for the gold the create screen shows): members (other roles
 // joining, or applying while it recruits by approval, accepted, promoted,
 // demoted, kicked, leaving, the leader handing over, the alliance disbanded), helps and the loyalty
@@ -529,7 +529,7 @@ namespace GameServer
 							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord() };
 							_Alliances.Add(alliance);
 							AddMember(alliance, LEADER_RANK);
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCreateSuccess, alliance));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCreateSuccess, Powered(alliance)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_JOIN:
@@ -552,7 +552,7 @@ namespace GameServer
 						{
 							PBAllianceMember newcomer = AddMember(joined, 1);
 							ToMembers(joined, S2C_ActionEnumEnum.S2CAllianceNoticeMember, newcomer);
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceJoinSuccess, joined));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceJoinSuccess, Powered(joined)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO:
@@ -582,7 +582,7 @@ namespace GameServer
 						PBAlliance shown = _Alliances.Find(a => a.id == Read<PBLongIntKeyValue>(body).key);
 						if (shown != null)
 						{
-							replies.Add(Reply(S2C_ActionEnumEnum.S2COtherAllianceInfo, shown));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2COtherAllianceInfo, Powered(shown)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_LIST:
@@ -1194,7 +1194,7 @@ namespace GameServer
 						alliance.members.Add(member);
 						alliance.members_num = alliance.members.Count;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceNoticeMember, member));
-						PushTo(applicant.role_id, S2C_ActionEnumEnum.S2CAllianceJoinSuccess, alliance);
+						PushTo(applicant.role_id, S2C_ActionEnumEnum.S2CAllianceJoinSuccess, Powered(alliance));
 					}
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOptResp, new S2CAllianceOperate { opt_type = request.opt_type, extend = request.extend1, be_opt_role_id = applicant.role_id, name = applicant.role_name }));
 					break;
@@ -1355,8 +1355,26 @@ namespace GameServer
 		{
 			S2CAllianceList list = new S2CAllianceList();
 			list.allianceList.AddRange(_Alliances.FindAll(a => string.IsNullOrEmpty(text)
-				|| a.name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || a.tag.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0));
+				|| a.name.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0 || a.tag.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).ConvertAll(Powered));
 			return list;
+		}
+
+		/// <summary>The alliance with its power: its members' powers summed, as the alliances' rankings sum them.</summary>
+		private PBAlliance Powered(PBAlliance alliance)
+		{
+			alliance.power = 0;
+			foreach (PBAllianceMember member in alliance.members)
+			{
+				Own own;
+				if (_Roles.TryGetValue(member.role_id, out own) && own.Role != null)
+				{
+					foreach (int stat in RANKED_STATS)
+					{
+						alliance.power += Stat(own.Role, stat);
+					}
+				}
+			}
+			return alliance;
 		}
 
 		/// <summary>A name no other player here bears (no other role, no alliance member).</summary>
@@ -1419,7 +1437,7 @@ namespace GameServer
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CChatRoomWorldInit, world));
 				if (InAlliance() != null)
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceInit, InAlliance()));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceInit, Powered(InAlliance())));
 					int back;
 					if (_DonationsBack.TryGetValue(RoleId(), out back))
 					{

@@ -830,7 +830,8 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// One player's alliance is found by another's search (PlayerAddAllianceSearchPanel's find
-	/// button) and joined from its information (AllianceInformation's join button); its leader
+	/// button), its information (AllianceInformation) showing its power (its one member's), and
+	/// joined from there (the join button); its leader
 	/// promotes him while he plays (AllianceManageMemberList's button), which his client is told,
 	/// and demotes him, then hands the alliance over to him, who disbands it
 	/// (AllianceLeaveOrDismissS, its second OK): gone for both.
@@ -841,6 +842,9 @@ public class SocialTests : GameSession
 		long b = EnterGame("device-b");
 		Assert.True(GameSendMsg.C2SCreatAlliance("Blue Fleet", "BF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
+		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0 && data[RoleDatas.PLANE_POWER] > 0));
+		long power = data[35] + data[36] + data[37] + data[38] + data[39];
 		long a = Switch("device-a");
 		CityScreens();
 		PlayerAddAllianceSearchPanel search = Screen<PlayerAddAllianceSearchPanel>(ListPrefab, typeof(AllianceItem));
@@ -849,6 +853,7 @@ public class SocialTests : GameSession
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
 		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab);
 		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList.Find(f => f.name == "Blue Fleet"), 1);
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString(power), information.PowerLab.text);
 		information.gameObject.SendMessage("ClickJoinBtn");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
 
