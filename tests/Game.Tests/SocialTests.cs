@@ -484,7 +484,8 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// An alliance line goes nowhere without an alliance; in one it comes back and is kept in the
-	/// alliance's record that the chat screen loads.
+	/// alliance's record: a fresh alliance chat screen (ChatRoom's record) shows a line that another
+	/// member wrote before it opened.
 	/// </summary>
 	[Fact]
 	public void AllianceChatNeedsAnAllianceAndIsKept()
@@ -496,9 +497,20 @@ public class SocialTests : GameSession
 		JoinOldAlliance();
 		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "hello alliance"));
 		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
+		Beside("device-a", () =>
+		{
+			Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID));
+			Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "from a member"));
+			Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "from a member")));
+		});
+		AnsweredSoFar();
 		Game.ChatMgr.AllianceChatList.Clear();
-		Assert.True(GameSendMsg.C2SChatAllianceRecord(10));
-		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
+		CityScreens();
+		ChatRoom chat = Screen<ChatRoom>(typeof(Chating));
+		chat.InitChatRoom((int)ResChat.Alliance, string.Empty);
+		chat.gameObject.SendMessage("GetRecord");
+		Assert.True(Frames(() => Array.Exists(chat.ListParent2.GetComponentsInChildren<Chating>(), c => c.Message.text == "from a member")));
 	}
 
 	/// <summary>
@@ -818,7 +830,8 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// One player's alliance is found by another's search (PlayerAddAllianceSearchPanel's find
-	/// button) and joined from its information (AllianceInformation's join button); its leader
+	/// button), its information (AllianceInformation) showing its power (its one member's), and
+	/// joined from there (the join button); its leader
 	/// promotes him while he plays (AllianceManageMemberList's button), which his client is told,
 	/// and demotes him, then hands the alliance over to him, who disbands it
 	/// (AllianceLeaveOrDismissS, its second OK): gone for both.
@@ -829,6 +842,9 @@ public class SocialTests : GameSession
 		long b = EnterGame("device-b");
 		Assert.True(GameSendMsg.C2SCreatAlliance("Blue Fleet", "BF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
+		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0 && data[RoleDatas.PLANE_POWER] > 0));
+		long power = data[35] + data[36] + data[37] + data[38] + data[39];
 		long a = Switch("device-a");
 		CityScreens();
 		PlayerAddAllianceSearchPanel search = Screen<PlayerAddAllianceSearchPanel>(ListPrefab, typeof(AllianceItem));
@@ -837,6 +853,7 @@ public class SocialTests : GameSession
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
 		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab);
 		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList.Find(f => f.name == "Blue Fleet"), 1);
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString(power), information.PowerLab.text);
 		information.gameObject.SendMessage("ClickJoinBtn");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
 
