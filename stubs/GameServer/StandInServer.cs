@@ -543,6 +543,10 @@ namespace GameServer
 			after.chargeCount = new PBArg3List();
 			after.wantedPirateId = new PBIntMap();
 			after.createTime = role.createTime;
+			// the powers as the city and fleet count them now: a new role's before its first tick
+			List<KeyValuePair<int, object>> counted = new List<KeyValuePair<int, object>>();
+			RoleDatas.CityPower(role, account.CityUi.City().building_info, counted);
+			RoleDatas.FleetPowers(role, after.research_skills, after.troops, after.roleAirCraft, account.Fleet.EquipsOnCarriers(), account.Fleet.Planes(), counted);
 			Dictionary<int, long> data = RoleData(role);
 			lock (data)
 			{
