@@ -621,11 +621,14 @@ public class EventsShopTests : GameSession
 	/// The VIP screens' buttons (VIPUI's points and activation, VIPDetailItem's add points and
 	/// renewal, VIPQuests' activation) open the item window (ItemCommon, over the main screen
 	/// WorldUIMain; its item row prefab a blank placeholder) on the VIP points item or the VIP
-	/// time item, of ItemBox 1 and 2.
+	/// time item, of ItemBox 1 and 2; the building speed-up (CityBuildingSpeedUpUI) on box 3's
+	/// speed-up item, the plane screen's items (AirPlaneUI.BuyItems) on box 40's blueprint held.
 	/// </summary>
 	[Fact]
-	public void VipButtonsOpenTheVipBoxes()
+	public void ItemButtonsOpenTheirBoxes()
 	{
+		Assert.True(GMCommon.Execute("additem 3101 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ContainsItemByBoxId(31)));
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
 		ItemCommon items = window.GetComponent<ItemCommon>();
@@ -640,9 +643,10 @@ public class EventsShopTests : GameSession
 		}
 		items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
 		GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
 		GameObject row = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo));
 		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = row;
-		GameObject screens = StandInScene.CreateRoot("VIP", 0, typeof(VIPUI), typeof(VIPDetailItem), typeof(VIPQuests));
+		GameObject screens = StandInScene.CreateRoot("VIP", 0, typeof(VIPUI), typeof(VIPDetailItem), typeof(VIPQuests), typeof(CityBuildingSpeedUpUI), typeof(AirPlaneUI));
 		VIPUI vip = screens.GetComponent<VIPUI>();
 		VIPDetailItem detail = screens.GetComponent<VIPDetailItem>();
 		try
@@ -653,6 +657,8 @@ public class EventsShopTests : GameSession
 				new KeyValuePair<Action, int>(vip.ClickGetPoint, 5001), new KeyValuePair<Action, int>(vip.ClickActive, 5002),
 				new KeyValuePair<Action, int>(detail.AddPoints, 5001), new KeyValuePair<Action, int>(detail.ClickActive, 5002),
 				new KeyValuePair<Action, int>(screens.GetComponent<VIPQuests>().ClickActivatebtn, 5002),
+				new KeyValuePair<Action, int>(() => typeof(CityBuildingSpeedUpUI).GetMethod("OnSpeedUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(screens.GetComponent<CityBuildingSpeedUpUI>(), null), 2001),
+				new KeyValuePair<Action, int>(screens.GetComponent<AirPlaneUI>().BuyItems, 3101),
 			})
 			{
 				button.Key();
@@ -663,6 +669,7 @@ public class EventsShopTests : GameSession
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemCommon");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
 			Array.ForEach(new[] { screens, row, window, main }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
