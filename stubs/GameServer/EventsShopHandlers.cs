@@ -6,8 +6,8 @@
 // munitions exchange, the capsule toys (pulls, the lever's refill), the seven days' login rewards,
 // the thirty login days' rewards, the new role's 24-hour gift pack, the gift packs on sale, the egg
 // draws (resupply and box gacha: their configuration, the eggs drawn and the refreshes), the
-// zero-gold offer, the function switches of these modules, and the orders of the pay screens
-// (never paid here: no store's receipt ever reaches this server).
+// zero-gold offer, the function switches of these modules, the gold shop's pack check and the orders
+// of the pay screens (never paid here: no store's receipt ever reaches this server).
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -73,6 +73,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_REFRESH_GASHAPON_BOX,
 			C2S_ActionEnumEnum.C2S_RECEIVE_CONTINUE_REWARD_NEW,
 			C2S_ActionEnumEnum.C2S_GET_CHARGE_THROUGH_CARGO,
+			C2S_ActionEnumEnum.C2S_CHARGE_CHECK,
 			C2S_ActionEnumEnum.C2S_BORN_PAY_GIFT,
 			C2S_ActionEnumEnum.C2S_BLACK_MARKEY_TIME_REF,
 			C2S_ActionEnumEnum.C2S_BLACK_MARKEY_BUY,
@@ -339,6 +340,12 @@ namespace GameServer
 						// the order the store's receipt would name; it stays open, as no receipt comes
 						_Orders.Add("order-" + (_Orders.Count + 1));
 						replies.Add(Reply(S2C_ActionEnumEnum.GetPayThroughArg, new PBString { value = _Orders[_Orders.Count - 1] }));
+						break;
+					case C2S_ActionEnumEnum.C2S_CHARGE_CHECK:
+						// the gold shop's pack (its Pay row) before its order: 0 lets the store go on, 1
+						// refuses it (payInfo's -10017); no pack is ever paid here, so only an unknown pack is refused
+						int pack = Read<PBInt>(body).value;
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPayCheck, new PBIntKeyValue { key = pack, value = ExlDataMgr.Pay.GetRowById(pack) == null ? 1 : 0 }));
 						break;
 					case C2S_ActionEnumEnum.C2S_BORN_PAY_GIFT:
 						S2CBornPayGift gift = new S2CBornPayGift();

@@ -1,8 +1,10 @@
 // The pay job through the game's own pay code: the pay screen's SdkforWin.ThroughArgs asks the game
 // server stand-in for the order (GetPayThroughArg), and the store that the order is handed to never
-// answers on this player: the game waits, unpaid. The gift packs the pay screens offer (the 24-hour
+// answers on this player: the game waits, unpaid. The gold shop's packs (Pay rows) are checked by the
+// stand-in and go on to the game server's test buy, never granted. The gift packs the pay screens offer (the 24-hour
 // gift, the packs on sale) come from the stand-in's events and shop part
 // (stubs/GameServer/EventsShopHandlers).
+using System;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -41,6 +43,52 @@ public class PayTests : GameSession
 			// the game waits for the store with its messages paused; the later tests' game does not
 			Game.IsInGamePausding = false;
 			SdkforWin.isTestBuy = testBuy;
+		}
+	}
+
+	/// <summary>
+	/// The gold shop (PayUIS, as the invest plan's pay button opens it over the main screen; its
+	/// pack row prefab payInfo) lists the channel's gold packs (Pay rows) with their prices for the
+	/// platform; a pack's buy button is checked by the server and goes on to the game server's
+	/// test buy (this build's unset platform), which is never granted: no gold comes and nothing is
+	/// charged.
+	/// </summary>
+	[Fact]
+	public void GoldShopShowsThePacksAndStaysUnpaid()
+	{
+		SdkforWin.InitBaseInfo();
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject shop = StandInScene.CreateRoot("PayUIS", 2, typeof(PayUIS));
+		shop.GetComponent<PayUIS>().PayListPrefabs.AddComponent<UIPanel>();
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayUIS"] = shop;
+		GameObject row = StandInScene.CreateRoot("payList", 2, typeof(payInfo));
+		GameAssetCache.CachePrefabs["Prefabs/Pay/payList"] = row;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		try
+		{
+			main.SetActive(true);
+			row.SetActive(true);
+			new GameObject("InvestPlan").AddComponent<PayAcitivityInvestPlanPanel>().OnClickToPayBtn();
+			payInfo[] packs = null;
+			Assert.True(Frames(() => (packs = Array.FindAll(main.GetComponentsInChildren<payInfo>(), p => p.gameObject.activeInHierarchy)).Length == 2));
+			Assert.Equal(new[] { "$4.99", "$9.99" }, Array.ConvertAll(packs, p => p.payForMoney.text));
+			Assert.Equal("500 G", packs[0].moneyCount_Label.text);
+
+			var gold = Game.Instance.ClientRoleInfo.gold;
+			var charged = Game.Instance.ClientRoleInfo.total_charge;
+			bool ordered = false;
+			Game.Instance.S2CThroughArgEvent += arg => ordered = true;
+			packs[0].Btn_Pay();
+			Assert.True(Pump(() => ordered));
+			Assert.False(Pump(() => Game.Instance.ClientRoleInfo.gold != gold));
+			Assert.Equal(charged, Game.Instance.ClientRoleInfo.total_charge);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayUIS");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/payList");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { row, shop, main }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
