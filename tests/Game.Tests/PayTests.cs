@@ -1,8 +1,8 @@
 // The pay job through the game's own pay code: the pay screen's SdkforWin.ThroughArgs asks the game
 // server stand-in for the order (GetPayThroughArg), and the store that the order is handed to never
 // answers on this player: the game waits, unpaid. The gold shop's packs (Pay rows) are checked by the
-// stand-in and go on to the game server's test buy, never granted. The gift packs the pay screens offer (the 24-hour
-// gift, the packs on sale) come from the stand-in's events and shop part
+// stand-in and go on to the game server's test buy, never granted. The gift packs the pay screens
+// offer (the 24-hour gift, the packs on sale) come from the stand-in's events and shop part
 // (stubs/GameServer/EventsShopHandlers).
 using System;
 using GameServer;
