@@ -1,5 +1,5 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role, its building
-// queues and their costs (gold, resources, speed-up items), the resources its buildings produce and
+// queues and their costs (gold, resources, speed-up items, the one-key speed-up's), the resources its buildings produce and
 // resource items give, the buffs of used items, the city's defence and its fire, the main quests
 // and chapter tasks that its buildings fulfil and their rewards, the tutorial steps done, and the
 // GM commands. Answer(request id, body, role) gives the replies (reply id, message) of one request,
@@ -29,6 +29,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH,
+			C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS,
 			C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE,
 			C2S_ActionEnumEnum.C2S_GM_COMMAND,
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INFO,
@@ -56,6 +57,9 @@ namespace GameServer
 
 		/// <summary>The Demolition Kit (Item row) that a removal at once takes (BuildingDeconstructUI).</summary>
 		public const int DEMOLITION_KIT = 33;
+
+		/// <summary>Item type of a speed-up item that the speed-up window's one-key button uses (QueueTimeSpeedUp.SetOneKeySpeedUpObj).</summary>
+		public const int SPEED_UP_TYPE = 23;
 
 		/// <summary>Item type of a resource item: it gives its Arg1 of the resource whose ItemBox row lists it.</summary>
 		public const int RESOURCE_ITEM = 1;
@@ -442,9 +446,17 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH:
 						C2SBuyFinshTimeQueue buy = Read<C2SBuyFinshTimeQueue>(body);
 						PBQueueTimeInfo bought = FindQueue(buy.queue_type, buy.queue_index);
-						if (bought != null && PayGold(role, FinishGold(bought), replies))
+						if (bought != null && PayGold(role, FinishGold(bought, role), replies))
 						{
 							Finish(bought, replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS:
+						C2SPushToPass push = Read<C2SPushToPass>(body);
+						PBQueueTimeInfo pushed = FindQueue(push.queue_type, push.queue_index);
+						if (pushed != null && OneKey(pushed, role, AddItems, replies))
+						{
+							Finish(pushed, replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE:
@@ -571,7 +583,7 @@ namespace GameServer
 			}
 			if (optType == 1)
 			{
-				int gold = ExlField_AccelerateDiscounts.GetDisCount(TimeGold(BuildSeconds(type, level)));
+				int gold = ExlField_AccelerateDiscounts.GetDisCount(TimeGold(BuildSeconds(type, level), role));
 				for (int resource = 0; role != null && resource < need.Length; resource++)
 				{
 					gold += ExlField_ItemInstantCost.GetCostGold(COST_TYPES[resource], Math.Max(0, need[resource] - Amount(role, resource)));
@@ -608,11 +620,11 @@ namespace GameServer
 
 		/// <summary>
 		/// The gold of a build's time (CityBuildNeedChecker.GetNeedQueueTimeGold): 1 within the free
-		/// time of the VIPLimit table (VIP 0), else 1 more than the speed-up items that cover the rest.
+		/// time (FreeTime), else 1 more than the speed-up items that cover the rest.
 		/// </summary>
-		private static int TimeGold(int seconds)
+		private static int TimeGold(int seconds, PBRoleInfo role)
 		{
-			int free = ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME);
+			int free = FreeTime(role);
 			return seconds <= free ? 1 : ExlField_ItemInstantCost.GetCostGoldByTime(seconds - free) + 1;
 		}
 
@@ -680,15 +692,14 @@ namespace GameServer
 		/// speed_type 1 takes the items from the bag (addItems); where the bag lacks them, an item on
 		/// sale is bought for the gold of the speed-up window's buy-and-use row (ItemInfo: the Item
 		/// row's Cost each), another is refused with the not-enough-items code; then their time (Arg1
-		/// of the Item table) comes off. 2 (free) needs no more than the free time of the VIPLimit
-		/// table (VIP 0) left.
+		/// of the Item table) comes off. 2 (free) needs no more than the free time (FreeTime) left.
 		/// True when the queue is to end now (the caller ends it).
 		/// </summary>
 		public static bool SpeedUp(C2SSpeedUpTimeQueue request, PBQueueTimeInfo queue, PBRoleInfo role, Func<int, int, List<KeyValuePair<int, object>>> addItems, List<KeyValuePair<int, object>> replies)
 		{
 			if (request.speed_type != 1)
 			{
-				return request.speed_type == 2 && queue.endTime - Now() <= ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME);
+				return request.speed_type == 2 && queue.endTime - Now() <= FreeTime(role);
 			}
 			int count = Math.Max(request.item_num, 1);
 			ExlRow item = ExlDataMgr.Item.GetRowById(request.item_id);
@@ -716,17 +727,84 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The speed-up window's one-key button (QueueTimeSpeedUp.ClickOneKeySpeedUp, C2S_TIME_QUEUE_PUSH_TO_PASS
+		/// with only the queue): the items that its window chooses (QueueTimeOneKeySpeedUpUI.InitUseItem)
+		/// for the time it shows (QueueTimeSpeedUp.GetLastTime: for a building queue less the free time,
+		/// plus GameConfig 231's Arg1): of the bag's speed-up items (SPEED_UP_TYPE), again and again the
+		/// one that cuts most while cutting less than the time left, as many as fit and are owned. They
+		/// leave the bag (none chosen is refused with the not-enough-items code), then their time comes
+		/// off, as SpeedUp's. True when the queue is to end now (the caller ends it).
+		/// </summary>
+		public static bool OneKey(PBQueueTimeInfo queue, PBRoleInfo role, Func<int, int, List<KeyValuePair<int, object>>> addItems, List<KeyValuePair<int, object>> replies)
+		{
+			long left = queue.endTime - Now();
+			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING)
+			{
+				left += int.Parse(ExlField_GameConfig.GetArg1(231)) - FreeTime(role);
+			}
+			// the owned speed-up items (the time each cuts, id, count), by their time
+			List<int[]> owned = new List<int[]>();
+			for (int i = 0; addItems != null && i < ExlDataMgr.Item.GetRowCount(); i++)
+			{
+				ExlRow row = ExlDataMgr.Item.GetRowByIndex(i);
+				if ((int)row.GetRowField(ExlField_Item.ItemType) == SPEED_UP_TYPE)
+				{
+					// giving none tells the count in the bag
+					int id = (int)row.GetRowField(ExlField_Item.ItemID);
+					owned.Add(new int[] { (int)row.GetRowField(ExlField_Item.Arg1), id, ((S2CItemUpdate)addItems(id, 0)[0].Value).num });
+				}
+			}
+			owned.Sort((a, b) => a[0].CompareTo(b[0]));
+			List<int> chosen = new List<int>();
+			int cut = 0;
+			int[] item;
+			while ((item = owned.FindLast(o => o[0] < left && o[2] > 0)) != null)
+			{
+				int count = (int)Math.Min(left / item[0], item[2]);
+				item[2] -= count;
+				left -= (long)item[0] * count;
+				cut += item[0] * count;
+				chosen.AddRange(new int[] { item[1], count });
+			}
+			if (chosen.Count == 0)
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
+				return false;
+			}
+			if (!TakeItems(addItems, chosen.ToArray(), FleetHandlers.NO_ITEMS, replies))
+			{
+				return false;
+			}
+			queue.endTime -= cut;
+			if (queue.endTime > Now())
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The free time of the role's VIP level while its VIP time runs, else VIP 0's (VIPMgr.GetVIPLimit:
+		/// the VIPLimit table's FreeTime).
+		/// </summary>
+		public static int FreeTime(PBRoleInfo role)
+		{
+			return ExlField_VIPLimit.GetVIPLimit(role != null && role.vip_expire_time > Now() ? role.vip_level : 0, VIPEnum.FREE_TIME);
+		}
+
+		/// <summary>
 		/// The finish button's price (QueueTimeBuildList.SetNeedGold): the speed-up items that cover
-		/// the time left (ItemInstantCost), for a building queue only that past the free time (VIP 0's
-		/// FreeTime + 1, none within it), at the AccelerateDiscounts discount, plus for a building
+		/// the time left (ItemInstantCost), for a building queue only that past the free time (FreeTime
+		/// + 1, none within it), at the AccelerateDiscounts discount, plus for a building
 		/// queue the GameConfig CONFIG_FILLMONEY_IMMEDIATELY charge.
 		/// </summary>
-		private static int FinishGold(PBQueueTimeInfo queue)
+		private static int FinishGold(PBQueueTimeInfo queue, PBRoleInfo role)
 		{
 			int left = queue.endTime - Now();
 			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING)
 			{
-				left -= ExlField_VIPLimit.GetVIPLimit(0, VIPEnum.FREE_TIME) + 1;
+				left -= FreeTime(role) + 1;
 			}
 			int gold = ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(left));
 			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING)

@@ -180,7 +180,9 @@ public class CityTests : GameSession
 	/// The queue bar's finish button (QueueTimeBuildList.ClickFinishBtn) buys the rest of the dock's
 	/// 360 seconds past the free time (300 + 1): a 5-minute item's worth (ItemInstantCost: 50 gold)
 	/// at the AccelerateDiscounts half price, plus a building queue's GameConfig 1001 charge of 20,
-	/// the 45 that the bar's price (CommonCostGold) shows.
+	/// the 45 that the bar's price (CommonCostGold) shows. With VIP 1 active (its points and time
+	/// items used), the free time is VIP 1's 600 seconds (VIPLimit FreeTime): the factory's 900
+	/// seconds then cost the same 45, not the 70 of VIP 0's free time.
 	/// </summary>
 	[Fact]
 	public void FinishButtonBuysTheRestOfAQueueWithGold()
@@ -202,6 +204,22 @@ public class CityTests : GameSession
 			Assert.Equal(45, shown);
 			queueBar.ClickFinishBtn();
 			Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue(LAND) == null));
+			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+
+			foreach (int item in new[] { 5001, 5002 })
+			{
+				Assert.True(GameSendMsg.C2SItemBuy(item) && GameSendMsg.C2SItemUSe(item));
+			}
+			Assert.True(Pump(() => Game.VIPMgr.GetifActive() && Singleton<Game>.Instance.ClientRoleInfo.vip_level == 1));
+			Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND + 1, opt_type = 0 }));
+			Assert.True(Pump(() => BuildingQueue(LAND + 1) != null));
+			gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			queueBar.InitQueueTimeBottomUI(QueueTimeType.QUEUE_BUILDING, 1);
+			StandInPlayer.Frame();
+			shown = int.Parse(queueBar.FinishBtnCostGold.transform.parent.GetComponentInChildren<CommonCostGold>().NewGoldLabel.text.Replace(",", ""));
+			Assert.Equal(45, shown);
+			queueBar.ClickFinishBtn();
+			Assert.True(Pump(() => Land(LAND + 1).level == 1 && BuildingQueue(LAND + 1) == null));
 			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
 		}
 		finally

@@ -120,21 +120,11 @@ public class QueueTests : GameSession
 	}
 
 	/// <summary>
-	/// A 15-minute build is past the free time: the builder's row on the city's queue panel offers
-	/// the speed-up (CommQueueTime.ClickQueueSpeedUp), which opens the speed-up window
-	/// (QueueTimeSpeedUp, on the city's main screen) for its queue; the window's row of the
-	/// 5-minute speed-up item (ItemInfo, its button ClickItemBtn) uses the owned one: the item
-	/// leaves the bag and the queue ends 300 seconds sooner, on the window's queue bar too. With
-	/// none left, the row buys and uses one for the gold it shows (the Item row's Cost, 50).
+	/// Opens the speed-up window (QueueTimeSpeedUp, on the city's main screen) from the builder's
+	/// row on the city's queue panel (CommQueueTime.ClickQueueSpeedUp) and gives it to use.
 	/// </summary>
-	[Fact]
-	public void QueueRowSpeedUpUsesASpeedUpItem()
+	private static void WithSpeedUpWindow(Action<QueueTimeSpeedUp> use)
 	{
-		Assert.True(GameSendMsg.C2SItemBuy(2001));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
-		Assert.True(Pump(() => BuildingQueue() != null));
-		int endTime = BuildingQueue().endTime;
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject window = StandInScene.CreateRoot("QueueTimeSpeedUp", 2, typeof(QueueTimeSpeedUp));
 		QueueTimeSpeedUp speedUp = window.GetComponent<QueueTimeSpeedUp>();
@@ -157,6 +147,35 @@ public class QueueTests : GameSession
 			Assert.NotNull(opened);
 			// the prefab (which the opening activates) is an asset, not a screen that hears replies
 			window.SetActive(false);
+			use(opened);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
+			Array.ForEach(new[] { panel, window, main, itemRow }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// A 15-minute build is past the free time: the builder's row on the city's queue panel offers
+	/// the speed-up, which opens the speed-up window for its queue; the window's row of the
+	/// 5-minute speed-up item (ItemInfo, its button ClickItemBtn) uses the owned one: the item
+	/// leaves the bag and the queue ends 300 seconds sooner, on the window's queue bar too. With
+	/// none left, the row buys and uses one for the gold it shows (the Item row's Cost, 50).
+	/// </summary>
+	[Fact]
+	public void QueueRowSpeedUpUsesASpeedUpItem()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(2001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue() != null));
+		int endTime = BuildingQueue().endTime;
+		WithSpeedUpWindow(opened =>
+		{
 			Assert.True(opened.QueueListObj.activeSelf);
 
 			StandInPlayer.Frame();
@@ -174,14 +193,46 @@ public class QueueTests : GameSession
 			row.gameObject.SendMessage("ClickItemBtn");
 			Assert.True(Pump(() => BuildingQueue().endTime == endTime - 600));
 			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		});
+	}
+
+	/// <summary>
+	/// The speed-up window's one-key button (ClickOneKeySpeedUp) opens its window
+	/// (QueueTimeOneKeySpeedUpUI), which shows the owned 5-minute speed-up item, as it fits in the
+	/// time past the free time (about 600 seconds of the 15-minute build); its OK button uses it:
+	/// it leaves the bag and the queue ends 300 seconds sooner.
+	/// </summary>
+	[Fact]
+	public void OneKeySpeedUpUsesTheItemsItsWindowShows()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(2001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue() != null));
+		int endTime = BuildingQueue().endTime;
+		GameObject oneKey = StandInScene.CreateRoot("QueueTimeOneKeySpeedUpUI", 2, typeof(QueueTimeOneKeySpeedUpUI));
+		GameObject itemRow = StandInScene.CreateRoot("QueueTimeOneKeyItem", 2, typeof(QueueTimeOneKeyItem));
+		itemRow.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeOneKeySpeedUpUI"] = oneKey;
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeOneKeyItem"] = itemRow;
+		try
+		{
+			WithSpeedUpWindow(speedUp =>
+			{
+				speedUp.Toggle.value = false;
+				speedUp.ClickOneKeySpeedUp();
+				QueueTimeOneKeySpeedUpUI opened = Array.Find(WorldUIMain.Instance.GetComponentsInChildren<QueueTimeOneKeySpeedUpUI>(), w => w.gameObject != oneKey);
+				QueueTimeOneKeyItem shown = Assert.Single(opened.ItemParent.GetComponentsInChildren<QueueTimeOneKeyItem>());
+				Assert.Equal("1", shown.ItemCount.text);
+				opened.ClickOkBtn();
+				Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 0 && BuildingQueue().endTime == endTime - 300));
+			});
 		}
 		finally
 		{
-			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeCity");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
-			Array.ForEach(new[] { panel, window, main, itemRow }, UnityEngine.Object.DestroyImmediate);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeOneKeySpeedUpUI");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeOneKeyItem");
+			Array.ForEach(new[] { oneKey, itemRow }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
