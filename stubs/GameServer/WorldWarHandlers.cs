@@ -4,7 +4,7 @@
 // land and send its report mail, give a donation to the alliance's science at its tower (the social
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
-// loading an area, a land's info, teleporting the city, a march (a scout only to a land that holds
+// loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
 // battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
@@ -68,6 +68,8 @@ namespace GameServer
 		public const int MELEE_X = 512, MELEE_Y = 512;
 		/// <summary>The item whose use takes the city to a cross-server world (CrossServerWindow, ItemSingle).</summary>
 		public const int MELEE_PASS = 215;
+		/// <summary>The item a teleport takes (Worldteleport): from the bag, else bought for its Item row's Cost in gold.</summary>
+		public const int TELEPORT_ITEM = 34;
 
 		public static readonly int[] Requests =
 		{
@@ -149,6 +151,24 @@ namespace GameServer
 				PBRss res = new PBRss { point = new PBPoint { x = r[0], y = r[1] }, type = TYPE_RESOURCE, level = r[2] };
 				_Lands[Key(res.point.x, res.point.y)] = res;
 			}
+		}
+
+		/// <summary>
+		/// Takes a teleport's cost, as Worldteleport shows it: the teleport item from the bag, else
+		/// its price in gold; refused with the not-enough-items code without the item and its row,
+		/// with the not-enough-gold code without the gold.
+		/// </summary>
+		private bool PayTeleport(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
+			ExlRow item = ExlDataMgr.Item.GetRowById(TELEPORT_ITEM);
+			bool took = TakeItems(AddItems, new int[] { TELEPORT_ITEM, 1 }, FleetHandlers.NO_ITEMS, taken);
+			if (took || item == null)
+			{
+				replies.AddRange(taken);
+				return took;
+			}
+			return PayGold(role, (int)item.GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		/// <summary>Puts the role's city on the map (where it stands, else at CITY_X, CITY_Y) and gives the role its point.</summary>
@@ -504,7 +524,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_TELEPORT:
 						C2STeleport teleport = Read<C2STeleport>(body);
-						if (teleport.target != null && !_Lands.ContainsKey(Key(teleport.target.x, teleport.target.y)))
+						if (teleport.target != null && !_Lands.ContainsKey(Key(teleport.target.x, teleport.target.y)) && PayTeleport(role, replies))
 						{
 							if (role.point != null)
 							{

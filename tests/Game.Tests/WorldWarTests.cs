@@ -85,7 +85,8 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Teleporting to a free land moves the city there; a land that a building holds is refused.
+	/// Teleporting to a free land moves the city there for the teleport item (Item 34); without it,
+	/// and with less gold than its price, it is refused, as is a land that a building holds.
 	/// </summary>
 	[Fact]
 	public void TeleportMovesTheCityToAFreeLandOnly()
@@ -95,20 +96,27 @@ public class WorldWarTests : GameSession
 		int moves = 0;
 		Game.OnS2CTeleport moved = info => moves++;
 		Singleton<Game>.Instance.S2CTeleportEvt += moved;
+		Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < (int)ExlDataMgr.Item.GetRowById(34).GetRowField(ExlField_Item.Cost));
+		Assert.True(GameSendMsg.C2STeleport(before.x + 4, before.y + 6));
+		Assert.True(GMCommon.Execute("additem 34 1"));
 		Assert.True(GameSendMsg.C2STeleport(r[0], r[1]));
 		Assert.True(GameSendMsg.C2STeleport(before.x + 4, before.y + 6));
 		Assert.True(Pump(() => MyCity().x == before.x + 4 && MyCity().y == before.y + 6));
 		Singleton<Game>.Instance.S2CTeleportEvt -= moved;
 		Assert.Equal(1, moves);
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(34));
 	}
 
 	/// <summary>
 	/// The teleport screen (Worldteleport, opened on a free land near the city) moves the city there
-	/// once its button and the message box's OK confirm: the old land empties on the world map.
+	/// once its button and the message box's OK confirm, for the teleport item it shows: the item is
+	/// taken and the old land empties on the world map.
 	/// </summary>
 	[Fact]
 	public void TeleportScreenMovesTheCityAndEmptiesTheOldLand()
 	{
+		Assert.True(GMCommon.Execute("additem 34 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(34) == 1));
 		PBPoint old = new PBPoint { x = MyCity().x, y = MyCity().y };
 		World.Instance.GotoMyPosition();
 		Assert.True(Pump(() => Land(old.x, old.y) != null && Land(old.x, old.y).res != null));
@@ -122,10 +130,12 @@ public class WorldWarTests : GameSession
 			Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
 			screen.SetActive(true);
 			teleport.InitWorldteleport(new WorldUnit(old.x + 4, old.y + 6));
+			Assert.True(teleport.TransObj.activeSelf);
 			teleport.ClickTeleport();
 			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
 			Assert.True(Pump(() => MyCity().x == old.x + 4 && MyCity().y == old.y + 6));
 			Assert.Null(Land(old.x, old.y).res);
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(34));
 		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
@@ -765,6 +775,7 @@ public class WorldWarTests : GameSession
 			chapter.OnClickChallengeBtn();
 			PveMissionItem stage = PveMissionUI.Instance.MissionTable.GetComponentInChildren<PveMissionItem>();
 			Assert.Equal("Reef Patrol", stage.SubsectionName.text);
+			Assert.Equal("Challenge", stage.ChallengeLabel.text);
 			stage.OnClickChallengeBtn();
 			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationlist>(true).gameObject.SendMessage("OnClickFormation");
 			DockFormationInfo formation = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationInfo>(true);
