@@ -591,7 +591,8 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A march to a resource point sent from the formation screen (WorldArmSendFormationUI's
+	/// A resource point's screen (WorldLandResUIInfo, as a tap on its land opens it) names it; a march
+	/// to it sent from the formation screen (WorldArmSendFormationUI's
 	/// OnMarchGo, with the point and a formation) arrives and gathers for the point's time, turns home with the
 	/// point's resources, and once home is gone and the role holds them.
 	/// </summary>
@@ -601,6 +602,10 @@ public class WorldWarTests : GameSession
 		WithWorldWindows(() =>
 		{
 			int[] r = WorldWarHandlers.RESOURCES[0];
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
+			WorldUIMain.Instance.WorldResInfoLocal(Land(r[0], r[1]));
+			Assert.Equal("Lv 1 Resource Point", WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WorldLandResUIInfo>().Level.text);
 			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
 			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
 			send.gameObject.SetActive(true);
@@ -623,7 +628,8 @@ public class WorldWarTests : GameSession
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			Assert.Equal(oil + r[4], Singleton<Game>.Instance.ClientRoleInfo.oil);
 			UnityEngine.Object.DestroyImmediate(send.gameObject);
-		}, "Prefabs/GetResourceEffect/GetResourceNumEffect", new[] { typeof(GetResourceNumEffect) });
+		}, "Prefabs/GetResourceEffect/GetResourceNumEffect", new[] { typeof(GetResourceNumEffect) }, "Prefabs/WorldUI/WorldLandResUIInfo", new[] { typeof(WorldLandResUIInfo) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
 	}
 
 	/// <summary>
