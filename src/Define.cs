@@ -348,12 +348,14 @@ public enum QueueTimeType
     QUEUE_ALLIANCEREPAIR = 605, //联盟军需维修队列
     /// <summary>
     /// Other names the code uses: CQT_BUILDING_OPT is the building queue and QUEUE_STUDY the
-    /// science queue; QUEUE_FLY_FACTORY and QUEUE_AIRPLANE name the aircraft factory's queue.
+    /// science queue; QUEUE_FLY_FACTORY and QUEUE_AIRPLANE name the aircraft factory's queue, which
+    /// is type 9 as AirPlaneUI (rows of type 9 given to QueueTimeBuildList) and CommQueueTime read it:
+    /// the number of QUEUE_FORGING, whose queue the forge's screens read as type 9 too.
     /// </summary>
     CQT_BUILDING_OPT = QUEUE_BUILDING,
     QUEUE_STUDY = QUEUE_SCIENCE,
     QUEUE_TRAINING = 13,
-    QUEUE_AIRPLANE = 14,
+    QUEUE_AIRPLANE = QUEUE_FORGING,
     QUEUE_FLY_FACTORY = QUEUE_AIRPLANE,
 };
 

@@ -501,7 +501,8 @@ namespace GameServer
 							{
 								hurt.needTime = 0;
 								hurt.currentHp = hurt.maxHp;
-								hurt.state = 0;
+								hurt.state = CVMgr.STATE_WAIT;
+								Lead(hurt, hurt.formationId);
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, hurt));
 							}
 						}
@@ -812,7 +813,7 @@ namespace GameServer
 							target.airCraft = flagship == null ? 0 : flagship.produceId;
 							if (before != null)
 							{
-								before.formationId = other == null ? 0 : other.formationId;
+								Lead(before, other == null ? 0 : other.formationId);
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, before));
 							}
 							if (other != null)
@@ -822,7 +823,7 @@ namespace GameServer
 							}
 							if (flagship != null)
 							{
-								flagship.formationId = target.formationId;
+								Lead(flagship, target.formationId);
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, flagship));
 							}
 							replies.Add(Reply(S2C_ActionEnumEnum.FormationUpdate, target));
@@ -1223,6 +1224,20 @@ namespace GameServer
 		/// The carrier at its full hp, as the client counts it (CVMgr.GetCVHpByCvId: its CVData hp at its
 		/// level, its quality's and its skills' hp, and its equipment's).
 		/// </summary>
+		/// <summary>
+		/// The carrier leads the formation (0: none); one not under repair or sunk stands by in it
+		/// (CVMgr.STATE_OUT), or waits (STATE_WAIT) when it leads none, as the formation screen reads
+		/// the states (DockFormationInfo.AddAC).
+		/// </summary>
+		static void Lead(S2CAirCraftCarrier cv, int formationId)
+		{
+			cv.formationId = formationId;
+			if (cv.state == CVMgr.STATE_WAIT || cv.state == CVMgr.STATE_OUT)
+			{
+				cv.state = formationId == 0 ? CVMgr.STATE_WAIT : CVMgr.STATE_OUT;
+			}
+		}
+
 		S2CAirCraftCarrier Whole(S2CAirCraftCarrier cv)
 		{
 			int qualityHp, qualityRatio, skillHp, skillRatio, equipHp = 0, equipRatio = 0;

@@ -515,7 +515,8 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(9999, 1));
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
 		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
-		Assert.Equal("5001", Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING).args.values[0]);
+		// as the forge's screens read it: the piece, its quality and level (EquipmentComBinUI), its name (QueueTimeList)
+		Assert.Equal(new[] { "5001", "1", "Cannon", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING).args.values);
 		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_FORGING));
 		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
 		Assert.Equal(1, Game.EquipmentMgr.EquipmentList[0].equip.level);
@@ -1046,10 +1047,12 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The carrier leading a formation that fights a pirate base loses the share of hp its
-	/// formation lost and is under repair; the formation screen's repair button
-	/// (DockFormationInfo.ClickRepairBtn) opens the repair box, whose OK (CVCureBox.OnClickOkBtn)
-	/// makes it whole for the gold the box shows, and the box closes.
+	/// The formation screen (DockFormationInfo) set to send a formation that a carrier leads to a
+	/// pirate base (InitSendArmy) centres its carrier cards on that carrier, and its send
+	/// (IfSendArmy) marches it: the carrier loses the share of hp its formation lost and is under
+	/// repair; the screen's repair button (ClickRepairBtn) opens the repair box, whose OK
+	/// (CVCureBox.OnClickOkBtn) makes it whole for the gold the box shows; it stands by in the
+	/// formation again.
 	/// </summary>
 	[Fact]
 	public void AHurtCarrierIsCuredForTheGoldItsBoxShows()
@@ -1058,33 +1061,41 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
 		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 4)));
 		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 4));
+		Assert.Equal(CVMgr.STATE_OUT, Game.CVMgr.GetCVInfoByProduceId(CV).state);
 		// the world map object of the main scene, whose march sound the march plays
 		GameObject world = new GameObject("World");
 		world.AddComponent<World>();
 		int[] p = WorldWarHandlers.PIRATES[0];
 		WorldUnit pirate = World.TransformLandToUnit(p[0], p[1]);
-		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, pirate.x, pirate.y, -1, -1, 1, 7));
-		S2CAirCraftCarrier carrier = Game.CVMgr.GetCVInfoByProduceId(CV);
-		for (int i = 0; i < 6 && carrier.state != CVMgr.STATE_CURE; i++)
-		{
-			Pump(() => carrier.state == CVMgr.STATE_CURE);
-		}
-		UnityEngine.Object.DestroyImmediate(world);
-		Assert.Equal(CVMgr.STATE_CURE, carrier.state);
-		Assert.True(carrier.currentHp < Game.CVMgr.GetCVHpByCvId(carrier));
-		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		// the repair box and the windows' backdrop
+		// the pirate base as the map keeps it once seen (level 1, the first kind)
+		Game.PirateMgr.SavePirateInfo(pirate.x, pirate.y, 1, 0, false);
+		// the repair box, the windows' backdrop, the carrier list's item and its model's prefabs
 		Prefab("Prefabs/Base/CVCureBox", typeof(CVCureBox));
 		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
-		// the carrier list's item and its model's prefabs
 		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
 		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
 		WithCityScreen(() =>
 		{
-			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo));
+			// the screen's panel, which the carrier cards centre in
+			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo), typeof(UIPanel));
 			screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
 			screen.SetActive(true);
 			DockFormationInfo info = screen.GetComponent<DockFormationInfo>();
+			info.InitSendArmy(new PBRss { type = 11, point = new PBPoint { x = p[0], y = p[1] } }, pirate.x, pirate.y);
+			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1, true);
+			// the carrier cards centre on the formation's carrier a moment after they are laid out
+			Assert.True(Frames(() => info.CenterOnChild.centeredObject != null));
+			Assert.Equal(CV, info.CenterOnChild.centeredObject.GetComponent<DockChooseACList>().ThisAC.produceId);
+			info.IfSendArmy();
+			S2CAirCraftCarrier carrier = Game.CVMgr.GetCVInfoByProduceId(CV);
+			for (int i = 0; i < 6 && carrier.state != CVMgr.STATE_CURE; i++)
+			{
+				Pump(() => carrier.state == CVMgr.STATE_CURE);
+			}
+			UnityEngine.Object.DestroyImmediate(world);
+			Assert.Equal(CVMgr.STATE_CURE, carrier.state);
+			Assert.True(carrier.currentHp < Game.CVMgr.GetCVHpByCvId(carrier));
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1);
 			info.ClickRepairBtn();
 			CVCureBox box = WorldUIMain.Instance.GetComponentInChildren<CVCureBox>(true);
@@ -1092,7 +1103,7 @@ public class FleetTests : GameSession
 			int shown = int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands);
 			Assert.True(shown > 0);
 			box.OnClickOkBtn();
-			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).state == 0));
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).state == CVMgr.STATE_OUT));
 			Assert.Equal(Game.CVMgr.GetCVHpByCvId(carrier), Game.CVMgr.GetCVInfoByProduceId(CV).currentHp);
 			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
 			UnityEngine.Object.DestroyImmediate(screen);
