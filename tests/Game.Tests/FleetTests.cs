@@ -1194,6 +1194,8 @@ public class FleetTests : GameSession
 				ui.HeroBuffer[i].transform.parent = detail.transform;
 			}
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			// its level's label and name (Text 2000487, 1619)
+			Assert.Matches(@"Level: ?\[-\]Lv\.\d", ui.HeroLevel.text);
 			ui.ClickFuseBtn();
 			PowerAreaFuseUI fuse = WorldUIMain.Instance.GetComponentInChildren<PowerAreaFuseUI>(true);
 			int shown = int.Parse(fuse.CostRes.text, System.Globalization.NumberStyles.AllowThousands);
