@@ -333,17 +333,18 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// C2S_TIME_QUEUE_OVER and C2S_TIME_QUEUE_SPEED_UP of the fleet's queues (science, forging,
+		/// C2S_TIME_QUEUE_OVER, C2S_TIME_QUEUE_SPEED_UP and C2S_TIME_QUEUE_PUSH_TO_PASS of the fleet's queues (science, forging,
 		/// warship unlocks); null for the others (the city's). Over ends a queue that is due; the
-		/// speed-up goes by the city's queue rules (CityUiHandlers.SpeedUp), paid by the role (where none
+		/// speed-up and the one-key speed-up go by the city's queue rules (CityUiHandlers.SpeedUp, OneKey), paid by the role (where none
 		/// is given, the last that the fleet was told of).
 		/// </summary>
 		public List<KeyValuePair<int, object>> Queue(int request, byte[] body, PBRoleInfo role = null)
 		{
 			C2SSpeedUpTimeQueue speed = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP ? Read<C2SSpeedUpTimeQueue>(body) : null;
-			PBQueueTimeInfo over = speed == null ? Read<PBQueueTimeInfo>(body) : null;
-			int type = speed == null ? over.type : speed.queue_type;
-			int index = speed == null ? over.index : speed.queue_index;
+			C2SPushToPass push = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS ? Read<C2SPushToPass>(body) : null;
+			PBQueueTimeInfo over = speed == null && push == null ? Read<PBQueueTimeInfo>(body) : null;
+			int type = speed != null ? speed.queue_type : push != null ? push.queue_type : over.type;
+			int index = speed != null ? speed.queue_index : push != null ? push.queue_index : over.index;
 			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
 			{
 				return null;
@@ -352,7 +353,7 @@ namespace GameServer
 			lock (_Lock)
 			{
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
-				if (queue == null || (speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role ?? _Role, AddItems, replies)))
+				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role ?? _Role, AddItems, replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role ?? _Role, AddItems, replies)))
 				{
 					return replies;
 				}

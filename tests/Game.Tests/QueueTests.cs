@@ -200,7 +200,8 @@ public class QueueTests : GameSession
 	/// The speed-up window's one-key button (ClickOneKeySpeedUp) opens its window
 	/// (QueueTimeOneKeySpeedUpUI), which shows the owned 5-minute speed-up item, as it fits in the
 	/// time past the free time (about 600 seconds of the 15-minute build); its OK button uses it:
-	/// it leaves the bag and the queue ends 300 seconds sooner.
+	/// it leaves the bag and the queue ends 300 seconds sooner. On a research queue (the fleet
+	/// part's) the window's one-key button uses the item in the same way.
 	/// </summary>
 	[Fact]
 	public void OneKeySpeedUpUsesTheItemsItsWindowShows()
@@ -226,6 +227,16 @@ public class QueueTests : GameSession
 				Assert.Equal("1", shown.ItemCount.text);
 				opened.ClickOkBtn();
 				Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 0 && BuildingQueue().endTime == endTime - 300));
+				// the same window on a research queue (the fleet part's) with its one-key switch on sends at once
+				Assert.True(GameSendMsg.C2SItemBuy(2001));
+				Assert.True(GameSendMsg.C2SSkillUp(0, 202));
+				Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1 && QueueTimeUI.GetCurrentResearchQueue(202) != null));
+				PBQueueTimeInfo research = QueueTimeUI.GetCurrentResearchQueue(202);
+				int researchEnd = research.endTime;
+				speedUp.InitQueueSpeedUp(research.type, research.index);
+				speedUp.Toggle.value = true;
+				speedUp.ClickOneKeySpeedUp();
+				Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 0 && (QueueTimeUI.GetCurrentResearchQueue(202) == null || QueueTimeUI.GetCurrentResearchQueue(202).endTime == researchEnd - 300)));
 			});
 		}
 		finally
