@@ -551,7 +551,7 @@ namespace GameServer
 						else if (joined != null && InAlliance() == null)
 						{
 							PBAllianceMember newcomer = AddMember(joined, 1);
-							ToMembers(joined, S2C_ActionEnumEnum.S2CAllianceNoticeMember, newcomer);
+							ToMembers(joined, S2C_ActionEnumEnum.S2CAllianceNoticeMember, Powered(newcomer));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceJoinSuccess, Powered(joined)));
 						}
 						break;
@@ -1074,7 +1074,7 @@ namespace GameServer
 			{
 				case PART_MEMBERS:
 					S2CAllianceMemberList members = new S2CAllianceMemberList { alliance_role_id = alliance.role_id, alliance_role_name = alliance.role_name };
-					members.allianceMemberList.AddRange(alliance.members);
+					members.allianceMemberList.AddRange(Powered(alliance).members);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CGetMemebersList, members));
 					break;
 				case PART_GIFTS:
@@ -1193,7 +1193,7 @@ namespace GameServer
 						PBAllianceMember member = new PBAllianceMember { role_id = applicant.role_id, role_name = applicant.role_name, role_avatar = applicant.avatar, alliance_id = alliance.id, rank = (int)AllianceRank.MEMBER, join_time = Now() };
 						alliance.members.Add(member);
 						alliance.members_num = alliance.members.Count;
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceNoticeMember, member));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceNoticeMember, Powered(member)));
 						PushTo(applicant.role_id, S2C_ActionEnumEnum.S2CAllianceJoinSuccess, Powered(alliance));
 					}
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOptResp, new S2CAllianceOperate { opt_type = request.opt_type, extend = request.extend1, be_opt_role_id = applicant.role_id, name = applicant.role_name }));
@@ -1365,16 +1365,24 @@ namespace GameServer
 			alliance.power = 0;
 			foreach (PBAllianceMember member in alliance.members)
 			{
-				Own own;
-				if (_Roles.TryGetValue(member.role_id, out own) && own.Role != null)
-				{
-					foreach (int stat in RANKED_STATS)
-					{
-						alliance.power += Stat(own.Role, stat);
-					}
-				}
+				alliance.power += Powered(member).power;
 			}
 			return alliance;
+		}
+
+		/// <summary>The member with its power: its role's ranked stats summed.</summary>
+		private PBAllianceMember Powered(PBAllianceMember member)
+		{
+			member.power = 0;
+			Own own;
+			if (_Roles.TryGetValue(member.role_id, out own) && own.Role != null)
+			{
+				foreach (int stat in RANKED_STATS)
+				{
+					member.power += Stat(own.Role, stat);
+				}
+			}
+			return member;
 		}
 
 		/// <summary>A name no other player here bears (no other role, no alliance member).</summary>

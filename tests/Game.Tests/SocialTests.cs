@@ -308,15 +308,20 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID && Game.AlliancesMgr.AllianceInfo.members_num == 2));
 	}
 
-	/// <summary>The alliance screen's member list gives the manager the role's own rank.</summary>
+	/// <summary>The alliance screen's member list gives the manager the role's own rank, and the role's row (AllianceMemberList) its power.</summary>
 	[Fact]
 	public void MemberListGivesTheRolesRank()
 	{
 		JoinOldAlliance();
+		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
+		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0 && data[RoleDatas.PLANE_POWER] > 0));
 		Game.AlliancesMgr.SelfRank = -1;
 		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
 		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == 1));
 		Assert.Equal(2, Game.AlliancesMgr.AllianceInfo.members.Count);
+		AllianceMemberList row = Screen<AllianceMemberList>();
+		row.InitMemberList(Game.AlliancesMgr.AllianceInfo.members.Find(m => m.rank == 1), true);
+		Assert.Equal((data[35] + data[36] + data[37] + data[38] + data[39]).ToString(), row.PowerLab.text);
 	}
 
 	/// <summary>
