@@ -1,10 +1,10 @@
 /// <summary>
-/// 航母状态（S2CAirCraftCarrier.state）：3为维修中，4为击毁（EnumCVState）
+/// 航母状态（S2CAirCraftCarrier.state）：0待命，1在编队中，3受损维修中（damage与repairing同值），4为击毁（EnumCVState）
 /// </summary>
 public enum AircraftCarrierState
 {
 	good,
 	inFormation,
-	damage,
-	repairing,
+	damage = 3,
+	repairing = 3,
 }
