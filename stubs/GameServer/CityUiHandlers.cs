@@ -44,8 +44,6 @@ namespace GameServer
 		// CityBuildNeedChecker.GetNeedResGold): 0 electricity (wood), 1 oil (stone), 2 uranium (silver).
 		/// <summary>The upgrade tables' columns of what a level needs of each resource.</summary>
 		private static readonly string[] NEED_COLUMNS = { "NeedNum_1", "NeedNum_2", "NeedNum_3" };
-		/// <summary>The error code of a refusal for want of the resource (as PaySalePromotionUI shows them).</summary>
-		public static readonly int[] NO_RESOURCE = { -10102, -10103, -10101 };
 		/// <summary>The ItemInstantCost row that prices a resource the role lacks.</summary>
 		private static readonly CostTypes[] COST_TYPES = { CostTypes.WOOD, CostTypes.STONE, CostTypes.SILVER };
 		/// <summary>The ItemBox rows of the resource items (ItemCommon.InitItemResources: its tabs).</summary>
@@ -368,7 +366,7 @@ namespace GameServer
 				if (whole > 0 && role != null)
 				{
 					_Produced[resource] -= whole;
-					Change(role, resource, whole, replies);
+					ChangeResource(role, resource, whole, replies);
 				}
 			}
 		}
@@ -586,7 +584,7 @@ namespace GameServer
 				int gold = ExlField_AccelerateDiscounts.GetDisCount(TimeGold(BuildSeconds(type, level), role));
 				for (int resource = 0; role != null && resource < need.Length; resource++)
 				{
-					gold += ExlField_ItemInstantCost.GetCostGold(COST_TYPES[resource], Math.Max(0, need[resource] - Amount(role, resource)));
+					gold += ExlField_ItemInstantCost.GetCostGold(COST_TYPES[resource], Math.Max(0, need[resource] - Resource(role, resource)));
 				}
 				if (!PayGold(role, gold, replies))
 				{
@@ -594,14 +592,14 @@ namespace GameServer
 				}
 				for (int resource = 0; resource < need.Length; resource++)
 				{
-					need[resource] = Math.Min(need[resource], Amount(role, resource));
+					need[resource] = Math.Min(need[resource], Resource(role, resource));
 				}
 			}
 			else
 			{
 				for (int resource = 0; resource < need.Length; resource++)
 				{
-					if (need[resource] > 0 && (role == null || Amount(role, resource) < need[resource]))
+					if (need[resource] > 0 && (role == null || Resource(role, resource) < need[resource]))
 					{
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[resource] }));
 						return false;
@@ -612,7 +610,7 @@ namespace GameServer
 			{
 				if (need[resource] > 0)
 				{
-					Change(role, resource, -need[resource], replies);
+					ChangeResource(role, resource, -need[resource], replies);
 				}
 			}
 			return true;
@@ -626,17 +624,6 @@ namespace GameServer
 		{
 			int free = FreeTime(role);
 			return seconds <= free ? 1 : ExlField_ItemInstantCost.GetCostGoldByTime(seconds - free) + 1;
-		}
-
-		private static long Amount(PBRoleInfo role, int resource)
-		{
-			return Resource(role, resource);
-		}
-
-		/// <summary>Adds to (or with a negative amount takes from) a resource of the role and tells the client.</summary>
-		private static void Change(PBRoleInfo role, int resource, long amount, List<KeyValuePair<int, object>> replies)
-		{
-			ChangeResource(role, resource, amount, replies);
 		}
 
 		/// <summary>
@@ -670,7 +657,7 @@ namespace GameServer
 				}
 				replies.AddRange(taken);
 			}
-			Change(role, resource, (long)(int)item.GetRowField(ExlField_Item.Arg1) * count, replies);
+			ChangeResource(role, resource, (long)(int)item.GetRowField(ExlField_Item.Arg1) * count, replies);
 		}
 
 		/// <summary>
@@ -717,13 +704,7 @@ namespace GameServer
 			{
 				return false;
 			}
-			queue.endTime -= ExlField_Item.GetItemTime(request.item_id) * count;
-			if (queue.endTime > Now())
-			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
-				return false;
-			}
-			return true;
+			return Cut(queue, ExlField_Item.GetItemTime(request.item_id) * count, replies);
 		}
 
 		/// <summary>
@@ -775,7 +756,13 @@ namespace GameServer
 			{
 				return false;
 			}
-			queue.endTime -= cut;
+			return Cut(queue, cut, replies);
+		}
+
+		/// <summary>A speed-up's seconds come off the queue; true when it is to end now, else the client is told its new end.</summary>
+		private static bool Cut(PBQueueTimeInfo queue, int seconds, List<KeyValuePair<int, object>> replies)
+		{
+			queue.endTime -= seconds;
 			if (queue.endTime > Now())
 			{
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
@@ -1017,7 +1004,7 @@ namespace GameServer
 		{
 			if (amount > 0 && role != null)
 			{
-				Change(role, resource, amount, replies);
+				ChangeResource(role, resource, amount, replies);
 				rewards.reward.Add(new PBReward { type = REWARD_TYPES[resource], arg1 = amount });
 			}
 		}

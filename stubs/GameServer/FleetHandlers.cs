@@ -91,8 +91,6 @@ namespace GameServer
 
 		/// <summary>The formation grids that hold warships (the carrier's command fills each of them).</summary>
 		public const int SHIP_GRIDS = 6;
-		/// <summary>The client's codes for too little uranium, electricity, oil (Cue rows).</summary>
-		public const int NO_URANIUM = -10101, NO_ELECTRIC = -10102, NO_OIL = -10103;
 		/// <summary>The client's code for too few items (Cue row).</summary>
 		public const int NO_ITEMS = -10106;
 		/// <summary>GameConfig row: the item of the submarine's buff smelt (Arg1).</summary>
@@ -335,10 +333,9 @@ namespace GameServer
 		/// <summary>
 		/// C2S_TIME_QUEUE_OVER, C2S_TIME_QUEUE_SPEED_UP and C2S_TIME_QUEUE_PUSH_TO_PASS of the fleet's queues (science, forging,
 		/// warship unlocks); null for the others (the city's). Over ends a queue that is due; the
-		/// speed-up and the one-key speed-up go by the city's queue rules (CityUiHandlers.SpeedUp, OneKey), paid by the role (where none
-		/// is given, the last that the fleet was told of).
+		/// speed-up and the one-key speed-up go by the city's queue rules (CityUiHandlers.SpeedUp, OneKey), paid by the role.
 		/// </summary>
-		public List<KeyValuePair<int, object>> Queue(int request, byte[] body, PBRoleInfo role = null)
+		public List<KeyValuePair<int, object>> Queue(int request, byte[] body, PBRoleInfo role)
 		{
 			C2SSpeedUpTimeQueue speed = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP ? Read<C2SSpeedUpTimeQueue>(body) : null;
 			C2SPushToPass push = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS ? Read<C2SPushToPass>(body) : null;
@@ -353,7 +350,7 @@ namespace GameServer
 			lock (_Lock)
 			{
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
-				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role ?? _Role, AddItems, replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role ?? _Role, AddItems, replies)))
+				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role, AddItems, replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role, AddItems, replies)))
 				{
 					return replies;
 				}
@@ -1112,7 +1109,7 @@ namespace GameServer
 			}
 			long[] needs = { oil, electric, uranium };
 			long[] held = { role.oil, role.electric, role.uranium };
-			int[] codes = { NO_OIL, NO_ELECTRIC, NO_URANIUM };
+			int[] resources = { OIL, ELECTRIC, URANIUM };
 			CostTypes[] kinds = { CostTypes.STONE, CostTypes.WOOD, CostTypes.SILVER };
 			long[] taken = new long[3];
 			for (int i = 0; i < 3; i++)
@@ -1120,7 +1117,7 @@ namespace GameServer
 				taken[i] = System.Math.Min(System.Math.Max(needs[i], 0), held[i]);
 				if (taken[i] < needs[i] && !buy)
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = codes[i] }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[resources[i]] }));
 					return false;
 				}
 				gold += ExlField_ItemInstantCost.GetCostGold(kinds[i], needs[i] - taken[i]);
@@ -1129,7 +1126,6 @@ namespace GameServer
 			{
 				return false;
 			}
-			int[] resources = { OIL, ELECTRIC, URANIUM };
 			for (int i = 0; i < 3; i++)
 			{
 				if (taken[i] > 0)
@@ -1222,10 +1218,6 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The carrier at its full hp, as the client counts it (CVMgr.GetCVHpByCvId: its CVData hp at its
-		/// level, its quality's and its skills' hp, and its equipment's).
-		/// </summary>
-		/// <summary>
 		/// The carrier leads the formation (0: none); one not under repair or sunk stands by in it
 		/// (CVMgr.STATE_OUT), or waits (STATE_WAIT) when it leads none, as the formation screen reads
 		/// the states (DockFormationInfo.AddAC).
@@ -1239,6 +1231,10 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// The carrier at its full hp, as the client counts it (CVMgr.GetCVHpByCvId: its CVData hp at its
+		/// level, its quality's and its skills' hp, and its equipment's).
+		/// </summary>
 		S2CAirCraftCarrier Whole(S2CAirCraftCarrier cv)
 		{
 			int qualityHp, qualityRatio, skillHp, skillRatio, equipHp = 0, equipRatio = 0;

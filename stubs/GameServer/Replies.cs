@@ -94,6 +94,8 @@ namespace GameServer
 		/// <summary>The message that tells the client a resource's new amount (GameProcessMsg) and its S2CResourceChange type (WorldTop shows no change of type 0).</summary>
 		private static readonly int[] RESOURCE_UPDATES = { S2C_ActionEnumEnum.S2CWoodUpdate, S2C_ActionEnumEnum.S2CStoneUpdate, S2C_ActionEnumEnum.S2CSilverUpdate };
 		private static readonly int[] RESOURCE_TYPES = { (int)ResourceS2CType.WOOD, (int)ResourceS2CType.STONE, (int)ResourceS2CType.SILVER };
+		/// <summary>The error code of a refusal for want of the resource (as PaySalePromotionUI shows them).</summary>
+		public static readonly int[] NO_RESOURCE = { -10102, -10103, -10101 };
 
 		public static long Resource(PBRoleInfo role, int resource)
 		{

@@ -1373,16 +1373,20 @@ namespace GameServer
 		/// <summary>The member with its power: its role's ranked stats summed.</summary>
 		private PBAllianceMember Powered(PBAllianceMember member)
 		{
-			member.power = 0;
 			Own own;
-			if (_Roles.TryGetValue(member.role_id, out own) && own.Role != null)
-			{
-				foreach (int stat in RANKED_STATS)
-				{
-					member.power += Stat(own.Role, stat);
-				}
-			}
+			member.power = _Roles.TryGetValue(member.role_id, out own) && own.Role != null ? Power(own.Role) : 0;
 			return member;
+		}
+
+		/// <summary>A role's power: its ranked stats summed.</summary>
+		private static long Power(PBRoleInfo role)
+		{
+			long power = 0;
+			foreach (int stat in RANKED_STATS)
+			{
+				power += Stat(role, stat);
+			}
+			return power;
 		}
 
 		/// <summary>A name no other player here bears (no other role, no alliance member).</summary>
@@ -1564,9 +1568,9 @@ namespace GameServer
 					info.role_datas.Add(new PBRoleData { type = value.Key, data = value.Value });
 				}
 			}
+			info.power = (int)Power(role);
 			foreach (int stat in RANKED_STATS)
 			{
-				info.power += (int)Stat(role, stat);
 				info.rankings.Add(new PBIntKeyValue { key = stat, value = RankRoles(stat).FindIndex(r => r.role_id == role.role_id) });
 			}
 			info.kills = (int)Stat(role, RoleAttributeType.Kills);

@@ -225,7 +225,7 @@ namespace GameServer
 			}
 			if (Resource(role, Kind(resource)) < amount)
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = resource == RES_OIL ? NO_OIL : resource == RES_ELECTRIC ? NO_ELECTRIC : NO_URANIUM }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[Kind(resource)] }));
 				return false;
 			}
 			ChangeResource(role, Kind(resource), -amount, replies);

@@ -990,7 +990,7 @@ namespace GameServer
 			int[] lack = costs.Find(c => Resource(role, Kind(c[0])) < c[1]);
 			if (lack != null)
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = lack[0] == RES_OIL ? NO_OIL : lack[0] == RES_ELECTRIC ? NO_ELECTRIC : NO_URANIUM }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[Kind(lack[0])] }));
 				return;
 			}
 			foreach (int[] cost in costs)
