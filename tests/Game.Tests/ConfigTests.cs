@@ -44,7 +44,13 @@ public class ConfigTests
 		Game.OnCheckVersionOver onOver = () => over = true;
 		Singleton<Game>.Instance.CheckVersionOverEvent += onOver;
 		Loadddd.Instance.CheckIfMoveStreamingAsset();
-		for (int i = 0; i < 50 && Loadddd.Instance != null; i++) StandInPlayer.Frame();
+		// its reads finish in their own time: frames run until the loader is gone, for 20 s at most
+		System.Diagnostics.Stopwatch time = System.Diagnostics.Stopwatch.StartNew();
+		while (Loadddd.Instance != null && time.Elapsed.TotalSeconds < 20)
+		{
+			StandInPlayer.Frame();
+			System.Threading.Thread.Sleep(10);
+		}
 		Singleton<Game>.Instance.CheckVersionOverEvent -= onOver;
 		Assert.Null(Loadddd.Instance);
 		Assert.True(over);
