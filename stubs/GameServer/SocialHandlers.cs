@@ -542,7 +542,7 @@ namespace GameServer
 							{
 								applying = _Applicants[joined.id] = new List<PBPlayerInfo>();
 							}
-							PBPlayerInfo application = new PBPlayerInfo { role_id = RoleId(), role_name = RoleName(), avatar = Avatar(), apply_time = Now() };
+							PBPlayerInfo application = new PBPlayerInfo { role_id = RoleId(), role_name = RoleName(), avatar = Avatar(), apply_time = Now(), power = Role == null ? 0 : Power(Role) };
 							applying.RemoveAll(p => p.role_id == RoleId());
 							applying.Add(application);
 							ToMembers(joined, S2C_ActionEnumEnum.S2CApplyResp, application);
@@ -1020,11 +1020,20 @@ namespace GameServer
 					{
 						report.branch_type = fight.result.result ? REPORT_WON : REPORT_LOST;
 					}
+					// one param a side, as the mail list reads a won or lost report's
+					report.@params.Add(Team(sides.attacker.leader));
+					report.@params.Add(Team(sides.defenser.leader));
 					Mine().Mails.Add(report);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, report));
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>A side of a report as the mail list reads it: "roleId,allianceTag,name", an '@' in the tag or name written '|'.</summary>
+		private string Team(S2CFightFighter leader)
+		{
+			return leader.roleId + "," + TagOf(leader.roleId).Replace('@', '|') + "," + (leader.name ?? string.Empty).Replace('@', '|');
 		}
 
 		/// <summary>One side of a report from the fight's team: its first role, name, pirate, level.</summary>
@@ -1171,7 +1180,7 @@ namespace GameServer
 		/// to MEMBER), promotes one at least two ranks below (up to FELLOW); the leader hands the
 		/// alliance to a member or disbands it; an officer switches the recruitment (at once or by
 		/// approval); anyone but the leader leaves. The other members are told of a rank changed, a
-		/// new leader, the recruitment switched, the alliance gone; an accepted applicant of his joining.
+		/// member kicked (he too), a new leader, the recruitment switched, the alliance gone; an accepted applicant of his joining.
 		/// </summary>
 		private void Manage(PBAlliance alliance, C2SAllianceOperate request, List<KeyValuePair<int, object>> replies)
 		{
@@ -1201,6 +1210,8 @@ namespace GameServer
 				case (int)EConstants.OPT_TYPE_KICK:
 					if (target != null && rank - target.rank >= 1)
 					{
+						// the members, the kicked one among them, are told before he leaves the list
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceKickMemberSuccess, new PBLong { value = target.role_id });
 						alliance.members.Remove(target);
 						alliance.members_num = alliance.members.Count;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceKickMemberSuccess, new PBLong { value = target.role_id }));

@@ -3,7 +3,7 @@
 // them) and reply handlers (GameProcessMsg), against the game server stand-in's social part
 // (stubs/GameServer/SocialHandlers), one for the server: two accounts of one stand-in meet
 // (letters, from a thread and the compose form, world, room and private lines, friend invitations,
-// one's alliance applied to and joined by the other, promoted while he plays, demoted, handed over
+// one's alliance applied to and joined by the other, promoted or kicked while he plays, demoted, handed over
 // and disbanded, rankings of every role by its power, another's attributes); the mailbox, chat, chat
 // rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
 // science, tower, boss), the role's name and avatar, and the managers' own rules.
@@ -187,8 +187,8 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// Creating an alliance (AllianceJoinUI's create button, past the name check) takes the gold
-	/// that the screen shows and makes the role its leader in AllianceMgr.
+	/// Creating an alliance (AllianceJoinUI's create button) with no name shows its tip; past the
+	/// name check it takes the gold that the screen shows and makes the role its leader in AllianceMgr.
 	/// </summary>
 	[Fact]
 	public void CreatedAllianceIsTheRolesAlliance()
@@ -197,6 +197,9 @@ public class SocialTests : GameSession
 		AllianceJoinUI create = Screen<AllianceJoinUI>(typeof(UpdateForbid));
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		long gold = role.gold - int.Parse(create.CreateGoldLab.text);
+		// a name left empty is stopped with its tip
+		create.gameObject.SendMessage("ClickCreateAlliance");
+		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(-127109).GetRowField(ExlField_Cue.CueText).ToString()), ErrorText());
 		create.ChooseName.value = "Blue Fleet";
 		create.AllianceTag.value = "BF";
 		create.gameObject.SendMessage("ClickCreateAlliance");
@@ -519,20 +522,24 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// A fight (a PvE stage attacked as the stage screen does) leaves a new battle report; its row on
-	/// the mail screen (MailUI.Init with the report group, the row's click) opens it, and the report
-	/// screen (MailInfoWar.InitMailInfoWar) shows both sides: the role, and the stage's pirate.
+	/// Each fight (a PvE stage attacked twice as the stage screen does) leaves a new battle report;
+	/// the mail screen (MailUI.Init with the report group) lists a row for each, a row's click opens
+	/// it, and the report screen (MailInfoWar.InitMailInfoWar) shows both sides: the role, and the
+	/// stage's pirate.
 	/// </summary>
 	[Fact]
 	public void FightLeavesABattleReport()
 	{
-		PBArg3 fight = null;
-		Game.OnS2CFightScriptID told = info => fight = info;
+		List<int> fights = new List<int>();
+		Game.OnS2CFightScriptID told = info => fights.Add(info.arg1);
 		Singleton<Game>.Instance.S2CFightScriptID += told;
 		try
 		{
-			Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = 1, orderId = 1 }));
-			Assert.True(Pump(() => fight != null && Game.MailMgr.ReportsCount == 1));
+			for (int i = 1; i <= 2; i++)
+			{
+				Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = 1, orderId = 1 }));
+				Assert.True(Pump(() => fights.Count == i && Game.MailMgr.ReportsCount == i));
+			}
 		}
 		finally
 		{
@@ -547,6 +554,7 @@ public class SocialTests : GameSession
 		list.Init(0, (int)GroupEnum.BattleRecord, 0);
 		MailList row = null;
 		Assert.True(Pump(() => (row = list.MailListParents.GetComponentInChildren<MailList>(true)) != null));
+		Assert.True(Frames(() => list.MailListParents.GetComponentsInChildren<MailList>().Length == 2));
 		S2CMaillInfo opened = null;
 		Game.OnMailOpen open = mail => opened = mail;
 		Singleton<Game>.Instance.MailOpen += open;
@@ -559,7 +567,7 @@ public class SocialTests : GameSession
 		{
 			Singleton<Game>.Instance.MailOpen -= open;
 		}
-		Assert.Equal(fight.arg1, opened.accessory.fightMail.fightId);
+		Assert.Contains(opened.accessory.fightMail.fightId, fights);
 		MailInfoWar report = Screen<MailInfoWar>(w => Array.ForEach(new[] { w.MailWarParents, w.MyLossParent, w.EnemyLossParent, w.BottomLossParent, w.RewardItemParents, w.SelfSkillParent, w.EnemySkillParent }, t => t.AddComponent<UITable>()));
 		report.InitMailInfoWar(opened);
 		// the role's side, and the stage's pirates (PirateData by the stage's order id)
@@ -568,10 +576,12 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// A new alliance has no applicant; once its leader recruits by approval (the recruitment
-	/// switch's operation), another role's join request is an application, which the leader accepts
-	/// (the manage screen's list); he promotes the new member and kicks him out; the leader himself
-	/// may not leave.
+	/// A new alliance has no applicant (the manage screen's applicants tab, AllianceManageApplicants,
+	/// titled, showing that any role joins at once); once its leader recruits by approval (the tab's
+	/// switch), another role's join request is an application, which the tab lists with the
+	/// applicant's power and the leader accepts (the row's OK); he promotes the new member and, while
+	/// the member plays, kicks him out (the member row's button and its confirm box): the member's
+	/// client leaves the alliance; the leader himself may not leave.
 	/// </summary>
 	[Fact]
 	public void LeaderAcceptsPromotesAndKicksAMember()
@@ -580,32 +590,60 @@ public class SocialTests : GameSession
 		Assert.True(GameSendMsg.C2SCreatAlliance("Home Fleet", "HF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Home Fleet"));
 		long id = Game.AlliancesMgr.AllianceInfo.id;
+		CityScreens();
 		Game.AlliancesMgr.ApplicantsInvites.Add(new PBPlayerInfo());
-		Assert.True(GameSendMsg.AllianceGetApplyList());
-		Assert.True(Pump(() => Game.AlliancesMgr.ApplicantsInvites.Count == 0));
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE, 0, string.Empty, string.Empty, null, string.Empty, null));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.recruit_state != 0));
+		AllianceManageApplicants applicants = Screen<AllianceManageApplicants>(ApplicantsPrefab, typeof(AllianceManageInvitesList));
+		Assert.True(Frames(() => Game.AlliancesMgr.ApplicantsInvites.Count == 0));
+		Assert.Equal("Applicants", applicants.GetComponentInChildren<CommonUITitleSmall>().TitleLab.text);
+		Assert.Equal("Open to all", applicants.StateLabal.text);
+		applicants.OnClickChangeRecruitment();
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.recruit_state != 0 && applicants.StateLabal.text == "By approval"));
 
 		long a = Switch("device-a");
+		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
+		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0 && data[RoleDatas.PLANE_POWER] > 0));
+		long power = data[35] + data[36] + data[37] + data[38] + data[39];
 		Assert.True(GameSendMsg.C2SAllianceJoin(id));
 		AnsweredSoFar();
 		Assert.False(Game.AlliancesMgr.AllianceState);
 
 		Assert.Equal(b, Switch("device-b"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
-		Assert.True(GameSendMsg.AllianceGetApplyList());
-		Assert.True(Pump(() => Game.AlliancesMgr.ApplicantsInvites.Exists(p => p.role_id == a)));
+		CityScreens();
+		applicants = Screen<AllianceManageApplicants>(ApplicantsPrefab, typeof(AllianceManageInvitesList));
+		AllianceManageInvitesList applicant = null;
+		Assert.True(Frames(() => (applicant = applicants.ApplicantsParents.GetComponentInChildren<AllianceManageInvitesList>()) != null && applicant.RoleId == a));
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString(power), applicant.RolePower.text);
+		Assert.Equal("Accept", applicant.OkBtnLab.text);
+		Assert.Equal("Refuse", applicant.RefuseBtnLabel.text);
 		List<PBAllianceMember> members = Game.AlliancesMgr.AllianceInfo.members;
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_ACCEPT, a, "1", string.Empty, null, "Commander" + a));
-		Assert.True(Pump(() => members.Exists(m => m.role_id == a && m.rank == (int)AllianceRank.MEMBER)));
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_UP_RANK, a, string.Empty, string.Empty));
-		Assert.True(Pump(() => members.Exists(m => m.role_id == a && m.rank == 2)));
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_KICK, a, string.Empty, string.Empty));
-		Assert.True(Pump(() => !members.Exists(m => m.role_id == a)));
+		applicant.gameObject.SendMessage("ClickOkBtn");
+		Assert.True(Frames(() => members.Exists(m => m.role_id == a && m.rank == (int)AllianceRank.MEMBER) && Game.AlliancesMgr.ApplicantsInvites.Count == 0));
+		Manage(ManageMemberType.Promote, a);
+		Assert.True(Frames(() => members.Exists(m => m.role_id == a && m.rank == 2)));
 
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
-		AnsweredSoFar();
-		Assert.True(Game.AlliancesMgr.AllianceState);
+		Assert.Equal(a, Switch("device-a"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+		Beside("device-b", () =>
+		{
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.isInMyAlliance(a)));
+			CityScreens();
+			GameObject box = StandInScene.CreateRoot("MessageBox", 1, typeof(MessageBoxMgr));
+			box.SetActive(true);
+			_Made.Add(box);
+			GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
+			Manage(ManageMemberType.Expel, a);
+			NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<MessageBoxMgr>().gameObject.SendMessage("OnClickOK");
+			Assert.True(Frames(() => !Game.AlliancesMgr.isInMyAlliance(a)));
+
+			Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
+			AnsweredSoFar();
+			Assert.True(Game.AlliancesMgr.AllianceState);
+		});
+		// the kicked member's client is told
+		CityScreens();
+		Assert.True(Pump(() => !Game.AlliancesMgr.AllianceState));
+		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.id);
 	}
 
 	/// <summary>A plain member may not kick his leader; he may leave, and the alliance has one member again.</summary>
@@ -665,6 +703,7 @@ public class SocialTests : GameSession
 			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
 			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
 			: row == typeof(RoleAttrbuteList) ? "Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther"
+			: row == typeof(AllianceManageInvitesList) ? "Prefabs/Alliance/AllianceManageApplicantList"
 			: "Prefabs/" + row.Name;
 	}
 
@@ -746,6 +785,15 @@ public class SocialTests : GameSession
 	{
 		search.AllianceParents.AddComponent<UITable>();
 		search.AllianceParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+	}
+
+	/// <summary>What the applicants tab's prefab gives: its title bar, its list's table.</summary>
+	private static void ApplicantsPrefab(AllianceManageApplicants applicants)
+	{
+		CommonUITitleSmall title = new GameObject("Title").AddComponent<CommonUITitleSmall>();
+		title.transform.SetParent(applicants.transform, false);
+		StandInScene.FillReferences(title, 1);
+		applicants.ApplicantsParents.AddComponent<UITable>();
 	}
 
 	/// <summary>What the information screen's prefab gives: the active score's label in a row of its own.</summary>
