@@ -2,7 +2,7 @@
 // the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
 // its formations (auto-fill, emptying, state), its wounded warships and their repair (ended by the
 // tick when due), its carriers (class up to the last quality, the gold upgrade offer, hurt in their
-// formation's fights and repaired with gold, skills of CVSkillType, refits, sale) and their skins,
+// formation's fights and repaired in time or with gold, skills of CVSkillType, refits, sale) and their skins,
 // its planes, the forged equipment (advance up to the last LevelLimit quality) and the forging
 // queue, the carrier equipment in the bag and on the carriers (quality up), the research levels
 // and queues, the unlocks and their queues, the submarines' buff smelt.
@@ -128,6 +128,8 @@ namespace GameServer
 		private readonly Dictionary<int, int> _Wounded = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> _Repairing = new Dictionary<int, int>();
 		private int _RepairEnd;
+		/// <summary>When each hurt carrier's repair by time is due (by produce id).</summary>
+		private readonly Dictionary<int, int> _CureEnds = new Dictionary<int, int>();
 		private readonly Dictionary<int, PBShipSkin> _Skins = new Dictionary<int, PBShipSkin>();
 		private readonly List<PBQueueTimeInfo> _ResearchQueues = new List<PBQueueTimeInfo>();
 		/// <summary>The forging queue and the warships' unlock queues, one of each type.</summary>
@@ -388,6 +390,7 @@ namespace GameServer
 				// a due repair ends here: the dock's countdown (HospitalMgr) stops at 0 on the frame
 				// loop's whole seconds and never asks for its end
 				EndRepair(replies);
+				EndCures(replies);
 				// the gold upgrade offer (CvGoldBuyItem) opens with the role's first second here
 				if (_UpgradeOfferEnd == 0)
 				{
@@ -1071,6 +1074,23 @@ namespace GameServer
 			return true;
 		}
 
+		/// <summary>A carrier whose repair by time is due is whole and stands by in its formation again.</summary>
+		void EndCures(List<KeyValuePair<int, object>> replies)
+		{
+			int due;
+			foreach (S2CAirCraftCarrier cv in _Carriers.Values)
+			{
+				if (cv.state == (int)CVState.CS_RECOVERING && _CureEnds.TryGetValue(cv.produceId, out due) && due <= Now())
+				{
+					cv.needTime = 0;
+					cv.currentHp = cv.maxHp;
+					cv.state = CVMgr.STATE_WAIT;
+					Lead(cv, cv.formationId);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, cv));
+				}
+			}
+		}
+
 		/// <summary>The gold upgrade offer opens once, at the role's first second here (its first tick or request).</summary>
 		void OpenUpgradeOffer()
 		{
@@ -1269,6 +1289,7 @@ namespace GameServer
 				cv.currentHp -= (int)((long)cv.currentHp * (hp - System.Math.Max(left, 0)) / hp);
 				cv.state = (int)CVState.CS_RECOVERING;
 				cv.needTime = (cv.maxHp - cv.currentHp) / System.Math.Max(perSecond, 1);
+				_CureEnds[cv.produceId] = Now() + cv.needTime;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CCVStateUpdate, new S2CAirCraftCarrierState { produceId = cv.produceId, state = cv.state, currentHp = cv.currentHp, needTime = cv.needTime }));
 			}
 			return replies;

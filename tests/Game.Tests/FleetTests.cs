@@ -11,8 +11,8 @@
 // the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
 // research window's gold button, the power area's talent found and appointed, the talent training's
 // speed-up taking its item from the bag, talents fused and fired from their detail screen, a forged
-// piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box;
-// a due repair's end; a build over the store refused.
+// piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box
+// or left to its repair's time; a due repair's end; a build over the store refused.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -998,6 +998,8 @@ public class FleetTests : GameSession
 			box.GetComponent<CvGoldBuyItem>().ClickBuyBt();
 			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(carrier).infoId == next && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime == 0));
 			Assert.Equal(gold - price, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			// the new kind's hp counts its quality row's (CVQualityNew), not only its level's 1
+			Assert.True(Game.CVMgr.GetCVHpByCvId(Game.CVMgr.GetCVInfoByProduceId(carrier)) > 1);
 			UnityEngine.Object.DestroyImmediate(box);
 		});
 	}
@@ -1050,12 +1052,9 @@ public class FleetTests : GameSession
 	/// The formation screen (DockFormationInfo) set to send a formation that a carrier leads to a
 	/// pirate base (InitSendArmy) centres its carrier cards on that carrier, and its send
 	/// (IfSendArmy) marches it: the carrier loses the share of hp its formation lost and is under
-	/// repair; the screen's repair button (ClickRepairBtn) opens the repair box, whose OK
-	/// (CVCureBox.OnClickOkBtn) makes it whole for the gold the box shows; it stands by in the
-	/// formation again.
+	/// repair; the test goes on with the screen and the hurt carrier.
 	/// </summary>
-	[Fact]
-	public void AHurtCarrierIsCuredForTheGoldItsBoxShows()
+	private void HurtInAFight(Action<DockFormationInfo, S2CAirCraftCarrier> then)
 	{
 		Build(1, 4);
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
@@ -1095,6 +1094,21 @@ public class FleetTests : GameSession
 			UnityEngine.Object.DestroyImmediate(world);
 			Assert.Equal(CVMgr.STATE_CURE, carrier.state);
 			Assert.True(carrier.currentHp < Game.CVMgr.GetCVHpByCvId(carrier));
+			then(info, carrier);
+			UnityEngine.Object.DestroyImmediate(screen);
+		});
+	}
+
+	/// <summary>
+	/// A carrier hurt in a fight (HurtInAFight): the formation screen's repair button
+	/// (ClickRepairBtn) opens the repair box, whose OK (CVCureBox.OnClickOkBtn) makes it whole for
+	/// the gold the box shows; it stands by in the formation again.
+	/// </summary>
+	[Fact]
+	public void AHurtCarrierIsCuredForTheGoldItsBoxShows()
+	{
+		HurtInAFight((info, carrier) =>
+		{
 			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1);
 			info.ClickRepairBtn();
@@ -1106,7 +1120,22 @@ public class FleetTests : GameSession
 			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).state == CVMgr.STATE_OUT));
 			Assert.Equal(Game.CVMgr.GetCVHpByCvId(carrier), Game.CVMgr.GetCVInfoByProduceId(CV).currentHp);
 			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
-			UnityEngine.Object.DestroyImmediate(screen);
+		});
+	}
+
+	/// <summary>
+	/// A carrier hurt in a fight (HurtInAFight) and left to its repair is whole when the time its
+	/// screen counts down (the hp it lacks over GameConfig 73's hp a second) is up, and stands by in
+	/// the formation again.
+	/// </summary>
+	[Fact]
+	public void AHurtCarrierLeftToItsRepairIsWholeWhenItsTimeIsUp()
+	{
+		HurtInAFight((info, carrier) =>
+		{
+			Assert.True(Game.CVMgr.GetCureTimeById(CV) > 0);
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).state == CVMgr.STATE_OUT));
+			Assert.Equal(Game.CVMgr.GetCVHpByCvId(carrier), Game.CVMgr.GetCVInfoByProduceId(CV).currentHp);
 		});
 	}
 
@@ -1146,7 +1175,7 @@ public class FleetTests : GameSession
 	/// the next ones cost the RecruitNew row's gold; two talents of its one kind, trained to the fuse
 	/// level (GameConfig 174) with the training's speed-up items (a GeniusLevel step each), fuse; the
 	/// one left, fired, leaves its level's items (GeniusLevel ConvertItemId) in the bag and the
-	/// client's list.
+	/// client's list. A talent below the fuse level is refused its fuse, an appointed one its fire.
 	/// </summary>
 	[Fact]
 	public void TalentsAreFusedAndFired()
@@ -1196,6 +1225,11 @@ public class FleetTests : GameSession
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			// its level's label and name (Text 2000487, 1619)
 			Assert.Matches(@"Level: ?\[-\]Lv\.\d", ui.HeroLevel.text);
+			// a talent below the fuse level is refused its fuse
+			ui.InitPowerAreaHeroDetailUI(null, Game.PowerAreaMgr.GetBuildingInfo(building).members.FindIndex(m => m.memberId == other), Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			ui.ClickFuseBtn();
+			Assert.Equal("Train the talent to the fuse level first.", ErrorText());
+			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			ui.ClickFuseBtn();
 			PowerAreaFuseUI fuse = WorldUIMain.Instance.GetComponentInChildren<PowerAreaFuseUI>(true);
 			int shown = int.Parse(fuse.CostRes.text, System.Globalization.NumberStyles.AllowThousands);
@@ -1206,6 +1240,12 @@ public class FleetTests : GameSession
 			Assert.InRange(talent, WorldWarHandlers.FOUND_TALENT + 1, WorldWarHandlers.FOUND_TALENT + 2);
 			Assert.Equal(uranium - shown, Game.LocalResMgr.GetLocalSilver());
 
+			// the fused talent, appointed to the building's first post, is refused its fire
+			Assert.True(GameSendMsg.C2SAppointHeroNew(building, up, 0));
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).geniusIds.Contains(up)));
+			ui.InitPowerAreaHeroDetailUI(null, Game.PowerAreaMgr.GetBuildingInfo(building).members.FindIndex(m => m.memberId == up), Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			ui.ClickFireBtn();
+			Assert.Equal("A talent in training or appointed to a post cannot be fired.", ErrorText());
 			// the detail screen of the talent left, its fire button, confirmed
 			ui.InitPowerAreaHeroDetailUI(null, Game.PowerAreaMgr.GetBuildingInfo(building).members.FindIndex(m => m.memberId == other), Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			ui.ClickFireBtn();
