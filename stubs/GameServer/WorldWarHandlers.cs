@@ -49,6 +49,8 @@ namespace GameServer
 		public const int NEED_RESOURCE = 4, RES_OIL = 4, RES_ELECTRIC = 3;
 		/// <summary>PBArg3.arg6 of a PVE stage's fight, the value PveMissionUI listens for.</summary>
 		public const int FIGHT_PVE = 33;
+		/// <summary>The refusal of a locked PvE stage or chapter, or of a chapter's reward before its stages are passed (PveMissionItem, PveChapterList, PveMissionUI).</summary>
+		public const int LOCKED = -127209;
 		/// <summary>Not a message id: the key under which a fight fought goes among the replies for its battle report (SocialHandlers.Reports takes it out).</summary>
 		public const int KEPT_FIGHT = 0;
 		/// <summary>Pirate bases on the map (land x, land y): rings 2, 6, 7 and 12 around CITY_X, CITY_Y. The pirate a march fights is the PirateData row of its pirateId.</summary>
@@ -306,7 +308,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The march's formation fights the pirate's ships (its PirateData row); the fight is kept for
-		/// its replay and the report and told (S2CFightScriptID, from which the social part makes the battle report),
+		/// its replay and the report and told (S2CFightScriptID: arg2 the formation, arg3 1 when won; from it the social part makes the battle report),
 		/// with the role's record against this pirate and, on its first win, the first-kill message.
 		/// </summary>
 		private void FightPirate(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
@@ -315,7 +317,7 @@ namespace GameServer
 			Hurt(march.formationId, fight, replies);
 			int fightId = Keep(fight, replies);
 			march.fightId = fightId;
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = fight.result.result ? 1 : 0, arg3 = 1 }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
 			PBRolePirateInfo record;
 			if (!_Pirates.TryGetValue(march.pirateId, out record))
 			{
@@ -876,14 +878,19 @@ namespace GameServer
 		/// its ProSubsectionId names is passed, a chapter's first stage once every stage of the chapter
 		/// before it (PVEChapter's ProChapterId) is passed. The formation sent fights the stage's enemy,
 		/// the PirateData row of its order id; a won fight passes the stage, the first one with the stage's
-		/// reward (its RewardIds, RewardNums) into the bag. The fight is kept for its
+		/// reward (its RewardIds, RewardNums) into the bag; a stage not open is refused (LOCKED). The fight is kept for its
 		/// replay and the report and its id told in S2CFightScriptID (arg2 the formation, arg3 1 when won).
 		/// </summary>
 		private void AttackStage(C2SPVEStageAttack attack, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			ExlRow row = ExlDataMgr.PVESubsection.GetRowById(attack.orderId);
-			if (row == null || (int)row.GetRowField(ExlField_PVESubsection.ChapterId) != attack.chapterId || !StageOpen(row))
+			if (row == null || (int)row.GetRowField(ExlField_PVESubsection.ChapterId) != attack.chapterId)
 			{
+				return;
+			}
+			if (!StageOpen(row))
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LOCKED }));
 				return;
 			}
 			PBPVEStageInfo stage = _Stages.Find(s => s.chapterId == attack.chapterId && s.orderId == attack.orderId);
@@ -912,13 +919,18 @@ namespace GameServer
 
 		/// <summary>
 		/// A chapter's reward (its PVEChapter RewardIds, RewardNums, into the bag) is taken once, when
-		/// every stage of the chapter is passed, as the chapter list and the stage screen offer it.
+		/// every stage of the chapter is passed, as the chapter list and the stage screen offer it; before, it is refused (LOCKED).
 		/// </summary>
 		private void TakeChapterReward(C2SPVEStageReceive ask, List<KeyValuePair<int, object>> replies)
 		{
 			ExlRow chapter = ExlDataMgr.PVEChapter.GetRowById(ask.chapterId);
-			if (chapter == null || AddItems == null || _ChapterRewards.Exists(c => c.key == ask.chapterId) || !ExlField_PVESubsection.GetSubsectionCount(ask.chapterId).TrueForAll(r => Passed((int)r.GetRowField(ExlField_PVESubsection.OrderId))))
+			if (chapter == null || AddItems == null || _ChapterRewards.Exists(c => c.key == ask.chapterId))
 			{
+				return;
+			}
+			if (!ExlField_PVESubsection.GetSubsectionCount(ask.chapterId).TrueForAll(r => Passed((int)r.GetRowField(ExlField_PVESubsection.OrderId))))
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LOCKED }));
 				return;
 			}
 			PBRewardList given = GiveRewards(chapter.GetRowField(ExlField_PVEChapter.RewardIds), chapter.GetRowField(ExlField_PVEChapter.RewardNums), replies);

@@ -173,9 +173,9 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A PVE stage opens once the one its row names before it (ProSubsectionId) is passed, and a
 	/// chapter's first stage once the chapter before it is passed, though the stages are numbered
-	/// across chapters: the second stage first is refused, as is chapter 2's first stage while
-	/// chapter 1 has a stage left; the fights are won, a stage's first win gives its reward, and
-	/// PveMgr holds the stages as passed.
+	/// across chapters: the second stage first is refused (the Cue text of -127209), as is chapter
+	/// 2's first stage while chapter 1 has a stage left; the fights are won, a stage's first win gives
+	/// its reward, and PveMgr holds the stages as passed.
 	/// </summary>
 	[Fact]
 	public void PveStagesOpenInOrder()
@@ -183,6 +183,7 @@ public class WorldWarTests : GameSession
 		Fleet();
 		int owned = Game.ItemsMgr.ItemOwnCount(1001);
 		Assert.Null(AttackStage(1, 2));
+		Assert.Equal("This is locked: pass the stages before it first.", ErrorText());
 		PBArg3 fight = AttackStage(1, 1);
 		Assert.NotNull(fight);
 		Assert.Equal(1, fight.arg3);
@@ -236,7 +237,8 @@ public class WorldWarTests : GameSession
 			ErrorBox shown = null;
 			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
 			Assert.Equal(ExlField_Cue.GetMessageById(WorldWarHandlers.NO_OIL), shown.ErrorLab.text);
-			Assert.Equal("Not enough stone.", shown.ErrorLab.text);
+			// the name the top bar gives the resource
+			Assert.Equal("Not enough oil.", shown.ErrorLab.text);
 			Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
 			Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
 		}, "Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
@@ -755,41 +757,7 @@ public class WorldWarTests : GameSession
 		Fleet();
 		WithWorldWindows(() =>
 		{
-			// the top bar's pirate button, whose finger opening a screen hides, and the bottom bar's quest view
-			StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
-			StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 2);
-			// the formation row's labels that it shows and hides with their holders stand in holders of their own in its prefab
-			GameObject row = (GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationlist"];
-			DockFormationlist rowLabels = row.GetComponent<DockFormationlist>();
-			foreach (UILabel label in new[] { rowLabels.FormationNum, rowLabels.SpeedNum, rowLabels.LoadNum })
-			{
-				label.transform.parent = new GameObject("Holder").transform;
-				label.transform.parent.parent = row.transform;
-			}
-			row.SetActive(true);
-			// the formation screen's grid rows (none here: the stand-in fights with the formation it keeps)
-			((GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationInfo"]).GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
-			// the mailbox of this role only (the game keeps it from earlier sessions)
-			Game.MailMgr.MailGroupList.Clear();
-			System.Collections.Generic.List<PBPVEStageInfo> before = Game.PveMgr.PVEStageInfo;
-			GameObject screen = StandInScene.CreateRoot("PveUI", 1, typeof(PveUI));
-			screen.SetActive(true);
-			// the role's stages, which the screen asks for as it opens
-			Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
-			PveChapterList chapter = screen.GetComponent<PveUI>().Parent.GetComponentInChildren<PveChapterList>();
-			Assert.Equal("Coastal Waters", chapter.ChapterName.text);
-			chapter.OnClickChallengeBtn();
-			PveMissionItem stage = PveMissionUI.Instance.MissionTable.GetComponentInChildren<PveMissionItem>();
-			Assert.Equal("Reef Patrol", stage.SubsectionName.text);
-			Assert.Equal("Challenge", stage.ChallengeLabel.text);
-			stage.OnClickChallengeBtn();
-			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationlist>(true).gameObject.SendMessage("OnClickFormation");
-			DockFormationInfo formation = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationInfo>(true);
-			// the carrier cards centre on the formation's carrier a moment after they are laid out
-			Assert.True(Frames(() => formation.CenterOnChild.centeredObject != null));
-			formation.IfSendArmy();
-			WorldBattleTip tip = null;
-			Assert.True(Pump(() => (tip = PveMissionUI.Instance.BattleTipParent.GetComponentInChildren<WorldBattleTip>()) != null));
+			WorldBattleTip tip = FightStageFromItsScreens();
 			// the win's colour
 			Assert.Equal(new Color(224 / 255.0f, 200 / 255.0f, 132 / 255.0f, 1), tip.ResultLabel.color);
 
@@ -808,12 +776,114 @@ public class WorldWarTests : GameSession
 			Assert.False(report.MailResultLabel.gameObject.activeSelf);
 			UnityEngine.Object.DestroyImmediate(report.gameObject);
 			StandInPlayer.Frame();
-		}, "Prefabs/PVE/PveList", new[] { typeof(PveChapterList), typeof(UIPlayTween) }, "Prefabs/PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
+		}, PveScreens());
+	}
+
+	/// <summary>
+	/// Fights lost (formation 1 of one warship) show the battle tip's defeat: the attack on a pirate
+	/// base sent from the formation screen, and the stage fought from its screens, whose loading cover
+	/// (opened as the formation screen sends) closes on the result; the stage after it stays locked,
+	/// and its challenge button tells so.
+	/// </summary>
+	[Fact]
+	public void LostFightsShowTheDefeatAndThePveCoverCloses()
+	{
+		Assert.True(GMCommon.Execute("addship 1 1"));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 1 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 1));
+		WithWorldWindows(() =>
+		{
+			int[] p = WorldWarHandlers.PIRATES[0];
+			WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
+			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+			send.gameObject.SetActive(true);
+			send.type = WorldMarchEnum.PVEAttack;
+			send.xIndex = unit.x;
+			send.yIndex = unit.y;
+			send.pirateID = 7;
+			send.SetFormationID(1);
+			send.OnMarchGo();
+			Assert.True(Pump(() => MyMarch() != null));
+			Singleton<Game>.Instance.IsShowBattaleTip = true;
+			WorldBattleTip tip = null;
+			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
+			Assert.Equal("Defeat", tip.ResultLabel.text);
+			UnityEngine.Object.DestroyImmediate(send.gameObject);
+
+			tip = FightStageFromItsScreens();
+			Assert.Equal("Defeat", tip.ResultLabel.text);
+			Assert.NotNull(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<PveLoading>());
+			// it closes a second after the result, not at its own 15 seconds' end
+			Assert.True(Frames(() => WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<PveLoading>() == null));
+			PveMissionItem next = PveMissionUI.Instance.MissionTable.GetComponentsInChildren<PveMissionItem>()[1];
+			next.OnClickChallengeBtn();
+			ErrorBox shown = null;
+			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+			Assert.Equal("This is locked: pass the stages before it first.", shown.ErrorLab.text);
+			StandInPlayer.Frame();
+		}, PveScreens("Prefabs/PVE/PveLoading", new[] { typeof(PveLoading) }));
+	}
+
+	/// <summary>
+	/// The PvE screens' prefabs as the asset cache would hold them (see WithWorldWindows), and the
+	/// others given.
+	/// </summary>
+	private static object[] PveScreens(params object[] more)
+	{
+		object[] screens = { "Prefabs/PVE/PveList", new[] { typeof(PveChapterList), typeof(UIPlayTween) }, "Prefabs/PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
 			"Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) }, "Prefabs/PVE/PveMissionUI", new[] { typeof(PveMissionUI) },
 			"Prefabs/PVE/PveMissionItem", new[] { typeof(PveMissionItem) }, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) },
 			"Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Dock/DockFormationInfo", new[] { typeof(DockFormationInfo), typeof(UIPanel) },
 			"Prefabs/Dock/DockChooseACList", new[] { typeof(DockChooseACList) }, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) },
-			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) });
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) } };
+		object[] all = new object[screens.Length + more.Length];
+		screens.CopyTo(all, 0);
+		more.CopyTo(all, screens.Length);
+		return all;
+	}
+
+	/// <summary>
+	/// Fights chapter 1's first stage from its screens with formation 1 (see PveStageFoughtFromItsScreens):
+	/// the stage's battle tip.
+	/// </summary>
+	private static WorldBattleTip FightStageFromItsScreens()
+	{
+		// the top bar's pirate button, whose finger opening a screen hides, and the bottom bar's quest view
+		StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+		StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 2);
+		// the formation row's labels that it shows and hides with their holders stand in holders of their own in its prefab
+		GameObject row = (GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationlist"];
+		DockFormationlist rowLabels = row.GetComponent<DockFormationlist>();
+		foreach (UILabel label in new[] { rowLabels.FormationNum, rowLabels.SpeedNum, rowLabels.LoadNum })
+		{
+			label.transform.parent = new GameObject("Holder").transform;
+			label.transform.parent.parent = row.transform;
+		}
+		row.SetActive(true);
+		// the formation screen's grid rows (none here: the stand-in fights with the formation it keeps)
+		((GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationInfo"]).GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+		// the mailbox of this role only (the game keeps it from earlier sessions)
+		Game.MailMgr.MailGroupList.Clear();
+		System.Collections.Generic.List<PBPVEStageInfo> before = Game.PveMgr.PVEStageInfo;
+		GameObject screen = StandInScene.CreateRoot("PveUI", 1, typeof(PveUI));
+		screen.SetActive(true);
+		// the role's stages, which the screen asks for as it opens
+		Assert.True(Pump(() => Game.PveMgr.PVEStageInfo != before));
+		PveChapterList chapter = screen.GetComponent<PveUI>().Parent.GetComponentInChildren<PveChapterList>();
+		Assert.Equal("Coastal Waters", chapter.ChapterName.text);
+		chapter.OnClickChallengeBtn();
+		PveMissionItem stage = PveMissionUI.Instance.MissionTable.GetComponentInChildren<PveMissionItem>();
+		Assert.Equal("Reef Patrol", stage.SubsectionName.text);
+		Assert.Equal("Challenge", stage.ChallengeLabel.text);
+		stage.OnClickChallengeBtn();
+		WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationlist>(true).gameObject.SendMessage("OnClickFormation");
+		DockFormationInfo formation = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationInfo>(true);
+		// the carrier cards centre on the formation's carrier a moment after they are laid out
+		Assert.True(Frames(() => formation.CenterOnChild.centeredObject != null));
+		formation.IfSendArmy();
+		WorldBattleTip tip = null;
+		Assert.True(Pump(() => (tip = PveMissionUI.Instance.BattleTipParent.GetComponentInChildren<WorldBattleTip>()) != null));
+		return tip;
 	}
 
 	/// <summary>
