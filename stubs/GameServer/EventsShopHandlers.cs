@@ -641,14 +641,24 @@ namespace GameServer
 
 		/// <summary>
 		/// Opens the clicked slot (an egg of the library) of a running library, once a round, for the
-		/// gold of the round's next draw: its items go to the bag; the top prize is counted.
+		/// gold of the round's next draw: its items go to the bag; the top prize is counted. A slot
+		/// already opened this round, or a library over, is refused (LIMIT_REACHED, as EggBoxItem shows).
 		/// </summary>
 		private void Draw(C2SExtratGashpon draw, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			int[] lib = Array.Find(EGG_LIBRARIES, l => l[1] == draw.orderId && l[2] == draw.contentId);
 			int[] egg = Array.Find(EGGS, e => e[0] == draw.clientBoxId && e[1] == draw.contentId);
 			List<PBNewGasahpon> drawn = Drawn(draw.contentId);
-			if (lib == null || egg == null || !EggOpen(lib) || drawn.Exists(d => d.clientBoxId == draw.clientBoxId) || !PayGold(role, EGG_PRICES[Math.Min(drawn.Count, EGG_PRICES.Length - 1)], replies))
+			if (lib == null || egg == null)
+			{
+				return;
+			}
+			if (!EggOpen(lib) || drawn.Exists(d => d.clientBoxId == draw.clientBoxId))
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));
+				return;
+			}
+			if (!PayGold(role, EGG_PRICES[Math.Min(drawn.Count, EGG_PRICES.Length - 1)], replies))
 			{
 				return;
 			}

@@ -42,12 +42,13 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// The lottery screen (LotteryUI; its slot and backdrop prefabs, the scene's sound object
-	/// BackSoundMgr and UI camera, as blank placeholders): its
+	/// The lottery screen (LotteryUI; its slot, backdrop and gain effect prefabs, the scene's sound
+	/// object BackSoundMgr and UI camera, as blank placeholders): its
 	/// first look at the wheel gives the day's free draw, shown on the free button; the free draw's
-	/// slot stack comes into the bag and the free draw is used. Coins bought and used (the lottery
-	/// coin item of LotteryUI.GetLotteryCoins), the ten draws take GameConfig 65's coins and give
-	/// the next slot's stack ten times over.
+	/// slot stack comes into the bag and the free draw is used. Without the coins, the ten draws'
+	/// button opens the coin window (ItemBox 35, over the main screen WorldUIMain), whose row of the
+	/// coin item bought uses it; the ten draws take GameConfig 65's coins and give the next slot's
+	/// stack ten times over.
 	/// </summary>
 	[Fact]
 	public void LotteryScreenDrawsFreeThenTen()
@@ -60,8 +61,13 @@ public class EventsShopTests : GameSession
 		sound.SetActive(true);
 		GameObject screen = StandInScene.CreateRoot("LotteryUI", 1, typeof(LotteryUI));
 		LotteryUI lottery = screen.GetComponent<LotteryUI>();
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject[] window = ItemWindow();
+		GameObject effect = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = effect;
 		try
 		{
+			main.SetActive(true);
 			screen.SetActive(true);
 			Assert.True(Pump(() => lottery.FreeBtn.gameObject.activeSelf && lottery.ItemParent.transform.childCount == EventsShopHandlers.WHEEL_SLOTS));
 			int wished = 0;
@@ -75,7 +81,9 @@ public class EventsShopTests : GameSession
 			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
 
 			Assert.True(GameSendMsg.C2SItemBuy(6001));
-			Assert.True(GameSendMsg.C2SItemUSe(6001));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(6001) == 1));
+			lottery.PressBtn10Down();
+			UseFromItemWindow(main, 6001);
 			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.chip == 1000));
 			lottery.PressBtn10Down();
 			lottery.ClickDrawLottery10Btn();
@@ -91,6 +99,9 @@ public class EventsShopTests : GameSession
 			UnityEngine.Object.DestroyImmediate(screen);
 			UnityEngine.Object.DestroyImmediate(slot);
 			UnityEngine.Object.DestroyImmediate(sound);
+			DropItemWindow(window);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { main, effect }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
@@ -599,8 +610,9 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// VIP (VIPUI's item windows, ItemBox 1 and 2): a VIP points item raises the role's points and,
-	/// past VIPLimit's NeedPt, its VIP level; a VIP time item makes VIP active (VIPMgr).
+	/// VIP (VIPUI's item windows, ItemBox 1 and 2, over the main screen WorldUIMain): the row of
+	/// the VIP points item bought uses it, which raises the role's points and, past VIPLimit's
+	/// NeedPt, its VIP level; the VIP time item's row makes VIP active (VIPMgr).
 	/// </summary>
 	[Fact]
 	public void VipItemsRaiseTheLevelAndMakeVipActive()
@@ -609,12 +621,69 @@ public class EventsShopTests : GameSession
 		Singleton<Game>.Instance.ItemUseSuccess += item => used++;
 		Assert.True(GameSendMsg.C2SItemBuy(5001));
 		Assert.True(GameSendMsg.C2SItemBuy(5002));
-		Assert.True(GameSendMsg.C2SItemUSe(5001));
-		Assert.True(GameSendMsg.C2SItemUSe(5002));
-		Assert.True(Pump(() => used == 2));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(5002) == 1));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject[] window = ItemWindow();
+		GameObject screen = StandInScene.CreateRoot("VIPUI", 0, typeof(VIPUI));
+		try
+		{
+			main.SetActive(true);
+			screen.GetComponent<VIPUI>().ClickGetPoint();
+			UseFromItemWindow(main, 5001);
+			screen.GetComponent<VIPUI>().ClickActive();
+			UseFromItemWindow(main, 5002);
+			Assert.True(Pump(() => used == 2));
+		}
+		finally
+		{
+			DropItemWindow(window);
+			Array.ForEach(new[] { screen, main }, UnityEngine.Object.DestroyImmediate);
+		}
 		Assert.Equal(100, Singleton<Game>.Instance.ClientRoleInfo.vip_point);
 		Assert.Equal(1, Singleton<Game>.Instance.ClientRoleInfo.vip_level);
 		Assert.True(Game.VIPMgr.GetifActive());
+	}
+
+	/// <summary>
+	/// What the ItemCommon prefab gives (its two lists, each in a scroll view with its panel) and
+	/// its item row prefab (ItemList), blank placeholders, for the screens that open the window:
+	/// the window and the row.
+	/// </summary>
+	private static GameObject[] ItemWindow()
+	{
+		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		ItemCommon items = window.GetComponent<ItemCommon>();
+		foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
+		{
+			GameObject scroll = new GameObject(list.name + "Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(window.transform, false);
+			list.transform.SetParent(scroll.transform, false);
+		}
+		items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject row = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = row;
+		return new[] { window, row };
+	}
+
+	private static void DropItemWindow(GameObject[] window)
+	{
+		GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemCommon");
+		GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
+		GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+		Array.ForEach(window, UnityEngine.Object.DestroyImmediate);
+	}
+
+	/// <summary>The owned item's row of the item window open over the main screen shows its use (Text 8), and its button uses it.</summary>
+	private static void UseFromItemWindow(GameObject main, int item)
+	{
+		ItemInfo row = null;
+		Assert.True(Frames(() => (row = Array.Find(main.GetComponentsInChildren<ItemInfo>(), i => i.gameObject.activeInHierarchy && i.ItemId == item)) != null));
+		Assert.Equal("Use", row.BtnLab.text);
+		row.gameObject.SendMessage("ClickItemBtn");
 	}
 
 	/// <summary>
@@ -630,22 +699,7 @@ public class EventsShopTests : GameSession
 		Assert.True(GMCommon.Execute("additem 3101 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ContainsItemByBoxId(31)));
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
-		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
-		ItemCommon items = window.GetComponent<ItemCommon>();
-		// its two lists, each in a scroll view with its panel
-		foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
-		{
-			GameObject scroll = new GameObject(list.name + "Scroll");
-			scroll.AddComponent<UIPanel>();
-			scroll.AddComponent<UIScrollView>();
-			scroll.transform.SetParent(window.transform, false);
-			list.transform.SetParent(scroll.transform, false);
-		}
-		items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
-		GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window;
-		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
-		GameObject row = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo));
-		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = row;
+		GameObject[] window = ItemWindow();
 		GameObject screens = StandInScene.CreateRoot("VIP", 0, typeof(VIPUI), typeof(VIPDetailItem), typeof(VIPQuests), typeof(CityBuildingSpeedUpUI), typeof(AirPlaneUI));
 		VIPUI vip = screens.GetComponent<VIPUI>();
 		VIPDetailItem detail = screens.GetComponent<VIPDetailItem>();
@@ -667,10 +721,8 @@ public class EventsShopTests : GameSession
 		}
 		finally
 		{
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemCommon");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			Array.ForEach(new[] { screens, row, window, main }, UnityEngine.Object.DestroyImmediate);
+			DropItemWindow(window);
+			Array.ForEach(new[] { screens, main }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
@@ -716,8 +768,9 @@ public class EventsShopTests : GameSession
 		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
 		Assert.False(library.GetCanFreeRefresh());
 
-		// the same slot again is refused; the top prize's slot is the round's second draw
+		// the same slot again is refused, as spent (Cue -127146); the top prize's slot is the round's second draw
 		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 102));
+		Assert.True(Pump(() => ErrorText() == "This is no longer available."));
 		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 101));
 		Assert.True(Pump(() => library.GetEggNum() == 3));
 		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
