@@ -6,6 +6,6 @@ public static class Constants
 	// EggConfig rows
 	public enum GaChaEggConfig
 	{
-		_boxLimieLevel = 1,
+		_boxLimieLevel = 3,
 	}
 }

@@ -1,6 +1,7 @@
 /// <summary>
 /// Ids of the modules the server switches on and off (Game.FunctionMgr.IsOpenModule);
-/// AllianceHall is also the key of its RoleData entry.
+/// AllianceHall is also the key of its RoleData entry; ExchangeShop and GeniusClone are also
+/// their FunctionSwitch table rows (23 and 28, as CityBuildingText and PowerAreaHeroDetailUI read them).
 /// </summary>
 public enum FunctionSwitchType
 {
@@ -10,8 +11,8 @@ public enum FunctionSwitchType
 	AllianceJoinNew,
 	ActivityGift,
 	ZeroGoldGift,
-	ExchangeShop,
-	NewEgg,
+	ExchangeShop = 23,
+	NewEgg = 8,
 	ResourceSwitch,
 	TransAccount,
 	EvolutionFactory,
@@ -22,10 +23,10 @@ public enum FunctionSwitchType
 	SweepsThePirates,
 	AppraiseHero,
 	FuseGenius,
-	GeniusClone,
-	AllServerBuff,
+	GeniusClone = 28,
+	AllServerBuff = 20,
 	AllianceWeeklyCard,
 	DecomposeAC,
-	CVEquipment,
-	AirEvolutionGift,
+	CVEquipment = 7,
+	AirEvolutionGift = 24,
 }

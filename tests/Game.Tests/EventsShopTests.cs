@@ -691,7 +691,8 @@ public class EventsShopTests : GameSession
 	/// renewal, VIPQuests' activation) open the item window (ItemCommon, over the main screen
 	/// WorldUIMain; its item row prefab a blank placeholder) on the VIP points item or the VIP
 	/// time item, of ItemBox 1 and 2; the building speed-up (CityBuildingSpeedUpUI) on box 3's
-	/// speed-up item, the plane screen's items (AirPlaneUI.BuyItems) on box 40's blueprint held.
+	/// speed-up item, the plane screen's items (AirPlaneUI.BuyItems) on box 40's blueprint held, the
+	/// plane chip's make without its materials (AirChipMakeUI) on the plane material of its box.
 	/// </summary>
 	[Fact]
 	public void ItemButtonsOpenTheirBoxes()
@@ -700,7 +701,8 @@ public class EventsShopTests : GameSession
 		Assert.True(Pump(() => Game.ItemsMgr.ContainsItemByBoxId(31)));
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject[] window = ItemWindow();
-		GameObject screens = StandInScene.CreateRoot("VIP", 0, typeof(VIPUI), typeof(VIPDetailItem), typeof(VIPQuests), typeof(CityBuildingSpeedUpUI), typeof(AirPlaneUI));
+		GameObject screens = StandInScene.CreateRoot("VIP", 0, typeof(VIPUI), typeof(VIPDetailItem), typeof(VIPQuests), typeof(CityBuildingSpeedUpUI), typeof(AirPlaneUI), typeof(AirChipMakeUI));
+		screens.GetComponent<AirChipMakeUI>().Materials = new AirUpgradeMaterItem[1];
 		VIPUI vip = screens.GetComponent<VIPUI>();
 		VIPDetailItem detail = screens.GetComponent<VIPDetailItem>();
 		try
@@ -713,6 +715,7 @@ public class EventsShopTests : GameSession
 				new KeyValuePair<Action, int>(screens.GetComponent<VIPQuests>().ClickActivatebtn, 5002),
 				new KeyValuePair<Action, int>(() => typeof(CityBuildingSpeedUpUI).GetMethod("OnSpeedUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(screens.GetComponent<CityBuildingSpeedUpUI>(), null), 2001),
 				new KeyValuePair<Action, int>(screens.GetComponent<AirPlaneUI>().BuyItems, 3101),
+				new KeyValuePair<Action, int>(screens.GetComponent<AirChipMakeUI>().AirMakeClick, 401),
 			})
 			{
 				button.Key();
@@ -745,6 +748,38 @@ public class EventsShopTests : GameSession
 		Assert.Equal(3, Game.ResupplyMgr.GetCurrentLib(0).GetMaxCount());
 		Assert.Equal(1, Game.BoxGaChaMgr.GetCurrentLibCount());
 		Assert.Equal(21, Game.BoxGaChaMgr.GetCurrentLib(0).GetContentId());
+	}
+
+	/// <summary>
+	/// The capsule toys button (CapsuleToysBtnUI, its EggActivity row running on this server) stays
+	/// hidden below the headquarters level of its EggConfig row (GaChaEggConfig._boxLimieLevel) and
+	/// shows once the headquarters reaches it (the GM command line's "setbuilding").
+	/// </summary>
+	[Fact]
+	public void CapsuleToysButtonShowsAtTheLevelOfItsRow()
+	{
+		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0 && Game.CityMgr.BuildLevel(BuildingType.CVBase) > 0));
+		int level = int.Parse(ExlField_EggConfig.GetEggConfigArg1((int)Constants.GaChaEggConfig._boxLimieLevel));
+		// a level the headquarters has (a BaseUP row), above the new role's
+		Assert.NotNull(ExlDataMgr.BaseUP.GetRowById(level));
+		Assert.True(Game.CityMgr.BuildLevel(BuildingType.CVBase) < level);
+		GameObject screen = StandInScene.CreateRoot("CapsuleToysBtnUI", 1, typeof(CapsuleToysBtnUI));
+		GameObject button = screen.GetComponent<CapsuleToysBtnUI>().CapsuleToysBtn;
+		button.SetActive(false);
+		try
+		{
+			screen.SetActive(true);
+			StandInPlayer.Frame();
+			StandInPlayer.Frame();
+			Assert.False(button.activeSelf);
+			Assert.True(GMCommon.Execute("setbuilding " + (int)BuildingType.CVBase + " " + level));
+			Assert.True(Frames(() => button.activeSelf));
+			Assert.Equal(level, Game.CityMgr.BuildLevel(BuildingType.CVBase));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
 	}
 
 	/// <summary>
