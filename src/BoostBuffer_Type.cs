@@ -1,7 +1,7 @@
 /// <summary>
-/// The BoostBuffer_Type values that DefencePanel use, numbered in the order the code first names them.
+/// The RoleBoosts id that DefencePanel reads as one capital repair: BoostsEnum.Capital_Repair_One.
 /// </summary>
 public enum BoostBuffer_Type
 {
-    CAPITAL_REPAIR_VALUE_ONCE_,
+    CAPITAL_REPAIR_VALUE_ONCE_ = BoostsEnum.Capital_Repair_One,
 }

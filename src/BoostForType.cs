@@ -1,7 +1,7 @@
 /// <summary>
-/// 锻造加成（RoleBoosts的id）
+/// 锻造加成（RoleBoosts的id）: an id of its own (as BoostsBufferIndex).
 /// </summary>
 public enum BoostForType
 {
-	BOOST_FORGING,
+	BOOST_FORGING = 408,
 }

@@ -1,8 +1,9 @@
 /// <summary>
-/// 增益特殊值的种类：代码用到的值，按首次出现的顺序编号
+/// 增益特殊值的种类（RoleBoosts的id）: ids of their own (as BoostsBufferIndex), so that no boost
+/// the code reads by number (building speed is 1) takes the total level's special value.
 /// </summary>
 public enum BuffEnum
 {
-    ENUM_UpperLimit,
-    ENUM_TotalLevel,
+    ENUM_UpperLimit = 415,
+    ENUM_TotalLevel = 416,
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// GameConfig表的行
+/// GameConfig表的行: the carrier cure's gold a minute is row 73's Arg2, as DockSelectAC,
+/// DockFormationInfo and CVList read it.
 /// </summary>
 public enum ExlValue_GameConfig
 {
-	CVCureCost = 1650,
+	CVCureCost = 73,
 }

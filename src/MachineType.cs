@@ -1,7 +1,8 @@
 /// <summary>
-/// The MachineType values that TrafficResouHelp use, numbered in the order the code first names them.
+/// The RoleBoosts id that TrafficResouHelp reads as the resource help's capacity:
+/// BoostsEnum.OTHER_RESOURCES_HELP_CAPACITY.
 /// </summary>
 public enum MachineType
 {
-    HelpAllianceArrCap,
+    HelpAllianceArrCap = BoostsEnum.OTHER_RESOURCES_HELP_CAPACITY,
 }

@@ -1,7 +1,7 @@
 /// <summary>
-/// 角色加成（RoleBoosts的id）
+/// 角色加成（RoleBoosts的id）: an id of its own (as BoostsBufferIndex).
 /// </summary>
 public enum ROLEBOOSTS
 {
-	Repair,
+	Repair = 414,
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// 增益 id（RoleBoostsBufferMgr.BoostsBufferOnceTotalValue 的参数）
+/// 增益 id（RoleBoostsBufferMgr.BoostsBufferOnceTotalValue 的参数）: the alliance tower's storage
+/// that AllianceTowerResOpt adds to its limit, BoostsEnum.CVP_STORAGE_LIMIT.
 /// </summary>
 public static class RoleBufferModule
 {
-    public const int RoleBufferD = 1;
+    public const int RoleBufferD = (int)BoostsEnum.CVP_STORAGE_LIMIT;
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// The eBufferTpye values that WorldArmSendFormationUI use, numbered in the order the code first names them.
+/// The RoleBoosts id that WorldArmSendFormationUI shows as the rally's command: an id of its own
+/// (as BoostsBufferIndex).
 /// </summary>
 public enum eBufferTpye
 {
-    WORLD_TIME,
+    WORLD_TIME = 404,
 }

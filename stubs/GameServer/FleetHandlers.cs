@@ -116,6 +116,8 @@ namespace GameServer
 		public Func<List<S2CBoosts>> Boosts;
 		/// <summary>RoleBoosts id of the build cap added to each ship type's store (as the shipyard adds it).</summary>
 		public const int BOOST_SHIP_STORE = 42;
+		/// <summary>The store of each ship type (1 battleships, 2 cruisers, 3 destroyers), as the shipyard reads it.</summary>
+		public static readonly int[] SHIP_STORES = { (int)PropertyChecker.BattleShipStore, (int)PropertyChecker.CruiserShipStore, (int)PropertyChecker.DestoryShipStore };
 
 		private readonly object _Lock = new object();
 		private readonly Dictionary<int, int> _Troops = new Dictionary<int, int>();
@@ -420,8 +422,8 @@ namespace GameServer
 						C2STroop build = Read<C2STroop>(body);
 						ExlRow built = ExlDataMgr.Ship.GetRowById(build.id);
 						// no more than the store the shipyard shows: the ship type's store boost
-						// (PropertyChecker, type 1..3) and boost 42
-						bool stored = built == null || Boosts == null || build.count <= Boost((int)built.GetRowField(ExlField_Ship.ShipType) - 1) + Boost(BOOST_SHIP_STORE);
+						// (SHIP_STORES, type 1..3) and boost 42
+						bool stored = built == null || Boosts == null || build.count <= Boost(SHIP_STORES[(int)built.GetRowField(ExlField_Ship.ShipType) - 1]) + Boost(BOOST_SHIP_STORE);
 						if (built != null && build.count > 0 && stored && PayShips(role, build.opt_type, built, null, build.count, replies))
 						{
 							replies.Add(AddTroops(build.id, build.count));
@@ -489,13 +491,13 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE_AIRCRAFTCARRIER_BY_MONEY:
 						// a carrier under repair is whole at once for GameConfig 73's gold a minute begun
-						// of its repair time, less the repair's gold off (boost 0), as the repair box shows
+						// of its repair time, less the repair's gold off (CureGoldReduce), as the repair box shows
 						S2CAirCraftCarrier hurt;
 						if (_Carriers.TryGetValue(Read<PBInt>(body).value, out hurt) && hurt.state == (int)CVState.CS_RECOVERING)
 						{
 							int perMinute;
 							int.TryParse(ExlField_GameConfig.GetArg2(CONFIG_CV_CURE_GOLD), out perMinute);
-							if (PayGold(role, System.Math.Max(0, System.Math.Max(1, (hurt.needTime + 59) / 60) * perMinute - Boost(0)), replies))
+							if (PayGold(role, System.Math.Max(0, System.Math.Max(1, (hurt.needTime + 59) / 60) * perMinute - Boost(BoostsBufferIndex.CureGoldReduce)), replies))
 							{
 								hurt.needTime = 0;
 								hurt.currentHp = hurt.maxHp;

@@ -6,13 +6,13 @@
 // fleet card's counts, carrier skills, class, skins and decompose, plane decompose, carrier
 // equipment on, off and upgraded, forged equipment (at once or queued), research with gold and
 // timed (to the queue's end), submarines on and off, and the managers' own rules; from the screens'
-// own handlers: the shipyard's upgrade, make-now and bought-resources build (refused for want of
-// gold) up to the store the headquarters' level gives (raised by its upgrade screen),
+// own handlers: the shipyard's upgrade, make-now, cruiser build and bought-resources build (refused
+// for want of gold) up to the store the headquarters' level gives (raised by its upgrade screen),
 // the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
 // research window's gold button, the power area's talent found and appointed, the talent training's
 // speed-up taking its item from the bag, talents fused and fired from their detail screen, a forged
-// piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box;
-// a due repair's end; a build over the store refused.
+// piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box
+// at the alert panel's price; a due repair's end; a build over its type's store refused.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -878,6 +878,28 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The shipyard's warship panel for cruisers (CC1, ship type 2) offers the cruisers' store that
+	/// the headquarters' level gives (BaseUP Boosts_2, 3 at level 1), and its build button
+	/// (OnClickMakeBtn) builds that many for their oil and electricity.
+	/// </summary>
+	[Fact]
+	public void ShipyardBuildsCruisersUpToTheirStore()
+	{
+		GameObject yard = Shipyard(1);
+		Assert.True(Pump(() => Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)PropertyChecker.CruiserShipStore) == 3));
+		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			panel.Init(3, new S2CTroopInfo { id = 3 }, true);
+			panel.OnClickMakeBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(3) == 3 && Game.LocalResMgr.GetLocalStone() == 5000 - 3 * 100));
+			Assert.Equal(5000 - 3 * 100, Game.LocalResMgr.GetLocalWood());
+			UnityEngine.Object.DestroyImmediate(yard);
+		});
+	}
+
+	/// <summary>
 	/// The shipyard's build with the lacking resources bought (the buy window's confirm,
 	/// ShipFactoryWarShipUnLock.OnClickMakeBtnBuyRes) for the store's 200 BB1s: the lacking oil
 	/// and electricity cost more gold than the role has, and the server's refusal shows the
@@ -1033,16 +1055,19 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// A build above the shipyard's store (4 battleships for a new role's headquarters; the screen
-	/// offers no more) is refused: nothing is built or taken; the store's count is built.
+	/// A build above the shipyard's store of its ship type (4 battleships, 3 cruisers for a new
+	/// role's headquarters; the screen offers no more) is refused: nothing is built or taken; the
+	/// store's count is built.
 	/// </summary>
 	[Fact]
 	public void AWarshipBuildOverTheStoreIsRefused()
 	{
 		Assert.True(GameSendMsg.C2STroopBuild(1, 5, (int)BBCoinType.ECT_Gold));
+		Assert.True(GameSendMsg.C2STroopBuild(3, 4, (int)BBCoinType.ECT_Gold));
 		Assert.True(GameSendMsg.C2STroopBuild(2, 4, (int)BBCoinType.ECT_Gold));
 		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4));
 		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
+		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(3));
 		Assert.Equal(5000 - 4 * 200, Game.LocalResMgr.GetLocalWood());
 	}
 
@@ -1050,13 +1075,16 @@ public class FleetTests : GameSession
 	/// The formation screen (DockFormationInfo) set to send a formation that a carrier leads to a
 	/// pirate base (InitSendArmy) centres its carrier cards on that carrier, and its send
 	/// (IfSendArmy) marches it: the carrier loses the share of hp its formation lost and is under
-	/// repair; the screen's repair button (ClickRepairBtn) opens the repair box, whose OK
-	/// (CVCureBox.OnClickOkBtn) makes it whole for the gold the box shows; it stands by in the
+	/// repair; the screen's repair button (ClickRepairBtn) opens the repair box at GameConfig 73's
+	/// gold a minute begun, nothing off for the headquarters' store boost, as the alert panel's
+	/// repair (DockRedLightAlert.ClickFixBtn) for that formation on alert does; the box's OK
+	/// (CVCureBox.OnClickOkBtn) makes it whole for the gold it shows; it stands by in the
 	/// formation again.
 	/// </summary>
 	[Fact]
 	public void AHurtCarrierIsCuredForTheGoldItsBoxShows()
 	{
+		Assert.True(Pump(() => Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)PropertyChecker.BattleShipStore) > 0));
 		Build(1, 4);
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
 		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 4)));
@@ -1101,12 +1129,18 @@ public class FleetTests : GameSession
 			CVCureBox box = WorldUIMain.Instance.GetComponentInChildren<CVCureBox>(true);
 			StandInPlayer.Frame();
 			int shown = int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands);
-			Assert.True(shown > 0);
+			Assert.Equal(Math.Max(1, (carrier.needTime + 59) / 60) * int.Parse(ExlField_GameConfig.GetArg2(73)), shown);
+			UnityEngine.Object.DestroyImmediate(screen);
+			// the formation on alert, as the server names it (GetAlertFormationID)
+			Game.DockMgr.InitAlertFormation(1);
+			GameObject alert = StandInScene.CreateRoot("DockRedLightAlert", 2, typeof(DockRedLightAlert));
+			alert.GetComponent<DockRedLightAlert>().ClickFixBtn();
+			Assert.Equal(shown, int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands));
 			box.OnClickOkBtn();
 			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).state == CVMgr.STATE_OUT));
 			Assert.Equal(Game.CVMgr.GetCVHpByCvId(carrier), Game.CVMgr.GetCVInfoByProduceId(CV).currentHp);
 			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
-			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(alert);
 		});
 	}
 
