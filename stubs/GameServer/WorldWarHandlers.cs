@@ -7,7 +7,7 @@
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
 // something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
+// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -103,6 +103,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_BATTLE_CAN_SIGNUP_ALLIANCES,
 			C2S_ActionEnumEnum.C2S_BATTLE_CONFIRM,
 			C2S_ActionEnumEnum.C2S_BATTLE_CONFIRM_MEMBERS,
+			C2S_ActionEnumEnum.C2S_BATTLE_TOP_RANK,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_PVE_RALLIES,
 			C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR,
 			C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR,
@@ -749,6 +750,20 @@ namespace GameServer
 							listed.members.AddRange(who);
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleConfirmMembers, listed));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_TOP_RANK:
+						// the league's ranking: the alliances signed up, by power (no race is fought here, so none has a win)
+						S2CBattleCycleRank top = new S2CBattleCycleRank();
+						List<S2CBattleAlliance> ranked = new List<S2CBattleAlliance>(_LeagueSigned.Values);
+						ranked.Sort((a, b) => b.alliancePower.CompareTo(a.alliancePower));
+						foreach (S2CBattleAlliance a in ranked)
+						{
+							if (!top.rank.Exists(r => r.allianceId == a.allianceId))
+							{
+								top.rank.Add(new S2CBattleCycleRankInfo { rank = top.rank.Count + 1, allianceId = a.allianceId, allianceName = a.allianceName, allianceTag = a.allianceTag, allianceIcon = a.allianceIcon, power = a.alliancePower });
+							}
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetTopRank, top));
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_PVE_RALLIES:
 						// the alliance's rallies on pirates: the role's, while it is in an alliance

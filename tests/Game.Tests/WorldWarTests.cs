@@ -2,7 +2,7 @@
 // (GameProcessMsg, the World of the main scene, MyMarchListMgr), against the game server
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area, march to a resource
 // point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
-// power area and its buildings' upgrade, wonder titles, the league's sign-ups, the storm war's
+// power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The marches' jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldCollectEditUI, BattleSignUpPanel, WorldBattleTip)
@@ -1057,6 +1057,73 @@ public class WorldWarTests : GameSession
 				UnityEngine.Object.DestroyImmediate(screen);
 			}
 		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) });
+	}
+
+	/// <summary>
+	/// The league's ranking screen (RankingPromotionPanel.Init, as the league screen opens it) asks
+	/// for the ranking and lists the alliances signed up: the role's, first, with its tag and the
+	/// points of its wins; its header names how many alliances go through (BattleConfig 14).
+	/// </summary>
+	[Fact]
+	public void LeagueRankingScreenListsTheAlliancesSignedUp()
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("League Fleet", "LF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "League Fleet"));
+		Assert.True(GameSendMsg.C2SGetBattleTimes());
+		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[0]));
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
+		WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("RankingPromotionPanel", 2, typeof(RankingPromotionPanel));
+			screen.SetActive(true);
+			RankingPromotionPanel panel = screen.GetComponent<RankingPromotionPanel>();
+			try
+			{
+				panel.Init();
+				CrossScoreItem first = panel.ScoreParent.GetComponentsInChildren<CrossScoreItem>(true)[0];
+				Assert.True(Pump(() => first.Dec2.text.StartsWith("(LF)League Fleet")));
+				Assert.Equal("0", first.Dec3.text);
+				Assert.Contains("16", panel.Label1.text);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/CrossServer/CrossScoreItem", new[] { typeof(CrossScoreItem) });
+	}
+
+	/// <summary>
+	/// The league's rules window (LeagueMatchDesPanel, the league screen's tip button opens it):
+	/// its buildings page (OnBuildingIntroduceClick) describes each league building, with the
+	/// percentages of BattleConfig rows 2 and 3 (hundredths of a percent) in the descriptions.
+	/// </summary>
+	[Fact]
+	public void LeagueRulesShowTheBuildingsPercentages()
+	{
+		WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("LeagueMatchDesPanel", 2, typeof(LeagueMatchDesPanel));
+			LeagueMatchDesPanel rules = screen.GetComponent<LeagueMatchDesPanel>();
+			// the page buttons and contents, and the tables' anchors, as its prefab holds them
+			rules.PageBtnArray = new GameObject[0];
+			rules.ContentObjArray = new GameObject[0];
+			foreach (UITable table in new[] { rules.BuildingDesTable, rules.RewardNoteTable, rules.OtherRuelTable })
+			{
+				table.gameObject.AddComponent<UIAnchor>();
+			}
+			screen.SetActive(true);
+			try
+			{
+				rules.OnBuildingIntroduceClick();
+				LeagueBuildingInfo[] buildings = rules.BuildingDesTable.GetComponentsInChildren<LeagueBuildingInfo>();
+				Assert.Equal("The alliance that holds it attacks 10% harder and defends 5% better.", buildings[0].DesLabel.text);
+				Assert.Equal("The alliance that holds it gets 20% of its wounded warships back.", buildings[1].DesLabel.text);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/LeagueMatch/LeagueBuildingInfo", new[] { typeof(LeagueBuildingInfo) });
 	}
 
 	/// <summary>
