@@ -51,7 +51,7 @@ namespace GameServer
 			// tower locked; 125: the account's first-time flag shown; 216: power area locked; 302, 303:
 			// the alliance tips not shown yet; 304: tower energy; 308: time-limited items; 401-403:
 			// ground line hidden, kills, no login teleport. Other names of the same keys: 0 is
-			// Role_Type.ACCELERATE_NEED_CONFIRM, EPlayerGameData.GotCV, eRoleAttr.LIFE and
+			// Role_Type.ACCELERATE_NEED_CONFIRM, EPlayerGameData.GotCV and
 			// RoleInfoType.ALLIANCE_NO; 1 and 2 the wish list's; 2 FunctionSwitchType.AllianceHall; 209
 			// MaxEnum.MAX_STONE_HADBUY and COMPACT_FIELD.ROLE_FIELD_PROTECT_TIME
 			foreach (int type in new int[] { 0, 1, 2, 3, 4, 8, 9, 10, 11, 12, 28, 32, 35, 36, 37, 38, 39, 101, 104, 107, 114, 123, 124, 125, 128, 216,
