@@ -415,7 +415,7 @@ namespace GameServer
 						if (destroy.opt_type == (int)E_DestroyOptType.E_DestroyOpt_Remove)
 						{
 							// at once with a Demolition Kit (BuildingDeconstructUI shows its count), refused without one
-							if (TakeItems(AddItems, new int[] { DEMOLITION_KIT, 1 }, FleetHandlers.NO_ITEMS, replies))
+							if (TakeItems(AddItems, new int[] { DEMOLITION_KIT, 1 }, NO_ITEMS, replies))
 							{
 								Empty(removed, replies);
 							}
@@ -595,25 +595,7 @@ namespace GameServer
 					need[resource] = Math.Min(need[resource], Resource(role, resource));
 				}
 			}
-			else
-			{
-				for (int resource = 0; resource < need.Length; resource++)
-				{
-					if (need[resource] > 0 && (role == null || Resource(role, resource) < need[resource]))
-					{
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[resource] }));
-						return false;
-					}
-				}
-			}
-			for (int resource = 0; resource < need.Length; resource++)
-			{
-				if (need[resource] > 0)
-				{
-					ChangeResource(role, resource, -need[resource], replies);
-				}
-			}
-			return true;
+			return TakeResources(role, new long[] { ELECTRIC, need[ELECTRIC], OIL, need[OIL], URANIUM, need[URANIUM] }, replies);
 		}
 
 		/// <summary>
@@ -652,7 +634,7 @@ namespace GameServer
 				List<KeyValuePair<int, object>> taken = AddItems == null ? null : AddItems(itemId, -count);
 				if (taken == null)
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
 					return;
 				}
 				replies.AddRange(taken);
@@ -691,7 +673,7 @@ namespace GameServer
 			int count = Math.Max(request.item_num, 1);
 			ExlRow item = ExlDataMgr.Item.GetRowById(request.item_id);
 			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
-			if (TakeItems(addItems, new int[] { request.item_id, count }, FleetHandlers.NO_ITEMS, taken))
+			if (TakeItems(addItems, new int[] { request.item_id, count }, NO_ITEMS, taken))
 			{
 				replies.AddRange(taken);
 			}
@@ -749,10 +731,10 @@ namespace GameServer
 			}
 			if (chosen.Count == 0)
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
 				return false;
 			}
-			if (!TakeItems(addItems, chosen.ToArray(), FleetHandlers.NO_ITEMS, replies))
+			if (!TakeItems(addItems, chosen.ToArray(), NO_ITEMS, replies))
 			{
 				return false;
 			}

@@ -158,9 +158,9 @@ namespace GameServer
 		/// <summary>Item type of a chest whose contents the Chest table fixes (ItemChestReward: type 30, Arg1 1).</summary>
 		public const int CHEST_TYPE = 30;
 
-		/// <summary>Error codes of a refused request: not enough gold (ZeroGoldBuyUI), not enough items, limit reached (MunitionsShop).</summary>
+		/// <summary>Error codes of a refused request: not enough gold (ZeroGoldBuyUI), not enough supplies (the munitions exchange's coin, as ItemCostUI shows it), limit reached (MunitionsShop).</summary>
 		public const int NO_GOLD = -10100;
-		public const int NO_ITEMS = -127151;
+		public const int NO_SUPPLIES = -127151;
 		public const int LIMIT_REACHED = -127146;
 
 		/// <summary>Capsule toy boxes of a new role: its EggItem row (the box's egg and orderId, whose ItemId it holds), pulls in it.</summary>
@@ -724,7 +724,7 @@ namespace GameServer
 			bool vipPoints = InBox(VIP_POINT_BOX, use.key), vipTime = InBox(VIP_TIME_BOX, use.key), chips = InBox(CHIP_BOX, use.key);
 			if (item == null || use.value <= 0 || Owned(use.key) < use.value || (role == null && (vipPoints || vipTime || chips)))
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
 				return;
 			}
 			Add(use.key, -use.value, replies);
@@ -895,7 +895,7 @@ namespace GameServer
 			int cost = (int)row.GetRowField(ExlField_ExchangeConfig.ConsumeNumber) * exchange.num;
 			if (Owned(coin) < cost)
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_SUPPLIES }));
 				return;
 			}
 			Add(coin, -cost, replies);
@@ -1098,7 +1098,7 @@ namespace GameServer
 				}
 				if (role.chip < cost)
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = FleetHandlers.NO_ITEMS }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_ITEMS }));
 					return;
 				}
 				role.chip -= cost;

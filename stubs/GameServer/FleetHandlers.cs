@@ -91,8 +91,6 @@ namespace GameServer
 
 		/// <summary>The formation grids that hold warships (the carrier's command fills each of them).</summary>
 		public const int SHIP_GRIDS = 6;
-		/// <summary>The client's code for too few items (Cue row).</summary>
-		public const int NO_ITEMS = -10106;
 		/// <summary>GameConfig row: the item of the submarine's buff smelt (Arg1).</summary>
 		public const int CONFIG_SMELT_ITEM = 223;
 		/// <summary>Hours the gold upgrade offer of the first carrier stays open (S2CCVBuyAndUpTime), from the role's first second in the game.</summary>
@@ -1131,31 +1129,18 @@ namespace GameServer
 			}
 			long[] needs = { oil, electric, uranium };
 			long[] held = { role.oil, role.electric, role.uranium };
-			int[] resources = { OIL, ELECTRIC, URANIUM };
 			CostTypes[] kinds = { CostTypes.STONE, CostTypes.WOOD, CostTypes.SILVER };
-			long[] taken = new long[3];
-			for (int i = 0; i < 3; i++)
+			long[] costs = { OIL, oil, ELECTRIC, electric, URANIUM, uranium };
+			for (int i = 0; buy && i < 3; i++)
 			{
-				taken[i] = System.Math.Min(System.Math.Max(needs[i], 0), held[i]);
-				if (taken[i] < needs[i] && !buy)
-				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[resources[i]] }));
-					return false;
-				}
-				gold += ExlField_ItemInstantCost.GetCostGold(kinds[i], needs[i] - taken[i]);
+				costs[2 * i + 1] = System.Math.Min(System.Math.Max(needs[i], 0), held[i]);
+				gold += ExlField_ItemInstantCost.GetCostGold(kinds[i], needs[i] - costs[2 * i + 1]);
 			}
 			if (gold > 0 && !PayGold(role, gold, replies))
 			{
 				return false;
 			}
-			for (int i = 0; i < 3; i++)
-			{
-				if (taken[i] > 0)
-				{
-					ChangeResource(role, resources[i], -taken[i], replies);
-				}
-			}
-			return true;
+			return TakeResources(role, costs, replies);
 		}
 
 		/// <summary>

@@ -96,6 +96,8 @@ namespace GameServer
 		private static readonly int[] RESOURCE_TYPES = { (int)ResourceS2CType.WOOD, (int)ResourceS2CType.STONE, (int)ResourceS2CType.SILVER };
 		/// <summary>The error code of a refusal for want of the resource (as PaySalePromotionUI shows them).</summary>
 		public static readonly int[] NO_RESOURCE = { -10102, -10103, -10101 };
+		/// <summary>The client's code for too few items (Cue row).</summary>
+		public const int NO_ITEMS = -10106;
 
 		public static long Resource(PBRoleInfo role, int resource)
 		{
@@ -123,6 +125,31 @@ namespace GameServer
 				extra = role.uraniumExtra;
 			}
 			replies.Add(Reply(RESOURCE_UPDATES[resource], new S2CResourceChange { type = RESOURCE_TYPES[resource], value = (int)value, extra = extra }));
+		}
+
+		/// <summary>
+		/// Takes resources (resource index, amount pairs, checked and taken in their order; an amount of 0 or
+		/// less is none) from the role and tells the client: all or none, the first the role lacks refuses
+		/// with its code (NO_RESOURCE).
+		/// </summary>
+		public static bool TakeResources(PBRoleInfo role, long[] costs, List<KeyValuePair<int, object>> replies)
+		{
+			for (int i = 0; i + 1 < costs.Length; i += 2)
+			{
+				if (costs[i + 1] > 0 && (role == null || Resource(role, (int)costs[i]) < costs[i + 1]))
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[costs[i]] }));
+					return false;
+				}
+			}
+			for (int i = 0; i + 1 < costs.Length; i += 2)
+			{
+				if (costs[i + 1] > 0)
+				{
+					ChangeResource(role, (int)costs[i], -costs[i + 1], replies);
+				}
+			}
+			return true;
 		}
 
 		private static readonly ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>> _RoleDatas = new ConditionalWeakTable<PBRoleInfo, Dictionary<int, long>>();

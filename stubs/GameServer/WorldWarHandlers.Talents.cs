@@ -99,7 +99,7 @@ namespace GameServer
 						// an item of time (Item Arg1 seconds each) brings the training forward
 						C2SPeculiarMemberUpgUp speed = Read<C2SPeculiarMemberUpgUp>(body);
 						PBPeculiarBuildInfo sped = Building(speed.buildId);
-						if (sped != null && sped.upgradeId != 0 && TakeItems(AddItems, new int[] { speed.itemId, Math.Max(speed.itemNum, 1) }, FleetHandlers.NO_ITEMS, replies))
+						if (sped != null && sped.upgradeId != 0 && TakeItems(AddItems, new int[] { speed.itemId, Math.Max(speed.itemNum, 1) }, NO_ITEMS, replies))
 						{
 							sped.upgSpeedUpTime += ExlField_Item.GetItemTime(speed.itemId) * Math.Max(speed.itemNum, 1);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerHeroUpSpeedUp, Training(sped)));
@@ -223,13 +223,7 @@ namespace GameServer
 			{
 				return PayGold(role, amount, replies);
 			}
-			if (Resource(role, Kind(resource)) < amount)
-			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[Kind(resource)] }));
-				return false;
-			}
-			ChangeResource(role, Kind(resource), -amount, replies);
-			return true;
+			return TakeResources(role, new long[] { Kind(resource), amount }, replies);
 		}
 
 		private PBPeculiarBuildInfo Building(int buildId)

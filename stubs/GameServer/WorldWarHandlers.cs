@@ -41,8 +41,8 @@ namespace GameServer
 		public const int MAIL_WATCH = 20, MAIL_GATHER = 5;
 		/// <summary>Ids of the report mails made here, apart from the social part's.</summary>
 		public const int FIRST_MAIL_ID = 1000000;
-		/// <summary>The refusal of an upgrade for want of a resource (BlackMarketItem's codes): uranium, electric, oil.</summary>
-		public const int NO_URANIUM = -10101, NO_ELECTRIC = -10102, NO_OIL = -10103;
+		/// <summary>The refusal of an upgrade for want of oil (BlackMarketItem's code).</summary>
+		public const int NO_OIL = -10103;
 		/// <summary>The power area's buildings (their ids are the building types 49..53), given at level 1 when it unlocks.</summary>
 		public static readonly int[] POWER_AREA_BUILDINGS = { 49, 50, 51, 52, 53 };
 		/// <summary>An AbilityArea requirement of type 4 is a resource (PowerAreaBuildingUI.InitLevelUpDetail): its id 4 is oil, 3 electric, any other uranium.</summary>
@@ -164,7 +164,7 @@ namespace GameServer
 		{
 			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
 			ExlRow item = ExlDataMgr.Item.GetRowById(TELEPORT_ITEM);
-			bool took = TakeItems(AddItems, new int[] { TELEPORT_ITEM, 1 }, FleetHandlers.NO_ITEMS, taken);
+			bool took = TakeItems(AddItems, new int[] { TELEPORT_ITEM, 1 }, NO_ITEMS, taken);
 			if (took || item == null)
 			{
 				replies.AddRange(taken);
@@ -818,13 +818,7 @@ namespace GameServer
 				return true;
 			}
 			int cost = int.Parse(ExlField_GameConfig.GetArg1(CONFIG_SCOUT_COST)) + int.Parse(ExlField_GameConfig.GetArg2(CONFIG_SCOUT_COST)) * _Lands[Key(march.target.x, march.target.y)].level;
-			if (role.uranium < cost)
-			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_URANIUM }));
-				return false;
-			}
-			ChangeResource(role, URANIUM, -cost, replies);
-			return true;
+			return TakeResources(role, new long[] { URANIUM, cost }, replies);
 		}
 
 		/// <summary>
@@ -990,24 +984,18 @@ namespace GameServer
 				new int[] { ExlField_AbilityArea.Types_4, ExlField_AbilityArea.ID_4, ExlField_AbilityArea.Value_4 },
 				new int[] { ExlField_AbilityArea.Types_5, ExlField_AbilityArea.ID_5, ExlField_AbilityArea.Value_5 },
 			};
-			List<int[]> costs = new List<int[]>();
+			List<long> costs = new List<long>();
 			foreach (int[] need in needs)
 			{
 				if ((int)next.GetRowField(need[0]) == NEED_RESOURCE)
 				{
-					costs.Add(new int[] { (int)next.GetRowField(need[1]), (int)next.GetRowField(need[2]) });
+					costs.AddRange(new long[] { Kind((int)next.GetRowField(need[1])), (int)next.GetRowField(need[2]) });
 				}
 			}
 			// a lack is refused with the resource's code
-			int[] lack = costs.Find(c => Resource(role, Kind(c[0])) < c[1]);
-			if (lack != null)
+			if (!TakeResources(role, costs.ToArray(), replies))
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_RESOURCE[Kind(lack[0])] }));
 				return;
-			}
-			foreach (int[] cost in costs)
-			{
-				ChangeResource(role, Kind(cost[0]), -cost[1], replies);
 			}
 			building.buildLevel++;
 			S2CPeculiarBuildUpLevel up = new S2CPeculiarBuildUpLevel { buildId = buildId, buildLevel = building.buildLevel, geniusId = building.geniusId, upgradeId = building.upgradeId, upgradeTime = building.upgradeTime, surplusTime = building.surplusTime, upgSpeedUpTime = building.upgSpeedUpTime };
