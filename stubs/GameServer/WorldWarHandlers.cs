@@ -41,8 +41,6 @@ namespace GameServer
 		public const int MAIL_WATCH = 20, MAIL_GATHER = 5;
 		/// <summary>Ids of the report mails made here, apart from the social part's.</summary>
 		public const int FIRST_MAIL_ID = 1000000;
-		/// <summary>The refusal of an upgrade for want of oil (BlackMarketItem's code).</summary>
-		public const int NO_OIL = -10103;
 		/// <summary>The power area's buildings (their ids are the building types 49..53), given at level 1 when it unlocks.</summary>
 		public static readonly int[] POWER_AREA_BUILDINGS = { 49, 50, 51, 52, 53 };
 		/// <summary>An AbilityArea requirement of type 4 is a resource (PowerAreaBuildingUI.InitLevelUpDetail): its id 4 is oil, 3 electric, any other uranium.</summary>

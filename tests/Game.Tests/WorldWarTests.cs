@@ -236,7 +236,7 @@ public class WorldWarTests : GameSession
 			Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
 			ErrorBox shown = null;
 			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
-			Assert.Equal(ExlField_Cue.GetMessageById(WorldWarHandlers.NO_OIL), shown.ErrorLab.text);
+			Assert.Equal(ExlField_Cue.GetMessageById(Replies.NO_RESOURCE[Replies.OIL]), shown.ErrorLab.text);
 			// the name the top bar gives the resource
 			Assert.Equal("Not enough oil.", shown.ErrorLab.text);
 			Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
