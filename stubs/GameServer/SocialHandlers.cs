@@ -1020,6 +1020,9 @@ namespace GameServer
 					{
 						report.branch_type = fight.result.result ? REPORT_WON : REPORT_LOST;
 					}
+					// each side's alliance tag, which the report screen shows before its name
+					sides.attacker.leader.allanceTag = TagOf(sides.attacker.leader.roleId);
+					sides.defenser.leader.allanceTag = TagOf(sides.defenser.leader.roleId);
 					// one param a side, as the mail list reads a won or lost report's
 					report.@params.Add(Team(sides.attacker.leader));
 					report.@params.Add(Team(sides.defenser.leader));
@@ -1031,9 +1034,9 @@ namespace GameServer
 		}
 
 		/// <summary>A side of a report as the mail list reads it: "roleId,allianceTag,name", an '@' in the tag or name written '|'.</summary>
-		private string Team(S2CFightFighter leader)
+		private static string Team(S2CFightFighter leader)
 		{
-			return leader.roleId + "," + TagOf(leader.roleId).Replace('@', '|') + "," + (leader.name ?? string.Empty).Replace('@', '|');
+			return leader.roleId + "," + leader.allanceTag.Replace('@', '|') + "," + (leader.name ?? string.Empty).Replace('@', '|');
 		}
 
 		/// <summary>One side of a report from the fight's team: its first role, name, pirate, level.</summary>

@@ -24,6 +24,7 @@ public class SocialTests : GameSession
 		Game.ChatMgr.Init();
 		// each test has a new server, whose mail ids start again and whose role has no items yet
 		Game.MailMgr.MailGroupList.Clear();
+		Game.MailMgr.InboxCount = Game.MailMgr.ReportsCount = 0;
 		Game.ItemsMgr.ItemAllList.Clear();
 	}
 
@@ -522,14 +523,41 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// Each fight (a PvE stage attacked twice as the stage screen does) leaves a new battle report;
-	/// the mail screen (MailUI.Init with the report group) lists a row for each, a row's click opens
-	/// it, and the report screen (MailInfoWar.InitMailInfoWar) shows both sides: the role, and the
-	/// stage's pirate.
+	/// Each fight (a PvE stage fought twice from its screens, as in WorldWarTests: the chapter's
+	/// stage screen, PveMissionUI, as the chapter list opens it; the stage's challenge button, a
+	/// formation's row, the formation screen's send) leaves a new battle report; the mail screen
+	/// (MailUI.Init with the report group) lists a row for each, a row's click opens it, and the
+	/// report screen (MailInfoWar.InitMailInfoWar) shows both sides: the role with its alliance's
+	/// tag, and the stage's pirate.
 	/// </summary>
 	[Fact]
 	public void FightLeavesABattleReport()
 	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("Home Fleet", "HF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+		// ten warships in formation 1, as the formation screen sets them
+		Assert.True(GMCommon.Execute("addship 1 10"));
+		Assert.True(GameSendMsg.C2SForMationWarShip(1, new List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 10));
+		CityScreens();
+		object[] prefabs = { "PVE/PveMissionItem", new[] { typeof(PveMissionItem) }, "PVE/PveRewardItem", new[] { typeof(Paypackage_info) },
+			"ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) }, "WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) },
+			"Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Dock/DockFormationInfo", new[] { typeof(DockFormationInfo), typeof(UIPanel) },
+			"Dock/DockChooseACList", new[] { typeof(DockChooseACList) }, "WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) }, "Base/CVBaseStarsPrefab", new[] { typeof(UISprite) } };
+		for (int i = 0; i < prefabs.Length; i += 2)
+		{
+			GameObject prefab = StandInScene.CreateRoot(((Type[])prefabs[i + 1])[0].Name, 2, (Type[])prefabs[i + 1]);
+			prefab.SetActive(true);
+			_Made.Add(prefab);
+			GameAssetCache.CachePrefabs["Prefabs/" + prefabs[i]] = prefab;
+		}
+		// the formation row's labels that it shows and hides with their holders stand in holders of their own
+		DockFormationlist formationRow = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationlist"]).GetComponent<DockFormationlist>();
+		Array.ForEach(new[] { formationRow.FormationNum, formationRow.SpeedNum, formationRow.LoadNum }, label => label.transform.parent = new GameObject("Holder").transform);
+		// the formation screen's grid rows (none: the stand-in fights with the formation it keeps)
+		((GameObject)GameAssetCache.CachePrefabs["Prefabs/Dock/DockFormationInfo"]).GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+		PveMissionUI stages = Screen<PveMissionUI>();
+		stages.InitMission(1);
 		List<int> fights = new List<int>();
 		Game.OnS2CFightScriptID told = info => fights.Add(info.arg1);
 		Singleton<Game>.Instance.S2CFightScriptID += told;
@@ -537,7 +565,11 @@ public class SocialTests : GameSession
 		{
 			for (int i = 1; i <= 2; i++)
 			{
-				Assert.True(GameSendMsg.C2SPVEStageAttack(new C2SPVEStageAttack { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, chapterId = 1, orderId = 1 }));
+				stages.MissionTable.GetComponentInChildren<PveMissionItem>().OnClickChallengeBtn();
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationlist>(true).gameObject.SendMessage("OnClickFormation");
+				DockFormationInfo formation = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockFormationInfo>(true);
+				Assert.True(Frames(() => formation.CenterOnChild.centeredObject != null));
+				formation.IfSendArmy();
 				Assert.True(Pump(() => fights.Count == i && Game.MailMgr.ReportsCount == i));
 			}
 		}
@@ -545,7 +577,6 @@ public class SocialTests : GameSession
 		{
 			Singleton<Game>.Instance.S2CFightScriptID -= told;
 		}
-		CityScreens();
 		GameObject rowPrefab = StandInScene.CreateRoot("MailList", 1, typeof(MailList));
 		rowPrefab.SetActive(true);
 		_Made.Add(rowPrefab);
@@ -570,18 +601,18 @@ public class SocialTests : GameSession
 		Assert.Contains(opened.accessory.fightMail.fightId, fights);
 		MailInfoWar report = Screen<MailInfoWar>(w => Array.ForEach(new[] { w.MailWarParents, w.MyLossParent, w.EnemyLossParent, w.BottomLossParent, w.RewardItemParents, w.SelfSkillParent, w.EnemySkillParent }, t => t.AddComponent<UITable>()));
 		report.InitMailInfoWar(opened);
-		// the role's side, and the stage's pirates (PirateData by the stage's order id)
-		Assert.Equal("Commander" + Singleton<Game>.Instance.ClientRoleInfo.role_id, report.MyNameLabel.text);
+		// the role's side with its alliance's tag, and the stage's pirates (PirateData by the stage's order id)
+		Assert.Equal("(HF)Commander" + Singleton<Game>.Instance.ClientRoleInfo.role_id, report.MyNameLabel.text);
 		Assert.Equal("Stage raiders", report.EnemyNameLabel.text);
 	}
 
 	/// <summary>
 	/// A new alliance has no applicant (the manage screen's applicants tab, AllianceManageApplicants,
 	/// titled, showing that any role joins at once); once its leader recruits by approval (the tab's
-	/// switch), another role's join request is an application, which the tab lists with the
-	/// applicant's power and the leader accepts (the row's OK); he promotes the new member and, while
-	/// the member plays, kicks him out (the member row's button and its confirm box): the member's
-	/// client leaves the alliance; the leader himself may not leave.
+	/// switch, with its notice), another role's join request is an application, which the tab lists
+	/// with the applicant's power and the leader accepts (the row's OK); he promotes the new member
+	/// and, while the member plays, kicks him out (the member row's button and its confirm box naming
+	/// him): the member's client leaves the alliance and tells him so; the leader himself may not leave.
 	/// </summary>
 	[Fact]
 	public void LeaderAcceptsPromotesAndKicksAMember()
@@ -598,6 +629,7 @@ public class SocialTests : GameSession
 		Assert.Equal("Open to all", applicants.StateLabal.text);
 		applicants.OnClickChangeRecruitment();
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.recruit_state != 0 && applicants.StateLabal.text == "By approval"));
+		Assert.Equal("The alliance now recruits by approval.", ErrorText());
 
 		long a = Switch("device-a");
 		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
@@ -633,7 +665,9 @@ public class SocialTests : GameSession
 			_Made.Add(box);
 			GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
 			Manage(ManageMemberType.Expel, a);
-			NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<MessageBoxMgr>().gameObject.SendMessage("OnClickOK");
+			MessageBoxMgr confirm = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<MessageBoxMgr>();
+			Assert.Equal("Expel Commander" + a + " from the alliance?", confirm.m_LabelMessage.text);
+			confirm.gameObject.SendMessage("OnClickOK");
 			Assert.True(Frames(() => !Game.AlliancesMgr.isInMyAlliance(a)));
 
 			Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
@@ -644,6 +678,7 @@ public class SocialTests : GameSession
 		CityScreens();
 		Assert.True(Pump(() => !Game.AlliancesMgr.AllianceState));
 		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.id);
+		Assert.Equal("Commander" + a + " has been expelled from Home Fleet.", ErrorText());
 	}
 
 	/// <summary>A plain member may not kick his leader; he may leave, and the alliance has one member again.</summary>
@@ -755,13 +790,15 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// Another account plays on a connection of its own (as another player's device would) while
-	/// this one's stays in the game; then this one's connection and role are back, with what was
-	/// pushed to it meanwhile waiting for its frames.
+	/// this one's stays in the game; then this one's connection, role and alliance are back, with
+	/// what was pushed to it meanwhile waiting for its frames.
 	/// </summary>
 	private void Beside(string device, Action play)
 	{
 		SocketNetWork_bw mine = Game.ClientNetWork._SocketNetWork;
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		PBAlliance alliance = Game.AlliancesMgr.AllianceInfo;
+		bool inAlliance = Game.AlliancesMgr.AllianceState;
 		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
 		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
 		Switch(device);
@@ -771,6 +808,8 @@ public class SocialTests : GameSession
 		_Made.Clear();
 		Game.ClientNetWork._SocketNetWork = mine;
 		Singleton<Game>.Instance.ClientRoleInfo = role;
+		Game.AlliancesMgr.AllianceInfo = alliance;
+		Game.AlliancesMgr.AllianceState = inAlliance;
 	}
 
 	/// <summary>What the chat screen's prefab gives: its title bar's script, its list's table.</summary>
@@ -886,7 +925,7 @@ public class SocialTests : GameSession
 	/// button), its information (AllianceInformation) showing its power (its one member's), and
 	/// joined from there (the join button); its leader
 	/// promotes him while he plays (AllianceManageMemberList's button), which his client is told,
-	/// and demotes him, then hands the alliance over to him, who disbands it
+	/// and demotes him, then hands the alliance over to him (its notice), who disbands it
 	/// (AllianceLeaveOrDismissS, its second OK): gone for both.
 	/// </summary>
 	[Fact]
@@ -927,6 +966,7 @@ public class SocialTests : GameSession
 		Assert.True(Frames(() => member().rank == 1));
 		Manage(ManageMemberType.ChangeLeader, a);
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.role_id == a && member().rank == SocialHandlers.LEADER_RANK));
+		Assert.Equal("Commander" + a + " is now the leader of Blue Fleet.", ErrorText());
 		Assert.Equal(1, Game.AlliancesMgr.SelfRank);
 
 		// the new leader disbands it
@@ -965,12 +1005,13 @@ public class SocialTests : GameSession
 		ui.BuildingUI.OnLeftButtonClick();
 	}
 
-	/// <summary>The manage screen's row for a member, its button pressed.</summary>
+	/// <summary>The manage screen's row for a member (its type, role and name), its button pressed.</summary>
 	private static void Manage(ManageMemberType type, long roleId)
 	{
 		AllianceManageMemberList row = Screen<AllianceManageMemberList>();
 		row.Type = (int)type;
 		row.RoleId = roleId;
+		row.Name.text = Game.AlliancesMgr.GetAllianceMemberName(roleId);
 		row.gameObject.SendMessage("ClickChangeBtn");
 	}
 
