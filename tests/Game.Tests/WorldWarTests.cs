@@ -1095,7 +1095,9 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// The league's rules window (LeagueMatchDesPanel, the league screen's tip button opens it):
 	/// its buildings page (OnBuildingIntroduceClick) describes each league building, with the
-	/// percentages of BattleConfig rows 2 and 3 (hundredths of a percent) in the descriptions.
+	/// percentages of BattleConfig rows 2 and 3 (hundredths of a percent) in the descriptions; its
+	/// rewards page (OnRewardNoteClick) lists the BattleReward rows by type, each point range with
+	/// its reward items.
 	/// </summary>
 	[Fact]
 	public void LeagueRulesShowTheBuildingsPercentages()
@@ -1111,6 +1113,16 @@ public class WorldWarTests : GameSession
 			{
 				table.gameObject.AddComponent<UIAnchor>();
 			}
+			// a reward group's row, as its prefab holds it: a table with the range's title and three reward slots
+			GameObject row = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/LeagueMatch/LeagueRewardGroupInfo"]).GetComponent<LeagueRewardGroupInfo>().RewardBgSpr;
+			row.AddComponent<UITable>();
+			new GameObject("Range").AddComponent<UILabel>().transform.SetParent(row.transform, false);
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject slot = StandInScene.CreateRoot("Reward", 1, typeof(RewardItemInfo));
+				slot.transform.SetParent(row.transform, false);
+				slot.SetActive(true);
+			}
 			screen.SetActive(true);
 			try
 			{
@@ -1118,12 +1130,22 @@ public class WorldWarTests : GameSession
 				LeagueBuildingInfo[] buildings = rules.BuildingDesTable.GetComponentsInChildren<LeagueBuildingInfo>();
 				Assert.Equal("The alliance that holds it attacks 10% harder and defends 5% better.", buildings[0].DesLabel.text);
 				Assert.Equal("The alliance that holds it gets 20% of its wounded warships back.", buildings[1].DesLabel.text);
+
+				rules.OnRewardNoteClick();
+				LeagueRewardGroupInfo[] groups = rules.RewardNoteTable.GetComponentsInChildren<LeagueRewardGroupInfo>();
+				Assert.Equal(new[] { "Alliance points in the season", "Personal points in the season", "Each member of the winning alliance", "Personal points in the match" },
+					Array.ConvertAll(groups, g => g.VictoryLabel.text));
+				Transform ranges = groups[0].VictoryTable.transform;
+				Assert.Equal("8000+", ranges.GetChild(0).GetChild(0).GetComponent<UILabel>().text);
+				Assert.Equal("4000-7999", ranges.GetChild(1).GetChild(0).GetComponent<UILabel>().text);
+				Assert.Equal("X2", ranges.GetChild(0).GetComponentsInChildren<RewardItemInfo>()[0].MoreNumLabel.text);
 			}
 			finally
 			{
 				UnityEngine.Object.DestroyImmediate(screen);
 			}
-		}, "Prefabs/LeagueMatch/LeagueBuildingInfo", new[] { typeof(LeagueBuildingInfo) });
+		}, "Prefabs/LeagueMatch/LeagueBuildingInfo", new[] { typeof(LeagueBuildingInfo) },
+			"Prefabs/LeagueMatch/LeagueRewardGroupInfo", new[] { typeof(LeagueRewardGroupInfo) });
 	}
 
 	/// <summary>
