@@ -10,7 +10,7 @@ public class ExlField_CVQualityNew
     /// </summary>
     public enum cvqualitytype
     {
-        ExtraAddition2 = ROLE_ATTRIBUTE.MARCH_SPEED,
+        ExtraAddition2 = ROLE_ATTRIBUTE.RUN_SPEED,
         ExtraAddition3 = ROLE_ATTRIBUTE.COMMAIND,
     }
 

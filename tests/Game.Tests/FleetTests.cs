@@ -789,10 +789,10 @@ public class FleetTests : GameSession
 	[Fact]
 	public void FormationAutoFillTakesTheBarracksUpToTheCarriersCommand()
 	{
-		Build(1, 30);
+		Build(1, 50);
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
 		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 1)));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.BarrackMgr.GetShipNumById(1) == 29));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.BarrackMgr.GetShipNumById(1) == 49));
 		int command = ExlField_CVData.GetCommandRealValue(FleetHandlers.FIRST_CV_INFO_ID, 1) + ExlField_CVQualityNew.GetQualityAttriValue(FleetHandlers.FIRST_CV_INFO_ID, 1, 11, 0);
 
 		// the carrier list's item and its model's prefabs
@@ -819,9 +819,9 @@ public class FleetTests : GameSession
 			S2CWarShipFormation filled = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
 			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 			Assert.Equal(command, filled.ship.Find(g => g.gridId == 2).num);
-			Assert.Equal(30 - 2 * command, filled.ship.Find(g => g.gridId == 3).num);
+			Assert.Equal(50 - 2 * command, filled.ship.Find(g => g.gridId == 3).num);
 			info.ClickAutoAdd();
-			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 30));
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 50));
 			UnityEngine.Object.DestroyImmediate(screen);
 		});
 	}
