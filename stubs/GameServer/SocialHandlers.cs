@@ -1183,7 +1183,7 @@ namespace GameServer
 		/// to MEMBER), promotes one at least two ranks below (up to FELLOW); the leader hands the
 		/// alliance to a member or disbands it; an officer switches the recruitment (at once or by
 		/// approval); anyone but the leader leaves. The other members are told of a rank changed, a
-		/// member kicked (he too), a new leader, the recruitment switched, the alliance gone; an accepted applicant of his joining.
+		/// member kicked (he too) or gone, a new leader, the recruitment switched, the alliance gone; an accepted applicant of his joining.
 		/// </summary>
 		private void Manage(PBAlliance alliance, C2SAllianceOperate request, List<KeyValuePair<int, object>> replies)
 		{
@@ -1272,6 +1272,7 @@ namespace GameServer
 					{
 						alliance.members.Remove(Member(alliance));
 						alliance.members_num = alliance.members.Count;
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() });
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() }));
 					}
 					break;

@@ -3,9 +3,9 @@
 // them) and reply handlers (GameProcessMsg), against the game server stand-in's social part
 // (stubs/GameServer/SocialHandlers), one for the server: two accounts of one stand-in meet
 // (letters, from a thread and the compose form, world, room and private lines, friend invitations,
-// one's alliance applied to and joined by the other, promoted or kicked while he plays, demoted, handed over
-// and disbanded, rankings of every role by its power, another's attributes); the mailbox, chat, chat
-// rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
+// one's alliance applied to and joined by the other, promoted or kicked while he plays, demoted, handed over,
+// left while the other plays and disbanded, rankings of every role by its power, another's attributes); the
+// mailbox, chat, chat rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
 // science, tower, boss), the role's name and avatar, and the managers' own rules.
 using System;
 using System.Collections.Generic;
@@ -207,6 +207,7 @@ public class SocialTests : GameSession
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
 		Assert.Equal(gold, role.gold);
 		Assert.True(Game.AlliancesMgr.AllianceState);
+		Assert.Equal("You have founded Blue Fleet.", ErrorText());
 		Assert.Equal(SocialHandlers.LEADER_RANK, Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id).rank);
 	}
 
@@ -739,13 +740,15 @@ public class SocialTests : GameSession
 			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
 			: row == typeof(RoleAttrbuteList) ? "Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther"
 			: row == typeof(AllianceManageInvitesList) ? "Prefabs/Alliance/AllianceManageApplicantList"
+			: row == typeof(AllianceMainUI) ? "Prefabs/Alliance/AllianceMainUI"
 			: "Prefabs/" + row.Name;
 	}
 
 	/// <summary>
 	/// What the city scene gives the screens: the UI camera (layer MyUI), the main screen
-	/// (WorldUIMain) that opens windows and panels, and the backdrop prefab behind them; gives
-	/// the camera.
+	/// (WorldUIMain) that opens windows and panels, with its top bar's pirate button and no
+	/// world-only objects or bottom buttons, the scene's objects that it shows and hides (WorldInit,
+	/// World), and the backdrop prefab behind the windows; gives the camera.
 	/// </summary>
 	private static GameObject CityScreens()
 	{
@@ -755,9 +758,16 @@ public class SocialTests : GameSession
 		camera.SetActive(true);
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 2, typeof(WorldUIMain));
+		WorldUIMain ui = main.GetComponent<WorldUIMain>();
+		StandInScene.FillReferences(ui.WorldTopUI.FindPirateBtn, 1);
+		ui.UIObjects = new GameObject[0];
+		ui.BottomUI.FunctionBtn = new UIRadioButton[0];
+		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
+		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
 		main.SetActive(true);
-		_Made.Add(camera);
-		_Made.Add(main);
+		init.SetActive(true);
+		world.SetActive(true);
+		_Made.AddRange(new[] { camera, main, init, world });
 		return camera;
 	}
 
@@ -925,7 +935,8 @@ public class SocialTests : GameSession
 	/// button), its information (AllianceInformation) showing its power (its one member's), and
 	/// joined from there (the join button); its leader
 	/// promotes him while he plays (AllianceManageMemberList's button), which his client is told,
-	/// and demotes him, then hands the alliance over to him (its notice), who disbands it
+	/// and demotes him, then hands the alliance over to him (its notice) and leaves it (the leave
+	/// box's OK, its notice), which the new leader's client is told; he disbands it
 	/// (AllianceLeaveOrDismissS, its second OK): gone for both.
 	/// </summary>
 	[Fact]
@@ -943,11 +954,12 @@ public class SocialTests : GameSession
 		search.AllianceInput.value = "Blue";
 		search.gameObject.SendMessage("ClickFindAllianceBtn");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
-		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab);
+		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab, typeof(AllianceMainUI));
 		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList.Find(f => f.name == "Blue Fleet"), 1);
 		Assert.Equal(GameCoinUtil.ToQianFenHaoString(power), information.PowerLab.text);
 		information.gameObject.SendMessage("ClickJoinBtn");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
+		Assert.Equal("You have joined Blue Fleet.", ErrorText());
 
 		// the leader, in the game at the same time, sees him among the members and ranks him up
 		Func<PBAllianceMember> member = () => Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == a);
@@ -969,9 +981,24 @@ public class SocialTests : GameSession
 		Assert.Equal("Commander" + a + " is now the leader of Blue Fleet.", ErrorText());
 		Assert.Equal(1, Game.AlliancesMgr.SelfRank);
 
-		// the new leader disbands it
+		// the old leader leaves (AllianceLeaveOrDismissS, its OK) while the new one plays, whose list drops him
 		Assert.Equal(a, Switch("device-a"));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.role_id == a));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.role_id == a && Game.AlliancesMgr.isInMyAlliance(b)));
+		Beside("device-b", () =>
+		{
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+			CityScreens();
+			AllianceLeaveOrDismissS leave = Screen<AllianceLeaveOrDismissS>();
+			leave.CreateAllianceLeaveOrDismissS(0);
+			leave.gameObject.SendMessage(leave.OkBtn.functionName);
+			Assert.True(Frames(() => !Game.AlliancesMgr.AllianceState));
+			Assert.Equal("You have left Blue Fleet.", ErrorText());
+		});
+		Assert.True(Pump(() => !Game.AlliancesMgr.isInMyAlliance(b)));
+		Assert.Equal("Commander" + b + " has left the alliance.", ErrorText());
+		Assert.Single(Game.AlliancesMgr.AllianceInfo.members);
+
+		// the new leader disbands it
 		AllianceLeaveOrDismissS dismiss = Screen<AllianceLeaveOrDismissS>();
 		dismiss.CreateAllianceLeaveOrDismissS(1);
 		dismiss.gameObject.SendMessage(dismiss.OkBtn.functionName);
