@@ -166,8 +166,8 @@ namespace GameServer
 		/// <summary>Capsule toy boxes of a new role: its EggItem row (the box's egg and orderId, whose ItemId it holds), pulls in it.</summary>
 		public static readonly int[][] CAPSULES = { new int[] { 1, 3 }, new int[] { 2, 2 } };
 
-		/// <summary>Free capsule toy pulls a day (UTC, given afresh on a new day as the wheel's free draw); a pull after them costs the gold of EggConfig row 5, many pulls that times their number times row 6's discount (in ten-thousandths), as CapsuleToysPanel shows.</summary>
-		public const int CAPSULE_FREE = 1;
+		/// <summary>The EggConfig row of the free capsule toy pulls a day (UTC, given afresh on a new day as the wheel's free draw), which CapsuleToysPanel's description tells; a pull after them costs the gold of EggConfig row 5, many pulls that times their number times row 6's discount (in ten-thousandths), as CapsuleToysPanel shows.</summary>
+		public const int CAPSULE_FREE_ROW = 9;
 		public const int CAPSULE_GOLD_ROW = 5;
 		public const int CAPSULE_DISCOUNT_ROW = 6;
 
@@ -189,7 +189,7 @@ namespace GameServer
 		private readonly Dictionary<int, int> _FirstExchange = new Dictionary<int, int>();
 		private readonly List<PBGashapon> _Capsules = new List<PBGashapon>();
 		private readonly List<PBGashaponRecord> _CapsuleRecords = new List<PBGashaponRecord>();
-		private int _CapsuleFree = CAPSULE_FREE;
+		private int _CapsuleFree = int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_FREE_ROW));
 		private DateTime _CapsuleDay = DateTime.UtcNow.Date;
 		private int _CapsuleRefreshes;
 		private int _WheelAt;
@@ -979,7 +979,7 @@ namespace GameServer
 			if (_CapsuleDay != DateTime.UtcNow.Date)
 			{
 				_CapsuleDay = DateTime.UtcNow.Date;
-				_CapsuleFree = CAPSULE_FREE;
+				_CapsuleFree = int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_FREE_ROW));
 			}
 		}
 

@@ -209,7 +209,7 @@ public class EventsShopTests : GameSession
 		Assert.True(GameSendMsg.C2SCapsuleToysTimes());
 		Assert.True(Pump(() => boxes && timed));
 		Assert.Equal(5, Game.PayMsg.CurOpenCount);
-		Assert.Equal(EventsShopHandlers.CAPSULE_FREE, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
+		Assert.Equal(int.Parse(ExlField_EggConfig.GetEggConfigArg1(EventsShopHandlers.CAPSULE_FREE_ROW)), Game.PayMsg.CapsuleToysTimes.freeExtractNum);
 
 		Assert.True(GameSendMsg.C2SOpenCapsuleToys(1));
 		Assert.True(Pump(() => pulled));
@@ -753,7 +753,13 @@ public class EventsShopTests : GameSession
 	/// <summary>
 	/// The capsule toys button (CapsuleToysBtnUI, its EggActivity row running on this server) stays
 	/// hidden below the headquarters level of its EggConfig row (GaChaEggConfig._boxLimieLevel) and
-	/// shows once the headquarters reaches it (the GM command line's "setbuilding").
+	/// shows once the headquarters reaches it (the GM command line's "setbuilding"). Clicked with no
+	/// guide running (the city scene's UIGuideMgr, its guide pieces hidden, and the camera control it
+	/// finds), it opens the capsule toys screen over the main screen WorldUIMain, whose description
+	/// (the scene's sound object and the tip prefab DesTitleTip as blank placeholders) tells the day's
+	/// free pulls of EggConfig row 9, which the server gives; the pull-all button shows the gold of
+	/// the pulls left (EggConfig rows 5 and 6), which its pull takes, and the screen shows the prize
+	/// last pulled.
 	/// </summary>
 	[Fact]
 	public void CapsuleToysButtonShowsAtTheLevelOfItsRow()
@@ -766,6 +772,28 @@ public class EventsShopTests : GameSession
 		GameObject screen = StandInScene.CreateRoot("CapsuleToysBtnUI", 1, typeof(CapsuleToysBtnUI));
 		GameObject button = screen.GetComponent<CapsuleToysBtnUI>().CapsuleToysBtn;
 		button.SetActive(false);
+		GameObject camera = StandInScene.CreateRoot("Collider", 1, typeof(CityCameraControl));
+		GameObject guide = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
+		// the main screen where the scene has it, its centre where the tips go
+		GameObject main = StandInScene.CreateRoot("WorldMainUIObj", 3, typeof(WorldUIMain));
+		GameObject ui = new GameObject("UI Root");
+		main.transform.SetParent(new GameObject("UICamera").transform, false);
+		main.transform.parent.SetParent(ui.transform, false);
+		main.GetComponent<WorldUIMain>().CenterCityUI.name = "AnchorCenterCity";
+		GameObject list = StandInScene.CreateRoot("CapsuleToysList", 1, typeof(CapsuleToysList));
+		GameAssetCache.CachePrefabs["Prefabs/CapsuleToys/CapsuleToysList"] = list;
+		GameObject panel = StandInScene.CreateRoot("CapsuleToysPanel", 2, typeof(CapsuleToysPanel));
+		// the prefab, which the main screen activates to copy, kept out of the scene
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		panel.transform.SetParent(prefabs.transform, false);
+		GameAssetCache.CachePrefabs["Prefabs/CapsuleToys/CapsuleToysPanel"] = panel;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject tip = StandInScene.CreateRoot("DesTitleTip", 2, typeof(DesTipCtrl));
+		GameAssetCache.CachePrefabs["Prefabs/DesTips/DesTitleTip"] = tip;
+		GameObject sound = StandInScene.CreateRoot("BackSoundMgr", 1, typeof(BackSoundMgr), typeof(Camera), typeof(UICamera));
+		GameObject effect = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = effect;
 		try
 		{
 			screen.SetActive(true);
@@ -775,10 +803,33 @@ public class EventsShopTests : GameSession
 			Assert.True(GMCommon.Execute("setbuilding " + (int)BuildingType.CVBase + " " + level));
 			Assert.True(Frames(() => button.activeSelf));
 			Assert.Equal(level, Game.CityMgr.BuildLevel(BuildingType.CVBase));
+
+			sound.SetActive(true);
+			camera.SetActive(true);
+			guide.SetActive(true);
+			Array.ForEach(new[] { guide.GetComponent<UIGuideMgr>().GuideMM, guide.GetComponent<UIGuideMgr>().Finger }, g => g.SetActive(false));
+			main.SetActive(true);
+			screen.GetComponent<CapsuleToysBtnUI>().OnClickBtn();
+			CapsuleToysPanel toys = null;
+			Assert.True(Frames(() => (toys = main.GetComponentInChildren<CapsuleToysPanel>()) != null && toys.CapsuleToysCountLabel.text == "5/5"));
+			toys.OnClickDes();
+			Assert.EndsWith("Free pulls a day: " + Game.PayMsg.CapsuleToysTimes.freeExtractNum, toys.DesBtn.GetComponentInChildren<DesTipCtrl>().NoTitleLabelDes.text);
+
+			Assert.Equal("Pull all", toys.Open10BtnTitleLab.text);
+			Assert.Equal("400", toys.Open10BtnGoldLab.text);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			toys.OnClickOpen10Btn();
+			Assert.True(Frames(() => Game.PayMsg.CurOpenCount == 0));
+			Assert.Equal(gold - 400, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Matches(@"^Last prize: \[[0-9A-F]{6}\]\S.* \*1$", toys.SelfOpenGetLab.text);
 		}
 		finally
 		{
-			UnityEngine.Object.DestroyImmediate(screen);
+			foreach (string prefab in new[] { "CapsuleToys/CapsuleToysList", "CapsuleToys/CapsuleToysPanel", "CommonPrefab/BackPanel", "DesTips/DesTitleTip", "GetResourceEffect/GetResourceNumEffect" })
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/" + prefab);
+			}
+			Array.ForEach(new[] { screen, camera, guide, ui, list, prefabs, tip, sound, effect }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
