@@ -1,8 +1,9 @@
 /// <summary>
-/// 航母加成（CVData表的加成id）
+/// 航母加成（ExlField_CVData.GetAddBuffer 的加成id）：the command's flat bonus 119 and its per-ten-thousand bonus 54, as the war
+/// lists (WarItemList, WarMassUI) pass them for the same command (PBBufferType names them too)
 /// </summary>
 public enum ArmbBuffType
 {
-	commanderLimit,
-	troopCapacityScale,
+	commanderLimit = 119,
+	troopCapacityScale = 54,
 }

@@ -1,13 +1,14 @@
 namespace net_pb
 {
   /// <summary>
-  /// Role boost indexes read by RoleBoostsBufferMgr; BOOST_POINT53 is boost 53 and AIRCOMMAND has no number in the client, so it is fixed here.
+  /// Role boost indexes read by RoleBoostsBufferMgr; BOOST_POINT53 is boost 53; AIRCOMMAND is the carrier's command added,
+  /// boost 119 (BoostsEnum.AIRCRAFT_COMMAND_ADD), as the formation screens add it to the same command.
   /// </summary>
   [global::ProtoBuf.ProtoContract(Name=@"PBRoleBoosts")]
   public enum PBRoleBoosts
   {
-    [global::ProtoBuf.ProtoEnum(Name=@"AIRCOMMAND", Value=52)]
-    AIRCOMMAND = 52,
+    [global::ProtoBuf.ProtoEnum(Name=@"AIRCOMMAND", Value=119)]
+    AIRCOMMAND = 119,
     [global::ProtoBuf.ProtoEnum(Name=@"BOOST_POINT53", Value=53)]
     BOOST_POINT53 = 53
   }
