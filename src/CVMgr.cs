@@ -8,7 +8,7 @@ using net_pb;
 /// </summary>
 public partial class CVMgr
 {
-	/// <summary>航母状态（CVState）：0 待命, 1 在编队中, 3 维修中, 4 击毁</summary>
+	/// <summary>航母状态（CVState）：0 待命, 1 在编队中, 3 维修中, 4 外出, 5 集结（击毁：EnumCVState）</summary>
 	public const int STATE_WAIT = (int)CVState.CS_NONE;
 	public const int STATE_OUT = (int)CVState.ACRest;
 	public const int STATE_CURE = (int)CVState.CS_RECOVERING;
@@ -586,15 +586,26 @@ public partial class CVMgr
 		_LastSecond = Time.realtimeSinceStartup;
 	}
 
-	/// <summary>每秒把金币航母的倒计时减一</summary>
+	/// <summary>每秒把金币航母的倒计时和维修中航母的剩余时间减一</summary>
 	public void Update()
 	{
+		if (_LastSecond == 0f)
+		{
+			_LastSecond = Time.realtimeSinceStartup;
+		}
 		if (Time.realtimeSinceStartup - _LastSecond < 1f)
 		{
 			return;
 		}
 		int seconds = (int)(Time.realtimeSinceStartup - _LastSecond);
 		_LastSecond += seconds;
+		foreach (S2CAirCraftCarrier cv in _CVInfoList)
+		{
+			if (cv.state == STATE_CURE && cv.needTime > 0)
+			{
+				cv.needTime = System.Math.Max(0, cv.needTime - seconds);
+			}
+		}
 		if (GoldCvStrctInfoC.GoldBuyTime > 0)
 		{
 			GoldCvStrctInfoC.GoldBuyTime = System.Math.Max(0, GoldCvStrctInfoC.GoldBuyTime - seconds);

@@ -2,7 +2,7 @@
 // slots and chests, its draws: the day's free one, one or ten for lottery coins), the daily
 // missions of the role (offered, under way, finished, reward taken) and the day's activity points
 // they earn (and the boxes those open), the bag (items used, bought for gold, chests opened, VIP
-// points, VIP time and lottery coins), the black market (restocked on time or for gold), the
+// points, VIP time and lottery coins; plane chips and materials in their own bags), the black market (restocked on time or for gold), the
 // munitions exchange, the capsule toys (pulls, the lever's refill), the seven days' login rewards,
 // the thirty login days' rewards, the new role's 24-hour gift pack, the gift packs on sale, the egg
 // draws (resupply and box gacha: their configuration, the eggs drawn and the refreshes), the
@@ -148,6 +148,12 @@ namespace GameServer
 		/// <summary>The bag type of items (Game.BackPackStaple: 1).</summary>
 		public const int BAG_ITEMS = 1;
 
+		/// <summary>The bag an item is kept in (Game.BackPackStaple): a plane's chip (an AirPlaneMake row) the chips' bag, a plane material (a Material row) the plane materials' bag, any other the items' bag.</summary>
+		public static int BagOf(int item)
+		{
+			return ExlDataMgr.AirPlaneMake.GetRowById(item) != null ? BackBagMgr.UPDATE_BAG_TYPE_AIR : ExlDataMgr.Material.GetRowById(item) != null ? BackBagMgr.UPDATE_BAG_TYPE_MATERIAL : BAG_ITEMS;
+		}
+
 		/// <summary>ItemBox rows of the VIP items (ItemCommon.ItemArryType): each gives Arg1 VIP points, or Arg1 seconds of VIP.</summary>
 		public const int VIP_POINT_BOX = ItemCommon.ItemArryType.GetPoint;
 		public const int VIP_TIME_BOX = ItemCommon.ItemArryType.Active;
@@ -227,17 +233,22 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>What the after-enter-game answer carries: the role's bag of items.</summary>
+		/// <summary>What the after-enter-game answer carries: the role's bags of items, each item in its bag (BagOf).</summary>
 		public List<PBAllBags> Bags()
 		{
 			lock (_Lock)
 			{
-				PBAllBags items = new PBAllBags { type = BAG_ITEMS };
+				List<PBAllBags> bags = new List<PBAllBags> { new PBAllBags { type = BAG_ITEMS } };
 				foreach (KeyValuePair<int, int> item in _Bag)
 				{
-					items.items.Add(new PBItem { item_id = item.Key, num = item.Value });
+					PBAllBags bag = bags.Find(b => b.type == BagOf(item.Key));
+					if (bag == null)
+					{
+						bags.Add(bag = new PBAllBags { type = BagOf(item.Key) });
+					}
+					bag.items.Add(new PBItem { item_id = item.Key, num = item.Value });
 				}
-				return new List<PBAllBags> { items };
+				return bags;
 			}
 		}
 
@@ -1026,7 +1037,7 @@ namespace GameServer
 			{
 				_Bag.Remove(item);
 			}
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CItemUpdate, new S2CItemUpdate { type = BAG_ITEMS, item_id = item, num = num }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CItemUpdate, new S2CItemUpdate { type = BagOf(item), item_id = item, num = num }));
 		}
 
 		/// <summary>The mission of this id and type, its state brought up to now (a started mission finishes when its time is up).</summary>

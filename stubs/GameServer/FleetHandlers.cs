@@ -3,9 +3,9 @@
 // its formations (auto-fill, emptying, state), its wounded warships and their repair (ended by the
 // tick when due), its carriers (class up to the last quality, the gold upgrade offer, hurt in their
 // formation's fights and repaired in time or with gold, skills of CVSkillType, refits, sale) and their skins,
-// its planes, the forged equipment (advance up to the last LevelLimit quality) and the forging
-// queue, the carrier equipment in the bag and on the carriers (quality up), the research levels
-// and queues, the unlocks and their queues, the submarines' buff smelt.
+// its planes (made from their chips in the forging queue), the forged equipment (advance up to
+// the last LevelLimit quality) and the forging queue, the carrier equipment in the bag and on the
+// carriers (quality up), the research levels and queues, the unlocks and their queues, the submarines' buff smelt.
 // Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, Sub, ShipSkin,
 // WorkContent, GameConfig), taken from the role (the items from the events part's bag, AddItems),
 // refused with the client's codes when short.
@@ -34,10 +34,12 @@ namespace GameServer
 		/// <summary>What a decomposed carrier gives: item id per level of the carrier.</summary>
 		public const int DECOMPOSE_DROP_ITEM = 3001;
 		/// <summary>The plane a new role has: produce id, kind (AirPlane table id); what a decomposed
-		/// plane gives: plane material (bag 4) per level of the plane.</summary>
+		/// plane gives: plane material (bag 4, the events part's bag) per level of the plane.</summary>
 		public const int FIRST_PLANE_PRODUCE_ID = 1;
 		public const int FIRST_PLANE_ID = 101;
 		public const int PLANE_DECOMPOSE_DROP_ITEM = 401;
+		/// <summary>The bag type of the planes (Game.BackPackStaple: 5).</summary>
+		public const int BAG_PLANES = 5;
 		/// <summary>The formations a new role has (ids 1..FORMATIONS), each of FORMATION_GRIDS grids.</summary>
 		public const int FORMATIONS = 2;
 		public const int FORMATION_GRIDS = 9;
@@ -72,6 +74,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_SHIP_SKIN_USE,
 			C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPLV,
 			C2S_ActionEnumEnum.C2S_PLANE_DECOMPOSE,
+			C2S_ActionEnumEnum.C2S_BATTLE_PLANE_COMBIM,
 			C2S_ActionEnumEnum.C2S_RESEARCH_UNLOCK,
 			C2S_ActionEnumEnum.C2S_EQUIP_CONBINE,
 			C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM,
@@ -138,7 +141,6 @@ namespace GameServer
 		private readonly List<PBQueueTimeInfo> _Queues = new List<PBQueueTimeInfo>();
 		private int _NextQueueIndex;
 		private readonly Dictionary<int, PBPlaneInfo> _Planes = new Dictionary<int, PBPlaneInfo>();
-		private readonly Dictionary<int, int> _PlaneMaterials = new Dictionary<int, int>();
 		private readonly PBInts _Unlocked = new PBInts();
 		private readonly PBAllBags _Equipment = new PBAllBags { type = 2 };
 		private int _LastCarrier = FIRST_CV_PRODUCE_ID;
@@ -199,7 +201,7 @@ namespace GameServer
 		/// <summary>What the after-enter-game answer carries in its bags: the planes (bag 5).</summary>
 		public PBAllBags Planes()
 		{
-			PBAllBags planes = new PBAllBags { type = BackBagMgr.UPDATE_BAG_TYPE_AIR };
+			PBAllBags planes = new PBAllBags { type = BAG_PLANES };
 			lock (_Lock)
 			{
 				foreach (PBPlaneInfo plane in _Planes.Values)
@@ -268,6 +270,7 @@ namespace GameServer
 			S2CRoleAirCraftCarrier carriers = new S2CRoleAirCraftCarrier();
 			lock (_Lock)
 			{
+				EndCures(new List<KeyValuePair<int, object>>());
 				carriers.airCraftCarrier.AddRange(_Carriers.Values);
 			}
 			return carriers;
@@ -366,7 +369,11 @@ namespace GameServer
 				_Queues.Remove(queue);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
 				int id = int.Parse(queue.args.values[type == (int)QueueTimeType.QUEUE_FORGING ? 0 : 1]);
-				if (type == (int)QueueTimeType.QUEUE_FORGING)
+				if (type == (int)QueueTimeType.QUEUE_FORGING && ExlDataMgr.AirPlaneMake.GetRowById(id) != null)
+				{
+					replies.AddRange(AddPlane(int.Parse(queue.args.values[1])));
+				}
+				else if (type == (int)QueueTimeType.QUEUE_FORGING)
 				{
 					replies.Add(Made(id));
 				}
@@ -494,13 +501,13 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE_AIRCRAFTCARRIER_BY_MONEY:
 						// a carrier under repair is whole at once for GameConfig 73's gold a minute begun
-						// of its repair time, less the repair's gold off (CureGoldReduce), as the repair box shows
+						// of its repair time left, less the repair's gold off (CureGoldReduce), as the repair box shows
 						S2CAirCraftCarrier hurt;
 						if (_Carriers.TryGetValue(Read<PBInt>(body).value, out hurt) && hurt.state == (int)CVState.CS_RECOVERING)
 						{
 							int perMinute;
 							int.TryParse(ExlField_GameConfig.GetArg2(CONFIG_CV_CURE_GOLD), out perMinute);
-							if (PayGold(role, System.Math.Max(0, System.Math.Max(1, (hurt.needTime + 59) / 60) * perMinute - Boost(BoostsBufferIndex.CureGoldReduce)), replies))
+							if (PayGold(role, System.Math.Max(0, System.Math.Max(1, (System.Math.Max(0, CountOf(_CureEnds, hurt.produceId) - Now()) + 59) / 60) * perMinute - Boost(BoostsBufferIndex.CureGoldReduce)), replies))
 							{
 								hurt.needTime = 0;
 								hurt.currentHp = hurt.maxHp;
@@ -787,13 +794,34 @@ namespace GameServer
 						if (_Planes.TryGetValue(planeId.value, out plane))
 						{
 							_Planes.Remove(plane.produce_id);
-							int materials = CountOf(_PlaneMaterials, PLANE_DECOMPOSE_DROP_ITEM) + plane.level;
-							_PlaneMaterials[PLANE_DECOMPOSE_DROP_ITEM] = materials;
 							taken.result = 1;
 							taken.drop.Add(new S2CPlaneDecomPoseDrop { dropId = PLANE_DECOMPOSE_DROP_ITEM, dropNum = plane.level });
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CItemUpdate, new S2CItemUpdate { type = BackBagMgr.UPDATE_BAG_TYPE_MATERIAL, item_id = PLANE_DECOMPOSE_DROP_ITEM, num = materials }));
+							replies.AddRange(AddItems(PLANE_DECOMPOSE_DROP_ITEM, plane.level));
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPlaneDecompose, taken));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_PLANE_COMBIM:
+						// the chip window's make (AirChipMakeUI): the chip (key) and the materials of its
+						// AirPlaneMake row from the bag, its uranium (the lack bought with gold), or (value 1)
+						// the chip's Item Cost in gold instead of the chip and uranium; the plane is made in
+						// the forging queue (args chip, plane, its name) for the row's time less the plane
+						// make boost, as the window counts it, one at a time
+						PBIntKeyValue make = Read<PBIntKeyValue>(body);
+						ExlRow chip = ExlDataMgr.AirPlaneMake.GetRowById(make.key);
+						ExlRow chipItem = ExlDataMgr.Item.GetRowById(make.key);
+						int[] makeItems = chip == null ? null : ChipItems(chip, make.value == 1 ? 0 : make.key);
+						if (makeItems == null || _Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_FORGING) || !TakeItems(AddItems, makeItems, NO_ITEMS, replies))
+						{
+							break;
+						}
+						if (make.value == 1 ? chipItem == null || !PayGold(role, (int)chipItem.GetRowField(ExlField_Item.Cost), replies) : !PayResources(role, 0, 0, System.Math.Max(0, (int)chip.GetRowField(ExlField_AirPlaneMake.NeedUranium)), true, 0, replies))
+						{
+							GiveItems(AddItems, makeItems, makeItems.Length, replies);
+							break;
+						}
+						int madePlane = (int)chip.GetRowField(ExlField_AirPlaneMake.MakePlaneID);
+						ExlRow madeRow = ExlDataMgr.AirPlane.GetRowById(madePlane);
+						replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)((long)(int)chip.GetRowField(ExlField_AirPlaneMake.OriginalTime) * 10000 / (10000 + Boost((int)BoostsType.AIR_MAKE))), make.key.ToString(), madePlane.ToString(), madeRow == null ? string.Empty : madeRow.GetRowField(ExlField_AirPlane.PlaneName).ToString()));
 						break;
 					case C2S_ActionEnumEnum.C2S_ARRANGE_FORMATION_WARSHIP:
 						Arrange(Read<C2SWarshipArrange>(body), replies);
@@ -1076,12 +1104,19 @@ namespace GameServer
 			return true;
 		}
 
-		/// <summary>A carrier whose repair by time is due is whole and stands by in its formation again.</summary>
+		/// <summary>
+		/// A carrier under repair by time has the time left (as its screens count it down); one whose repair is due
+		/// is whole and stands by in its formation again.
+		/// </summary>
 		void EndCures(List<KeyValuePair<int, object>> replies)
 		{
 			int due;
 			foreach (S2CAirCraftCarrier cv in _Carriers.Values)
 			{
+				if (cv.state == (int)CVState.CS_RECOVERING && _CureEnds.TryGetValue(cv.produceId, out due))
+				{
+					cv.needTime = System.Math.Max(0, due - Now());
+				}
 				if (cv.state == (int)CVState.CS_RECOVERING && _CureEnds.TryGetValue(cv.produceId, out due) && due <= Now())
 				{
 					cv.needTime = 0;
@@ -1362,6 +1397,20 @@ namespace GameServer
 		{
 			_Troops[shipId] = CountOf(_Troops, shipId) + add;
 			return Reply(S2C_ActionEnumEnum.S2CBarrackTroopUpdate, new S2CTroopInfo { id = shipId, count = _Troops[shipId] });
+		}
+
+		/// <summary>A plane make's items (item id, count): the chip given (0: none) and the AirPlaneMake row's materials (Need_Material, Material_Num).</summary>
+		static int[] ChipItems(ExlRow chip, int chipId)
+		{
+			string[] materials = chip.GetRowField(ExlField_AirPlaneMake.Need_Material).ToString().Split(',');
+			string[] counts = chip.GetRowField(ExlField_AirPlaneMake.Material_Num).ToString().Split(',');
+			List<int> items = new List<int> { chipId, 1 };
+			for (int i = 0; i < materials.Length && i < counts.Length; i++)
+			{
+				items.Add(int.Parse(materials[i]));
+				items.Add(int.Parse(counts[i]));
+			}
+			return items.ToArray();
 		}
 
 		/// <summary>The smelt's items (GameConfig 223's item, the Sub row's Buff_price of each buff id sent, by its place in BuffGroup).</summary>

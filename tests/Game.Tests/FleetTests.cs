@@ -12,7 +12,8 @@
 // research window's gold button, the power area's talent found and appointed, the talent training's
 // speed-up taking its item from the bag, talents fused and fired from their detail screen, a forged
 // piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box
-// at the alert panel's price or left to its repair's time; a due repair's end; a build over its type's store refused.
+// at the alert panel's price or left to its repair's time, a plane made from its chip in the chip window;
+// a due repair's end; a build over its type's store refused.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -716,6 +717,63 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SPlaneDecompose(FleetHandlers.FIRST_PLANE_PRODUCE_ID));
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
 		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
+	}
+
+	/// <summary>
+	/// The plane chip window (AirChipMakeUI), opened on a chip of the chips' bag as its card opens it
+	/// (AirChipItemList.OnClick), counts the plane materials of its AirPlaneMake row in their bag; its
+	/// make button (AirMakeClick) takes the chip, the materials and the uranium and starts the forging
+	/// queue of the row's plane, which joins the hangar when the queue is over.
+	/// </summary>
+	[Fact]
+	public void APlaneIsMadeFromItsChipInTheForgingQueue()
+	{
+		const int CHIP = 20111;
+		ExlRow row = ExlDataMgr.AirPlaneMake.GetRowById(CHIP);
+		string[] materials = row.GetRowField(ExlField_AirPlaneMake.Need_Material).ToString().Split(',');
+		string[] counts = row.GetRowField(ExlField_AirPlaneMake.Material_Num).ToString().Split(',');
+		Assert.True(GMCommon.Execute("additem " + CHIP + " 1"));
+		// the first material bought as the plane materials' box (ItemBox 41) buys it, the others given
+		Assert.True(GameSendMsg.C2SItemBuy(int.Parse(materials[0]), int.Parse(counts[0])));
+		for (int i = 1; i < materials.Length; i++)
+		{
+			Assert.True(GMCommon.Execute("additem " + materials[i] + " " + counts[i]));
+		}
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP) && Array.TrueForAll(materials, m => Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(m)) > 0)));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		// the attack area's cell and the buff the plane's info shows
+		Prefab("Prefabs/Factory/AttackAreaGrid", typeof(UISprite));
+		Prefab("Prefabs/Factory/AirBufferItem", typeof(UISprite), typeof(AirBufferItem));
+		WithCityScreen(() =>
+		{
+			// the window as the card opens it over the city's screen, with its guide and the scene
+			// objects that the screen shows when its panels close
+			GameObject[] scene = { StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr)), StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit)), StandInScene.CreateRoot("World", 1, typeof(World)) };
+			Array.ForEach(scene, o => o.SetActive(true));
+			WorldUIMain.Instance.UIObjects = new GameObject[0];
+			WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+			GameObject window = StandInScene.CreateRoot("AirChipMakeUI", 2, typeof(AirChipMakeUI));
+			window.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+			AirChipMakeUI ui = window.GetComponent<AirChipMakeUI>();
+			ui.Materials = Array.ConvertAll(materials, m => StandInScene.CreateRoot("Material", 2, typeof(AirUpgradeMaterItem)).GetComponent<AirUpgradeMaterItem>());
+			window.SetActive(true);
+			PBItem chip = Game.AirPlaneMgr.AirChipList.Find(c => c.item_id == CHIP);
+			ui.Init(chip, row, chip.num, CHIP);
+			ui.AirMakeClick();
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
+			Array.ForEach(scene, UnityEngine.Object.DestroyImmediate);
+			Array.ForEach(ui.Materials, m => UnityEngine.Object.DestroyImmediate(m.gameObject));
+			UnityEngine.Object.DestroyImmediate(window);
+		});
+		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING);
+		// the plane the factory's animation shows (AirPlaneAnim) is the row's
+		Assert.Equal(row.GetRowField(ExlField_AirPlaneMake.MakePlaneID).ToString(), queue.args.values[1]);
+		Assert.True(Pump(() => !Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num > 0) && Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(materials[0])) == 0));
+		Assert.Equal(uranium - (int)row.GetRowField(ExlField_AirPlaneMake.NeedUranium), Singleton<Game>.Instance.ClientRoleInfo.uranium);
+		WaitPast(queue);
+		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 2));
+		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == (int)row.GetRowField(ExlField_AirPlaneMake.MakePlaneID)).Count);
 	}
 
 	/// <summary>
