@@ -1,5 +1,5 @@
 /// <summary>
-/// 联盟部件列表的请求类型：代码用到的值，按首次出现的顺序编号
+/// 联盟部件列表的请求类型（C2S_ALLIANCE_PART_LIST）：AllianceUI 写出的数
 /// </summary>
 public enum ALLIACNE_GET_PARTLIST_TYPE
 {

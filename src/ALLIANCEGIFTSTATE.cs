@@ -1,5 +1,5 @@
 /// <summary>
-/// 联盟礼物状态：代码用到的值，按首次出现的顺序编号
+/// 联盟礼物状态（PBAllianceGift.state）：NEW 为开启后的 1；OPEN、FROZEN、CLOSE 没有代码写出的数，按首次出现的顺序编号
 /// </summary>
 public enum ALLIANCEGIFTSTATE
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// 联盟操作类型：代码用到的值，按首次出现的顺序编号
+/// 联盟操作类型（opt_type）：AllianceGiftsList 写出的数
 /// </summary>
 public enum ALLIANCE_OPERATE_TYPE
 {

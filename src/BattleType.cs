@@ -1,8 +1,9 @@
 /// <summary>
-/// The BattleType values that PirateUI.2 use, numbered in the order the code first names them.
+/// The BattleType values that PirateUI.2 use: march types (PBMarchInfo.marchType) of a PvE march on a
+/// pirate camp, as WorldMarchEnum numbers them (20 pve 攻打野怪, 21 pve 集结攻打野怪).
 /// </summary>
 public enum BattleType
 {
-    PVE_Confederacy,
-    PVE,
+    PVE_Confederacy = 21,
+    PVE = 20,
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// The DockType values that CrossServerWindow use, numbered in the order the code first names them.
+/// The DockType values that CrossServerWindow use: the grid id of DockMgr.GetAllReinforcesArmy, where 0
+/// counts every grid (CrossServerUI.ExitCrossServer passes 0 in the same check).
 /// </summary>
 public static class DockType
 {

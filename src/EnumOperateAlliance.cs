@@ -1,7 +1,8 @@
 /// <summary>
-/// The EnumOperateAlliance values that WorldLandCityUIInfo use, numbered in the order the code first names them.
+/// The EnumOperateAlliance values that WorldLandCityUIInfo use: C2SAllianceOperate.opt_type; the invite
+/// is the 2 that RoleOtherAttrbute and WorldResInfo send with the same arguments.
 /// </summary>
 public enum EnumOperateAlliance
 {
-    OPERATE_INVITE,
+    OPERATE_INVITE = 2,
 }

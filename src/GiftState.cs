@@ -1,5 +1,5 @@
 /// <summary>
-/// 联盟礼物状态：代码用到的值，按首次出现的顺序编号
+/// 联盟礼物状态（PBAllianceGift.state）：AllianceGiftsList 写出的数
 /// </summary>
 public enum GiftState
 {

@@ -1,7 +1,8 @@
 /// <summary>
-/// The ItemTypeConst values that SweepThePiratesUI use, numbered in the order the code first names them.
+/// The ItemTypeConst values that SweepThePiratesUI use: Item table types; its sweep coupons are the
+/// type 67 items (ExlField_Item.GetPirateSweep).
 /// </summary>
 public enum ItemTypeConst
 {
-    ITEM_TYPE_PIRATE_DOUBLE_WIN,
+    ITEM_TYPE_PIRATE_DOUBLE_WIN = 67,
 }

@@ -1,10 +1,11 @@
 /// <summary>
-/// 联盟成员管理操作：代码用到的值，按首次出现的顺序编号
+/// 联盟成员管理操作：AllianceLimit 的按钮传给 AllianceManageMember.InitAllianceManageMember 的值
+/// （-1 踢出, 0 降级, 1 升级, 2 转让盟主）
 /// </summary>
 public enum ManageMemberType
 {
-    Expel,
-    Downgrade,
-    Promote,
-    ChangeLeader,
+    Expel = -1,
+    Downgrade = 0,
+    Promote = 1,
+    ChangeLeader = 2,
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// 联盟仓库的资源状态：代码用到的值，按首次出现的顺序编号
+/// 联盟仓库的资源状态（PBTowerStore.state）：可援助的运送为 0（AllianceTowerResUI 以 state == 0 作同一判断，
+/// PBAllianceResOptInfo.State.STATE_OPEN）
 /// </summary>
 public enum ManufactureConsts
 {
-    TowerStoreState_Transport,
+    TowerStoreState_Transport = 0,
 }

@@ -968,7 +968,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A bookmark added and then renamed through the bookmark screen (WorldCollectEditUI.Init for
 	/// the land, OnConfirm): the name passes the Forbid table's check and the bookmark list holds it
-	/// at the land's view point; a name with a forbidden word, confirmed first, is not sent.
+	/// at the land's view point, a favourite; a name with a forbidden word, confirmed first, is not sent.
 	/// </summary>
 	[Fact]
 	public void BookmarkAddedAndEditedThroughItsScreen()
@@ -992,6 +992,8 @@ public class WorldWarTests : GameSession
 			Assert.Equal("home", home.name);
 			Assert.Equal(view.x, home.point.x);
 			Assert.Equal(view.y, home.point.y);
+			// the screen's first type, which the little map (WorldLittleDiTuUI) shows as a favourite: 1
+			Assert.Equal(1, home.type);
 
 			edit.Init(unit.x, unit.y, "harbour", home.id);
 			ConfirmMark(edit);
