@@ -74,11 +74,12 @@ public class BufferMgr
 	}
 
 	/// <summary>
-	/// The city cannot be attacked while the OTHER_UNABLEIN buff lasts.
+	/// The city cannot be attacked while its protection buff (OTHER_PEACE_TIME, the 58 that
+	/// DockUI.IsCityInProtect and WorldResInfo read) lasts.
 	/// </summary>
 	public bool IsMyCityInProtect()
 	{
-		return IsContainsBuff(BoostsEnum.OTHER_UNABLEIN);
+		return IsContainsBuff(BoostsEnum.OTHER_PEACE_TIME);
 	}
 
 	/// <summary>

@@ -284,7 +284,7 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// Using a shield item (97: Arg2 the boost OTHER_UNABLEIN, Arg1 its seconds), bought first,
+	/// Using a shield item (97: Arg2 the boost OTHER_PEACE_TIME, Arg1 its seconds), bought first,
 	/// gives the buff: the city is protected while it lasts.
 	/// </summary>
 	[Fact]
@@ -294,8 +294,8 @@ public class CityTests : GameSession
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 1));
 		Assert.True(GameSendMsg.C2SItemUSe(97));
 		Assert.True(Pump(() => Game.BufferMgr.IsMyCityInProtect()));
-		Assert.True(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_UNABLEIN, BufferEnums.ITEM_USE).end_time > Game.GetServerTimeSeconds() / 1000L);
-		Assert.Null(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_UNABLEIN, BufferEnums.VIP));
+		Assert.True(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.ITEM_USE).end_time > Game.GetServerTimeSeconds() / 1000L);
+		Assert.Null(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.VIP));
 	}
 
 	/// <summary>
