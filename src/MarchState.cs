@@ -1,13 +1,19 @@
 /// <summary>
-/// The MarchState values that WarItemList, DockMgr use, numbered in the order the code first names them.
+/// The march states (PBMarchInfo.state, the numbers of WorldMarchStateEnum) that DockMgr and
+/// PirateFirstVictoryUI use. MARCH_GARRISON 8 and MARCH_GO_BACK 6: the garrison march at the role's own
+/// city that EmbassyUI compares with 8 (驻防) and 6 (返回). MarchState_Start 1, MarchState_Passby 7,
+/// MarchState_Hurry 9: the same refusals of PirateUI.2 (MarchStateType's REMOTE_START, SELF_START,
+/// AREADY_ARRIVE) over a pirate's attack march (states 1, 6, 9 in MarchQueueMore) and rally (7, 1, 9,
+/// 6), the returning state left out. MARCH_ATTACK_MONSTER and MARCH_READY are still numbered in the
+/// order the code first names them.
 /// </summary>
 public enum MarchState
 {
-    MARCH_GARRISON,
-    MARCH_GO_BACK,
-    MARCH_ATTACK_MONSTER,
-    MARCH_READY,
-    MarchState_Start,
-    MarchState_Hurry,
-    MarchState_Passby,
+    MARCH_GARRISON = 8,
+    MARCH_GO_BACK = 6,
+    MARCH_ATTACK_MONSTER = 2,
+    MARCH_READY = 3,
+    MarchState_Start = 1,
+    MarchState_Hurry = 9,
+    MarchState_Passby = 7,
 }

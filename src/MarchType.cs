@@ -1,15 +1,22 @@
 /// <summary>
-/// The MarchType values that ArmTowerMgr, PirateFirstVictoryUI use, numbered in the order the code first names them.
+/// The march types (PBMarchInfo.marchType, the numbers of WorldMarchEnum) that ArmTowerMgr,
+/// PirateFirstVictoryUI, RallyDefendInfo, ArmTowerItemList use: pve_rally_monster 21 (WorldMarchEnum.PVERally:
+/// WarItemList's marchType 21 where ArmTowerItemList names it),
+/// REBEL_ATTACK 21 (the PvE rally, joined with PVERallyJoin), MarchType_PirateWar 21 (联盟集结 on a pirate),
+/// defend_warship 12 (WarItemList's type 12 reinforcement where ArmTowerItemList names it). WORLD_BOSS_RET_MARCH
+/// 102 and GUILD_BOSS_RET_MARCH 105 are the boss lands' PBRss.type that DockFormationInfo compares. The others
+/// (pve_monster_attack, MarchType_PirateWarSummons, Assembly_War_A) are still numbered in the order the code
+/// first names them.
 /// </summary>
 public enum MarchType
 {
-    pve_rally_monster,
-    pve_monster_attack,
-    MarchType_PirateWarSummons,
-    MarchType_PirateWar,
-    WORLD_BOSS_RET_MARCH,
-    GUILD_BOSS_RET_MARCH,
-    Assembly_War_A,
-    defend_warship,
-    REBEL_ATTACK,
+    pve_rally_monster = 21,
+    pve_monster_attack = 1,
+    MarchType_PirateWarSummons = 2,
+    MarchType_PirateWar = 21,
+    WORLD_BOSS_RET_MARCH = 102,
+    GUILD_BOSS_RET_MARCH = 105,
+    Assembly_War_A = 6,
+    defend_warship = 12,
+    REBEL_ATTACK = 21,
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// The PVEBtnClick values that PveMissionUI use, numbered in the order the code first names them.
+/// The PVEBtnClick value that PveMissionUI sends: the chapter reward's claim is reward type 1, as
+/// PveChapterList sends the same claim.
 /// </summary>
 public enum PVEBtnClick
 {
-    ReceiveReward,
+    ReceiveReward = 1,
 }

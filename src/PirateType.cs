@@ -1,7 +1,8 @@
 /// <summary>
-/// The PirateType values that PirateUI.2 use, numbered in the order the code first names them.
+/// The PirateData AttackType that PirateUI.2 compares: types up to 3 are the alliance legions, as
+/// PirateFirstVictoryUI compares the same column with 3.
 /// </summary>
 public enum PirateType
 {
-    ARMYTYPE,
+    ARMYTYPE = 3,
 }

@@ -1,7 +1,8 @@
 /// <summary>
-/// The RssType values that PirateFirstVictoryUI use, numbered in the order the code first names them.
+/// The PBRss.type of a pirate's land that PirateFirstVictoryUI sets: 11, the type that DockFormationInfo and
+/// WorldArmSendFormationUI send a pirate attack to.
 /// </summary>
 public enum RssType
 {
-    Pirate,
+    Pirate = 11,
 }

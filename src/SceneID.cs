@@ -1,8 +1,8 @@
 /// <summary>
-/// 场景编号：代码用到的值，按首次出现的顺序编号
+/// 场景编号：WorldUIMain.OnSceneChange 的参数，与 MailAddJumpPoint 等调用者写的 1、0 相同
 /// </summary>
 public enum SceneID
 {
-    World,
-    BattleField,
+    World = 1,
+    BattleField = 0,
 }

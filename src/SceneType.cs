@@ -1,7 +1,7 @@
 /// <summary>
-/// 场景类型：代码用到的值，按首次出现的顺序编号
+/// 场景类型：WorldUIMain.OnSceneChange 的第一个参数，MailAddJumpPoint 等调用者去世界写 1
 /// </summary>
 public enum SceneType
 {
-    WORLD,
+    WORLD = 1,
 }

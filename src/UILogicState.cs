@@ -1,5 +1,6 @@
 /// <summary>
-/// The UILogicState values that TrafficResouHelp use, numbered in the order the code first names them.
+/// The UILogicState value that TrafficResouHelp passes as WorldUIMain.OnSceneChange's second argument: 0, as
+/// its other callers (MailAddJumpPoint, DockUI ...) write it.
 /// </summary>
 public enum UILogicState
 {

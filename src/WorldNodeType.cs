@@ -1,5 +1,5 @@
 /// <summary>
-/// 世界节点类型：代码用到的值，按首次出现的顺序编号
+/// 世界节点类型：WorldUIMain.OnSceneChange 的第二个参数，MailAddJumpPoint 等调用者写 0
 /// </summary>
 public enum WorldNodeType
 {

@@ -1,7 +1,8 @@
 /// <summary>
-/// The WorldUnitType values that SweepThePiratesUI use, numbered in the order the code first names them.
+/// The march type that SweepThePiratesUI refuses an attack over: the alliance rally on the pirate, 21
+/// (WorldMarchEnum.PVERally), as PirateFirstVictoryUI refuses the same attack over its 联盟集结.
 /// </summary>
 public enum WorldUnitType
 {
-    CITY,
+    CITY = 21,
 }

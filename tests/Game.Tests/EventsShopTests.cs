@@ -106,22 +106,42 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// Daily missions: the refresh fills QuestMgr's lists by kind; starting one puts it under way;
+	/// Daily missions: the refresh fills QuestMgr's lists by kind; starting one puts it under way,
+	/// which the world's bottom bar (WorldBottomCity) counts on its quest button;
 	/// asking for its reward before it has finished changes nothing; once finished, the reward
 	/// takes it off the list.
 	/// </summary>
 	[Fact]
 	public void DailyMissionGoesFromOfferedToRewardTaken()
 	{
-		Assert.True(GameSendMsg.C2SDailyMissionRefresh(0, 0));
-		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Count == 2));
-		Assert.Single(Game.QuestMgr.VIPMissionList);
-		Assert.Single(Game.QuestMgr.AllianceMissionList);
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		main.SetActive(true);
+		WorldBottomCity bar = WorldUIMain.Instance.BottomUI;
+		StandInScene.FillReferences(bar, 2);
+		S2CDailyMissionInfo mission;
+		bool listed = false;
+		Game.OnS2CDailyMission told = info => listed = true;
+		Singleton<Game>.Instance.DailyMissionEvt += told;
+		try
+		{
+			Assert.True(GameSendMsg.C2SDailyMissionRefresh(0, 0));
+			Assert.True(Pump(() => listed && Game.QuestMgr.dailyMissionList.Count == 2));
+			Assert.Single(Game.QuestMgr.VIPMissionList);
+			Assert.Single(Game.QuestMgr.AllianceMissionList);
+			Assert.False(bar.QuestAcceptSpr.activeSelf);
 
-		S2CDailyMissionInfo mission = Game.QuestMgr.dailyMissionList[0];
-		Assert.Equal((int)QuestState.QUEST_STATE_INIT, mission.state);
-		Assert.True(GameSendMsg.C2SDoDailyMission(mission.id, mission.type));
-		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList[0].state == (int)QuestState.QUEST_STATE_GIVED));
+			mission = Game.QuestMgr.dailyMissionList[0];
+			Assert.Equal((int)QuestState.QUEST_STATE_INIT, mission.state);
+			Assert.True(GameSendMsg.C2SDoDailyMission(mission.id, mission.type));
+			Assert.True(Pump(() => Game.QuestMgr.dailyMissionList[0].state == (int)QuestState.QUEST_STATE_GIVED));
+			Assert.True(Pump(() => bar.QuestAcceptSpr.activeSelf));
+			Assert.Equal("1", bar.QuestCountLab.text);
+		}
+		finally
+		{
+			Singleton<Game>.Instance.DailyMissionEvt -= told;
+			UnityEngine.Object.DestroyImmediate(main);
+		}
 
 		// not finished yet: the server keeps it under way (the refresh after it shows the server's list)
 		bool refreshed = false;
