@@ -1,9 +1,12 @@
 /// <summary>
-/// The EnumMarchState values that SweepThePiratesUI use, numbered in the order the code first names them.
+/// The march states (PBMarchInfo.state) that SweepThePiratesUI refuses an attack in, over the alliance rally on
+/// the pirate (WorldUnitType.CITY 21): 1, 7 and 9, the states over which PirateUI.2 (MARCH_REMOTE_START,
+/// MARCH_SELF_START, MARCH_AREADY_ARRIVE) and PirateFirstVictoryUI (MarchState_Start, Passby, Hurry) refuse the
+/// same attack with the same -120028.
 /// </summary>
 public enum EnumMarchState
 {
-    March_Back,
-    Back,
-    March_NotTaken,
+    March_Back = 1,
+    Back = 7,
+    March_NotTaken = 9,
 }

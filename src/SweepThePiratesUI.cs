@@ -267,7 +267,7 @@ public class SweepThePiratesUI : ComponentBase
             WorldUIMain.Instance.CloseWindowsBase();
             return;
         }
-        // Refuses to attack while a city march to this point is returning or not yet taken.
+        // Refuses to attack while the alliance rally to this point is marching, gathering or arrived.
         PBMarchInfo temp = Game.MyMarchListMgr.GetBattleMarchByMarchType(Res.point.x, Res.point.y, 0);
         if (temp != null)
         {

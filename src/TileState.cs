@@ -1,9 +1,10 @@
 /// <summary>
-/// The TileState values that RadarLevelDiffPanel use, numbered in the order the code first names them.
+/// The watched march types RadarLevelDiffPanel switches on, at the numbers WatchTowerItem hands it
+/// (1 attack, 2 aid, 5 tracking; TroopAim holds 3 scouting and 4 garrison aid).
 /// </summary>
 public enum TileState
 {
-    TS_ATTACK,
-    TS_REINFORCE,
-    TS_PURSUE,
+    TS_ATTACK = 1,
+    TS_REINFORCE = 2,
+    TS_PURSUE = 5,
 }

@@ -1,11 +1,11 @@
 /// <summary>
-/// Troop aims of a watched march (RadarLevelDiffPanel). Its switch on the march type mixes these with TileState,
-/// so they are numbered on after TileState's values, in the order the code names them.
+/// Troop aims of a watched march (RadarLevelDiffPanel), at the watch types WatchTowerItem and WatchTowerDetail
+/// write: 1 attack, 3 scouting, 4 garrison aid (WatchTowerDetailTroop skips the carrier for 4).
 /// </summary>
 public enum TroopAim
 {
-    TYPE_ATTACK = 3,
-    TYPE_ATTACK_RC,
-    TYPE_REINFORCE_RC,
-    TYPE_ARMY_GARRISON,
+    TYPE_ATTACK = 1,
+    TYPE_ATTACK_RC = 3,
+    TYPE_REINFORCE_RC = 4,
+    TYPE_ARMY_GARRISON = 4,
 }

@@ -51,14 +51,14 @@ namespace GameServer
 			// tower locked; 125: the account's first-time flag shown; 216: power area locked; 302, 303:
 			// the alliance tips not shown yet; 304: tower energy; 308: time-limited items; 401-403:
 			// ground line hidden, kills, no login teleport; 310-312: the alliance join button's flag and the
-			// wish list hidden (RoleInfoType). Other names of the same keys: 0 is
-			// Role_Type.ACCELERATE_NEED_CONFIRM and EPlayerGameData.GotCV; 2 FunctionSwitchType.AllianceHall; 209
-			// MaxEnum.MAX_STONE_HADBUY and COMPACT_FIELD.ROLE_FIELD_PROTECT_TIME
+			// wish list hidden (RoleInfoType); 313: EPlayerGameData.GotCV. Other names of the same keys: 2
+			// FunctionSwitchType.AllianceHall; 209 MaxEnum.MAX_STONE_HADBUY, COMPACT_FIELD.ROLE_FIELD_PROTECT_TIME and
+			// Role_Type.ACCELERATE_NEED_CONFIRM
 			foreach (int type in new int[] { 0, 1, 2, 3, 4, 8, 9, 10, 11, 12, 28, 32, 35, 36, 37, 38, 39, 101, 104, 107, 114, 123, 124, 125, 128, 216,
 				(int)RoleDataType.DATA_GUIDE_2, (int)RoleDataType.DATA_SHOW_ALLIANCE_TIPS, (int)RoleDataType.eAllianceTimes,
 				(int)RoleDataType.pve_tower_cur_energy, (int)EnumRoleData.kBattleMsgSwitch, (int)PBRoleDataType.TIMELIMIT_ITEM,
 				RoleAttributeType.GroundLineVisible, RoleAttributeType.Kills, RoleAttributeType.LoginFlyStatus,
-				(int)NetMessage.RoleInfoType.ALLIANCE_NO, (int)NetMessage.RoleInfoType.WISHLIST_SIGN_SHOW, (int)NetMessage.RoleInfoType.WISHLIST_OPEN_CASTLE_NUM })
+				(int)NetMessage.RoleInfoType.ALLIANCE_NO, (int)NetMessage.RoleInfoType.WISHLIST_SIGN_SHOW, (int)NetMessage.RoleInfoType.WISHLIST_OPEN_CASTLE_NUM, (int)EPlayerGameData.GotCV })
 			{
 				data[type] = 0;
 			}
