@@ -1,7 +1,8 @@
 /// <summary>
 /// 自动防守按钮
+/// AutoDefence is the switch's on state 1, as DockAlertLayOut.ClickBtn2 sends it (0 off).
 /// </summary>
 public enum eAutoDefenceBtn
 {
-	AutoDefence,
+	AutoDefence = 1,
 }

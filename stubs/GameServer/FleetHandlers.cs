@@ -1068,8 +1068,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The warships' cost (their Ship row's, less the row they are upgraded from, for each ship):
-		/// opt 0 (ECT_Gold) the resources, refused with the lacking one's code; 1 (ECT_Money) what the
-		/// role lacks bought with gold (ItemInstantCost); 2 (ECT_BB, at once) that and the gold of the
+		/// opt 0 (ECT_Gold) the resources, refused with the lacking one's code; 2 (ECT_Money) what the
+		/// role lacks bought with gold (ItemInstantCost); 1 (ECT_BB, at once) that and the gold of the
 		/// time (MakeShipSpeed, AccelerateDiscounts' price).
 		/// </summary>
 		bool PayShips(PBRoleInfo role, int opt, ExlRow row, ExlRow less, int count, List<KeyValuePair<int, object>> replies)
