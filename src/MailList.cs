@@ -409,7 +409,7 @@ public class MailList : MonoBehaviour
 
 		// Mail times are in seconds, and Game.FormatTime gets milliseconds here. Update compares
 		// against this scaled value.
-		time = MailInfo.time * 1000;
+		time = MailInfo.time * 1000L;
 		LabTime.text = Game.FormatTime(time, "HH:mm:ss");
 		LabTime2.text = Game.FormatTime(time, "dd/MM/yy");
     }

@@ -128,6 +128,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ALLIANCE_HELP_TIME,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_OPERATE,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_APPLY_LIST,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MY_APPLY,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_BUY_MALL,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_INFO,
 			C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_UP,
@@ -652,6 +653,12 @@ namespace GameServer
 							applied.players.AddRange(_Applicants[InAlliance().id]);
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceApplyListResp, applied));
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MY_APPLY:
+						// the alliances the role has applied to (the join screen's search greys their join buttons)
+						S2CAllianceList appliedTo = new S2CAllianceList();
+						appliedTo.allianceList.AddRange(_Alliances.FindAll(a => _Applicants.ContainsKey(a.id) && _Applicants[a.id].Exists(p => p.role_id == RoleId())));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceMyApplyList, appliedTo));
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_BUY_MALL:
 						Buy(Read<PBInt>(body).value, replies);

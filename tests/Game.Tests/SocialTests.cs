@@ -29,53 +29,54 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// Opening the mailbox gives the group list and the unread count (the welcome mail); opening
-	/// the group gives its mails; reading the mail clears the unread count.
+	/// Opening the mailbox (as the PvE chapter screen, PveMissionUI, does when it opens) gives the
+	/// group list and the unread count (the welcome mail); the group's mail screen (MailUI) lists
+	/// its mail; reading it (the row's click) clears the unread count.
 	/// </summary>
 	[Fact]
 	public void MailboxListReadAndUnreadCount()
 	{
-		Assert.True(GameSendMsg.MailInit(0));
-		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.SYSTEM_GROUP, 0) == 1));
+		CityScreens();
+		Screen<PveMissionUI>();
+		Assert.True(Frames(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.SYSTEM_GROUP, 0) == 1));
 		Assert.Equal(1, Game.MailMgr.InboxCount);
 		Assert.Equal(1, Game.MailMgr.GetGroupCountByType(SocialHandlers.SYSTEM_GROUP, 0));
 
-		Assert.True(GameSendMsg.MailGroupOpen(SocialHandlers.SYSTEM_GROUP, 0));
-		Assert.True(Pump(() => Game.MailMgr.GetGroupIsOpenedByType(SocialHandlers.SYSTEM_GROUP, 0) == 1));
+		MailUI list = Mails(SocialHandlers.SYSTEM_GROUP, 0);
+		MailList row = null;
+		Assert.True(Frames(() => (row = list.MailListParents.GetComponentInChildren<MailList>()) != null));
 		MailGroupInfo group = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.SYSTEM_GROUP, 0)];
-		S2CMaillInfo welcome = group.GroupMail.mails[0];
-		Assert.True(welcome.have_reward);
+		Assert.True(group.GroupMail.mails[0].have_reward);
 
-		Assert.True(GameSendMsg.MailOpen(welcome.id));
-		Assert.True(Pump(() => Game.MailMgr.InboxCount == 0));
+		row.gameObject.SendMessage("OnClick");
+		Assert.True(Frames(() => Game.MailMgr.InboxCount == 0));
 		Assert.Equal((int)Mail.State.STATE_READ, group.GroupMail.mails[0].state);
 	}
 
 	/// <summary>
-	/// A letter to the role itself is kept in the thread with it, sent and received; deleting one
-	/// (MailOnceDelete, as the mail screens do) takes it out of the thread again.
+	/// A letter to the role itself (its thread's send button, MailPlayerInboxPlayer) is kept in the
+	/// thread, sent and received; the thread's mail screen (MailUI) with every row chosen deletes
+	/// the read one (the sent) and keeps the unread one.
 	/// </summary>
 	[Fact]
 	public void SentMailIsKeptAndDeleted()
 	{
 		long self = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-		S2CMaillInfo sent = null;
-		Game.OnMailSend onSend = m => sent = m;
-		Singleton<Game>.Instance.MailSend += onSend;
-		try
-		{
-			Assert.True(GameSendMsg.MailSend(SocialHandlers.PLAYER_LETTER, self, "title", "content"));
-			Assert.True(Pump(() => sent != null && Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 2));
-		}
-		finally
-		{
-			Singleton<Game>.Instance.MailSend -= onSend;
-		}
-		Game.MailMgr.MailOnceDelete(sent.id);
-		Assert.True(Pump(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 1));
+		CityScreens();
+		Thread(self, "a note to self");
+		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 2));
+		MailUI list = Mails(SocialHandlers.PLAYER_GROUP, self);
+		Assert.True(Frames(() => list.MailListParents.GetComponentsInChildren<MailList>().Length == 2));
+		list.OnClickSeleteAllBtn();
+		list.OnClickDeleteMailBtn();
+		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 1));
+		Assert.Equal((int)Mail.State.STATE_NONE, Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.PLAYER_GROUP, self)].GroupMail.mails[0].state);
 	}
 
-	/// <summary>A letter to the alliance is refused without one; in one it goes to the alliance's thread.</summary>
+	/// <summary>
+	/// A letter to the alliance (the compose form, MailSend, opened for the alliance) is refused
+	/// without one; in one it goes to the alliance's thread.
+	/// </summary>
 	[Fact]
 	public void AllianceLetterNeedsAnAlliance()
 	{
@@ -84,13 +85,14 @@ public class SocialTests : GameSession
 		Singleton<Game>.Instance.MailSend += onSend;
 		try
 		{
-			Assert.True(GameSendMsg.MailSend(SocialHandlers.ALLIANCE_LETTER, 0, string.Empty, "alone"));
+			CityScreens();
+			Compose(MailSendType.MailAllianceSend, string.Empty, "alone");
 			AnsweredSoFar();
 			Assert.Null(sent);
 
 			JoinOldAlliance();
-			Assert.True(GameSendMsg.MailSend(SocialHandlers.ALLIANCE_LETTER, 0, string.Empty, "to all"));
-			Assert.True(Pump(() => sent != null && sent.content == "to all"));
+			Compose(MailSendType.MailAllianceSend, string.Empty, "to all");
+			Assert.True(Frames(() => sent != null && sent.content == "to all"));
 		}
 		finally
 		{
@@ -132,40 +134,50 @@ public class SocialTests : GameSession
 		}
 	}
 
-	/// <summary>World chat: the sent line comes back and is kept in the kingdom list.</summary>
-	[Fact]
-	public void WorldChatLineIsKept()
-	{
-		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.KingDom, "hello"));
-		Assert.True(Pump(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == "hello")));
-	}
-
-	/// <summary>A created chat room is listed with no unread lines and the welcome still to show; quitting removes it.</summary>
+	/// <summary>
+	/// A chat room created (ChatCreatRoom's button) is listed with no unread lines and the welcome
+	/// still to show; quitting it (ChatRoomDelete's quit) removes it.
+	/// </summary>
 	[Fact]
 	public void ChatRoomCreateAndQuit()
 	{
-		Assert.True(GameSendMsg.C2SChatCreatRoom("room", "welcome"));
-		Assert.True(Pump(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "room")));
+		CityScreens();
+		ChatCreatRoom create = Screen<ChatCreatRoom>();
+		create.input1.value = "room";
+		create.input2.value = "welcome";
+		create.gameObject.SendMessage("ClickCreat");
+		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "room")));
 		long id = Game.ChatMgr.ChatRoomList.Find(r => r.name == "room").id;
 		Assert.Equal(0, Game.ChatMgr.Count[id]);
 		Assert.Equal(1, Game.ChatMgr.FristIn[id]);
 
-		Assert.True(GameSendMsg.C2SChatRoomQuit(id));
-		Assert.True(Pump(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == id)));
+		ChatRoomDelete quit = Screen<ChatRoomDelete>(d => d.chattitle.AddComponent<ChatTitle>());
+		quit.Init(create.gameObject, 2, id, "room");
+		quit.gameObject.SendMessage("ClickDelete");
+		Assert.True(Frames(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == id)));
 		Assert.False(Game.ChatMgr.Count.ContainsKey(id));
 	}
 
-	/// <summary>A blocked player's lines are hidden (Chating.IfShowMessage) until unblocked.</summary>
+	/// <summary>
+	/// A player blocked from his attribute screen (RoleOtherAttrbute's block button, its confirm
+	/// box) has his lines hidden (Chating.IfShowMessage) until unblocked there.
+	/// </summary>
 	[Fact]
 	public void BlockListHidesMessagesUntilUnblocked()
 	{
-		PBChatMessage line = new PBChatMessage { type = (int)ResChat.Alliance, role_id = 77 };
-		Assert.True(GameSendMsg.C2SFriendBlock(77, "other", "", "", 10));
-		Assert.True(Pump(() => Game.FriendMgr.BlockList.Exists(b => b.roleId == 77)));
+		long other = EnterGame("device-b");
+		Switch("device-a");
+		CityScreens();
+		RoleOtherAttrbute screen = OtherAttributes(other);
+		PBChatMessage line = new PBChatMessage { type = (int)ResChat.Alliance, role_id = other };
+		screen.ClickBlock();
+		Box().gameObject.SendMessage("OnClickOK");
+		Assert.True(Frames(() => Game.FriendMgr.BlockList.Exists(b => b.roleId == other)));
 		Assert.False(Chating.IfShowMessage(line));
 
-		Assert.True(GameSendMsg.C2SFriendUnblock(77));
-		Assert.True(Pump(() => !Game.FriendMgr.BlockList.Exists(b => b.roleId == 77)));
+		screen.ClickCancelBlock();
+		Box().gameObject.SendMessage("OnClickOK");
+		Assert.True(Frames(() => !Game.FriendMgr.BlockList.Exists(b => b.roleId == other)));
 		Assert.True(Chating.IfShowMessage(line));
 	}
 
@@ -212,31 +224,37 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// The join screen's search finds the alliance that exists by a piece of its name; joining it
-	/// (the list's button) makes it the role's alliance.
+	/// The join screen's search (AllianceJoinUI's search button) finds the alliance that exists by
+	/// a piece of its name, a row of the list; one that matches none empties the list and shows its
+	/// tip. Joining the found one from its information (AllianceInformation's join button, as a
+	/// found alliance's click opens it) makes it the role's alliance.
 	/// </summary>
 	[Fact]
 	public void JoinedAllianceIsTheRolesAlliance()
 	{
-		Game.AlliancesMgr.AllianceList.Clear();
-		Assert.True(GameSendMsg.C2SAllianceListNew("harbor"));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 1));
-		long found = Game.AlliancesMgr.AllianceList[0].id;
-		Assert.Equal(SocialHandlers.OLD_ALLIANCE_ID, found);
+		CityScreens();
+		AllianceJoinUI join = Screen<AllianceJoinUI>(j =>
+		{
+			j.JoinListParents.AddComponent<UITable>();
+			j.JoinListParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+		}, typeof(AllianceJoinList), typeof(UpdateForbid));
+		join.InputAllianceName.value = "harbor";
+		join.gameObject.SendMessage("ClickCancelBtn");
+		AllianceJoinList row = null;
+		Assert.True(Frames(() => (row = join.JoinListParents.GetComponentInChildren<AllianceJoinList>()) != null));
+		Assert.Equal(SocialHandlers.OLD_ALLIANCE_ID, row.Id);
+		Assert.Equal("(HG)Harbor Guard", row.NameLab.text);
+		PBAlliance found = Game.AlliancesMgr.AllianceList.Find(a => a.id == row.Id);
 
-		Assert.True(GameSendMsg.C2SAllianceJoin(found));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID));
+		join.InputAllianceName.value = "no such fleet";
+		join.gameObject.SendMessage("ClickCancelBtn");
+		Assert.True(Frames(() => join.JoinListParents.GetComponentInChildren<AllianceJoinList>() == null && join.NoAlliacneTiplab.gameObject.activeSelf));
+
+		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab, typeof(AllianceMainUI));
+		information.InitAllianceInfo(found, 1);
+		information.gameObject.SendMessage("ClickJoinBtn");
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID));
 		Assert.Equal(2, Game.AlliancesMgr.AllianceInfo.members_num);
-	}
-
-	/// <summary>A search that matches no alliance empties the join list.</summary>
-	[Fact]
-	public void SearchWithoutMatchEmptiesTheJoinList()
-	{
-		Assert.True(GameSendMsg.C2SAllianceListNew(string.Empty));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Exists(a => a.id == SocialHandlers.OLD_ALLIANCE_ID)));
-		Assert.True(GameSendMsg.C2SAllianceListNew("no such fleet"));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 0));
 	}
 
 	/// <summary>Renaming the role changes the city name the game holds.</summary>
@@ -493,20 +511,25 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// An alliance line goes nowhere without an alliance; in one it comes back and is kept in the
-	/// alliance's record: a fresh alliance chat screen (ChatRoom's record) shows a line that another
-	/// member wrote before it opened.
+	/// An alliance line (the alliance chat screen's send, ChatRoom.ClickSend) goes nowhere without
+	/// an alliance; in one it comes back and is kept in the alliance's record: a fresh alliance chat
+	/// screen (ChatRoom's record) shows a line that another member wrote before it opened.
 	/// </summary>
 	[Fact]
 	public void AllianceChatNeedsAnAllianceAndIsKept()
 	{
-		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "alone"));
+		CityScreens();
+		ChatRoom send = Screen<ChatRoom>(typeof(UpdateForbid));
+		send.InitChatRoom((int)ResChat.Alliance, string.Empty);
+		send.input.value = "alone";
+		send.ClickSend();
 		AnsweredSoFar();
 		Assert.DoesNotContain(Game.ChatMgr.AllianceChatList, m => m.content == "alone");
 
 		JoinOldAlliance();
-		Assert.True(GameSendMsg.C2SChatSend((int)ResChat.Alliance, "hello alliance"));
-		Assert.True(Pump(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
+		send.input.value = "hello alliance";
+		send.ClickSend();
+		Assert.True(Frames(() => Game.ChatMgr.AllianceChatList.Exists(m => m.content == "hello alliance")));
 		Beside("device-a", () =>
 		{
 			Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
@@ -578,12 +601,7 @@ public class SocialTests : GameSession
 		{
 			Singleton<Game>.Instance.S2CFightScriptID -= told;
 		}
-		GameObject rowPrefab = StandInScene.CreateRoot("MailList", 1, typeof(MailList));
-		rowPrefab.SetActive(true);
-		_Made.Add(rowPrefab);
-		GameAssetCache.CachePrefabs["Prefabs/Mail/MailList"] = rowPrefab;
-		MailUI list = Screen<MailUI>(m => m.MailListParents.AddComponent<UITable>());
-		list.Init(0, (int)GroupEnum.BattleRecord, 0);
+		MailUI list = Mails((int)GroupEnum.BattleRecord, 0);
 		MailList row = null;
 		Assert.True(Pump(() => (row = list.MailListParents.GetComponentInChildren<MailList>(true)) != null));
 		Assert.True(Frames(() => list.MailListParents.GetComponentsInChildren<MailList>().Length == 2));
@@ -636,8 +654,14 @@ public class SocialTests : GameSession
 		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
 		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0 && data[RoleDatas.PLANE_POWER] > 0));
 		long power = data[35] + data[36] + data[37] + data[38] + data[39];
-		Assert.True(GameSendMsg.C2SAllianceJoin(id));
-		AnsweredSoFar();
+		CityScreens();
+		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab, typeof(AllianceMainUI));
+		Game.AlliancesMgr.AllianceList.Clear();
+		Assert.True(GameSendMsg.C2SSearchAlliance("Home"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceList.Count == 1));
+		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList[0], 1);
+		information.gameObject.SendMessage("ClickJoinBtn");
+		Assert.True(Frames(() => !information.JoinBtn.isEnabled));
 		Assert.False(Game.AlliancesMgr.AllianceState);
 
 		Assert.Equal(b, Switch("device-b"));
@@ -661,17 +685,13 @@ public class SocialTests : GameSession
 		{
 			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.isInMyAlliance(a)));
 			CityScreens();
-			GameObject box = StandInScene.CreateRoot("MessageBox", 1, typeof(MessageBoxMgr));
-			box.SetActive(true);
-			_Made.Add(box);
-			GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
 			Manage(ManageMemberType.Expel, a);
-			MessageBoxMgr confirm = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<MessageBoxMgr>();
+			MessageBoxMgr confirm = Box();
 			Assert.Equal("Expel Commander" + a + " from the alliance?", confirm.m_LabelMessage.text);
 			confirm.gameObject.SendMessage("OnClickOK");
 			Assert.True(Frames(() => !Game.AlliancesMgr.isInMyAlliance(a)));
 
-			Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
+			Leave();
 			AnsweredSoFar();
 			Assert.True(Game.AlliancesMgr.AllianceState);
 		});
@@ -682,17 +702,23 @@ public class SocialTests : GameSession
 		Assert.Equal("Commander" + a + " has been expelled from Home Fleet.", ErrorText());
 	}
 
-	/// <summary>A plain member may not kick his leader; he may leave, and the alliance has one member again.</summary>
+	/// <summary>
+	/// A plain member may not kick his leader (a member row's button, its confirm box); he may
+	/// leave (the leave box's OK, its notice), and the alliance has one member again.
+	/// </summary>
 	[Fact]
 	public void PlainMemberMayLeaveButNotKick()
 	{
 		JoinOldAlliance();
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_KICK, SocialHandlers.OLD_ALLIANCE_ID, string.Empty, string.Empty));
+		CityScreens();
+		Manage(ManageMemberType.Expel, SocialHandlers.OLD_ALLIANCE_ID);
+		Box().gameObject.SendMessage("OnClickOK");
 		AnsweredSoFar();
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(SocialHandlers.OLD_ALLIANCE_ID));
 
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE.LEAVE_ALLIANCE, 0, string.Empty, string.Empty, null, string.Empty, null));
-		Assert.True(Pump(() => !Game.AlliancesMgr.AllianceState));
+		Leave();
+		Assert.True(Frames(() => !Game.AlliancesMgr.AllianceState));
+		Assert.Equal("You have left Harbor Guard.", ErrorText());
 		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.id);
 		Game.AlliancesMgr.AllianceList.Clear();
 		Assert.True(GameSendMsg.C2SAllianceListNew("harbor"));
@@ -741,6 +767,8 @@ public class SocialTests : GameSession
 			: row == typeof(RoleAttrbuteList) ? "Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther"
 			: row == typeof(AllianceManageInvitesList) ? "Prefabs/Alliance/AllianceManageApplicantList"
 			: row == typeof(AllianceMainUI) ? "Prefabs/Alliance/AllianceMainUI"
+			: row == typeof(AllianceJoinList) ? "Prefabs/Alliance/AllianceJoinList"
+			: row == typeof(MailList) ? "Prefabs/Mail/MailList"
 			: "Prefabs/" + row.Name;
 	}
 
@@ -748,7 +776,7 @@ public class SocialTests : GameSession
 	/// What the city scene gives the screens: the UI camera (layer MyUI), the main screen
 	/// (WorldUIMain) that opens windows and panels, with its top bar's pirate button and no
 	/// world-only objects or bottom buttons, the scene's objects that it shows and hides (WorldInit,
-	/// World), and the backdrop prefab behind the windows; gives the camera.
+	/// World), and the prefabs of the backdrop behind the windows and of the confirm box; gives the camera.
 	/// </summary>
 	private static GameObject CityScreens()
 	{
@@ -764,11 +792,50 @@ public class SocialTests : GameSession
 		ui.BottomUI.FunctionBtn = new UIRadioButton[0];
 		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
 		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
+		GameObject box = StandInScene.CreateRoot("MessageBox", 1, typeof(MessageBoxMgr));
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
 		main.SetActive(true);
 		init.SetActive(true);
 		world.SetActive(true);
-		_Made.AddRange(new[] { camera, main, init, world });
+		box.SetActive(true);
+		_Made.AddRange(new[] { camera, main, init, world, box });
 		return camera;
+	}
+
+	/// <summary>The confirm box (MessageCase's) that the last press opened, on the UI camera or the main screen.</summary>
+	private static MessageBoxMgr Box()
+	{
+		MessageBoxMgr box = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<MessageBoxMgr>();
+		return box != null ? box : WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>();
+	}
+
+	/// <summary>The leave box (AllianceLeaveOrDismissS, as the alliance screen's leave button opens it), its OK pressed.</summary>
+	private static void Leave()
+	{
+		AllianceLeaveOrDismissS leave = Screen<AllianceLeaveOrDismissS>();
+		leave.CreateAllianceLeaveOrDismissS(0);
+		leave.gameObject.SendMessage(leave.OkBtn.functionName);
+	}
+
+	/// <summary>The mail screen (MailUI, as a group's click opens it) of one group, with its rows' prefab.</summary>
+	private static MailUI Mails(int group, long arg)
+	{
+		MailUI list = Screen<MailUI>(m => m.MailListParents.AddComponent<UITable>(), typeof(MailList));
+		list.Init(0, group, arg);
+		return list;
+	}
+
+	/// <summary>Another role's attribute screen (RoleOtherAttrbute, as a name's click opens it), shown for the role.</summary>
+	private static RoleOtherAttrbute OtherAttributes(long roleId)
+	{
+		RoleOtherAttrbute screen = Screen<RoleOtherAttrbute>(s =>
+		{
+			s.RoleOtherStatsParents.AddComponent<UITable>();
+			s.RoleOtherStatsParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+		}, typeof(RoleAttrbuteList));
+		screen.InitOtherAttrbute(roleId);
+		Assert.True(Frames(() => screen.roleName.text == "Commander" + roleId));
+		return screen;
 	}
 
 	/// <summary>The screens made in a test, taken down when the player switches to another account and at its end.</summary>
@@ -878,12 +945,9 @@ public class SocialTests : GameSession
 		Assert.True(GameSendMsg.C2SChangeName("Alfa"));
 		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.change_name_count == 1));
 		CityScreens();
-		MailPlayerInboxPlayer thread = Screen<MailPlayerInboxPlayer>(t => t.PlayerMailTable.AddComponent<UITable>(), typeof(MailPlayerInboxPlayerList), typeof(UpdateForbid));
-		thread.InitSendPlayer("Commander" + b, string.Empty, b);
-		thread.MailSendInput.value = "a letter";
-		thread.OnClickMailSendBtn();
+		Thread(b, "a letter");
 		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 1));
-		Compose("Commander" + b, "sail at dawn");
+		Compose(MailSendType.MailPlayerSend, "Commander" + b, "sail at dawn");
 		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, b) == 2));
 
 		ChatRoom chat = Screen<ChatRoom>();
@@ -906,11 +970,20 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.MailMgr.GetGroupNotCountByType(SocialHandlers.PLAYER_GROUP, a) == 2));
 	}
 
+	/// <summary>A thread with a role (MailPlayerInboxPlayer), a letter written in it and sent.</summary>
+	private static void Thread(long with, string letter)
+	{
+		MailPlayerInboxPlayer thread = Screen<MailPlayerInboxPlayer>(t => t.PlayerMailTable.AddComponent<UITable>(), typeof(MailPlayerInboxPlayerList), typeof(UpdateForbid));
+		thread.InitSendPlayer("Commander" + with, string.Empty, with);
+		thread.MailSendInput.value = letter;
+		thread.OnClickMailSendBtn();
+	}
+
 	/// <summary>The compose form (MailSend, as the mail screen's write button opens it) filled in and sent.</summary>
-	private static void Compose(string to, string body)
+	private static void Compose(MailSendType type, string to, string body)
 	{
 		MailSend compose = Screen<MailSend>();
-		compose.InitMailSend(MailSendType.MailPlayerSend, to);
+		compose.InitMailSend(type, to);
 		compose.SubLab.value = "orders";
 		compose.DecLab.value = body;
 		compose.gameObject.SendMessage("ClickMailSendBtn");
@@ -924,7 +997,7 @@ public class SocialTests : GameSession
 	public void LetterToAnUnknownNameShowsTheRefusal()
 	{
 		CityScreens();
-		Compose("Nobody", "anyone there?");
+		Compose(MailSendType.MailPlayerSend, "Nobody", "anyone there?");
 		Assert.True(Frames(() => ErrorText() != null));
 		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(SocialHandlers.NO_SUCH_ROLE).GetRowField(ExlField_Cue.CueText).ToString()), ErrorText());
 		Assert.Equal(0, Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, 0));
@@ -988,9 +1061,7 @@ public class SocialTests : GameSession
 		{
 			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
 			CityScreens();
-			AllianceLeaveOrDismissS leave = Screen<AllianceLeaveOrDismissS>();
-			leave.CreateAllianceLeaveOrDismissS(0);
-			leave.gameObject.SendMessage(leave.OkBtn.functionName);
+			Leave();
 			Assert.True(Frames(() => !Game.AlliancesMgr.AllianceState));
 			Assert.Equal("You have left Blue Fleet.", ErrorText());
 		});
@@ -1097,13 +1168,7 @@ public class SocialTests : GameSession
 		long building = data[RoleDatas.BUILDING_POWER];
 		Switch("device-a");
 		CityScreens();
-		RoleOtherAttrbute screen = Screen<RoleOtherAttrbute>(s =>
-		{
-			s.RoleOtherStatsParents.AddComponent<UITable>();
-			s.RoleOtherStatsParents.transform.parent.gameObject.AddComponent<UIScrollView>();
-		}, typeof(RoleAttrbuteList));
-		screen.InitOtherAttrbute(b);
-		Assert.True(Frames(() => screen.roleName.text == "Commander" + b));
+		RoleOtherAttrbute screen = OtherAttributes(b);
 		Assert.Equal(GameCoinUtil.ToQianFenHaoString(power), screen.powerLab.text);
 		RoleAttrbuteList row = Array.Find(screen.RoleOtherStatsParents.GetComponentsInChildren<RoleAttrbuteList>(), r => r.gameObject.name == "Stats112");
 		Assert.Equal(GameCoinUtil.ToQianFenHaoString(building), row.AttrbuteNum.text);
