@@ -29,6 +29,6 @@ namespace NetMessage
 
     public enum PBGetAllianceHelpTimeType
     {
-        NORMAL_TIME,
+        NORMAL_TIME = 1,
     }
 }

@@ -49,9 +49,6 @@ namespace GameServer
 		/// <summary>Loyalty a member earns for each help given; the alliance store is paid with it.</summary>
 		public const int HELP_LOYALTY = 100;
 
-		/// <summary>Alliance gift experience that each claimed gift adds.</summary>
-		public const int GIFT_EXP = 10;
-
 		/// <summary>The alliance operation on gifts: extend1 "1" claims one, "2" drops one, "3" clears the claimed and expired.</summary>
 		public const int GIFT_OPERATE = (int)ALLIANCE_OPERATE_TYPE.ALLIANCE_OPERATE_CLEAR_GIFT;
 
@@ -77,6 +74,8 @@ namespace GameServer
 		public const int NO_SUCH_ROLE = -11201;
 		/// <summary>The refusal of a rename to a name another player bears (StrongholdChangeName: S2CCheckName answers only a free name; its Cue row tells it).</summary>
 		public const int NAME_TAKEN = -11202;
+		/// <summary>The rename card (StrongholdChangeName's item window): a rename takes one from the bag, or its gold (its Item row's Cost).</summary>
+		public const int RENAME_CARD = 19;
 
 		/// <summary>The ranking detail's lists: the roles', the alliances'.</summary>
 		public const int ROLE_RANKING = 1, ALLIANCE_RANKING = 2;
@@ -160,6 +159,9 @@ namespace GameServer
 		/// <summary>The role that sent the request being answered.</summary>
 		private PBRoleInfo Role;
 
+		/// <summary>Changes the count of an item in the role's bag (the events part's): null when it has too few.</summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
+
 		/// <summary>What one role has here.</summary>
 		private class Own
 		{
@@ -203,8 +205,8 @@ namespace GameServer
 			old.members.Add(new PBAllianceMember { role_id = OLD_ALLIANCE_ID, role_name = "Admiral", alliance_id = OLD_ALLIANCE_ID, rank = LEADER_RANK });
 			old.members_num = 1;
 			old.helps.Add(new PBAllianceHelpInfo { queue_type = OLD_HELP_QUEUE, queue_index = 1, role_id = OLD_ALLIANCE_ID, help_max = 5, create_time = Now(), end_time = Now() + 3600 });
-			old.gifts.Add(new PBAllianceGift { index = 1, type = 1, state = GIFT_CAN_GET, expire_time = Now() + 86400, got_item_id = GIFT_ITEM, num = 1, limit = 1 });
-			old.gifts.Add(new PBAllianceGift { index = 2, type = 1, state = GIFT_EXPIRED, expire_time = Now() - 60, got_item_id = GIFT_ITEM, num = 1, limit = 1 });
+			old.gifts.Add(new PBAllianceGift { index = 1, type = 1, level = 1, state = GIFT_CAN_GET, expire_time = Now() + 86400, got_item_id = GIFT_ITEM, num = 1, limit = 1 });
+			old.gifts.Add(new PBAllianceGift { index = 2, type = 1, level = 1, state = GIFT_EXPIRED, expire_time = Now() - 60, got_item_id = GIFT_ITEM, num = 1, limit = 1 });
 			old.stores.Add(new PBTowerStore { roleId = OLD_ALLIANCE_ID, roleName = "Admiral", marchId = OLD_STORE_MARCH, beginTime = Now(), endTime = Now() + 3600 });
 			_Alliances.Add(old);
 		}
@@ -597,15 +599,22 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CHANGE_NAME:
 						PBString name = Read<PBString>(body);
-						if (Role != null && NameFree(name.value))
+						if (Role == null || !NameFree(name.value))
 						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NAME_TAKEN }));
+							break;
+						}
+						// a rename card from the bag, else its gold
+						List<KeyValuePair<int, object>> card = AddItems == null ? null : AddItems(RENAME_CARD, -1);
+						if (card != null || PayGold(Role, (int)ExlDataMgr.Item.GetRowById(RENAME_CARD).GetRowField(ExlField_Item.Cost), replies))
+						{
+							if (card != null)
+							{
+								replies.AddRange(card);
+							}
 							Role.city_name = name.value;
 							Role.change_name_count++;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeName, name));
-						}
-						else
-						{
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NAME_TAKEN }));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CHANGE_NAME_CHECK:
@@ -687,14 +696,15 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_TOWER_STORE_HELP:
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_TOWER_STORE_HELP_ALL:
-						long marchId = request == C2S_ActionEnumEnum.C2S_ALLIANCE_TOWER_STORE_HELP ? Read<PBLong>(body).value : 0;
+						// one store's help names its owner (as its row sends it), the help of all none
+						long owner = request == C2S_ActionEnumEnum.C2S_ALLIANCE_TOWER_STORE_HELP ? Read<PBLong>(body).value : 0;
 						List<PBIntLongKeyValue> helped = new List<PBIntLongKeyValue>();
 						if (InAlliance() != null)
 						{
 							int limit = int.Parse(ExlField_GameConfig.GetArg3(97));
 							foreach (PBTowerStore store in InAlliance().stores)
 							{
-								if ((marchId == 0 || store.marchId == marchId) && store.roleId != RoleId() && !store.helpedRoles.Contains(RoleId()) && store.helpedRoles.Count < limit + store.helpLimit4Boosts)
+								if ((owner == 0 || store.roleId == owner) && store.roleId != RoleId() && !store.helpedRoles.Contains(RoleId()) && store.helpedRoles.Count < limit + store.helpLimit4Boosts)
 								{
 									store.helpedRoles.Add(RoleId());
 									helped.Add(new PBIntLongKeyValue { key = store.marchId, value = RoleId() });
@@ -1148,7 +1158,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Claiming a gift (extend1 "1") gives its item and the alliance GIFT_EXP; "2" drops a gift;
+		/// Claiming a gift (extend1 "1") gives its item and the alliance the gift's experience (GiftExp); "2" drops a gift;
 		/// "3" clears the claimed and the expired ones.
 		/// </summary>
 		private void Gift(PBAlliance alliance, C2SAllianceOperate request, List<KeyValuePair<int, object>> replies)
@@ -1161,7 +1171,7 @@ namespace GameServer
 					return;
 				}
 				gift.state = GIFT_CLAIMED;
-				alliance.gift_exp += GIFT_EXP;
+				alliance.gift_exp += GiftExp(gift);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceGiftChangeExp, new PBLong { value = alliance.gift_exp }));
 				replies.Add(AddItem(gift.got_item_id, gift.num));
 			}
@@ -1182,6 +1192,20 @@ namespace GameServer
 				return;
 			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOptResp, new S2CAllianceOperate { opt_type = GIFT_OPERATE, extend = request.extend1, be_opt_role_id = request.be_operated_role_id, name = RoleName() }));
+		}
+
+		/// <summary>The alliance gift experience of a gift: its AllianceGift row's (by its type and level), as its row on the gift screen shows it.</summary>
+		private static int GiftExp(PBAllianceGift gift)
+		{
+			for (int i = 0; i < ExlDataMgr.AllianceGift.GetRowCount(); i++)
+			{
+				ExlRow row = ExlDataMgr.AllianceGift.GetRowByIndex(i);
+				if ((int)row.GetRowField(ExlField_AllianceGift.QualityID) == gift.type && (int)row.GetRowField(ExlField_AllianceGift.Gift_Lv) == gift.level)
+				{
+					return (int)row.GetRowField(ExlField_AllianceGift.GiftExp);
+				}
+			}
+			return 0;
 		}
 
 		/// <summary>

@@ -257,40 +257,33 @@ public class SocialTests : GameSession
 		Assert.Equal(2, Game.AlliancesMgr.AllianceInfo.members_num);
 	}
 
-	/// <summary>Renaming the role changes the city name the game holds.</summary>
+	/// <summary>
+	/// The rename screen (StrongholdChangeName's button) checks the name first: another player's
+	/// name is refused with its tip; a free one opens the rename card's window (ItemSingle), whose
+	/// button, with no card in the bag, renames the role for the card's gold that it shows.
+	/// </summary>
 	[Fact]
 	public void RenameChangesTheRolesName()
 	{
-		Assert.True(GameSendMsg.C2SChangeName("Renamed"));
-		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.city_name == "Renamed"));
-	}
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		string before = role.city_name;
+		CityScreens();
+		StrongholdChangeName rename = Screen<StrongholdChangeName>(typeof(UpdateForbid), typeof(ItemSingle));
+		rename.InputUserName.value = "Admiral";
+		rename.gameObject.SendMessage("ClickChangeName");
+		Assert.True(Frames(() => ErrorText() != null));
+		Assert.Equal(ExlField_Cue.GetMessageById(SocialHandlers.NAME_TAKEN), ErrorText());
+		Assert.Null(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ItemSingle>());
 
-	/// <summary>
-	/// The rename screen checks the name first: another player's name fails the check and the
-	/// rename; a free one passes.
-	/// </summary>
-	[Fact]
-	public void AnotherPlayersNameIsRefused()
-	{
-		string before = Singleton<Game>.Instance.ClientRoleInfo.city_name;
-		bool free = false;
-		Game.OnStrongholdCheckName onCheck = () => free = true;
-		Singleton<Game>.Instance.StrongholdCheckName += onCheck;
-		try
-		{
-			Assert.True(GameSendMsg.C2SCheckName("Admiral"));
-			Assert.True(GameSendMsg.C2SChangeName("Admiral"));
-			AnsweredSoFar();
-			Assert.False(free);
-			Assert.Equal(before, Singleton<Game>.Instance.ClientRoleInfo.city_name);
-
-			Assert.True(GameSendMsg.C2SCheckName("Free Name"));
-			Assert.True(Pump(() => free));
-		}
-		finally
-		{
-			Singleton<Game>.Instance.StrongholdCheckName -= onCheck;
-		}
+		rename.InputUserName.value = "Renamed";
+		rename.gameObject.SendMessage("ClickChangeName");
+		ItemSingle card = null;
+		Assert.True(Frames(() => (card = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ItemSingle>()) != null));
+		long gold = role.gold - int.Parse(card.CostNum.text.Replace(",", string.Empty));
+		Assert.Equal(before, role.city_name);
+		card.gameObject.SendMessage("ClickUseItem");
+		Assert.True(Frames(() => role.city_name == "Renamed"));
+		Assert.Equal(gold, role.gold);
 	}
 
 	/// <summary>Going back to the normal avatar drops the uploaded one.</summary>
@@ -331,7 +324,7 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID && Game.AlliancesMgr.AllianceInfo.members_num == 2));
 	}
 
-	/// <summary>The alliance screen's member list gives the manager the role's own rank, and the role's row (AllianceMemberList) its power.</summary>
+	/// <summary>The alliance screen's member list (AllianceUI, as it opens) gives the manager the role's own rank, and the role's row (AllianceMemberList) its power.</summary>
 	[Fact]
 	public void MemberListGivesTheRolesRank()
 	{
@@ -339,8 +332,9 @@ public class SocialTests : GameSession
 		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
 		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0 && data[RoleDatas.PLANE_POWER] > 0));
 		Game.AlliancesMgr.SelfRank = -1;
-		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
-		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == 1));
+		CityScreens();
+		Screen<AllianceUI>();
+		Assert.True(Frames(() => Game.AlliancesMgr.SelfRank == 1));
 		Assert.Equal(2, Game.AlliancesMgr.AllianceInfo.members.Count);
 		AllianceMemberList row = Screen<AllianceMemberList>();
 		row.InitMemberList(Game.AlliancesMgr.AllianceInfo.members.Find(m => m.rank == 1), true);
@@ -348,15 +342,19 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// Helping a member's request takes it off the role's help list and earns loyalty, once; the
-	/// loyalty pays for an item of the alliance store, which was refused before.
+	/// Helping the members' requests (the city's alliance help button, WorldCenterCity) takes them
+	/// off the role's help list and earns loyalty, once; the loyalty pays for an item of the alliance
+	/// store (its buy window's button, AllianceStoreBuyItem), which was refused before.
 	/// </summary>
 	[Fact]
 	public void HelpEarnsLoyaltyThatTheStoreTakes()
 	{
 		JoinOldAlliance();
-		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_HELPS));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.helps.Exists(h => h.role_id == SocialHandlers.OLD_ALLIANCE_ID)));
+		Assert.True(Game.AlliancesMgr.AllianceInfo.helps.Exists(h => h.role_id == SocialHandlers.OLD_ALLIANCE_ID));
+		CityScreens();
+		AllianceStoreBuyItem buy = Screen<AllianceStoreBuyItem>();
+		buy.InitStoreBuyItem(ExlDataMgr.Item.GetRowById(2001));
+		WorldCenterCity city = Screen<WorldCenterCity>();
 
 		int bought = 0;
 		Game.OnS2CAllianceStoreItemBuy onBuy = id => bought = id;
@@ -364,22 +362,23 @@ public class SocialTests : GameSession
 		try
 		{
 			// no loyalty yet: the store refuses; the world line after it shows the refusal has passed
-			Assert.True(GameSendMsg.C2SAllianceBuyItem(2001));
+			buy.gameObject.SendMessage("ClickBuyItemBtn");
 			AnsweredSoFar();
 			Assert.Equal(0, bought);
 
-			Assert.True(GameSendMsg.AllianceHelpTime(SocialHandlers.OLD_ALLIANCE_ID, SocialHandlers.OLD_HELP_QUEUE, 1, 0));
-			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.loyalty == SocialHandlers.HELP_LOYALTY
+			city.gameObject.SendMessage("ClickAllianceHelpBtn");
+			Assert.True(Frames(() => Singleton<Game>.Instance.ClientRoleInfo.loyalty == SocialHandlers.HELP_LOYALTY
 				&& !Game.AlliancesMgr.AllianceInfo.helps.Exists(h => h.role_id == SocialHandlers.OLD_ALLIANCE_ID)));
 
-			// a second help of the same request counts nothing, and the list still leaves it out
-			Assert.True(GameSendMsg.AllianceHelpTime(SocialHandlers.OLD_ALLIANCE_ID, SocialHandlers.OLD_HELP_QUEUE, 1, 0));
+			// a second help counts nothing, and the list still leaves the request out
+			city.gameObject.SendMessage("ClickAllianceHelpBtn");
 			Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_HELPS));
-			Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.helps.Count == 0));
+			AnsweredSoFar();
+			Assert.Empty(Game.AlliancesMgr.AllianceInfo.helps);
 			Assert.Equal(SocialHandlers.HELP_LOYALTY, Singleton<Game>.Instance.ClientRoleInfo.loyalty);
 
-			Assert.True(GameSendMsg.C2SAllianceBuyItem(2001));
-			Assert.True(Pump(() => bought == 2001));
+			buy.gameObject.SendMessage("ClickBuyItemBtn");
+			Assert.True(Frames(() => bought == 2001));
 		}
 		finally
 		{
@@ -390,23 +389,29 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// The gift list drops the expired gift; claiming the other gives its item and the alliance
-	/// gift experience, and the claimed gift stays listed as claimed.
+	/// The gift list (the alliance screen's, AllianceUI, as it opens) drops the expired gift;
+	/// claiming the other (its row's button, AllianceGiftsList) gives its item and the alliance gift
+	/// experience, and the claimed gift stays listed as claimed.
 	/// </summary>
 	[Fact]
 	public void ClaimedGiftGivesItsItemAndExperience()
 	{
 		JoinOldAlliance();
+		AnsweredSoFar();
 		Game.AlliancesMgr.AllianceInfo.gifts.Clear();
-		Assert.True(GameSendMsg.C2SGetAlliacnePartList((int)ALLIACNE_GET_PARTLIST_TYPE.TYPE_LICENSE));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.gifts.Count == 1));
+		CityScreens();
+		Screen<AllianceUI>();
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.gifts.Count == 1));
 		PBAllianceGift gift = Game.AlliancesMgr.AllianceInfo.gifts[0];
 		Assert.Equal((int)GiftState.CAN_GET, gift.state);
 		int items = Game.ItemsMgr.ItemOwnCount(gift.got_item_id);
 
-		Assert.True(GameSendMsg.C2SAllianceOperate((int)ALLIANCE_OPERATE_TYPE.ALLIANCE_OPERATE_CLEAR_GIFT, gift.index, "1", string.Empty, null, gift.type.ToString(), null));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.gift_exp == SocialHandlers.GIFT_EXP));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(gift.got_item_id) == items + gift.num));
+		AllianceGiftsList row = Screen<AllianceGiftsList>();
+		row.InitAllianceGiftsList(gift);
+		// the experience its row shows
+		int exp = int.Parse(row.JunGongNum.text.Substring(2));
+		row.gameObject.SendMessage("ClickStateBtn");
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.gift_exp == exp && exp > 0 && Game.ItemsMgr.ItemOwnCount(gift.got_item_id) == items + gift.num));
 
 		Game.AlliancesMgr.AllianceInfo.gifts.Clear();
 		Assert.True(GameSendMsg.C2SGetAlliacnePartList((int)ALLIACNE_GET_PARTLIST_TYPE.TYPE_LICENSE));
@@ -415,37 +420,57 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// The leader of a new alliance chooses its research from the science tree; a plain member of
-	/// another alliance may not.
+	/// The leader of a new alliance chooses its research from the science tree (a tech's window,
+	/// AllianceTowerTechDetailUI, its choose button); a plain member of another alliance is told he
+	/// may not.
 	/// </summary>
 	[Fact]
 	public void OnlyOfficersChooseTheResearch()
 	{
 		Assert.True(GameSendMsg.C2SCreatAlliance("Science Fleet", "SF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Science Fleet"));
-		Assert.True(GameSendMsg.C2SGetAllianceCVPTech());
-		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != null && Game.AlliancesMgr.TechInfo.scienceInfo != null));
+		// the tree the tech screen asks for as it opens (one of an earlier alliance may be left)
+		PBAllianceSciencePanleInfo left = Game.AlliancesMgr.TechInfo;
+		Game.AlliancesMgr.OpenCVPTree(true);
+		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != left && Game.AlliancesMgr.TechInfo.scienceInfo != null));
 		Assert.Equal(0, Game.AlliancesMgr.GetTechLvById(101));
 
-		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
-		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo.scienceInfo.scienceId == 101));
+		ChooseResearch(101);
+		Assert.True(Frames(() => Game.AlliancesMgr.TechInfo.scienceInfo.scienceId == 101));
 	}
 
 	[Fact]
 	public void PlainMemberCannotChooseTheResearch()
 	{
 		JoinOldAlliance();
-		Assert.True(GameSendMsg.C2SGetAllianceCVPTech());
-		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != null && Game.AlliancesMgr.TechInfo.scienceInfo != null && Game.AlliancesMgr.TechInfo.scienceInfo.scienceId == 0));
+		PBAllianceSciencePanleInfo left = Game.AlliancesMgr.TechInfo;
+		Game.AlliancesMgr.OpenCVPTree(true);
+		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != left && Game.AlliancesMgr.TechInfo.scienceInfo != null && Game.AlliancesMgr.TechInfo.scienceInfo.scienceId == 0));
 
-		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
-		Assert.True(GameSendMsg.C2SGetAllianceCVPTech());
-		PBAllianceSciencePanleInfo before = Game.AlliancesMgr.TechInfo;
-		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != before));
+		ChooseResearch(101);
+		Assert.Equal(ExlField_Cue.GetMessageById(-127027), ErrorText());
+		AnsweredSoFar();
 		Assert.Equal(0, Game.AlliancesMgr.TechInfo.scienceInfo.scienceId);
 	}
 
-	/// <summary>Helping a member's resources in the alliance tower counts the role among its helpers, once.</summary>
+	/// <summary>A tech's window of the science tree (AllianceTowerTechDetailUI), its choose button pressed.</summary>
+	private static void ChooseResearch(int tech)
+	{
+		CityScreens();
+		// the alliance screen, opened first, gives the role's rank
+		Game.AlliancesMgr.SelfRank = -1;
+		Screen<AllianceUI>();
+		Assert.True(Frames(() => Game.AlliancesMgr.SelfRank > 0));
+		AllianceTowerTechDetailUI detail = Screen<AllianceTowerTechDetailUI>();
+		detail.Init(tech, Game.AlliancesMgr.GetTechLvById(tech));
+		detail.OnClickChooseBtn();
+	}
+
+	/// <summary>
+	/// Helping a member's resources in the alliance tower (the tower screen's row of them,
+	/// AllianceTowerResOptList, its help button) counts the role among their helpers, once: the
+	/// screen's help of all counts him no second time.
+	/// </summary>
 	[Fact]
 	public void TowerStoreHelpCountsTheRoleOnce()
 	{
@@ -454,11 +479,15 @@ public class SocialTests : GameSession
 		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_TOWER));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.marchId == SocialHandlers.OLD_STORE_MARCH)));
 		PBTowerStore store = Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.marchId == SocialHandlers.OLD_STORE_MARCH);
+		CityScreens();
+		AllianceTowerResUI tower = Screen<AllianceTowerResUI>(t => t.ResOptTable.AddComponent<UITable>(), typeof(AllianceTowerResOptList));
+		AllianceTowerResOptList row = null;
+		Assert.True(Frames(() => (row = tower.ResOptTable.GetComponentInChildren<AllianceTowerResOptList>()) != null));
 
-		Assert.True(GameSendMsg.AllianceTowerResHelp(SocialHandlers.OLD_STORE_MARCH));
+		row.gameObject.SendMessage("ClickHelpBtn");
 		long role = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-		Assert.True(Pump(() => store.helpedRoles.Contains(role)));
-		Assert.True(GameSendMsg.AllianceTowerResHelpAll());
+		Assert.True(Frames(() => store.helpedRoles.Contains(role)));
+		tower.HelpAllResOptList();
 		Game.AlliancesMgr.AllianceResOptInfoList.Clear();
 		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_TOWER));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.marchId == SocialHandlers.OLD_STORE_MARCH)));
@@ -769,6 +798,8 @@ public class SocialTests : GameSession
 			: row == typeof(AllianceMainUI) ? "Prefabs/Alliance/AllianceMainUI"
 			: row == typeof(AllianceJoinList) ? "Prefabs/Alliance/AllianceJoinList"
 			: row == typeof(MailList) ? "Prefabs/Mail/MailList"
+			: row == typeof(ItemSingle) ? "Prefabs/Items/ItemSingle"
+			: row == typeof(AllianceTowerResOptList) ? "Prefabs/Alliance/AllianceTowerResOptList"
 			: "Prefabs/" + row.Name;
 	}
 
