@@ -1,6 +1,6 @@
 // The social jobs through the game's own screens (their buttons' handlers, made where their
-// prefabs would be) or request senders (GameSendMsg, as the mail, chat and ranking screens send
-// them) and reply handlers (GameProcessMsg), against the game server stand-in's social part
+// prefabs would be; setup steps and checks may send their requests directly, GameSendMsg) and
+// reply handlers (GameProcessMsg), against the game server stand-in's social part
 // (stubs/GameServer/SocialHandlers), one for the server: two accounts of one stand-in meet
 // (letters, from a thread and the compose form, world, room and private lines, friend invitations,
 // one's alliance applied to and joined by the other, promoted or kicked while he plays, demoted, handed over,
@@ -286,13 +286,16 @@ public class SocialTests : GameSession
 		Assert.Equal(gold, role.gold);
 	}
 
-	/// <summary>Going back to the normal avatar drops the uploaded one.</summary>
+	/// <summary>Going back to the normal avatar (the role screen's button, RoleAttrbute, its confirm box) drops the uploaded one.</summary>
 	[Fact]
 	public void NormalAvatarDropsTheUploadedOne()
 	{
 		Singleton<Game>.Instance.ClientRoleInfo.avatarCustom = "uploaded.png";
-		Assert.True(GameSendMsg.C2SNormalPhoto());
-		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.avatarCustom == string.Empty));
+		CityScreens();
+		RoleAttrbute screen = Screen<RoleAttrbute>(r => StandInScene.FillReferences(r.UITip, 1));
+		screen.OnClickNormalPhoto();
+		screen.GetComponentInChildren<MessageBoxMgr>().gameObject.SendMessage("OnClickOK");
+		Assert.True(Frames(() => Singleton<Game>.Instance.ClientRoleInfo.avatarCustom == string.Empty));
 	}
 
 	/// <summary>Deleting mails the manager does not hold changes no count.</summary>
