@@ -159,8 +159,8 @@ namespace GameServer
 		/// <summary>The role that sent the request being answered.</summary>
 		private PBRoleInfo Role;
 
-		/// <summary>Changes the count of an item in the role's bag (the events part's): null when it has too few.</summary>
-		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
+		/// <summary>Changes the count of an item in the requesting role's bag (its account's events part's): null when it has too few.</summary>
+		private Func<int, int, List<KeyValuePair<int, object>>> AddItems;
 
 		/// <summary>What one role has here.</summary>
 		private class Own
@@ -257,12 +257,13 @@ namespace GameServer
 		}
 
 
-		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role)
+		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role, Func<int, int, List<KeyValuePair<int, object>>> addItems = null)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
 				Role = role;
+				AddItems = addItems;
 				Own me = Mine();
 				switch (request)
 				{

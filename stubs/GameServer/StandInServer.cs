@@ -133,7 +133,8 @@ namespace GameServer
 			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b, c.Role));
 			// a main quest's reward is the city's to give, a daily mission's the events part's
 			Register(new int[] { C2S_ActionEnumEnum.C2S_DELIVER_MISSION }, (c, id, b) => c.Account.CityUi.Deliver(id, b, c.Role) ?? c.Account.EventsShop.Answer(id, b, c.Role));
-			Register(SocialHandlers.Requests, (c, id, b) => c.Account.Social.Answer(id, b, c.Role));
+			// what players share is one for the server; a rename card comes from the requesting account's bag
+			Register(SocialHandlers.Requests, (c, id, b) => c.Account.Social.Answer(id, b, c.Role, c.Account.EventsShop.AddItems));
 			Register(RoleDatas.Requests, (c, id, b) => RoleDatas.Answer(id, b, c.Role));
 		}
 
