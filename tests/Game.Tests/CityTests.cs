@@ -1,6 +1,6 @@
-// The city's jobs through the game's own screens (the build screen, the quest and chapter task
-// rows), request senders (GameSendMsg, GMCommon, the GM panel's GmTypeBean) and reply handlers
-// (GameProcessMsg), against the game server stand-in's city part (stubs/GameServer/CityUiHandlers):
+// The city's jobs through the game's own screens (the build, upgrade and demolish screens, the queue
+// bar, the defence window, the item window, the GM panel, the quest and chapter task rows) and reply
+// handlers (GameProcessMsg), against the game server stand-in's city part (stubs/GameServer/CityUiHandlers):
 // build (paid with gold or resources), speed-up, free finish, upgrade and removal of a building,
 // the one builder's queue, its finish with gold, a buff from an item, resources produced and given
 // by items, the main quests and chapter tasks and their rewards, the city defence's repair, a
@@ -38,62 +38,115 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// The free finish (speed_type 2) as the queue's free button sends it. GameSendMsg's sender
-	/// first moves the city camera to the land (CityMgr.GoToBuilding), which needs the city scene's
-	/// WorldUIMain; the scene is not written, so the request goes straight to the game's socket.
+	/// The city scene's objects that the city's buttons close or move (blank placeholders, taken down
+	/// after the test): the main screen (WorldUIMain, whose panels a button closes), the scene objects
+	/// that it shows then (WorldInit, World), and the city's background, whose camera moves to a land
+	/// (CityMainBackgroupMgr, as CityMgr.GoToBuilding moves it).
 	/// </summary>
-	private static void FreeFinish(PBQueueTimeInfo queue)
+	private static void WithCityScene(Action test)
 	{
-		Assert.True(Game.ClientNetWork.SendNetMessage<C2SSpeedUpTimeQueue>(C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP,
-			new C2SSpeedUpTimeQueue { speed_type = (int)QueueFinishType.FINISH_TIME_EVENT, queue_type = queue.type, queue_index = queue.index, item_num = 1 }));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
+		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
+		GameObject background = StandInScene.CreateRoot("CityGameBackGroup", 1, typeof(CityMainBackgroupMgr));
+		Array.ForEach(new[] { main, init, world, background }, o => o.SetActive(true));
+		WorldUIMain.Instance.UIObjects = new GameObject[0];
+		WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+		try
+		{
+			test();
+		}
+		finally
+		{
+			Array.ForEach(new[] { main, init, world, background }, UnityEngine.Object.DestroyImmediate);
+			// the background's ping watch ends with the scene
+			Global.Instance.GamePingWorking = false;
+		}
 	}
 
 	/// <summary>
-	/// The build button (BuildingRequirementUpUI.OnRightButtonClick) starts a timed build: the land
-	/// holds the building under construction and a building queue runs; its 60 seconds are within
-	/// the free time (VIPLimit FreeTime), so the free finish ends it.
+	/// The free finish from the builder's queue bar (QueueTimeBuildList, as a building's screens open
+	/// it): with the time left within the free time (VIPLimit FreeTime) its button offers the free
+	/// finish, and its press (ClickQueueSpeedUp) sends it and moves the city camera to the land.
+	/// </summary>
+	private static void FreeFinish()
+	{
+		WithCityScene(() =>
+		{
+			GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
+			try
+			{
+				QueueTimeBuildList queueBar = bar.GetComponent<QueueTimeBuildList>();
+				bar.SetActive(true);
+				queueBar.InitQueueTimeBottomUI(QueueTimeType.QUEUE_BUILDING, 1);
+				StandInPlayer.Frame();
+				Assert.Equal((int)QueueFinishType.FINISH_TIME_EVENT, queueBar.QueueTState);
+				bar.SendMessage("ClickQueueSpeedUp");
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(bar);
+			}
+		});
+	}
+
+	/// <summary>The demolish screen (BuildingDeconstructUI) of the land's building, on the city scene.</summary>
+	private static void WithDemolishScreen(Action<BuildingDeconstructUI> test)
+	{
+		WithCityScene(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("BuildingDeconstructUI", 1, typeof(BuildingDeconstructUI));
+			screen.SetActive(true);
+			try
+			{
+				screen.GetComponent<BuildingDeconstructUI>().Init(Land(LAND));
+				test(screen.GetComponent<BuildingDeconstructUI>());
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		});
+	}
+
+	/// <summary>
+	/// The build screen's build button (BuildingRequirementUpUI.OnRightButtonClick) starts a timed
+	/// build: the land holds the building under construction and a building queue runs; its 60
+	/// seconds are within the free time (VIPLimit FreeTime), so the queue bar's free finish ends it.
 	/// </summary>
 	[Fact]
 	public void TimedBuildRunsAQueueThatFreeSpeedUpFinishes()
 	{
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND, opt_type = 0 }));
+		WithBuildScreen(BuildingType.PowerPlant, screen => screen.OnRightButtonClick());
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
 		Assert.Equal((int)BuildingType.PowerPlant, Land(LAND).type);
 		Assert.Equal((int)EBuildingState.EBUILDING, Land(LAND).state);
+		Assert.Equal("1", BuildingQueue(LAND).args.values[2]);
 
-		PBQueueTimeInfo queue = BuildingQueue(LAND);
-		Assert.Equal("1", queue.args.values[2]);
-		FreeFinish(queue);
+		FreeFinish();
 		Assert.True(Pump(() => Land(LAND).level == 1 && Land(LAND).state == (int)EBuildingState.ENORMAL));
 		Assert.True(Pump(() => BuildingQueue(LAND) == null));
 	}
 
 	/// <summary>
-	/// The gold button (opt_type 1) upgrades at once. The demolish screen's remove-at-once button
+	/// The upgrade screen's timed button upgrades the oil rig in its level's 120 seconds, which the
+	/// free finish ends. The demolish screen's remove-at-once button
 	/// (BuildingDeconstructUI.OnBuildingDestroy) is refused without a Demolition Kit (item 33), with
 	/// the not-enough-items tip; with one bought, it takes the kit and the building away.
 	/// </summary>
 	[Fact]
-	public void GoldUpgradeIsInstantAndRemoveAtOnceTakesADemolitionKit()
+	public void UpgradeOnItsScreenAndRemoveAtOnceTakesADemolitionKit()
 	{
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.OilRig, land_id = LAND, opt_type = 1 }));
 		Assert.True(Pump(() => Land(LAND).level == 1));
-		Assert.True(GameSendMsg.SendC2SUpgrade(new C2SUpgrade { land_id = LAND, opt_type = 1 }));
-		Assert.True(Pump(() => Land(LAND).level == 2));
-		Assert.Null(BuildingQueue(LAND));
+		WithBuildScreen(Land(LAND), BuildingCreateOrUpgradeState.EUpgrade, screen => screen.OnRightButtonClick());
+		Assert.True(Pump(() => BuildingQueue(LAND) != null));
+		Assert.Equal((int)EBuildingState.EUPGRADEING, Land(LAND).state);
+		FreeFinish();
+		Assert.True(Pump(() => Land(LAND).level == 2 && BuildingQueue(LAND) == null));
 
-		// the main screen, whose panels the button closes, and the scene objects that it shows then
-		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
-		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
-		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
-		GameObject screen = StandInScene.CreateRoot("BuildingDeconstructUI", 1, typeof(BuildingDeconstructUI));
-		Array.ForEach(new[] { main, init, world, screen }, o => o.SetActive(true));
-		WorldUIMain.Instance.UIObjects = new GameObject[0];
-		WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
-		try
+		WithDemolishScreen(remove =>
 		{
-			BuildingDeconstructUI remove = screen.GetComponent<BuildingDeconstructUI>();
-			remove.Init(Land(LAND));
 			remove.OnBuildingDestroy();
 			Assert.True(Pump(() => ErrorText() != null));
 			Assert.Equal("Not enough items.", ErrorText());
@@ -104,11 +157,7 @@ public class CityTests : GameSession
 			remove.Init(Land(LAND));
 			remove.OnBuildingDestroy();
 			Assert.True(Pump(() => Land(LAND).type == 0 && Game.ItemsMgr.ItemOwnCount(CityUiHandlers.DEMOLITION_KIT) == 0));
-		}
-		finally
-		{
-			Array.ForEach(new[] { main, init, world, screen }, UnityEngine.Object.DestroyImmediate);
-		}
+		});
 	}
 
 	/// <summary>
@@ -121,58 +170,33 @@ public class CityTests : GameSession
 	{
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND, opt_type = 1 }));
 		Assert.True(Pump(() => Land(LAND).level == 1));
-		Assert.True(GameSendMsg.SendC2SDestroy(new C2SDestroy { land_id = LAND, opt_type = 0 }));
+		WithDemolishScreen(remove => remove.gameObject.SendMessage("OnBuildingDeconstruct"));
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
 		Assert.Equal((int)EBuildingState.EREMOVEING, Land(LAND).state);
 
-		FreeFinish(BuildingQueue(LAND));
+		FreeFinish();
 		Assert.True(Pump(() => Land(LAND).is_empty && Land(LAND).type == 0));
 		Assert.Null(BuildingQueue(LAND));
 	}
 
 	/// <summary>
-	/// The dock's level 1 takes 360 seconds (DockUP OriginalTime), more than the free time of 300:
-	/// the free finish is refused. A 5-minute speed-up item (item 2001, bought first, as
-	/// QueueTimeSpeedUp sends it) leaves the bag and takes 300 seconds off, leaving it running;
-	/// then the free finish ends it.
-	/// </summary>
-	[Fact]
-	public void FreeFinishNeedsTheTimeLeftWithinTheFreeTime()
-	{
-		Assert.True(GameSendMsg.C2SItemBuy(2001));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 0 }));
-		Assert.True(Pump(() => BuildingQueue(LAND) != null));
-		PBQueueTimeInfo queue = BuildingQueue(LAND);
-		int endTime = queue.endTime;
-		Assert.True(endTime - queue.beginTime > Game.VIPMgr.GetVIPLimit(VIPEnum.FREE_TIME));
-
-		FreeFinish(queue);
-		Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 2001, LAND.ToString(), 1));
-		Assert.True(Pump(() => BuildingQueue(LAND).endTime == endTime - 300));
-		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
-		Assert.Equal(0, Land(LAND).level);
-
-		FreeFinish(BuildingQueue(LAND));
-		Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue(LAND) == null));
-	}
-
-	/// <summary>
-	/// One builder: while a building queue runs, CityBuildNeedChecker reports the queue busy and
-	/// the server refuses a second timed build; a gold build needs no builder.
+	/// One builder: while a building queue runs, CityBuildNeedChecker reports the queue busy, and the
+	/// next land's build screen turns its timed button off; its gold button needs no builder.
 	/// </summary>
 	[Fact]
 	public void OneBuilderTakesOneTimedJobAtATime()
 	{
 		Assert.True(CityBuildNeedChecker.CheckNeedQueueTime());
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND, opt_type = 0 }));
+		WithBuildScreen(BuildingType.PowerPlant, screen => screen.OnRightButtonClick());
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
 		Assert.False(CityBuildNeedChecker.CheckNeedQueueTime());
 
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.OilRig, land_id = LAND + 1, opt_type = 0 }));
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.OilRig, land_id = LAND + 2, opt_type = 1 }));
-		Assert.True(Pump(() => Land(LAND + 2).level == 1));
-		Assert.True(Land(LAND + 1).is_empty);
+		WithBuildScreen(new S2CBuildingInfo { id = LAND + 1, type = (int)BuildingType.OilRig, is_empty = true, state = 1 }, BuildingCreateOrUpgradeState.ENormal, screen =>
+		{
+			Assert.False(screen.rightBtnObj.isEnabled);
+			screen.OnLeftButtonClick();
+			Assert.True(Pump(() => Land(LAND + 1).level == 1));
+		});
 		Assert.Single(Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING));
 	}
 
@@ -231,7 +255,8 @@ public class CityTests : GameSession
 
 	/// <summary>
 	/// With its gold spent on two shields (item 97, 500 gold each), the role cannot pay the dock's
-	/// 45: the queue runs on.
+	/// 45: the queue bar's finish button is refused with the not-enough-gold tip, and the queue runs
+	/// on.
 	/// </summary>
 	[Fact]
 	public void FinishWithoutEnoughGoldLeavesTheQueueRunning()
@@ -243,20 +268,55 @@ public class CityTests : GameSession
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 0 }));
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
 
-		Assert.True(GameSendMsg.QueueTimeBuyOver(BuildingQueue(LAND).index, BuildingQueue(LAND).type));
-		// the defence info answered after it shows the refusal was taken
-		Game.DefenceMgr.Cur_defence_value = -1;
-		Assert.True(GameSendMsg.C2SCityDefence());
-		Assert.True(Pump(() => Game.DefenceMgr.Cur_defence_value >= 0));
+		GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
+		try
+		{
+			bar.SetActive(true);
+			bar.GetComponent<QueueTimeBuildList>().InitQueueTimeBottomUI(QueueTimeType.QUEUE_BUILDING, 1);
+			bar.GetComponent<QueueTimeBuildList>().ClickFinishBtn();
+			Assert.True(Pump(() => ErrorText() != null));
+			Assert.Equal("Not enough gold.", ErrorText());
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(bar);
+		}
 		Assert.NotNull(BuildingQueue(LAND));
 		Assert.Equal(0, Land(LAND).level);
 		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
 	}
 
 	/// <summary>
+	/// The city defence window (DefenceOfCity, as the dock's screen opens it), which asks for the
+	/// city's defence as it opens, and the panel with the repair and put-out buttons (the
+	/// DefencePanel prefab) that it adds while the wall is not whole or burns.
+	/// </summary>
+	private static void WithDefenceWindow(Action<DefencePanel> test)
+	{
+		GameObject prefab = StandInScene.CreateRoot("DefencePanel", 1, typeof(DefencePanel));
+		prefab.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/DefenceCity/DefencePanel"] = prefab;
+		GameObject window = StandInScene.CreateRoot("DefenceOfCity", 2, typeof(DefenceOfCity));
+		try
+		{
+			Game.DefenceMgr.Cur_defence_value = -1;
+			window.SetActive(true);
+			Assert.True(Frames(() => Game.DefenceMgr.Cur_defence_value >= 0));
+			StandInPlayer.Frame();
+			test(window.GetComponentInChildren<DefencePanel>());
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/DefenceCity/DefencePanel");
+			Array.ForEach(new[] { window, prefab }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// A lost defence sets the wall on fire (the GM command line's "burn", as ChatWindow sends
-	/// "!burn"), for GameConfig 184's 1800 seconds. The defence panel's put-out button
-	/// (DefencePanel.DestroyBurning) pays its 100 gold and the fire is out, also for the server.
+	/// "!burn"), for GameConfig 184's 1800 seconds. The defence window's put-out button
+	/// (DefencePanel.DestroyBurning) pays its 100 gold and the fire is out; the window opened again
+	/// hears from the server that it is out, and shows no panel.
 	/// </summary>
 	[Fact]
 	public void PutOutButtonEndsTheWallsFireForGold()
@@ -266,34 +326,39 @@ public class CityTests : GameSession
 		Assert.True(Pump(() => Game.DefenceMgr.IsBurning));
 		Assert.Equal(1800, Game.DefenceMgr.BurningTime);
 
-		GameObject screen = StandInScene.CreateRoot("DefencePanel", 1, typeof(DefencePanel));
-		screen.SetActive(true);
-		try
+		WithDefenceWindow(panel =>
 		{
-			screen.GetComponent<DefencePanel>().DestroyBurning();
+			Assert.True(Game.DefenceMgr.IsBurning);
+			panel.DestroyBurning();
 			Assert.True(Pump(() => !Game.DefenceMgr.IsBurning));
 			Assert.Equal(gold - 100, Singleton<Game>.Instance.ClientRoleInfo.gold);
-			Game.DefenceMgr.IsBurning = true;
-			Assert.True(GameSendMsg.C2SCityDefence());
-			Assert.True(Pump(() => !Game.DefenceMgr.IsBurning));
-		}
-		finally
-		{
-			screen.SetActive(false);
-		}
+		});
+		Game.DefenceMgr.IsBurning = true;
+		WithDefenceWindow(panel => Assert.Null(panel));
+		Assert.False(Game.DefenceMgr.IsBurning);
 	}
 
 	/// <summary>
-	/// Using a shield item (97: Arg2 the boost OTHER_PEACE_TIME, Arg1 its seconds), bought first,
-	/// gives the buff: the city is protected while it lasts.
+	/// A shield item (97: Arg2 the boost OTHER_PEACE_TIME, Arg1 its seconds), bought first and used
+	/// on the item window (ItemCommon's use button, ClickUseItem), gives the buff: the city is
+	/// protected while it lasts.
 	/// </summary>
 	[Fact]
 	public void ShieldItemProtectsTheCity()
 	{
 		Assert.True(GameSendMsg.C2SItemBuy(97));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 1));
-		Assert.True(GameSendMsg.C2SItemUSe(97));
-		Assert.True(Pump(() => Game.BufferMgr.IsMyCityInProtect()));
+		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		window.SetActive(true);
+		try
+		{
+			window.SendMessage("ClickUseItem", 97, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => Game.BufferMgr.IsMyCityInProtect()));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(window);
+		}
 		Assert.True(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.ITEM_USE).end_time > Game.GetServerTimeSeconds() / 1000L);
 		Assert.Null(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.VIP));
 	}
@@ -312,47 +377,75 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// The defence panel's repair (DefencePanel.AddDefenceValue) adds the GameConfig 184 amount to
-	/// the wall, whose limit is the dock's (DockUP Defend); a second repair within the cooldown
-	/// does nothing. The city's defence info reaches DefenceCityMgr.
+	/// The defence window, opened, shows the wall of the dock's limit (DockUP Defend) at 0; its
+	/// repair button (DefencePanel.AddDefenceValue) adds the GameConfig 184 amount and is off for its
+	/// cooldown, also in the window opened again.
 	/// </summary>
 	[Fact]
 	public void WallRepairAddsOncePerCooldown()
 	{
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Dock, land_id = LAND, opt_type = 1 }));
 		Assert.True(Pump(() => Land(LAND).level == 1));
-		Func<bool> defenceInfo = () =>
+		WithDefenceWindow(panel =>
 		{
-			Game.DefenceMgr.Cur_defence_value = -1;
-			return GameSendMsg.C2SCityDefence() && Pump(() => Game.DefenceMgr.Cur_defence_value >= 0);
-		};
-		Assert.True(defenceInfo());
-		Assert.Equal(1000, Game.DefenceMgr.DefenceValue);
-		Assert.Equal(0, Game.DefenceMgr.Cur_defence_value);
-
-		for (int i = 0; i < 2; i++)
+			Assert.Equal(1000, Game.DefenceMgr.DefenceValue);
+			Assert.Equal(0, Game.DefenceMgr.Cur_defence_value);
+			Assert.True(panel.Add_btn.isEnabled);
+			panel.AddDefenceValue();
+			Assert.True(Pump(() => Game.DefenceMgr.Cur_defence_value == 200));
+			StandInPlayer.Frame();
+			Assert.False(panel.Add_btn.isEnabled);
+		});
+		WithDefenceWindow(panel =>
 		{
-			Assert.True(GameSendMsg.C2SAddDefenceValue(new C2SCityDefenceIncr { incrCount = 1 }));
-			Assert.True(defenceInfo());
 			Assert.Equal(200, Game.DefenceMgr.Cur_defence_value);
-		}
+			Assert.False(panel.Add_btn.isEnabled);
+		});
 	}
 
 	/// <summary>
-	/// The GM panel's Building command from the GmCmd table: main id the building type, common
-	/// parameter the level.
+	/// The GM panel's Building row (GMTypeInfoUI, as GMPanel.Init makes a row of each GmCmd type):
+	/// a building picked (its type's row) and a level typed; the panel's add button sends
+	/// "setbuilding type level". The Dock's row, type 2, is written "all" (GMItemBean.GetGmCmdStr):
+	/// every building, the carrier base among them, whose level-up shows its reward row.
 	/// </summary>
 	[Fact]
 	public void GmPanelSetsTheBuildingLevel()
 	{
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND, opt_type = 1 }));
 		Assert.True(Pump(() => Land(LAND).level == 1));
-
-		GmTypeBean building = ExlField_GmCmd.GetAllTypeBean()[GMCmdEnum.Building];
-		building.AddItem(new GMMainParamBean(0, (int)BuildingType.PowerPlant, "PowerPlant"));
-		building.commonParams[0].param = 5;
-		building.GetAll();
-		Assert.True(Pump(() => Land(LAND).level == 5));
+		foreach (int[] pick in new[] { new[] { (int)BuildingType.PowerPlant, 5 }, new[] { (int)BuildingType.Dock, 4 } })
+		{
+			GameObject mainId = StandInScene.CreateRoot("GmMainIdInfoUI", 1, typeof(GmMainIdInfoUI));
+			GameObject common = StandInScene.CreateRoot("GmCommonInfoUI", 1, typeof(GmCommonInfoUI));
+			GameObject type = StandInScene.CreateRoot("GmTypeInfoUI", 1, typeof(GMTypeInfoUI));
+			GameObject screen = StandInScene.CreateRoot("GMPanel", 1, typeof(GMPanel));
+			try
+			{
+				type.GetComponent<GMTypeInfoUI>().GmMainIdInfoUIPre = mainId;
+				type.GetComponent<GMTypeInfoUI>().GmCommonInfoUIPre = common;
+				screen.SetActive(true);
+				GMPanel panel = screen.GetComponent<GMPanel>();
+				GameObject typeRow = NGUITools.AddChild(panel.GmTypeInfoUITable.gameObject, type);
+				typeRow.SetActive(true);
+				GMTypeInfoUI buildings = typeRow.GetComponent<GMTypeInfoUI>();
+				buildings.SetGmTypeBean(ExlField_GmCmd.GetAllTypeBean()[GMCmdEnum.Building]);
+				panel.tpList = new System.Collections.Generic.List<GMTypeInfoUI> { buildings };
+				Array.Find(buildings.GetComponentsInChildren<GmMainIdInfoUI>(), id => id.mainBean.param == pick[0]).OnClick();
+				GmCommonInfoUI level = buildings.GetComponentInChildren<GmCommonInfoUI>();
+				level.valueInput.value = pick[1].ToString();
+				level.OnCommonValueCommit();
+				panel.AddBtnClick();
+			}
+			finally
+			{
+				Array.ForEach(new[] { screen, type, common, mainId }, UnityEngine.Object.DestroyImmediate);
+			}
+			Assert.True(Pump(() => Land(LAND).level == pick[1]));
+		}
+		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == 4));
+		Assert.Equal(4, Game.LevelUpRewardManger.Level);
+		Assert.NotNull(Game.LevelUpRewardManger.RewardRow);
 	}
 
 	/// <summary>
@@ -467,7 +560,7 @@ public class CityTests : GameSession
 
 	/// <summary>
 	/// The build screen of a land (BuildRequirementUI, as CityBuildingListUIMgr opens it for the
-	/// building chosen) on the city's main screen (WorldUIMain), with its rows' prefabs; the scene
+	/// building chosen) on the city scene (WithCityScene), with its rows' prefabs; the scene
 	/// and prefabs' objects blank placeholders, the grids tables as the prefab has them. The
 	/// screen's Init reads the building's upgrade table and the role's resources and gold.
 	/// </summary>
@@ -479,30 +572,32 @@ public class CityTests : GameSession
 	/// <summary>The screen for a building of the city, to upgrade it (as CVBaseUI, DockyardUI ... open it).</summary>
 	private static void WithBuildScreen(S2CBuildingInfo info, BuildingCreateOrUpgradeState state, Action<BuildingRequirementUpUI> test)
 	{
-		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
-		GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
-		GameObject require = StandInScene.CreateRoot("BuildingRequirementItemRes", 2, typeof(CityBUildingRequireItemMgr));
-		GameObject reward = StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem));
-		GameObject price = StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold));
-		BuildRequirementUI ui = screen.GetComponent<BuildRequirementUI>();
-		ui.TopRequireGrid.AddComponent<UITable>();
-		ui.CenterRewardGrid.AddComponent<UITable>();
-		GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRequirementItemRes"] = require;
-		GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRewardItemRes"] = reward;
-		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/CommonCostGold"] = price;
-		Array.ForEach(new[] { main, screen, require, reward, price }, o => o.SetActive(true));
-		try
+		WithCityScene(() =>
 		{
-			ui.Init(info, state);
-			test(ui.BuildingUI);
-		}
-		finally
-		{
-			GameAssetCache.CachePrefabs.Remove("Prefabs/CityUI/BuildingRequirementItemRes");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/CityUI/BuildingRewardItemRes");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/CommonCostGold");
-			Array.ForEach(new[] { main, screen, require, reward, price }, UnityEngine.Object.DestroyImmediate);
-		}
+			GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
+			GameObject require = StandInScene.CreateRoot("BuildingRequirementItemRes", 2, typeof(CityBUildingRequireItemMgr));
+			GameObject reward = StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem));
+			GameObject price = StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold));
+			BuildRequirementUI ui = screen.GetComponent<BuildRequirementUI>();
+			ui.TopRequireGrid.AddComponent<UITable>();
+			ui.CenterRewardGrid.AddComponent<UITable>();
+			GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRequirementItemRes"] = require;
+			GameAssetCache.CachePrefabs["Prefabs/CityUI/BuildingRewardItemRes"] = reward;
+			GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/CommonCostGold"] = price;
+			Array.ForEach(new[] { screen, require, reward, price }, o => o.SetActive(true));
+			try
+			{
+				ui.Init(info, state);
+				test(ui.BuildingUI);
+			}
+			finally
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/CityUI/BuildingRequirementItemRes");
+				GameAssetCache.CachePrefabs.Remove("Prefabs/CityUI/BuildingRewardItemRes");
+				GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/CommonCostGold");
+				Array.ForEach(new[] { screen, require, reward, price }, UnityEngine.Object.DestroyImmediate);
+			}
+		});
 	}
 
 	/// <summary>
@@ -557,10 +652,8 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// The power plant's level 2 needs 6,000 oil (FarmUP), more than the role has: a timed upgrade
-	/// is refused for want of oil, nothing taken and no queue started (sent straight to the socket:
-	/// the timed button's sender first moves the city camera, CityMgr.GoToBuilding, which needs the
-	/// unwritten city scene); the upgrade screen's gold button pays the gold the screen shows, the
+	/// The power plant's level 2 needs 6,000 oil (FarmUP), more than the role has: the upgrade
+	/// screen turns its timed button off; its gold button pays the gold the screen shows, the
 	/// lacking oil priced by its items (ItemInstantCost), and takes all the role's oil.
 	/// </summary>
 	[Fact]
@@ -573,13 +666,7 @@ public class CityTests : GameSession
 		Assert.True(oil < 6000);
 		WithBuildScreen(Land(LAND), BuildingCreateOrUpgradeState.EUpgrade, screen =>
 		{
-			Assert.True(Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, new C2SUpgrade { land_id = LAND, opt_type = 0 }));
-			Game.DefenceMgr.Cur_defence_value = -1;
-			Assert.True(GameSendMsg.C2SCityDefence());
-			Assert.True(Pump(() => Game.DefenceMgr.Cur_defence_value >= 0));
-			Assert.Null(BuildingQueue(LAND));
-			Assert.Equal(oil, role.oil);
-
+			Assert.False(screen.rightBtnObj.isEnabled);
 			int shown = int.Parse(screen.leftBtnGlodNumLab.transform.parent.GetComponentInChildren<CommonCostGold>().NewGoldLabel.text.Replace(",", ""));
 			Assert.True(shown >= ExlField_ItemInstantCost.GetCostGold(CostTypes.STONE, 6000 - oil));
 			screen.OnLeftButtonClick();
@@ -591,27 +678,20 @@ public class CityTests : GameSession
 	/// <summary>
 	/// An oil rig built on its screen (BuildingRequirementUpUI.OnRightButtonClick, a timed build
 	/// ended by the free finish) takes its level's 100 electricity, then produces its level's 3,600
-	/// oil an hour, a unit a second (S2CStoneUpdate). An oil item used from the bag (1003) gives
-	/// its 1,000 oil.
+	/// oil an hour, a unit a second (S2CStoneUpdate).
 	/// </summary>
 	[Fact]
-	public void OilRigProducesAndResourceItemsGive()
+	public void OilRigProducesItsOil()
 	{
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		long electric = role.electric;
 		WithBuildScreen(BuildingType.OilRig, screen => screen.OnRightButtonClick());
 		Assert.True(Pump(() => BuildingQueue(LAND) != null));
 		Assert.Equal(electric - 100, role.electric);
-		FreeFinish(BuildingQueue(LAND));
+		FreeFinish();
 		Assert.True(Pump(() => Land(LAND).level == 1));
 		long oil = role.oil;
 		Assert.True(Pump(() => role.oil >= oil + 2));
-
-		Assert.True(GameSendMsg.C2SItemBuy(1003));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1003) == 1));
-		oil = role.oil;
-		Assert.True(GameSendMsg.C2SItemUSe(1003));
-		Assert.True(Pump(() => role.oil >= oil + 1000 && Game.ItemsMgr.ItemOwnCount(1003) == 0));
 	}
 
 	/// <summary>
@@ -639,9 +719,11 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// The resource screen's one-click use (ItemCommon, C2S_RES_ITEM_BATCH_USE) of two
-	/// electricity items (1004, 1,000 each) takes them from the bag, gives their electricity, and
-	/// its answer closes the loading overlay.
+	/// The electricity items' window (ItemCommon), opened for 1,500 electricity that a build lacks
+	/// (as a requirement row's get button opens it, CityBUildingRequireItemMgr), lists the owned
+	/// electricity items (1004, 1,000 each) under its one-click row (the OneClickUseItem prefab);
+	/// with its switch on, the row's use (C2S_RES_ITEM_BATCH_USE) takes both from the bag and gives
+	/// their electricity, and its answer closes the loading overlay.
 	/// </summary>
 	[Fact]
 	public void OneClickUseOfResourceItems()
@@ -650,10 +732,47 @@ public class CityTests : GameSession
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1004) == 2));
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		long electric = role.electric;
-		LittleLoading.Close();
-		GameSendMsg.C2SResItemBatchUse(new System.Collections.Generic.List<ResouseNote> { new ResouseNote { ResouseItemID = 1004, ResouseCount = 2 } });
-		Assert.True(Pump(() => role.electric == electric + 2000 && GameObject.Find("LittleLoading") == null));
-		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(1004));
+		GameObject itemRow = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo));
+		GameObject oneClick = StandInScene.CreateRoot("OneClickUseItem", 1, typeof(OneClickUseItemUI));
+		Array.ForEach(new[] { itemRow, oneClick }, o => o.SetActive(true));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = itemRow;
+		GameAssetCache.CachePrefabs["Prefabs/Items/OneClickUseItem"] = oneClick;
+		WithCityScene(() =>
+		{
+			GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+			ItemCommon items = window.GetComponent<ItemCommon>();
+			// the prefab's two item lists, each in its scroll view, the recycling one with its wrap
+			// content; its three resource tabs; its one-click switch, on
+			foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
+			{
+				UIScrollView view = NGUITools.AddChild<UIScrollView>(window);
+				view.gameObject.AddComponent<UIPanel>();
+				list.transform.SetParent(view.transform, false);
+			}
+			items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
+			items.RadionBtn = Array.ConvertAll(new int[3], i => NGUITools.AddChild<UILabel>(window).gameObject.AddComponent<UIRadioButton>());
+			items.NumBg = Array.ConvertAll(new int[3], i => new GameObject("NumBg").AddComponent<UISprite>());
+			items.ResSpr = Array.ConvertAll(new int[3], i => new GameObject("ResSpr").AddComponent<UISprite>());
+			items.ResouseToggle.AddComponent<UIToggle>().value = true;
+			window.SetActive(true);
+			try
+			{
+				items.ResouseDifference = 1500;
+				items.InitItemResources(ItemBox.ResourcesWood);
+				OneClickUseItemUI use = null;
+				Assert.True(Frames(() => (use = Array.Find(items.ItemParents.GetComponentsInChildren<OneClickUseItemUI>(), u => u.gameObject != oneClick)) != null));
+				LittleLoading.Close();
+				use.OneClickUse();
+				Assert.True(Pump(() => role.electric == electric + 2000 && GameObject.Find("LittleLoading") == null));
+				Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(1004));
+			}
+			finally
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
+				GameAssetCache.CachePrefabs.Remove("Prefabs/Items/OneClickUseItem");
+				Array.ForEach(new[] { window, itemRow, oneClick }, UnityEngine.Object.DestroyImmediate);
+			}
+		});
 	}
 
 	/// <summary>

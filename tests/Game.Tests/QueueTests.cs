@@ -76,8 +76,7 @@ public class QueueTests : GameSession
 	}
 
 	/// <summary>
-	/// A timed build (sent to the socket: the timed build button's sender first moves the city
-	/// camera, which needs the unwritten city scene) runs the builder's queue: the city's queue panel
+	/// A timed build runs the builder's queue: the city's queue panel
 	/// shows it on the builder's row (its Slots name, the building button busy 1 of 1); the queue bar
 	/// that the building's screens open for it (QueueTimeBuildList.InitQueueTimeBottomUI) shows its
 	/// name and its finish button (ClickFinishBtn) buys the rest with gold: the land's building
@@ -126,6 +125,11 @@ public class QueueTests : GameSession
 	private static void WithSpeedUpWindow(Action<QueueTimeSpeedUp> use)
 	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		// the city scene's objects that a free finish closes and moves: the scene that the main
+		// screen shows then, and the city's background, whose camera goes to the land
+		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
+		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
+		GameObject background = StandInScene.CreateRoot("CityGameBackGroup", 1, typeof(CityMainBackgroupMgr));
 		GameObject window = StandInScene.CreateRoot("QueueTimeSpeedUp", 2, typeof(QueueTimeSpeedUp));
 		QueueTimeSpeedUp speedUp = window.GetComponent<QueueTimeSpeedUp>();
 		StandInScene.FillReferences(speedUp.QueueListObj.AddComponent<QueueTimeList>(), 2);
@@ -137,7 +141,9 @@ public class QueueTests : GameSession
 		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = itemRow;
 		// the window's dark back (a blank placeholder)
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
-		main.SetActive(true);
+		Array.ForEach(new[] { main, init, world, background }, o => o.SetActive(true));
+		WorldUIMain.Instance.UIObjects = new GameObject[0];
+		WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
 		GameObject panel = QueuePanel();
 		try
 		{
@@ -155,7 +161,9 @@ public class QueueTests : GameSession
 			GameAssetCache.CachePrefabs.Remove("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
-			Array.ForEach(new[] { panel, window, main, itemRow }, UnityEngine.Object.DestroyImmediate);
+			Array.ForEach(new[] { panel, window, main, init, world, background, itemRow }, UnityEngine.Object.DestroyImmediate);
+			// the background's ping watch ends with the scene
+			Global.Instance.GamePingWorking = false;
 		}
 	}
 
@@ -164,7 +172,9 @@ public class QueueTests : GameSession
 	/// the speed-up, which opens the speed-up window for its queue; the window's row of the
 	/// 5-minute speed-up item (ItemInfo, its button ClickItemBtn) uses the owned one: the item
 	/// leaves the bag and the queue ends 300 seconds sooner, on the window's queue bar too. With
-	/// none left, the row buys and uses one for the gold it shows (the Item row's Cost, 50).
+	/// none left, the row buys and uses one for the gold it shows (the Item row's Cost, 50). The
+	/// time left now within the free time (VIPLimit FreeTime), the window's queue bar offers the free
+	/// finish (QueueTimeList.ClickQueueSpeedUp), which ends the build.
 	/// </summary>
 	[Fact]
 	public void QueueRowSpeedUpUsesASpeedUpItem()
@@ -193,6 +203,12 @@ public class QueueTests : GameSession
 			row.gameObject.SendMessage("ClickItemBtn");
 			Assert.True(Pump(() => BuildingQueue().endTime == endTime - 600));
 			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
+
+			// the bar offers the free finish once below 300 seconds left, a moment later
+			QueueTimeList bar = opened.QueueListObj.GetComponent<QueueTimeList>();
+			Assert.True(Frames(() => bar.QState == (int)QueueFinishType.FINISH_TIME_EVENT));
+			bar.gameObject.SendMessage("ClickQueueSpeedUp");
+			Assert.True(Pump(() => Land(LAND).level == 1 && BuildingQueue() == null));
 		});
 	}
 

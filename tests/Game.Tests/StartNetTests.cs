@@ -264,8 +264,7 @@ public class StartNetTests : GameSession
 	/// <summary>
 	/// The GM panel's item row, made as GMPanel.Init makes each GmCmd type's row (its other types list the Ship table
 	/// of the world part): an item picked (its id's row) and a count typed; the panel's add sends "additem id count"
-	/// and the bag holds them. A type of 2 ("setbuilding all 4") sets every building, the carrier base among them,
-	/// whose level-up shows its reward row.
+	/// and the bag holds them.
 	/// </summary>
 	[Fact]
 	public void TheGmPanelsItemCommandFillsTheBag()
@@ -301,11 +300,6 @@ public class StartNetTests : GameSession
 		{
 			Array.ForEach(new[] { screen, type, common, mainId }, UnityEngine.Object.DestroyImmediate);
 		}
-
-		Assert.True(GMCommon.Execute("setbuilding all 4"));
-		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == 4));
-		Assert.Equal(4, Game.LevelUpRewardManger.Level);
-		Assert.NotNull(Game.LevelUpRewardManger.RewardRow);
 	}
 
 	/// <summary>
