@@ -6,6 +6,7 @@ using System;
 using System.Threading;
 using GameServer;
 using net_pb;
+using UnityEngine;
 using Xunit;
 
 public class LoginTests : GameSession
@@ -13,6 +14,9 @@ public class LoginTests : GameSession
 	public LoginTests()
 	{
 		Singleton<Game>.Instance.ClientRoleInfo = new PBRoleInfo();
+		// as the game's start reads it (Game.InitGameClient): this build's platform makes it a test-buy
+		// one, whose account screens sign in with no SDK
+		SdkforWin.InitBaseInfo();
 	}
 
 	[Fact]
@@ -109,10 +113,27 @@ public class LoginTests : GameSession
 		return Auth();
 	}
 
+	/// <summary>The account screen (AccountUIPanel, as the settings' account button opens it in the game).</summary>
+	private static void WithAccountScreen(Action<AccountUIPanel> test)
+	{
+		GameObject screen = StandInScene.CreateRoot("AccountUIPanel", 2, typeof(AccountUIPanel));
+		try
+		{
+			screen.SetActive(true);
+			screen.GetComponent<AccountUIPanel>().Init(0);
+			test(screen.GetComponent<AccountUIPanel>());
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
+	}
+
 	/// <summary>
-	/// The account screen's bind, after the platform sign-in (AccountUIPanel.LoginSuccess): the game
-	/// takes the bind type and the device's next login says bound, under the platform's name; the
-	/// same platform account is refused to another game account; after the unbind the login says
+	/// The account screen's Facebook button binds a guest's account to the platform account that this
+	/// build (test buy, no SDK) signs in with: the game takes the bind type and the device's next login
+	/// says bound, under the platform's name; the same platform account is refused to another game
+	/// account; the button of the bound account unbinds it (after its warning's OK), and the login says
 	/// unbound.
 	/// </summary>
 	[Fact]
@@ -120,67 +141,97 @@ public class LoginTests : GameSession
 	{
 		EnterGame("device-bind");
 		Singleton<Game>.Instance.BindType = 1;
-		Assert.True(GameSendMsg.C2SAccountBind(4, "fb-bind", "fb-token"));
-		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 4));
+		WithAccountScreen(panel =>
+		{
+			panel.OnClickTopBtn();
+			Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 4));
+		});
 		Passport("device-bind");
 		Assert.Equal(1, Singleton<Game>.Instance.IsBind);
-		Assert.Equal("fb-bind", Singleton<Game>.Instance.AccountBindName);
+		Assert.Equal("userId118", Singleton<Game>.Instance.AccountBindName);
 
 		EnterGame("device-bind-other");
+		Singleton<Game>.Instance.BindType = 1;
 		S2CAccountErrCode refused = null;
 		Game.OnS2CAccountBindErr onError = e => refused = e;
 		Singleton<Game>.Instance.S2CAccountBindErrEvent += onError;
 		try
 		{
-			Assert.True(GameSendMsg.C2SAccountBind(4, "fb-bind", "fb-token"));
-			Assert.True(Pump(() => refused != null));
+			WithAccountScreen(panel =>
+			{
+				panel.OnClickTopBtn();
+				Assert.True(Pump(() => refused != null));
+			});
 		}
 		finally
 		{
 			Singleton<Game>.Instance.S2CAccountBindErrEvent -= onError;
 		}
 		Assert.Equal(1, refused.code);
+		Assert.Equal(1, Singleton<Game>.Instance.BindType);
 
+		// the bound account's own bind type, as its login's version answer gives it
 		EnterGame("device-bind");
-		Assert.True(GameSendMsg.C2SAccountUnBindByType(4));
-		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 1));
+		Singleton<Game>.Instance.BindType = 4;
+		WithAccountScreen(panel =>
+		{
+			panel.OnClickTopBtn();
+			Assert.True(panel.WarningWindows.activeSelf);
+			panel.OnClickOKBtn();
+			Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 1));
+		});
 		Passport("device-bind");
 		Assert.Equal(0, Singleton<Game>.Instance.IsBind);
 	}
 
 	/// <summary>
-	/// The switch screen, after the platform sign-in (AccountSwitchPanel.TwitterLoginSuccess), learns
-	/// the role the platform account holds, or that it holds none; its OK then logs in with that
-	/// platform, into the other account's role.
+	/// Another game account is bound to WeChat through its account screen. A bound account's switch
+	/// screen (AccountSwitchPanel), after the platform sign-in, learns the role the platform account
+	/// holds and names it in its warning, or that it holds none (Facebook: this build's sign-in is
+	/// another platform account); the login with that platform then enters the other account's role.
 	/// </summary>
 	[Fact]
 	public void SwitchingAccountsShowsTheOtherRoleAndLogsIntoIt()
 	{
 		long other = EnterGame("device-switch-a");
-		string otherName = Singleton<Game>.Instance.ClientRoleInfo.city_name;
-		Assert.True(GameSendMsg.C2SAccountBind(5, "tw-switch", "tw-token"));
-		Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 5));
+		PBRoleInfo otherRole = Singleton<Game>.Instance.ClientRoleInfo;
+		Singleton<Game>.Instance.BindType = 1;
+		WithAccountScreen(panel =>
+		{
+			panel.OnClickWeChatBind();
+			Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 6));
+		});
 
 		long own = EnterGame("device-switch-b");
-		S2CAccountChange answer = null;
-		Game.OnS2CAccountSwitch onSwitch = info => answer = info;
-		Singleton<Game>.Instance.OnS2CAccountSwitchEvent += onSwitch;
+		Singleton<Game>.Instance.BindType = 1;
+		WithAccountScreen(panel =>
+		{
+			panel.OnClickTopBtn();
+			Assert.True(Pump(() => Singleton<Game>.Instance.BindType == 4));
+		});
+		GameObject switching = StandInScene.CreateRoot("AccountSwitchPanel", 2, typeof(AccountSwitchPanel));
 		try
 		{
-			Assert.True(GameSendMsg.C2SAccountSwitch(5, "tw-nobody", string.Empty));
-			Assert.True(Pump(() => answer != null));
-			Assert.Equal(0, answer.result);
-			answer = null;
-			Assert.True(GameSendMsg.C2SAccountSwitch(5, "tw-switch", string.Empty));
-			Assert.True(Pump(() => answer != null));
+			switching.SetActive(true);
+			AccountSwitchPanel screen = switching.GetComponent<AccountSwitchPanel>();
+			screen.Init(0);
+			// the warning, hidden in the prefab, shows the answer
+			screen.WarningWindows.SetActive(false);
+			screen.OnClickSwitchAccount();
+			Assert.True(Pump(() => screen.WarningWindows.activeSelf));
+			Assert.Equal(ExlDataMgr.GetText(2000308), screen.WarningDesLab.text);
+			screen.OnClickSingleOKBind();
+			Assert.False(screen.WarningWindows.activeSelf);
+
+			screen.OnClickSwitchWeChatAccount();
+			Assert.True(Pump(() => screen.WarningWindows.activeSelf));
+			Assert.Equal(string.Format(ExlDataMgr.GetText(2000307), StandInServer.ServerName(StandInServer.SERVER_ID), otherRole.city_name, otherRole.level), screen.WarningDesLab.text);
 		}
 		finally
 		{
-			Singleton<Game>.Instance.OnS2CAccountSwitchEvent -= onSwitch;
+			UnityEngine.Object.DestroyImmediate(switching);
 		}
-		Assert.Equal(1, answer.result);
-		Assert.Equal(otherName, answer.roleName);
-		Assert.Equal(other, PlatformLogin(5, "tw-switch"));
+		Assert.Equal(other, PlatformLogin(6, "userId118"));
 		Assert.NotEqual(own, other);
 	}
 

@@ -176,7 +176,8 @@ public class RoleDataTests : GameSession
 
 	/// <summary>
 	/// The world's bottom bar (WorldBottomCity) counts the mailbox's unread mail on its mail button
-	/// when the mailbox's answer comes (MailInit, as the mail screen asks for it).
+	/// when the mailbox's answer comes (MailInit, as the PvE chapter's stage screen, PveMissionUI,
+	/// asks for it when it opens).
 	/// </summary>
 	[Fact]
 	public void BottomBarCountsTheUnreadMail()
@@ -185,9 +186,11 @@ public class RoleDataTests : GameSession
 		{
 			WorldBottomCity bar = WorldUIMain.Instance.BottomUI;
 			StandInScene.FillReferences(bar, 2);
-			Assert.True(GameSendMsg.MailInit(0));
+			GameObject stages = StandInScene.CreateRoot("PveMissionUI", 2, typeof(PveMissionUI));
+			stages.SetActive(true);
 			Assert.True(Pump(() => bar.MCountLab.text == "1"));
 			Assert.True(bar.MailSpr.activeSelf);
+			UnityEngine.Object.DestroyImmediate(stages);
 		});
 	}
 
