@@ -543,16 +543,53 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// A guide the tutorial ends (FreshmanGuide's last step: FreshmanGuideMgr.AddGuide) is recorded
-	/// at its last detail step (GuideDetail 102 of guide 1) and is done at the next enter game; a
-	/// step report for the log (key -1, as the loading screens send) is no guide.
+	/// The tutorial's dialogue (FreshmanGuide, as the guide layer UIGuideMgr shows a dialogue step:
+	/// InitGuide with its GuideDetail row) on the city scene; the click on the last page of guide 1's
+	/// last step (GuideDetail 102, Next -1: FreshmanGuide.ClickDown) ends the guide, which is done at
+	/// the next enter game; a step report for the log (key -1, as the loading screens send) is no
+	/// guide.
 	/// </summary>
 	[Fact]
 	public void EndedGuideIsDoneAtTheNextEnterGame()
 	{
 		Assert.False(Game.FreshmanGuideMgr.ifHappendByID(1));
-		Game.FreshmanGuideMgr.AddGuide(1);
+		WithCityScene(() =>
+		{
+			// the city camera's collider that the guide layer holds; the window that pops up after
+			// the guide (the zero-gold offer's prefab, with its two reward rows) and its dark back
+			GameObject collider = new GameObject("Collider");
+			collider.AddComponent<CityCameraControl>();
+			GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+			GameObject offer = StandInScene.CreateRoot("ZeroGoldBuyUI", 2, typeof(ZeroGoldBuyUI));
+			offer.GetComponent<ZeroGoldBuyUI>().ItemInfos = Array.ConvertAll(new int[2], i => StandInScene.CreateRoot("ItemInfo", 1, typeof(Paypackage_info)).GetComponent<Paypackage_info>());
+			offer.GetComponent<ZeroGoldBuyUI>().TopPanel.AddComponent<UIPanel>();
+			GameAssetCache.CachePrefabs["Prefabs/ZeroGoldBuy/ZeroGoldBuyUI"] = offer;
+			GameObject layer = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
+			GameObject dialogue = StandInScene.CreateRoot("GuideFreshman", 2, typeof(FreshmanGuide));
+			FreshmanGuide guide = dialogue.GetComponent<FreshmanGuide>();
+			guide.Des.gameObject.AddComponent<TypewriterEffect>();
+			try
+			{
+				layer.SetActive(true);
+				guide.Show();
+				guide.InitGuide(ExlDataMgr.GuideDetail.GetRowById(102));
+				dialogue.SetActive(true);
+				// its page shows after the opening tween
+				Assert.True(Frames(() => guide.Des.text != " "));
+				guide.ClickDown();
+				Assert.True(Frames(() => !dialogue.activeSelf));
+			}
+			finally
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+				GameAssetCache.CachePrefabs.Remove("Prefabs/ZeroGoldBuy/ZeroGoldBuyUI");
+				Array.ForEach(new[] { dialogue, layer, collider, offer }, UnityEngine.Object.DestroyImmediate);
+			}
+		});
 		Assert.True(GameSendMsg.C2SAddNewGuide(-1, ExlField_GuideDetail.GetNewGuideID(4)));
+		// Global's start, run with the frames, read the settings' passport port: it is pointed at
+		// this test's server again
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
 		EnterGame("device-city-test");
 		Assert.True(Game.FreshmanGuideMgr.ifHappendByID(1));
 		Assert.Equal(new[] { 1 }, Game.FreshmanGuideMgr.GuidedList.ConvertAll(e => e.key));
