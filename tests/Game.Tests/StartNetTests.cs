@@ -262,39 +262,44 @@ public class StartNetTests : GameSession
 	}
 
 	/// <summary>
-	/// The GM panel's item row, made as GMPanel.Init makes each GmCmd type's row (its other types list the Ship table
-	/// of the world part): an item picked (its id's row) and a count typed; the panel's add sends "additem id count"
-	/// and the bag holds them.
+	/// The GM panel (GMPanel.Init makes a row of each GmCmd type, with its table's ids to pick and its
+	/// parameters to type): an item picked with a count, a warship with a count, a carrier; the panel's add sends
+	/// "additem id count", "addship id count" and "addcv id", and the bag, the shipyard and the carriers hold them.
 	/// </summary>
 	[Fact]
-	public void TheGmPanelsItemCommandFillsTheBag()
+	public void TheGmPanelsCommandsFillTheBagShipyardAndCarriers()
 	{
 		EnterGame("device-gm");
-		int item = 1002;
+		int item = 1002, ship = 1, carrier = 10002;
 		int before = Game.ItemsMgr.ItemOwnCount(item);
+		int ships = Game.BarrackMgr.GetShipNumById(ship);
+		int carriers = Game.CVMgr.CVInfoList.FindAll(cv => cv.infoId == carrier).Count;
 		GameObject mainId = StandInScene.CreateRoot("GmMainIdInfoUI", 1, typeof(GmMainIdInfoUI));
 		GameObject common = StandInScene.CreateRoot("GmCommonInfoUI", 1, typeof(GmCommonInfoUI));
 		GameObject type = StandInScene.CreateRoot("GmTypeInfoUI", 1, typeof(GMTypeInfoUI));
 		GameObject screen = StandInScene.CreateRoot("GMPanel", 1, typeof(GMPanel));
 		try
 		{
-			GMTypeInfoUI row = type.GetComponent<GMTypeInfoUI>();
-			row.GmMainIdInfoUIPre = mainId;
-			row.GmCommonInfoUIPre = common;
+			type.GetComponent<GMTypeInfoUI>().GmMainIdInfoUIPre = mainId;
+			type.GetComponent<GMTypeInfoUI>().GmCommonInfoUIPre = common;
 			screen.SetActive(true);
 			GMPanel panel = screen.GetComponent<GMPanel>();
-			GameObject typeRow = NGUITools.AddChild(panel.GmTypeInfoUITable.gameObject, type);
-			typeRow.SetActive(true);
-			GMTypeInfoUI items = typeRow.GetComponent<GMTypeInfoUI>();
-			items.SetGmTypeBean(ExlField_GmCmd.GetAllTypeBean()[GMCmdEnum.Item]);
-			panel.tpList = new System.Collections.Generic.List<GMTypeInfoUI> { items };
-
-			Array.Find(items.GetComponentsInChildren<GmMainIdInfoUI>(), id => id.mainBean.param == item).OnClick();
-			GmCommonInfoUI count = items.GetComponentInChildren<GmCommonInfoUI>();
-			count.valueInput.value = "5";
-			count.OnCommonValueCommit();
+			panel.GmTypeInfoUIPre = type;
+			panel.Init();
+			foreach (int[] pick in new[] { new[] { (int)GMCmdEnum.Item, item, 5 }, new[] { (int)GMCmdEnum.Ship, ship, 3 }, new[] { (int)GMCmdEnum.CV, carrier, 0 } })
+			{
+				GMTypeInfoUI row = panel.tpList.Find(r => r.gtBean.gmCmdEnum == (GMCmdEnum)pick[0]);
+				Array.Find(row.GetComponentsInChildren<GmMainIdInfoUI>(), id => id.mainBean.param == pick[1]).OnClick();
+				GmCommonInfoUI count = row.GetComponentInChildren<GmCommonInfoUI>();
+				if (count != null)
+				{
+					count.valueInput.value = pick[2].ToString();
+					count.OnCommonValueCommit();
+				}
+			}
 			panel.AddBtnClick();
-			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == before + 5));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == before + 5 && Game.BarrackMgr.GetShipNumById(ship) == ships + 3
+				&& Game.CVMgr.CVInfoList.FindAll(cv => cv.infoId == carrier).Count == carriers + 1));
 		}
 		finally
 		{
