@@ -232,6 +232,40 @@ public class StartNetTests : GameSession
 	}
 
 	/// <summary>
+	/// A role bound on its account screen's Facebook button starts a new game on the same screen: its warning's OK asks
+	/// the server, whose answer loads the start scene, whose login by the device enters a new account's new role; the
+	/// old role stays with the platform account.
+	/// </summary>
+	[Fact]
+	public void TheAccountScreensNewGameStartsANewRole()
+	{
+		Singleton<Game>.Instance.BindType = 1;
+		WithStartScene(() =>
+		{
+			long old = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			GameObject account = StandInScene.CreateRoot("AccountUIPanel", 2, typeof(AccountUIPanel));
+			try
+			{
+				account.SetActive(true);
+				AccountUIPanel panel = account.GetComponent<AccountUIPanel>();
+				panel.Init(0);
+				panel.OnClickTopBtn();
+				Assert.True(PlayerFrames(() => Singleton<Game>.Instance.BindType == 4));
+				panel.OnClickBeginNewGame();
+				Assert.Equal(ExlDataMgr.GetText(2000310), panel.WarningDes.text);
+				panel.OnClickOKBtn();
+				Assert.True(PlayerFrames(() => _Entries == 2));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(account);
+			}
+			Assert.NotEqual(old, Singleton<Game>.Instance.ClientRoleInfo.role_id);
+			Assert.Equal(1, Singleton<Game>.Instance.BindType);
+		});
+	}
+
+	/// <summary>
 	/// The language screen lists a row of the Language table's languages under its title from the More table.
 	/// </summary>
 	[Fact]
