@@ -5,7 +5,7 @@
 // (version check, account login by device or bound platform account, server list, choice of game
 // server: GameIpConfig.LocalServerIp) and the game server (session on connect, auth, enter game and
 // after-enter-game answers from the account's parts, server time, ping, server list, account bind,
-// unbind and switch, the photo upload's key, the online rewards, the GM commands that give the parts'
+// unbind, switch and new game, the photo upload's key, the online rewards, the GM commands that give the parts'
 // things: GameIpConfig.LoginServerIp). Each request and answer is logged in one line.
 using System;
 using System.Collections.Generic;
@@ -113,6 +113,7 @@ namespace GameServer
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_BIND] = AccountBind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_TYPE_UNBIND] = AccountUnbind;
 			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_CHANGE] = AccountChange;
+			_Requests[C2S_ActionEnumEnum.C2S_ACCOUNT_NEW_GAME] = AccountNewGame;
 			_Requests[C2S_ActionEnumEnum.C2S_AVATAR_UPLOAD_AUTH] = AvatarUploadAuth;
 			_Requests[C2S_ActionEnumEnum.C2S_ONLINE_REWARD_END] = (c, b) => OnlineReward(c, false);
 			_Requests[C2S_ActionEnumEnum.C2S_ONLINE_REWARD_DELIVER] = (c, b) => OnlineReward(c, true);
@@ -634,6 +635,26 @@ namespace GameServer
 				}
 			}
 			Send(client, S2C_ActionEnumEnum.S2CAccountSwitch, change);
+		}
+
+		/// <summary>
+		/// The account screen's new game (an account bound to a platform): the device leaves the game account, which
+		/// stays with its platform account, and the device's next login makes a new one; the client logs in again as a
+		/// guest (bind type 1).
+		/// </summary>
+		private void AccountNewGame(Client client, byte[] body)
+		{
+			lock (_Lock)
+			{
+				foreach (string device in new List<string>(_AccountsByDevice.Keys))
+				{
+					if (_AccountsByDevice[device] == client.Account)
+					{
+						_AccountsByDevice.Remove(device);
+					}
+				}
+			}
+			Send(client, S2C_ActionEnumEnum.s2cAccountNewGame, new S2CAccountNewGame { platform = 1 });
 		}
 
 		/// <summary>
