@@ -5,7 +5,7 @@
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
-// something, an attack on pirates only to a pirate base), its recall and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
+// something, an attack on pirates only to a pirate base), its recall (for the recall item or its gold) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
 // battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
 // StandInServer sends them to the client.
@@ -155,15 +155,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Takes a teleport's cost, as Worldteleport shows it: the teleport item from the bag, else
-		/// its price in gold; refused with the not-enough-items code without the item and its row,
-		/// with the not-enough-gold code without the gold.
+		/// Takes the cost of an item's use, as Worldteleport and ItemSingle show it (the teleport, the
+		/// cross-server pass, the recall): the item from the bag, else its Item row's Cost in gold;
+		/// refused with the not-enough-items code without the item and its row, with the
+		/// not-enough-gold code without the gold.
 		/// </summary>
-		private bool PayTeleport(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		private bool PayItem(int itemId, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
-			ExlRow item = ExlDataMgr.Item.GetRowById(TELEPORT_ITEM);
-			bool took = TakeItems(AddItems, new int[] { TELEPORT_ITEM, 1 }, NO_ITEMS, taken);
+			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
+			bool took = TakeItems(AddItems, new int[] { itemId, 1 }, NO_ITEMS, taken);
 			if (took || item == null)
 			{
 				replies.AddRange(taken);
@@ -525,7 +526,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_TELEPORT:
 						C2STeleport teleport = Read<C2STeleport>(body);
-						if (teleport.target != null && !_Lands.ContainsKey(Key(teleport.target.x, teleport.target.y)) && PayTeleport(role, replies))
+						if (teleport.target != null && !_Lands.ContainsKey(Key(teleport.target.x, teleport.target.y)) && PayItem(TELEPORT_ITEM, role, replies))
 						{
 							if (role.point != null)
 							{
@@ -568,7 +569,8 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_MARCH_RECALL:
 						C2SMarchRecall recall = Read<C2SMarchRecall>(body);
 						PBMarchInfo back;
-						if (_Marches.TryGetValue(recall.marchId, out back) && back.state == MARCH_GO)
+						// for the recall item, else its gold (ItemSingle's recall shows them)
+						if (_Marches.TryGetValue(recall.marchId, out back) && back.state == MARCH_GO && PayItem((int)ArmPropType.RallyBuildingRecall, role, replies))
 						{
 							// it goes home the way it came so far
 							Start(back, MARCH_BACK, back.targetTime - (_MarchEnds[back.marchId] - NowMs()) / 1000f);
@@ -774,7 +776,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
 						int zone = Read<PBInt>(body).value;
-						if (role.zone == 0 && zone > 0 && role.point != null && PayPass(role, replies))
+						if (role.zone == 0 && zone > 0 && role.point != null && PayItem(MELEE_PASS, role, replies))
 						{
 							_Home = role.point;
 							role.zone = zone;
@@ -832,21 +834,6 @@ namespace GameServer
 			}
 			int cost = int.Parse(ExlField_GameConfig.GetArg1(CONFIG_SCOUT_COST)) + int.Parse(ExlField_GameConfig.GetArg2(CONFIG_SCOUT_COST)) * _Lands[Key(march.target.x, march.target.y)].level;
 			return TakeResources(role, new long[] { URANIUM, cost }, replies);
-		}
-
-		/// <summary>
-		/// Joining a cross-server world uses the pass (MELEE_PASS) from the bag, or buys it for its
-		/// Item Cost in gold when the bag has none (ItemSingle's use, or buy and use).
-		/// </summary>
-		private bool PayPass(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
-		{
-			List<KeyValuePair<int, object>> taken = AddItems == null ? null : AddItems(MELEE_PASS, -1);
-			if (taken != null)
-			{
-				replies.AddRange(taken);
-				return true;
-			}
-			return PayGold(role, (int)ExlDataMgr.Item.GetRowById(MELEE_PASS).GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		private static S2CBookMarkInfo ToMark(C2SBookMarkInfo ask)

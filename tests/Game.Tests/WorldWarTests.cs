@@ -65,23 +65,68 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A march to a resource point (GameSendMsg.C2SMarch with the point's cell, as the land's
-	/// occupy button sends it) becomes the role's march; recalling it turns it home.
+	/// A march's row in the march list (WorldMarchItemUI, its recall button) opens the recall item's
+	/// window (ItemSingle, item 108), which shows the item owned or its gold price; its button turns
+	/// the march home for the gold shown while the bag has no such item; with too little gold left
+	/// it is refused (the Cue text of -10100) and the march goes on; with the item, the item is taken.
 	/// </summary>
 	[Fact]
-	public void MarchToAResourcePointThenRecall()
+	public void MarchRecalledFromItsRowForTheRecallItemOrItsGold()
 	{
-		int[] r = WorldWarHandlers.RESOURCES[0];
-		WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
-		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, unit.x, unit.y, 0, 0));
-		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
-		PBMarchInfo march = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values)[0];
-		Assert.Equal(r[0], march.target.x);
-		Assert.Equal(r[1], march.target.y);
-		Assert.Equal(WorldWarHandlers.MARCH_GO, march.state);
+		WithWorldWindows(() =>
+		{
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			ItemSingle recall = Recall(FarMarch());
+			Assert.Equal("0", recall.ItemNum.text);
+			int cost = int.Parse(recall.CostNum.text, System.Globalization.NumberStyles.AllowThousands);
+			recall.gameObject.SendMessage("ClickUseItem");
+			Assert.True(Pump(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
+			Assert.Equal(gold - cost, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.True(PumpMarch(() => MyMarch() == null));
 
-		Assert.True(GameSendMsg.C2SRecall(march.marchId, r[0], r[1], 0f, 0f));
-		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList[march.marchId].state == WorldWarHandlers.MARCH_BACK));
+			PBMarchInfo march = FarMarch();
+			Recall(march).gameObject.SendMessage("ClickUseItem");
+			ErrorBox shown = null;
+			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+			Assert.Equal(ExlField_Cue.GetMessageById(EventsShopHandlers.NO_GOLD), shown.ErrorLab.text);
+			Assert.Equal(WorldWarHandlers.MARCH_GO, MyMarch().state);
+
+			Assert.True(GMCommon.Execute("additem " + (int)ArmPropType.RallyBuildingRecall + " 1"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount((int)ArmPropType.RallyBuildingRecall) == 1));
+			recall = Recall(march);
+			Assert.Equal("1", recall.ItemNum.text);
+			recall.gameObject.SendMessage("ClickUseItem");
+			Assert.True(Pump(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount((int)ArmPropType.RallyBuildingRecall));
+			Assert.Equal(gold - cost, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}, "Prefabs/Items/ItemSingle", new[] { typeof(ItemSingle) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) },
+			"Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
+	}
+
+	/// <summary>A march to a far land (sent as the land's occupy button does), long on its way.</summary>
+	private static PBMarchInfo FarMarch()
+	{
+		WorldUnit unit = World.TransformLandToUnit(MyCity().x + 20, MyCity().y + 20);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, unit.x, unit.y, 0, 0));
+		Assert.True(Pump(() => MyMarch() != null));
+		return MyMarch();
+	}
+
+	/// <summary>
+	/// The march's row (its prefab's recall button, a UIButtonMessage) pressed: the recall item's
+	/// window it opens, a frame later (its Update places the march on its way).
+	/// </summary>
+	private static ItemSingle Recall(PBMarchInfo march)
+	{
+		GameObject row = StandInScene.CreateRoot("WorldMarchItem", 2, typeof(WorldMarchItemUI));
+		WorldMarchItemUI item = row.GetComponent<WorldMarchItemUI>();
+		item.Btn1.AddComponent<UIButtonMessage>();
+		row.SetActive(true);
+		item.Init(march);
+		item.Btn1.SendMessage("OnClick");
+		UnityEngine.Object.DestroyImmediate(row);
+		StandInPlayer.Frame();
+		return WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true);
 	}
 
 	/// <summary>
