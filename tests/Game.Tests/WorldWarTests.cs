@@ -261,9 +261,10 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A power area building's upgrade (GameSendMsg.C2SPowerAreaBuildingUpgrade, as the building
-	/// screen's button sends it) raises its level at once and takes the oil the next level asks for
-	/// (AbilityArea); a level whose oil the role lacks is refused with the not-enough-oil Cue text.
+	/// A power area building's screen (PowerAreaBuildingUI, as the building's item opens it) shows the
+	/// oil its next level asks for (AbilityArea); its upgrade button raises the level at once and takes
+	/// that oil. Refreshed, the screen offers no upgrade whose oil the role lacks, and one sent anyway
+	/// is refused with the not-enough-oil Cue text.
 	/// </summary>
 	[Fact]
 	public void PowerAreaBuildingUpgradePaysItsOil()
@@ -272,12 +273,21 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SUnlockPowerArea());
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center) != null));
 		long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
-		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel == 2));
-		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
-
 		WithWorldWindows(() =>
 		{
+			GameObject screen = StandInScene.CreateRoot("PowerAreaBuildingUI", 1, typeof(PowerAreaBuildingUI));
+			PowerAreaBuildingUI building = screen.GetComponent<PowerAreaBuildingUI>();
+			// the requirements' table, as its prefab holds it
+			building.NeedParent.AddComponent<UITable>();
+			screen.SetActive(true);
+			building.InitPowerAreaBuildingUI(Game.PowerAreaMgr.GetBuildingInfo(center));
+			Assert.EndsWith("/3,000", building.NeedParent.GetComponentInChildren<CityBUildingRequireItemMgr>().nameLabel.text);
+			Assert.True(building.LevelUpBtn.isEnabled);
+			building.ClickLevelUpBtn();
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel == 2));
+			Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
+			Assert.False(building.LevelUpBtn.isEnabled);
+
 			Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
 			ErrorBox shown = null;
 			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
@@ -286,43 +296,38 @@ public class WorldWarTests : GameSession
 			Assert.Equal("Not enough oil.", shown.ErrorLab.text);
 			Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
 			Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
-		}, "Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/CityUI/BuildingRequirementItem", new[] { typeof(CityBUildingRequireItemMgr) },
+			"Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
 	}
 
 	/// <summary>
-	/// A battle report's replay (GameSendMsg.C2SFightScriptNew with the report's fight id, as the
-	/// mail's replay button sends it) brings the kept fight back as the game's fight result.
+	/// A battle report's replay button (MailInfoWar.ClickPlayBattleBtn), the report opened from the
+	/// mailbox, brings the kept fight back as the game's fight result and sends the game to the
+	/// battle scene through the loading scene; the report opened as one shared asks for the fight by
+	/// its attacker's server and fight id (C2SFightScriptNew) and brings it back alike.
 	/// </summary>
 	[Fact]
-	public void ReplayingAFightBringsItsResultBack()
+	public void ReplayFromTheReportOpensTheBattleScene()
 	{
 		Fleet();
-		PBArg3 fight = AttackStage(1, 1);
-		Assert.NotNull(fight);
-		Game.S2CFightResult = null;
-		Assert.True(GameSendMsg.C2SFightScriptNew(Singleton<Game>.Instance.LastLoginServerId, fight.arg1));
-		Assert.True(Pump(() => Game.S2CFightResult != null));
-		Assert.True(Game.S2CFightResult.result.result);
-		// the loading scene the replay asked for comes, the world's objects go
-		StandInPlayer.Frame();
-	}
-
-	/// <summary>
-	/// The own battle report's replay (GameSendMsg.C2SShowFight, as MailInfoWar sends it) brings the
-	/// fight back and sends the game to the battle scene through the loading scene.
-	/// </summary>
-	[Fact]
-	public void ReplayFromTheOwnReportOpensTheBattleScene()
-	{
-		PBArg3 fight = AttackStage(1, 1);
-		Assert.NotNull(fight);
-		Game.S2CFightResult = null;
-		Singleton<LoadingMgr>.Instance.NextScene = null;
-		Assert.True(GameSendMsg.C2SShowFight(fight.arg1));
-		Assert.True(Pump(() => Game.S2CFightResult != null));
-		Assert.Equal("BattleScene", Singleton<LoadingMgr>.Instance.NextScene);
-		// the loading scene comes, the world's objects go
-		StandInPlayer.Frame();
+		Assert.NotNull(AttackStage(1, 1));
+		WithWorldWindows(() =>
+		{
+			foreach (bool shared in new[] { true, false })
+			{
+				MailInfoWar report = ShowReport(OpenedMail(() => GameSendMsg.MailOpen(Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo.id)), shared);
+				Game.S2CFightResult = null;
+				Singleton<LoadingMgr>.Instance.NextScene = null;
+				report.ClickPlayBattleBtn();
+				Assert.True(Pump(() => Game.S2CFightResult != null));
+				Assert.True(Game.S2CFightResult.result.result);
+				Assert.Equal("BattleScene", Singleton<LoadingMgr>.Instance.NextScene);
+				UnityEngine.Object.DestroyImmediate(report.gameObject);
+			}
+			// the loading scene comes, the world's objects go
+			StandInPlayer.Frame();
+		});
 	}
 
 	/// <summary>
@@ -348,30 +353,36 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Bookmarks as the bookmark screens send them: two added, one renamed, one deleted; the list
-	/// the bookmark screen asks for when it opens (C2SBookMarkInfo) gives the one left back.
+	/// The bookmark list (WorldCollectUI), opened by a client that has not listed them yet, asks for
+	/// the role's bookmarks and shows a row for each; a row's delete button (WorldCollectItemUI
+	/// .OnDelete) deletes its bookmark, and the list shows the one left.
 	/// </summary>
 	[Fact]
-	public void BookmarksAreAddedEditedDeletedAndListed()
+	public void BookmarksListedAndDeletedFromTheirScreen()
 	{
-		Assert.True(GameSendMsg.C2SBookMarkInfo());
-		Assert.True(Pump(() => Game.BookMarkMgr.hasInit && Game.BookMarkMgr.bookMarkInfoList.Count == 0));
 		Assert.True(GameSendMsg.C2SBookMarkAdd("home", 1, MyCity().x, MyCity().y));
-		Assert.True(GameSendMsg.C2SBookMarkAdd("ore", 2, 258, 1002));
-		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 2));
-		S2CBookMarkInfo ore = Game.BookMarkMgr.bookMarkInfoList.Find(m => m.name == "ore");
-		S2CBookMarkInfo home = Game.BookMarkMgr.bookMarkInfoList.Find(m => m.name == "home");
-
-		Assert.True(GameSendMsg.C2SBookMarkEdit(ore.id, "gold", 3, 258, 1002));
-		Assert.True(GameSendMsg.C2SBookMarkDelete(home.id));
-		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1 && Game.BookMarkMgr.bookMarkInfoList[0].name == "gold"));
-
+		Assert.True(GameSendMsg.C2SBookMarkAdd("ore", 3, 258, 1002));
+		// the list this client kept from earlier sessions, not asked for yet
+		Game.BookMarkMgr.hasInit = false;
 		Game.BookMarkMgr.bookMarkInfoList = new System.Collections.Generic.List<S2CBookMarkInfo>();
-		Assert.True(GameSendMsg.C2SBookMarkInfo());
-		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
-		Assert.Equal(ore.id, Game.BookMarkMgr.bookMarkInfoList[0].id);
-		Assert.Equal(3, Game.BookMarkMgr.bookMarkInfoList[0].type);
-		Assert.Equal(1002, Game.BookMarkMgr.bookMarkInfoList[0].point.y);
+		WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("WorldCollectUI", 1, typeof(WorldCollectUI));
+			WorldCollectUI list = screen.GetComponent<WorldCollectUI>();
+			// its type tabs and rows' table, as its prefab holds them
+			list.RadionBtn = new UIRadioButton[0];
+			list.Grid.AddComponent<UITable>();
+			screen.SetActive(true);
+			Func<WorldCollectItemUI[]> rows = () => list.Grid.GetComponentsInChildren<WorldCollectItemUI>();
+			Assert.True(Pump(() => rows().Length == 2));
+			Array.Find(rows(), r => r.Name.text == "home").OnDelete();
+			Assert.True(Pump(() => rows().Length == 1));
+			Assert.Equal("ore", rows()[0].Name.text);
+			S2CBookMarkInfo ore = Assert.Single(Game.BookMarkMgr.bookMarkInfoList);
+			Assert.Equal(3, ore.type);
+			Assert.Equal(1002, ore.point.y);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/WorldUI/WorldCollectItemUI", new[] { typeof(WorldCollectItemUI) });
 	}
 
 	/// <summary>
@@ -967,15 +978,15 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// The battle report (MailInfoWar, its prefab's tables) shows the report mail opened.
+	/// The battle report (MailInfoWar, its prefab's tables) shows the report mail opened (or shared).
 	/// </summary>
-	private static MailInfoWar ShowReport(S2CMaillInfo opened)
+	private static MailInfoWar ShowReport(S2CMaillInfo opened, bool shared = false)
 	{
 		GameObject screen = StandInScene.CreateRoot("MailInfoWar", 1, typeof(MailInfoWar));
 		MailInfoWar report = screen.GetComponent<MailInfoWar>();
 		Array.ForEach(new[] { report.MailWarParents, report.MyLossParent, report.EnemyLossParent, report.BottomLossParent, report.RewardItemParents, report.SelfSkillParent, report.EnemySkillParent }, t => t.AddComponent<UITable>());
 		screen.SetActive(true);
-		report.InitMailInfoWar(opened);
+		report.InitMailInfoWar(opened, shared);
 		return report;
 	}
 
