@@ -130,58 +130,58 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Teleporting to a free land moves the city there for the teleport item (Item 34); without it,
-	/// and with less gold than its price, it is refused, as is a land that a building holds.
+	/// The teleport screen (Worldteleport, opened on a land near the city): without the teleport
+	/// item and with less gold than its price, its button tells so (the Cue text of -10100); with the
+	/// item, once its button and the message box's OK confirm, a land that a building holds is
+	/// refused, and a free land takes the city there for the item: the item is taken and the old land
+	/// empties on the world map.
 	/// </summary>
 	[Fact]
-	public void TeleportMovesTheCityToAFreeLandOnly()
+	public void TeleportScreenMovesTheCityToAFreeLandAndEmptiesTheOldLand()
 	{
+		PBPoint old = new PBPoint { x = MyCity().x, y = MyCity().y };
 		int[] r = WorldWarHandlers.RESOURCES[1];
-		PBPoint before = MyCity();
+		World.Instance.GotoMyPosition();
+		Assert.True(Pump(() => Land(old.x, old.y) != null && Land(old.x, old.y).res != null));
 		int moves = 0;
 		Game.OnS2CTeleport moved = info => moves++;
 		Singleton<Game>.Instance.S2CTeleportEvt += moved;
-		Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < (int)ExlDataMgr.Item.GetRowById(34).GetRowField(ExlField_Item.Cost));
-		Assert.True(GameSendMsg.C2STeleport(before.x + 4, before.y + 6));
-		Assert.True(GMCommon.Execute("additem 34 1"));
-		Assert.True(GameSendMsg.C2STeleport(r[0], r[1]));
-		Assert.True(GameSendMsg.C2STeleport(before.x + 4, before.y + 6));
-		Assert.True(Pump(() => MyCity().x == before.x + 4 && MyCity().y == before.y + 6));
-		Singleton<Game>.Instance.S2CTeleportEvt -= moved;
-		Assert.Equal(1, moves);
-		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(34));
-	}
-
-	/// <summary>
-	/// The teleport screen (Worldteleport, opened on a free land near the city) moves the city there
-	/// once its button and the message box's OK confirm, for the teleport item it shows: the item is
-	/// taken and the old land empties on the world map.
-	/// </summary>
-	[Fact]
-	public void TeleportScreenMovesTheCityAndEmptiesTheOldLand()
-	{
-		Assert.True(GMCommon.Execute("additem 34 1"));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(34) == 1));
-		PBPoint old = new PBPoint { x = MyCity().x, y = MyCity().y };
-		World.Instance.GotoMyPosition();
-		Assert.True(Pump(() => Land(old.x, old.y) != null && Land(old.x, old.y).res != null));
 		WithWorldWindows(() =>
 		{
 			// the world's camera and its control, as the main scene holds them
 			StandInScene.FillReferences(World.Instance, 1);
-			GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
-			Worldteleport teleport = screen.GetComponent<Worldteleport>();
-			// the prefab's four tiles are meshes with their material
-			Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
-			screen.SetActive(true);
-			teleport.InitWorldteleport(new WorldUnit(old.x + 4, old.y + 6));
-			Assert.True(teleport.TransObj.activeSelf);
-			teleport.ClickTeleport();
-			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+			Func<int, int, Worldteleport> open = (x, y) =>
+			{
+				GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
+				Worldteleport teleport = screen.GetComponent<Worldteleport>();
+				// the prefab's four tiles are meshes with their material
+				Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
+				screen.SetActive(true);
+				teleport.InitWorldteleport(new WorldUnit(x, y));
+				teleport.ClickTeleport();
+				return teleport;
+			};
+			Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < (int)ExlDataMgr.Item.GetRowById(WorldWarHandlers.TELEPORT_ITEM).GetRowField(ExlField_Item.Cost));
+			Worldteleport unpaid = open(old.x + 4, old.y + 6);
+			Assert.True(unpaid.BuyUseObj.activeSelf);
+			Assert.Equal(ExlField_Cue.GetMessageById(EventsShopHandlers.NO_GOLD), ErrorText());
+			UnityEngine.Object.DestroyImmediate(unpaid.gameObject);
+
+			Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.TELEPORT_ITEM + " 1"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM) == 1));
+			foreach (int[] to in new[] { new[] { r[0], r[1] }, new[] { old.x + 4, old.y + 6 } })
+			{
+				Assert.True(open(to[0], to[1]).TransObj.activeSelf);
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+				// the box and the screen go at the frame's end
+				StandInPlayer.Frame();
+			}
 			Assert.True(Pump(() => MyCity().x == old.x + 4 && MyCity().y == old.y + 6));
 			Assert.Null(Land(old.x, old.y).res);
-			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(34));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM));
+			Assert.Equal(1, moves);
 		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		Singleton<Game>.Instance.S2CTeleportEvt -= moved;
 	}
 
 	/// <summary>
