@@ -149,7 +149,7 @@ namespace GameServer
 		{
 			foreach (int[] r in RESOURCES)
 			{
-				PBRss res = new PBRss { point = new PBPoint { x = r[0], y = r[1] }, type = TYPE_RESOURCE, level = r[2] };
+				PBRss res = new PBRss { point = new PBPoint { x = r[0], y = r[1] }, type = TYPE_RESOURCE, level = r[2], leftCount = r[4] };
 				_Lands[Key(res.point.x, res.point.y)] = res;
 			}
 		}

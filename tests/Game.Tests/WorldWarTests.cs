@@ -501,26 +501,62 @@ public class WorldWarTests : GameSession
 		Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Assert.Single(signed.GetAllianceList()).allianceId);
 	}
 
-	private static System.Collections.Generic.List<PBBattleSelectTimeInfo> NextStormTimes(Func<bool> send)
+	/// <summary>
+	/// The storm war's time screen (StormSelectTime), its rows the ExclusiveTime slots as its row
+	/// template holds them (a label and a toggle), opened: it asks for the picks saved.
+	/// </summary>
+	private static StormSelectTime OpenStormTimes()
 	{
+		GameObject screen = StandInScene.CreateRoot("StormSelectTime", 1, typeof(StormSelectTime));
+		StormSelectTime storm = screen.GetComponent<StormSelectTime>();
+		new GameObject("Bg").transform.SetParent(storm.ItemTemp.transform, false);
+		GameObject slot = new GameObject("Slot");
+		slot.transform.SetParent(storm.ItemTemp.transform, false);
+		new GameObject("Time").AddComponent<UILabel>().transform.SetParent(slot.transform, false);
+		new GameObject("Toggle").AddComponent<UIToggle>().transform.SetParent(slot.transform, false);
 		System.Collections.Generic.List<PBBattleSelectTimeInfo> before = Game.LeagueMatchMgr.GetSelectTimeList();
-		Assert.True(send());
+		screen.SetActive(true);
+		// it starts (and listens for the answer), its toggles too
+		StandInPlayer.Frame();
 		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSelectTimeList() != before));
-		return Game.LeagueMatchMgr.GetSelectTimeList();
+		foreach (UIToggle toggle in storm.Grid.GetComponentsInChildren<UIToggle>())
+		{
+			// the prefab's change event
+			toggle.onChange.Add(new EventDelegate(() => storm.OnClickToggle(toggle)));
+		}
+		return storm;
 	}
 
 	/// <summary>
-	/// The storm war's times (GameSendMsg.C2SSetBattleSelectTime, as StormSelectTime sends the
-	/// picked slots): more than three are refused; the picks saved are final and come back when the
-	/// screen asks for them (C2SGetBattleTopGetTime).
+	/// The storm war's time screen (StormSelectTime) lists the ExclusiveTime slots; three of them
+	/// at most are picked (a fourth click is undone), and its OK with the message box's OK saves
+	/// them (C2SSetBattleSelectTime). The picks saved are final: a click no longer picks, and the
+	/// screen opened again shows them picked.
 	/// </summary>
 	[Fact]
-	public void StormWarTimesAreSavedOnce()
+	public void StormWarTimesPickedOnTheirScreenAreSavedOnce()
 	{
-		Assert.Empty(NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 2, 3, 4 })));
-		Assert.Equal(new[] { "1", "3" }, NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 3 })).ConvertAll(t => t.time));
-		Assert.Equal(2, NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 2 })).Count);
-		Assert.Equal(new[] { "1", "3" }, NextStormTimes(() => GameSendMsg.C2SGetBattleTopGetTime()).ConvertAll(t => t.time));
+		WithWorldWindows(() =>
+		{
+			StormSelectTime storm = OpenStormTimes();
+			UIToggle[] slots = storm.Grid.GetComponentsInChildren<UIToggle>();
+			Assert.Equal(ExlDataMgr.ExclusiveTime.GetRowCount(), slots.Length);
+			Assert.Equal("Utc 12:00~13:00", storm.Grid.GetComponentsInChildren<UILabel>()[0].text);
+			Array.ForEach(slots, slot => slot.gameObject.SendMessage("OnClick"));
+			Assert.Equal(new[] { 1, 2, 3 }, storm.GetSelectIds());
+			storm.OnClickBtnOk();
+			System.Collections.Generic.List<PBBattleSelectTimeInfo> before = Game.LeagueMatchMgr.GetSelectTimeList();
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+			Assert.True(Pump(() => Game.LeagueMatchMgr.GetSelectTimeList() != before));
+			Assert.Equal(new[] { "1", "2", "3" }, Game.LeagueMatchMgr.GetSelectTimeList().ConvertAll(t => t.time));
+			slots[3].gameObject.SendMessage("OnClick");
+			Assert.False(slots[3].value);
+			UnityEngine.Object.DestroyImmediate(storm.gameObject);
+
+			storm = OpenStormTimes();
+			Assert.Equal(new[] { 1, 2, 3 }, storm.GetSelectIds());
+			UnityEngine.Object.DestroyImmediate(storm.gameObject);
+		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
@@ -649,7 +685,7 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A resource point's screen (WorldLandResUIInfo, as a tap on its land opens it) names it; a march
+	/// A resource point's screen (WorldLandResUIInfo, as a tap on its land opens it) names it and what it holds; a march
 	/// to it sent from the formation screen (WorldArmSendFormationUI's
 	/// OnMarchGo, with the point and a formation) arrives and gathers for the point's time, turns home with the
 	/// point's resources, and once home is gone and the role holds them.
@@ -663,7 +699,9 @@ public class WorldWarTests : GameSession
 			World.Instance.GotoMyPosition();
 			Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
 			WorldUIMain.Instance.WorldResInfoLocal(Land(r[0], r[1]));
-			Assert.Equal("Lv 1 Resource Point", WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WorldLandResUIInfo>().Level.text);
+			WorldLandResUIInfo point = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WorldLandResUIInfo>();
+			Assert.Equal("Lv 1 Resource Point", point.Level.text);
+			Assert.Equal(r[4].ToQianFenHaoString(), point.Quantity.text);
 			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
 			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
 			send.gameObject.SetActive(true);
