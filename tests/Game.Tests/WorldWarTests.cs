@@ -1098,11 +1098,12 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// An alliance's leader signs it up from the league's sign-up screen: the screen (opened with
-	/// the battle times and the alliances that may sign up, as the league screen asks for them)
-	/// shows the day's times once the day is picked; a time picked and the sign-up button
-	/// (BattleSignUpPanel.SignUpBtnClick) sign the alliance up for it; the confirm button
-	/// (OnConfirmedBtnClick) confirms the leader as a member who fights then.
+	/// An alliance's leader signs it up from the league's screen (LeagueMatchPanel.Init, as the world
+	/// opens it): it asks for the battle times and the alliances that may sign up, and shows the
+	/// sign-up screen (BattleSignUpPanel), which shows the day's times once the day is picked; a time
+	/// picked and the sign-up button (SignUpBtnClick) sign the alliance up for it; the confirm button
+	/// (OnConfirmedBtnClick) confirms the leader as a member who fights then; the cancel button
+	/// (OnCancelBtnClick) with the message box's OK cancels the sign-up.
 	/// </summary>
 	[Fact]
 	public void AllianceSignsUpToTheLeagueFromTheSignUpScreen()
@@ -1111,21 +1112,21 @@ public class WorldWarTests : GameSession
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "League Fleet"));
 		// the members (the role's rank in them), as the alliance screen lists them
 		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
-		Assert.True(GameSendMsg.C2SGetBattleTimes());
-		Assert.True(GameSendMsg.C2SBattleCanSignupAlliances());
-		Assert.True(Pump(() => Game.LeagueMatchMgr.GetCanSignList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
-		Assert.True(Game.LeagueMatchMgr.CanSignUpForRank());
-		Assert.True(Game.LeagueMatchMgr.GetSignLimit());
+		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
 		WithWorldWindows(() =>
 		{
-			GameObject screen = StandInScene.CreateRoot("BattleSignUpPanel", 2, typeof(BattleSignUpPanel));
-			BattleSignUpPanel panel = screen.GetComponent<BattleSignUpPanel>();
-			// the time row of the screen's prefab
-			panel.TimeCompetitionPre = StandInScene.CreateRoot("TimeCompetitionInfo", 2, typeof(TimeCompetitionInfo));
+			// the sign-up screen's prefab, with its time row's
+			GameObject times = StandInScene.CreateRoot("TimeCompetitionInfo", 2, typeof(TimeCompetitionInfo));
+			((GameObject)GameAssetCache.CachePrefabs["Prefabs/LeagueMatch/BattleSignUpPanel"]).GetComponent<BattleSignUpPanel>().TimeCompetitionPre = times;
+			GameObject screen = StandInScene.CreateRoot("LeagueMatchPanel", 1, typeof(LeagueMatchPanel));
 			screen.SetActive(true);
 			try
 			{
-				panel.RefreshSignUpPanel();
+				screen.GetComponent<LeagueMatchPanel>().Init();
+				BattleSignUpPanel panel = null;
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetCanSignList() != null && (panel = screen.GetComponentInChildren<BattleSignUpPanel>()) != null));
+				Assert.True(Game.LeagueMatchMgr.CanSignUpForRank());
+				Assert.True(Game.LeagueMatchMgr.GetSignLimit());
 				LeagueMatchDayItem day = panel.TypeBtnGrid.GetComponentInChildren<LeagueMatchDayItem>();
 				day.OnClickList();
 				TimeCompetitionInfo time = panel.TimeCompetitionTable.GetComponentInChildren<TimeCompetitionInfo>();
@@ -1146,13 +1147,18 @@ public class WorldWarTests : GameSession
 				Assert.True(GameSendMsg.C2SBattleConfirmMembers(signed.GetId()));
 				Assert.True(Pump(() => signed.GetConfirmedMembers().Count == 1));
 				Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, signed.GetConfirmedMembers()[0].member.memberId);
+
+				panel.OnCancelBtnClick();
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 0));
 			}
 			finally
 			{
-				UnityEngine.Object.DestroyImmediate(panel.TimeCompetitionPre);
+				UnityEngine.Object.DestroyImmediate(times);
 				UnityEngine.Object.DestroyImmediate(screen);
 			}
-		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) });
+		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) }, "Prefabs/LeagueMatch/BattleSignUpPanel", new[] { typeof(BattleSignUpPanel) },
+			"Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
