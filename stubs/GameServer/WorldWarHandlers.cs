@@ -43,6 +43,8 @@ namespace GameServer
 		public const int FIRST_MAIL_ID = 1000000;
 		/// <summary>The power area's buildings (their ids are the building types 49..53), given at level 1 when it unlocks.</summary>
 		public static readonly int[] POWER_AREA_BUILDINGS = { 49, 50, 51, 52, 53 };
+		/// <summary>The role data of the power area: 0 while locked (CityBuildingMgr unlocks it then, CityBuildingText shows it locked), else open.</summary>
+		public const int POWER_AREA_DATA = 216;
 		/// <summary>An AbilityArea requirement of type 4 is a resource (PowerAreaBuildingUI.InitLevelUpDetail): its id 4 is oil, 3 electric, any other uranium.</summary>
 		public const int NEED_RESOURCE = 4, RES_OIL = 4, RES_ELECTRIC = 3;
 		/// <summary>PBArg3.arg6 of a PVE stage's fight, the value PveMissionUI listens for.</summary>
@@ -603,6 +605,7 @@ namespace GameServer
 							}
 						}
 						_PowerArea.roleId = role.role_id;
+						SetRoleData(role, POWER_AREA_DATA, 1, replies);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaBuildings, _PowerArea));
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_UPLV:

@@ -249,15 +249,17 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Unlocking the power area (as the city's power area building does) gives PowerAreaMgr its
-	/// buildings at level 1.
+	/// Unlocking the power area (as the city's power area building does while its role data 216 is 0)
+	/// gives PowerAreaMgr its buildings at level 1 and opens it (the building then opens its screen).
 	/// </summary>
 	[Fact]
 	public void UnlockingThePowerAreaGivesItsBuildings()
 	{
+		Assert.Equal(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.POWER_AREA_DATA]);
 		Assert.True(GameSendMsg.C2SUnlockPowerArea());
 		Assert.True(Pump(() => Game.PowerAreaMgr.BuildingList.Count == WorldWarHandlers.POWER_AREA_BUILDINGS.Length));
 		Assert.Equal(1, Game.PowerAreaMgr.GetBuildingInfo((int)BuildingType.PowerArea_CommandCenter).buildLevel);
+		Assert.NotEqual(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.POWER_AREA_DATA]);
 	}
 
 	/// <summary>
