@@ -50,18 +50,40 @@ public class WorldWarTests : GameSession
 
 	/// <summary>
 	/// Viewing an area (World.DisplayWorld, as moving the map does) loads the lands around the view:
-	/// the own city and the resource points near it become the world map's lands.
+	/// the own city and the resource points near it become the world map's lands. A tap on a
+	/// resource point (World.OnClick) shows its popup (WorldResInfo) and asks for the land's info,
+	/// which the popup shows: what the point holds.
 	/// </summary>
 	[Fact]
 	public void ViewingAnAreaLoadsItsLands()
 	{
 		Assert.NotNull(MyCity());
-		World.Instance.GotoMyPosition();
-		Assert.True(Pump(() => Land(MyCity().x, MyCity().y) != null && Land(MyCity().x, MyCity().y).res != null));
-		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, Land(MyCity().x, MyCity().y).res.roleId);
-		int[] r = WorldWarHandlers.RESOURCES[0];
-		Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
-		Assert.Equal(WorldWarHandlers.TYPE_RESOURCE, Land(r[0], r[1]).res.type);
+		WithWorldWindows(() =>
+		{
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => Land(MyCity().x, MyCity().y) != null && Land(MyCity().x, MyCity().y).res != null));
+			Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, Land(MyCity().x, MyCity().y).res.roleId);
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
+			Assert.Equal(WorldWarHandlers.TYPE_RESOURCE, Land(r[0], r[1]).res.type);
+
+			// the popup's buttons, as its prefab holds them
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = new TweenPosition[18];
+			for (int i = 0; i < popup.ButtonTP.Length; i++)
+			{
+				popup.ButtonTP[i] = new GameObject("Button" + i).AddComponent<TweenPosition>();
+				popup.ButtonTP[i].transform.SetParent(popup.transform, false);
+			}
+			PBRss told = null;
+			Game.OnS2CWorldLandBuildingInfoDel info = land => told = land;
+			Singleton<Game>.Instance.S2CWorldLandBuildingInfoEvt += info;
+			World.Instance.OnClick(Land(r[0], r[1]));
+			Assert.True(Pump(() => told != null));
+			Singleton<Game>.Instance.S2CWorldLandBuildingInfoEvt -= info;
+			Assert.Equal(r[1], told.point.y);
+			Assert.Equal(r[4].ToQianFenHaoString(), World.Instance.GetWorldResInfoUI().ResNum.text);
+		}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) });
 	}
 
 	/// <summary>
