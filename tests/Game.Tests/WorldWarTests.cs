@@ -326,6 +326,31 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
+	/// A talent found in a power area building is sent to train from the building's talent list
+	/// opened to train (PowerAreaHeroUI, its button): the building trains it from then on.
+	/// </summary>
+	[Fact]
+	public void ATalentIsTrainedFromTheTalentList()
+	{
+		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		Assert.True(GameSendMsg.C2SFindHero(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		PBPeculiarMemberInfo found = Game.PowerAreaMgr.GetBuildingInfo(building).members[0];
+		WithWorldWindows(() =>
+		{
+			GameObject list = StandInScene.CreateRoot("PowerAreaHeroUI", 1, typeof(PowerAreaHeroUI));
+			list.SetActive(true);
+			list.GetComponent<PowerAreaHeroUI>().InitPowerAreaHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			list.GetComponent<PowerAreaHeroUI>().ClickReplaceBtn();
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId == found.memberId));
+			Assert.True(Game.PowerAreaMgr.GetBuildingInfo(building).upgradeTime > 0);
+			UnityEngine.Object.DestroyImmediate(list);
+		}, "Prefabs/PowerArea/PowerAreaHeroItem", new[] { typeof(PowerAreaHeroItem), typeof(UIRadioButton) });
+	}
+
+	/// <summary>
 	/// A battle report's replay button (MailInfoWar.ClickPlayBattleBtn), the report opened from the
 	/// mailbox, brings the kept fight back as the game's fight result and sends the game to the
 	/// battle scene through the loading scene; the report opened as one shared asks for the fight by
