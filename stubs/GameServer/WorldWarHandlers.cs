@@ -605,8 +605,8 @@ namespace GameServer
 							}
 						}
 						_PowerArea.roleId = role.role_id;
-						SetRoleData(role, POWER_AREA_DATA, 1, replies);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaBuildings, _PowerArea));
+						SetRoleData(role, POWER_AREA_DATA, 1, replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_UPLV:
 						UpgradePowerBuilding(Read<C2SPeculiarBuildUpLevel>(body).buildId, role, replies);

@@ -99,6 +99,7 @@ public class WorldWarTests : GameSession
 		{
 			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 			ItemSingle recall = Recall(FarMarch());
+			Assert.Equal("Use Item", recall.Title.text);
 			Assert.Equal("0", recall.ItemNum.text);
 			int cost = int.Parse(recall.CostNum.text, System.Globalization.NumberStyles.AllowThousands);
 			recall.gameObject.SendMessage("ClickUseItem");
@@ -145,6 +146,7 @@ public class WorldWarTests : GameSession
 		item.Btn1.AddComponent<UIButtonMessage>();
 		row.SetActive(true);
 		item.Init(march);
+		Assert.Equal("Recall", item.Btn1Lable.text);
 		item.Btn1.SendMessage("OnClick");
 		UnityEngine.Object.DestroyImmediate(row);
 		StandInPlayer.Frame();
@@ -279,9 +281,9 @@ public class WorldWarTests : GameSession
 	{
 		Assert.Equal(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.POWER_AREA_DATA]);
 		Assert.True(GameSendMsg.C2SUnlockPowerArea());
-		Assert.True(Pump(() => Game.PowerAreaMgr.BuildingList.Count == WorldWarHandlers.POWER_AREA_BUILDINGS.Length));
+		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[WorldWarHandlers.POWER_AREA_DATA] != 0));
+		Assert.Equal(WorldWarHandlers.POWER_AREA_BUILDINGS.Length, Game.PowerAreaMgr.BuildingList.Count);
 		Assert.Equal(1, Game.PowerAreaMgr.GetBuildingInfo((int)BuildingType.PowerArea_CommandCenter).buildLevel);
-		Assert.NotEqual(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.POWER_AREA_DATA]);
 	}
 
 	/// <summary>
@@ -593,11 +595,13 @@ public class WorldWarTests : GameSession
 			Assert.Equal("Utc 12:00~13:00", storm.Grid.GetComponentsInChildren<UILabel>()[0].text);
 			Array.ForEach(slots, slot => slot.gameObject.SendMessage("OnClick"));
 			Assert.Equal(new[] { 1, 2, 3 }, storm.GetSelectIds());
+			Assert.Equal("Confirm", storm.LblBtnOk.text);
 			storm.OnClickBtnOk();
 			System.Collections.Generic.List<PBBattleSelectTimeInfo> before = Game.LeagueMatchMgr.GetSelectTimeList();
 			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
 			Assert.True(Pump(() => Game.LeagueMatchMgr.GetSelectTimeList() != before));
 			Assert.Equal(new[] { "1", "2", "3" }, Game.LeagueMatchMgr.GetSelectTimeList().ConvertAll(t => t.time));
+			Assert.Equal("Saved", storm.LblBtnOk.text);
 			slots[3].gameObject.SendMessage("OnClick");
 			Assert.False(slots[3].value);
 			UnityEngine.Object.DestroyImmediate(storm.gameObject);
