@@ -3,9 +3,10 @@
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area, march to a resource
 // point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
-// times, the cross-server war, replays. A refusal is seen once a later request's answer is in,
-// as the server answers a connection's requests in order. The marches' jobs start at their screens
-// (WorldArmSendFormationUI, WorldScoutUI, WorldCollectEditUI, BattleSignUpPanel, WorldBattleTip)
+// times, the cross-server war, replays, a talent's training. A refusal is seen once a later request's answer is in,
+// as the server answers a connection's requests in order. The jobs start at their screens
+// (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
+// WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip ...)
 // with the world's windows (WorldUIMain) as the main scene holds them; a march takes the time its
 // distance and the march speed (GameConfig 17) give, to the near points of the stand-in's map.
 using System;
