@@ -3,9 +3,10 @@
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area, march to a resource
 // point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
-// times, the cross-server war, replays. A refusal is seen once a later request's answer is in,
-// as the server answers a connection's requests in order. The marches' jobs start at their screens
-// (WorldArmSendFormationUI, WorldScoutUI, WorldCollectEditUI, BattleSignUpPanel, WorldBattleTip)
+// times, the cross-server war, replays, a talent's training. A refusal is seen once a later request's answer is in,
+// as the server answers a connection's requests in order. The jobs start at their screens
+// (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
+// WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip ...)
 // with the world's windows (WorldUIMain) as the main scene holds them; a march takes the time its
 // distance and the march speed (GameConfig 17) give, to the near points of the stand-in's map.
 using System;
@@ -50,93 +51,162 @@ public class WorldWarTests : GameSession
 
 	/// <summary>
 	/// Viewing an area (World.DisplayWorld, as moving the map does) loads the lands around the view:
-	/// the own city and the resource points near it become the world map's lands.
+	/// the own city and the resource points near it become the world map's lands. A tap on a
+	/// resource point (World.OnClick) shows its popup (WorldResInfo) and asks for the land's info,
+	/// which the popup shows: what the point holds.
 	/// </summary>
 	[Fact]
 	public void ViewingAnAreaLoadsItsLands()
 	{
 		Assert.NotNull(MyCity());
-		World.Instance.GotoMyPosition();
-		Assert.True(Pump(() => Land(MyCity().x, MyCity().y) != null && Land(MyCity().x, MyCity().y).res != null));
-		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, Land(MyCity().x, MyCity().y).res.roleId);
-		int[] r = WorldWarHandlers.RESOURCES[0];
-		Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
-		Assert.Equal(WorldWarHandlers.TYPE_RESOURCE, Land(r[0], r[1]).res.type);
+		WithWorldWindows(() =>
+		{
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => Land(MyCity().x, MyCity().y) != null && Land(MyCity().x, MyCity().y).res != null));
+			Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, Land(MyCity().x, MyCity().y).res.roleId);
+			int[] r = WorldWarHandlers.RESOURCES[0];
+			Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
+			Assert.Equal(WorldWarHandlers.TYPE_RESOURCE, Land(r[0], r[1]).res.type);
+
+			// the popup's buttons, as its prefab holds them
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = new TweenPosition[18];
+			for (int i = 0; i < popup.ButtonTP.Length; i++)
+			{
+				popup.ButtonTP[i] = new GameObject("Button" + i).AddComponent<TweenPosition>();
+				popup.ButtonTP[i].transform.SetParent(popup.transform, false);
+			}
+			PBRss told = null;
+			Game.OnS2CWorldLandBuildingInfoDel info = land => told = land;
+			Singleton<Game>.Instance.S2CWorldLandBuildingInfoEvt += info;
+			World.Instance.OnClick(Land(r[0], r[1]));
+			Assert.True(Pump(() => told != null));
+			Singleton<Game>.Instance.S2CWorldLandBuildingInfoEvt -= info;
+			Assert.Equal(r[1], told.point.y);
+			Assert.Equal(r[4].ToQianFenHaoString(), World.Instance.GetWorldResInfoUI().ResNum.text);
+		}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) });
 	}
 
 	/// <summary>
-	/// A march to a resource point (GameSendMsg.C2SMarch with the point's cell, as the land's
-	/// occupy button sends it) becomes the role's march; recalling it turns it home.
+	/// A march's row in the march list (WorldMarchItemUI, its recall button) opens the recall item's
+	/// window (ItemSingle, item 108), which shows the item owned or its gold price; its button turns
+	/// the march home for the gold shown while the bag has no such item; with too little gold left
+	/// it is refused (the Cue text of -10100) and the march goes on; with the item, the item is taken.
 	/// </summary>
 	[Fact]
-	public void MarchToAResourcePointThenRecall()
+	public void MarchRecalledFromItsRowForTheRecallItemOrItsGold()
 	{
-		int[] r = WorldWarHandlers.RESOURCES[0];
-		WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+		WithWorldWindows(() =>
+		{
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			ItemSingle recall = Recall(FarMarch());
+			Assert.Equal("Use Item", recall.Title.text);
+			Assert.Equal("0", recall.ItemNum.text);
+			int cost = int.Parse(recall.CostNum.text, System.Globalization.NumberStyles.AllowThousands);
+			recall.gameObject.SendMessage("ClickUseItem");
+			Assert.True(Pump(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
+			Assert.Equal(gold - cost, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.True(PumpMarch(() => MyMarch() == null));
+
+			PBMarchInfo march = FarMarch();
+			Recall(march).gameObject.SendMessage("ClickUseItem");
+			ErrorBox shown = null;
+			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
+			Assert.Equal(ExlField_Cue.GetMessageById(EventsShopHandlers.NO_GOLD), shown.ErrorLab.text);
+			Assert.Equal(WorldWarHandlers.MARCH_GO, MyMarch().state);
+
+			Assert.True(GMCommon.Execute("additem " + (int)ArmPropType.RallyBuildingRecall + " 1"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount((int)ArmPropType.RallyBuildingRecall) == 1));
+			recall = Recall(march);
+			Assert.Equal("1", recall.ItemNum.text);
+			recall.gameObject.SendMessage("ClickUseItem");
+			Assert.True(Pump(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount((int)ArmPropType.RallyBuildingRecall));
+			Assert.Equal(gold - cost, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}, "Prefabs/Items/ItemSingle", new[] { typeof(ItemSingle) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) },
+			"Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
+	}
+
+	/// <summary>A march to a far land (sent as the land's occupy button does), long on its way.</summary>
+	private static PBMarchInfo FarMarch()
+	{
+		WorldUnit unit = World.TransformLandToUnit(MyCity().x + 20, MyCity().y + 20);
 		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, unit.x, unit.y, 0, 0));
-		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
-		PBMarchInfo march = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values)[0];
-		Assert.Equal(r[0], march.target.x);
-		Assert.Equal(r[1], march.target.y);
-		Assert.Equal(WorldWarHandlers.MARCH_GO, march.state);
-
-		Assert.True(GameSendMsg.C2SRecall(march.marchId, r[0], r[1], 0f, 0f));
-		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList[march.marchId].state == WorldWarHandlers.MARCH_BACK));
+		Assert.True(Pump(() => MyMarch() != null));
+		return MyMarch();
 	}
 
 	/// <summary>
-	/// Teleporting to a free land moves the city there for the teleport item (Item 34); without it,
-	/// and with less gold than its price, it is refused, as is a land that a building holds.
+	/// The march's row (its prefab's recall button, a UIButtonMessage) pressed: the recall item's
+	/// window it opens, a frame later (its Update places the march on its way).
+	/// </summary>
+	private static ItemSingle Recall(PBMarchInfo march)
+	{
+		GameObject row = StandInScene.CreateRoot("WorldMarchItem", 2, typeof(WorldMarchItemUI));
+		WorldMarchItemUI item = row.GetComponent<WorldMarchItemUI>();
+		item.Btn1.AddComponent<UIButtonMessage>();
+		row.SetActive(true);
+		item.Init(march);
+		Assert.Equal("Recall", item.Btn1Lable.text);
+		item.Btn1.SendMessage("OnClick");
+		UnityEngine.Object.DestroyImmediate(row);
+		StandInPlayer.Frame();
+		return WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true);
+	}
+
+	/// <summary>
+	/// The teleport screen (Worldteleport, opened on a land near the city): without the teleport
+	/// item and with less gold than its price, its button tells so (the Cue text of -10100); with the
+	/// item, once its button and the message box's OK confirm, a land that a building holds is
+	/// refused, and a free land takes the city there for the item: the item is taken and the old land
+	/// empties on the world map.
 	/// </summary>
 	[Fact]
-	public void TeleportMovesTheCityToAFreeLandOnly()
+	public void TeleportScreenMovesTheCityToAFreeLandAndEmptiesTheOldLand()
 	{
+		PBPoint old = new PBPoint { x = MyCity().x, y = MyCity().y };
 		int[] r = WorldWarHandlers.RESOURCES[1];
-		PBPoint before = MyCity();
+		World.Instance.GotoMyPosition();
+		Assert.True(Pump(() => Land(old.x, old.y) != null && Land(old.x, old.y).res != null));
 		int moves = 0;
 		Game.OnS2CTeleport moved = info => moves++;
 		Singleton<Game>.Instance.S2CTeleportEvt += moved;
-		Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < (int)ExlDataMgr.Item.GetRowById(34).GetRowField(ExlField_Item.Cost));
-		Assert.True(GameSendMsg.C2STeleport(before.x + 4, before.y + 6));
-		Assert.True(GMCommon.Execute("additem 34 1"));
-		Assert.True(GameSendMsg.C2STeleport(r[0], r[1]));
-		Assert.True(GameSendMsg.C2STeleport(before.x + 4, before.y + 6));
-		Assert.True(Pump(() => MyCity().x == before.x + 4 && MyCity().y == before.y + 6));
-		Singleton<Game>.Instance.S2CTeleportEvt -= moved;
-		Assert.Equal(1, moves);
-		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(34));
-	}
-
-	/// <summary>
-	/// The teleport screen (Worldteleport, opened on a free land near the city) moves the city there
-	/// once its button and the message box's OK confirm, for the teleport item it shows: the item is
-	/// taken and the old land empties on the world map.
-	/// </summary>
-	[Fact]
-	public void TeleportScreenMovesTheCityAndEmptiesTheOldLand()
-	{
-		Assert.True(GMCommon.Execute("additem 34 1"));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(34) == 1));
-		PBPoint old = new PBPoint { x = MyCity().x, y = MyCity().y };
-		World.Instance.GotoMyPosition();
-		Assert.True(Pump(() => Land(old.x, old.y) != null && Land(old.x, old.y).res != null));
 		WithWorldWindows(() =>
 		{
 			// the world's camera and its control, as the main scene holds them
 			StandInScene.FillReferences(World.Instance, 1);
-			GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
-			Worldteleport teleport = screen.GetComponent<Worldteleport>();
-			// the prefab's four tiles are meshes with their material
-			Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
-			screen.SetActive(true);
-			teleport.InitWorldteleport(new WorldUnit(old.x + 4, old.y + 6));
-			Assert.True(teleport.TransObj.activeSelf);
-			teleport.ClickTeleport();
-			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+			Func<int, int, Worldteleport> open = (x, y) =>
+			{
+				GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
+				Worldteleport teleport = screen.GetComponent<Worldteleport>();
+				// the prefab's four tiles are meshes with their material
+				Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
+				screen.SetActive(true);
+				teleport.InitWorldteleport(new WorldUnit(x, y));
+				teleport.ClickTeleport();
+				return teleport;
+			};
+			Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < (int)ExlDataMgr.Item.GetRowById(WorldWarHandlers.TELEPORT_ITEM).GetRowField(ExlField_Item.Cost));
+			Worldteleport unpaid = open(old.x + 4, old.y + 6);
+			Assert.True(unpaid.BuyUseObj.activeSelf);
+			Assert.Equal(ExlField_Cue.GetMessageById(EventsShopHandlers.NO_GOLD), ErrorText());
+			UnityEngine.Object.DestroyImmediate(unpaid.gameObject);
+
+			Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.TELEPORT_ITEM + " 1"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM) == 1));
+			foreach (int[] to in new[] { new[] { r[0], r[1] }, new[] { old.x + 4, old.y + 6 } })
+			{
+				Assert.True(open(to[0], to[1]).TransObj.activeSelf);
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+				// the box and the screen go at the frame's end
+				StandInPlayer.Frame();
+			}
 			Assert.True(Pump(() => MyCity().x == old.x + 4 && MyCity().y == old.y + 6));
 			Assert.Null(Land(old.x, old.y).res);
-			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(34));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM));
+			Assert.Equal(1, moves);
 		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		Singleton<Game>.Instance.S2CTeleportEvt -= moved;
 	}
 
 	/// <summary>
@@ -204,21 +274,24 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Unlocking the power area (as the city's power area building does) gives PowerAreaMgr its
-	/// buildings at level 1.
+	/// Unlocking the power area (as the city's power area building does while its role data 216 is 0)
+	/// gives PowerAreaMgr its buildings at level 1 and opens it (the building then opens its screen).
 	/// </summary>
 	[Fact]
 	public void UnlockingThePowerAreaGivesItsBuildings()
 	{
+		Assert.Equal(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.POWER_AREA_DATA]);
 		Assert.True(GameSendMsg.C2SUnlockPowerArea());
-		Assert.True(Pump(() => Game.PowerAreaMgr.BuildingList.Count == WorldWarHandlers.POWER_AREA_BUILDINGS.Length));
+		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[WorldWarHandlers.POWER_AREA_DATA] != 0));
+		Assert.Equal(WorldWarHandlers.POWER_AREA_BUILDINGS.Length, Game.PowerAreaMgr.BuildingList.Count);
 		Assert.Equal(1, Game.PowerAreaMgr.GetBuildingInfo((int)BuildingType.PowerArea_CommandCenter).buildLevel);
 	}
 
 	/// <summary>
-	/// A power area building's upgrade (GameSendMsg.C2SPowerAreaBuildingUpgrade, as the building
-	/// screen's button sends it) raises its level at once and takes the oil the next level asks for
-	/// (AbilityArea); a level whose oil the role lacks is refused with the not-enough-oil Cue text.
+	/// A power area building's screen (PowerAreaBuildingUI, as the building's item opens it) shows the
+	/// oil its next level asks for (AbilityArea); its upgrade button raises the level at once and takes
+	/// that oil. Refreshed, the screen offers no upgrade whose oil the role lacks, and one sent anyway
+	/// is refused with the not-enough-oil Cue text.
 	/// </summary>
 	[Fact]
 	public void PowerAreaBuildingUpgradePaysItsOil()
@@ -227,12 +300,21 @@ public class WorldWarTests : GameSession
 		Assert.True(GameSendMsg.C2SUnlockPowerArea());
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center) != null));
 		long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
-		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel == 2));
-		Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
-
 		WithWorldWindows(() =>
 		{
+			GameObject screen = StandInScene.CreateRoot("PowerAreaBuildingUI", 1, typeof(PowerAreaBuildingUI));
+			PowerAreaBuildingUI building = screen.GetComponent<PowerAreaBuildingUI>();
+			// the requirements' table, as its prefab holds it
+			building.NeedParent.AddComponent<UITable>();
+			screen.SetActive(true);
+			building.InitPowerAreaBuildingUI(Game.PowerAreaMgr.GetBuildingInfo(center));
+			Assert.EndsWith("/3,000", building.NeedParent.GetComponentInChildren<CityBUildingRequireItemMgr>().nameLabel.text);
+			Assert.True(building.LevelUpBtn.isEnabled);
+			building.ClickLevelUpBtn();
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel == 2));
+			Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
+			Assert.False(building.LevelUpBtn.isEnabled);
+
 			Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(center));
 			ErrorBox shown = null;
 			Assert.True(Pump(() => (shown = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<ErrorBox>()) != null));
@@ -241,43 +323,63 @@ public class WorldWarTests : GameSession
 			Assert.Equal("Not enough oil.", shown.ErrorLab.text);
 			Assert.Equal(2, Game.PowerAreaMgr.GetBuildingInfo(center).buildLevel);
 			Assert.Equal(oil - 3000, Singleton<Game>.Instance.ClientRoleInfo.oil);
-		}, "Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/CityUI/BuildingRequirementItem", new[] { typeof(CityBUildingRequireItemMgr) },
+			"Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
 	}
 
 	/// <summary>
-	/// A battle report's replay (GameSendMsg.C2SFightScriptNew with the report's fight id, as the
-	/// mail's replay button sends it) brings the kept fight back as the game's fight result.
+	/// A talent found in a power area building is sent to train from the building's talent list
+	/// opened to train (PowerAreaHeroUI, its button): the building trains it from then on.
 	/// </summary>
 	[Fact]
-	public void ReplayingAFightBringsItsResultBack()
+	public void ATalentIsTrainedFromTheTalentList()
+	{
+		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		Assert.True(GameSendMsg.C2SFindHero(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		PBPeculiarMemberInfo found = Game.PowerAreaMgr.GetBuildingInfo(building).members[0];
+		WithWorldWindows(() =>
+		{
+			GameObject list = StandInScene.CreateRoot("PowerAreaHeroUI", 1, typeof(PowerAreaHeroUI));
+			list.SetActive(true);
+			list.GetComponent<PowerAreaHeroUI>().InitPowerAreaHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			list.GetComponent<PowerAreaHeroUI>().ClickReplaceBtn();
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId == found.memberId));
+			Assert.True(Game.PowerAreaMgr.GetBuildingInfo(building).upgradeTime > 0);
+			UnityEngine.Object.DestroyImmediate(list);
+		}, "Prefabs/PowerArea/PowerAreaHeroItem", new[] { typeof(PowerAreaHeroItem), typeof(UIRadioButton) });
+	}
+
+	/// <summary>
+	/// A battle report's replay button (MailInfoWar.ClickPlayBattleBtn), the report opened from the
+	/// mailbox, brings the kept fight back as the game's fight result and sends the game to the
+	/// battle scene through the loading scene; the report opened as one shared asks for the fight by
+	/// its attacker's server and fight id (C2SFightScriptNew) and brings it back alike.
+	/// </summary>
+	[Fact]
+	public void ReplayFromTheReportOpensTheBattleScene()
 	{
 		Fleet();
-		PBArg3 fight = AttackStage(1, 1);
-		Assert.NotNull(fight);
-		Game.S2CFightResult = null;
-		Assert.True(GameSendMsg.C2SFightScriptNew(Singleton<Game>.Instance.LastLoginServerId, fight.arg1));
-		Assert.True(Pump(() => Game.S2CFightResult != null));
-		Assert.True(Game.S2CFightResult.result.result);
-		// the loading scene the replay asked for comes, the world's objects go
-		StandInPlayer.Frame();
-	}
-
-	/// <summary>
-	/// The own battle report's replay (GameSendMsg.C2SShowFight, as MailInfoWar sends it) brings the
-	/// fight back and sends the game to the battle scene through the loading scene.
-	/// </summary>
-	[Fact]
-	public void ReplayFromTheOwnReportOpensTheBattleScene()
-	{
-		PBArg3 fight = AttackStage(1, 1);
-		Assert.NotNull(fight);
-		Game.S2CFightResult = null;
-		Singleton<LoadingMgr>.Instance.NextScene = null;
-		Assert.True(GameSendMsg.C2SShowFight(fight.arg1));
-		Assert.True(Pump(() => Game.S2CFightResult != null));
-		Assert.Equal("BattleScene", Singleton<LoadingMgr>.Instance.NextScene);
-		// the loading scene comes, the world's objects go
-		StandInPlayer.Frame();
+		Assert.NotNull(AttackStage(1, 1));
+		WithWorldWindows(() =>
+		{
+			foreach (bool shared in new[] { true, false })
+			{
+				MailInfoWar report = ShowReport(OpenedMail(() => GameSendMsg.MailOpen(Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey((int)GroupEnum.BattleRecord, 0)].CurShowInfo.id)), shared);
+				Game.S2CFightResult = null;
+				Singleton<LoadingMgr>.Instance.NextScene = null;
+				report.ClickPlayBattleBtn();
+				Assert.True(Pump(() => Game.S2CFightResult != null));
+				Assert.True(Game.S2CFightResult.result.result);
+				Assert.Equal("BattleScene", Singleton<LoadingMgr>.Instance.NextScene);
+				UnityEngine.Object.DestroyImmediate(report.gameObject);
+			}
+			// the loading scene comes, the world's objects go
+			StandInPlayer.Frame();
+		});
 	}
 
 	/// <summary>
@@ -303,30 +405,36 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Bookmarks as the bookmark screens send them: two added, one renamed, one deleted; the list
-	/// the bookmark screen asks for when it opens (C2SBookMarkInfo) gives the one left back.
+	/// The bookmark list (WorldCollectUI), opened by a client that has not listed them yet, asks for
+	/// the role's bookmarks and shows a row for each; a row's delete button (WorldCollectItemUI
+	/// .OnDelete) deletes its bookmark, and the list shows the one left.
 	/// </summary>
 	[Fact]
-	public void BookmarksAreAddedEditedDeletedAndListed()
+	public void BookmarksListedAndDeletedFromTheirScreen()
 	{
-		Assert.True(GameSendMsg.C2SBookMarkInfo());
-		Assert.True(Pump(() => Game.BookMarkMgr.hasInit && Game.BookMarkMgr.bookMarkInfoList.Count == 0));
 		Assert.True(GameSendMsg.C2SBookMarkAdd("home", 1, MyCity().x, MyCity().y));
-		Assert.True(GameSendMsg.C2SBookMarkAdd("ore", 2, 258, 1002));
-		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 2));
-		S2CBookMarkInfo ore = Game.BookMarkMgr.bookMarkInfoList.Find(m => m.name == "ore");
-		S2CBookMarkInfo home = Game.BookMarkMgr.bookMarkInfoList.Find(m => m.name == "home");
-
-		Assert.True(GameSendMsg.C2SBookMarkEdit(ore.id, "gold", 3, 258, 1002));
-		Assert.True(GameSendMsg.C2SBookMarkDelete(home.id));
-		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1 && Game.BookMarkMgr.bookMarkInfoList[0].name == "gold"));
-
+		Assert.True(GameSendMsg.C2SBookMarkAdd("ore", 3, 258, 1002));
+		// the list this client kept from earlier sessions, not asked for yet
+		Game.BookMarkMgr.hasInit = false;
 		Game.BookMarkMgr.bookMarkInfoList = new System.Collections.Generic.List<S2CBookMarkInfo>();
-		Assert.True(GameSendMsg.C2SBookMarkInfo());
-		Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
-		Assert.Equal(ore.id, Game.BookMarkMgr.bookMarkInfoList[0].id);
-		Assert.Equal(3, Game.BookMarkMgr.bookMarkInfoList[0].type);
-		Assert.Equal(1002, Game.BookMarkMgr.bookMarkInfoList[0].point.y);
+		WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("WorldCollectUI", 1, typeof(WorldCollectUI));
+			WorldCollectUI list = screen.GetComponent<WorldCollectUI>();
+			// its type tabs and rows' table, as its prefab holds them
+			list.RadionBtn = new UIRadioButton[0];
+			list.Grid.AddComponent<UITable>();
+			screen.SetActive(true);
+			Func<WorldCollectItemUI[]> rows = () => list.Grid.GetComponentsInChildren<WorldCollectItemUI>();
+			Assert.True(Pump(() => rows().Length == 2));
+			Array.Find(rows(), r => r.Name.text == "home").OnDelete();
+			Assert.True(Pump(() => rows().Length == 1));
+			Assert.Equal("ore", rows()[0].Name.text);
+			S2CBookMarkInfo ore = Assert.Single(Game.BookMarkMgr.bookMarkInfoList);
+			Assert.Equal(3, ore.type);
+			Assert.Equal(1002, ore.point.y);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/WorldUI/WorldCollectItemUI", new[] { typeof(WorldCollectItemUI) });
 	}
 
 	/// <summary>
@@ -445,26 +553,64 @@ public class WorldWarTests : GameSession
 		Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Assert.Single(signed.GetAllianceList()).allianceId);
 	}
 
-	private static System.Collections.Generic.List<PBBattleSelectTimeInfo> NextStormTimes(Func<bool> send)
+	/// <summary>
+	/// The storm war's time screen (StormSelectTime), its rows the ExclusiveTime slots as its row
+	/// template holds them (a label and a toggle), opened: it asks for the picks saved.
+	/// </summary>
+	private static StormSelectTime OpenStormTimes()
 	{
+		GameObject screen = StandInScene.CreateRoot("StormSelectTime", 1, typeof(StormSelectTime));
+		StormSelectTime storm = screen.GetComponent<StormSelectTime>();
+		new GameObject("Bg").transform.SetParent(storm.ItemTemp.transform, false);
+		GameObject slot = new GameObject("Slot");
+		slot.transform.SetParent(storm.ItemTemp.transform, false);
+		new GameObject("Time").AddComponent<UILabel>().transform.SetParent(slot.transform, false);
+		new GameObject("Toggle").AddComponent<UIToggle>().transform.SetParent(slot.transform, false);
 		System.Collections.Generic.List<PBBattleSelectTimeInfo> before = Game.LeagueMatchMgr.GetSelectTimeList();
-		Assert.True(send());
+		screen.SetActive(true);
+		// it starts (and listens for the answer), its toggles too
+		StandInPlayer.Frame();
 		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSelectTimeList() != before));
-		return Game.LeagueMatchMgr.GetSelectTimeList();
+		foreach (UIToggle toggle in storm.Grid.GetComponentsInChildren<UIToggle>())
+		{
+			// the prefab's change event
+			toggle.onChange.Add(new EventDelegate(() => storm.OnClickToggle(toggle)));
+		}
+		return storm;
 	}
 
 	/// <summary>
-	/// The storm war's times (GameSendMsg.C2SSetBattleSelectTime, as StormSelectTime sends the
-	/// picked slots): more than three are refused; the picks saved are final and come back when the
-	/// screen asks for them (C2SGetBattleTopGetTime).
+	/// The storm war's time screen (StormSelectTime) lists the ExclusiveTime slots; three of them
+	/// at most are picked (a fourth click is undone), and its OK with the message box's OK saves
+	/// them (C2SSetBattleSelectTime). The picks saved are final: a click no longer picks, and the
+	/// screen opened again shows them picked.
 	/// </summary>
 	[Fact]
-	public void StormWarTimesAreSavedOnce()
+	public void StormWarTimesPickedOnTheirScreenAreSavedOnce()
 	{
-		Assert.Empty(NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 2, 3, 4 })));
-		Assert.Equal(new[] { "1", "3" }, NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 3 })).ConvertAll(t => t.time));
-		Assert.Equal(2, NextStormTimes(() => GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 2 })).Count);
-		Assert.Equal(new[] { "1", "3" }, NextStormTimes(() => GameSendMsg.C2SGetBattleTopGetTime()).ConvertAll(t => t.time));
+		WithWorldWindows(() =>
+		{
+			StormSelectTime storm = OpenStormTimes();
+			UIToggle[] slots = storm.Grid.GetComponentsInChildren<UIToggle>();
+			Assert.Equal(ExlDataMgr.ExclusiveTime.GetRowCount(), slots.Length);
+			Assert.Equal("Utc 12:00~13:00", storm.Grid.GetComponentsInChildren<UILabel>()[0].text);
+			Array.ForEach(slots, slot => slot.gameObject.SendMessage("OnClick"));
+			Assert.Equal(new[] { 1, 2, 3 }, storm.GetSelectIds());
+			Assert.Equal("Confirm", storm.LblBtnOk.text);
+			storm.OnClickBtnOk();
+			System.Collections.Generic.List<PBBattleSelectTimeInfo> before = Game.LeagueMatchMgr.GetSelectTimeList();
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+			Assert.True(Pump(() => Game.LeagueMatchMgr.GetSelectTimeList() != before));
+			Assert.Equal(new[] { "1", "2", "3" }, Game.LeagueMatchMgr.GetSelectTimeList().ConvertAll(t => t.time));
+			Assert.Equal("Saved", storm.LblBtnOk.text);
+			slots[3].gameObject.SendMessage("OnClick");
+			Assert.False(slots[3].value);
+			UnityEngine.Object.DestroyImmediate(storm.gameObject);
+
+			storm = OpenStormTimes();
+			Assert.Equal(new[] { 1, 2, 3 }, storm.GetSelectIds());
+			UnityEngine.Object.DestroyImmediate(storm.gameObject);
+		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
@@ -593,7 +739,7 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A resource point's screen (WorldLandResUIInfo, as a tap on its land opens it) names it; a march
+	/// A resource point's screen (WorldLandResUIInfo, as a tap on its land opens it) names it and what it holds; a march
 	/// to it sent from the formation screen (WorldArmSendFormationUI's
 	/// OnMarchGo, with the point and a formation) arrives and gathers for the point's time, turns home with the
 	/// point's resources, and once home is gone and the role holds them.
@@ -607,7 +753,9 @@ public class WorldWarTests : GameSession
 			World.Instance.GotoMyPosition();
 			Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
 			WorldUIMain.Instance.WorldResInfoLocal(Land(r[0], r[1]));
-			Assert.Equal("Lv 1 Resource Point", WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WorldLandResUIInfo>().Level.text);
+			WorldLandResUIInfo point = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WorldLandResUIInfo>();
+			Assert.Equal("Lv 1 Resource Point", point.Level.text);
+			Assert.Equal(r[4].ToQianFenHaoString(), point.Quantity.text);
 			WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
 			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
 			send.gameObject.SetActive(true);
@@ -922,15 +1070,15 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// The battle report (MailInfoWar, its prefab's tables) shows the report mail opened.
+	/// The battle report (MailInfoWar, its prefab's tables) shows the report mail opened (or shared).
 	/// </summary>
-	private static MailInfoWar ShowReport(S2CMaillInfo opened)
+	private static MailInfoWar ShowReport(S2CMaillInfo opened, bool shared = false)
 	{
 		GameObject screen = StandInScene.CreateRoot("MailInfoWar", 1, typeof(MailInfoWar));
 		MailInfoWar report = screen.GetComponent<MailInfoWar>();
 		Array.ForEach(new[] { report.MailWarParents, report.MyLossParent, report.EnemyLossParent, report.BottomLossParent, report.RewardItemParents, report.SelfSkillParent, report.EnemySkillParent }, t => t.AddComponent<UITable>());
 		screen.SetActive(true);
-		report.InitMailInfoWar(opened);
+		report.InitMailInfoWar(opened, shared);
 		return report;
 	}
 
@@ -1004,11 +1152,12 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// An alliance's leader signs it up from the league's sign-up screen: the screen (opened with
-	/// the battle times and the alliances that may sign up, as the league screen asks for them)
-	/// shows the day's times once the day is picked; a time picked and the sign-up button
-	/// (BattleSignUpPanel.SignUpBtnClick) sign the alliance up for it; the confirm button
-	/// (OnConfirmedBtnClick) confirms the leader as a member who fights then.
+	/// An alliance's leader signs it up from the league's screen (LeagueMatchPanel.Init, as the world
+	/// opens it): it asks for the battle times and the alliances that may sign up, and shows the
+	/// sign-up screen (BattleSignUpPanel), which shows the day's times once the day is picked; a time
+	/// picked and the sign-up button (SignUpBtnClick) sign the alliance up for it; the confirm button
+	/// (OnConfirmedBtnClick) confirms the leader as a member who fights then; the cancel button
+	/// (OnCancelBtnClick) with the message box's OK cancels the sign-up.
 	/// </summary>
 	[Fact]
 	public void AllianceSignsUpToTheLeagueFromTheSignUpScreen()
@@ -1017,21 +1166,21 @@ public class WorldWarTests : GameSession
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "League Fleet"));
 		// the members (the role's rank in them), as the alliance screen lists them
 		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
-		Assert.True(GameSendMsg.C2SGetBattleTimes());
-		Assert.True(GameSendMsg.C2SBattleCanSignupAlliances());
-		Assert.True(Pump(() => Game.LeagueMatchMgr.GetCanSignList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
-		Assert.True(Game.LeagueMatchMgr.CanSignUpForRank());
-		Assert.True(Game.LeagueMatchMgr.GetSignLimit());
+		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
 		WithWorldWindows(() =>
 		{
-			GameObject screen = StandInScene.CreateRoot("BattleSignUpPanel", 2, typeof(BattleSignUpPanel));
-			BattleSignUpPanel panel = screen.GetComponent<BattleSignUpPanel>();
-			// the time row of the screen's prefab
-			panel.TimeCompetitionPre = StandInScene.CreateRoot("TimeCompetitionInfo", 2, typeof(TimeCompetitionInfo));
+			// the sign-up screen's prefab, with its time row's
+			GameObject times = StandInScene.CreateRoot("TimeCompetitionInfo", 2, typeof(TimeCompetitionInfo));
+			((GameObject)GameAssetCache.CachePrefabs["Prefabs/LeagueMatch/BattleSignUpPanel"]).GetComponent<BattleSignUpPanel>().TimeCompetitionPre = times;
+			GameObject screen = StandInScene.CreateRoot("LeagueMatchPanel", 1, typeof(LeagueMatchPanel));
 			screen.SetActive(true);
 			try
 			{
-				panel.RefreshSignUpPanel();
+				screen.GetComponent<LeagueMatchPanel>().Init();
+				BattleSignUpPanel panel = null;
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetCanSignList() != null && (panel = screen.GetComponentInChildren<BattleSignUpPanel>()) != null));
+				Assert.True(Game.LeagueMatchMgr.CanSignUpForRank());
+				Assert.True(Game.LeagueMatchMgr.GetSignLimit());
 				LeagueMatchDayItem day = panel.TypeBtnGrid.GetComponentInChildren<LeagueMatchDayItem>();
 				day.OnClickList();
 				TimeCompetitionInfo time = panel.TimeCompetitionTable.GetComponentInChildren<TimeCompetitionInfo>();
@@ -1052,13 +1201,18 @@ public class WorldWarTests : GameSession
 				Assert.True(GameSendMsg.C2SBattleConfirmMembers(signed.GetId()));
 				Assert.True(Pump(() => signed.GetConfirmedMembers().Count == 1));
 				Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, signed.GetConfirmedMembers()[0].member.memberId);
+
+				panel.OnCancelBtnClick();
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 0));
 			}
 			finally
 			{
-				UnityEngine.Object.DestroyImmediate(panel.TimeCompetitionPre);
+				UnityEngine.Object.DestroyImmediate(times);
 				UnityEngine.Object.DestroyImmediate(screen);
 			}
-		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) });
+		}, "Prefabs/LeagueMatch/LeagueMatchDayItem", new[] { typeof(LeagueMatchDayItem) }, "Prefabs/LeagueMatch/BattleSignUpPanel", new[] { typeof(BattleSignUpPanel) },
+			"Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
