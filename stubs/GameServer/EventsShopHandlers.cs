@@ -1,13 +1,14 @@
 // Stands in for the game server's events and shop part (not rebuilt): the lucky wheel (its sixteen
 // slots and chests, its draws: the day's free one, one or ten for lottery coins), the daily
-// missions of the role (offered, under way, finished, reward taken) and the day's activity points
-// they earn (and the boxes those open), the bag (items used, bought for gold, chests opened, VIP
+// missions of the role (offered, under way, finished when their time is up, told to the role in
+// the game, reward taken) and the day's activity points they earn (and the day's boxes those open), the bag (items used, bought for gold, chests opened, VIP
 // points, VIP time and lottery coins; plane chips and materials in their own bags), the black market (restocked on time or for gold), the
 // munitions exchange, the capsule toys (pulls, the lever's refill), the seven days' login rewards,
 // the thirty login days' rewards, the new role's 24-hour gift pack, the gift packs on sale, the egg
 // draws (resupply and box gacha: their configuration, the eggs drawn and the refreshes), the
-// zero-gold offer, the function switches of these modules, the gold shop's pack check and the orders
-// of the pay screens (never paid here: no store's receipt ever reaches this server).
+// zero-gold offer, the function switches of these modules, the pack the shop's timed offer button
+// shows, the gold shop's pack check and the orders of the pay screens (never paid here: no
+// store's receipt ever reaches this server).
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -47,13 +48,13 @@ namespace GameServer
 		/// <summary>Seconds a daily mission takes once started.</summary>
 		public const int MISSION_SECONDS = 1;
 
-		/// <summary>Daily missions of a new role: mission id, mission type (QuestTab).</summary>
+		/// <summary>Daily missions of a new role: mission id, mission type (QuestTab), quality (a QuestType row) and name (a QuestArg row), as the quest list's rows show them.</summary>
 		public static readonly int[][] MISSIONS =
 		{
-			new int[] { 101, (int)QuestTab.QUEST_TAB_DAILY },
-			new int[] { 102, (int)QuestTab.QUEST_TAB_DAILY },
-			new int[] { 201, (int)QuestTab.QUEST_TAB_VIP },
-			new int[] { 301, (int)QuestTab.QUEST_TAB_ALLIANCE },
+			new int[] { 101, (int)QuestTab.QUEST_TAB_DAILY, 1, 1 },
+			new int[] { 102, (int)QuestTab.QUEST_TAB_DAILY, 2, 2 },
+			new int[] { 201, (int)QuestTab.QUEST_TAB_VIP, 3, 3 },
+			new int[] { 301, (int)QuestTab.QUEST_TAB_ALLIANCE, 1, 4 },
 		};
 
 		public static readonly int[] Requests =
@@ -90,6 +91,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_THIRTY_DAY_REWARD_INTO,
 			C2S_ActionEnumEnum.C2S_THIRTY_DAY_REWARD,
 			C2S_ActionEnumEnum.C2S_CHARGE_INFO_NEW,
+			C2S_ActionEnumEnum.C2S_FULL_SCREEN_REWARD,
 		};
 
 		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods, price, old price and sale title), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
@@ -221,7 +223,7 @@ namespace GameServer
 		{
 			foreach (int[] mission in MISSIONS)
 			{
-				_Missions.Add(new S2CDailyMissionInfo { id = mission[0], type = mission[1], state = (int)QuestState.QUEST_STATE_INIT });
+				_Missions.Add(new S2CDailyMissionInfo { id = mission[0], type = mission[1], quality = mission[2], nameId = mission[3], time = MISSION_SECONDS, state = (int)QuestState.QUEST_STATE_INIT });
 			}
 			foreach (int[] item in BAG)
 			{
@@ -292,6 +294,8 @@ namespace GameServer
 							offered.state = (int)QuestState.QUEST_STATE_GIVED;
 							_MissionEnds[offered.id] = DateTime.UtcNow.AddSeconds(MISSION_SECONDS);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(offered)));
+							long owner = role == null ? 0 : role.role_id;
+							System.Threading.Tasks.Task.Delay(MISSION_SECONDS * 1000).ContinueWith(t => MissionEnded(offered, owner));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_DELIVER_MISSION:
@@ -407,7 +411,12 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_ANIMATE_PANE:
 						NewDay();
 						S2CAnimateInfo active = new S2CAnimateInfo { beginTime = new DateTimeOffset(_ActiveDay).ToUnixTimeSeconds() };
-						active.receive.AddRange(_ActiveBoxes.ConvertAll(box => new PBIntKeyValue { key = box, value = 1 }));
+						// the day's boxes (PointsCorrespondingReward rows), 1 those opened, as the activity screen lays them out
+						foreach (ExlRow box in ExlDataMgr.PointsCorrespondingReward.RowList)
+						{
+							int id = (int)box.GetRowField(ExlField_PointsCorrespondingReward.ID);
+							active.receive.Add(new PBIntKeyValue { key = id, value = _ActiveBoxes.Contains(id) ? 1 : 0 });
+						}
 						foreach (KeyValuePair<int, int> points in _ActivePoints)
 						{
 							active.idAndScore.Add(new PBIntKeyValue { key = points.Key, value = points.Value });
@@ -451,6 +460,10 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CHARGE_INFO_NEW:
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPayRewardNewList, GiftPacks()));
+						break;
+					case C2S_ActionEnumEnum.C2S_FULL_SCREEN_REWARD:
+						// the pack the shop's timed offer button (FullScreenReward) offers: the first on sale, none (-1) after their sale
+						replies.Add(Reply(S2C_ActionEnumEnum.GetFullScreenArg, new PBInt { value = DateTime.UtcNow < _Start.AddHours(GIFT_HOURS) ? GIFT_PACKS[0][0] : -1 }));
 						break;
 					case C2S_ActionEnumEnum.C2S_ZERO_BUY_INFO:
 						BuyZero(role, replies);
@@ -557,6 +570,8 @@ namespace GameServer
 				reward.pay = goods.GetRowField(ExlField_PayReward.Pay).ToString();
 				reward.payShould = goods.GetRowField(ExlField_PayReward.Pay_Should).ToString();
 				reward.rewardStatus = goods.GetRowField(ExlField_PayReward.Reward_status).ToString();
+				// the window that shows it (FullScreenReward: 3 the gift pack's screen)
+				reward.giftType = (int)goods.GetRowField(ExlField_PayReward.GiftType);
 				packs.payReward.Add(new S2CPayRewardNew { reward = reward });
 			}
 			return packs;
@@ -1052,6 +1067,19 @@ namespace GameServer
 			return mission;
 		}
 
+		/// <summary>A started mission whose time is up finishes, told to the role in the game (S2CDailyMissionResp): the quest list's row then offers its reward.</summary>
+		private void MissionEnded(S2CDailyMissionInfo mission, long roleId)
+		{
+			lock (_Lock)
+			{
+				if (mission.state == (int)QuestState.QUEST_STATE_GIVED)
+				{
+					mission.state = (int)QuestState.QUEST_STATE_FINISHED;
+					Push(roleId, S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(mission));
+				}
+			}
+		}
+
 		private S2CDailyMission Missions()
 		{
 			S2CDailyMission list = new S2CDailyMission();
@@ -1146,7 +1174,7 @@ namespace GameServer
 
 		private static S2CDailyMissionInfo Copy(S2CDailyMissionInfo mission)
 		{
-			return new S2CDailyMissionInfo { id = mission.id, type = mission.type, state = mission.state };
+			return new S2CDailyMissionInfo { id = mission.id, type = mission.type, quality = mission.quality, nameId = mission.nameId, time = mission.time, state = mission.state };
 		}
 	}
 }

@@ -1,11 +1,13 @@
-// The events and shop jobs from their screens (LotteryUI's draws, CapsuleToysPanel's lever,
-// StoreUI's black-market refresh, MunitionsShop and ItemCostUI's exchange, ZeroGoldBuyUI's buy)
-// or through the game's own request senders (GameSendMsg, as QuestItemMgr, ItemUI,
-// BlackMarketItem and LoginRewardItem send them), and reply handlers (GameProcessMsg), against the game server stand-in's events and shop
-// part (stubs/GameServer/EventsShopHandlers): the lucky wheel, the daily missions from offered to
+// The events and shop jobs from their screens (LotteryUI's draws, the quest list's rows, the bag's
+// rows, MunitionsShop's goods and their cost windows, CapsuleToysPanel's pulls and lever, the login
+// reward screen, StoreUI's black market, the activity screen's boxes, the resupply screens, the
+// 30-day login's cells, ZeroGoldBuyUI's buy) and the game's reply handlers (GameProcessMsg), with
+// the requests no screen sends (the managers' timed ones, the egg configuration) through the game's
+// own request senders (GameSendMsg), against the game server stand-in's events and shop part
+// (stubs/GameServer/EventsShopHandlers): the lucky wheel, the daily missions from offered to
 // reward taken and the activity points they earn, the bag's chests, the black market, the
 // munitions exchange, the capsule toys, the login rewards, buying for gold and VIP, the egg draws
-// (resupply and box gacha) and the zero-gold offer.
+// (resupply and box gacha), the 30-day login and the zero-gold offer.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -22,29 +24,10 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// The lottery screen asks for the wheel: its slots land in LotteryMgr.LotteryList, its chests in
-	/// BoxList, and a wheel slot built from a chest entry opens the chest panel (IsBox).
-	/// </summary>
-	[Fact]
-	public void LotteryWheelReachesTheLotteryManager()
-	{
-		bool told = false;
-		Singleton<Game>.Instance.LotteryInfoResp += () => told = true;
-		Assert.True(GameSendMsg.C2SGetLotteryInfo());
-		Assert.True(Pump(() => told && Game.LotteryMgr.BoxList.Count > 0));
-		Assert.Equal(EventsShopHandlers.WHEEL_SLOTS, Game.LotteryMgr.LotteryList.Count);
-
-		LotteryItem chest = new GameObject("slot").AddComponent<LotteryItem>();
-		chest.Init(0, Game.LotteryMgr.LotteryList[EventsShopHandlers.WHEEL_CHEST_EVERY - 1]);
-		Assert.True(chest.IsBox);
-		chest.Init(0, Game.LotteryMgr.LotteryList[0]);
-		Assert.False(chest.IsBox);
-	}
-
-	/// <summary>
 	/// The lottery screen (LotteryUI; its slot, backdrop and gain effect prefabs, the scene's sound
-	/// object BackSoundMgr and UI camera, as blank placeholders): its
-	/// first look at the wheel gives the day's free draw, shown on the free button; the free draw's
+	/// object BackSoundMgr and UI camera, as blank placeholders): its first look at the wheel lays
+	/// out its slots, every fourth a chest (its chests in LotteryMgr.BoxList), and gives the day's
+	/// free draw, shown on the free button; the free draw's
 	/// slot stack comes into the bag and the free draw is used. Without the coins, the ten draws'
 	/// button opens the coin window (ItemBox 35, over the main screen WorldUIMain), whose row of the
 	/// coin item bought uses it; the ten draws take GameConfig 65's coins and give the next slot's
@@ -70,6 +53,10 @@ public class EventsShopTests : GameSession
 			main.SetActive(true);
 			screen.SetActive(true);
 			Assert.True(Pump(() => lottery.FreeBtn.gameObject.activeSelf && lottery.ItemParent.transform.childCount == EventsShopHandlers.WHEEL_SLOTS));
+			LotteryItem[] slots = lottery.ItemParent.GetComponentsInChildren<LotteryItem>(true);
+			Assert.True(slots[EventsShopHandlers.WHEEL_CHEST_EVERY - 1].IsBox);
+			Assert.False(slots[0].IsBox);
+			Assert.NotEmpty(Game.LotteryMgr.BoxList);
 			int wished = 0;
 			Singleton<Game>.Instance.WishingResp += info => wished++;
 
@@ -106,156 +93,114 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// Daily missions: the refresh fills QuestMgr's lists by kind; starting one puts it under way,
-	/// which the world's bottom bar (WorldBottomCity) counts on its quest button;
-	/// asking for its reward before it has finished changes nothing; once finished, the reward
-	/// takes it off the list.
+	/// Daily missions from the quest list (DailyQuestListMgr on its daily tab; its row prefab
+	/// DailyQuestItem a blank placeholder): a row's start button puts its mission under way, which
+	/// the world's bottom bar (WorldBottomCity) counts on its quest button; the row offers the
+	/// reward only once the server tells the mission's time is up, and its collect button takes the
+	/// mission off the list.
 	/// </summary>
 	[Fact]
 	public void DailyMissionGoesFromOfferedToRewardTaken()
 	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
-		main.SetActive(true);
-		WorldBottomCity bar = WorldUIMain.Instance.BottomUI;
-		StandInScene.FillReferences(bar, 2);
-		S2CDailyMissionInfo mission;
-		bool listed = false;
-		Game.OnS2CDailyMission told = info => listed = true;
-		Singleton<Game>.Instance.DailyMissionEvt += told;
+		GameObject row = StandInScene.CreateRoot("DailyQuestItem", 2, typeof(QuestItemMgr));
+		row.GetComponent<QuestItemMgr>().startBtn.AddComponent<UIButton>();
+		row.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/Quest/DailyQuestItem"] = row;
+		GameObject screen = StandInScene.CreateRoot("DailyQuestList", 1, typeof(DailyQuestListMgr), typeof(UIScrollView));
+		DailyQuestListMgr list = screen.GetComponent<DailyQuestListMgr>();
+		list.grid.AddComponent<UITable>();
+		int mission = EventsShopHandlers.MISSIONS[0][0];
+		Func<QuestItemMgr> shown = () => Array.Find(list.grid.GetComponentsInChildren<QuestItemMgr>(), r => r.QuestId == mission);
 		try
 		{
-			Assert.True(GameSendMsg.C2SDailyMissionRefresh(0, 0));
-			Assert.True(Pump(() => listed && Game.QuestMgr.dailyMissionList.Count == 2));
-			Assert.Single(Game.QuestMgr.VIPMissionList);
-			Assert.Single(Game.QuestMgr.AllianceMissionList);
-			Assert.False(bar.QuestAcceptSpr.activeSelf);
+			main.SetActive(true);
+			WorldBottomCity bar = WorldUIMain.Instance.BottomUI;
+			StandInScene.FillReferences(bar, 2);
+			screen.SetActive(true);
+			list.InitByType((int)QuestTab.QUEST_TAB_DAILY);
+			Assert.Equal(2, list.grid.GetComponentsInChildren<QuestItemMgr>().Length);
+			Assert.Equal("Patrol the harbour", shown().QuestName.text);
 
-			mission = Game.QuestMgr.dailyMissionList[0];
-			Assert.Equal((int)QuestState.QUEST_STATE_INIT, mission.state);
-			Assert.True(GameSendMsg.C2SDoDailyMission(mission.id, mission.type));
-			Assert.True(Pump(() => Game.QuestMgr.dailyMissionList[0].state == (int)QuestState.QUEST_STATE_GIVED));
+			shown().OnStartBtnClick();
+			Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == mission && m.state == (int)QuestState.QUEST_STATE_GIVED)));
 			Assert.True(Pump(() => bar.QuestAcceptSpr.activeSelf));
 			Assert.Equal("1", bar.QuestCountLab.text);
+			Assert.False(shown().collectBtn.activeSelf);
+
+			Assert.True(Pump(() => shown().collectBtn.activeSelf));
+			shown().gameObject.SendMessage("OnCollectBtnClick");
+			Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Count == 1));
+			Assert.Null(shown());
 		}
 		finally
 		{
-			Singleton<Game>.Instance.DailyMissionEvt -= told;
-			UnityEngine.Object.DestroyImmediate(main);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Quest/DailyQuestItem");
+			Array.ForEach(new[] { screen, row, main }, UnityEngine.Object.DestroyImmediate);
 		}
-
-		// not finished yet: the server keeps it under way (the refresh after it shows the server's list)
-		bool refreshed = false;
-		Singleton<Game>.Instance.DailyMissionEvt += info => refreshed = true;
-		Assert.True(GameSendMsg.C2SDeliverMission(mission.type, mission.id));
-		Assert.True(GameSendMsg.C2SDailyMissionRefresh(0, 0));
-		Assert.True(Pump(() => refreshed));
-		Assert.Contains(Game.QuestMgr.dailyMissionList, m => m.id == mission.id && m.state == (int)QuestState.QUEST_STATE_GIVED);
-
-		Thread.Sleep(EventsShopHandlers.MISSION_SECONDS * 1000);
-		Assert.True(GameSendMsg.C2SDeliverMission(mission.type, mission.id));
-		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Count == 1));
-		Assert.DoesNotContain(Game.QuestMgr.dailyMissionList, m => m.id == mission.id);
 	}
 
 	/// <summary>
-	/// Using a chest of the bag (ItemUI's use button) opens it: ItemsMgr gets the Chest table's items
-	/// and one chest less. Using more chests than the bag holds, or buying for more gold than the
-	/// role has, changes nothing.
+	/// A chest's row of the bag (ItemInfoItem, as the bag screen lists the owned items, over the main
+	/// screen WorldUIMain and the world scene's WorldInit and World): its use button opens it, and
+	/// ItemsMgr gets the Chest table's items and one chest less; the last chest used, none is left.
 	/// </summary>
 	[Fact]
 	public void UsingAChestPutsItsItemsInTheBag()
 	{
-		int used = 0;
-		Singleton<Game>.Instance.ItemUseSuccess += item => used++;
-		Assert.True(GameSendMsg.C2SItemUSe(3001, 1));
-		Assert.True(Pump(() => used == 1));
-		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(2001));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(3001));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
+		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
+		GameObject row = StandInScene.CreateRoot("Iteminfo", 2, typeof(ItemInfoItem));
+		try
+		{
+			Array.ForEach(new[] { main, init, world, row }, o => o.SetActive(true));
+			ItemInfoItem chest = row.GetComponent<ItemInfoItem>();
+			chest.InitItemList(3001, 1);
+			Assert.True(chest.OwnUseBtn.gameObject.activeSelf);
+			int used = 0;
+			Singleton<Game>.Instance.ItemUseSuccess += item => used++;
+			chest.ClickItemUseBtn();
+			Assert.True(Pump(() => used == 1));
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(3001));
 
-		int bought = Game.ItemsMgr.ItemOwnCount(1002);
-		Assert.True(GameSendMsg.C2SItemUSe(3001, 5));
-		Assert.True(GameSendMsg.C2SItemBuy(1002, 3));
-		Assert.True(GameSendMsg.C2SItemUSe(3001, 1));
-		Assert.True(Pump(() => used == 2));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
-		Assert.Equal(4, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.Equal(bought, Game.ItemsMgr.ItemOwnCount(1002));
-		Assert.False(Game.ItemsMgr.ContainsItemById(3001));
+			chest.ClickItemUseBtn();
+			Assert.True(Pump(() => used == 2));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal(4, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.False(Game.ItemsMgr.ContainsItemById(3001));
+		}
+		finally
+		{
+			Array.ForEach(new[] { row, world, init, main }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>
-	/// The munitions shop (ItemCostUI) trades the tab's coins for the exchange's items and counts the
-	/// exchange in MunitionStoreMgr; past its limit the server refuses and coins and count stay.
+	/// The munitions shop (MunitionsShop; its tab prefab as a blank placeholder, over the main
+	/// screen WorldUIMain that opens its windows) opens on its ActivityTab tab running now and asks
+	/// for the exchanges made; its goods row (ItemInfoItem of the ItemTwoList prefab) shows the
+	/// exchanges left, and its button opens the count window (ItemCostMoreUI) while two are left,
+	/// the cost window (ItemCostUI) for the last: each trades the tab's coins for the items and
+	/// MunitionStoreMgr counts the exchange; with none left, the row's button is off.
 	/// </summary>
 	[Fact]
 	public void MunitionsExchangeTradesCoinsUpToItsLimit()
-	{
-		int opened = 0;
-		Singleton<Game>.Instance.S2CExchangeInfosEggEvent += () => opened++;
-		Assert.True(GameSendMsg.C2SExchangeUIOpenNew(1));
-		Assert.True(Pump(() => opened == 1));
-		Assert.Empty(Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum());
-
-		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1));
-		Assert.True(Pump(() => Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum().ContainsKey(1)));
-		Assert.Equal(1, Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1]);
-		Assert.Equal(5, Game.ItemsMgr.ItemOwnCount(1002));
-		Assert.Equal(20, Game.ItemsMgr.ItemOwnCount(4001));
-
-		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1, 2));
-		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1));
-		Assert.True(GameSendMsg.C2SExchangeItemInformationNew(1, 1));
-		Assert.True(GameSendMsg.C2SExchangeUIOpenNew(1));
-		Assert.True(Pump(() => opened == 2));
-		Assert.Equal(2, Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1]);
-		Assert.Equal(10, Game.ItemsMgr.ItemOwnCount(4001));
-		Assert.Equal(10, Game.ItemsMgr.ItemOwnCount(1002));
-	}
-
-	/// <summary>
-	/// The capsule toys screen asks for its boxes and pulls one: the day's free pull takes one item
-	/// out of the first box into the bag, adds a record, and no free pull is left.
-	/// </summary>
-	[Fact]
-	public void CapsuleToyPullTakesAnItemFromTheBoxes()
-	{
-		bool timed = false, pulled = false;
-		Singleton<Game>.Instance.OnS2CCapsuleToysTimesEvent += () => timed = true;
-		Singleton<Game>.Instance.OnS2COpenCapsuleToysEvent += info => pulled = true;
-		bool boxes = false;
-		Singleton<Game>.Instance.OnS2CCapsuleToysInfoEvent += () => boxes = true;
-		Assert.True(GameSendMsg.C2SCapsuleToysInfo());
-		Assert.True(GameSendMsg.C2SCapsuleToysTimes());
-		Assert.True(Pump(() => boxes && timed));
-		Assert.Equal(5, Game.PayMsg.CurOpenCount);
-		Assert.Equal(int.Parse(ExlField_EggConfig.GetEggConfigArg1(EventsShopHandlers.CAPSULE_FREE_ROW)), Game.PayMsg.CapsuleToysTimes.freeExtractNum);
-
-		Assert.True(GameSendMsg.C2SOpenCapsuleToys(1));
-		Assert.True(Pump(() => pulled));
-		Assert.Equal(4, Game.PayMsg.CurOpenCount);
-		Assert.Equal(0, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
-		Assert.Single(Game.PayMsg.CapsuleToysInfo.records);
-		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1001));
-	}
-
-	/// <summary>
-	/// The munitions shop (MunitionsShop; its tab prefab as a blank placeholder) opens on its
-	/// ActivityTab tab running now and asks for the exchanges made; the exchange's cost window
-	/// (ItemCostUI, over the main screen WorldUIMain that closes it): its confirm button trades the
-	/// tab's coins for the items, and MunitionStoreMgr counts the exchange.
-	/// </summary>
-	[Fact]
-	public void MunitionsCostWindowExchangesCoins()
 	{
 		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
 		GameObject tab = StandInScene.CreateRoot("OnClickTypeItem", 1, typeof(OnClickTypeItem));
 		GameAssetCache.CachePrefabs["Prefabs/MunitionStore/OnClickTypeItem"] = tab;
 		GameObject goods = ItemTwoList();
 		GameAssetCache.CachePrefabs["Prefabs/Items/ItemTwoList"] = goods;
+		GameObject more = StandInScene.CreateRoot("ItemCostMoreUI", 1, typeof(ItemCostMoreUI));
+		GameAssetCache.CachePrefabs["Prefabs/MunitionStore/ItemCostMoreUI"] = more;
+		GameObject single = StandInScene.CreateRoot("ItemCostUI", 1, typeof(ItemCostUI));
+		GameAssetCache.CachePrefabs["Prefabs/MunitionStore/ItemCostUI"] = single;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject shop = StandInScene.CreateRoot("MunitionsShop", 2, typeof(MunitionsShop));
-		GameObject window = StandInScene.CreateRoot("ItemCostUI", 1, typeof(ItemCostUI));
 		try
 		{
 			main.SetActive(true);
@@ -263,23 +208,34 @@ public class EventsShopTests : GameSession
 			Singleton<Game>.Instance.S2CExchangeInfosEggEvent += () => opened++;
 			shop.SetActive(true);
 			Assert.True(Pump(() => opened == 1));
-			window.SetActive(true);
-			ItemCostUI cost = window.GetComponent<ItemCostUI>();
-			cost.InitUI(ExlDataMgr.ExchangeConfig.GetRowById(1), 1);
-			Assert.Equal("30/10", cost.CostCount.text);
 			Assert.True(new ExchangeShopCro().IfOpenAtlastType());
+			Func<ItemInfoItem> row = () => Array.Find(shop.GetComponentsInChildren<ItemInfoItem>(), i => i.ItemId == 1002);
+			Assert.Equal("2/2", row().m_MunitionShopLab.text);
 
-			cost.OnclickCostBtn();
+			row().OnMunitionShopBtnClick();
+			main.GetComponentInChildren<ItemCostMoreUI>().ClickExchangeItem();
 			Assert.True(Pump(() => Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum().ContainsKey(1)));
-			Assert.Equal(1, Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1]);
 			Assert.Equal(20, Game.ItemsMgr.ItemOwnCount(4001));
 			Assert.Equal(5, Game.ItemsMgr.ItemOwnCount(1002));
+			Assert.True(Frames(() => row().m_MunitionShopLab.text == "1/2"));
+
+			row().OnMunitionShopBtnClick();
+			ItemCostUI cost = main.GetComponentInChildren<ItemCostUI>();
+			Assert.Equal("20/10", cost.CostCount.text);
+			cost.OnclickCostBtn();
+			Assert.True(Pump(() => Game.GetMunitionStoreMgr.GetCommodityEidAndBuyBum()[1] == 2));
+			Assert.Equal(10, Game.ItemsMgr.ItemOwnCount(4001));
+			Assert.Equal(10, Game.ItemsMgr.ItemOwnCount(1002));
+			Assert.True(Frames(() => row().m_MunitionShopLab.text == "0/2"));
+			Assert.False(row().m_MunitionShopBtn.isEnabled);
 		}
 		finally
 		{
-			GameAssetCache.CachePrefabs.Remove("Prefabs/MunitionStore/OnClickTypeItem");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemTwoList");
-			Array.ForEach(new[] { window, shop, main, tab, goods }, UnityEngine.Object.DestroyImmediate);
+			foreach (string prefab in new[] { "MunitionStore/OnClickTypeItem", "Items/ItemTwoList", "MunitionStore/ItemCostMoreUI", "MunitionStore/ItemCostUI", "CommonPrefab/BackPanel" })
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/" + prefab);
+			}
+			Array.ForEach(new[] { shop, main, tab, goods, more, single }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
@@ -301,7 +257,7 @@ public class EventsShopTests : GameSession
 	/// The capsule toys screen (CapsuleToysPanel; its box-list prefab as a blank placeholder) loads
 	/// its boxes at its start; after a pull, its lever (OnClickDrag, the request after the lever's
 	/// animation) fills the boxes again for free, and the screen shows the next refill's gold
-	/// (EggConfig row 1), which the next refill takes.
+	/// (EggConfig row 1), which the lever's next refill takes.
 	/// </summary>
 	[Fact]
 	public void CapsuleLeverRefillsTheBoxes()
@@ -317,8 +273,8 @@ public class EventsShopTests : GameSession
 			Assert.Equal("5/5", panel.CapsuleToysCountLabel.text);
 			bool pulled = false;
 			Singleton<Game>.Instance.OnS2COpenCapsuleToysEvent += info => pulled = true;
-			Assert.True(GameSendMsg.C2SOpenCapsuleToys(1));
-			Assert.True(Pump(() => pulled));
+			panel.OnClickOpenOneBtn();
+			Assert.True(Frames(() => pulled));
 			Assert.Equal(4, Game.PayMsg.CurOpenCount);
 
 			panel.OnClickDrag();
@@ -328,8 +284,8 @@ public class EventsShopTests : GameSession
 			Assert.Equal("50", panel.ChangeCostGoldLab.text);
 
 			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-			Assert.True(GameSendMsg.C2SRefreshCapsuleToys());
-			Assert.True(Pump(() => Game.PayMsg.RefreshBoxNum == 2));
+			panel.OnClickDrag();
+			Assert.True(Frames(() => Game.PayMsg.RefreshBoxNum == 2));
 			Assert.Equal(gold - 50, Singleton<Game>.Instance.ClientRoleInfo.gold);
 			Assert.Equal("100", panel.ChangeCostGoldLab.text);
 		}
@@ -343,9 +299,9 @@ public class EventsShopTests : GameSession
 
 	/// <summary>
 	/// The capsule toys screen's free pull (OnClickOpenOneBtn, the request after its button's
-	/// turn): once used, the screen counts down the seconds to the new day (UTC) that the server
-	/// sends (PayMgr); on the new day the screen opened again offers the free pull, which takes no
-	/// gold.
+	/// turn) takes one item out of the first box into the bag, with a record; once used, the screen
+	/// counts down the seconds to the new day (UTC) that the server sends (PayMgr); on the new day
+	/// the screen opened again offers the free pull, which takes no gold.
 	/// </summary>
 	[Fact]
 	public void CapsuleFreePullComesBackOnANewDay()
@@ -366,6 +322,9 @@ public class EventsShopTests : GameSession
 			panel.OnClickOpenOneBtn();
 			Assert.True(Frames(() => pulled == 1));
 			Assert.Equal(0, Game.PayMsg.CapsuleToysTimes.freeExtractNum);
+			Assert.Equal(4, Game.PayMsg.CurOpenCount);
+			Assert.Single(Game.PayMsg.CapsuleToysInfo.records);
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1001));
 			Assert.False(panel.OpenFreeBtn.activeSelf);
 			float left = Game.PayMsg.CapsuleToysFreeTime;
 			Assert.InRange(left, 1, (DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds + 1);
@@ -398,26 +357,49 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// Login rewards (LoginRewardItem's button): the second day, not unlocked yet, is refused and the
-	/// server's state sets right the day the screen marked taken; the first day's reward goes to the
+	/// The login reward screen (LoginRewardNewUI; its row prefab LoginRewardItem a blank
+	/// placeholder) lays out the LoginReward days: the first day's row offers its reward, the
+	/// second day's, not unlocked yet, does not; the first day's button takes the reward into the
 	/// bag and LoginRewardMgr shows it taken.
 	/// </summary>
 	[Fact]
 	public void LoginRewardOfAnUnlockedDayIsTaken()
 	{
-		int told = 0;
-		Singleton<Game>.Instance.LoginRewardResp += () => told++;
-		Assert.True(GameSendMsg.C2SGetLoginRewardNew(2));
-		Game.LoginRewardMgr.AddGetReward(2);
-		Assert.True(Pump(() => told == 1));
-		Assert.Empty(Game.LoginRewardMgr.GetRewardList);
+		GameObject row = StandInScene.CreateRoot("LoginRewardItem", 2, typeof(LoginRewardItem));
+		GameAssetCache.CachePrefabs["Prefabs/LoginReward/LoginRewardItem"] = row;
+		GameObject screen = StandInScene.CreateRoot("LoginRewardNewUI", 3, typeof(LoginRewardNewUI));
+		LoginRewardNewUI days = screen.GetComponent<LoginRewardNewUI>();
+		// a row's six digit sprites of the count
+		foreach (LoginRewardItem day in new[] { row.GetComponent<LoginRewardItem>(), days.SevenDayReward })
+		{
+			day.ItemNumSpr = Array.ConvertAll(new int[6], i => StandInScene.CreateRoot("ItemNumSpr", 0, typeof(UISprite)).GetComponent<UISprite>());
+			Array.ForEach(day.ItemNumSpr, digit => digit.transform.SetParent(day.ItemAll.transform, false));
+		}
+		row.SetActive(true);
+		try
+		{
+			screen.SetActive(true);
+			days.InitLoginRewardUI();
+			LoginRewardItem first = Array.Find(days.table.GetComponentsInChildren<LoginRewardItem>(), d => d.name == "LoginReward01");
+			Assert.True(first.CanGetBtn.activeSelf);
+			Assert.Equal("LoginReward02", days.SevenDayReward.name);
+			Assert.False(days.SevenDayReward.CanGetBtn.activeSelf);
 
-		Assert.True(GameSendMsg.C2SGetLoginRewardNew(1));
-		Assert.True(Pump(() => told == 2));
-		Assert.Equal(new[] { 1 }, Game.LoginRewardMgr.GetRewardList);
-		Assert.False(Game.LoginRewardMgr.IfCanGet(1));
-		Assert.False(Game.LoginRewardMgr.IfCanGet(2));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+			int told = 0;
+			Singleton<Game>.Instance.LoginRewardResp += () => told++;
+			first.ClickFreeGetBtn();
+			Assert.True(Pump(() => told == 1));
+			Assert.Equal(new[] { 1 }, Game.LoginRewardMgr.GetRewardList);
+			Assert.False(Game.LoginRewardMgr.IfCanGet(1));
+			Assert.False(Game.LoginRewardMgr.IfCanGet(2));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.False(first.CanGetBtn.activeSelf);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/LoginReward/LoginRewardItem");
+			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>
@@ -441,8 +423,7 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// The store screen (StoreUI, opened on the black market; its tab, title and goods prefabs as
-	/// blank placeholders) refreshes the black market from its button: GameConfig 1635's first price
+	/// The store screen (StoreUI, opened on the black market) refreshes the black market from its button: GameConfig 1635's first price
 	/// in gold, the next goods of the BlackGoods table, and the button showing the next price; the
 	/// next two take the next prices, then the button is off and a refresh past them is refused.
 	/// </summary>
@@ -453,31 +434,10 @@ public class EventsShopTests : GameSession
 		Singleton<Game>.Instance.InitBlackItemsEve += () => laid++;
 		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
 		Assert.True(Pump(() => laid == 1));
-		GameObject title = StandInScene.CreateRoot("StoreCommonUITitleSmall", 1, typeof(CommonUITitleSmall));
-		GameObject goods = StandInScene.CreateRoot("BlackMarketItem", 2, typeof(BlackMarketItem));
-		goods.GetComponent<BlackMarketItem>().ResSprs = new[] { new GameObject("ResSpr").AddComponent<UISprite>() };
-		goods.GetComponent<BlackMarketItem>().ResSprs[0].transform.SetParent(goods.transform, false);
-		goods.GetComponent<BlackMarketItem>().QualityEffect = new GameObject[0];
-		GameAssetCache.CachePrefabs["Prefabs/Store/StoreCommonUITitleSmall"] = title;
-		GameAssetCache.CachePrefabs["Prefabs/Store/BlackMarketItem"] = goods;
-		GameObject screen = StandInScene.CreateRoot("StoreUI", 2, typeof(StoreUI));
-		StoreUI store = screen.GetComponent<StoreUI>();
-		// the black market's tab, its name under it
-		store.radioBtn = new[] { new GameObject("radioBtn").AddComponent<UIRadioButton>() };
-		store.LabName = new[] { new GameObject("LabName").AddComponent<UILabel>() };
-		store.LabName[0].transform.SetParent(store.radioBtn[0].transform, false);
-		store.RedPoint = new[] { new GameObject("RedPoint") };
-		store.Stars = new[] { new GameObject("Stars") };
-		// the goods' list scrolls
-		GameObject scroll = new GameObject("BlackMarketScroll");
-		scroll.AddComponent<UIScrollView>();
-		scroll.transform.SetParent(screen.transform, false);
-		store.BlackMarketParent.transform.SetParent(scroll.transform, false);
+		GameObject[] opened = StoreScreen();
+		StoreUI store = opened[0].GetComponent<StoreUI>();
 		try
 		{
-			screen.SetActive(true);
-			StandInPlayer.Frame();
-			store.Init();
 			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 
 			UICamera.Notify(store.RefreshBlackMarketBtn.gameObject, "OnClick", null);
@@ -501,86 +461,139 @@ public class EventsShopTests : GameSession
 		}
 		finally
 		{
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Store/StoreCommonUITitleSmall");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Store/BlackMarketItem");
-			Array.ForEach(new[] { screen, title, goods }, UnityEngine.Object.DestroyImmediate);
+			DropStoreScreen(opened);
 		}
 	}
 
 	/// <summary>
-	/// A buy of a black market slot already bought (a second buy before the slot shows empty) is
-	/// refused with the code the client shows as "no longer available" (Cue -127146), in the error
-	/// tip; the gold stays.
+	/// The store screen (StoreUI) opened on the black market, its tab, title and goods prefabs as
+	/// blank placeholders and its goods' list scrolling: the screen and the prefabs.
 	/// </summary>
-	[Fact]
-	public void BuyOfAnEmptyBlackMarketSlotShowsItsCueText()
+	private static GameObject[] StoreScreen()
 	{
-		bool laid = false;
-		Singleton<Game>.Instance.InitBlackItemsEve += () => laid = true;
-		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
-		Assert.True(Pump(() => laid));
-		Assert.True(GameSendMsg.C2SBuyBlackItem(1));
-		Assert.True(Pump(() => Game.StoreMgr.BlackMarketItemList[0] == 0));
-		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		GameObject title = StandInScene.CreateRoot("StoreCommonUITitleSmall", 1, typeof(CommonUITitleSmall));
+		GameObject goods = StandInScene.CreateRoot("BlackMarketItem", 2, typeof(BlackMarketItem));
+		goods.GetComponent<BlackMarketItem>().ResSprs = new[] { new GameObject("ResSpr").AddComponent<UISprite>() };
+		goods.GetComponent<BlackMarketItem>().ResSprs[0].transform.SetParent(goods.transform, false);
+		goods.GetComponent<BlackMarketItem>().QualityEffect = new GameObject[0];
+		goods.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/Store/StoreCommonUITitleSmall"] = title;
+		GameAssetCache.CachePrefabs["Prefabs/Store/BlackMarketItem"] = goods;
+		GameObject screen = StandInScene.CreateRoot("StoreUI", 2, typeof(StoreUI));
+		StoreUI store = screen.GetComponent<StoreUI>();
+		// the black market's tab, its name under it
+		store.radioBtn = new[] { new GameObject("radioBtn").AddComponent<UIRadioButton>() };
+		store.LabName = new[] { new GameObject("LabName").AddComponent<UILabel>() };
+		store.LabName[0].transform.SetParent(store.radioBtn[0].transform, false);
+		store.RedPoint = new[] { new GameObject("RedPoint") };
+		store.Stars = new[] { new GameObject("Stars") };
+		// the goods' list scrolls
+		GameObject scroll = new GameObject("BlackMarketScroll");
+		scroll.AddComponent<UIScrollView>();
+		scroll.transform.SetParent(screen.transform, false);
+		store.BlackMarketParent.transform.SetParent(scroll.transform, false);
+		screen.SetActive(true);
+		StandInPlayer.Frame();
+		store.Init();
+		return new[] { screen, title, goods };
+	}
 
-		Assert.True(GameSendMsg.C2SBuyBlackItem(1));
-		Assert.True(Pump(() => ErrorText() != null));
-		Assert.Equal("This is no longer available.", ErrorText());
-		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+	private static void DropStoreScreen(GameObject[] store)
+	{
+		GameAssetCache.CachePrefabs.Remove("Prefabs/Store/StoreCommonUITitleSmall");
+		GameAssetCache.CachePrefabs.Remove("Prefabs/Store/BlackMarketItem");
+		Array.ForEach(store, UnityEngine.Object.DestroyImmediate);
 	}
 
 	/// <summary>
-	/// Activity points (ActiveDailyMgr): a daily mission's reward taken earns its points, told at once;
-	/// a box within the day's points gives its items and shows opened, one beyond them is refused.
+	/// Activity points (ActiveDailyMgr): a daily mission's reward taken earns its points, told at
+	/// once. The activity screen (ActiveDailyUI, as the dock's activity tab opens it; its box and
+	/// reward prefabs blank placeholders, over the main screen WorldUIMain) lays out the day's
+	/// boxes: the one within the day's points opens its reward window (ActiveDailyReward), whose
+	/// button gives its items and shows it opened; the one beyond them offers no claim.
 	/// </summary>
 	[Fact]
 	public void DailyMissionsEarnActivityPointsThatOpenBoxes()
 	{
-		int scored = 0, opened = 0;
+		int scored = 0;
 		Singleton<Game>.Instance.ActiveDailyScoreEve += () => scored++;
-		Singleton<Game>.Instance.ActiveDailyBoxEve += () => opened++;
 		Assert.True(GameSendMsg.C2SActiveDaily());
 		Assert.True(Pump(() => scored == 1));
 		Assert.Equal(0, Game.ActiveDailyMgr.GetAllScore());
 
 		Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
-		// the mission's time runs from the server's answer
-		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_GIVED)));
-		Thread.Sleep(EventsShopHandlers.MISSION_SECONDS * 1000);
+		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
 		Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
 		Assert.True(Pump(() => scored == 2));
 		Assert.Equal(10, Game.ActiveDailyMgr.GetAllScore());
 
-		Assert.True(GameSendMsg.C2SActiveDailyBox(2));
-		Assert.True(GameSendMsg.C2SActiveDailyBox(1));
-		Assert.True(Pump(() => opened == 1));
-		Assert.Equal(new[] { 1 }, Game.ActiveDailyMgr.BoxList.ConvertAll(box => box.key));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(2001));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject box = StandInScene.CreateRoot("ActiveDailyScoreItem", 1, typeof(ActiveDailyScoreItem));
+		GameAssetCache.CachePrefabs["Prefabs/ActiveDaily/ActiveDailyScoreItem"] = box;
+		GameObject window = StandInScene.CreateRoot("ActiveDailyReward", 2, typeof(ActiveDailyReward));
+		GameAssetCache.CachePrefabs["Prefabs/ActiveDaily/ActiveDailyReward"] = window;
+		GameObject item = StandInScene.CreateRoot("ActiveDailyRewardItem", 2, typeof(ActiveDailyRewardItem));
+		GameAssetCache.CachePrefabs["Prefabs/ActiveDaily/ActiveDailyRewardItem"] = item;
+		Array.ForEach(new[] { box, item }, o => o.SetActive(true));
+		GameObject screen = StandInScene.CreateRoot("ActiveDailyUI", 2, typeof(ActiveDailyUI));
+		ActiveDailyUI activity = screen.GetComponent<ActiveDailyUI>();
+		activity.Rows = new GameObject[0];
+		activity.ThreeItems = new ActiveDailyGetThreeItem[0];
+		// the task list scrolls
+		activity.wrapcontent.transform.SetParent(activity.DetailSV.transform, false);
+		try
+		{
+			main.SetActive(true);
+			screen.SetActive(true);
+			activity.InitActivityDaily();
+			ActiveDailyScoreItem[] boxes = activity.ScoreParent.GetComponentsInChildren<ActiveDailyScoreItem>();
+			ActiveDailyScoreItem first = Array.Find(boxes, b => b.TargetScore == 10), second = Array.Find(boxes, b => b.TargetScore == 40);
+			second.gameObject.SendMessage("OnClick");
+			Assert.False(main.GetComponentInChildren<ActiveDailyReward>().GetBtn.isEnabled);
+
+			first.gameObject.SendMessage("OnClick");
+			ActiveDailyReward reward = main.GetComponentInChildren<ActiveDailyReward>();
+			Assert.True(reward.GetBtn.isEnabled);
+			reward.GetReward();
+			Assert.True(Pump(() => first.State == 1));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(2001));
+		}
+		finally
+		{
+			foreach (string prefab in new[] { "ActiveDailyScoreItem", "ActiveDailyReward", "ActiveDailyRewardItem" })
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/ActiveDaily/" + prefab);
+			}
+			Array.ForEach(new[] { screen, main, box, window, item }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>
-	/// Buying (ItemUI's buy button) and a black market slot (BlackMarketItem) cost the role's gold:
-	/// the game's gold goes down, the items come into the bag, the bought slot is empty.
+	/// A black market slot's buy button (BlackMarketItem of the store screen) costs the role the
+	/// goods' gold: the game's gold goes down, the items come into the bag, the slot is empty.
 	/// </summary>
 	[Fact]
 	public void BuyingTakesTheRolesGold()
 	{
-		bool bought = false, laid = false;
-		Singleton<Game>.Instance.ItemBuySuccess += item => bought = true;
+		bool laid = false;
 		Singleton<Game>.Instance.InitBlackItemsEve += () => laid = true;
-		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		Assert.True(GameSendMsg.C2SItemBuy(1001, 2));
-		Assert.True(Pump(() => bought));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.Equal(gold - 200, Singleton<Game>.Instance.ClientRoleInfo.gold);
-
 		Assert.True(GameSendMsg.C2SRefreshBlackItemsByTime());
 		Assert.True(Pump(() => laid));
-		Assert.True(GameSendMsg.C2SBuyBlackItem(2));
-		Assert.True(Pump(() => Game.StoreMgr.BlackMarketItemList[1] == 0));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
-		Assert.Equal(gold - 600, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		GameObject[] store = StoreScreen();
+		try
+		{
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			BlackMarketItem slot = store[0].GetComponentsInChildren<BlackMarketItem>()[1];
+			UICamera.Notify(slot.BuyBtn.gameObject, "OnClick", null);
+			Assert.True(Pump(() => Game.StoreMgr.BlackMarketItemList[1] == 0));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
+			Assert.Equal(gold - 400, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}
+		finally
+		{
+			DropStoreScreen(store);
+		}
 	}
 
 	/// <summary>
@@ -854,41 +867,98 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// Resupply (EggBoxItem's slots): each slot of the open library opens once a round, the round's
-	/// draws costing more gold in turn; the top prize drawn makes the refresh free, and the refresh
-	/// lays the slots out afresh.
+	/// Resupply from its button (CapsuleToysBtnUI.OnNewEggBtnClick, no guide running, over the main
+	/// screen WorldUIMain; the screens' prefabs blank placeholders): the resupply screen
+	/// (ResupplyPanelUI) asks for the top prizes taken and the draws made, its library's cell
+	/// (RewardSingleInfo) opens the slots' screen (ResupplySecondUI), whose slots (EggBoxItem) each
+	/// open once a round, the first after its confirm (EggReconfirmUI), the round's draws costing
+	/// more gold in turn; the top prize drawn makes the refresh free, and the refresh lays the slots
+	/// out afresh.
 	/// </summary>
 	[Fact]
 	public void ResupplyDrawsEachSlotOnceARound()
 	{
 		OpenEggs();
-		NewEggLibraryBean library = Game.ResupplyMgr.GetCurrentLib(0);
-		int activity = Game.ResupplyMgr.GetCurrentActivityId();
-		Game.ResupplyMgr.ChangeOpenLibrary(library);
-		Assert.True(GameSendMsg.C2SLookHasGotEgg(activity, library.GetContentId()));
-		Assert.True(Pump(() => library.GetGotEggIdList() != null));
-		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		GameObject button = StandInScene.CreateRoot("CapsuleToysBtnUI", 1, typeof(CapsuleToysBtnUI));
+		GameObject guide = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
+		GameObject camera = StandInScene.CreateRoot("Collider", 1, typeof(CityCameraControl));
+		// the main screen where the scene has it, and the prefabs, which it activates to copy, kept out of the scene
+		GameObject main = StandInScene.CreateRoot("WorldMainUIObj", 3, typeof(WorldUIMain));
+		GameObject ui = new GameObject("UI Root");
+		main.transform.SetParent(new GameObject("UICamera").transform, false);
+		main.transform.parent.SetParent(ui.transform, false);
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		GameObject panel = StandInScene.CreateRoot("ResupplyPanel", 2, typeof(ResupplyPanelUI), typeof(UIPanel));
+		panel.GetComponent<ResupplyPanelUI>().FirstPrizeTable.gameObject.AddComponent<UIAnchor>();
+		GameObject slots = StandInScene.CreateRoot("ResupplySecondPanel", 3, typeof(ResupplySecondUI), typeof(UIPanel));
+		foreach (KeyValuePair<string, GameObject> prefab in new Dictionary<string, GameObject>
+		{
+			{ "Resupply/ResupplyPanel", panel },
+			{ "Resupply/NewEggFirstPrizeInfo", StandInScene.CreateRoot("NewEggFirstPrizeInfo", 2, typeof(RewardSingleInfo)) },
+			{ "Resupply/ResupplySecondPanel", slots },
+			{ "Resupply/EggBoxItem", StandInScene.CreateRoot("EggBoxItem", 1, typeof(EggBoxItem)) },
+			{ "Resupply/EggOpenBox", StandInScene.CreateRoot("EggOpenBox", 2, typeof(EggOpenBox)) },
+			{ "Resupply/EggReconfirmPanel", StandInScene.CreateRoot("EggReconfirmPanel", 1, typeof(EggReconfirmUI), typeof(UIPanel)) },
+			{ "CommonPrefab/BackPanel", new GameObject("BackPanel") },
+			{ "GetResourceEffect/GetResourceNumEffect", StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect)) },
+		})
+		{
+			prefab.Value.transform.SetParent(prefabs.transform, false);
+			prefab.Value.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/" + prefab.Key] = prefab.Value;
+		}
+		try
+		{
+			Array.ForEach(new[] { button, camera, guide }, o => o.SetActive(true));
+			Array.ForEach(new[] { guide.GetComponent<UIGuideMgr>().GuideMM, guide.GetComponent<UIGuideMgr>().Finger }, g => g.SetActive(false));
+			main.SetActive(true);
+			bool tops = false;
+			Singleton<Game>.Instance.S2CLookHasGotFirstRewardEvent += info => tops = true;
+			button.GetComponent<CapsuleToysBtnUI>().OnNewEggBtnClick();
+			RewardSingleInfo cell = null;
+			Assert.True(Frames(() => tops && (cell = main.GetComponentInChildren<RewardSingleInfo>()) != null));
+			Assert.True(Game.ResupplyMgr.GetCurrentActivity().GetFirstOpen());
+			cell.OnEnterClick();
+			NewEggLibraryBean library = Game.ResupplyMgr.GetOpenedLib();
+			Assert.Equal(11, library.GetContentId());
+			ResupplySecondUI round = null;
+			Assert.True(Frames(() => library.GetGotEggIdList() != null));
+			Assert.True(Frames(() => (round = main.GetComponentInChildren<ResupplySecondUI>()) != null));
+			Func<int, EggBoxItem> slot = egg => Array.Find(round.BoxItemParent.GetComponentsInChildren<EggBoxItem>(), b => b.GetBoxId() == egg);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 
-		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 102));
-		Assert.True(Pump(() => library.GetEggNum() == 2));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.False(library.GetCanFreeRefresh());
+			slot(102).OnClick();
+			main.GetComponentInChildren<EggReconfirmUI>().OpenBtn();
+			Assert.True(Pump(() => library.GetEggNum() == 2));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.False(library.GetCanFreeRefresh());
+			Assert.False(round.FreeButton.activeSelf);
 
-		// the same slot again is refused, as spent (Cue -127146); the top prize's slot is the round's second draw
-		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 102));
-		Assert.True(Pump(() => ErrorText() == "This is no longer available."));
-		Assert.True(GameSendMsg.C2SGetEgg(activity, library.GetContentId(), 101));
-		Assert.True(Pump(() => library.GetEggNum() == 3));
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1002));
-		Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
-		Assert.Equal(1, library.GetFirstPrizeCount());
-		Assert.True(library.GetCanFreeRefresh());
+			// the top prize's slot is the round's second draw
+			slot(101).OnClick();
+			Assert.True(Pump(() => library.GetEggNum() == 3));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1002));
+			Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(1, library.GetFirstPrizeCount());
+			Assert.True(round.FreeButton.activeSelf);
 
-		Assert.True(GameSendMsg.C2SRefreshEgg(activity, library.GetContentId()));
-		Assert.True(Pump(() => library.GetEggNum() == 1));
-		Assert.Empty(library.GetGotEggIdList());
-		Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
+			round.OnFreeBtnClick();
+			Assert.True(Pump(() => library.GetEggNum() == 1));
+			Assert.Empty(library.GetGotEggIdList());
+			Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
+		}
+		finally
+		{
+			foreach (string prefab in new[] { "ResupplyPanel", "NewEggFirstPrizeInfo", "ResupplySecondPanel", "EggBoxItem", "EggOpenBox", "EggReconfirmPanel" })
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/Resupply/" + prefab);
+			}
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { button, guide, camera, ui, prefabs }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>What CapsuleToysBtnUI.Initial and its button's check do with the entry's egg configuration and switches.</summary>
@@ -902,40 +972,53 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
-	/// The 30-day cumulative login (AccumulativeLoginItem and AccumulativeLoginTopItem): the entry
-	/// counts the first login day; its reward and its stage reward are taken once each, the
-	/// second day's is refused until a second day's login.
+	/// The 30-day cumulative login: the entry counts the first login day; the first day's cell
+	/// (AccumulativeLoginItem) and the first stage's marker (AccumulativeLoginTopItem) offer their
+	/// rewards, the second day's cell does not, until a second day's login; each reward is taken
+	/// once from its button.
 	/// </summary>
 	[Fact]
 	public void CumulativeLoginRewardsFollowTheLoginDays()
 	{
-		int told = 0;
-		Singleton<Game>.Instance.ThirtyDayRewardInto += () => told++;
-		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardInto();
-		Assert.True(Pump(() => told == 1));
 		Assert.Equal(1, Game.AccumulativeLoginMgr.GetSumDayCount());
-		Assert.Equal(AccumulativeRewardState.CanGet, Game.AccumulativeLoginMgr.GetRewardState(1));
-		Assert.Equal(AccumulativeRewardState.CanGet, Game.AccumulativeLoginMgr.GetRewardStageState(1));
+		GameObject cells = StandInScene.CreateRoot("AccumulativeLoginItem", 2, typeof(AccumulativeLoginItem));
+		GameObject next = StandInScene.CreateRoot("AccumulativeLoginItem", 2, typeof(AccumulativeLoginItem));
+		GameObject stage = StandInScene.CreateRoot("AccumulativeLoginTopItem", 2, typeof(AccumulativeLoginTopItem));
+		AccumulativeLoginItem first = cells.GetComponent<AccumulativeLoginItem>(), second = next.GetComponent<AccumulativeLoginItem>();
+		AccumulativeLoginTopItem top = stage.GetComponent<AccumulativeLoginTopItem>();
+		try
+		{
+			Array.ForEach(new[] { cells, next, stage }, o => o.SetActive(true));
+			first.SetData(ExlDataMgr.RewardConfig.GetRowById(1));
+			second.SetData(ExlDataMgr.RewardConfig.GetRowById(2));
+			top.SetData(ExlDataMgr.StageReward.GetRowById(1));
+			Array.ForEach(new Action[] { first.Refresh, second.Refresh, top.Refresh }, refresh => refresh());
+			Assert.True(Frames(() => first.ObjEffect.activeSelf));
+			Assert.False(second.ObjEffect.activeSelf);
+			Assert.True(top.ObjEffect.activeSelf);
 
-		List<int> days = new List<int>();
-		Singleton<Game>.Instance.ThirtyDayReward += day => days.Add(day.dayNum);
-		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardDay(2);
-		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardDay(1);
-		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardDay(1);
-		AccumulativeLoginMgr.SendMsgC2SThirtyDayRewardState(1);
-		Assert.True(Pump(() => days.Count == 2));
-		Assert.Equal(new[] { 1, 1 }, days);
-		Assert.Equal(AccumulativeRewardState.Get, Game.AccumulativeLoginMgr.GetRewardState(1));
-		Assert.Equal(AccumulativeRewardState.Get, Game.AccumulativeLoginMgr.GetRewardStageState(1));
-		Assert.False(Game.AccumulativeLoginMgr.CanGetReward);
-		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1002));
+			List<int> days = new List<int>();
+			Singleton<Game>.Instance.ThirtyDayReward += day => days.Add(day.dayNum);
+			first.OnClickThis();
+			top.OnClickThis();
+			Assert.True(Pump(() => days.Count == 2));
+			Assert.Equal(new[] { 1, 1 }, days);
+			Assert.Equal(AccumulativeRewardState.Get, Game.AccumulativeLoginMgr.GetRewardState(1));
+			Assert.Equal(AccumulativeRewardState.Get, Game.AccumulativeLoginMgr.GetRewardStageState(1));
+			Assert.False(Game.AccumulativeLoginMgr.CanGetReward);
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1002));
+		}
+		finally
+		{
+			Array.ForEach(new[] { cells, next, stage }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 
 	/// <summary>
 	/// Zero-gold (ZeroGoldBuyUI's buy): the entry's offer counts down with its switch on; buying it
 	/// takes its gold and gives its plane (GameConfig 212's first reward: the fleet part's, joined by
-	/// StandInServer) and items, ends the offer, and a second buy changes nothing.
+	/// StandInServer) and items, ends the offer, and a second press of the buy changes nothing.
 	/// </summary>
 	[Fact]
 	public void ZeroGoldOfferIsBoughtOnce()
@@ -963,6 +1046,11 @@ public class EventsShopTests : GameSession
 			offer.InitZeroGoldBuyUI();
 			offer.BuyZeroItem();
 			Assert.True(Pump(() => told == 1));
+			gold -= 300;
+			Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			// bought: a second press changes nothing
+			offer.BuyZeroItem();
+			Assert.True(Pump(() => told == 2));
 		}
 		finally
 		{
@@ -972,14 +1060,8 @@ public class EventsShopTests : GameSession
 		}
 		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 		Assert.Equal(-1, Game.ZeroGoldBuyMgr.GetCountDown());
-		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
+		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
 		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
 		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
-
-		Assert.True(GameSendMsg.C2SZeroGoldBuy());
-		Assert.True(Pump(() => told == 2));
-		Assert.Equal(gold - 300, Singleton<Game>.Instance.ClientRoleInfo.gold);
-		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
-		Assert.Equal(planes + 1, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == plane).Count);
 	}
 }

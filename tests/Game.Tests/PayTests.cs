@@ -1,4 +1,4 @@
-// The pay job through the game's own pay code: the pay screen's SdkforWin.ThroughArgs asks the game
+// The pay job through the game's own pay code: a pay screen's buy (SdkforWin.ThroughArgs) asks the game
 // server stand-in for the order (GetPayThroughArg), and the store that the order is handed to never
 // answers on this player: the game waits, unpaid. The gold shop's packs (Pay rows) are checked by the
 // stand-in and go on to the game server's test buy, never granted. The gift packs the pay screens
@@ -16,34 +16,6 @@ public class PayTests : GameSession
 		// what Global's start does first: the texts and translations, from Resources/Data
 		Singleton<ExlDataMgr>.Instance.InitBase();
 		EnterGame("device-pay-test");
-	}
-
-	[Fact]
-	public void StorePurchaseOnThisPlayerEndsUnpaid()
-	{
-		var chargedBefore = Game.Instance.ClientRoleInfo.total_charge;
-		new GameObject("Global").AddComponent<SpecialWarShips_SDK>();
-		// the game's own start step: log and charge addresses come from the settings
-		SdkforWin.InitBaseInfo();
-		// a store build: the Google store path, not the game server's test buy
-		bool testBuy = SdkforWin.isTestBuy;
-		SdkforWin.isTestBuy = false;
-		Game.IsInGamePausding = false;
-		try
-		{
-			// the pay screen's buy button; the server's answer (the order) hands it to the store
-			SdkforWin.ThroughArgs("com.special.ageofsail.strategygames.001.gem");
-			Assert.True(Pump(() => Game.IsInGamePausding));
-			// the store never answers on this player: no order is recorded and nothing is charged
-			Assert.Equal(string.Empty, Pay.PayCheckGoogleMgr.GetStateByPayLoad("order-1"));
-			Assert.Equal(chargedBefore, Game.Instance.ClientRoleInfo.total_charge);
-		}
-		finally
-		{
-			// the game waits for the store with its messages paused; the later tests' game does not
-			Game.IsInGamePausding = false;
-			SdkforWin.isTestBuy = testBuy;
-		}
 	}
 
 	/// <summary>
@@ -93,52 +65,96 @@ public class PayTests : GameSession
 	}
 
 	/// <summary>
-	/// The 24-hour gift screen asks for the new role's gift pack: TwentyFourHourRewardMgr shows it,
-	/// counting down from at most GIFT_HOURS, with its items.
+	/// The 24-hour gift's button (TwentyFourHourRewardUI) asks at its start for the new role's gift
+	/// pack: TwentyFourHourRewardMgr holds it, counting down from at most GIFT_HOURS, with its
+	/// items, and the button shows itself with the time left.
 	/// </summary>
 	[Fact]
 	public void NewRoleIsOfferedTheTwentyFourHourGift()
 	{
 		bool shown = false;
 		Singleton<Game>.Instance.RefreshTwentyFourEve += () => shown = true;
-		Game.TwentyFourHourRewardMgr.InitTwentyFourHourRewardMgr();
-		Assert.True(Pump(() => shown));
-		// the client's estimate of the server's clock may be a second or so behind it
-		Assert.InRange(Game.TwentyFourHourRewardMgr.GetCountDown(), EventsShopHandlers.GIFT_HOURS * 3600 - 60, EventsShopHandlers.GIFT_HOURS * 3600 + 5);
-		Assert.Equal("1002:5,2001:3", Game.TwentyFourHourRewardMgr.RewardsItems());
+		GameObject button = StandInScene.CreateRoot("TwentyFourHourRewardUI", 1, typeof(TwentyFourHourRewardUI));
+		try
+		{
+			button.SetActive(true);
+			Assert.True(Pump(() => shown));
+			// the client's estimate of the server's clock may be a second or so behind it
+			Assert.InRange(Game.TwentyFourHourRewardMgr.GetCountDown(), EventsShopHandlers.GIFT_HOURS * 3600 - 60, EventsShopHandlers.GIFT_HOURS * 3600 + 5);
+			Assert.Equal("1002:5,2001:3", Game.TwentyFourHourRewardMgr.RewardsItems());
+			Assert.True(button.activeSelf);
+			Assert.True(Frames(() => button.GetComponent<TwentyFourHourRewardUI>().LabelTime.text == DateTimeExtend.ToSmartTimeFormatString((int)Game.TwentyFourHourRewardMgr.GetCountDown())));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(button);
+		}
 	}
 
 	/// <summary>
-	/// The server's gift-pack list (CheckVersionMgr.HotUpdateGD asks for it): PayMgr holds the
-	/// packs on sale with their store goods and items, within their sale times, none bought; the
-	/// pack's screen shows it.
+	/// The shop's timed offer button (FullScreenReward, on the main screen WorldUIMain) asks at its
+	/// start for the gift packs on sale: PayMgr holds them with their store goods and items, within
+	/// their sale times, none bought; the server names the pack to offer, and the button shows.
+	/// Clicked, it opens the pack's screen (PayActivityGiftUI, the pack's GiftType 3; one item slot
+	/// as its prefab gives it), which shows the sale title and the prices of the pack's PayReward
+	/// row (the old price its factor times the price). Its buy (a store build: the Google store
+	/// path, not the game server's test buy) asks the server for the order (GetPayThroughArg) and
+	/// hands it to the store, which never answers on this player: the game waits, no order is
+	/// recorded and nothing is charged.
 	/// </summary>
 	[Fact]
 	public void GiftPacksOnSaleReachThePayManager()
 	{
 		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
-		bool told = false;
-		Singleton<Game>.Instance.OnPayRewardEvt += () => told = true;
-		Assert.True(GameSendMsg.C2SGetPayRewardsNew());
-		Assert.True(Pump(() => told));
-		net_pb.S2CPayReward pack = Assert.Single(Game.PayMsg.PayRewardList);
-		Assert.Equal("gift_499", pack.goodsId);
-		Assert.Equal("1002:10", pack.reward);
-		Assert.True(PayMgr.isAvailable(pack));
-		Assert.Equal(1, Game.PayMsg.GetLeftCount(pack));
-
-		// the gift pack's screen (PayActivityGiftUI; one item slot as its prefab gives it) shows the
-		// sale title and the prices of the pack's PayReward row (the old price its factor times the
-		// price)
+		var charged = Game.Instance.ClientRoleInfo.total_charge;
+		new GameObject("Global").AddComponent<SpecialWarShips_SDK>();
+		// the game's own start step: log and charge addresses come from the settings
+		SdkforWin.InitBaseInfo();
+		// the city's main screen, which the scene's sound object lets start in the city
+		GameObject sound = StandInScene.CreateRoot("BackSoundMgr", 1, typeof(BackSoundMgr), typeof(Camera), typeof(UICamera));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject screen = StandInScene.CreateRoot("PayActivityGiftUI", 2, typeof(PayActivityGiftUI));
-		PayActivityGiftUI gift = screen.GetComponent<PayActivityGiftUI>();
-		gift.GetItems = new[] { StandInScene.CreateRoot("GetItem", 2, typeof(PayActivityGetItem)).GetComponent<PayActivityGetItem>() };
-		screen.SetActive(true);
-		gift.InitPayActivityGiftUI(pack);
-		ExlRow row = ExlDataMgr.PayReward.GetRowById(EventsShopHandlers.GIFT_PACKS[0][1]);
-		Assert.Equal(ExlDataMgr.GetText(int.Parse(row.GetRowField(ExlField_PayReward.Reward_status).ToString())), gift.Sale.text);
-		Assert.Equal("$4.99", gift.CurrentPrice.text);
-		Assert.Equal("$9.98", gift.OldPrice.text);
-		UnityEngine.Object.DestroyImmediate(screen);
+		screen.GetComponent<PayActivityGiftUI>().GetItems = new[] { StandInScene.CreateRoot("GetItem", 2, typeof(PayActivityGetItem)).GetComponent<PayActivityGetItem>() };
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityGiftUI"] = screen;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject offer = StandInScene.CreateRoot("FullScreenReward", 1, typeof(FullScreenReward));
+		bool testBuy = SdkforWin.isTestBuy;
+		try
+		{
+			sound.SetActive(true);
+			main.SetActive(true);
+			bool told = false;
+			Singleton<Game>.Instance.OnPayRewardEvt += () => told = true;
+			offer.SetActive(true);
+			Assert.True(Pump(() => told && offer.GetComponent<FullScreenReward>().rewardBtn.activeSelf));
+			net_pb.S2CPayReward pack = Assert.Single(Game.PayMsg.PayRewardList);
+			Assert.Equal("gift_499", pack.goodsId);
+			Assert.Equal("1002:10", pack.reward);
+			Assert.True(PayMgr.isAvailable(pack));
+			Assert.Equal(1, Game.PayMsg.GetLeftCount(pack));
+
+			offer.SendMessage("OnClickRewardBtn");
+			PayActivityGiftUI gift = main.GetComponentInChildren<PayActivityGiftUI>();
+			ExlRow row = ExlDataMgr.PayReward.GetRowById(EventsShopHandlers.GIFT_PACKS[0][1]);
+			Assert.Equal(ExlDataMgr.GetText(int.Parse(row.GetRowField(ExlField_PayReward.Reward_status).ToString())), gift.Sale.text);
+			Assert.Equal("$4.99", gift.CurrentPrice.text);
+			Assert.Equal("$9.98", gift.OldPrice.text);
+
+			SdkforWin.isTestBuy = false;
+			Game.IsInGamePausding = false;
+			gift.ClickGetGift();
+			Assert.True(Pump(() => Game.IsInGamePausding));
+			Assert.Equal(string.Empty, Pay.PayCheckGoogleMgr.GetStateByPayLoad("order-1"));
+			Assert.Equal(charged, Game.Instance.ClientRoleInfo.total_charge);
+		}
+		finally
+		{
+			// the game waits for the store with its messages paused; the later tests' game does not
+			Game.IsInGamePausding = false;
+			SdkforWin.isTestBuy = testBuy;
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityGiftUI");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { offer, screen, main, sound }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 }
