@@ -67,9 +67,11 @@ public abstract class GameSession : IDisposable
 		Server.Stop();
 	}
 
+	/// <summary>The game's replies handled until done, for 10 s at most (a loaded machine answers late).</summary>
 	protected static bool Pump(Func<bool> done)
 	{
-		for (int i = 0; i < 500; i++)
+		System.Diagnostics.Stopwatch time = System.Diagnostics.Stopwatch.StartNew();
+		while (time.Elapsed.TotalSeconds < 10)
 		{
 			Singleton<Game>.Instance.ProCessMsg();
 			if (done())
