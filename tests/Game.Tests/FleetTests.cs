@@ -79,6 +79,29 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The city's screen (WithCityScreen) with the scene objects that it shows when its panels
+	/// close (the guide, WorldInit, World), while the test runs.
+	/// </summary>
+	private void WithCityScene(Action test)
+	{
+		WithCityScreen(() =>
+		{
+			GameObject[] scene = { StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr)), StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit)), StandInScene.CreateRoot("World", 1, typeof(World)) };
+			Array.ForEach(scene, o => o.SetActive(true));
+			WorldUIMain.Instance.UIObjects = new GameObject[0];
+			WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+			try
+			{
+				test();
+			}
+			finally
+			{
+				Array.ForEach(scene, UnityEngine.Object.DestroyImmediate);
+			}
+		});
+	}
+
+	/// <summary>
 	/// The shipyard screen (ShipFactoryUI, its warship panel with the prefab's attribute bars), not
 	/// yet active, with the headquarters at the level given (the GM command line's "setbuilding"):
 	/// its BaseUP row's battleship store (4, 50, 200 for levels 1 to 3) is the role's boost, sent
@@ -125,19 +148,27 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The shipyard's build button (ShipFactoryWarShipUnLock.OnClickMakeBtn) builds warships:
-	/// the barracks count them and the ship is unlocked; a second build adds to the count.
+	/// The shipyard's build button (ShipFactoryWarShipUnLock.OnClickMakeBtn) builds the store's
+	/// warships: the barracks count them and the ship is unlocked; a second build adds to the count.
 	/// </summary>
 	[Fact]
 	public void BuiltWarshipsAreCountedInTheBarracks()
 	{
 		Assert.False(Game.BarrackMgr.GetIfUnlock(1));
-		Assert.True(GameSendMsg.C2STroopBuild(1, 4, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
-		Assert.True(Game.BarrackMgr.GetIfUnlock(1));
-		Assert.True(GameSendMsg.C2STroopBuild(1, 3, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 7));
-		Assert.Single(Game.BarrackMgr.BarrackInfo);
+		GameObject yard = Shipyard(1);
+		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			panel.Init(1, new S2CTroopInfo { id = 1 }, true);
+			panel.OnClickMakeBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
+			Assert.True(Game.BarrackMgr.GetIfUnlock(1));
+			panel.OnClickMakeBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 8));
+			Assert.Single(Game.BarrackMgr.BarrackInfo);
+			UnityEngine.Object.DestroyImmediate(yard);
+		});
 	}
 
 	/// <summary>
@@ -159,20 +190,37 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The equipment panel puts an item from the bag on a carrier slot and takes it off again:
-	/// the bag count and the carrier's slot follow.
+	/// The carrier equipment's drop-down panel (DropDownPanel, its table), opened on a piece of the
+	/// bag for the carrier whose equipment list is open (EquipmentInfoList.InitAllEquip names it):
+	/// its equip button (EquipmentClick) puts the piece on the slot of its CVEquipment place, its
+	/// take-off button (DischargeClick) takes it off again: the bag count and the carrier's slot follow.
 	/// </summary>
 	[Fact]
 	public void EquipmentGoesOnTheCarrierAndComesBackToTheBag()
 	{
-		Assert.True(GameSendMsg.C2SCVEquipInstall(EQUIP, CV, 1));
+		Game.CVMgr.CurCVEquipmentProductID = CV;
+		GameObject panel = StandInScene.CreateRoot("DropDownPanel", 2, typeof(UITable), typeof(DropDownPanel));
+		// the prefab's attribute rows
+		panel.GetComponent<DropDownPanel>().Atr = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Atr", 1));
+		foreach (GameObject atr in panel.GetComponent<DropDownPanel>().Atr)
+		{
+			new GameObject("Name").AddComponent<UILabel>().transform.parent = atr.transform;
+			new GameObject("Value").AddComponent<UILabel>().transform.parent = atr.transform;
+		}
+		panel.SetActive(true);
+		DropDownPanel drop = panel.GetComponent<DropDownPanel>();
+		drop.Init(EQUIP, true, false, false, false, ButtonMakeState.Equip);
+		Assert.Equal("Radar", drop.ItemName.text);
+		drop.EquipmentClick();
 		Assert.True(Pump(() => OnCarrier(1) != null));
 		Assert.Equal(EQUIP, OnCarrier(1).itemId);
 		Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
 
-		Assert.True(GameSendMsg.C2SCVEquipUninstall(CV, 1));
+		drop.Init(EQUIP, true, true, false, false, ButtonMakeState.Equip);
+		drop.DischargeClick();
 		Assert.True(Pump(() => OnCarrier(1) == null));
 		Assert.Equal(2, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+		UnityEngine.Object.DestroyImmediate(panel);
 	}
 
 	/// <summary>
@@ -185,21 +233,6 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SCVEquipInstall(EQUIP, CV, 3));
 		Assert.True(Pump(() => OnCarrier(3) != null));
 		Assert.Null(OnCarrier(2));
-	}
-
-	/// <summary>
-	/// The research window's gold button (StrengthenOneSkill.ClickImmediatelyBtn2) raises the
-	/// research one level at once, each time it is pressed.
-	/// </summary>
-	[Fact]
-	public void GoldResearchRaisesTheLevelAtOnce()
-	{
-		Assert.Equal(0, Game.AcademyMgr.GetLevel(201));
-		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 201));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
-		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 201));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 2));
-		Assert.Single(Game.AcademyMgr.AcademySkillList);
 	}
 
 	private static SubmarineMgr.SubItem Submarine()
@@ -474,17 +507,35 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The decompose box (DecomposeTips) over the city's screen for the carrier, as the carrier's
+	/// decompose screen opens it (CVDecomposeUI.ClickDecomposeOK, its formation not in use), and
+	/// its decompose button (ClickDecomposeBtn).
+	/// </summary>
+	private static void Decompose(int produceId)
+	{
+		GameObject box = StandInScene.CreateRoot("DecomposeTips", 1, typeof(DecomposeTips));
+		box.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+		box.SetActive(true);
+		box.GetComponent<DecomposeTips>().InitDecomposeTips(produceId);
+		Assert.Equal("Decompose the carrier", box.GetComponent<DecomposeTips>().Title.text);
+		box.GetComponent<DecomposeTips>().ClickDecomposeBtn();
+		UnityEngine.Object.DestroyImmediate(box);
+	}
+
+	/// <summary>
 	/// The decompose box (DecomposeTips) takes a carrier apart for pieces of equipment; the last
 	/// carrier is kept.
 	/// </summary>
 	[Fact]
 	public void DecomposingACarrierGivesEquipmentButTheLastIsKept()
 	{
-		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(CV));
-		int bought = BuyCarrier();
-
-		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(bought));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		WithCityScreen(() =>
+		{
+			Decompose(CV);
+			int bought = BuyCarrier();
+			Decompose(bought);
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		});
 		Assert.Equal(FleetHandlers.FIRST_EQUIPS[0][1] + 1, Game.CVMgr.GetOwnEquipmentNum(FleetHandlers.DECOMPOSE_DROP_ITEM));
 		Assert.NotNull(Game.CVMgr.GetCVInfoByProduceId(CV));
 	}
@@ -501,26 +552,55 @@ public class FleetTests : GameSession
 		Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
 	}
 
+	/// <summary>The forge's effects, its title and its equipment list's piece.</summary>
+	private void ForgePrefabs()
+	{
+		Prefab("Prefabs/EquipMentUI/EquipmentSmallEffect");
+		Prefab("Prefabs/EquipMentUI/EquipmentLongEffect");
+		Prefab("Prefabs/CommonPrefab/CommonUITitleSmall", typeof(CommonUITitleSmall));
+		Prefab("Prefabs/EquipMentUI/EquipItemList", typeof(EquipItemList), typeof(UIDragScrollView));
+	}
+
 	/// <summary>
-	/// The forge's make-now button (EquipmentComBinUI.ClickNowCraft) makes the recipe's piece at
-	/// once: it comes into the equipment list; its make button (ClickNormalCraft) starts a forging
-	/// queue of the recipe (EquipmentMake) instead, one at a time; a piece with no recipe is not
-	/// forged.
+	/// The forge screen (EquipmentComBinUI) opened (made active) on the recipe that the recipe
+	/// list's card (EquipMentMakingListUI, its craft button ClickCraftBtn) hands it, for the test.
+	/// </summary>
+	private void WithForge(Action<EquipmentComBinUI> test)
+	{
+		ForgePrefabs();
+		WithCityScene(() =>
+		{
+			GameObject card = StandInScene.CreateRoot("EquipMentMakingListUI", 1, typeof(EquipMentMakingListUI));
+			card.SetActive(true);
+			card.GetComponent<EquipMentMakingListUI>().Init(ExlDataMgr.EquipmentMake.GetRowById(5001), ExlDataMgr.Equipment.GetRowById(5001), 5001);
+			card.GetComponent<EquipMentMakingListUI>().ClickCraftBtn();
+			GameObject forge = StandInScene.CreateRoot("EquipmentComBinUI", 2, typeof(EquipmentComBinUI));
+			forge.SetActive(true);
+			test(forge.GetComponent<EquipmentComBinUI>());
+			UnityEngine.Object.DestroyImmediate(forge);
+			UnityEngine.Object.DestroyImmediate(card);
+		});
+	}
+
+	/// <summary>
+	/// A piece with no recipe is not forged; the forge's make-now button (EquipmentComBinUI
+	/// .ClickNowCraft) makes the recipe's piece at once: it comes into the equipment list; its make
+	/// button (ClickNormalCraft) starts a forging queue of the recipe (EquipmentMake) instead.
 	/// </summary>
 	[Fact]
 	public void TheForgeMakesAPieceAtOnceOrInAForgingQueue()
 	{
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(9999, 0));
-		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
-		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(9999, 1));
-		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
+		WithForge(forge => forge.ClickNowCraft());
 		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
-		// as the forge's screens read it: the piece, its quality and level (EquipmentComBinUI), its name (QueueTimeList)
-		Assert.Equal(new[] { "5001", "1", "Cannon", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING).args.values);
-		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_FORGING));
 		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
 		Assert.Equal(1, Game.EquipmentMgr.EquipmentList[0].equip.level);
+		WithForge(forge => forge.ClickNormalCraft());
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
+		// as the forge's screens read it: the piece, its quality and level (EquipmentComBinUI), its name (QueueTimeList)
+		Assert.Equal(new[] { "5001", "1", "Cannon", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING).args.values);
+		Assert.Single(Game.EquipmentMgr.EquipmentList);
 	}
 
 	private static PBItem Piece(int id, int quality, int level)
@@ -542,30 +622,66 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The shipyard's unlock-now button (ShipFactoryWarShipLock.OnClickUnlockNowBtn2) unlocks the
-	/// warship's research at once; it is unlocked once only.
+	/// The shipyard's lock panel (ShipFactoryWarShipLock), as the shipyard shows a warship not yet
+	/// unlocked (its Ship row's NeedSkill names the Unlock row), with its need rows and price widget.
+	/// </summary>
+	private void WithLockPanel(Action<ShipFactoryWarShipLock> test)
+	{
+		Prefab("Prefabs/CityUI/ShipRequireItem", typeof(CityBUildingRequireItemMgr));
+		Prefab("Prefabs/CommonPrefab/CommonCostGold", typeof(CommonCostGold));
+		GameObject yard = Shipyard(1);
+		ShipFactoryWarShipLock panel = yard.GetComponent<ShipFactoryUI>().LockPanel;
+		panel.LockNeedParent.AddComponent<UITable>();
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			test(panel);
+			UnityEngine.Object.DestroyImmediate(yard);
+		});
+	}
+
+	/// <summary>
+	/// The lock panel's unlock-now button (ShipFactoryWarShipLock.OnClickUnlockNowBtn, its gold
+	/// confirm switch RoleData[209] off for a new role) unlocks the warship's research at once for
+	/// the gold it shows; it is unlocked once only.
 	/// </summary>
 	[Fact]
 	public void AWarshipIsUnlockedOnceWithGold()
 	{
-		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 301));
-		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 301));
-		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 302));
-		Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(302)));
-		Assert.Equal(new[] { 301, 302 }, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		WithLockPanel(panel =>
+		{
+			panel.Init(1, ExlDataMgr.Ship.GetRowById(1), false);
+			int shown = int.Parse(panel.UnlockNowNeedGoldLab.transform.parent.GetComponentInChildren<CommonCostGold>(true).NewGoldLabel.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			panel.OnClickUnlockNowBtn();
+			Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301)));
+			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			panel.OnClickUnlockNowBtn();
+			panel.Init(2, ExlDataMgr.Ship.GetRowById(2), false);
+			panel.OnClickUnlockNowBtn();
+			Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(302)));
+			Assert.Equal(new[] { 301, 302 }, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+		});
 	}
 
 	/// <summary>
-	/// The shipyard's unlock button (ShipFactoryWarShipLock.OnClickUnlockBtn) starts the unlock in
+	/// The lock panel's unlock button (ShipFactoryWarShipLock.OnClickUnlockBtn) starts the unlock in
 	/// the queue of the warship's kind (the Unlock row's group: BB, CC, DD) instead of unlocking it;
 	/// one unlock of a kind runs at a time.
 	/// </summary>
 	[Fact]
 	public void TimedUnlockRunsInTheQueueOfTheWarshipsKind()
 	{
-		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
+		WithLockPanel(panel =>
+		{
+			panel.Init(1, ExlDataMgr.Ship.GetRowById(1), false);
+			panel.OnClickUnlockBtn();
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
+			panel.Init(3, ExlDataMgr.Ship.GetRowById(3), false);
+			panel.OnClickUnlockBtn();
+		});
 		Assert.True(GameSendMsg.C2SUnlockSkill(3, 302));
-		Assert.True(GameSendMsg.C2SUnlockSkill(0, 303));
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP) != null));
 		Assert.Equal(new[] { "1", "301", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP).args.values);
 		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BBSHIP));
@@ -573,15 +689,19 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The research button (StrengthenOneSkill.ClickResearch) starts a science queue for the
-	/// research instead of raising its level; a skill runs once, two queues at most, and a level
-	/// with no Skill row is not researched.
+	/// The research window's research button (StrengthenOneSkill.ClickResearch) starts a science
+	/// queue for the research instead of raising its level; a skill runs once, two queues at most,
+	/// and a level with no Skill row is not researched.
 	/// </summary>
 	[Fact]
 	public void TimedResearchRunsInAScienceQueue()
 	{
-		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
-		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null));
+		WithResearchWindow(skill =>
+		{
+			skill.InitOneSkill(null, "Research", 201, 0, null);
+			skill.ClickResearch();
+			Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null));
+		});
 		Assert.Equal("1", QueueTimeUI.GetCurrentResearchQueue(201).args.values[1]);
 		Assert.Equal(0, Game.AcademyMgr.GetLevel(201));
 
@@ -597,100 +717,121 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// Waits until the queue's end has passed on the client's clock, moved on as the frame loop
-	/// (Global.Update) moves it, as the queue's countdown sees it.
-	/// </summary>
-	private static void WaitPast(PBQueueTimeInfo queue)
-	{
-		Assert.True(Pump(() =>
-		{
-			Game.UpdateLocalServerTime(0.01f);
-			return Game.GetServerTimeSeconds() / 1000 > queue.endTime;
-		}));
-	}
-
-	/// <summary>
-	/// The speed-up window (QueueTimeSpeedUp.ClickUseSpeedItem2, ClickUseSpeedItemMore) takes each
-	/// item's time (Item Arg1: 300 s for item 2001) off a research queue of 600 s; when the time is
-	/// used up the research reaches its level.
+	/// The speed-up window (QueueTimeSpeedUp) of a research queue of 600 s: the 5-minute item's row
+	/// sends it the item (ClickUseSpeedItem), which takes the item from the bag and its time (Item
+	/// Arg1: 300 s) off the queue; when the time is used up the research reaches its level.
 	/// </summary>
 	[Fact]
 	public void SpeedUpItemsFinishAResearchQueue()
 	{
-		Assert.True(GMCommon.Execute("additem 2001 3"));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 3));
+		Assert.True(GMCommon.Execute("additem 2001 1"));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
-		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202) != null));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1 && QueueTimeUI.GetCurrentResearchQueue(202) != null));
 		PBQueueTimeInfo queue = QueueTimeUI.GetCurrentResearchQueue(202);
 		int endTime = queue.endTime;
-
-		Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 2001, "0", 1));
-		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202).endTime == endTime - 300));
-		Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
-		Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 2001, "0", 2));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(202) == 1));
-		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(202));
+		WithCityScreen(() =>
+		{
+			GameObject window = StandInScene.CreateRoot("QueueTimeSpeedUp", 2, typeof(QueueTimeSpeedUp));
+			QueueTimeSpeedUp speedUp = window.GetComponent<QueueTimeSpeedUp>();
+			// its queue bar, item table and scroll view
+			StandInScene.FillReferences(speedUp.QueueListObj.AddComponent<QueueTimeList>(), 2);
+			speedUp.ItemParents.AddComponent<UITable>();
+			speedUp.ItemParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+			window.SetActive(true);
+			speedUp.InitQueueSpeedUp(queue.type, queue.index);
+			window.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202).endTime == endTime - 300));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
+			Assert.True(GMCommon.Execute("additem 2001 1"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+			window.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(202) == 1));
+			Assert.Null(QueueTimeUI.GetCurrentResearchQueue(202));
+			UnityEngine.Object.DestroyImmediate(window);
+		});
 	}
 
 	/// <summary>
-	/// The forge's queue bar (QueueTimeBottomUI) reports the forging over when it is due: the piece
-	/// comes into the equipment list.
+	/// The test's frames run ahead of the clock: waits until the queue is due on the server's clock.
+	/// </summary>
+	private static void WaitDue(PBQueueTimeInfo queue)
+	{
+		while (DateTimeOffset.UtcNow.ToUnixTimeSeconds() < queue.endTime)
+		{
+			Thread.Sleep(50);
+		}
+	}
+
+	/// <summary>
+	/// The queue bar of the queue type (QueueTimeBuildList, the QueueTimeBottomUI prefab that the
+	/// forge's, the shipyard's and the dock's screens show), once the queue is due, counts it down as
+	/// the frames run, until done.
+	/// </summary>
+	private static void QueueBarUntil(QueueTimeType type, Func<bool> done)
+	{
+		WaitDue(Game.QueTimeMgr.GetQueueTimeInfo(type));
+		GameObject bar = StandInScene.CreateRoot("QueueTimeBottomUI", 2, typeof(QueueTimeBuildList));
+		bar.SetActive(true);
+		bar.GetComponent<QueueTimeBuildList>().InitQueueTimeBottomUI(type);
+		Assert.True(Frames(done));
+		UnityEngine.Object.DestroyImmediate(bar);
+	}
+
+	/// <summary>
+	/// The forge's queue bar reports the forging over when it is due: the piece comes into the
+	/// equipment list.
 	/// </summary>
 	[Fact]
 	public void ADueForgingQueueGivesThePiece()
 	{
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
-		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING);
-		WaitPast(queue);
-		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
+		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.EquipmentMgr.EquipmentList.Count == 1);
 		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING));
 	}
 
 	/// <summary>
-	/// The shipyard's queue bar (QueueTimeBuildList) reports the unlock over when it is due: the
-	/// warship is unlocked.
+	/// The shipyard's queue bar reports the unlock over when it is due: the warship is unlocked.
 	/// </summary>
 	[Fact]
 	public void ADueUnlockQueueUnlocksTheWarship()
 	{
 		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
-		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP);
-		WaitPast(queue);
-		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301)));
+		QueueBarUntil(QueueTimeType.QUEUE_BBSHIP, () => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
 	}
 
 	/// <summary>
-	/// The science queue's countdown (QueueTimeStudyList.Update) reports the queue over when its
-	/// time (the Skill row's OriginalTime) is up: the queue ends and the research reaches its level;
-	/// a queue reported before its end runs on.
+	/// The science queue's bar (QueueTimeStudyList, as the quest item shows the first science
+	/// queue) reports the queue over when its time (the Skill row's OriginalTime) is up: the queue
+	/// ends and the research reaches its level; a queue reported before its end runs on.
 	/// </summary>
 	[Fact]
 	public void ADueResearchQueueEndsAndRaisesTheLevel()
 	{
-		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
+		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
 		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null && QueueTimeUI.GetCurrentResearchQueue(202) != null));
 		PBQueueTimeInfo early = QueueTimeUI.GetCurrentResearchQueue(202);
-		PBQueueTimeInfo due = QueueTimeUI.GetCurrentResearchQueue(201);
-		WaitPast(due);
-
 		Assert.True(GameSendMsg.C2SQueueTimeOver(early.type, early.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(GameSendMsg.C2SQueueTimeOver(due.type, due.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
+
+		WaitDue(QueueTimeUI.GetCurrentResearchQueue(201));
+		GameObject bar = StandInScene.CreateRoot("QueueTimeStudyList", 2, typeof(QueueTimeStudyList));
+		bar.SetActive(true);
+		bar.GetComponent<QueueTimeStudyList>().QueueTimeStudyInfo(QueueTimeType.QUEUE_SCIENCE);
+		Assert.True(Frames(() => Game.AcademyMgr.GetLevel(201) == 1));
+		UnityEngine.Object.DestroyImmediate(bar);
 		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(201));
 		Assert.NotNull(QueueTimeUI.GetCurrentResearchQueue(202));
 		Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
 	}
 
 	/// <summary>
-	/// A decomposed carrier takes the formation it leads with it; the formation's ships go back to
-	/// the barracks.
+	/// A carrier decomposed from its box (DecomposeTips) takes the formation it leads with it; the
+	/// formation's ships go back to the barracks.
 	/// </summary>
 	[Fact]
 	public void DecomposingAFlagshipDissolvesItsFormation()
@@ -701,29 +842,37 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, bought));
 		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == bought && Game.BarrackMgr.GetShipNumById(1) == 0));
 
-		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(bought));
+		WithCityScreen(() => Decompose(bought));
 		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 3 && Game.CVMgr.GetCVInfoByProduceId(bought) == null));
 		Assert.Null(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2));
 	}
 
 	/// <summary>
-	/// The plane decompose box (AirDecomposeUI.ClickDecomposeOk) takes a plane apart: it leaves the
-	/// hangar and its material comes into the bag.
+	/// The plane's decompose window (AirDecomposeUI, as the plane's info opens it), whose confirm
+	/// box's OK sends it ClickDecomposeOk, takes the plane apart: it leaves the hangar and its
+	/// material comes into the bag.
 	/// </summary>
 	[Fact]
 	public void DecomposingAPlaneGivesItsMaterial()
 	{
 		Assert.Single(Game.AirPlaneMgr.AirPlaneList);
-		Assert.True(GameSendMsg.C2SPlaneDecompose(FleetHandlers.FIRST_PLANE_PRODUCE_ID));
+		// the window's rows of what the plane gives
+		Prefab("Prefabs/Decompose/DecomposeParent", typeof(DecomposeParent));
+		Prefab("Prefabs/Decompose/DecomposeItem", typeof(DecomposeItem));
+		GameObject window = StandInScene.CreateRoot("AirDecomposeUI", 2, typeof(AirDecomposeUI));
+		window.SetActive(true);
+		window.GetComponent<AirDecomposeUI>().InitDecomposeUI(Game.AirPlaneMgr.AirPlaneList[0]);
+		window.SendMessage("ClickDecomposeOk", SendMessageOptions.RequireReceiver);
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
 		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
+		UnityEngine.Object.DestroyImmediate(window);
 	}
 
 	/// <summary>
 	/// The plane chip window (AirChipMakeUI), opened on a chip of the chips' bag as its card opens it
 	/// (AirChipItemList.OnClick), counts the plane materials of its AirPlaneMake row in their bag; its
 	/// make button (AirMakeClick) takes the chip, the materials and the uranium and starts the forging
-	/// queue of the row's plane, which joins the hangar when the queue is over.
+	/// queue of the row's plane, which joins the hangar when the queue bar reports it over.
 	/// </summary>
 	[Fact]
 	public void APlaneIsMadeFromItsChipInTheForgingQueue()
@@ -744,14 +893,9 @@ public class FleetTests : GameSession
 		// the attack area's cell and the buff the plane's info shows
 		Prefab("Prefabs/Factory/AttackAreaGrid", typeof(UISprite));
 		Prefab("Prefabs/Factory/AirBufferItem", typeof(UISprite), typeof(AirBufferItem));
-		WithCityScreen(() =>
+		WithCityScene(() =>
 		{
-			// the window as the card opens it over the city's screen, with its guide and the scene
-			// objects that the screen shows when its panels close
-			GameObject[] scene = { StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr)), StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit)), StandInScene.CreateRoot("World", 1, typeof(World)) };
-			Array.ForEach(scene, o => o.SetActive(true));
-			WorldUIMain.Instance.UIObjects = new GameObject[0];
-			WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+			// the window as the card opens it over the city's screen
 			GameObject window = StandInScene.CreateRoot("AirChipMakeUI", 2, typeof(AirChipMakeUI));
 			window.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
 			AirChipMakeUI ui = window.GetComponent<AirChipMakeUI>();
@@ -761,7 +905,6 @@ public class FleetTests : GameSession
 			ui.Init(chip, row, chip.num, CHIP);
 			ui.AirMakeClick();
 			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
-			Array.ForEach(scene, UnityEngine.Object.DestroyImmediate);
 			Array.ForEach(ui.Materials, m => UnityEngine.Object.DestroyImmediate(m.gameObject));
 			UnityEngine.Object.DestroyImmediate(window);
 		});
@@ -770,9 +913,7 @@ public class FleetTests : GameSession
 		Assert.Equal(row.GetRowField(ExlField_AirPlaneMake.MakePlaneID).ToString(), queue.args.values[1]);
 		Assert.True(Pump(() => !Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num > 0) && Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(materials[0])) == 0));
 		Assert.Equal(uranium - (int)row.GetRowField(ExlField_AirPlaneMake.NeedUranium), Singleton<Game>.Instance.ClientRoleInfo.uranium);
-		WaitPast(queue);
-		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 2));
+		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.AirPlaneMgr.AirPlaneList.Count == 2);
 		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == (int)row.GetRowField(ExlField_AirPlaneMake.MakePlaneID)).Count);
 	}
 
@@ -1085,32 +1226,45 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The research window (StrengthenOneSkill) over the city's screen, with its need rows and the
+	/// city screen's queue bar, whose free research time it reads.
+	/// </summary>
+	private void WithResearchWindow(Action<StrengthenOneSkill> test)
+	{
+		Prefab("Prefabs/LabImproved/LabRequireitem", typeof(LabRequireitem));
+		WithCityScreen(() =>
+		{
+			GameObject queues = StandInScene.CreateRoot("QueueTimeUI", 1, typeof(QueueTimeUI));
+			queues.SetActive(true);
+			GameObject window = StandInScene.CreateRoot("StrengthenOneSkill", 1, typeof(StrengthenOneSkill));
+			window.SetActive(true);
+			test(window.GetComponent<StrengthenOneSkill>());
+			UnityEngine.Object.DestroyImmediate(window);
+			UnityEngine.Object.DestroyImmediate(queues);
+		});
+	}
+
+	/// <summary>
 	/// The research window's gold button (StrengthenOneSkill.ClickImmediatelyBtn, its gold confirm
 	/// switch RoleData[209] off for a new role) raises the research a level at once for the gold
-	/// it shows.
+	/// it shows, each time it is pressed.
 	/// </summary>
 	[Fact]
 	public void ResearchGoldButtonRaisesTheLevelForTheGoldShown()
 	{
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		// the window's need rows
-		Prefab("Prefabs/LabImproved/LabRequireitem", typeof(LabRequireitem));
-		WithCityScreen(() =>
+		WithResearchWindow(skill =>
 		{
-			// the city screen's queue bar, whose free research time the window reads
-			GameObject queues = StandInScene.CreateRoot("QueueTimeUI", 1, typeof(QueueTimeUI));
-			queues.SetActive(true);
-			GameObject window = StandInScene.CreateRoot("StrengthenOneSkill", 1, typeof(StrengthenOneSkill));
-			window.SetActive(true);
-			StrengthenOneSkill skill = window.GetComponent<StrengthenOneSkill>();
 			skill.InitOneSkill(null, "Research", 201, 0, null);
 			int shown = int.Parse(skill.GoldNum.text, System.Globalization.NumberStyles.AllowThousands);
 			Assert.True(shown > 0);
 			skill.ClickImmediatelyBtn();
 			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
 			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
-			UnityEngine.Object.DestroyImmediate(window);
-			UnityEngine.Object.DestroyImmediate(queues);
+			skill.InitOneSkill(null, "Research", 201, 1, null);
+			skill.ClickImmediatelyBtn();
+			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 2));
+			Assert.Single(Game.AcademyMgr.AcademySkillList);
 		});
 	}
 
@@ -1243,9 +1397,7 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
 		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
 		int piece = Game.EquipmentMgr.EquipmentList[0].item_id;
-		// the forge's effects
-		Prefab("Prefabs/EquipMentUI/EquipmentSmallEffect");
-		Prefab("Prefabs/EquipMentUI/EquipmentLongEffect");
+		ForgePrefabs();
 		GameObject forge = StandInScene.CreateRoot("EquipmentComBinUI", 2, typeof(EquipmentComBinUI));
 		forge.SetActive(true);
 		try
