@@ -403,9 +403,13 @@ public partial class CVMgr
 		return cv == null || cv.state != STATE_CURE ? 0f : Mathf.Max(0, cv.needTime);
 	}
 
-	/// <summary>航母战力：等级和品质的战力加上品质、装备的战力</summary>
+	/// <summary>航母战力：等级和品质的战力加上品质、装备的战力（编队无航母时为0）</summary>
 	public int GetACPower(S2CAirCraftCarrier cv)
 	{
+		if (cv == null)
+		{
+			return 0;
+		}
 		int power = ExlField_CVLevel.GetACPower(cv.level, ExlField_CVData.GetQuality(cv.infoId)) + ExlField_CVQualityNew.GetQualityAddPower(cv.infoId, cv.colorQuality);
 		foreach (PBRoleAircraftCVEquip equip in RoleAircraftCVEquipList)
 		{

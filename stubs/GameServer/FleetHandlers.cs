@@ -43,6 +43,8 @@ namespace GameServer
 		/// <summary>The formations a new role has (ids 1..FORMATIONS), each of FORMATION_GRIDS grids.</summary>
 		public const int FORMATIONS = 2;
 		public const int FORMATION_GRIDS = 9;
+		/// <summary>The formation on alert, which guards the base (the after-enter answer's defend): the first.</summary>
+		public const int ALERT_FORMATION = 1;
 		/// <summary>Wounded warships a new role has (this stand-in fights no battles): ship id, count.</summary>
 		public static readonly int[][] FIRST_WOUNDED = { new int[] { 1, 4 } };
 		/// <summary>Seconds the dock's repair with resources takes per ship.</summary>
@@ -100,6 +102,9 @@ namespace GameServer
 		public const int UPGRADE_OFFER_HOURS = 72;
 		/// <summary>GameConfig rows: the carrier repair's gold a minute (Arg2), the gold carrier upgrade's discount (Arg1).</summary>
 		public const int CONFIG_CV_CURE_GOLD = 73, CONFIG_CV_UPGRADE_DISCOUNT = 103;
+
+		/// <summary>The item the carrier skill reset takes (its box, CVSkillPanel.ClickResetBtn, shows it), else its gold.</summary>
+		public const int RESET_SKILL_ITEM = 14;
 
 		/// <summary>C2S_RESEARCH_SKILL_UP key: 1 finishes the research at once with gold.</summary>
 		public const int RESEARCH_WITH_GOLD = 1;
@@ -734,9 +739,10 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_RESET_AIRCRAFTCARRIER:
+						// for the reset item (RESET_SKILL_ITEM) or its gold, the skills go and their points come back
 						PBInt reset = Read<PBInt>(body);
 						S2CAirCraftCarrier resetCv;
-						if (_Carriers.TryGetValue(reset.value, out resetCv))
+						if (_Carriers.TryGetValue(reset.value, out resetCv) && PayItemOrGold(role, RESET_SKILL_ITEM, replies))
 						{
 							resetCv.skill.Clear();
 							resetCv.skillPoint = resetCv.level * SKILL_POINTS_PER_LEVEL;
@@ -1148,6 +1154,20 @@ namespace GameServer
 		{
 			int gold = now ? ExlField_ItemInstantCost.GetCostGoldByTime((int)recipe.GetRowField(ExlField_EquipMentMaking.OriginalTime)) : 0;
 			return PayResources(role, 0, 0, Need(recipe, ExlField_EquipMentMaking.NeedSilver), now, gold, replies);
+		}
+
+		/// <summary>The item from the bag, or without it its Item row's gold (the item box buys and uses it).</summary>
+		bool PayItemOrGold(PBRoleInfo role, int itemId, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
+			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
+			bool took = TakeItems(AddItems, new int[] { itemId, 1 }, NO_ITEMS, taken);
+			if (took || item == null)
+			{
+				replies.AddRange(taken);
+				return took;
+			}
+			return PayGold(role, (int)item.GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		/// <summary>

@@ -35,9 +35,10 @@ public class FleetTests : GameSession
 		Game.BarrackMgr.InitBarrackInfo(new FleetHandlers().Troops());
 		Game.CVMgr.CVInfoListInit(new FleetHandlers().Carriers());
 		Game.AcademyMgr.InitAcadmyList(new FleetHandlers().Research().entry);
-		// the formations, unlocks, planes, equipment and wounded warships as the after-enter answers
-		// (roleFormation, Allunlock, bags, S2CEnterGameTroop) hand them over; no queues
+		// the formations and the one on alert, unlocks, planes, equipment and wounded warships as the
+		// after-enter answers (roleFormation, defend, Allunlock, bags, S2CEnterGameTroop) hand them over; no queues
 		Game.DockMgr.AllFormations(new FleetHandlers().Formations());
+		Game.DockMgr.InitAlertFormation(FleetHandlers.ALERT_FORMATION);
 		Game.HospitalMgr.Init(new FleetHandlers().Wounded());
 		Game.QueTimeMgr.InitQueueTimeList(new List<PBQueueTimeInfo>());
 		Game.AirPlaneMgr.InitAirPlane(new FleetHandlers().Planes());
@@ -49,6 +50,9 @@ public class FleetTests : GameSession
 
 	/// <summary>The prefabs a test's screens load (blank placeholders with their component), taken down after the test.</summary>
 	private readonly Dictionary<string, GameObject> _Prefabs = new Dictionary<string, GameObject>();
+
+	/// <summary>The screens that listen to the game's events, taken down after the test even when it fails.</summary>
+	private readonly List<GameObject> _Screens = new List<GameObject>();
 
 	private void Prefab(string path, params Type[] components)
 	{
@@ -126,14 +130,16 @@ public class FleetTests : GameSession
 		return yard;
 	}
 
-	/// <summary>The OK of the message box open over the city's screen.</summary>
+	/// <summary>The OK of the message box opened last over the city's screen.</summary>
 	private static void ConfirmMessageBox()
 	{
-		WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+		MessageBoxMgr[] boxes = WorldUIMain.Instance.CenterCityUI.GetComponentsInChildren<MessageBoxMgr>(true);
+		boxes[boxes.Length - 1].gameObject.SendMessage("OnClickOK");
 	}
 
 	public override void Dispose()
 	{
+		_Screens.ForEach(UnityEngine.Object.DestroyImmediate);
 		foreach (KeyValuePair<string, GameObject> prefab in _Prefabs)
 		{
 			GameAssetCache.CachePrefabs.Remove(prefab.Key);
@@ -172,21 +178,52 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The skill box's up button spends the carrier's skill point; with none left nothing
-	/// changes; the reset takes the skill levels away and gives the points back.
+	/// The carrier's skill box (CVSkillBox, as a node of its skill tree opens it): its up button
+	/// (OnClickUpdateBtn) spends the carrier's skill point; with none left it tells so and nothing
+	/// is sent. The skill panel's reset (CVSkillPanel.ClickResetBtn) opens the reset item's box
+	/// (ItemSingle, item 14), whose use button, the item not in the bag, buys it for its gold and
+	/// resets: the skill levels go and the points come back.
 	/// </summary>
 	[Fact]
 	public void CarrierSkillUpSpendsPointsAndResetGivesThemBack()
 	{
-		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
-		// the skill and the carrier's points come in two replies
-		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1 && Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == 0));
+		// the reset item's box and the windows' backdrop
+		Prefab("Prefabs/Items/ItemSingle", typeof(ItemSingle));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		// the skill tree's node, its link points and lines
+		Prefab("Prefabs/Base/CVSkillList", typeof(CVSkillList));
+		CVSkillList node = _Prefabs["Prefabs/Base/CVSkillList"].GetComponent<CVSkillList>();
+		node.TopIconPoints = new[] { node.BottomIconPoint };
+		node.SkillTopXians = new[] { node.BottomIconPoint };
+		// the skill tree's scroll view
+		GameObject tree = StandInScene.CreateRoot("CVSkillPanel", 2, typeof(UIScrollView));
+		StandInScene.FillReferences(tree.AddComponent<CVSkillPanel>(), 2);
+		GameObject box = StandInScene.CreateRoot("CVSkillBox", 1, typeof(CVSkillBox));
+		WithCityScreen(() =>
+		{
+			box.SetActive(true);
+			CVSkillBox skill = box.GetComponent<CVSkillBox>();
+			skill.InitRefresh(CV, 101, 0, SKILLSTATE.UNLOCK_UNMAX);
+			skill.OnClickUpdateBtn();
+			// the skill and the carrier's points come in two replies
+			Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1 && Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == 0));
+			skill.InitRefresh(CV, 102, 0, SKILLSTATE.UNLOCK_UNMAX);
+			skill.OnClickUpdateBtn();
+			Assert.Equal("The carrier has no skill points left.", ErrorText());
 
-		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 102));
-		Assert.True(GameSendMsg.C2SResetCVSkill(CV));
-		Assert.True(Pump(() => Game.CVMgr.GetSkillIDbyCVProductID(CV).Count == 0));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == FleetHandlers.SKILL_POINTS_PER_LEVEL));
-		Assert.Equal(0, Game.CVMgr.GetSkillLv(CV, 102));
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			tree.SetActive(true);
+			tree.GetComponent<CVSkillPanel>().InitCVSkillTree(CV, FleetHandlers.FIRST_CV_INFO_ID);
+			tree.GetComponent<CVSkillPanel>().ClickResetBtn();
+			ItemSingle reset = WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true);
+			reset.gameObject.SendMessage("ClickUseItem", SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => Game.CVMgr.GetSkillIDbyCVProductID(CV).Count == 0));
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == FleetHandlers.SKILL_POINTS_PER_LEVEL));
+			Assert.Equal(gold - (int)ExlDataMgr.Item.GetRowById(FleetHandlers.RESET_SKILL_ITEM).GetRowField(ExlField_Item.Cost), Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(0, Game.CVMgr.GetSkillLv(CV, 102));
+		});
+		UnityEngine.Object.DestroyImmediate(box);
+		UnityEngine.Object.DestroyImmediate(tree);
 	}
 
 	/// <summary>
@@ -298,20 +335,102 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The formation screen (DockFormationInfo.ChangeShipInPrepareFormation) puts built warships
-	/// into a grid: the barracks give them up; emptying the grid gives them back.
+	/// The formation screen (DockFormationInfo, its panel, no grid rows, its state button's button)
+	/// over the city's screen, with the carrier list's item and its model's prefabs; its Start has
+	/// run (it listens to the formation's updates).
+	/// </summary>
+	private DockFormationInfo FormationScreen()
+	{
+		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo), typeof(UIPanel));
+		screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+		screen.GetComponent<DockFormationInfo>().ChangStateBtn.AddComponent<UIButton>();
+		_Screens.Add(screen);
+		screen.SetActive(true);
+		StandInPlayer.Frame();
+		return screen.GetComponent<DockFormationInfo>();
+	}
+
+	private static S2CWarShipFormation Formation(int id)
+	{
+		return Game.DockMgr.WarShipFormation.Find(f => f.formationId == id);
+	}
+
+	/// <summary>
+	/// The formation screen of formation 2, which the first carrier leads, readied by its state
+	/// button (ClickState, its box confirmed): a grid's ship chooser (DockChooseShipNew, as the
+	/// grid's button opens it with the grid's share of the command, DockFormationShip.OnClick)
+	/// with the prefab's rank rows of a button for each ship type; the test goes on with both.
+	/// </summary>
+	private void WithShipChooser(Action<DockFormationInfo, DockChooseShipNew> test)
+	{
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV));
+		WithCityScreen(() =>
+		{
+			DockFormationInfo info = FormationScreen();
+			info.InitFormationInfo(Formation(2), 2);
+			// its grid 4's kind is not that of the formation on alert: the state button asks first
+			info.ClickState();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => info.State == (int)eFormationState.JUNYING_STATE_SET));
+			GameObject window = StandInScene.CreateRoot("DockChooseShipNew", 2, typeof(DockChooseShipNew));
+			DockChooseShipNew chooser = window.GetComponent<DockChooseShipNew>();
+			chooser.shipList = Array.ConvertAll(new int[6], i => new DockChooseShipNew.DockChooseShipListObj { shipGroupObj = new GameObject("Rank") });
+			foreach (DockChooseShipNew.DockChooseShipListObj rank in chooser.shipList)
+			{
+				rank.shipGroupObj.transform.parent = window.transform;
+				for (int type = 0; type < 3; type++)
+				{
+					GameObject ship = StandInScene.CreateRoot("Ship", 1, typeof(UITexture), typeof(BoxCollider), typeof(UIButton));
+					ship.transform.parent = rank.shipGroupObj.transform;
+					GameObject count = new GameObject("Count");
+					count.transform.parent = ship.transform;
+					rank.shipItems[type] = new DockChooseShipNew.ShipItem { ShipIcon = ship.GetComponent<UITexture>(), AllShipLabel = count.AddComponent<UILabel>(), SelectObj = new GameObject("Selected"), shipBtn = ship.GetComponent<UIButton>() };
+				}
+			}
+			window.SetActive(true);
+			test(info, chooser);
+			UnityEngine.Object.DestroyImmediate(window);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
+		});
+	}
+
+	/// <summary>The carrier's command, each warship grid's share (CVData and its quality row).</summary>
+	private static int Command()
+	{
+		return ExlField_CVData.GetCommandRealValue(FleetHandlers.FIRST_CV_INFO_ID, 1) + ExlField_CVQualityNew.GetQualityAttriValue(FleetHandlers.FIRST_CV_INFO_ID, 1, 11, 0);
+	}
+
+	/// <summary>
+	/// A grid's ship chooser (WithShipChooser), opened on grid 4, which holds one BB1: its slider
+	/// set to more of the built warships, its OK (ClickOkBtn) puts them into the grid from the
+	/// barracks; set to none, the grid gives them all back.
 	/// </summary>
 	[Fact]
 	public void AFormationTakesItsShipsFromTheBarracks()
 	{
 		Build(1, 5);
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 3)));
-		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 3));
-		Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(4, 1, 1)));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 1));
+		WithShipChooser((info, chooser) =>
+		{
+			chooser.InitDockChooseShip(4, info, Command(), 1, 1);
+			// all five can be chosen: the one in the grid and the four in the barracks
+			chooser.NumSlider.value = 3f / 5;
+			chooser.SliderChanged();
+			chooser.ClickOkBtn();
+			Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 3));
+			Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
 
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 0, 0)));
-		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 0));
-		Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+			chooser.InitDockChooseShip(4, info, Command(), 1, 3);
+			chooser.NumSlider.value = 0;
+			chooser.SliderChanged();
+			chooser.ClickOkBtn();
+			Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 0));
+			Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+		});
 	}
 
 	/// <summary>
@@ -336,28 +455,60 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The carrier chosen in the formation screen leads it; chosen for another formation it leaves
-	/// the first, or the two swap carriers; -1 (DockFormationInfo.WillHaveNoAC) takes it off.
+	/// The carrier list (DockSelectAC) that the formation screen's carrier button opens for its
+	/// formation (DockFormationInfo.ClickCV), centred on the carrier (InitThisAC, as its centring
+	/// ends), and its OK (ClickOKBtn).
+	/// </summary>
+	private static void ChooseCarrier(DockFormationInfo info, int formationId, int produceId)
+	{
+		info.InitFormationInfo(Formation(formationId), formationId);
+		GameObject list = StandInScene.CreateRoot("DockSelectAC", 2, typeof(DockSelectAC));
+		// the prefab's plane slots, its OK button's label and its attribute bars' sliders
+		DockSelectAC select = list.GetComponent<DockSelectAC>();
+		select.PlaneList = new DockSelectACPlaneList[0];
+		new GameObject("Label").AddComponent<UILabel>().transform.parent = select.OkBtn.transform;
+		foreach (SliderValueAndAddValue bar in new[] { select.HealthSlider, select.DefencethSlider, select.SpeedSlider, select.GatherSlider, select.CommondSlider, select.LoadSlider })
+		{
+			bar.gameObject.AddComponent<UISlider>();
+		}
+		list.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+		list.SetActive(true);
+		select.InitSelectAC(info, Formation(formationId), Formation(formationId).airCraft);
+		select.InitThisAC(Game.CVMgr.GetCVInfoByProduceId(produceId));
+		select.ClickOKBtn();
+		UnityEngine.Object.DestroyImmediate(list);
+	}
+
+	/// <summary>
+	/// The carrier chosen in the carrier list (ChooseCarrier) leads the formation; chosen for a
+	/// formation while it leads another, the two swap carriers (the box's OK); chosen again for its
+	/// formation, it leaves it (the box's OK, DockSelectAC.WillHaveNoAC).
 	/// </summary>
 	[Fact]
 	public void ACarrierLeadsOneFormation()
 	{
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
-		Assert.Equal(1, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
-
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV && Game.DockMgr.GetFormationCVId(1) == 0));
-
 		int other = BuyCarrier();
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, other));
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.DockMgr.GetFormationCVId(2) == other));
-		Assert.Equal(2, Game.CVMgr.GetCVInfoByProduceId(other).formationId);
+		Prefab("Prefabs/Dock/DockSelectACList", typeof(DockSelectACList));
+		WithCityScreen(() =>
+		{
+			DockFormationInfo info = FormationScreen();
+			ChooseCarrier(info, 1, CV);
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
+			Assert.Equal(1, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+			ChooseCarrier(info, 2, other);
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == other));
 
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, -1));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == 0));
-		Assert.Equal(0, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+			ChooseCarrier(info, 1, other);
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == other && Game.DockMgr.GetFormationCVId(2) == CV));
+			Assert.Equal(2, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+
+			ChooseCarrier(info, 2, CV);
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == 0));
+			Assert.Equal(0, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
+		});
 	}
 
 	/// <summary>
@@ -980,7 +1131,7 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The formation screen (DockFormationInfo) of a formation led by a carrier: its state button
+	/// The formation screen (DockFormationInfo) of formation 2, led by a carrier: its state button
 	/// (ClickState) readies it, its auto button (ClickAutoAdd) fills each warship grid from the
 	/// barracks up to the carrier's command (the screen offers it once a grid holds a kind it has
 	/// more of), and pressed again empties the grids.
@@ -989,39 +1140,28 @@ public class FleetTests : GameSession
 	public void FormationAutoFillTakesTheBarracksUpToTheCarriersCommand()
 	{
 		Build(1, 50);
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 1)));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.BarrackMgr.GetShipNumById(1) == 49));
-		int command = ExlField_CVData.GetCommandRealValue(FleetHandlers.FIRST_CV_INFO_ID, 1) + ExlField_CVQualityNew.GetQualityAttriValue(FleetHandlers.FIRST_CV_INFO_ID, 1, 11, 0);
-
-		// the carrier list's item and its model's prefabs
-		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
-		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(1, 1, 1)));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV && Game.BarrackMgr.GetShipNumById(1) == 49));
+		int command = Command();
 		WithCityScreen(() =>
 		{
-			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo));
-			// the prefab's grid rows and its state button's button
-			screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
-			screen.GetComponent<DockFormationInfo>().ChangStateBtn.AddComponent<UIButton>();
-			screen.SetActive(true);
-			// its Start listens to the formation's updates
-			StandInPlayer.Frame();
-			DockFormationInfo info = screen.GetComponent<DockFormationInfo>();
-			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1);
-			// no formation stands guard: the state button asks first
+			DockFormationInfo info = FormationScreen();
+			info.InitFormationInfo(Formation(2), 2);
+			// its first grid's kind is not that of the formation on alert: the state button asks first
 			info.ClickState();
 			ConfirmMessageBox();
 			Assert.True(Pump(() => info.State == (int)eFormationState.JUNYING_STATE_SET));
 			info.ClickAutoAdd();
 			// the grid's kind up to the command, the empty grids in turn with what is left
-			Assert.True(Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).ship.Find(g => g.gridId == 1).num == command));
-			S2CWarShipFormation filled = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
+			Assert.True(Pump(() => Formation(2).ship.Find(g => g.gridId == 1).num == command));
+			S2CWarShipFormation filled = Formation(2);
 			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 			Assert.Equal(command, filled.ship.Find(g => g.gridId == 2).num);
 			Assert.Equal(50 - 2 * command, filled.ship.Find(g => g.gridId == 3).num);
 			info.ClickAutoAdd();
 			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 50));
-			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		});
 	}
 
@@ -1309,15 +1449,10 @@ public class FleetTests : GameSession
 		// the repair box, the windows' backdrop, the carrier list's item and its model's prefabs
 		Prefab("Prefabs/Base/CVCureBox", typeof(CVCureBox));
 		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
-		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
-		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
 		WithCityScreen(() =>
 		{
 			// the screen's panel, which the carrier cards centre in
-			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo), typeof(UIPanel));
-			screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
-			screen.SetActive(true);
-			DockFormationInfo info = screen.GetComponent<DockFormationInfo>();
+			DockFormationInfo info = FormationScreen();
 			info.InitSendArmy(new PBRss { type = 11, point = new PBPoint { x = p[0], y = p[1] } }, pirate.x, pirate.y);
 			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1, true);
 			// the carrier cards centre on the formation's carrier a moment after they are laid out
@@ -1333,7 +1468,7 @@ public class FleetTests : GameSession
 			Assert.Equal(CVMgr.STATE_CURE, carrier.state);
 			Assert.True(carrier.currentHp < Game.CVMgr.GetCVHpByCvId(carrier));
 			then(info, carrier);
-			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		});
 	}
 
@@ -1357,8 +1492,6 @@ public class FleetTests : GameSession
 			int shown = int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands);
 			Assert.Equal(Math.Max(1, (carrier.needTime + 59) / 60) * int.Parse(ExlField_GameConfig.GetArg2(73)), shown);
 			UnityEngine.Object.DestroyImmediate(info.gameObject);
-			// the formation on alert, as the server names it (GetAlertFormationID)
-			Game.DockMgr.InitAlertFormation(1);
 			GameObject alert = StandInScene.CreateRoot("DockRedLightAlert", 2, typeof(DockRedLightAlert));
 			alert.GetComponent<DockRedLightAlert>().ClickFixBtn();
 			Assert.Equal(shown, int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands));
