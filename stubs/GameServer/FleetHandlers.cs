@@ -536,10 +536,11 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_REDDOT:
-						// the skin seen: its red dot goes
+						// the skin seen: its red dot goes (the copies seen kept)
 						C2SShipSkinReddot seen = Read<C2SShipSkinReddot>(body);
 						if (_Skins.ContainsKey(seen.skinId))
 						{
+							_Skins[seen.skinId].befCount = _Skins[seen.skinId].count;
 							replies.Add(Reply(S2C_ActionEnumEnum.s2cSkinReddot, new S2CShipSkinReddot { skinId = seen.skinId, skinIdx = seen.skinIdx }));
 						}
 						break;
@@ -565,7 +566,7 @@ namespace GameServer
 						int resource = ExlField_EquipmentQualityUp.GetResourceIDbyid(upQc.itemId);
 						ExlRow qcRow = ExlDataMgr.EquipmentQualityUp.GetRowById(upQc.itemId);
 						int needNum = qcRow == null ? 0 : (int)qcRow.GetRowField(ExlField_EquipmentQualityUp.NeedNum);
-						if (better > 0 && CountOf(_Bag, upQc.itemId) > 0 && (resource == 1 ? PayGold(role, needNum, replies) : PayResources(role, resource == 4 ? needNum : 0, resource == 3 ? needNum : 0, resource == 2 ? needNum : 0, false, 0, replies)))
+						if (better > 0 && CountOf(_Bag, upQc.itemId) > 0 && PayEquipResource(role, resource, needNum, replies))
 						{
 							replies.Add(BagChange(upQc.itemId, -1));
 							replies.Add(BagChange(better, 1));
@@ -1009,11 +1010,21 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPLV:
-						// one piece from the bag becomes the next level's piece
+						// one piece from the bag becomes the next level's piece of the path chosen
+						// (EquipmentLevelUp's NextID, NextID_2, NextID_3) for that path's materials (from
+						// the events part's bag) and resource, as the upgrade panel shows them
 						C2SCVEquipItemUpLv upLv = Read<C2SCVEquipItemUpLv>(body);
+						List<int> paths = ExlField_EquipmentLevelUp.GetNextIDbyid(upLv.itemId);
+						int path = paths == null ? -1 : paths.IndexOf(upLv.nextId);
+						int[] upLvItems = path < 0 ? null : Materials(ExlField_EquipmentLevelUp.GetNeedMaterialById(upLv.itemId)[path], ExlField_EquipmentLevelUp.GetMaterialNumById(upLv.itemId)[path]);
 						int pieces;
-						if (upLv.nextId > 0 && _Bag.TryGetValue(upLv.itemId, out pieces) && pieces > 0)
+						if (upLv.nextId > 0 && path >= 0 && _Bag.TryGetValue(upLv.itemId, out pieces) && pieces > 0 && TakeItems(AddItems, upLvItems, NO_ITEMS, replies))
 						{
+							if (!PayEquipResource(role, ExlField_EquipmentLevelUp.GetResourceIDbyid(upLv.itemId)[path], ExlField_EquipmentLevelUp.GetNeedNumIDbyid(upLv.itemId)[path], replies))
+							{
+								GiveItems(AddItems, upLvItems, upLvItems.Length, replies);
+								break;
+							}
 							replies.Add(BagChange(upLv.itemId, -1));
 							replies.Add(BagChange(upLv.nextId, 1));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVEquipUPLV, new PBRoleItemCVEquip { itemId = upLv.nextId, num = _Bag[upLv.nextId] }));
@@ -1154,6 +1165,12 @@ namespace GameServer
 		{
 			int gold = now ? ExlField_ItemInstantCost.GetCostGoldByTime((int)recipe.GetRowField(ExlField_EquipMentMaking.OriginalTime)) : 0;
 			return PayResources(role, 0, 0, Need(recipe, ExlField_EquipMentMaking.NeedSilver), now, gold, replies);
+		}
+
+		/// <summary>A carrier equipment upgrade's resource (1 gold, 2 uranium, 3 electricity, 4 oil) and amount.</summary>
+		bool PayEquipResource(PBRoleInfo role, int resource, int amount, List<KeyValuePair<int, object>> replies)
+		{
+			return resource == 1 ? PayGold(role, amount, replies) : PayResources(role, resource == 4 ? amount : 0, resource == 3 ? amount : 0, resource == 2 ? amount : 0, false, 0, replies);
 		}
 
 		/// <summary>The item from the bag, or without it its Item row's gold (the item box buys and uses it).</summary>
@@ -1416,6 +1433,19 @@ namespace GameServer
 				items.Add(int.Parse(counts[i]));
 			}
 			return items.ToArray();
+		}
+
+		/// <summary>Item id, count pairs of the '|'-separated materials and counts of an equipment upgrade ("0": none).</summary>
+		static int[] Materials(string ids, string counts)
+		{
+			string[] id = ids.Split('|'), count = counts.Split('|');
+			int[] items = new int[id.Length * 2];
+			for (int i = 0; i < id.Length && i < count.Length; i++)
+			{
+				items[2 * i] = int.Parse(id[i]);
+				items[2 * i + 1] = int.Parse(count[i]);
+			}
+			return items;
 		}
 
 		/// <summary>The smelt's items (GameConfig 223's item, the Sub row's Buff_price of each buff id sent, by its place in BuffGroup).</summary>

@@ -227,6 +227,36 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// Four attribute rows as the prefabs hold them: a row with the boost's name label (on the row
+	/// or its first child) and its value's label (a child).
+	/// </summary>
+	private static GameObject[] AttributeRows(Transform parent)
+	{
+		return Array.ConvertAll(new int[4], i =>
+		{
+			GameObject atr = StandInScene.CreateRoot("Atr", 0, typeof(UILabel));
+			atr.transform.parent = parent;
+			new GameObject("Name").AddComponent<UILabel>().transform.parent = atr.transform;
+			new GameObject("Value").AddComponent<UILabel>().transform.parent = atr.transform;
+			return atr;
+		});
+	}
+
+	/// <summary>
+	/// The carrier equipment's drop-down panel (DropDownPanel, its table and attribute rows) for
+	/// the carrier whose equipment list is open (EquipmentInfoList.InitAllEquip names it).
+	/// </summary>
+	private DropDownPanel DropDown()
+	{
+		Game.CVMgr.CurCVEquipmentProductID = CV;
+		GameObject panel = StandInScene.CreateRoot("DropDownPanel", 2, typeof(UITable), typeof(DropDownPanel));
+		panel.GetComponent<DropDownPanel>().Atr = AttributeRows(panel.transform);
+		_Screens.Add(panel);
+		panel.SetActive(true);
+		return panel.GetComponent<DropDownPanel>();
+	}
+
+	/// <summary>
 	/// The carrier equipment's drop-down panel (DropDownPanel, its table), opened on a piece of the
 	/// bag for the carrier whose equipment list is open (EquipmentInfoList.InitAllEquip names it):
 	/// its equip button (EquipmentClick) puts the piece on the slot of its CVEquipment place, its
@@ -235,17 +265,7 @@ public class FleetTests : GameSession
 	[Fact]
 	public void EquipmentGoesOnTheCarrierAndComesBackToTheBag()
 	{
-		Game.CVMgr.CurCVEquipmentProductID = CV;
-		GameObject panel = StandInScene.CreateRoot("DropDownPanel", 2, typeof(UITable), typeof(DropDownPanel));
-		// the prefab's attribute rows
-		panel.GetComponent<DropDownPanel>().Atr = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Atr", 1));
-		foreach (GameObject atr in panel.GetComponent<DropDownPanel>().Atr)
-		{
-			new GameObject("Name").AddComponent<UILabel>().transform.parent = atr.transform;
-			new GameObject("Value").AddComponent<UILabel>().transform.parent = atr.transform;
-		}
-		panel.SetActive(true);
-		DropDownPanel drop = panel.GetComponent<DropDownPanel>();
+		DropDownPanel drop = DropDown();
 		drop.Init(EQUIP, true, false, false, false, ButtonMakeState.Equip);
 		Assert.Equal("Radar", drop.ItemName.text);
 		drop.EquipmentClick();
@@ -257,7 +277,7 @@ public class FleetTests : GameSession
 		drop.DischargeClick();
 		Assert.True(Pump(() => OnCarrier(1) == null));
 		Assert.Equal(2, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
-		UnityEngine.Object.DestroyImmediate(panel);
+		UnityEngine.Object.DestroyImmediate(drop.gameObject);
 	}
 
 	/// <summary>
@@ -532,32 +552,67 @@ public class FleetTests : GameSession
 		Assert.Contains(1, Game.FleetCardMgr.BattlesSort);
 	}
 
+	/// <summary>The dock screen (DockUI) over the city's screen, for the test.</summary>
+	private void WithDock(Action<DockUI> test)
+	{
+		WithCityScreen(() =>
+		{
+			GameObject dock = StandInScene.CreateRoot("DockUI", 2, typeof(DockUI));
+			_Screens.Add(dock);
+			dock.SetActive(true);
+			test(dock.GetComponent<DockUI>());
+			UnityEngine.Object.DestroyImmediate(dock);
+		});
+	}
+
 	/// <summary>
-	/// The dock's repair-with-gold button (DockUI.OnInstanceRepairBtn2) sends the picked wounded
-	/// ships back to the barracks at once; more than are wounded is refused.
+	/// The dock's repair tab: its select-all (DockUI.ClickSelectAll) picks every wounded warship,
+	/// whose resources the role holds (nothing to buy: the gold shown is 0); its repair-with-gold
+	/// button (OnInstanceRepairBtn), its box confirmed, sends them back to the barracks at once for
+	/// their Heal resources. More than are wounded is refused.
 	/// </summary>
 	[Fact]
 	public void RepairWithGoldSendsTheWoundedBackToTheBarracks()
 	{
 		int wounded = FleetHandlers.FIRST_WOUNDED[0][1];
 		Assert.True(GameSendMsg.C2SHeal(1, new List<C2SCureTroop> { new C2SCureTroop { id = 1, count = wounded + 1 } }));
-		Game.HospitalMgr.TroopToHeal.Add(new C2SCureTroop { id = 1, count = wounded - 1 });
-		Assert.True(GameSendMsg.C2SHeal(1, Game.HospitalMgr.TroopToHeal));
-		Assert.True(Pump(() => Game.HospitalMgr.GetCountByShipId(1) == 1));
-		Assert.Equal(wounded - 1, Game.BarrackMgr.GetShipNumById(1));
-		Assert.Equal(1, Game.HospitalMgr.WoundNum);
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		WithDock(dock =>
+		{
+			dock.ClickSelectAll();
+			Assert.Equal("0", dock.GoldSpend.text);
+			dock.OnInstanceRepairBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == wounded && Game.LocalResMgr.GetLocalStone() == 5000 - wounded * 10));
+		});
+		Assert.Equal(0, Game.HospitalMgr.WoundNum);
+		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
 	}
 
 	/// <summary>
-	/// The dock's repair button (DockUI.OnRepairBtn) repairs with resources: the ships leave the
-	/// wounded and come back to the barracks when the countdown, ticked by the frame loop, ends.
+	/// The dock's repair row of the wounded BB1s (DockRepairList, as the repair tab lists them),
+	/// cut down to one (CutBtn) and added to the repair (ClickAddToQueue); the dock's repair button
+	/// (DockUI.OnRepairBtn) repairs it with resources: it leaves the wounded and comes back to the
+	/// barracks when the countdown, ticked by the frame loop, ends.
 	/// </summary>
 	[Fact]
 	public void RepairWithResourcesEndsWithTheCountdown()
 	{
-		Game.HospitalMgr.TroopToHeal.Add(new C2SCureTroop { id = 1, count = 1 });
-		Assert.True(GameSendMsg.C2SHeal(0, Game.HospitalMgr.TroopToHeal));
-		Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > 0));
+		WithDock(dock =>
+		{
+			GameObject row = StandInScene.CreateRoot("DockRepairList", 2, typeof(DockRepairList));
+			row.SetActive(true);
+			DockRepairList repair = row.GetComponent<DockRepairList>();
+			repair.Init(Game.HospitalMgr.WoundTroopInfo[0], null, dock, false);
+			for (int i = 1; i < FleetHandlers.FIRST_WOUNDED[0][1]; i++)
+			{
+				repair.CutBtn();
+			}
+			repair.ClickAddToQueue();
+			dock.OnRepairBtn();
+			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > 0));
+			UnityEngine.Object.DestroyImmediate(row);
+		});
 		Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1] - 1, Game.HospitalMgr.GetCountByShipId(1));
 		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 
@@ -590,16 +645,42 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The carrier class screen (CVBaseClassUI) raises the carrier's colour quality, up to its last
-	/// CVQualityNew row (3 for the first carrier's kind).
+	/// The carrier class screen (CVBaseClassUI, opened on the carrier: InitUI) shows the uranium
+	/// of the carrier's CVQualityNew row; with the headquarters at the level that the quality asks
+	/// (LevelLimit PromoteLevel), its up button (OnClickUpQua) raises the carrier's colour quality
+	/// for that uranium, up to the kind's last row (3 for the first carrier's kind), where it tells so.
 	/// </summary>
 	[Fact]
 	public void CarrierClassUpRaisesItsQuality()
 	{
-		int quality = Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality;
-		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality == quality + 1));
-		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
+		Assert.True(GMCommon.Execute("setbuilding " + (int)BuildingType.CVBase + " 20"));
+		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == 20));
+		// the carrier's stars and its model
+		Prefab("Prefabs/Base/CVBaseStarsPrefab", typeof(UISprite));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CVBaseClassUI", 2, typeof(CVBaseClassUI));
+			_Screens.Add(screen);
+			CVBaseClassUI ui = screen.GetComponent<CVBaseClassUI>();
+			// the prefab's material and attribute rows
+			ui.NeedItems = new BaseClassMaterItemUI[0];
+			ui.BasisAttributes = new CVBaseAttributeUI[0];
+			ui.CvBaseAttMgr.CVBaseAttributeList = new CVBaseAttributeUI[0];
+			screen.SetActive(true);
+			for (int quality = 2; quality <= 3; quality++)
+			{
+				long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+				ui.InitUI(Game.CVMgr.GetCVInfoByProduceId(CV));
+				int shown = int.Parse(ui.NeedULabel.text, System.Globalization.NumberStyles.AllowThousands);
+				Assert.True(shown > 0);
+				ui.OnClickUpQua();
+				Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality == quality && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
+			}
+			ui.InitUI(Game.CVMgr.GetCVInfoByProduceId(CV));
+			ui.OnClickUpQua();
+			Assert.Equal("The carrier is already of its highest class.", ErrorText());
+		});
 		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
 		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
 		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1));
@@ -629,32 +710,73 @@ public class FleetTests : GameSession
 		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(3101));
 	}
 
+	/// <summary>A skin's item of the skin screen (CVSkinList): in the shop (1) or the bag (2).</summary>
+	private static CVSkinList SkinItem(int openType, int skinId)
+	{
+		GameObject item = StandInScene.CreateRoot("CVSkinList", 1, typeof(CVSkinList));
+		// the prefab's buy button
+		item.GetComponent<CVSkinList>().BuyBtn.AddComponent<UIButton>();
+		item.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+		item.SetActive(true);
+		item.GetComponent<CVSkinList>().Init(openType, skinId, null);
+		return item.GetComponent<CVSkinList>();
+	}
+
 	/// <summary>
-	/// The skin screen (CVSkinList) asks for the skins, buys one for its ShipSkin price and wears
+	/// The carrier base screen's skin tab (CVBaseUI.OnClickSkinBtn1) asks for the skins; a skin's
+	/// shop item (CVSkinList) shows its ShipSkin price and its buy button (OnClickBuyBtn), its box
+	/// confirmed, buys it for that: it is new in the bag until its bag item is clicked
+	/// (OnClickSkinItem), which the server keeps; the bag item's use button (OnClickUseBtn) wears
 	/// it; wearing another puts the first by.
 	/// </summary>
 	[Fact]
 	public void ABoughtSkinIsWornAndTheOneBeforePutBy()
 	{
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		Assert.True(GameSendMsg.C2SShipSkinInfo());
-		Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != null));
-		Assert.False(Game.CVMgr.HaveSkin(11));
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CVBaseUI", 2, typeof(CVBaseUI));
+			_Screens.Add(screen);
+			CVBaseUI cvBase = screen.GetComponent<CVBaseUI>();
+			// the prefab's tab buttons
+			foreach (GameObject tab in new[] { cvBase.CVBaseBtn, cvBase.CVResearchBtn, cvBase.CVEquipBtn, cvBase.CVSkinBtn, cvBase.CVUpdateBtn })
+			{
+				tab.AddComponent<UIRadioButton>();
+			}
+			screen.SetActive(true);
+			cvBase.OnClickSkinBtn1();
+			Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != null));
+			Assert.False(Game.CVMgr.HaveSkin(11));
 
-		Assert.True(GameSendMsg.C2SUseShipSkin(11, 0));
-		Assert.True(GameSendMsg.C2SBuyShipSkin(11));
-		Assert.True(Pump(() => Game.CVMgr.HaveSkin(11)));
-		Assert.Null(Game.CVMgr.CurShipSkinInfo);
-		Assert.Equal(gold - (int)ExlDataMgr.ShipSkin.GetRowById(11).GetRowField(ExlField_ShipSkin.SkinPrice), Singleton<Game>.Instance.ClientRoleInfo.gold);
+			CVSkinList shop = SkinItem(1, 11);
+			int price = int.Parse(shop.BuyBtnLab.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.Equal((int)ExlDataMgr.ShipSkin.GetRowById(11).GetRowField(ExlField_ShipSkin.SkinPrice), price);
+			shop.OnClickBuyBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.CVMgr.HaveSkin(11)));
+			Assert.Null(Game.CVMgr.CurShipSkinInfo);
+			Assert.Equal(gold - price, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.True(Game.CVMgr.haveNewSkin());
 
-		Assert.True(GameSendMsg.C2SUseShipSkin(11, 0));
-		Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo != null));
-		Assert.Equal(1, Game.CVMgr.getShipSkinInfo(11).active);
+			CVSkinList bag = SkinItem(2, 11);
+			bag.OnClickSkinItem();
+			bag.OnClickUseBtn();
+			Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo != null));
+			Assert.Equal(1, Game.CVMgr.getShipSkinInfo(11).active);
+			// asked again, the skins come as the server keeps them
+			S2CShipSkinInfo before = Game.CVMgr.ShipSkinInfo;
+			Assert.True(GameSendMsg.C2SShipSkinInfo());
+			Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != before));
+			Assert.Equal(1, Game.CVMgr.getShipSkinInfo(11).inUse);
+			Assert.False(Game.CVMgr.haveNewSkin());
 
-		Assert.True(GameSendMsg.C2SBuyShipSkin(12));
-		Assert.True(GameSendMsg.C2SUseShipSkin(12, 0));
-		Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo.currSkinInfo.skinId == 12));
-		Assert.Equal(0, Game.CVMgr.getShipSkinInfo(11).inUse);
+			SkinItem(1, 12).OnClickBuyBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.CVMgr.HaveSkin(12)));
+			SkinItem(2, 12).OnClickUseBtn();
+			Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo.currSkinInfo.skinId == 12));
+			Assert.Equal(0, Game.CVMgr.getShipSkinInfo(11).inUse);
+		});
 	}
 
 	/// <summary>
@@ -692,15 +814,52 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The equipment upgrade panel (EquipmentUpgradePanel.ForceUpgradeBtn) turns a piece in the
-	/// bag into the next level's piece.
+	/// The carrier equipment's drop-down panel (DropDownPanel) in its upgrade state, on a piece of
+	/// the bag: its level-up button (UpgradeLevelClick) opens the upgrade panel
+	/// (EquipmentUpgradePanel) on the piece's EquipmentLevelUp row, which shows its path's material
+	/// and uranium; its button (OnClickUpLevel) turns the piece into that path's next level piece
+	/// for them.
 	/// </summary>
 	[Fact]
 	public void EquipmentUpgradeTurnsAPieceIntoTheNextLevel()
 	{
-		Assert.True(GameSendMsg.C2SCVEquipUpLv(EQUIP, 3002));
-		Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3002) == 2));
-		Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+		// the upgrade panel: its three next-level slots (a toggle named by the slot's index, a plus
+		// label, ground, background, selection, level), attribute rows and one material slot
+		Prefab("Prefabs/Equipment/EquipmentUpgradePrefab", typeof(EquipmentUpgradePanel));
+		EquipmentUpgradePanel prefab = _Prefabs["Prefabs/Equipment/EquipmentUpgradePrefab"].GetComponent<EquipmentUpgradePanel>();
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject slot = StandInScene.CreateRoot("Next" + i, 1, typeof(UITexture));
+			slot.transform.parent = prefab.NextGrid.transform;
+			Type[] parts = { typeof(UIButton), typeof(UILabel), typeof(UISprite), typeof(UISprite), typeof(UIWidget), typeof(UILabel) };
+			for (int c = 0; c < parts.Length; c++)
+			{
+				GameObject part = StandInScene.CreateRoot(c == 0 ? "Toggle" + i : "Part", 0, parts[c]);
+				part.transform.parent = slot.transform;
+				part.SetActive(true);
+			}
+		}
+		prefab.Atr = AttributeRows(prefab.transform);
+		prefab.NeedItems = new[] { StandInScene.CreateRoot("Material", 1, typeof(EquipUpgradeMaterItemUI)).GetComponent<EquipUpgradeMaterItemUI>() };
+		prefab.NeedItems[0].transform.parent = prefab.transform;
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		// the path's material
+		Assert.True(GMCommon.Execute("additem 3201 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 1));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		WithCityScreen(() =>
+		{
+			DropDownPanel drop = DropDown();
+			drop.Init(EQUIP, true, false, true, false, ButtonMakeState.Upgrade);
+			drop.UpgradeLevelClick();
+			EquipmentUpgradePanel upgrade = WorldUIMain.Instance.GetComponentInChildren<EquipmentUpgradePanel>();
+			int shown = int.Parse(upgrade.BtnLab.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			upgrade.OnClickUpLevel();
+			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3004) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
+			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 0));
+		});
 	}
 
 	/// <summary>The forge's effects, its title and its equipment list's piece.</summary>
