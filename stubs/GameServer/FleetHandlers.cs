@@ -946,10 +946,12 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM:
 						// the refit with items gives the carrier (type 1) or plane (type 2) of the kind asked
-						// for, for the items its refit screen shows (the WorkContent tier of that class)
+						// for, for the items its refit screen shows (the WorkContent tier of that class); a
+						// plane's kind is a PlaneTypeID, made of the quality that the screen shows
 						C2SWorkContentItem refit = Read<C2SWorkContentItem>(body);
 						int[] refitItems = RefitItems(refit.type, refit.infoId);
-						if (refitItems == null || !TakeItems(AddItems, refitItems, NO_ITEMS, replies))
+						ExlRow refitPlane = refit.type == 1 ? null : ExlField_AirPlane.GetPlaneRowByTypeIdAndQuality(refit.infoId, RefitQuality(refit.infoId));
+						if (refitItems == null || refit.type != 1 && refitPlane == null || !TakeItems(AddItems, refitItems, NO_ITEMS, replies))
 						{
 							break;
 						}
@@ -959,7 +961,7 @@ namespace GameServer
 						}
 						else
 						{
-							replies.AddRange(AddPlane(refit.infoId));
+							replies.AddRange(AddPlane((int)refitPlane.GetRowField(ExlField_AirPlane.PlaneID)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_INFO:
@@ -1356,8 +1358,8 @@ namespace GameServer
 
 		/// <summary>
 		/// A refit's items (item id, count): the WorkContent tier (1..4) of a content of the type (1
-		/// carriers, 2 planes) whose Class_n is the kind, its ConsumeID_n and ConsumeNumber_n (none
-		/// below 0); null when no tier gives the kind.
+		/// carriers, 2 planes) whose Class_n is the kind, its ConsumeID_n and ConsumeNumber_n; null
+		/// when no tier with an item gives the kind.
 		/// </summary>
 		static int[] RefitItems(int type, int infoId)
 		{
@@ -1373,14 +1375,41 @@ namespace GameServer
 				ExlRow content = ExlDataMgr.WorkContent.GetRowByIndex(i);
 				foreach (int[] tier in (int)content.GetRowField(ExlField_WorkContent.ContentType) == type ? tiers : new int[0][])
 				{
-					if ((int)content.GetRowField(tier[0]) == infoId)
+					// a tier with no item (the kind refitted from) is not refitted to
+					if ((int)content.GetRowField(tier[0]) == infoId && (int)content.GetRowField(tier[1]) > 0)
 					{
-						int item = (int)content.GetRowField(tier[1]);
-						return new int[] { System.Math.Max(item, 0), item < 0 ? 0 : (int)content.GetRowField(tier[2]) };
+						return new int[] { (int)content.GetRowField(tier[1]), (int)content.GetRowField(tier[2]) };
 					}
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The quality of a plane refit to the kind (PlaneTypeID): the best of the role's planes of the
+		/// tier's prerequisite kind (PreNeed_n), as the refit screen takes it (EvolutionMgr
+		/// .GetTrggerAirQuailty), else 1.
+		/// </summary>
+		int RefitQuality(int typeId)
+		{
+			int quality = 1;
+			int[][] tiers = { new int[] { ExlField_WorkContent.Class_1, ExlField_WorkContent.PreNeed_1 }, new int[] { ExlField_WorkContent.Class_2, ExlField_WorkContent.PreNeed_2 }, new int[] { ExlField_WorkContent.Class_3, ExlField_WorkContent.PreNeed_3 }, new int[] { ExlField_WorkContent.Class_4, ExlField_WorkContent.PreNeed_4 } };
+			for (int i = 0; i < ExlDataMgr.WorkContent.GetRowCount(); i++)
+			{
+				ExlRow content = ExlDataMgr.WorkContent.GetRowByIndex(i);
+				foreach (int[] tier in (int)content.GetRowField(ExlField_WorkContent.ContentType) == 2 ? tiers : new int[0][])
+				{
+					foreach (PBPlaneInfo plane in _Planes.Values)
+					{
+						ExlRow row = ExlDataMgr.AirPlane.GetRowById(plane.plane_id);
+						if ((int)content.GetRowField(tier[0]) == typeId && row != null && (int)row.GetRowField(ExlField_AirPlane.PlaneTypeID) == (int)content.GetRowField(tier[1]))
+						{
+							quality = System.Math.Max(quality, (int)row.GetRowField(ExlField_AirPlane.PlaneQuality));
+						}
+					}
+				}
+			}
+			return quality;
 		}
 
 		/// <summary>A COMMON boost of the role (Boosts), 0 when none is joined.</summary>

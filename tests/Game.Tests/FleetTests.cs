@@ -46,6 +46,8 @@ public class FleetTests : GameSession
 		Game.EquipmentMgr.InitEquipment(new FleetHandlers().Equipment());
 		Game.CVMgr.RoleItemCVEquipList.Clear();
 		Game.CVMgr.RoleAircraftCVEquipList.Clear();
+		// no power area yet, as a new role's
+		Game.PowerAreaMgr.InitBuildings(new S2CPeculiarInfo { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id });
 	}
 
 	/// <summary>The prefabs a test's screens load (blank placeholders with their component), taken down after the test.</summary>
@@ -688,9 +690,11 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The refit screens' confirm (ACEvolutionUI.OnClidkOK for carriers, AirGoldBuyItem for planes)
-	/// give the carrier or plane of the kind refitted to, for their WorkContent tier's items; without
-	/// them the refit is refused.
+	/// The carrier refit screen (ACEvolutionUI, opened on the carrier refit's WorkContent row at its
+	/// second tier, the first being the kind refitted from) shows the tier's items; its refit button
+	/// (OnUpBtnClick) opens the cost window (ItemCostUI), whose button (OnclickCostBtn) gives the
+	/// carrier of the tier's kind for them; without them the refit is refused. The plane refit
+	/// screen (AirGoldBuyItem, EvolutionByItem) gives the plane of its tier's kind in the same way.
 	/// </summary>
 	[Fact]
 	public void ARefitGivesTheCarrierOrPlaneOfItsKind()
@@ -700,11 +704,49 @@ public class FleetTests : GameSession
 		Assert.Single(Game.CVMgr.CVInfoList);
 		Assert.True(GMCommon.Execute("additem 3101 3"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3101) == 3));
-		Assert.True(GameSendMsg.C2SEvolutionByItem(1, 10002));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(10002) != null));
-		Assert.Equal(2, Game.CVMgr.CVInfoList.Count);
+		// the tier's item rows, the cost window and its rows, the carrier's model and stars
+		Prefab("Prefabs/Base/ACEvolutionNeedItem", typeof(ACEvolutionNeedItem));
+		Prefab("Prefabs/MunitionStore/ItemCostUI", typeof(ItemCostUI));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("ACEvolutionUI", 2, typeof(ACEvolutionUI));
+			_Screens.Add(screen);
+			ACEvolutionUI refit = screen.GetComponent<ACEvolutionUI>();
+			// the prefab's four tier tabs and their labels, its stars, its attribute diagram's labels
+			refit.CVBtns = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Tab", 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>());
+			Array.ForEach(refit.CVBtns, tab => tab.transform.parent = refit.UpTable.transform);
+			refit.Btnlabel = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Label", 0, typeof(UILabel)).GetComponent<UILabel>());
+			refit.Stars = new GameObject[0];
+			refit.AttrDiagramMgr.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
+			refit.AttrDiagramMgr.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
+			refit.UpTable.transform.parent.gameObject.AddComponent<UIScrollView>();
+			screen.SetActive(true);
+			refit.InitACEvolutionUI(new EvolutionInfo { ContentId = 1, ContentType = 1, FrisInitClass = 2 });
+			refit.OnUpBtnClick();
+			WorldUIMain.Instance.GetComponentInChildren<ItemCostUI>().OnclickCostBtn();
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfo(10002) != null));
+			Assert.Equal(2, Game.CVMgr.CVInfoList.Count);
 
-		Assert.True(GameSendMsg.C2SEvolutionByItem(2, 102));
+			// the plane refit screen's tier buttons, its attack area's cells and its buffs
+			Prefab("Prefabs/Factory/AirGoldBuyItemButton", typeof(UIRadioButton), typeof(UIDragScrollView));
+			Prefab("Prefabs/Factory/AttackAreaGrid", typeof(UISprite));
+			Prefab("Prefabs/Factory/AirBufferItem", typeof(UISprite), typeof(AirBufferItem));
+			GameObject planes = StandInScene.CreateRoot("AirGoldBuyItem", 2, typeof(AirGoldBuyItem));
+			_Screens.Add(planes);
+			AirGoldBuyItem planeRefit = planes.GetComponent<AirGoldBuyItem>();
+			// the prefab's stars and attribute diagram's labels
+			planeRefit.stars = new GameObject[0];
+			planeRefit.AirDiagramObj.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
+			planeRefit.AirDiagramObj.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
+			planes.SetActive(true);
+			planeRefit.InitAirGoldBuyItem(new EvolutionInfo { ContentId = 2, ContentType = 2, FrisInitClass = 2 });
+			planeRefit.EvolutionByItem();
+			Array.Find(WorldUIMain.Instance.GetComponentsInChildren<ItemCostUI>(), c => c.gameObject.activeInHierarchy).OnclickCostBtn();
+		});
+		// the plane of the tier's kind (PlaneTypeID 2) of its prerequisite's quality
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Exists(p => p.plane.plane_id == 102)));
 		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.Count);
 		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(3101));
@@ -1263,8 +1305,10 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The talent training's speed-up window (PowerAreaSpeedUpUI, its item's ClickUseSpeedItem) takes
-	/// the speed-up item from the bag and its time (Item Arg1: 300 s for item 2001) off the training.
+	/// The building's hero list opened to train (PowerAreaHeroUI.ClickReplaceBtn) starts the found
+	/// talent's training; the training's speed-up window (PowerAreaSpeedUpUI, its item's
+	/// ClickUseSpeedItem) takes the speed-up item from the bag and its time (Item Arg1: 300 s for
+	/// item 2001) off the training.
 	/// </summary>
 	[Fact]
 	public void TalentSpeedUpTakesItsItemFromTheBag()
@@ -1274,8 +1318,14 @@ public class FleetTests : GameSession
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
 		Assert.True(GameSendMsg.C2SFindHero(building));
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
-		Assert.True(GameSendMsg.C2SExperenceHeroNew(building, Game.PowerAreaMgr.GetBuildingInfo(building).members[0].memberId));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId != 0));
+		// the building's hero list opened to train (option 1), its button on the talent chosen
+		Prefab("Prefabs/PowerArea/PowerAreaHeroItem", typeof(PowerAreaHeroItem));
+		GameObject list = StandInScene.CreateRoot("PowerAreaHeroUI", 1, typeof(PowerAreaHeroUI));
+		list.SetActive(true);
+		list.GetComponent<PowerAreaHeroUI>().InitPowerAreaHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+		list.GetComponent<PowerAreaHeroUI>().ClickReplaceBtn();
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId == Game.PowerAreaMgr.GetBuildingInfo(building).members[0].memberId));
+		UnityEngine.Object.DestroyImmediate(list);
 		Assert.True(GMCommon.Execute("additem 2001 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
 
