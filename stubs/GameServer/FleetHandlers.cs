@@ -1,12 +1,13 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built up to
 // the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
-// its formations (auto-fill, emptying, state), its wounded warships and their repair (ended by the
-// tick when due), its carriers (class up to the last quality, the gold upgrade offer, hurt in their
-// formation's fights and repaired in time or with gold, skills of CVSkillType, refits, sale) and their skins,
-// its planes (made from their chips in the forging queue), the forged equipment (advance up to
-// the last LevelLimit quality) and the forging queue, the carrier equipment in the bag and on the
-// carriers (quality up), the research levels and queues, the unlocks and their queues, the submarines' buff smelt.
-// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, Sub, ShipSkin,
+// its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (ended by the
+// tick when due), its carriers (bought for their gold, class up to the last quality, the gold upgrade offer, hurt in their
+// formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale)
+// and their skins (the ones seen kept), its planes (made from their chips in the forging queue, refitted by their type),
+// the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
+// bag and on the carriers (level and quality up for their materials and resource), the research levels and queues, the
+// unlocks and their queues, the submarines' buff smelt.
+// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
 // WorkContent, GameConfig), taken from the role (the items from the events part's bag, AddItems),
 // refused with the client's codes when short.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
@@ -559,15 +560,21 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPQC:
 						// a carrier equipment piece of the bag becomes the piece of the next quality
-						// (EquipmentQualityUp's NextID) for the row's resource (ResourceId 1 gold, 2
-						// uranium, 3 electricity, 4 oil; NeedNum)
+						// (EquipmentQualityUp's NextID) for the row's materials (from the events part's bag)
+						// and resource (ResourceId 1 gold, 2 uranium, 3 electricity, 4 oil; NeedNum)
 						C2SCVEquipItemUpQc upQc = Read<C2SCVEquipItemUpQc>(body);
 						int better = ExlField_EquipmentQualityUp.GetNextIDbyid(upQc.itemId);
 						int resource = ExlField_EquipmentQualityUp.GetResourceIDbyid(upQc.itemId);
 						ExlRow qcRow = ExlDataMgr.EquipmentQualityUp.GetRowById(upQc.itemId);
 						int needNum = qcRow == null ? 0 : (int)qcRow.GetRowField(ExlField_EquipmentQualityUp.NeedNum);
-						if (better > 0 && CountOf(_Bag, upQc.itemId) > 0 && PayEquipResource(role, resource, needNum, replies))
+						int[] upQcItems = qcRow == null ? null : Materials(qcRow.GetRowField(ExlField_EquipmentQualityUp.Need_Material).ToString(), qcRow.GetRowField(ExlField_EquipmentQualityUp.Material_Num).ToString());
+						if (better > 0 && CountOf(_Bag, upQc.itemId) > 0 && TakeItems(AddItems, upQcItems, NO_ITEMS, replies))
 						{
+							if (!PayEquipResource(role, resource, needNum, replies))
+							{
+								GiveItems(AddItems, upQcItems, upQcItems.Length, replies);
+								break;
+							}
 							replies.Add(BagChange(upQc.itemId, -1));
 							replies.Add(BagChange(better, 1));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVEquipUPQC, new PBRoleItemCVEquip { itemId = better, num = _Bag[better] }));
@@ -942,7 +949,12 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_BUY_AIRCRAFTCARRIER:
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(Read<PBInt>(body).value)));
+						// for the gold the carrier list shows (CVData GoldPrice of a kind bought with gold, BuyWay 1)
+						int boughtCv = Read<PBInt>(body).value;
+						if (PayGold(role, ExlField_CVData.GetReceiveCVPriceGold(boughtCv), replies))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(boughtCv)));
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM:
 						// the refit with items gives the carrier (type 1) or plane (type 2) of the kind asked

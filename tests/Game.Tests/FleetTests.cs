@@ -1,19 +1,19 @@
-// The fleet's jobs through the game's own request senders (GameSendMsg, as the shipyard, the
-// dock's formation and repair screens, the carrier skill, class, skin and decompose screens, the
-// plane decompose box, the carrier equipment panels, the forge and the research window send them)
-// and reply handlers (GameProcessMsg), against the game server stand-in's fleet part
-// (stubs/GameServer/FleetHandlers): building and unlocking warships, formations, dock repair, the
-// fleet card's counts, carrier skills, class, skins and decompose, plane decompose, carrier
-// equipment on, off and upgraded, forged equipment (at once or queued), research with gold and
-// timed (to the queue's end), submarines on and off, and the managers' own rules; from the screens'
-// own handlers: the shipyard's upgrade, make-now, cruiser build and bought-resources build (refused
-// for want of gold) up to the store the headquarters' level gives (raised by its upgrade screen),
-// the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
-// research window's gold button, the power area's talent found and appointed, the talent training's
-// speed-up taking its item from the bag, talents fused and fired from their detail screen, a forged
-// piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box
-// at the alert panel's price or left to its repair's time, a plane made from its chip in the chip window;
-// a due repair's end; a build over its type's store refused.
+// The fleet's jobs from their screens' own handlers (the screens made with StandInScene, their
+// prefabs blank placeholders), through the game's request senders and reply handlers, against the
+// game server stand-in's fleet part (stubs/GameServer/FleetHandlers): the shipyard's build,
+// upgrade, make-now and bought-resources build up to the store the headquarters' level gives (raised
+// by its upgrade screen) and its lock panel's unlocks; the research window's research and gold
+// buttons; the formation screen's state, auto-fill, ship chooser and carrier list; the dock's
+// repairs; the carrier's skill box and reset, class screen, skin tab and items, refit screens,
+// decompose and sale boxes, gold upgrade and list item's buy; a hurt carrier cured from its repair
+// box or left to its repair's time; the plane's decompose window and chip window; the carrier
+// equipment's drop-down panel, level and quality panels; the forge from its recipe card and a
+// piece advanced; the speed-up window and the queue bars ending due queues; the fleet cards; the
+// power area's talents found, appointed, trained, sped up, fused and fired. Sent straight through
+// the senders: refusals the screens never send (a build over the store, a formation over the
+// barracks, equipment not in the bag, a refit without its items, research and unlocks past their
+// queues, a piece with no recipe, a repair of more than are wounded), the submarine on and off (no
+// screen sends them) and setup steps; the managers' own rules.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -856,6 +856,29 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The carrier sale box (CVSellMsgBox, on a carrier leading no formation, its CVData CVSale
+	/// shown): its OK (OnClickOkBtn) asks again, its second OK (OnClickAgainOkBtn) sells the carrier
+	/// for that gold.
+	/// </summary>
+	[Fact]
+	public void ACarrierIsSoldForItsSalePrice()
+	{
+		int bought = BuyCarrier();
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		ExlRow row = ExlDataMgr.CVData.GetRowById(FleetHandlers.FIRST_CV_INFO_ID);
+		GameObject box = StandInScene.CreateRoot("CVSellMsgBox", 1, typeof(CVSellMsgBox));
+		_Screens.Add(box);
+		box.SetActive(true);
+		CVSellMsgBox sale = box.GetComponent<CVSellMsgBox>();
+		sale.Init(bought, ExlField_CVData.GetName(FleetHandlers.FIRST_CV_INFO_ID), (int)row.GetRowField(ExlField_CVData.CVSale), row, Game.CVMgr.GetCVInfoByProduceId(bought).state);
+		int shown = int.Parse(sale.CanGetNumLabel.text.TrimStart('+'), System.Globalization.NumberStyles.AllowThousands);
+		sale.OnClickOkBtn();
+		sale.OnClickAgainOkBtn();
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		Assert.Equal(gold + shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+	}
+
+	/// <summary>
 	/// The carrier equipment's drop-down panel (DropDownPanel) in its upgrade state, on a piece of
 	/// the bag: its level-up button (UpgradeLevelClick) opens the upgrade panel
 	/// (EquipmentUpgradePanel) on the piece's EquipmentLevelUp row, which shows its path's material
@@ -899,6 +922,40 @@ public class FleetTests : GameSession
 			Assert.True(shown > 0);
 			upgrade.OnClickUpLevel();
 			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3004) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
+			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 0));
+		});
+	}
+
+	/// <summary>
+	/// The drop-down panel's quality-up button (UpgradeQualityClick) opens the quality panel
+	/// (EquipUpgradeQualityPanel: attribute rows, one material slot) on the piece's
+	/// EquipmentQualityUp row, which shows its material and uranium; its button (OnClickUpLevel)
+	/// turns the piece into the next quality's piece for them.
+	/// </summary>
+	[Fact]
+	public void EquipmentQualityUpTurnsAPieceIntoTheNextQuality()
+	{
+		Prefab("Prefabs/Equipment/EquipmentImproveQualityPrefab", typeof(EquipUpgradeQualityPanel));
+		EquipUpgradeQualityPanel prefab = _Prefabs["Prefabs/Equipment/EquipmentImproveQualityPrefab"].GetComponent<EquipUpgradeQualityPanel>();
+		prefab.Atr = AttributeRows(prefab.transform);
+		prefab.NeedItems = new[] { StandInScene.CreateRoot("Material", 1, typeof(EquipUpgradeMaterItemUI)).GetComponent<EquipUpgradeMaterItemUI>() };
+		prefab.NeedItems[0].transform.parent = prefab.transform;
+		prefab.tweens = new TweenAlpha[0];
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		Assert.True(GMCommon.Execute("additem 3201 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 1));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		WithCityScreen(() =>
+		{
+			DropDownPanel drop = DropDown();
+			drop.Init(EQUIP, true, false, false, true, ButtonMakeState.Upgrade);
+			drop.UpgradeQualityClick();
+			EquipUpgradeQualityPanel quality = WorldUIMain.Instance.GetComponentInChildren<EquipUpgradeQualityPanel>();
+			int shown = int.Parse(quality.BtnLab.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			quality.OnClickUpLevel();
+			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3003) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
 			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 0));
 		});
@@ -1539,23 +1596,34 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The gold carrier upgrade offer (S2CCVBuyAndUpTime, open from the role's first second) lets
-	/// the upgrade box's buy button (CvGoldBuyItem.ClickBuyBt) make the gold carrier B (10007,
-	/// bought) its next kind (CVData NextCVID, A) for that kind's gold price; the offer is taken.
+	/// The carrier list's item of the gold carrier B (CVResearchList, 10007, bought with gold:
+	/// CVData BuyWay 1) buys it for its GoldPrice (OnClickBuyBtn). The gold carrier upgrade offer
+	/// (S2CCVBuyAndUpTime, open from the role's first second) lets the upgrade box's buy button
+	/// (CvGoldBuyItem.ClickBuyBt) make it its next kind (CVData NextCVID, A) for that kind's gold
+	/// price; the offer is taken.
 	/// </summary>
 	[Fact]
 	public void CarrierGoldUpgradeMakesTheNextKind()
 	{
 		const int GOLD_CARRIER = 10007;
-		Assert.True(GameSendMsg.C2SBuyCV(GOLD_CARRIER));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(GOLD_CARRIER) != null && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
-		int carrier = Game.CVMgr.GetCVInfo(GOLD_CARRIER).produceId;
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		int next = (int)ExlDataMgr.CVData.GetRowById(GOLD_CARRIER).GetRowField(ExlField_CVData.NextCVID);
-		int price = int.Parse(ExlDataMgr.CVData.GetRowById(next).GetRowField(ExlField_CVData.GoldPrice).ToString());
 		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
 		Prefab("Prefabs/Base/CVBaseStarsPrefab", typeof(UISprite));
 		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		WithCityScreen(() =>
+		{
+			GameObject item = StandInScene.CreateRoot("CVResearchList", 2, typeof(CVResearchList));
+			_Screens.Add(item);
+			item.SetActive(true);
+			item.GetComponent<CVResearchList>().Init(ExlDataMgr.CVData.GetRowById(GOLD_CARRIER));
+			item.GetComponent<CVResearchList>().OnClickBuyBtn();
+		});
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(GOLD_CARRIER) != null && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
+		Assert.Equal(gold - ExlField_CVData.GetReceiveCVPriceGold(GOLD_CARRIER), Singleton<Game>.Instance.ClientRoleInfo.gold);
+		int carrier = Game.CVMgr.GetCVInfo(GOLD_CARRIER).produceId;
+		gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		int next = (int)ExlDataMgr.CVData.GetRowById(GOLD_CARRIER).GetRowField(ExlField_CVData.NextCVID);
+		int price = int.Parse(ExlDataMgr.CVData.GetRowById(next).GetRowField(ExlField_CVData.GoldPrice).ToString());
 		WithCityScreen(() =>
 		{
 			GameObject box = StandInScene.CreateRoot("CvGoldBuyItem", 3, typeof(CvGoldBuyItem), typeof(UIPanel));
