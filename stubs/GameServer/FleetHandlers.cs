@@ -1,12 +1,13 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built up to
 // the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
-// its formations (auto-fill, emptying, state), its wounded warships and their repair (ended by the
-// tick when due), its carriers (class up to the last quality, the gold upgrade offer, hurt in their
-// formation's fights and repaired in time or with gold, skills of CVSkillType, refits, sale) and their skins,
-// its planes (made from their chips in the forging queue), the forged equipment (advance up to
-// the last LevelLimit quality) and the forging queue, the carrier equipment in the bag and on the
-// carriers (quality up), the research levels and queues, the unlocks and their queues, the submarines' buff smelt.
-// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, CVQualityNew, CVData, Sub, ShipSkin,
+// its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (ended by the
+// tick when due), its carriers (bought for their gold, class up to the last quality, the gold upgrade offer, hurt in their
+// formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale)
+// and their skins (the ones seen kept), its planes (made from their chips in the forging queue, refitted by their type),
+// the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
+// bag and on the carriers (level and quality up for their materials and resource), the research levels and queues, the
+// unlocks and their queues, the submarines' buff smelt.
+// Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
 // WorkContent, GameConfig), taken from the role (the items from the events part's bag, AddItems),
 // refused with the client's codes when short.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
@@ -43,6 +44,8 @@ namespace GameServer
 		/// <summary>The formations a new role has (ids 1..FORMATIONS), each of FORMATION_GRIDS grids.</summary>
 		public const int FORMATIONS = 2;
 		public const int FORMATION_GRIDS = 9;
+		/// <summary>The formation on alert, which guards the base (the after-enter answer's defend): the first.</summary>
+		public const int ALERT_FORMATION = 1;
 		/// <summary>Wounded warships a new role has (this stand-in fights no battles): ship id, count.</summary>
 		public static readonly int[][] FIRST_WOUNDED = { new int[] { 1, 4 } };
 		/// <summary>Seconds the dock's repair with resources takes per ship.</summary>
@@ -100,6 +103,9 @@ namespace GameServer
 		public const int UPGRADE_OFFER_HOURS = 72;
 		/// <summary>GameConfig rows: the carrier repair's gold a minute (Arg2), the gold carrier upgrade's discount (Arg1).</summary>
 		public const int CONFIG_CV_CURE_GOLD = 73, CONFIG_CV_UPGRADE_DISCOUNT = 103;
+
+		/// <summary>The item the carrier skill reset takes (its box, CVSkillPanel.ClickResetBtn, shows it), else its gold.</summary>
+		public const int RESET_SKILL_ITEM = 14;
 
 		/// <summary>C2S_RESEARCH_SKILL_UP key: 1 finishes the research at once with gold.</summary>
 		public const int RESEARCH_WITH_GOLD = 1;
@@ -531,10 +537,11 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_REDDOT:
-						// the skin seen: its red dot goes
+						// the skin seen: its red dot goes (the copies seen kept)
 						C2SShipSkinReddot seen = Read<C2SShipSkinReddot>(body);
 						if (_Skins.ContainsKey(seen.skinId))
 						{
+							_Skins[seen.skinId].befCount = _Skins[seen.skinId].count;
 							replies.Add(Reply(S2C_ActionEnumEnum.s2cSkinReddot, new S2CShipSkinReddot { skinId = seen.skinId, skinIdx = seen.skinIdx }));
 						}
 						break;
@@ -553,15 +560,21 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPQC:
 						// a carrier equipment piece of the bag becomes the piece of the next quality
-						// (EquipmentQualityUp's NextID) for the row's resource (ResourceId 1 gold, 2
-						// uranium, 3 electricity, 4 oil; NeedNum)
+						// (EquipmentQualityUp's NextID) for the row's materials (from the events part's bag)
+						// and resource (ResourceId 1 gold, 2 uranium, 3 electricity, 4 oil; NeedNum)
 						C2SCVEquipItemUpQc upQc = Read<C2SCVEquipItemUpQc>(body);
 						int better = ExlField_EquipmentQualityUp.GetNextIDbyid(upQc.itemId);
 						int resource = ExlField_EquipmentQualityUp.GetResourceIDbyid(upQc.itemId);
 						ExlRow qcRow = ExlDataMgr.EquipmentQualityUp.GetRowById(upQc.itemId);
 						int needNum = qcRow == null ? 0 : (int)qcRow.GetRowField(ExlField_EquipmentQualityUp.NeedNum);
-						if (better > 0 && CountOf(_Bag, upQc.itemId) > 0 && (resource == 1 ? PayGold(role, needNum, replies) : PayResources(role, resource == 4 ? needNum : 0, resource == 3 ? needNum : 0, resource == 2 ? needNum : 0, false, 0, replies)))
+						int[] upQcItems = qcRow == null ? null : Materials(qcRow.GetRowField(ExlField_EquipmentQualityUp.Need_Material).ToString(), qcRow.GetRowField(ExlField_EquipmentQualityUp.Material_Num).ToString());
+						if (better > 0 && CountOf(_Bag, upQc.itemId) > 0 && TakeItems(AddItems, upQcItems, NO_ITEMS, replies))
 						{
+							if (!PayEquipResource(role, resource, needNum, replies))
+							{
+								GiveItems(AddItems, upQcItems, upQcItems.Length, replies);
+								break;
+							}
 							replies.Add(BagChange(upQc.itemId, -1));
 							replies.Add(BagChange(better, 1));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVEquipUPQC, new PBRoleItemCVEquip { itemId = better, num = _Bag[better] }));
@@ -734,9 +747,10 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_RESET_AIRCRAFTCARRIER:
+						// for the reset item (RESET_SKILL_ITEM) or its gold, the skills go and their points come back
 						PBInt reset = Read<PBInt>(body);
 						S2CAirCraftCarrier resetCv;
-						if (_Carriers.TryGetValue(reset.value, out resetCv))
+						if (_Carriers.TryGetValue(reset.value, out resetCv) && PayItemOrGold(role, RESET_SKILL_ITEM, replies))
 						{
 							resetCv.skill.Clear();
 							resetCv.skillPoint = resetCv.level * SKILL_POINTS_PER_LEVEL;
@@ -935,14 +949,21 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_BUY_AIRCRAFTCARRIER:
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(Read<PBInt>(body).value)));
+						// for the gold the carrier list shows (CVData GoldPrice of a kind bought with gold, BuyWay 1)
+						int boughtCv = Read<PBInt>(body).value;
+						if (PayGold(role, ExlField_CVData.GetReceiveCVPriceGold(boughtCv), replies))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(boughtCv)));
+						}
 						break;
 					case C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM:
 						// the refit with items gives the carrier (type 1) or plane (type 2) of the kind asked
-						// for, for the items its refit screen shows (the WorkContent tier of that class)
+						// for, for the items its refit screen shows (the WorkContent tier of that class); a
+						// plane's kind is a PlaneTypeID, made of the quality that the screen shows
 						C2SWorkContentItem refit = Read<C2SWorkContentItem>(body);
 						int[] refitItems = RefitItems(refit.type, refit.infoId);
-						if (refitItems == null || !TakeItems(AddItems, refitItems, NO_ITEMS, replies))
+						ExlRow refitPlane = refit.type == 1 ? null : ExlField_AirPlane.GetPlaneRowByTypeIdAndQuality(refit.infoId, RefitQuality(refit.infoId));
+						if (refitItems == null || refit.type != 1 && refitPlane == null || !TakeItems(AddItems, refitItems, NO_ITEMS, replies))
 						{
 							break;
 						}
@@ -952,7 +973,7 @@ namespace GameServer
 						}
 						else
 						{
-							replies.AddRange(AddPlane(refit.infoId));
+							replies.AddRange(AddPlane((int)refitPlane.GetRowField(ExlField_AirPlane.PlaneID)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SHIP_SKIN_INFO:
@@ -1003,11 +1024,21 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CVEQUIP_ITEM_UPLV:
-						// one piece from the bag becomes the next level's piece
+						// one piece from the bag becomes the next level's piece of the path chosen
+						// (EquipmentLevelUp's NextID, NextID_2, NextID_3) for that path's materials (from
+						// the events part's bag) and resource, as the upgrade panel shows them
 						C2SCVEquipItemUpLv upLv = Read<C2SCVEquipItemUpLv>(body);
+						List<int> paths = ExlField_EquipmentLevelUp.GetNextIDbyid(upLv.itemId);
+						int path = paths == null ? -1 : paths.IndexOf(upLv.nextId);
+						int[] upLvItems = path < 0 ? null : Materials(ExlField_EquipmentLevelUp.GetNeedMaterialById(upLv.itemId)[path], ExlField_EquipmentLevelUp.GetMaterialNumById(upLv.itemId)[path]);
 						int pieces;
-						if (upLv.nextId > 0 && _Bag.TryGetValue(upLv.itemId, out pieces) && pieces > 0)
+						if (upLv.nextId > 0 && path >= 0 && _Bag.TryGetValue(upLv.itemId, out pieces) && pieces > 0 && TakeItems(AddItems, upLvItems, NO_ITEMS, replies))
 						{
+							if (!PayEquipResource(role, ExlField_EquipmentLevelUp.GetResourceIDbyid(upLv.itemId)[path], ExlField_EquipmentLevelUp.GetNeedNumIDbyid(upLv.itemId)[path], replies))
+							{
+								GiveItems(AddItems, upLvItems, upLvItems.Length, replies);
+								break;
+							}
 							replies.Add(BagChange(upLv.itemId, -1));
 							replies.Add(BagChange(upLv.nextId, 1));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVEquipUPLV, new PBRoleItemCVEquip { itemId = upLv.nextId, num = _Bag[upLv.nextId] }));
@@ -1148,6 +1179,26 @@ namespace GameServer
 		{
 			int gold = now ? ExlField_ItemInstantCost.GetCostGoldByTime((int)recipe.GetRowField(ExlField_EquipMentMaking.OriginalTime)) : 0;
 			return PayResources(role, 0, 0, Need(recipe, ExlField_EquipMentMaking.NeedSilver), now, gold, replies);
+		}
+
+		/// <summary>A carrier equipment upgrade's resource (1 gold, 2 uranium, 3 electricity, 4 oil) and amount.</summary>
+		bool PayEquipResource(PBRoleInfo role, int resource, int amount, List<KeyValuePair<int, object>> replies)
+		{
+			return resource == 1 ? PayGold(role, amount, replies) : PayResources(role, resource == 4 ? amount : 0, resource == 3 ? amount : 0, resource == 2 ? amount : 0, false, 0, replies);
+		}
+
+		/// <summary>The item from the bag, or without it its Item row's gold (the item box buys and uses it).</summary>
+		bool PayItemOrGold(PBRoleInfo role, int itemId, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
+			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
+			bool took = TakeItems(AddItems, new int[] { itemId, 1 }, NO_ITEMS, taken);
+			if (took || item == null)
+			{
+				replies.AddRange(taken);
+				return took;
+			}
+			return PayGold(role, (int)item.GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		/// <summary>
@@ -1319,8 +1370,8 @@ namespace GameServer
 
 		/// <summary>
 		/// A refit's items (item id, count): the WorkContent tier (1..4) of a content of the type (1
-		/// carriers, 2 planes) whose Class_n is the kind, its ConsumeID_n and ConsumeNumber_n (none
-		/// below 0); null when no tier gives the kind.
+		/// carriers, 2 planes) whose Class_n is the kind, its ConsumeID_n and ConsumeNumber_n; null
+		/// when no tier with an item gives the kind.
 		/// </summary>
 		static int[] RefitItems(int type, int infoId)
 		{
@@ -1336,14 +1387,41 @@ namespace GameServer
 				ExlRow content = ExlDataMgr.WorkContent.GetRowByIndex(i);
 				foreach (int[] tier in (int)content.GetRowField(ExlField_WorkContent.ContentType) == type ? tiers : new int[0][])
 				{
-					if ((int)content.GetRowField(tier[0]) == infoId)
+					// a tier with no item (the kind refitted from) is not refitted to
+					if ((int)content.GetRowField(tier[0]) == infoId && (int)content.GetRowField(tier[1]) > 0)
 					{
-						int item = (int)content.GetRowField(tier[1]);
-						return new int[] { System.Math.Max(item, 0), item < 0 ? 0 : (int)content.GetRowField(tier[2]) };
+						return new int[] { (int)content.GetRowField(tier[1]), (int)content.GetRowField(tier[2]) };
 					}
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The quality of a plane refit to the kind (PlaneTypeID): the best of the role's planes of the
+		/// tier's prerequisite kind (PreNeed_n), as the refit screen takes it (EvolutionMgr
+		/// .GetTrggerAirQuailty), else 1.
+		/// </summary>
+		int RefitQuality(int typeId)
+		{
+			int quality = 1;
+			int[][] tiers = { new int[] { ExlField_WorkContent.Class_1, ExlField_WorkContent.PreNeed_1 }, new int[] { ExlField_WorkContent.Class_2, ExlField_WorkContent.PreNeed_2 }, new int[] { ExlField_WorkContent.Class_3, ExlField_WorkContent.PreNeed_3 }, new int[] { ExlField_WorkContent.Class_4, ExlField_WorkContent.PreNeed_4 } };
+			for (int i = 0; i < ExlDataMgr.WorkContent.GetRowCount(); i++)
+			{
+				ExlRow content = ExlDataMgr.WorkContent.GetRowByIndex(i);
+				foreach (int[] tier in (int)content.GetRowField(ExlField_WorkContent.ContentType) == 2 ? tiers : new int[0][])
+				{
+					foreach (PBPlaneInfo plane in _Planes.Values)
+					{
+						ExlRow row = ExlDataMgr.AirPlane.GetRowById(plane.plane_id);
+						if ((int)content.GetRowField(tier[0]) == typeId && row != null && (int)row.GetRowField(ExlField_AirPlane.PlaneTypeID) == (int)content.GetRowField(tier[1]))
+						{
+							quality = System.Math.Max(quality, (int)row.GetRowField(ExlField_AirPlane.PlaneQuality));
+						}
+					}
+				}
+			}
+			return quality;
 		}
 
 		/// <summary>A COMMON boost of the role (Boosts), 0 when none is joined.</summary>
@@ -1396,6 +1474,19 @@ namespace GameServer
 				items.Add(int.Parse(counts[i]));
 			}
 			return items.ToArray();
+		}
+
+		/// <summary>Item id, count pairs of the '|'-separated materials and counts of an equipment upgrade ("0": none).</summary>
+		static int[] Materials(string ids, string counts)
+		{
+			string[] id = ids.Split('|'), count = counts.Split('|');
+			int[] items = new int[id.Length * 2];
+			for (int i = 0; i < id.Length && i < count.Length; i++)
+			{
+				items[2 * i] = int.Parse(id[i]);
+				items[2 * i + 1] = int.Parse(count[i]);
+			}
+			return items;
 		}
 
 		/// <summary>The smelt's items (GameConfig 223's item, the Sub row's Buff_price of each buff id sent, by its place in BuffGroup).</summary>

@@ -1,19 +1,19 @@
-// The fleet's jobs through the game's own request senders (GameSendMsg, as the shipyard, the
-// dock's formation and repair screens, the carrier skill, class, skin and decompose screens, the
-// plane decompose box, the carrier equipment panels, the forge and the research window send them)
-// and reply handlers (GameProcessMsg), against the game server stand-in's fleet part
-// (stubs/GameServer/FleetHandlers): building and unlocking warships, formations, dock repair, the
-// fleet card's counts, carrier skills, class, skins and decompose, plane decompose, carrier
-// equipment on, off and upgraded, forged equipment (at once or queued), research with gold and
-// timed (to the queue's end), submarines on and off, and the managers' own rules; from the screens'
-// own handlers: the shipyard's upgrade, make-now, cruiser build and bought-resources build (refused
-// for want of gold) up to the store the headquarters' level gives (raised by its upgrade screen),
-// the formation's state and auto-fill, the gold carrier upgrade, the fleet cards, the
-// research window's gold button, the power area's talent found and appointed, the talent training's
-// speed-up taking its item from the bag, talents fused and fired from their detail screen, a forged
-// piece advanced on the forge screen, a hurt carrier cured from its formation screen's repair box
-// at the alert panel's price or left to its repair's time, a plane made from its chip in the chip window;
-// a due repair's end; a build over its type's store refused.
+// The fleet's jobs from their screens' own handlers (the screens made with StandInScene, their
+// prefabs blank placeholders), through the game's request senders and reply handlers, against the
+// game server stand-in's fleet part (stubs/GameServer/FleetHandlers): the shipyard's build,
+// upgrade, make-now and bought-resources build up to the store the headquarters' level gives (raised
+// by its upgrade screen) and its lock panel's unlocks; the research window's research and gold
+// buttons; the formation screen's state, auto-fill, ship chooser and carrier list; the dock's
+// repairs; the carrier's skill box and reset, class screen, skin tab and items, refit screens,
+// decompose and sale boxes, gold upgrade and list item's buy; a hurt carrier cured from its repair
+// box or left to its repair's time; the plane's decompose window and chip window; the carrier
+// equipment's drop-down panel, level and quality panels; the forge from its recipe card and a
+// piece advanced; the speed-up window and the queue bars ending due queues; the fleet cards; the
+// power area's talents found, appointed, trained, sped up, fused and fired. Sent straight through
+// the senders: refusals the screens never send (a build over the store, a formation over the
+// barracks, equipment not in the bag, a refit without its items, research and unlocks past their
+// queues, a piece with no recipe, a repair of more than are wounded), the submarine on and off (no
+// screen sends them) and setup steps; the managers' own rules.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -35,9 +35,10 @@ public class FleetTests : GameSession
 		Game.BarrackMgr.InitBarrackInfo(new FleetHandlers().Troops());
 		Game.CVMgr.CVInfoListInit(new FleetHandlers().Carriers());
 		Game.AcademyMgr.InitAcadmyList(new FleetHandlers().Research().entry);
-		// the formations, unlocks, planes, equipment and wounded warships as the after-enter answers
-		// (roleFormation, Allunlock, bags, S2CEnterGameTroop) hand them over; no queues
+		// the formations and the one on alert, unlocks, planes, equipment and wounded warships as the
+		// after-enter answers (roleFormation, defend, Allunlock, bags, S2CEnterGameTroop) hand them over; no queues
 		Game.DockMgr.AllFormations(new FleetHandlers().Formations());
+		Game.DockMgr.InitAlertFormation(FleetHandlers.ALERT_FORMATION);
 		Game.HospitalMgr.Init(new FleetHandlers().Wounded());
 		Game.QueTimeMgr.InitQueueTimeList(new List<PBQueueTimeInfo>());
 		Game.AirPlaneMgr.InitAirPlane(new FleetHandlers().Planes());
@@ -45,10 +46,15 @@ public class FleetTests : GameSession
 		Game.EquipmentMgr.InitEquipment(new FleetHandlers().Equipment());
 		Game.CVMgr.RoleItemCVEquipList.Clear();
 		Game.CVMgr.RoleAircraftCVEquipList.Clear();
+		// no power area yet, as a new role's
+		Game.PowerAreaMgr.InitBuildings(new S2CPeculiarInfo { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id });
 	}
 
 	/// <summary>The prefabs a test's screens load (blank placeholders with their component), taken down after the test.</summary>
 	private readonly Dictionary<string, GameObject> _Prefabs = new Dictionary<string, GameObject>();
+
+	/// <summary>The screens that listen to the game's events, taken down after the test even when it fails.</summary>
+	private readonly List<GameObject> _Screens = new List<GameObject>();
 
 	private void Prefab(string path, params Type[] components)
 	{
@@ -79,6 +85,29 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The city's screen (WithCityScreen) with the scene objects that it shows when its panels
+	/// close (the guide, WorldInit, World), while the test runs.
+	/// </summary>
+	private void WithCityScene(Action test)
+	{
+		WithCityScreen(() =>
+		{
+			GameObject[] scene = { StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr)), StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit)), StandInScene.CreateRoot("World", 1, typeof(World)) };
+			Array.ForEach(scene, o => o.SetActive(true));
+			WorldUIMain.Instance.UIObjects = new GameObject[0];
+			WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+			try
+			{
+				test();
+			}
+			finally
+			{
+				Array.ForEach(scene, UnityEngine.Object.DestroyImmediate);
+			}
+		});
+	}
+
+	/// <summary>
 	/// The shipyard screen (ShipFactoryUI, its warship panel with the prefab's attribute bars), not
 	/// yet active, with the headquarters at the level given (the GM command line's "setbuilding"):
 	/// its BaseUP row's battleship store (4, 50, 200 for levels 1 to 3) is the role's boost, sent
@@ -103,14 +132,16 @@ public class FleetTests : GameSession
 		return yard;
 	}
 
-	/// <summary>The OK of the message box open over the city's screen.</summary>
+	/// <summary>The OK of the message box opened last over the city's screen.</summary>
 	private static void ConfirmMessageBox()
 	{
-		WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+		MessageBoxMgr[] boxes = WorldUIMain.Instance.CenterCityUI.GetComponentsInChildren<MessageBoxMgr>(true);
+		boxes[boxes.Length - 1].gameObject.SendMessage("OnClickOK");
 	}
 
 	public override void Dispose()
 	{
+		_Screens.ForEach(UnityEngine.Object.DestroyImmediate);
 		foreach (KeyValuePair<string, GameObject> prefab in _Prefabs)
 		{
 			GameAssetCache.CachePrefabs.Remove(prefab.Key);
@@ -125,54 +156,130 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The shipyard's build button (ShipFactoryWarShipUnLock.OnClickMakeBtn) builds warships:
-	/// the barracks count them and the ship is unlocked; a second build adds to the count.
+	/// The shipyard's build button (ShipFactoryWarShipUnLock.OnClickMakeBtn) builds the store's
+	/// warships: the barracks count them and the ship is unlocked; a second build adds to the count.
 	/// </summary>
 	[Fact]
 	public void BuiltWarshipsAreCountedInTheBarracks()
 	{
 		Assert.False(Game.BarrackMgr.GetIfUnlock(1));
-		Assert.True(GameSendMsg.C2STroopBuild(1, 4, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
-		Assert.True(Game.BarrackMgr.GetIfUnlock(1));
-		Assert.True(GameSendMsg.C2STroopBuild(1, 3, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 7));
-		Assert.Single(Game.BarrackMgr.BarrackInfo);
+		GameObject yard = Shipyard(1);
+		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			panel.Init(1, new S2CTroopInfo { id = 1 }, true);
+			panel.OnClickMakeBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
+			Assert.True(Game.BarrackMgr.GetIfUnlock(1));
+			panel.OnClickMakeBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 8));
+			Assert.Single(Game.BarrackMgr.BarrackInfo);
+			UnityEngine.Object.DestroyImmediate(yard);
+		});
 	}
 
 	/// <summary>
-	/// The skill box's up button spends the carrier's skill point; with none left nothing
-	/// changes; the reset takes the skill levels away and gives the points back.
+	/// The carrier's skill box (CVSkillBox, as a node of its skill tree opens it): its up button
+	/// (OnClickUpdateBtn) spends the carrier's skill point; with none left it tells so and nothing
+	/// is sent. The skill panel's reset (CVSkillPanel.ClickResetBtn) opens the reset item's box
+	/// (ItemSingle, item 14), whose use button, the item not in the bag, buys it for its gold and
+	/// resets: the skill levels go and the points come back.
 	/// </summary>
 	[Fact]
 	public void CarrierSkillUpSpendsPointsAndResetGivesThemBack()
 	{
-		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
-		// the skill and the carrier's points come in two replies
-		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1 && Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == 0));
+		// the reset item's box and the windows' backdrop
+		Prefab("Prefabs/Items/ItemSingle", typeof(ItemSingle));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		// the skill tree's node, its link points and lines
+		Prefab("Prefabs/Base/CVSkillList", typeof(CVSkillList));
+		CVSkillList node = _Prefabs["Prefabs/Base/CVSkillList"].GetComponent<CVSkillList>();
+		node.TopIconPoints = new[] { node.BottomIconPoint };
+		node.SkillTopXians = new[] { node.BottomIconPoint };
+		// the skill tree's scroll view
+		GameObject tree = StandInScene.CreateRoot("CVSkillPanel", 2, typeof(UIScrollView));
+		StandInScene.FillReferences(tree.AddComponent<CVSkillPanel>(), 2);
+		GameObject box = StandInScene.CreateRoot("CVSkillBox", 1, typeof(CVSkillBox));
+		WithCityScreen(() =>
+		{
+			box.SetActive(true);
+			CVSkillBox skill = box.GetComponent<CVSkillBox>();
+			skill.InitRefresh(CV, 101, 0, SKILLSTATE.UNLOCK_UNMAX);
+			skill.OnClickUpdateBtn();
+			// the skill and the carrier's points come in two replies
+			Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1 && Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == 0));
+			skill.InitRefresh(CV, 102, 0, SKILLSTATE.UNLOCK_UNMAX);
+			skill.OnClickUpdateBtn();
+			Assert.Equal("The carrier has no skill points left.", ErrorText());
 
-		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 102));
-		Assert.True(GameSendMsg.C2SResetCVSkill(CV));
-		Assert.True(Pump(() => Game.CVMgr.GetSkillIDbyCVProductID(CV).Count == 0));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == FleetHandlers.SKILL_POINTS_PER_LEVEL));
-		Assert.Equal(0, Game.CVMgr.GetSkillLv(CV, 102));
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			tree.SetActive(true);
+			tree.GetComponent<CVSkillPanel>().InitCVSkillTree(CV, FleetHandlers.FIRST_CV_INFO_ID);
+			tree.GetComponent<CVSkillPanel>().ClickResetBtn();
+			ItemSingle reset = WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true);
+			reset.gameObject.SendMessage("ClickUseItem", SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => Game.CVMgr.GetSkillIDbyCVProductID(CV).Count == 0));
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).skillPoint == FleetHandlers.SKILL_POINTS_PER_LEVEL));
+			Assert.Equal(gold - (int)ExlDataMgr.Item.GetRowById(FleetHandlers.RESET_SKILL_ITEM).GetRowField(ExlField_Item.Cost), Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(0, Game.CVMgr.GetSkillLv(CV, 102));
+		});
+		UnityEngine.Object.DestroyImmediate(box);
+		UnityEngine.Object.DestroyImmediate(tree);
 	}
 
 	/// <summary>
-	/// The equipment panel puts an item from the bag on a carrier slot and takes it off again:
-	/// the bag count and the carrier's slot follow.
+	/// Four attribute rows as the prefabs hold them: a row with the boost's name label (on the row
+	/// or its first child) and its value's label (a child).
+	/// </summary>
+	private static GameObject[] AttributeRows(Transform parent)
+	{
+		return Array.ConvertAll(new int[4], i =>
+		{
+			GameObject atr = StandInScene.CreateRoot("Atr", 0, typeof(UILabel));
+			atr.transform.parent = parent;
+			new GameObject("Name").AddComponent<UILabel>().transform.parent = atr.transform;
+			new GameObject("Value").AddComponent<UILabel>().transform.parent = atr.transform;
+			return atr;
+		});
+	}
+
+	/// <summary>
+	/// The carrier equipment's drop-down panel (DropDownPanel, its table and attribute rows) for
+	/// the carrier whose equipment list is open (EquipmentInfoList.InitAllEquip names it).
+	/// </summary>
+	private DropDownPanel DropDown()
+	{
+		Game.CVMgr.CurCVEquipmentProductID = CV;
+		GameObject panel = StandInScene.CreateRoot("DropDownPanel", 2, typeof(UITable), typeof(DropDownPanel));
+		panel.GetComponent<DropDownPanel>().Atr = AttributeRows(panel.transform);
+		_Screens.Add(panel);
+		panel.SetActive(true);
+		return panel.GetComponent<DropDownPanel>();
+	}
+
+	/// <summary>
+	/// The carrier equipment's drop-down panel (DropDownPanel, its table), opened on a piece of the
+	/// bag for the carrier whose equipment list is open (EquipmentInfoList.InitAllEquip names it):
+	/// its equip button (EquipmentClick) puts the piece on the slot of its CVEquipment place, its
+	/// take-off button (DischargeClick) takes it off again: the bag count and the carrier's slot follow.
 	/// </summary>
 	[Fact]
 	public void EquipmentGoesOnTheCarrierAndComesBackToTheBag()
 	{
-		Assert.True(GameSendMsg.C2SCVEquipInstall(EQUIP, CV, 1));
+		DropDownPanel drop = DropDown();
+		drop.Init(EQUIP, true, false, false, false, ButtonMakeState.Equip);
+		Assert.Equal("Radar", drop.ItemName.text);
+		drop.EquipmentClick();
 		Assert.True(Pump(() => OnCarrier(1) != null));
 		Assert.Equal(EQUIP, OnCarrier(1).itemId);
 		Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
 
-		Assert.True(GameSendMsg.C2SCVEquipUninstall(CV, 1));
+		drop.Init(EQUIP, true, true, false, false, ButtonMakeState.Equip);
+		drop.DischargeClick();
 		Assert.True(Pump(() => OnCarrier(1) == null));
 		Assert.Equal(2, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+		UnityEngine.Object.DestroyImmediate(drop.gameObject);
 	}
 
 	/// <summary>
@@ -185,21 +292,6 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SCVEquipInstall(EQUIP, CV, 3));
 		Assert.True(Pump(() => OnCarrier(3) != null));
 		Assert.Null(OnCarrier(2));
-	}
-
-	/// <summary>
-	/// The research window's gold button (StrengthenOneSkill.ClickImmediatelyBtn2) raises the
-	/// research one level at once, each time it is pressed.
-	/// </summary>
-	[Fact]
-	public void GoldResearchRaisesTheLevelAtOnce()
-	{
-		Assert.Equal(0, Game.AcademyMgr.GetLevel(201));
-		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 201));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
-		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 201));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 2));
-		Assert.Single(Game.AcademyMgr.AcademySkillList);
 	}
 
 	private static SubmarineMgr.SubItem Submarine()
@@ -265,20 +357,102 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The formation screen (DockFormationInfo.ChangeShipInPrepareFormation) puts built warships
-	/// into a grid: the barracks give them up; emptying the grid gives them back.
+	/// The formation screen (DockFormationInfo, its panel, no grid rows, its state button's button)
+	/// over the city's screen, with the carrier list's item and its model's prefabs; its Start has
+	/// run (it listens to the formation's updates).
+	/// </summary>
+	private DockFormationInfo FormationScreen()
+	{
+		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo), typeof(UIPanel));
+		screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
+		screen.GetComponent<DockFormationInfo>().ChangStateBtn.AddComponent<UIButton>();
+		_Screens.Add(screen);
+		screen.SetActive(true);
+		StandInPlayer.Frame();
+		return screen.GetComponent<DockFormationInfo>();
+	}
+
+	private static S2CWarShipFormation Formation(int id)
+	{
+		return Game.DockMgr.WarShipFormation.Find(f => f.formationId == id);
+	}
+
+	/// <summary>
+	/// The formation screen of formation 2, which the first carrier leads, readied by its state
+	/// button (ClickState, its box confirmed): a grid's ship chooser (DockChooseShipNew, as the
+	/// grid's button opens it with the grid's share of the command, DockFormationShip.OnClick)
+	/// with the prefab's rank rows of a button for each ship type; the test goes on with both.
+	/// </summary>
+	private void WithShipChooser(Action<DockFormationInfo, DockChooseShipNew> test)
+	{
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV));
+		WithCityScreen(() =>
+		{
+			DockFormationInfo info = FormationScreen();
+			info.InitFormationInfo(Formation(2), 2);
+			// its grid 4's kind is not that of the formation on alert: the state button asks first
+			info.ClickState();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => info.State == (int)eFormationState.JUNYING_STATE_SET));
+			GameObject window = StandInScene.CreateRoot("DockChooseShipNew", 2, typeof(DockChooseShipNew));
+			DockChooseShipNew chooser = window.GetComponent<DockChooseShipNew>();
+			chooser.shipList = Array.ConvertAll(new int[6], i => new DockChooseShipNew.DockChooseShipListObj { shipGroupObj = new GameObject("Rank") });
+			foreach (DockChooseShipNew.DockChooseShipListObj rank in chooser.shipList)
+			{
+				rank.shipGroupObj.transform.parent = window.transform;
+				for (int type = 0; type < 3; type++)
+				{
+					GameObject ship = StandInScene.CreateRoot("Ship", 1, typeof(UITexture), typeof(BoxCollider), typeof(UIButton));
+					ship.transform.parent = rank.shipGroupObj.transform;
+					GameObject count = new GameObject("Count");
+					count.transform.parent = ship.transform;
+					rank.shipItems[type] = new DockChooseShipNew.ShipItem { ShipIcon = ship.GetComponent<UITexture>(), AllShipLabel = count.AddComponent<UILabel>(), SelectObj = new GameObject("Selected"), shipBtn = ship.GetComponent<UIButton>() };
+				}
+			}
+			window.SetActive(true);
+			test(info, chooser);
+			UnityEngine.Object.DestroyImmediate(window);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
+		});
+	}
+
+	/// <summary>The carrier's command, each warship grid's share (CVData and its quality row).</summary>
+	private static int Command()
+	{
+		return ExlField_CVData.GetCommandRealValue(FleetHandlers.FIRST_CV_INFO_ID, 1) + ExlField_CVQualityNew.GetQualityAttriValue(FleetHandlers.FIRST_CV_INFO_ID, 1, 11, 0);
+	}
+
+	/// <summary>
+	/// A grid's ship chooser (WithShipChooser), opened on grid 4, which holds one BB1: its slider
+	/// set to more of the built warships, its OK (ClickOkBtn) puts them into the grid from the
+	/// barracks; set to none, the grid gives them all back.
 	/// </summary>
 	[Fact]
 	public void AFormationTakesItsShipsFromTheBarracks()
 	{
 		Build(1, 5);
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 3)));
-		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 3));
-		Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(4, 1, 1)));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 1));
+		WithShipChooser((info, chooser) =>
+		{
+			chooser.InitDockChooseShip(4, info, Command(), 1, 1);
+			// all five can be chosen: the one in the grid and the four in the barracks
+			chooser.NumSlider.value = 3f / 5;
+			chooser.SliderChanged();
+			chooser.ClickOkBtn();
+			Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 3));
+			Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
 
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 0, 0)));
-		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 0));
-		Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+			chooser.InitDockChooseShip(4, info, Command(), 1, 3);
+			chooser.NumSlider.value = 0;
+			chooser.SliderChanged();
+			chooser.ClickOkBtn();
+			Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 0));
+			Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+		});
 	}
 
 	/// <summary>
@@ -303,28 +477,60 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The carrier chosen in the formation screen leads it; chosen for another formation it leaves
-	/// the first, or the two swap carriers; -1 (DockFormationInfo.WillHaveNoAC) takes it off.
+	/// The carrier list (DockSelectAC) that the formation screen's carrier button opens for its
+	/// formation (DockFormationInfo.ClickCV), centred on the carrier (InitThisAC, as its centring
+	/// ends), and its OK (ClickOKBtn).
+	/// </summary>
+	private static void ChooseCarrier(DockFormationInfo info, int formationId, int produceId)
+	{
+		info.InitFormationInfo(Formation(formationId), formationId);
+		GameObject list = StandInScene.CreateRoot("DockSelectAC", 2, typeof(DockSelectAC));
+		// the prefab's plane slots, its OK button's label and its attribute bars' sliders
+		DockSelectAC select = list.GetComponent<DockSelectAC>();
+		select.PlaneList = new DockSelectACPlaneList[0];
+		new GameObject("Label").AddComponent<UILabel>().transform.parent = select.OkBtn.transform;
+		foreach (SliderValueAndAddValue bar in new[] { select.HealthSlider, select.DefencethSlider, select.SpeedSlider, select.GatherSlider, select.CommondSlider, select.LoadSlider })
+		{
+			bar.gameObject.AddComponent<UISlider>();
+		}
+		list.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+		list.SetActive(true);
+		select.InitSelectAC(info, Formation(formationId), Formation(formationId).airCraft);
+		select.InitThisAC(Game.CVMgr.GetCVInfoByProduceId(produceId));
+		select.ClickOKBtn();
+		UnityEngine.Object.DestroyImmediate(list);
+	}
+
+	/// <summary>
+	/// The carrier chosen in the carrier list (ChooseCarrier) leads the formation; chosen for a
+	/// formation while it leads another, the two swap carriers (the box's OK); chosen again for its
+	/// formation, it leaves it (the box's OK, DockSelectAC.WillHaveNoAC).
 	/// </summary>
 	[Fact]
 	public void ACarrierLeadsOneFormation()
 	{
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
-		Assert.Equal(1, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
-
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV && Game.DockMgr.GetFormationCVId(1) == 0));
-
 		int other = BuyCarrier();
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, other));
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.DockMgr.GetFormationCVId(2) == other));
-		Assert.Equal(2, Game.CVMgr.GetCVInfoByProduceId(other).formationId);
+		Prefab("Prefabs/Dock/DockSelectACList", typeof(DockSelectACList));
+		WithCityScreen(() =>
+		{
+			DockFormationInfo info = FormationScreen();
+			ChooseCarrier(info, 1, CV);
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
+			Assert.Equal(1, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+			ChooseCarrier(info, 2, other);
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == other));
 
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, -1));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == 0));
-		Assert.Equal(0, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+			ChooseCarrier(info, 1, other);
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == other && Game.DockMgr.GetFormationCVId(2) == CV));
+			Assert.Equal(2, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+
+			ChooseCarrier(info, 2, CV);
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == 0));
+			Assert.Equal(0, Game.CVMgr.GetCVInfoByProduceId(CV).formationId);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
+		});
 	}
 
 	/// <summary>
@@ -348,32 +554,67 @@ public class FleetTests : GameSession
 		Assert.Contains(1, Game.FleetCardMgr.BattlesSort);
 	}
 
+	/// <summary>The dock screen (DockUI) over the city's screen, for the test.</summary>
+	private void WithDock(Action<DockUI> test)
+	{
+		WithCityScreen(() =>
+		{
+			GameObject dock = StandInScene.CreateRoot("DockUI", 2, typeof(DockUI));
+			_Screens.Add(dock);
+			dock.SetActive(true);
+			test(dock.GetComponent<DockUI>());
+			UnityEngine.Object.DestroyImmediate(dock);
+		});
+	}
+
 	/// <summary>
-	/// The dock's repair-with-gold button (DockUI.OnInstanceRepairBtn2) sends the picked wounded
-	/// ships back to the barracks at once; more than are wounded is refused.
+	/// The dock's repair tab: its select-all (DockUI.ClickSelectAll) picks every wounded warship,
+	/// whose resources the role holds (nothing to buy: the gold shown is 0); its repair-with-gold
+	/// button (OnInstanceRepairBtn), its box confirmed, sends them back to the barracks at once for
+	/// their Heal resources. More than are wounded is refused.
 	/// </summary>
 	[Fact]
 	public void RepairWithGoldSendsTheWoundedBackToTheBarracks()
 	{
 		int wounded = FleetHandlers.FIRST_WOUNDED[0][1];
 		Assert.True(GameSendMsg.C2SHeal(1, new List<C2SCureTroop> { new C2SCureTroop { id = 1, count = wounded + 1 } }));
-		Game.HospitalMgr.TroopToHeal.Add(new C2SCureTroop { id = 1, count = wounded - 1 });
-		Assert.True(GameSendMsg.C2SHeal(1, Game.HospitalMgr.TroopToHeal));
-		Assert.True(Pump(() => Game.HospitalMgr.GetCountByShipId(1) == 1));
-		Assert.Equal(wounded - 1, Game.BarrackMgr.GetShipNumById(1));
-		Assert.Equal(1, Game.HospitalMgr.WoundNum);
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		WithDock(dock =>
+		{
+			dock.ClickSelectAll();
+			Assert.Equal("0", dock.GoldSpend.text);
+			dock.OnInstanceRepairBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == wounded && Game.LocalResMgr.GetLocalStone() == 5000 - wounded * 10));
+		});
+		Assert.Equal(0, Game.HospitalMgr.WoundNum);
+		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
 	}
 
 	/// <summary>
-	/// The dock's repair button (DockUI.OnRepairBtn) repairs with resources: the ships leave the
-	/// wounded and come back to the barracks when the countdown, ticked by the frame loop, ends.
+	/// The dock's repair row of the wounded BB1s (DockRepairList, as the repair tab lists them),
+	/// cut down to one (CutBtn) and added to the repair (ClickAddToQueue); the dock's repair button
+	/// (DockUI.OnRepairBtn) repairs it with resources: it leaves the wounded and comes back to the
+	/// barracks when the countdown, ticked by the frame loop, ends.
 	/// </summary>
 	[Fact]
 	public void RepairWithResourcesEndsWithTheCountdown()
 	{
-		Game.HospitalMgr.TroopToHeal.Add(new C2SCureTroop { id = 1, count = 1 });
-		Assert.True(GameSendMsg.C2SHeal(0, Game.HospitalMgr.TroopToHeal));
-		Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > 0));
+		WithDock(dock =>
+		{
+			GameObject row = StandInScene.CreateRoot("DockRepairList", 2, typeof(DockRepairList));
+			row.SetActive(true);
+			DockRepairList repair = row.GetComponent<DockRepairList>();
+			repair.Init(Game.HospitalMgr.WoundTroopInfo[0], null, dock, false);
+			for (int i = 1; i < FleetHandlers.FIRST_WOUNDED[0][1]; i++)
+			{
+				repair.CutBtn();
+			}
+			repair.ClickAddToQueue();
+			dock.OnRepairBtn();
+			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > 0));
+			UnityEngine.Object.DestroyImmediate(row);
+		});
 		Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1] - 1, Game.HospitalMgr.GetCountByShipId(1));
 		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 
@@ -406,16 +647,42 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The carrier class screen (CVBaseClassUI) raises the carrier's colour quality, up to its last
-	/// CVQualityNew row (3 for the first carrier's kind).
+	/// The carrier class screen (CVBaseClassUI, opened on the carrier: InitUI) shows the uranium
+	/// of the carrier's CVQualityNew row; with the headquarters at the level that the quality asks
+	/// (LevelLimit PromoteLevel), its up button (OnClickUpQua) raises the carrier's colour quality
+	/// for that uranium, up to the kind's last row (3 for the first carrier's kind), where it tells so.
 	/// </summary>
 	[Fact]
 	public void CarrierClassUpRaisesItsQuality()
 	{
-		int quality = Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality;
-		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality == quality + 1));
-		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
+		Assert.True(GMCommon.Execute("setbuilding " + (int)BuildingType.CVBase + " 20"));
+		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == 20));
+		// the carrier's stars and its model
+		Prefab("Prefabs/Base/CVBaseStarsPrefab", typeof(UISprite));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CVBaseClassUI", 2, typeof(CVBaseClassUI));
+			_Screens.Add(screen);
+			CVBaseClassUI ui = screen.GetComponent<CVBaseClassUI>();
+			// the prefab's material and attribute rows
+			ui.NeedItems = new BaseClassMaterItemUI[0];
+			ui.BasisAttributes = new CVBaseAttributeUI[0];
+			ui.CvBaseAttMgr.CVBaseAttributeList = new CVBaseAttributeUI[0];
+			screen.SetActive(true);
+			for (int quality = 2; quality <= 3; quality++)
+			{
+				long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+				ui.InitUI(Game.CVMgr.GetCVInfoByProduceId(CV));
+				int shown = int.Parse(ui.NeedULabel.text, System.Globalization.NumberStyles.AllowThousands);
+				Assert.True(shown > 0);
+				ui.OnClickUpQua();
+				Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality == quality && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
+			}
+			ui.InitUI(Game.CVMgr.GetCVInfoByProduceId(CV));
+			ui.OnClickUpQua();
+			Assert.Equal("The carrier is already of its highest class.", ErrorText());
+		});
 		Assert.True(GameSendMsg.C2SCVColorQualityUp(CV));
 		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
 		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1));
@@ -423,9 +690,11 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The refit screens' confirm (ACEvolutionUI.OnClidkOK for carriers, AirGoldBuyItem for planes)
-	/// give the carrier or plane of the kind refitted to, for their WorkContent tier's items; without
-	/// them the refit is refused.
+	/// The carrier refit screen (ACEvolutionUI, opened on the carrier refit's WorkContent row at its
+	/// second tier, the first being the kind refitted from) shows the tier's items; its refit button
+	/// (OnUpBtnClick) opens the cost window (ItemCostUI), whose button (OnclickCostBtn) gives the
+	/// carrier of the tier's kind for them; without them the refit is refused. The plane refit
+	/// screen (AirGoldBuyItem, EvolutionByItem) gives the plane of its tier's kind in the same way.
 	/// </summary>
 	[Fact]
 	public void ARefitGivesTheCarrierOrPlaneOfItsKind()
@@ -435,42 +704,137 @@ public class FleetTests : GameSession
 		Assert.Single(Game.CVMgr.CVInfoList);
 		Assert.True(GMCommon.Execute("additem 3101 3"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3101) == 3));
-		Assert.True(GameSendMsg.C2SEvolutionByItem(1, 10002));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(10002) != null));
-		Assert.Equal(2, Game.CVMgr.CVInfoList.Count);
+		// the tier's item rows, the cost window and its rows, the carrier's model and stars
+		Prefab("Prefabs/Base/ACEvolutionNeedItem", typeof(ACEvolutionNeedItem));
+		Prefab("Prefabs/MunitionStore/ItemCostUI", typeof(ItemCostUI));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("ACEvolutionUI", 2, typeof(ACEvolutionUI));
+			_Screens.Add(screen);
+			ACEvolutionUI refit = screen.GetComponent<ACEvolutionUI>();
+			// the prefab's four tier tabs and their labels, its stars, its attribute diagram's labels
+			refit.CVBtns = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Tab", 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>());
+			Array.ForEach(refit.CVBtns, tab => tab.transform.parent = refit.UpTable.transform);
+			refit.Btnlabel = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Label", 0, typeof(UILabel)).GetComponent<UILabel>());
+			refit.Stars = new GameObject[0];
+			refit.AttrDiagramMgr.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
+			refit.AttrDiagramMgr.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
+			refit.UpTable.transform.parent.gameObject.AddComponent<UIScrollView>();
+			screen.SetActive(true);
+			refit.InitACEvolutionUI(new EvolutionInfo { ContentId = 1, ContentType = 1, FrisInitClass = 2 });
+			refit.OnUpBtnClick();
+			WorldUIMain.Instance.GetComponentInChildren<ItemCostUI>().OnclickCostBtn();
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfo(10002) != null));
+			Assert.Equal(2, Game.CVMgr.CVInfoList.Count);
 
-		Assert.True(GameSendMsg.C2SEvolutionByItem(2, 102));
+			// the plane refit screen's tier buttons, its attack area's cells and its buffs
+			Prefab("Prefabs/Factory/AirGoldBuyItemButton", typeof(UIRadioButton), typeof(UIDragScrollView));
+			Prefab("Prefabs/Factory/AttackAreaGrid", typeof(UISprite));
+			Prefab("Prefabs/Factory/AirBufferItem", typeof(UISprite), typeof(AirBufferItem));
+			GameObject planes = StandInScene.CreateRoot("AirGoldBuyItem", 2, typeof(AirGoldBuyItem));
+			_Screens.Add(planes);
+			AirGoldBuyItem planeRefit = planes.GetComponent<AirGoldBuyItem>();
+			// the prefab's stars and attribute diagram's labels
+			planeRefit.stars = new GameObject[0];
+			planeRefit.AirDiagramObj.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
+			planeRefit.AirDiagramObj.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
+			planes.SetActive(true);
+			planeRefit.InitAirGoldBuyItem(new EvolutionInfo { ContentId = 2, ContentType = 2, FrisInitClass = 2 });
+			planeRefit.EvolutionByItem();
+			Array.Find(WorldUIMain.Instance.GetComponentsInChildren<ItemCostUI>(), c => c.gameObject.activeInHierarchy).OnclickCostBtn();
+		});
+		// the plane of the tier's kind (PlaneTypeID 2) of its prerequisite's quality
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Exists(p => p.plane.plane_id == 102)));
 		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.Count);
 		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(3101));
 	}
 
+	/// <summary>A skin's item of the skin screen (CVSkinList): in the shop (1) or the bag (2).</summary>
+	private static CVSkinList SkinItem(int openType, int skinId)
+	{
+		GameObject item = StandInScene.CreateRoot("CVSkinList", 1, typeof(CVSkinList));
+		// the prefab's buy button
+		item.GetComponent<CVSkinList>().BuyBtn.AddComponent<UIButton>();
+		item.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+		item.SetActive(true);
+		item.GetComponent<CVSkinList>().Init(openType, skinId, null);
+		return item.GetComponent<CVSkinList>();
+	}
+
 	/// <summary>
-	/// The skin screen (CVSkinList) asks for the skins, buys one for its ShipSkin price and wears
+	/// The carrier base screen's skin tab (CVBaseUI.OnClickSkinBtn1) asks for the skins; a skin's
+	/// shop item (CVSkinList) shows its ShipSkin price and its buy button (OnClickBuyBtn), its box
+	/// confirmed, buys it for that: it is new in the bag until its bag item is clicked
+	/// (OnClickSkinItem), which the server keeps; the bag item's use button (OnClickUseBtn) wears
 	/// it; wearing another puts the first by.
 	/// </summary>
 	[Fact]
 	public void ABoughtSkinIsWornAndTheOneBeforePutBy()
 	{
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		Assert.True(GameSendMsg.C2SShipSkinInfo());
-		Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != null));
-		Assert.False(Game.CVMgr.HaveSkin(11));
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CVBaseUI", 2, typeof(CVBaseUI));
+			_Screens.Add(screen);
+			CVBaseUI cvBase = screen.GetComponent<CVBaseUI>();
+			// the prefab's tab buttons
+			foreach (GameObject tab in new[] { cvBase.CVBaseBtn, cvBase.CVResearchBtn, cvBase.CVEquipBtn, cvBase.CVSkinBtn, cvBase.CVUpdateBtn })
+			{
+				tab.AddComponent<UIRadioButton>();
+			}
+			screen.SetActive(true);
+			cvBase.OnClickSkinBtn1();
+			Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != null));
+			Assert.False(Game.CVMgr.HaveSkin(11));
 
-		Assert.True(GameSendMsg.C2SUseShipSkin(11, 0));
-		Assert.True(GameSendMsg.C2SBuyShipSkin(11));
-		Assert.True(Pump(() => Game.CVMgr.HaveSkin(11)));
-		Assert.Null(Game.CVMgr.CurShipSkinInfo);
-		Assert.Equal(gold - (int)ExlDataMgr.ShipSkin.GetRowById(11).GetRowField(ExlField_ShipSkin.SkinPrice), Singleton<Game>.Instance.ClientRoleInfo.gold);
+			CVSkinList shop = SkinItem(1, 11);
+			int price = int.Parse(shop.BuyBtnLab.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.Equal((int)ExlDataMgr.ShipSkin.GetRowById(11).GetRowField(ExlField_ShipSkin.SkinPrice), price);
+			shop.OnClickBuyBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.CVMgr.HaveSkin(11)));
+			Assert.Null(Game.CVMgr.CurShipSkinInfo);
+			Assert.Equal(gold - price, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.True(Game.CVMgr.haveNewSkin());
 
-		Assert.True(GameSendMsg.C2SUseShipSkin(11, 0));
-		Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo != null));
-		Assert.Equal(1, Game.CVMgr.getShipSkinInfo(11).active);
+			CVSkinList bag = SkinItem(2, 11);
+			bag.OnClickSkinItem();
+			bag.OnClickUseBtn();
+			Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo != null));
+			Assert.Equal(1, Game.CVMgr.getShipSkinInfo(11).active);
+			// asked again, the skins come as the server keeps them
+			S2CShipSkinInfo before = Game.CVMgr.ShipSkinInfo;
+			Assert.True(GameSendMsg.C2SShipSkinInfo());
+			Assert.True(Pump(() => Game.CVMgr.ShipSkinInfo != before));
+			Assert.Equal(1, Game.CVMgr.getShipSkinInfo(11).inUse);
+			Assert.False(Game.CVMgr.haveNewSkin());
 
-		Assert.True(GameSendMsg.C2SBuyShipSkin(12));
-		Assert.True(GameSendMsg.C2SUseShipSkin(12, 0));
-		Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo.currSkinInfo.skinId == 12));
-		Assert.Equal(0, Game.CVMgr.getShipSkinInfo(11).inUse);
+			SkinItem(1, 12).OnClickBuyBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.CVMgr.HaveSkin(12)));
+			SkinItem(2, 12).OnClickUseBtn();
+			Assert.True(Pump(() => Game.CVMgr.CurShipSkinInfo.currSkinInfo.skinId == 12));
+			Assert.Equal(0, Game.CVMgr.getShipSkinInfo(11).inUse);
+		});
+	}
+
+	/// <summary>
+	/// The decompose box (DecomposeTips) over the city's screen for the carrier, as the carrier's
+	/// decompose screen opens it (CVDecomposeUI.ClickDecomposeOK, its formation not in use), and
+	/// its decompose button (ClickDecomposeBtn).
+	/// </summary>
+	private static void Decompose(int produceId)
+	{
+		GameObject box = StandInScene.CreateRoot("DecomposeTips", 1, typeof(DecomposeTips));
+		box.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+		box.SetActive(true);
+		box.GetComponent<DecomposeTips>().InitDecomposeTips(produceId);
+		Assert.Equal("Decompose the carrier", box.GetComponent<DecomposeTips>().Title.text);
+		box.GetComponent<DecomposeTips>().ClickDecomposeBtn();
+		UnityEngine.Object.DestroyImmediate(box);
 	}
 
 	/// <summary>
@@ -480,47 +844,172 @@ public class FleetTests : GameSession
 	[Fact]
 	public void DecomposingACarrierGivesEquipmentButTheLastIsKept()
 	{
-		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(CV));
-		int bought = BuyCarrier();
-
-		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(bought));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		WithCityScreen(() =>
+		{
+			Decompose(CV);
+			int bought = BuyCarrier();
+			Decompose(bought);
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		});
 		Assert.Equal(FleetHandlers.FIRST_EQUIPS[0][1] + 1, Game.CVMgr.GetOwnEquipmentNum(FleetHandlers.DECOMPOSE_DROP_ITEM));
 		Assert.NotNull(Game.CVMgr.GetCVInfoByProduceId(CV));
 	}
 
 	/// <summary>
-	/// The equipment upgrade panel (EquipmentUpgradePanel.ForceUpgradeBtn) turns a piece in the
-	/// bag into the next level's piece.
+	/// The carrier sale box (CVSellMsgBox, on a carrier leading no formation, its CVData CVSale
+	/// shown): its OK (OnClickOkBtn) asks again, its second OK (OnClickAgainOkBtn) sells the carrier
+	/// for that gold.
+	/// </summary>
+	[Fact]
+	public void ACarrierIsSoldForItsSalePrice()
+	{
+		int bought = BuyCarrier();
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		ExlRow row = ExlDataMgr.CVData.GetRowById(FleetHandlers.FIRST_CV_INFO_ID);
+		GameObject box = StandInScene.CreateRoot("CVSellMsgBox", 1, typeof(CVSellMsgBox));
+		_Screens.Add(box);
+		box.SetActive(true);
+		CVSellMsgBox sale = box.GetComponent<CVSellMsgBox>();
+		sale.Init(bought, ExlField_CVData.GetName(FleetHandlers.FIRST_CV_INFO_ID), (int)row.GetRowField(ExlField_CVData.CVSale), row, Game.CVMgr.GetCVInfoByProduceId(bought).state);
+		int shown = int.Parse(sale.CanGetNumLabel.text.TrimStart('+'), System.Globalization.NumberStyles.AllowThousands);
+		sale.OnClickOkBtn();
+		sale.OnClickAgainOkBtn();
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(bought) == null));
+		Assert.Equal(gold + shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+	}
+
+	/// <summary>
+	/// The carrier equipment's drop-down panel (DropDownPanel) in its upgrade state, on a piece of
+	/// the bag: its level-up button (UpgradeLevelClick) opens the upgrade panel
+	/// (EquipmentUpgradePanel) on the piece's EquipmentLevelUp row, which shows its path's material
+	/// and uranium; its button (OnClickUpLevel) turns the piece into that path's next level piece
+	/// for them.
 	/// </summary>
 	[Fact]
 	public void EquipmentUpgradeTurnsAPieceIntoTheNextLevel()
 	{
-		Assert.True(GameSendMsg.C2SCVEquipUpLv(EQUIP, 3002));
-		Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3002) == 2));
-		Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+		// the upgrade panel: its three next-level slots (a toggle named by the slot's index, a plus
+		// label, ground, background, selection, level), attribute rows and one material slot
+		Prefab("Prefabs/Equipment/EquipmentUpgradePrefab", typeof(EquipmentUpgradePanel));
+		EquipmentUpgradePanel prefab = _Prefabs["Prefabs/Equipment/EquipmentUpgradePrefab"].GetComponent<EquipmentUpgradePanel>();
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject slot = StandInScene.CreateRoot("Next" + i, 1, typeof(UITexture));
+			slot.transform.parent = prefab.NextGrid.transform;
+			Type[] parts = { typeof(UIButton), typeof(UILabel), typeof(UISprite), typeof(UISprite), typeof(UIWidget), typeof(UILabel) };
+			for (int c = 0; c < parts.Length; c++)
+			{
+				GameObject part = StandInScene.CreateRoot(c == 0 ? "Toggle" + i : "Part", 0, parts[c]);
+				part.transform.parent = slot.transform;
+				part.SetActive(true);
+			}
+		}
+		prefab.Atr = AttributeRows(prefab.transform);
+		prefab.NeedItems = new[] { StandInScene.CreateRoot("Material", 1, typeof(EquipUpgradeMaterItemUI)).GetComponent<EquipUpgradeMaterItemUI>() };
+		prefab.NeedItems[0].transform.parent = prefab.transform;
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		// the path's material
+		Assert.True(GMCommon.Execute("additem 3201 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 1));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		WithCityScreen(() =>
+		{
+			DropDownPanel drop = DropDown();
+			drop.Init(EQUIP, true, false, true, false, ButtonMakeState.Upgrade);
+			drop.UpgradeLevelClick();
+			EquipmentUpgradePanel upgrade = WorldUIMain.Instance.GetComponentInChildren<EquipmentUpgradePanel>();
+			int shown = int.Parse(upgrade.BtnLab.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			upgrade.OnClickUpLevel();
+			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3004) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
+			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 0));
+		});
 	}
 
 	/// <summary>
-	/// The forge's make-now button (EquipmentComBinUI.ClickNowCraft) makes the recipe's piece at
-	/// once: it comes into the equipment list; its make button (ClickNormalCraft) starts a forging
-	/// queue of the recipe (EquipmentMake) instead, one at a time; a piece with no recipe is not
-	/// forged.
+	/// The drop-down panel's quality-up button (UpgradeQualityClick) opens the quality panel
+	/// (EquipUpgradeQualityPanel: attribute rows, one material slot) on the piece's
+	/// EquipmentQualityUp row, which shows its material and uranium; its button (OnClickUpLevel)
+	/// turns the piece into the next quality's piece for them.
+	/// </summary>
+	[Fact]
+	public void EquipmentQualityUpTurnsAPieceIntoTheNextQuality()
+	{
+		Prefab("Prefabs/Equipment/EquipmentImproveQualityPrefab", typeof(EquipUpgradeQualityPanel));
+		EquipUpgradeQualityPanel prefab = _Prefabs["Prefabs/Equipment/EquipmentImproveQualityPrefab"].GetComponent<EquipUpgradeQualityPanel>();
+		prefab.Atr = AttributeRows(prefab.transform);
+		prefab.NeedItems = new[] { StandInScene.CreateRoot("Material", 1, typeof(EquipUpgradeMaterItemUI)).GetComponent<EquipUpgradeMaterItemUI>() };
+		prefab.NeedItems[0].transform.parent = prefab.transform;
+		prefab.tweens = new TweenAlpha[0];
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		Assert.True(GMCommon.Execute("additem 3201 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 1));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		WithCityScreen(() =>
+		{
+			DropDownPanel drop = DropDown();
+			drop.Init(EQUIP, true, false, false, true, ButtonMakeState.Upgrade);
+			drop.UpgradeQualityClick();
+			EquipUpgradeQualityPanel quality = WorldUIMain.Instance.GetComponentInChildren<EquipUpgradeQualityPanel>();
+			int shown = int.Parse(quality.BtnLab.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			quality.OnClickUpLevel();
+			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3003) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
+			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 0));
+		});
+	}
+
+	/// <summary>The forge's effects, its title and its equipment list's piece.</summary>
+	private void ForgePrefabs()
+	{
+		Prefab("Prefabs/EquipMentUI/EquipmentSmallEffect");
+		Prefab("Prefabs/EquipMentUI/EquipmentLongEffect");
+		Prefab("Prefabs/CommonPrefab/CommonUITitleSmall", typeof(CommonUITitleSmall));
+		Prefab("Prefabs/EquipMentUI/EquipItemList", typeof(EquipItemList), typeof(UIDragScrollView));
+	}
+
+	/// <summary>
+	/// The forge screen (EquipmentComBinUI) opened (made active) on the recipe that the recipe
+	/// list's card (EquipMentMakingListUI, its craft button ClickCraftBtn) hands it, for the test.
+	/// </summary>
+	private void WithForge(Action<EquipmentComBinUI> test)
+	{
+		ForgePrefabs();
+		WithCityScene(() =>
+		{
+			GameObject card = StandInScene.CreateRoot("EquipMentMakingListUI", 1, typeof(EquipMentMakingListUI));
+			card.SetActive(true);
+			card.GetComponent<EquipMentMakingListUI>().Init(ExlDataMgr.EquipmentMake.GetRowById(5001), ExlDataMgr.Equipment.GetRowById(5001), 5001);
+			card.GetComponent<EquipMentMakingListUI>().ClickCraftBtn();
+			GameObject forge = StandInScene.CreateRoot("EquipmentComBinUI", 2, typeof(EquipmentComBinUI));
+			forge.SetActive(true);
+			test(forge.GetComponent<EquipmentComBinUI>());
+			UnityEngine.Object.DestroyImmediate(forge);
+			UnityEngine.Object.DestroyImmediate(card);
+		});
+	}
+
+	/// <summary>
+	/// A piece with no recipe is not forged; the forge's make-now button (EquipmentComBinUI
+	/// .ClickNowCraft) makes the recipe's piece at once: it comes into the equipment list; its make
+	/// button (ClickNormalCraft) starts a forging queue of the recipe (EquipmentMake) instead.
 	/// </summary>
 	[Fact]
 	public void TheForgeMakesAPieceAtOnceOrInAForgingQueue()
 	{
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(9999, 0));
-		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
-		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(9999, 1));
-		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
+		WithForge(forge => forge.ClickNowCraft());
 		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
-		// as the forge's screens read it: the piece, its quality and level (EquipmentComBinUI), its name (QueueTimeList)
-		Assert.Equal(new[] { "5001", "1", "Cannon", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING).args.values);
-		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_FORGING));
 		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
 		Assert.Equal(1, Game.EquipmentMgr.EquipmentList[0].equip.level);
+		WithForge(forge => forge.ClickNormalCraft());
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
+		// as the forge's screens read it: the piece, its quality and level (EquipmentComBinUI), its name (QueueTimeList)
+		Assert.Equal(new[] { "5001", "1", "Cannon", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING).args.values);
+		Assert.Single(Game.EquipmentMgr.EquipmentList);
 	}
 
 	private static PBItem Piece(int id, int quality, int level)
@@ -542,30 +1031,66 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The shipyard's unlock-now button (ShipFactoryWarShipLock.OnClickUnlockNowBtn2) unlocks the
-	/// warship's research at once; it is unlocked once only.
+	/// The shipyard's lock panel (ShipFactoryWarShipLock), as the shipyard shows a warship not yet
+	/// unlocked (its Ship row's NeedSkill names the Unlock row), with its need rows and price widget.
+	/// </summary>
+	private void WithLockPanel(Action<ShipFactoryWarShipLock> test)
+	{
+		Prefab("Prefabs/CityUI/ShipRequireItem", typeof(CityBUildingRequireItemMgr));
+		Prefab("Prefabs/CommonPrefab/CommonCostGold", typeof(CommonCostGold));
+		GameObject yard = Shipyard(1);
+		ShipFactoryWarShipLock panel = yard.GetComponent<ShipFactoryUI>().LockPanel;
+		panel.LockNeedParent.AddComponent<UITable>();
+		WithCityScreen(() =>
+		{
+			yard.SetActive(true);
+			test(panel);
+			UnityEngine.Object.DestroyImmediate(yard);
+		});
+	}
+
+	/// <summary>
+	/// The lock panel's unlock-now button (ShipFactoryWarShipLock.OnClickUnlockNowBtn, its gold
+	/// confirm switch RoleData[209] off for a new role) unlocks the warship's research at once for
+	/// the gold it shows; it is unlocked once only.
 	/// </summary>
 	[Fact]
 	public void AWarshipIsUnlockedOnceWithGold()
 	{
-		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 301));
-		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 301));
-		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 302));
-		Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(302)));
-		Assert.Equal(new[] { 301, 302 }, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		WithLockPanel(panel =>
+		{
+			panel.Init(1, ExlDataMgr.Ship.GetRowById(1), false);
+			int shown = int.Parse(panel.UnlockNowNeedGoldLab.transform.parent.GetComponentInChildren<CommonCostGold>(true).NewGoldLabel.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			panel.OnClickUnlockNowBtn();
+			Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301)));
+			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			panel.OnClickUnlockNowBtn();
+			panel.Init(2, ExlDataMgr.Ship.GetRowById(2), false);
+			panel.OnClickUnlockNowBtn();
+			Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(302)));
+			Assert.Equal(new[] { 301, 302 }, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+		});
 	}
 
 	/// <summary>
-	/// The shipyard's unlock button (ShipFactoryWarShipLock.OnClickUnlockBtn) starts the unlock in
+	/// The lock panel's unlock button (ShipFactoryWarShipLock.OnClickUnlockBtn) starts the unlock in
 	/// the queue of the warship's kind (the Unlock row's group: BB, CC, DD) instead of unlocking it;
 	/// one unlock of a kind runs at a time.
 	/// </summary>
 	[Fact]
 	public void TimedUnlockRunsInTheQueueOfTheWarshipsKind()
 	{
-		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
+		WithLockPanel(panel =>
+		{
+			panel.Init(1, ExlDataMgr.Ship.GetRowById(1), false);
+			panel.OnClickUnlockBtn();
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
+			panel.Init(3, ExlDataMgr.Ship.GetRowById(3), false);
+			panel.OnClickUnlockBtn();
+		});
 		Assert.True(GameSendMsg.C2SUnlockSkill(3, 302));
-		Assert.True(GameSendMsg.C2SUnlockSkill(0, 303));
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP) != null));
 		Assert.Equal(new[] { "1", "301", "1" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP).args.values);
 		Assert.Single(Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BBSHIP));
@@ -573,15 +1098,19 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The research button (StrengthenOneSkill.ClickResearch) starts a science queue for the
-	/// research instead of raising its level; a skill runs once, two queues at most, and a level
-	/// with no Skill row is not researched.
+	/// The research window's research button (StrengthenOneSkill.ClickResearch) starts a science
+	/// queue for the research instead of raising its level; a skill runs once, two queues at most,
+	/// and a level with no Skill row is not researched.
 	/// </summary>
 	[Fact]
 	public void TimedResearchRunsInAScienceQueue()
 	{
-		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
-		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null));
+		WithResearchWindow(skill =>
+		{
+			skill.InitOneSkill(null, "Research", 201, 0, null);
+			skill.ClickResearch();
+			Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null));
+		});
 		Assert.Equal("1", QueueTimeUI.GetCurrentResearchQueue(201).args.values[1]);
 		Assert.Equal(0, Game.AcademyMgr.GetLevel(201));
 
@@ -597,100 +1126,121 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// Waits until the queue's end has passed on the client's clock, moved on as the frame loop
-	/// (Global.Update) moves it, as the queue's countdown sees it.
-	/// </summary>
-	private static void WaitPast(PBQueueTimeInfo queue)
-	{
-		Assert.True(Pump(() =>
-		{
-			Game.UpdateLocalServerTime(0.01f);
-			return Game.GetServerTimeSeconds() / 1000 > queue.endTime;
-		}));
-	}
-
-	/// <summary>
-	/// The speed-up window (QueueTimeSpeedUp.ClickUseSpeedItem2, ClickUseSpeedItemMore) takes each
-	/// item's time (Item Arg1: 300 s for item 2001) off a research queue of 600 s; when the time is
-	/// used up the research reaches its level.
+	/// The speed-up window (QueueTimeSpeedUp) of a research queue of 600 s: the 5-minute item's row
+	/// sends it the item (ClickUseSpeedItem), which takes the item from the bag and its time (Item
+	/// Arg1: 300 s) off the queue; when the time is used up the research reaches its level.
 	/// </summary>
 	[Fact]
 	public void SpeedUpItemsFinishAResearchQueue()
 	{
-		Assert.True(GMCommon.Execute("additem 2001 3"));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 3));
+		Assert.True(GMCommon.Execute("additem 2001 1"));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
-		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202) != null));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1 && QueueTimeUI.GetCurrentResearchQueue(202) != null));
 		PBQueueTimeInfo queue = QueueTimeUI.GetCurrentResearchQueue(202);
 		int endTime = queue.endTime;
-
-		Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 2001, "0", 1));
-		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202).endTime == endTime - 300));
-		Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
-		Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 2001, "0", 2));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(202) == 1));
-		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(202));
+		WithCityScreen(() =>
+		{
+			GameObject window = StandInScene.CreateRoot("QueueTimeSpeedUp", 2, typeof(QueueTimeSpeedUp));
+			QueueTimeSpeedUp speedUp = window.GetComponent<QueueTimeSpeedUp>();
+			// its queue bar, item table and scroll view
+			StandInScene.FillReferences(speedUp.QueueListObj.AddComponent<QueueTimeList>(), 2);
+			speedUp.ItemParents.AddComponent<UITable>();
+			speedUp.ItemParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+			window.SetActive(true);
+			speedUp.InitQueueSpeedUp(queue.type, queue.index);
+			window.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202).endTime == endTime - 300));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
+			Assert.True(GMCommon.Execute("additem 2001 1"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
+			window.SendMessage("ClickUseSpeedItem", 2001, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(202) == 1));
+			Assert.Null(QueueTimeUI.GetCurrentResearchQueue(202));
+			UnityEngine.Object.DestroyImmediate(window);
+		});
 	}
 
 	/// <summary>
-	/// The forge's queue bar (QueueTimeBottomUI) reports the forging over when it is due: the piece
-	/// comes into the equipment list.
+	/// The test's frames run ahead of the clock: waits until the queue is due on the server's clock.
+	/// </summary>
+	private static void WaitDue(PBQueueTimeInfo queue)
+	{
+		while (DateTimeOffset.UtcNow.ToUnixTimeSeconds() < queue.endTime)
+		{
+			Thread.Sleep(50);
+		}
+	}
+
+	/// <summary>
+	/// The queue bar of the queue type (QueueTimeBuildList, the QueueTimeBottomUI prefab that the
+	/// forge's, the shipyard's and the dock's screens show), once the queue is due, counts it down as
+	/// the frames run, until done.
+	/// </summary>
+	private static void QueueBarUntil(QueueTimeType type, Func<bool> done)
+	{
+		WaitDue(Game.QueTimeMgr.GetQueueTimeInfo(type));
+		GameObject bar = StandInScene.CreateRoot("QueueTimeBottomUI", 2, typeof(QueueTimeBuildList));
+		bar.SetActive(true);
+		bar.GetComponent<QueueTimeBuildList>().InitQueueTimeBottomUI(type);
+		Assert.True(Frames(done));
+		UnityEngine.Object.DestroyImmediate(bar);
+	}
+
+	/// <summary>
+	/// The forge's queue bar reports the forging over when it is due: the piece comes into the
+	/// equipment list.
 	/// </summary>
 	[Fact]
 	public void ADueForgingQueueGivesThePiece()
 	{
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 0));
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
-		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING);
-		WaitPast(queue);
-		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
+		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.EquipmentMgr.EquipmentList.Count == 1);
 		Assert.Equal(5001, Game.EquipmentMgr.EquipmentList[0].equip.equip_id);
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING));
 	}
 
 	/// <summary>
-	/// The shipyard's queue bar (QueueTimeBuildList) reports the unlock over when it is due: the
-	/// warship is unlocked.
+	/// The shipyard's queue bar reports the unlock over when it is due: the warship is unlocked.
 	/// </summary>
 	[Fact]
 	public void ADueUnlockQueueUnlocksTheWarship()
 	{
 		Assert.True(GameSendMsg.C2SUnlockSkill(0, 301));
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
-		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP);
-		WaitPast(queue);
-		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301)));
+		QueueBarUntil(QueueTimeType.QUEUE_BBSHIP, () => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
 	}
 
 	/// <summary>
-	/// The science queue's countdown (QueueTimeStudyList.Update) reports the queue over when its
-	/// time (the Skill row's OriginalTime) is up: the queue ends and the research reaches its level;
-	/// a queue reported before its end runs on.
+	/// The science queue's bar (QueueTimeStudyList, as the quest item shows the first science
+	/// queue) reports the queue over when its time (the Skill row's OriginalTime) is up: the queue
+	/// ends and the research reaches its level; a queue reported before its end runs on.
 	/// </summary>
 	[Fact]
 	public void ADueResearchQueueEndsAndRaisesTheLevel()
 	{
-		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
+		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
 		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null && QueueTimeUI.GetCurrentResearchQueue(202) != null));
 		PBQueueTimeInfo early = QueueTimeUI.GetCurrentResearchQueue(202);
-		PBQueueTimeInfo due = QueueTimeUI.GetCurrentResearchQueue(201);
-		WaitPast(due);
-
 		Assert.True(GameSendMsg.C2SQueueTimeOver(early.type, early.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(GameSendMsg.C2SQueueTimeOver(due.type, due.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
+
+		WaitDue(QueueTimeUI.GetCurrentResearchQueue(201));
+		GameObject bar = StandInScene.CreateRoot("QueueTimeStudyList", 2, typeof(QueueTimeStudyList));
+		bar.SetActive(true);
+		bar.GetComponent<QueueTimeStudyList>().QueueTimeStudyInfo(QueueTimeType.QUEUE_SCIENCE);
+		Assert.True(Frames(() => Game.AcademyMgr.GetLevel(201) == 1));
+		UnityEngine.Object.DestroyImmediate(bar);
 		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(201));
 		Assert.NotNull(QueueTimeUI.GetCurrentResearchQueue(202));
 		Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
 	}
 
 	/// <summary>
-	/// A decomposed carrier takes the formation it leads with it; the formation's ships go back to
-	/// the barracks.
+	/// A carrier decomposed from its box (DecomposeTips) takes the formation it leads with it; the
+	/// formation's ships go back to the barracks.
 	/// </summary>
 	[Fact]
 	public void DecomposingAFlagshipDissolvesItsFormation()
@@ -701,29 +1251,37 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, bought));
 		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == bought && Game.BarrackMgr.GetShipNumById(1) == 0));
 
-		Assert.True(GameSendMsg.C2SAirCraftcarroerDecompose(bought));
+		WithCityScreen(() => Decompose(bought));
 		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 3 && Game.CVMgr.GetCVInfoByProduceId(bought) == null));
 		Assert.Null(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2));
 	}
 
 	/// <summary>
-	/// The plane decompose box (AirDecomposeUI.ClickDecomposeOk) takes a plane apart: it leaves the
-	/// hangar and its material comes into the bag.
+	/// The plane's decompose window (AirDecomposeUI, as the plane's info opens it), whose confirm
+	/// box's OK sends it ClickDecomposeOk, takes the plane apart: it leaves the hangar and its
+	/// material comes into the bag.
 	/// </summary>
 	[Fact]
 	public void DecomposingAPlaneGivesItsMaterial()
 	{
 		Assert.Single(Game.AirPlaneMgr.AirPlaneList);
-		Assert.True(GameSendMsg.C2SPlaneDecompose(FleetHandlers.FIRST_PLANE_PRODUCE_ID));
+		// the window's rows of what the plane gives
+		Prefab("Prefabs/Decompose/DecomposeParent", typeof(DecomposeParent));
+		Prefab("Prefabs/Decompose/DecomposeItem", typeof(DecomposeItem));
+		GameObject window = StandInScene.CreateRoot("AirDecomposeUI", 2, typeof(AirDecomposeUI));
+		window.SetActive(true);
+		window.GetComponent<AirDecomposeUI>().InitDecomposeUI(Game.AirPlaneMgr.AirPlaneList[0]);
+		window.SendMessage("ClickDecomposeOk", SendMessageOptions.RequireReceiver);
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
 		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
+		UnityEngine.Object.DestroyImmediate(window);
 	}
 
 	/// <summary>
 	/// The plane chip window (AirChipMakeUI), opened on a chip of the chips' bag as its card opens it
 	/// (AirChipItemList.OnClick), counts the plane materials of its AirPlaneMake row in their bag; its
 	/// make button (AirMakeClick) takes the chip, the materials and the uranium and starts the forging
-	/// queue of the row's plane, which joins the hangar when the queue is over.
+	/// queue of the row's plane, which joins the hangar when the queue bar reports it over.
 	/// </summary>
 	[Fact]
 	public void APlaneIsMadeFromItsChipInTheForgingQueue()
@@ -744,14 +1302,9 @@ public class FleetTests : GameSession
 		// the attack area's cell and the buff the plane's info shows
 		Prefab("Prefabs/Factory/AttackAreaGrid", typeof(UISprite));
 		Prefab("Prefabs/Factory/AirBufferItem", typeof(UISprite), typeof(AirBufferItem));
-		WithCityScreen(() =>
+		WithCityScene(() =>
 		{
-			// the window as the card opens it over the city's screen, with its guide and the scene
-			// objects that the screen shows when its panels close
-			GameObject[] scene = { StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr)), StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit)), StandInScene.CreateRoot("World", 1, typeof(World)) };
-			Array.ForEach(scene, o => o.SetActive(true));
-			WorldUIMain.Instance.UIObjects = new GameObject[0];
-			WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
+			// the window as the card opens it over the city's screen
 			GameObject window = StandInScene.CreateRoot("AirChipMakeUI", 2, typeof(AirChipMakeUI));
 			window.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
 			AirChipMakeUI ui = window.GetComponent<AirChipMakeUI>();
@@ -761,7 +1314,6 @@ public class FleetTests : GameSession
 			ui.Init(chip, row, chip.num, CHIP);
 			ui.AirMakeClick();
 			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
-			Array.ForEach(scene, UnityEngine.Object.DestroyImmediate);
 			Array.ForEach(ui.Materials, m => UnityEngine.Object.DestroyImmediate(m.gameObject));
 			UnityEngine.Object.DestroyImmediate(window);
 		});
@@ -770,9 +1322,7 @@ public class FleetTests : GameSession
 		Assert.Equal(row.GetRowField(ExlField_AirPlaneMake.MakePlaneID).ToString(), queue.args.values[1]);
 		Assert.True(Pump(() => !Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num > 0) && Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(materials[0])) == 0));
 		Assert.Equal(uranium - (int)row.GetRowField(ExlField_AirPlaneMake.NeedUranium), Singleton<Game>.Instance.ClientRoleInfo.uranium);
-		WaitPast(queue);
-		Assert.True(GameSendMsg.C2SQueueTimeOver(queue.type, queue.index, DateTime.UtcNow.Ticks, "0"));
-		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 2));
+		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.AirPlaneMgr.AirPlaneList.Count == 2);
 		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.FindAll(p => p.plane.plane_id == (int)row.GetRowField(ExlField_AirPlaneMake.MakePlaneID)).Count);
 	}
 
@@ -812,8 +1362,10 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The talent training's speed-up window (PowerAreaSpeedUpUI, its item's ClickUseSpeedItem) takes
-	/// the speed-up item from the bag and its time (Item Arg1: 300 s for item 2001) off the training.
+	/// The building's hero list opened to train (PowerAreaHeroUI.ClickReplaceBtn) starts the found
+	/// talent's training; the training's speed-up window (PowerAreaSpeedUpUI, its item's
+	/// ClickUseSpeedItem) takes the speed-up item from the bag and its time (Item Arg1: 300 s for
+	/// item 2001) off the training.
 	/// </summary>
 	[Fact]
 	public void TalentSpeedUpTakesItsItemFromTheBag()
@@ -823,8 +1375,14 @@ public class FleetTests : GameSession
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
 		Assert.True(GameSendMsg.C2SFindHero(building));
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
-		Assert.True(GameSendMsg.C2SExperenceHeroNew(building, Game.PowerAreaMgr.GetBuildingInfo(building).members[0].memberId));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId != 0));
+		// the building's hero list opened to train (option 1), its button on the talent chosen
+		Prefab("Prefabs/PowerArea/PowerAreaHeroItem", typeof(PowerAreaHeroItem));
+		GameObject list = StandInScene.CreateRoot("PowerAreaHeroUI", 1, typeof(PowerAreaHeroUI));
+		list.SetActive(true);
+		list.GetComponent<PowerAreaHeroUI>().InitPowerAreaHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+		list.GetComponent<PowerAreaHeroUI>().ClickReplaceBtn();
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId == Game.PowerAreaMgr.GetBuildingInfo(building).members[0].memberId));
+		UnityEngine.Object.DestroyImmediate(list);
 		Assert.True(GMCommon.Execute("additem 2001 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
 
@@ -839,7 +1397,7 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The formation screen (DockFormationInfo) of a formation led by a carrier: its state button
+	/// The formation screen (DockFormationInfo) of formation 2, led by a carrier: its state button
 	/// (ClickState) readies it, its auto button (ClickAutoAdd) fills each warship grid from the
 	/// barracks up to the carrier's command (the screen offers it once a grid holds a kind it has
 	/// more of), and pressed again empties the grids.
@@ -848,39 +1406,28 @@ public class FleetTests : GameSession
 	public void FormationAutoFillTakesTheBarracksUpToTheCarriersCommand()
 	{
 		Build(1, 50);
-		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
-		Assert.True(GameSendMsg.C2SForMationWarShip(1, Grid(1, 1, 1)));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV && Game.BarrackMgr.GetShipNumById(1) == 49));
-		int command = ExlField_CVData.GetCommandRealValue(FleetHandlers.FIRST_CV_INFO_ID, 1) + ExlField_CVQualityNew.GetQualityAttriValue(FleetHandlers.FIRST_CV_INFO_ID, 1, 11, 0);
-
-		// the carrier list's item and its model's prefabs
-		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
-		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(1, 1, 1)));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV && Game.BarrackMgr.GetShipNumById(1) == 49));
+		int command = Command();
 		WithCityScreen(() =>
 		{
-			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo));
-			// the prefab's grid rows and its state button's button
-			screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
-			screen.GetComponent<DockFormationInfo>().ChangStateBtn.AddComponent<UIButton>();
-			screen.SetActive(true);
-			// its Start listens to the formation's updates
-			StandInPlayer.Frame();
-			DockFormationInfo info = screen.GetComponent<DockFormationInfo>();
-			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1);
-			// no formation stands guard: the state button asks first
+			DockFormationInfo info = FormationScreen();
+			info.InitFormationInfo(Formation(2), 2);
+			// its first grid's kind is not that of the formation on alert: the state button asks first
 			info.ClickState();
 			ConfirmMessageBox();
 			Assert.True(Pump(() => info.State == (int)eFormationState.JUNYING_STATE_SET));
 			info.ClickAutoAdd();
 			// the grid's kind up to the command, the empty grids in turn with what is left
-			Assert.True(Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).ship.Find(g => g.gridId == 1).num == command));
-			S2CWarShipFormation filled = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
+			Assert.True(Pump(() => Formation(2).ship.Find(g => g.gridId == 1).num == command));
+			S2CWarShipFormation filled = Formation(2);
 			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 			Assert.Equal(command, filled.ship.Find(g => g.gridId == 2).num);
 			Assert.Equal(50 - 2 * command, filled.ship.Find(g => g.gridId == 3).num);
 			info.ClickAutoAdd();
 			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 50));
-			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		});
 	}
 
@@ -1049,23 +1596,34 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The gold carrier upgrade offer (S2CCVBuyAndUpTime, open from the role's first second) lets
-	/// the upgrade box's buy button (CvGoldBuyItem.ClickBuyBt) make the gold carrier B (10007,
-	/// bought) its next kind (CVData NextCVID, A) for that kind's gold price; the offer is taken.
+	/// The carrier list's item of the gold carrier B (CVResearchList, 10007, bought with gold:
+	/// CVData BuyWay 1) buys it for its GoldPrice (OnClickBuyBtn). The gold carrier upgrade offer
+	/// (S2CCVBuyAndUpTime, open from the role's first second) lets the upgrade box's buy button
+	/// (CvGoldBuyItem.ClickBuyBt) make it its next kind (CVData NextCVID, A) for that kind's gold
+	/// price; the offer is taken.
 	/// </summary>
 	[Fact]
 	public void CarrierGoldUpgradeMakesTheNextKind()
 	{
 		const int GOLD_CARRIER = 10007;
-		Assert.True(GameSendMsg.C2SBuyCV(GOLD_CARRIER));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(GOLD_CARRIER) != null && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
-		int carrier = Game.CVMgr.GetCVInfo(GOLD_CARRIER).produceId;
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		int next = (int)ExlDataMgr.CVData.GetRowById(GOLD_CARRIER).GetRowField(ExlField_CVData.NextCVID);
-		int price = int.Parse(ExlDataMgr.CVData.GetRowById(next).GetRowField(ExlField_CVData.GoldPrice).ToString());
 		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
 		Prefab("Prefabs/Base/CVBaseStarsPrefab", typeof(UISprite));
 		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		WithCityScreen(() =>
+		{
+			GameObject item = StandInScene.CreateRoot("CVResearchList", 2, typeof(CVResearchList));
+			_Screens.Add(item);
+			item.SetActive(true);
+			item.GetComponent<CVResearchList>().Init(ExlDataMgr.CVData.GetRowById(GOLD_CARRIER));
+			item.GetComponent<CVResearchList>().OnClickBuyBtn();
+		});
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(GOLD_CARRIER) != null && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
+		Assert.Equal(gold - ExlField_CVData.GetReceiveCVPriceGold(GOLD_CARRIER), Singleton<Game>.Instance.ClientRoleInfo.gold);
+		int carrier = Game.CVMgr.GetCVInfo(GOLD_CARRIER).produceId;
+		gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		int next = (int)ExlDataMgr.CVData.GetRowById(GOLD_CARRIER).GetRowField(ExlField_CVData.NextCVID);
+		int price = int.Parse(ExlDataMgr.CVData.GetRowById(next).GetRowField(ExlField_CVData.GoldPrice).ToString());
 		WithCityScreen(() =>
 		{
 			GameObject box = StandInScene.CreateRoot("CvGoldBuyItem", 3, typeof(CvGoldBuyItem), typeof(UIPanel));
@@ -1085,32 +1643,45 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The research window (StrengthenOneSkill) over the city's screen, with its need rows and the
+	/// city screen's queue bar, whose free research time it reads.
+	/// </summary>
+	private void WithResearchWindow(Action<StrengthenOneSkill> test)
+	{
+		Prefab("Prefabs/LabImproved/LabRequireitem", typeof(LabRequireitem));
+		WithCityScreen(() =>
+		{
+			GameObject queues = StandInScene.CreateRoot("QueueTimeUI", 1, typeof(QueueTimeUI));
+			queues.SetActive(true);
+			GameObject window = StandInScene.CreateRoot("StrengthenOneSkill", 1, typeof(StrengthenOneSkill));
+			window.SetActive(true);
+			test(window.GetComponent<StrengthenOneSkill>());
+			UnityEngine.Object.DestroyImmediate(window);
+			UnityEngine.Object.DestroyImmediate(queues);
+		});
+	}
+
+	/// <summary>
 	/// The research window's gold button (StrengthenOneSkill.ClickImmediatelyBtn, its gold confirm
 	/// switch RoleData[209] off for a new role) raises the research a level at once for the gold
-	/// it shows.
+	/// it shows, each time it is pressed.
 	/// </summary>
 	[Fact]
 	public void ResearchGoldButtonRaisesTheLevelForTheGoldShown()
 	{
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		// the window's need rows
-		Prefab("Prefabs/LabImproved/LabRequireitem", typeof(LabRequireitem));
-		WithCityScreen(() =>
+		WithResearchWindow(skill =>
 		{
-			// the city screen's queue bar, whose free research time the window reads
-			GameObject queues = StandInScene.CreateRoot("QueueTimeUI", 1, typeof(QueueTimeUI));
-			queues.SetActive(true);
-			GameObject window = StandInScene.CreateRoot("StrengthenOneSkill", 1, typeof(StrengthenOneSkill));
-			window.SetActive(true);
-			StrengthenOneSkill skill = window.GetComponent<StrengthenOneSkill>();
 			skill.InitOneSkill(null, "Research", 201, 0, null);
 			int shown = int.Parse(skill.GoldNum.text, System.Globalization.NumberStyles.AllowThousands);
 			Assert.True(shown > 0);
 			skill.ClickImmediatelyBtn();
 			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 1));
 			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
-			UnityEngine.Object.DestroyImmediate(window);
-			UnityEngine.Object.DestroyImmediate(queues);
+			skill.InitOneSkill(null, "Research", 201, 1, null);
+			skill.ClickImmediatelyBtn();
+			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 2));
+			Assert.Single(Game.AcademyMgr.AcademySkillList);
 		});
 	}
 
@@ -1155,15 +1726,10 @@ public class FleetTests : GameSession
 		// the repair box, the windows' backdrop, the carrier list's item and its model's prefabs
 		Prefab("Prefabs/Base/CVCureBox", typeof(CVCureBox));
 		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
-		Prefab("Prefabs/Dock/DockChooseACList", typeof(DockChooseACList));
-		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
 		WithCityScreen(() =>
 		{
 			// the screen's panel, which the carrier cards centre in
-			GameObject screen = StandInScene.CreateRoot("DockFormationInfo", 2, typeof(DockFormationInfo), typeof(UIPanel));
-			screen.GetComponent<DockFormationInfo>().FormationShips = new DockFormationShip[0];
-			screen.SetActive(true);
-			DockFormationInfo info = screen.GetComponent<DockFormationInfo>();
+			DockFormationInfo info = FormationScreen();
 			info.InitSendArmy(new PBRss { type = 11, point = new PBPoint { x = p[0], y = p[1] } }, pirate.x, pirate.y);
 			info.InitFormationInfo(Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1), 1, true);
 			// the carrier cards centre on the formation's carrier a moment after they are laid out
@@ -1179,7 +1745,7 @@ public class FleetTests : GameSession
 			Assert.Equal(CVMgr.STATE_CURE, carrier.state);
 			Assert.True(carrier.currentHp < Game.CVMgr.GetCVHpByCvId(carrier));
 			then(info, carrier);
-			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		});
 	}
 
@@ -1203,8 +1769,6 @@ public class FleetTests : GameSession
 			int shown = int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands);
 			Assert.Equal(Math.Max(1, (carrier.needTime + 59) / 60) * int.Parse(ExlField_GameConfig.GetArg2(73)), shown);
 			UnityEngine.Object.DestroyImmediate(info.gameObject);
-			// the formation on alert, as the server names it (GetAlertFormationID)
-			Game.DockMgr.InitAlertFormation(1);
 			GameObject alert = StandInScene.CreateRoot("DockRedLightAlert", 2, typeof(DockRedLightAlert));
 			alert.GetComponent<DockRedLightAlert>().ClickFixBtn();
 			Assert.Equal(shown, int.Parse(box.NeedNumLabel.text, System.Globalization.NumberStyles.AllowThousands));
@@ -1243,9 +1807,7 @@ public class FleetTests : GameSession
 		Assert.True(GameSendMsg.SendC2S_EQUIP_CONBINE(5001, 1));
 		Assert.True(Pump(() => Game.EquipmentMgr.EquipmentList.Count == 1));
 		int piece = Game.EquipmentMgr.EquipmentList[0].item_id;
-		// the forge's effects
-		Prefab("Prefabs/EquipMentUI/EquipmentSmallEffect");
-		Prefab("Prefabs/EquipMentUI/EquipmentLongEffect");
+		ForgePrefabs();
 		GameObject forge = StandInScene.CreateRoot("EquipmentComBinUI", 2, typeof(EquipmentComBinUI));
 		forge.SetActive(true);
 		try
