@@ -536,7 +536,7 @@ namespace GameServer
 			after.roleAirCraft = account.Fleet.Carriers();
 			after.roleFormation = account.Fleet.Formations();
 			after.Allunlock = account.Fleet.Unlocked();
-			after.defend = new PBInt();
+			after.defend = new PBInt { value = FleetHandlers.ALERT_FORMATION };
 			after.allOut = new PBInt();
 			after.autoDefend = new PBInt();
 			after.isAttack = new PBInt();
