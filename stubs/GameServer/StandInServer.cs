@@ -40,16 +40,18 @@ namespace GameServer
 			public Dictionary<int, PBRoleInfo> Roles = new Dictionary<int, PBRoleInfo>();
 			public Dictionary<int, string> Binds = new Dictionary<int, string>();	// platform (bind type) -> its account id
 			public CityUiHandlers CityUi = new CityUiHandlers();
-			public WorldWarHandlers WorldWar = new WorldWarHandlers();
+			/// <summary>The world map's part: what players share on the map is one for the server (WorldWarHandlers.Shared).</summary>
+			public WorldWarHandlers WorldWar;
 			public FleetHandlers Fleet = new FleetHandlers();
 			public EventsShopHandlers EventsShop = new EventsShopHandlers();
 			public GmCommands Gm = new GmCommands();
 			/// <summary>What players share (mail, chat, friends, alliances, rankings): one for the server.</summary>
 			public SocialHandlers Social;
 
-			public Account(SocialHandlers social)
+			public Account(SocialHandlers social, WorldWarHandlers.Shared world)
 			{
 				Social = social;
+				WorldWar = new WorldWarHandlers(world);
 				// an item used from the bag gives the city its buff
 				EventsShop.ItemUsed = CityUi.ItemUsed;
 				// the city's speed-ups, resource items and rewards take and give items of the bag
@@ -90,6 +92,7 @@ namespace GameServer
 		/// <summary>The game-server connections whose role is in the game.</summary>
 		private readonly List<Client> _InGame = new List<Client>();
 		private readonly SocialHandlers _Social = new SocialHandlers();
+		private readonly WorldWarHandlers.Shared _World = new WorldWarHandlers.Shared();
 		private Timer _Tick;
 		private long _NextUserId = 10000;
 		private long _NextRoleId = 500000;
@@ -309,7 +312,7 @@ namespace GameServer
 				login.is_first_login = (bind != null ? _AccountsByBind.TryGetValue(bind, out account) : _AccountsByDevice.TryGetValue(device, out account)) ? 0 : 1;
 				if (account == null)
 				{
-					account = new Account(_Social) { UserId = ++_NextUserId };
+					account = new Account(_Social, _World) { UserId = ++_NextUserId };
 					if (bind != null)
 					{
 						account.Binds[request.auth_type] = request.other_id;

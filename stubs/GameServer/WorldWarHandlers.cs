@@ -1,13 +1,16 @@
-// Stands in for the game server's world map part (not rebuilt): the lands of the map (the role's
-// city, a few resource points), the role's marches, which move on by themselves as their time runs
+// Stands in for the game server's world map part (not rebuilt): the lands of the map (the roles'
+// cities, a few resource points and who gathers there), shared by the roles of the server with the wonder's
+// titles and the alliances' league sign-ups and storm war times (Shared; a land's change is pushed to the
+// other roles), and each role's own: its marches, which move on by themselves as their time runs
 // out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate, scout a
 // land and send its report mail, give a donation to the alliance's science at its tower (the social
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
-// something, an attack on pirates only to a pirate base), its recall (for the recall item or its gold) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
+// something, an attack on pirates only to a pirate base), its recall (for the recall item or its gold), a gathering's
+// return home (with what it gathered so far), a march's speed-up (its item) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the role's alliance signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
+// battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -21,6 +24,10 @@ namespace GameServer
 	{
 		/// <summary>Where a role's city stands before it teleports (land point).</summary>
 		public const int CITY_X = 256, CITY_Y = 1000;
+		/// <summary>The lands between two roles' cities placed side by side.</summary>
+		public const int CITY_GAP = 3;
+		/// <summary>The state of a resource point that a march gathers at (WorldLandResUIInfo: its gatherer's).</summary>
+		public const int LAND_HELD = 2;
 		/// <summary>Land types of the map's buildings: a player city, a resource point.</summary>
 		public const int TYPE_CITY = 5, TYPE_RESOURCE = 7;
 		/// <summary>Resource points on the map: land x, land y, level, the resource they give (4 oil, 3 electric, 2 uranium, as PBReward's type), how much, and the seconds a march gathers it.</summary>
@@ -70,6 +77,8 @@ namespace GameServer
 		public const int MELEE_X = 512, MELEE_Y = 512;
 		/// <summary>The item whose use takes the city to a cross-server world (CrossServerWindow, ItemSingle).</summary>
 		public const int MELEE_PASS = 215;
+		/// <summary>The march speed-up items (ItemCommon lets them be used on a moving march; their Item row's Arg1 the percent faster).</summary>
+		public static readonly int[] SPEED_UP_ITEMS = { 95, 96 };
 		/// <summary>The item a teleport takes (Worldteleport): from the bag, else bought for its Item row's Cost in gold.</summary>
 		public const int TELEPORT_ITEM = 34;
 
@@ -80,6 +89,8 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_TELEPORT,
 			C2S_ActionEnumEnum.C2S_MARCH,
 			C2S_ActionEnumEnum.C2S_MARCH_RECALL,
+			C2S_ActionEnumEnum.C2S_MARCH_GO_HOME,
+			C2S_ActionEnumEnum.C2S_MARCH_SPEED_UP,
 			C2S_ActionEnumEnum.C2S_RELOAD_MARCHES,
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_INFOS,
 			C2S_ActionEnumEnum.C2S_PVE_STAGE_ATTACK,
@@ -110,8 +121,33 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_TIME,
 		};
 
-		private readonly object _Lock = new object();
-		private readonly Dictionary<long, PBRss> _Lands = new Dictionary<long, PBRss>();
+		/// <summary>
+		/// What the roles of the server share on the world map, one for the server (StandInServer gives it to each
+		/// account's part, whose lock it is): the lands (the roles' cities, the resource points and who gathers
+		/// there), the wonder's titles and, by alliance, the league's sign-ups, the members who confirmed them and the
+		/// storm war's chosen times.
+		/// </summary>
+		public class Shared
+		{
+			public readonly Dictionary<long, PBRss> Lands = new Dictionary<long, PBRss>();
+			public readonly Dictionary<int, PBTitle> Titles = new Dictionary<int, PBTitle>();
+			public readonly Dictionary<long, Dictionary<int, S2CBattleAlliance>> LeagueSigned = new Dictionary<long, Dictionary<int, S2CBattleAlliance>>();
+			public readonly Dictionary<long, Dictionary<int, List<S2CBattleConfirmMember>>> LeagueConfirmed = new Dictionary<long, Dictionary<int, List<S2CBattleConfirmMember>>>();
+			public readonly Dictionary<long, PBBattleSelectTime> StormTimes = new Dictionary<long, PBBattleSelectTime>();
+
+			public Shared()
+			{
+				foreach (int[] r in RESOURCES)
+				{
+					PBRss res = new PBRss { point = new PBPoint { x = r[0], y = r[1] }, type = TYPE_RESOURCE, level = r[2], leftCount = r[4] };
+					Lands[Key(res.point.x, res.point.y)] = res;
+				}
+			}
+		}
+
+		private readonly Shared _World;
+		private readonly object _Lock;
+		private readonly Dictionary<long, PBRss> _Lands;
 		private readonly Dictionary<int, PBMarchInfo> _Marches = new Dictionary<int, PBMarchInfo>();
 		private int _NextMarchId = 0;
 		/// <summary>When each march's present state ends (unix milliseconds).</summary>
@@ -120,7 +156,7 @@ namespace GameServer
 		private readonly Dictionary<int, PBRolePirateInfo> _Pirates = new Dictionary<int, PBRolePirateInfo>();
 		private int _NextMailId = FIRST_MAIL_ID;
 		/// <summary>The members of the role's alliance who confirmed a league battle time, by time.</summary>
-		private readonly Dictionary<int, List<S2CBattleConfirmMember>> _LeagueConfirmed = new Dictionary<int, List<S2CBattleConfirmMember>>();
+		private Dictionary<int, List<S2CBattleConfirmMember>> _LeagueConfirmed { get { return Alliances(_World.LeagueConfirmed); } }
 		/// <summary>The role's formations (the fleet part's), which its marches take.</summary>
 		public Func<S2CRoleWarShipFormation> Formations;
 		/// <summary>The carrier leading a formation that fought (produce id, the side's hp before, hp left) loses its share (the fleet part's Hurt).</summary>
@@ -134,10 +170,11 @@ namespace GameServer
 		private readonly Dictionary<int, S2CBookMarkInfo> _Marks = new Dictionary<int, S2CBookMarkInfo>();
 		private int _NextMarkId = 0;
 		/// <summary>The wonder's titles given, by title.</summary>
-		private readonly Dictionary<int, PBTitle> _Titles = new Dictionary<int, PBTitle>();
-		private readonly PBBattleSelectTime _StormTimes = new PBBattleSelectTime();
+		private readonly Dictionary<int, PBTitle> _Titles;
+		/// <summary>The storm war's times the role's alliance chose.</summary>
+		private PBBattleSelectTime _StormTimes { get { return Alliances(_World.StormTimes); } }
 		/// <summary>The role's alliance signed up for each league battle time, by time.</summary>
-		private readonly Dictionary<int, S2CBattleAlliance> _LeagueSigned = new Dictionary<int, S2CBattleAlliance>();
+		private Dictionary<int, S2CBattleAlliance> _LeagueSigned { get { return Alliances(_World.LeagueSigned); } }
 		/// <summary>The role's alliance (the social part's), null outside one.</summary>
 		public Func<PBAlliance> Alliance;
 		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
@@ -147,12 +184,39 @@ namespace GameServer
 		/// <summary>The alliance's science takes a donation (the role, the items) that arrived at its tower (the social part's): the replies, null when refused.</summary>
 		public Func<PBRoleInfo, int, List<KeyValuePair<int, object>>> Donated;
 
-		public WorldWarHandlers()
+		public WorldWarHandlers(Shared world)
 		{
-			foreach (int[] r in RESOURCES)
+			_World = world;
+			_Lock = world;
+			_Lands = world.Lands;
+			_Titles = world.Titles;
+		}
+
+		/// <summary>The role's alliance's share of what alliances keep (a new one, kept by no one, outside an alliance).</summary>
+		private T Alliances<T>(Dictionary<long, T> byAlliance) where T : new()
+		{
+			PBAlliance alliance = Alliance == null ? null : Alliance();
+			T kept;
+			if (alliance == null)
 			{
-				PBRss res = new PBRss { point = new PBPoint { x = r[0], y = r[1] }, type = TYPE_RESOURCE, level = r[2], leftCount = r[4] };
-				_Lands[Key(res.point.x, res.point.y)] = res;
+				return new T();
+			}
+			if (!byAlliance.TryGetValue(alliance.id, out kept))
+			{
+				kept = byAlliance[alliance.id] = new T();
+			}
+			return kept;
+		}
+
+		/// <summary>Tells the other roles whose cities stand on the map (those in the game) a change of a land.</summary>
+		private void Tell(PBRoleInfo role, int id, object message)
+		{
+			foreach (PBRss land in new List<PBRss>(_Lands.Values))
+			{
+				if (land.type == TYPE_CITY && land.roleId != role.role_id)
+				{
+					Push(land.roleId, id, message);
+				}
 			}
 		}
 
@@ -175,7 +239,10 @@ namespace GameServer
 			return PayGold(role, (int)item.GetRowField(ExlField_Item.Cost), replies);
 		}
 
-		/// <summary>Puts the role's city on the map (where it stands, else at CITY_X, CITY_Y) and gives the role its point.</summary>
+		/// <summary>
+		/// Puts the role's city on the map (where it stands, else at CITY_X, CITY_Y, moved CITY_GAP lands east
+		/// while the land is held or a pirate base), gives the role its point and tells the other roles.
+		/// </summary>
 		public void PlaceCity(PBRoleInfo role)
 		{
 			lock (_Lock)
@@ -183,8 +250,13 @@ namespace GameServer
 				if (role.point == null)
 				{
 					role.point = new PBPoint { x = CITY_X, y = CITY_Y };
+					while (_Lands.ContainsKey(Key(role.point.x, role.point.y)) || Array.Exists(PIRATES, p => p[0] == role.point.x && p[1] == role.point.y))
+					{
+						role.point.x += CITY_GAP;
+					}
 				}
 				_Lands[Key(role.point.x, role.point.y)] = City(role);
+				Tell(role, S2C_ActionEnumEnum.S2CWorldLandUpdate, City(role));
 			}
 		}
 
@@ -221,9 +293,11 @@ namespace GameServer
 			{
 				case MARCH_GO:
 					int[] point = Array.Find(RESOURCES, r => r[0] == march.target.x && r[1] == march.target.y);
-					if (march.marchType == (int)WorldMarchEnum.OccupyRes && point != null)
+					// a point another role gathers at is not taken: the march turns home
+					if (march.marchType == (int)WorldMarchEnum.OccupyRes && point != null && _Lands[Key(point[0], point[1])].state != LAND_HELD)
 					{
 						march.getCount = point[4];
+						Gatherer(march.target, role, role, replies);
 						Start(march, MARCH_GATHER, point[5]);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
 						return;
@@ -248,7 +322,8 @@ namespace GameServer
 					break;
 				case MARCH_GATHER:
 					int[] gathered = Array.Find(RESOURCES, r => r[0] == march.target.x && r[1] == march.target.y);
-					march.rss.Add(new PBReward { type = gathered[3], arg1 = gathered[4] });
+					march.rss.Add(new PBReward { type = gathered[3], arg1 = (long)march.getCount });
+					Gatherer(march.target, role, null, replies);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, Report(role, MAIL_GATHER, GatherReport(march))));
 					break;
 				case MARCH_BACK:
@@ -266,6 +341,25 @@ namespace GameServer
 			}
 			Start(march, MARCH_BACK, MarchSeconds(march.origin, march.target));
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
+		}
+
+		/// <summary>
+		/// A resource point's gatherer comes (the role) or goes (null): the land, held by it or free again, is told
+		/// to the role and to the others.
+		/// </summary>
+		private void Gatherer(PBPoint at, PBRoleInfo role, PBRoleInfo gatherer, List<KeyValuePair<int, object>> replies)
+		{
+			PBRss free = _Lands[Key(at.x, at.y)];
+			PBRss land = new PBRss { point = free.point, type = free.type, level = free.level, leftCount = free.leftCount };
+			if (gatherer != null)
+			{
+				land.state = LAND_HELD;
+				land.roleId = gatherer.role_id;
+				land.roleName = gatherer.city_name;
+			}
+			_Lands[Key(at.x, at.y)] = land;
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldLandUpdate, land));
+			Tell(role, S2C_ActionEnumEnum.S2CWorldLandUpdate, land);
 		}
 
 		/// <summary>A march's state begins now and lasts the seconds given.</summary>
@@ -533,13 +627,15 @@ namespace GameServer
 							if (role.point != null)
 							{
 								_Lands.Remove(Key(role.point.x, role.point.y));
-								// the old land empties on the client too
+								// the old land empties on the client too, and on the others'
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldLandRemove, role.point));
+								Tell(role, S2C_ActionEnumEnum.S2CWorldLandRemove, role.point);
 							}
 							role.point = new PBPoint { x = teleport.target.x, y = teleport.target.y };
 							PBRss city = City(role);
 							_Lands[Key(city.point.x, city.point.y)] = city;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CTeleport, new S2CTeleport { rss = city }));
+							Tell(role, S2C_ActionEnumEnum.S2CWorldLandUpdate, city);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH:
@@ -577,6 +673,30 @@ namespace GameServer
 							// it goes home the way it came so far
 							Start(back, MARCH_BACK, back.targetTime - (_MarchEnds[back.marchId] - NowMs()) / 1000f);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, back));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_MARCH_GO_HOME:
+						// a gathering march turns home with what it gathered so far, as its row counts it (getCount over the gathering's time)
+						PBMarchInfo home;
+						if (_Marches.TryGetValue(Read<PBInt>(body).value, out home) && home.state == MARCH_GATHER)
+						{
+							home.getCount = (float)Math.Floor(home.getCount / home.targetTime * Math.Min(home.targetTime, home.targetTime - (_MarchEnds[home.marchId] - NowMs()) / 1000f));
+							MoveOn(home, role, replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_MARCH_SPEED_UP:
+						// a speed-up item (the march row's item window lists them) from the bag: the way left goes its Arg1 percent faster
+						PBIntKeyValue speedUp = Read<PBIntKeyValue>(body);
+						PBMarchInfo fast;
+						if (_Marches.TryGetValue(speedUp.value, out fast) && (fast.state == MARCH_GO || fast.state == MARCH_BACK) && Array.IndexOf(SPEED_UP_ITEMS, speedUp.key) >= 0 && TakeItems(AddItems, new int[] { speedUp.key, 1 }, NO_ITEMS, replies))
+						{
+							float left = (_MarchEnds[fast.marchId] - NowMs()) / 1000f, faster = 1 + (int)ExlDataMgr.Item.GetRowById(speedUp.key).GetRowField(ExlField_Item.Arg1) / 100f;
+							// the way done stays done: the whole time shrinks as the time left does
+							fast.speed *= faster;
+							fast.targetTime /= faster;
+							fast.curTime = fast.targetTime - left / faster;
+							_MarchEnds[fast.marchId] = NowMs() + (long)(left / faster * 1000);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, fast));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_RELOAD_MARCHES:
@@ -674,7 +794,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CShowGetTitle, titles));
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_TOP_SET_TIME:
-						// the picks are saved once; later asks get the saved ones back
+						// the alliance's picks are saved once; later asks get the saved ones back
 						PBBattleSelectTime picks = Read<PBBattleSelectTime>(body);
 						if (_StormTimes.times.Count == 0 && picks.times.Count > 0 && picks.times.Count <= STORM_MAX_TIMES)
 						{
@@ -690,10 +810,14 @@ namespace GameServer
 						foreach (int id in LEAGUE_TIMES)
 						{
 							S2CBattleTime time = new S2CBattleTime { battleTimeId = id };
-							S2CBattleAlliance signed;
-							if (_LeagueSigned.TryGetValue(id, out signed))
+							// every alliance signed up for it
+							foreach (Dictionary<int, S2CBattleAlliance> alliances in _World.LeagueSigned.Values)
 							{
-								time.battleAlliances.Add(signed);
+								S2CBattleAlliance signed;
+								if (alliances.TryGetValue(id, out signed))
+								{
+									time.battleAlliances.Add(signed);
+								}
 							}
 							times.battleTimes.Add(time);
 						}
@@ -757,7 +881,11 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_BATTLE_TOP_RANK:
 						// the league's ranking: the alliances signed up, by power (no race is fought here, so none has a win)
 						S2CBattleCycleRank top = new S2CBattleCycleRank();
-						List<S2CBattleAlliance> ranked = new List<S2CBattleAlliance>(_LeagueSigned.Values);
+						List<S2CBattleAlliance> ranked = new List<S2CBattleAlliance>();
+						foreach (Dictionary<int, S2CBattleAlliance> alliances in _World.LeagueSigned.Values)
+						{
+							ranked.AddRange(alliances.Values);
+						}
 						ranked.Sort((a, b) => b.alliancePower.CompareTo(a.alliancePower));
 						foreach (S2CBattleAlliance a in ranked)
 						{

@@ -1,7 +1,7 @@
 // The world map's jobs through the game's own request senders (GameSendMsg) and reply handlers
 // (GameProcessMsg, the World of the main scene, MyMarchListMgr), against the game server
-// stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area, march to a resource
-// point and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
+// stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area (another role's city and titles
+// shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
@@ -127,6 +127,53 @@ public class WorldWarTests : GameSession
 			"Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
 	}
 
+	/// <summary>
+	/// A march's row's speed-up button (WorldMarchItemUI.OnSpeedUp) opens the march speed-up items' window
+	/// (ItemCommon, ItemBox 7) over the march; the speed-up held, its row's use button takes it and the march's
+	/// way left goes its Arg1 (50) percent faster.
+	/// </summary>
+	[Fact]
+	public void MarchSpedUpFromItsRowForItsItem()
+	{
+		int speedUp = WorldWarHandlers.SPEED_UP_ITEMS[0];
+		Assert.True(GMCommon.Execute("additem " + speedUp + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(speedUp) == 1));
+		// the window's prefab: its two lists, each in a scroll view with its panel, and the march's queue bar
+		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		ItemCommon items = window.GetComponent<ItemCommon>();
+		foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
+		{
+			GameObject scroll = new GameObject(list.name + "Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(window.transform, false);
+			list.transform.SetParent(scroll.transform, false);
+		}
+		StandInScene.FillReferences(items.QueuetimeObj.AddComponent<QueueTimeMarchInItem>(), 1);
+		window.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window;
+		WithWorldWindows(() =>
+		{
+			PBMarchInfo march = FarMarch();
+			// on the world map, where the window finds it on its way
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => World.Instance.GetWorldMarchMgr(march.marchId) != null));
+			WorldMarchItemUI row = MarchRow(march);
+			row.gameObject.SendMessage("OnSpeedUp");
+			ItemInfo item = null;
+			Assert.True(Frames(() => (item = Array.Find(WorldUIMain.Instance.GetComponentsInChildren<ItemInfo>(), i => i.gameObject.activeInHierarchy && i.ItemId == speedUp)) != null));
+			Assert.Equal("Use", item.BtnLab.text);
+			item.gameObject.SendMessage("ClickItemBtn");
+			Assert.True(Pump(() => MyMarch().speed > march.speed));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(speedUp));
+			Assert.Equal(march.speed * 1.5f, MyMarch().speed, 3);
+			Assert.InRange(MyMarch().targetTime - MyMarch().curTime, 0, march.targetTime / 1.5f);
+			UnityEngine.Object.DestroyImmediate(row.gameObject);
+		}, "Prefabs/Items/ItemList", new[] { typeof(ItemInfo) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemCommon");
+		UnityEngine.Object.DestroyImmediate(window);
+	}
+
 	/// <summary>A march to a far land (sent as the land's occupy button does), long on its way.</summary>
 	private static PBMarchInfo FarMarch()
 	{
@@ -136,20 +183,27 @@ public class WorldWarTests : GameSession
 		return MyMarch();
 	}
 
-	/// <summary>
-	/// The march's row (its prefab's recall button, a UIButtonMessage) pressed: the recall item's
-	/// window it opens, a frame later (its Update places the march on its way).
-	/// </summary>
-	private static ItemSingle Recall(PBMarchInfo march)
+	/// <summary>The march's row in the march list (its prefab's first button a UIButtonMessage).</summary>
+	private static WorldMarchItemUI MarchRow(PBMarchInfo march)
 	{
 		GameObject row = StandInScene.CreateRoot("WorldMarchItem", 2, typeof(WorldMarchItemUI));
 		WorldMarchItemUI item = row.GetComponent<WorldMarchItemUI>();
 		item.Btn1.AddComponent<UIButtonMessage>();
 		row.SetActive(true);
 		item.Init(march);
+		return item;
+	}
+
+	/// <summary>
+	/// The march's row's recall button pressed: the recall item's window it opens, a frame later
+	/// (its Update places the march on its way).
+	/// </summary>
+	private static ItemSingle Recall(PBMarchInfo march)
+	{
+		WorldMarchItemUI item = MarchRow(march);
 		Assert.Equal("Recall", item.Btn1Lable.text);
 		item.Btn1.SendMessage("OnClick");
-		UnityEngine.Object.DestroyImmediate(row);
+		UnityEngine.Object.DestroyImmediate(item.gameObject);
 		StandInPlayer.Frame();
 		return WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true);
 	}
@@ -175,38 +229,109 @@ public class WorldWarTests : GameSession
 		{
 			// the world's camera and its control, as the main scene holds them
 			StandInScene.FillReferences(World.Instance, 1);
-			Func<int, int, Worldteleport> open = (x, y) =>
-			{
-				GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
-				Worldteleport teleport = screen.GetComponent<Worldteleport>();
-				// the prefab's four tiles are meshes with their material
-				Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
-				screen.SetActive(true);
-				teleport.InitWorldteleport(new WorldUnit(x, y));
-				teleport.ClickTeleport();
-				return teleport;
-			};
 			Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < (int)ExlDataMgr.Item.GetRowById(WorldWarHandlers.TELEPORT_ITEM).GetRowField(ExlField_Item.Cost));
-			Worldteleport unpaid = open(old.x + 4, old.y + 6);
+			Worldteleport unpaid = OpenTeleport(old.x + 4, old.y + 6);
 			Assert.True(unpaid.BuyUseObj.activeSelf);
 			Assert.Equal(ExlField_Cue.GetMessageById(EventsShopHandlers.NO_GOLD), ErrorText());
 			UnityEngine.Object.DestroyImmediate(unpaid.gameObject);
 
 			Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.TELEPORT_ITEM + " 1"));
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM) == 1));
-			foreach (int[] to in new[] { new[] { r[0], r[1] }, new[] { old.x + 4, old.y + 6 } })
-			{
-				Assert.True(open(to[0], to[1]).TransObj.activeSelf);
-				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
-				// the box and the screen go at the frame's end
-				StandInPlayer.Frame();
-			}
+			Teleport(r[0], r[1]);
+			Teleport(old.x + 4, old.y + 6);
 			Assert.True(Pump(() => MyCity().x == old.x + 4 && MyCity().y == old.y + 6));
 			Assert.Null(Land(old.x, old.y).res);
 			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM));
 			Assert.Equal(1, moves);
-		}, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		}, TeleportPrefabs);
 		Singleton<Game>.Instance.S2CTeleportEvt -= moved;
+	}
+
+	private static readonly object[] TeleportPrefabs = { "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) } };
+
+	/// <summary>The teleport screen (Worldteleport) opened on a land, its button pressed.</summary>
+	private static Worldteleport OpenTeleport(int x, int y)
+	{
+		GameObject screen = StandInScene.CreateRoot("Worldteleport", 1, typeof(Worldteleport));
+		Worldteleport teleport = screen.GetComponent<Worldteleport>();
+		// the prefab's four tiles are meshes with their material
+		Array.ForEach(new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down }, tile => tile.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
+		screen.SetActive(true);
+		teleport.InitWorldteleport(new WorldUnit(x, y));
+		teleport.ClickTeleport();
+		return teleport;
+	}
+
+	/// <summary>A teleport with the item held: the screen's button and the message box's OK confirm it.</summary>
+	private static void Teleport(int x, int y)
+	{
+		Assert.True(OpenTeleport(x, y).TransObj.activeSelf);
+		WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>(true).gameObject.SendMessage("OnClickOK");
+		// the box and the screen go at the frame's end
+		StandInPlayer.Frame();
+	}
+
+	/// <summary>
+	/// Two roles share the world map: another player's role (its own device and connection) sees the
+	/// wonder title this role gave, and viewing its area (World.DisplayWorld) this role's city beside its own; its teleport onto that city's
+	/// land (the teleport screen's button and OK) is refused and takes no item, one onto a free land
+	/// moves its city, and this role's map is told where it went.
+	/// </summary>
+	[Fact]
+	public void TwoRolesShareTheWorldMap()
+	{
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		PBPoint mine = MyCity();
+		long other = 0;
+		PBPoint to = null;
+		PBRss told = null;
+		Assert.True(GameSendMsg.C2SSetTitle(0, me, "me", 2));
+		GetTitles();
+		Beside("device-world-other", () => WithWorldWindows(() =>
+		{
+			StandInScene.FillReferences(World.Instance, 1);
+			other = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			GetTitles();
+			Assert.Equal(me, Assert.Single(Game.MiracleMgr.MiracleNameList).MiracleNameInfo.roleId);
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => Land(mine.x, mine.y) != null && Land(mine.x, mine.y).res != null));
+			Assert.Equal(me, Land(mine.x, mine.y).res.roleId);
+			Assert.Equal(other, Land(MyCity().x, MyCity().y).res.roleId);
+
+			Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.TELEPORT_ITEM + " 2"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM) == 2));
+			to = new PBPoint { x = MyCity().x + 4, y = MyCity().y + 6 };
+			Teleport(mine.x, mine.y);
+			Teleport(to.x, to.y);
+			Assert.True(Pump(() => MyCity().x == to.x && MyCity().y == to.y));
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM));
+		}, TeleportPrefabs));
+		Game.OnS2CLandResChange moved = land => told = land.roleId == other && land.point.x == to.x && land.point.y == to.y ? land : told;
+		Singleton<Game>.Instance.S2CLandResChangeEvt += moved;
+		Assert.True(Pump(() => told != null));
+		Singleton<Game>.Instance.S2CLandResChangeEvt -= moved;
+		Assert.Equal(me, Land(mine.x, mine.y).res.roleId);
+	}
+
+	/// <summary>
+	/// Another account plays on a connection of its own (as another player's device would) while
+	/// this one's stays in the game; then this one's connection and role are back, with what was
+	/// pushed to it meanwhile waiting for its frames.
+	/// </summary>
+	private void Beside(string device, Action play)
+	{
+		SocketNetWork_bw mine = Game.ClientNetWork._SocketNetWork;
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
+		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
+		// the passport address again, which the frames' start-up reset
+		GameIpConfig.LocalServerIp = "127.0.0.1";
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		EnterGame(device);
+		play();
+		Game.ClientNetWork.SocketClose();
+		Game.ClientNetWork._SocketNetWork = mine;
+		Singleton<Game>.Instance.ClientRoleInfo = role;
 	}
 
 	/// <summary>
@@ -582,12 +707,14 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// The storm war's time screen (StormSelectTime) lists the ExclusiveTime slots; three of them
 	/// at most are picked (a fourth click is undone), and its OK with the message box's OK saves
-	/// them (C2SSetBattleSelectTime). The picks saved are final: a click no longer picks, and the
+	/// them (C2SSetBattleSelectTime) for the role's alliance. The picks saved are final: a click no longer picks, and the
 	/// screen opened again shows them picked.
 	/// </summary>
 	[Fact]
 	public void StormWarTimesPickedOnTheirScreenAreSavedOnce()
 	{
+		Assert.True(GameSendMsg.C2SCreatAlliance("Storm Fleet", "SF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
 		WithWorldWindows(() =>
 		{
 			StormSelectTime storm = OpenStormTimes();
@@ -742,7 +869,9 @@ public class WorldWarTests : GameSession
 	/// A resource point's screen (WorldLandResUIInfo, as a tap on its land opens it) names it and what it holds; a march
 	/// to it sent from the formation screen (WorldArmSendFormationUI's
 	/// OnMarchGo, with the point and a formation) arrives and gathers for the point's time, turns home with the
-	/// point's resources, and once home is gone and the role holds them.
+	/// point's resources, and once home is gone and the role holds them. Another, while it gathers, holds the point (whose
+	/// screen then offers to go home) and turns home from its row's go-home button (WorldMarchItemUI.OnGoHome) with
+	/// what it gathered so far.
 	/// </summary>
 	[Fact]
 	public void GatherMarchArrivesGathersAndComesHomeWithResources()
@@ -777,6 +906,27 @@ public class WorldWarTests : GameSession
 			Assert.Equal(r[4], carried.arg1);
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			Assert.Equal(oil + r[4], Singleton<Game>.Instance.ClientRoleInfo.oil);
+
+			// another, gathering, holds the point (its screen offers to go home) and turns home from its row's
+			// go-home button with what it gathered so far
+			send.OnMarchGo();
+			Assert.True(PumpMarch(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_GATHER));
+			Assert.True(Pump(() => Land(r[0], r[1]).res.state == WorldWarHandlers.LAND_HELD));
+			WorldUIMain.Instance.WorldResInfoLocal(Land(r[0], r[1]));
+			Assert.True(point.GoHomeBtn.activeSelf);
+			Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name, point.Owner.text);
+			Thread.Sleep(1000);
+			WorldMarchItemUI row = MarchRow(MyMarch());
+			Assert.Equal("Gathering", row.Name.text);
+			Assert.Equal("Go Home", row.Btn1Lable.text);
+			row.Btn1.SendMessage("OnClick");
+			Assert.True(Pump(() => MyMarch().state == WorldWarHandlers.MARCH_BACK));
+			long part = Assert.Single(MyMarch().rss).arg1;
+			Assert.InRange(part, 1, r[4] - 1);
+			Assert.NotEqual(WorldWarHandlers.LAND_HELD, Land(r[0], r[1]).res.state);
+			Assert.True(PumpMarch(() => MyMarch() == null));
+			Assert.Equal(oil + r[4] + part, Singleton<Game>.Instance.ClientRoleInfo.oil);
+			UnityEngine.Object.DestroyImmediate(row.gameObject);
 			UnityEngine.Object.DestroyImmediate(send.gameObject);
 		}, "Prefabs/GetResourceEffect/GetResourceNumEffect", new[] { typeof(GetResourceNumEffect) }, "Prefabs/WorldUI/WorldLandResUIInfo", new[] { typeof(WorldLandResUIInfo) },
 			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
