@@ -44,12 +44,19 @@ namespace GameServer
 		/// <summary>The formations a new role has (ids 1..FORMATIONS), each of FORMATION_GRIDS grids.</summary>
 		public const int FORMATIONS = 2;
 		public const int FORMATION_GRIDS = 9;
+		/// <summary>
+		/// The warship grids are FIRST_SHIP_GRID..FORMATION_GRIDS, as the formation screen counts them
+		/// (DockFormationInfo.GetAllNumByID); each holds a warship kind, FIRST_GRID_SHIP (Ship 1) in a new
+		/// formation, kept while the grid is empty, for the grid's chooser opens on it (DockFormationShip
+		/// .OnClick) and the auto button looks for it in the barracks (CanAdd).
+		/// </summary>
+		public const int FIRST_SHIP_GRID = 4, FIRST_GRID_SHIP = 1;
 		/// <summary>The formation on alert, which guards the base (the after-enter answer's defend): the first.</summary>
 		public const int ALERT_FORMATION = 1;
 		/// <summary>Wounded warships a new role has (this stand-in fights no battles): ship id, count.</summary>
 		public static readonly int[][] FIRST_WOUNDED = { new int[] { 1, 4 } };
-		/// <summary>Seconds the dock's repair with resources takes per ship.</summary>
-		public const int REPAIR_SECONDS_PER_SHIP = 1;
+		/// <summary>RoleBoosts id of the dock repair's resources off (in ten-thousandths), as the dock takes it off (DockUI.SetRes).</summary>
+		public const int BOOST_REPAIR_COST = (int)BufferTypes.BT_AUTO_REPAIR;
 		/// <summary>Science queues that may run at once (a level takes the OriginalTime of its Skill row).</summary>
 		public const int RESEARCH_QUEUES = 2;
 		/// <summary>The queue of a warship's unlock, by its UnlockGroup (1 BB, 2 CC, 3 DD).</summary>
@@ -95,8 +102,6 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_SUBMARINE_SMELT_REPLACE,
 		};
 
-		/// <summary>The formation grids that hold warships (the carrier's command fills each of them).</summary>
-		public const int SHIP_GRIDS = 6;
 		/// <summary>GameConfig row: the item of the submarine's buff smelt (Arg1).</summary>
 		public const int CONFIG_SMELT_ITEM = 223;
 		/// <summary>Hours the gold upgrade offer of the first carrier stays open (S2CCVBuyAndUpTime), from the role's first second in the game.</summary>
@@ -169,7 +174,7 @@ namespace GameServer
 				S2CWarShipFormation formation = new S2CWarShipFormation { formationId = id };
 				for (int grid = 1; grid <= FORMATION_GRIDS; grid++)
 				{
-					formation.ship.Add(new S2CGridWarShip { gridId = grid });
+					formation.ship.Add(new S2CGridWarShip { gridId = grid, warShipId = grid >= FIRST_SHIP_GRID ? FIRST_GRID_SHIP : 0 });
 				}
 				_Formations[id] = formation;
 			}
@@ -467,7 +472,7 @@ namespace GameServer
 							C2SWarshipArrange all = new C2SWarshipArrange { id = emptied.formationId };
 							foreach (S2CGridWarShip grid in emptied.ship)
 							{
-								all.warshipId.Add(new C2SFormationWarshipArrange { gridId = grid.gridId, warshipId = 0, num = 0 });
+								all.warshipId.Add(new C2SFormationWarshipArrange { gridId = grid.gridId, warshipId = grid.warShipId, num = 0 });
 							}
 							Arrange(all, replies);
 						}
@@ -874,17 +879,19 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE:
 						// type 1 repairs at once with gold: the ships go back to the barracks; type 0 (with
-						// resources) takes REPAIR_SECONDS_PER_SHIP a ship, one repair at a time
+						// resources) takes the Ship rows' HealTime for each ship, one repair at a time
 						C2SCure cure = Read<C2SCure>(body);
-						// the Ship rows' Heal resources for each ship; with gold (type 1) what the role lacks
-						// of them is bought with gold, as the dock shows
+						// the Ship rows' Heal resources for each ship, less the repair's boost; with gold (type 1)
+						// what the role lacks of them is bought with gold, as the dock shows (DockUI.CutDownRes)
 						long[] heal = new long[3];
+						int healSeconds = 0, healOff = Boost(BOOST_REPAIR_COST);
 						foreach (C2SCureTroop hurtShips in cure.wound)
 						{
 							ExlRow shipRow = ExlDataMgr.Ship.GetRowById(hurtShips.id);
-							heal[0] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealOil) * hurtShips.count;
-							heal[1] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealEnergy) * hurtShips.count;
-							heal[2] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealUranium) * hurtShips.count;
+							heal[0] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealOil) * hurtShips.count * (10000 - healOff) / 10000;
+							heal[1] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealEnergy) * hurtShips.count * (10000 - healOff) / 10000;
+							heal[2] += shipRow == null ? 0 : Need(shipRow, ExlField_Ship.HealUranium) * hurtShips.count * (10000 - healOff) / 10000;
+							healSeconds += shipRow == null ? 0 : (int)Need(shipRow, ExlField_Ship.HealTime) * hurtShips.count;
 						}
 						if ((cure.type == 1 || _Repairing.Count == 0) && cure.wound.TrueForAll(w => w.count > 0 && CountOf(_Wounded, w.id) >= w.count) && PayResources(role, heal[0], heal[1], heal[2], cure.type == 1, 0, replies))
 						{
@@ -902,13 +909,12 @@ namespace GameServer
 								else
 								{
 									_Repairing[healed.id] = CountOf(_Repairing, healed.id) + healed.count;
-									_RepairEnd += REPAIR_SECONDS_PER_SHIP * healed.count;
 								}
 							}
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CWound, Wounded()));
 							if (cure.type != 1)
 							{
-								_RepairEnd += Now();
+								_RepairEnd = Now() + healSeconds;
 								replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
 							}
 						}
@@ -1084,7 +1090,7 @@ namespace GameServer
 			foreach (C2SFormationWarshipArrange grid in arrange.warshipId)
 			{
 				S2CGridWarShip slot = formation.ship.Find(g => g.gridId == grid.gridId);
-				slot.warShipId = grid.num > 0 ? grid.warshipId : 0;
+				slot.warShipId = grid.warshipId;
 				slot.num = grid.num;
 			}
 			foreach (KeyValuePair<int, int> c in change)
@@ -1230,7 +1236,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The formation's auto-fill: each warship grid (1..SHIP_GRIDS) is filled up to the command of
+		/// The formation's auto-fill: each warship grid (FIRST_SHIP_GRID..) is filled up to the command of
 		/// the formation's carrier (its CVData command at its level and CVQualityNew's, as the
 		/// formation screen counts it) from the barracks: a grid keeps its warship kind, an empty one
 		/// takes the kind of the highest rank the barracks hold most of. No carrier, nothing changes.
@@ -1248,7 +1254,7 @@ namespace GameServer
 			C2SWarshipArrange arrange = new C2SWarshipArrange { id = formationId };
 			foreach (S2CGridWarShip grid in formation.ship)
 			{
-				if (grid.gridId > SHIP_GRIDS || grid.num >= command)
+				if (grid.gridId < FIRST_SHIP_GRID || grid.num >= command)
 				{
 					continue;
 				}

@@ -380,22 +380,26 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The formation screen of formation 2, which the first carrier leads, readied by its state
-	/// button (ClickState, its box confirmed): a grid's ship chooser (DockChooseShipNew, as the
-	/// grid's button opens it with the grid's share of the command, DockFormationShip.OnClick)
-	/// with the prefab's rank rows of a button for each ship type; the test goes on with both.
+	/// The formation screen of formation 2, which the first carrier leads, with its warship grid 4
+	/// (DockFormationShip), readied by its state button (ClickState): a grid's ship chooser
+	/// (DockChooseShipNew) with the prefab's rank rows of a button for each ship type; the test goes
+	/// on with the screen, its grid and the chooser.
 	/// </summary>
-	private void WithShipChooser(Action<DockFormationInfo, DockChooseShipNew> test)
+	private void WithShipChooser(Action<DockFormationInfo, DockFormationShip, DockChooseShipNew> test)
 	{
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
 		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV));
 		WithCityScreen(() =>
 		{
 			DockFormationInfo info = FormationScreen();
+			DockFormationShip grid = new GameObject("Grid4").AddComponent<DockFormationShip>();
+			grid.gameObject.AddComponent<UITexture>();
+			grid.transform.parent = info.transform;
+			grid.GridID = 4;
+			StandInScene.FillReferences(grid, 1);
+			info.FormationShips = new[] { grid };
 			info.InitFormationInfo(Formation(2), 2);
-			// its grid 4's kind is not that of the formation on alert: the state button asks first
 			info.ClickState();
-			ConfirmMessageBox();
 			Assert.True(Pump(() => info.State == (int)eFormationState.JUNYING_STATE_SET));
 			GameObject window = StandInScene.CreateRoot("DockChooseShipNew", 2, typeof(DockChooseShipNew));
 			DockChooseShipNew chooser = window.GetComponent<DockChooseShipNew>();
@@ -413,7 +417,7 @@ public class FleetTests : GameSession
 				}
 			}
 			window.SetActive(true);
-			test(info, chooser);
+			test(info, grid, chooser);
 			UnityEngine.Object.DestroyImmediate(window);
 			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		});
@@ -426,32 +430,35 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// A grid's ship chooser (WithShipChooser), opened on grid 4, which holds one BB1: its slider
-	/// set to more of the built warships, its OK (ClickOkBtn) puts them into the grid from the
-	/// barracks; set to none, the grid gives them all back.
+	/// A grid's ship chooser (WithShipChooser), opened on the empty grid 4 as the grid's button
+	/// opens it (DockFormationShip.OnClick: the grid's kind, count and share of the command): its
+	/// slider set to some of the built warships, its OK (ClickOkBtn) puts them into the grid from
+	/// the barracks; opened again and set to none, the grid gives them all back and keeps its kind.
 	/// </summary>
 	[Fact]
 	public void AFormationTakesItsShipsFromTheBarracks()
 	{
 		Build(1, 5);
-		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(4, 1, 1)));
-		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 1));
-		WithShipChooser((info, chooser) =>
+		WithShipChooser((info, grid, chooser) =>
 		{
-			chooser.InitDockChooseShip(4, info, Command(), 1, 1);
-			// all five can be chosen: the one in the grid and the four in the barracks
+			Assert.Equal(0, grid.ShipNum);
+			Assert.Equal(Command(), grid.All / 6);
+			chooser.InitDockChooseShip(grid.GridID, info, grid.All / 6, grid.ShipId, grid.ShipNum);
+			// all five in the barracks can be chosen
 			chooser.NumSlider.value = 3f / 5;
 			chooser.SliderChanged();
 			chooser.ClickOkBtn();
 			Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 3));
 			Assert.Equal(2, Game.BarrackMgr.GetShipNumById(1));
 
-			chooser.InitDockChooseShip(4, info, Command(), 1, 3);
+			Assert.Equal(3, grid.ShipNum);
+			chooser.InitDockChooseShip(grid.GridID, info, grid.All / 6, grid.ShipId, grid.ShipNum);
 			chooser.NumSlider.value = 0;
 			chooser.SliderChanged();
 			chooser.ClickOkBtn();
 			Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 0));
 			Assert.Equal(5, Game.BarrackMgr.GetShipNumById(1));
+			Assert.Equal(1, grid.ShipId);
 		});
 	}
 
@@ -594,8 +601,9 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The dock's repair row of the wounded BB1s (DockRepairList, as the repair tab lists them),
 	/// cut down to one (CutBtn) and added to the repair (ClickAddToQueue); the dock's repair button
-	/// (DockUI.OnRepairBtn) repairs it with resources: it leaves the wounded and comes back to the
-	/// barracks when the countdown, ticked by the frame loop, ends.
+	/// (DockUI.OnRepairBtn) repairs it with resources in the time the dock shows (its Ship row's
+	/// HealTime): it leaves the wounded and comes back to the barracks when the countdown, ticked by
+	/// the frame loop, ends.
 	/// </summary>
 	[Fact]
 	public void RepairWithResourcesEndsWithTheCountdown()
@@ -611,8 +619,11 @@ public class FleetTests : GameSession
 				repair.CutBtn();
 			}
 			repair.ClickAddToQueue();
+			int healTime = (int)ExlDataMgr.Ship.GetRowById(1).GetRowField(ExlField_Ship.HealTime);
+			Assert.Equal(DateTimeExtend.ToSmartTimeFormatString(healTime), dock.TimeSpend.text);
 			dock.OnRepairBtn();
-			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > 0));
+			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > healTime - 1));
+			Assert.True(Game.HospitalMgr.GetCountDown() <= healTime);
 			UnityEngine.Object.DestroyImmediate(row);
 		});
 		Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1] - 1, Game.HospitalMgr.GetCountByShipId(1));
@@ -1398,35 +1409,33 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The formation screen (DockFormationInfo) of formation 2, led by a carrier: its state button
-	/// (ClickState) readies it, its auto button (ClickAutoAdd) fills each warship grid from the
-	/// barracks up to the carrier's command (the screen offers it once a grid holds a kind it has
-	/// more of), and pressed again empties the grids.
+	/// (ClickState) readies it, its auto button (ClickAutoAdd) fills the warship grids (4 to 9) in
+	/// turn from the barracks up to the carrier's command (the screen offers it while a grid's kind
+	/// is in the barracks), and pressed again empties the grids.
 	/// </summary>
 	[Fact]
 	public void FormationAutoFillTakesTheBarracksUpToTheCarriersCommand()
 	{
 		Build(1, 50);
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(2, CV));
-		Assert.True(GameSendMsg.C2SForMationWarShip(2, Grid(1, 1, 1)));
-		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV && Game.BarrackMgr.GetShipNumById(1) == 49));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(2) == CV));
 		int command = Command();
 		WithCityScreen(() =>
 		{
 			DockFormationInfo info = FormationScreen();
 			info.InitFormationInfo(Formation(2), 2);
-			// its first grid's kind is not that of the formation on alert: the state button asks first
 			info.ClickState();
-			ConfirmMessageBox();
 			Assert.True(Pump(() => info.State == (int)eFormationState.JUNYING_STATE_SET));
 			info.ClickAutoAdd();
-			// the grid's kind up to the command, the empty grids in turn with what is left
-			Assert.True(Pump(() => Formation(2).ship.Find(g => g.gridId == 1).num == command));
+			Assert.True(Pump(() => Formation(2).ship.Find(g => g.gridId == 4).num == command));
 			S2CWarShipFormation filled = Formation(2);
 			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
-			Assert.Equal(command, filled.ship.Find(g => g.gridId == 2).num);
-			Assert.Equal(50 - 2 * command, filled.ship.Find(g => g.gridId == 3).num);
+			Assert.Equal(command, filled.ship.Find(g => g.gridId == 5).num);
+			Assert.Equal(50 - 2 * command, filled.ship.Find(g => g.gridId == 6).num);
+			Assert.Equal(0, filled.ship.Find(g => g.gridId == 1).num);
 			info.ClickAutoAdd();
 			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 50));
+			Assert.Equal(FleetHandlers.FIRST_GRID_SHIP, Formation(2).ship.Find(g => g.gridId == 4).warShipId);
 			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		});
 	}
