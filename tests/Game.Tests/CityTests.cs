@@ -1,11 +1,11 @@
 // The city's jobs through the game's own screens (the build, upgrade and demolish screens, the queue
-// bar, the defence window, the item window, the GM panel, the quest and chapter task rows) and reply
-// handlers (GameProcessMsg), against the game server stand-in's city part (stubs/GameServer/CityUiHandlers):
-// build (paid with gold or resources), speed-up, free finish, upgrade and removal of a building,
-// the one builder's queue, its finish with gold, a buff from an item, resources produced and given
-// by items, the main quests and chapter tasks and their rewards, the city defence's repair, a
-// burning wall put out, a GM command from the GmCmd table, a tutorial step, the weak guide's steps
-// (WorldUIMain) on the city's screen objects.
+// bar, the defence window, the buff screen, the item window, the GM panel, the quest and chapter task
+// rows) and reply handlers (GameProcessMsg), against the game server stand-in's city part
+// (stubs/GameServer/CityUiHandlers): build (paid with gold or resources), speed-up, free finish,
+// upgrade and removal of a building, the one builder's queue, its finish with gold, a buff from an
+// item on the buff screen, resources produced and given by items, the main quests and chapter tasks
+// and their rewards, the city defence's repair, a burning wall put out, a GM command from the GmCmd
+// table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects.
 using System;
 using System.Threading;
 using GameServer;
@@ -339,26 +339,81 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// A shield item (97: Arg2 the boost OTHER_PEACE_TIME, Arg1 its seconds), bought first and used
-	/// on the item window (ItemCommon's use button, ClickUseItem), gives the buff: the city is
-	/// protected while it lasts.
+	/// What the item window's prefab (ItemCommon) gives: its two item lists, each in its scroll view
+	/// with its panel, the recycling one with its wrap content; and its item row's prefab (ItemList,
+	/// cached): the window (not yet active) and the row.
+	/// </summary>
+	private static GameObject[] ItemWindow()
+	{
+		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		ItemCommon items = window.GetComponent<ItemCommon>();
+		foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
+		{
+			UIScrollView view = NGUITools.AddChild<UIScrollView>(window);
+			view.gameObject.AddComponent<UIPanel>();
+			list.transform.SetParent(view.transform, false);
+		}
+		items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
+		GameObject row = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo));
+		row.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = row;
+		return new[] { window, row };
+	}
+
+	/// <summary>
+	/// The buff screen (BufferUI, as the main screen's buff button opens it: BufferBtnState.OnClick)
+	/// lists the shown Buff rows; the peace shield's row (boost 58, OTHER_PEACE_TIME) opens the item
+	/// window on its box (BufferItem.OnClick: ItemBox 50), whose row uses the shield bought first
+	/// (item 97: Arg2 the boost, Arg1 its seconds, ItemBoxUse 1 usable in a box; the window calls
+	/// BufferItem.CheckGetState, which sends the use). The buff protects the city while it lasts,
+	/// and the shield's row shows its time left.
 	/// </summary>
 	[Fact]
 	public void ShieldItemProtectsTheCity()
 	{
 		Assert.True(GameSendMsg.C2SItemBuy(97));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 1));
-		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
-		window.SetActive(true);
-		try
+		WithCityScene(() =>
 		{
-			window.SendMessage("ClickUseItem", 97, SendMessageOptions.RequireReceiver);
-			Assert.True(Pump(() => Game.BufferMgr.IsMyCityInProtect()));
-		}
-		finally
-		{
-			UnityEngine.Object.DestroyImmediate(window);
-		}
+			// the buff button on its grid of the main screen; the buff screen's prefab, its table, and
+			// its row's, whose bar is a slider; the item window's
+			GameObject grid = new GameObject("BufferGrid");
+			grid.AddComponent<UIGrid>();
+			GameObject button = StandInScene.CreateRoot("BufferBtn", 2, typeof(BufferBtnState));
+			button.transform.SetParent(grid.transform, false);
+			GameObject screen = StandInScene.CreateRoot("BufferUI", 2, typeof(BufferUI));
+			screen.GetComponent<BufferUI>().BufferUIRoot.AddComponent<UITable>();
+			GameObject row = StandInScene.CreateRoot("BufferUIItem", 2, typeof(BufferItem));
+			row.GetComponent<BufferItem>().slider.AddComponent<UISlider>();
+			GameObject[] window = ItemWindow();
+			GameAssetCache.CachePrefabs["Prefabs/BufferUI/BufferUI"] = screen;
+			GameAssetCache.CachePrefabs["Prefabs/BufferUI/BufferUIItem"] = row;
+			GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window[0];
+			GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+			try
+			{
+				button.SetActive(true);
+				button.SendMessage("OnClick");
+				BufferItem shield = null;
+				Assert.True(Frames(() => (shield = Array.Find(WorldUIMain.Instance.GetComponentsInChildren<BufferItem>(), b => b.row != null && (int)b.row.GetRowField(ExlField_Buff.BoostsID) == (int)BoostsEnum.OTHER_PEACE_TIME)) != null));
+				Assert.Equal("Peace Shield", shield.title.text);
+				Assert.False(shield.slider.activeSelf);
+				shield.gameObject.SendMessage("OnClick");
+				ItemInfo item = null;
+				Assert.True(Frames(() => (item = Array.Find(WorldUIMain.Instance.GetComponentsInChildren<ItemInfo>(), i => i.gameObject.activeInHierarchy && i.ItemId == 97)) != null));
+				item.gameObject.SendMessage("ClickItemBtn");
+				Assert.True(Pump(() => Game.BufferMgr.IsMyCityInProtect()));
+				Assert.True(Frames(() => shield.slider.activeSelf && shield.ProBarLbl.text.StartsWith(ExlDataMgr.GetText(1036) + " 07:59:")));
+			}
+			finally
+			{
+				foreach (string prefab in new[] { "BufferUI/BufferUI", "BufferUI/BufferUIItem", "Items/ItemCommon", "Items/ItemList", "CommonPrefab/BackPanel" })
+				{
+					GameAssetCache.CachePrefabs.Remove("Prefabs/" + prefab);
+				}
+				Array.ForEach(new[] { grid, screen, row, window[0], window[1] }, UnityEngine.Object.DestroyImmediate);
+			}
+		});
 		Assert.True(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.ITEM_USE).end_time > Game.GetServerTimeSeconds() / 1000L);
 		Assert.Null(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.VIP));
 	}
@@ -769,24 +824,15 @@ public class CityTests : GameSession
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1004) == 2));
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		long electric = role.electric;
-		GameObject itemRow = StandInScene.CreateRoot("ItemList", 2, typeof(ItemInfo));
+		GameObject[] itemWindow = ItemWindow();
+		GameObject window = itemWindow[0], itemRow = itemWindow[1];
 		GameObject oneClick = StandInScene.CreateRoot("OneClickUseItem", 1, typeof(OneClickUseItemUI));
-		Array.ForEach(new[] { itemRow, oneClick }, o => o.SetActive(true));
-		GameAssetCache.CachePrefabs["Prefabs/Items/ItemList"] = itemRow;
+		oneClick.SetActive(true);
 		GameAssetCache.CachePrefabs["Prefabs/Items/OneClickUseItem"] = oneClick;
 		WithCityScene(() =>
 		{
-			GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
 			ItemCommon items = window.GetComponent<ItemCommon>();
-			// the prefab's two item lists, each in its scroll view, the recycling one with its wrap
-			// content; its three resource tabs; its one-click switch, on
-			foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
-			{
-				UIScrollView view = NGUITools.AddChild<UIScrollView>(window);
-				view.gameObject.AddComponent<UIPanel>();
-				list.transform.SetParent(view.transform, false);
-			}
-			items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
+			// the prefab's three resource tabs; its one-click switch, on
 			items.RadionBtn = Array.ConvertAll(new int[3], i => NGUITools.AddChild<UILabel>(window).gameObject.AddComponent<UIRadioButton>());
 			items.NumBg = Array.ConvertAll(new int[3], i => new GameObject("NumBg").AddComponent<UISprite>());
 			items.ResSpr = Array.ConvertAll(new int[3], i => new GameObject("ResSpr").AddComponent<UISprite>());
