@@ -1201,8 +1201,8 @@ public class ItemCommon : ComponentBase {
             ResouseTotal = TotalCount - ResouseDifference;
             if (ResouseTotal <= 0)
             {
-                // Once there is no surplus left, the current entry is removed.
-                ResouseNotes.Remove(ResouseNotes[j]);
+                // Once there is no surplus left, every entry still listed is needed.
+                break;
             }
             if (ResouseTotal >= OneResouse)
             {

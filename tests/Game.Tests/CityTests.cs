@@ -811,11 +811,12 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
-	/// The electricity items' window (ItemCommon), opened for 1,500 electricity that a build lacks
+	/// The electricity items' window (ItemCommon), opened for 2,000 electricity that a build lacks
 	/// (as a requirement row's get button opens it, CityBUildingRequireItemMgr), lists the owned
 	/// electricity items (1004, 1,000 each) under its one-click row (the OneClickUseItem prefab);
-	/// with its switch on, the row's use (C2S_RES_ITEM_BATCH_USE) takes both from the bag and gives
-	/// their electricity, and its answer closes the loading overlay.
+	/// with its switch on, the row's use (C2S_RES_ITEM_BATCH_USE) takes both, which cover the need
+	/// exactly (ItemCommon.Calculation keeps them), from the bag and gives their electricity, and
+	/// its answer closes the loading overlay.
 	/// </summary>
 	[Fact]
 	public void OneClickUseOfResourceItems()
@@ -840,7 +841,7 @@ public class CityTests : GameSession
 			window.SetActive(true);
 			try
 			{
-				items.ResouseDifference = 1500;
+				items.ResouseDifference = 2000;
 				items.InitItemResources(ItemBox.ResourcesWood);
 				OneClickUseItemUI use = null;
 				Assert.True(Frames(() => (use = Array.Find(items.ItemParents.GetComponentsInChildren<OneClickUseItemUI>(), u => u.gameObject != oneClick)) != null));
