@@ -1,7 +1,7 @@
 // Stands in for the game server's events and shop part (not rebuilt): the lucky wheel (its sixteen
 // slots and chests, its draws: the day's free one, one or ten for lottery coins), the daily
-// missions of the role (offered, under way, finished when their time is up, told to the role in
-// the game, reward taken) and the day's activity points they earn (and the day's boxes those open), the bag (items used, bought for gold, chests opened, VIP
+// missions of the role (offered, under way with their time queue, finished when their time is up, told to the role in
+// the game, reward taken; refreshed for the change button's item or its gold) and the day's activity points they earn (and the day's boxes those open), the bag (items used, bought for gold, chests opened, VIP
 // points, VIP time and lottery coins; plane chips and materials in their own bags), the black market (restocked on time or for gold), the
 // munitions exchange, the capsule toys (pulls, the lever's refill), the seven days' login rewards,
 // the thirty login days' rewards, the new role's 24-hour gift pack, the gift packs on sale, the egg
@@ -55,6 +55,18 @@ namespace GameServer
 			new int[] { 102, (int)QuestTab.QUEST_TAB_DAILY, 2, 2 },
 			new int[] { 201, (int)QuestTab.QUEST_TAB_VIP, 3, 3 },
 			new int[] { 301, (int)QuestTab.QUEST_TAB_ALLIANCE, 1, 4 },
+		};
+
+		/// <summary>
+		/// Per mission type: its refresh item (DailyQuestListMgr.OnChangeBtnClick; without it the item's Cost
+		/// in gold, as ItemSingle shows it) and the time queue of its mission under way, whose first arg is
+		/// the mission (QuestItemMgr.QueueTimeState counts the row down from it).
+		/// </summary>
+		public static readonly int[][] MISSION_TABS =
+		{
+			new int[] { (int)QuestTab.QUEST_TAB_DAILY, 15, (int)QueueTimeType.QUEUE_QUESTDAILY },
+			new int[] { (int)QuestTab.QUEST_TAB_ALLIANCE, 16, (int)QueueTimeType.QUEUE_ALLIANCE },
+			new int[] { (int)QuestTab.QUEST_TAB_VIP, 17, (int)QueueTimeType.QUEUE_VIP },
 		};
 
 		public static readonly int[] Requests =
@@ -192,6 +204,7 @@ namespace GameServer
 		private readonly object _Lock = new object();
 		private readonly List<S2CDailyMissionInfo> _Missions = new List<S2CDailyMissionInfo>();
 		private readonly Dictionary<int, DateTime> _MissionEnds = new Dictionary<int, DateTime>();
+		private int _MissionIds = 1000, _MissionRefreshes;
 		private readonly Dictionary<int, int> _Bag = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> _Exchanged = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> _FirstExchange = new Dictionary<int, int>();
@@ -284,6 +297,13 @@ namespace GameServer
 						Wish(Read<C2SWish>(body), role, replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_DAILY_MISSION_REFRESH:
+						// opt 1: the change button's refresh of one type; else the list, as the day's refresh time asks
+						C2SMissionRefresh refresh = Read<C2SMissionRefresh>(body);
+						if (refresh.opt_type == 1)
+						{
+							RefreshMissions(refresh.mission_type, role, replies);
+							break;
+						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionInfo, Missions()));
 						break;
 					case C2S_ActionEnumEnum.C2S_DO_DAILY_MISSION:
@@ -293,9 +313,14 @@ namespace GameServer
 						{
 							offered.state = (int)QuestState.QUEST_STATE_GIVED;
 							_MissionEnds[offered.id] = DateTime.UtcNow.AddSeconds(MISSION_SECONDS);
+							// the row's countdown: the time queue of the mission's type, before the mission the row reads it for
+							PBQueueTimeInfo queue = new PBQueueTimeInfo { type = Array.Find(MISSION_TABS, t => t[0] == offered.type)[2], index = offered.id, beginTime = Now(), args = new PBStrings() };
+							queue.endTime = queue.finalTime = queue.beginTime + MISSION_SECONDS;
+							queue.args.values.Add(offered.id.ToString());
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(offered)));
 							long owner = role == null ? 0 : role.role_id;
-							System.Threading.Tasks.Task.Delay(MISSION_SECONDS * 1000).ContinueWith(t => MissionEnded(offered, owner));
+							System.Threading.Tasks.Task.Delay(MISSION_SECONDS * 1000).ContinueWith(t => MissionEnded(offered, queue, owner));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_DELIVER_MISSION:
@@ -1067,17 +1092,53 @@ namespace GameServer
 			return mission;
 		}
 
-		/// <summary>A started mission whose time is up finishes, told to the role in the game (S2CDailyMissionResp): the quest list's row then offers its reward.</summary>
-		private void MissionEnded(S2CDailyMissionInfo mission, long roleId)
+		/// <summary>A started mission whose time is up finishes, told to the role in the game (its time queue ended, S2CDailyMissionResp): the quest list's row then offers its reward.</summary>
+		private void MissionEnded(S2CDailyMissionInfo mission, PBQueueTimeInfo queue, long roleId)
 		{
 			lock (_Lock)
 			{
 				if (mission.state == (int)QuestState.QUEST_STATE_GIVED)
 				{
 					mission.state = (int)QuestState.QUEST_STATE_FINISHED;
+					Push(roleId, S2C_ActionEnumEnum.S2CQueueTimeDelete, queue);
 					Push(roleId, S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(mission));
 				}
 			}
+		}
+
+		/// <summary>
+		/// The change button's refresh of a mission type: its refresh item (MISSION_TABS) taken, or without
+		/// it the item's Cost in gold; the type's missions not started give way to as many new ones as a new
+		/// role's of the type, each the next QuestType and QuestArg row in turn, told as the type's list
+		/// (S2CRefreshMission).
+		/// </summary>
+		private void RefreshMissions(int type, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			int[] tab = Array.Find(MISSION_TABS, t => t[0] == type);
+			if (tab == null || (Owned(tab[1]) == 0 && !PayGold(role, (int)ExlDataMgr.Item.GetRowById(tab[1]).GetRowField(ExlField_Item.Cost), replies)))
+			{
+				return;
+			}
+			if (Owned(tab[1]) > 0)
+			{
+				Add(tab[1], -1, replies);
+			}
+			_MissionRefreshes++;
+			_Missions.RemoveAll(m => m.type == type && m.state == (int)QuestState.QUEST_STATE_INIT);
+			foreach (int[] mission in Array.FindAll(MISSIONS, m => m[1] == type))
+			{
+				_Missions.Add(new S2CDailyMissionInfo { id = ++_MissionIds, type = type, quality = NextRow(ExlDataMgr.QuestType, mission[2]), nameId = NextRow(ExlDataMgr.QuestArg, mission[3]), time = MISSION_SECONDS, state = (int)QuestState.QUEST_STATE_INIT });
+			}
+			S2CRefreshMission list = new S2CRefreshMission { type = type };
+			list.info.AddRange(_Missions.FindAll(m => m.type == type).ConvertAll(m => Copy(Find(m.id, m.type))));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshMission, list));
+		}
+
+		/// <summary>The id of the row as many rows on from the row of this id as the refreshes made, in turn through the table.</summary>
+		private int NextRow(ExlData table, int id)
+		{
+			ExlRow[] rows = table.RowList;
+			return (int)rows[(Array.FindIndex(rows, r => (int)r.GetRowField(0) == id) + _MissionRefreshes) % rows.Length].GetRowField(0);
 		}
 
 		private S2CDailyMission Missions()

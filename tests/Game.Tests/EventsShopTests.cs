@@ -1,11 +1,11 @@
-// The events and shop jobs from their screens (LotteryUI's draws, the quest list's rows, the bag's
+// The events and shop jobs from their screens (LotteryUI's draws, the quest list's rows and change button, the bag's
 // rows, MunitionsShop's goods and their cost windows, CapsuleToysPanel's pulls and lever, the login
-// reward screen, StoreUI's black market, the activity screen's boxes, the resupply screens, the
+// reward screen, StoreUI's black market, the activity screen's boxes, the resupply and box gacha screens, the
 // 30-day login's cells, ZeroGoldBuyUI's buy) and the game's reply handlers (GameProcessMsg), with
 // the requests no screen sends (the managers' timed ones, the egg configuration) through the game's
 // own request senders (GameSendMsg), against the game server stand-in's events and shop part
 // (stubs/GameServer/EventsShopHandlers): the lucky wheel, the daily missions from offered to
-// reward taken and the activity points they earn, the bag's chests, the black market, the
+// reward taken (their countdown, their refresh) and the activity points they earn, the bag's chests, the black market, the
 // munitions exchange, the capsule toys, the login rewards, buying for gold and VIP, the egg draws
 // (resupply and box gacha), the 30-day login and the zero-gold offer.
 using System;
@@ -97,16 +97,24 @@ public class EventsShopTests : GameSession
 	/// DailyQuestItem a blank placeholder): a row's start button puts its mission under way, which
 	/// the world's bottom bar (WorldBottomCity) counts on its quest button; the row offers the
 	/// reward only once the server tells the mission's time is up, and its collect button takes the
-	/// mission off the list.
+	/// mission off the list. While under way, the row counts down on its type's time queue
+	/// (QUEUE_QUESTDAILY), which ends with the mission's time. The list's change button opens the
+	/// refresh item's window (ItemSingle, item 15): without the item it buys new missions for the
+	/// item's gold, with it takes the item; the missions not started give way to new ones.
 	/// </summary>
 	[Fact]
 	public void DailyMissionGoesFromOfferedToRewardTaken()
 	{
-		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject row = StandInScene.CreateRoot("DailyQuestItem", 2, typeof(QuestItemMgr));
 		row.GetComponent<QuestItemMgr>().startBtn.AddComponent<UIButton>();
 		row.SetActive(true);
 		GameAssetCache.CachePrefabs["Prefabs/Quest/DailyQuestItem"] = row;
+		GameObject window = StandInScene.CreateRoot("ItemSingle", 1, typeof(ItemSingle));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemSingle"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject effect = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		GameAssetCache.CachePrefabs["Prefabs/GetResourceEffect/GetResourceNumEffect"] = effect;
 		GameObject screen = StandInScene.CreateRoot("DailyQuestList", 1, typeof(DailyQuestListMgr), typeof(UIScrollView));
 		DailyQuestListMgr list = screen.GetComponent<DailyQuestListMgr>();
 		list.grid.AddComponent<UITable>();
@@ -127,16 +135,38 @@ public class EventsShopTests : GameSession
 			Assert.True(Pump(() => bar.QuestAcceptSpr.activeSelf));
 			Assert.Equal("1", bar.QuestCountLab.text);
 			Assert.False(shown().collectBtn.activeSelf);
+			Assert.True(shown().Queuetime.gameObject.activeSelf);
+			Assert.Equal(mission.ToString(), Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_QUESTDAILY).args.values[0]);
 
 			Assert.True(Pump(() => shown().collectBtn.activeSelf));
+			Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_QUESTDAILY));
 			shown().gameObject.SendMessage("OnCollectBtnClick");
 			Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Count == 1));
 			Assert.Null(shown());
+
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			Func<string[]> names = () => Array.ConvertAll(list.grid.GetComponentsInChildren<QuestItemMgr>(), r => r.QuestName.text);
+			list.OnChangeBtnClick();
+			main.GetComponentInChildren<ItemSingle>().gameObject.SendMessage("ClickUseItem");
+			Assert.True(Pump(() => !Game.QuestMgr.dailyMissionList.Exists(m => m.id == EventsShopHandlers.MISSIONS[1][0])));
+			Assert.Equal(gold - (int)ExlDataMgr.Item.GetRowById(15).GetRowField(ExlField_Item.Cost), Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal("New daily missions are offered.", ErrorText());
+			Assert.Equal(new[] { "Escort the supply ships", "Inspect the fleet" }, names());
+
+			Assert.True(GMCommon.Execute("additem 15 1"));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(15) == 1));
+			list.OnChangeBtnClick();
+			main.GetComponentInChildren<ItemSingle>().gameObject.SendMessage("ClickUseItem");
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(15) == 0 && names()[0] == "Inspect the fleet"));
+			Assert.Equal(gold - (int)ExlDataMgr.Item.GetRowById(15).GetRowField(ExlField_Item.Cost), Singleton<Game>.Instance.ClientRoleInfo.gold);
 		}
 		finally
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Quest/DailyQuestItem");
-			Array.ForEach(new[] { screen, row, main }, UnityEngine.Object.DestroyImmediate);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemSingle");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { screen, row, window, effect, main }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
@@ -957,6 +987,88 @@ public class EventsShopTests : GameSession
 			}
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
+			Array.ForEach(new[] { button, guide, camera, ui, prefabs }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// Box gacha from its button (CapsuleToysBtnUI.OnBoxGaChaBtnClick, no guide running, over the main
+	/// screen WorldUIMain; the screens' prefabs blank placeholders): its screen (BoxGaChaPanel) asks for
+	/// the top prizes taken, its library's cell opens the boxes' screen (BoxGaChaSecondPanel), whose
+	/// boxes (BoxGaChaBoxItem) open through the cost window (ItemCostUI) for the round's draws' gold in
+	/// turn, the box shown open; the top prize drawn up to its limit, the refresh is at its limit.
+	/// </summary>
+	[Fact]
+	public void BoxGachaOpensItsBoxesForTheRoundsGold()
+	{
+		OpenEggs();
+		GameObject button = StandInScene.CreateRoot("CapsuleToysBtnUI", 1, typeof(CapsuleToysBtnUI));
+		GameObject guide = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
+		GameObject camera = StandInScene.CreateRoot("Collider", 1, typeof(CityCameraControl));
+		GameObject main = StandInScene.CreateRoot("WorldMainUIObj", 3, typeof(WorldUIMain));
+		GameObject ui = new GameObject("UI Root");
+		main.transform.SetParent(new GameObject("UICamera").transform, false);
+		main.transform.parent.SetParent(ui.transform, false);
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		GameObject panel = StandInScene.CreateRoot("BoxGaChaPanel", 2, typeof(BoxGaChaPanel), typeof(UIPanel));
+		panel.GetComponent<BoxGaChaPanel>().FirstPrizeTable.gameObject.AddComponent<UIAnchor>();
+		foreach (KeyValuePair<string, GameObject> prefab in new Dictionary<string, GameObject>
+		{
+			{ "ResupplyBoxGaCha/BoxGaChaPanel", panel },
+			{ "ResupplyBoxGaCha/BoxGaChaPrizeInfo", StandInScene.CreateRoot("BoxGaChaPrizeInfo", 2, typeof(RewardSingleInfo)) },
+			{ "ResupplyBoxGaCha/BoxGaChaSecondPanel", StandInScene.CreateRoot("BoxGaChaSecondPanel", 3, typeof(BoxGaChaSecondPanel), typeof(UIPanel)) },
+			{ "ResupplyBoxGaCha/BoxGaChaBoxItem", StandInScene.CreateRoot("BoxGaChaBoxItem", 1, typeof(BoxGaChaBoxItem)) },
+			{ "ResupplyBoxGaCha/BoxGaChaOpenBox", StandInScene.CreateRoot("BoxGaChaOpenBox", 2, typeof(EggOpenBox)) },
+			{ "MunitionStore/ItemCostUI", StandInScene.CreateRoot("ItemCostUI", 1, typeof(ItemCostUI)) },
+			{ "CommonPrefab/BackPanel", new GameObject("BackPanel") },
+			{ "GetResourceEffect/GetResourceNumEffect", StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect)) },
+		})
+		{
+			prefab.Value.transform.SetParent(prefabs.transform, false);
+			prefab.Value.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/" + prefab.Key] = prefab.Value;
+		}
+		try
+		{
+			Array.ForEach(new[] { button, camera, guide }, o => o.SetActive(true));
+			Array.ForEach(new[] { guide.GetComponent<UIGuideMgr>().GuideMM, guide.GetComponent<UIGuideMgr>().Finger }, g => g.SetActive(false));
+			main.SetActive(true);
+			bool tops = false;
+			Singleton<Game>.Instance.S2CLookHasGotFirstRewardEvent += info => tops = true;
+			button.GetComponent<CapsuleToysBtnUI>().OnBoxGaChaBtnClick();
+			RewardSingleInfo cell = null;
+			Assert.True(Frames(() => tops && (cell = main.GetComponentInChildren<RewardSingleInfo>()) != null));
+			cell.OnEnterClick();
+			NewEggLibraryBean library = Game.BoxGaChaMgr.GetOpenedLib();
+			Assert.Equal(21, library.GetContentId());
+			BoxGaChaSecondPanel round = null;
+			Assert.True(Frames(() => library.GetGotEggIdList() != null && (round = main.GetComponentInChildren<BoxGaChaSecondPanel>()) != null));
+			Func<int, BoxGaChaBoxItem> box = egg => Array.Find(round.BoxItemParent.GetComponentsInChildren<BoxGaChaBoxItem>(), b => b.GetBoxId() == egg);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+
+			foreach (int egg in new[] { 202, 201 })
+			{
+				box(egg).OnClick();
+				main.GetComponentInChildren<ItemCostUI>().OnclickCostBtn();
+				Assert.True(Pump(() => library.GetGotEggIdList().Contains(egg)));
+				Assert.True(box(egg).GetComponentInChildren<EggOpenBox>().gameObject.activeSelf);
+			}
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1001));
+			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
+			Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.True(round.LimitButton.activeSelf);
+		}
+		finally
+		{
+			foreach (string prefab in new[] { "BoxGaChaPanel", "BoxGaChaPrizeInfo", "BoxGaChaSecondPanel", "BoxGaChaBoxItem", "BoxGaChaOpenBox" })
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/ResupplyBoxGaCha/" + prefab);
+			}
+			foreach (string prefab in new[] { "MunitionStore/ItemCostUI", "CommonPrefab/BackPanel", "GetResourceEffect/GetResourceNumEffect" })
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/" + prefab);
+			}
 			Array.ForEach(new[] { button, guide, camera, ui, prefabs }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
