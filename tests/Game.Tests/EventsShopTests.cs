@@ -564,6 +564,7 @@ public class EventsShopTests : GameSession
 		GameAssetCache.CachePrefabs["Prefabs/ActiveDaily/ActiveDailyReward"] = window;
 		GameObject item = StandInScene.CreateRoot("ActiveDailyRewardItem", 2, typeof(ActiveDailyRewardItem));
 		GameAssetCache.CachePrefabs["Prefabs/ActiveDaily/ActiveDailyRewardItem"] = item;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
 		Array.ForEach(new[] { box, item }, o => o.SetActive(true));
 		GameObject screen = StandInScene.CreateRoot("ActiveDailyUI", 2, typeof(ActiveDailyUI));
 		ActiveDailyUI activity = screen.GetComponent<ActiveDailyUI>();
@@ -595,6 +596,7 @@ public class EventsShopTests : GameSession
 			{
 				GameAssetCache.CachePrefabs.Remove("Prefabs/ActiveDaily/" + prefab);
 			}
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
 			Array.ForEach(new[] { screen, main, box, window, item }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
