@@ -1,7 +1,7 @@
 // Stands in for the game server's world map part (not rebuilt): the lands of the map (the roles'
 // cities, a few resource points and who gathers there), shared by the roles of the server with the wonder's
-// titles and the alliances' league sign-ups and storm war times (Shared; a land's change is pushed to the
-// other roles), and each role's own: its marches, which move on by themselves as their time runs
+// titles, the alliances' league sign-ups and storm war times and the marches on the map (Shared; a land's or
+// a march's change is pushed to the other roles), and each role's own: its marches, which move on by themselves as their time runs
 // out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate, scout a
 // land and send its report mail, give a donation to the alliance's science at its tower (the social
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
@@ -62,7 +62,7 @@ namespace GameServer
 		public const int KEPT_FIGHT = 0;
 		/// <summary>Pirate bases on the map (land x, land y): rings 2, 6, 7 and 12 around CITY_X, CITY_Y. The pirate a march fights is the PirateData row of its pirateId.</summary>
 		public static readonly int[][] PIRATES = { new int[] { 254, 1002 }, new int[] { 262, 997 }, new int[] { 249, 1007 }, new int[] { 268, 1000 } };
-		/// <summary>The first ring the pirate search asks for (PirateMgr starts its list over on it); wider asks give one ring each.</summary>
+		/// <summary>The first ring the pirate search asks for (PirateMgr starts its list over on it); other asks give one ring each.</summary>
 		public const int PIRATE_FIRST_RING = 6;
 		/// <summary>Seconds before a wonder title given can be given again.</summary>
 		public const int TITLE_CD_SECONDS = 3600;
@@ -124,7 +124,7 @@ namespace GameServer
 		/// <summary>
 		/// What the roles of the server share on the world map, one for the server (StandInServer gives it to each
 		/// account's part, whose lock it is): the lands (the roles' cities, the resource points and who gathers
-		/// there), the wonder's titles and, by alliance, the league's sign-ups, the members who confirmed them and the
+		/// there), the wonder's titles, every role's marches and, by alliance, the league's sign-ups, the members who confirmed them and the
 		/// storm war's chosen times.
 		/// </summary>
 		public class Shared
@@ -134,6 +134,9 @@ namespace GameServer
 			public readonly Dictionary<long, Dictionary<int, S2CBattleAlliance>> LeagueSigned = new Dictionary<long, Dictionary<int, S2CBattleAlliance>>();
 			public readonly Dictionary<long, Dictionary<int, List<S2CBattleConfirmMember>>> LeagueConfirmed = new Dictionary<long, Dictionary<int, List<S2CBattleConfirmMember>>>();
 			public readonly Dictionary<long, PBBattleSelectTime> StormTimes = new Dictionary<long, PBBattleSelectTime>();
+			/// <summary>Every role's marches on the map, by march id (one count for the server).</summary>
+			public readonly Dictionary<int, PBMarchInfo> Marches = new Dictionary<int, PBMarchInfo>();
+			public int NextMarchId;
 
 			public Shared()
 			{
@@ -149,7 +152,6 @@ namespace GameServer
 		private readonly object _Lock;
 		private readonly Dictionary<long, PBRss> _Lands;
 		private readonly Dictionary<int, PBMarchInfo> _Marches = new Dictionary<int, PBMarchInfo>();
-		private int _NextMarchId = 0;
 		/// <summary>When each march's present state ends (unix milliseconds).</summary>
 		private readonly Dictionary<int, long> _MarchEnds = new Dictionary<int, long>();
 		/// <summary>The role's fights with each pirate (PirateData id): fought, won.</summary>
@@ -299,7 +301,7 @@ namespace GameServer
 						march.getCount = point[4];
 						Gatherer(march.target, role, role, replies);
 						Start(march, MARCH_GATHER, point[5]);
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
+						Changed(march, role, replies);
 						return;
 					}
 					if (march.marchType == (int)WorldMarchEnum.Scout)
@@ -333,14 +335,24 @@ namespace GameServer
 					}
 					march.state = MARCH_HOME;
 					_Marches.Remove(march.marchId);
+					_World.Marches.Remove(march.marchId);
 					_MarchEnds.Remove(march.marchId);
 					// a donation recalled before it reached the tower comes home with its items
 					_Donating.Remove(march.marchId);
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
+					Changed(march, role, replies);
 					return;
 			}
 			Start(march, MARCH_BACK, MarchSeconds(march.origin, march.target));
+			Changed(march, role, replies);
+		}
+
+		/// <summary>A march's change: told to the role and to the other roles, whose maps show it.</summary>
+		private void Changed(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, march));
+			S2CRsses seen = new S2CRsses();
+			seen.marches.Add(march);
+			Tell(role, S2C_ActionEnumEnum.S2CWorldMarches, seen);
 		}
 
 		/// <summary>
@@ -609,7 +621,7 @@ namespace GameServer
 								lands.rsses.Add(land);
 							}
 						}
-						lands.marches.AddRange(_Marches.Values);
+						lands.marches.AddRange(_World.Marches.Values);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldLandReses, lands));
 						break;
 					case C2S_ActionEnumEnum.C2S_SHOW_WORLD_RSS_INFO:
@@ -644,7 +656,7 @@ namespace GameServer
 						{
 							PBMarchInfo go = new PBMarchInfo
 							{
-								marchId = ++_NextMarchId,
+								marchId = ++_World.NextMarchId,
 								marchType = march.marchType,
 								origin = new PBPoint { x = role.point.x, y = role.point.y },
 								target = march.target,
@@ -655,13 +667,13 @@ namespace GameServer
 								state = MARCH_GO,
 								speed = Speed(),
 							};
-							_Marches[go.marchId] = go;
+							_Marches[go.marchId] = _World.Marches[go.marchId] = go;
 							if (go.marchType == (int)WorldMarchEnum.Donate)
 							{
 								_Donating[go.marchId] = march.meteorite;
 							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, go));
+							Changed(go, role, replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH_RECALL:
@@ -672,7 +684,7 @@ namespace GameServer
 						{
 							// it goes home the way it came so far
 							Start(back, MARCH_BACK, back.targetTime - (_MarchEnds[back.marchId] - NowMs()) / 1000f);
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, back));
+							Changed(back, role, replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH_GO_HOME:
@@ -696,7 +708,7 @@ namespace GameServer
 							fast.targetTime /= faster;
 							fast.curTime = fast.targetTime - left / faster;
 							_MarchEnds[fast.marchId] = NowMs() + (long)(left / faster * 1000);
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchChange, fast));
+							Changed(fast, role, replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_RELOAD_MARCHES:
@@ -772,13 +784,13 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBookMarkInfo, marks));
 						break;
 					case C2S_ActionEnumEnum.C2S_GET_RANGE_PIRATES:
-						// the first ring gives every base within it, a wider one the bases on that ring only
+						// the first ring gives every base within it (PirateMgr starts its list over on it), any other the bases on that ring only (added to the list)
 						S2CRangePirate pirates = new S2CRangePirate { range = Read<PBInt>(body).value };
 						foreach (int[] p in PIRATES)
 						{
 							PBPoint point = new PBPoint { x = p[0], y = p[1] };
 							int ring = Steps(role.point, point);
-							if (pirates.range <= PIRATE_FIRST_RING ? ring <= pirates.range : ring == pirates.range)
+							if (pirates.range == PIRATE_FIRST_RING ? ring <= pirates.range : ring == pirates.range)
 							{
 								pirates.point.Add(point);
 							}

@@ -1,12 +1,12 @@
 // The world map's jobs through the game's own request senders (GameSendMsg) and reply handlers
 // (GameProcessMsg, the World of the main scene, MyMarchListMgr), against the game server
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area (another role's city and titles
-// shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
+// and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
-// WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip ...)
+// WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
 // with the world's windows (WorldUIMain) as the main scene holds them; a march takes the time its
 // distance and the march speed (GameConfig 17) give, to the near points of the stand-in's map.
 using System;
@@ -273,16 +273,19 @@ public class WorldWarTests : GameSession
 
 	/// <summary>
 	/// Two roles share the world map: another player's role (its own device and connection) sees the
-	/// wonder title this role gave, and viewing its area (World.DisplayWorld) this role's city beside its own; its teleport onto that city's
+	/// wonder title this role gave, and viewing its area (World.DisplayWorld) this role's city beside its own
+	/// and this role's march; its teleport onto that city's
 	/// land (the teleport screen's button and OK) is refused and takes no item, one onto a free land
-	/// moves its city, and this role's map is told where it went.
+	/// moves its city, and this role's map is told where it went and shows the march it sends.
 	/// </summary>
 	[Fact]
 	public void TwoRolesShareTheWorldMap()
 	{
 		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
 		PBPoint mine = MyCity();
+		int myMarch = FarMarch().marchId;
 		long other = 0;
+		PBMarchInfo theirs = null;
 		PBPoint to = null;
 		PBRss told = null;
 		Assert.True(GameSendMsg.C2SSetTitle(0, me, "me", 2));
@@ -297,6 +300,7 @@ public class WorldWarTests : GameSession
 			Assert.True(Pump(() => Land(mine.x, mine.y) != null && Land(mine.x, mine.y).res != null));
 			Assert.Equal(me, Land(mine.x, mine.y).res.roleId);
 			Assert.Equal(other, Land(MyCity().x, MyCity().y).res.roleId);
+			Assert.Equal(me, World.Instance.GetCachedMarchByID(myMarch).roleId);
 
 			Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.TELEPORT_ITEM + " 2"));
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM) == 2));
@@ -305,12 +309,17 @@ public class WorldWarTests : GameSession
 			Teleport(to.x, to.y);
 			Assert.True(Pump(() => MyCity().x == to.x && MyCity().y == to.y));
 			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.TELEPORT_ITEM));
+			WorldUnit far = World.TransformLandToUnit(to.x - 20, to.y + 20);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, far.x, far.y, 0, 0));
+			Assert.True(Pump(() => (theirs = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == other)) != null));
 		}, TeleportPrefabs));
 		Game.OnS2CLandResChange moved = land => told = land.roleId == other && land.point.x == to.x && land.point.y == to.y ? land : told;
 		Singleton<Game>.Instance.S2CLandResChangeEvt += moved;
 		Assert.True(Pump(() => told != null));
 		Singleton<Game>.Instance.S2CLandResChangeEvt -= moved;
 		Assert.Equal(me, Land(mine.x, mine.y).res.roleId);
+		Assert.True(Pump(() => World.Instance.GetCachedMarchByID(theirs.marchId) != null));
+		Assert.Equal(other, World.Instance.GetCachedMarchByID(theirs.marchId).roleId);
 	}
 
 	/// <summary>
@@ -563,20 +572,45 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// The pirate search (GameSendMsg.C2SGetPirates, as PirateMgr asks ring by ring): the first ring
-	/// gives the bases within it, nearest first; a wider ring adds only the bases on it.
+	/// The pirate finder (the world's top bar button PirateFindBtn.ClickFindPirate opens PirateFindUI, a
+	/// slot a PirateFindItem showing the wanted pirate of WantedPirate's lowest level) searches from a
+	/// slot's go button (GoToPirate): with no bases known, during a guide, it asks for the first ring,
+	/// which gives the bases within it, nearest first; when none of them holds the wanted pirate (the
+	/// levels the map draws for the bases from PirateRnd, here from a fixed seed), it asks for the next
+	/// ring, which adds only the bases on it.
 	/// </summary>
 	[Fact]
 	public void PirateSearchGivesTheBasesRingByRing()
 	{
-		Assert.True(GameSendMsg.C2SGetPirates(WorldWarHandlers.PIRATE_FIRST_RING));
-		Assert.True(Pump(() => Game.PirateMgr.PirateList.Count == 2));
-		Assert.Equal(WorldWarHandlers.PIRATES[0][0], Game.PirateMgr.PirateList[0].x);
-		Assert.Equal(WorldWarHandlers.PIRATES[1][0], Game.PirateMgr.PirateList[1].x);
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			// the guide layer, its pieces showing
+			GameObject guide = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
+			guide.SetActive(true);
+			WorldUIMain.Instance.isInWorld = true;
+			try
+			{
+				WorldUIMain.Instance.WorldTopUI.FindPirateBtn.ClickFindPirate();
+				PirateFindItem slot = WorldUIMain.Instance.GetComponentInChildren<PirateFindItem>();
+				Assert.Equal("Lv.1", slot.Lv.text);
+				slot.GoToPirate();
+				Assert.True(Pump(() => Game.PirateMgr.PirateList.Count == 2));
+				Assert.Equal(WorldWarHandlers.PIRATES[0][0], Game.PirateMgr.PirateList[0].x);
+				Assert.Equal(WorldWarHandlers.PIRATES[1][0], Game.PirateMgr.PirateList[1].x);
 
-		Assert.True(GameSendMsg.C2SGetPirates(WorldWarHandlers.PIRATE_FIRST_RING + 1));
-		Assert.True(Pump(() => Game.PirateMgr.PirateList.Count == 3));
-		Assert.Equal(WorldWarHandlers.PIRATES[2][1], Game.PirateMgr.PirateList[2].y);
+				UnityEngine.Random.seed = 2;
+				slot.GoToPirate();
+				Assert.True(Pump(() => Game.PirateMgr.PirateList.Count == 3));
+				Assert.Equal(WorldWarHandlers.PIRATES[2][1], Game.PirateMgr.PirateList[2].y);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(guide);
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/Pirate/PirateFindUI", new[] { typeof(PirateFindUI) }, "Prefabs/Pirate/PirateFindItem", new[] { typeof(PirateFindItem) },
+			"Prefabs/ResourceMgr/ResourceMgr", new[] { typeof(ResourceMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
