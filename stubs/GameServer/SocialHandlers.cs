@@ -8,7 +8,7 @@
 // the tower; and the ones roles create, for the gold the create screen shows): members (other roles
 // joining, or applying while it recruits by approval, accepted, promoted,
 // demoted, kicked, leaving, the leader handing over, the alliance disbanded), helps and the loyalty
-// they earn, gifts, the store, science (its research and the members' donations, as the world part's donation march brings them, and when they come back), the tower, bosses; and the role's name and avatar.
+// they earn, gifts, the store, science (its research and the members' donations, as the world part's donation march brings them, and when they come back), the tower (placed once, moved for its move item or gold), bosses; and the role's name and avatar.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request and this state; StandInServer sends them. What reaches another role is pushed to it
 // when it is in the game (Replies.Push) and kept for it in any case: Entered gives it at its entry.
@@ -43,8 +43,14 @@ namespace GameServer
 		/// <summary>Rank from which a member runs the alliance: chooses its research (as the tech screen checks), places its tower.</summary>
 		public const int OFFICER_RANK = 4;
 
-		/// <summary>Alliance operations on its tower (as the world map's land sends them): place it, move it.</summary>
-		public const int TOWER_PLACE = 17, TOWER_MOVE = 18;
+		/// <summary>
+		/// Alliance operations on its tower (as the world map's land sends them): place it, move it, and
+		/// before a move ask whether marches are in it (answered S2CAllianceTowerMarch: 1 there are, -1 none).
+		/// </summary>
+		public const int TOWER_PLACE = 17, TOWER_MOVE = 18, TOWER_MARCHES = 22;
+
+		/// <summary>The item a tower's move takes (the land's item window, ItemSingle), or its gold.</summary>
+		public const int TOWER_MOVE_ITEM = 3000;
 
 		/// <summary>Loyalty a member earns for each help given; the alliance store is paid with it.</summary>
 		public const int HELP_LOYALTY = 100;
@@ -518,10 +524,11 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CRankingDetail, detail));
 						break;
 					case C2S_ActionEnumEnum.C2S_USER_RANKING:
+						// the role's place in each ranking, 0 the first (as the role screen and the power screen show it, one up)
 						PBIntMap ranks = new PBIntMap();
 						foreach (int stat in RANKED_STATS)
 						{
-							ranks.entry.Add(new PBIntKeyValue { key = stat, value = 1 + RankRoles(stat).FindIndex(r => r.role_id == RoleId()) });
+							ranks.entry.Add(new PBIntKeyValue { key = stat, value = RankRoles(stat).FindIndex(r => r.role_id == RoleId()) });
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CUserRanking, ranks));
 						break;
@@ -605,14 +612,8 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NAME_TAKEN }));
 							break;
 						}
-						// a rename card from the bag, else its gold
-						List<KeyValuePair<int, object>> card = AddItems == null ? null : AddItems(RENAME_CARD, -1);
-						if (card != null || PayGold(Role, (int)ExlDataMgr.Item.GetRowById(RENAME_CARD).GetRowField(ExlField_Item.Cost), replies))
+						if (UseItemOrGold(RENAME_CARD, replies))
 						{
-							if (card != null)
-							{
-								replies.AddRange(card);
-							}
 							Role.city_name = name.value;
 							Role.change_name_count++;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CChangeName, name));
@@ -645,11 +646,17 @@ namespace GameServer
 							Gift(operated, operate, replies);
 						}
 						else if ((operate.opt_type == TOWER_PLACE || operate.opt_type == TOWER_MOVE) && operated != null && operate.towerPoint != null
-							&& Member(operated).rank >= OFFICER_RANK && (operated.towerPoint == null) == (operate.opt_type == TOWER_PLACE))
+							&& Member(operated).rank >= OFFICER_RANK && (operated.towerPoint == null) == (operate.opt_type == TOWER_PLACE)
+							&& (operate.opt_type == TOWER_PLACE || UseItemOrGold(TOWER_MOVE_ITEM, replies)))
 						{
-							// one tower per alliance: placed once, moved afterwards
+							// one tower per alliance: placed once, moved afterwards for the move item
 							operated.towerPoint = operate.towerPoint;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceTowerChangePoint, operated.towerPoint));
+						}
+						else if (operate.opt_type == TOWER_MARCHES && operated != null && operated.towerPoint != null && Member(operated).rank >= OFFICER_RANK)
+						{
+							// the members' resources stored in the tower are marches in it
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceTowerMarch, new PBInt { value = operated.stores.Count > 0 ? 1 : -1 }));
 						}
 						else if (operated != null)
 						{
@@ -1341,6 +1348,18 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CLoyaltyUpdate, new PBLongKeyValue { key = RoleId(), value = Role.loyalty }));
 			replies.Add(AddItem(itemId, 1));
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceStoreBuyItem, new PBInt { value = itemId }));
+		}
+
+		/// <summary>Takes one of the item from the requesting role's bag, else its gold (its Item row's Cost), as its window (ItemSingle) shows them; false with neither.</summary>
+		private bool UseItemOrGold(int itemId, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = AddItems == null ? null : AddItems(itemId, -1);
+			if (taken != null)
+			{
+				replies.AddRange(taken);
+				return true;
+			}
+			return PayGold(Role, (int)ExlDataMgr.Item.GetRowById(itemId).GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		/// <summary>The role's count of an item it got here goes up.</summary>

@@ -2,13 +2,16 @@
 // prefabs would be; setup steps and checks may send their requests directly, GameSendMsg) and
 // reply handlers (GameProcessMsg), against the game server stand-in's social part
 // (stubs/GameServer/SocialHandlers), one for the server: two accounts of one stand-in meet
-// (letters, from a thread and the compose form, world, room and private lines, friend invitations,
-// one's alliance applied to and joined by the other, promoted or kicked while he plays, demoted, handed over,
-// left while the other plays and disbanded, rankings of every role by its power, another's attributes); the
-// mailbox, chat, chat rooms, contacts and the block list, the alliance (create, join, members, help, gifts, store,
-// science, tower, boss), the role's name and avatar, and the managers' own rules.
+// (letters, from a thread and the compose form, world, room and private lines, friend invitations
+// taken back, refused and accepted, friends deleted, one's alliance listed, found, applied to and joined by the
+// other, promoted or kicked while he plays, demoted, handed over, left while the other plays and disbanded,
+// rankings of every role by its power and the role's own places, another's attributes); the mailbox, chat, chat
+// rooms and their members, contacts and the block list, the alliance (create, join, members, help, gifts, store,
+// science and its donation rank and cooldown, the tower placed and moved on the map, the boss summoned and its
+// window), the role's name and avatar, and the managers' own rules.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
 using GameServer;
 using net_pb;
@@ -224,24 +227,33 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// The join screen's search (AllianceJoinUI's search button) finds the alliance that exists by
-	/// a piece of its name, a row of the list; one that matches none empties the list and shows its
-	/// tip. Joining the found one from its information (AllianceInformation's join button, as a
-	/// found alliance's click opens it) makes it the role's alliance.
+	/// The join screen (AllianceJoinUI) lists every alliance as it opens; its search (the search
+	/// button) finds the one that exists by a piece of its name, a row of the list; one that matches
+	/// none empties the list and shows its tip. Joining the found one from its information
+	/// (AllianceInformation's join button, as a found alliance's click opens it) makes it the role's alliance.
 	/// </summary>
 	[Fact]
 	public void JoinedAllianceIsTheRolesAlliance()
 	{
+		EnterGame("device-b");
+		Assert.True(GameSendMsg.C2SCreatAlliance("Blue Fleet", "BF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+		Switch("device-a");
 		CityScreens();
 		AllianceJoinUI join = Screen<AllianceJoinUI>(j =>
 		{
 			j.JoinListParents.AddComponent<UITable>();
 			j.JoinListParents.transform.parent.gameObject.AddComponent<UIScrollView>();
 		}, typeof(AllianceJoinList), typeof(UpdateForbid));
+		// the list as the screen opens (Initial, as AllianceMgr.OpenAllianceJoinUI calls it): every alliance
+		join.Initial();
+		Assert.True(Frames(() => join.JoinListParents.GetComponentsInChildren<AllianceJoinList>().Length == 2));
+		Assert.Contains(join.JoinListParents.GetComponentsInChildren<AllianceJoinList>(), r => r.NameLab.text == "(BF)Blue Fleet");
+
 		join.InputAllianceName.value = "harbor";
 		join.gameObject.SendMessage("ClickCancelBtn");
 		AllianceJoinList row = null;
-		Assert.True(Frames(() => (row = join.JoinListParents.GetComponentInChildren<AllianceJoinList>()) != null));
+		Assert.True(Frames(() => join.JoinListParents.GetComponentsInChildren<AllianceJoinList>().Length == 1 && (row = join.JoinListParents.GetComponentInChildren<AllianceJoinList>()) != null));
 		Assert.Equal(SocialHandlers.OLD_ALLIANCE_ID, row.Id);
 		Assert.Equal("(HG)Harbor Guard", row.NameLab.text);
 		PBAlliance found = Game.AlliancesMgr.AllianceList.Find(a => a.id == row.Id);
@@ -497,50 +509,144 @@ public class SocialTests : GameSession
 		Assert.Equal(new List<long> { role }, Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.marchId == SocialHandlers.OLD_STORE_MARCH).helpedRoles);
 	}
 
-	/// <summary>The leader places the alliance's one tower on the map, then may only move it.</summary>
+	/// <summary>
+	/// A member who has given all his donations (a donation march to the tower, as WorldWarTests
+	/// drives it) finds the donation rank (the tech screen's rank button, AllianceTowerTechUI, its
+	/// window AllianceTowerDoanteRankUI) listing him with them; the screen offers them back for gold
+	/// (its cooldown button), which its confirm box's OK takes: they are all back.
+	/// </summary>
+	[Fact]
+	public void DonationsAreRankedAndComeBackForTheirGold()
+	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		int all = int.Parse(ExlField_GameConfig.GetArg1(SocialHandlers.CONFIG_DONATIONS));
+		Assert.True(GameSendMsg.C2SCreatAlliance("Tech Fleet", "TF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Tech Fleet"));
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = role.point.x, y = role.point.y + 4 }));
+		Assert.True(GameSendMsg.C2SAllianceTechUpdate(101));
+		Assert.True(GMCommon.Execute("additem " + SocialHandlers.DONATE_ITEM + " " + all));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null && Game.ItemsMgr.ItemOwnCount(SocialHandlers.DONATE_ITEM) == all));
+		CityScreens();
+		// the tree the tech screen, from which the donation goes, asked for as it opened
+		PBAllianceSciencePanleInfo left = Game.AlliancesMgr.TechInfo;
+		Game.AlliancesMgr.OpenCVPTree(true);
+		Assert.True(Pump(() => Game.AlliancesMgr.TechInfo != left && Game.AlliancesMgr.TechInfo.scienceInfo.scienceId == 101));
+		WorldUnit tower = World.TransformLandToUnit(Game.AlliancesMgr.AllianceInfo.towerPoint.x, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Donate, tower.x, tower.y, 0L, 0L, 0, 0, null, 0, -1, null, all));
+		Assert.True(Pump(() => Game.AlliancesMgr.SelfDonate.donateNum == all));
+		// the server's clock, which the client counts on from its frames (of a fixed time here), asked for again
+		Singleton<Game>.Instance.GetServerTimes();
+		Assert.True(Pump(() => Game.AlliancesMgr.GetCanDonateNum() == 0));
+
+		AllianceTowerTechUI tech = Screen<AllianceTowerTechUI>(t =>
+		{
+			// the rank window's list, a row of it in a scroll view
+			AllianceTowerDoanteRankUI window = ((GameObject)GameAssetCache.CachePrefabs[PrefabPath(typeof(AllianceTowerDoanteRankUI))]).GetComponent<AllianceTowerDoanteRankUI>();
+			window.gameObject.AddComponent<UIPanel>();
+			window.gameObject.AddComponent<UIScrollView>();
+			window.DoanteRankTable.AddComponent<UIWrapContent>();
+			GameObject row = StandInScene.CreateRoot("Row", 1, typeof(RankingDetailItemMsg));
+			row.transform.SetParent(window.DoanteRankTable.transform, false);
+			row.SetActive(true);
+		}, typeof(UILabel), typeof(AllianceTowerDoanteRankUI));
+		tech.OnClickRecordRank();
+		RankingDetailItemMsg ranked = null;
+		Assert.True(Frames(() => (ranked = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<RankingDetailItemMsg>()) != null && ranked.NameLab.text == role.city_name));
+		Assert.Equal(all.ToString(), ranked.ValueLab.text);
+
+		Assert.True(Frames(() => tech.CdDonateBtn.gameObject.activeSelf));
+		long gold = role.gold - int.Parse(tech.CdDonateBtnLab.text.Replace(",", string.Empty));
+		tech.OnCDRightNow();
+		Box().gameObject.SendMessage("OnClickOK");
+		Assert.True(Frames(() => role.gold == gold && tech.DonateBtn.gameObject.activeSelf));
+		Singleton<Game>.Instance.GetServerTimes();
+		Assert.True(Pump(() => Game.AlliancesMgr.GetCanDonateNum() == all));
+	}
+
+	/// <summary>
+	/// The leader's popup of an empty land (WorldResInfo, as a tap on the land shows it) places the
+	/// alliance's one tower there (its alliance-building button, the confirm box's OK); on another
+	/// land the button asks whether marches are in the tower (none) and opens the move item's window
+	/// (ItemSingle), whose button moves the tower there for the item's gold that it shows. A second
+	/// placement is refused.
+	/// </summary>
 	[Fact]
 	public void AllianceTowerIsPlacedOnceThenMoved()
 	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		Assert.True(GameSendMsg.C2SCreatAlliance("Tower Fleet", "TF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Tower Fleet"));
 		Assert.Null(Game.AlliancesMgr.AllianceInfo.towerPoint);
+		CityScreens();
+		// the popup's buttons, as its prefab holds them
+		WorldResInfo popup = Screen<WorldResInfo>(w => w.ButtonTP = Array.ConvertAll(new int[23], i =>
+		{
+			TweenPosition button = new GameObject("Button").AddComponent<TweenPosition>();
+			button.transform.SetParent(w.transform, false);
+			return button;
+		}), typeof(ItemSingle));
+		TowerLand(popup, 10, 20);
+		Assert.True(Frames(() => Box() != null));
+		Box().gameObject.SendMessage("OnClickOK");
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null));
+		Assert.Equal(World.TransformUnitToLand(10, 20).x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
 
-		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = 10, y = 20 }));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null && Game.AlliancesMgr.AllianceInfo.towerPoint.x == 10));
+		TowerLand(popup, 30, 40);
+		ItemSingle move = null;
+		Assert.True(Frames(() => (move = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ItemSingle>()) != null));
+		long gold = role.gold - int.Parse(move.CostNum.text.Replace(",", string.Empty));
+		move.gameObject.SendMessage("ClickUseItem");
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.towerPoint.y == 40));
+		Assert.Equal(World.TransformUnitToLand(30, 40).x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+		Assert.Equal(gold, role.gold);
 
-		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = 30, y = 40 }));
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = 50, y = 60 }));
 		AnsweredSoFar();
-		Assert.Equal(10, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
-
-		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_MOVE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = 50, y = 60 }));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == 50 && Game.AlliancesMgr.AllianceInfo.towerPoint.y == 60));
+		Assert.Equal(40, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
 	}
 
-	/// <summary>A summoned alliance boss is the alliance's battle; a second one is refused while it is out.</summary>
+	/// <summary>The popup shown for an empty land (its land indices), its alliance-building button pressed.</summary>
+	private static void TowerLand(WorldResInfo popup, short x, short y)
+	{
+		popup.gameObject.SetActive(true);
+		popup.InitResInfo(new WorldLandData { xIndex = x, yIndex = y }, null);
+		popup.ClickAllianceBuildingBtn();
+	}
+
+	/// <summary>
+	/// A member's summon marker (AllianceWorldTeleport, as AllianceBossMgr.SummonMonster puts it on
+	/// the map at his city for the boss's monster) summons the boss's part there (its OK button):
+	/// the alliance's battle; a second is refused while it is out. The boss's window
+	/// (AllianceBossInfoUI, as the map's boss land opens it) asks for the boss and, with it not
+	/// fighting yet, closes and asks for the hurt rank, which comes back empty.
+	/// </summary>
 	[Fact]
 	public void SummonedBossIsTheAlliancesBattle()
 	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		JoinOldAlliance();
-		Assert.True(GameSendMsg.C2SAllianceBossSummon(SocialHandlers.OLD_ALLIANCE_ID, 1, 11, 200, 300));
+		CityScreens();
+		AllianceWorldTeleport marker = Screen<AllianceWorldTeleport>(t => t.Down.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null), typeof(AllianceBossInfoUI));
+		marker.InitWorldteleport(new WorldUnit { x = role.point.x, y = role.point.y });
+		marker.SetBossInfo(BOSS_MONSTER);
+		marker.ClickTeleport();
 		Assert.True(Pump(() => Game.AlliancesBossMgr.BossBattleInfo != null && Game.AlliancesBossMgr.BossBattleInfo.partId == 11));
-		int battle = Game.AlliancesBossMgr.BossBattleInfo.battleId;
+		PBAllianceBossBattle battle = Game.AlliancesBossMgr.BossBattleInfo;
+		Assert.Equal(1, battle.bossId);
+		Assert.Equal(role.point.y, battle.point.y);
 
-		Assert.True(GameSendMsg.C2SAllianceBossSummon(SocialHandlers.OLD_ALLIANCE_ID, 2, 21, 200, 300));
-		bool listed = false;
-		Game.OnS2CAllianceBossInfos onInfos = () => listed = true;
-		Singleton<Game>.Instance.AllianceBossInfos += onInfos;
-		try
-		{
-			Assert.True(GameSendMsg.C2SAllianceBossInfos(SocialHandlers.OLD_ALLIANCE_ID));
-			Assert.True(Pump(() => listed));
-		}
-		finally
-		{
-			Singleton<Game>.Instance.AllianceBossInfos -= onInfos;
-		}
-		Assert.Equal(battle, Game.AlliancesBossMgr.BossBattleInfo.battleId);
-		Assert.Equal(11, Game.AlliancesBossMgr.BossBattleInfo.partId);
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(SocialHandlers.OLD_ALLIANCE_ID, 1, 11, 200, 300));
+		Assert.False(Game.AlliancesBossMgr.HasBattleRankInfo(battle.battleId));
+		Game.AlliancesBossMgr.SelectWorldMonster(new PBRss { type = (int)MapObjType.TYPE_ALLIANCE_SUMMONBOSS_PART, allianceId = SocialHandlers.OLD_ALLIANCE_ID, wonderId = battle.bossId, point = battle.point });
+		Assert.NotNull(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<AllianceBossInfoUI>());
+		Assert.True(Frames(() => Game.AlliancesBossMgr.HasBattleRankInfo(battle.battleId)));
+		Assert.Empty(Game.AlliancesBossMgr.BossHurtRanks);
+		Assert.Equal(battle.battleId, Game.AlliancesBossMgr.BossBattleInfo.battleId);
+		Assert.Null(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<AllianceBossInfoUI>());
 	}
+
+	/// <summary>The monster of the boss's part 11 (AllianceBossMonster), whose summon the marker sends.</summary>
+	private const int BOSS_MONSTER = 1101;
 
 	/// <summary>
 	/// An alliance line (the alliance chat screen's send, ChatRoom.ClickSend) goes nowhere without
@@ -794,15 +900,21 @@ public class SocialTests : GameSession
 			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
 			: row == typeof(Chating) ? "Prefabs/Chat/Chating"
 			: row == typeof(ChatSearchResult) ? "Prefabs/Chat/ChatSearchResult"
+			: row == typeof(ChatDeleteContact) ? "Prefabs/Chat/ChatDeleteContact"
+			: row == typeof(ChatRoomManage) ? "Prefabs/Chat/ChatRoomManage"
 			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
 			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
 			: row == typeof(RoleAttrbuteList) ? "Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther"
 			: row == typeof(AllianceManageInvitesList) ? "Prefabs/Alliance/AllianceManageApplicantList"
 			: row == typeof(AllianceMainUI) ? "Prefabs/Alliance/AllianceMainUI"
+			: row == typeof(AllianceInformation) ? "Prefabs/Alliance/AllianceInformation"
 			: row == typeof(AllianceJoinList) ? "Prefabs/Alliance/AllianceJoinList"
 			: row == typeof(MailList) ? "Prefabs/Mail/MailList"
 			: row == typeof(ItemSingle) ? "Prefabs/Items/ItemSingle"
 			: row == typeof(AllianceTowerResOptList) ? "Prefabs/Alliance/AllianceTowerResOptList"
+			: row == typeof(AllianceTowerDoanteRankUI) ? "Prefabs/Alliance/AllianceTowerDoanteRankUI"
+			: row == typeof(AllianceBossInfoUI) ? "Prefabs/Alliance/AllianceBossInfoUI"
+			: row == typeof(UILabel) ? "Prefabs/Alliance/AllianceTowerTechRecordList"
 			: "Prefabs/" + row.Name;
 	}
 
@@ -1039,8 +1151,8 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// One player's alliance is found by another's search (PlayerAddAllianceSearchPanel's find
-	/// button), its information (AllianceInformation) showing its power (its one member's), and
-	/// joined from there (the join button); its leader
+	/// button), its row's click opens its information (AllianceInformation) showing its power (its
+	/// one member's), and it is joined from there (the join button); its leader
 	/// promotes him while he plays (AllianceManageMemberList's button), which his client is told,
 	/// and demotes him, then hands the alliance over to him (its notice) and leaves it (the leave
 	/// box's OK, its notice), which the new leader's client is told; he disbands it
@@ -1057,12 +1169,16 @@ public class SocialTests : GameSession
 		long power = data[35] + data[36] + data[37] + data[38] + data[39];
 		long a = Switch("device-a");
 		CityScreens();
-		PlayerAddAllianceSearchPanel search = Screen<PlayerAddAllianceSearchPanel>(ListPrefab, typeof(AllianceItem));
+		PlayerAddAllianceSearchPanel search = Screen<PlayerAddAllianceSearchPanel>(ListPrefab, typeof(AllianceItem), typeof(AllianceMainUI), typeof(AllianceInformation));
+		InformationPrefab(((GameObject)GameAssetCache.CachePrefabs[PrefabPath(typeof(AllianceInformation))]).GetComponent<AllianceInformation>());
 		search.AllianceInput.value = "Blue";
 		search.gameObject.SendMessage("ClickFindAllianceBtn");
-		Assert.True(Frames(() => Game.AlliancesMgr.AllianceList.Exists(f => f.name == "Blue Fleet")));
-		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab, typeof(AllianceMainUI));
-		information.InitAllianceInfo(Game.AlliancesMgr.AllianceList.Find(f => f.name == "Blue Fleet"), 1);
+		AllianceItem found = null;
+		Assert.True(Frames(() => (found = search.AllianceParents.GetComponentInChildren<AllianceItem>()) != null));
+		// the found alliance's row, clicked, asks for its information, which opens its window (AllianceInformation)
+		found.gameObject.SendMessage("OnClick");
+		AllianceInformation information = null;
+		Assert.True(Frames(() => (information = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<AllianceInformation>()) != null));
 		Assert.Equal(GameCoinUtil.ToQianFenHaoString(power), information.PowerLab.text);
 		information.gameObject.SendMessage("ClickJoinBtn");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
@@ -1153,7 +1269,9 @@ public class SocialTests : GameSession
 	/// gains the power of the factory's level row: the ranking screen (RankingUI) lists the first of
 	/// each stat in its rows (RankingDetailClick); the building stat's detail panel
 	/// (RankingDetailShow, as a row's click opens it) ranks every role of the server by its power,
-	/// the builder first, with the asking role's place; the alliances' list ranks the alliances.
+	/// the builder first, with the asking role's place; the alliances' list ranks the alliances. The
+	/// role screen (RoleAttrbute) asks for the role's own places as it opens, which its statistics
+	/// tab shows.
 	/// </summary>
 	[Fact]
 	public void RankingsFollowABuild()
@@ -1185,6 +1303,23 @@ public class SocialTests : GameSession
 		Assert.True(Frames(() => Game.RankingMgr.rankDetail != roles));
 		Assert.Contains(Game.RankingMgr.rankDetail.ranker, r => r.allianceId == SocialHandlers.OLD_ALLIANCE_ID && r.aliance_name == "Harbor Guard");
 		Assert.Equal(0, Game.RankingMgr.rankDetail.myRanking);
+
+		// the role screen (RoleAttrbute) asks for the role's places as it opens; its statistics tab shows them
+		Game.RankingMgr.userRanking.Clear();
+		RoleAttrbute role = Screen<RoleAttrbute>(r =>
+		{
+			StandInScene.FillReferences(r.UITip, 1);
+			r.StatsParents.AddComponent<UITable>();
+			r.AttributePanel.AddComponent<UIScrollView>();
+			r.Buttons = Array.ConvertAll(new int[3], i => new GameObject("Tab").AddComponent<UIRadioButton>());
+			// its rows are the other role screen's
+			GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/RoleAttrbuteList"] = GameAssetCache.CachePrefabs[PrefabPath(typeof(RoleAttrbuteList))];
+		}, typeof(RoleAttrbuteList));
+		Assert.True(Frames(() => Game.RankingMgr.userRanking.Count == SocialHandlers.RANKED_STATS.Length));
+		Assert.Equal(0, Game.RankingMgr.userRanking[RoleDatas.BUILDING_POWER]);
+		role.gameObject.SendMessage("ClickStatistics");
+		RoleAttrbuteList place = Array.Find(role.StatsParents.GetComponentsInChildren<RoleAttrbuteList>(), r => r.gameObject.name == "Stats2" + RoleDatas.BUILDING_POWER);
+		Assert.Equal("1", place.AttrbuteNum.text);
 	}
 
 	/// <summary>
@@ -1212,7 +1347,8 @@ public class SocialTests : GameSession
 	/// A room one player creates (ChatCreatRoom's button) is joined by another by its name
 	/// (ChatJoinRoom's button), who writes in it (ChatRoomChat.ClickSend) while the owner plays;
 	/// the owner's fresh room screen, holding no line yet, reads its record (ChatRoomChat's record
-	/// request) and shows the line; he changes its welcome and deletes it.
+	/// request) and shows the line; its manage button (ChatRoomManage) lists the members; he changes
+	/// its welcome and deletes it.
 	/// </summary>
 	[Fact]
 	public void ChatRoomJoinedWrittenAndRead()
@@ -1246,10 +1382,22 @@ public class SocialTests : GameSession
 		// what reached the owner meanwhile (the join, the line) is handled before his screen opens
 		AnsweredSoFar();
 		CityScreens();
-		ChatRoomChat owner = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating));
+		ChatRoomChat owner = Screen<ChatRoomChat>(ChatPrefab, typeof(Chating), typeof(ChatMember), typeof(ChatRoomManage));
 		owner.InitChatRoom(owner.gameObject, (int)ChatType.CHAT_TYPE_ROOM, "Harbor Room", room);
 		owner.gameObject.SendMessage("GetRecord");
 		Assert.True(Frames(() => Array.Exists(owner.ListParent.GetComponentsInChildren<Chating>(), c => c.Message.text == "a room line" && c.Person.text == "Alfa")));
+
+		// the room's manage button (ChatRoomManage, as it opens) lists its members: the owner, who may edit it, and the one who joined
+		ChatRoomManage prefab = ((GameObject)GameAssetCache.CachePrefabs[PrefabPath(typeof(ChatRoomManage))]).GetComponent<ChatRoomManage>();
+		prefab.chattitle.AddComponent<ChatTitle>();
+		prefab.Table1.AddComponent<UITable>();
+		prefab.Table2.AddComponent<UITable>();
+		owner.ClickChatRoomManage();
+		ChatRoomManage members = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ChatRoomManage>();
+		Assert.True(Frames(() => members.UsersCount.text == "(1)"));
+		Assert.Equal("(1)", members.OwnerCount.text);
+		Assert.Equal("Alfa", members.Users.GetComponentInChildren<ChatMember>().NameLab.text);
+		Assert.True(members.ButtonEdit.activeSelf);
 
 		// the owner changes the welcome (ChatEditWelcome), then deletes the room (ChatRoomDelete): gone for the other too
 		ChatEditWelcome welcome = Screen<ChatEditWelcome>(w => w.chattitle.AddComponent<ChatTitle>());
@@ -1268,20 +1416,30 @@ public class SocialTests : GameSession
 
 	/// <summary>
 	/// A player found by name (ChatInvites' search) is invited (ChatSearchResult's button); the
-	/// invitation reaches him, kept while he was away, and his refusal (ChatYaoqing) takes it off
-	/// the inviter's list; a second invitation he accepts makes them friends on both sides.
+	/// inviter takes it back (his row of it, ChatYaoqing's revoke) and invites again; the
+	/// invitation reaches him, kept while he was away, once, and his refusal (ChatYaoqing) takes it off
+	/// the inviter's list; a third invitation he accepts makes them friends on both sides; the
+	/// inviter deletes him (the contact chat's manage button, ChatDeleteContact's delete, its
+	/// confirm box naming him): no friends on either side.
 	/// </summary>
 	[Fact]
-	public void FriendInvitationRefusedThenAccepted()
+	public void FriendInvitationRevokedRefusedAcceptedAndDeleted()
 	{
 		long b = EnterGame("device-b");
 		long a = Switch("device-a");
 		CityScreens();
 		Invite("Commander" + b);
 		Assert.True(Frames(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		ChatYaoqing sent = Screen<ChatYaoqing>();
+		sent.Init(Game.FriendMgr.YaoqingList.Find(i => i.invite_id == b));
+		sent.gameObject.SendMessage("ClickRevoke");
+		Assert.True(Frames(() => !Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
+		Invite("Commander" + b);
+		Assert.True(Frames(() => Game.FriendMgr.YaoqingList.Exists(i => i.invite_id == b)));
 
 		Assert.Equal(b, Switch("device-b"));
 		Assert.True(Pump(() => Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
+		Assert.Single(Game.FriendMgr.BeiyaoqingList, i => i.invite_id == a);
 		Answer(a, "ClickRefuse");
 		Assert.True(Pump(() => !Game.FriendMgr.BeiyaoqingList.Exists(i => i.invite_id == a)));
 
@@ -1296,6 +1454,22 @@ public class SocialTests : GameSession
 		Assert.True(Pump(() => Game.FriendMgr.FriendList.Exists(f => f.role_id == a)));
 		Assert.Equal(a, Switch("device-a"));
 		Assert.True(Pump(() => Game.FriendMgr.FriendList.Exists(f => f.role_id == b)));
+
+		CityScreens();
+		ChatRoomChat contact = Screen<ChatRoomChat>(ChatPrefab, typeof(ChatDeleteContact));
+		((GameObject)GameAssetCache.CachePrefabs[PrefabPath(typeof(ChatDeleteContact))]).GetComponent<ChatDeleteContact>().chattitle.AddComponent<ChatTitle>();
+		contact.InitChatRoom(contact.gameObject, (int)ChatType.CHAT_TYPE_FRIEND, "Commander" + b, b);
+		contact.ClickChatRoomManage();
+		// its delete button's handler, the ClickDelete without argument (the one with an argument is the confirm's OK)
+		typeof(ChatDeleteContact).GetMethod("ClickDelete", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null)
+			.Invoke(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ChatDeleteContact>(), null);
+		MessageBoxMgr confirm = Box();
+		Assert.Equal("Remove Commander" + b + " from your friends?", confirm.m_LabelMessage.text);
+		confirm.gameObject.SendMessage("OnClickOK");
+		Assert.True(Frames(() => !Game.FriendMgr.FriendList.Exists(f => f.role_id == b)));
+		Assert.Equal(b, Switch("device-b"));
+		AnsweredSoFar();
+		Assert.DoesNotContain(Game.FriendMgr.FriendList, f => f.role_id == a);
 	}
 
 	/// <summary>The invitation screen's search for a name, and the invite button of the one found.</summary>
