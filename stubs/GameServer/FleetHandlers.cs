@@ -1,6 +1,6 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built up to
 // the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
-// its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (ended by the
+// its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (in the dock's healing queue, ended by the
 // tick when due), its carriers (bought for their gold, class up to the last quality, the gold upgrade offer, hurt in their
 // formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale)
 // and their skins (the ones seen kept), its planes (made from their chips in the forging queue, refitted by their type),
@@ -141,7 +141,6 @@ namespace GameServer
 		private readonly Dictionary<int, S2CWarShipFormation> _Formations = new Dictionary<int, S2CWarShipFormation>();
 		private readonly Dictionary<int, int> _Wounded = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> _Repairing = new Dictionary<int, int>();
-		private int _RepairEnd;
 		/// <summary>When each hurt carrier's repair by time is due (by produce id).</summary>
 		private readonly Dictionary<int, int> _CureEnds = new Dictionary<int, int>();
 		private readonly Dictionary<int, PBShipSkin> _Skins = new Dictionary<int, PBShipSkin>();
@@ -348,7 +347,7 @@ namespace GameServer
 
 		/// <summary>
 		/// C2S_TIME_QUEUE_OVER, C2S_TIME_QUEUE_SPEED_UP and C2S_TIME_QUEUE_PUSH_TO_PASS of the fleet's queues (science, forging,
-		/// warship unlocks); null for the others (the city's). Over ends a queue that is due; the
+		/// warship unlocks, the dock's healing); null for the others (the city's). Over ends a queue that is due; the
 		/// speed-up and the one-key speed-up go by the city's queue rules (CityUiHandlers.SpeedUp, OneKey), paid by the role.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Queue(int request, byte[] body, PBRoleInfo role)
@@ -358,7 +357,7 @@ namespace GameServer
 			PBQueueTimeInfo over = speed == null && push == null ? Read<PBQueueTimeInfo>(body) : null;
 			int type = speed != null ? speed.queue_type : push != null ? push.queue_type : over.type;
 			int index = speed != null ? speed.queue_index : push != null ? push.queue_index : over.index;
-			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
+			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && type != (int)QueueTimeType.QUEUE_HEALING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
 			{
 				return null;
 			}
@@ -368,6 +367,16 @@ namespace GameServer
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
 				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role, AddItems, replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role, AddItems, replies)))
 				{
+					// the dock's countdown follows its healing queue
+					if (queue != null && type == (int)QueueTimeType.QUEUE_HEALING)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = queue.endTime }));
+					}
+					return replies;
+				}
+				if (type == (int)QueueTimeType.QUEUE_HEALING)
+				{
+					EndRepair(replies);
 					return replies;
 				}
 				if (type == (int)QueueTimeType.QUEUE_SCIENCE)
@@ -914,16 +923,17 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CWound, Wounded()));
 							if (cure.type != 1)
 							{
-								_RepairEnd = Now() + healSeconds;
-								replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
+								// the dock's healing queue (its bar, the ships in repair "id:count;..." as DockUI reads them)
+								replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = Now() + healSeconds }));
+								replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_HEALING, healSeconds, string.Join(";", new List<KeyValuePair<int, int>>(_Repairing).ConvertAll(r => r.Key + ":" + r.Value))));
 							}
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE_OUT_TIME_END:
 						// asked before the end, the end time is sent again
-						if (!EndRepair(replies))
+						if (!EndRepair(replies) && Healing() != null)
 						{
-							replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
+							replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = Healing().endTime }));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER:
@@ -1122,19 +1132,27 @@ namespace GameServer
 			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
 		}
 
-		/// <summary>A due repair's warships go back to the barracks and the dock's countdown ends; false when none is due.</summary>
+		/// <summary>The dock's healing queue of the repair under way, or null.</summary>
+		PBQueueTimeInfo Healing()
+		{
+			return _Queues.Find(q => q.type == (int)QueueTimeType.QUEUE_HEALING);
+		}
+
+		/// <summary>A due repair's warships go back to the barracks, its healing queue and the dock's countdown end; false when none is due.</summary>
 		bool EndRepair(List<KeyValuePair<int, object>> replies)
 		{
-			if (_Repairing.Count == 0 || _RepairEnd > Now())
+			PBQueueTimeInfo healing = Healing();
+			if (_Repairing.Count == 0 || healing == null || healing.endTime > Now())
 			{
 				return false;
 			}
+			_Queues.Remove(healing);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, healing));
 			foreach (KeyValuePair<int, int> repaired in _Repairing)
 			{
 				replies.Add(AddTroops(repaired.Key, repaired.Value));
 			}
 			_Repairing.Clear();
-			_RepairEnd = 0;
 			replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = 0 }));
 			return true;
 		}

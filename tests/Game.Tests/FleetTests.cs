@@ -599,21 +599,31 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The dock's repair row of the wounded BB1s (DockRepairList, as the repair tab lists them),
+	/// The dock's repair tab (DockUI.ClickRepair): its row of the wounded BB1s (DockRepairList),
 	/// cut down to one (CutBtn) and added to the repair (ClickAddToQueue); the dock's repair button
 	/// (DockUI.OnRepairBtn) repairs it with resources in the time the dock shows (its Ship row's
-	/// HealTime): it leaves the wounded and comes back to the barracks when the countdown, ticked by
-	/// the frame loop, ends.
+	/// HealTime), in the dock's healing queue: its bar takes the repair button's place and the row
+	/// counts the BB1 in repair. It leaves the wounded and comes back to the barracks when the
+	/// countdown, ticked by the frame loop, ends, and the bar goes.
 	/// </summary>
 	[Fact]
 	public void RepairWithResourcesEndsWithTheCountdown()
 	{
+		// the repair tab's rows (their picture in the list's scroll view) and its queue bar
+		Prefab("Prefabs/Dock/DockRepairList", typeof(DockRepairList), typeof(UIDragScrollView));
+		_Prefabs["Prefabs/Dock/DockRepairList"].GetComponent<DockRepairList>().Photo.gameObject.AddComponent<UIDragScrollView>();
+		Prefab("Prefabs/QueueTimePrefab/QueueTimeBottomUI", typeof(QueueTimeBuildList));
 		WithDock(dock =>
 		{
-			GameObject row = StandInScene.CreateRoot("DockRepairList", 2, typeof(DockRepairList));
-			row.SetActive(true);
-			DockRepairList repair = row.GetComponent<DockRepairList>();
-			repair.Init(Game.HospitalMgr.WoundTroopInfo[0], null, dock, false);
+			// the prefab's four tab buttons and its repair list's table
+			dock.Buttons = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Tab", 2, typeof(UIRadioButton)));
+			Array.ForEach(dock.Buttons, b => b.transform.parent = dock.transform);
+			dock.RepairParent.AddComponent<UITable>();
+			// the rows' prefab active, as an asset is, while the tab makes its rows
+			_Prefabs["Prefabs/Dock/DockRepairList"].SetActive(true);
+			dock.ClickRepair();
+			_Prefabs["Prefabs/Dock/DockRepairList"].SetActive(false);
+			DockRepairList repair = dock.RepairParent.GetComponentInChildren<DockRepairList>();
 			for (int i = 1; i < FleetHandlers.FIRST_WOUNDED[0][1]; i++)
 			{
 				repair.CutBtn();
@@ -622,19 +632,24 @@ public class FleetTests : GameSession
 			int healTime = (int)ExlDataMgr.Ship.GetRowById(1).GetRowField(ExlField_Ship.HealTime);
 			Assert.Equal(DateTimeExtend.ToSmartTimeFormatString(healTime), dock.TimeSpend.text);
 			dock.OnRepairBtn();
-			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > healTime - 1));
+			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > healTime - 1 && !dock.RepairBottom.activeSelf));
 			Assert.True(Game.HospitalMgr.GetCountDown() <= healTime);
-			UnityEngine.Object.DestroyImmediate(row);
-		});
-		Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1] - 1, Game.HospitalMgr.GetCountByShipId(1));
-		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
+			QueueTimeBuildList bar = dock.GetComponentInChildren<QueueTimeBuildList>(true);
+			Assert.True(bar.gameObject.activeSelf);
+			Assert.Equal("Repairing", bar.labName.text);
+			Assert.Equal("1", repair.SelectNum.text);
+			Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1].ToString(), repair.AllNum.text);
+			Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1] - 1, Game.HospitalMgr.GetCountByShipId(1));
+			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 
-		Assert.True(Pump(() =>
-		{
-			Game.HospitalMgr.Update(0.01f);
-			return Game.BarrackMgr.GetShipNumById(1) == 1;
-		}));
-		Assert.Equal(0, Game.HospitalMgr.GetCountDown());
+			Assert.True(Pump(() =>
+			{
+				Game.HospitalMgr.Update(0.01f);
+				return Game.BarrackMgr.GetShipNumById(1) == 1;
+			}));
+			Assert.Equal(0, Game.HospitalMgr.GetCountDown());
+			Assert.True(Pump(() => !bar.gameObject.activeSelf && dock.RepairBottom.activeSelf));
+		});
 	}
 
 	/// <summary>
