@@ -6,7 +6,7 @@
 // and their skins (the ones seen kept), its planes (made from their chips in the forging queue, refitted by their type),
 // the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
 // bag and on the carriers (level and quality up for their materials and resource), the research levels and queues, the
-// unlocks and their queues, the submarines' buff smelt.
+// unlocks and their queues, the submarines (made with their Sub row's buffs) and their buffs' smelt.
 // Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
 // WorkContent, GameConfig), taken from the role (the items from the events part's bag, AddItems),
 // refused with the client's codes when short.
@@ -159,11 +159,12 @@ namespace GameServer
 		private int _UpgradeOfferEnd;
 		/// <summary>A submarine's smelted buffs, waiting for the replace (by the sub's produce id).</summary>
 		private readonly Dictionary<int, List<PBRanDataBuff>> _Smelted = new Dictionary<int, List<PBRanDataBuff>>();
+		private readonly Random _Random = new Random();
 
 		public FleetHandlers()
 		{
 			_Carriers[FIRST_CV_PRODUCE_ID] = Whole(new S2CAirCraftCarrier { produceId = FIRST_CV_PRODUCE_ID, infoId = FIRST_CV_INFO_ID, level = 1, colorQuality = 1, skillPoint = SKILL_POINTS_PER_LEVEL });
-			_Submarines[FIRST_SUB_PRODUCE_ID] = new PBSubmarine { produceId = FIRST_SUB_PRODUCE_ID, dataId = FIRST_SUB_DATA_ID };
+			_Submarines[FIRST_SUB_PRODUCE_ID] = WithBuffs(new PBSubmarine { produceId = FIRST_SUB_PRODUCE_ID, dataId = FIRST_SUB_DATA_ID });
 			foreach (int[] equip in FIRST_EQUIPS)
 			{
 				_Bag[equip[0]] = equip[1];
@@ -595,18 +596,20 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SUBMARINE_BUFF_SMELT:
-						// the submarine's buffs not kept (the ids sent are kept) get new values, shown
-						// until the replace takes them, for the smelt item (GameConfig 223) of the Sub
-						// row's Buff_price of each id sent (its BuffGroup's place)
+						// the submarine's buffs chosen (the ids sent, whose prices the screen sums) get a
+						// new value, half to one and a half of their BuffData row's Arg, shown until the
+						// replace takes them, for the smelt item (GameConfig 223) of the Sub row's
+						// Buff_price of each id sent (its BuffGroup's place)
 						C2SSubmarineBuffSmelt smelt = Read<C2SSubmarineBuffSmelt>(body);
 						PBSubmarine smelted;
 						if (_Submarines.TryGetValue(smelt.submarineProduceId, out smelted) && TakeItems(AddItems, SmeltCost(smelted, smelt.buffDataIds), NO_ITEMS, replies))
 						{
 							S2CSubmarineBuffSmelt smelting = new S2CSubmarineBuffSmelt();
-							foreach (PBRanDataBuff buff in smelted.buffDatas)
+							foreach (PBRanDataBuff buff in smelted.buffDatas.FindAll(b => smelt.buffDataIds.Contains(b.dataId)))
 							{
-								bool kept = smelt.buffDataIds.Contains(buff.dataId);
-								smelting.smeltDatas.Add(new PBRanDataBuff { dataId = buff.dataId, probability = buff.probability, times = buff.times + (kept ? 0 : 1), value = kept ? buff.value : buff.value + 1 });
+								ExlRow buffRow = ExlDataMgr.BuffData.GetRowById(buff.dataId);
+								int arg = buffRow == null ? buff.value : (int)buffRow.GetRowField(ExlField_BuffData.AttributeValue);
+								smelting.smeltDatas.Add(new PBRanDataBuff { dataId = buff.dataId, probability = buff.probability, times = buff.times, value = _Random.Next(arg / 2, arg * 3 / 2 + 1) });
 							}
 							_Smelted.Clear();
 							_Smelted[smelted.produceId] = smelting.smeltDatas;
@@ -617,8 +620,10 @@ namespace GameServer
 						foreach (KeyValuePair<int, List<PBRanDataBuff>> waiting in _Smelted)
 						{
 							PBSubmarine changedSub = _Submarines[waiting.Key];
-							changedSub.buffDatas.Clear();
-							changedSub.buffDatas.AddRange(waiting.Value);
+							foreach (PBRanDataBuff buff in waiting.Value)
+							{
+								changedSub.buffDatas[changedSub.buffDatas.FindIndex(b => b.dataId == buff.dataId)] = buff;
+							}
 							PBSubmarines subs = new PBSubmarines();
 							subs.datas.Add(changedSub);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CSubmarineAddOrUpdate, subs));
@@ -1511,6 +1516,21 @@ namespace GameServer
 				items[2 * i + 1] = int.Parse(count[i]);
 			}
 			return items;
+		}
+
+		/// <summary>A submarine made: the buffs of its Sub row's BuffGroup, each at its BuffData row's value (Arg), chance (Pro) and rounds (Time).</summary>
+		static PBSubmarine WithBuffs(PBSubmarine sub)
+		{
+			ExlRow subRow = ExlDataMgr.Sub.GetRowById(sub.dataId);
+			foreach (string id in subRow == null ? new string[0] : subRow.GetRowField(ExlField_Sub.BuffGroup).ToString().Split('|'))
+			{
+				ExlRow buff = ExlDataMgr.BuffData.GetRowById(int.Parse(id));
+				if (buff != null)
+				{
+					sub.buffDatas.Add(new PBRanDataBuff { dataId = int.Parse(id), value = (int)buff.GetRowField(ExlField_BuffData.AttributeValue), probability = (int)buff.GetRowField(ExlField_BuffData.BuffPro), times = (int)buff.GetRowField(ExlField_BuffData.RroundCount) });
+				}
+			}
+			return sub;
 		}
 
 		/// <summary>The smelt's items (GameConfig 223's item, the Sub row's Buff_price of each buff id sent, by its place in BuffGroup).</summary>

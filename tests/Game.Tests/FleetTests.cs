@@ -9,7 +9,7 @@
 // box or left to its repair's time; the plane's decompose window and chip window; the carrier
 // equipment's drop-down panel, level and quality panels; the forge from its recipe card and a
 // piece advanced; the speed-up window and the queue bars ending due queues; the fleet cards; the
-// power area's talents found, appointed, trained, sped up, fused and fired. Sent straight through
+// submarine's smelt window; the power area's talents found, appointed, trained, sped up, fused and fired. Sent straight through
 // the senders: refusals the screens never send (a build over the store, a formation over the
 // barracks, equipment not in the bag, a refit without its items, research and unlocks past their
 // queues, a piece with no recipe, a repair of more than are wounded), the submarine on and off (no
@@ -313,6 +313,65 @@ public class FleetTests : GameSession
 
 		Assert.True(GameSendMsg.C2SSubmarineTakeOff(FleetHandlers.FIRST_SUB_PRODUCE_ID));
 		Assert.True(Pump(() => Submarine().SubInfo.airCraftProduceId == 0));
+	}
+
+	/// <summary>
+	/// The submarine's smelt window (SubmarinePropertyFreshen, as its info screen's ShowFreshPanel
+	/// opens it) shows the buffs the submarine was made with (its Sub row's BuffGroup, each at its
+	/// BuffData row's Arg); the second, chosen (its row's select), is smelted for its Buff_price of the
+	/// smelt item (GameConfig 223): its new value is shown beside the old, the other's row is left
+	/// alone; the replace button makes it the submarine's.
+	/// </summary>
+	[Fact]
+	public void SubmarineBuffSmeltedAndReplaced()
+	{
+		int item = int.Parse(ExlField_GameConfig.GetArg1(FleetHandlers.CONFIG_SMELT_ITEM));
+		ExlRow sub = ExlDataMgr.Sub.GetRowById(FleetHandlers.FIRST_SUB_DATA_ID);
+		string[] buffs = sub.GetRowField(ExlField_Sub.BuffGroup).ToString().Split('|');
+		int price = int.Parse(sub.GetRowField(ExlField_Sub.Buff_price).ToString().Split('|')[1]);
+		Assert.True(GMCommon.Execute("additem " + item + " " + price));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == price));
+		// the submarine chosen, as the command post's item sets it before the info screen opens
+		Game.SubmarineMgr.CurSelectSubItem = Submarine();
+		GameObject window = StandInScene.CreateRoot("SubmarinePropertyFreshen", 2, typeof(SubmarinePropertyFreshen));
+		_Screens.Add(window);
+		SubmarinePropertyFreshen ui = window.GetComponent<SubmarinePropertyFreshen>();
+		// the prefab's three buff rows and their named parts
+		for (int i = 0; i < ui.Skills.Length; i++)
+		{
+			ui.Skills[i] = new GameObject("Skill" + i).transform;
+			ui.Skills[i].parent = window.transform;
+			List<GameObject> parts = new List<GameObject> { StandInScene.CreateRoot("AirBufferItem", 2, typeof(UISprite), typeof(AirBufferItem)), StandInScene.CreateRoot("SelectEvent", 1, typeof(UIEventListener)), StandInScene.CreateRoot("SpSelect", 1, typeof(UISprite)), new GameObject("LblTip1") };
+			foreach (string part in new[] { "Before", "After", "Up", "Down", "NoChange" })
+			{
+				for (int n = 1; n <= 3; n++)
+				{
+					parts.Add(part == "Before" || part == "After" ? StandInScene.CreateRoot(part + n, 1, typeof(UILabel)) : new GameObject(part + n));
+				}
+			}
+			parts.ForEach(o => { o.transform.parent = ui.Skills[i]; o.SetActive(true); });
+		}
+		window.SetActive(true);
+		Func<int, string, string> shown = (row, label) => ui.Skills[row].Find(label).GetComponent<UILabel>().text;
+		Func<int, int> arg = i => (int)ExlDataMgr.BuffData.GetRowById(int.Parse(buffs[i])).GetRowField(ExlField_BuffData.AttributeValue);
+		Assert.Equal(arg(0).ToString(), shown(0, "Before1"));
+		Assert.Equal(arg(1).ToString(), shown(1, "Before1"));
+
+		UIEventListener select = ui.Skills[1].Find("SelectEvent").GetComponent<UIEventListener>();
+		select.onClick(select.gameObject);
+		Assert.Equal(price.ToString(), ui.LblCost.text);
+		ui.OnClickShowRefresh();
+		ui.OnClickRefresh();
+		Assert.True(Pump(() => shown(1, "After1") != string.Empty));
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+		Assert.Equal(string.Empty, shown(0, "After1"));
+		int smelted = int.Parse(shown(1, "After1"));
+		Assert.InRange(smelted, arg(1) / 2, arg(1) * 3 / 2);
+
+		ui.OnClickReplace();
+		Assert.True(Pump(() => Submarine().SubInfo.buffDatas[1].value == smelted && shown(1, "After1") == string.Empty));
+		Assert.Equal(smelted.ToString(), shown(1, "Before1"));
+		Assert.Equal(arg(0), Submarine().SubInfo.buffDatas[0].value);
 	}
 
 	/// <summary>
