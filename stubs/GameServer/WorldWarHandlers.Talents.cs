@@ -3,11 +3,13 @@
 // free, else the gold of the RecruitNew row), appointing one to a building's post,
 // training one (a level each GeniusLevel CostTime step, up to the building's level) and its
 // speed-up (its items), firing (its level's items given), fusing two of one kind (its
-// GeniusIntegration cost), the appraisal (its item, else its gold: GameConfig 215), the daily
-// refresh and the power area's show; items are the events part's bag's (AddItems).
+// GeniusIntegration cost), the appraisal (its item, else its gold: GameConfig 215; its module
+// and the fuse's switched on), the daily refresh and the power area's show (any role's that came
+// for its talents); items are the events part's bag's (AddItems).
 // Talent(request id, body, role) gives the replies.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using net_pb;
 using static GameServer.Replies;
 
@@ -38,6 +40,21 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_PECULIAR_SHOW,
 		};
 
+		/// <summary>The power areas of the server's roles (those that came for their talents), by role: one table a server (its Shared).</summary>
+		private static readonly ConditionalWeakTable<Shared, Dictionary<long, S2CPeculiarInfo>> _PowerAreas = new ConditionalWeakTable<Shared, Dictionary<long, S2CPeculiarInfo>>();
+
+		/// <summary>
+		/// The switches of the talents' modules that this part serves, the fuse and the appraisal (module id, 1 on),
+		/// as the enter-game answers carry them.
+		/// </summary>
+		public static S2CFunctionSwitch TalentSwitches()
+		{
+			S2CFunctionSwitch switches = new S2CFunctionSwitch { funcSwitchs = new PBIntMap() };
+			switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.FuseGenius, value = 1 });
+			switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.AppraiseHero, value = 1 });
+			return switches;
+		}
+
 		private int _LastMember;
 		private readonly Random _Random = new Random();
 
@@ -46,6 +63,7 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
+				_PowerAreas.GetOrCreateValue(_World)[role.role_id] = _PowerArea;
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIND_NEW:
@@ -79,7 +97,11 @@ namespace GameServer
 						PBPeculiarBuildInfo asked = Building(Read<C2SPeculiarMemberUpgInfo>(body).buildId);
 						if (asked != null)
 						{
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerGetAreaExperenceHero, Training(asked)));
+							// the answer, then the training's update (PowerAreaMgr.ExperienceAHero), which sets the
+							// talent's level and the client's countdown to its next
+							S2CPeculiarMemberUpg now = Training(asked);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerGetAreaExperenceHero, now));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaExperenceHero, now));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_NEW:
@@ -196,12 +218,14 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshPowerAreaHero, refresh));
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_SHOW:
-						// only this role's power area is kept here: another role's shows empty
+						// a role's power area (another role's attribute screen asks), as that role keeps it;
+						// one whose role never came for its talents shows empty
 						C2SPeculiarShowInfo show = Read<C2SPeculiarShowInfo>(body);
 						S2CPeculiarShowInfo shown = new S2CPeculiarShowInfo { roleId = show.showRoleId };
-						if (show.showRoleId == role.role_id)
+						S2CPeculiarInfo area;
+						if (_PowerAreas.GetOrCreateValue(_World).TryGetValue(show.showRoleId, out area))
 						{
-							foreach (PBPeculiarBuildInfo building in _PowerArea.buildInfos)
+							foreach (PBPeculiarBuildInfo building in area.buildInfos)
 							{
 								PBPeculiarBuildShow one = new PBPeculiarBuildShow { buildId = building.buildId, buildLevel = building.buildLevel, geniusId = building.geniusId };
 								one.members.AddRange(building.members);

@@ -9,8 +9,9 @@
 // box or left to its repair's time; the plane's decompose window and chip window; the carrier
 // equipment's drop-down panel, level and quality panels; the forge from its recipe card and a
 // piece advanced; the speed-up window and the queue bars ending due queues; the fleet cards; the
-// submarine's smelt window; the power area's talents found, appointed, trained, sped up, fused and fired. Sent straight through
-// the senders: refusals the screens never send (a build over the store, a formation over the
+// submarine's smelt window; the power area's talents found (and the day's refresh), appointed,
+// trained (on as the building rises), sped up, fused, fired and appraised, and shown to another
+// role. Sent straight through the senders: refusals the screens never send (a build over the store, a formation over the
 // barracks, equipment not in the bag, a refit without its items, research and unlocks past their
 // queues, a piece with no recipe, a repair of more than are wounded), the submarine on and off (no
 // screen sends them) and setup steps; the managers' own rules.
@@ -1413,8 +1414,10 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The power area's talent screen (PowerAreaOperationHeroUI.ClickFindBtn) finds a talent of
-	/// the building, the day's first find free; the hero list's button (PowerAreaHeroUI
-	/// .ClickReplaceBtn, opened to appoint) gives it the building's first post.
+	/// the building, the day's first find free, and then offers the next for gold; when the day's
+	/// time to its reset (GameConfig 172), counted by the manager, has passed, the day's refresh
+	/// makes the screen offer a free find again. The hero list's button (PowerAreaHeroUI
+	/// .ClickReplaceBtn, opened to appoint) gives the talent the building's first post.
 	/// </summary>
 	[Fact]
 	public void ATalentIsFoundAndAppointed()
@@ -1424,17 +1427,25 @@ public class FleetTests : GameSession
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 
-		GameObject finder = StandInScene.CreateRoot("PowerAreaOperationHeroUI", 1, typeof(PowerAreaOperationHeroUI));
-		// the prefab's talent buff rows
-		finder.GetComponent<PowerAreaOperationHeroUI>().HeroBuffer = new PowerAreaHeroBuffer[0];
-		finder.SetActive(true);
-		finder.GetComponent<PowerAreaOperationHeroUI>().InitPowerAreaOperationHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building));
-		finder.GetComponent<PowerAreaOperationHeroUI>().ClickFindBtn();
+		PowerAreaOperationHeroUI ui = OperationScreen();
+		ui.InitPowerAreaOperationHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building));
+		ui.FindNew();
+		Assert.True(ui.FindNewFreeLabel.gameObject.activeSelf);
+		ui.ClickFindBtn();
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
 		PBPeculiarMemberInfo found = Game.PowerAreaMgr.GetBuildingInfo(building).members[0];
 		Assert.Equal(building, (int)ExlDataMgr.Genius.GetRowById(found.geniusId).GetRowField(ExlField_Genius.AbilityAreaID));
 		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
-		UnityEngine.Object.DestroyImmediate(finder);
+		Assert.False(ui.FindNewFreeLabel.gameObject.activeSelf);
+		// the frame loop's ticks (Game.Update) of the day's time left, then the next
+		Game.PowerAreaMgr.Update(Game.PowerAreaMgr.GetCountDown(building));
+		Assert.True(Pump(() =>
+		{
+			Game.PowerAreaMgr.Update(0.01f);
+			return ui.FindNewFreeLabel.gameObject.activeSelf;
+		}));
+		Assert.Equal(0, Game.PowerAreaMgr.GetBuildingInfo(building).findDayFree);
+		UnityEngine.Object.DestroyImmediate(ui.gameObject);
 
 		Prefab("Prefabs/PowerArea/PowerAreaHeroItem", typeof(PowerAreaHeroItem));
 		GameObject list = StandInScene.CreateRoot("PowerAreaHeroUI", 1, typeof(PowerAreaHeroUI));
@@ -1479,6 +1490,176 @@ public class FleetTests : GameSession
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgSpeedUpTime == 300));
 		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(2001));
 		UnityEngine.Object.DestroyImmediate(window);
+	}
+
+	/// <summary>
+	/// A talent found in the power area's building raised to level 2 and trained (C2SExperenceHeroNew)
+	/// with speed-up items (Item 2001) worth its steps to level 3 (GeniusLevel CostTime): it stops at
+	/// the building's level, 2, the time over kept. Its member id.
+	/// </summary>
+	private static int TalentTrainedPastItsBuilding(int building)
+	{
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).buildLevel == 2));
+		Assert.True(GameSendMsg.C2SFindHero(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		int talent = Game.PowerAreaMgr.GetBuildingInfo(building).members[0].memberId;
+		Assert.True(GameSendMsg.C2SExperenceHeroNew(building, talent));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId == talent));
+		int items = (ExlField_GeniusLevel.GetCostTime(3) - ExlField_GeniusLevel.GetCostTime(1)) / ExlField_Item.GetItemTime(2001);
+		Assert.True(GMCommon.Execute("additem 2001 " + items));
+		Assert.True(GameSendMsg.C2SUpgradeHeroSpeedUp(building, 2001, items));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members[0].level == 2));
+		return talent;
+	}
+
+	/// <summary>
+	/// A building's talent screen (PowerAreaOperationHeroUI) with what its prefab gives: the talent
+	/// buff rows, the find button in a panel of its own.
+	/// </summary>
+	private PowerAreaOperationHeroUI OperationScreen()
+	{
+		GameObject screen = StandInScene.CreateRoot("PowerAreaOperationHeroUI", 2, typeof(PowerAreaOperationHeroUI));
+		_Screens.Add(screen);
+		PowerAreaOperationHeroUI ui = screen.GetComponent<PowerAreaOperationHeroUI>();
+		ui.HeroBuffer = Buffers(screen);
+		ui.FindNewBtn.transform.parent = new GameObject("FindNewPanel").transform;
+		ui.FindNewBtn.transform.parent.parent = screen.transform;
+		screen.SetActive(true);
+		return ui;
+	}
+
+	/// <summary>The prefab's three talent buff rows of a power area screen.</summary>
+	private static PowerAreaHeroBuffer[] Buffers(GameObject screen)
+	{
+		return Array.ConvertAll(new int[3], i =>
+		{
+			GameObject row = StandInScene.CreateRoot("PowerAreaHeroBuffer", 2, typeof(PowerAreaHeroBuffer));
+			row.transform.parent = screen.transform;
+			return row.GetComponent<PowerAreaHeroBuffer>();
+		});
+	}
+
+	/// <summary>
+	/// The building's training screen (PowerAreaOperationHeroUI, as the building's experience button
+	/// opens it: SendToGetExperience, Experience) shows its talent stopped at the building's level;
+	/// the building raised, the training's info (C2S_PECULIAR_MEMBER_UPG_INFO, asked as the building
+	/// rises) brings the talent the level its kept time gives, which the screen shows.
+	/// </summary>
+	[Fact]
+	public void ATalentsTrainingGoesOnWhenItsBuildingRises()
+	{
+		const int building = 50;
+		int talent = TalentTrainedPastItsBuilding(building);
+		// the talent's speech bubble
+		Prefab("Prefabs/PowerArea/PowerAreaEmotionUI", typeof(PowerAreaEmotionUI));
+		WithCityScreen(() =>
+		{
+			PowerAreaOperationHeroUI ui = OperationScreen();
+			ui.InitPowerAreaOperationHeroUI(Game.PowerAreaMgr.GetBuildingInfo(building));
+			ui.SendToGetExperience();
+			ui.Experience();
+			Assert.EndsWith(ExlDataMgr.GetText(1619) + 2, ui.HeroLevel.text);
+			Assert.True(ui.LevelLimit.activeSelf);
+
+			Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
+			Assert.True(Pump(() => ui.HeroLevel.text.EndsWith(ExlDataMgr.GetText(1619) + 3)));
+			Assert.Equal(3, Game.PowerAreaMgr.GetBuildingInfo(building).members.Find(m => m.memberId == talent).level);
+			Assert.True(ui.LevelLimit.activeSelf);
+		});
+	}
+
+	/// <summary>
+	/// A talent at the appraisal's levels (GameConfig 215 Arg3), its module switched on: its detail
+	/// screen (PowerAreaHeroDetailUI) offers the appraisal, whose button (ClickAppraiseBtn), its box
+	/// confirmed, takes the appraisal's item (GameConfig 215) from the bag; the result window shows the
+	/// talent appraised and the detail screen offers its appraised attributes instead.
+	/// </summary>
+	[Fact]
+	public void ATalentIsAppraisedFromItsDetailScreen()
+	{
+		const int building = 50;
+		TalentTrainedPastItsBuilding(building);
+		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members[0].level == 3));
+		// the talents' module switches, as the enter-game answers hand them over
+		Game.FunctionMgr.AddFuncSwitchs(WorldWarHandlers.TalentSwitches());
+		int item = Game.PowerAreaMgr.GetAppraiseItemId();
+		Assert.True(GMCommon.Execute("additem " + item + " " + Game.PowerAreaMgr.GetAppraiseItemCount()));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) >= Game.PowerAreaMgr.GetAppraiseItemCount()));
+		int owned = Game.ItemsMgr.ItemOwnCount(item);
+		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+		// the result window and the windows' backdrop
+		Prefab("Prefabs/PowerArea/PowerAreaGetAHeroUI", typeof(PowerAreaGetAHeroUI));
+		_Prefabs["Prefabs/PowerArea/PowerAreaGetAHeroUI"].GetComponent<PowerAreaGetAHeroUI>().HeroBuffer = Buffers(_Prefabs["Prefabs/PowerArea/PowerAreaGetAHeroUI"]);
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		WithCityScreen(() =>
+		{
+			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
+			_Screens.Add(detail);
+			PowerAreaHeroDetailUI ui = detail.GetComponent<PowerAreaHeroDetailUI>();
+			ui.HeroBuffer = Buffers(detail);
+			detail.SetActive(true);
+			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			Assert.True(ui.BottomBtns2.ObjAppraiseBtn.activeSelf);
+			ui.ClickAppraiseBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members[0].state == 1));
+			Assert.Equal(owned - Game.PowerAreaMgr.GetAppraiseItemCount(), Game.ItemsMgr.ItemOwnCount(item));
+			Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.True(WorldUIMain.Instance.GetComponentInChildren<PowerAreaGetAHeroUI>(true).ObjAppraise.activeSelf);
+			Assert.False(ui.BottomBtns2.ObjAppraiseBtn.activeSelf);
+			Assert.True(ui.BottomBtns2.AppAttributePre.activeSelf);
+		});
+	}
+
+	/// <summary>
+	/// Another role's attribute screen (RoleOtherAttrbute, as a name's click opens it), its power area
+	/// button (ClickPowerAreaBtn), shows that role's power area (PowerAreaOtherUI): its buildings and
+	/// the talent appointed to a post.
+	/// </summary>
+	[Fact]
+	public void AnotherRolesPowerAreaShownFromItsAttributes()
+	{
+		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
+		long other = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		Assert.True(GameSendMsg.C2SFindHero(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		PBPeculiarMemberInfo found = Game.PowerAreaMgr.GetBuildingInfo(building).members[0];
+		Assert.True(GameSendMsg.C2SAppointHeroNew(building, found.memberId, 0));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).geniusIds.Contains(found.memberId)));
+
+		EnterGame("device-fleet-other");
+		// the attribute screen's stat rows, the power area window and its rows, the windows' backdrop
+		Prefab("Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther", typeof(RoleAttrbuteList));
+		Prefab("Prefabs/PowerArea/PowerAreaOtherUI", typeof(PowerAreaOtherUI));
+		Prefab("Prefabs/PowerArea/PowerAreaOtherItem", typeof(PowerAreaOtherItem));
+		Prefab("Prefabs/PowerArea/PowerAreaOtherPeopleItem", typeof(PowerAreaOtherPeopleItem));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		Array.ForEach(new[] { "RoleAttrbutePrefab/RoleAttrbuteListOther", "PowerArea/PowerAreaOtherItem", "PowerArea/PowerAreaOtherPeopleItem" }, p => _Prefabs["Prefabs/" + p].SetActive(true));
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("RoleOtherAttrbute", 1, typeof(RoleOtherAttrbute));
+			_Screens.Add(screen);
+			RoleOtherAttrbute attributes = screen.GetComponent<RoleOtherAttrbute>();
+			attributes.RoleOtherStatsParents.AddComponent<UITable>();
+			attributes.RoleOtherStatsParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+			screen.SetActive(true);
+			attributes.InitOtherAttrbute(other);
+			Assert.True(Pump(() => attributes.roleName.text == "Commander" + other));
+			attributes.ClickPowerAreaBtn();
+			PowerAreaOtherUI shown = null;
+			Assert.True(Pump(() => (shown = WorldUIMain.Instance.GetComponentInChildren<PowerAreaOtherUI>(true)) != null));
+			PowerAreaOtherItem[] buildings = shown.Parents.GetComponentsInChildren<PowerAreaOtherItem>();
+			Assert.Equal(WorldWarHandlers.POWER_AREA_BUILDINGS.Length, buildings.Length);
+			Assert.Contains(buildings, b => b.BuildNameLv.text == "Academy " + ExlDataMgr.GetText(2000051) + 1);
+			PowerAreaOtherPeopleItem appointed = Assert.Single(shown.Parents.GetComponentsInChildren<PowerAreaOtherPeopleItem>());
+			Assert.Equal(ExlField_Genius.GetGeniusNameBYID(found.geniusId), appointed.PlayerName.text);
+		});
 	}
 
 	/// <summary>
@@ -1953,13 +2134,7 @@ public class FleetTests : GameSession
 			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
 			detail.SetActive(true);
 			PowerAreaHeroDetailUI ui = detail.GetComponent<PowerAreaHeroDetailUI>();
-			// the prefab's three talent buff rows
-			ui.HeroBuffer = new PowerAreaHeroBuffer[3];
-			for (int i = 0; i < 3; i++)
-			{
-				ui.HeroBuffer[i] = StandInScene.CreateRoot("PowerAreaHeroBuffer", 2, typeof(PowerAreaHeroBuffer)).GetComponent<PowerAreaHeroBuffer>();
-				ui.HeroBuffer[i].transform.parent = detail.transform;
-			}
+			ui.HeroBuffer = Buffers(detail);
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			// its level's label and name (Text 2000487, 1619)
 			Assert.Matches(@"Level: ?\[-\]Lv\.\d", ui.HeroLevel.text);
