@@ -1,12 +1,12 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built up to
 // the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
-// its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (ended by the
+// its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (in the dock's healing queue, ended by the
 // tick when due), its carriers (bought for their gold, class up to the last quality, the gold upgrade offer, hurt in their
 // formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale)
 // and their skins (the ones seen kept), its planes (made from their chips in the forging queue, refitted by their type),
 // the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
 // bag and on the carriers (level and quality up for their materials and resource), the research levels and queues, the
-// unlocks and their queues, the submarines' buff smelt.
+// unlocks and their queues, the submarines (made with their Sub row's buffs) and their buffs' smelt.
 // Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
 // WorkContent, GameConfig), taken from the role (the items from the events part's bag, AddItems),
 // refused with the client's codes when short.
@@ -141,7 +141,6 @@ namespace GameServer
 		private readonly Dictionary<int, S2CWarShipFormation> _Formations = new Dictionary<int, S2CWarShipFormation>();
 		private readonly Dictionary<int, int> _Wounded = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> _Repairing = new Dictionary<int, int>();
-		private int _RepairEnd;
 		/// <summary>When each hurt carrier's repair by time is due (by produce id).</summary>
 		private readonly Dictionary<int, int> _CureEnds = new Dictionary<int, int>();
 		private readonly Dictionary<int, PBShipSkin> _Skins = new Dictionary<int, PBShipSkin>();
@@ -160,11 +159,12 @@ namespace GameServer
 		private int _UpgradeOfferEnd;
 		/// <summary>A submarine's smelted buffs, waiting for the replace (by the sub's produce id).</summary>
 		private readonly Dictionary<int, List<PBRanDataBuff>> _Smelted = new Dictionary<int, List<PBRanDataBuff>>();
+		private readonly Random _Random = new Random();
 
 		public FleetHandlers()
 		{
 			_Carriers[FIRST_CV_PRODUCE_ID] = Whole(new S2CAirCraftCarrier { produceId = FIRST_CV_PRODUCE_ID, infoId = FIRST_CV_INFO_ID, level = 1, colorQuality = 1, skillPoint = SKILL_POINTS_PER_LEVEL });
-			_Submarines[FIRST_SUB_PRODUCE_ID] = new PBSubmarine { produceId = FIRST_SUB_PRODUCE_ID, dataId = FIRST_SUB_DATA_ID };
+			_Submarines[FIRST_SUB_PRODUCE_ID] = WithBuffs(new PBSubmarine { produceId = FIRST_SUB_PRODUCE_ID, dataId = FIRST_SUB_DATA_ID });
 			foreach (int[] equip in FIRST_EQUIPS)
 			{
 				_Bag[equip[0]] = equip[1];
@@ -348,7 +348,7 @@ namespace GameServer
 
 		/// <summary>
 		/// C2S_TIME_QUEUE_OVER, C2S_TIME_QUEUE_SPEED_UP and C2S_TIME_QUEUE_PUSH_TO_PASS of the fleet's queues (science, forging,
-		/// warship unlocks); null for the others (the city's). Over ends a queue that is due; the
+		/// warship unlocks, the dock's healing); null for the others (the city's). Over ends a queue that is due; the
 		/// speed-up and the one-key speed-up go by the city's queue rules (CityUiHandlers.SpeedUp, OneKey), paid by the role.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Queue(int request, byte[] body, PBRoleInfo role)
@@ -358,7 +358,7 @@ namespace GameServer
 			PBQueueTimeInfo over = speed == null && push == null ? Read<PBQueueTimeInfo>(body) : null;
 			int type = speed != null ? speed.queue_type : push != null ? push.queue_type : over.type;
 			int index = speed != null ? speed.queue_index : push != null ? push.queue_index : over.index;
-			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
+			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && type != (int)QueueTimeType.QUEUE_HEALING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
 			{
 				return null;
 			}
@@ -368,6 +368,16 @@ namespace GameServer
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
 				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role, AddItems, replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role, AddItems, replies)))
 				{
+					// the dock's countdown follows its healing queue
+					if (queue != null && type == (int)QueueTimeType.QUEUE_HEALING)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = queue.endTime }));
+					}
+					return replies;
+				}
+				if (type == (int)QueueTimeType.QUEUE_HEALING)
+				{
+					EndRepair(replies);
 					return replies;
 				}
 				if (type == (int)QueueTimeType.QUEUE_SCIENCE)
@@ -586,18 +596,20 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SUBMARINE_BUFF_SMELT:
-						// the submarine's buffs not kept (the ids sent are kept) get new values, shown
-						// until the replace takes them, for the smelt item (GameConfig 223) of the Sub
-						// row's Buff_price of each id sent (its BuffGroup's place)
+						// the submarine's buffs chosen (the ids sent, whose prices the screen sums) get a
+						// new value, half to one and a half of their BuffData row's Arg, shown until the
+						// replace takes them, for the smelt item (GameConfig 223) of the Sub row's
+						// Buff_price of each id sent (its BuffGroup's place)
 						C2SSubmarineBuffSmelt smelt = Read<C2SSubmarineBuffSmelt>(body);
 						PBSubmarine smelted;
 						if (_Submarines.TryGetValue(smelt.submarineProduceId, out smelted) && TakeItems(AddItems, SmeltCost(smelted, smelt.buffDataIds), NO_ITEMS, replies))
 						{
 							S2CSubmarineBuffSmelt smelting = new S2CSubmarineBuffSmelt();
-							foreach (PBRanDataBuff buff in smelted.buffDatas)
+							foreach (PBRanDataBuff buff in smelted.buffDatas.FindAll(b => smelt.buffDataIds.Contains(b.dataId)))
 							{
-								bool kept = smelt.buffDataIds.Contains(buff.dataId);
-								smelting.smeltDatas.Add(new PBRanDataBuff { dataId = buff.dataId, probability = buff.probability, times = buff.times + (kept ? 0 : 1), value = kept ? buff.value : buff.value + 1 });
+								ExlRow buffRow = ExlDataMgr.BuffData.GetRowById(buff.dataId);
+								int arg = buffRow == null ? buff.value : (int)buffRow.GetRowField(ExlField_BuffData.AttributeValue);
+								smelting.smeltDatas.Add(new PBRanDataBuff { dataId = buff.dataId, probability = buff.probability, times = buff.times, value = _Random.Next(arg / 2, arg * 3 / 2 + 1) });
 							}
 							_Smelted.Clear();
 							_Smelted[smelted.produceId] = smelting.smeltDatas;
@@ -608,8 +620,10 @@ namespace GameServer
 						foreach (KeyValuePair<int, List<PBRanDataBuff>> waiting in _Smelted)
 						{
 							PBSubmarine changedSub = _Submarines[waiting.Key];
-							changedSub.buffDatas.Clear();
-							changedSub.buffDatas.AddRange(waiting.Value);
+							foreach (PBRanDataBuff buff in waiting.Value)
+							{
+								changedSub.buffDatas[changedSub.buffDatas.FindIndex(b => b.dataId == buff.dataId)] = buff;
+							}
 							PBSubmarines subs = new PBSubmarines();
 							subs.datas.Add(changedSub);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CSubmarineAddOrUpdate, subs));
@@ -914,16 +928,17 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CWound, Wounded()));
 							if (cure.type != 1)
 							{
-								_RepairEnd = Now() + healSeconds;
-								replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
+								// the dock's healing queue (its bar, the ships in repair "id:count;..." as DockUI reads them)
+								replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = Now() + healSeconds }));
+								replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_HEALING, healSeconds, string.Join(";", new List<KeyValuePair<int, int>>(_Repairing).ConvertAll(r => r.Key + ":" + r.Value))));
 							}
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_CURE_OUT_TIME_END:
 						// asked before the end, the end time is sent again
-						if (!EndRepair(replies))
+						if (!EndRepair(replies) && Healing() != null)
 						{
-							replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = _RepairEnd }));
+							replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = Healing().endTime }));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER:
@@ -1122,19 +1137,27 @@ namespace GameServer
 			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
 		}
 
-		/// <summary>A due repair's warships go back to the barracks and the dock's countdown ends; false when none is due.</summary>
+		/// <summary>The dock's healing queue of the repair under way, or null.</summary>
+		PBQueueTimeInfo Healing()
+		{
+			return _Queues.Find(q => q.type == (int)QueueTimeType.QUEUE_HEALING);
+		}
+
+		/// <summary>A due repair's warships go back to the barracks, its healing queue and the dock's countdown end; false when none is due.</summary>
 		bool EndRepair(List<KeyValuePair<int, object>> replies)
 		{
-			if (_Repairing.Count == 0 || _RepairEnd > Now())
+			PBQueueTimeInfo healing = Healing();
+			if (_Repairing.Count == 0 || healing == null || healing.endTime > Now())
 			{
 				return false;
 			}
+			_Queues.Remove(healing);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, healing));
 			foreach (KeyValuePair<int, int> repaired in _Repairing)
 			{
 				replies.Add(AddTroops(repaired.Key, repaired.Value));
 			}
 			_Repairing.Clear();
-			_RepairEnd = 0;
 			replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = 0 }));
 			return true;
 		}
@@ -1493,6 +1516,21 @@ namespace GameServer
 				items[2 * i + 1] = int.Parse(count[i]);
 			}
 			return items;
+		}
+
+		/// <summary>A submarine made: the buffs of its Sub row's BuffGroup, each at its BuffData row's value (Arg), chance (Pro) and rounds (Time).</summary>
+		static PBSubmarine WithBuffs(PBSubmarine sub)
+		{
+			ExlRow subRow = ExlDataMgr.Sub.GetRowById(sub.dataId);
+			foreach (string id in subRow == null ? new string[0] : subRow.GetRowField(ExlField_Sub.BuffGroup).ToString().Split('|'))
+			{
+				ExlRow buff = ExlDataMgr.BuffData.GetRowById(int.Parse(id));
+				if (buff != null)
+				{
+					sub.buffDatas.Add(new PBRanDataBuff { dataId = int.Parse(id), value = (int)buff.GetRowField(ExlField_BuffData.AttributeValue), probability = (int)buff.GetRowField(ExlField_BuffData.BuffPro), times = (int)buff.GetRowField(ExlField_BuffData.RroundCount) });
+				}
+			}
+			return sub;
 		}
 
 		/// <summary>The smelt's items (GameConfig 223's item, the Sub row's Buff_price of each buff id sent, by its place in BuffGroup).</summary>
