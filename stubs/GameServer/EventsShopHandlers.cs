@@ -204,6 +204,8 @@ namespace GameServer
 		private readonly object _Lock = new object();
 		private readonly List<S2CDailyMissionInfo> _Missions = new List<S2CDailyMissionInfo>();
 		private readonly Dictionary<int, DateTime> _MissionEnds = new Dictionary<int, DateTime>();
+		/// <summary>The time queues of the missions under way (by mission id), which a new entry hands over again.</summary>
+		private readonly Dictionary<int, PBQueueTimeInfo> _MissionQueues = new Dictionary<int, PBQueueTimeInfo>();
 		private int _MissionIds = 1000, _MissionRefreshes;
 		private readonly Dictionary<int, int> _Bag = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> _Exchanged = new Dictionary<int, int>();
@@ -317,6 +319,7 @@ namespace GameServer
 							PBQueueTimeInfo queue = new PBQueueTimeInfo { type = Array.Find(MISSION_TABS, t => t[0] == offered.type)[2], index = offered.id, beginTime = Now(), args = new PBStrings() };
 							queue.endTime = queue.finalTime = queue.beginTime + MISSION_SECONDS;
 							queue.args.values.Add(offered.id.ToString());
+							_MissionQueues[offered.id] = queue;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(offered)));
 							long owner = role == null ? 0 : role.role_id;
@@ -1093,6 +1096,15 @@ namespace GameServer
 		}
 
 		/// <summary>A started mission whose time is up finishes, told to the role in the game (its time queue ended, S2CDailyMissionResp): the quest list's row then offers its reward.</summary>
+		/// <summary>The time queues of the missions under way, as the enter-game answer hands them over.</summary>
+		public List<PBQueueTimeInfo> QueueTimes()
+		{
+			lock (_Lock)
+			{
+				return new List<PBQueueTimeInfo>(_MissionQueues.Values);
+			}
+		}
+
 		private void MissionEnded(S2CDailyMissionInfo mission, PBQueueTimeInfo queue, long roleId)
 		{
 			lock (_Lock)
@@ -1100,6 +1112,7 @@ namespace GameServer
 				if (mission.state == (int)QuestState.QUEST_STATE_GIVED)
 				{
 					mission.state = (int)QuestState.QUEST_STATE_FINISHED;
+					_MissionQueues.Remove(mission.id);
 					Push(roleId, S2C_ActionEnumEnum.S2CQueueTimeDelete, queue);
 					Push(roleId, S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(mission));
 				}

@@ -1313,6 +1313,17 @@ namespace GameServer
 		}
 
 		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>
+		/// <summary>The fleet's time queues under way (research, forging, unlocks, the dock's healing), as the enter-game answer hands them over.</summary>
+		public List<PBQueueTimeInfo> QueueTimes()
+		{
+			lock (_Lock)
+			{
+				List<PBQueueTimeInfo> queues = new List<PBQueueTimeInfo>(_ResearchQueues);
+				queues.AddRange(_Queues);
+				return queues;
+			}
+		}
+
 		KeyValuePair<int, object> StartQueue(List<PBQueueTimeInfo> queues, int type, int seconds, params string[] args)
 		{
 			PBQueueTimeInfo queue = new PBQueueTimeInfo { type = type, index = ++_NextQueueIndex, beginTime = Now(), args = new PBStrings() };

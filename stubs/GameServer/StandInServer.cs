@@ -435,7 +435,11 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CEnterGame, enter);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameRoleInfo, role);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameCityInfo, client.Account.CityUi.City());
-			Send(client, S2C_ActionEnumEnum.S2CEnterGameQueueTimes, client.Account.CityUi.Queues());
+			// every part's time queues under way: the city's, the fleet's, the daily missions'
+			S2CQueueTimesList queues = client.Account.CityUi.Queues();
+			queues.queueTimeList.AddRange(client.Account.Fleet.QueueTimes());
+			queues.queueTimeList.AddRange(client.Account.EventsShop.QueueTimes());
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameQueueTimes, queues);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTroop, client.Account.Fleet.Wounded());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, new S2CTrack());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, client.Account.CityUi.NewGuide());
@@ -443,6 +447,7 @@ namespace GameServer
 			// (the login counted among the thirty login days), the egg draws' configuration, the
 			// zero-gold offer
 			Send(client, S2C_ActionEnumEnum.S2CFunctionSwitch, client.Account.EventsShop.Switches());
+			Send(client, S2C_ActionEnumEnum.S2CFunctionSwitch, WorldWarHandlers.TalentSwitches());
 			Send(client, S2C_ActionEnumEnum.S2CLoginRewardNew, client.Account.EventsShop.LoginRewards());
 			Send(client, S2C_ActionEnumEnum.S2CThirtyDayRewardInto, client.Account.EventsShop.Login());
 			foreach (KeyValuePair<int, object> eggs in client.Account.EventsShop.Eggs(role))

@@ -9,7 +9,6 @@
 // Talent(request id, body, role) gives the replies.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using net_pb;
 using static GameServer.Replies;
 
@@ -40,9 +39,6 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_PECULIAR_SHOW,
 		};
 
-		/// <summary>The power areas of the server's roles (those that came for their talents), by role: one table a server (its Shared).</summary>
-		private static readonly ConditionalWeakTable<Shared, Dictionary<long, S2CPeculiarInfo>> _PowerAreas = new ConditionalWeakTable<Shared, Dictionary<long, S2CPeculiarInfo>>();
-
 		/// <summary>
 		/// The switches of the talents' modules that this part serves, the fuse and the appraisal (module id, 1 on),
 		/// as the enter-game answers carry them.
@@ -63,7 +59,6 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
-				_PowerAreas.GetOrCreateValue(_World)[role.role_id] = _PowerArea;
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIND_NEW:
@@ -219,11 +214,11 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_SHOW:
 						// a role's power area (another role's attribute screen asks), as that role keeps it;
-						// one whose role never came for its talents shows empty
+						// one whose role never unlocked it shows empty
 						C2SPeculiarShowInfo show = Read<C2SPeculiarShowInfo>(body);
 						S2CPeculiarShowInfo shown = new S2CPeculiarShowInfo { roleId = show.showRoleId };
 						S2CPeculiarInfo area;
-						if (_PowerAreas.GetOrCreateValue(_World).TryGetValue(show.showRoleId, out area))
+						if (_World.PowerAreas.TryGetValue(show.showRoleId, out area))
 						{
 							foreach (PBPeculiarBuildInfo building in area.buildInfos)
 							{

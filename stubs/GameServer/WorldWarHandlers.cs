@@ -137,6 +137,8 @@ namespace GameServer
 			/// <summary>Every role's marches on the map, by march id (one count for the server).</summary>
 			public readonly Dictionary<int, PBMarchInfo> Marches = new Dictionary<int, PBMarchInfo>();
 			public int NextMarchId;
+			/// <summary>The roles' power areas, by role (another role's attribute screen shows them).</summary>
+			public readonly Dictionary<long, S2CPeculiarInfo> PowerAreas = new Dictionary<long, S2CPeculiarInfo>();
 
 			public Shared()
 			{
@@ -737,6 +739,7 @@ namespace GameServer
 							}
 						}
 						_PowerArea.roleId = role.role_id;
+						_World.PowerAreas[role.role_id] = _PowerArea;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerAreaBuildings, _PowerArea));
 						SetRoleData(role, POWER_AREA_DATA, 1, replies);
 						break;

@@ -1186,7 +1186,7 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The research window's research button (StrengthenOneSkill.ClickResearch) starts a science
 	/// queue for the research instead of raising its level; a skill runs once, two queues at most,
-	/// and a level with no Skill row is not researched.
+	/// and a level with no Skill row is not researched; the queues come back with a new entry.
 	/// </summary>
 	[Fact]
 	public void TimedResearchRunsInAScienceQueue()
@@ -1209,6 +1209,11 @@ public class FleetTests : GameSession
 		Assert.Equal(2, Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_SCIENCE).Count);
 		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(203));
 		Assert.Null(QueueTimeUI.GetCurrentResearchQueue(205));
+		// a new entry hands the queues under way over again, which the city's loading (LoadingUI) applies
+		Game.QueTimeMgr.InitQueueTimeList(new List<PBQueueTimeInfo>());
+		EnterGame("device-fleet-test");
+		Game.QueTimeMgr.InitQueueTimeList(Singleton<Game>.Instance.ays_EnterGame.timeQueue.queueTimeList);
+		Assert.Equal(2, Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_SCIENCE).Count);
 	}
 
 	/// <summary>
@@ -1584,8 +1589,6 @@ public class FleetTests : GameSession
 		TalentTrainedPastItsBuilding(building);
 		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members[0].level == 3));
-		// the talents' module switches, as the enter-game answers hand them over
-		Game.FunctionMgr.AddFuncSwitchs(WorldWarHandlers.TalentSwitches());
 		int item = Game.PowerAreaMgr.GetAppraiseItemId();
 		Assert.True(GMCommon.Execute("additem " + item + " " + Game.PowerAreaMgr.GetAppraiseItemCount()));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) >= Game.PowerAreaMgr.GetAppraiseItemCount()));
