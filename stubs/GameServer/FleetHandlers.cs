@@ -769,7 +769,7 @@ namespace GameServer
 						// for the reset item (RESET_SKILL_ITEM) or its gold, the skills go and their points come back
 						PBInt reset = Read<PBInt>(body);
 						S2CAirCraftCarrier resetCv;
-						if (_Carriers.TryGetValue(reset.value, out resetCv) && PayItemOrGold(role, RESET_SKILL_ITEM, replies))
+						if (_Carriers.TryGetValue(reset.value, out resetCv) && PayItemOrGold(AddItems, role, RESET_SKILL_ITEM, replies))
 						{
 							resetCv.skill.Clear();
 							resetCv.skillPoint = resetCv.level * SKILL_POINTS_PER_LEVEL;
@@ -1214,20 +1214,6 @@ namespace GameServer
 		bool PayEquipResource(PBRoleInfo role, int resource, int amount, List<KeyValuePair<int, object>> replies)
 		{
 			return resource == 1 ? PayGold(role, amount, replies) : PayResources(role, resource == 4 ? amount : 0, resource == 3 ? amount : 0, resource == 2 ? amount : 0, false, 0, replies);
-		}
-
-		/// <summary>The item from the bag, or without it its Item row's gold (the item box buys and uses it).</summary>
-		bool PayItemOrGold(PBRoleInfo role, int itemId, List<KeyValuePair<int, object>> replies)
-		{
-			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
-			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
-			bool took = TakeItems(AddItems, new int[] { itemId, 1 }, NO_ITEMS, taken);
-			if (took || item == null)
-			{
-				replies.AddRange(taken);
-				return took;
-			}
-			return PayGold(role, (int)item.GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		/// <summary>

@@ -77,6 +77,24 @@ namespace GameServer
 			return true;
 		}
 
+		/// <summary>
+		/// Takes the cost of an item's use as its window (ItemSingle, Worldteleport) shows it: one of the item
+		/// from the bag through addItems, else its Item row's Cost in gold; refused with the not-enough-items
+		/// code without the item and its row, with the not-enough-gold code without the gold.
+		/// </summary>
+		public static bool PayItemOrGold(Func<int, int, List<KeyValuePair<int, object>>> addItems, PBRoleInfo role, int itemId, List<KeyValuePair<int, object>> replies)
+		{
+			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
+			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
+			bool took = TakeItems(addItems, new int[] { itemId, 1 }, NO_ITEMS, taken);
+			if (took || item == null)
+			{
+				replies.AddRange(taken);
+				return took;
+			}
+			return PayGold(role, (int)item.GetRowField(ExlField_Item.Cost), replies);
+		}
+
 		/// <summary>Gives back the items of the pairs before end that TakeItems took (a cost refused after them).</summary>
 		public static void GiveItems(Func<int, int, List<KeyValuePair<int, object>>> addItems, int[] items, int end, List<KeyValuePair<int, object>> replies)
 		{

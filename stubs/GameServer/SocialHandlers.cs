@@ -612,7 +612,7 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NAME_TAKEN }));
 							break;
 						}
-						if (UseItemOrGold(RENAME_CARD, replies))
+						if (PayItemOrGold(AddItems, Role, RENAME_CARD, replies))
 						{
 							Role.city_name = name.value;
 							Role.change_name_count++;
@@ -647,7 +647,7 @@ namespace GameServer
 						}
 						else if ((operate.opt_type == TOWER_PLACE || operate.opt_type == TOWER_MOVE) && operated != null && operate.towerPoint != null
 							&& Member(operated).rank >= OFFICER_RANK && (operated.towerPoint == null) == (operate.opt_type == TOWER_PLACE)
-							&& (operate.opt_type == TOWER_PLACE || UseItemOrGold(TOWER_MOVE_ITEM, replies)))
+							&& (operate.opt_type == TOWER_PLACE || PayItemOrGold(AddItems, Role, TOWER_MOVE_ITEM, replies)))
 						{
 							// one tower per alliance: placed once, moved afterwards for the move item
 							operated.towerPoint = operate.towerPoint;
@@ -1348,18 +1348,6 @@ namespace GameServer
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CLoyaltyUpdate, new PBLongKeyValue { key = RoleId(), value = Role.loyalty }));
 			replies.Add(AddItem(itemId, 1));
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceStoreBuyItem, new PBInt { value = itemId }));
-		}
-
-		/// <summary>Takes one of the item from the requesting role's bag, else its gold (its Item row's Cost), as its window (ItemSingle) shows them; false with neither.</summary>
-		private bool UseItemOrGold(int itemId, List<KeyValuePair<int, object>> replies)
-		{
-			List<KeyValuePair<int, object>> taken = AddItems == null ? null : AddItems(itemId, -1);
-			if (taken != null)
-			{
-				replies.AddRange(taken);
-				return true;
-			}
-			return PayGold(Role, (int)ExlDataMgr.Item.GetRowById(itemId).GetRowField(ExlField_Item.Cost), replies);
 		}
 
 		/// <summary>The role's count of an item it got here goes up.</summary>

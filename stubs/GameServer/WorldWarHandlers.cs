@@ -225,25 +225,6 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Takes the cost of an item's use, as Worldteleport and ItemSingle show it (the teleport, the
-		/// cross-server pass, the recall): the item from the bag, else its Item row's Cost in gold;
-		/// refused with the not-enough-items code without the item and its row, with the
-		/// not-enough-gold code without the gold.
-		/// </summary>
-		private bool PayItem(int itemId, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
-		{
-			List<KeyValuePair<int, object>> taken = new List<KeyValuePair<int, object>>();
-			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
-			bool took = TakeItems(AddItems, new int[] { itemId, 1 }, NO_ITEMS, taken);
-			if (took || item == null)
-			{
-				replies.AddRange(taken);
-				return took;
-			}
-			return PayGold(role, (int)item.GetRowField(ExlField_Item.Cost), replies);
-		}
-
-		/// <summary>
 		/// Puts the role's city on the map (where it stands, else at CITY_X, CITY_Y, moved CITY_GAP lands east
 		/// while the land is held or a pirate base), gives the role its point and tells the other roles.
 		/// </summary>
@@ -636,7 +617,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_TELEPORT:
 						C2STeleport teleport = Read<C2STeleport>(body);
-						if (teleport.target != null && !_Lands.ContainsKey(Key(teleport.target.x, teleport.target.y)) && PayItem(TELEPORT_ITEM, role, replies))
+						if (teleport.target != null && !_Lands.ContainsKey(Key(teleport.target.x, teleport.target.y)) && PayItemOrGold(AddItems, role, TELEPORT_ITEM, replies))
 						{
 							if (role.point != null)
 							{
@@ -682,7 +663,7 @@ namespace GameServer
 						C2SMarchRecall recall = Read<C2SMarchRecall>(body);
 						PBMarchInfo back;
 						// for the recall item, else its gold (ItemSingle's recall shows them)
-						if (_Marches.TryGetValue(recall.marchId, out back) && back.state == MARCH_GO && PayItem((int)ArmPropType.RallyBuildingRecall, role, replies))
+						if (_Marches.TryGetValue(recall.marchId, out back) && back.state == MARCH_GO && PayItemOrGold(AddItems, role, (int)ArmPropType.RallyBuildingRecall, replies))
 						{
 							// it goes home the way it came so far
 							Start(back, MARCH_BACK, back.targetTime - (_MarchEnds[back.marchId] - NowMs()) / 1000f);
@@ -922,7 +903,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
 						int zone = Read<PBInt>(body).value;
-						if (role.zone == 0 && zone > 0 && role.point != null && PayItem(MELEE_PASS, role, replies))
+						if (role.zone == 0 && zone > 0 && role.point != null && PayItemOrGold(AddItems, role, MELEE_PASS, replies))
 						{
 							_Home = role.point;
 							role.zone = zone;

@@ -1045,6 +1045,8 @@ public class WorldWarTests : GameSession
 
 			// the player's battle-tip setting on (role data 208, as the settings screen keeps it)
 			Singleton<Game>.Instance.IsShowBattaleTip = true;
+			// the record of this fight, not one an earlier fight of the process left
+			Game.PirateFirstBloodMgr.CurrPirateId = 0;
 			WorldBattleTip tip = null;
 			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
 			Assert.True(Pump(() => Game.PirateFirstBloodMgr.CurrPirateId == pirateId));
