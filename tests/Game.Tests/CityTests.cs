@@ -471,16 +471,8 @@ public class CityTests : GameSession
 		Assert.True(Pump(() => Land(LAND).level == 1));
 		foreach (int[] pick in new[] { new[] { (int)BuildingType.PowerPlant, 5 }, new[] { (int)BuildingType.Dock, 4 } })
 		{
-			GameObject mainId = StandInScene.CreateRoot("GmMainIdInfoUI", 1, typeof(GmMainIdInfoUI));
-			GameObject common = StandInScene.CreateRoot("GmCommonInfoUI", 1, typeof(GmCommonInfoUI));
-			GameObject type = StandInScene.CreateRoot("GmTypeInfoUI", 1, typeof(GMTypeInfoUI));
-			GameObject screen = StandInScene.CreateRoot("GMPanel", 1, typeof(GMPanel));
-			try
+			WithGmPanel((panel, type) =>
 			{
-				type.GetComponent<GMTypeInfoUI>().GmMainIdInfoUIPre = mainId;
-				type.GetComponent<GMTypeInfoUI>().GmCommonInfoUIPre = common;
-				screen.SetActive(true);
-				GMPanel panel = screen.GetComponent<GMPanel>();
 				GameObject typeRow = NGUITools.AddChild(panel.GmTypeInfoUITable.gameObject, type);
 				typeRow.SetActive(true);
 				GMTypeInfoUI buildings = typeRow.GetComponent<GMTypeInfoUI>();
@@ -491,11 +483,7 @@ public class CityTests : GameSession
 				level.valueInput.value = pick[1].ToString();
 				level.OnCommonValueCommit();
 				panel.AddBtnClick();
-			}
-			finally
-			{
-				Array.ForEach(new[] { screen, type, common, mainId }, UnityEngine.Object.DestroyImmediate);
-			}
+			});
 			Assert.True(Pump(() => Land(LAND).level == pick[1]));
 		}
 		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == 4));

@@ -716,16 +716,8 @@ public class EventsShopTests : GameSession
 	/// </summary>
 	private static GameObject[] ItemWindow()
 	{
-		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		GameObject window = ItemCommonPrefab();
 		ItemCommon items = window.GetComponent<ItemCommon>();
-		foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
-		{
-			GameObject scroll = new GameObject(list.name + "Scroll");
-			scroll.AddComponent<UIPanel>();
-			scroll.AddComponent<UIScrollView>();
-			scroll.transform.SetParent(window.transform, false);
-			list.transform.SetParent(scroll.transform, false);
-		}
 		items.ItemWrapContentHelper.AddComponent<UIWrapContent>();
 		GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window;
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
@@ -911,45 +903,18 @@ public class EventsShopTests : GameSession
 	public void ResupplyDrawsEachSlotOnceARound()
 	{
 		OpenEggs();
-		GameObject button = StandInScene.CreateRoot("CapsuleToysBtnUI", 1, typeof(CapsuleToysBtnUI));
-		GameObject guide = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
-		GameObject camera = StandInScene.CreateRoot("Collider", 1, typeof(CityCameraControl));
-		// the main screen where the scene has it, and the prefabs, which it activates to copy, kept out of the scene
-		GameObject main = StandInScene.CreateRoot("WorldMainUIObj", 3, typeof(WorldUIMain));
-		GameObject ui = new GameObject("UI Root");
-		main.transform.SetParent(new GameObject("UICamera").transform, false);
-		main.transform.parent.SetParent(ui.transform, false);
-		GameObject prefabs = new GameObject("Prefabs");
-		prefabs.SetActive(false);
 		GameObject panel = StandInScene.CreateRoot("ResupplyPanel", 2, typeof(ResupplyPanelUI), typeof(UIPanel));
 		panel.GetComponent<ResupplyPanelUI>().FirstPrizeTable.gameObject.AddComponent<UIAnchor>();
-		GameObject slots = StandInScene.CreateRoot("ResupplySecondPanel", 3, typeof(ResupplySecondUI), typeof(UIPanel));
-		foreach (KeyValuePair<string, GameObject> prefab in new Dictionary<string, GameObject>
+		WithEggScreen(button => button.OnNewEggBtnClick(), new Dictionary<string, GameObject>
 		{
 			{ "Resupply/ResupplyPanel", panel },
 			{ "Resupply/NewEggFirstPrizeInfo", StandInScene.CreateRoot("NewEggFirstPrizeInfo", 2, typeof(RewardSingleInfo)) },
-			{ "Resupply/ResupplySecondPanel", slots },
+			{ "Resupply/ResupplySecondPanel", StandInScene.CreateRoot("ResupplySecondPanel", 3, typeof(ResupplySecondUI), typeof(UIPanel)) },
 			{ "Resupply/EggBoxItem", StandInScene.CreateRoot("EggBoxItem", 1, typeof(EggBoxItem)) },
 			{ "Resupply/EggOpenBox", StandInScene.CreateRoot("EggOpenBox", 2, typeof(EggOpenBox)) },
 			{ "Resupply/EggReconfirmPanel", StandInScene.CreateRoot("EggReconfirmPanel", 1, typeof(EggReconfirmUI), typeof(UIPanel)) },
-			{ "CommonPrefab/BackPanel", new GameObject("BackPanel") },
-			{ "GetResourceEffect/GetResourceNumEffect", StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect)) },
-		})
+		}, (main, cell) =>
 		{
-			prefab.Value.transform.SetParent(prefabs.transform, false);
-			prefab.Value.SetActive(true);
-			GameAssetCache.CachePrefabs["Prefabs/" + prefab.Key] = prefab.Value;
-		}
-		try
-		{
-			Array.ForEach(new[] { button, camera, guide }, o => o.SetActive(true));
-			Array.ForEach(new[] { guide.GetComponent<UIGuideMgr>().GuideMM, guide.GetComponent<UIGuideMgr>().Finger }, g => g.SetActive(false));
-			main.SetActive(true);
-			bool tops = false;
-			Singleton<Game>.Instance.S2CLookHasGotFirstRewardEvent += info => tops = true;
-			button.GetComponent<CapsuleToysBtnUI>().OnNewEggBtnClick();
-			RewardSingleInfo cell = null;
-			Assert.True(Frames(() => tops && (cell = main.GetComponentInChildren<RewardSingleInfo>()) != null));
 			Assert.True(Game.ResupplyMgr.GetCurrentActivity().GetFirstOpen());
 			cell.OnEnterClick();
 			NewEggLibraryBean library = Game.ResupplyMgr.GetOpenedLib();
@@ -980,17 +945,7 @@ public class EventsShopTests : GameSession
 			Assert.True(Pump(() => library.GetEggNum() == 1));
 			Assert.Empty(library.GetGotEggIdList());
 			Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
-		}
-		finally
-		{
-			foreach (string prefab in new[] { "ResupplyPanel", "NewEggFirstPrizeInfo", "ResupplySecondPanel", "EggBoxItem", "EggOpenBox", "EggReconfirmPanel" })
-			{
-				GameAssetCache.CachePrefabs.Remove("Prefabs/Resupply/" + prefab);
-			}
-			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/GetResourceEffect/GetResourceNumEffect");
-			Array.ForEach(new[] { button, guide, camera, ui, prefabs }, UnityEngine.Object.DestroyImmediate);
-		}
+		});
 	}
 
 	/// <summary>
@@ -1004,18 +959,9 @@ public class EventsShopTests : GameSession
 	public void BoxGachaOpensItsBoxesForTheRoundsGold()
 	{
 		OpenEggs();
-		GameObject button = StandInScene.CreateRoot("CapsuleToysBtnUI", 1, typeof(CapsuleToysBtnUI));
-		GameObject guide = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
-		GameObject camera = StandInScene.CreateRoot("Collider", 1, typeof(CityCameraControl));
-		GameObject main = StandInScene.CreateRoot("WorldMainUIObj", 3, typeof(WorldUIMain));
-		GameObject ui = new GameObject("UI Root");
-		main.transform.SetParent(new GameObject("UICamera").transform, false);
-		main.transform.parent.SetParent(ui.transform, false);
-		GameObject prefabs = new GameObject("Prefabs");
-		prefabs.SetActive(false);
 		GameObject panel = StandInScene.CreateRoot("BoxGaChaPanel", 2, typeof(BoxGaChaPanel), typeof(UIPanel));
 		panel.GetComponent<BoxGaChaPanel>().FirstPrizeTable.gameObject.AddComponent<UIAnchor>();
-		foreach (KeyValuePair<string, GameObject> prefab in new Dictionary<string, GameObject>
+		WithEggScreen(button => button.OnBoxGaChaBtnClick(), new Dictionary<string, GameObject>
 		{
 			{ "ResupplyBoxGaCha/BoxGaChaPanel", panel },
 			{ "ResupplyBoxGaCha/BoxGaChaPrizeInfo", StandInScene.CreateRoot("BoxGaChaPrizeInfo", 2, typeof(RewardSingleInfo)) },
@@ -1023,24 +969,8 @@ public class EventsShopTests : GameSession
 			{ "ResupplyBoxGaCha/BoxGaChaBoxItem", StandInScene.CreateRoot("BoxGaChaBoxItem", 1, typeof(BoxGaChaBoxItem)) },
 			{ "ResupplyBoxGaCha/BoxGaChaOpenBox", StandInScene.CreateRoot("BoxGaChaOpenBox", 2, typeof(EggOpenBox)) },
 			{ "MunitionStore/ItemCostUI", StandInScene.CreateRoot("ItemCostUI", 1, typeof(ItemCostUI)) },
-			{ "CommonPrefab/BackPanel", new GameObject("BackPanel") },
-			{ "GetResourceEffect/GetResourceNumEffect", StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect)) },
-		})
+		}, (main, cell) =>
 		{
-			prefab.Value.transform.SetParent(prefabs.transform, false);
-			prefab.Value.SetActive(true);
-			GameAssetCache.CachePrefabs["Prefabs/" + prefab.Key] = prefab.Value;
-		}
-		try
-		{
-			Array.ForEach(new[] { button, camera, guide }, o => o.SetActive(true));
-			Array.ForEach(new[] { guide.GetComponent<UIGuideMgr>().GuideMM, guide.GetComponent<UIGuideMgr>().Finger }, g => g.SetActive(false));
-			main.SetActive(true);
-			bool tops = false;
-			Singleton<Game>.Instance.S2CLookHasGotFirstRewardEvent += info => tops = true;
-			button.GetComponent<CapsuleToysBtnUI>().OnBoxGaChaBtnClick();
-			RewardSingleInfo cell = null;
-			Assert.True(Frames(() => tops && (cell = main.GetComponentInChildren<RewardSingleInfo>()) != null));
 			cell.OnEnterClick();
 			NewEggLibraryBean library = Game.BoxGaChaMgr.GetOpenedLib();
 			Assert.Equal(21, library.GetContentId());
@@ -1060,14 +990,50 @@ public class EventsShopTests : GameSession
 			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(1002));
 			Assert.Equal(gold - EventsShopHandlers.EGG_PRICES[1], Singleton<Game>.Instance.ClientRoleInfo.gold);
 			Assert.True(round.LimitButton.activeSelf);
+		});
+	}
+
+	/// <summary>
+	/// The egg screens' button (CapsuleToysBtnUI), the guide (UIGuideMgr, its pieces hidden: no guide running), the
+	/// city camera and the main screen WorldUIMain where the scene has it, and the screens' prefabs given with the
+	/// back panel's and the gain effect's (blank placeholders, which the screens activate to copy, kept out of the
+	/// scene): the button's press given opens its screen, which asks for the top prizes taken; once told, the test
+	/// runs on the main screen and the screen's library cell (RewardSingleInfo). Taken down after the test.
+	/// </summary>
+	private static void WithEggScreen(Action<CapsuleToysBtnUI> press, Dictionary<string, GameObject> screens, Action<GameObject, RewardSingleInfo> test)
+	{
+		GameObject button = StandInScene.CreateRoot("CapsuleToysBtnUI", 1, typeof(CapsuleToysBtnUI));
+		GameObject guide = StandInScene.CreateRoot("UIGuideMgr", 1, typeof(UIGuideMgr));
+		GameObject camera = StandInScene.CreateRoot("Collider", 1, typeof(CityCameraControl));
+		GameObject main = StandInScene.CreateRoot("WorldMainUIObj", 3, typeof(WorldUIMain));
+		GameObject ui = new GameObject("UI Root");
+		main.transform.SetParent(new GameObject("UICamera").transform, false);
+		main.transform.parent.SetParent(ui.transform, false);
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		screens["CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		screens["GetResourceEffect/GetResourceNumEffect"] = StandInScene.CreateRoot("GetResourceNumEffect", 1, typeof(GetResourceNumEffect));
+		foreach (KeyValuePair<string, GameObject> prefab in screens)
+		{
+			prefab.Value.transform.SetParent(prefabs.transform, false);
+			prefab.Value.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/" + prefab.Key] = prefab.Value;
+		}
+		try
+		{
+			Array.ForEach(new[] { button, camera, guide }, o => o.SetActive(true));
+			Array.ForEach(new[] { guide.GetComponent<UIGuideMgr>().GuideMM, guide.GetComponent<UIGuideMgr>().Finger }, g => g.SetActive(false));
+			main.SetActive(true);
+			bool tops = false;
+			Singleton<Game>.Instance.S2CLookHasGotFirstRewardEvent += info => tops = true;
+			press(button.GetComponent<CapsuleToysBtnUI>());
+			RewardSingleInfo cell = null;
+			Assert.True(Frames(() => tops && (cell = main.GetComponentInChildren<RewardSingleInfo>()) != null));
+			test(main, cell);
 		}
 		finally
 		{
-			foreach (string prefab in new[] { "BoxGaChaPanel", "BoxGaChaPrizeInfo", "BoxGaChaSecondPanel", "BoxGaChaBoxItem", "BoxGaChaOpenBox" })
-			{
-				GameAssetCache.CachePrefabs.Remove("Prefabs/ResupplyBoxGaCha/" + prefab);
-			}
-			foreach (string prefab in new[] { "MunitionStore/ItemCostUI", "CommonPrefab/BackPanel", "GetResourceEffect/GetResourceNumEffect" })
+			foreach (string prefab in screens.Keys)
 			{
 				GameAssetCache.CachePrefabs.Remove("Prefabs/" + prefab);
 			}

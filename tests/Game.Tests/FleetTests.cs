@@ -993,24 +993,11 @@ public class FleetTests : GameSession
 		prefab.Atr = AttributeRows(prefab.transform);
 		prefab.NeedItems = new[] { StandInScene.CreateRoot("Material", 1, typeof(EquipUpgradeMaterItemUI)).GetComponent<EquipUpgradeMaterItemUI>() };
 		prefab.NeedItems[0].transform.parent = prefab.transform;
-		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
-		// the path's material
-		Assert.True(GMCommon.Execute("additem 3201 1"));
-		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 1));
-		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
-		WithCityScreen(() =>
+		UpgradeFromTheDropDown<EquipmentUpgradePanel>(drop =>
 		{
-			DropDownPanel drop = DropDown();
 			drop.Init(EQUIP, true, false, true, false, ButtonMakeState.Upgrade);
 			drop.UpgradeLevelClick();
-			EquipmentUpgradePanel upgrade = WorldUIMain.Instance.GetComponentInChildren<EquipmentUpgradePanel>();
-			int shown = int.Parse(upgrade.BtnLab.text, System.Globalization.NumberStyles.AllowThousands);
-			Assert.True(shown > 0);
-			upgrade.OnClickUpLevel();
-			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3004) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
-			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
-			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 0));
-		});
+		}, upgrade => upgrade.BtnLab, upgrade => upgrade.OnClickUpLevel(), 3004);
 	}
 
 	/// <summary>
@@ -1028,20 +1015,33 @@ public class FleetTests : GameSession
 		prefab.NeedItems = new[] { StandInScene.CreateRoot("Material", 1, typeof(EquipUpgradeMaterItemUI)).GetComponent<EquipUpgradeMaterItemUI>() };
 		prefab.NeedItems[0].transform.parent = prefab.transform;
 		prefab.tweens = new TweenAlpha[0];
+		UpgradeFromTheDropDown<EquipUpgradeQualityPanel>(drop =>
+		{
+			drop.Init(EQUIP, true, false, false, true, ButtonMakeState.Upgrade);
+			drop.UpgradeQualityClick();
+		}, quality => quality.BtnLab, quality => quality.OnClickUpLevel(), 3003);
+	}
+
+	/// <summary>
+	/// The back panel's prefab and the path's material (3201) held; on the city screen, the drop-down panel (DropDown)
+	/// opened as given opens the panel T (its prefab the test's), whose button's label shows the uranium it takes; the
+	/// button's press turns the piece into the next piece given, for that uranium and the material.
+	/// </summary>
+	private void UpgradeFromTheDropDown<T>(Action<DropDownPanel> open, Func<T, UILabel> label, Action<T> press, int next) where T : Component
+	{
 		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		// the path's material
 		Assert.True(GMCommon.Execute("additem 3201 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 1));
 		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
 		WithCityScreen(() =>
 		{
-			DropDownPanel drop = DropDown();
-			drop.Init(EQUIP, true, false, false, true, ButtonMakeState.Upgrade);
-			drop.UpgradeQualityClick();
-			EquipUpgradeQualityPanel quality = WorldUIMain.Instance.GetComponentInChildren<EquipUpgradeQualityPanel>();
-			int shown = int.Parse(quality.BtnLab.text, System.Globalization.NumberStyles.AllowThousands);
+			open(DropDown());
+			T panel = WorldUIMain.Instance.GetComponentInChildren<T>();
+			int shown = int.Parse(label(panel).text, System.Globalization.NumberStyles.AllowThousands);
 			Assert.True(shown > 0);
-			quality.OnClickUpLevel();
-			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(3003) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
+			press(panel);
+			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(next) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
 			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(3201) == 0));
 		});

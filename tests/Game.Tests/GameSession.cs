@@ -60,6 +60,48 @@ public abstract class GameSession : IDisposable
 		return shown != null && shown.gameObject.activeSelf ? shown.ErrorLab.text : null;
 	}
 
+	/// <summary>
+	/// The GM panel (GMPanel) shown, its type row's prefab (GMTypeInfoUI) with that row's id and parameter rows'
+	/// prefabs, blank placeholders, while the test runs on the panel and the type row's prefab; taken down after it.
+	/// </summary>
+	protected static void WithGmPanel(Action<GMPanel, UnityEngine.GameObject> test)
+	{
+		UnityEngine.GameObject mainId = UnityEngine.StandInScene.CreateRoot("GmMainIdInfoUI", 1, typeof(GmMainIdInfoUI));
+		UnityEngine.GameObject common = UnityEngine.StandInScene.CreateRoot("GmCommonInfoUI", 1, typeof(GmCommonInfoUI));
+		UnityEngine.GameObject type = UnityEngine.StandInScene.CreateRoot("GmTypeInfoUI", 1, typeof(GMTypeInfoUI));
+		UnityEngine.GameObject screen = UnityEngine.StandInScene.CreateRoot("GMPanel", 1, typeof(GMPanel));
+		try
+		{
+			type.GetComponent<GMTypeInfoUI>().GmMainIdInfoUIPre = mainId;
+			type.GetComponent<GMTypeInfoUI>().GmCommonInfoUIPre = common;
+			screen.SetActive(true);
+			test(screen.GetComponent<GMPanel>(), type);
+		}
+		finally
+		{
+			Array.ForEach(new[] { screen, type, common, mainId }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// What the item window's prefab (ItemCommon) gives: its two item lists, each in a scroll view with its panel; the
+	/// window, not yet active.
+	/// </summary>
+	protected static UnityEngine.GameObject ItemCommonPrefab()
+	{
+		UnityEngine.GameObject window = UnityEngine.StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		ItemCommon items = window.GetComponent<ItemCommon>();
+		foreach (UnityEngine.GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
+		{
+			UnityEngine.GameObject scroll = new UnityEngine.GameObject(list.name + "Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(window.transform, false);
+			list.transform.SetParent(scroll.transform, false);
+		}
+		return window;
+	}
+
 	public virtual void Dispose()
 	{
 		Game.ClientNetWork.SocketClose();

@@ -203,11 +203,7 @@ public class StartNetTests : GameSession
 			GameObject switching = StandInScene.CreateRoot("AccountSwitchPanel", 2, typeof(AccountSwitchPanel));
 			try
 			{
-				account.SetActive(true);
-				AccountUIPanel panel = account.GetComponent<AccountUIPanel>();
-				panel.Init(0);
-				panel.OnClickTopBtn();
-				Assert.True(PlayerFrames(() => Singleton<Game>.Instance.BindType == 4));
+				BindOnAccountScreen(account);
 
 				// the account screen's switch (OnClickSwitchBtn) opens the switch screen so
 				switching.SetActive(true);
@@ -246,11 +242,7 @@ public class StartNetTests : GameSession
 			GameObject account = StandInScene.CreateRoot("AccountUIPanel", 2, typeof(AccountUIPanel));
 			try
 			{
-				account.SetActive(true);
-				AccountUIPanel panel = account.GetComponent<AccountUIPanel>();
-				panel.Init(0);
-				panel.OnClickTopBtn();
-				Assert.True(PlayerFrames(() => Singleton<Game>.Instance.BindType == 4));
+				AccountUIPanel panel = BindOnAccountScreen(account);
 				panel.OnClickBeginNewGame();
 				Assert.Equal(ExlDataMgr.GetText(2000310), panel.WarningDes.text);
 				panel.OnClickOKBtn();
@@ -263,6 +255,17 @@ public class StartNetTests : GameSession
 			Assert.NotEqual(old, Singleton<Game>.Instance.ClientRoleInfo.role_id);
 			Assert.Equal(1, Singleton<Game>.Instance.BindType);
 		});
+	}
+
+	/// <summary>The account screen (AccountUIPanel) shown, and its Facebook button's bind of the game account (BindType 4) done.</summary>
+	private static AccountUIPanel BindOnAccountScreen(GameObject account)
+	{
+		account.SetActive(true);
+		AccountUIPanel panel = account.GetComponent<AccountUIPanel>();
+		panel.Init(0);
+		panel.OnClickTopBtn();
+		Assert.True(PlayerFrames(() => Singleton<Game>.Instance.BindType == 4));
+		return panel;
 	}
 
 	/// <summary>
@@ -308,16 +311,8 @@ public class StartNetTests : GameSession
 		int before = Game.ItemsMgr.ItemOwnCount(item);
 		int ships = Game.BarrackMgr.GetShipNumById(ship);
 		int carriers = Game.CVMgr.CVInfoList.FindAll(cv => cv.infoId == carrier).Count;
-		GameObject mainId = StandInScene.CreateRoot("GmMainIdInfoUI", 1, typeof(GmMainIdInfoUI));
-		GameObject common = StandInScene.CreateRoot("GmCommonInfoUI", 1, typeof(GmCommonInfoUI));
-		GameObject type = StandInScene.CreateRoot("GmTypeInfoUI", 1, typeof(GMTypeInfoUI));
-		GameObject screen = StandInScene.CreateRoot("GMPanel", 1, typeof(GMPanel));
-		try
+		WithGmPanel((panel, type) =>
 		{
-			type.GetComponent<GMTypeInfoUI>().GmMainIdInfoUIPre = mainId;
-			type.GetComponent<GMTypeInfoUI>().GmCommonInfoUIPre = common;
-			screen.SetActive(true);
-			GMPanel panel = screen.GetComponent<GMPanel>();
 			panel.GmTypeInfoUIPre = type;
 			panel.Init();
 			foreach (int[] pick in new[] { new[] { (int)GMCmdEnum.Item, item, 5 }, new[] { (int)GMCmdEnum.Ship, ship, 3 }, new[] { (int)GMCmdEnum.CV, carrier, 0 } })
@@ -334,11 +329,7 @@ public class StartNetTests : GameSession
 			panel.AddBtnClick();
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == before + 5 && Game.BarrackMgr.GetShipNumById(ship) == ships + 3
 				&& Game.CVMgr.CVInfoList.FindAll(cv => cv.infoId == carrier).Count == carriers + 1));
-		}
-		finally
-		{
-			Array.ForEach(new[] { screen, type, common, mainId }, UnityEngine.Object.DestroyImmediate);
-		}
+		});
 	}
 
 	/// <summary>

@@ -139,16 +139,8 @@ public class WorldWarTests : GameSession
 		Assert.True(GMCommon.Execute("additem " + speedUp + " 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(speedUp) == 1));
 		// the window's prefab: its two lists, each in a scroll view with its panel, and the march's queue bar
-		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		GameObject window = ItemCommonPrefab();
 		ItemCommon items = window.GetComponent<ItemCommon>();
-		foreach (GameObject list in new[] { items.ItemParents, items.ItemWrapContentHelper })
-		{
-			GameObject scroll = new GameObject(list.name + "Scroll");
-			scroll.AddComponent<UIPanel>();
-			scroll.AddComponent<UIScrollView>();
-			scroll.transform.SetParent(window.transform, false);
-			list.transform.SetParent(scroll.transform, false);
-		}
 		StandInScene.FillReferences(items.QueuetimeObj.AddComponent<QueueTimeMarchInItem>(), 1);
 		window.SetActive(true);
 		GameAssetCache.CachePrefabs["Prefabs/Items/ItemCommon"] = window;
@@ -1030,18 +1022,7 @@ public class WorldWarTests : GameSession
 		Fleet();
 		WithWorldWindows(() =>
 		{
-			int[] p = WorldWarHandlers.PIRATES[0];
-			WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
-			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
-			send.gameObject.SetActive(true);
-			// the pirate's land as Init sets it (see GatherMarchArrivesGathersAndComesHomeWithResources)
-			send.type = WorldMarchEnum.PVEAttack;
-			send.xIndex = unit.x;
-			send.yIndex = unit.y;
-			send.pirateID = pirateId;
-			send.SetFormationID(1);
-			send.OnMarchGo();
-			Assert.True(Pump(() => MyMarch() != null));
+			AttackPirateBase(pirateId);
 
 			// the player's battle-tip setting on (role data 208, as the settings screen keeps it)
 			Singleton<Game>.Instance.IsShowBattaleTip = true;
@@ -1076,6 +1057,27 @@ public class WorldWarTests : GameSession
 			// the loading scene the replay asked for comes, the world's objects go
 			StandInPlayer.Frame();
 		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) });
+	}
+
+	/// <summary>
+	/// An attack on the first pirate base sent from the formation screen (WorldArmSendFormationUI.OnMarchGo, with the
+	/// pirate given and formation 1): the screen, once the march is on its way.
+	/// </summary>
+	private static WorldArmSendFormationUI AttackPirateBase(int pirateId)
+	{
+		int[] p = WorldWarHandlers.PIRATES[0];
+		WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
+		WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+		send.gameObject.SetActive(true);
+		// the pirate's land as Init sets it (see GatherMarchArrivesGathersAndComesHomeWithResources)
+		send.type = WorldMarchEnum.PVEAttack;
+		send.xIndex = unit.x;
+		send.yIndex = unit.y;
+		send.pirateID = pirateId;
+		send.SetFormationID(1);
+		send.OnMarchGo();
+		Assert.True(Pump(() => MyMarch() != null));
+		return send;
 	}
 
 	/// <summary>
@@ -1127,17 +1129,7 @@ public class WorldWarTests : GameSession
 		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 1));
 		WithWorldWindows(() =>
 		{
-			int[] p = WorldWarHandlers.PIRATES[0];
-			WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
-			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
-			send.gameObject.SetActive(true);
-			send.type = WorldMarchEnum.PVEAttack;
-			send.xIndex = unit.x;
-			send.yIndex = unit.y;
-			send.pirateID = 7;
-			send.SetFormationID(1);
-			send.OnMarchGo();
-			Assert.True(Pump(() => MyMarch() != null));
+			WorldArmSendFormationUI send = AttackPirateBase(7);
 			Singleton<Game>.Instance.IsShowBattaleTip = true;
 			WorldBattleTip tip = null;
 			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
