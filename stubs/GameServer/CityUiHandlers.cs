@@ -77,6 +77,8 @@ namespace GameServer
 		/// StandInServer): the replies, or null when the bag holds too few to take.
 		/// </summary>
 		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
+		/// <summary>A buff given or lengthened (the world part puts the city's shield on its land).</summary>
+		public Action<PBRoleInfo, PBBoostsLimitCount> BuffChanged;
 
 		/// <summary>PBCityDefence.defenceState of a burning wall (DefenceCityMgr); 1 is a whole one.</summary>
 		public const int WALL_BURNING = 3;
@@ -312,9 +314,9 @@ namespace GameServer
 			{
 				return replies;
 			}
+			PBBoostsLimitCount buff;
 			lock (_Lock)
 			{
-				PBBoostsLimitCount buff;
 				int boost = (int)item.GetRowField(ExlField_Item.Arg2);
 				if (!_Buffs.TryGetValue(boost, out buff) || buff.end_time <= Now())
 				{
@@ -324,6 +326,10 @@ namespace GameServer
 				buff.end_time += (int)item.GetRowField(ExlField_Item.Arg1) * Math.Max(count, 1);
 				buff.count = (int)item.GetRowField(ExlField_Item.Arg3);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CBufferUpdate, buff));
+			}
+			if (BuffChanged != null)
+			{
+				BuffChanged(role, buff);
 			}
 			return replies;
 		}

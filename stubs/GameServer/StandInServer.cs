@@ -54,6 +54,8 @@ namespace GameServer
 				WorldWar = new WorldWarHandlers(world);
 				// an item used from the bag gives the city its buff
 				EventsShop.ItemUsed = CityUi.ItemUsed;
+				// and the city's shield is on its land on the map
+				CityUi.BuffChanged = WorldWar.CityBuff;
 				// the city's speed-ups, resource items and rewards take and give items of the bag
 				CityUi.AddItems = EventsShop.AddItems;
 				// the fleet's, the talents' and the cross-server pass's item costs are taken from the bag

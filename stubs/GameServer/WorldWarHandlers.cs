@@ -81,6 +81,8 @@ namespace GameServer
 		public static readonly int[] SPEED_UP_ITEMS = { 95, 96 };
 		/// <summary>The item a teleport takes (Worldteleport): from the bag, else bought for its Item row's Cost in gold.</summary>
 		public const int TELEPORT_ITEM = 34;
+		/// <summary>The buff that shields a city (BoostsEnum.OTHER_PEACE_TIME): while it runs, its land carries it and no scout goes there.</summary>
+		public const int SHIELD = 58;
 
 		public static readonly int[] Requests =
 		{
@@ -183,6 +185,8 @@ namespace GameServer
 		public Func<PBAlliance> Alliance;
 		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
 		private PBPoint _Home;
+		/// <summary>The role's shield (the city part's buff), which its city's land carries; null without one.</summary>
+		private PBBoostsLimitCount _Shield;
 		/// <summary>The items each donation march carries to the alliance's tower, by march.</summary>
 		private readonly Dictionary<int, int> _Donating = new Dictionary<int, int>();
 		/// <summary>The alliance's science takes a donation (the role, the items) that arrived at its tower (the social part's): the replies, null when refused.</summary>
@@ -242,6 +246,19 @@ namespace GameServer
 				}
 				_Lands[Key(role.point.x, role.point.y)] = City(role);
 				Tell(role, S2C_ActionEnumEnum.S2CWorldLandUpdate, City(role));
+			}
+		}
+
+		/// <summary>A buff of the city's (the city part's): the shield goes on the city's land, told to the other roles.</summary>
+		public void CityBuff(PBRoleInfo role, PBBoostsLimitCount buff)
+		{
+			lock (_Lock)
+			{
+				if (buff.id == SHIELD && role.point != null)
+				{
+					_Shield = buff;
+					PlaceCity(role);
+				}
 			}
 		}
 
@@ -657,6 +674,14 @@ namespace GameServer
 							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
 							Changed(go, role, replies);
+							// a scout ends the role's own shield (WorldUIMain.OnWorldScout asks first)
+							if (go.marchType == (int)WorldMarchEnum.Scout && _Shield != null)
+							{
+								_Shield.end_time = 0;
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CBufferUpdate, _Shield));
+								_Shield = null;
+								PlaceCity(role);
+							}
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH_RECALL:
@@ -929,7 +954,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A scout goes only to a land that holds something, and not to the role's own city; an attack
+		/// A scout goes only to a land that holds something, not to the role's own city nor to a shielded one; an attack
 		/// on pirates goes only to a pirate base; a donation only to the role's alliance's tower.
 		/// </summary>
 		private bool CanMarch(C2SMarch march, PBRoleInfo role)
@@ -938,7 +963,7 @@ namespace GameServer
 			switch (march.marchType)
 			{
 				case (int)WorldMarchEnum.Scout:
-					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id;
+					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id && !land.buffs.Exists(b => b.id == SHIELD && b.end_time > Now());
 				case (int)WorldMarchEnum.PVEAttack:
 					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y);
 				case (int)WorldMarchEnum.Donate:
@@ -1136,9 +1161,14 @@ namespace GameServer
 			return resource == RES_OIL ? OIL : resource == RES_ELECTRIC ? ELECTRIC : URANIUM;
 		}
 
-		private static PBRss City(PBRoleInfo role)
+		private PBRss City(PBRoleInfo role)
 		{
-			return new PBRss { point = new PBPoint { x = role.point.x, y = role.point.y }, type = TYPE_CITY, roleId = role.role_id, roleName = role.city_name, level = role.level };
+			PBRss city = new PBRss { point = new PBPoint { x = role.point.x, y = role.point.y }, type = TYPE_CITY, roleId = role.role_id, roleName = role.city_name, level = role.level };
+			if (_Shield != null)
+			{
+				city.buffs.Add(_Shield);
+			}
+			return city;
 		}
 
 		private static int Steps(PBPoint from, PBPoint to)

@@ -531,6 +531,68 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
+	/// A city's peace shield (item 97 used) is on its land on the other roles' maps: the scout of the land's popup
+	/// (WorldResInfo.OnScout, as a tap on the land shows it) says the city is shielded (Text 1203) and opens no scout
+	/// screen, and a scout sent there is refused. The shielded role's own scout (the map's, confirmed on Text 1226, then
+	/// the scout screen's) ends its shield: its land is told free of it, and a scout from the scout screen goes there.
+	/// </summary>
+	[Fact]
+	public void AShieldedCityIsScoutedOnlyOnceItsOwnerScouts()
+	{
+		PBPoint theirs = null;
+		Beside("device-world-shield", () =>
+		{
+			theirs = MyCity();
+			Assert.True(GameSendMsg.C2SItemBuy(97));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 1));
+			GameSendMsg.C2SItemUSe(97, 1);
+			Assert.True(Pump(() => Game.BufferMgr.IsMyCityInProtect()));
+		});
+		// the popup's scout needs the radar
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.Radar, land_id = 3, opt_type = 0 }));
+		Assert.True(Pump(() => Game.CityMgr.IfUnlock(BuildingType.Radar)));
+		Func<MessageBoxMgr> box = () => WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>();
+		Func<WorldScoutUI> scout = () => WorldUIMain.Instance.GetComponentInChildren<WorldScoutUI>();
+		object[] prefabs = { "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
+			"Prefabs/WorldUI/WorldScoutUI", new[] { typeof(WorldScoutUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) } };
+		int[] r = WorldWarHandlers.RESOURCES[0];
+		WorldUnit city = World.TransformLandToUnit(theirs.x, theirs.y), res = World.TransformLandToUnit(r[0], r[1]);
+		WithWorldWindows(() =>
+		{
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => Land(theirs.x, theirs.y) != null && Land(theirs.x, theirs.y).res != null && Land(theirs.x, theirs.y).res.buffs.Count == 1));
+			World.Instance.OnClick(Land(theirs.x, theirs.y));
+			World.Instance.GetWorldResInfoUI().OnScout();
+			Assert.True(Frames(() => box() != null));
+			Assert.Equal(ExlDataMgr.GetText(1203), box().Message);
+			Assert.Null(scout());
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Scout, city.x, city.y, 0, -1));
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Scout, res.x, res.y, 0, -1));
+			Assert.True(Pump(() => MyMarch() != null));
+			Assert.Equal(r[0], MyMarch().target.x);
+		}, prefabs);
+
+		Beside("device-world-shield", () => WithWorldWindows(() =>
+		{
+			WorldUIMain.Instance.OnWorldScout(res.x, res.y, false, r[2]);
+			Assert.Equal(ExlDataMgr.GetText(1226), box().Message);
+			box().gameObject.SendMessage("OnClickOK");
+			scout().OnScout();
+			Assert.True(Pump(() => !Game.BufferMgr.IsMyCityInProtect()));
+		}, prefabs));
+		Assert.True(Pump(() => Land(theirs.x, theirs.y).res.buffs.Count == 0));
+		int level = Land(theirs.x, theirs.y).res.level;
+		WithWorldWindows(() =>
+		{
+			WorldUIMain.Instance.OnWorldScout(city.x, city.y, false, level);
+			scout().OnScout();
+			Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 2));
+		}, prefabs);
+	}
+
+	/// <summary>
 	/// The bookmark list (WorldCollectUI), opened by a client that has not listed them yet, asks for
 	/// the role's bookmarks and shows a row for each; a row's delete button (WorldCollectItemUI
 	/// .OnDelete) deletes its bookmark, and the list shows the one left.
