@@ -7,7 +7,7 @@
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
-// something, an attack on pirates only to a pirate base), its recall (for the recall item or its gold), a gathering's
+// something and no shield (ending the role's own), an attack on pirates only to a pirate base), its recall (for the recall item or its gold), a gathering's
 // return home (with what it gathered so far), a march's speed-up (its item) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
 // battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
