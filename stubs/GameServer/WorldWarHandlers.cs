@@ -81,8 +81,6 @@ namespace GameServer
 		public static readonly int[] SPEED_UP_ITEMS = { 95, 96 };
 		/// <summary>The item a teleport takes (Worldteleport): from the bag, else bought for its Item row's Cost in gold.</summary>
 		public const int TELEPORT_ITEM = 34;
-		/// <summary>The buff that shields a city (BoostsEnum.OTHER_PEACE_TIME): while it runs, its land carries it and no scout goes there.</summary>
-		public const int SHIELD = 58;
 
 		public static readonly int[] Requests =
 		{
@@ -185,7 +183,7 @@ namespace GameServer
 		public Func<PBAlliance> Alliance;
 		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
 		private PBPoint _Home;
-		/// <summary>The role's shield (the city part's buff), which its city's land carries; null without one.</summary>
+		/// <summary>The role's shield (the city part's buff BoostsEnum.OTHER_PEACE_TIME), which its city's land carries and which keeps scouts off; null without one.</summary>
 		private PBBoostsLimitCount _Shield;
 		/// <summary>The items each donation march carries to the alliance's tower, by march.</summary>
 		private readonly Dictionary<int, int> _Donating = new Dictionary<int, int>();
@@ -254,7 +252,7 @@ namespace GameServer
 		{
 			lock (_Lock)
 			{
-				if (buff.id == SHIELD && role.point != null)
+				if (buff.id == (int)BoostsEnum.OTHER_PEACE_TIME && role.point != null)
 				{
 					_Shield = buff;
 					PlaceCity(role);
@@ -963,7 +961,7 @@ namespace GameServer
 			switch (march.marchType)
 			{
 				case (int)WorldMarchEnum.Scout:
-					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id && !land.buffs.Exists(b => b.id == SHIELD && b.end_time > Now());
+					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id && !land.buffs.Exists(b => b.id == (int)BoostsEnum.OTHER_PEACE_TIME && b.end_time > Now());
 				case (int)WorldMarchEnum.PVEAttack:
 					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y);
 				case (int)WorldMarchEnum.Donate:
