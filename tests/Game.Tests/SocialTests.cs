@@ -145,12 +145,7 @@ public class SocialTests : GameSession
 	public void ChatRoomCreateAndQuit()
 	{
 		CityScreens();
-		ChatCreatRoom create = Screen<ChatCreatRoom>();
-		create.input1.value = "room";
-		create.input2.value = "welcome";
-		create.gameObject.SendMessage("ClickCreat");
-		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "room")));
-		long id = Game.ChatMgr.ChatRoomList.Find(r => r.name == "room").id;
+		long id = Room("room", "welcome", out ChatCreatRoom create);
 		Assert.Equal(0, Game.ChatMgr.Count[id]);
 		Assert.Equal(1, Game.ChatMgr.FristIn[id]);
 
@@ -159,6 +154,17 @@ public class SocialTests : GameSession
 		quit.gameObject.SendMessage("ClickDelete");
 		Assert.True(Frames(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == id)));
 		Assert.False(Game.ChatMgr.Count.ContainsKey(id));
+	}
+
+	/// <summary>A chat room created (ChatCreatRoom's button) and listed; gives its id and the screen.</summary>
+	private static long Room(string name, string welcome, out ChatCreatRoom create)
+	{
+		create = Screen<ChatCreatRoom>();
+		create.input1.value = name;
+		create.input2.value = welcome;
+		create.gameObject.SendMessage("ClickCreat");
+		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == name)));
+		return Game.ChatMgr.ChatRoomList.Find(r => r.name == name).id;
 	}
 
 	/// <summary>
@@ -1355,12 +1361,7 @@ public class SocialTests : GameSession
 	{
 		long b = EnterGame("device-b");
 		CityScreens();
-		ChatCreatRoom create = Screen<ChatCreatRoom>();
-		create.input1.value = "Harbor Room";
-		create.input2.value = "welcome aboard";
-		create.gameObject.SendMessage("ClickCreat");
-		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "Harbor Room")));
-		long room = Game.ChatMgr.ChatRoomList.Find(r => r.name == "Harbor Room").id;
+		long room = Room("Harbor Room", "welcome aboard", out _);
 
 		long a = 0;
 		Beside("device-a", () =>
