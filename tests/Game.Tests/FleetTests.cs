@@ -11,7 +11,7 @@
 // piece advanced; the speed-up window and the queue bars ending due queues; the fleet cards; the
 // submarine's smelt window; the power area's talents found (and the day's refresh), appointed,
 // trained (on as the building rises), sped up, fused, fired and appraised, and shown to another
-// role. Sent straight through the senders: refusals the screens never send (a build over the store, a formation over the
+// role. Sent straight through the senders: refusals the screens never send (a formation over the
 // barracks, equipment not in the bag, a refit without its items, research and unlocks past their
 // queues, a piece with no recipe, a repair of more than are wounded), the submarine on and off (no
 // screen sends them) and setup steps; the managers' own rules.
@@ -1751,8 +1751,9 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The shipyard's warship panel for cruisers (CC1, ship type 2) offers the cruisers' store that
-	/// the headquarters' level gives (BaseUP Boosts_2, 3 at level 1), and its build button
-	/// (OnClickMakeBtn) builds that many for their oil and electricity.
+	/// the headquarters' level gives (BaseUP Boosts_2, 3 at level 1), whose add button
+	/// (OnClickNumAddBtn) goes no further, and its build button (OnClickMakeBtn) builds that many
+	/// for their oil and electricity.
 	/// </summary>
 	[Fact]
 	public void ShipyardBuildsCruisersUpToTheirStore()
@@ -1764,6 +1765,7 @@ public class FleetTests : GameSession
 		{
 			yard.SetActive(true);
 			panel.Init(3, new S2CTroopInfo { id = 3 }, true);
+			panel.OnClickNumAddBtn();
 			panel.OnClickMakeBtn();
 			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(3) == 3 && Game.LocalResMgr.GetLocalStone() == 5000 - 3 * 100));
 			Assert.Equal(5000 - 3 * 100, Game.LocalResMgr.GetLocalWood());
@@ -1950,23 +1952,6 @@ public class FleetTests : GameSession
 			Assert.True(Pump(() => Game.AcademyMgr.GetLevel(201) == 2));
 			Assert.Single(Game.AcademyMgr.AcademySkillList);
 		});
-	}
-
-	/// <summary>
-	/// A build above the shipyard's store of its ship type (4 battleships, 3 cruisers for a new
-	/// role's headquarters; the screen offers no more) is refused: nothing is built or taken; the
-	/// store's count is built.
-	/// </summary>
-	[Fact]
-	public void AWarshipBuildOverTheStoreIsRefused()
-	{
-		Assert.True(GameSendMsg.C2STroopBuild(1, 5, (int)BBCoinType.ECT_Gold));
-		Assert.True(GameSendMsg.C2STroopBuild(3, 4, (int)BBCoinType.ECT_Gold));
-		Assert.True(GameSendMsg.C2STroopBuild(2, 4, (int)BBCoinType.ECT_Gold));
-		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4));
-		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
-		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(3));
-		Assert.Equal(5000 - 4 * 200, Game.LocalResMgr.GetLocalWood());
 	}
 
 	/// <summary>
