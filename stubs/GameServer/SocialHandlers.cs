@@ -207,7 +207,7 @@ namespace GameServer
 
 		public SocialHandlers()
 		{
-			PBAlliance old = new PBAlliance { id = OLD_ALLIANCE_ID, name = "Harbor Guard", tag = "HG", role_id = OLD_ALLIANCE_ID, role_name = "Admiral", chat_record = new PBChatRecord() };
+			PBAlliance old = new PBAlliance { id = OLD_ALLIANCE_ID, name = "Harbor Guard", tag = "HG", role_id = OLD_ALLIANCE_ID, role_name = "Admiral", chat_record = new PBChatRecord(), gift_level = 1 };
 			old.members.Add(new PBAllianceMember { role_id = OLD_ALLIANCE_ID, role_name = "Admiral", alliance_id = OLD_ALLIANCE_ID, rank = LEADER_RANK });
 			old.members_num = 1;
 			old.helps.Add(new PBAllianceHelpInfo { queue_type = OLD_HELP_QUEUE, queue_index = 1, role_id = OLD_ALLIANCE_ID, help_max = 5, create_time = Now(), end_time = Now() + 3600 });
@@ -537,7 +537,7 @@ namespace GameServer
 						if (InAlliance() == null && !_Alliances.Exists(a => a.name == created.name || a.tag == created.tag)
 							&& PayGold(Role, int.Parse(ExlField_GameConfig.GetArg3(CONFIG_ALLIANCE_CREATE)), replies))
 						{
-							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord() };
+							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord(), gift_level = 1 };
 							_Alliances.Add(alliance);
 							AddMember(alliance, LEADER_RANK);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCreateSuccess, Powered(alliance)));
@@ -1181,6 +1181,11 @@ namespace GameServer
 				gift.state = GIFT_CLAIMED;
 				alliance.gift_exp += GiftExp(gift);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceGiftChangeExp, new PBLong { value = alliance.gift_exp }));
+				// the gift level rises with the experience its next AllianceGiftLv row needs
+				while (ExlField_AllianceGiftLv.GetGiftUpExp(alliance.gift_level + 1) > 0 && alliance.gift_exp >= ExlField_AllianceGiftLv.GetGiftUpExp(alliance.gift_level + 1))
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceGiftChangeLevel, new PBInt { value = ++alliance.gift_level }));
+				}
 				replies.Add(AddItem(gift.got_item_id, gift.num));
 			}
 			else if (request.extend1 == "2")

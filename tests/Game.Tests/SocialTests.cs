@@ -412,7 +412,7 @@ public class SocialTests : GameSession
 	/// <summary>
 	/// The gift list (the alliance screen's, AllianceUI, as it opens) drops the expired gift;
 	/// claiming the other (its row's button, AllianceGiftsList) gives its item and the alliance gift
-	/// experience, and the claimed gift stays listed as claimed.
+	/// experience, enough for the next gift level, and the claimed gift stays listed as claimed.
 	/// </summary>
 	[Fact]
 	public void ClaimedGiftGivesItsItemAndExperience()
@@ -433,6 +433,8 @@ public class SocialTests : GameSession
 		int exp = int.Parse(row.JunGongNum.text.Substring(2));
 		row.gameObject.SendMessage("ClickStateBtn");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.gift_exp == exp && exp > 0 && Game.ItemsMgr.ItemOwnCount(gift.got_item_id) == items + gift.num));
+		Assert.Equal(ExlField_AllianceGiftLv.GetGiftUpExp(2), exp);
+		Assert.Equal(2, Game.AlliancesMgr.AllianceInfo.gift_level);
 
 		Game.AlliancesMgr.AllianceInfo.gifts.Clear();
 		Assert.True(GameSendMsg.C2SGetAlliacnePartList((int)ALLIACNE_GET_PARTLIST_TYPE.TYPE_LICENSE));
