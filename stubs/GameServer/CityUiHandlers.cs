@@ -77,8 +77,8 @@ namespace GameServer
 		/// StandInServer): the replies, or null when the bag holds too few to take.
 		/// </summary>
 		public Func<int, int, List<KeyValuePair<int, object>>> AddItems;
-		/// <summary>A buff given or lengthened (the world part puts the city's shield on its land).</summary>
-		public Action<PBRoleInfo, PBBoostsLimitCount> BuffChanged;
+		/// <summary>A buff given or lengthened, and how to end it (the world part puts the city's shield on its land; the role's own scout or attack ends it).</summary>
+		public Action<PBRoleInfo, PBBoostsLimitCount, Action> BuffChanged;
 
 		/// <summary>PBCityDefence.defenceState of a burning wall (DefenceCityMgr); 1 is a whole one.</summary>
 		public const int WALL_BURNING = 3;
@@ -315,9 +315,9 @@ namespace GameServer
 				return replies;
 			}
 			PBBoostsLimitCount buff;
+			int boost = (int)item.GetRowField(ExlField_Item.Arg2);
 			lock (_Lock)
 			{
-				int boost = (int)item.GetRowField(ExlField_Item.Arg2);
 				if (!_Buffs.TryGetValue(boost, out buff) || buff.end_time <= Now())
 				{
 					buff = new PBBoostsLimitCount { id = boost, begin_time = Now(), end_time = Now() };
@@ -329,7 +329,7 @@ namespace GameServer
 			}
 			if (BuffChanged != null)
 			{
-				BuffChanged(role, buff);
+				BuffChanged(role, buff, () => { lock (_Lock) _Buffs.Remove(boost); });
 			}
 			return replies;
 		}

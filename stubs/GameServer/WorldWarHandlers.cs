@@ -15,6 +15,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using net_pb;
 using static GameServer.Replies;
 
@@ -124,7 +125,7 @@ namespace GameServer
 		/// <summary>
 		/// What the roles of the server share on the world map, one for the server (StandInServer gives it to each
 		/// account's part, whose lock it is): the lands (the roles' cities, the resource points and who gathers
-		/// there), the wonder's titles, every role's marches and, by alliance, the league's sign-ups, the members who confirmed them and the
+		/// there), the wonder's titles, every role's marches, each role's part by its city and, by alliance, the league's sign-ups, the members who confirmed them and the
 		/// storm war's chosen times.
 		/// </summary>
 		public class Shared
@@ -139,6 +140,8 @@ namespace GameServer
 			public int NextMarchId;
 			/// <summary>The roles' power areas, by role (another role's attribute screen shows them).</summary>
 			public readonly Dictionary<long, S2CPeculiarInfo> PowerAreas = new Dictionary<long, S2CPeculiarInfo>();
+			/// <summary>Each role's part whose city stands on the map, by role.</summary>
+			public readonly Dictionary<long, WorldWarHandlers> Cities = new Dictionary<long, WorldWarHandlers>();
 
 			public Shared()
 			{
@@ -181,10 +184,16 @@ namespace GameServer
 		private Dictionary<int, S2CBattleAlliance> _LeagueSigned { get { return Alliances(_World.LeagueSigned); } }
 		/// <summary>The role's alliance (the social part's), null outside one.</summary>
 		public Func<PBAlliance> Alliance;
+		/// <summary>The role whose city this part placed.</summary>
+		private PBRoleInfo _Role;
 		/// <summary>Where the city stands at home while the role is in a cross-server world.</summary>
 		private PBPoint _Home;
-		/// <summary>The role's shield (the city part's buff BoostsEnum.OTHER_PEACE_TIME), which its city's land carries and which keeps scouts off; null without one.</summary>
+		/// <summary>The role's shield (a copy of the city part's buff BoostsEnum.OTHER_PEACE_TIME), which its city's land carries and which keeps scouts off; null without one.</summary>
 		private PBBoostsLimitCount _Shield;
+		/// <summary>A shield the city part gave or lengthened since the last tick, which the tick puts on the city's land.</summary>
+		private PBBoostsLimitCount _NewShield;
+		/// <summary>Ends the city part's record of the shield.</summary>
+		private Action _EndShield;
 		/// <summary>The items each donation march carries to the alliance's tower, by march.</summary>
 		private readonly Dictionary<int, int> _Donating = new Dictionary<int, int>();
 		/// <summary>The alliance's science takes a donation (the role, the items) that arrived at its tower (the social part's): the replies, null when refused.</summary>
@@ -244,19 +253,32 @@ namespace GameServer
 				}
 				_Lands[Key(role.point.x, role.point.y)] = City(role);
 				Tell(role, S2C_ActionEnumEnum.S2CWorldLandUpdate, City(role));
+				_Role = role;
+				_World.Cities[role.role_id] = this;
 			}
 		}
 
-		/// <summary>A buff of the city's (the city part's): the shield goes on the city's land, told to the other roles.</summary>
-		public void CityBuff(PBRoleInfo role, PBBoostsLimitCount buff)
+		/// <summary>
+		/// A buff of the city's (the city part's, and how its record ends): a copy of the shield goes on the city's land at
+		/// the next tick (any role's), told to the other roles. No world lock is taken here: the city part may hold the bag's.
+		/// </summary>
+		public void CityBuff(PBRoleInfo role, PBBoostsLimitCount buff, Action end)
 		{
-			lock (_Lock)
+			if (buff.id == (int)BoostsEnum.OTHER_PEACE_TIME)
 			{
-				if (buff.id == (int)BoostsEnum.OTHER_PEACE_TIME && role.point != null)
-				{
-					_Shield = buff;
-					PlaceCity(role);
-				}
+				_EndShield = end;
+				_NewShield = ProtoBuf.Serializer.DeepClone(buff);
+			}
+		}
+
+		/// <summary>A shield the city part gave or lengthened since the last tick goes on the city's land.</summary>
+		private void PlaceShield()
+		{
+			PBBoostsLimitCount shield = Interlocked.Exchange(ref _NewShield, null);
+			if (shield != null)
+			{
+				_Shield = shield;
+				PlaceCity(_Role);
 			}
 		}
 
@@ -269,6 +291,11 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
+				// the shields the city parts gave since go on their lands (those of roles that left the game meanwhile too)
+				foreach (WorldWarHandlers city in new List<WorldWarHandlers>(_World.Cities.Values))
+				{
+					city.PlaceShield();
+				}
 				long now = NowMs();
 				foreach (PBMarchInfo march in new List<PBMarchInfo>(_Marches.Values))
 				{
@@ -672,11 +699,13 @@ namespace GameServer
 							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
 							Changed(go, role, replies);
-							// a scout ends the role's own shield (WorldUIMain.OnWorldScout asks first)
+							// a scout ends the role's own shield (WorldUIMain.OnWorldScout asks first), the city part's record too; one given since the last tick too
+							PlaceShield();
 							if (go.marchType == (int)WorldMarchEnum.Scout && _Shield != null)
 							{
 								_Shield.end_time = 0;
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CBufferUpdate, _Shield));
+								_EndShield();
 								_Shield = null;
 								PlaceCity(role);
 							}

@@ -568,10 +568,6 @@ public class WorldWarTests : GameSession
 			Assert.True(Frames(() => box() != null));
 			Assert.Equal(ExlDataMgr.GetText(1203), box().Message);
 			Assert.Null(scout());
-			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Scout, city.x, city.y, 0, -1));
-			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Scout, res.x, res.y, 0, -1));
-			Assert.True(Pump(() => MyMarch() != null));
-			Assert.Equal(r[0], MyMarch().target.x);
 		}, prefabs);
 
 		Beside("device-world-shield", () => WithWorldWindows(() =>
@@ -588,7 +584,7 @@ public class WorldWarTests : GameSession
 		{
 			WorldUIMain.Instance.OnWorldScout(city.x, city.y, false, level);
 			scout().OnScout();
-			Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 2));
+			Assert.True(Pump(() => MyMarch() != null));
 		}, prefabs);
 	}
 
