@@ -997,7 +997,8 @@ namespace GameServer
 		/// the fight for its replay and carries both sides: those of the fight (S2CFightResult's
 		/// attaker and defender) that the world part kept and gives among its replies (KEPT_FIGHT), else the role as
 		/// the attacker and the target the world part reports (the PvE stage attacked, the place
-		/// marched to) as the defender. The report mails that the other part sends itself among its
+		/// marched to) as the defender; another role fought as the defender (its city attacked) gets the report too, as
+		/// its defender's. The report mails that the other part sends itself among its
 		/// replies are kept in the role's mailbox.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Reports(List<KeyValuePair<int, object>> replies, PBRoleInfo role)
@@ -1053,6 +1054,19 @@ namespace GameServer
 					report.@params.Add(Team(sides.defenser.leader));
 					Mine().Mails.Add(report);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, report));
+					// a role whose city was fought gets the report as its defender (attackOrdefen 0), with its own result
+					Own defender = Other(sides.defenser.leader.roleId);
+					if (defender != null)
+					{
+						S2CMaillInfo defended = ProtoBuf.Serializer.DeepClone(report);
+						defended.id = ++_NextId;
+						defended.to = defender.Role.city_name;
+						defended.to_id = defender.Role.role_id;
+						defended.accessory.fightMail.attackOrdefen = 0;
+						defended.branch_type = report.branch_type == REPORT_WON ? REPORT_LOST : REPORT_WON;
+						defender.Mails.Add(defended);
+						PushTo(defended.to_id, S2C_ActionEnumEnum.S2CMailGroupNew, defended);
+					}
 				}
 			}
 			return replies;

@@ -2,12 +2,12 @@
 // cities, a few resource points and who gathers there), shared by the roles of the server with the wonder's
 // titles, the alliances' league sign-ups and storm war times and the marches on the map (Shared; a land's or
 // a march's change is pushed to the other roles), and each role's own: its marches, which move on by themselves as their time runs
-// out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate, scout a
-// land and send its report mail, give a donation to the alliance's science at its tower (the social
+// out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate or the formation on
+// alert of another role's city they attack, scout a land and send its report mail, give a donation to the alliance's science at its tower (the social
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
-// something and no shield (ending the role's own), an attack on pirates only to a pirate base), its recall (for the recall item or its gold), a gathering's
+// something and no shield, it or an attack on a city ending the role's own shield, an attack on pirates only to a pirate base), its recall (for the recall item or its gold), a gathering's
 // return home (with what it gathered so far), a march's speed-up (its item) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
 // battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
@@ -125,7 +125,7 @@ namespace GameServer
 		/// <summary>
 		/// What the roles of the server share on the world map, one for the server (StandInServer gives it to each
 		/// account's part, whose lock it is): the lands (the roles' cities, the resource points and who gathers
-		/// there), the wonder's titles, every role's marches, each role's part by its city and, by alliance, the league's sign-ups, the members who confirmed them and the
+		/// there), the wonder's titles, every role's marches, the fights fought, each role's part by its city and, by alliance, the league's sign-ups, the members who confirmed them and the
 		/// storm war's chosen times.
 		/// </summary>
 		public class Shared
@@ -140,7 +140,9 @@ namespace GameServer
 			public int NextMarchId;
 			/// <summary>The roles' power areas, by role (another role's attribute screen shows them).</summary>
 			public readonly Dictionary<long, S2CPeculiarInfo> PowerAreas = new Dictionary<long, S2CPeculiarInfo>();
-			/// <summary>Each role's part whose city stands on the map, by role.</summary>
+			/// <summary>The fights fought, by fight id (from 1, one count for the server), kept for the replays of both sides' reports.</summary>
+			public readonly Dictionary<int, S2CFightResult> Fights = new Dictionary<int, S2CFightResult>();
+			/// <summary>Each role's part whose city stands on the map, by role (an attack on the city fights its formation on alert).</summary>
 			public readonly Dictionary<long, WorldWarHandlers> Cities = new Dictionary<long, WorldWarHandlers>();
 
 			public Shared()
@@ -171,8 +173,8 @@ namespace GameServer
 		private readonly List<PBPVEStageInfo> _Stages = new List<PBPVEStageInfo>();
 		/// <summary>The chapters whose reward the role took (chapter id, 1).</summary>
 		private readonly List<PBIntKeyValue> _ChapterRewards = new List<PBIntKeyValue>();
-		/// <summary>The fights fought here, by fight id (from 1), kept for their replays.</summary>
-		private readonly Dictionary<int, S2CFightResult> _Fights = new Dictionary<int, S2CFightResult>();
+		/// <summary>The fights fought (the server's), kept for their replays.</summary>
+		private readonly Dictionary<int, S2CFightResult> _Fights;
 		private readonly S2CPeculiarInfo _PowerArea = new S2CPeculiarInfo();
 		private readonly Dictionary<int, S2CBookMarkInfo> _Marks = new Dictionary<int, S2CBookMarkInfo>();
 		private int _NextMarkId = 0;
@@ -205,6 +207,7 @@ namespace GameServer
 			_Lock = world;
 			_Lands = world.Lands;
 			_Titles = world.Titles;
+			_Fights = world.Fights;
 		}
 
 		/// <summary>The role's alliance's share of what alliances keep (a new one, kept by no one, outside an alliance).</summary>
@@ -310,7 +313,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A march whose time ran out moves on: one that arrives scouts, fights or gathers there; one
+		/// A march whose time ran out moves on: one that arrives scouts, fights (a pirate, a city) or gathers there; one
 		/// that gathered turns home with the point's resources; one that comes home gives the role
 		/// what it carries and is gone.
 		/// </summary>
@@ -336,6 +339,10 @@ namespace GameServer
 					else if (march.marchType == (int)WorldMarchEnum.PVEAttack)
 					{
 						FightPirate(march, role, replies);
+					}
+					else if (march.marchType == (int)WorldMarchEnum.AttackCity)
+					{
+						FightCity(march, role, replies);
 					}
 					else if (march.marchType == (int)WorldMarchEnum.Donate && Donated != null)
 					{
@@ -447,7 +454,7 @@ namespace GameServer
 		private void FightPirate(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			S2CFightResult fight = Fight(Attacker(role, march.formationId), Pirate(march.pirateId));
-			Hurt(march.formationId, fight, replies);
+			Hurt(march.formationId, fight.attaker, replies);
 			int fightId = Keep(fight, replies);
 			march.fightId = fightId;
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
@@ -462,6 +469,29 @@ namespace GameServer
 				replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Bloods, new S2CPirateFirstBloodPop { pirateId = march.pirateId, mailId = fightId }));
 			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2C_PIRATE_First_Info, new S2CRolePirateInfo { info = record }));
+		}
+
+		/// <summary>
+		/// The march's formation fights the formation on alert (FleetHandlers.ALERT_FORMATION, its fleet part's) of the role
+		/// whose city stands at the target; each side's leading carrier loses its share (the defender told by a push). The fight
+		/// is kept for its replay and told to the attacker (S2CFightScriptID: arg2 the formation, arg3 1 when won), from which
+		/// the social part makes both roles' battle reports.
+		/// </summary>
+		private void FightCity(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBRss land;
+			WorldWarHandlers defending;
+			if (!_Lands.TryGetValue(Key(march.target.x, march.target.y), out land) || land.type != TYPE_CITY || !_World.Cities.TryGetValue(land.roleId, out defending))
+			{
+				return;
+			}
+			S2CFightResult fight = Fight(Attacker(role, march.formationId), defending.Attacker(defending._Role, FleetHandlers.ALERT_FORMATION));
+			Hurt(march.formationId, fight.attaker, replies);
+			List<KeyValuePair<int, object>> hurt = new List<KeyValuePair<int, object>>();
+			defending.Hurt(FleetHandlers.ALERT_FORMATION, fight.defender, hurt);
+			hurt.ForEach(h => Push(land.roleId, h.Key, h.Value));
+			march.fightId = Keep(fight, replies);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = march.fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
 		}
 
 		/// <summary>The role's side of a fight: the warships of its formation (the fleet part's), none when it has no such formation.</summary>
@@ -506,12 +536,12 @@ namespace GameServer
 		}
 
 		/// <summary>The carrier leading the formation that fought loses its share of the hp its side lost (CarrierHurt).</summary>
-		private void Hurt(int formationId, S2CFightResult fight, List<KeyValuePair<int, object>> replies)
+		private void Hurt(int formationId, S2CFightTeam side, List<KeyValuePair<int, object>> replies)
 		{
 			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == formationId);
 			if (formation != null && CarrierHurt != null)
 			{
-				replies.AddRange(CarrierHurt(formation.airCraft, fight.attaker.hp, fight.attaker.currentHp));
+				replies.AddRange(CarrierHurt(formation.airCraft, side.hp, side.currentHp));
 			}
 		}
 
@@ -699,9 +729,10 @@ namespace GameServer
 							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
 							Changed(go, role, replies);
-							// a scout ends the role's own shield (WorldUIMain.OnWorldScout asks first), the city part's record too; one given since the last tick too
+							// a scout or an attack on a city ends the role's own shield (WorldUIMain.OnWorldScout and OnWorldAttack ask first), the city part's record too;
+							// one given since the last tick too
 							PlaceShield();
-							if (go.marchType == (int)WorldMarchEnum.Scout && _Shield != null)
+							if ((go.marchType == (int)WorldMarchEnum.Scout || go.marchType == (int)WorldMarchEnum.AttackCity) && _Shield != null)
 							{
 								_Shield.end_time = 0;
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CBufferUpdate, _Shield));
@@ -1073,7 +1104,7 @@ namespace GameServer
 				_Stages.Add(stage);
 			}
 			S2CFightResult fight = Fight(Attacker(role, attack.formationId), Pirate(attack.orderId));
-			Hurt(attack.formationId, fight, replies);
+			Hurt(attack.formationId, fight.attaker, replies);
 			bool first = fight.result.result && stage.pass != 1;
 			if (fight.result.result)
 			{

@@ -589,6 +589,74 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
+	/// An attack on another role's city from its land's popup (WorldResInfo.OnAttack, as a tap on the land shows it),
+	/// made while the attacker's own shield is on, is confirmed on Text 1225 and ends that shield; the march sent from the
+	/// formation screen it opens (WorldArmSendFormationUI.OnMarchGo) fights the city's formation on alert when it
+	/// arrives: the attacker is told the fight, lost against ten warships, and both roles get its battle report, the
+	/// attacked one as its defender's, won.
+	/// </summary>
+	[Fact]
+	public void AnAttackOnACityFightsItsFormationOnAlert()
+	{
+		Fleet();
+		PBPoint mine = MyCity();
+		PBArg3 fought = null;
+		S2CMaillInfo report = null;
+		Game.OnS2CFightScriptID told = info => fought = info;
+		Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
+		Singleton<Game>.Instance.S2CFightScriptID += told;
+		Singleton<Game>.Instance.MailNewEvent += reported;
+		try
+		{
+			Beside("device-world-attacker", () =>
+			{
+				Assert.True(GameSendMsg.C2SItemBuy(97));
+				Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 1));
+				GameSendMsg.C2SItemUSe(97, 1);
+				Assert.True(Pump(() => Game.BufferMgr.IsMyCityInProtect()));
+				WithWorldWindows(() =>
+				{
+					WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+					popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+					// the top bar's pirate button, whose finger opening a screen hides
+					StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+					World.Instance.GotoMyPosition();
+					Assert.True(Pump(() => Land(mine.x, mine.y) != null && Land(mine.x, mine.y).res != null));
+					World.Instance.OnClick(Land(mine.x, mine.y));
+					World.Instance.GetWorldResInfoUI().OnAttack();
+					MessageBoxMgr box = null;
+					Assert.True(Frames(() => (box = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<MessageBoxMgr>()) != null));
+					Assert.Equal(ExlDataMgr.GetText(1225), box.Message);
+					box.gameObject.SendMessage("OnClickOK");
+					WorldArmSendFormationUI send = WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>(true);
+					send.SetFormationID(1);
+					send.OnMarchGo();
+					Assert.True(Pump(() => !Game.BufferMgr.IsMyCityInProtect()));
+					Assert.True(PumpMarch(() => fought != null && report != null));
+				}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
+					"Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) },
+					"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+			});
+			// lost against ten warships
+			Assert.Equal(0, fought.arg3);
+			Assert.Equal(fought.arg1, report.accessory.fightMail.fightId);
+			// the attacked role's report, pushed to it meanwhile
+			report = null;
+			Assert.True(Pump(() => report != null));
+			Assert.Equal(fought.arg1, report.accessory.fightMail.fightId);
+			Assert.Equal(0, report.accessory.fightMail.attackOrdefen);
+			Assert.Equal(SocialHandlers.REPORT_WON, report.branch_type);
+			// its side is its formation on alert: ten warships of a hundred hp each
+			Assert.Equal(1000, report.accessory.fightMail.defenser.leader.maxHp);
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CFightScriptID -= told;
+			Singleton<Game>.Instance.MailNewEvent -= reported;
+		}
+	}
+
+	/// <summary>
 	/// The bookmark list (WorldCollectUI), opened by a client that has not listed them yet, asks for
 	/// the role's bookmarks and shows a row for each; a row's delete button (WorldCollectItemUI
 	/// .OnDelete) deletes its bookmark, and the list shows the one left.
