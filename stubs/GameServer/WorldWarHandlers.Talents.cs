@@ -4,7 +4,8 @@
 // training one (a level each GeniusLevel CostTime step, up to the building's level) and its
 // speed-up (its items), firing (its level's items given), fusing two of one kind (its
 // GeniusIntegration cost), the appraisal (its item, else its gold: GameConfig 215; its module
-// and the fuse's switched on), the daily refresh and the power area's show (any role's that came
+// and the fuse's switched on), the clone (GameConfig 224's count of the item chosen; the talent
+// left as it is), the daily refresh and the power area's show (any role's that came
 // for its talents); items are the events part's bag's (AddItems).
 // Talent(request id, body, role) gives the replies.
 using System;
@@ -30,6 +31,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIND_NEW,
 			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_GEN_NEW,
 			C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_AUTHENTICATE,
+			C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_CLONE,
 			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FUSE,
 			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_FIRE,
 			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_INFO,
@@ -195,6 +197,18 @@ namespace GameServer
 						{
 							judged.state = 1;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPeculiarGeniusAuthenticate, new S2CPeculiarGeniusAuthenticate { buildId = home.buildId, memberId = judged.memberId, state = judged.state }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_CLONE:
+						// a talent's clone takes GameConfig 224's Arg2 of the item chosen (the clone screen
+						// checks that count); the bag's change is the answer, the talent stays as it is
+						C2SPeculiarGeniusClone clone = Read<C2SPeculiarGeniusClone>(body);
+						PBPeculiarBuildInfo lab = Building(clone.buildId);
+						int cost;
+						int.TryParse(ExlField_GameConfig.GetArg2(224), out cost);
+						if (lab != null && lab.members.Exists(m => m.memberId == clone.memberId))
+						{
+							TakeItems(AddItems, new int[] { clone.itemId, cost }, NO_ITEMS, replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_REFRESH:
