@@ -3,7 +3,7 @@
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area (another role's city and titles
 // and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
-// times, the cross-server war, replays, a talent's training. A refusal is seen once a later request's answer is in,
+// times, the cross-server war, replays, a talent's training and clone. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
@@ -477,6 +477,47 @@ public class WorldWarTests : GameSession
 			Assert.True(Game.PowerAreaMgr.GetBuildingInfo(building).upgradeTime > 0);
 			UnityEngine.Object.DestroyImmediate(list);
 		}, "Prefabs/PowerArea/PowerAreaHeroItem", new[] { typeof(PowerAreaHeroItem), typeof(UIRadioButton) });
+	}
+
+	/// <summary>
+	/// A talent's clone: the detail screen's clone button (PowerAreaHeroDetailUI.ClickGeniusReproductionBtn)
+	/// opens the clone window (GeniusReproductionUI) on the talent's GeniusClone items, the first chosen;
+	/// its button takes GameConfig 224's count of it from the bag. With none left, it is refused.
+	/// </summary>
+	[Fact]
+	public void ATalentIsClonedForItsItem()
+	{
+		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		Assert.True(GameSendMsg.C2SFindHero(building));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		int item = int.Parse(ExlDataMgr.GeniusClone.GetRowByIndex(0).GetRowField(ExlField_GeniusClone.ItemGroup).ToString());
+		Assert.True(GMCommon.Execute("additem " + item + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == 1));
+		WithWorldWindows(() =>
+		{
+			// the item list's grid in its scroll view, as the window's prefab holds them
+			GameObject window = (GameObject)GameAssetCache.CachePrefabs["Prefabs/PowerArea/GeniusReproduction"];
+			window.GetComponent<GeniusReproductionUI>().GridObj.AddComponent<UIGrid>();
+			window.AddComponent<UIScrollView>();
+			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
+			PowerAreaHeroDetailUI ui = detail.GetComponent<PowerAreaHeroDetailUI>();
+			ui.HeroBuffer = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("PowerAreaHeroBuffer", 2, typeof(PowerAreaHeroBuffer)).GetComponent<PowerAreaHeroBuffer>());
+			Array.ForEach(ui.HeroBuffer, b => b.transform.parent = detail.transform);
+			detail.SetActive(true);
+			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			ui.ClickGeniusReproductionBtn();
+			GeniusReproductionUI clone = WorldUIMain.Instance.GetComponentInChildren<GeniusReproductionUI>(true);
+			Assert.StartsWith("Use Talent Gene to give this officer a level 1 copy of the talent ", clone.ItemDes.text);
+			clone.ClickOK();
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == 0));
+			ui.ClickGeniusReproductionBtn();
+			clone.ClickOK();
+			Assert.Equal(ExlField_Cue.GetMessageById(Replies.NO_ITEMS), ErrorText());
+			UnityEngine.Object.DestroyImmediate(detail);
+		}, "Prefabs/PowerArea/GeniusReproduction", new[] { typeof(GeniusReproductionUI) }, "Prefabs/PowerArea/GeniusReproductionItem", new[] { typeof(GeniusReproductionItem) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
