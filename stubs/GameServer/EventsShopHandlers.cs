@@ -1095,7 +1095,6 @@ namespace GameServer
 			return mission;
 		}
 
-		/// <summary>A started mission whose time is up finishes, told to the role in the game (its time queue ended, S2CDailyMissionResp): the quest list's row then offers its reward.</summary>
 		/// <summary>The time queues of the missions under way, as the enter-game answer hands them over.</summary>
 		public List<PBQueueTimeInfo> QueueTimes()
 		{
@@ -1105,15 +1104,21 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// A started mission whose time is up finishes, told to the role in the game (its time queue ended, S2CDailyMissionResp): the
+		/// quest list's row then offers its reward. Its queue ends even when a request found it finished first (Find).
+		/// </summary>
 		private void MissionEnded(S2CDailyMissionInfo mission, PBQueueTimeInfo queue, long roleId)
 		{
 			lock (_Lock)
 			{
+				if (_MissionQueues.Remove(mission.id))
+				{
+					Push(roleId, S2C_ActionEnumEnum.S2CQueueTimeDelete, queue);
+				}
 				if (mission.state == (int)QuestState.QUEST_STATE_GIVED)
 				{
 					mission.state = (int)QuestState.QUEST_STATE_FINISHED;
-					_MissionQueues.Remove(mission.id);
-					Push(roleId, S2C_ActionEnumEnum.S2CQueueTimeDelete, queue);
 					Push(roleId, S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(mission));
 				}
 			}
@@ -1128,13 +1133,9 @@ namespace GameServer
 		private void RefreshMissions(int type, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			int[] tab = Array.Find(MISSION_TABS, t => t[0] == type);
-			if (tab == null || (Owned(tab[1]) == 0 && !PayGold(role, (int)ExlDataMgr.Item.GetRowById(tab[1]).GetRowField(ExlField_Item.Cost), replies)))
+			if (tab == null || !PayItemOrGold(AddItems, role, tab[1], replies))
 			{
 				return;
-			}
-			if (Owned(tab[1]) > 0)
-			{
-				Add(tab[1], -1, replies);
 			}
 			_MissionRefreshes++;
 			_Missions.RemoveAll(m => m.type == type && m.state == (int)QuestState.QUEST_STATE_INIT);

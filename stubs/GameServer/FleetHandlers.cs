@@ -1298,7 +1298,6 @@ namespace GameServer
 			return row == null ? 0 : (int)row.GetRowField(ExlField_Ship.ShipRank);
 		}
 
-		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>
 		/// <summary>The fleet's time queues under way (research, forging, unlocks, the dock's healing), as the enter-game answer hands them over.</summary>
 		public List<PBQueueTimeInfo> QueueTimes()
 		{
@@ -1310,6 +1309,7 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>
 		KeyValuePair<int, object> StartQueue(List<PBQueueTimeInfo> queues, int type, int seconds, params string[] args)
 		{
 			PBQueueTimeInfo queue = new PBQueueTimeInfo { type = type, index = ++_NextQueueIndex, beginTime = Now(), args = new PBStrings() };

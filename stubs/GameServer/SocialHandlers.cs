@@ -1224,15 +1224,8 @@ namespace GameServer
 		/// <summary>The alliance gift experience of a gift: its AllianceGift row's (by its type and level), as its row on the gift screen shows it.</summary>
 		private static int GiftExp(PBAllianceGift gift)
 		{
-			for (int i = 0; i < ExlDataMgr.AllianceGift.GetRowCount(); i++)
-			{
-				ExlRow row = ExlDataMgr.AllianceGift.GetRowByIndex(i);
-				if ((int)row.GetRowField(ExlField_AllianceGift.QualityID) == gift.type && (int)row.GetRowField(ExlField_AllianceGift.Gift_Lv) == gift.level)
-				{
-					return (int)row.GetRowField(ExlField_AllianceGift.GiftExp);
-				}
-			}
-			return 0;
+			ExlRow row = ExlField_AllianceGift.GetLineForQuaANDLevel(gift.type, gift.level);
+			return row == null ? 0 : (int)row.GetRowField(ExlField_AllianceGift.GiftExp);
 		}
 
 		/// <summary>
