@@ -8,7 +8,8 @@
 // draws (resupply and box gacha: their configuration, the eggs drawn and the refreshes), the
 // zero-gold offer, the function switches of these modules, the pack the shop's timed offer button
 // shows, the gold shop's pack check and the orders of the pay screens (never paid here: no
-// store's receipt ever reaches this server).
+// store's receipt ever reaches this server), the lucky wheel's unlock, an item bought and used in one
+// step (the free-time queues' permits among them), the weekly first-recharge entry.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -104,7 +105,19 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_THIRTY_DAY_REWARD,
 			C2S_ActionEnumEnum.C2S_CHARGE_INFO_NEW,
 			C2S_ActionEnumEnum.C2S_FULL_SCREEN_REWARD,
+			C2S_ActionEnumEnum.C2S_WISH_UNLOCK,
+			C2S_ActionEnumEnum.C2S_ITEM_BUY_AND_USE,
+			C2S_ActionEnumEnum.C2S_FIRST_RECHARGE_WEEK,
 		};
+
+		/// <summary>The role data of the lucky wheel's lock (CityBuildingMgr, CityBuildingText: 0 the lottery tower's click asks to unlock it, 1 opens the wheel).</summary>
+		public const int WISH_LOCK_DATA = 107;
+
+		/// <summary>The items that give the city's free-time queues (CityFreeTime): item, the role data of the queue's end time (QueueTimeUI reads it), which the item's Arg1 seconds lengthen.</summary>
+		public static readonly int[][] FREE_TIME_ITEMS = { new int[] { 195, 123 }, new int[] { 212, 128 } };
+
+		/// <summary>What the weekly first-recharge entry (PayRewardGiftMgr) offers a role that has not paid yet: item id, count.</summary>
+		public static readonly int[][] WEEK_GIFT = { new int[] { 1002, 10 }, new int[] { 2001, 5 } };
 
 		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods, price, old price and sale title), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
 		public static readonly int[][] GIFT_PACKS = { new int[] { 1, 101, 1002, 10, 1 } };
@@ -496,6 +509,31 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_ZERO_BUY_INFO:
 						BuyZero(role, replies);
 						break;
+					case C2S_ActionEnumEnum.C2S_WISH_UNLOCK:
+						// the lottery tower unlocked (the client checks its base level, GameConfig 64 Arg2; the row names no cost)
+						if (role != null)
+						{
+							SetRoleData(role, WISH_LOCK_DATA, 1, replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ITEM_BUY_AND_USE:
+						// key the carrier it is for (ItemCommon's ProduceId, not used here), value the item: bought, then used
+						int wanted = Read<PBIntKeyValue>(body).value, had = Owned(wanted);
+						Buy(new PBIntKeyValue { key = wanted, value = 1 }, role, replies);
+						if (Owned(wanted) > had)
+						{
+							Use(new PBIntKeyValue { key = wanted, value = 1 }, role, replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_FIRST_RECHARGE_WEEK:
+						// shown while the role has paid nothing (its total charge 0, always here: no order is ever paid)
+						S2CFirstRechargeWeek week = new S2CFirstRechargeWeek { isCurrentShow = role == null || role.total_charge == 0 ? 1 : 0 };
+						foreach (int[] item in week.isCurrentShow == 1 ? WEEK_GIFT : new int[0][])
+						{
+							week.reward.Add(new PBReward { type = REWARD_ITEM, arg1 = item[0], arg2 = item[1] });
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CFirstRechargeWeekGift, week));
+						break;
 					case C2S_ActionEnumEnum.C2S_EXTRACT_GASHAPON:
 						Pull(Read<C2SExtractGashapon>(body).type == 2 ? 10 : 1, role, replies);
 						break;
@@ -810,6 +848,18 @@ namespace GameServer
 			{
 				role.vip_expire_time = Math.Max(role.vip_expire_time, Now()) + arg1;
 				replies.Add(Reply(S2C_ActionEnumEnum.VIPTime, new PBInt { value = role.vip_expire_time }));
+			}
+			int[] freeTime = Array.Find(FREE_TIME_ITEMS, f => f[0] == use.key);
+			if (freeTime != null && role != null)
+			{
+				// the free-time queue's end time, from now or from its end if it still runs
+				Dictionary<int, long> data = RoleData(role);
+				long end;
+				lock (data)
+				{
+					data.TryGetValue(freeTime[1], out end);
+				}
+				SetRoleData(role, freeTime[1], Math.Max(end, Now()) + arg1, replies);
 			}
 			if (chips)
 			{

@@ -1144,4 +1144,65 @@ public class EventsShopTests : GameSession
 		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
 		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
 	}
+
+	/// <summary>
+	/// The lottery tower's name plate (CityBuildingText, building 34) clicked while the wheel is locked
+	/// (role data 107 0) asks for its unlock: the role data comes to 1, so the next click opens the wheel.
+	/// </summary>
+	[Fact]
+	public void LotteryTowerClickUnlocksTheWheel()
+	{
+		GameObject plate = StandInScene.CreateRoot("CityBuildingText", 2, typeof(CityBuildingText));
+		try
+		{
+			plate.SetActive(true);
+			CityBuildingText text = plate.GetComponent<CityBuildingText>();
+			text.Init(new S2CBuildingInfo { type = 34, id = 34, level = 1 }, 34, 1, 0);
+			Assert.Equal(0, Singleton<Game>.Instance.RoleData[EventsShopHandlers.WISH_LOCK_DATA]);
+			text.ClickRewardBox();
+			Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[EventsShopHandlers.WISH_LOCK_DATA] == 1));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(plate);
+		}
+	}
+
+	/// <summary>
+	/// The city's free building queue row (CityFreeTime, type 22) with no free time left opens the
+	/// permit's window (ItemSingle, item 195, over the main screen WorldUIMain); its use button without
+	/// the permit buys it and uses it in one step: its gold taken, and the queue's end time (role data
+	/// 123) the permit's Arg1 seconds on.
+	/// </summary>
+	[Fact]
+	public void FreeQueueRowBuysAndUsesThePermit()
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject window = StandInScene.CreateRoot("ItemSingle", 1, typeof(ItemSingle));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemSingle"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject row = StandInScene.CreateRoot("CityFreeTime", 2, typeof(CityFreeTime));
+		try
+		{
+			main.SetActive(true);
+			row.SetActive(true);
+			CityFreeTime free = row.GetComponent<CityFreeTime>();
+			free.FreeInit(22);
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			int used = 0;
+			Singleton<Game>.Instance.ItemUseSuccess += item => used += item == 195 ? 1 : 0;
+			free.GotoClick();
+			main.GetComponentInChildren<ItemSingle>().gameObject.SendMessage("ClickUseItem");
+			Assert.True(Pump(() => used == 1));
+			Assert.Equal(gold - (int)ExlDataMgr.Item.GetRowById(195).GetRowField(ExlField_Item.Cost), Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.InRange(Singleton<Game>.Instance.RoleData[123] - Replies.Now(), 172800 - 60, 172800);
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(195));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemSingle");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { row, window, main }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
 }

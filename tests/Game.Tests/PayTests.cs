@@ -157,4 +157,27 @@ public class PayTests : GameSession
 			Array.ForEach(new[] { offer, screen, main, sound }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
+
+	/// <summary>
+	/// The weekly first-recharge entry (PayRewardGiftUI): its manager, its time run out, asks for the
+	/// gift (PayRewardGiftMgr.Update); the role has paid nothing, so the gift is offered with its
+	/// items (EventsShopHandlers.WEEK_GIFT).
+	/// </summary>
+	[Fact]
+	public void WeeklyFirstRechargeEntryOffersItsGift()
+	{
+		GameObject entry = StandInScene.CreateRoot("PayRewardGiftUI", 1, typeof(PayRewardGiftUI));
+		try
+		{
+			entry.SetActive(true);
+			Assert.False(Game.PayRewardGiftManager.IsValid());
+			Game.PayRewardGiftManager.Update(20 * 1000);
+			Assert.True(Pump(() => Game.PayRewardGiftManager.IsValid()));
+			Assert.Equal("1002:10,2001:5", Game.PayRewardGiftManager.RewardsItems());
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(entry);
+		}
+	}
 }
