@@ -9,7 +9,8 @@
 // zero-gold offer, the function switches of these modules, the pack the shop's timed offer button
 // shows, the gold shop's pack check and the orders of the pay screens (never paid here: no
 // store's receipt ever reaches this server), the lucky wheel's unlock, an item bought and used in one
-// step (the free-time queues' permits among them), the weekly first-recharge entry.
+// step (the free-time queues' permits among them), the weekly first-recharge entry, the timed promotion
+// (offered at the entry, bought for its gold or resources, then over).
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -108,7 +109,14 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_WISH_UNLOCK,
 			C2S_ActionEnumEnum.C2S_ITEM_BUY_AND_USE,
 			C2S_ActionEnumEnum.C2S_FIRST_RECHARGE_WEEK,
+			C2S_ActionEnumEnum.C2S_PROMOTION_BUY,
 		};
+
+		/// <summary>The resource (Replies' index) a timed promotion's price is paid in, by its SaleRandom currency (PaySalePromotionUI: 1 gold, 2 uranium, 3 electricity, 4 oil); -1 gold.</summary>
+		public static readonly int[] SALE_RESOURCES = { -1, -1, URANIUM, ELECTRIC, OIL };
+
+		/// <summary>No timed promotion offered (S2CShopPromotion, S2CPromotion: the sale button hidden, the sale window closed).</summary>
+		public const int NO_PROMOTION = -1;
 
 		/// <summary>The role data of the lucky wheel's lock (CityBuildingMgr, CityBuildingText: 0 the lottery tower's click asks to unlock it, 1 opens the wheel).</summary>
 		public const int WISH_LOCK_DATA = 107;
@@ -246,6 +254,8 @@ namespace GameServer
 		private bool _ZeroBought;
 		private readonly List<S2CThirtyDayReward> _LoginDays = new List<S2CThirtyDayReward>();
 		private DateTime _LastLogin;
+		/// <summary>The timed promotion offered (a SaleRandom row paid in the game's gold or resources: the first), NO_PROMOTION once bought.</summary>
+		private int _Promotion = FirstPromotion();
 
 		public EventsShopHandlers()
 		{
@@ -534,6 +544,9 @@ namespace GameServer
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CFirstRechargeWeekGift, week));
 						break;
+					case C2S_ActionEnumEnum.C2S_PROMOTION_BUY:
+						BuyPromotion(Read<PBInt>(body).value, role, replies);
+						break;
 					case C2S_ActionEnumEnum.C2S_EXTRACT_GASHAPON:
 						Pull(Read<C2SExtractGashapon>(body).type == 2 ? 10 : 1, role, replies);
 						break;
@@ -560,6 +573,50 @@ namespace GameServer
 				switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.ExchangeShop, value = 1 });
 				return switches;
 			}
+		}
+
+		/// <summary>
+		/// What the entry pushes after the after-enter-game answer: the timed promotion offered (the
+		/// store's sale item, S2CShopPromotion; the sale button, S2CPromotion).
+		/// </summary>
+		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role, SocialHandlers social)
+		{
+			lock (_Lock)
+			{
+				List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CShopPromotion, new PBInt { value = _Promotion }));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotion, new PBInt { value = _Promotion }));
+				return replies;
+			}
+		}
+
+		/// <summary>The first SaleRandom row paid in the game's gold or resources (SALE_RESOURCES' currencies), or NO_PROMOTION.</summary>
+		private static int FirstPromotion()
+		{
+			ExlRow sale = Array.Find(ExlDataMgr.SaleRandom.RowList, r => (int)r.GetRowField(ExlField_SaleRandom.currency) >= 1 && (int)r.GetRowField(ExlField_SaleRandom.currency) < SALE_RESOURCES.Length);
+			return sale == null ? NO_PROMOTION : (int)sale.GetRowField(ExlField_SaleRandom.ID);
+		}
+
+		/// <summary>
+		/// The timed promotion offered bought: its Cost in its currency (gold, or a resource:
+		/// SALE_RESOURCES) taken, its Item_Count of Item_ID given, and the offer ends; either way the
+		/// offer is told (S2CShopPromotion, S2CPromotion: the sale window's wait ends).
+		/// </summary>
+		private void BuyPromotion(int id, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			ExlRow sale = id == _Promotion ? ExlDataMgr.SaleRandom.GetRowById(id) : null;
+			if (sale != null && role != null)
+			{
+				int resource = SALE_RESOURCES[(int)sale.GetRowField(ExlField_SaleRandom.currency)];
+				int cost = (int)sale.GetRowField(ExlField_SaleRandom.Cost);
+				if (resource < 0 ? PayGold(role, cost, replies) : TakeResources(role, new long[] { resource, cost }, replies))
+				{
+					Add((int)sale.GetRowField(ExlField_SaleRandom.Item_ID), (int)sale.GetRowField(ExlField_SaleRandom.Item_Count), replies);
+					_Promotion = NO_PROMOTION;
+				}
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CShopPromotion, new PBInt { value = _Promotion }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotion, new PBInt { value = _Promotion }));
 		}
 
 		/// <summary>

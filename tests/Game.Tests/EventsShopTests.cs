@@ -1205,4 +1205,48 @@ public class EventsShopTests : GameSession
 			Array.ForEach(new[] { row, window, main }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
+
+	/// <summary>
+	/// The sale button (PaySPromptionReward, on the main screen WorldUIMain) shows the timed promotion
+	/// the entry offers (SaleRandom row 1); clicked, it opens the sale window (PaySalePromotionUI), whose
+	/// buy takes the row's gold and gives its items; the offer ends, which closes the window and hides
+	/// the button.
+	/// </summary>
+	[Fact]
+	public void SaleButtonBuysTheTimedPromotion()
+	{
+		// the city's main screen, which the scene's sound object lets start in the city
+		GameObject sound = StandInScene.CreateRoot("BackSoundMgr", 1, typeof(BackSoundMgr), typeof(Camera), typeof(UICamera));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject button = StandInScene.CreateRoot("PaySPromptionReward", 2, typeof(PaySPromptionReward));
+		GameObject window = StandInScene.CreateRoot("PaySalePromotionUI", 2, typeof(PaySalePromotionUI));
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PaySalePromotionUI"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		try
+		{
+			sound.SetActive(true);
+			main.SetActive(true);
+			button.SetActive(true);
+			PaySPromptionReward sale = button.GetComponent<PaySPromptionReward>();
+			Assert.False(sale.SalePromotionBtn.activeSelf);
+			EnterGame("device-events-shop-test");
+			Assert.True(Pump(() => sale.SalePromotionBtn.activeSelf));
+
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			int items = Game.ItemsMgr.ItemOwnCount(2001);
+			button.SendMessage("OnClickRewardBtn");
+			PaySalePromotionUI shown = main.GetComponentInChildren<PaySalePromotionUI>();
+			shown.OnClickBuySPReward();
+			Assert.True(Pump(() => !sale.SalePromotionBtn.activeSelf));
+			Assert.Equal(gold - 200, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Equal(items + 10, Game.ItemsMgr.ItemOwnCount(2001));
+			Assert.True(Frames(() => main.GetComponentInChildren<PaySalePromotionUI>() == null));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PaySalePromotionUI");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { button, window, main, sound }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
 }
