@@ -10,13 +10,17 @@
 // shows, the gold shop's pack check and the orders of the pay screens (never paid here: no
 // store's receipt ever reaches this server), the lucky wheel's unlock, an item bought and used in one
 // step (the free-time queues' permits among them), the weekly first-recharge entry, the timed promotion
-// (offered at the entry, bought for its gold or resources, then over).
+// (offered at the entry, bought for its gold or resources, then over), the pay activities that run from the
+// role's start (the spenders' ranking, the growth fund bought and its gold taken back as the headquarters grow,
+// the continuous pay whose rewards need a payment, the score ranking of the daily missions' points) and the
+// seven-day power race (its ranking, its power goals' rewards); their rankings are SocialHandlers' of every role.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using net_pb;
 using static GameServer.Replies;
 
@@ -110,7 +114,33 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_ITEM_BUY_AND_USE,
 			C2S_ActionEnumEnum.C2S_FIRST_RECHARGE_WEEK,
 			C2S_ActionEnumEnum.C2S_PROMOTION_BUY,
+			C2S_ActionEnumEnum.C2S_COST_PROMOTE_PAY_RANK,
+			C2S_ActionEnumEnum.C2S_COST_PROMOTE_PAY_RANKING,
+			C2S_ActionEnumEnum.C2S_POWER7DAYS_EVENT_RANKING,
+			C2S_ActionEnumEnum.C2S_SCORE_ACTIVITY_SCORE,
+			C2S_ActionEnumEnum.C2S_SCORE_ACTIVITY_RANK,
+			C2S_ActionEnumEnum.C2S_SCORE_ACTIVITY_RANKING,
+			C2S_ActionEnumEnum.C2S_PROMOTE_PAY_GROWTHFUND,
+			C2S_ActionEnumEnum.C2S_GET_PROMOTE_PAY_REWARD,
 		};
+
+		/// <summary>The pay activities' kinds (PromotePayNew PromoteID, as PayActivityPanel opens their tabs): continuous pay, growth fund, single consume (the spenders' ranking), score ranking.</summary>
+		public const int DAILY_RECHARGE = 1, GROWTH_FUND = 3, SINGLE_CONSUME = 5, SCORE_RANK = 8;
+
+		/// <summary>The seven-day power ranking a role is offered from its start (a PowerRankEvent row), and its days.</summary>
+		public const int POWER_RANK_EVENT = 1, POWER_RANK_DAYS = 7;
+
+		/// <summary>A pay activity reward's states (ReceiveState): out of reach, to take, taken.</summary>
+		public const int REWARD_OUT_OF_REACH = 0, REWARD_TO_TAKE = 1, REWARD_TAKEN = 2;
+
+		/// <summary>The power ranking's goal rows (PowerRankEventDetail Type), shown as targets.</summary>
+		public const int POWER_GOAL = 1;
+
+		/// <summary>The update that tells the growth fund bought (S2CPromoteUpdate type, PayMgr.PromotePayUpdate).</summary>
+		public const int FUND_BOUGHT = 3;
+
+		/// <summary>The land of the headquarters, whose level the growth fund's rows name (PayMgr.setRedSpr: CityMgr.GetBuildingInfoById(1)).</summary>
+		public const int HEADQUARTERS_LAND = 1;
 
 		/// <summary>The resource (Replies' index) a timed promotion's price is paid in, by its SaleRandom currency (PaySalePromotionUI: 1 gold, 2 uranium, 3 electricity, 4 oil); -1 gold.</summary>
 		public static readonly int[] SALE_RESOURCES = { -1, -1, URANIUM, ELECTRIC, OIL };
@@ -256,6 +286,14 @@ namespace GameServer
 		private DateTime _LastLogin;
 		/// <summary>The timed promotion offered (a SaleRandom row paid in the game's gold or resources: the first), NO_PROMOTION once bought.</summary>
 		private int _Promotion = FirstPromotion();
+		private bool _FundBought;
+		/// <summary>The pay activities' rewards taken: activity id, reward id.</summary>
+		private readonly HashSet<KeyValuePair<int, int>> _Taken = new HashSet<KeyValuePair<int, int>>();
+		/// <summary>The rankings of every role (SocialHandlers, given at the entry) and the role's city (its headquarters' level).</summary>
+		private SocialHandlers _Social;
+		private Func<S2CMainCityInfo> _City;
+		/// <summary>The points each role's daily missions earned while the score ranking runs (BehaviorAndScore), by role.</summary>
+		private static readonly ConditionalWeakTable<PBRoleInfo, long[]> _Scores = new ConditionalWeakTable<PBRoleInfo, long[]>();
 
 		public EventsShopHandlers()
 		{
@@ -304,6 +342,10 @@ namespace GameServer
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role = null)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			if (PayActivityRequest(request, body, role, replies))
+			{
+				return replies;
+			}
 			lock (_Lock)
 			{
 				switch (request)
@@ -357,7 +399,7 @@ namespace GameServer
 							done.state = (int)QuestState.QUEST_STATE_DELIVERED;
 							_Missions.Remove(done);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CDailyMissionResp, Copy(done)));
-							Earn(MISSION_BEHAVIOUR, replies);
+							Earn(MISSION_BEHAVIOUR, role, replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ITEM_USE:
@@ -577,15 +619,33 @@ namespace GameServer
 
 		/// <summary>
 		/// What the entry pushes after the after-enter-game answer: the timed promotion offered (the
-		/// store's sale item, S2CShopPromotion; the sale button, S2CPromotion).
+		/// store's sale item, S2CShopPromotion; the sale button, S2CPromotion), the pay activities that run
+		/// (S2CPromotePay) and the seven-day power ranking (S2CPowerRankEvent). The server's rankings
+		/// (social) and the role's city (city) serve the pay activities' requests after it.
 		/// </summary>
-		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role, SocialHandlers social)
+		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role, SocialHandlers social, Func<S2CMainCityInfo> city)
 		{
+			_Social = social;
+			_City = city;
+			// the rankings and the city read outside this part's lock (their parts take items from this bag under theirs)
+			int powerRank = Ranking(POWER_RANK_EVENT, Ranked(SocialHandlers.Power), role).selfRank;
+			int headquarters = Headquarters();
 			lock (_Lock)
 			{
 				List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CShopPromotion, new PBInt { value = _Promotion }));
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotion, new PBInt { value = _Promotion }));
+				foreach (ExlRow activity in ExlDataMgr.PromotePayNew.RowList)
+				{
+					if (DateTime.UtcNow < ActivityEnd(activity))
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(activity, role, headquarters)));
+					}
+				}
+				if (DateTime.UtcNow < _Start.AddDays(POWER_RANK_DAYS))
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankEvent, PowerRace(role, powerRank)));
+				}
 				return replies;
 			}
 		}
@@ -958,8 +1018,8 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>A behaviour done: its GetPoints, up to GetPoints times Arg3 a day, told to the client (S2CGetActiveDailyScore).</summary>
-		private void Earn(int behaviour, List<KeyValuePair<int, object>> replies)
+		/// <summary>A behaviour done: its GetPoints, up to GetPoints times Arg3 a day, told to the client (S2CGetActiveDailyScore); the points also count in the score ranking.</summary>
+		private void Earn(int behaviour, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			NewDay();
 			ExlRow row = ExlDataMgr.BehaviorAndScore.GetRowById(behaviour);
@@ -967,6 +1027,12 @@ namespace GameServer
 			_ActivePoints.TryGetValue(behaviour, out points);
 			int each = (int)row.GetRowField(ExlField_BehaviorAndScore.GetPoints);
 			_ActivePoints[behaviour] = Math.Min(points + each, each * (int)row.GetRowField(ExlField_BehaviorAndScore.Arg3));
+			// the points earned count in the score ranking while it runs
+			ExlRow contest = Array.Find(ExlDataMgr.PromotePayNew.RowList, r => (int)r.GetRowField(ExlField_PromotePayNew.PromoteID) == SCORE_RANK);
+			if (role != null && contest != null && DateTime.UtcNow < ActivityEnd(contest))
+			{
+				_Scores.GetValue(role, r => new long[1])[0] += _ActivePoints[behaviour] - points;
+			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetActiveDailyScore, new PBIntKeyValue { key = behaviour, value = _ActivePoints[behaviour] }));
 		}
 
@@ -1358,5 +1424,221 @@ namespace GameServer
 		{
 			return new S2CDailyMissionInfo { id = mission.id, type = mission.type, quality = mission.quality, nameId = mission.nameId, time = mission.time, state = mission.state };
 		}
+			#region The pay activities (PayActivityPanel's tabs) and the seven-day power ranking
+
+		/// <summary>When a pay activity (a PromotePayNew row) ends: its OverTime days from the role's start.</summary>
+		private DateTime ActivityEnd(ExlRow activity)
+		{
+			return _Start.AddDays((int)activity.GetRowField(ExlField_PromotePayNew.OverTime));
+		}
+
+		/// <summary>The headquarters' level (0 before the entry gives the city).</summary>
+		private int Headquarters()
+		{
+			S2CBuildingInfo headquarters = _City == null ? null : _City().building_info.Find(b => b.id == HEADQUARTERS_LAND);
+			return headquarters == null ? 0 : headquarters.level;
+		}
+
+		/// <summary>
+		/// A pay activity as the role has it (S2CPromotePay): from its start, its end, what it counts
+		/// (single consume: the gold spent; growth fund: 1 once bought; score ranking: the points; continuous
+		/// pay: the charge, none here) and its rewards' states: the growth fund's rows to take once it is
+		/// bought and the headquarters reach their level; the continuous pay's rows never, as no order is paid.
+		/// </summary>
+		private S2CPromotePay PayActivity(ExlRow activity, PBRoleInfo role, int headquarters)
+		{
+			int id = (int)activity.GetRowField(ExlField_PromotePayNew.ID);
+			int kind = (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID);
+			S2CPromotePay pay = new S2CPromotePay { promotePayId = id, beginDate = _Start.ToString("yyyy/MM/dd HH:mm:ss"), overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() };
+			pay.condValue = kind == SINGLE_CONSUME ? (int)GoldSpent(role) : kind == GROWTH_FUND ? (_FundBought ? 1 : 0) : kind == SCORE_RANK ? (int)Score(role) : kind == DAILY_RECHARGE && role != null ? (int)role.total_charge : 0;
+			if (kind == GROWTH_FUND)
+			{
+				foreach (ExlRow fund in ExlField_GrowthFund.GetEntryListsByType(id))
+				{
+					pay.rewards.Add(Reward(id, (int)fund.GetRowField(ExlField_GrowthFund.ID), _FundBought && headquarters >= (int)fund.GetRowField(ExlField_GrowthFund.Level)));
+				}
+			}
+			if (kind == DAILY_RECHARGE)
+			{
+				foreach (ExlRow day in ExlField_DailyRecharge.GetEntryListsByType(id))
+				{
+					pay.rewards.Add(Reward(id, (int)day.GetRowField(ExlField_DailyRecharge.ID), false));
+				}
+			}
+			pay.hasReward = pay.rewards.Exists(r => r.state == REWARD_TO_TAKE) ? 1 : 0;
+			return pay;
+		}
+
+		/// <summary>A reward's state: taken, to take once its goal is reached, else out of reach.</summary>
+		private PBPromotePayReward Reward(int activity, int reward, bool reached)
+		{
+			return new PBPromotePayReward { rewardId = reward, state = _Taken.Contains(new KeyValuePair<int, int>(activity, reward)) ? REWARD_TAKEN : reached ? REWARD_TO_TAKE : REWARD_OUT_OF_REACH };
+		}
+
+		/// <summary>The seven-day power ranking as the role has it: its days from the role's start, shown OverShow days more, the role's place, and its power goals' states (reached: the role's power at least the Goal).</summary>
+		private S2CPower7DaysEvent PowerRace(PBRoleInfo role, int rank)
+		{
+			ExlRow race = ExlDataMgr.PowerRankEvent.GetRowById(POWER_RANK_EVENT);
+			DateTime end = _Start.AddDays(POWER_RANK_DAYS);
+			S2CPower7DaysEvent power = new S2CPower7DaysEvent { eventId = POWER_RANK_EVENT, startTime = (int)new DateTimeOffset(_Start).ToUnixTimeSeconds(), endTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds(), selfRank = rank };
+			power.overTime = (int)new DateTimeOffset(end.AddDays((int)race.GetRowField(ExlField_PowerRankEvent.OverShow))).ToUnixTimeSeconds();
+			foreach (ExlRow goal in ExlField_PowerRankDetail.GetEntryListsByType(POWER_RANK_EVENT))
+			{
+				if ((int)goal.GetRowField(ExlField_PowerRankDetail.RewardType) == POWER_GOAL)
+				{
+					PBPromotePayReward state = Reward(POWER_RANK_EVENT, (int)goal.GetRowField(ExlField_PowerRankDetail.ID), SocialHandlers.Power(role) >= (int)goal.GetRowField(ExlField_PowerRankDetail.Goal));
+					power.rewards.Add(new PBPower7DaysReward { eventId = POWER_RANK_EVENT, rewardId = state.rewardId, state = state.state });
+				}
+			}
+			return power;
+		}
+
+		/// <summary>The role's points in the score ranking.</summary>
+		private static long Score(PBRoleInfo role)
+		{
+			long[] score;
+			return role != null && _Scores.TryGetValue(role, out score) ? score[0] : 0;
+		}
+
+		/// <summary>The pay activity of this id that runs, of this kind (PromoteID), or null.</summary>
+		private ExlRow RunningActivity(int id, int kind)
+		{
+			ExlRow activity = ExlDataMgr.PromotePayNew.GetRowById(id);
+			return activity != null && (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID) == kind && DateTime.UtcNow < ActivityEnd(activity) ? activity : null;
+		}
+
+		/// <summary>Every role ranked by the value (SocialHandlers' ranking of the server's roles), those with none left out; none before the entry.</summary>
+		private List<PBRanker> Ranked(Func<PBRoleInfo, long> valueOf)
+		{
+			return _Social == null ? new List<PBRanker>() : _Social.RankRolesBy(valueOf).FindAll(r => r.value > 0);
+		}
+
+		/// <summary>A ranking (S2CCommonRanking) of an event: the ranked roles, the role's place (0 unranked, shown "10000+") and its entry.</summary>
+		private static S2CCommonRanking Ranking(int eventId, List<PBRanker> ranked, PBRoleInfo role)
+		{
+			S2CCommonRanking ranking = new S2CCommonRanking { eventId = eventId, selfRank = 1 + ranked.FindIndex(r => role != null && r.role_id == role.role_id) };
+			ranking.selfData = ranking.selfRank > 0 ? ranked[ranking.selfRank - 1] : new PBRanker { role_id = role == null ? 0 : role.role_id, role_name = role == null ? string.Empty : role.city_name ?? string.Empty };
+			ranking.ranking.AddRange(ranked);
+			return ranking;
+		}
+
+		/// <summary>
+		/// The pay activities' requests: the spenders' ranking of the single consume (the role's place, the
+		/// list), the seven-day power ranking's list (a page of it), the score ranking (the role's points, its
+		/// place, the list), the growth fund bought and a reward taken. The rankings are SocialHandlers' of
+		/// every role (by the gold spent, the power, the points), read outside this part's lock. False for
+		/// another request.
+		/// </summary>
+		private bool PayActivityRequest(int request, byte[] body, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			switch (request)
+			{
+				case C2S_ActionEnumEnum.C2S_COST_PROMOTE_PAY_RANK:
+					int spending = Read<PBInt>(body).value;
+					if (RunningActivity(spending, SINGLE_CONSUME) != null)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteSelfCostRank, new PBInt { value = Ranking(spending, Ranked(GoldSpent), role).selfRank }));
+					}
+					return true;
+				case C2S_ActionEnumEnum.C2S_COST_PROMOTE_PAY_RANKING:
+					int spent = Read<PBInt>(body).value;
+					if (RunningActivity(spent, SINGLE_CONSUME) != null)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteCostRankList, Ranking(spent, Ranked(GoldSpent), role)));
+					}
+					return true;
+				case C2S_ActionEnumEnum.C2S_POWER7DAYS_EVENT_RANKING:
+					C2SPower7DaysEventRanking page = Read<C2SPower7DaysEventRanking>(body);
+					S2CCommonRanking powers = Ranking(POWER_RANK_EVENT, Ranked(SocialHandlers.Power), role);
+					S2CPower7DaysEventRanking race = new S2CPower7DaysEventRanking { eventId = POWER_RANK_EVENT, page = page.page, pageCount = page.pageCount, selfRank = powers.selfRank, selfData = powers.selfData };
+					race.rankings.AddRange(powers.ranking.Skip(Math.Max(page.page - 1, 0) * page.pageCount).Take(page.pageCount));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankList, race));
+					return true;
+				case C2S_ActionEnumEnum.C2S_SCORE_ACTIVITY_SCORE:
+					int contest = Read<C2SScoreActivityScore>(body).promotePayId;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CScoreActivityScore, new S2CScoreActivityScore { promotePayId = contest, promotePayScore = (int)Score(role) }));
+					return true;
+				case C2S_ActionEnumEnum.C2S_SCORE_ACTIVITY_RANK:
+					int place = Read<C2SScoreActivityRank>(body).promotePayId;
+					S2CCommonRanking scores = Ranking(place, Ranked(Score), role);
+					S2CIndexCommonRanking mine = new S2CIndexCommonRanking { eventId = place, selfRank = scores.selfRank, selfData = scores.selfData };
+					for (int i = 0; i < scores.ranking.Count; i++)
+					{
+						mine.ranking.Add(new PBIndexRanker { rank = i + 1, ranker = scores.ranking[i] });
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CScoreActivityRank, mine));
+					return true;
+				case C2S_ActionEnumEnum.C2S_SCORE_ACTIVITY_RANKING:
+					int listed = Read<C2SScoreActivityRanking>(body).promotePayId;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CScoreActivityAllRank, Ranking(listed, Ranked(Score), role)));
+					return true;
+				case C2S_ActionEnumEnum.C2S_PROMOTE_PAY_GROWTHFUND:
+					BuyFund(role, Headquarters(), replies);
+					return true;
+				case C2S_ActionEnumEnum.C2S_GET_PROMOTE_PAY_REWARD:
+					TakeReward(Read<PBIntKeyValue>(body), role, Headquarters(), replies);
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>The growth fund (the running PromotePayNew row of GROWTH_FUND) bought once, for its GrowthCost in gold: told bought (S2CPromoteUpdate) and with its rewards' states (S2CPromotePay); bought again, refused (LIMIT_REACHED).</summary>
+		private void BuyFund(PBRoleInfo role, int headquarters, List<KeyValuePair<int, object>> replies)
+		{
+			lock (_Lock)
+			{
+				ExlRow fund = Array.Find(ExlDataMgr.PromotePayNew.RowList, r => (int)r.GetRowField(ExlField_PromotePayNew.PromoteID) == GROWTH_FUND && DateTime.UtcNow < ActivityEnd(r));
+				if (fund == null || _FundBought)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));
+					return;
+				}
+				if (PayGold(role, (int)fund.GetRowField(ExlField_PromotePayNew.GrowthCost), replies))
+				{
+					_FundBought = true;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteUpdate, new S2CPromotePayCond { type = FUND_BOUGHT }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(fund, role, headquarters)));
+				}
+			}
+		}
+
+		/// <summary>
+		/// A pay activity's reward taken once its goal is reached: a growth fund row's Fund in gold (the fund
+		/// bought, the headquarters at its Level; S2CPromotePayReward), a power goal's items (the role's power at
+		/// its Goal; S2CPowerRankReward). Any other (a continuous pay's day, which needs a payment) stays out of
+		/// reach: nothing is given.
+		/// </summary>
+		private void TakeReward(PBIntKeyValue taken, PBRoleInfo role, int headquarters, List<KeyValuePair<int, object>> replies)
+		{
+			long power = SocialHandlers.Power(role);
+			lock (_Lock)
+			{
+				KeyValuePair<int, int> key = new KeyValuePair<int, int>(taken.key, taken.value);
+				ExlRow fund = RunningActivity(taken.key, GROWTH_FUND) != null ? ExlField_GrowthFund.GetRowByTypeAndId(taken.key, taken.value) : null;
+				ExlRow goal = taken.key == POWER_RANK_EVENT && DateTime.UtcNow < _Start.AddDays(POWER_RANK_DAYS) ? ExlDataMgr.PowerRankEventDetail.GetRowById(taken.value) : null;
+				if (role == null || _Taken.Contains(key))
+				{
+					return;
+				}
+				if (fund != null && _FundBought && headquarters >= (int)fund.GetRowField(ExlField_GrowthFund.Level))
+				{
+					_Taken.Add(key);
+					role.gold += (int)fund.GetRowField(ExlField_GrowthFund.Fund);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePayReward, new PBIntKeyValue { key = taken.key, value = taken.value }));
+				}
+				else if (goal != null && (int)goal.GetRowField(ExlField_PowerRankDetail.SevenDayID) == POWER_RANK_EVENT && (int)goal.GetRowField(ExlField_PowerRankDetail.RewardType) == POWER_GOAL && power >= (int)goal.GetRowField(ExlField_PowerRankDetail.Goal))
+				{
+					_Taken.Add(key);
+					foreach (PBReward item in ExlField_PowerRankDetail.GetRewardByTypeAndId(POWER_RANK_EVENT, taken.value))
+					{
+						Add((int)item.arg1, item.arg2, replies);
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankReward, new PBPower7DaysReward { eventId = POWER_RANK_EVENT, rewardId = taken.value, state = REWARD_TAKEN }));
+				}
+			}
+		}
+
+		#endregion
 	}
 }

@@ -1,5 +1,5 @@
 // Part of the game server stand-in (not rebuilt): what the handlers of every part share to read a
-// request, build an answer, tell the server's time, take gold from the role and items from its bag, change its resources, keep the role's data
+// request, build an answer, tell the server's time, take gold from the role (counting the gold it spent) and items from its bag, change its resources, keep the role's data
 // (Game.RoleData) and push a message to another role's connection.
 using System;
 using System.Collections.Generic;
@@ -47,8 +47,18 @@ namespace GameServer
 				return false;
 			}
 			role.gold -= gold;
+			_GoldSpent.GetValue(role, r => new long[1])[0] += gold;
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
 			return true;
+		}
+
+		private static readonly ConditionalWeakTable<PBRoleInfo, long[]> _GoldSpent = new ConditionalWeakTable<PBRoleInfo, long[]>();
+
+		/// <summary>The gold the role has spent (PayGold), as the events part's spending ranking counts it.</summary>
+		public static long GoldSpent(PBRoleInfo role)
+		{
+			long[] spent;
+			return role != null && _GoldSpent.TryGetValue(role, out spent) ? spent[0] : 0;
 		}
 	
 		/// <summary>

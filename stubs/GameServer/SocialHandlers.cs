@@ -1445,7 +1445,7 @@ namespace GameServer
 		}
 
 		/// <summary>A role's power: its ranked stats summed.</summary>
-		private static long Power(PBRoleInfo role)
+		public static long Power(PBRoleInfo role)
 		{
 			long power = 0;
 			foreach (int stat in RANKED_STATS)
@@ -1570,6 +1570,24 @@ namespace GameServer
 		/// </summary>
 		private List<PBRanker> RankRoles(int stat)
 		{
+			return RankRoles(role => Stat(role, stat));
+		}
+
+		/// <summary>
+		/// Every role of the server by a value of it for the events part's rankings (its power, the gold it spent, its
+		/// event points): RankRoles under this part's lock.
+		/// </summary>
+		public List<PBRanker> RankRolesBy(Func<PBRoleInfo, long> valueOf)
+		{
+			lock (_Lock)
+			{
+				return RankRoles(valueOf);
+			}
+		}
+
+		/// <summary>Every role of the server by a value of it (a stat of its role data), highest first (the earlier role first among equals).</summary>
+		private List<PBRanker> RankRoles(Func<PBRoleInfo, long> valueOf)
+		{
 			List<PBRanker> rankers = new List<PBRanker>();
 			foreach (Own own in _Roles.Values)
 			{
@@ -1580,7 +1598,7 @@ namespace GameServer
 				PBAlliance alliance = _Alliances.Find(a => a.members.Exists(m => m.role_id == own.Role.role_id));
 				rankers.Add(new PBRanker
 				{
-					role_id = own.Role.role_id, role_name = own.Role.city_name ?? string.Empty, avatar = own.Role.avatar ?? string.Empty, value = Stat(own.Role, stat),
+					role_id = own.Role.role_id, role_name = own.Role.city_name ?? string.Empty, avatar = own.Role.avatar ?? string.Empty, value = valueOf(own.Role),
 					allianceId = alliance == null ? 0 : alliance.id, aliance_tag = alliance == null ? string.Empty : alliance.tag, aliance_name = alliance == null ? string.Empty : alliance.name
 				});
 			}

@@ -180,4 +180,164 @@ public class PayTests : GameSession
 			UnityEngine.Object.DestroyImmediate(entry);
 		}
 	}
+
+	/// <summary>
+	/// The pay activities' screen (PayActivityPanel, over the main screen WorldUIMain; its list entry, goal and
+	/// item prefabs blank placeholders) opened, given to the test's body with the main screen.
+	/// </summary>
+	private static void WithPayActivities(Action<PayActivityPanel, GameObject> test)
+	{
+		GameObject sound = StandInScene.CreateRoot("BackSoundMgr", 1, typeof(BackSoundMgr), typeof(Camera), typeof(UICamera));
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject entry = StandInScene.CreateRoot("PayActivityPanelEntry", 2, typeof(PayActivityPanelEntry));
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityPanelEntry"] = entry;
+		GameObject goal = StandInScene.CreateRoot("PayActivityScoreItem", 2, typeof(PayActivityConsumeTatgetItem));
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityScoreItem"] = goal;
+		GameObject item = StandInScene.CreateRoot("PayActivityItemList", 2, typeof(PayActivityItemList));
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityItemList"] = item;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject screen = StandInScene.CreateRoot("PayActivityPanel", 3, typeof(PayActivityPanel));
+		PayActivityPanel panel = screen.GetComponent<PayActivityPanel>();
+		// the tabs' icons move (their tweens)
+		Array.ForEach(new[] { panel.BtnIcon1, panel.BtnIcon2, panel.BtnIcon3, panel.BtnIcon4 }, icon => icon.gameObject.AddComponent<TweenPosition>());
+		// the tabs' lists lay out their rows, some in a scroll view; the streak reward's button has its sprite
+		Array.ForEach(new[] { panel.powerRankPanel.Table, panel.consumePanel_2.Consume_2_Table, panel.continuousPanel.ContinuousItemTable }, list => list.AddComponent<UITable>());
+		foreach (GameObject list in new[] { panel.investPlanPanel.InvestTable, panel.continuousPanel.ContinuousPayTable })
+		{
+			GameObject scroll = new GameObject(list.name + "Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(list.transform.parent, false);
+			list.transform.SetParent(scroll.transform, false);
+			list.AddComponent<UITable>();
+		}
+		panel.continuousPanel.Continuous_RewardItemBtn.gameObject.AddComponent<UISprite>();
+		try
+		{
+			sound.SetActive(true);
+			main.SetActive(true);
+			entry.SetActive(true);
+			goal.SetActive(true);
+			item.SetActive(true);
+			screen.transform.SetParent(main.transform, false);
+			screen.SetActive(true);
+			panel.InitUI();
+			test(panel, main);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityPanelEntry");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityScoreItem");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityItemList");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { screen, item, goal, entry, main, sound }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// A ranking window's prefab (its list a wrap content), a blank placeholder cached under its path while the test runs.
+	/// </summary>
+	private static void WithRankingWindow<T>(string path, Func<T, GameObject> list, Action test) where T : Component
+	{
+		GameObject window = StandInScene.CreateRoot(typeof(T).Name, 2, typeof(T));
+		list(window.GetComponent<T>()).AddComponent<UIWrapContent>();
+		GameAssetCache.CachePrefabs[path] = window;
+		try
+		{
+			test();
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove(path);
+			UnityEngine.Object.DestroyImmediate(window);
+		}
+	}
+
+	/// <summary>
+	/// The pay activities' screen opens on the seven-day power race (PayActivityPowerRankPanel: the entry's
+	/// S2CPowerRankEvent, first before the pay activities by Rank: the spenders' ranking, the growth fund,
+	/// the continuous pay); its ranking button opens the race's ranking (PayActivityPowerRankDetail), which
+	/// ranks the server's roles by power: the role first, under its name.
+	/// </summary>
+	[Fact]
+	public void PowerRaceRanksTheRolesByPower()
+	{
+		WithPayActivities((panel, main) =>
+		{
+			Assert.Equal(new[] { "Seven-Day Power Race", "Big Spender", "Growth Fund", "Daily Recharge" }, new[] { panel.BtnTitleLab1.text, panel.BtnTitleLab2.text, panel.BtnTitleLab3.text, panel.BtnTitleLab4.text });
+			Assert.True(panel.powerRankPanel.gameObject.activeSelf);
+			WithRankingWindow<PayActivityPowerRankDetail>("Prefabs/Pay/PayActivityPowerRankPanel", w => w.ListTable, () =>
+			{
+				panel.powerRankPanel.OnClickRank();
+				PayActivityPowerRankDetail ranking = main.GetComponentInChildren<PayActivityPowerRankDetail>();
+				Assert.True(Pump(() => ranking.MyRankLabel.text == "1"));
+				Assert.Equal(Game.Instance.ClientRoleInfo.city_name, ranking.MyNameLabel.text);
+				Assert.Equal(Game.Instance.ClientRoleInfo.role_id, Assert.Single(Game.PayMsg.PowerRankEventRankList.rankings).role_id);
+			});
+		});
+	}
+
+	/// <summary>
+	/// The spenders' tab (PayActivityConsume_2Panel, single consume) asks for the role's place among the
+	/// spenders: none before it spends gold, first once it bought an item; its ranking button opens the
+	/// spenders' ranking (PayActivityCostRankPanel), which shows the gold it spent.
+	/// </summary>
+	[Fact]
+	public void SpendersTabRanksTheGoldSpent()
+	{
+		WithPayActivities((panel, main) =>
+		{
+			panel.OnClickBtn2();
+			Assert.True(Pump(() => panel.consumePanel_2.Consume_2_MyRankLab.text.EndsWith("0")));
+			Assert.True(GameSendMsg.C2SItemBuy(1001));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1001) > 0));
+			panel.OnClickBtn2();
+			Assert.True(Pump(() => panel.consumePanel_2.Consume_2_MyRankLab.text.EndsWith("1")));
+			WithRankingWindow<PayActivityCostRankPanel>("Prefabs/Pay/PayActivityCostRankPanel", w => w.ListTable, () =>
+			{
+				panel.consumePanel_2.OnClickRank();
+				PayActivityCostRankPanel ranking = main.GetComponentInChildren<PayActivityCostRankPanel>();
+				Assert.True(Pump(() => ranking.MyRankLabel.text == "1"));
+				Assert.Equal(ExlDataMgr.Item.GetRowById(1001).GetRowField(ExlField_Item.Cost).ToString(), ranking.MyCostLabel.text);
+			});
+		});
+	}
+
+	/// <summary>
+	/// The growth fund's tab (PayAcitivityInvestPlanPanel) buys the fund for its GrowthCost in gold: its
+	/// buy button goes, and the fund's row of the headquarters' level reached can be taken (its GetBtn).
+	/// </summary>
+	[Fact]
+	public void GrowthFundIsBoughtForItsGold()
+	{
+		WithPayActivities((panel, main) =>
+		{
+			panel.OnClickBtn3();
+			Assert.True(panel.investPlanPanel.FunBtn.activeSelf);
+			long gold = Game.Instance.ClientRoleInfo.gold;
+			panel.investPlanPanel.OnClickInvestBtn();
+			Assert.True(Pump(() => !panel.investPlanPanel.FunBtn.activeSelf));
+			Assert.Equal(gold - 500, Game.Instance.ClientRoleInfo.gold);
+			net_pb.S2CPromotePay fund = Game.PayMsg.PromotePayNew.Find(e => e.PromotePay != null && e.PromotePay.promotePayId == 102).PromotePay;
+			Assert.Equal(1, fund.condValue);
+			Assert.Equal(new[] { EventsShopHandlers.REWARD_TO_TAKE, EventsShopHandlers.REWARD_OUT_OF_REACH }, fund.rewards.ConvertAll(r => r.state).ToArray());
+		});
+	}
+
+	/// <summary>
+	/// The continuous pay's tab (PayActivityContinuousPanel) shows its days' rewards out of reach: they need
+	/// a payment, which never completes here, so its streak reward's button stays disabled.
+	/// </summary>
+	[Fact]
+	public void ContinuousPayRewardsStayOutOfReach()
+	{
+		WithPayActivities((panel, main) =>
+		{
+			panel.OnClickBtn4();
+			Assert.True(panel.continuousPanel.gameObject.activeSelf);
+			Assert.False(panel.continuousPanel.Continuous_RewardItemBtn.enabled);
+			net_pb.S2CPromotePay days = Game.PayMsg.PromotePayNew.Find(e => e.PromotePay != null && e.PromotePay.promotePayId == 104).PromotePay;
+			Assert.True(days.rewards.TrueForAll(r => r.state == EventsShopHandlers.REWARD_OUT_OF_REACH));
+		});
+	}
 }
