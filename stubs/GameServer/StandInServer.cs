@@ -469,6 +469,7 @@ namespace GameServer
 			{
 				Send(client, reply.Key, reply.Value);
 			}
+			client.Account.EventsShop.Entered(role, client.Account.Social, client.Account.CityUi.City).ForEach(reply => Send(client, reply.Key, reply.Value));
 			lock (_InGame) _InGame.Add(client);
 		}
 
