@@ -120,6 +120,18 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR,
 			C2S_ActionEnumEnum.C2S_LEAVE_UNIVERSE_WAR,
 			C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_TIME,
+			C2S_ActionEnumEnum.C2S_PHYSICQUE_CHANGE,
+			C2S_ActionEnumEnum.C2S_CHANGE_ALL_OUT,
+			C2S_ActionEnumEnum.C2S_CHANGE_AUTO_DEFNED,
+			C2S_ActionEnumEnum.C2S_PIRATE_WANTED_UPDATE,
+			C2S_ActionEnumEnum.C2S_SEEK_RES_UPDATE,
+			C2S_ActionEnumEnum.C2S_SEEK_RES,
+			C2S_ActionEnumEnum.C2S_SET_MARCH_ICON,
+			C2S_ActionEnumEnum.C2S_SHARE_POINT,
+			C2S_ActionEnumEnum.C2S_PVE_TOWER_UNLOCK,
+			C2S_ActionEnumEnum.C2S_REFRESH_PVE_TOWER_ENERGY,
+			C2S_ActionEnumEnum.C2S_RSSHELP_TIME,
+			C2S_ActionEnumEnum.C2S_ROLE_CREATE_RSS,
 		};
 
 		/// <summary>
@@ -352,6 +364,10 @@ namespace GameServer
 							replies.AddRange(donated);
 						}
 						_Donating.Remove(march.marchId);
+					}
+					else if (march.marchType == (int)WorldMarchEnum.ResourceHelp)
+					{
+						Deliver(march);
 					}
 					break;
 				case MARCH_GATHER:
@@ -707,7 +723,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH:
 						C2SMarch march = Read<C2SMarch>(body);
-						if (march.target != null && role.point != null && CanMarch(march, role) && PayScout(march, role, replies))
+						if (march.target != null && role.point != null && CanMarch(march, role) && PayScout(march, role, replies) && PayMarch(march, role, replies))
 						{
 							PBMarchInfo go = new PBMarchInfo
 							{
@@ -727,12 +743,16 @@ namespace GameServer
 							{
 								_Donating[go.marchId] = march.meteorite;
 							}
+							if (go.marchType == (int)WorldMarchEnum.ResourceHelp)
+							{
+								Help(march, go);
+							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
 							Changed(go, role, replies);
-							// a scout or an attack on a city ends the role's own shield (WorldUIMain.OnWorldScout and OnWorldAttack ask first), the city part's record too;
+							// a scout or an attack on a city, a land or a resource point ends the role's own shield (WorldUIMain.OnWorldScout and OnWorldAttack ask first), the city part's record too;
 							// one given since the last tick too
 							PlaceShield();
-							if ((go.marchType == (int)WorldMarchEnum.Scout || go.marchType == (int)WorldMarchEnum.AttackCity) && _Shield != null)
+							if ((go.marchType == (int)WorldMarchEnum.Scout || go.marchType == (int)WorldMarchEnum.AttackCity || go.marchType == (int)WorldMarchEnum.AttackLand || go.marchType == (int)WorldMarchEnum.AttackRes) && _Shield != null)
 							{
 								_Shield.end_time = 0;
 								replies.Add(Reply(S2C_ActionEnumEnum.S2CBufferUpdate, _Shield));
@@ -1006,6 +1026,9 @@ namespace GameServer
 						// the time (unix milliseconds) from which the client works out the war's state in its schedule (MeleeWorldOpen)
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetCrossTimes, new PBLong { value = NowMs() }));
 						break;
+					default:
+						Role(request, body, role, replies);
+						break;
 				}
 			}
 			return replies;
@@ -1218,6 +1241,313 @@ namespace GameServer
 		{
 			return resource == RES_OIL ? OIL : resource == RES_ELECTRIC ? ELECTRIC : URANIUM;
 		}
+
+		#region The role's own on the map: pirate energy, the dock's alert, search presets, a march's flag, sharing, the arm tower, resource help, the guide's point
+
+		/// <summary>The GameConfig row of the pirate energy (Arg1 the most, Arg2 the seconds a point comes back in, PirateMgr), the item that gives energy (PirateEnergyUI; its Item row's Arg1 the points).</summary>
+		public const int CONFIG_ENERGY = 153, ENERGY_ITEM = 207;
+		/// <summary>The role data of the arm tower (0 while locked, CityBuildingMgr), the most energy it holds, and the GameConfig row of the seconds a point comes back in (Arg2, one a rank, ArmTowerMgr).</summary>
+		public const int ARM_TOWER_DATA = 124, ARM_TOWER_ENERGY = 5, CONFIG_TOWER_TIMES = (int)GameConfigNames.pve_energy_lost_times;
+		/// <summary>A search preset's slots (PirateFindUI: the pirates' and the resource points'), numbered from 1.</summary>
+		public const int SEARCH_SLOTS = 4;
+		/// <summary>The role's pirate energy when last counted, and when the point under way began (unix seconds).</summary>
+		private int _Energy = -1;
+		private int _EnergyFrom;
+		/// <summary>The energy's own lock: an item used comes from the bag's part, which may hold the bag's lock, so not the world's.</summary>
+		private readonly object _EnergyLock = new object();
+		/// <summary>The dock's alert switches (DockAlertLayOut): all ships sortie, auto defence (1 on).</summary>
+		private int _AllOut, _AutoDefend;
+		/// <summary>The search presets: the pirate wanted in each slot (PirateData id), the resource point sought in each (land type, level).</summary>
+		private readonly Dictionary<int, int> _Wanted = new Dictionary<int, int>();
+		private readonly List<PBSeekResUpdate> _Sought = new List<PBSeekResUpdate>();
+		/// <summary>The resources each resource-help march carries, by march: the role it goes to.</summary>
+		private readonly Dictionary<int, long> _Helping = new Dictionary<int, long>();
+		/// <summary>Posts a chat line (the social part's C2S_CHAT, its body) for the role: the replies.</summary>
+		public Func<PBRoleInfo, byte[], List<KeyValuePair<int, object>>> Chat;
+
+		/// <summary>
+		/// The role's pirate energy now (a new role's full): a point comes back every GameConfig CONFIG_ENERGY Arg2
+		/// seconds up to its Arg1; and the seconds left till full (S2CPhysicqueInfo, as PirateMgr reads it).
+		/// </summary>
+		private S2CPhysicqueInfo Energy()
+		{
+			int most = int.Parse(ExlField_GameConfig.GetArg1(CONFIG_ENERGY)), each = int.Parse(ExlField_GameConfig.GetArg2(CONFIG_ENERGY)), now = Now();
+			lock (_EnergyLock)
+			{
+				if (_Energy < 0)
+				{
+					_Energy = most;
+				}
+				if (_Energy >= most)
+				{
+					_EnergyFrom = now;
+				}
+				else
+				{
+					int back = Math.Min(most - _Energy, (now - _EnergyFrom) / each);
+					_Energy += back;
+					_EnergyFrom = _Energy >= most ? now : _EnergyFrom + back * each;
+				}
+				return new S2CPhysicqueInfo { physicque = _Energy, overTime = _Energy >= most ? 0 : (most - _Energy) * each - (now - _EnergyFrom) };
+			}
+		}
+
+		/// <summary>
+		/// What a march costs beyond the scout's: an attack on pirates its PirateData row's Physique of the energy (refused
+		/// without it, the role told the energy left); a resource help the resources it carries, going to the target role's city.
+		/// </summary>
+		private bool PayMarch(C2SMarch march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			if (march.marchType == (int)WorldMarchEnum.PVEAttack)
+			{
+				ExlRow pirate = ExlDataMgr.PirateData.GetRowById(march.pirateId);
+				int cost = pirate == null ? 0 : (int)pirate.GetRowField(ExlField_PirateData.Physique);
+				lock (_EnergyLock)
+				{
+					if (Energy().physicque < cost)
+					{
+						return false;
+					}
+					_Energy -= cost;
+					replies.Add(Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()));
+				}
+			}
+			else if (march.marchType == (int)WorldMarchEnum.ResourceHelp)
+			{
+				WorldWarHandlers helped;
+				if (march.res.Count == 0 || !_World.Cities.TryGetValue(march.targetRoleId, out helped) || march.targetRoleId == role.role_id)
+				{
+					return false;
+				}
+				march.target = new PBPoint { x = helped._Role.point.x, y = helped._Role.point.y };
+				List<long> costs = new List<long>();
+				march.res.ForEach(r => costs.AddRange(new long[] { HelpResource(r.resource_id), r.value }));
+				return TakeResources(role, costs.ToArray(), replies);
+			}
+			return true;
+		}
+
+		/// <summary>The role's resource (Replies' index) of a resource the resource help sends (ResourceType: wood electricity, stone oil, silver uranium).</summary>
+		private static int HelpResource(int resourceType)
+		{
+			return resourceType == (int)ResourceType.EWood ? ELECTRIC : resourceType == (int)ResourceType.EStone ? OIL : URANIUM;
+		}
+
+		/// <summary>A resource-help march sets out carrying its resources (as a PBReward's type) to the role it helps.</summary>
+		private void Help(C2SMarch march, PBMarchInfo go)
+		{
+			int[] types = { RES_ELECTRIC, RES_OIL, 2 };
+			march.res.ForEach(r => go.rss.Add(new PBReward { type = types[HelpResource(r.resource_id)], arg1 = r.value }));
+			go.targetRoleId = march.targetRoleId;
+			_Helping[go.marchId] = march.targetRoleId;
+		}
+
+		/// <summary>A resource-help march arrives: the role it helps gets what it carries (told if in the game), and it goes home empty.</summary>
+		private void Deliver(PBMarchInfo march)
+		{
+			long to;
+			WorldWarHandlers helped;
+			if (_Helping.TryGetValue(march.marchId, out to) && _World.Cities.TryGetValue(to, out helped))
+			{
+				List<KeyValuePair<int, object>> given = new List<KeyValuePair<int, object>>();
+				march.rss.ForEach(r => ChangeResource(helped._Role, Kind(r.type), r.arg1, given));
+				given.ForEach(g => Push(to, g.Key, g.Value));
+				march.rss.Clear();
+			}
+			_Helping.Remove(march.marchId);
+		}
+
+		/// <summary>
+		/// The role's energy item used (the bag's part, EventsShopHandlers.ItemUsed, joined by StandInServer): each one adds its Item
+		/// row's Arg1 points, told to the client (PirateEnergyUI redraws); other items give nothing here.
+		/// </summary>
+		public List<KeyValuePair<int, object>> ItemUsed(int itemId, int count, PBRoleInfo role)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			if (itemId == ENERGY_ITEM)
+			{
+				lock (_EnergyLock)
+				{
+					Energy();
+					_Energy += (int)ExlDataMgr.Item.GetRowById(itemId).GetRowField(ExlField_Item.Arg1) * Math.Max(count, 1);
+					replies.Add(Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()));
+				}
+			}
+			return replies;
+		}
+
+		/// <summary>What the role's own on the map sends at entry: its pirate energy and its resource search presets.</summary>
+		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role)
+		{
+			lock (_Lock)
+			{
+				S2CSeekResInfos sought = new S2CSeekResInfos();
+				sought.infos.AddRange(_Sought);
+				return new List<KeyValuePair<int, object>> { Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()), Reply(S2C_ActionEnumEnum.S2CAfterEnterGameSeekRes, sought) };
+			}
+		}
+
+		/// <summary>The after-enter-game answer's part of the role's own: the dock's alert switches and the pirates wanted.</summary>
+		public void AfterEnterGame(S2CAfterEnterGame after)
+		{
+			lock (_Lock)
+			{
+				after.allOut = new PBInt { value = _AllOut };
+				after.autoDefend = new PBInt { value = _AutoDefend };
+				after.wantedPirateId = IntMap(_Wanted);
+			}
+		}
+
+		/// <summary>
+		/// The role's own requests on the map: the energy's count, the dock's alert switches, the search presets and the search,
+		/// a march's flag, a shared point, the arm tower, the resource help's time, the guide's resource point.
+		/// </summary>
+		private void Role(int request, byte[] body, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			switch (request)
+			{
+				case C2S_ActionEnumEnum.C2S_PHYSICQUE_CHANGE:
+					// the client counted a point back (or its boost changed): the energy as the server counts it
+					replies.Add(Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()));
+					break;
+				case C2S_ActionEnumEnum.C2S_CHANGE_ALL_OUT:
+					_AllOut = Read<PBInt>(body).value == 0 ? 0 : 1;
+					replies.Add(Reply(S2C_ActionEnumEnum.InitGoAllOut, new PBInt { value = _AllOut }));
+					break;
+				case C2S_ActionEnumEnum.C2S_CHANGE_AUTO_DEFNED:
+					_AutoDefend = Read<PBInt>(body).value == 0 ? 0 : 1;
+					replies.Add(Reply(S2C_ActionEnumEnum.InitAutoDefence, new PBInt { value = _AutoDefend }));
+					break;
+				case C2S_ActionEnumEnum.C2S_PIRATE_WANTED_UPDATE:
+					PBIntKeyValue wanted = Read<PBIntKeyValue>(body);
+					if (wanted.key >= 1 && wanted.key <= SEARCH_SLOTS && ExlDataMgr.PirateData.GetRowById(wanted.value) != null)
+					{
+						_Wanted[wanted.key] = wanted.value;
+						replies.Add(Reply(S2C_ActionEnumEnum.WantedPirateUpdate, wanted));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_SEEK_RES_UPDATE:
+					PBSeekResUpdate sought = Read<PBSeekResUpdate>(body);
+					if (sought.pos >= 1 && sought.pos <= SEARCH_SLOTS)
+					{
+						_Sought.RemoveAll(r => r.pos == sought.pos);
+						_Sought.Add(sought);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CSeekResUpdate, sought));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_SEEK_RES:
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CSeekRes, Seek(_Sought.Find(r => r.pos == Read<PBInt>(body).value), role)));
+					break;
+				case C2S_ActionEnumEnum.C2S_SET_MARCH_ICON:
+					PBStringKeyValue icon = Read<PBStringKeyValue>(body);
+					int flagged;
+					PBMarchInfo marked;
+					if (int.TryParse(icon.key, out flagged) && _Marches.TryGetValue(flagged, out marked))
+					{
+						marked.icon = icon.value ?? string.Empty;
+						Changed(marked, role, replies);
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_SHARE_POINT:
+					Share(Read<C2SSharePoint>(body), role, replies);
+					break;
+				case C2S_ActionEnumEnum.C2S_PVE_TOWER_UNLOCK:
+					if (RoleData(role)[ARM_TOWER_DATA] == 0)
+					{
+						SetRoleData(role, ARM_TOWER_DATA, 1, replies);
+						role.pve_tower_cur_energy = role.pve_tower_max_energy = ARM_TOWER_ENERGY;
+						role.pve_tower_last_refresh_time = Now();
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshTowerEnergy, Tower(role)));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_REFRESH_PVE_TOWER_ENERGY:
+					if (RoleData(role)[ARM_TOWER_DATA] != 0)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshTowerEnergy, Tower(role)));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_RSSHELP_TIME:
+					// the way a resource help takes to the member's city
+					WorldWarHandlers member;
+					if (role.point != null && _World.Cities.TryGetValue(Read<PBLongKeyValue>(body).value, out member))
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CMarketHelpTime, new PBInt { value = (int)Math.Ceiling(MarchSeconds(role.point, member._Role.point)) }));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_ROLE_CREATE_RSS:
+					// the guide's resource point: the nearest free one
+					PBRss free = Nearest(role, land => land.type == TYPE_RESOURCE && land.state != LAND_HELD);
+					replies.Add(Reply(S2C_ActionEnumEnum.GetARes, new S2CRoleCreateRss { isSuccess = free != null, rss = free }));
+					break;
+			}
+		}
+
+		/// <summary>The land nearest the role's city that matches, null for none.</summary>
+		private PBRss Nearest(PBRoleInfo role, Predicate<PBRss> matches)
+		{
+			PBRss nearest = null;
+			foreach (PBRss land in _Lands.Values)
+			{
+				if (matches(land) && (nearest == null || Steps(role.point, land.point) < Steps(role.point, nearest.point)))
+				{
+					nearest = land;
+				}
+			}
+			return nearest;
+		}
+
+		/// <summary>
+		/// A resource search from a preset's slot (its land type and level): the nearest free resource point that matches, in
+		/// view units as PirateMgr.MoveToTargetRes reads them; (0, 0) for none.
+		/// </summary>
+		private PBPoint Seek(PBSeekResUpdate slot, PBRoleInfo role)
+		{
+			PBRss found = slot == null || role.point == null ? null : Nearest(role, land => land.type == slot.type && land.level == slot.level && land.state != LAND_HELD);
+			if (found == null)
+			{
+				return new PBPoint();
+			}
+			WorldUnit view = World.TransformLandToViewUnit(found.point.x, found.point.y);
+			return new PBPoint { x = view.x, y = view.y };
+		}
+
+		/// <summary>
+		/// A point shared (a land's popup, a pirate base's): answered, and a line on the world chat names it: what the point
+		/// holds (a resource point by its WorldBuilding name, else the name the client sent), its level (Text 2147) and where
+		/// it is, the view units the client sent.
+		/// </summary>
+		private void Share(C2SSharePoint share, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			if (share.point == null || Chat == null)
+			{
+				return;
+			}
+			int type;
+			string name = share.type == SHARE_RESOURCE && int.TryParse(share.value, out type) ? ExlField_WorldBuilding.GetBuildingNameByType(type) : share.value;
+			string line = (string.IsNullOrEmpty(share.allianceName) ? string.Empty : share.allianceName + " ") + name + " " + ExlDataMgr.GetText(TEXT_LEVEL) + share.level + " (" + share.point.x + "," + share.point.y + ")";
+			MemoryStream chat = new MemoryStream();
+			ProtoBuf.Serializer.Serialize(chat, new C2SChat { type = (int)ResChat.KingDom, content = line });
+			replies.AddRange(Chat(role, chat.ToArray()));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CShareSuccessResp, null));
+		}
+
+		/// <summary>The share of a resource point (WorldResInfo.OnShare2: its value the land type), and the Text of a level's "Lv.".</summary>
+		public const int SHARE_RESOURCE = 2, TEXT_LEVEL = 2147;
+
+		/// <summary>The arm tower's energy now: a point back every GameConfig CONFIG_TOWER_TIMES Arg2 seconds (its first, the rank's alike) up to the most.</summary>
+		private static S2CRefreshPveTower Tower(PBRoleInfo role)
+		{
+			int each = int.Parse(ExlField_GameConfig.GetArg2(CONFIG_TOWER_TIMES).Split('|')[0]), now = Now();
+			int back = Math.Min(role.pve_tower_max_energy - role.pve_tower_cur_energy, (now - role.pve_tower_last_refresh_time) / each);
+			if (back > 0 || role.pve_tower_cur_energy >= role.pve_tower_max_energy)
+			{
+				role.pve_tower_cur_energy += Math.Max(back, 0);
+				role.pve_tower_last_refresh_time = role.pve_tower_cur_energy >= role.pve_tower_max_energy ? now : role.pve_tower_last_refresh_time + back * each;
+			}
+			return new S2CRefreshPveTower { pve_tower_cur_energy = role.pve_tower_cur_energy, pve_tower_max_energy = role.pve_tower_max_energy, pve_tower_last_refresh_time = role.pve_tower_last_refresh_time };
+		}
+
+		#endregion
 
 		private PBRss City(PBRoleInfo role)
 		{

@@ -1728,4 +1728,210 @@ public class WorldWarTests : GameSession
 			Assert.Null(MyMarch());
 		});
 	}
+
+	/// <summary>
+	/// The pirate energy comes at entry, full (GameConfig 153's Arg1); an attack on a pirate base sent from the formation
+	/// screen takes its PirateData row's Physique of it; the energy window (PirateEnergyUI, as the pirate popup's
+	/// PirateUI.ClickAddEnergy opens it) shows what is left, and its energy item held, the item's button (ItemInfo.GetItem)
+	/// uses it: the window shows the energy its Item row's Arg1 gives back.
+	/// </summary>
+	[Fact]
+	public void PirateEnergyTakenByAnAttackAndRefilledFromItsWindow()
+	{
+		int most = int.Parse(ExlField_GameConfig.GetArg1(WorldWarHandlers.CONFIG_ENERGY)), item = WorldWarHandlers.ENERGY_ITEM;
+		Assert.True(Pump(() => Game.PirateMgr.AttackEnergy == most));
+		Fleet();
+		Assert.True(GMCommon.Execute("additem " + item + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == 1));
+		WithWorldWindows(() =>
+		{
+			AttackPirateBase(7);
+			Assert.True(Pump(() => Game.PirateMgr.AttackEnergy == most - 1));
+			PirateUI pirate = StandInScene.CreateRoot("PirateUI", 1, typeof(PirateUI)).GetComponent<PirateUI>();
+			pirate.ClickAddEnergy();
+			UnityEngine.Object.DestroyImmediate(pirate.gameObject);
+			PirateEnergyUI window = WorldUIMain.Instance.GetComponentInChildren<PirateEnergyUI>();
+			Assert.Equal((most - 1) + "/" + most, window.EnergyNum.text);
+			window.ItemList.GetItem();
+			Assert.True(Pump(() => window.EnergyNum.text == (most - 1 + (int)ExlDataMgr.Item.GetRowById(item).GetRowField(ExlField_Item.Arg1)) + "/" + most));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+		}, "Prefabs/Pirate/PirateEnergyUI", new[] { typeof(PirateEnergyUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>
+	/// The dock's alert window (DockAlertLayOut, as the dock's alert button opens it): its buttons switch "all ships sortie"
+	/// and the auto defence on, each toggle redrawn from the server's answer; the next entry brings both back.
+	/// </summary>
+	[Fact]
+	public void DockAlertSwitchesAreKeptAndBackAtEntry()
+	{
+		Beside("device-world-alert", () =>
+		{
+			GameObject layout = StandInScene.CreateRoot("DockAlertLayOut", 2, typeof(DockAlertLayOut));
+			DockAlertLayOut alert = layout.GetComponent<DockAlertLayOut>();
+			layout.SetActive(true);
+			Assert.False(alert.toggle1.value);
+			alert.ClickBtn1();
+			Assert.True(Pump(() => alert.toggle1.value));
+			alert.ClickBtn2();
+			Assert.True(Pump(() => alert.toggle2.value));
+			UnityEngine.Object.DestroyImmediate(layout);
+		});
+		Game.DockMgr.InitGoAllOut(0);
+		Game.DockMgr.InitAutoDefence(0);
+		Beside("device-world-alert", () =>
+		{
+			Assert.True(Game.DockMgr.GetGoAllOut());
+			Assert.True(Game.DockMgr.GetAutoDrfence());
+		});
+	}
+
+	/// <summary>
+	/// A search preset saved from its edit window (PirateFindEditUI.Close, resource mode, the type and level its pickers
+	/// chose: the level 2 resource point) is kept for the slot and comes back at the next entry; the slot's go button
+	/// (PirateFindItem.GoToFindRes) moves the map to the nearest matching resource point. A slot's wanted pirate, saved the
+	/// same way in pirate mode, comes back with the after-enter-game answer.
+	/// </summary>
+	[Fact]
+	public void SearchPresetsAreKeptAndFindTheNearestPoint()
+	{
+		int[] r = WorldWarHandlers.RESOURCES[1];
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			WorldUIMain.Instance.isInWorld = true;
+			try
+			{
+				Game.PirateMgr.IsPirate = false;
+				GameObject edit = StandInScene.CreateRoot("PirateFindEditUI", 1, typeof(PirateFindEditUI));
+				foreach (object[] field in new[] { new object[] { "FormationID", 1 }, new object[] { "_resType", WorldWarHandlers.TYPE_RESOURCE }, new object[] { "_resLV", r[2] } })
+				{
+					typeof(PirateFindEditUI).GetField((string)field[0], System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(edit.GetComponent<PirateFindEditUI>(), field[1]);
+				}
+				edit.GetComponent<PirateFindEditUI>().Close();
+				Assert.True(Pump(() => Game.PirateMgr.GetResDataByPos(1) != null && Game.PirateMgr.GetResDataByPos(1).level == r[2]));
+
+				PirateFindItem slot = StandInScene.CreateRoot("PirateFindItem", 1, typeof(PirateFindItem)).GetComponent<PirateFindItem>();
+				slot.GoToFindRes();
+				WorldUnit unit = World.TransformLandToUnit(r[0], r[1]);
+				Assert.True(Pump(() => World.Instance.GetCurrentUnitX() == unit.x && World.Instance.GetCurrentUnitY() == unit.y));
+				UnityEngine.Object.DestroyImmediate(slot.gameObject);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		});
+		Assert.True(GameSendMsg.C2SPirateWantedUpdate(1, 2));
+		Assert.True(Pump(() => Game.PirateMgr.GetPirateIdByKey(1) == 2));
+		Game.PirateMgr.InitWantedPirateAll(new PBIntMap());
+		Game.PirateMgr.InitSeekResInfo(new S2CSeekResInfos());
+		Beside("device-world-test", () =>
+		{
+			Assert.Equal(2, Game.PirateMgr.GetPirateIdByKey(1));
+			Assert.True(Pump(() => Game.PirateMgr.GetResDataByPos(1) != null && Game.PirateMgr.GetResDataByPos(1).level == r[2]));
+		});
+	}
+
+	/// <summary>
+	/// A flag chosen for the own march (WorldMyMarchSelectItem.OnClick, a MarchIcon row of the march popup's picker) is set
+	/// on the march, whose change comes back to the march list.
+	/// </summary>
+	[Fact]
+	public void AMarchsFlagChosenIsSetOnIt()
+	{
+		PBMarchInfo march = FarMarch();
+		GameObject popup = new GameObject("WorldResInfo"), grid = new GameObject("Grid"), view = new GameObject("View");
+		view.transform.SetParent(popup.transform, false);
+		grid.transform.SetParent(view.transform, false);
+		WorldMyMarchSelectItem flag = StandInScene.CreateRoot("WorldMyMarchSelectItem", 1, typeof(WorldMyMarchSelectItem), typeof(UIToggle)).GetComponent<WorldMyMarchSelectItem>();
+		flag.transform.SetParent(grid.transform, false);
+		flag.Init(ExlDataMgr.MarchIcon.GetRowById(3), march);
+		flag.OnClick();
+		Assert.True(Pump(() => MyMarch().icon == "3"));
+		UnityEngine.Object.DestroyImmediate(popup);
+	}
+
+	/// <summary>
+	/// The share button of a resource point's popup (WorldResInfo.OnShare2, as a tap on the land shows it) shares the
+	/// point: a line on the world chat names the point, its level and where it is (the view units the popup shows).
+	/// </summary>
+	[Fact]
+	public void APointSharedIsPostedOnTheWorldChat()
+	{
+		int[] r = WorldWarHandlers.RESOURCES[0];
+		WithWorldWindows(() =>
+		{
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => Land(r[0], r[1]) != null && Land(r[0], r[1]).res != null));
+			World.Instance.OnClick(Land(r[0], r[1]));
+			World.Instance.GetWorldResInfoUI().OnShare2();
+			WorldUnit view = World.TransformLandToViewUnit(r[0], r[1]);
+			string line = ExlField_WorldBuilding.GetBuildingNameByType(WorldWarHandlers.TYPE_RESOURCE) + " " + ExlDataMgr.GetText(WorldWarHandlers.TEXT_LEVEL) + r[2] + " (" + view.x + "," + view.y + ")";
+			Assert.True(Pump(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == line)));
+		}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) });
+	}
+
+	/// <summary>
+	/// The arm tower unlocked (as the city's arm tower does while its role data 124 is 0) opens, full of energy
+	/// (ArmTowerMgr); the refresh its timer asks for gives the energy as the server counts it.
+	/// </summary>
+	[Fact]
+	public void TheArmTowerUnlocksFullOfEnergy()
+	{
+		Assert.Equal(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.ARM_TOWER_DATA]);
+		Assert.True(GameSendMsg.C2SUnlockArmTower());
+		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[WorldWarHandlers.ARM_TOWER_DATA] != 0));
+		Assert.True(Pump(() => Game.ArmTowerMgr.GetAllEnergy() == WorldWarHandlers.ARM_TOWER_ENERGY));
+		Game.ArmTowerMgr.RefreshTowerEnergy(0, 0, 0);
+		Assert.True(GameSendMsg.C2SGetArmTowerEnergy());
+		Assert.True(Pump(() => Game.ArmTowerMgr.GetEnergy() == WorldWarHandlers.ARM_TOWER_ENERGY));
+	}
+
+	/// <summary>
+	/// Resource help to another role: its time to the role's city (C2S_RSSHELP_TIME, as the help window asks it), then the
+	/// help march (as TrafficResouHelp.ClickHelpBtn sends it, oil) takes the oil, goes to the city, gives it to that role
+	/// and comes home empty.
+	/// </summary>
+	[Fact]
+	public void ResourceHelpMarchGivesTheOtherRoleItsResources()
+	{
+		long helped = 0, theirs = 0;
+		Beside("device-world-helped", () =>
+		{
+			helped = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			theirs = Singleton<Game>.Instance.ClientRoleInfo.oil;
+		});
+		int time = 0;
+		Game.OnMarketHelpTime told = t => time = t;
+		Singleton<Game>.Instance.MarketHelpTime += told;
+		Assert.True(GameSendMsg.C2SMarketHelpTime(0, helped));
+		Assert.True(Pump(() => time > 0));
+		Singleton<Game>.Instance.MarketHelpTime -= told;
+		long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
+		System.Collections.Generic.List<PBNeedResource> res = new System.Collections.Generic.List<PBNeedResource> { new PBNeedResource { resource_id = (int)ResourceType.EStone, value = 100 } };
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, helped, 0, 0, 0, null, 0, -1, res));
+		Assert.True(Pump(() => MyMarch() != null));
+		Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
+		Assert.True(PumpMarch(() => MyMarch() == null));
+		Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
+		Beside("device-world-helped", () => Assert.True(Singleton<Game>.Instance.ClientRoleInfo.oil >= theirs + 100));
+	}
+
+	/// <summary>The guide's resource step (UIGuideMgr.FindRes sends it) is given the nearest free resource point.</summary>
+	[Fact]
+	public void TheGuideFindsTheNearestFreeResourcePoint()
+	{
+		S2CRoleCreateRss found = null;
+		Game.OnS2CGetARes told = info => found = info;
+		Singleton<Game>.Instance.GetARes += told;
+		Assert.True(GameSendMsg.FindResForGuide());
+		Assert.True(Pump(() => found != null));
+		Singleton<Game>.Instance.GetARes -= told;
+		Assert.True(found.isSuccess);
+		Assert.Equal(WorldWarHandlers.TYPE_RESOURCE, found.rss.type);
+		Assert.Equal(WorldWarHandlers.RESOURCES[0][0], found.rss.point.x);
+	}
 }
