@@ -1054,8 +1054,8 @@ namespace GameServer
 					report.@params.Add(Team(sides.defenser.leader));
 					Mine().Mails.Add(report);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, report));
-					// a role whose city was fought gets the report as its defender (attackOrdefen 0), with its own result
-					Own defender = Other(sides.defenser.leader.roleId);
+					// a role whose city was fought (the kept fight's defender) gets the report as its defender (attackOrdefen 0), with its own result
+					Own defender = fight != null && fight.defender != null && fight.defender.roleId.Count > 0 ? Other(fight.defender.roleId[0]) : null;
 					if (defender != null)
 					{
 						S2CMaillInfo defended = ProtoBuf.Serializer.DeepClone(report);

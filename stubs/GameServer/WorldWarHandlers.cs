@@ -10,7 +10,11 @@
 // something and no shield, it or an attack on a city ending the role's own shield, an attack on pirates only to a pirate base), its recall (for the recall item or its gold), a gathering's
 // return home (with what it gathered so far), a march's speed-up (its item) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight.
+// battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight;
+// the role's own on the map: its pirate energy (an attack on pirates takes it, it comes back with time and from the energy item, told at entry),
+// the dock's alert switches, the search presets (told at entry) and the nearest matching resource point, a march's flag, a point shared
+// on the world chat (the social part's), the arm tower's unlock and energy, the resource help's time and march (its resources given to the
+// role helped), the guide's resource point.
 // StandInServer sends them to the client.
 using System;
 using System.Collections.Generic;
@@ -489,7 +493,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The march's formation fights the formation on alert (FleetHandlers.ALERT_FORMATION, its fleet part's) of the role
-		/// whose city stands at the target; each side's leading carrier loses its share (the defender told by a push). The fight
+		/// whose city stands at the target, none when that role's city is not there now; each side's leading carrier loses its share (the defender told by a push). The fight
 		/// is kept for its replay and told to the attacker (S2CFightScriptID: arg2 the formation, arg3 1 when won), from which
 		/// the social part makes both roles' battle reports.
 		/// </summary>
@@ -497,7 +501,8 @@ namespace GameServer
 		{
 			PBRss land;
 			WorldWarHandlers defending;
-			if (!_Lands.TryGetValue(Key(march.target.x, march.target.y), out land) || land.type != TYPE_CITY || !_World.Cities.TryGetValue(land.roleId, out defending))
+			// only the role whose city stands there now (not one gone to a cross-server world)
+			if (!_Lands.TryGetValue(Key(march.target.x, march.target.y), out land) || land.type != TYPE_CITY || !_World.Cities.TryGetValue(land.roleId, out defending) || defending._Role.point.x != land.point.x || defending._Role.point.y != land.point.y)
 			{
 				return;
 			}

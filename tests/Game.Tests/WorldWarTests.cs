@@ -3,7 +3,8 @@
 // stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area (another role's city and titles
 // and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
-// times, the cross-server war, replays, a talent's training and clone. A refusal is seen once a later request's answer is in,
+// times, the cross-server war, replays, a talent's training and clone, the pirate energy, the dock's alert switches, the search
+// presets, a march's flag, sharing a point, the arm tower, resource help, the guide's resource point. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
@@ -574,7 +575,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// A city's peace shield (item 97 used) is on its land on the other roles' maps: the scout of the land's popup
 	/// (WorldResInfo.OnScout, as a tap on the land shows it) says the city is shielded (Text 1203) and opens no scout
-	/// screen, and a scout sent there is refused. The shielded role's own scout (the map's, confirmed on Text 1226, then
+	/// screen. The shielded role's own scout (the map's, confirmed on Text 1226, then
 	/// the scout screen's) ends its shield: its land is told free of it, and a scout from the scout screen goes there.
 	/// </summary>
 	[Fact]
@@ -633,8 +634,8 @@ public class WorldWarTests : GameSession
 	/// An attack on another role's city from its land's popup (WorldResInfo.OnAttack, as a tap on the land shows it),
 	/// made while the attacker's own shield is on, is confirmed on Text 1225 and ends that shield; the march sent from the
 	/// formation screen it opens (WorldArmSendFormationUI.OnMarchGo) fights the city's formation on alert when it
-	/// arrives: the attacker is told the fight, lost against ten warships, and both roles get its battle report, the
-	/// attacked one as its defender's, won.
+	/// arrives: the attacker's ten warships against the defender's ten, shooting first, sink them with four left; the
+	/// attacker is told the fight won, and both roles get its battle report, the attacked one as its defender's, lost.
 	/// </summary>
 	[Fact]
 	public void AnAttackOnACityFightsItsFormationOnAlert()
@@ -651,6 +652,7 @@ public class WorldWarTests : GameSession
 		{
 			Beside("device-world-attacker", () =>
 			{
+				Fleet();
 				Assert.True(GameSendMsg.C2SItemBuy(97));
 				Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 1));
 				GameSendMsg.C2SItemUSe(97, 1);
@@ -678,17 +680,20 @@ public class WorldWarTests : GameSession
 					"Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) },
 					"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 			});
-			// lost against ten warships
-			Assert.Equal(0, fought.arg3);
+			// won, four of its warships of a hundred hp each afloat
+			Assert.Equal(1, fought.arg3);
 			Assert.Equal(fought.arg1, report.accessory.fightMail.fightId);
+			Assert.Equal(SocialHandlers.REPORT_WON, report.branch_type);
+			Assert.Equal(400, report.accessory.fightMail.attacker.leader.currentHp);
 			// the attacked role's report, pushed to it meanwhile
 			report = null;
 			Assert.True(Pump(() => report != null));
 			Assert.Equal(fought.arg1, report.accessory.fightMail.fightId);
 			Assert.Equal(0, report.accessory.fightMail.attackOrdefen);
-			Assert.Equal(SocialHandlers.REPORT_WON, report.branch_type);
-			// its side is its formation on alert: ten warships of a hundred hp each
+			Assert.Equal(SocialHandlers.REPORT_LOST, report.branch_type);
+			// its side is its formation on alert: ten warships of a hundred hp each, all sunk
 			Assert.Equal(1000, report.accessory.fightMail.defenser.leader.maxHp);
+			Assert.Equal(0, report.accessory.fightMail.defenser.leader.currentHp);
 		}
 		finally
 		{
