@@ -1824,6 +1824,7 @@ public class WorldWarTests : GameSession
 			}
 			finally
 			{
+				Game.PirateMgr.IsPirate = true;
 				UnityEngine.Object.DestroyImmediate(scene);
 			}
 		});
@@ -1836,6 +1837,9 @@ public class WorldWarTests : GameSession
 			Assert.Equal(2, Game.PirateMgr.GetPirateIdByKey(1));
 			Assert.True(Pump(() => Game.PirateMgr.GetResDataByPos(1) != null && Game.PirateMgr.GetResDataByPos(1).level == r[2]));
 		});
+		// the presets are the client's for the process: none left for the tests after
+		Game.PirateMgr.InitWantedPirateAll(new PBIntMap());
+		Game.PirateMgr.InitSeekResInfo(new S2CSeekResInfos());
 	}
 
 	/// <summary>
