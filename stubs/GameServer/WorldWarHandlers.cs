@@ -1457,7 +1457,7 @@ namespace GameServer
 					Share(Read<C2SSharePoint>(body), role, replies);
 					break;
 				case C2S_ActionEnumEnum.C2S_PVE_TOWER_UNLOCK:
-					if (RoleData(role)[ARM_TOWER_DATA] == 0)
+					if (!TowerOpen(role))
 					{
 						SetRoleData(role, ARM_TOWER_DATA, 1, replies);
 						role.pve_tower_cur_energy = role.pve_tower_max_energy = ARM_TOWER_ENERGY;
@@ -1466,7 +1466,7 @@ namespace GameServer
 					}
 					break;
 				case C2S_ActionEnumEnum.C2S_REFRESH_PVE_TOWER_ENERGY:
-					if (RoleData(role)[ARM_TOWER_DATA] != 0)
+					if (TowerOpen(role))
 					{
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshTowerEnergy, Tower(role)));
 					}
@@ -1538,6 +1538,17 @@ namespace GameServer
 
 		/// <summary>The share of a resource point (WorldResInfo.OnShare2: its value the land type), and the Text of a level's "Lv.".</summary>
 		public const int SHARE_RESOURCE = 2, TEXT_LEVEL = 2147;
+
+		/// <summary>Whether the role's arm tower is unlocked (its role data ARM_TOWER_DATA not 0).</summary>
+		private static bool TowerOpen(PBRoleInfo role)
+		{
+			Dictionary<int, long> data = RoleData(role);
+			long open;
+			lock (data)
+			{
+				return data.TryGetValue(ARM_TOWER_DATA, out open) && open != 0;
+			}
+		}
 
 		/// <summary>The arm tower's energy now: a point back every GameConfig CONFIG_TOWER_TIMES Arg2 seconds (its first, the rank's alike) up to the most.</summary>
 		private static S2CRefreshPveTower Tower(PBRoleInfo role)
