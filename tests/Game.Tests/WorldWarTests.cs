@@ -1885,18 +1885,23 @@ public class WorldWarTests : GameSession
 
 	/// <summary>
 	/// The arm tower unlocked (as the city's arm tower does while its role data 124 is 0) opens, full of energy
-	/// (ArmTowerMgr); the refresh its timer asks for gives the energy as the server counts it.
+	/// (ArmTowerMgr). Its screen (ArmTowerUI), opened on a count whose point is overdue, asks for the energy and shows it
+	/// as the server counts it.
 	/// </summary>
 	[Fact]
 	public void TheArmTowerUnlocksFullOfEnergy()
 	{
+		int most = WorldWarHandlers.ARM_TOWER_ENERGY;
 		Assert.Equal(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.ARM_TOWER_DATA]);
 		Assert.True(GameSendMsg.C2SUnlockArmTower());
 		Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[WorldWarHandlers.ARM_TOWER_DATA] != 0));
-		Assert.True(Pump(() => Game.ArmTowerMgr.GetAllEnergy() == WorldWarHandlers.ARM_TOWER_ENERGY));
-		Game.ArmTowerMgr.RefreshTowerEnergy(0, 0, 0);
-		Assert.True(GameSendMsg.C2SGetArmTowerEnergy());
-		Assert.True(Pump(() => Game.ArmTowerMgr.GetEnergy() == WorldWarHandlers.ARM_TOWER_ENERGY));
+		Assert.True(Pump(() => Game.ArmTowerMgr.GetAllEnergy() == most && Game.ArmTowerMgr.GetEnergy() == most));
+		Game.ArmTowerMgr.RefreshTowerEnergy(0, most, 0);
+		GameObject screen = StandInScene.CreateRoot("ArmTowerUI", 1, typeof(ArmTowerUI));
+		screen.SetActive(true);
+		ArmTowerUI tower = screen.GetComponent<ArmTowerUI>();
+		Assert.True(Pump(() => tower.EnergyNum.text.EndsWith(most + "/" + most)));
+		UnityEngine.Object.DestroyImmediate(screen);
 	}
 
 	/// <summary>
