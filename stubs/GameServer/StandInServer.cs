@@ -52,8 +52,8 @@ namespace GameServer
 			{
 				Social = social;
 				WorldWar = new WorldWarHandlers(world);
-				// an item used from the bag gives the city its buff
-				EventsShop.ItemUsed = CityUi.ItemUsed;
+				// an item used from the bag gives the city its buff, an energy item the pirate energy
+				EventsShop.ItemUsed = (item, count, role) => { List<KeyValuePair<int, object>> used = CityUi.ItemUsed(item, count, role); used.AddRange(WorldWar.ItemUsed(item, count, role)); return used; };
 				// and the city's shield is on its land on the map
 				CityUi.BuffChanged = WorldWar.CityBuff;
 				// the city's speed-ups, resource items and rewards take and give items of the bag
@@ -73,6 +73,8 @@ namespace GameServer
 				WorldWar.CarrierHurt = Fleet.Hurt;
 				// a donation march at the alliance's tower gives the bag's items to the alliance's science
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
+				// a point shared is a line on the chat
+				WorldWar.Chat = (role, body) => Social.Answer(C2S_ActionEnumEnum.C2S_CHAT, body, role, EventsShop.AddItems);
 			}
 		}
 
@@ -470,6 +472,7 @@ namespace GameServer
 				Send(client, reply.Key, reply.Value);
 			}
 			client.Account.EventsShop.Entered(role, client.Account.Social, client.Account.CityUi.City).ForEach(reply => Send(client, reply.Key, reply.Value));
+			client.Account.WorldWar.Entered(role).ForEach(reply => Send(client, reply.Key, reply.Value));
 			lock (_InGame) _InGame.Add(client);
 		}
 
@@ -555,6 +558,7 @@ namespace GameServer
 			after.deliver = new PBIntMap();
 			after.chargeCount = new PBArg3List();
 			after.wantedPirateId = new PBIntMap();
+			account.WorldWar.AfterEnterGame(after);
 			after.createTime = role.createTime;
 			// the powers as the city and fleet count them now: a new role's before its first tick
 			List<KeyValuePair<int, object>> counted = new List<KeyValuePair<int, object>>();
