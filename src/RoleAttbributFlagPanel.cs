@@ -141,11 +141,9 @@ public class RoleAttrbutFlagPanel:ComponentBase {
 			x = -(136 + 68);
 			y = 15;
 			for (int j = 0; j < RowLength; j++) {
-				if (listInit.Count != 0 && listInit[0] != null) {
+				if (i * RowLength + j < listInit.Count) {
 					GameObject itempPrefab = NGUITools.AddChild(rowPrefab,singleItem);
 					RoleAttrbutFlagItem temp = itempPrefab.GetComponent<RoleAttrbutFlagItem>();
-					// Reads index i*RowLength+j; the check above only looks at listInit[0], not at
-					// whether this index is within the list.
 					temp.Init(listInit[i * RowLength + j],setChooseCountryCode);
 					itemList[listIndex] = temp;
 					SetPostion(temp.gameObject);

@@ -9,6 +9,11 @@
 // joining, or applying while it recruits by approval, accepted, promoted,
 // demoted, kicked, leaving, the leader handing over, the alliance disbanded), helps and the loyalty
 // they earn, gifts, the store, science (its research and the members' donations, as the world part's donation march brings them, and when they come back), the tower (placed once, moved for its move item or gold), bosses; and the role's name and avatar.
+// Also: mails read and claimed by choice, a group's next mails, a report shared in the alliance's chat, a letter
+// translated (one language), the country flag, the rate prompt, another role's commander, the roles a role tracks
+// (found on the world's lands, for the tracker item; listed in the watch tower and at entry); the alliances' block
+// lists and invitations, another alliance's members, statistics, comment walls, event logs, quick join, and the
+// tower's hold on a city near it (its power and logout time, its expulsion, which the world part moves).
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request and this state; StandInServer sends them. What reaches another role is pushed to it
 // when it is in the game (Replies.Push) and kept for it in any case: Entered gives it at its entry.
@@ -105,6 +110,27 @@ namespace GameServer
 		/// </summary>
 		public const int CONFIG_DONATIONS = 138, CONFIG_DONATION_GOLD = 178;
 
+		/// <summary>The refusal of a gift claimed already or expired (its Cue row tells it); of a quick join with no alliance open to all.</summary>
+		public const int GIFT_GONE = -11203, NO_OPEN_ALLIANCE = -11204;
+
+		/// <summary>The translation of a mail (C2STranslateText.textType, as MailPlayerInboxPlayerList reads the answer).</summary>
+		public const int TRANSLATE_MAIL = 3;
+
+		/// <summary>The rate prompt's answer "later" (CommentUI), and the seconds before it asks again.</summary>
+		public const int COMMENT_LATER = 3, COMMENT_LATER_SECONDS = 86400;
+
+		/// <summary>The item a track takes (WorldUIMain's item window, ItemSingle): its Item row's Arg1 the seconds the track lasts.</summary>
+		public const int TRACK_ITEM = 150;
+
+		/// <summary>The watch tower's entries of a track (S2CWatchInfo.type; the tower's type 1 are the marches coming).</summary>
+		public const int WATCH_TRACK = 2;
+
+		/// <summary>The AllianceLimit row of the expulsion of a city from the tower's range (the ranks that may, as WorldResInfo reads it).</summary>
+		public const int LIMIT_EXPEL = 19;
+
+		/// <summary>The events of the alliance's log (AllianceInfo rows: their texts take the params): joined, left, kicked, promoted, demoted, donated.</summary>
+		public const int EVENT_JOINED = 1, EVENT_LEFT = 2, EVENT_KICKED = 3, EVENT_PROMOTED = 4, EVENT_DEMOTED = 5, EVENT_DONATED = 6;
+
 		public static readonly int[] Requests =
 		{
 			C2S_ActionEnumEnum.C2S_MAIL_BOX_OPEN,
@@ -160,6 +186,27 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO,
 			C2S_ActionEnumEnum.C2S_SEEK_PLAYER,
 			C2S_ActionEnumEnum.C2S_SHOW_OTHER_ATTRIBUTE,
+			C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_READ,
+			C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_REWARD,
+			C2S_ActionEnumEnum.C2S_MAIL_GROUP_LOAD_MORE,
+			C2S_ActionEnumEnum.C2S_MAIL_SHARE,
+			C2S_ActionEnumEnum.C2S_TRANSLATE_TEXT,
+			C2S_ActionEnumEnum.C2S_CHANGE_COUNTRY_FLAG,
+			C2S_ActionEnumEnum.C2S_CRITICIZE,
+			C2S_ActionEnumEnum.C2S_SHOW_OTHER_HERO,
+			C2S_ActionEnumEnum.C2S_TRACK_LOCAL,
+			C2S_ActionEnumEnum.C2S_TRACK,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_BLOCKED_PLAYER_LIST,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_BLOCKED_LIST,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_INVITED_LIST,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MY_INVITED,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MEMBERS,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_STAT_INFO,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_POST_COMMENT,
+			C2S_ActionEnumEnum.C2S_GET_ALLIANCE_EVENT,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_SYS_JOIN_NEW,
+			C2S_ActionEnumEnum.C2S_OTHER_FORCE_TOWER_ATTR,
+			C2S_ActionEnumEnum.C2S_CVP_EXPEL,
 		};
 
 		/// <summary>The role that sent the request being answered.</summary>
@@ -184,6 +231,9 @@ namespace GameServer
 			public readonly List<PBAllianceHelpInfo> Helped = new List<PBAllianceHelpInfo>();
 			/// <summary>Items the role got here (mail rewards, gifts, the alliance store): item id, count.</summary>
 			public readonly Dictionary<int, int> Items = new Dictionary<int, int>();
+			/// <summary>The roles it tracks (the watch tower's entries, by the tracked role) and when each track began.</summary>
+			public readonly Dictionary<long, S2CWatchInfo> Tracks = new Dictionary<long, S2CWatchInfo>();
+			public readonly Dictionary<long, int> TrackedSince = new Dictionary<long, int>();
 		}
 
 		private readonly object _Lock = new object();
@@ -204,6 +254,20 @@ namespace GameServer
 		/// <summary>Per alliance: the players who applied to join it.</summary>
 		private readonly Dictionary<long, List<PBPlayerInfo>> _Applicants = new Dictionary<long, List<PBPlayerInfo>>();
 		private long _NextId = 0;
+		/// <summary>Per alliance: the players it blocked (who neither apply nor join), the alliances it blocked, the players it invited (who join at once).</summary>
+		private readonly Dictionary<long, List<PBPlayerInfo>> _Blocked = new Dictionary<long, List<PBPlayerInfo>>();
+		private readonly Dictionary<long, List<long>> _BlockedAlliances = new Dictionary<long, List<long>>();
+		private readonly Dictionary<long, List<PBPlayerInfo>> _Invited = new Dictionary<long, List<PBPlayerInfo>>();
+		/// <summary>Per alliance: its comment wall, newest last, and its event log, newest last.</summary>
+		private readonly Dictionary<long, List<PBAllianceComment>> _Comments = new Dictionary<long, List<PBAllianceComment>>();
+		private readonly Dictionary<long, List<PBAllianceEvent>> _Events = new Dictionary<long, List<PBAllianceEvent>>();
+		/// <summary>Per role: when it last entered the game (unix seconds); its logoutTime after it is the time it left.</summary>
+		private readonly Dictionary<long, int> _Entered = new Dictionary<long, int>();
+		/// <summary>The role whose city stands on the land a track asks for, or who gathers there (the world part's, read before this part's lock).</summary>
+		private long _HeldBy;
+
+		/// <summary>The world map's lands and cities (StandInServer's, shared with the world part): tracked lands, expelled cities.</summary>
+		public WorldWarHandlers.Shared World;
 
 		public SocialHandlers()
 		{
@@ -266,13 +330,42 @@ namespace GameServer
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role, Func<int, int, List<KeyValuePair<int, object>>> addItems = null)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			// the world's part is asked outside this part's lock (it asks this part under its own): the role at a land tracked, the city expelled
+			long heldBy = request == C2S_ActionEnumEnum.C2S_TRACK_LOCAL && World != null ? WorldWarHandlers.RoleAt(World, Read<C2STrackByPointOrRoleId>(body).point) : 0;
+			long expelled = 0;
 			lock (_Lock)
 			{
 				Role = role;
 				AddItems = addItems;
+				_HeldBy = heldBy;
 				Own me = Mine();
 				switch (request)
 				{
+					case C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_READ:
+					case C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_REWARD:
+					case C2S_ActionEnumEnum.C2S_MAIL_GROUP_LOAD_MORE:
+					case C2S_ActionEnumEnum.C2S_MAIL_SHARE:
+					case C2S_ActionEnumEnum.C2S_TRANSLATE_TEXT:
+					case C2S_ActionEnumEnum.C2S_CHANGE_COUNTRY_FLAG:
+					case C2S_ActionEnumEnum.C2S_CRITICIZE:
+					case C2S_ActionEnumEnum.C2S_SHOW_OTHER_HERO:
+					case C2S_ActionEnumEnum.C2S_TRACK_LOCAL:
+					case C2S_ActionEnumEnum.C2S_TRACK:
+						Letters(request, body, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_BLOCKED_PLAYER_LIST:
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_BLOCKED_LIST:
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_INVITED_LIST:
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MY_INVITED:
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MEMBERS:
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_STAT_INFO:
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_POST_COMMENT:
+					case C2S_ActionEnumEnum.C2S_GET_ALLIANCE_EVENT:
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_SYS_JOIN_NEW:
+					case C2S_ActionEnumEnum.C2S_OTHER_FORCE_TOWER_ATTR:
+					case C2S_ActionEnumEnum.C2S_CVP_EXPEL:
+						expelled = AllianceLists(request, body, replies);
+						break;
 					case C2S_ActionEnumEnum.C2S_MAIL_BOX_OPEN:
 						MailBox(replies);
 						break;
@@ -545,7 +638,12 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_JOIN:
 						PBAlliance joined = _Alliances.Find(a => a.id == Read<PBLong>(body).value);
-						if (joined != null && InAlliance() == null && joined.recruit_state != 0)
+						if (joined != null && ListOf(_Blocked, joined.id).Exists(p => p.role_id == RoleId()))
+						{
+							// a role the alliance blocked neither applies nor joins
+							break;
+						}
+						if (joined != null && InAlliance() == null && joined.recruit_state != 0 && !ListOf(_Invited, joined.id).Exists(p => p.role_id == RoleId()))
 						{
 							// an alliance that recruits by approval takes the request as an application, which its members see
 							List<PBPlayerInfo> applying;
@@ -774,6 +872,10 @@ namespace GameServer
 						}
 						break;
 				}
+			}
+			if (expelled != 0 && World != null)
+			{
+				WorldWarHandlers.Expel(World, expelled);
 			}
 			return replies;
 		}
@@ -1190,15 +1292,19 @@ namespace GameServer
 			{
 				if (gift == null || gift.state != GIFT_CAN_GET || gift.expire_time < Now())
 				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = GIFT_GONE }));
 					return;
 				}
 				gift.state = GIFT_CLAIMED;
 				alliance.gift_exp += GiftExp(gift);
+				// the alliance's experience and level, told to every member in the game
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceGiftChangeExp, new PBLong { value = alliance.gift_exp }));
+				ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceGiftChangeExp, new PBLong { value = alliance.gift_exp });
 				// the gift level rises with the experience its next AllianceGiftLv row needs
 				while (ExlField_AllianceGiftLv.GetGiftUpExp(alliance.gift_level + 1) > 0 && alliance.gift_exp >= ExlField_AllianceGiftLv.GetGiftUpExp(alliance.gift_level + 1))
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceGiftChangeLevel, new PBInt { value = ++alliance.gift_level }));
+					ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceGiftChangeLevel, new PBInt { value = alliance.gift_level });
 				}
 				replies.Add(AddItem(gift.got_item_id, gift.num));
 			}
@@ -1256,6 +1362,7 @@ namespace GameServer
 						PBAllianceMember member = new PBAllianceMember { role_id = applicant.role_id, role_name = applicant.role_name, role_avatar = applicant.avatar, alliance_id = alliance.id, rank = (int)AllianceRank.MEMBER, join_time = Now() };
 						alliance.members.Add(member);
 						alliance.members_num = alliance.members.Count;
+						Event(alliance, EVENT_JOINED, member.role_name);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceNoticeMember, Powered(member)));
 						PushTo(applicant.role_id, S2C_ActionEnumEnum.S2CAllianceJoinSuccess, Powered(alliance));
 					}
@@ -1268,6 +1375,7 @@ namespace GameServer
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceKickMemberSuccess, new PBLong { value = target.role_id });
 						alliance.members.Remove(target);
 						alliance.members_num = alliance.members.Count;
+						Event(alliance, EVENT_KICKED, target.role_name, RoleName());
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceKickMemberSuccess, new PBLong { value = target.role_id }));
 					}
 					break;
@@ -1276,6 +1384,7 @@ namespace GameServer
 					{
 						target.rank++;
 						target.last_up_time = Now();
+						Event(alliance, EVENT_PROMOTED, target.role_name, RoleName());
 						S2CAllianceRankChangeList changed = new S2CAllianceRankChangeList();
 						changed.rank_change_list.Add(new S2CAllianceRankChange { role_id = target.role_id, rank = target.rank, last_up_time = target.last_up_time, last_down_time = target.last_down_time });
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CChangeRank, changed);
@@ -1287,6 +1396,7 @@ namespace GameServer
 					{
 						target.rank--;
 						target.last_down_time = Now();
+						Event(alliance, EVENT_DEMOTED, target.role_name, RoleName());
 						S2CAllianceRankChangeList lowered = new S2CAllianceRankChangeList();
 						lowered.rank_change_list.Add(new S2CAllianceRankChange { role_id = target.role_id, rank = target.rank, last_up_time = target.last_up_time, last_down_time = target.last_down_time });
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CChangeRank, lowered);
@@ -1323,9 +1433,14 @@ namespace GameServer
 					{
 						alliance.members.Remove(Member(alliance));
 						alliance.members_num = alliance.members.Count;
+						Event(alliance, EVENT_LEFT, RoleName());
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() });
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() }));
 					}
+					break;
+				case (int)EConstants.OPT_TYPE_INVITE:
+				case (int)EConstants.OPT_TYPE_RESET_BLACKLIST:
+					InviteOrBlock(alliance, request, replies);
 					break;
 				case (int)ALLIANCE_OPERATE.DISMISS_ALLIANCE:
 					// the leader disbands the alliance: it is gone for every member
@@ -1336,6 +1451,10 @@ namespace GameServer
 						_Bosses.Remove(alliance.id);
 						_Applicants.Remove(alliance.id);
 						_Donations.Remove(alliance.id);
+						_Blocked.Remove(alliance.id);
+						_Invited.Remove(alliance.id);
+						_Comments.Remove(alliance.id);
+						_Events.Remove(alliance.id);
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceDisMiss, null);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceDisMiss, null));
 					}
@@ -1495,6 +1614,7 @@ namespace GameServer
 			{
 				Role = role;
 				Own me = Mine();
+				_Entered[RoleId()] = Now();
 				S2CFriend friends = new S2CFriend();
 				friends.friendInfo.AddRange(me.Friends);
 				friends.receive.AddRange(me.Received);
@@ -1536,6 +1656,12 @@ namespace GameServer
 			PBAllianceMember member = new PBAllianceMember { role_id = RoleId(), role_name = RoleName(), role_avatar = Avatar(), alliance_id = alliance.id, rank = rank, join_time = Now(), lastDonate = new PBAllianceScienceDonate() };
 			alliance.members.Add(member);
 			alliance.members_num = alliance.members.Count;
+			// a role in an alliance is invited by none
+			foreach (List<PBPlayerInfo> invited in _Invited.Values)
+			{
+				invited.RemoveAll(p => p.role_id == RoleId());
+			}
+			Event(alliance, EVENT_JOINED, RoleName());
 			return member;
 		}
 
@@ -1722,6 +1848,7 @@ namespace GameServer
 				donations.TryGetValue(RoleId(), out given);
 				donations[RoleId()] = given + count;
 				PBAllianceScienceRecord record = new PBAllianceScienceRecord { donateTime = Now(), roleName = RoleName(), donateNum = count };
+				Event(alliance, EVENT_DONATED, RoleName(), count.ToString());
 				Science(alliance).record.record.Add(record);
 				S2CAllianceScienceNoticDonate notice = new S2CAllianceScienceNoticDonate { scienceInfo = research, record = record };
 				ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceOtherDonate, notice);
@@ -1814,6 +1941,414 @@ namespace GameServer
 					break;
 			}
 		}
+
+		#region Mail selections, letters and the profile, tracking
+
+		/// <summary>
+		/// The chosen mails read (MailUI's read-all) or their rewards claimed (its claim-all: the items, the mails read);
+		/// a group's mails after the num the screen holds; a mail shared with the alliance (a line of its chat naming the
+		/// mail); a letter translated (one language here: its own text); the country flag of the Flag table chosen; the
+		/// rate prompt answered ("later" asks again after COMMENT_LATER_SECONDS); another role's commander (its name,
+		/// level, experience, avatar); a track's target found (by its city's land or the land it gathers at, or by role)
+		/// and tracked for TRACK_ITEM (or its gold), kept and listed in the watch tower.
+		/// </summary>
+		private void Letters(int request, byte[] body, List<KeyValuePair<int, object>> replies)
+		{
+			Own me = Mine();
+			switch (request)
+			{
+				case C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_READ:
+				case C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_REWARD:
+					S2CReadMailInfos read = new S2CReadMailInfos();
+					foreach (long id in Read<C2SMailSelect>(body).mail_id.ids)
+					{
+						S2CMaillInfo mail = me.Mails.Find(m => m.id == id);
+						if (mail == null || (request == C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_REWARD && !mail.have_reward))
+						{
+							continue;
+						}
+						if (request == C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_REWARD)
+						{
+							mail.have_reward = false;
+							foreach (PBReward reward in mail.accessory.rewards.rewards.FindAll(r => r.type == REWARD_ITEM))
+							{
+								replies.Add(AddItem((int)reward.arg1, reward.arg2));
+							}
+						}
+						mail.state = (int)Mail.State.STATE_READ;
+						read.id.Add(id);
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CSelectOpenAll, read));
+					if (request == C2S_ActionEnumEnum.C2S_MAIL_MULTIPLE_REWARD)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CSelectGetAll, new S2CRewardMailInfos()));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_MAIL_GROUP_LOAD_MORE:
+					C2SMailGroupLoad more = Read<C2SMailGroupLoad>(body);
+					S2CGroupMail group = Group(more.group, more.arg);
+					group.mails.RemoveRange(0, Math.Min(Math.Max(more.num, 0), group.mails.Count));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailListLoadMore, group));
+					break;
+				case C2S_ActionEnumEnum.C2S_MAIL_SHARE:
+					S2CMaillInfo shared = me.Mails.Find(m => m.id == Read<PBLong>(body).value);
+					PBAlliance alliance = InAlliance();
+					if (shared != null && alliance != null)
+					{
+						PBChatMessage line = new PBChatMessage { type = (int)ResChat.Alliance, content = shared.title ?? string.Empty, mail_id = shared.id, role_id = RoleId(), role_name = RoleName(), avatar = Avatar(), time = Now(), isfinsh = true, allianceId = alliance.id, aliance_tag = alliance.tag, aliance_name = alliance.name, chatId = ++_NextId };
+						alliance.chat_record.message.Add(line);
+						ToMembers(alliance, S2C_ActionEnumEnum.S2CChatUpdate, line);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CChatUpdate, line));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CShareSuccessResp, null));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_TRANSLATE_TEXT:
+					C2STranslateText translate = Read<C2STranslateText>(body);
+					S2CMaillInfo letter = translate.textType == TRANSLATE_MAIL ? me.Mails.Find(m => m.id == translate.textId) : null;
+					replies.Add(Reply(S2C_ActionEnumEnum.s2cTranslationText, new S2CTranslateText { textType = translate.textType, textId = translate.textId, sourceLang = translate.targetLang, targetLang = translate.targetLang, targetText = letter == null ? string.Empty : letter.content }));
+					break;
+				case C2S_ActionEnumEnum.C2S_CHANGE_COUNTRY_FLAG:
+					string flag = Read<C2SChangeCountryFlag>(body).targetCountryFlag;
+					if (Role != null && !string.IsNullOrEmpty(ExlField_Flag.GetName(flag)))
+					{
+						S2CChangeCountryFlag changed = new S2CChangeCountryFlag { nowCountryFlag = flag, oldCountryFlag = Role.countryFlag };
+						Role.countryFlag = flag;
+						replies.Add(Reply(S2C_ActionEnumEnum.s2cChangeCountryFlag, changed));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_CRITICIZE:
+					if (Role != null)
+					{
+						Role.criticize = Read<PBInt>(body).value;
+						Role.criticizeLaterCD = Role.criticize == COMMENT_LATER ? Now() + COMMENT_LATER_SECONDS : 0;
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CComment, new S2CCriticizeInfo { criticize = Role.criticize, criticizeLaterCD = Role.criticizeLaterCD }));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_SHOW_OTHER_HERO:
+					// key the user, value the role shown
+					Own hero;
+					if (_Roles.TryGetValue(Read<PBLongKeyValue>(body).value, out hero) && hero.Role != null)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2COtherHeroInfo, new S2CHeroInfo { name = hero.Role.city_name ?? string.Empty, level = hero.Role.level, exp = hero.Role.experience, avatar = hero.Role.avatar ?? string.Empty, openGrid = new PBInts() }));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_TRACK_LOCAL:
+					// type 1 a land (the city standing there, or the role gathering there), 2 a role; target 0: none found
+					C2STrackByPointOrRoleId where = Read<C2STrackByPointOrRoleId>(body);
+					Own found = Other(where.type == 2 ? where.roleId : _HeldBy != 0 ? _HeldBy : CityAt(where.point));
+					S2CTrackLocal local = new S2CTrackLocal();
+					if (found != null && found.Role.point != null)
+					{
+						PBAlliance theirs = _Alliances.Find(a => a.members.Exists(m => m.role_id == found.Role.role_id));
+						local = new S2CTrackLocal { target = 1, track_role_id = found.Role.role_id, name = found.Role.city_name ?? string.Empty, allianceName = theirs == null ? string.Empty : theirs.name, allianceTag = theirs == null ? string.Empty : theirs.tag, point = found.Role.point };
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAddTrackingPosition, local));
+					break;
+				case C2S_ActionEnumEnum.C2S_TRACK:
+					// a track (or its renewal) of a role of this server, for the item or its gold
+					C2STrack track = Read<C2STrack>(body);
+					Own tracked = Other(track.track_role_id);
+					if (tracked != null && PayItemOrGold(AddItems, Role, TRACK_ITEM, replies))
+					{
+						me.Tracks[tracked.Role.role_id] = new S2CWatchInfo { type = WATCH_TRACK, id = tracked.Role.role_id, track = new S2CTrackInfo { trackRoleId = tracked.Role.role_id, totalTime = (int)ExlDataMgr.Item.GetRowById(TRACK_ITEM).GetRowField(ExlField_Item.Arg1) } };
+						me.TrackedSince[tracked.Role.role_id] = Now();
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CUpdateWatchTowerInfo, Tracked(me, tracked.Role.role_id)));
+					}
+					break;
+			}
+		}
+
+		/// <summary>A role of the server whose city stands at the land; 0 for none.</summary>
+		private long CityAt(PBPoint point)
+		{
+			foreach (Own own in _Roles.Values)
+			{
+				if (point != null && own.Role != null && own.Role.point != null && own.Role.point.x == point.x && own.Role.point.y == point.y)
+				{
+					return own.Role.role_id;
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>A track as the watch tower shows it now: the tracked role's name, alliance and city, the time gone.</summary>
+		private S2CWatchInfo Tracked(Own own, long roleId)
+		{
+			S2CWatchInfo watch = own.Tracks[roleId];
+			Own tracked = Other(roleId);
+			PBAlliance theirs = _Alliances.Find(a => a.members.Exists(m => m.role_id == roleId));
+			watch.track.name = tracked == null ? string.Empty : tracked.Role.city_name ?? string.Empty;
+			watch.track.point = tracked == null ? null : tracked.Role.point;
+			watch.track.allianceName = theirs == null ? string.Empty : theirs.name;
+			watch.track.allianceTag = theirs == null ? string.Empty : theirs.tag;
+			watch.track.time = Now() - own.TrackedSince[roleId];
+			return watch;
+		}
+
+		/// <summary>The role's tracks that last still, as the watch tower lists them at its entry (S2CEnterGameTrack).</summary>
+		public S2CTrack Tracks(PBRoleInfo role)
+		{
+			lock (_Lock)
+			{
+				Role = role;
+				Own me = Mine();
+				S2CTrack tracks = new S2CTrack();
+				foreach (long tracked in new List<long>(me.Tracks.Keys))
+				{
+					if (Now() - me.TrackedSince[tracked] >= me.Tracks[tracked].track.totalTime)
+					{
+						me.Tracks.Remove(tracked);
+						me.TrackedSince.Remove(tracked);
+					}
+					else
+					{
+						tracks.watch.Add(Tracked(me, tracked));
+					}
+				}
+				return tracks;
+			}
+		}
+
+		#endregion
+
+		#region The alliance's lists and actions, the tower's hold on a city
+
+		/// <summary>
+		/// The alliance's block lists (players, alliances) and its sent invitations; the alliances that invited the role;
+		/// another alliance's members; an alliance's statistics (its members' sums of the RoleStats shown for alliances,
+		/// its places among the alliances in the Stats ranked for them); a comment posted on an alliance's wall (the
+		/// poster's answer, the wall's members told, the wall listed); the role's alliance's event log; a quick join into
+		/// the first alliance open to all; another role's power and logout time for the tower popup; a city expelled from
+		/// the tower's range (as WorldResInfo shows the button: the rank's AllianceLimit row, the range of the alliance's
+		/// gift level, GameConfig's CanKickOut of its hours away and power): its role id, which the world part moves.
+		/// </summary>
+		private long AllianceLists(int request, byte[] body, List<KeyValuePair<int, object>> replies)
+		{
+			PBAlliance mine = InAlliance();
+			switch (request)
+			{
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_BLOCKED_PLAYER_LIST:
+					S2CPlayerInfoList blocked = new S2CPlayerInfoList();
+					if (mine != null)
+					{
+						blocked.players.AddRange(ListOf(_Blocked, mine.id));
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBlockPlayerList, blocked));
+					break;
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_BLOCKED_LIST:
+					S2CAllianceList blockedAlliances = new S2CAllianceList();
+					if (mine != null)
+					{
+						blockedAlliances.allianceList.AddRange(_Alliances.FindAll(a => ListOf(_BlockedAlliances, mine.id).Contains(a.id)));
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBlockList, blockedAlliances));
+					break;
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_INVITED_LIST:
+					S2CPlayerInfoList invited = new S2CPlayerInfoList();
+					if (mine != null)
+					{
+						invited.players.AddRange(ListOf(_Invited, mine.id));
+					}
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceSentInvitedResp, invited));
+					break;
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MY_INVITED:
+					S2CAllianceList inviting = new S2CAllianceList();
+					inviting.allianceList.AddRange(_Alliances.FindAll(a => ListOf(_Invited, a.id).Exists(p => p.role_id == RoleId())).ConvertAll(Powered));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceInvitedMyApplyList, inviting));
+					break;
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_GET_MEMBERS:
+					PBAlliance listed = _Alliances.Find(a => a.id == Read<PBLongIntKeyValue>(body).key);
+					if (listed != null)
+					{
+						S2CAllianceMemberList members = new S2CAllianceMemberList { alliance_role_id = listed.role_id, alliance_role_name = listed.role_name };
+						members.allianceMemberList.AddRange(Powered(listed).members);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2COtherAllianceMemberInfo, members));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_STAT_INFO:
+					PBAlliance counted = _Alliances.Find(a => a.id == Read<PBLongIntKeyValue>(body).key);
+					if (counted != null)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceStatInfo, Stats(counted)));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_POST_COMMENT:
+					PBStringKeyValue post = Read<PBStringKeyValue>(body);
+					long wallId;
+					PBAlliance wall = long.TryParse(post.key, out wallId) ? _Alliances.Find(a => a.id == wallId) : null;
+					if (wall != null && !string.IsNullOrEmpty(post.value))
+					{
+						PBAllianceComment comment = new PBAllianceComment { avatar = Avatar(), save_alliance_id = mine == null ? 0 : mine.id, save_alliance_tag = mine == null ? string.Empty : mine.tag, save_alliance_name = mine == null ? string.Empty : mine.name, save_role_name = RoleName(), message = post.value, create_time = Now() };
+						ListOf(_Comments, wall.id).Add(comment);
+						wall.total_comment_count = wall.comment_count = ListOf(_Comments, wall.id).Count;
+						S2CAllianceCommentList comments = new S2CAllianceCommentList();
+						comments.comments.AddRange(ListOf(_Comments, wall.id));
+						comments.comments.Reverse();
+						ToMembers(wall, S2C_ActionEnumEnum.S2CAllianceCommentAddResp, comment);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAlliancePostCommentSuccess, comment));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCommentListResp, comments));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_GET_ALLIANCE_EVENT:
+					// the whole log, newest first: the screen puts it in place of its list
+					if (mine != null)
+					{
+						S2CAllianceEvent log = new S2CAllianceEvent();
+						log.allianceEvent.AddRange(ListOf(_Events, mine.id));
+						log.allianceEvent.Reverse();
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceEvent, log));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_ALLIANCE_SYS_JOIN_NEW:
+					PBAlliance open = mine != null ? null : _Alliances.Find(a => a.recruit_state == 0 && !ListOf(_Blocked, a.id).Exists(p => p.role_id == RoleId()));
+					if (mine == null && open == null)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NO_OPEN_ALLIANCE }));
+					}
+					else if (open != null)
+					{
+						PBAllianceMember newcomer = AddMember(open, 1);
+						ToMembers(open, S2C_ActionEnumEnum.S2CAllianceNoticeMember, Powered(newcomer));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceJoinSuccess, Powered(open)));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_OTHER_FORCE_TOWER_ATTR:
+					Own near = Other(Read<PBLong>(body).value);
+					if (near != null)
+					{
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CJudgeKickOutFromTower, new S2COtherForceTowerAttr { power = (int)Power(near.Role), last_logout_time = LoggedOut(near.Role) }));
+					}
+					break;
+				case C2S_ActionEnumEnum.C2S_CVP_EXPEL:
+					Own expelled = Other(Read<PBLong>(body).value);
+					if (mine != null && mine.towerPoint != null && expelled != null && expelled.Role.point != null && !mine.members.Exists(m => m.role_id == expelled.Role.role_id)
+						&& ExlField_AllianceLimit.GetAllianceLimitRank(LIMIT_EXPEL, Member(mine).rank) == 1
+						&& Math.Max(Math.Abs(expelled.Role.point.x - mine.towerPoint.x), Math.Abs(expelled.Role.point.y - mine.towerPoint.y)) <= ExlField_AllianceGiftLv.GetAllianceTowerRange(mine.gift_level)
+						&& ExlField_GameConfig.CanKickOut((Now() - LoggedOut(expelled.Role)) / 3600, Power(expelled.Role)))
+					{
+						return expelled.Role.role_id;
+					}
+					break;
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// An officer's invitation (extend1 "0") of a player in no alliance, who is told how many he has, or its
+		/// withdrawal ("1"); an officer's block (extend1 "0" a player, else an alliance; extend2 "0" block, else
+		/// unblock). Answered as the screens read it (S2CAllianceOptResp: extend the kind, extend1 the way).
+		/// </summary>
+		private void InviteOrBlock(PBAlliance alliance, C2SAllianceOperate request, List<KeyValuePair<int, object>> replies)
+		{
+			long id = request.be_operated_role_id;
+			Own player = Other(id);
+			if (Member(alliance).rank < OFFICER_RANK)
+			{
+				return;
+			}
+			S2CAllianceOperate done = new S2CAllianceOperate { opt_type = request.opt_type, be_opt_role_id = id, name = request.name };
+			if (request.opt_type == (int)EConstants.OPT_TYPE_INVITE)
+			{
+				List<PBPlayerInfo> invited = ListOf(_Invited, alliance.id);
+				if (request.extend1 == "0" && (player == null || _Alliances.Exists(a => a.members.Exists(m => m.role_id == id)) || invited.Exists(p => p.role_id == id)))
+				{
+					return;
+				}
+				invited.RemoveAll(p => p.role_id == id);
+				if (request.extend1 == "0")
+				{
+					invited.Add(new PBPlayerInfo { role_id = id, role_name = player.Role.city_name ?? string.Empty, avatar = player.Role.avatar ?? string.Empty, power = Power(player.Role) });
+				}
+				done.extend = request.extend1 == "0" ? "0" : "1";
+				done.extend1 = "1";
+				if (player != null)
+				{
+					PushTo(id, S2C_ActionEnumEnum.S2CAllianceInviteSendCount, new PBIntKeyValue { key = new List<List<PBPlayerInfo>>(_Invited.Values).FindAll(l => l.Exists(p => p.role_id == id)).Count });
+				}
+			}
+			else
+			{
+				if (request.extend1 == "0" && request.extend2 == "0" && player == null)
+				{
+					return;
+				}
+				if (request.extend1 == "0")
+				{
+					ListOf(_Blocked, alliance.id).RemoveAll(p => p.role_id == id);
+					if (request.extend2 == "0")
+					{
+						ListOf(_Blocked, alliance.id).Add(new PBPlayerInfo { role_id = id, role_name = player.Role.city_name ?? string.Empty, avatar = player.Role.avatar ?? string.Empty, power = Power(player.Role) });
+					}
+				}
+				else
+				{
+					ListOf(_BlockedAlliances, alliance.id).Remove(id);
+					if (request.extend2 == "0" && _Alliances.Exists(a => a.id == id))
+					{
+						ListOf(_BlockedAlliances, alliance.id).Add(id);
+					}
+				}
+				done.extend = request.extend1;
+				done.extend1 = request.extend2;
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceOptResp, done));
+		}
+
+		/// <summary>An alliance's statistics: its members' sums of the RoleStats shown for alliances, its places (0 the first) among the alliances in the Stats ranked for them.</summary>
+		private S2CAllianceStat Stats(PBAlliance alliance)
+		{
+			S2CAllianceStat stats = new S2CAllianceStat();
+			for (int i = 0; i < ExlDataMgr.RoleStats.GetRowCount(); i++)
+			{
+				ExlRow line = ExlDataMgr.RoleStats.GetRowByIndex(i);
+				if ((int)line.GetRowField(ExlField_RoleStats.Show_Alliance) == 1)
+				{
+					int stat = (int)line.GetRowField(ExlField_RoleStats.StatsID);
+					long sum = 0;
+					alliance.members.FindAll(m => _Roles.ContainsKey(m.role_id) && _Roles[m.role_id].Role != null).ForEach(m => sum += Stat(_Roles[m.role_id].Role, stat));
+					stats.stats.Add(new PBRoleData { type = stat, data = sum });
+				}
+			}
+			for (int i = 0; i < ExlDataMgr.Stats.GetRowCount(); i++)
+			{
+				ExlRow line = ExlDataMgr.Stats.GetRowByIndex(i);
+				if (int.Parse(line.GetRowField(ExlField_Stats.Alliance_Rank).ToString()) == 1)
+				{
+					int stat = int.Parse(line.GetRowField(ExlField_Stats.StatsID).ToString());
+					stats.rankings.Add(new PBIntKeyValue { key = stat, value = RankAlliances(stat).FindIndex(a => a.allianceId == alliance.id) });
+				}
+			}
+			return stats;
+		}
+
+		/// <summary>When the role left the game: its logoutTime after its last entry, else (in the game) now.</summary>
+		private int LoggedOut(PBRoleInfo role)
+		{
+			int entered;
+			_Entered.TryGetValue(role.role_id, out entered);
+			return role.logoutTime >= entered && role.logoutTime > 0 ? role.logoutTime : Now();
+		}
+
+		/// <summary>An event of the alliance's log: its AllianceInfo row, the names and numbers its text takes.</summary>
+		private void Event(PBAlliance alliance, int eventId, params string[] args)
+		{
+			PBAllianceEvent logged = new PBAllianceEvent { event_id = eventId, create_time = Now() };
+			logged.@params.AddRange(args);
+			ListOf(_Events, alliance.id).Add(logged);
+		}
+
+		/// <summary>What an alliance keeps in one of the per-alliance lists (a new one at first).</summary>
+		private static List<T> ListOf<T>(Dictionary<long, List<T>> byAlliance, long allianceId)
+		{
+			List<T> kept;
+			if (!byAlliance.TryGetValue(allianceId, out kept))
+			{
+				kept = byAlliance[allianceId] = new List<T>();
+			}
+			return kept;
+		}
+
+		#endregion
 
 		private string RoleName()
 		{

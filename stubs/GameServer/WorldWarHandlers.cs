@@ -1238,5 +1238,42 @@ namespace GameServer
 		{
 			return ((long)x << 32) | (uint)y;
 		}
+
+		#region The social part's asks: the role at a land (tracking), a city expelled from an alliance tower's range
+
+		/// <summary>The role whose city stands on the land or who gathers there; 0 for none.</summary>
+		public static long RoleAt(Shared world, PBPoint point)
+		{
+			lock (world)
+			{
+				PBRss land;
+				return point != null && world.Lands.TryGetValue(Key(point.x, point.y), out land) ? land.roleId : 0;
+			}
+		}
+
+		/// <summary>
+		/// The role's city leaves its land for a free one as a teleport moves it, without its cost (PlaceCity's free
+		/// land): the old land removed for every role, the new one told to the others, the role told its S2CTeleport.
+		/// </summary>
+		public static void Expel(Shared world, long roleId)
+		{
+			lock (world)
+			{
+				WorldWarHandlers city;
+				if (!world.Cities.TryGetValue(roleId, out city) || city._Role == null || city._Role.point == null)
+				{
+					return;
+				}
+				PBRoleInfo role = city._Role;
+				world.Lands.Remove(Key(role.point.x, role.point.y));
+				Push(role.role_id, S2C_ActionEnumEnum.S2CWorldLandRemove, role.point);
+				city.Tell(role, S2C_ActionEnumEnum.S2CWorldLandRemove, role.point);
+				role.point = null;
+				city.PlaceCity(role);
+				Push(role.role_id, S2C_ActionEnumEnum.S2CTeleport, new S2CTeleport { rss = city.City(role) });
+			}
+		}
+
+		#endregion
 	}
 }

@@ -8,7 +8,8 @@
 // rankings of every role by its power and the role's own places, another's attributes); the mailbox, chat, chat
 // rooms and their members, contacts and the block list, the alliance (create, join, members, help, gifts, store,
 // science and its donation rank and cooldown, the tower placed and moved on the map, the boss summoned and its
-// window), the role's name and avatar, and the managers' own rules.
+// window), the role's name and avatar, and the managers' own rules; mails read, claimed and paged by the screen,
+// a report shared, a letter translated, the flag, the rate prompt, another's commander, a city tracked.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -1493,5 +1494,151 @@ public class SocialTests : GameSession
 		ChatYaoqing row = Screen<ChatYaoqing>();
 		row.Init(Game.FriendMgr.BeiyaoqingList.Find(i => i.invite_id == inviter));
 		row.gameObject.SendMessage(button);
+	}
+
+	/// <summary>
+	/// The mail screen's read-and-claim-all button (MailUI.OnClickBtnGetAllAndOpenAll) reads the welcome mail and
+	/// claims its reward: no unread mail is left, and its items are in the bag.
+	/// </summary>
+	[Fact]
+	public void ChosenMailsAreReadAndClaimed()
+	{
+		Assert.True(GameSendMsg.MailInit(0));
+		Assert.True(Pump(() => Game.MailMgr.InboxCount == 1));
+		CityScreens();
+		MailUI list = Mails(SocialHandlers.SYSTEM_GROUP, 0);
+		Assert.True(Frames(() => list.MailListParents.GetComponentInChildren<MailList>() != null));
+		PBReward item = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.SYSTEM_GROUP, 0)].GroupMail.mails[0].accessory.rewards.rewards[0];
+		list.OnClickBtnGetAllAndOpenAll();
+		Assert.True(Frames(() => Game.MailMgr.InboxCount == 0 && Game.ItemsMgr.ItemOwnCount((int)item.arg1) == item.arg2));
+	}
+
+	/// <summary>
+	/// A group's mail screen holding fewer mails than the group has (its first page) loads the rest (its load-more,
+	/// MailUI.ClickLoadMore): the older letter is listed too.
+	/// </summary>
+	[Fact]
+	public void LoadMoreListsAGroupsOlderMails()
+	{
+		long self = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		CityScreens();
+		Thread(self, "first");
+		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 2));
+		Assert.True(GameSendMsg.MailGroupOpen(SocialHandlers.PLAYER_GROUP, self));
+		AnsweredSoFar();
+		// the screen's first page: the oldest mail not yet loaded
+		List<S2CMaillInfo> mails = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.PLAYER_GROUP, self)].GroupMail.mails;
+		mails.RemoveAt(mails.Count - 1);
+		MailUI list = Mails(SocialHandlers.PLAYER_GROUP, self);
+		Assert.True(Frames(() => list.MailListParents.GetComponentsInChildren<MailList>().Length == 1));
+		list.gameObject.SendMessage("ClickLoadMore");
+		Assert.True(Frames(() => list.MailListParents.GetComponentsInChildren<MailList>().Length == 2));
+		Assert.Equal(2, mails.Count);
+	}
+
+	/// <summary>A report's share button (MailInfoWar.OnClickShareBtn) puts a line naming the mail in the alliance's chat.</summary>
+	[Fact]
+	public void ReportSharedWithTheAlliance()
+	{
+		JoinOldAlliance();
+		Assert.True(GameSendMsg.MailGroupOpen(SocialHandlers.SYSTEM_GROUP, 0));
+		Assert.True(Pump(() => Game.MailMgr.GetGroupIsOpenedByType(SocialHandlers.SYSTEM_GROUP, 0) == 1));
+		long mail = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.SYSTEM_GROUP, 0)].GroupMail.mails[0].id;
+		CityScreens();
+		MailInfoWar report = Screen<MailInfoWar>();
+		report.MailId = mail;
+		report.OnClickShareBtn();
+		Assert.True(Frames(() => Game.ChatMgr.AllianceChatList.Exists(m => m.mail_id == mail)));
+	}
+
+	/// <summary>A letter's translate button (MailPlayerInboxPlayerList.OnClickTranslation) shows its text, the one language's.</summary>
+	[Fact]
+	public void LetterTranslatedIntoItsOwnText()
+	{
+		long self = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		CityScreens();
+		Thread(self, "fair winds");
+		Assert.True(Frames(() => Game.MailMgr.GetGroupCountByType(SocialHandlers.PLAYER_GROUP, self) == 2));
+		S2CMaillInfo letter = Game.MailMgr.MailGroupList[Game.MailMgr.GetGroupKey(SocialHandlers.PLAYER_GROUP, self)].CurShowInfo;
+		MailPlayerInboxPlayerList row = Screen<MailPlayerInboxPlayerList>();
+		row.InitPlayerMail(letter);
+		row.DesLabel.text = string.Empty;
+		row.OnClickTranslation();
+		Assert.True(Frames(() => row.DesLabel.text == "fair winds"));
+	}
+
+	/// <summary>The flag panel's OK (RoleAttrbutFlagPanel.OnClickOk) with a flag chosen gives the role that flag.</summary>
+	[Fact]
+	public void CountryFlagChosen()
+	{
+		CityScreens();
+		// the panel's rows and flags, as its prefabs hold them
+		GameObject line = new GameObject("RoleAttrbutFlagRowLine");
+		GameObject item = StandInScene.CreateRoot("RoleAttrbutFlagItem", 1, typeof(RoleAttrbutFlagItem));
+		item.SetActive(true);
+		_Made.AddRange(new[] { line, item });
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/RoleAttrbutFlagRowLine"] = line;
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/RoleAttrbutFlagItem"] = item;
+		RoleAttrbutFlagPanel panel = Screen<RoleAttrbutFlagPanel>(p => p.SV.AddComponent<UIPanel>());
+		panel.InitFlag();
+		Array.Find(panel.ListTable.GetComponentsInChildren<RoleAttrbutFlagItem>(), f => f.CurContryCode == "US").gameObject.SendMessage("OnClick");
+		panel.OnClickOk();
+		Assert.True(Frames(() => Singleton<Game>.Instance.ClientRoleInfo.countryFlag == "US"));
+	}
+
+	/// <summary>The rate prompt's later button (CommentUI.ClickLaterBtn): the server puts the next prompt a day later.</summary>
+	[Fact]
+	public void RatePromptAsksAgainLater()
+	{
+		CityScreens();
+		CommentUI prompt = Screen<CommentUI>();
+		prompt.ClickLaterBtn();
+		Assert.True(Frames(() => Singleton<Game>.Instance.ClientRoleInfo.criticizeLaterCD > Game.GetServerTimeSeconds() / 1000));
+		Assert.Equal(SocialHandlers.COMMENT_LATER, Singleton<Game>.Instance.ClientRoleInfo.criticize);
+	}
+
+	/// <summary>Another role's commander button (RoleOtherAttrbute.ClickHeroBtn) opens its commander panel (RoleOtherHero) with its name and level.</summary>
+	[Fact]
+	public void AnotherCommanderShown()
+	{
+		long b = EnterGame("device-b");
+		Switch("device-a");
+		CityScreens();
+		RoleOtherAttrbute screen = OtherAttributes(b);
+		GameObject prefab = StandInScene.CreateRoot("RoleOtherHero", 1, typeof(RoleOtherHero));
+		prefab.SetActive(true);
+		_Made.Add(prefab);
+		GameAssetCache.CachePrefabs["Prefabs/RoleAttrbutePrefab/RoleOtherHero"] = prefab;
+		screen.gameObject.SendMessage("ClickHeroBtn");
+		RoleOtherHero hero = null;
+		Assert.True(Frames(() => (hero = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<RoleOtherHero>()) != null && hero.Level.text == "1"));
+		Assert.Equal("Commander" + b, hero.HeroName.text);
+	}
+
+	/// <summary>
+	/// The track button of another role's city popup on the map (WorldLandCityUIInfo.OnTracking) finds the city
+	/// and opens the tracker's window (ItemSingle), whose button tracks it for the item's gold: the watch tower
+	/// lists the track at the city.
+	/// </summary>
+	[Fact]
+	public void TrackedCityListedInTheWatchTower()
+	{
+		long b = EnterGame("device-b");
+		PBPoint city = Singleton<Game>.Instance.ClientRoleInfo.point;
+		Switch("device-a");
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		CityScreens();
+		WorldLandCityUIInfo popup = Screen<WorldLandCityUIInfo>(p => p.RallyBtn.AddComponent<UIButton>(), typeof(ItemSingle));
+		popup.InitNet(new PBRss { point = city, type = 5, roleId = b, roleName = "Commander" + b });
+		popup.OnTracking();
+		ItemSingle tracker = null;
+		Assert.True(Frames(() => (tracker = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ItemSingle>()) != null));
+		long gold = role.gold - int.Parse(tracker.CostNum.text.Replace(",", string.Empty));
+		tracker.gameObject.SendMessage("ClickUseItem");
+		S2CWatchInfo watch = null;
+		Assert.True(Frames(() => (watch = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(b, SocialHandlers.WATCH_TRACK)) != null));
+		Assert.Equal(city.x, watch.track.point.x);
+		Assert.Equal("Commander" + b, watch.track.name);
+		Assert.Equal(gold, role.gold);
 	}
 }
