@@ -1252,8 +1252,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The role's city leaves its land for a free one as a teleport moves it, without its cost (PlaceCity's free
-		/// land): the old land removed for every role, the new one told to the others, the role told its S2CTeleport.
+		/// The role's city leaves its land for another free one as a teleport moves it, without its cost (PlaceCity's
+		/// free land): the new one told to the other roles, the old land removed for every role, the role told its S2CTeleport.
 		/// </summary>
 		public static void Expel(Shared world, long roleId)
 		{
@@ -1264,12 +1264,14 @@ namespace GameServer
 				{
 					return;
 				}
+				// placed while its old land is still held, so elsewhere
 				PBRoleInfo role = city._Role;
-				world.Lands.Remove(Key(role.point.x, role.point.y));
-				Push(role.role_id, S2C_ActionEnumEnum.S2CWorldLandRemove, role.point);
-				city.Tell(role, S2C_ActionEnumEnum.S2CWorldLandRemove, role.point);
+				PBPoint old = role.point;
 				role.point = null;
 				city.PlaceCity(role);
+				world.Lands.Remove(Key(old.x, old.y));
+				Push(role.role_id, S2C_ActionEnumEnum.S2CWorldLandRemove, old);
+				city.Tell(role, S2C_ActionEnumEnum.S2CWorldLandRemove, old);
 				Push(role.role_id, S2C_ActionEnumEnum.S2CTeleport, new S2CTeleport { rss = city.City(role) });
 			}
 		}

@@ -9,7 +9,9 @@
 // rooms and their members, contacts and the block list, the alliance (create, join, members, help, gifts, store,
 // science and its donation rank and cooldown, the tower placed and moved on the map, the boss summoned and its
 // window), the role's name and avatar, and the managers' own rules; mails read, claimed and paged by the screen,
-// a report shared, a letter translated, the flag, the rate prompt, another's commander, a city tracked.
+// a report shared, a letter translated, the flag, the rate prompt, another's commander, a city tracked; the
+// alliance's block list, invitations, another's members, statistics, comment wall, event log, quick join, a gift
+// claimed told to the other member, and the tower popup's ask for a city near it.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -1640,5 +1642,227 @@ public class SocialTests : GameSession
 		Assert.Equal(city.x, watch.track.point.x);
 		Assert.Equal("Commander" + b, watch.track.name);
 		Assert.Equal(gold, role.gold);
+	}
+
+	/// <summary>
+	/// The leader's block button on a player's row (AllianceManageInvitesList, as the block screen lists a found
+	/// player) blocks him: the block screen (AllianceBlackManage) lists him, and his join is refused.
+	/// </summary>
+	[Fact]
+	public void BlockedPlayerListedAndKeptOut()
+	{
+		long b = EnterGame("device-b");
+		Switch("device-a");
+		Assert.True(GameSendMsg.C2SCreatAlliance("Iron Fleet", "IF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.name == "Iron Fleet"));
+		long id = Game.AlliancesMgr.AllianceInfo.id;
+		CityScreens();
+		AllianceManageInvitesList found = Screen<AllianceManageInvitesList>();
+		found.InitManageInvitesList(new PBPlayerInfo { role_id = b, role_name = "Commander" + b }, (int)ManageInviteListType.ManageBlack);
+		found.gameObject.SendMessage("ClickOkBtn");
+		AnsweredSoFar();
+		GameObject row = StandInScene.CreateRoot("AllianceManageInvitesList", 1, typeof(AllianceManageInvitesList), typeof(UIDragScrollView));
+		row.SetActive(true);
+		_Made.Add(row);
+		GameAssetCache.CachePrefabs["Prefabs/Alliance/AllianceManageInvitesList"] = row;
+		AllianceBlackManage blocks = Screen<AllianceBlackManage>(m =>
+		{
+			new GameObject("Title").AddComponent<CommonUITitleSmall>().transform.SetParent(m.transform, false);
+			m.BlackPlayerParents.AddComponent<UITable>();
+			m.BlackPlayerParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+		});
+		Assert.True(Frames(() => Array.Exists(blocks.BlackPlayerParents.GetComponentsInChildren<AllianceManageInvitesList>(), r => r.RoleId == b)));
+
+		Beside("device-b", () =>
+		{
+			Assert.True(GameSendMsg.C2SAllianceJoin(id));
+			AnsweredSoFar();
+			Assert.False(Game.AlliancesMgr.AllianceState);
+		});
+	}
+
+	/// <summary>
+	/// The leader's invite button on a found player's row (AllianceManageInvitesList) invites him: the leader's sent
+	/// invitations hold him; the invited player's join screen (AllianceJoinUI, its invitations tab) lists the
+	/// alliance, which he joins at once although it recruits by approval.
+	/// </summary>
+	[Fact]
+	public void InvitedPlayerJoinsAtOnce()
+	{
+		long b = EnterGame("device-b");
+		Switch("device-a");
+		Assert.True(GameSendMsg.C2SCreatAlliance("Gold Fleet", "GF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.name == "Gold Fleet"));
+		long id = Game.AlliancesMgr.AllianceInfo.id;
+		Assert.True(GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.recruit_state == 1));
+		CityScreens();
+		AllianceManageInvitesList found = Screen<AllianceManageInvitesList>();
+		found.InitManageInvitesList(new PBPlayerInfo { role_id = b, role_name = "Commander" + b }, (int)ManageInviteListType.SearchAPlayer);
+		found.gameObject.SendMessage("OnClickInviteBtn");
+		AnsweredSoFar();
+		Assert.True(GameSendMsg.AllianceGetSentInvitedList());
+		Assert.True(Pump(() => Game.AlliancesMgr.SentInvites.Exists(p => p.role_id == b)));
+
+		Switch("device-b");
+		CityScreens();
+		AllianceJoinUI join = Screen<AllianceJoinUI>(j =>
+		{
+			j.InviteParents.AddComponent<UITable>();
+			j.JoinListParents.AddComponent<UITable>();
+			j.JoinListParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+		}, typeof(AllianceJoinList));
+		// the join tab's list, as it opens, then the invitations tab
+		join.Initial();
+		Assert.True(Frames(() => join.JoinListParents.GetComponentInChildren<AllianceJoinList>() != null));
+		join.gameObject.SendMessage("SelectInvitesBtn");
+		Assert.True(Frames(() => Array.Exists(join.InviteParents.GetComponentsInChildren<AllianceJoinList>(), r => r.gameObject.activeSelf)));
+		Assert.True(GameSendMsg.C2SAllianceJoin(id));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.id == id));
+	}
+
+	/// <summary>Another alliance's information (AllianceInformation) lists its members (its members button): the other window (AllianceMemberOther) shows its leader.</summary>
+	[Fact]
+	public void AnotherAlliancesMembersListed()
+	{
+		CityScreens();
+		AllianceInformation information = Screen<AllianceInformation>(InformationPrefab);
+		information.InitAllianceInfo(new PBAlliance { id = SocialHandlers.OLD_ALLIANCE_ID, name = "Harbor Guard" }, 1);
+		// the members window's prefab: its rank sections' toggles and tables
+		GameObject prefab = StandInScene.CreateRoot("AllianceMemberOther", 2, typeof(AllianceMember));
+		AllianceMember window = prefab.GetComponent<AllianceMember>();
+		Array.ForEach(new[] { window.Rank1MoreMember, window.Rank2MoreMember, window.Rank3MoreMember, window.Rank4MoreMember, window.Rank5MoreMember }, t => t.AddComponent<UIPlayTween>());
+		Array.ForEach(new[] { window.MemberList1Parents, window.MemberList2Parents, window.MemberList3Parents, window.MemberList4Parents }, t => t.AddComponent<UITable>());
+		_Made.Add(prefab);
+		GameAssetCache.CachePrefabs["Prefabs/Alliance/AllianceMemberOther"] = prefab;
+		information.gameObject.SendMessage("ClickMember");
+		AllianceMember members = null;
+		Assert.True(Frames(() => (members = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<AllianceMember>()) != null && members.Rank5NumLabel.text == "1"));
+		Assert.Equal("Admiral", members.MemberLeader.NameLab.text);
+	}
+
+	/// <summary>
+	/// An alliance's statistics (AllianceSummaryStats, as its information's stats button opens it) sum its
+	/// members' stats (the joined role's building power among them) and give its places among the alliances.
+	/// </summary>
+	[Fact]
+	public void AllianceStatisticsSumTheMembers()
+	{
+		JoinOldAlliance();
+		Dictionary<int, long> data = Singleton<Game>.Instance.RoleData;
+		Assert.True(Pump(() => data[RoleDatas.BUILDING_POWER] > 0));
+		CityScreens();
+		AllianceSummaryStats stats = Screen<AllianceSummaryStats>(s => s.UIGrideObj.AddComponent<UITable>(), typeof(RoleAttrbuteList));
+		stats.InitAllianceStatInfo(SocialHandlers.OLD_ALLIANCE_ID, 0, 1);
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceRanking.Count > 0));
+		Assert.Equal(0, Game.AlliancesMgr.AllianceRanking[RoleDatas.BUILDING_POWER]);
+		Assert.Equal(data[RoleDatas.BUILDING_POWER], Game.AlliancesMgr.AllianceSummaryStats[RoleDatas.BUILDING_POWER]);
+	}
+
+	/// <summary>
+	/// A comment posted on an alliance's wall (AllianceLeaveMessageInput's button) closes the input, and the open
+	/// wall (AllianceLeaveMessage) lists it under the poster's name.
+	/// </summary>
+	[Fact]
+	public void CommentPostedOnTheWall()
+	{
+		CityScreens();
+		AllianceLeaveMessage wall = Screen<AllianceLeaveMessage>(w =>
+		{
+			new GameObject("Title").AddComponent<CommonUITitleSmall>().transform.SetParent(w.transform, false);
+			w.LeaveMessageParents.AddComponent<UITable>();
+			w.LeaveMessageParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+		}, typeof(AllianceLeaveMessageList));
+		AllianceLeaveMessageInput input = Screen<AllianceLeaveMessageInput>();
+		input.InitInfo(SocialHandlers.OLD_ALLIANCE_ID, wall.gameObject);
+		input.LeaveMessageInput.value = "fair seas to you";
+		input.gameObject.SendMessage("ClickMessageBtnBtn");
+		Assert.True(Frames(() => wall.AllianceComment.Exists(c => c.message == "fair seas to you")));
+		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name, wall.AllianceComment[0].save_role_name);
+	}
+
+	/// <summary>The alliance's event panel (AllianceEvent, as the alliance screen's toggle opens it) lists the role's join, its AllianceInfo text with his name.</summary>
+	[Fact]
+	public void EventLogListsTheJoin()
+	{
+		JoinOldAlliance();
+		CityScreens();
+		AllianceEvent events = Screen<AllianceEvent>(e => e.EventMessageParent.AddComponent<UIWrapContent>(), typeof(AllianceEventMsgList));
+		events.InitC2SGetCommrnList(SocialHandlers.OLD_ALLIANCE_ID, null);
+		Assert.True(Frames(() => events.AllianceEventList.Exists(e => e.event_id == SocialHandlers.EVENT_JOINED)));
+		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name + " joined the alliance.", string.Format(ExlField_AllianceInfo.GetText(SocialHandlers.EVENT_JOINED), events.AllianceEventList[0].@params[0]));
+	}
+
+	/// <summary>The join screen's quick join (AllianceJoinUI.OnClickQuickJoinButton) joins the alliance open to all.</summary>
+	[Fact]
+	public void QuickJoinFindsAnOpenAlliance()
+	{
+		CityScreens();
+		AllianceJoinUI join = Screen<AllianceJoinUI>(j =>
+		{
+			j.InviteParents.AddComponent<UITable>();
+			j.JoinListParents.AddComponent<UITable>();
+			j.JoinListParents.transform.parent.gameObject.AddComponent<UIScrollView>();
+		}, typeof(AllianceJoinList));
+		join.OnClickQuickJoinButton();
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID));
+	}
+
+	/// <summary>
+	/// A gift one member claims (its row's button, AllianceGiftsList) raises the alliance's gift experience, which
+	/// the other member in the game is told; his own claim of it, from the row he still shows, is refused with its tip.
+	/// </summary>
+	[Fact]
+	public void ClaimedGiftToldToTheOthersWhoseClaimIsRefused()
+	{
+		JoinOldAlliance();
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_GIFTS));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.gifts.Exists(g => g.state == (int)GiftState.CAN_GET)));
+		PBAllianceGift gift = Game.AlliancesMgr.AllianceInfo.gifts.Find(g => g.state == (int)GiftState.CAN_GET);
+		Beside("device-a", () =>
+		{
+			Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+			CityScreens();
+			AllianceGiftsList claim = Screen<AllianceGiftsList>();
+			claim.InitAllianceGiftsList(gift);
+			claim.gameObject.SendMessage("ClickStateBtn");
+			Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo.gift_exp > 0));
+		});
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.gift_exp > 0 && Game.AlliancesMgr.AllianceInfo.gift_level == 2));
+		CityScreens();
+		AllianceGiftsList row = Screen<AllianceGiftsList>();
+		row.InitAllianceGiftsList(gift);
+		row.gameObject.SendMessage("ClickStateBtn");
+		string refused = ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(SocialHandlers.GIFT_GONE).GetRowField(ExlField_Cue.CueText).ToString());
+		Assert.True(Frames(() => ErrorText() == refused));
+	}
+
+	/// <summary>
+	/// The popup of another role's city inside the alliance tower's range (WorldResInfo) asks for its power and
+	/// logout time, then builds its buttons: the role is in the game, so the expel button stays hidden.
+	/// </summary>
+	[Fact]
+	public void TowerPopupAsksForACityNearIt()
+	{
+		long b = EnterGame("device-b");
+		PBPoint city = Singleton<Game>.Instance.ClientRoleInfo.point;
+		Switch("device-a");
+		Assert.True(GameSendMsg.C2SCreatAlliance("Watch Fleet", "WF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.name == "Watch Fleet"));
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = city.x, y = city.y + 1 }));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null));
+		CityScreens();
+		WorldResInfo popup = Screen<WorldResInfo>(w => w.ButtonTP = Array.ConvertAll(new int[35], i =>
+		{
+			TweenPosition button = new GameObject("Button").AddComponent<TweenPosition>();
+			button.transform.SetParent(w.transform, false);
+			return button;
+		}));
+		PBRss land = new PBRss { point = city, type = 5, roleId = b, roleName = "Commander" + b };
+		popup.gameObject.SetActive(true);
+		popup.InitResInfo(new WorldLandData { xIndex = (short)city.x, yIndex = (short)city.y, res = land }, land);
+		Assert.True(Frames(() => Array.Exists(popup.ButtonTP, t => t.gameObject.activeSelf)));
+		Assert.False(popup.ButtonTP[30].gameObject.activeSelf);
 	}
 }
