@@ -108,6 +108,7 @@ namespace GameServer
 		public StandInServer(Action<string> log)
 		{
 			_Log = log;
+			_Social.World = _World;
 			_Requests[C2S_ActionEnumEnum.C2S_CHECK_VERSION_NEW] = CheckVersion;
 			_Requests[C2S_ActionEnumEnum.C2S_LOGIN] = (c, b) => Login(c, b, S2C_ActionEnumEnum.LoginGameServer_bw);
 			_Requests[C2S_ActionEnumEnum.C2S_GAME_LOGIN] = (c, b) => Login(c, b, S2C_ActionEnumEnum.LoginGameServer_New);
@@ -279,6 +280,7 @@ namespace GameServer
 			}
 			lock (_GameClients) _GameClients.Remove(client);
 			lock (_InGame) _InGame.RemoveAll(c => c.Stream == connection.Stream);
+			if (connection.Role != null) connection.Role.logoutTime = Now();
 			_Log(who + " closed");
 		}
 
@@ -445,7 +447,7 @@ namespace GameServer
 			queues.queueTimeList.AddRange(client.Account.EventsShop.QueueTimes());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameQueueTimes, queues);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTroop, client.Account.Fleet.Wounded());
-			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, new S2CTrack());
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, _Social.Tracks(role));
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, client.Account.CityUi.NewGuide());
 			// the switches of the modules, then what their managers start from: the login rewards
 			// (the login counted among the thirty login days), the egg draws' configuration, the
@@ -601,7 +603,7 @@ namespace GameServer
 			}
 			if (holder != null)
 			{
-				Send(client, S2C_ActionEnumEnum.S2CAccountBindErrcode, new S2CAccountErrCode { code = request.type - 3, bindName = request.account_id });
+				Send(client, S2C_ActionEnumEnum.S2CAccountBindErrcode, new S2CAccountErrCode { code = request.type - 3, loginName = request.account_id, bindName = holder.Roles.ContainsKey(SERVER_ID) ? holder.Roles[SERVER_ID].city_name : holder.UserId.ToString() });
 				return;
 			}
 			Send(client, S2C_ActionEnumEnum.s2cAccountTypeBind, new S2CAccountTypeInfo { type = request.type });
