@@ -6,7 +6,8 @@
 // GeniusIntegration cost), the appraisal (its item, else its gold: GameConfig 215; its module
 // and the fuse's switched on), the clone (GameConfig 224's count of the item chosen; the talent
 // left as it is), the daily refresh and the power area's show (any role's that came
-// for its talents); items are the events part's bag's (AddItems).
+// for its talents), the talent ranking (every role's talents, by talent then level, a page at a time)
+// and a building's unlock (kept, so the next entry shows it open); items are the events part's bag's (AddItems).
 // Talent(request id, body, role) gives the replies.
 using System;
 using System.Collections.Generic;
@@ -39,6 +40,8 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_PECULIAR_MEMBER_UPG_UP,
 			C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_REFRESH,
 			C2S_ActionEnumEnum.C2S_PECULIAR_SHOW,
+			C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_RANKING,
+			C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_UNLOCK,
 		};
 
 		/// <summary>
@@ -244,9 +247,61 @@ namespace GameServer
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2COtherRolePowerArea, shown));
 						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_GENIUS_RANKING:
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetGeniusRanking, Ranking(Read<C2SPeculiarGeniusRanking>(body))));
+						break;
+					case C2S_ActionEnumEnum.C2S_PECULIAR_BUILD_UNLOCK:
+						// the building's item opens it once its AbilityAreaBuiding prerequisite (PrepositionID,
+						// PrepositionLv) stands; kept for the next entry, no answer (the item shows it open)
+						PBPeculiarBuildInfo opened = Building(Read<C2SPeculiarBuildUnlock>(body).buildId);
+						int before = opened == null ? -1 : ExlField_AbilityAreaBuiding.GetPrepositionIDByBuildingID(opened.buildId);
+						PBPeculiarBuildInfo prerequisite = Building(before);
+						if (opened != null && (before == -1 || prerequisite != null && prerequisite.buildLevel >= ExlField_AbilityAreaBuiding.GetPrepositionLvByBuildingID(opened.buildId)))
+						{
+							opened.buildState = 1;
+						}
+						break;
 				}
 			}
 			return replies;
+		}
+
+		/// <summary>
+		/// The talent ranking's page (PowerAreaPandectUI: page from 1, pageCount talents a page): the
+		/// talents of every role's power area, by talent, then level, each with its role's name and
+		/// alliance; pageCount goes back as the page's size, from which the screen counts the ranks.
+		/// </summary>
+		private S2CPeculiarGeniusRanking Ranking(C2SPeculiarGeniusRanking asked)
+		{
+			List<PBPeculiarGeniusRanker> all = new List<PBPeculiarGeniusRanker>();
+			foreach (KeyValuePair<long, S2CPeculiarInfo> area in _World.PowerAreas)
+			{
+				WorldWarHandlers owner;
+				_World.Cities.TryGetValue(area.Key, out owner);
+				PBRoleInfo who = owner == null || owner._Role == null ? new PBRoleInfo() : owner._Role;
+				PBAlliance alliance = owner == null || owner.Alliance == null ? null : owner.Alliance();
+				alliance = alliance ?? new PBAlliance();
+				foreach (PBPeculiarBuildInfo building in area.Value.buildInfos)
+				{
+					foreach (PBPeculiarMemberInfo member in building.members)
+					{
+						all.Add(new PBPeculiarGeniusRanker
+						{
+							roleId = area.Key, memberId = member.memberId, buildId = building.buildId, geniusId = member.geniusId, geniusLine = member.geniusLine, level = member.level, talent = member.talent,
+							roleName = who.city_name, avater = who.avatar, avatarCustom = who.avatarCustom,
+							allianceId = alliance.id, allianceTag = alliance.tag, allianceName = alliance.name, allianceIcon = alliance.symbol,
+						});
+					}
+				}
+			}
+			all.Sort((a, b) => a.talent != b.talent ? b.talent.CompareTo(a.talent) : b.level.CompareTo(a.level));
+			int size = Math.Max(asked.pageCount, 1), page = Math.Max(asked.page, 1);
+			S2CPeculiarGeniusRanking ranking = new S2CPeculiarGeniusRanking { page = page, pageCount = size };
+			for (int i = (page - 1) * size; i < all.Count && i < page * size; i++)
+			{
+				ranking.ranking.Add(all[i]);
+			}
+			return ranking;
 		}
 
 		/// <summary>The fuse's cost: gold (resource 1), else the resource (Pay's ids), refused with the lacking one's code.</summary>

@@ -455,6 +455,17 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
+	/// Unlocks the power area (as the city's power area building does) and waits for its buildings in
+	/// PowerAreaMgr, whose list an earlier test's role left is emptied first, as a new role's.
+	/// </summary>
+	private static void UnlockPowerArea()
+	{
+		Game.PowerAreaMgr.InitBuildings(new S2CPeculiarInfo { roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id });
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(WorldWarHandlers.POWER_AREA_BUILDINGS[0]) != null));
+	}
+
+	/// <summary>
 	/// A talent found in a power area building is sent to train from the building's talent list
 	/// opened to train (PowerAreaHeroUI, its button): the building trains it from then on.
 	/// </summary>
@@ -462,8 +473,7 @@ public class WorldWarTests : GameSession
 	public void ATalentIsTrainedFromTheTalentList()
 	{
 		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
-		Assert.True(GameSendMsg.C2SUnlockPowerArea());
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		UnlockPowerArea();
 		Assert.True(GameSendMsg.C2SFindHero(building));
 		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
 		PBPeculiarMemberInfo found = Game.PowerAreaMgr.GetBuildingInfo(building).members[0];
@@ -480,18 +490,28 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// A talent's clone: the detail screen's clone button (PowerAreaHeroDetailUI.ClickGeniusReproductionBtn)
-	/// opens the clone window (GeniusReproductionUI) on the talent's GeniusClone items, the first chosen;
-	/// its button takes GameConfig 224's count of it from the bag. With none left, it is refused.
+	/// A talent's clone: a talent trained to the highest level a talent reaches (3, its building
+	/// raised twice for the role's oil, the training sped up with three 5-minute items) shows the
+	/// detail screen's clone button (PowerAreaHeroDetailUI.InitGeniusCloneBtn, from GameConfig 224's
+	/// level); the button (ClickGeniusReproductionBtn) opens the clone window (GeniusReproductionUI) on
+	/// the talent's GeniusClone items, the first chosen; its OK takes GameConfig 224's count of it from
+	/// the bag. With none left, the window's own check refuses it (-10106) and sends nothing: the
+	/// window stays open.
 	/// </summary>
 	[Fact]
 	public void ATalentIsClonedForItsItem()
 	{
 		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
-		Assert.True(GameSendMsg.C2SUnlockPowerArea());
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != null));
+		UnlockPowerArea();
+		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
+		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
 		Assert.True(GameSendMsg.C2SFindHero(building));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).buildLevel == 3 && Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
+		Assert.True(GameSendMsg.C2SExperenceHeroNew(building, Game.PowerAreaMgr.GetBuildingInfo(building).members[0].memberId));
+		Assert.True(GMCommon.Execute("additem 2001 3"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 3 && Game.PowerAreaMgr.GetBuildingInfo(building).upgradeId != 0));
+		Assert.True(GameSendMsg.C2SUpgradeHeroSpeedUp(building, 2001, 3));
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members[0].level == 3));
 		int item = int.Parse(ExlDataMgr.GeniusClone.GetRowByIndex(0).GetRowField(ExlField_GeniusClone.ItemGroup).ToString());
 		Assert.True(GMCommon.Execute("additem " + item + " 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == 1));
@@ -507,6 +527,7 @@ public class WorldWarTests : GameSession
 			Array.ForEach(ui.HeroBuffer, b => b.transform.parent = detail.transform);
 			detail.SetActive(true);
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			Assert.True(ui.BottomBtns2.ObjGeniusCloneBtn.activeSelf);
 			ui.ClickGeniusReproductionBtn();
 			GeniusReproductionUI clone = WorldUIMain.Instance.GetComponentInChildren<GeniusReproductionUI>(true);
 			Assert.StartsWith("Use Talent Gene to give this officer a level 1 copy of the talent ", clone.ItemDes.text);
@@ -515,9 +536,66 @@ public class WorldWarTests : GameSession
 			ui.ClickGeniusReproductionBtn();
 			clone.ClickOK();
 			Assert.Equal(ExlField_Cue.GetMessageById(Replies.NO_ITEMS), ErrorText());
+			Assert.True(clone.gameObject.activeSelf);
 			UnityEngine.Object.DestroyImmediate(detail);
 		}, "Prefabs/PowerArea/GeniusReproduction", new[] { typeof(GeniusReproductionUI) }, "Prefabs/PowerArea/GeniusReproductionItem", new[] { typeof(GeniusReproductionItem) },
 			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>
+	/// The power area overview's ranking tab (PowerAreaPandectUI.ClickRankObj) lists every role's
+	/// talents, a page at a time: the role's two talents, found in two buildings, each under the role's
+	/// name, the first with the first medal.
+	/// </summary>
+	[Fact]
+	public void TheTalentRankingListsEveryBuildingsTalents()
+	{
+		int[] buildings = { WorldWarHandlers.POWER_AREA_BUILDINGS[0], WorldWarHandlers.POWER_AREA_BUILDINGS[1] };
+		UnlockPowerArea();
+		Array.ForEach(buildings, b => Assert.True(GameSendMsg.C2SFindHero(b)));
+		Assert.True(Pump(() => Array.TrueForAll(buildings, b => Game.PowerAreaMgr.GetBuildingInfo(b).members.Count == 1)));
+		WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("PowerAreaPandectUI", 2, typeof(PowerAreaPandectUI));
+			screen.SetActive(true);
+			PowerAreaPandectUI overview = screen.GetComponent<PowerAreaPandectUI>();
+			// the tabs' labels, as the prefab holds them
+			overview.BtnLabel = new UILabel[0];
+			overview.ClickRankObj();
+			Assert.True(Pump(() => overview.RankTable.GetComponentsInChildren<PowerAreaPandectRankItem>().Length == 2));
+			PowerAreaPandectRankItem[] rows = overview.RankTable.GetComponentsInChildren<PowerAreaPandectRankItem>();
+			Assert.All(rows, row => Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name, row.PlayerName.text));
+			Assert.All(rows, row => Assert.True(row.SelfObj.activeSelf));
+			Assert.Equal("paihang1", rows[0].RankSpr.spriteName);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/PowerArea/PowerAreaPandectRankItem", new[] { typeof(PowerAreaPandectRankItem) });
+	}
+
+	/// <summary>
+	/// A locked power area building's item (PowerAreaBuiildingItem.OnClick) opens it and tells the
+	/// server, which keeps it open: the power area given again, as the next entry asks for it, shows
+	/// the building unlocked.
+	/// </summary>
+	[Fact]
+	public void AnUnlockedPowerAreaBuildingStaysUnlocked()
+	{
+		int building = WorldWarHandlers.POWER_AREA_BUILDINGS[0];
+		UnlockPowerArea();
+		PBPeculiarBuildInfo locked = Game.PowerAreaMgr.GetBuildingInfo(building);
+		Assert.Equal(0, locked.buildState);
+		WithWorldWindows(() =>
+		{
+			GameObject item = StandInScene.CreateRoot("PowerAreaBuiildingItem", 2, typeof(PowerAreaBuiildingItem));
+			item.SetActive(true);
+			PowerAreaBuiildingItem ui = item.GetComponent<PowerAreaBuiildingItem>();
+			ui.InitPowerAreaBuiildingItem(locked);
+			ui.OnClick();
+			UnityEngine.Object.DestroyImmediate(item);
+		}, "Prefabs/PowerArea/PowerAreaState", new[] { typeof(PowerAreaState) },
+			"X_particle/prefabs/ui_jiesuojianzhu", new[] { typeof(ParticleSystem) }, "X_particle/prefabs/tx_jiesuo_jianzhu", new[] { typeof(ParticleSystem) });
+		Assert.True(GameSendMsg.C2SUnlockPowerArea());
+		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building) != locked));
+		Assert.Equal(1, Game.PowerAreaMgr.GetBuildingInfo(building).buildState);
 	}
 
 	/// <summary>
