@@ -1,5 +1,6 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role, its building
-// queues and their costs (gold, resources, speed-up items, the one-key speed-up's), the resources its buildings produce and
+// queues and their costs (gold, resources, speed-up items, the one-key speed-up's), a queue's cancel (its building as it
+// was, its resources given back), the resources its buildings produce and
 // resource items give, the buffs of used items, the city's defence and its fire, the main quests
 // and chapter tasks that its buildings fulfil and their rewards, the tutorial steps done, and the
 // GM commands. Answer(request id, body, role) gives the replies (reply id, message) of one request,
@@ -18,8 +19,11 @@ namespace GameServer
 		/// <summary>Seconds a building takes per level it goes to where its upgrade table has none.</summary>
 		public const int BUILD_SECONDS_PER_LEVEL = 60;
 
-		/// <summary>The error code of a refused build or upgrade (GameProcessMsg.S2CErrorCode).</summary>
-		public const int BUILD_FAILED = -10100;
+		/// <summary>
+		/// The refusal of a timed job while the one builder works (Cue row): the client's own check
+		/// (CityBuildNeedChecker.CheckNeedQueueTime) turns the timed button off and has no code.
+		/// </summary>
+		public const int BUILDER_BUSY = -10107;
 
 		public static readonly int[] Requests =
 		{
@@ -30,6 +34,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS,
+			C2S_ActionEnumEnum.C2S_TIME_QUEUE_DELETE,
 			C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE,
 			C2S_ActionEnumEnum.C2S_GM_COMMAND,
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INFO,
@@ -463,6 +468,10 @@ namespace GameServer
 							Finish(pushed, replies);
 						}
 						break;
+					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_DELETE:
+						PBQueueTimeInfo cancelled = Read<PBQueueTimeInfo>(body);
+						Cancel(FindQueue(cancelled.type, cancelled.index), role, replies);
+						break;
 					case C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE:
 						// key -1 is a step report for the log (GameSendMsg.C2SAddNewGuide), not a guide
 						PBIntKeyValue step = Read<PBIntKeyValue>(body);
@@ -658,7 +667,7 @@ namespace GameServer
 			{
 				return false;
 			}
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BUILD_FAILED }));
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BUILDER_BUSY }));
 			return true;
 		}
 
@@ -808,6 +817,38 @@ namespace GameServer
 				QuestsDone(replies);
 				BoostsChanged(replies);
 			}
+		}
+
+		/// <summary>
+		/// A running building queue's cancel (the stop buttons of its bar, QueueTimeBuildList, and of the
+		/// city's queue rows, CommQueueTime): the queue goes; a land being built is empty again, one
+		/// being upgraded or taken down keeps its level; a build's or upgrade's resources (its level's
+		/// NeedNum_1..3, as Pay took them) come back.
+		/// </summary>
+		private void Cancel(PBQueueTimeInfo queue, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			S2CBuildingInfo building;
+			if (queue == null || !_Lands.TryGetValue(int.Parse(queue.args.values[0]), out building))
+			{
+				return;
+			}
+			_Queues.Remove(queue);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
+			for (int resource = 0; role != null && building.state != (int)EBuildingState.EREMOVEING && resource < NEED_COLUMNS.Length; resource++)
+			{
+				int paid = LevelValue(building.type, int.Parse(queue.args.values[2]), NEED_COLUMNS[resource], 0);
+				if (paid > 0)
+				{
+					ChangeResource(role, resource, paid, replies);
+				}
+			}
+			if (building.state == (int)EBuildingState.EBUILDING)
+			{
+				Empty(building, replies);
+				return;
+			}
+			building.state = (int)EBuildingState.ENORMAL;
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 		}
 
 		private void Empty(S2CBuildingInfo land, List<KeyValuePair<int, object>> replies)

@@ -1577,5 +1577,86 @@ namespace GameServer
 			_Bag[itemId] = num + add;
 			return Reply(S2C_ActionEnumEnum.S2CPBRoleItemCVEquip, new PBRoleItemCVEquip { itemId = itemId, num = num + add });
 		}
+
+		// The cancel of the fleet's time queues (C2S_TIME_QUEUE_DELETE, which StandInServer hands here before the city's).
+
+		/// <summary>
+		/// C2S_TIME_QUEUE_DELETE of the fleet's queues (the study list's delete button, QueueTimeStudyList; the stop
+		/// buttons of the queue bars, QueueTimeBuildList, CommQueueTime, QueueTimeBottomUI); null for the others (the
+		/// city's). The queue goes (S2CQueueTimeDelete) and what its start took comes back as its row says: a
+		/// research's and a warship unlock's resources (Skill, Unlock: NeedOil, NeedEnergy, NeedUranium), an
+		/// equipment forging's uranium (EquipmentMake NeedSilver), a plane's chip and materials (its AirPlaneMake
+		/// row's, as ChipItems takes them), a repair's warships to the wounded with their resources (the Ship rows'
+		/// Heal resources less the repair boost, as C2S_CURE takes them).
+		/// </summary>
+		public List<KeyValuePair<int, object>> Cancel(byte[] body, PBRoleInfo role)
+		{
+			PBQueueTimeInfo asked = Read<PBQueueTimeInfo>(body);
+			int type = asked.type;
+			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && type != (int)QueueTimeType.QUEUE_HEALING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
+			{
+				return null;
+			}
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				List<PBQueueTimeInfo> queues = type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues;
+				PBQueueTimeInfo queue = queues.Find(q => q.type == type && q.index == asked.index);
+				if (queue == null)
+				{
+					return replies;
+				}
+				queues.Remove(queue);
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
+				// oil, electricity, uranium
+				long[] back = new long[3];
+				ExlRow row = null;
+				if (type == (int)QueueTimeType.QUEUE_SCIENCE)
+				{
+					row = ExlField_Skill.GetSkillRowByTypeAndLevel(int.Parse(queue.args.values[0]), int.Parse(queue.args.values[1]));
+					back = row == null ? back : new long[] { Need(row, ExlField_Skill.NeedOil), Need(row, ExlField_Skill.NeedEnergy), Need(row, ExlField_Skill.NeedUranium) };
+				}
+				else if (type == (int)QueueTimeType.QUEUE_HEALING)
+				{
+					int off = Boost(BOOST_REPAIR_COST);
+					foreach (KeyValuePair<int, int> repairing in _Repairing)
+					{
+						_Wounded[repairing.Key] = CountOf(_Wounded, repairing.Key) + repairing.Value;
+						row = ExlDataMgr.Ship.GetRowById(repairing.Key);
+						for (int i = 0; row != null && i < back.Length; i++)
+						{
+							back[i] += Need(row, new int[] { ExlField_Ship.HealOil, ExlField_Ship.HealEnergy, ExlField_Ship.HealUranium }[i]) * repairing.Value * (10000 - off) / 10000;
+						}
+					}
+					_Repairing.Clear();
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CWound, Wounded()));
+					replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = 0 }));
+				}
+				else if (type == (int)QueueTimeType.QUEUE_FORGING && (row = ExlDataMgr.AirPlaneMake.GetRowById(int.Parse(queue.args.values[0]))) != null)
+				{
+					int[] items = ChipItems(row, int.Parse(queue.args.values[0]));
+					GiveItems(AddItems, items, items.Length, replies);
+				}
+				else if (type == (int)QueueTimeType.QUEUE_FORGING)
+				{
+					row = ExlDataMgr.EquipmentMake.GetRowById(int.Parse(queue.args.values[0]));
+					back[2] = row == null ? 0 : Need(row, ExlField_EquipMentMaking.NeedSilver);
+				}
+				else
+				{
+					row = ExlDataMgr.Unlock.GetRowById(int.Parse(queue.args.values[1]));
+					back = row == null ? back : new long[] { Need(row, ExlField_Unlock.NeedOil), Need(row, ExlField_Unlock.NeedEnergy), Need(row, ExlField_Unlock.NeedUranium) };
+				}
+				int[] resources = { OIL, ELECTRIC, URANIUM };
+				for (int i = 0; role != null && i < back.Length; i++)
+				{
+					if (back[i] > 0)
+					{
+						ChangeResource(role, resources[i], back[i], replies);
+					}
+				}
+			}
+			return replies;
+		}
 	}
 }

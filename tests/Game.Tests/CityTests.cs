@@ -2,7 +2,7 @@
 // bar, the defence window, the buff screen, the item window, the GM panel, the quest and chapter task
 // rows) and reply handlers (GameProcessMsg), against the game server stand-in's city part
 // (stubs/GameServer/CityUiHandlers): build (paid with gold or resources), speed-up, free finish,
-// upgrade and removal of a building, the one builder's queue, its finish with gold, a buff from an
+// upgrade and removal of a building, the one builder's queue (a busy builder's refusal), its finish with gold, a buff from an
 // item on the buff screen, resources produced and given by items, the main quests and chapter tasks
 // and their rewards, the city defence's repair, a burning wall put out, a GM command from the GmCmd
 // table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects.
@@ -198,6 +198,25 @@ public class CityTests : GameSession
 			Assert.True(Pump(() => Land(LAND + 1).level == 1));
 		});
 		Assert.Single(Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING));
+	}
+
+	/// <summary>
+	/// The demolish screen's timed button (BuildingDeconstructUI.OnBuildingDeconstruct, which does not
+	/// look at the builder) while a build runs: refused, the builder is busy (Cue -10107), and the
+	/// building stands as it was.
+	/// </summary>
+	[Fact]
+	public void TimedDemolitionWaitsForTheBusyBuilder()
+	{
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND, opt_type = 1 }));
+		Assert.True(Pump(() => Land(LAND).level == 1));
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.OilRig, land_id = LAND + 1, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue(LAND + 1) != null));
+		WithDemolishScreen(remove => remove.gameObject.SendMessage("OnBuildingDeconstruct"));
+		Assert.True(Pump(() => ErrorText() != null));
+		Assert.Equal("The builder is busy with another building.", ErrorText());
+		Assert.Equal((int)EBuildingState.ENORMAL, Land(LAND).state);
+		Assert.Null(BuildingQueue(LAND));
 	}
 
 	/// <summary>

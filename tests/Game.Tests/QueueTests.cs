@@ -1,7 +1,8 @@
 // The city's queues and the role's statistics through the game's own screens: the city's queue panel
 // (QueueTimeUI, its buttons CityTimeBt and their rows CityTimeInfoControl, each a QueueTimeCity of the
 // Slots and SlotsCount tables, and its march rows QueueTimeMarchInfo), the queue bar of a running job
-// (QueueTimeBuildList) and its finish button, the speed-up window (QueueTimeSpeedUp) that a row's
+// (QueueTimeBuildList) and its finish and stop buttons, the science queue's bar (QueueTimeStudyList) and its delete
+// button, the speed-up window (QueueTimeSpeedUp) that a row's
 // button opens, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the
 // RoleStats table), against the game server stand-in's city, fleet and world parts.
 using System;
@@ -385,5 +386,85 @@ public class QueueTests : GameSession
 			GameAssetCache.CachePrefabs.Remove("Prefabs/RoleAttrbutePrefab/HeroRoleAttrbuteList");
 			Array.ForEach(new[] { row, screen, power }, UnityEngine.Object.DestroyImmediate);
 		}
+	}
+
+	/// <summary>
+	/// The city's main screen (WorldUIMain, over which message boxes open) and the message box's
+	/// prefab (MessageBoxMgr), blank placeholders, while the test runs.
+	/// </summary>
+	private static void WithMessageBox(Action test)
+	{
+		GameObject box = StandInScene.CreateRoot("MessageBox", 1, typeof(MessageBoxMgr));
+		box.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		main.SetActive(true);
+		try
+		{
+			test();
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
+			Array.ForEach(new[] { main, box }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>The message box opened last over the city's main screen, its OK pressed: its message.</summary>
+	private static string ConfirmMessageBox()
+	{
+		MessageBoxMgr[] boxes = WorldUIMain.Instance.CenterCityUI.GetComponentsInChildren<MessageBoxMgr>(true);
+		boxes[boxes.Length - 1].gameObject.SendMessage("OnClickOK");
+		return boxes[boxes.Length - 1].Message;
+	}
+
+	/// <summary>
+	/// The stop button of a running build's queue bar (QueueTimeBuildList.ClickStopBtn) asks first;
+	/// its OK cancels the build: the queue goes, the bar closes, the land is empty again and the
+	/// electricity and oil that the factory's level 1 took (FactoryUP NeedNum_1, NeedNum_2) come back.
+	/// </summary>
+	[Fact]
+	public void StopButtonOfABuildsBarCancelsItAndGivesBackItsCost()
+	{
+		long electric = Singleton<Game>.Instance.ClientRoleInfo.electric, oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = LAND, opt_type = 0 }));
+		Assert.True(Pump(() => BuildingQueue() != null && Singleton<Game>.Instance.ClientRoleInfo.oil == oil - 300));
+		WithMessageBox(() =>
+		{
+			GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
+			bar.SetActive(true);
+			bar.GetComponent<QueueTimeBuildList>().InitQueueTimeBottomUI(QueueTimeType.QUEUE_BUILDING, BuildingQueue().index);
+			bar.SendMessage("ClickStopBtn");
+			Assert.Equal("Cancel this construction?", ConfirmMessageBox());
+			Assert.True(Pump(() => BuildingQueue() == null && Land(LAND).is_empty && Singleton<Game>.Instance.ClientRoleInfo.oil == oil));
+			Assert.Equal(electric, Singleton<Game>.Instance.ClientRoleInfo.electric);
+			Assert.False(bar.activeSelf);
+			UnityEngine.Object.DestroyImmediate(bar);
+		});
+	}
+
+	/// <summary>
+	/// The delete button of the science queue's bar (QueueTimeStudyList.ClickDeleteQueueTimeBtn) asks
+	/// first (Text 1579); its OK cancels the research (the fleet part's queue): the queue goes, the
+	/// level stays and the oil and electricity of its Skill row come back.
+	/// </summary>
+	[Fact]
+	public void DeleteButtonOfAResearchBarCancelsItAndGivesBackItsCost()
+	{
+		long electric = Singleton<Game>.Instance.ClientRoleInfo.electric, oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
+		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
+		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202) != null && Singleton<Game>.Instance.ClientRoleInfo.oil == oil - 100));
+		WithMessageBox(() =>
+		{
+			GameObject bar = StandInScene.CreateRoot("QueueTimeStudyList", 2, typeof(QueueTimeStudyList));
+			bar.SetActive(true);
+			bar.GetComponent<QueueTimeStudyList>().QueueTimeStudyInfo(QueueTimeType.QUEUE_SCIENCE);
+			bar.SendMessage("ClickDeleteQueueTimeBtn");
+			Assert.Equal("Are you sure you want to cancel?", ConfirmMessageBox());
+			Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(202) == null && Singleton<Game>.Instance.ClientRoleInfo.oil == oil));
+			Assert.Equal(electric, Singleton<Game>.Instance.ClientRoleInfo.electric);
+			Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
+			UnityEngine.Object.DestroyImmediate(bar);
+		});
 	}
 }
