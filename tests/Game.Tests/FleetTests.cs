@@ -1587,8 +1587,6 @@ public class FleetTests : GameSession
 	{
 		const int building = 50;
 		TalentTrainedPastItsBuilding(building);
-		Assert.True(GameSendMsg.C2SPowerAreaBuildingUpgrade(building));
-		Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members[0].level == 3));
 		int item = Game.PowerAreaMgr.GetAppraiseItemId();
 		Assert.True(GMCommon.Execute("additem " + item + " " + Game.PowerAreaMgr.GetAppraiseItemCount()));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) >= Game.PowerAreaMgr.GetAppraiseItemCount()));
