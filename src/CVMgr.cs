@@ -296,20 +296,23 @@ public partial class CVMgr
 		}
 	}
 
+	/// <summary>航母所装装备的技能：装备的位置（key）与其 EquipmentSkill 的 id（value）</summary>
 	public List<PBIntKeyValue> GetSkillIDbyCVProductID(int produceId)
+	{
+		return RoleAircraftCVEquipList.FindAll(e => e.produceId == produceId && ExlField_CVEquipment.GetSkillidById(e.itemId) > 0)
+			.ConvertAll(e => new PBIntKeyValue { key = e.pos, value = ExlField_CVEquipment.GetSkillidById(e.itemId) });
+	}
+
+	/// <summary>航母的技能（CVSkillType 的 id 与等级）</summary>
+	public List<PBIntKeyValue> GetCVSkillList(int produceId)
 	{
 		S2CAirCraftCarrier cv = GetCVInfoByProduceId(produceId);
 		return cv == null ? new List<PBIntKeyValue>() : cv.skill;
 	}
 
-	public List<PBIntKeyValue> GetCVSkillList(int produceId)
-	{
-		return GetSkillIDbyCVProductID(produceId);
-	}
-
 	public int GetSkillLv(int produceId, int skillId)
 	{
-		PBIntKeyValue skill = GetSkillIDbyCVProductID(produceId).Find(s => s.key == skillId);
+		PBIntKeyValue skill = GetCVSkillList(produceId).Find(s => s.key == skillId);
 		return skill == null ? 0 : skill.value;
 	}
 
@@ -317,7 +320,7 @@ public partial class CVMgr
 	public int GetCVSkillAdd(int produceId, int bonusId)
 	{
 		int add = 0;
-		foreach (PBIntKeyValue skill in GetSkillIDbyCVProductID(produceId))
+		foreach (PBIntKeyValue skill in GetCVSkillList(produceId))
 		{
 			ExlRow row = ExlDataMgr.CVSkillType.GetRowById(skill.key);
 			if (skill.value < 1 || row == null || (int)row.GetRowField(ExlField_CVSkillType.BonusId) != bonusId)

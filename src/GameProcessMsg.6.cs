@@ -784,6 +784,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     {
         S2CAirCraftCarrier data = DeSerializeProtocol<S2CAirCraftCarrier>(message);
         Game.CVMgr.CVInfoListAdd(data);
+        Game.GetCV(data);
     }
 
     /// <summary>
@@ -804,6 +805,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     {
         S2CAirCraftCarrier data = DeSerializeProtocol<S2CAirCraftCarrier>(message);
         Game.CVMgr.CVInfoListUpdate(data);
+        Game.CVInfoUpdate(data);
 
         Game.S2CCVBuyAndUp(data);
     }
@@ -894,6 +896,7 @@ public partial class GameProcessMsg : IGameProcess_bw
         PBIntKeyValue data = DeSerializeProtocol<PBIntKeyValue>(message);
 
         Game.CVMgr.CVReceiveUpdate(data);
+        Game.S2CCVReveice(data.key);
     }
     /// <summary>
     /// 航母购买计时
@@ -928,6 +931,7 @@ public partial class GameProcessMsg : IGameProcess_bw
         {
             S2CAirCraftCarrierProfile data = DeSerializeProtocol<S2CAirCraftCarrierProfile>(message);
             Game.CVMgr.CVProfile(data);
+            Game.S2CCVProfile(data);
         }
 
         /// <summary>

@@ -162,10 +162,10 @@ namespace GameServer
 		/// <summary>The bag type of items (Game.BackPackStaple: 1).</summary>
 		public const int BAG_ITEMS = 1;
 
-		/// <summary>The bag an item is kept in (Game.BackPackStaple): a plane's chip (an AirPlaneMake row) the chips' bag, a plane material (a Material row) the plane materials' bag, any other the items' bag.</summary>
+		/// <summary>The bag an item is kept in (Game.BackPackStaple): a plane's chip (an AirPlaneMake row) the chips' bag, a plane material (a Material row) the plane materials' bag, a carrier's piece the carrier pieces' bag, any other the items' bag.</summary>
 		public static int BagOf(int item)
 		{
-			return ExlDataMgr.AirPlaneMake.GetRowById(item) != null ? BackBagMgr.UPDATE_BAG_TYPE_AIR : ExlDataMgr.Material.GetRowById(item) != null ? BackBagMgr.UPDATE_BAG_TYPE_MATERIAL : BAG_ITEMS;
+			return ExlDataMgr.AirPlaneMake.GetRowById(item) != null ? BackBagMgr.UPDATE_BAG_TYPE_AIR : ExlDataMgr.Material.GetRowById(item) != null ? BackBagMgr.UPDATE_BAG_TYPE_MATERIAL : FleetHandlers.IsCarrierPiece(item) ? CVMgr.BAG_CV_PIECE : BAG_ITEMS;
 		}
 
 		/// <summary>ItemBox rows of the VIP items (ItemCommon.ItemArryType): each gives Arg1 VIP points, or Arg1 seconds of VIP.</summary>

@@ -2,13 +2,16 @@
 // the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
 // its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (in the dock's healing queue, ended by the
 // tick when due), its carriers (bought for their gold, class up to the last quality, the gold upgrade offer, hurt in their
-// formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale)
-// and their skins (the ones seen kept), its planes (made from their chips in the forging queue, refitted by their type),
+// formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale,
+// claimed from the carrier list up to their GetNum, traded for their pieces, their profile page's bonuses)
+// and their skins (the ones seen kept), its planes (made from their chips in the forging queue, refitted by their type, put on
+// the carriers' runway grids), the plane chips sold for uranium and the plane materials combined into the next tier,
 // the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
-// bag and on the carriers (level and quality up for their materials and resource), the research levels and queues, the
+// bag and on the carriers (level and quality up for their materials and resource; their skills used on a march for their
+// resource, each category then cooling down), the research levels and queues, the
 // unlocks and their queues, the submarines (made with their Sub row's buffs) and their buffs' smelt.
 // Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
-// WorkContent, GameConfig), taken from the role (the items from the events part's bag, AddItems),
+// WorkContent, AirPlaneMake, Material, EquipmentSkill, GameConfig), taken from the role (the items from the events part's bag, AddItems),
 // refused with the client's codes when short.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request and this state (Queue those of the time queues it holds); StandInServer sends them.
@@ -79,6 +82,13 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_CURE_OUT_TIME_END,
 			C2S_ActionEnumEnum.C2S_COLOR_QUALITY_UP_AIRCRAFTCARRIER,
 			C2S_ActionEnumEnum.C2S_BUY_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_RECEIVE_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_EXCHANGE_AIRCRAFTCARRIER,
+			C2S_ActionEnumEnum.C2S_AIRCRAFTCARRIER_PROFILE,
+			C2S_ActionEnumEnum.C2S_SELL_CHIP,
+			C2S_ActionEnumEnum.C2S_MATERIAL_COMBINE,
+			C2S_ActionEnumEnum.C2S_ARRANGE_BATTLEPLANE,
+			C2S_ActionEnumEnum.C2S_CVEQUIP_AIRCRAFT_USE_SKILL,
 			C2S_ActionEnumEnum.C2S_SHIP_SKIN_INFO,
 			C2S_ActionEnumEnum.C2S_SHIP_SKIN_BUY,
 			C2S_ActionEnumEnum.C2S_SHIP_SKIN_USE,
@@ -108,6 +118,15 @@ namespace GameServer
 		public const int UPGRADE_OFFER_HOURS = 72;
 		/// <summary>GameConfig rows: the carrier repair's gold a minute (Arg2), the gold carrier upgrade's discount (Arg1).</summary>
 		public const int CONFIG_CV_CURE_GOLD = 73, CONFIG_CV_UPGRADE_DISCOUNT = 103;
+
+		/// <summary>The most carriers a role has (the carrier list's exchange refuses more with CARRIERS_FULL, as its item does).</summary>
+		public const int MAX_CARRIERS = 20;
+		/// <summary>The carrier list item's refusals: too many carriers, too few pieces (CVResearchList.OnClick2).</summary>
+		public const int CARRIERS_FULL = -19310, TOO_FEW_PIECES = -19304;
+		/// <summary>The runway grids of a carrier (the formation screen's three plane slots, DockFormationInfo.OnClickDeplayPlaneBtn1..3).</summary>
+		public const int RUNWAYS = 3;
+		/// <summary>GameConfig row of the plane material combine: Arg1 of a material used, Arg2 of the next made a combine (AirMaterialInfo.SetNum).</summary>
+		public const int CONFIG_MATERIAL_COMBINE = 55;
 
 		/// <summary>The item the carrier skill reset takes (its box, CVSkillPanel.ClickResetBtn, shows it), else its gold.</summary>
 		public const int RESET_SKILL_ITEM = 14;
@@ -160,6 +179,10 @@ namespace GameServer
 		/// <summary>A submarine's smelted buffs, waiting for the replace (by the sub's produce id).</summary>
 		private readonly Dictionary<int, List<PBRanDataBuff>> _Smelted = new Dictionary<int, List<PBRanDataBuff>>();
 		private readonly Random _Random = new Random();
+		/// <summary>The carriers of the list claimed, by kind (CVData id), up to the kind's GetNum.</summary>
+		private readonly Dictionary<int, int> _Received = new Dictionary<int, int>();
+		/// <summary>The cool-downs of the carrier equipment skills used, one per carrier and skill category.</summary>
+		private readonly List<PBRoleAircraftCVEquipSkill> _SkillCds = new List<PBRoleAircraftCVEquipSkill>();
 
 		public FleetHandlers()
 		{
@@ -854,6 +877,78 @@ namespace GameServer
 						ExlRow madeRow = ExlDataMgr.AirPlane.GetRowById(madePlane);
 						replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)((long)(int)chip.GetRowField(ExlField_AirPlaneMake.OriginalTime) * 10000 / (10000 + Boost((int)BoostsType.AIR_MAKE))), make.key.ToString(), madePlane.ToString(), madeRow == null ? string.Empty : madeRow.GetRowField(ExlField_AirPlane.PlaneName).ToString()));
 						break;
+					case C2S_ActionEnumEnum.C2S_SELL_CHIP:
+						// plane chips (AirPlaneMake rows) sold for their Sell each, in uranium, the plane
+						// factory's resource (the sale window shows "+Sell")
+						PBIntKeyValue sale = Read<PBIntKeyValue>(body);
+						ExlRow saleRow = ExlDataMgr.AirPlaneMake.GetRowById(sale.key);
+						if (saleRow != null && role != null && sale.value > 0 && TakeItems(AddItems, new int[] { sale.key, sale.value }, NO_ITEMS, replies))
+						{
+							ChangeResource(role, URANIUM, (long)(int)saleRow.GetRowField(ExlField_AirPlaneMake.Sell) * sale.value, replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_MATERIAL_COMBINE:
+						// combines of a plane material (key, the count in value): GameConfig 55's Arg1 of it
+						// each for Arg2 of its Material row's CombineID, as the combine window counts them
+						PBIntKeyValue combine = Read<PBIntKeyValue>(body);
+						ExlRow material = ExlDataMgr.Material.GetRowById(combine.key);
+						int combined = material == null ? 0 : (int)material.GetRowField(ExlField_Material.CombineID);
+						int perCombine, made;
+						if (combined > 0 && ExlDataMgr.Material.GetRowById(combined) != null && combine.value > 0 && int.TryParse(ExlField_GameConfig.GetArg1(CONFIG_MATERIAL_COMBINE), out perCombine)
+							&& int.TryParse(ExlField_GameConfig.GetArg2(CONFIG_MATERIAL_COMBINE), out made) && TakeItems(AddItems, new int[] { combine.key, perCombine * combine.value }, NO_ITEMS, replies))
+						{
+							replies.AddRange(AddItems(combined, made * combine.value));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ARRANGE_BATTLEPLANE:
+						// a plane of the hangar onto a runway grid (1..RUNWAYS) of a carrier, off any other
+						// grid it was on; plane 0 empties the grid
+						C2SBattlePlaneArrange runway = Read<C2SBattlePlaneArrange>(body);
+						S2CAirCraftCarrier deck;
+						PBPlaneInfo flying = null;
+						if (_Carriers.TryGetValue(runway.airCraftCarrierId, out deck) && runway.gridId >= 1 && runway.gridId <= RUNWAYS && (runway.battlePlaneId == 0 || _Planes.TryGetValue(runway.battlePlaneId, out flying)))
+						{
+							foreach (S2CAirCraftCarrier other in _Carriers.Values)
+							{
+								foreach (PBIntPlaneInfo grid in other.battlePlane.FindAll(g => flying != null && g.info != null && g.info.produce_id == flying.produce_id))
+								{
+									other.battlePlane.Remove(grid);
+									replies.Add(Reply(S2C_ActionEnumEnum.S2CCVPlaneUpdate, new S2CBattlePlaneArrange { airCraftCarrierId = other.produceId, info = new PBIntPlaneInfo { gridId = grid.gridId } }));
+									replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, other));
+								}
+							}
+							deck.battlePlane.RemoveAll(g => g.gridId == runway.gridId);
+							PBIntPlaneInfo landed = new PBIntPlaneInfo { gridId = runway.gridId, info = flying };
+							if (flying != null)
+							{
+								deck.battlePlane.Add(landed);
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVPlaneUpdate, new S2CBattlePlaneArrange { airCraftCarrierId = deck.produceId, info = landed }));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, deck));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_CVEQUIP_AIRCRAFT_USE_SKILL:
+						// the skill (CVEquipment Skill, an EquipmentSkill row) of the equipment at the position
+						// of a carrier, once its category's cool-down is over: its resource (ResourceType 1
+						// gold, 2 uranium, 3 electricity, 4 oil; ResourceNum; optType 1 buys the lack with
+						// gold, as the skill window offers) and a new cool-down of its SkillCd
+						C2SCVEquipAirCraftUseSkill cast = Read<C2SCVEquipAirCraftUseSkill>(body);
+						PBRoleAircraftCVEquip caster = _OnCarriers.Find(e => e.produceId == cast.produceId && e.pos == cast.position);
+						ExlRow skillUsed = caster == null ? null : ExlDataMgr.EquipmentSkill.GetRowById(ExlField_CVEquipment.GetSkillidById(caster.itemId));
+						int category = skillUsed == null ? 0 : (int)skillUsed.GetRowField(ExlField_EquipmentSkill.SkillCategory);
+						if (skillUsed == null || _SkillCds.Exists(c => c.produceId == cast.produceId && c.category == category && c.cdEnd > Now()))
+						{
+							break;
+						}
+						int skillResource = (int)skillUsed.GetRowField(ExlField_EquipmentSkill.ResourceType), skillCost = (int)skillUsed.GetRowField(ExlField_EquipmentSkill.ResourceNum);
+						if (skillResource == 1 ? PayGold(role, skillCost, replies) : PayResources(role, skillResource == 4 ? skillCost : 0, skillResource == 3 ? skillCost : 0, skillResource == 2 ? skillCost : 0, cast.optType == 1, 0, replies))
+						{
+							PBRoleAircraftCVEquipSkill cooling = new PBRoleAircraftCVEquipSkill { produceId = cast.produceId, category = category, cdStart = Now(), cdEnd = Now() + (int)skillUsed.GetRowField(ExlField_EquipmentSkill.SkillCd) };
+							_SkillCds.RemoveAll(c => c.produceId == cast.produceId && c.category == category);
+							_SkillCds.Add(cooling);
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPBRoleAircraftCVEquipSkill, cooling));
+						}
+						break;
 					case C2S_ActionEnumEnum.C2S_ARRANGE_FORMATION_WARSHIP:
 						Arrange(Read<C2SWarshipArrange>(body), replies);
 						break;
@@ -975,6 +1070,57 @@ namespace GameServer
 						if (PayGold(role, ExlField_CVData.GetReceiveCVPriceGold(boughtCv), replies))
 						{
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(boughtCv)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_RECEIVE_AIRCRAFTCARRIER:
+						// a carrier of the list claimed for nothing, as many times as its CVData GetNum; the
+						// list item is told the kind's claims (S2CCVReveice), refused or not
+						int claimed = Read<PBInt>(body).value;
+						ExlRow claimedRow = ExlDataMgr.CVData.GetRowById(claimed);
+						int claims;
+						if (claimedRow == null || !int.TryParse(claimedRow.GetRowField(ExlField_CVData.GetNum).ToString(), out claims))
+						{
+							break;
+						}
+						if (CountOf(_Received, claimed) < claims)
+						{
+							_Received[claimed] = CountOf(_Received, claimed) + 1;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(claimed)));
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CCVReveice, new PBIntKeyValue { key = claimed, value = CountOf(_Received, claimed) }));
+						break;
+					case C2S_ActionEnumEnum.C2S_EXCHANGE_AIRCRAFTCARRIER:
+						// a carrier of the list for its pieces (CVData PieceID, PieceNum, from the carrier
+						// pieces' bag), refused as the list item refuses: MAX_CARRIERS, too few pieces
+						int traded = Read<PBInt>(body).value;
+						ExlRow tradedRow = ExlDataMgr.CVData.GetRowById(traded);
+						int pieceNum;
+						if (tradedRow == null || !int.TryParse(tradedRow.GetRowField(ExlField_CVData.CVPieceNum).ToString(), out pieceNum) || pieceNum <= 0)
+						{
+							break;
+						}
+						if (_Carriers.Count >= MAX_CARRIERS)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = CARRIERS_FULL }));
+						}
+						else if (TakeItems(AddItems, new int[] { (int)tradedRow.GetRowField(ExlField_CVData.CVPieceID), pieceNum }, TOO_FEW_PIECES, replies))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoAdd, NewCarrier(traded)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_AIRCRAFTCARRIER_PROFILE:
+						// the carrier's bonuses of the profile page (the RoleBoosts rows it lists): the role's
+						// boosts and the carrier's skills'; no rally or full-fleet bonus
+						C2SAirCraftCarrierProfile profiled = Read<C2SAirCraftCarrierProfile>(body);
+						S2CAirCraftCarrier shown;
+						if (_Carriers.TryGetValue(profiled.produceId, out shown))
+						{
+							Dictionary<int, int> bonuses = new Dictionary<int, int>();
+							foreach (WarProfileInfo listed in ExlField_RoleBoosts.GetProfileIdList())
+							{
+								bonuses[listed.ProfildId] = Boost(listed.ProfildId) + SkillBonus(shown, listed.ProfildId);
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.CVProfile, new S2CAirCraftCarrierProfile { produceId = shown.produceId, boosts = IntMap(bonuses) }));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_WORK_CONTENT_ITEM:
@@ -1326,6 +1472,49 @@ namespace GameServer
 			PBItem made = new PBItem { item_id = _Equipment.items.Count + 1, num = 1, equip = new PBEquipInfo { equip_id = equipId, quality = 1, level = 1 } };
 			_Equipment.items.Add(made);
 			return Reply(S2C_ActionEnumEnum.S2CEquipAdd, made);
+		}
+
+		/// <summary>Sent after entering the game: the claims of the carrier list's kinds (S2CCVReveice each).</summary>
+		public List<KeyValuePair<int, object>> Entered()
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				foreach (KeyValuePair<int, int> received in _Received)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVReveice, new PBIntKeyValue { key = received.Key, value = received.Value }));
+				}
+			}
+			return replies;
+		}
+
+		/// <summary>An item that a carrier kind is traded for (a CVData row's PieceID): it lies in the carrier pieces' bag (CVMgr.BAG_CV_PIECE).</summary>
+		public static bool IsCarrierPiece(int item)
+		{
+			for (int i = 0; item > 0 && i < ExlDataMgr.CVData.GetRowCount(); i++)
+			{
+				if ((int)ExlDataMgr.CVData.GetRowByIndex(i).GetRowField(ExlField_CVData.CVPieceID) == item)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>What the carrier's skills (CVSkillType rows of the bonus, at their levels' CVSkillValue) add to a bonus, as the client sums them (CVMgr.GetCVSkillAdd).</summary>
+		static int SkillBonus(S2CAirCraftCarrier cv, int bonusId)
+		{
+			int add = 0;
+			foreach (PBIntKeyValue skill in cv.skill)
+			{
+				ExlRow row = ExlDataMgr.CVSkillType.GetRowById(skill.key);
+				string[] values = row == null || (int)row.GetRowField(ExlField_CVSkillType.BonusId) != bonusId ? new string[0] : row.GetRowField(ExlField_CVSkillType.ValueId).ToString().Split(',');
+				if (skill.value >= 1 && values.Length >= skill.value)
+				{
+					add += ExlField_CVSkillValue.GetBonusNumById(int.Parse(values[skill.value - 1]));
+				}
+			}
+			return add;
 		}
 
 		S2CAirCraftCarrier NewCarrier(int infoId)

@@ -5,9 +5,11 @@
 // by its upgrade screen) and its lock panel's unlocks; the research window's research and gold
 // buttons; the formation screen's state, auto-fill, ship chooser and carrier list; the dock's
 // repairs; the carrier's skill box and reset, class screen, skin tab and items, refit screens,
-// decompose and sale boxes, gold upgrade and list item's buy; a hurt carrier cured from its repair
-// box or left to its repair's time; the plane's decompose window and chip window; the carrier
-// equipment's drop-down panel, level and quality panels; the forge from its recipe card and a
+// decompose and sale boxes, gold upgrade and list item's buy, claim and piece trade; its detail screen's
+// profile page; a hurt carrier cured from its repair box or left to its repair's time; the plane's
+// decompose window, chip window and its sale, the materials' combine window, the formation screen's
+// plane slot and its deploy window; the carrier equipment's drop-down panel, level and quality
+// panels, a skill's window on a march; the forge from its recipe card and a
 // piece advanced; the speed-up window and the queue bars ending due queues; the fleet cards; the
 // submarine's smelt window; the power area's talents found (and the day's refresh), appointed,
 // trained (on as the building rises), sped up, fused, fired and appraised, and shown to another
@@ -1876,17 +1878,7 @@ public class FleetTests : GameSession
 	{
 		const int GOLD_CARRIER = 10007;
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
-		Prefab("Prefabs/Base/CVBaseStarsPrefab", typeof(UISprite));
-		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
-		WithCityScreen(() =>
-		{
-			GameObject item = StandInScene.CreateRoot("CVResearchList", 2, typeof(CVResearchList));
-			_Screens.Add(item);
-			item.SetActive(true);
-			item.GetComponent<CVResearchList>().Init(ExlDataMgr.CVData.GetRowById(GOLD_CARRIER));
-			item.GetComponent<CVResearchList>().OnClickBuyBtn();
-		});
+		WithCityScreen(() => CarrierListItem(GOLD_CARRIER).OnClickBuyBtn());
 		Assert.True(Pump(() => Game.CVMgr.GetCVInfo(GOLD_CARRIER) != null && Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
 		Assert.Equal(gold - ExlField_CVData.GetReceiveCVPriceGold(GOLD_CARRIER), Singleton<Game>.Instance.ClientRoleInfo.gold);
 		int carrier = Game.CVMgr.GetCVInfo(GOLD_CARRIER).produceId;
@@ -2154,6 +2146,270 @@ public class FleetTests : GameSession
 			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
 			UnityEngine.Object.DestroyImmediate(detail);
+		});
+	}
+
+
+	/// <summary>
+	/// A row of the carrier list (CVResearchList, as the store's carrier tab makes it, with its
+	/// stars' and model's prefabs) for the carrier kind given, shown.
+	/// </summary>
+	private CVResearchList CarrierListItem(int infoId)
+	{
+		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
+		Prefab("Prefabs/Base/CVBaseStarsPrefab", typeof(UISprite));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		GameObject item = StandInScene.CreateRoot("CVResearchList", 2, typeof(CVResearchList));
+		_Screens.Add(item);
+		item.SetActive(true);
+		CVResearchList list = item.GetComponent<CVResearchList>();
+		list.Init(ExlDataMgr.CVData.GetRowById(infoId));
+		return list;
+	}
+
+	/// <summary>
+	/// The carrier list's row of a carrier claimed for nothing (CVData 10007, GetNum 1): its Get
+	/// button (OnClickGetBtn) brings the carrier, and the row, told the claim, offers it no more.
+	/// </summary>
+	[Fact]
+	public void ACarrierOfTheListIsClaimedOnce()
+	{
+		const int FREE = 10007;
+		CVResearchList list = CarrierListItem(FREE);
+		Assert.True(list.GetBtn.gameObject.activeSelf);
+		list.OnClickGetBtn();
+		Assert.True(Pump(() => Game.CVMgr.GetCVReceiveCount(FREE) == 1));
+		Assert.True(Game.CVMgr.CVInfoList.Exists(c => c.infoId == FREE));
+		Assert.False(list.GetBtn.gameObject.activeSelf);
+		Assert.Equal(ExlDataMgr.GetText(2000252), list.HaveGetBtnLabel.text);
+	}
+
+	/// <summary>
+	/// The carrier list's row of a carrier traded for its pieces (CVData PieceID, PieceNum): with a
+	/// piece too few its exchange (OnClick2) is refused by the row; with them all, the carrier comes
+	/// and the pieces are taken from their bag.
+	/// </summary>
+	[Fact]
+	public void ACarrierIsTradedForItsPieces()
+	{
+		const int KIND = 10002;
+		ExlRow row = ExlDataMgr.CVData.GetRowById(KIND);
+		int piece = (int)row.GetRowField(ExlField_CVData.CVPieceID), needed = int.Parse(row.GetRowField(ExlField_CVData.CVPieceNum).ToString());
+		CVResearchList list = CarrierListItem(KIND);
+		Assert.True(GMCommon.Execute("additem " + piece + " " + (needed - 1)));
+		Assert.True(Pump(() => Game.CVMgr.CVPieceList.ContainsKey(piece)));
+		list.Refresh();
+		list.SendMessage("OnClick2", SendMessageOptions.RequireReceiver);
+		Assert.Equal("You have too few pieces of this carrier to trade.", ErrorText());
+
+		Assert.True(GMCommon.Execute("additem " + piece + " 1"));
+		Assert.True(Pump(() => Game.CVMgr.CVPieceList[piece] == needed));
+		list.Refresh();
+		list.SendMessage("OnClick2", SendMessageOptions.RequireReceiver);
+		Assert.True(Pump(() => Game.CVMgr.CVInfoList.Exists(c => c.infoId == KIND)));
+		Assert.False(Game.CVMgr.CVPieceList.ContainsKey(piece));
+	}
+
+	/// <summary>
+	/// The carrier's detail screen (CVDesPanel), its profile toggle pressed twice
+	/// (OnClickDiagramOrSlider: the chart, then the profile asked of the server): the profile page
+	/// (CVDesProfilePanel, its rows) shows the carrier's Command skill's bonus (CVSkillType 101 at
+	/// level 1, RoleBoosts 119).
+	/// </summary>
+	[Fact]
+	public void TheCarrierProfileShowsItsSkillsBonus()
+	{
+		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
+		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1));
+		GameObject screen = StandInScene.CreateRoot("CVDesPanel", 2, typeof(CVDesPanel));
+		_Screens.Add(screen);
+		CVDesPanel des = screen.GetComponent<CVDesPanel>();
+		// the prefab's special attribute slots
+		des.BaseAttributeMgrUI.CVBaseAttributeList = new CVBaseAttributeUI[0];
+		// the profile page's scroll view and its rows, one a bonus and one each of its four descriptions
+		UIWrapContent rows = des.CVDesProfile.WrapContent;
+		des.CVDesProfile.gameObject.AddComponent<UIPanel>();
+		des.CVDesProfile.gameObject.AddComponent<UIScrollView>();
+		for (int i = 0; i < ExlField_RoleBoosts.GetProfileIdList().Count + 4; i++)
+		{
+			GameObject profileRow = StandInScene.CreateRoot("CVDesProfileList", 1, typeof(CVDesProfileList));
+			profileRow.transform.parent = rows.transform;
+			profileRow.SetActive(true);
+		}
+		screen.SetActive(true);
+		StandInPlayer.Frame();
+		des.Init(Game.CVMgr.GetCVInfoByProduceId(CV));
+		des.OnClickDiagramOrSlider();
+		des.OnClickDiagramOrSlider();
+		Assert.True(Pump(() => Array.Exists(rows.GetComponentsInChildren<CVDesProfileList>(), r => r.ValueLabel.text == "10")));
+	}
+
+	/// <summary>
+	/// The plane chip window (AirChipMakeUI) of a chip, its sell button (AirSellClick), the sale
+	/// window's button (AirChipSellUI.AirChipSellClick): one chip goes for the uranium the window
+	/// shows (AirPlaneMake Sell).
+	/// </summary>
+	[Fact]
+	public void AChipIsSoldForTheUraniumShown()
+	{
+		const int CHIP = 20111;
+		ExlRow row = ExlDataMgr.AirPlaneMake.GetRowById(CHIP);
+		Assert.True(GMCommon.Execute("additem " + CHIP + " 2"));
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num == 2)));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		// the sale window and the windows' backdrop
+		Prefab("Prefabs/Factory/AirChipSellUI", typeof(AirChipSellUI));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		Prefab("Prefabs/Factory/AttackAreaGrid", typeof(UISprite));
+		Prefab("Prefabs/Factory/AirBufferItem", typeof(UISprite), typeof(AirBufferItem));
+		WithCityScene(() =>
+		{
+			GameObject window = StandInScene.CreateRoot("AirChipMakeUI", 2, typeof(AirChipMakeUI));
+			window.transform.parent = WorldUIMain.Instance.CenterCityUI.transform;
+			_Screens.Add(window);
+			AirChipMakeUI ui = window.GetComponent<AirChipMakeUI>();
+			ui.Materials = new AirUpgradeMaterItem[0];
+			window.SetActive(true);
+			PBItem chip = Game.AirPlaneMgr.AirChipList.Find(c => c.item_id == CHIP);
+			ui.Init(chip, row, chip.num, CHIP);
+			ui.AirSellClick();
+			AirChipSellUI sale = WorldUIMain.Instance.GetComponentInChildren<AirChipSellUI>(true);
+			int shown = int.Parse(sale.num.text.TrimStart('+'));
+			sale.AirChipSellClick();
+			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium + shown));
+			Assert.True(Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num == 1));
+		});
+	}
+
+	/// <summary>The plane factory built at once on an empty land (the city's build with gold), as the plane screens need it.</summary>
+	private static void BuildPlaneFactory()
+	{
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = 2, opt_type = 1 }));
+		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.AircraftFactory) == 1));
+	}
+
+	/// <summary>
+	/// The plane factory's materials tab (AirPlaneUI.ShowMaterial, CombineClick) opens the combine
+	/// window (AirMaterialInfo) on a material; two combines chosen (ClickAddBtn) and confirmed
+	/// (ClickOK) take GameConfig 55's Arg1 of it each and give Arg2 of the next tier (Material
+	/// CombineID).
+	/// </summary>
+	[Fact]
+	public void PlaneMaterialsAreCombinedIntoTheNextTier()
+	{
+		const int MATERIAL = 401;
+		ExlRow row = ExlDataMgr.Material.GetRowById(MATERIAL);
+		int next = (int)row.GetRowField(ExlField_Material.CombineID);
+		Assert.True(GMCommon.Execute("additem " + MATERIAL + " 4"));
+		Assert.True(Pump(() => Game.AirPlaneMgr.GetAirMaterialNum(MATERIAL) == 4));
+		BuildPlaneFactory();
+		// the combine window (its two quality frames) and the windows' backdrop
+		Prefab("Prefabs/Factory/AirMaterialInfo", typeof(AirMaterialInfo));
+		_Prefabs["Prefabs/Factory/AirMaterialInfo"].GetComponent<AirMaterialInfo>().QualityKT = new[] { new GameObject("Quality").AddComponent<UITexture>(), new GameObject("NextQuality").AddComponent<UITexture>() };
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		WithCityScene(() =>
+		{
+			GameObject factory = StandInScene.CreateRoot("AirPlaneUI", 2, typeof(AirPlaneUI));
+			_Screens.Add(factory);
+			AirPlaneUI ui = factory.GetComponent<AirPlaneUI>();
+			ui.ShowMaterial(row, Game.AirPlaneMgr.AirMaterialList.Find(m => m.item_id == MATERIAL));
+			ui.CombineClick();
+			AirMaterialInfo window = WorldUIMain.Instance.GetComponentInChildren<AirMaterialInfo>(true);
+			// the factory screen's own, as its opening sets it
+			AirPlaneUI.CB = ui;
+			window.ClickAddBtn();
+			Assert.Equal("x4", window.Num1.text);
+			window.ClickOK();
+			Assert.True(Pump(() => Game.AirPlaneMgr.GetAirMaterialNum(next) == 2));
+			Assert.Equal(0, Game.AirPlaneMgr.GetAirMaterialNum(MATERIAL));
+		});
+	}
+
+	/// <summary>
+	/// The formation screen of the formation the carrier leads, its first plane slot
+	/// (OnClickDeplayPlaneBtn1), opens the deploy window (CVPlaneDeployUI) on the hangar's plane: its
+	/// OK puts the plane on the carrier's first runway grid and the carrier's update closes the
+	/// window; its withdraw, confirmed, takes the plane off.
+	/// </summary>
+	[Fact]
+	public void APlaneGoesOnTheCarriersRunwayAndComesOff()
+	{
+		BuildPlaneFactory();
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
+		// the deploy window, the windows' backdrop, the plane rows' stars and attack area cells
+		Prefab("Prefabs/Base/CVAirDeployPanel", typeof(CVPlaneDeployUI));
+		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		Prefab("Prefabs/Factory/AirPlaneStarspr", typeof(UISprite));
+		Prefab("Prefabs/Factory/AttackAreaGrid", typeof(UISprite));
+		Prefab("Prefabs/Base/CVPlaneDeployList", typeof(CVPlaneDeployList));
+		Prefab("Prefabs/Factory/AirBufferItem", typeof(UISprite), typeof(AirBufferItem));
+		// the deploy window's plane list and its runway row
+		_Prefabs["Prefabs/Base/CVAirDeployPanel"].GetComponent<CVPlaneDeployUI>().PlaneParentTable.AddComponent<UIWrapContent>();
+		GameObject runway = StandInScene.CreateRoot("CVPlaneDeployList", 2, typeof(CVPlaneDeployList));
+		runway.transform.parent = _Prefabs["Prefabs/Base/CVAirDeployPanel"].transform;
+		_Prefabs["Prefabs/Base/CVAirDeployPanel"].GetComponent<CVPlaneDeployUI>().PlaneList.Add(runway.GetComponent<CVPlaneDeployList>());
+		WithCityScreen(() =>
+		{
+			DockFormationInfo info = FormationScreen();
+			info.InitFormationInfo(Formation(1), 1);
+			// its carrier's card centred, as the card list's swipe ends
+			info.CenterOnChild.CenterOn(Array.Find(info.GetComponentsInChildren<DockChooseACList>(true), c => c.ThisAC != null && c.ThisAC.produceId == CV).transform);
+			info.InitCurrentAC();
+			info.OnClickDeplayPlaneBtn1();
+			CVPlaneDeployUI deploy = WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true);
+			StandInPlayer.Frame();
+			deploy.OnClickOkBtn();
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Exists(g => g.gridId == 1 && g.info.produce_id == FleetHandlers.FIRST_PLANE_PRODUCE_ID)));
+			Assert.True(Pump(() => !deploy.gameObject.activeInHierarchy));
+
+			info.OnClickDeplayPlaneBtn1();
+			deploy = WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true);
+			StandInPlayer.Frame();
+			deploy.OnClickDisBtn();
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 0));
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
+		});
+	}
+
+	/// <summary>
+	/// A carrier with a piece of equipment that has a skill (CVEquipment 3002, EquipmentSkill 1):
+	/// the skill window of its march (EquipmentSkillChoosePanel, as the world map's march button
+	/// opens it) lists the skill; its use (OnClickUse) takes the skill's resource and starts its
+	/// cool-down, which locks the button.
+	/// </summary>
+	[Fact]
+	public void AnEquipmentSkillIsUsedOnAMarchAndCoolsDown()
+	{
+		const int SKILLED = 3002;
+		int skill = ExlField_CVEquipment.GetSkillidById(SKILLED);
+		Assert.True(GameSendMsg.C2SCVEquipInstall(SKILLED, CV, 1));
+		Assert.True(Pump(() => Game.CVMgr.haveEquipmentSkill(CV)));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		// the window's row of three skill entries
+		Prefab("Prefabs/Equipment/EquipmentSkillChooseList", typeof(EquipmentSkillGroup));
+		_Prefabs["Prefabs/Equipment/EquipmentSkillChooseList"].GetComponent<EquipmentSkillGroup>().Iteminfo = Array.ConvertAll(new int[3], i =>
+		{
+			GameObject entry = StandInScene.CreateRoot("EquipmentSkillChooseListItem", 2, typeof(EquipmentSkillChooseList));
+			entry.transform.parent = _Prefabs["Prefabs/Equipment/EquipmentSkillChooseList"].transform;
+			return entry.GetComponent<EquipmentSkillChooseList>();
+		});
+		WithCityScreen(() =>
+		{
+			GameObject window = StandInScene.CreateRoot("EquipmentSkillChoosePanel", 2, typeof(EquipmentSkillChoosePanel));
+			_Screens.Add(window);
+			window.SetActive(true);
+			EquipmentSkillChoosePanel panel = window.GetComponent<EquipmentSkillChoosePanel>();
+			// the role's march under sail (state 1)
+			panel.Init(CV, new PBMarchInfo { marchId = 1, roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id, state = 1, marchType = 1, targetTime = 600, origin = new PBPoint(), target = new PBPoint { x = 10, y = 10 } });
+			StandInPlayer.Frame();
+			Assert.Equal(ExlField_EquipmentSkill.GetNameById(skill), panel.SkillName.text);
+			Assert.True(panel.UseSkillBtn.isEnabled);
+			panel.OnClickUse();
+			Assert.True(Pump(() => Game.CVMgr.GetEquipSkillCanUse(CV, ExlField_EquipmentSkill.GetSkillCategoryById(skill)) > 0));
+			Assert.False(panel.UseSkillBtn.isEnabled);
+			Assert.Equal(uranium - ExlField_EquipmentSkill.GetResourceNumById(skill), Singleton<Game>.Instance.ClientRoleInfo.uranium);
 		});
 	}
 }
