@@ -1530,23 +1530,21 @@ public class FleetTests : GameSession
 	{
 		GameObject screen = StandInScene.CreateRoot("PowerAreaOperationHeroUI", 2, typeof(PowerAreaOperationHeroUI));
 		_Screens.Add(screen);
-		PowerAreaOperationHeroUI ui = screen.GetComponent<PowerAreaOperationHeroUI>();
-		ui.HeroBuffer = Buffers(screen);
+		PowerAreaOperationHeroUI ui = TalentBuffers<PowerAreaOperationHeroUI>(screen);
 		ui.FindNewBtn.transform.parent = new GameObject("FindNewPanel").transform;
 		ui.FindNewBtn.transform.parent.parent = screen.transform;
 		screen.SetActive(true);
 		return ui;
 	}
 
-	/// <summary>The prefab's three talent buff rows of a power area screen.</summary>
-	private static PowerAreaHeroBuffer[] Buffers(GameObject screen)
+	/// <summary>A talent's detail screen (PowerAreaHeroDetailUI, as the building's talent list opens it), shown.</summary>
+	private PowerAreaHeroDetailUI DetailScreen()
 	{
-		return Array.ConvertAll(new int[3], i =>
-		{
-			GameObject row = StandInScene.CreateRoot("PowerAreaHeroBuffer", 2, typeof(PowerAreaHeroBuffer));
-			row.transform.parent = screen.transform;
-			return row.GetComponent<PowerAreaHeroBuffer>();
-		});
+		GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
+		_Screens.Add(detail);
+		PowerAreaHeroDetailUI ui = TalentBuffers<PowerAreaHeroDetailUI>(detail);
+		detail.SetActive(true);
+		return ui;
 	}
 
 	/// <summary>
@@ -1598,15 +1596,11 @@ public class FleetTests : GameSession
 		long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
 		// the result window and the windows' backdrop
 		Prefab("Prefabs/PowerArea/PowerAreaGetAHeroUI", typeof(PowerAreaGetAHeroUI));
-		_Prefabs["Prefabs/PowerArea/PowerAreaGetAHeroUI"].GetComponent<PowerAreaGetAHeroUI>().HeroBuffer = Buffers(_Prefabs["Prefabs/PowerArea/PowerAreaGetAHeroUI"]);
+		TalentBuffers<PowerAreaGetAHeroUI>(_Prefabs["Prefabs/PowerArea/PowerAreaGetAHeroUI"]);
 		Prefab("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
 		WithCityScreen(() =>
 		{
-			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
-			_Screens.Add(detail);
-			PowerAreaHeroDetailUI ui = detail.GetComponent<PowerAreaHeroDetailUI>();
-			ui.HeroBuffer = Buffers(detail);
-			detail.SetActive(true);
+			PowerAreaHeroDetailUI ui = DetailScreen();
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			Assert.True(ui.BottomBtns2.ObjAppraiseBtn.activeSelf);
 			ui.ClickAppraiseBtn();
@@ -2111,10 +2105,7 @@ public class FleetTests : GameSession
 		{
 			// the talent's detail screen (as the building's talent list opens it), its fuse button, the
 			// fuse window's button with the other talent of the kind chosen
-			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
-			detail.SetActive(true);
-			PowerAreaHeroDetailUI ui = detail.GetComponent<PowerAreaHeroDetailUI>();
-			ui.HeroBuffer = Buffers(detail);
+			PowerAreaHeroDetailUI ui = DetailScreen();
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			// its level's label and name (Text 2000487, 1619)
 			Assert.Matches(@"Level: ?\[-\]Lv\.\d", ui.HeroLevel.text);
@@ -2145,7 +2136,6 @@ public class FleetTests : GameSession
 			ConfirmMessageBox();
 			Assert.True(Pump(() => Game.PowerAreaMgr.GetBuildingInfo(building).members.Count == 1));
 			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) == 1));
-			UnityEngine.Object.DestroyImmediate(detail);
 		});
 	}
 

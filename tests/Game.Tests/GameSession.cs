@@ -102,6 +102,33 @@ public abstract class GameSession : IDisposable
 		return window;
 	}
 
+	/// <summary>
+	/// A power area screen's component on the object given (a blank placeholder of the screen or of its prefab),
+	/// with the prefab's three talent buff rows (its HeroBuffer) under it.
+	/// </summary>
+	protected static T TalentBuffers<T>(UnityEngine.GameObject screen) where T : UnityEngine.Component
+	{
+		PowerAreaHeroBuffer[] rows = Array.ConvertAll(new int[3], i =>
+		{
+			UnityEngine.GameObject row = UnityEngine.StandInScene.CreateRoot("PowerAreaHeroBuffer", 2, typeof(PowerAreaHeroBuffer));
+			row.transform.parent = screen.transform;
+			return row.GetComponent<PowerAreaHeroBuffer>();
+		});
+		switch ((object)screen.GetComponent<T>())
+		{
+			case PowerAreaOperationHeroUI operation:
+				operation.HeroBuffer = rows;
+				break;
+			case PowerAreaHeroDetailUI detail:
+				detail.HeroBuffer = rows;
+				break;
+			case PowerAreaGetAHeroUI result:
+				result.HeroBuffer = rows;
+				break;
+		}
+		return screen.GetComponent<T>();
+	}
+
 	public virtual void Dispose()
 	{
 		Game.ClientNetWork.SocketClose();

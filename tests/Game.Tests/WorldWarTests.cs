@@ -502,9 +502,7 @@ public class WorldWarTests : GameSession
 			window.GetComponent<GeniusReproductionUI>().GridObj.AddComponent<UIGrid>();
 			window.AddComponent<UIScrollView>();
 			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
-			PowerAreaHeroDetailUI ui = detail.GetComponent<PowerAreaHeroDetailUI>();
-			ui.HeroBuffer = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("PowerAreaHeroBuffer", 2, typeof(PowerAreaHeroBuffer)).GetComponent<PowerAreaHeroBuffer>());
-			Array.ForEach(ui.HeroBuffer, b => b.transform.parent = detail.transform);
+			PowerAreaHeroDetailUI ui = TalentBuffers<PowerAreaHeroDetailUI>(detail);
 			detail.SetActive(true);
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			ui.ClickGeniusReproductionBtn();
