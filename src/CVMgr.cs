@@ -504,11 +504,17 @@ public partial class CVMgr
 		return _CVReceive.TryGetValue(infoId, out count) ? count : 0;
 	}
 
+	/// <summary>航母列表里有可领取的航母：金币一类（BuyWay 1，Button 0）领取次数未满 GetNum，基地等级够它的 BaseLevel（CVResearchList 的领取按钮）</summary>
 	public bool CanReveice()
 	{
-		foreach (int count in _CVReceive.Values)
+		for (int i = 0; i < ExlDataMgr.CVData.GetRowCount(); i++)
 		{
-			if (count > 0)
+			ExlRow row = ExlDataMgr.CVData.GetRowByIndex(i);
+			int getNum, baseLevel;
+			if ((int)row.GetRowField(ExlField_CVData.BuyWay) == 1 && row.GetRowField(ExlField_CVData.Button).ToString() == "0"
+				&& int.TryParse(row.GetRowField(ExlField_CVData.GetNum).ToString(), out getNum)
+				&& int.TryParse(row.GetRowField(ExlField_CVData.BaseLevel).ToString().Split(',')[0], out baseLevel)
+				&& GetCVReceiveCount((int)row.GetRowField(ExlField_CVData.CVImageID)) < getNum && Game.CityMgr.BuildLevel(BuildingType.CVBase) >= baseLevel)
 			{
 				return true;
 			}

@@ -1474,7 +1474,7 @@ namespace GameServer
 			return Reply(S2C_ActionEnumEnum.S2CEquipAdd, made);
 		}
 
-		/// <summary>Sent after entering the game: the claims of the carrier list's kinds (S2CCVReveice each).</summary>
+		/// <summary>Sent after entering the game: the claims of the carrier list's kinds (S2CCVReveice each), the equipment skills still cooling down.</summary>
 		public List<KeyValuePair<int, object>> Entered()
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
@@ -1483,6 +1483,10 @@ namespace GameServer
 				foreach (KeyValuePair<int, int> received in _Received)
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVReveice, new PBIntKeyValue { key = received.Key, value = received.Value }));
+				}
+				foreach (PBRoleAircraftCVEquipSkill cooling in _SkillCds.FindAll(c => c.cdEnd > Now()))
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPBRoleAircraftCVEquipSkill, cooling));
 				}
 			}
 			return replies;

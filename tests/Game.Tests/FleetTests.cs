@@ -2159,7 +2159,8 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The carrier list's row of a carrier claimed for nothing (CVData 10007, GetNum 1): its Get
-	/// button (OnClickGetBtn) brings the carrier, and the row, told the claim, offers it no more.
+	/// button (OnClickGetBtn) brings the carrier, and the row, told the claim, offers it no more, nor
+	/// does the carrier base's badge (CVMgr.CanReveice).
 	/// </summary>
 	[Fact]
 	public void ACarrierOfTheListIsClaimedOnce()
@@ -2167,11 +2168,13 @@ public class FleetTests : GameSession
 		const int FREE = 10007;
 		CVResearchList list = CarrierListItem(FREE);
 		Assert.True(list.GetBtn.gameObject.activeSelf);
+		Assert.True(Game.CVMgr.CanReveice());
 		list.OnClickGetBtn();
 		Assert.True(Pump(() => Game.CVMgr.GetCVReceiveCount(FREE) == 1));
 		Assert.True(Game.CVMgr.CVInfoList.Exists(c => c.infoId == FREE));
 		Assert.False(list.GetBtn.gameObject.activeSelf);
 		Assert.Equal(ExlDataMgr.GetText(2000252), list.HaveGetBtnLabel.text);
+		Assert.False(Game.CVMgr.CanReveice());
 	}
 
 	/// <summary>
