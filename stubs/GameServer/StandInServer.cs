@@ -469,6 +469,10 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGameSubmarines, client.Account.Fleet.Submarines());
 			Send(client, S2C_ActionEnumEnum.S2CRoleItemCVEquips, client.Account.Fleet.Equips());
 			Send(client, S2C_ActionEnumEnum.S2CRoleAircraftCVEquips, client.Account.Fleet.EquipsOnCarriers());
+			foreach (KeyValuePair<int, object> claims in client.Account.Fleet.Entered())
+			{
+				Send(client, claims.Key, claims.Value);
+			}
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGame, AfterEnterGame(client.Account, role));
 			foreach (KeyValuePair<int, object> reply in _Social.Entered(role))
 			{
