@@ -158,7 +158,7 @@ public class DuelFieldBean
     {
         // Groups every distribution row by its BuildingType value. A later row of the same type is
         // appended to that type's list, so list order follows row order.
-        int count = ExlDataMgr.BuildingDistribution.GetFieldCount();
+        int count = ExlDataMgr.BuildingDistribution.GetRowCount();
         if (buildingBeanDic == null)
         {
             buildingBeanDic = new Dictionary<int, List<BuildingBean>>();

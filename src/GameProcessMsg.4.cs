@@ -196,6 +196,7 @@ public partial class GameProcessMsg : IGameProcess_bw
         // Joining and leaving both pass the returned world point to ChangWorldPosition; only the
         // message id tells the two apart.
         Game.CrossServerMgr.ChangWorldPosition(S2CWorldPoint);
+        Game.LeagueMatchMgr.ChangeWorldPosition(S2CWorldPoint);
     }
 
     /// <summary>
@@ -205,6 +206,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     {
         S2CWorldPoint S2CWorldPoint = DeSerializeProtocol<S2CWorldPoint>(message);
         Game.CrossServerMgr.ChangWorldPosition(S2CWorldPoint);
+        Game.LeagueMatchMgr.ChangeWorldPosition(S2CWorldPoint);
     }
 
     /// <summary>

@@ -1383,7 +1383,7 @@ namespace GameServer
 			return science;
 		}
 
-		private S2CAllianceBossInfos Bosses(PBAlliance alliance)
+		public S2CAllianceBossInfos Bosses(PBAlliance alliance)
 		{
 			S2CAllianceBossInfos bosses;
 			if (!_Bosses.TryGetValue(alliance.id, out bosses))

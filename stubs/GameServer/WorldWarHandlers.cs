@@ -128,7 +128,7 @@ namespace GameServer
 		/// there), the wonder's titles, every role's marches, the fights fought, each role's part by its city and, by alliance, the league's sign-ups, the members who confirmed them and the
 		/// storm war's chosen times.
 		/// </summary>
-		public class Shared
+		public partial class Shared
 		{
 			public readonly Dictionary<long, PBRss> Lands = new Dictionary<long, PBRss>();
 			public readonly Dictionary<int, PBTitle> Titles = new Dictionary<int, PBTitle>();
@@ -353,6 +353,7 @@ namespace GameServer
 						}
 						_Donating.Remove(march.marchId);
 					}
+					Arrived(march, role, replies);
 					break;
 				case MARCH_GATHER:
 					int[] gathered = Array.Find(RESOURCES, r => r[0] == march.target.x && r[1] == march.target.y);
@@ -908,7 +909,7 @@ namespace GameServer
 						PBAlliance alliance = Alliance();
 						if (alliance != null && Array.IndexOf(LEAGUE_TIMES, timeId) >= 0 && !_LeagueSigned.ContainsKey(timeId) && _LeagueSigned.Count < LEAGUE_MAX_SIGNS)
 						{
-							_LeagueSigned[timeId] = new S2CBattleAlliance { allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag, alliancePower = alliance.power, memberCount = alliance.members_num, state = 1 };
+							_LeagueSigned[timeId] = new S2CBattleAlliance { allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag, alliancePower = alliance.power, memberCount = alliance.members_num, state = 1, battleZone = ArenaZone(timeId) };
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleSignup, new S2CBattleSignUp { battleTimeId = timeId }));
 						}
 						break;

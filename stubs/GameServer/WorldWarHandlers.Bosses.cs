@@ -1,0 +1,413 @@
+// Stands in for the game server's bosses and small wonders (not rebuilt), a piece of the world part
+// (WorldWarHandlers): the world bosses of the WorldBoss rows on the map (land type 102, their hit points the
+// BossHP row's), whose attack marches fight them with the world part's Fight and take their hit points, the
+// damage kept per role and alliance, the boss's window (its place, hit points and the role's rank), its
+// damage ranking and the bosses fallen (their killers), the BOSSReward row's kill reward by mail when one
+// falls; the alliance boss (the social part's summoned battle): an attack on its part fights it and takes
+// its hit points, the part passed when they are gone (the next part, PrePartID, opens), its kill time kept
+// for the kill-time ranking (the alliance's or the server's, paged by GameConfig 226); the small wonders of
+// the MinWonder rows on the map (land type 101), held by the alliance whose march wins there, its points
+// (the damage dealt there) and their reward row (MinWonderPointReward), the alliance's attack marks.
+// Boss(request id, body, role) gives the replies; BossesEntered(role) what the entry sends.
+using System;
+using System.Collections.Generic;
+using net_pb;
+using static GameServer.Replies;
+
+namespace GameServer
+{
+	public partial class WorldWarHandlers
+	{
+		/// <summary>Land types of a small wonder, a world boss and an alliance boss's part (WorldLandObj, WorldArmSendFormationUI).</summary>
+		public const int TYPE_MIN_WONDER = 101, TYPE_WORLD_BOSS = 102, TYPE_ALLIANCE_BOSS = 105;
+		/// <summary>Where the world boss stands (land point).</summary>
+		public const int WORLD_BOSS_X = 260, WORLD_BOSS_Y = 1006;
+		/// <summary>The warship (Ship row) whose Health counts a boss's or a small wonder's guard's hit points in a fight.</summary>
+		public const int BOSS_SHIP = 101;
+		/// <summary>The guards of a small wonder no alliance holds: BOSS_SHIP warships.</summary>
+		public const int WONDER_GUARDS = 2;
+		/// <summary>A small wonder open to attack (MiracleMgr marks states 3 and 6), and the world boss up, dead (BossState).</summary>
+		public const int MIN_WONDER_OPEN = 3, BOSS_UP = 0, BOSS_DEAD = 1;
+		/// <summary>The GameConfig row of the alliance boss's kill-time ranking: Arg1 the most ranked, Arg2 a page.</summary>
+		public const int CONFIG_BOSS_RANK = 226;
+		/// <summary>The kill-time ranking of the own alliance, of the server (AllianceBossRankUI's opt).</summary>
+		public const int RANK_ALLIANCE = 0, RANK_SERVER = 1;
+
+		public static readonly int[] BossRequests =
+		{
+			C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_KILLTIME_RANK,
+			C2S_ActionEnumEnum.C2S_WORLD_BOSS_POINT,
+			C2S_ActionEnumEnum.C2S_WORLD_BOSS_RANKING,
+			C2S_ActionEnumEnum.C2S_WORLD_BOSS_RECORDS,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_MIN_WONDER_STATE,
+			C2S_ActionEnumEnum.C2S_ALLIANCE_MIN_WONDER_SELECT,
+			C2S_ActionEnumEnum.C2S_MINWONDER_SEE_SCORE,
+		};
+
+		/// <summary>What the bosses and small wonders keep for the server.</summary>
+		public partial class Shared
+		{
+			/// <summary>The world bosses (up or fallen), by their id.</summary>
+			public readonly Dictionary<int, PBWorldBoss> WorldBosses = new Dictionary<int, PBWorldBoss>();
+			/// <summary>Each world boss's damage: by boss, by role (value the damage, with its alliance).</summary>
+			public readonly Dictionary<int, Dictionary<long, PBRanker>> BossDamage = new Dictionary<int, Dictionary<long, PBRanker>>();
+			/// <summary>The alliance boss parts' best kill times: by "boss:grade", by alliance (value the seconds).</summary>
+			public readonly Dictionary<string, Dictionary<long, PBRanker>> BossKills = new Dictionary<string, Dictionary<long, PBRanker>>();
+			/// <summary>The small wonders, by id (their land carries the holding alliance).</summary>
+			public readonly Dictionary<int, S2CMinWonderInfo> MinWonders = new Dictionary<int, S2CMinWonderInfo>();
+			/// <summary>The points each role earned at a small wonder: by wonder, by role.</summary>
+			public readonly Dictionary<int, Dictionary<long, int>> MinWonderPoints = new Dictionary<int, Dictionary<long, int>>();
+			/// <summary>Each alliance's small-wonder marks (the one to gather at, the one attacked).</summary>
+			public readonly Dictionary<long, S2CAllianceMinWonderState> MinWonderMarks = new Dictionary<long, S2CAllianceMinWonderState>();
+		}
+
+		/// <summary>The alliance's bosses and its battle (the social part's), which the attacks on its part hurt.</summary>
+		public Func<PBAlliance, S2CAllianceBossInfos> AllianceBosses;
+
+		/// <summary>
+		/// The world bosses and small wonders go on the map once (a boss for each WorldBoss row, up till its EndTime
+		/// hours from now; a small wonder for each MinWonder row, open).
+		/// </summary>
+		private void PlaceBosses()
+		{
+			if (_World.WorldBosses.Count > 0 || ExlDataMgr.WorldBoss == null)
+			{
+				return;
+			}
+			foreach (ExlRow row in ExlDataMgr.WorldBoss.RowList)
+			{
+				int gdId = (int)row.GetRowField(ExlField_WorldBoss.ID);
+				int hp = ExlField_BossHP.GetBossAllHP((int)row.GetRowField(ExlField_WorldBoss.BossID));
+				PBWorldBoss boss = new PBWorldBoss { worldBossId = _World.WorldBosses.Count + 1, gdId = gdId, state = BOSS_UP, max_hp = hp, endTime = Now() + (int)row.GetRowField(ExlField_WorldBoss.EndTime) * 3600 };
+				_World.WorldBosses[boss.worldBossId] = boss;
+				PBRss land = new PBRss { point = new PBPoint { x = WORLD_BOSS_X + 2 * (boss.worldBossId - 1), y = WORLD_BOSS_Y }, type = TYPE_WORLD_BOSS, wonderId = boss.worldBossId, level = 1 };
+				_Lands[Key(land.point.x, land.point.y)] = land;
+			}
+			foreach (ExlRow row in ExlDataMgr.MinWonder.RowList)
+			{
+				S2CMinWonderInfo wonder = new S2CMinWonderInfo { wonderId = (int)row.GetRowField(ExlField_MinWonder.ID), state = MIN_WONDER_OPEN, wonderPoint = new PBPoint { x = (int)row.GetRowField(ExlField_MinWonder.Coordinate_X), y = (int)row.GetRowField(ExlField_MinWonder.Coordinate_Y) } };
+				_World.MinWonders[wonder.wonderId] = wonder;
+				_Lands[Key(wonder.wonderPoint.x, wonder.wonderPoint.y)] = new PBRss { point = wonder.wonderPoint, type = TYPE_MIN_WONDER, wonderId = wonder.wonderId, level = 1 };
+			}
+		}
+
+		/// <summary>What the entry sends of this part: the world bosses (AllWorldBoss) and the small wonders (S2CMinMiracleList).</summary>
+		public List<KeyValuePair<int, object>> BossesEntered(PBRoleInfo role)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				PlaceBosses();
+				PBAllWorldBoss bosses = new PBAllWorldBoss();
+				bosses.worldBosses.AddRange(_World.WorldBosses.Values);
+				replies.Add(Reply(S2C_ActionEnumEnum.AllWorldBoss, bosses));
+				S2CMinWonderInfos wonders = new S2CMinWonderInfos();
+				wonders.minWonders.AddRange(_World.MinWonders.Values);
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CMinMiracleList, wonders));
+			}
+			return replies;
+		}
+
+		public List<KeyValuePair<int, object>> Boss(int request, byte[] body, PBRoleInfo role)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				PlaceBosses();
+				PBAlliance alliance = Alliance == null ? null : Alliance();
+				PBWorldBoss boss;
+				switch (request)
+				{
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_KILLTIME_RANK:
+						KillTimes(Read<C2SAllianceBossKillTimeRank>(body), alliance, replies);
+						break;
+					case C2S_ActionEnumEnum.C2S_WORLD_BOSS_POINT:
+						if (_World.WorldBosses.TryGetValue(Read<PBInt>(body).value, out boss))
+						{
+							S2CCommonRanking ranked = BossRanking(boss, role);
+							PBRss land = new List<PBRss>(_Lands.Values).Find(l => l.type == TYPE_WORLD_BOSS && l.wonderId == boss.worldBossId);
+							replies.Add(Reply(S2C_ActionEnumEnum.WorldBossPoint, new S2CBossPoint { worldBoss = boss, bossPoint = land == null ? null : land.point, selfRank = ranked.selfRank, selfData = ranked.selfData }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_WORLD_BOSS_RANKING:
+						if (_World.WorldBosses.TryGetValue(Read<PBInt>(body).value, out boss))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.WorldBossRanking, BossRanking(boss, role)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_WORLD_BOSS_RECORDS:
+						// the bosses fallen, with their killers
+						PBAllWorldBoss fallen = new PBAllWorldBoss();
+						fallen.worldBosses.AddRange(new List<PBWorldBoss>(_World.WorldBosses.Values).FindAll(b => b.state == BOSS_DEAD));
+						replies.Add(Reply(S2C_ActionEnumEnum.WorldBossHistroy, fallen));
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_MIN_WONDER_STATE:
+						if (alliance != null)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CMinMiracleMarkInit, Marks(alliance)));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_ALLIANCE_MIN_WONDER_SELECT:
+						// an officer marks the small wonder to gather at: told to every member in the game
+						int selected = Read<PBInt>(body).value;
+						if (alliance != null && (selected == 0 || _World.MinWonders.ContainsKey(selected)))
+						{
+							Marks(alliance).selectId = selected;
+							foreach (WorldWarHandlers member in new List<WorldWarHandlers>(_World.Cities.Values))
+							{
+								PBAlliance of = member.Alliance == null ? null : member.Alliance();
+								if (member._Role != role && of != null && of.id == alliance.id)
+								{
+									Push(member._Role.role_id, S2C_ActionEnumEnum.S2CMinMiracleMarkSelect, new PBInt { value = selected });
+								}
+							}
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CMinMiracleMarkSelect, new PBInt { value = selected }));
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_MINWONDER_SEE_SCORE:
+						// the role's points at the small wonder and the reward row they count toward
+						int wonderId = Read<PBInt>(body).value;
+						Dictionary<long, int> points;
+						int mine = 0;
+						if (_World.MinWonderPoints.TryGetValue(wonderId, out points))
+						{
+							points.TryGetValue(role.role_id, out mine);
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2C_WONDER_SEE_SCORE, new PBIntKeyValue { key = (int)ExlDataMgr.MinWonderPointReward.RowList[0].GetRowField(0), value = mine }));
+						break;
+				}
+			}
+			return replies;
+		}
+
+		/// <summary>The alliance's small-wonder marks (none yet: 0).</summary>
+		private S2CAllianceMinWonderState Marks(PBAlliance alliance)
+		{
+			S2CAllianceMinWonderState marks;
+			if (!_World.MinWonderMarks.TryGetValue(alliance.id, out marks))
+			{
+				marks = _World.MinWonderMarks[alliance.id] = new S2CAllianceMinWonderState();
+			}
+			return marks;
+		}
+
+		/// <summary>
+		/// The kill-time ranking of a boss's grade: the alliances' best times, shortest first (the own alliance's
+		/// only, or the server's), the page asked for (GameConfig 226's Arg2 a page, no more than its Arg1), and the
+		/// own alliance's place and time.
+		/// </summary>
+		private void KillTimes(C2SAllianceBossKillTimeRank ask, PBAlliance alliance, List<KeyValuePair<int, object>> replies)
+		{
+			S2CAllianceBossKillTimeRank rank = new S2CAllianceBossKillTimeRank { bossId = ask.bossId, degree = ask.degree, type = ask.type, opt = ask.opt };
+			Dictionary<long, PBRanker> kills;
+			List<PBRanker> all = new List<PBRanker>();
+			if (_World.BossKills.TryGetValue(ask.bossId + ":" + ask.degree, out kills))
+			{
+				all.AddRange(kills.Values);
+			}
+			if (ask.opt == RANK_ALLIANCE)
+			{
+				all = all.FindAll(k => alliance != null && k.allianceId == alliance.id);
+			}
+			all.Sort((a, b) => a.value.CompareTo(b.value));
+			int most = int.Parse(ExlField_GameConfig.GetArg1(CONFIG_BOSS_RANK)), page = int.Parse(ExlField_GameConfig.GetArg2(CONFIG_BOSS_RANK));
+			all = all.GetRange(0, Math.Min(all.Count, most));
+			int own = alliance == null ? -1 : all.FindIndex(k => k.allianceId == alliance.id);
+			if (own >= 0)
+			{
+				rank.selfRank = own + 1;
+				rank.selfData = all[own];
+			}
+			int first = (Math.Max(1, ask.page) - 1) * page;
+			if (first < all.Count)
+			{
+				rank.ranking.AddRange(all.GetRange(first, Math.Min(page, all.Count - first)));
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossKillTimeRank, rank));
+		}
+
+		/// <summary>A world boss's damage ranking (most first) with the role's place in it.</summary>
+		private S2CCommonRanking BossRanking(PBWorldBoss boss, PBRoleInfo role)
+		{
+			S2CCommonRanking ranking = new S2CCommonRanking { eventId = boss.worldBossId };
+			Dictionary<long, PBRanker> damage;
+			if (_World.BossDamage.TryGetValue(boss.worldBossId, out damage))
+			{
+				ranking.ranking.AddRange(damage.Values);
+			}
+			ranking.ranking.Sort((a, b) => b.value.CompareTo(a.value));
+			int own = ranking.ranking.FindIndex(r => r.role_id == role.role_id);
+			if (own >= 0)
+			{
+				ranking.selfRank = own + 1;
+				ranking.selfData = ranking.ranking[own];
+			}
+			return ranking;
+		}
+
+		/// <summary>
+		/// A march that arrived at a boss or a small wonder fights there (the world boss, the alliance boss's part, the
+		/// small wonder's guards); and a fight fought in a cross-server world scores there (Scored).
+		/// </summary>
+		private void Arrived(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			if (march.marchType == (int)WorldMarchEnum.WorldBoss)
+			{
+				FightWorldBoss(march, role, replies);
+			}
+			else if (march.marchType == (int)WorldMarchEnum.AllianceBoss)
+			{
+				FightAllianceBoss(march, role, replies);
+			}
+			else if (march.marchType == (int)WorldMarchEnum.LittleWonder)
+			{
+				FightMinWonder(march, role, replies);
+			}
+			Scored(march, role);
+		}
+
+		/// <summary>
+		/// The march's formation fights a foe of hit points left (BOSS_SHIP warships holding them): the fight kept for its
+		/// replay and report and told (S2CFightScriptID), the damage dealt (no more than those hit points).
+		/// </summary>
+		private int FightFoe(PBMarchInfo march, PBRoleInfo role, string name, long hpLeft, List<KeyValuePair<int, object>> replies)
+		{
+			S2CFightTeam foe = new S2CFightTeam { name = name, level = 1 };
+			int health = Stat(BOSS_SHIP, ExlField_Ship.Health);
+			foe.member.Add(new S2CFightMember { pos = FIRST_SHIP_POS + 1, troopId = BOSS_SHIP, num = (int)((hpLeft + health - 1) / health), level = 1 });
+			S2CFightResult fight = Fight(Attacker(role, march.formationId), foe);
+			Hurt(march.formationId, fight.attaker, replies);
+			march.fightId = Keep(fight, replies);
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = march.fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
+			return (int)Math.Min(hpLeft, foe.hp - foe.currentHp);
+		}
+
+		/// <summary>
+		/// An attack on a world boss (the march's pirateId its id) takes hit points; the damage is kept for the role (and
+		/// its alliance). The boss's change goes to every role; when it falls, the killer is kept and the BOSSReward row's
+		/// kill reward comes by mail.
+		/// </summary>
+		private void FightWorldBoss(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBWorldBoss boss;
+			if (!_World.WorldBosses.TryGetValue(march.pirateId, out boss) || boss.state != BOSS_UP)
+			{
+				return;
+			}
+			ExlRow row = ExlDataMgr.WorldBoss.GetRowById(boss.gdId);
+			int damage = FightFoe(march, role, ExlDataMgr.GetTranslation(row.GetRowField(ExlField_WorldBoss.BossName).ToString()), boss.max_hp - boss.lost_hp, replies);
+			boss.lost_hp += damage;
+			Dictionary<long, PBRanker> damages;
+			if (!_World.BossDamage.TryGetValue(boss.worldBossId, out damages))
+			{
+				damages = _World.BossDamage[boss.worldBossId] = new Dictionary<long, PBRanker>();
+			}
+			PBRanker dealt;
+			if (!damages.TryGetValue(role.role_id, out dealt))
+			{
+				PBAlliance alliance = Alliance == null ? null : Alliance();
+				dealt = damages[role.role_id] = new PBRanker { role_id = role.role_id, role_name = role.city_name, avatar = role.avatar, allianceId = alliance == null ? 0 : alliance.id, aliance_tag = alliance == null ? null : alliance.tag, aliance_name = alliance == null ? null : alliance.name };
+			}
+			dealt.value += damage;
+			if (boss.lost_hp >= boss.max_hp)
+			{
+				boss.state = BOSS_DEAD;
+				boss.killerId = role.role_id;
+				boss.killerName = role.city_name;
+				ExlRow reward = Array.Find(ExlDataMgr.BOSSReward.RowList, r => (int)r.GetRowField(ExlField_BOSSReward.BossID) == (int)row.GetRowField(ExlField_WorldBoss.BossID));
+				if (reward != null)
+				{
+					S2CAccessory mailed = new S2CAccessory { point = march.target, rewards = new S2CActivityRewards() };
+					mailed.rewards.rewards.AddRange(GiveRewards(reward.GetRowField(ExlField_BOSSReward.Kill_ID), reward.GetRowField(ExlField_BOSSReward.Kill_NUM), replies).reward);
+					S2CMaillInfo mail = Report(role, (int)MailTypeEnum.INBOX_BOSS_KILL_REWARD, mailed);
+					mail.group = SocialHandlers.SYSTEM_GROUP;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, mail));
+				}
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.UpdateWorldBoss, boss));
+			Tell(role, S2C_ActionEnumEnum.UpdateWorldBoss, boss);
+		}
+
+		/// <summary>
+		/// An attack on the alliance's boss (its battle's part, the march's pirateId) takes the part's hit points
+		/// (AllianceBossPart's PartMonsterHP for each of its monsters). When they are gone the part is passed, which opens
+		/// the part whose PrePartID it is, its week's kills counted and the time since the summon kept as the alliance's
+		/// kill time of the boss's grade, if its best. The battle's change is told to the role.
+		/// </summary>
+		private void FightAllianceBoss(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBAlliance alliance = Alliance == null ? null : Alliance();
+			S2CAllianceBossInfos bosses = alliance == null || AllianceBosses == null ? null : AllianceBosses(alliance);
+			PBAllianceBossBattle battle = bosses == null ? null : bosses.bossBattle;
+			if (battle == null || battle.partId != march.pirateId || battle.state > AllianceBossLiveState.STATE_LIVE)
+			{
+				return;
+			}
+			if (battle.totalHp == 0)
+			{
+				battle.totalHp = ExlField_AllianceBossPart.GetPartMonsterSumHP(battle.partId);
+			}
+			battle.lostHp += FightFoe(march, role, ExlField_AllianceBossPart.GetPartName(battle.partId), battle.totalHp - battle.lostHp, replies);
+			battle.state = AllianceBossLiveState.STATE_LIVE;
+			if (battle.lostHp >= battle.totalHp)
+			{
+				battle.state = AllianceBossLiveState.STATE_KILLED;
+				battle.diedTime = Now();
+				PBAllianceBossInfo part = bosses.allInfos.Find(p => p.partId == battle.partId);
+				if (part == null)
+				{
+					bosses.allInfos.Add(part = new PBAllianceBossInfo { allianceId = alliance.id, bossId = battle.bossId, partId = battle.partId });
+				}
+				part.pass = 1;
+				part.weekKillNum++;
+				int grade = ExlDataMgr.AllianceBossPart.GetRowById(battle.partId).GetRowFieldInt(ExlField_AllianceBossPart.PartGrade);
+				Dictionary<long, PBRanker> kills;
+				if (!_World.BossKills.TryGetValue(battle.bossId + ":" + grade, out kills))
+				{
+					kills = _World.BossKills[battle.bossId + ":" + grade] = new Dictionary<long, PBRanker>();
+				}
+				PBRanker best;
+				int seconds = battle.diedTime - battle.startTime;
+				if (!kills.TryGetValue(alliance.id, out best) || seconds < best.value)
+				{
+					kills[alliance.id] = new PBRanker { allianceId = alliance.id, aliance_tag = alliance.tag, aliance_name = alliance.name, aliance_icon = alliance.symbol, value = seconds };
+				}
+				// the boss is gone: the alliance may summon again
+				bosses.bossBattle = null;
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, new S2CAllianceBossBattle { bossBattle = bosses.bossBattle ?? new PBAllianceBossBattle() }));
+		}
+
+		/// <summary>
+		/// A march on a small wonder fights its guards (WONDER_GUARDS, while no alliance holds it) or nothing (held by its
+		/// own alliance); a win gives the wonder to the role's alliance, told to every role. The damage dealt is the role's
+		/// points there.
+		/// </summary>
+		private void FightMinWonder(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBRss land;
+			PBAlliance alliance = Alliance == null ? null : Alliance();
+			if (alliance == null || !_Lands.TryGetValue(Key(march.target.x, march.target.y), out land) || land.type != TYPE_MIN_WONDER || land.allianceId == alliance.id)
+			{
+				return;
+			}
+			int guards = WONDER_GUARDS * Stat(BOSS_SHIP, ExlField_Ship.Health);
+			int damage = FightFoe(march, role, ExlDataMgr.GetText(2000191), guards, replies);
+			Dictionary<long, int> points;
+			if (!_World.MinWonderPoints.TryGetValue(land.wonderId, out points))
+			{
+				points = _World.MinWonderPoints[land.wonderId] = new Dictionary<long, int>();
+			}
+			int had;
+			points.TryGetValue(role.role_id, out had);
+			points[role.role_id] = had + damage;
+			if (damage >= guards)
+			{
+				PBRss held = new PBRss { point = land.point, type = land.type, wonderId = land.wonderId, level = land.level, allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag };
+				_Lands[Key(land.point.x, land.point.y)] = held;
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldLandUpdate, held));
+				Tell(role, S2C_ActionEnumEnum.S2CWorldLandUpdate, held);
+			}
+		}
+	}
+}
