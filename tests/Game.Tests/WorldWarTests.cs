@@ -359,7 +359,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// Ten built warships in formation 1, as the formation screen sets them.
 	/// </summary>
-	private static void Fleet()
+	internal static void Fleet()
 	{
 		Assert.True(GMCommon.Execute("addship 1 10"));
 		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
@@ -986,7 +986,7 @@ public class WorldWarTests : GameSession
 	/// Pumps the replies until done, for as long as a near march takes (its way there and back,
 	/// its gathering).
 	/// </summary>
-	private static bool PumpMarch(Func<bool> done)
+	internal static bool PumpMarch(Func<bool> done)
 	{
 		for (int i = 0; i < 4; i++)
 		{
@@ -1002,7 +1002,7 @@ public class WorldWarTests : GameSession
 	/// Runs a job with the world's windows of the main scene (WorldUIMain, its placeholders) and
 	/// the prefabs given (path, components) as the asset cache would hold them; taken down after.
 	/// </summary>
-	private static void WithWorldWindows(Action test, params object[] prefabs)
+	internal static void WithWorldWindows(Action test, params object[] prefabs)
 	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
 		main.SetActive(true);
@@ -1041,7 +1041,7 @@ public class WorldWarTests : GameSession
 	/// and world shows and hides: its WorldInit (given), the world map's parents, the top bar with
 	/// its pirate button, the objects shown in the world only (none here).
 	/// </summary>
-	private static GameObject MainScene()
+	internal static GameObject MainScene()
 	{
 		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
 		init.SetActive(true);
