@@ -41,6 +41,10 @@ public class LeagueBossTests : GameSession
 	{
 		Assert.True(GameSendMsg.C2SCreatAlliance(name, tag, "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == name));
+		// its members, as the alliance screen asks for them: the leader's own rank
+		Game.AlliancesMgr.SelfRank = -1;
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
+		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
 	}
 
 	/// <summary>
@@ -74,7 +78,9 @@ public class LeagueBossTests : GameSession
 	[Fact]
 	public void AnAttackFellsTheWorldBossAndRanksItsDamage()
 	{
-		PBWorldBoss boss = Assert.Single(Game.WorldBossMgr.WorldBossActivityList);
+		// sent after the entry's answers
+		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
+		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
 		Assert.Equal((int)BossState.Start, boss.state);
 		int owned = Game.ItemsMgr.ItemOwnCount(1001);
 		WorldWarTests.Fleet();
@@ -145,5 +151,55 @@ public class LeagueBossTests : GameSession
 			UnityEngine.Object.DestroyImmediate(screen);
 			UnityEngine.Object.DestroyImmediate(tab);
 		}
+	}
+
+	/// <summary>
+	/// The small wonder of the MinWonder row comes with the entry, open; an attack from the formation screen beats
+	/// its guards: the land is the role's alliance's, and the damage dealt is the role's points there (the reward
+	/// window's ask). The mark panel's row (WorldMinMiracleMarkPanel, as the small wonder's button opens it) marks
+	/// it for the alliance (its mark button), after the alliance's marks are asked.
+	/// </summary>
+	[Fact]
+	public void ASmallWonderWonIsHeldAndMarked()
+	{
+		// sent after the entry's answers
+		Assert.True(Pump(() => Game.MiracleMgr.MinWoderList.Count == 1));
+		S2CMinWonderInfo wonder = Game.MiracleMgr.MinWoderList[0];
+		Assert.Equal(WorldWarHandlers.MIN_WONDER_OPEN, wonder.state);
+		CreateAlliance("Wonder Fleet", "WF");
+		WorldWarTests.Fleet();
+		MarchOn(new PBRss { type = WorldWarHandlers.TYPE_MIN_WONDER, wonderId = wonder.wonderId, point = wonder.wonderPoint });
+		PBIntKeyValue score = null;
+		Game.OnS2CWONDER_SEE_SCORE scored = s => score = s;
+		Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event += scored;
+		try
+		{
+			Assert.True(GameSendMsg.C2S_Minwonder_see_Score(wonder.wonderId));
+			Assert.True(Pump(() => score != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event -= scored;
+		}
+		Assert.Equal(WorldWarHandlers.WONDER_GUARDS * 60, score.value);
+
+		Assert.True(GameSendMsg.SendRequestMarkState());
+		Assert.True(Pump(() => Game.AlliancesMgr.MarkState != null));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			WorldUnit unit = World.TransformLandToUnit(wonder.wonderPoint.x, wonder.wonderPoint.y);
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => World.Instance.GetWorldLandData(unit.x, unit.y, false) != null && World.Instance.GetWorldLandData(unit.x, unit.y, false).res != null));
+			Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, World.Instance.GetWorldLandData(unit.x, unit.y, false).res.allianceId);
+
+			WorldMinMiracleMarkPanel panel = (WorldMinMiracleMarkPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/MinMiracle/WorldMinMiracleMarkPanel");
+			panel.Init(true);
+			WorldMinMiracleMarkList row = panel.Table.GetComponentInChildren<WorldMinMiracleMarkList>();
+			Assert.Equal(wonder.wonderId, row.CurWonderId);
+			row.OnClickMarkBtn();
+			Assert.True(Pump(() => Game.AlliancesMgr.MarkState.selectId == wonder.wonderId));
+			Assert.True(row.SelectMarkSpr.activeSelf);
+		}, "Prefabs/MinMiracle/WorldMinMiracleMarkPanel", new[] { typeof(WorldMinMiracleMarkPanel) }, "Prefabs/MinMiracle/WorldMinMiracleMarkList", new[] { typeof(WorldMinMiracleMarkList) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 }
