@@ -202,4 +202,120 @@ public class LeagueBossTests : GameSession
 		}, "Prefabs/MinMiracle/WorldMinMiracleMarkPanel", new[] { typeof(WorldMinMiracleMarkPanel) }, "Prefabs/MinMiracle/WorldMinMiracleMarkList", new[] { typeof(WorldMinMiracleMarkList) },
 			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
+
+	/// <summary>The league's battle times listed, and the role's new alliance signed up for the first.</summary>
+	private static void SignUp()
+	{
+		CreateAlliance("League Fleet", "LF");
+		Assert.True(GameSendMsg.C2SGetBattleTimes());
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList().Count == WorldWarHandlers.LEAGUE_TIMES.Length));
+		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[0]));
+	}
+
+	/// <summary>
+	/// The activity button's ask for the league's red mark (LeagueMatchMgr.GetNeedRedPoint), while the sign-up's
+	/// answer is on its way, finds the alliance signed and the role not confirmed: the mark is on; the sign-up's
+	/// answer confirms the role (LeagueMatchMgr.BattleSignup), which takes it off.
+	/// </summary>
+	[Fact]
+	public void TheLeagueMarkAsksToConfirmTheSignUp()
+	{
+		Assert.Equal(LeagueMatchState.SignUp, Game.LeagueMatchMgr.GetBean().GetState());
+		SignUp();
+		// the mark as the league's tile reads it on the answer (LeagueMatchItem.ConfirmedState)
+		bool? marked = null;
+		Game.OnS2CBattleNeedConfirmSignup told = answer => marked = Game.LeagueMatchMgr.GetConfirmedState();
+		Singleton<Game>.Instance.S2CBattleNeedConfirmSignupEvent += told;
+		try
+		{
+			Game.LeagueMatchMgr.GetNeedRedPoint();
+			Assert.True(Pump(() => marked != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CBattleNeedConfirmSignupEvent -= told;
+		}
+		Assert.True(marked);
+		Assert.True(Pump(() => !Game.LeagueMatchMgr.GetConfirmedState()));
+	}
+
+	/// <summary>
+	/// A member on the roster of its alliance's duel (the fight management's OK, C2SBattleSetMembers) joins the duel's
+	/// arena (the duel screen's fight button, C2SBattleJoinBermudaWar): the city goes to the arena's zone and corner,
+	/// and LeagueMatchMgr counts the role in the arena (GetJoinState, the top bar's); leaving brings it home.
+	/// </summary>
+	[Fact]
+	public void ARosteredMemberJoinsTheDuelsArena()
+	{
+		SignUp();
+		PBPoint home = new PBPoint { x = Me().point.x, y = Me().point.y };
+		Assert.True(GameSendMsg.C2SBattleSetMembers(WorldWarHandlers.LEAGUE_TIMES[0], new System.Collections.Generic.List<long> { Me().role_id }));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			// the top bar that the change of world redraws, and the main quests as LoginMain lists them (its pirate button reads them)
+			GameObject scene = WorldWarTests.MainScene();
+			Game.QuestMgr.Clear();
+			Game.QuestMgr.InitEmpireQuestList();
+			Assert.True(GameSendMsg.C2SBattleJoinBermudaWar(WorldWarHandlers.LEAGUE_TIMES[0]));
+			Assert.True(Pump(() => Game.LeagueMatchMgr.GetJoinState()));
+			Assert.Equal(WorldWarHandlers.ArenaZone(WorldWarHandlers.LEAGUE_TIMES[0]), Game.LeagueMatchMgr.GetServerId());
+			Assert.Equal(int.Parse(ExlDataMgr.BattleConfig.GetRowById(WorldWarHandlers.CONFIG_ARENA).GetRowField(ExlField_BattleConfig.Arg1).ToString()), Me().point.x);
+			Assert.True(GameSendMsg.C2SBattleLeaveBermudaWar());
+			Assert.True(Pump(() => !Game.LeagueMatchMgr.GetJoinState()));
+			Assert.Equal(home.x, Me().point.x);
+			UnityEngine.Object.DestroyImmediate(scene);
+		});
+	}
+
+	/// <summary>
+	/// The race course's win ranking (StormAllRankDetail, as the race course's item opens it) lists the alliances of
+	/// the race, those that picked its storm war times.
+	/// </summary>
+	[Fact]
+	public void TheRaceCoursesRankingListsItsAlliances()
+	{
+		CreateAlliance("Storm Fleet", "SF");
+		Assert.True(GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 2 }));
+		GameObject screen = StandInScene.CreateRoot("StormAllRankDetail", 2, typeof(StormAllRankDetail));
+		try
+		{
+			Game.LeagueMatchMgr.CycleRank = Game.LeagueMatchMgr.CycleRankAll = null;
+			screen.SetActive(true);
+			StandInPlayer.Frame();
+			Assert.True(Pump(() => (Game.LeagueMatchMgr.CycleRankAll ?? Game.LeagueMatchMgr.CycleRank) != null));
+			S2CBattleCycleRankInfo first = Assert.Single((Game.LeagueMatchMgr.CycleRankAll ?? Game.LeagueMatchMgr.CycleRank).rank);
+			Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, first.allianceId);
+			Assert.Equal(1, first.rank);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
+	}
+
+	/// <summary>
+	/// In a cross-server world (joined with its pass), the ranking window of its zone (CrossServerDetail, as the
+	/// cross-server screen's ranking button opens it) lists the zone's roles, the role among them with its points.
+	/// </summary>
+	[Fact]
+	public void TheCrossServerRankingListsTheZonesRoles()
+	{
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
+		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
+		Assert.True(Pump(() => Game.CrossServerMgr.CurrentWorldServer == 1));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CrossServerDetail", 2, typeof(CrossServerDetail));
+			// its own row and the two above, as its prefab holds them
+			screen.GetComponent<CrossServerDetail>().MyRanks = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("MyRank", 1, typeof(WorldBossHistroyItem)).GetComponent<WorldBossHistroyItem>());
+			screen.SetActive(true);
+			screen.GetComponent<CrossServerDetail>().InitCrossWorldRankDetailUI(1, new S2CCommonRanking());
+			Assert.True(Pump(() => screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 2));
+			WorldBossHistroyItem row = screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>()[1];
+			Assert.Contains(Me().city_name, row.Dec2.text);
+			Assert.Equal("0", row.Dec3.text);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
+	}
 }
