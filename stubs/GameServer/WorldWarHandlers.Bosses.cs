@@ -21,7 +21,7 @@ namespace GameServer
 		/// <summary>Land types of a small wonder, a world boss and an alliance boss's part (WorldLandObj, WorldArmSendFormationUI).</summary>
 		public const int TYPE_MIN_WONDER = 101, TYPE_WORLD_BOSS = 102, TYPE_ALLIANCE_BOSS = 105;
 		/// <summary>Where the world boss stands (land point).</summary>
-		public const int WORLD_BOSS_X = 260, WORLD_BOSS_Y = 1006;
+		public const int WORLD_BOSS_X = 264, WORLD_BOSS_Y = 1008;
 		/// <summary>The warship (Ship row) whose Health counts a boss's or a small wonder's guard's hit points in a fight.</summary>
 		public const int BOSS_SHIP = 101;
 		/// <summary>The guards of a small wonder no alliance holds: BOSS_SHIP warships.</summary>
@@ -77,7 +77,9 @@ namespace GameServer
 			foreach (ExlRow row in ExlDataMgr.WorldBoss.RowList)
 			{
 				int gdId = (int)row.GetRowField(ExlField_WorldBoss.ID);
-				int hp = ExlField_BossHP.GetBossAllHP((int)row.GetRowField(ExlField_WorldBoss.BossID));
+				// its BossHP row's hit points
+				ExlRow hpRow = Array.Find(ExlDataMgr.BossHP.RowList, r => (int)r.GetRowField(ExlField_BossHP.BossID) == (int)row.GetRowField(ExlField_WorldBoss.BossID));
+				int hp = hpRow == null ? 0 : (int)hpRow.GetRowField(ExlField_BossHP.BossHP);
 				PBWorldBoss boss = new PBWorldBoss { worldBossId = _World.WorldBosses.Count + 1, gdId = gdId, state = BOSS_UP, max_hp = hp, endTime = Now() + (int)row.GetRowField(ExlField_WorldBoss.EndTime) * 3600 };
 				_World.WorldBosses[boss.worldBossId] = boss;
 				PBRss land = new PBRss { point = new PBPoint { x = WORLD_BOSS_X + 2 * (boss.worldBossId - 1), y = WORLD_BOSS_Y }, type = TYPE_WORLD_BOSS, wonderId = boss.worldBossId, level = 1 };
@@ -91,10 +93,13 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>What the entry sends of this part: the world bosses (AllWorldBoss) and the small wonders (S2CMinMiracleList).</summary>
+		/// <summary>
+		/// What the entry sends of this part and the league's: the league's season (LeagueEntered), the world bosses
+		/// (AllWorldBoss) and the small wonders (S2CMinMiracleList).
+		/// </summary>
 		public List<KeyValuePair<int, object>> BossesEntered(PBRoleInfo role)
 		{
-			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			List<KeyValuePair<int, object>> replies = LeagueEntered(role);
 			lock (_Lock)
 			{
 				PlaceBosses();
@@ -153,14 +158,7 @@ namespace GameServer
 						if (alliance != null && (selected == 0 || _World.MinWonders.ContainsKey(selected)))
 						{
 							Marks(alliance).selectId = selected;
-							foreach (WorldWarHandlers member in new List<WorldWarHandlers>(_World.Cities.Values))
-							{
-								PBAlliance of = member.Alliance == null ? null : member.Alliance();
-								if (member._Role != role && of != null && of.id == alliance.id)
-								{
-									Push(member._Role.role_id, S2C_ActionEnumEnum.S2CMinMiracleMarkSelect, new PBInt { value = selected });
-								}
-							}
+							TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CMinMiracleMarkSelect, new PBInt { value = selected });
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CMinMiracleMarkSelect, new PBInt { value = selected }));
 						}
 						break;
@@ -332,7 +330,7 @@ namespace GameServer
 		/// An attack on the alliance's boss (its battle's part, the march's pirateId) takes the part's hit points
 		/// (AllianceBossPart's PartMonsterHP for each of its monsters). When they are gone the part is passed, which opens
 		/// the part whose PrePartID it is, its week's kills counted and the time since the summon kept as the alliance's
-		/// kill time of the boss's grade, if its best. The battle's change is told to the role.
+		/// kill time of the boss's grade, if its best. The battle's change is told to the members in the game.
 		/// </summary>
 		private void FightAllianceBoss(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
@@ -375,7 +373,22 @@ namespace GameServer
 				// the boss is gone: the alliance may summon again
 				bosses.bossBattle = null;
 			}
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, new S2CAllianceBossBattle { bossBattle = bosses.bossBattle ?? new PBAllianceBossBattle() }));
+			S2CAllianceBossBattle told = new S2CAllianceBossBattle { bossBattle = bosses.bossBattle ?? new PBAllianceBossBattle() };
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, told));
+			TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CAllianceBossBattle, told);
+		}
+
+		/// <summary>Tells the other members of the alliance whose cities stand on the map (those in the game) a change.</summary>
+		private void TellAlliance(PBAlliance alliance, PBRoleInfo role, int id, object message)
+		{
+			foreach (WorldWarHandlers member in new List<WorldWarHandlers>(_World.Cities.Values))
+			{
+				PBAlliance of = member.Alliance == null ? null : member.Alliance();
+				if (member._Role != role && of != null && of.id == alliance.id)
+				{
+					Push(member._Role.role_id, id, message);
+				}
+			}
 		}
 
 		/// <summary>

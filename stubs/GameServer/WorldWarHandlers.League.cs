@@ -4,10 +4,10 @@
 // from its end), the sign-up's red mark (the role's alliance signed for a time the role has not confirmed), the
 // duel's roster and the race course's (kept by alliance and time), joining the arena of the alliance's duel
 // (its zone, BattleConfig 9's corner) and leaving it, the arena's members and the reminder pushed to a member,
-// the arena's score ranking, the race course's times (the storm war's picked slots, with the alliances that
+// the arena's score ranking and its guide's alliance powers, the race course's times (the storm war's picked slots, with the alliances that
 // picked them) and its win ranking; the cross-server war's rankings (the roles and alliances of a zone, by the
 // points their fights there earned: the damage they dealt) and the mini-map's badges of the zone's top cities.
-// League(request id, body, role) gives the replies; LeagueEntered(role) what the entry sends.
+// League(request id, body, role) gives the replies; LeagueEntered(role) what the entry sends (BossesEntered sends it).
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -42,6 +42,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_BERMUDA_WAR_RANKING,
 			C2S_ActionEnumEnum.C2S_BATTLE_TOP_BATTLE_TIMES,
 			C2S_ActionEnumEnum.C2S_BATTLE_CYCLE_WIN_RANK,
+			C2S_ActionEnumEnum.C2S_BATTLE_ALLIANCE_POWER,
 			C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_RANKING,
 			C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_RANKING_SHOW,
 			C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_ALLIANCE_RANKING,
@@ -218,6 +219,20 @@ namespace GameServer
 							}
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleCycleRank, wins));
+						break;
+					case C2S_ActionEnumEnum.C2S_BATTLE_ALLIANCE_POWER:
+						// the arena guide's sides: the powers of the alliances signed for the duel's time
+						int powerTime = Read<PBInt>(body).value;
+						S2CBattleAlliancePowers powers = new S2CBattleAlliancePowers();
+						foreach (Dictionary<int, S2CBattleAlliance> signed in _World.LeagueSigned.Values)
+						{
+							S2CBattleAlliance side;
+							if (signed.TryGetValue(powerTime, out side))
+							{
+								powers.alliancePowers.Add(new PBLongKeyValue { key = side.allianceId, value = side.alliancePower });
+							}
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleAlliancePower, powers));
 						break;
 					case C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_RANKING:
 						C2SUniverseWarRanking page = Read<C2SUniverseWarRanking>(body);
