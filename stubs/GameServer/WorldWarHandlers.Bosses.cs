@@ -141,9 +141,10 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_WORLD_BOSS_RECORDS:
-						// the bosses fallen, with their killers
+						// the bosses of that kind (the WorldBoss rows' BossID the history window asks with) fallen, with their killers
+						int kind = Read<PBInt>(body).value;
 						PBAllWorldBoss fallen = new PBAllWorldBoss();
-						fallen.worldBosses.AddRange(new List<PBWorldBoss>(_World.WorldBosses.Values).FindAll(b => b.state == BOSS_DEAD));
+						fallen.worldBosses.AddRange(new List<PBWorldBoss>(_World.WorldBosses.Values).FindAll(b => b.state == BOSS_DEAD && ExlField_WorldBoss.GetBossIDById(b.gdId) == kind));
 						replies.Add(Reply(S2C_ActionEnumEnum.WorldBossHistroy, fallen));
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_MIN_WONDER_STATE:

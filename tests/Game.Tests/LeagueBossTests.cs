@@ -1,11 +1,12 @@
 // The bosses, the small wonders, the league after its sign-up and the cross-server war's rankings through the
 // game's own request senders and reply handlers, against the game server stand-in's world part
 // (stubs/GameServer/WorldWarHandlers.Bosses and .League): the world boss and the small wonder, listed at entry and
-// fought by marches sent from the formation screen (WorldArmSendFormationUI); the alliance boss's part fought and
-// passed, its kill time on the kill-time ranking (AllianceBossRankUI); the small wonders' marks
-// (MinMiracleEnterUI, WorldMinMiracleMarkList); the league's confirm mark, the race course's times and win ranking
-// (StormReadyTime, StormAllRankDetail), the duel's roster, the arena's join; the cross-server war's ranking
-// (CrossServerDetail). The world's windows and the fleet are WorldWarTests' (WithWorldWindows, Fleet).
+// fought by marches sent from the formation screen (WorldArmSendFormationUI), the fallen boss in its history
+// (WorldBossHistroyUI); the alliance boss's part fought and passed, its kill time on the kill-time ranking
+// (AllianceBossRankUI); the small wonders' marks (WorldMinMiracleMarkPanel's rows); the league's confirm mark
+// (LeagueMatchMgr.GetNeedRedPoint), the race course's win ranking (StormAllRankDetail), the duel's arena joined;
+// the cross-server war's ranking (CrossServerDetail). The world's windows and the fleet are WorldWarTests'
+// (WithWorldWindows, MainScene, Fleet, PumpMarch).
 using System;
 using GameServer;
 using net_pb;
@@ -73,10 +74,10 @@ public class LeagueBossTests : GameSession
 	/// <summary>
 	/// The world boss of the WorldBoss row comes with the entry (AllWorldBoss); an attack from the formation screen on
 	/// its land fights it and, its BossHP hit points gone, it falls to the role (UpdateWorldBoss), whose kill reward
-	/// (BOSSReward's Kill_ID) comes into the bag; its damage ranking (the boss window's drawer) ranks the role first.
+	/// (BOSSReward's Kill_ID) comes into the bag; the boss window's history (WorldBossHistroyUI) lists it with its killer.
 	/// </summary>
 	[Fact]
-	public void AnAttackFellsTheWorldBossAndRanksItsDamage()
+	public void AnAttackFellsTheWorldBossAndItsHistoryNamesTheKiller()
 	{
 		// sent after the entry's answers
 		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
@@ -90,20 +91,18 @@ public class LeagueBossTests : GameSession
 		Assert.Equal(Me().role_id, boss.killerId);
 		Assert.Equal(owned + 2, Game.ItemsMgr.ItemOwnCount(1001));
 
-		S2CCommonRanking ranking = null;
-		Game.OnS2CWorldBossRanking ranked = r => ranking = r;
-		Singleton<Game>.Instance.S2CWorldBossRankingEve += ranked;
-		try
+		WorldWarTests.WithWorldWindows(() =>
 		{
-			Assert.True(GameSendMsg.GetWorldBossRanking(boss.worldBossId));
-			Assert.True(Pump(() => ranking != null));
-		}
-		finally
-		{
-			Singleton<Game>.Instance.S2CWorldBossRankingEve -= ranked;
-		}
-		Assert.Equal(1, ranking.selfRank);
-		Assert.Equal(boss.max_hp, ranking.selfData.value);
+			GameObject screen = StandInScene.CreateRoot("WorldBossHistroyUI", 1, typeof(WorldBossHistroyUI));
+			screen.SetActive(true);
+			screen.GetComponent<WorldBossHistroyUI>().InitWorldBossHistroyUI(ExlField_WorldBoss.GetBossIDById(boss.gdId));
+			// the title row and the boss's
+			Assert.True(Pump(() => screen.GetComponentsInChildren<WorldBossHistroyItem>().Length == 2));
+			WorldBossHistroyItem row = screen.GetComponentsInChildren<WorldBossHistroyItem>()[1];
+			Assert.Equal("Leviathan", row.Dec1.text);
+			Assert.Equal(Me().city_name, row.Dec2.text);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
 	}
 
 	/// <summary>
