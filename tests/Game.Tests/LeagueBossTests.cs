@@ -1,0 +1,320 @@
+// The bosses, the small wonders, the league after its sign-up and the cross-server war's rankings through the
+// game's own request senders and reply handlers, against the game server stand-in's world part
+// (stubs/GameServer/WorldWarHandlers.Bosses and .League): the world boss and the small wonder, listed at entry and
+// fought by marches sent from the formation screen (WorldArmSendFormationUI), the fallen boss in its history
+// (WorldBossHistroyUI); the alliance boss's part fought and passed, its kill time on the kill-time ranking
+// (AllianceBossRankUI); the small wonders' marks (WorldMinMiracleMarkPanel's rows); the league's confirm mark
+// (LeagueMatchMgr.GetNeedRedPoint), the race course's win ranking (StormAllRankDetail), the duel's arena joined;
+// the cross-server war's ranking (CrossServerDetail). The world's windows and the fleet are WorldWarTests'
+// (WithWorldWindows, MainScene, Fleet, PumpMarch).
+using System;
+using GameServer;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+public class LeagueBossTests : GameSession
+{
+	private readonly GameObject _WorldObj;
+
+	public LeagueBossTests()
+	{
+		EnterGame("device-league-boss-test");
+		// the world map object of the main scene, as the scene would hold it
+		_WorldObj = new GameObject("World");
+		_WorldObj.AddComponent<World>();
+		Assert.True(GameSendMsg.C2SReloadMyMarchsInfo());
+		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+	}
+
+	public override void Dispose()
+	{
+		UnityEngine.Object.DestroyImmediate(_WorldObj);
+		base.Dispose();
+	}
+
+	private static PBRoleInfo Me()
+	{
+		return Singleton<Game>.Instance.ClientRoleInfo;
+	}
+
+	private static void CreateAlliance(string name, string tag)
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance(name, tag, "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == name));
+		// its members, as the alliance screen asks for them: the leader's own rank
+		Game.AlliancesMgr.SelfRank = -1;
+		Assert.True(GameSendMsg.C2SGetAlliacnePartList(SocialHandlers.PART_MEMBERS));
+		Assert.True(Pump(() => Game.AlliancesMgr.SelfRank == SocialHandlers.LEADER_RANK));
+	}
+
+	/// <summary>
+	/// The formation screen (WorldArmSendFormationUI) opened on a land (Init, as the land's attack button opens it,
+	/// with the world's windows and its formation rows' prefab) sends formation 1 there; once the march is gone
+	/// home after its fight.
+	/// </summary>
+	private static void MarchOn(PBRss land)
+	{
+		WorldWarTests.WithWorldWindows(() => SendFormation(land), "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) });
+	}
+
+	private static void SendFormation(PBRss land)
+	{
+		WorldUnit unit = World.TransformLandToUnit(land.point.x, land.point.y);
+		WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+		send.gameObject.SetActive(true);
+		send.Init(land, unit.x, unit.y);
+		send.SetFormationID(1);
+		send.OnMarchGo();
+		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
+		Assert.True(WorldWarTests.PumpMarch(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+		UnityEngine.Object.DestroyImmediate(send.gameObject);
+	}
+
+	/// <summary>
+	/// The world boss of the WorldBoss row comes with the entry (AllWorldBoss); an attack from the formation screen on
+	/// its land fights it and, its BossHP hit points gone, it falls to the role (UpdateWorldBoss), whose kill reward
+	/// (BOSSReward's Kill_ID) comes into the bag; the boss window's history (WorldBossHistroyUI) lists it with its killer.
+	/// </summary>
+	[Fact]
+	public void AnAttackFellsTheWorldBossAndItsHistoryNamesTheKiller()
+	{
+		// sent after the entry's answers
+		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
+		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
+		Assert.Equal((int)BossState.Start, boss.state);
+		int owned = Game.ItemsMgr.ItemOwnCount(1001);
+		WorldWarTests.Fleet();
+		MarchOn(new PBRss { type = WorldWarHandlers.TYPE_WORLD_BOSS, wonderId = boss.worldBossId, point = new PBPoint { x = WorldWarHandlers.WORLD_BOSS_X, y = WorldWarHandlers.WORLD_BOSS_Y } });
+		boss = Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId);
+		Assert.Equal((int)BossState.Dead, boss.state);
+		Assert.Equal(Me().role_id, boss.killerId);
+		Assert.Equal(owned + 2, Game.ItemsMgr.ItemOwnCount(1001));
+
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("WorldBossHistroyUI", 1, typeof(WorldBossHistroyUI));
+			screen.SetActive(true);
+			screen.GetComponent<WorldBossHistroyUI>().InitWorldBossHistroyUI(ExlField_WorldBoss.GetBossIDById(boss.gdId));
+			// the title row and the boss's
+			Assert.True(Pump(() => screen.GetComponentsInChildren<WorldBossHistroyItem>().Length == 2));
+			WorldBossHistroyItem row = screen.GetComponentsInChildren<WorldBossHistroyItem>()[1];
+			Assert.Equal("Leviathan", row.Dec1.text);
+			Assert.Equal(Me().city_name, row.Dec2.text);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
+	}
+
+	/// <summary>
+	/// The alliance's boss summoned to the part 11, an attack from the formation screen on it (the land type 105 that
+	/// AllianceBossMgr.AttackAllianceBoss makes) takes its hit points and passes the part: the alliance's bosses
+	/// (the boss screen's ask) hold it passed, which opens part 12 (its PrePartID); the kill-time ranking window
+	/// (AllianceBossRankUI, its first grade's tab) ranks the alliance first with the time since the summon.
+	/// </summary>
+	[Fact]
+	public void AnAttackPassesTheAllianceBossPartAndRanksItsKillTime()
+	{
+		CreateAlliance("Boss Fleet", "BF");
+		PBPoint at = new PBPoint { x = Me().point.x + 1, y = Me().point.y + 1 };
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(Game.AlliancesMgr.AllianceInfo.id, 1, 11, at.x, at.y));
+		Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+		Assert.Equal(AllianceBossState.Lock, Game.AlliancesBossMgr.GetBossPartState(12));
+		WorldWarTests.Fleet();
+		MarchOn(new PBRss { type = WorldWarHandlers.TYPE_ALLIANCE_BOSS, wonderId = 11, allianceId = Game.AlliancesMgr.AllianceInfo.id, point = at });
+		Assert.True(Pump(() => !Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+		AllianceBossMgr.SendMsgBossInfos();
+		Assert.True(Pump(() => Game.AlliancesBossMgr.GetBossPartState(11) == AllianceBossState.Pass));
+		Assert.Equal(AllianceBossState.UnLock, Game.AlliancesBossMgr.GetBossPartState(12));
+
+		GameObject tab = StandInScene.CreateRoot("AllianceBossRankSubItem", 1, typeof(AllianceBossRankSubItem), typeof(UIRadioButton));
+		tab.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/Alliance/AllianceBossRankSubItem"] = tab;
+		GameObject screen = StandInScene.CreateRoot("AllianceBossRankUI", 2, typeof(AllianceBossRankUI));
+		try
+		{
+			AllianceBossRankUI rank = screen.GetComponent<AllianceBossRankUI>();
+			// the own row's backdrop, a sprite in its prefab
+			rank.MyRankItem.Back.AddComponent<UISprite>();
+			screen.SetActive(true);
+			rank.Initial(1, 0);
+			Assert.True(Pump(() => Game.AlliancesBossMgr.RankTimes != null));
+			Assert.Equal(1, Game.AlliancesBossMgr.RankTimes.selfRank);
+			Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Assert.Single(Game.AlliancesBossMgr.RankTimes.ranking).allianceId);
+			// the own row: first (its medal), with the kill time
+			Assert.Equal("paihang1", rank.MyRankItem.MyBack.spriteName);
+			Assert.Equal(DateTimeExtend.ToHourMinuteSecondString((int)Game.AlliancesBossMgr.RankTimes.selfData.value), rank.MyRankItem.Dec3.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Alliance/AllianceBossRankSubItem");
+			UnityEngine.Object.DestroyImmediate(screen);
+			UnityEngine.Object.DestroyImmediate(tab);
+		}
+	}
+
+	/// <summary>
+	/// The small wonder of the MinWonder row comes with the entry, open; an attack from the formation screen beats
+	/// its guards: the land is the role's alliance's, and the damage dealt is the role's points there (the reward
+	/// window's ask). The mark panel's row (WorldMinMiracleMarkPanel, as the small wonder's button opens it) marks
+	/// it for the alliance (its mark button), after the alliance's marks are asked.
+	/// </summary>
+	[Fact]
+	public void ASmallWonderWonIsHeldAndMarked()
+	{
+		// sent after the entry's answers
+		Assert.True(Pump(() => Game.MiracleMgr.MinWoderList.Count == 1));
+		S2CMinWonderInfo wonder = Game.MiracleMgr.MinWoderList[0];
+		Assert.Equal(WorldWarHandlers.MIN_WONDER_OPEN, wonder.state);
+		CreateAlliance("Wonder Fleet", "WF");
+		WorldWarTests.Fleet();
+		MarchOn(new PBRss { type = WorldWarHandlers.TYPE_MIN_WONDER, wonderId = wonder.wonderId, point = wonder.wonderPoint });
+		PBIntKeyValue score = null;
+		Game.OnS2CWONDER_SEE_SCORE scored = s => score = s;
+		Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event += scored;
+		try
+		{
+			Assert.True(GameSendMsg.C2S_Minwonder_see_Score(wonder.wonderId));
+			Assert.True(Pump(() => score != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CWONDER_SEE_SCORE_Event -= scored;
+		}
+		Assert.Equal(WorldWarHandlers.WONDER_GUARDS * 60, score.value);
+
+		Assert.True(GameSendMsg.SendRequestMarkState());
+		Assert.True(Pump(() => Game.AlliancesMgr.MarkState != null));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			WorldUnit unit = World.TransformLandToUnit(wonder.wonderPoint.x, wonder.wonderPoint.y);
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => World.Instance.GetWorldLandData(unit.x, unit.y, false) != null && World.Instance.GetWorldLandData(unit.x, unit.y, false).res != null));
+			Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, World.Instance.GetWorldLandData(unit.x, unit.y, false).res.allianceId);
+
+			WorldMinMiracleMarkPanel panel = (WorldMinMiracleMarkPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/MinMiracle/WorldMinMiracleMarkPanel");
+			panel.Init(true);
+			WorldMinMiracleMarkList row = panel.Table.GetComponentInChildren<WorldMinMiracleMarkList>();
+			Assert.Equal(wonder.wonderId, row.CurWonderId);
+			row.OnClickMarkBtn();
+			Assert.True(Pump(() => Game.AlliancesMgr.MarkState.selectId == wonder.wonderId));
+			Assert.True(row.SelectMarkSpr.activeSelf);
+		}, "Prefabs/MinMiracle/WorldMinMiracleMarkPanel", new[] { typeof(WorldMinMiracleMarkPanel) }, "Prefabs/MinMiracle/WorldMinMiracleMarkList", new[] { typeof(WorldMinMiracleMarkList) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>The league's battle times listed, and the role's new alliance signed up for the first.</summary>
+	private static void SignUp()
+	{
+		CreateAlliance("League Fleet", "LF");
+		Assert.True(GameSendMsg.C2SGetBattleTimes());
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetTimeCompetitionBeanList() != null && Game.LeagueMatchMgr.GetTimeCompetitionBeanList().Count == WorldWarHandlers.LEAGUE_TIMES.Length));
+		Assert.True(GameSendMsg.C2SBattleSignUp(WorldWarHandlers.LEAGUE_TIMES[0]));
+	}
+
+	/// <summary>
+	/// The activity button's ask for the league's red mark (LeagueMatchMgr.GetNeedRedPoint), while the sign-up's
+	/// answer is on its way, finds the alliance signed and the role not confirmed: the mark is on; the sign-up's
+	/// answer confirms the role (LeagueMatchMgr.BattleSignup), which takes it off.
+	/// </summary>
+	[Fact]
+	public void TheLeagueMarkAsksToConfirmTheSignUp()
+	{
+		Assert.Equal(LeagueMatchState.SignUp, Game.LeagueMatchMgr.GetBean().GetState());
+		SignUp();
+		// the mark as the league's tile reads it on the answer (LeagueMatchItem.ConfirmedState)
+		bool? marked = null;
+		Game.OnS2CBattleNeedConfirmSignup told = answer => marked = Game.LeagueMatchMgr.GetConfirmedState();
+		Singleton<Game>.Instance.S2CBattleNeedConfirmSignupEvent += told;
+		try
+		{
+			Game.LeagueMatchMgr.GetNeedRedPoint();
+			Assert.True(Pump(() => marked != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CBattleNeedConfirmSignupEvent -= told;
+		}
+		Assert.True(marked);
+		Assert.True(Pump(() => !Game.LeagueMatchMgr.GetConfirmedState()));
+	}
+
+	/// <summary>
+	/// A member on the roster of its alliance's duel (the fight management's OK, C2SBattleSetMembers) joins the duel's
+	/// arena (the duel screen's fight button, C2SBattleJoinBermudaWar): the city goes to the arena's zone and corner,
+	/// and LeagueMatchMgr counts the role in the arena (GetJoinState, the top bar's); leaving brings it home.
+	/// </summary>
+	[Fact]
+	public void ARosteredMemberJoinsTheDuelsArena()
+	{
+		SignUp();
+		PBPoint home = new PBPoint { x = Me().point.x, y = Me().point.y };
+		Assert.True(GameSendMsg.C2SBattleSetMembers(WorldWarHandlers.LEAGUE_TIMES[0], new System.Collections.Generic.List<long> { Me().role_id }));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			// the top bar that the change of world redraws, and the main quests as LoginMain lists them (its pirate button reads them)
+			GameObject scene = WorldWarTests.MainScene();
+			Game.QuestMgr.Clear();
+			Game.QuestMgr.InitEmpireQuestList();
+			Assert.True(GameSendMsg.C2SBattleJoinBermudaWar(WorldWarHandlers.LEAGUE_TIMES[0]));
+			Assert.True(Pump(() => Game.LeagueMatchMgr.GetJoinState()));
+			Assert.Equal(WorldWarHandlers.ArenaZone(WorldWarHandlers.LEAGUE_TIMES[0]), Game.LeagueMatchMgr.GetServerId());
+			Assert.Equal(int.Parse(ExlDataMgr.BattleConfig.GetRowById(WorldWarHandlers.CONFIG_ARENA).GetRowField(ExlField_BattleConfig.Arg1).ToString()), Me().point.x);
+			Assert.True(GameSendMsg.C2SBattleLeaveBermudaWar());
+			Assert.True(Pump(() => !Game.LeagueMatchMgr.GetJoinState()));
+			Assert.Equal(home.x, Me().point.x);
+			UnityEngine.Object.DestroyImmediate(scene);
+		});
+	}
+
+	/// <summary>
+	/// The race course's win ranking (StormAllRankDetail, as the race course's item opens it) lists the alliances of
+	/// the race, those that picked its storm war times.
+	/// </summary>
+	[Fact]
+	public void TheRaceCoursesRankingListsItsAlliances()
+	{
+		CreateAlliance("Storm Fleet", "SF");
+		Assert.True(GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1, 2 }));
+		GameObject screen = StandInScene.CreateRoot("StormAllRankDetail", 2, typeof(StormAllRankDetail));
+		try
+		{
+			Game.LeagueMatchMgr.CycleRank = Game.LeagueMatchMgr.CycleRankAll = null;
+			screen.SetActive(true);
+			StandInPlayer.Frame();
+			Assert.True(Pump(() => (Game.LeagueMatchMgr.CycleRankAll ?? Game.LeagueMatchMgr.CycleRank) != null));
+			S2CBattleCycleRankInfo first = Assert.Single((Game.LeagueMatchMgr.CycleRankAll ?? Game.LeagueMatchMgr.CycleRank).rank);
+			Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, first.allianceId);
+			Assert.Equal(1, first.rank);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
+	}
+
+	/// <summary>
+	/// In a cross-server world (joined with its pass), the ranking window of its zone (CrossServerDetail, as the
+	/// cross-server screen's ranking button opens it) lists the zone's roles, the role among them with its points.
+	/// </summary>
+	[Fact]
+	public void TheCrossServerRankingListsTheZonesRoles()
+	{
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
+		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
+		Assert.True(Pump(() => Game.CrossServerMgr.CurrentWorldServer == 1));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CrossServerDetail", 2, typeof(CrossServerDetail));
+			// its own row and the two above, as its prefab holds them
+			screen.GetComponent<CrossServerDetail>().MyRanks = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("MyRank", 1, typeof(WorldBossHistroyItem)).GetComponent<WorldBossHistroyItem>());
+			screen.SetActive(true);
+			screen.GetComponent<CrossServerDetail>().InitCrossWorldRankDetailUI(1, new S2CCommonRanking());
+			Assert.True(Pump(() => screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 2));
+			WorldBossHistroyItem row = screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>()[1];
+			Assert.Contains(Me().city_name, row.Dec2.text);
+			Assert.Equal("0", row.Dec3.text);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
+	}
+}
