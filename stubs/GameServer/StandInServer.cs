@@ -75,6 +75,8 @@ namespace GameServer
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
 				// a point shared is a line on the chat
 				WorldWar.Chat = (role, body) => Social.Answer(C2S_ActionEnumEnum.C2S_CHAT, body, role, EventsShop.AddItems);
+				// an attack on the alliance's boss hurts the battle the social part keeps
+				WorldWar.AllianceBosses = Social.Bosses;
 			}
 		}
 
@@ -140,6 +142,8 @@ namespace GameServer
 			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.Social.Reports(c.Account.WorldWar.Answer(id, b, c.Role), c.Role));
 			Register(FleetHandlers.Requests, (c, id, b) => c.Account.Fleet.Answer(id, b, c.Role));
 			Register(WorldWarHandlers.TalentRequests, (c, id, b) => c.Account.WorldWar.Talent(id, b, c.Role));
+			Register(WorldWarHandlers.BossRequests, (c, id, b) => c.Account.WorldWar.Boss(id, b, c.Role));
+			Register(WorldWarHandlers.LeagueRequests, (c, id, b) => c.Account.WorldWar.League(id, b, c.Role));
 			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b, c.Role));
 			// a main quest's reward is the city's to give, a daily mission's the events part's
 			Register(new int[] { C2S_ActionEnumEnum.C2S_DELIVER_MISSION }, (c, id, b) => c.Account.CityUi.Deliver(id, b, c.Role) ?? c.Account.EventsShop.Answer(id, b, c.Role));
@@ -474,6 +478,11 @@ namespace GameServer
 				Send(client, claims.Key, claims.Value);
 			}
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGame, AfterEnterGame(client.Account, role));
+			// the league's season, the world bosses and the small wonders
+			foreach (KeyValuePair<int, object> reply in client.Account.WorldWar.BossesEntered(role))
+			{
+				Send(client, reply.Key, reply.Value);
+			}
 			foreach (KeyValuePair<int, object> reply in _Social.Entered(role))
 			{
 				Send(client, reply.Key, reply.Value);
