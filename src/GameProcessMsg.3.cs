@@ -151,6 +151,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		LittleLoading.Close();
 		S2CTitles temp = this.DeSerializeProtocol<S2CTitles>(message);
 		Game.MiracleMgr.SetNameList(temp);
+		Game.S2CGetTitleInfo(temp);
 	}
 
     public void S2CShowOtherAttribute(MessageStruct message)

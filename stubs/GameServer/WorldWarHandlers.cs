@@ -65,8 +65,6 @@ namespace GameServer
 		public static readonly int[][] PIRATES = { new int[] { 254, 1002 }, new int[] { 262, 997 }, new int[] { 249, 1007 }, new int[] { 268, 1000 } };
 		/// <summary>The first ring the pirate search asks for (PirateMgr starts its list over on it); other asks give one ring each.</summary>
 		public const int PIRATE_FIRST_RING = 6;
-		/// <summary>Seconds before a wonder title given can be given again.</summary>
-		public const int TITLE_CD_SECONDS = 3600;
 		/// <summary>The wonder's king: title 1 comes from holding the wonder, not from a grant.</summary>
 		public const int TITLE_KING = 1;
 		/// <summary>The storm war's time picks a role may save, once.</summary>
@@ -128,7 +126,7 @@ namespace GameServer
 		/// there), the wonder's titles, every role's marches, the fights fought, each role's part by its city and, by alliance, the league's sign-ups, the members who confirmed them and the
 		/// storm war's chosen times.
 		/// </summary>
-		public class Shared
+		public partial class Shared
 		{
 			public readonly Dictionary<long, PBRss> Lands = new Dictionary<long, PBRss>();
 			public readonly Dictionary<int, PBTitle> Titles = new Dictionary<int, PBTitle>();
@@ -152,6 +150,7 @@ namespace GameServer
 					PBRss res = new PBRss { point = new PBPoint { x = r[0], y = r[1] }, type = TYPE_RESOURCE, level = r[2], leftCount = r[4] };
 					Lands[Key(res.point.x, res.point.y)] = res;
 				}
+				Lands[Key(Wonder.point.x, Wonder.point.y)] = Wonder;
 			}
 		}
 
@@ -319,6 +318,10 @@ namespace GameServer
 		/// </summary>
 		private void MoveOn(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
+			if (Rallying(march, role, replies))
+			{
+				return;
+			}
 			switch (march.state)
 			{
 				case MARCH_GO:
@@ -453,7 +456,7 @@ namespace GameServer
 		/// </summary>
 		private void FightPirate(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			S2CFightResult fight = Fight(Attacker(role, march.formationId), Pirate(march.pirateId));
+			S2CFightResult fight = Fight(Joined(march, Attacker(role, march.formationId)), Pirate(march.pirateId));
 			Hurt(march.formationId, fight.attaker, replies);
 			int fightId = Keep(fight, replies);
 			march.fightId = fightId;
@@ -485,7 +488,7 @@ namespace GameServer
 			{
 				return;
 			}
-			S2CFightResult fight = Fight(Attacker(role, march.formationId), defending.Attacker(defending._Role, FleetHandlers.ALERT_FORMATION));
+			S2CFightResult fight = Fight(Joined(march, Attacker(role, march.formationId)), Defence(land.point, defending.Attacker(defending._Role, FleetHandlers.ALERT_FORMATION)));
 			Hurt(march.formationId, fight.attaker, replies);
 			List<KeyValuePair<int, object>> hurt = new List<KeyValuePair<int, object>>();
 			defending.Hurt(FleetHandlers.ALERT_FORMATION, fight.defender, hurt);
@@ -728,6 +731,7 @@ namespace GameServer
 								_Donating[go.marchId] = march.meteorite;
 							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
+							Rallied(go, march, role);
 							Changed(go, role, replies);
 							// a scout or an attack on a city ends the role's own shield (WorldUIMain.OnWorldScout and OnWorldAttack ask first), the city part's record too;
 							// one given since the last tick too
@@ -865,7 +869,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.GetPirates, pirates));
 						break;
 					case C2S_ActionEnumEnum.C2S_SET_TITLE:
-						SetTitle(Read<C2SSetTitle>(body), replies);
+						SetTitle(Read<C2SSetTitle>(body), role, replies);
 						break;
 					case C2S_ActionEnumEnum.C2S_GET_TITLES:
 						S2CTitles titles = new S2CTitles();
@@ -1052,32 +1056,6 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Gives a wonder title to a role (title 0 takes the role's title away): a role holds one title
-		/// at most, a title moves only once its cool-down is over, and the king's title is not given.
-		/// </summary>
-		private void SetTitle(C2SSetTitle ask, List<KeyValuePair<int, object>> replies)
-		{
-			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-			PBTitle held;
-			if (ask.title == TITLE_KING || (_Titles.TryGetValue(ask.title, out held) && held.cd > now))
-			{
-				return;
-			}
-			foreach (PBTitle old in new List<PBTitle>(_Titles.Values))
-			{
-				if (old.roleId == ask.roleId)
-				{
-					_Titles.Remove(old.title);
-				}
-			}
-			if (ask.title != 0)
-			{
-				_Titles[ask.title] = new PBTitle { title = ask.title, roleId = ask.roleId, userId = ask.userId, roleName = ask.roleNname, cd = now + TITLE_CD_SECONDS };
-			}
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CSetTitle, new PBInt { value = ask.title }));
-		}
-
-		/// <summary>
 		/// A stage (its PVESubsection row) opens as PveMgr shows it: once the stage of its chapter that
 		/// its ProSubsectionId names is passed, a chapter's first stage once every stage of the chapter
 		/// before it (PVEChapter's ProChapterId) is passed. The formation sent fights the stage's enemy,
@@ -1221,7 +1199,7 @@ namespace GameServer
 
 		private PBRss City(PBRoleInfo role)
 		{
-			PBRss city = new PBRss { point = new PBPoint { x = role.point.x, y = role.point.y }, type = TYPE_CITY, roleId = role.role_id, roleName = role.city_name, level = role.level };
+			PBRss city = new PBRss { point = new PBPoint { x = role.point.x, y = role.point.y }, type = TYPE_CITY, roleId = role.role_id, roleName = role.city_name, level = role.level, title = role.title };
 			if (_Shield != null)
 			{
 				city.buffs.Add(_Shield);

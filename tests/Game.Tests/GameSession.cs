@@ -195,4 +195,25 @@ public abstract class GameSession : IDisposable
 		Passport(device);
 		return Auth();
 	}
+
+	/// <summary>
+	/// Another account plays on a connection of its own (as another player's device would) while
+	/// this one's stays in the game; then this one's connection and role are back, with what was
+	/// pushed to it meanwhile waiting for its frames.
+	/// </summary>
+	protected void Beside(string device, Action play)
+	{
+		SocketNetWork_bw mine = Game.ClientNetWork._SocketNetWork;
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
+		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
+		// the passport address again, which the frames' start-up reset
+		GameIpConfig.LocalServerIp = "127.0.0.1";
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		EnterGame(device);
+		play();
+		Game.ClientNetWork.SocketClose();
+		Game.ClientNetWork._SocketNetWork = mine;
+		Singleton<Game>.Instance.ClientRoleInfo = role;
+	}
 }

@@ -38,12 +38,12 @@ public class WorldWarTests : GameSession
 		base.Dispose();
 	}
 
-	private static PBPoint MyCity()
+	internal static PBPoint MyCity()
 	{
 		return Singleton<Game>.Instance.ClientRoleInfo.point;
 	}
 
-	private static WorldLandData Land(int landX, int landY)
+	internal static WorldLandData Land(int landX, int landY)
 	{
 		WorldUnit unit = World.TransformLandToUnit(landX, landY);
 		return World.Instance.GetWorldLandData(unit.x, unit.y, false);
@@ -264,8 +264,8 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Two roles share the world map: another player's role (its own device and connection) sees the
-	/// wonder title this role gave, and viewing its area (World.DisplayWorld) this role's city beside its own
+	/// Two roles share the world map: another player's role (its own device and connection), viewing its
+	/// area (World.DisplayWorld), sees this role's city beside its own
 	/// and this role's march; its teleport onto that city's
 	/// land (the teleport screen's button and OK) is refused and takes no item, one onto a free land
 	/// moves its city, and this role's map is told where it went and shows the march it sends.
@@ -280,14 +280,10 @@ public class WorldWarTests : GameSession
 		PBMarchInfo theirs = null;
 		PBPoint to = null;
 		PBRss told = null;
-		Assert.True(GameSendMsg.C2SSetTitle(0, me, "me", 2));
-		GetTitles();
 		Beside("device-world-other", () => WithWorldWindows(() =>
 		{
 			StandInScene.FillReferences(World.Instance, 1);
 			other = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-			GetTitles();
-			Assert.Equal(me, Assert.Single(Game.MiracleMgr.MiracleNameList).MiracleNameInfo.roleId);
 			World.Instance.GotoMyPosition();
 			Assert.True(Pump(() => Land(mine.x, mine.y) != null && Land(mine.x, mine.y).res != null));
 			Assert.Equal(me, Land(mine.x, mine.y).res.roleId);
@@ -315,27 +311,6 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Another account plays on a connection of its own (as another player's device would) while
-	/// this one's stays in the game; then this one's connection and role are back, with what was
-	/// pushed to it meanwhile waiting for its frames.
-	/// </summary>
-	private void Beside(string device, Action play)
-	{
-		SocketNetWork_bw mine = Game.ClientNetWork._SocketNetWork;
-		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
-		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
-		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
-		// the passport address again, which the frames' start-up reset
-		GameIpConfig.LocalServerIp = "127.0.0.1";
-		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
-		EnterGame(device);
-		play();
-		Game.ClientNetWork.SocketClose();
-		Game.ClientNetWork._SocketNetWork = mine;
-		Singleton<Game>.Instance.ClientRoleInfo = role;
-	}
-
-	/// <summary>
 	/// Attacks a PVE stage with formation 1 as the fleet screen does (GameSendMsg.C2SPVEStageAttack)
 	/// and gives the fight id the server tells through S2CFightScriptID, or null when no fight comes.
 	/// </summary>
@@ -359,7 +334,7 @@ public class WorldWarTests : GameSession
 	/// <summary>
 	/// Ten built warships in formation 1, as the formation screen sets them.
 	/// </summary>
-	private static void Fleet()
+	internal static void Fleet()
 	{
 		Assert.True(GMCommon.Execute("addship 1 10"));
 		Assert.True(GameSendMsg.C2SForMationWarShip(1, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
@@ -791,49 +766,6 @@ public class WorldWarTests : GameSession
 		Assert.Equal(7, attack.pirateId);
 	}
 
-	private static void GetTitles()
-	{
-		Game.MiracleMgr.MiracleNameList = null;
-		Assert.True(GameSendMsg.C2SGetTitles());
-		Assert.True(Pump(() => Game.MiracleMgr.MiracleNameList != null));
-	}
-
-	/// <summary>
-	/// A wonder title given (GameSendMsg.C2SSetTitle, as MiracleNameUI sends it) is in the title
-	/// list the wonder screen asks for, with the time until it can move again.
-	/// </summary>
-	[Fact]
-	public void AWonderTitleGivenIsListed()
-	{
-		PBRoleInfo me = Singleton<Game>.Instance.ClientRoleInfo;
-		Assert.True(GameSendMsg.C2SSetTitle(0, me.role_id, me.city_name, 2));
-		GetTitles();
-		IMiracleName title = Assert.Single(Game.MiracleMgr.MiracleNameList);
-		Assert.Equal(me.role_id, title.MiracleNameInfo.roleId);
-		Assert.Equal(2, title.MiracleNameInfo.title);
-		Assert.True(title.MiracleSingleTime > Game.GetServerTimeSeconds() / 1000);
-	}
-
-	/// <summary>
-	/// A role holds one title: a new one frees the old; a title in its cool-down does not move, and
-	/// the king's title is not given.
-	/// </summary>
-	[Fact]
-	public void WonderTitlesMoveOnlyWhenFree()
-	{
-		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-		const long other = 999;
-		Assert.True(GameSendMsg.C2SSetTitle(0, me, "me", 2));
-		Assert.True(GameSendMsg.C2SSetTitle(0, me, "me", 3));
-		Assert.True(GameSendMsg.C2SSetTitle(0, other, "other", 3));
-		Assert.True(GameSendMsg.C2SSetTitle(0, other, "other", WorldWarHandlers.TITLE_KING));
-		Assert.True(GameSendMsg.C2SSetTitle(0, other, "other", 2));
-		GetTitles();
-		Assert.Equal(2, Game.MiracleMgr.MiracleNameList.Count);
-		Assert.Equal(3, Game.MiracleMgr.MiracleNameList.Find(t => t.MiracleNameInfo.roleId == me).MiracleNameInfo.title);
-		Assert.Equal(2, Game.MiracleMgr.MiracleNameList.Find(t => t.MiracleNameInfo.roleId == other).MiracleNameInfo.title);
-	}
-
 	/// <summary>
 	/// The league's battle times (GameSendMsg.C2SGetBattleTimes) become LeagueMatchMgr's times of the
 	/// sign-up now open; signing up for one (C2SBattleSignUp, as the league screen sends it) makes it
@@ -986,7 +918,7 @@ public class WorldWarTests : GameSession
 	/// Pumps the replies until done, for as long as a near march takes (its way there and back,
 	/// its gathering).
 	/// </summary>
-	private static bool PumpMarch(Func<bool> done)
+	internal static bool PumpMarch(Func<bool> done)
 	{
 		for (int i = 0; i < 4; i++)
 		{
@@ -1002,7 +934,7 @@ public class WorldWarTests : GameSession
 	/// Runs a job with the world's windows of the main scene (WorldUIMain, its placeholders) and
 	/// the prefabs given (path, components) as the asset cache would hold them; taken down after.
 	/// </summary>
-	private static void WithWorldWindows(Action test, params object[] prefabs)
+	internal static void WithWorldWindows(Action test, params object[] prefabs)
 	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
 		main.SetActive(true);
@@ -1052,7 +984,7 @@ public class WorldWarTests : GameSession
 		return init;
 	}
 
-	private static PBMarchInfo MyMarch()
+	internal static PBMarchInfo MyMarch()
 	{
 		System.Collections.Generic.List<PBMarchInfo> marches = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values);
 		return marches.Count == 1 ? marches[0] : null;

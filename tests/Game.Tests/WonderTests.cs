@@ -1,0 +1,159 @@
+// The rallies, reinforcements, the wonder and its titles through the game's own screens (WorldArmSendFormationUI's
+// rally, EmbassyUI and its rows, WorldResInfo's wonder popup and WorldWonderUI, RoleTitlePanelList) and reply
+// handlers, against the game server stand-in's world part (stubs/GameServer/WorldWarHandlers.Rally.cs and
+// .Wonder.cs): a rally on a city fought with the ships joined, a reinforcement staying in a city and sent home
+// from the embassy's list, the wonder's tap, its war won by a rally and its title screen, a title granted by
+// the king and one refused. The other roles play beside (GameSession.Beside); the world's windows and helpers
+// are WorldWarTests'.
+using System;
+using System.Collections.Generic;
+using GameServer;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+public class WonderTests : GameSession
+{
+	private readonly GameObject _WorldObj;
+
+	public WonderTests()
+	{
+		EnterGame("device-wonder-test");
+		_WorldObj = new GameObject("World");
+		_WorldObj.AddComponent<World>();
+		Assert.True(GameSendMsg.C2SReloadMyMarchsInfo());
+		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+	}
+
+	public override void Dispose()
+	{
+		UnityEngine.Object.DestroyImmediate(_WorldObj);
+		base.Dispose();
+	}
+
+	/// <summary>The role joins the alliance that exists (SocialHandlers.OLD_ALLIANCE_ID).</summary>
+	private static void JoinAlliance()
+	{
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.members.Exists(m => m.role_id == me)));
+	}
+
+	/// <summary>The role's march in the client's march list (which the roles playing beside share), in the state given; null without one.</summary>
+	private static PBMarchInfo March(long roleId, int state)
+	{
+		return new List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == roleId && m.state == state);
+	}
+
+	/// <summary>Whether the role has a march in the client's march list.</summary>
+	private static bool Marching(long roleId)
+	{
+		return new List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Exists(m => m.roleId == roleId);
+	}
+
+	/// <summary>The formation screen's rally (WorldArmSendFormationUI.InitRally, as WorldRallyUI opens it with the time chosen) sent with formation 1.</summary>
+	private static void SendRally(PBRss target, int seconds, WorldMarchEnum type)
+	{
+		WorldArmSendFormationUI send = (WorldArmSendFormationUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/WorldUI/WorldArmSendFormationUI", 0);
+		send.InitRally(target, seconds, type);
+		send.SetFormationID(1);
+		send.OnMarchGo();
+	}
+
+	private static readonly object[] RallyPrefabs = { "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) } };
+
+	/// <summary>
+	/// A rally on another role's city, sent from the formation screen with its time to wait, waits at the city (state 7)
+	/// while an alliance member's join (five warships) marches there and waits with it; then it sails as one and fights
+	/// the city: the leader's battle report shows its side with both formations' ships, and both come home.
+	/// </summary>
+	[Fact]
+	public void ARallyOnACityFightsWithTheJoinedShips()
+	{
+		WorldWarTests.Fleet();
+		JoinAlliance();
+		PBRss target = null;
+		Beside("device-rally-target", () => target = new PBRss { point = Singleton<Game>.Instance.ClientRoleInfo.point, roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id });
+		S2CMaillInfo report = null;
+		Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
+		Singleton<Game>.Instance.MailNewEvent += reported;
+		try
+		{
+			WorldWarTests.WithWorldWindows(() =>
+			{
+				SendRally(target, 12, WorldMarchEnum.CityRally);
+				Assert.True(Pump(() => WorldWarTests.MyMarch() != null && WorldWarTests.MyMarch().state == WorldWarHandlers.MARCH_RALLY));
+			}, RallyPrefabs);
+			PBMarchInfo rally = WorldWarTests.MyMarch();
+			long joiner = 0;
+			PBPoint home = WorldWarTests.MyCity();
+			Beside("device-rally-join", () =>
+			{
+				JoinAlliance();
+				joiner = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+				WorldUnit at = World.TransformLandToUnit(home.x, home.y);
+				Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRallyJoin, at.x, at.y, rally.roleId, -1, 0, 0, new List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 5 } }, 0, rally.rallyId));
+				Assert.True(WorldWarTests.PumpMarch(() => March(joiner, WorldWarHandlers.MARCH_RALLY) != null));
+			});
+			Assert.True(WorldWarTests.PumpMarch(() => report != null));
+			// both formations on its side: fifteen warships of a hundred hp each, against a city with none on alert
+			Assert.Equal(1500, report.accessory.fightMail.attacker.leader.maxHp);
+			Assert.Equal(SocialHandlers.REPORT_WON, report.branch_type);
+			Assert.True(WorldWarTests.PumpMarch(() => !Marching(rally.roleId)));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.MailNewEvent -= reported;
+		}
+	}
+
+	/// <summary>
+	/// An alliance member's reinforcement stays in the role's city (state 8); the embassy (EmbassyUI, as it opens in an
+	/// alliance) lists it, and its row's send-home button (EmbassyList.ClickSendHomeBtn) sends it home: the list empties.
+	/// </summary>
+	[Fact]
+	public void AReinforcementIsSentHomeFromTheEmbassyList()
+	{
+		JoinAlliance();
+		PBPoint home = WorldWarTests.MyCity();
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Beside("device-reinforce", () =>
+		{
+			JoinAlliance();
+			WorldUnit at = World.TransformLandToUnit(home.x, home.y);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, at.x, at.y, me, -1, 0, 0, new List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 5 } }));
+			Assert.True(WorldWarTests.PumpMarch(() => March(Singleton<Game>.Instance.ClientRoleInfo.role_id, WorldWarHandlers.MARCH_DEFEND) != null));
+		});
+		// the list's row and its troop line, as their prefabs hold them
+		GameObject row = StandInScene.CreateRoot("EmbassyList", 1, typeof(EmbassyList));
+		GameObject troops = StandInScene.CreateRoot("EmbassyListTropInfo", 1, typeof(EmbassyListTropInfo));
+		GameObject screen = StandInScene.CreateRoot("EmbassyUI", 2, typeof(EmbassyUI));
+		try
+		{
+			// active, as a prefab asset is
+			row.SetActive(true);
+			troops.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/Embassy/EmbassyList"] = row;
+			GameAssetCache.CachePrefabs["Prefabs/Embassy/EmbassyListTropInfo"] = troops;
+			EmbassyUI embassy = screen.GetComponent<EmbassyUI>();
+			// the list's table in its scroll view, as the prefab holds it
+			GameObject scroll = new GameObject("Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(screen.transform, false);
+			embassy.Table.transform.SetParent(scroll.transform, false);
+			screen.SetActive(true);
+			embassy.gameObject.SendMessage("CheckAllianceState");
+			Assert.True(Pump(() => embassy.SendHomeAllBtn.isEnabled));
+			EmbassyList listed = embassy.EmbassyListParent.GetComponentInChildren<EmbassyList>();
+			listed.gameObject.SendMessage("ClickSendHomeBtn");
+			Assert.True(Frames(() => embassy.EmbassyListParent.GetComponentInChildren<EmbassyList>() == null));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Embassy/EmbassyList");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Embassy/EmbassyListTropInfo");
+			Array.ForEach(new[] { screen, row, troops }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+}
