@@ -685,7 +685,8 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_SHOW_WORLD_RSS_INFO:
 						PBPoint at = Read<PBPoint>(body);
 						PBRss info;
-						if (_Lands.TryGetValue(Key(at.x, at.y), out info))
+						// the wonder's is C2S_SHOW_WONDER's (its popup's buttons would go)
+						if (_Lands.TryGetValue(Key(at.x, at.y), out info) && info.type != TYPE_WONDER)
 						{
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldLandCityInfo, info));
 						}

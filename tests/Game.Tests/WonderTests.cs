@@ -144,8 +144,9 @@ public class WonderTests : GameSession
 			embassy.Table.transform.SetParent(scroll.transform, false);
 			screen.SetActive(true);
 			embassy.gameObject.SendMessage("CheckAllianceState");
-			Assert.True(Pump(() => embassy.SendHomeAllBtn.isEnabled));
-			EmbassyList listed = embassy.EmbassyListParent.GetComponentInChildren<EmbassyList>();
+			EmbassyList listed = null;
+			Assert.True(Pump(() => (listed = embassy.EmbassyListParent.GetComponentInChildren<EmbassyList>()) != null));
+			Assert.True(embassy.SendHomeAllBtn.isEnabled);
 			listed.gameObject.SendMessage("ClickSendHomeBtn");
 			Assert.True(Frames(() => embassy.EmbassyListParent.GetComponentInChildren<EmbassyList>() == null));
 		}
@@ -154,6 +155,137 @@ public class WonderTests : GameSession
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Embassy/EmbassyList");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Embassy/EmbassyListTropInfo");
 			Array.ForEach(new[] { screen, row, troops }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>The role founds an alliance, whose leader it is.</summary>
+	private static void FoundAlliance(string name, string tag)
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance(name, tag, "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.tag == tag));
+	}
+
+	/// <summary>Whether the wonder's land on the world map is held by the role's alliance and the role holds the king's title (S2CTitleUpdate).</summary>
+	private static bool Crowned()
+	{
+		WorldLandData wonder = WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y);
+		return wonder != null && wonder.res != null && wonder.res.allianceId == Game.AlliancesMgr.AllianceInfo.id && Singleton<Game>.Instance.ClientRoleInfo.title == WorldWarHandlers.TITLE_KING;
+	}
+
+	/// <summary>
+	/// The wonder stands at the map's centre (World.OnGotoQiji loads its land, type 4); its tap (WorldLandObj.OnClick on a
+	/// wonder: its info asked, World.OnClick) shows its popup with the buttons of a wonder not held, the rally's among them.
+	/// A wonder rally from the formation screen (as WorldRallyUI opens it) takes the empty wonder: its land turns to the
+	/// role's alliance and the role, the alliance's leader, is the king; the holder's title screen (WorldWonderUI, the
+	/// popup's OnWonder2) names the king.
+	/// </summary>
+	[Fact]
+	public void ARallyTakesTheEmptyWonderAndItsLeaderIsKing()
+	{
+		FoundAlliance("Wonder Fleet", "WF");
+		WorldWarTests.Fleet();
+		object[] prefabs = new object[RallyPrefabs.Length + 8];
+		RallyPrefabs.CopyTo(prefabs, 0);
+		new object[] { "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/CommonPrefab/CommonUITitleSmall", new[] { typeof(CommonUITitleSmall) },
+			"Prefabs/WorldUI/WorldWonderUI", new[] { typeof(WorldWonder) }, "Prefabs/WorldUI/WorldWonderItem", new[] { typeof(WorldWonderItem), typeof(UIDragScrollView) } }.CopyTo(prefabs, RallyPrefabs.Length);
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+			World.Instance.OnGotoQiji();
+			Assert.True(Pump(() => WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y) != null && WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y).res != null));
+			WorldLandData wonder = WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y);
+			Assert.Equal(WorldWarHandlers.TYPE_WONDER, wonder.res.type);
+			Assert.True(GameSendMsg.C2SShowWonderInfo());
+			World.Instance.OnClick(wonder);
+			WorldResInfo shown = World.Instance.GetWorldResInfoUI();
+			// the rally's button (11) of a wonder another alliance may take
+			Assert.True(Pump(() => shown.ButtonTP[11].gameObject.activeSelf));
+
+			SendRally(wonder.res, 1, WorldMarchEnum.QijiRally);
+			Assert.True(WorldWarTests.PumpMarch(Crowned));
+
+			// the title screen, its title bar and its list in their scroll view as the prefabs hold them
+			WorldWonder screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/WorldUI/WorldWonderUI"]).GetComponent<WorldWonder>();
+			GameObject scroll = new GameObject("Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(screen.transform, false);
+			screen.RoleTitleListParents.transform.SetParent(scroll.transform, false);
+			screen.RoleTitleListParents.AddComponent<UITable>();
+			// the top bar's pirate button, whose finger opening a screen hides, and the bottom bar that a screen hides
+			StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+			StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 2);
+			shown.OnWonder2();
+			WorldWonder titles = WorldUIMain.Instance.GetComponentInChildren<WorldWonder>(true);
+			PBRoleInfo me = Singleton<Game>.Instance.ClientRoleInfo;
+			Assert.True(Frames(() => titles.RoleName.text == "(WF)" + me.city_name));
+		}, prefabs);
+	}
+
+	/// <summary>
+	/// The king grants a title from a role's title row (RoleTitlePanelList, its button and the confirm's OK): the title
+	/// list holds it and the role, on its next entry, holds the title. That role, no king, granting one from its own row is
+	/// refused with the client's code (the tip of a feature not open to it).
+	/// </summary>
+	[Fact]
+	public void TheKingGrantsATitleAndOthersAreRefused()
+	{
+		PBRoleInfo other = null;
+		Beside("device-title-other", () => other = Singleton<Game>.Instance.ClientRoleInfo);
+		FoundAlliance("Crown Fleet", "CF");
+		WorldUnit at = World.TransformLandToUnit(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.QijiRally, at.x, at.y, -1, -1, 1, 0, null, 1));
+		Assert.True(WorldWarTests.PumpMarch(() => Singleton<Game>.Instance.ClientRoleInfo.title == WorldWarHandlers.TITLE_KING));
+
+		int granted = 0;
+		Game.OnSetTitleSuccess told = title => granted = title;
+		Singleton<Game>.Instance.SetTitleSuccess += told;
+		try
+		{
+			GrantFromRow(101, other);
+			Assert.True(Pump(() => granted == 101));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.SetTitleSuccess -= told;
+		}
+		Game.MiracleMgr.MiracleNameList = null;
+		Assert.True(GameSendMsg.C2SGetTitles());
+		Assert.True(Pump(() => Game.MiracleMgr.MiracleNameList != null));
+		Assert.Equal(other.role_id, Game.MiracleMgr.MiracleNameList.Find(t => t.MiracleNameInfo.title == 101).MiracleNameInfo.roleId);
+
+		PBRoleInfo me = Singleton<Game>.Instance.ClientRoleInfo;
+		Beside("device-title-other", () =>
+		{
+			Assert.Equal(101, Singleton<Game>.Instance.ClientRoleInfo.title);
+			GrantFromRow(102, me);
+			Assert.True(Pump(() => ErrorText() == ExlField_Cue.GetMessageById(WorldWarHandlers.NOT_KING)));
+		});
+	}
+
+	/// <summary>A title's row (RoleTitlePanelList) on the card of the role given, its button pressed and the confirm's OK.</summary>
+	private static void GrantFromRow(int title, PBRoleInfo role)
+	{
+		GameObject box = StandInScene.CreateRoot("MessageBox", 1, typeof(MessageBoxMgr));
+		GameObject row = StandInScene.CreateRoot("RoleTitlePanelList", 1, typeof(RoleTitlePanelList));
+		try
+		{
+			box.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
+			row.SetActive(true);
+			RoleTitlePanelList list = row.GetComponent<RoleTitlePanelList>();
+			list.InitRoleTitlePanelList(title, role.title, 0, role.role_id, role.city_name);
+			list.ClickSetTitleBtn();
+			MessageBoxMgr shown = null;
+			Assert.True(Frames(() => (shown = SceneCamera.GetComponentInChildren<MessageBoxMgr>()) != null));
+			shown.gameObject.SendMessage("OnClickOK");
+			StandInPlayer.Frame();
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
+			Array.ForEach(new[] { row, box }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 }
