@@ -152,11 +152,15 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A march just sent (C2S_MARCH): a join or reinforcement carries the ships its screen chose (grid, ship, count);
+		/// A march just sent (C2S_MARCH), its leader and alliance named for the war hall: a join or reinforcement carries the ships its screen chose (grid, ship, count);
 		/// a rally carries its formation's and waits at the city for the time chosen, its leader's march id its rally id.
 		/// </summary>
 		private void Rallied(PBMarchInfo go, C2SMarch march, PBRoleInfo role)
 		{
+			if (!IsRally(go.marchType) && !IsJoin(go.marchType) && !IsDefend(go.marchType))
+			{
+				return;
+			}
 			go.heroName = role.city_name;
 			go.avatar = role.avatar;
 			PBAlliance alliance = Alliance == null ? null : Alliance();

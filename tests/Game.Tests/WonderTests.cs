@@ -158,6 +158,33 @@ public class WonderTests : GameSession
 		}
 	}
 
+	/// <summary>
+	/// The alliance's war hall (HallOfWarUI, as it opens in an alliance) lists the members' rallies: the role's rally on a
+	/// city, waiting, is counted and the hall's empty label goes.
+	/// </summary>
+	[Fact]
+	public void TheWarHallListsTheAlliancesRally()
+	{
+		JoinAlliance();
+		PBPoint target = null;
+		Beside("device-hall-target", () => target = Singleton<Game>.Instance.ClientRoleInfo.point);
+		WorldUnit at = World.TransformLandToUnit(target.x, target.y);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 60));
+		GameObject screen = StandInScene.CreateRoot("HallOfWarUI", 2, typeof(HallOfWarUI));
+		try
+		{
+			HallOfWarUI hall = screen.GetComponent<HallOfWarUI>();
+			hall.NoHallWarLab.gameObject.SetActive(true);
+			screen.SetActive(true);
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceWarCount.key == 1));
+			Assert.False(hall.NoHallWarLab.gameObject.activeSelf);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
+	}
+
 	/// <summary>The role founds an alliance, whose leader it is.</summary>
 	private static void FoundAlliance(string name, string tag)
 	{
