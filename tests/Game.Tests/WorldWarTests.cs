@@ -1,6 +1,6 @@
 // The world map's jobs through the game's own request senders (GameSendMsg) and reply handlers
 // (GameProcessMsg, the World of the main scene, MyMarchListMgr), against the game server
-// stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area (another role's city and titles
+// stand-in's world part (stubs/GameServer/WorldWarHandlers): view an area (another role's city
 // and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training and clone. A refusal is seen once a later request's answer is in,
