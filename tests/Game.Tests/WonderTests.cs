@@ -1,0 +1,318 @@
+// The rallies, reinforcements, the wonder and its titles through the game's own screens (WorldArmSendFormationUI's
+// rally, EmbassyUI and its rows, WorldResInfo's wonder popup and WorldWonderUI, RoleTitlePanelList) and reply
+// handlers, against the game server stand-in's world part (stubs/GameServer/WorldWarHandlers.Rally.cs and
+// .Wonder.cs): a rally on a city fought with the ships joined, a reinforcement staying in a city and sent home
+// from the embassy's list, the wonder's tap, its war won by a rally and its title screen, a title granted by
+// the king and one refused. The other roles play beside (GameSession.Beside); the world's windows and helpers
+// are WorldWarTests'.
+using System;
+using System.Collections.Generic;
+using GameServer;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+public class WonderTests : GameSession
+{
+	private readonly GameObject _WorldObj;
+
+	public WonderTests()
+	{
+		EnterGame("device-wonder-test");
+		_WorldObj = new GameObject("World");
+		_WorldObj.AddComponent<World>();
+		Assert.True(GameSendMsg.C2SReloadMyMarchsInfo());
+		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+	}
+
+	public override void Dispose()
+	{
+		UnityEngine.Object.DestroyImmediate(_WorldObj);
+		base.Dispose();
+	}
+
+	/// <summary>The role joins the alliance that exists (SocialHandlers.OLD_ALLIANCE_ID).</summary>
+	private static void JoinAlliance()
+	{
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.members.Exists(m => m.role_id == me)));
+	}
+
+	/// <summary>The role's march in the client's march list (which the roles playing beside share), in the state given; null without one.</summary>
+	private static PBMarchInfo March(long roleId, int state)
+	{
+		return new List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == roleId && m.state == state);
+	}
+
+	/// <summary>Whether the role has a march in the client's march list.</summary>
+	private static bool Marching(long roleId)
+	{
+		return new List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Exists(m => m.roleId == roleId);
+	}
+
+	/// <summary>The formation screen's rally (WorldArmSendFormationUI.InitRally, as WorldRallyUI opens it with the time chosen) sent with formation 1.</summary>
+	private static void SendRally(PBRss target, int seconds, WorldMarchEnum type)
+	{
+		WorldArmSendFormationUI send = (WorldArmSendFormationUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/WorldUI/WorldArmSendFormationUI", 0);
+		send.InitRally(target, seconds, type);
+		send.SetFormationID(1);
+		send.OnMarchGo();
+	}
+
+	private static readonly object[] RallyPrefabs = { "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) } };
+
+	/// <summary>
+	/// A rally on another role's city, sent from the formation screen with its time to wait, waits at the city (state 7)
+	/// while an alliance member's join (five warships) marches there and waits with it; then it sails as one and fights
+	/// the city: the leader's battle report shows its side with both formations' ships, and both come home.
+	/// </summary>
+	[Fact]
+	public void ARallyOnACityFightsWithTheJoinedShips()
+	{
+		WorldWarTests.Fleet();
+		JoinAlliance();
+		PBRss target = null;
+		Beside("device-rally-target", () => target = new PBRss { point = Singleton<Game>.Instance.ClientRoleInfo.point, roleId = Singleton<Game>.Instance.ClientRoleInfo.role_id });
+		S2CMaillInfo report = null;
+		Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
+		Singleton<Game>.Instance.MailNewEvent += reported;
+		try
+		{
+			WorldWarTests.WithWorldWindows(() =>
+			{
+				SendRally(target, 12, WorldMarchEnum.CityRally);
+				Assert.True(Pump(() => WorldWarTests.MyMarch() != null && WorldWarTests.MyMarch().state == WorldWarHandlers.MARCH_RALLY));
+			}, RallyPrefabs);
+			PBMarchInfo rally = WorldWarTests.MyMarch();
+			long joiner = 0;
+			PBPoint home = WorldWarTests.MyCity();
+			Beside("device-rally-join", () =>
+			{
+				JoinAlliance();
+				joiner = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+				WorldUnit at = World.TransformLandToUnit(home.x, home.y);
+				Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRallyJoin, at.x, at.y, rally.roleId, -1, 0, 0, new List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 5 } }, 0, rally.rallyId));
+				Assert.True(WorldWarTests.PumpMarch(() => March(joiner, WorldWarHandlers.MARCH_RALLY) != null));
+			});
+			Assert.True(WorldWarTests.PumpMarch(() => report != null));
+			// both formations on its side: fifteen warships of a hundred hp each, against a city with none on alert
+			Assert.Equal(1500, report.accessory.fightMail.attacker.leader.maxHp);
+			Assert.Equal(SocialHandlers.REPORT_WON, report.branch_type);
+			Assert.True(WorldWarTests.PumpMarch(() => !Marching(rally.roleId)));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.MailNewEvent -= reported;
+		}
+	}
+
+	/// <summary>
+	/// An alliance member's reinforcement stays in the role's city (state 8); the embassy (EmbassyUI, as it opens in an
+	/// alliance) lists it, and its row's send-home button (EmbassyList.ClickSendHomeBtn) sends it home: the list empties.
+	/// </summary>
+	[Fact]
+	public void AReinforcementIsSentHomeFromTheEmbassyList()
+	{
+		JoinAlliance();
+		PBPoint home = WorldWarTests.MyCity();
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		Beside("device-reinforce", () =>
+		{
+			JoinAlliance();
+			WorldUnit at = World.TransformLandToUnit(home.x, home.y);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, at.x, at.y, me, -1, 0, 0, new List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 5 } }));
+			Assert.True(WorldWarTests.PumpMarch(() => March(Singleton<Game>.Instance.ClientRoleInfo.role_id, WorldWarHandlers.MARCH_DEFEND) != null));
+		});
+		// the list's row and its troop line, as their prefabs hold them
+		GameObject row = StandInScene.CreateRoot("EmbassyList", 1, typeof(EmbassyList));
+		GameObject troops = StandInScene.CreateRoot("EmbassyListTropInfo", 1, typeof(EmbassyListTropInfo));
+		GameObject screen = StandInScene.CreateRoot("EmbassyUI", 2, typeof(EmbassyUI));
+		try
+		{
+			// active, as a prefab asset is
+			row.SetActive(true);
+			troops.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/Embassy/EmbassyList"] = row;
+			GameAssetCache.CachePrefabs["Prefabs/Embassy/EmbassyListTropInfo"] = troops;
+			EmbassyUI embassy = screen.GetComponent<EmbassyUI>();
+			// the list's table in its scroll view, as the prefab holds it
+			GameObject scroll = new GameObject("Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(screen.transform, false);
+			embassy.Table.transform.SetParent(scroll.transform, false);
+			screen.SetActive(true);
+			embassy.gameObject.SendMessage("CheckAllianceState");
+			EmbassyList listed = null;
+			Assert.True(Pump(() => (listed = embassy.EmbassyListParent.GetComponentInChildren<EmbassyList>()) != null));
+			Assert.True(embassy.SendHomeAllBtn.isEnabled);
+			listed.gameObject.SendMessage("ClickSendHomeBtn");
+			Assert.True(Frames(() => embassy.EmbassyListParent.GetComponentInChildren<EmbassyList>() == null));
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Embassy/EmbassyList");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Embassy/EmbassyListTropInfo");
+			Array.ForEach(new[] { screen, row, troops }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// The alliance's war hall (HallOfWarUI, as it opens in an alliance) lists the members' rallies: the role's rally on a
+	/// city, waiting, is counted and the hall's empty label goes.
+	/// </summary>
+	[Fact]
+	public void TheWarHallListsTheAlliancesRally()
+	{
+		JoinAlliance();
+		PBPoint target = null;
+		Beside("device-hall-target", () => target = Singleton<Game>.Instance.ClientRoleInfo.point);
+		WorldUnit at = World.TransformLandToUnit(target.x, target.y);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 60));
+		GameObject screen = StandInScene.CreateRoot("HallOfWarUI", 2, typeof(HallOfWarUI));
+		try
+		{
+			HallOfWarUI hall = screen.GetComponent<HallOfWarUI>();
+			hall.NoHallWarLab.gameObject.SetActive(true);
+			screen.SetActive(true);
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceWarCount.key == 1));
+			Assert.False(hall.NoHallWarLab.gameObject.activeSelf);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
+	}
+
+	/// <summary>The role founds an alliance, whose leader it is.</summary>
+	private static void FoundAlliance(string name, string tag)
+	{
+		Assert.True(GameSendMsg.C2SCreatAlliance(name, tag, "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.tag == tag));
+	}
+
+	/// <summary>Whether the wonder's land on the world map is held by the role's alliance and the role holds the king's title (S2CTitleUpdate).</summary>
+	private static bool Crowned()
+	{
+		WorldLandData wonder = WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y);
+		return wonder != null && wonder.res != null && wonder.res.allianceId == Game.AlliancesMgr.AllianceInfo.id && Singleton<Game>.Instance.ClientRoleInfo.title == WorldWarHandlers.TITLE_KING;
+	}
+
+	/// <summary>
+	/// The wonder stands at the map's centre (World.OnGotoQiji loads its land, type 4); its tap (WorldLandObj.OnClick on a
+	/// wonder: its info asked, World.OnClick) shows its popup with the buttons of a wonder not held, the rally's among them.
+	/// A wonder rally from the formation screen (as WorldRallyUI opens it) takes the empty wonder: its land turns to the
+	/// role's alliance and the role, the alliance's leader, is the king; the holder's title screen (WorldWonderUI, the
+	/// popup's OnWonder2) names the king.
+	/// </summary>
+	[Fact]
+	public void ARallyTakesTheEmptyWonderAndItsLeaderIsKing()
+	{
+		FoundAlliance("Wonder Fleet", "WF");
+		WorldWarTests.Fleet();
+		object[] prefabs = new object[RallyPrefabs.Length + 8];
+		RallyPrefabs.CopyTo(prefabs, 0);
+		new object[] { "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/CommonPrefab/CommonUITitleSmall", new[] { typeof(CommonUITitleSmall) },
+			"Prefabs/WorldUI/WorldWonderUI", new[] { typeof(WorldWonder) }, "Prefabs/WorldUI/WorldWonderItem", new[] { typeof(WorldWonderItem), typeof(UIDragScrollView) } }.CopyTo(prefabs, RallyPrefabs.Length);
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+			World.Instance.OnGotoQiji();
+			Assert.True(Pump(() => WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y) != null && WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y).res != null));
+			WorldLandData wonder = WorldWarTests.Land(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y);
+			Assert.Equal(WorldWarHandlers.TYPE_WONDER, wonder.res.type);
+			Assert.True(GameSendMsg.C2SShowWonderInfo());
+			World.Instance.OnClick(wonder);
+			WorldResInfo shown = World.Instance.GetWorldResInfoUI();
+			// the rally's button (11) of a wonder another alliance may take
+			Assert.True(Pump(() => shown.ButtonTP[11].gameObject.activeSelf));
+
+			SendRally(wonder.res, 1, WorldMarchEnum.QijiRally);
+			Assert.True(WorldWarTests.PumpMarch(Crowned));
+
+			// the title screen, its title bar and its list in their scroll view as the prefabs hold them
+			WorldWonder screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/WorldUI/WorldWonderUI"]).GetComponent<WorldWonder>();
+			GameObject scroll = new GameObject("Scroll");
+			scroll.AddComponent<UIPanel>();
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(screen.transform, false);
+			screen.RoleTitleListParents.transform.SetParent(scroll.transform, false);
+			screen.RoleTitleListParents.AddComponent<UITable>();
+			// the top bar's pirate button, whose finger opening a screen hides, and the bottom bar that a screen hides
+			StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+			StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 2);
+			shown.OnWonder2();
+			WorldWonder titles = WorldUIMain.Instance.GetComponentInChildren<WorldWonder>(true);
+			PBRoleInfo me = Singleton<Game>.Instance.ClientRoleInfo;
+			Assert.True(Frames(() => titles.RoleName.text == "(WF)" + me.city_name));
+		}, prefabs);
+	}
+
+	/// <summary>
+	/// The king grants a title from a role's title row (RoleTitlePanelList, its button and the confirm's OK): the title
+	/// list holds it and the role, on its next entry, holds the title. That role, no king, granting one from its own row is
+	/// refused with the client's code (the tip of a feature not open to it).
+	/// </summary>
+	[Fact]
+	public void TheKingGrantsATitleAndOthersAreRefused()
+	{
+		PBRoleInfo other = null;
+		Beside("device-title-other", () => other = Singleton<Game>.Instance.ClientRoleInfo);
+		FoundAlliance("Crown Fleet", "CF");
+		WorldUnit at = World.TransformLandToUnit(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.QijiRally, at.x, at.y, -1, -1, 1, 0, null, 1));
+		Assert.True(WorldWarTests.PumpMarch(() => Singleton<Game>.Instance.ClientRoleInfo.title == WorldWarHandlers.TITLE_KING));
+
+		int granted = 0;
+		Game.OnSetTitleSuccess told = title => granted = title;
+		Singleton<Game>.Instance.SetTitleSuccess += told;
+		try
+		{
+			GrantFromRow(101, other);
+			Assert.True(Pump(() => granted == 101));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.SetTitleSuccess -= told;
+		}
+		Game.MiracleMgr.MiracleNameList = null;
+		Assert.True(GameSendMsg.C2SGetTitles());
+		Assert.True(Pump(() => Game.MiracleMgr.MiracleNameList != null));
+		Assert.Equal(other.role_id, Game.MiracleMgr.MiracleNameList.Find(t => t.MiracleNameInfo.title == 101).MiracleNameInfo.roleId);
+
+		PBRoleInfo me = Singleton<Game>.Instance.ClientRoleInfo;
+		Beside("device-title-other", () =>
+		{
+			Assert.Equal(101, Singleton<Game>.Instance.ClientRoleInfo.title);
+			GrantFromRow(102, me);
+			Assert.True(Pump(() => ErrorText() == ExlField_Cue.GetMessageById(WorldWarHandlers.NOT_KING)));
+		});
+	}
+
+	/// <summary>A title's row (RoleTitlePanelList) on the card of the role given, its button pressed and the confirm's OK.</summary>
+	private static void GrantFromRow(int title, PBRoleInfo role)
+	{
+		GameObject box = StandInScene.CreateRoot("MessageBox", 1, typeof(MessageBoxMgr));
+		GameObject row = StandInScene.CreateRoot("RoleTitlePanelList", 1, typeof(RoleTitlePanelList));
+		try
+		{
+			box.SetActive(true);
+			GameAssetCache.CachePrefabs["Prefabs/TipBox/MessageBox"] = box;
+			row.SetActive(true);
+			RoleTitlePanelList list = row.GetComponent<RoleTitlePanelList>();
+			list.InitRoleTitlePanelList(title, role.title, 0, role.role_id, role.city_name);
+			list.ClickSetTitleBtn();
+			MessageBoxMgr shown = null;
+			Assert.True(Frames(() => (shown = SceneCamera.GetComponentInChildren<MessageBoxMgr>()) != null));
+			shown.gameObject.SendMessage("OnClickOK");
+			StandInPlayer.Frame();
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
+			Array.ForEach(new[] { row, box }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+}
