@@ -144,6 +144,8 @@ namespace GameServer
 			Register(WorldWarHandlers.TalentRequests, (c, id, b) => c.Account.WorldWar.Talent(id, b, c.Role));
 			Register(WorldWarHandlers.BossRequests, (c, id, b) => c.Account.WorldWar.Boss(id, b, c.Role));
 			Register(WorldWarHandlers.LeagueRequests, (c, id, b) => c.Account.WorldWar.League(id, b, c.Role));
+			Register(WorldWarHandlers.RallyRequests, (c, id, b) => c.Account.WorldWar.Rally(id, b, c.Role));
+			Register(WorldWarHandlers.WonderRequests, (c, id, b) => c.Account.WorldWar.Wonder(id, b, c.Role));
 			Register(EventsShopHandlers.Requests, (c, id, b) => c.Account.EventsShop.Answer(id, b, c.Role));
 			// a main quest's reward is the city's to give, a daily mission's the events part's
 			Register(new int[] { C2S_ActionEnumEnum.C2S_DELIVER_MISSION }, (c, id, b) => c.Account.CityUi.Deliver(id, b, c.Role) ?? c.Account.EventsShop.Answer(id, b, c.Role));
