@@ -1,5 +1,5 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role, its building
-// queues and their costs (gold, resources, speed-up items, the one-key speed-up's), a queue's cancel (its building as it
+// queues (a second builder while the building permit runs) and their costs (gold, resources, speed-up items, the one-key speed-up's), a queue's cancel (its building as it
 // was, its resources given back), the resources its buildings produce and
 // resource items give, the buffs of used items, the city's defence and its fire, the main quests
 // and chapter tasks that its buildings fulfil and their rewards, the tutorial steps done, and the
@@ -24,6 +24,13 @@ namespace GameServer
 		/// (CityBuildNeedChecker.CheckNeedQueueTime) turns the timed button off and has no code.
 		/// </summary>
 		public const int BUILDER_BUSY = -10107;
+
+		/// <summary>
+		/// The role data of the building permit's end time (Define: BUILDING_TIME_QUEUE_CAN_USE_ENDTIME, read at
+		/// entry by Game.BuildingQueueItem), and the one whose update carries it to the client's queue
+		/// manager afterwards (QueueTimeMgr.RoleDataUpdateTo: TIMELIMIT_ITEM); item 195 lengthens it.
+		/// </summary>
+		public const int BUILD_PERMIT_DATA = 123, BUILD_PERMIT_UPDATE = (int)PBRoleDataType.TIMELIMIT_ITEM, BUILD_PERMIT = 195;
 
 		public static readonly int[] Requests =
 		{
@@ -298,7 +305,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// What an item the bag has given up does (C2S_ITEM_USE, answered by the bag's part): a
+		/// What an item the bag has given up does (C2S_ITEM_USE, answered by the bag's part): the
+		/// building permit (item 195) tells the client its end time for the builders; a
 		/// resource item (type 1) gives its Arg1 of its resource per item; an item whose Arg2 names
 		/// a boost gives it with the value Arg3 (as BufferItem reads them) for
 		/// Arg1 seconds per item; a running buff of that boost is lengthened.
@@ -306,6 +314,18 @@ namespace GameServer
 		public List<KeyValuePair<int, object>> ItemUsed(int itemId, int count, PBRoleInfo role)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			if (itemId == BUILD_PERMIT && role != null)
+			{
+				// the bag's part has lengthened the permit's end (role data 123); the client's queue
+				// manager learns it from the update of TIMELIMIT_ITEM
+				Dictionary<int, long> data = RoleData(role);
+				long end;
+				lock (data)
+				{
+					data.TryGetValue(BUILD_PERMIT_DATA, out end);
+				}
+				SetRoleData(role, BUILD_PERMIT_UPDATE, end, replies);
+			}
 			ExlRow item = ExlDataMgr.Item.GetRowById(itemId);
 			if (item != null && (int)item.GetRowField(ExlField_Item.ItemType) == RESOURCE_ITEM)
 			{
@@ -392,7 +412,7 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_BUILD:
 						C2SBuild build = Read<C2SBuild>(body);
 						S2CBuildingInfo empty;
-						if (build.opt_type != 1 && BuilderBusy(replies))
+						if (build.opt_type != 1 && BuilderBusy(role, replies))
 						{
 							break;
 						}
@@ -400,20 +420,20 @@ namespace GameServer
 						{
 							empty.is_empty = false;
 							empty.type = build.build_id;
-							StartWork(empty, EBuildingState.EBUILDING, build.opt_type, replies);
+							StartWork(empty, EBuildingState.EBUILDING, build.opt_type, FreeBuilder(role), replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_UPGRADE:
 						C2SUpgrade upgrade = Read<C2SUpgrade>(body);
 						S2CBuildingInfo building;
-						if (upgrade.opt_type != 1 && BuilderBusy(replies))
+						if (upgrade.opt_type != 1 && BuilderBusy(role, replies))
 						{
 							break;
 						}
 						if (_Lands.TryGetValue(upgrade.land_id, out building) && !building.is_empty && building.state == (int)EBuildingState.ENORMAL
 							&& Pay(building.type, building.level + 1, upgrade.opt_type, role, replies))
 						{
-							StartWork(building, EBuildingState.EUPGRADEING, upgrade.opt_type, replies);
+							StartWork(building, EBuildingState.EUPGRADEING, upgrade.opt_type, FreeBuilder(role), replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_DESTROY:
@@ -431,9 +451,9 @@ namespace GameServer
 								Empty(removed, replies);
 							}
 						}
-						else if (!BuilderBusy(replies))
+						else if (!BuilderBusy(role, replies))
 						{
-							StartWork(removed, EBuildingState.EREMOVEING, destroy.opt_type, replies);
+							StartWork(removed, EBuildingState.EREMOVEING, destroy.opt_type, FreeBuilder(role), replies);
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP:
@@ -518,10 +538,10 @@ namespace GameServer
 
 		/// <summary>
 		/// opt_type 1 pays gold and finishes at once; otherwise a building queue (type 1, args: land
-		/// id, building type, level it goes to, builder slot) runs for the level's time. A
+		/// id, building type, level it goes to, builder slot: the free builder) runs for the level's time. A
 		/// demolition (BuildingDeconstructUI) runs for the time of the building's own level.
 		/// </summary>
-		private void StartWork(S2CBuildingInfo building, EBuildingState state, int optType, List<KeyValuePair<int, object>> replies)
+		private void StartWork(S2CBuildingInfo building, EBuildingState state, int optType, int builder, List<KeyValuePair<int, object>> replies)
 		{
 			int toLevel = state == EBuildingState.EREMOVEING ? building.level : building.level + 1;
 			if (optType == 1)
@@ -541,7 +561,7 @@ namespace GameServer
 			queue.endTime = queue.beginTime + BuildSeconds(building.type, toLevel);
 			queue.finalTime = queue.endTime;
 			queue.args = new PBStrings();
-			queue.args.values.AddRange(new string[] { building.id.ToString(), building.type.ToString(), toLevel.ToString(), "1" });
+			queue.args.values.AddRange(new string[] { building.id.ToString(), building.type.ToString(), toLevel.ToString(), builder.ToString() });
 			_Queues.Add(queue);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeUpdate, queue));
@@ -658,17 +678,38 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// One builder: a timed build or upgrade waits for the running building queue to end
-		/// (CityBuildNeedChecker.CheckNeedQueueTime on the client).
+		/// The builders: the first always, the second while the building permit runs (role data 123,
+		/// its end time, lengthened by item 195). A timed build or upgrade waits for a free one, as
+		/// CityBuildNeedChecker.CheckNeedQueueTime on the client: one queue of builder 2 leaves builder
+		/// 1 free; one of builder 1 leaves builder 2 free while the permit runs; two leave none.
 		/// </summary>
-		private bool BuilderBusy(List<KeyValuePair<int, object>> replies)
+		private bool BuilderBusy(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			if (!_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING))
+			if (FreeBuilder(role) != 0)
 			{
 				return false;
 			}
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BUILDER_BUSY }));
 			return true;
+		}
+
+		/// <summary>The builder (a building queue's args[3]) free for a timed job: 1, else 2 while the permit runs, else 0.</summary>
+		private int FreeBuilder(PBRoleInfo role)
+		{
+			if (!_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[3] == "1"))
+			{
+				return 1;
+			}
+			long permit = 0;
+			if (role != null)
+			{
+				Dictionary<int, long> data = RoleData(role);
+				lock (data)
+				{
+					data.TryGetValue(BUILD_PERMIT_DATA, out permit);
+				}
+			}
+			return permit > Now() && !_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[3] == "2") ? 2 : 0;
 		}
 
 		/// <summary>

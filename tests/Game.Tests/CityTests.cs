@@ -2,7 +2,7 @@
 // bar, the defence window, the buff screen, the item window, the GM panel, the quest and chapter task
 // rows) and reply handlers (GameProcessMsg), against the game server stand-in's city part
 // (stubs/GameServer/CityUiHandlers): build (paid with gold or resources), speed-up, free finish,
-// upgrade and removal of a building, the one builder's queue (a busy builder's refusal), its finish with gold, a buff from an
+// upgrade and removal of a building, the one builder's queue (a busy builder's refusal), the permit's second builder, its finish with gold, a buff from an
 // item on the buff screen, resources produced and given by items, the main quests and chapter tasks
 // and their rewards, the city defence's repair, a burning wall put out, a GM command from the GmCmd
 // table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects.
@@ -198,6 +198,48 @@ public class CityTests : GameSession
 			Assert.True(Pump(() => Land(LAND + 1).level == 1));
 		});
 		Assert.Single(Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING));
+	}
+
+	/// <summary>
+	/// The building permit bought and used from the city's free building queue row (CityFreeTime, type
+	/// 22: its item window's use button) gives a second builder while it runs: with a build under way,
+	/// the next land's build screen keeps its timed button on, and its press starts a second building
+	/// queue, builder 2's.
+	/// </summary>
+	[Fact]
+	public void BuildingPermitGivesASecondBuilder()
+	{
+		WithBuildScreen(BuildingType.PowerPlant, screen => screen.OnRightButtonClick());
+		Assert.True(Pump(() => BuildingQueue(LAND) != null));
+		WithCityScene(() =>
+		{
+			GameObject window = StandInScene.CreateRoot("ItemSingle", 1, typeof(ItemSingle));
+			GameAssetCache.CachePrefabs["Prefabs/Items/ItemSingle"] = window;
+			GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+			GameObject row = StandInScene.CreateRoot("CityFreeTime", 2, typeof(CityFreeTime));
+			try
+			{
+				row.SetActive(true);
+				row.GetComponent<CityFreeTime>().FreeInit(22);
+				row.GetComponent<CityFreeTime>().GotoClick();
+				WorldUIMain.Instance.GetComponentInChildren<ItemSingle>().gameObject.SendMessage("ClickUseItem");
+				Assert.True(Pump(() => CityBuildNeedChecker.CheckNeedQueueTime()));
+			}
+			finally
+			{
+				GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemSingle");
+				GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+				Array.ForEach(new[] { row, window }, UnityEngine.Object.DestroyImmediate);
+			}
+		});
+		WithBuildScreen(new S2CBuildingInfo { id = LAND + 1, type = (int)BuildingType.OilRig, is_empty = true, state = 1 }, BuildingCreateOrUpgradeState.ENormal, screen =>
+		{
+			Assert.True(screen.rightBtnObj.isEnabled);
+			screen.OnRightButtonClick();
+			Assert.True(Pump(() => BuildingQueue(LAND + 1) != null));
+		});
+		Assert.Equal("2", BuildingQueue(LAND + 1).args.values[3]);
+		Assert.Equal((int)EBuildingState.EBUILDING, Land(LAND + 1).state);
 	}
 
 	/// <summary>
