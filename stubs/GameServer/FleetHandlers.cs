@@ -8,7 +8,7 @@
 // the carriers' runway grids), the plane chips sold for uranium and the plane materials combined into the next tier,
 // the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
 // bag and on the carriers (level and quality up for their materials and resource; their skills used on a march for their
-// resource, each category then cooling down), the research levels and queues, the
+// resource, each category then cooling down), the research levels and queues (a second while the research permit runs), the
 // unlocks and their queues, the submarines (made with their Sub row's buffs) and their buffs' smelt.
 // Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
 // WorkContent, AirPlaneMake, Material, EquipmentSkill, GameConfig), taken from the role (the items from the events part's bag, AddItems),
@@ -60,8 +60,12 @@ namespace GameServer
 		public static readonly int[][] FIRST_WOUNDED = { new int[] { 1, 4 } };
 		/// <summary>RoleBoosts id of the dock repair's resources off (in ten-thousandths), as the dock takes it off (DockUI.SetRes).</summary>
 		public const int BOOST_REPAIR_COST = (int)BufferTypes.BT_AUTO_REPAIR;
-		/// <summary>Science queues that may run at once (a level takes the OriginalTime of its Skill row).</summary>
-		public const int RESEARCH_QUEUES = 2;
+		/// <summary>
+		/// The role data of the research permit's end time (Define: RESEARCH_TIME_QUEUE_CAN_USE_ENDTIME; QueueTimeUI
+		/// reads it), which item 212 lengthens: one science queue runs at once, a second only while it does
+		/// (a level takes the OriginalTime of its Skill row).
+		/// </summary>
+		public const int RESEARCH_PERMIT_DATA = 128;
 		/// <summary>The queue of a warship's unlock, by its UnlockGroup (1 BB, 2 CC, 3 DD).</summary>
 		private static readonly int[] UNLOCK_QUEUES = { (int)QueueTimeType.QUEUE_BBSHIP, (int)QueueTimeType.QUEUE_CCSHIP, (int)QueueTimeType.QUEUE_DDSHIP };
 
@@ -707,7 +711,7 @@ namespace GameServer
 						int level;
 						_Research.TryGetValue(research.value, out level);
 						ExlRow skillRow = ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1);
-						if (skillRow == null || _ResearchQueues.Exists(q => q.args.values[0] == research.value.ToString()) || research.key != RESEARCH_WITH_GOLD && _ResearchQueues.Count >= RESEARCH_QUEUES)
+						if (skillRow == null || _ResearchQueues.Exists(q => q.args.values[0] == research.value.ToString()) || research.key != RESEARCH_WITH_GOLD && ResearchSlot(role) == 0)
 						{
 							break;
 						}
@@ -725,10 +729,10 @@ namespace GameServer
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademySkillUpdateOk, null));
 						}
 						// keys 0 and 3 (resources held or bought) start a science queue of the next level's Skill
-						// row: args skill id, level it reaches, slot; one queue per skill, RESEARCH_QUEUES at most
+						// row: args skill id, level it reaches, slot (ResearchSlot); one queue per skill
 						else
 						{
-							replies.Add(StartQueue(_ResearchQueues, (int)QueueTimeType.QUEUE_SCIENCE, (int)ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1).GetRowField(ExlField_Skill.OriginalTime), research.value.ToString(), (level + 1).ToString(), (_ResearchQueues.Count + 1).ToString()));
+							replies.Add(StartQueue(_ResearchQueues, (int)QueueTimeType.QUEUE_SCIENCE, (int)ExlField_Skill.GetSkillRowByTypeAndLevel(research.value, level + 1).GetRowField(ExlField_Skill.OriginalTime), research.value.ToString(), (level + 1).ToString(), ResearchSlot(role).ToString()));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_SUBMARINE_TAKEON:
@@ -858,8 +862,9 @@ namespace GameServer
 						// the chip window's make (AirChipMakeUI): the chip (key) and the materials of its
 						// AirPlaneMake row from the bag, its uranium (the lack bought with gold), or (value 1)
 						// the chip's Item Cost in gold instead of the chip and uranium; the plane is made in
-						// the forging queue (args chip, plane, its name) for the row's time less the plane
-						// make boost, as the window counts it, one at a time
+						// the forging queue (args chip, plane, its name, the way it was paid: the request's
+						// value, for its cancel) for the row's time less the plane make boost, as the window
+						// counts it, one at a time
 						PBIntKeyValue make = Read<PBIntKeyValue>(body);
 						ExlRow chip = ExlDataMgr.AirPlaneMake.GetRowById(make.key);
 						ExlRow chipItem = ExlDataMgr.Item.GetRowById(make.key);
@@ -875,7 +880,7 @@ namespace GameServer
 						}
 						int madePlane = (int)chip.GetRowField(ExlField_AirPlaneMake.MakePlaneID);
 						ExlRow madeRow = ExlDataMgr.AirPlane.GetRowById(madePlane);
-						replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)((long)(int)chip.GetRowField(ExlField_AirPlaneMake.OriginalTime) * 10000 / (10000 + Boost((int)BoostsType.AIR_MAKE))), make.key.ToString(), madePlane.ToString(), madeRow == null ? string.Empty : madeRow.GetRowField(ExlField_AirPlane.PlaneName).ToString()));
+						replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)((long)(int)chip.GetRowField(ExlField_AirPlaneMake.OriginalTime) * 10000 / (10000 + Boost((int)BoostsType.AIR_MAKE))), make.key.ToString(), madePlane.ToString(), madeRow == null ? string.Empty : madeRow.GetRowField(ExlField_AirPlane.PlaneName).ToString(), make.value == 1 ? "1" : "0"));
 						break;
 					case C2S_ActionEnumEnum.C2S_SELL_CHIP:
 						// plane chips (AirPlaneMake rows) sold for their Sell each, in uranium, the plane
@@ -1455,6 +1460,29 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>
+		/// The science queue's slot (its args[2]) free for a timed research, as the research window
+		/// (StrengthenOneSkill.GetQueueTime) reads them: 1, else 2 while the research permit
+		/// (RESEARCH_PERMIT_DATA) runs, else 0 (none: the window turns its button off).
+		/// </summary>
+		private int ResearchSlot(PBRoleInfo role)
+		{
+			if (!_ResearchQueues.Exists(q => q.args.values[2] == "1"))
+			{
+				return 1;
+			}
+			long permit = 0;
+			if (role != null)
+			{
+				Dictionary<int, long> data = RoleData(role);
+				lock (data)
+				{
+					data.TryGetValue(RESEARCH_PERMIT_DATA, out permit);
+				}
+			}
+			return permit > Now() && !_ResearchQueues.Exists(q => q.args.values[2] == "2") ? 2 : 0;
+		}
+
 		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>
 		KeyValuePair<int, object> StartQueue(List<PBQueueTimeInfo> queues, int type, int seconds, params string[] args)
 		{
@@ -1778,8 +1806,9 @@ namespace GameServer
 		/// buttons of the queue bars, QueueTimeBuildList, CommQueueTime, QueueTimeBottomUI); null for the others (the
 		/// city's). The queue goes (S2CQueueTimeDelete) and what its start took comes back as its row says: a
 		/// research's and a warship unlock's resources (Skill, Unlock: NeedOil, NeedEnergy, NeedUranium), an
-		/// equipment forging's uranium (EquipmentMake NeedSilver), a plane's chip and materials (its AirPlaneMake
-		/// row's, as ChipItems takes them), a repair's warships to the wounded with their resources (the Ship rows'
+		/// equipment forging's uranium (EquipmentMake NeedSilver), a plane's materials (its AirPlaneMake
+		/// row's, as ChipItems takes them) with its chip and uranium (NeedUranium) or the chip's gold price, as it
+		/// was paid, a repair's warships to the wounded with their resources (the Ship rows'
 		/// Heal resources less the repair boost, as C2S_CURE takes them).
 		/// </summary>
 		public List<KeyValuePair<int, object>> Cancel(byte[] body, PBRoleInfo role)
@@ -1827,8 +1856,20 @@ namespace GameServer
 				}
 				else if (type == (int)QueueTimeType.QUEUE_FORGING && (row = ExlDataMgr.AirPlaneMake.GetRowById(int.Parse(queue.args.values[0]))) != null)
 				{
-					int[] items = ChipItems(row, int.Parse(queue.args.values[0]));
+					// paid as its args[3] says: the chip and its uranium, or (1) the chip's gold price
+					bool goldPaid = queue.args.values.Count > 3 && queue.args.values[3] == "1";
+					int[] items = ChipItems(row, goldPaid ? 0 : int.Parse(queue.args.values[0]));
 					GiveItems(AddItems, items, items.Length, replies);
+					ExlRow chipItem = ExlDataMgr.Item.GetRowById(int.Parse(queue.args.values[0]));
+					if (!goldPaid)
+					{
+						back[2] = System.Math.Max(0, Need(row, ExlField_AirPlaneMake.NeedUranium));
+					}
+					else if (chipItem != null && role != null)
+					{
+						role.gold += (int)chipItem.GetRowField(ExlField_Item.Cost);
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
+					}
 				}
 				else if (type == (int)QueueTimeType.QUEUE_FORGING)
 				{

@@ -1187,8 +1187,9 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The research window's research button (StrengthenOneSkill.ClickResearch) starts a science
-	/// queue for the research instead of raising its level; a skill runs once, two queues at most,
-	/// and a level with no Skill row is not researched; the queues come back with a new entry.
+	/// queue for the research instead of raising its level; a skill runs once, a second queue only
+	/// with the research permit (item 212, bought and used), two at most, and a level with no Skill
+	/// row is not researched; the queues come back with a new entry.
 	/// </summary>
 	[Fact]
 	public void TimedResearchRunsInAScienceQueue()
@@ -1204,6 +1205,7 @@ public class FleetTests : GameSession
 
 		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 205));
+		Assert.True(GameSendMsg.C2SItemBuyAndUse(212));
 		Assert.True(GameSendMsg.C2SSkillUp(3, 202));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 203));
 		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 204));
@@ -1309,11 +1311,13 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The science queue's bar (QueueTimeStudyList, as the quest item shows the first science
 	/// queue) reports the queue over when its time (the Skill row's OriginalTime) is up: the queue
-	/// ends and the research reaches its level; a queue reported before its end runs on.
+	/// ends and the research reaches its level; a queue reported before its end (the second, run
+	/// with the research permit) runs on.
 	/// </summary>
 	[Fact]
 	public void ADueResearchQueueEndsAndRaisesTheLevel()
 	{
+		Assert.True(GameSendMsg.C2SItemBuyAndUse(212));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
 		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null && QueueTimeUI.GetCurrentResearchQueue(202) != null));

@@ -1,7 +1,7 @@
 // The city's queues and the role's statistics through the game's own screens: the city's queue panel
 // (QueueTimeUI, its buttons CityTimeBt and their rows CityTimeInfoControl, each a QueueTimeCity of the
 // Slots and SlotsCount tables, and its march rows QueueTimeMarchInfo), the queue bar of a running job
-// (QueueTimeBuildList) and its finish and stop buttons, the science queue's bar (QueueTimeStudyList) and its delete
+// (QueueTimeBuildList) and its finish and stop buttons (a build's, a plane's forging), the science queue's bar (QueueTimeStudyList) and its delete
 // button, the speed-up window (QueueTimeSpeedUp) that a row's
 // button opens, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the
 // RoleStats table), against the game server stand-in's city, fleet and world parts.
@@ -441,6 +441,41 @@ public class QueueTests : GameSession
 			Assert.False(bar.activeSelf);
 			UnityEngine.Object.DestroyImmediate(bar);
 		});
+	}
+
+	/// <summary>
+	/// The stop button of a plane's forging bar (QueueTimeBuildList.ClickStopBtn) asks first; its OK
+	/// cancels the making that the chip window sent (its uranium way): the queue goes and the chip,
+	/// the materials of its AirPlaneMake row and the row's uranium come back.
+	/// </summary>
+	[Fact]
+	public void StopButtonOfAPlanesForgingGivesBackTheChipAndItsUranium()
+	{
+		const int CHIP = 20111;
+		ExlRow row = ExlDataMgr.AirPlaneMake.GetRowById(CHIP);
+		string[] materials = row.GetRowField(ExlField_AirPlaneMake.Need_Material).ToString().Split(',');
+		string[] counts = row.GetRowField(ExlField_AirPlaneMake.Material_Num).ToString().Split(',');
+		Assert.True(GMCommon.Execute("additem " + CHIP + " 1"));
+		for (int i = 0; i < materials.Length; i++)
+		{
+			Assert.True(GMCommon.Execute("additem " + materials[i] + " " + counts[i]));
+		}
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num == 1) && Array.TrueForAll(materials, m => Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(m)) > 0)));
+		long uranium = Singleton<Game>.Instance.ClientRoleInfo.uranium;
+		Assert.True(GameSendMsg.C2SSendComBinAirItem(CHIP));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null && Singleton<Game>.Instance.ClientRoleInfo.uranium < uranium));
+		WithMessageBox(() =>
+		{
+			GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
+			bar.SetActive(true);
+			bar.GetComponent<QueueTimeBuildList>().InitQueueTimeBottomUI(QueueTimeType.QUEUE_FORGING);
+			bar.SendMessage("ClickStopBtn");
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) == null && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium));
+			UnityEngine.Object.DestroyImmediate(bar);
+		});
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num == 1)));
+		Assert.Equal(int.Parse(counts[0]), Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(materials[0])));
 	}
 
 	/// <summary>
