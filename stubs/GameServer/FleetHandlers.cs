@@ -852,6 +852,7 @@ namespace GameServer
 						if (_Planes.TryGetValue(planeId.value, out plane))
 						{
 							_Planes.Remove(plane.produce_id);
+							OffRunways(plane, replies);
 							taken.result = 1;
 							taken.drop.Add(new S2CPlaneDecomPoseDrop { dropId = PLANE_DECOMPOSE_DROP_ITEM, dropNum = plane.level });
 							replies.AddRange(AddItems(PLANE_DECOMPOSE_DROP_ITEM, plane.level));
@@ -913,15 +914,7 @@ namespace GameServer
 						PBPlaneInfo flying = null;
 						if (_Carriers.TryGetValue(runway.airCraftCarrierId, out deck) && runway.gridId >= 1 && runway.gridId <= RUNWAYS && (runway.battlePlaneId == 0 || _Planes.TryGetValue(runway.battlePlaneId, out flying)))
 						{
-							foreach (S2CAirCraftCarrier other in _Carriers.Values)
-							{
-								foreach (PBIntPlaneInfo grid in other.battlePlane.FindAll(g => flying != null && g.info != null && g.info.produce_id == flying.produce_id))
-								{
-									other.battlePlane.Remove(grid);
-									replies.Add(Reply(S2C_ActionEnumEnum.S2CCVPlaneUpdate, new S2CBattlePlaneArrange { airCraftCarrierId = other.produceId, info = new PBIntPlaneInfo { gridId = grid.gridId } }));
-									replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, other));
-								}
-							}
+							OffRunways(flying, replies);
 							deck.battlePlane.RemoveAll(g => g.gridId == runway.gridId);
 							PBIntPlaneInfo landed = new PBIntPlaneInfo { gridId = runway.gridId, info = flying };
 							if (flying != null)
@@ -1481,6 +1474,20 @@ namespace GameServer
 				}
 			}
 			return permit > Now() && !_ResearchQueues.Exists(q => q.args.values[2] == "2") ? 2 : 0;
+		}
+
+		/// <summary>The plane (none: nothing) off every carrier's runway grid it is on; the client is told each grid emptied and the carrier.</summary>
+		void OffRunways(PBPlaneInfo plane, List<KeyValuePair<int, object>> replies)
+		{
+			foreach (S2CAirCraftCarrier other in _Carriers.Values)
+			{
+				foreach (PBIntPlaneInfo grid in other.battlePlane.FindAll(g => plane != null && g.info != null && g.info.produce_id == plane.produce_id))
+				{
+					other.battlePlane.Remove(grid);
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVPlaneUpdate, new S2CBattlePlaneArrange { airCraftCarrierId = other.produceId, info = new PBIntPlaneInfo { gridId = grid.gridId } }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CCVInfoUpdate, other));
+				}
+			}
 		}
 
 		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>

@@ -1355,13 +1355,15 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The plane's decompose window (AirDecomposeUI, as the plane's info opens it), whose confirm
-	/// box's OK sends it ClickDecomposeOk, takes the plane apart: it leaves the hangar and its
-	/// material comes into the bag.
+	/// box's OK sends it ClickDecomposeOk, takes the plane apart: it leaves the hangar and the
+	/// carrier's runway it was on, and its material comes into the bag.
 	/// </summary>
 	[Fact]
 	public void DecomposingAPlaneGivesItsMaterial()
 	{
 		Assert.Single(Game.AirPlaneMgr.AirPlaneList);
+		Assert.True(GameSendMsg.C2SArrangePlane(CV, 1, FleetHandlers.FIRST_PLANE_PRODUCE_ID));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 1));
 		// the window's rows of what the plane gives
 		Prefab("Prefabs/Decompose/DecomposeParent", typeof(DecomposeParent));
 		Prefab("Prefabs/Decompose/DecomposeItem", typeof(DecomposeItem));
@@ -1370,6 +1372,7 @@ public class FleetTests : GameSession
 		window.GetComponent<AirDecomposeUI>().InitDecomposeUI(Game.AirPlaneMgr.AirPlaneList[0]);
 		window.SendMessage("ClickDecomposeOk", SendMessageOptions.RequireReceiver);
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 0));
 		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
 		UnityEngine.Object.DestroyImmediate(window);
 	}
