@@ -1187,8 +1187,9 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The research window's research button (StrengthenOneSkill.ClickResearch) starts a science
-	/// queue for the research instead of raising its level; a skill runs once, two queues at most,
-	/// and a level with no Skill row is not researched; the queues come back with a new entry.
+	/// queue for the research instead of raising its level; a skill runs once, a second queue only
+	/// with the research permit (item 212, bought and used), two at most, and a level with no Skill
+	/// row is not researched; the queues come back with a new entry.
 	/// </summary>
 	[Fact]
 	public void TimedResearchRunsInAScienceQueue()
@@ -1204,6 +1205,7 @@ public class FleetTests : GameSession
 
 		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 205));
+		Assert.True(GameSendMsg.C2SItemBuyAndUse(212));
 		Assert.True(GameSendMsg.C2SSkillUp(3, 202));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 203));
 		Assert.True(GameSendMsg.C2SSkillUp(FleetHandlers.RESEARCH_WITH_GOLD, 204));
@@ -1309,11 +1311,13 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The science queue's bar (QueueTimeStudyList, as the quest item shows the first science
 	/// queue) reports the queue over when its time (the Skill row's OriginalTime) is up: the queue
-	/// ends and the research reaches its level; a queue reported before its end runs on.
+	/// ends and the research reaches its level; a queue reported before its end (the second, run
+	/// with the research permit) runs on.
 	/// </summary>
 	[Fact]
 	public void ADueResearchQueueEndsAndRaisesTheLevel()
 	{
+		Assert.True(GameSendMsg.C2SItemBuyAndUse(212));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 201));
 		Assert.True(GameSendMsg.C2SSkillUp(0, 202));
 		Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(201) != null && QueueTimeUI.GetCurrentResearchQueue(202) != null));
@@ -1351,13 +1355,15 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The plane's decompose window (AirDecomposeUI, as the plane's info opens it), whose confirm
-	/// box's OK sends it ClickDecomposeOk, takes the plane apart: it leaves the hangar and its
-	/// material comes into the bag.
+	/// box's OK sends it ClickDecomposeOk, takes the plane apart: it leaves the hangar and the
+	/// carrier's runway it was on, and its material comes into the bag.
 	/// </summary>
 	[Fact]
 	public void DecomposingAPlaneGivesItsMaterial()
 	{
 		Assert.Single(Game.AirPlaneMgr.AirPlaneList);
+		Assert.True(GameSendMsg.C2SArrangePlane(CV, 1, FleetHandlers.FIRST_PLANE_PRODUCE_ID));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 1));
 		// the window's rows of what the plane gives
 		Prefab("Prefabs/Decompose/DecomposeParent", typeof(DecomposeParent));
 		Prefab("Prefabs/Decompose/DecomposeItem", typeof(DecomposeItem));
@@ -1366,6 +1372,7 @@ public class FleetTests : GameSession
 		window.GetComponent<AirDecomposeUI>().InitDecomposeUI(Game.AirPlaneMgr.AirPlaneList[0]);
 		window.SendMessage("ClickDecomposeOk", SendMessageOptions.RequireReceiver);
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 0));
 		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
 		UnityEngine.Object.DestroyImmediate(window);
 	}
