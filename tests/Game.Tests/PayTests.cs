@@ -340,4 +340,38 @@ public class PayTests : GameSession
 			Assert.True(days.rewards.TrueForAll(r => r.state == EventsShopHandlers.REWARD_OUT_OF_REACH));
 		});
 	}
+
+	/// <summary>
+	/// The score ranking (PayActivityRankActivity, the pay activity of PromoteID 8; its rank row prefab a
+	/// blank placeholder) counts the points the daily missions earn while it runs: a mission's reward taken,
+	/// the screen shows the role's points and lists the role first, under its name, by its points.
+	/// </summary>
+	[Fact]
+	public void ScoreRankingListsTheRolesByTheirPoints()
+	{
+		Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
+		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
+		Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
+		Assert.True(Pump(() => !Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
+		GameObject row = StandInScene.CreateRoot("ActivityDetailRankItem", 1, typeof(ActivityDetailRankItem));
+		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
+		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
+		GameObject screen = StandInScene.CreateRoot("PayActivityRankActivity", 2, typeof(PayActivityRankActivity));
+		PayActivityRankActivity contest = screen.GetComponent<PayActivityRankActivity>();
+		try
+		{
+			screen.SetActive(true);
+			contest.InitPayActivityRankActivity(103);
+			ActivityDetailRankItem first = contest.RanktableOb.GetComponentsInChildren<ActivityDetailRankItem>(true)[0];
+			Assert.True(Pump(() => first.gameObject.activeSelf && contest.MyPointLabel.text.Contains("10")));
+			Assert.Equal(Game.Instance.ClientRoleInfo.city_name, first.Dec2.text);
+			Assert.Equal("10", first.Dec3.text);
+			Assert.EndsWith("1[-]", contest.MyRankLabel.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Activity/ActivityDetailRankItem");
+			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
 }
