@@ -6,7 +6,7 @@
 // munitions exchange, the capsule toys (pulls, the lever's refill), the seven days' login rewards,
 // the thirty login days' rewards, the new role's 24-hour gift pack, the gift packs on sale, the egg
 // draws (resupply and box gacha: their configuration, the eggs drawn and the refreshes), the
-// zero-gold offer, the function switches of these modules, the pack the shop's timed offer button
+// zero-gold offer (its gold given back at an entry some days after the buy), the function switches of these modules, the pack the shop's timed offer button
 // shows, the gold shop's pack check and the orders of the pay screens (never paid here: no
 // store's receipt ever reaches this server), the lucky wheel's unlock, an item bought and used in one
 // step (the free-time queues' permits among them), the weekly first-recharge entry, the timed promotion
@@ -190,6 +190,9 @@ namespace GameServer
 		public const int ZERO_HOURS = 72;
 		public const int ZERO_OPEN = 1, ZERO_BOUGHT = 2, ZERO_OVER = 0;
 
+		/// <summary>The GameConfig row of the zero-gold offer's refund: Arg3 the days after the buy when its gold comes back (the offer's tip and confirmation, ZeroGoldBuyUI, tell them).</summary>
+		public const int ZERO_REFUND_CONFIG = 211;
+
 		/// <summary>The BehaviorAndScore row of a daily mission's reward taken: its GetPoints each time, up to Arg3 times a day.</summary>
 		public const int MISSION_BEHAVIOUR = 1;
 
@@ -282,6 +285,8 @@ namespace GameServer
 		private readonly Dictionary<int, int> _TopPrizes = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> _EggDraws = new Dictionary<int, int>();
 		private bool _ZeroBought;
+		/// <summary>When the zero-gold offer's gold comes back (ZERO_REFUND_CONFIG's days after the buy); null before the buy and once given back.</summary>
+		private DateTime? _ZeroRefund;
 		private readonly List<S2CThirtyDayReward> _LoginDays = new List<S2CThirtyDayReward>();
 		private DateTime _LastLogin;
 		/// <summary>The timed promotion offered (a SaleRandom row paid in the game's gold or resources: the first), NO_PROMOTION once bought.</summary>
@@ -620,7 +625,8 @@ namespace GameServer
 		/// <summary>
 		/// What the entry pushes after the after-enter-game answer: the timed promotion offered (the
 		/// store's sale item, S2CShopPromotion; the sale button, S2CPromotion), the pay activities that run
-		/// (S2CPromotePay) and the seven-day power ranking (S2CPowerRankEvent). The server's rankings
+		/// (S2CPromotePay), the seven-day power ranking (S2CPowerRankEvent) and, once its day has come, the
+		/// zero-gold offer's gold given back. The server's rankings
 		/// (social) and the role's city (city) serve the pay activities' requests after it.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role, SocialHandlers social, Func<S2CMainCityInfo> city)
@@ -645,6 +651,13 @@ namespace GameServer
 				if (DateTime.UtcNow < _Start.AddDays(POWER_RANK_DAYS))
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankEvent, PowerRace(role, powerRank)));
+				}
+				// the zero-gold offer's gold comes back at the first entry on or after its day
+				if (_ZeroRefund.HasValue && DateTime.UtcNow >= _ZeroRefund.Value && role != null)
+				{
+					_ZeroRefund = null;
+					role.gold += int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
 				}
 				return replies;
 			}
@@ -775,12 +788,13 @@ namespace GameServer
 			return new S2CZeroBuyInfo { buyState = _ZeroBought ? ZERO_BOUGHT : DateTime.UtcNow < end ? ZERO_OPEN : ZERO_OVER, showEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() };
 		}
 
-		/// <summary>The zero-gold offer bought while open: GameConfig ZERO_CONFIG's Arg3 gold for its plane (the fleet's part holds planes: PlaneGiven) and the items after it.</summary>
+		/// <summary>The zero-gold offer bought while open: GameConfig ZERO_CONFIG's Arg3 gold for its plane (the fleet's part holds planes: PlaneGiven) and the items after it; the gold comes back ZERO_REFUND_CONFIG's Arg3 days later (Entered).</summary>
 		private void BuyZero(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			if (ZeroState().buyState == ZERO_OPEN && PayGold(role, int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG)), replies))
 			{
 				_ZeroBought = true;
+				_ZeroRefund = DateTime.UtcNow.AddDays(int.Parse(ExlField_GameConfig.GetArg3(ZERO_REFUND_CONFIG)));
 				string[] items = ExlField_GameConfig.GetArg1(ZERO_CONFIG).Split('|'), nums = ExlField_GameConfig.GetArg2(ZERO_CONFIG).Split('|');
 				for (int n = 0; PlaneGiven != null && n < int.Parse(nums[0]); n++)
 				{

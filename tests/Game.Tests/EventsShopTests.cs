@@ -1098,7 +1098,8 @@ public class EventsShopTests : GameSession
 	/// <summary>
 	/// Zero-gold (ZeroGoldBuyUI's buy): the entry's offer counts down with its switch on; buying it
 	/// takes its gold and gives its plane (GameConfig 212's first reward: the fleet part's, joined by
-	/// StandInServer) and items, ends the offer, and a second press of the buy changes nothing.
+	/// StandInServer) and items, ends the offer, and a second press of the buy changes nothing. Its tip
+	/// tells when the gold comes back (GameConfig 211's days): at the first entry after them it does.
 	/// </summary>
 	[Fact]
 	public void ZeroGoldOfferIsBoughtOnce()
@@ -1124,6 +1125,7 @@ public class EventsShopTests : GameSession
 			main.SetActive(true);
 			screen.SetActive(true);
 			offer.InitZeroGoldBuyUI();
+			Assert.Equal("Pay 300 gold for the Fighter and the items below: the 300 gold comes back to you at your first login 7 days after the purchase.", offer.Tips.text);
 			offer.BuyZeroItem();
 			Assert.True(Pump(() => told == 1));
 			gold -= 300;
@@ -1143,6 +1145,14 @@ public class EventsShopTests : GameSession
 		Assert.Equal(gold, Singleton<Game>.Instance.ClientRoleInfo.gold);
 		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
 		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
+
+		// the refund's day comes on the server: the next entry gives the gold back
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-events-shop-test"];
+		object shop = account.GetType().GetField("EventsShop").GetValue(account);
+		typeof(EventsShopHandlers).GetField("_ZeroRefund", own).SetValue(shop, (DateTime?)DateTime.UtcNow);
+		EnterGame("device-events-shop-test");
+		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.gold == gold + 300));
 	}
 
 	/// <summary>
