@@ -366,7 +366,8 @@ public class PayTests : GameSession
 			Assert.True(Pump(() => first.gameObject.activeSelf && contest.MyPointLabel.text.Contains("10")));
 			Assert.Equal(Game.Instance.ClientRoleInfo.city_name, first.Dec2.text);
 			Assert.Equal("10", first.Dec3.text);
-			Assert.EndsWith("1[-]", contest.MyRankLabel.text);
+			Assert.Equal("My points:[FD9530][u]10[/u][-]", contest.MyPointLabel.text);
+			Assert.EndsWith(":[FD9530]1[-]", contest.MyRankLabel.text);
 		}
 		finally
 		{
