@@ -45,7 +45,7 @@ public class PayActivityConsumeTatgetItem : MonoBehaviour
 
 	public void InitPowerRank(PBPower7DaysReward reward, long curPower, ExlRow row, bool isClose)
 	{
-		Show(reward.rewardId, reward.state, (int)row.GetRowField(ExlField_PowerRankDetail.Goal), isClose);
+		Show(reward.rewardId, reward.state, int.Parse(row.GetRowField(ExlField_PowerRankDetail.Goal).ToString()), isClose);
 	}
 
 	void Show(int rewardId, int state, int point, bool isEnd)

@@ -13,7 +13,7 @@
 // (offered at the entry, bought for its gold or resources, then over), the pay activities that run from the
 // role's start (the spenders' ranking, the growth fund bought and its gold taken back as the headquarters grow,
 // the continuous pay whose rewards need a payment, the score ranking of the daily missions' points) and the
-// seven-day power race (its ranking, its power goals' rewards); their rankings are SocialHandlers' of every role.
+// seven-day power race (its ranking, its power goals' rewards, its prize for its first once it is over: a carrier); their rankings are SocialHandlers' of every role.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -133,8 +133,8 @@ namespace GameServer
 		/// <summary>A pay activity reward's states (ReceiveState): out of reach, to take, taken.</summary>
 		public const int REWARD_OUT_OF_REACH = 0, REWARD_TO_TAKE = 1, REWARD_TAKEN = 2;
 
-		/// <summary>The power ranking's goal rows (PowerRankEventDetail Type), shown as targets.</summary>
-		public const int POWER_GOAL = 1;
+		/// <summary>The power ranking's rows (PowerRankEventDetail Type): its goals, shown as targets; its prize (a carrier: PayActivityPowerRankPanel shows Type 3 rows as one) for the places its Goal names ("a,b"), taken once the race is over.</summary>
+		public const int POWER_GOAL = 1, POWER_PRIZE = 3;
 
 		/// <summary>The update that tells the growth fund bought (S2CPromoteUpdate type, PayMgr.PromotePayUpdate).</summary>
 		public const int FUND_BOUGHT = 3;
@@ -254,6 +254,9 @@ namespace GameServer
 
 		/// <summary>Gives the role a plane of this kind (FleetHandlers.AddPlane, joined by StandInServer): the replies.</summary>
 		public Func<int, List<KeyValuePair<int, object>>> PlaneGiven;
+
+		/// <summary>Gives the role a carrier of this kind (a CVData id; FleetHandlers.AddCarrier, joined by StandInServer): the replies.</summary>
+		public Func<int, List<KeyValuePair<int, object>>> CarrierGiven;
 
 		private readonly object _Lock = new object();
 		private readonly List<S2CDailyMissionInfo> _Missions = new List<S2CDailyMissionInfo>();
@@ -648,7 +651,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(activity, role, headquarters)));
 					}
 				}
-				if (DateTime.UtcNow < _Start.AddDays(POWER_RANK_DAYS))
+				if (DateTime.UtcNow < RaceShown())
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankEvent, PowerRace(role, powerRank)));
 				}
@@ -1489,18 +1492,37 @@ namespace GameServer
 			return new PBPromotePayReward { rewardId = reward, state = _Taken.Contains(new KeyValuePair<int, int>(activity, reward)) ? REWARD_TAKEN : reached ? REWARD_TO_TAKE : REWARD_OUT_OF_REACH };
 		}
 
-		/// <summary>The seven-day power ranking as the role has it: its days from the role's start, shown OverShow days more, the role's place, and its power goals' states (reached: the role's power at least the Goal).</summary>
+		/// <summary>Until when the seven-day power ranking is shown: its OverShow days after its end.</summary>
+		private DateTime RaceShown()
+		{
+			return _Start.AddDays(POWER_RANK_DAYS + (int)ExlDataMgr.PowerRankEvent.GetRowById(POWER_RANK_EVENT).GetRowField(ExlField_PowerRankEvent.OverShow));
+		}
+
+		/// <summary>Whether a power ranking row is reached: a goal while the race runs, the role's power at least its Goal; the prize once it is over (until RaceShown), the role's place within the last of its Goal's places and its power at least the race's LimitPower.</summary>
+		private bool RaceReached(ExlRow row, long power, int rank)
+		{
+			int type = (int)row.GetRowField(ExlField_PowerRankDetail.RewardType);
+			string[] goal = row.GetRowField(ExlField_PowerRankDetail.Goal).ToString().Split(',');
+			bool over = DateTime.UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && DateTime.UtcNow < RaceShown();
+			if (type == POWER_PRIZE)
+			{
+				return over && rank >= 1 && rank <= int.Parse(goal[goal.Length - 1]) && power >= (int)ExlDataMgr.PowerRankEvent.GetRowById(POWER_RANK_EVENT).GetRowField(ExlField_PowerRankEvent.LimitPower);
+			}
+			return type == POWER_GOAL && DateTime.UtcNow < _Start.AddDays(POWER_RANK_DAYS) && power >= int.Parse(goal[0]);
+		}
+
+		/// <summary>The seven-day power ranking as the role has it: its days from the role's start, shown OverShow days more, the role's place, and its goals' and prize's states (RaceReached).</summary>
 		private S2CPower7DaysEvent PowerRace(PBRoleInfo role, int rank)
 		{
-			ExlRow race = ExlDataMgr.PowerRankEvent.GetRowById(POWER_RANK_EVENT);
 			DateTime end = _Start.AddDays(POWER_RANK_DAYS);
 			S2CPower7DaysEvent power = new S2CPower7DaysEvent { eventId = POWER_RANK_EVENT, startTime = (int)new DateTimeOffset(_Start).ToUnixTimeSeconds(), endTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds(), selfRank = rank };
-			power.overTime = (int)new DateTimeOffset(end.AddDays((int)race.GetRowField(ExlField_PowerRankEvent.OverShow))).ToUnixTimeSeconds();
+			power.overTime = (int)new DateTimeOffset(RaceShown()).ToUnixTimeSeconds();
 			foreach (ExlRow goal in ExlField_PowerRankDetail.GetEntryListsByType(POWER_RANK_EVENT))
 			{
-				if ((int)goal.GetRowField(ExlField_PowerRankDetail.RewardType) == POWER_GOAL)
+				int type = (int)goal.GetRowField(ExlField_PowerRankDetail.RewardType);
+				if (type == POWER_GOAL || type == POWER_PRIZE)
 				{
-					PBPromotePayReward state = Reward(POWER_RANK_EVENT, (int)goal.GetRowField(ExlField_PowerRankDetail.ID), SocialHandlers.Power(role) >= (int)goal.GetRowField(ExlField_PowerRankDetail.Goal));
+					PBPromotePayReward state = Reward(POWER_RANK_EVENT, (int)goal.GetRowField(ExlField_PowerRankDetail.ID), RaceReached(goal, SocialHandlers.Power(role), rank));
 					power.rewards.Add(new PBPower7DaysReward { eventId = POWER_RANK_EVENT, rewardId = state.rewardId, state = state.state });
 				}
 			}
@@ -1619,17 +1641,19 @@ namespace GameServer
 		/// <summary>
 		/// A pay activity's reward taken once its goal is reached: a growth fund row's Fund in gold (the fund
 		/// bought, the headquarters at its Level; S2CPromotePayReward), a power goal's items (the role's power at
-		/// its Goal; S2CPowerRankReward). Any other (a continuous pay's day, which needs a payment) stays out of
+		/// its Goal) or the power race's prize, its carriers (the role's place among its places once the race is
+		/// over; both S2CPowerRankReward). Any other (a continuous pay's day, which needs a payment) stays out of
 		/// reach: nothing is given.
 		/// </summary>
 		private void TakeReward(PBIntKeyValue taken, PBRoleInfo role, int headquarters, List<KeyValuePair<int, object>> replies)
 		{
 			long power = SocialHandlers.Power(role);
+			int rank = Ranking(POWER_RANK_EVENT, Ranked(SocialHandlers.Power), role).selfRank;
 			lock (_Lock)
 			{
 				KeyValuePair<int, int> key = new KeyValuePair<int, int>(taken.key, taken.value);
 				ExlRow fund = RunningActivity(taken.key, GROWTH_FUND) != null ? ExlField_GrowthFund.GetRowByTypeAndId(taken.key, taken.value) : null;
-				ExlRow goal = taken.key == POWER_RANK_EVENT && DateTime.UtcNow < _Start.AddDays(POWER_RANK_DAYS) ? ExlDataMgr.PowerRankEventDetail.GetRowById(taken.value) : null;
+				ExlRow goal = taken.key == POWER_RANK_EVENT ? ExlDataMgr.PowerRankEventDetail.GetRowById(taken.value) : null;
 				if (role == null || _Taken.Contains(key))
 				{
 					return;
@@ -1641,9 +1665,15 @@ namespace GameServer
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePayReward, new PBIntKeyValue { key = taken.key, value = taken.value }));
 				}
-				else if (goal != null && (int)goal.GetRowField(ExlField_PowerRankDetail.SevenDayID) == POWER_RANK_EVENT && (int)goal.GetRowField(ExlField_PowerRankDetail.RewardType) == POWER_GOAL && power >= (int)goal.GetRowField(ExlField_PowerRankDetail.Goal))
+				else if (goal != null && (int)goal.GetRowField(ExlField_PowerRankDetail.SevenDayID) == POWER_RANK_EVENT && RaceReached(goal, power, rank))
 				{
 					_Taken.Add(key);
+					// the prize (as the panel shows it): RewardNUM_1 carriers of the kind its RewardID_1 item names (Arg1)
+					bool prize = (int)goal.GetRowField(ExlField_PowerRankDetail.RewardType) == POWER_PRIZE;
+					for (int n = 0; prize && CarrierGiven != null && n < (int)goal.GetRowField(ExlField_PowerRankDetail.RewardNUM_1); n++)
+					{
+						replies.AddRange(CarrierGiven(ExlField_Item.GetItemArg1((int)goal.GetRowField(ExlField_PowerRankDetail.RewardID_1))));
+					}
 					foreach (PBReward item in ExlField_PowerRankDetail.GetRewardByTypeAndId(POWER_RANK_EVENT, taken.value))
 					{
 						Add((int)item.arg1, item.arg2, replies);

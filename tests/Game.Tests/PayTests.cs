@@ -196,6 +196,11 @@ public class PayTests : GameSession
 		GameObject item = StandInScene.CreateRoot("PayActivityItemList", 2, typeof(PayActivityItemList));
 		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityItemList"] = item;
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		// the power race's prize, a carrier: its model and its quality's stars
+		GameObject model = StandInScene.CreateRoot("CreateModelHelper", 1, typeof(CreateModelHelper));
+		GameAssetCache.CachePrefabs["Prefabs/ResourceMgr/CreateModelHelper"] = model;
+		GameObject star = StandInScene.CreateRoot("CVBaseStarsPrefab", 1, typeof(UISprite));
+		GameAssetCache.CachePrefabs["Prefabs/Base/CVBaseStarsPrefab"] = star;
 		GameObject screen = StandInScene.CreateRoot("PayActivityPanel", 3, typeof(PayActivityPanel));
 		PayActivityPanel panel = screen.GetComponent<PayActivityPanel>();
 		// the tabs' icons move (their tweens)
@@ -212,6 +217,7 @@ public class PayTests : GameSession
 			list.AddComponent<UITable>();
 		}
 		panel.continuousPanel.Continuous_RewardItemBtn.gameObject.AddComponent<UISprite>();
+		panel.powerRankPanel.PowerRank_RewardCVQua.gameObject.AddComponent<UISprite>();
 		try
 		{
 			sound.SetActive(true);
@@ -230,7 +236,9 @@ public class PayTests : GameSession
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityScoreItem");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityItemList");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			Array.ForEach(new[] { screen, item, goal, entry, main, sound }, UnityEngine.Object.DestroyImmediate);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/ResourceMgr/CreateModelHelper");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Base/CVBaseStarsPrefab");
+			Array.ForEach(new[] { screen, item, goal, entry, main, sound, model, star }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
@@ -275,6 +283,39 @@ public class PayTests : GameSession
 				Assert.Equal(Game.Instance.ClientRoleInfo.role_id, Assert.Single(Game.PayMsg.PowerRankEventRankList.rankings).role_id);
 			});
 		});
+	}
+
+	/// <summary>
+	/// The power race over (its seven days passed, still shown its OverShow day): its tab's claim button
+	/// (PayActivityPowerRankPanel.OnClickDailyGetBtn) takes the prize of its first (its Type 3 row), the
+	/// carrier its item names: the carrier comes into the role's fleet and the prize shows taken.
+	/// </summary>
+	[Fact]
+	public void PowerRacePrizeGoesToItsFirstOnceOver()
+	{
+		// the race's days are over on the server: the role started seven days and an hour ago
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-pay-test"];
+		object shop = account.GetType().GetField("EventsShop").GetValue(account);
+		typeof(EventsShopHandlers).GetField("_Start", own).SetValue(shop, DateTime.UtcNow.AddDays(-EventsShopHandlers.POWER_RANK_DAYS).AddHours(-1));
+		EnterGame("device-pay-test");
+		GameObject success = StandInScene.CreateRoot("CVGetSuccessPanel", 2, typeof(CVGetSuccessUI));
+		GameAssetCache.CachePrefabs["Prefabs/Base/CVGetSuccessPanel"] = success;
+		try
+		{
+			WithPayActivities((panel, main) =>
+			{
+				panel.powerRankPanel.OnClickDailyGetBtn();
+				net_pb.S2CPower7DaysEvent race = Game.PayMsg.PromotePayNew.Find(e => e.PowerRankEvent != null).PowerRankEvent;
+				Assert.True(Pump(() => race.rewards.Find(r => r.rewardId == 3).state == EventsShopHandlers.REWARD_TAKEN));
+				Assert.True(Game.CVMgr.CVInfoList.Exists(c => c.infoId == ExlField_Item.GetItemArg1(5101)));
+			});
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Base/CVGetSuccessPanel");
+			UnityEngine.Object.DestroyImmediate(success);
+		}
 	}
 
 	/// <summary>
