@@ -196,6 +196,11 @@ public class PayTests : GameSession
 		GameObject item = StandInScene.CreateRoot("PayActivityItemList", 2, typeof(PayActivityItemList));
 		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityItemList"] = item;
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		// the power race's prize, a carrier: its model and its quality's stars
+		GameObject model = StandInScene.CreateRoot("CreateModelHelper", 1, typeof(CreateModelHelper));
+		GameAssetCache.CachePrefabs["Prefabs/ResourceMgr/CreateModelHelper"] = model;
+		GameObject star = StandInScene.CreateRoot("CVBaseStarsPrefab", 1, typeof(UISprite));
+		GameAssetCache.CachePrefabs["Prefabs/Base/CVBaseStarsPrefab"] = star;
 		GameObject screen = StandInScene.CreateRoot("PayActivityPanel", 3, typeof(PayActivityPanel));
 		PayActivityPanel panel = screen.GetComponent<PayActivityPanel>();
 		// the tabs' icons move (their tweens)
@@ -212,6 +217,7 @@ public class PayTests : GameSession
 			list.AddComponent<UITable>();
 		}
 		panel.continuousPanel.Continuous_RewardItemBtn.gameObject.AddComponent<UISprite>();
+		panel.powerRankPanel.PowerRank_RewardCVQua.gameObject.AddComponent<UISprite>();
 		try
 		{
 			sound.SetActive(true);
@@ -230,7 +236,9 @@ public class PayTests : GameSession
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityScoreItem");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityItemList");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			Array.ForEach(new[] { screen, item, goal, entry, main, sound }, UnityEngine.Object.DestroyImmediate);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/ResourceMgr/CreateModelHelper");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Base/CVBaseStarsPrefab");
+			Array.ForEach(new[] { screen, item, goal, entry, main, sound, model, star }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
@@ -275,6 +283,39 @@ public class PayTests : GameSession
 				Assert.Equal(Game.Instance.ClientRoleInfo.role_id, Assert.Single(Game.PayMsg.PowerRankEventRankList.rankings).role_id);
 			});
 		});
+	}
+
+	/// <summary>
+	/// The power race over (its seven days passed, still shown its OverShow day): its tab's claim button
+	/// (PayActivityPowerRankPanel.OnClickDailyGetBtn) takes the prize of its first (its Type 3 row), the
+	/// carrier its item names: the carrier comes into the role's fleet and the prize shows taken.
+	/// </summary>
+	[Fact]
+	public void PowerRacePrizeGoesToItsFirstOnceOver()
+	{
+		// the race's days are over on the server: the role started seven days and an hour ago
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-pay-test"];
+		object shop = account.GetType().GetField("EventsShop").GetValue(account);
+		typeof(EventsShopHandlers).GetField("_Start", own).SetValue(shop, DateTime.UtcNow.AddDays(-EventsShopHandlers.POWER_RANK_DAYS).AddHours(-1));
+		EnterGame("device-pay-test");
+		GameObject success = StandInScene.CreateRoot("CVGetSuccessPanel", 2, typeof(CVGetSuccessUI));
+		GameAssetCache.CachePrefabs["Prefabs/Base/CVGetSuccessPanel"] = success;
+		try
+		{
+			WithPayActivities((panel, main) =>
+			{
+				panel.powerRankPanel.OnClickDailyGetBtn();
+				net_pb.S2CPower7DaysEvent race = Game.PayMsg.PromotePayNew.Find(e => e.PowerRankEvent != null).PowerRankEvent;
+				Assert.True(Pump(() => race.rewards.Find(r => r.rewardId == 3).state == EventsShopHandlers.REWARD_TAKEN));
+				Assert.True(Game.CVMgr.CVInfoList.Exists(c => c.infoId == ExlField_Item.GetItemArg1(5101)));
+			});
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Base/CVGetSuccessPanel");
+			UnityEngine.Object.DestroyImmediate(success);
+		}
 	}
 
 	/// <summary>
@@ -339,5 +380,40 @@ public class PayTests : GameSession
 			net_pb.S2CPromotePay days = Game.PayMsg.PromotePayNew.Find(e => e.PromotePay != null && e.PromotePay.promotePayId == 104).PromotePay;
 			Assert.True(days.rewards.TrueForAll(r => r.state == EventsShopHandlers.REWARD_OUT_OF_REACH));
 		});
+	}
+
+	/// <summary>
+	/// The score ranking (PayActivityRankActivity, the pay activity of PromoteID 8; its rank row prefab a
+	/// blank placeholder) counts the points the daily missions earn while it runs: a mission's reward taken,
+	/// the screen shows the role's points and lists the role first, under its name, by its points.
+	/// </summary>
+	[Fact]
+	public void ScoreRankingListsTheRolesByTheirPoints()
+	{
+		Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
+		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
+		Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
+		Assert.True(Pump(() => !Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
+		GameObject row = StandInScene.CreateRoot("ActivityDetailRankItem", 1, typeof(ActivityDetailRankItem));
+		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
+		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
+		GameObject screen = StandInScene.CreateRoot("PayActivityRankActivity", 2, typeof(PayActivityRankActivity));
+		PayActivityRankActivity contest = screen.GetComponent<PayActivityRankActivity>();
+		try
+		{
+			screen.SetActive(true);
+			contest.InitPayActivityRankActivity(103);
+			ActivityDetailRankItem first = contest.RanktableOb.GetComponentsInChildren<ActivityDetailRankItem>(true)[0];
+			Assert.True(Pump(() => first.gameObject.activeSelf && contest.MyPointLabel.text.Contains("10")));
+			Assert.Equal(Game.Instance.ClientRoleInfo.city_name, first.Dec2.text);
+			Assert.Equal("10", first.Dec3.text);
+			Assert.Equal("My points:[FD9530][u]10[/u][-]", contest.MyPointLabel.text);
+			Assert.EndsWith(":[FD9530]1[-]", contest.MyRankLabel.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Activity/ActivityDetailRankItem");
+			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
+		}
 	}
 }
