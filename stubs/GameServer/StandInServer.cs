@@ -62,6 +62,7 @@ namespace GameServer
 				Fleet.AddItems = EventsShop.AddItems;
 				WorldWar.AddItems = EventsShop.AddItems;
 				EventsShop.PlaneGiven = Fleet.AddPlane;
+				EventsShop.CarrierGiven = Fleet.AddCarrier;
 				// the GM commands give the bag's items and the fleet's warships and carriers
 				Gm.ItemsGiven = EventsShop.AddItems;
 				Gm.ShipsGiven = Fleet.AddShips;
