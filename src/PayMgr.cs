@@ -2375,6 +2375,10 @@ public class PayMgr
         for (int i = 0; i < PromotePayNew.Count; i++)
         {
             PromotePayEvent tmp = PromotePayNew[i];
+            if (tmp.PromotePay == null)
+            {
+                continue;
+            }
             int prid = tmp.PromotePay.promotePayId;
             ExlRow row = ExlDataMgr.PromotePayNew.GetRowById(prid);
             if (row != null)
