@@ -1,13 +1,18 @@
 // Stands in for the game server's league after its sign-up and the cross-server war's rankings (not rebuilt),
 // a piece of the world part (WorldWarHandlers), whose sign-ups, confirmations and storm war times it reads: the
-// season pushed at entry (S2CBattleTop: the BattleCycle row and its BattleSignUp row's sign-up, the race course
-// from its end), the sign-up's red mark (the role's alliance signed for a time the role has not confirmed), the
+// league's cycle, run on the stand-in's clock from its start (LeaguePhaseSeconds, a setting): the sign-up, the duel
+// (the sign-up over), the race course (the RaceCourse row's days of its group) and the season's end (the next
+// season's sign-up awaited, the RaceCourse row's show days), each season of the BattleCycle row pushed
+// (S2CBattleTop) at entry and at each change of phase (LeagueTick), a new season's sign-up clearing the last one's
+// sign-ups and rosters; the duel's end told to the members in its arena (S2CBattleBermudaWarInfo, finished: the
+// sides' points); the sign-up's red mark (the role's alliance signed for a time the role has not confirmed), the
 // duel's roster and the race course's (kept by alliance and time), joining the arena of the alliance's duel
 // (its zone, BattleConfig 9's corner) and leaving it, the arena's members and the reminder pushed to a member,
 // the arena's score ranking and its guide's alliance powers, the race course's times (the storm war's picked slots, with the alliances that
 // picked them) and its win ranking; the cross-server war's rankings (the roles and alliances of a zone, by the
 // points their fights there earned: the damage they dealt) and the mini-map's badges of the zone's top cities.
-// League(request id, body, role) gives the replies; LeagueEntered(role) what the entry sends (BossesEntered sends it).
+// League(request id, body, role) gives the replies; LeagueEntered(role) what the entry sends (BossesEntered sends it);
+// LeagueTick(role) what a change of phase pushes.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -21,8 +26,26 @@ namespace GameServer
 		public static readonly int[] ARENA_ZONES = { 13, 14, 15 };
 		/// <summary>The BattleConfig row of the arena's corners (Arg1, Arg3 the lowest land x, y).</summary>
 		public const int CONFIG_ARENA = 9;
-		/// <summary>The league's season (the BattleCycle row's BattleRank) and its sign-up (BattleSignUp row).</summary>
-		public const int LEAGUE_SEASON = 1, LEAGUE_SIGN_UP = 1;
+		/// <summary>The league's season (the BattleCycle row's BattleRank).</summary>
+		public const int LEAGUE_SEASON = 1;
+		/// <summary>
+		/// The league's phases in the stand-in's cycle, in turn (LeaguePhaseSeconds' order): the sign-up, the duel (the
+		/// sign-up over: LeagueMatchState.SignUpOver), the race course, the season's end (the next sign-up awaited).
+		/// </summary>
+		public const int PHASE_SIGN_UP = 0, PHASE_DUEL = 1, PHASE_RACE = 2, PHASE_SEASON_END = 3;
+		/// <summary>The race course's group the cycle runs: ERaceCourse's first (of 64), its days the RaceCourse row's Time_2.</summary>
+		public const int RACE_GROUP = 1;
+		/// <summary>The default lengths of the sign-up and of the duel, in seconds.</summary>
+		public const int SIGN_UP_SECONDS = 2 * 86400, DUEL_SECONDS = 2 * 86400;
+		/// <summary>The sides of an arena's war (S2CBattleBermudaAllianceInfo.battleGroup, DuelFieldBean.SetWarInfo): blue, red.</summary>
+		public const int SIDE_BLUE = 2, SIDE_RED = 3;
+		/// <summary>
+		/// A setting of the stand-in: the lengths in seconds of the league's phases (PHASE_ order), the cycle running from
+		/// the server's start; null for the defaults (SIGN_UP_SECONDS, DUEL_SECONDS, the race course's and the show's days
+		/// of the RaceCourse row). A test shortens them.
+		/// </summary>
+		public static int[] LeaguePhaseSeconds;
+
 		/// <summary>The cross-server screen's score block: its top rows.</summary>
 		public const int MELEE_SHOWN = 6;
 		/// <summary>A page of the cross-server war's rankings, and the mini-map's badges.</summary>
@@ -60,7 +83,14 @@ namespace GameServer
 			public readonly HashSet<long> Reminded = new HashSet<long>();
 			/// <summary>The points each role earned in the zone it fought in: by zone, by role.</summary>
 			public readonly Dictionary<int, Dictionary<long, long>> ZonePoints = new Dictionary<int, Dictionary<long, long>>();
+			/// <summary>When the league's cycle began: the server's start.</summary>
+			public readonly DateTime LeagueStart = DateTime.UtcNow;
+			/// <summary>The season (0 the first) whose sign-ups and rosters are kept.</summary>
+			public int LeagueSeason;
 		}
+
+		/// <summary>The step of the league's cycle last sent to the role (season * 4 + phase), -1 before the entry's.</summary>
+		private long _LeagueStep = -1;
 
 		/// <summary>The arena zone of a league battle time (0 for none).</summary>
 		public static int ArenaZone(int battleTimeId)
@@ -69,32 +99,165 @@ namespace GameServer
 			return i < 0 || i >= ARENA_ZONES.Length ? 0 : ARENA_ZONES[i];
 		}
 
-		/// <summary>
-		/// What the entry sends of this part: the league's season (S2CBattleTop), its sign-up the BattleSignUp row's
-		/// (the race course from its end).
-		/// </summary>
+		/// <summary>What the entry sends of this part: the league's season, at its phase now (S2CBattleTop).</summary>
 		public List<KeyValuePair<int, object>> LeagueEntered(PBRoleInfo role)
 		{
-			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
-			ExlRow signUp = ExlDataMgr.BattleSignUp.GetRowById(LEAGUE_SIGN_UP);
-			ExlRow cycle = Array.Find(ExlDataMgr.BattleCycle.RowList, r => (int)r.GetRowField(ExlField_BattleCycle.BattleRank) == LEAGUE_SEASON);
-			if (signUp != null && cycle != null)
+			lock (_Lock)
 			{
-				S2CBattleTop season = new S2CBattleTop { id = LEAGUE_SEASON, preBattleCycleId = LEAGUE_SEASON };
-				season.startTime = Seconds(cycle.GetRowField(ExlField_BattleCycle.BattleStarTime));
-				season.endTime = Seconds(cycle.GetRowField(ExlField_BattleCycle.BattleEndTime));
-				season.signupStartTime = Seconds(signUp.GetRowField(ExlField_BattleSignUp.SignUpStartTime));
-				season.signupEndTime = Seconds(signUp.GetRowField(ExlField_BattleSignUp.SignUpEndTime));
-				season.showEndTime = season.endTime;
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTop, season));
+				_LeagueStep = -1;
+				return LeagueTick(role);
+			}
+		}
+
+		/// <summary>
+		/// What the league's cycle pushes to the role as time passes: the season at its new phase when the phase changed
+		/// since the last sent (S2CBattleTop), a new season clearing the last one's sign-ups; a role in the arena of the
+		/// duel that ended is told its war's end first.
+		/// </summary>
+		public List<KeyValuePair<int, object>> LeagueTick(PBRoleInfo role)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				int season;
+				DateTime seasonStart;
+				int phase = LeaguePhase(DateTime.UtcNow, out season, out seasonStart);
+				long step = (long)season * 4 + phase;
+				if (step == _LeagueStep || ExlDataMgr.BattleCycle.GetRowById(LEAGUE_SEASON) == null)
+				{
+					return replies;
+				}
+				if (_LeagueStep % 4 == PHASE_DUEL && Array.IndexOf(ARENA_ZONES, role.zone) >= 0)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleBermudaWarInfo, WarEnd(role.zone)));
+				}
+				_LeagueStep = step;
+				if (season != _World.LeagueSeason)
+				{
+					_World.LeagueSeason = season;
+					_World.LeagueSigned.Clear();
+					_World.LeagueConfirmed.Clear();
+					_World.LeagueMembers.Clear();
+					_World.Reminded.Clear();
+				}
+				if (phase >= PHASE_DUEL)
+				{
+					MatchDuels();
+				}
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTop, Season(season, phase, seasonStart)));
 			}
 			return replies;
 		}
 
-		/// <summary>A table's time ("yyyy-MM-dd HH:mm:ss", UTC) in seconds since 1970.</summary>
-		private static int Seconds(object time)
+		/// <summary>
+		/// The sign-up closed, the duels are matched: in each time's arena the alliances signed for it face each other in
+		/// the order they signed, the first blue, the second red (S2CBattleAlliance.battleGroup, DuelFieldBean's sides);
+		/// those after them have no duel.
+		/// </summary>
+		private void MatchDuels()
 		{
-			return (int)new DateTimeOffset(DateTime.SpecifyKind(DateTime.Parse(time.ToString(), System.Globalization.CultureInfo.InvariantCulture), DateTimeKind.Utc)).ToUnixTimeSeconds();
+			foreach (int time in LEAGUE_TIMES)
+			{
+				int matched = 0;
+				foreach (Dictionary<int, S2CBattleAlliance> signed in _World.LeagueSigned.Values)
+				{
+					S2CBattleAlliance side;
+					if (signed.TryGetValue(time, out side) && matched < 2)
+					{
+						side.battleGroup = matched++ == 0 ? SIDE_BLUE : SIDE_RED;
+					}
+				}
+			}
+		}
+
+		/// <summary>The lengths of the league's phases now, in seconds (LeaguePhaseSeconds or its defaults).</summary>
+		private static int[] LeaguePhases()
+		{
+			if (LeaguePhaseSeconds != null)
+			{
+				return LeaguePhaseSeconds;
+			}
+			// the client's own reckoning of the race course's end and of the ranking's show, in milliseconds
+			int race = (int)(ExlField_RaceCourse.GetRaceCourseEndTime(LEAGUE_SEASON, RACE_GROUP, 0) / 1000);
+			int show = (int)(ExlField_RaceCourse.GetPaiWeiShowTime(LEAGUE_SEASON) / 1000);
+			return new int[] { SIGN_UP_SECONDS, DUEL_SECONDS, race, show };
+		}
+
+		/// <summary>Where the league's cycle stands at a time: its phase, the season (0 the first) and the season's start.</summary>
+		private int LeaguePhase(DateTime now, out int season, out DateTime seasonStart)
+		{
+			int[] lengths = LeaguePhases();
+			double cycle = 0;
+			Array.ForEach(lengths, l => cycle += l);
+			double since = Math.Max(0, (now - _World.LeagueStart).TotalSeconds);
+			season = (int)Math.Floor(since / cycle);
+			seasonStart = _World.LeagueStart.AddSeconds(season * cycle);
+			double into = since - season * cycle;
+			int phase = PHASE_SIGN_UP;
+			while (phase < PHASE_SEASON_END && into >= lengths[phase])
+			{
+				into -= lengths[phase];
+				phase++;
+			}
+			return phase;
+		}
+
+		/// <summary>
+		/// The season at a phase as LeagueMatchBean.SetCurrentRow reads it: the BattleCycle row (preBattleCycleId), the
+		/// sign-up's times (the duel follows their end); in the race course its group, begun at signupEndTime; at the
+		/// season's end the next season's sign-up, still to come.
+		/// </summary>
+		private S2CBattleTop Season(int season, int phase, DateTime seasonStart)
+		{
+			int[] lengths = LeaguePhases();
+			int start = (int)new DateTimeOffset(seasonStart).ToUnixTimeSeconds();
+			int raceStart = start + lengths[PHASE_SIGN_UP] + lengths[PHASE_DUEL];
+			int next = raceStart + lengths[PHASE_RACE] + lengths[PHASE_SEASON_END];
+			S2CBattleTop top = new S2CBattleTop { id = season + 1, preBattleCycleId = LEAGUE_SEASON, startTime = start, endTime = next, showEndTime = next };
+			top.signupStartTime = start;
+			top.signupEndTime = start + lengths[PHASE_SIGN_UP];
+			if (phase == PHASE_RACE)
+			{
+				top.group = RACE_GROUP;
+				top.signupEndTime = raceStart;
+			}
+			else if (phase == PHASE_SEASON_END)
+			{
+				top.signupStartTime = next;
+				top.signupEndTime = next + lengths[PHASE_SIGN_UP];
+			}
+			return top;
+		}
+
+		/// <summary>
+		/// The end of the war in an arena (finished): the sides of its duel (MatchDuels), each with the points its members
+		/// earned there.
+		/// </summary>
+		private S2CBattleBermudaWarInfos WarEnd(int zone)
+		{
+			S2CBattleBermudaWarInfos war = new S2CBattleBermudaWarInfos { isFinish = 1 };
+			int time = Array.Find(LEAGUE_TIMES, t => ArenaZone(t) == zone);
+			Dictionary<long, long> points;
+			_World.ZonePoints.TryGetValue(zone, out points);
+			foreach (KeyValuePair<long, Dictionary<int, S2CBattleAlliance>> signed in _World.LeagueSigned)
+			{
+				S2CBattleAlliance side;
+				if (!signed.Value.TryGetValue(time, out side) || side.battleGroup == 0)
+				{
+					continue;
+				}
+				S2CBattleBermudaAllianceInfo info = new S2CBattleBermudaAllianceInfo { allianceId = side.allianceId, allianceName = side.allianceName, allianceTag = side.allianceTag, allianceIcon = side.allianceIcon, memberCount = side.memberCount, battleGroup = side.battleGroup };
+				foreach (long member in Roster(_World.LeagueMembers, new PBAlliance { id = side.allianceId }, time))
+				{
+					long earned;
+					if (points != null && points.TryGetValue(member, out earned))
+					{
+						info.point += earned;
+					}
+				}
+				war.allianceInfos.Add(info);
+			}
+			return war;
 		}
 
 		public List<KeyValuePair<int, object>> League(int request, byte[] body, PBRoleInfo role)

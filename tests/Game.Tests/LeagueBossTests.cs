@@ -239,6 +239,44 @@ public class LeagueBossTests : GameSession
 	}
 
 	/// <summary>
+	/// The league's cycle on the stand-in's clock, its phases shortened (LeaguePhaseSeconds), the alliance signed up:
+	/// the sign-up ends and the duel follows, the phase pushed (S2CBattleTop) making LeagueMatchMgr's phase
+	/// SignUpOver; the league screen (LeagueMatchPanel, opened as the world opens it) shows the duel's screen
+	/// (BattleDuelWaitPanel) on the alliance's duel. Then the race course begins (LeagueMatchState.RaceCourse).
+	/// </summary>
+	[Fact]
+	public void TheLeaguesCycleGoesFromTheSignUpToTheDuelAndTheRaceCourse()
+	{
+		SignUp();
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
+		Assert.Equal(LeagueMatchState.SignUp, Game.LeagueMatchMgr.GetBean().GetState());
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			GameObject screen = null;
+			try
+			{
+				// the client's clock stands at its last sync (no frame time in a test): the sign-up, then the duel, last no time
+				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 600, 600, 600 };
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.SignUpOver));
+				screen = StandInScene.CreateRoot("LeagueMatchPanel", 1, typeof(LeagueMatchPanel));
+				screen.SetActive(true);
+				screen.GetComponent<LeagueMatchPanel>().Init();
+				BattleDuelWaitPanel duel = null;
+				Assert.True(Frames(() => (duel = screen.GetComponentInChildren<BattleDuelWaitPanel>()) != null && duel.DuelMutualScroll.gameObject.activeSelf));
+				Assert.Equal(WorldWarHandlers.LEAGUE_TIMES[0], Game.LeagueMatchMgr.GetCurrentDuelBean().GetBattleTimeId());
+
+				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 0, 600, 600 };
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.RaceCourse));
+			}
+			finally
+			{
+				WorldWarHandlers.LeaguePhaseSeconds = null;
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/LeagueMatch/BattleDuelWaitPanel", new[] { typeof(BattleDuelWaitPanel) });
+	}
+
+	/// <summary>
 	/// A member on the roster of its alliance's duel (the fight management's OK, C2SBattleSetMembers) joins the duel's
 	/// arena (the duel screen's fight button, C2SBattleJoinBermudaWar): the city goes to the arena's zone and corner,
 	/// and LeagueMatchMgr counts the role in the arena (GetJoinState, the top bar's); leaving brings it home.
