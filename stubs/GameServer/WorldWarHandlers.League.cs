@@ -6,8 +6,8 @@
 // (S2CBattleTop) at entry and at each change of phase (LeagueTick), a new season's sign-up clearing the last one's
 // sign-ups and rosters; the duel's end told to the members in its arena (S2CBattleBermudaWarInfo, finished: the
 // sides' points); the sign-up's red mark (the role's alliance signed for a time the role has not confirmed), the
-// duel's roster and the race course's (kept by alliance and time), joining the arena of the alliance's duel
-// (its zone, BattleConfig 9's corner) and leaving it, the arena's members and the reminder pushed to a member,
+// duel's roster and the race course's (kept by alliance and time), joining the arena of the alliance's duel in the
+// duel's phase (its zone, BattleConfig 9's corner) and leaving it, the arena's members and the reminder pushed to a member,
 // the arena's score ranking and its guide's alliance powers, the race course's times (the storm war's picked slots, with the alliances that
 // picked them) and its win ranking; the cross-server war's rankings (the roles and alliances of a zone, by the
 // points their fights there earned: the damage they dealt) and the mini-map's badges of the zone's top cities.
@@ -315,9 +315,11 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_JOIN_BERMUDA_WAR:
-						// a member of the alliance's roster for that time goes to its arena, at its corner (BattleConfig 9)
+						// in the duel's phase, a member of the alliance's roster for that time goes to its arena, at its corner (BattleConfig 9)
 						int joined = Read<PBInt>(body).value;
-						if (role.zone == 0 && role.point != null && alliance != null && _LeagueSigned.ContainsKey(joined) && Roster(_World.LeagueMembers, alliance, joined).Contains(role.role_id))
+						int duelSeason;
+						DateTime duelSeasonStart;
+						if (LeaguePhase(DateTime.UtcNow, out duelSeason, out duelSeasonStart) == PHASE_DUEL && role.zone == 0 && role.point != null && alliance != null && _LeagueSigned.ContainsKey(joined) && Roster(_World.LeagueMembers, alliance, joined).Contains(role.role_id))
 						{
 							ExlRow corner = ExlDataMgr.BattleConfig.GetRowById(CONFIG_ARENA);
 							_Home = role.point;

@@ -4,7 +4,9 @@
 // fought by marches sent from the formation screen (WorldArmSendFormationUI), the fallen boss in its history
 // (WorldBossHistroyUI); the alliance boss's part fought and passed, its kill time on the kill-time ranking
 // (AllianceBossRankUI); the small wonders' marks (WorldMinMiracleMarkPanel's rows); the league's confirm mark
-// (LeagueMatchMgr.GetNeedRedPoint), the race course's win ranking (StormAllRankDetail), the duel's arena joined;
+// (LeagueMatchMgr.GetNeedRedPoint), the league's cycle from the sign-up to the duel (its screen, LeagueMatchPanel's
+// BattleDuelWaitPanel) and the race course, the race course's win ranking (StormAllRankDetail), the duel's arena
+// joined and its end's settlement (LeagueSettlementPanel);
 // the cross-server war's ranking (CrossServerDetail). The world's windows and the fleet are WorldWarTests'
 // (WithWorldWindows, MainScene, Fleet, PumpMarch).
 using System;
@@ -278,11 +280,13 @@ public class LeagueBossTests : GameSession
 
 	/// <summary>
 	/// A member on the roster of its alliance's duel (the fight management's OK, C2SBattleSetMembers) joins the duel's
-	/// arena (the duel screen's fight button, C2SBattleJoinBermudaWar): the city goes to the arena's zone and corner,
-	/// and LeagueMatchMgr counts the role in the arena (GetJoinState, the top bar's); leaving brings it home.
+	/// arena once the sign-up is over (the duel screen's fight button, C2SBattleJoinBermudaWar): the city goes to the
+	/// arena's zone and corner, and LeagueMatchMgr counts the role in the arena (GetJoinState, the top bar's). The duel's
+	/// phase over, its end comes to the arena (S2CBattleBermudaWarInfo, finished): the settlement window
+	/// (LeagueSettlementPanel) opens on the duel, the role's alliance its blue side; leaving brings the city home.
 	/// </summary>
 	[Fact]
-	public void ARosteredMemberJoinsTheDuelsArena()
+	public void ARosteredMemberJoinsTheDuelsArenaTillItsEnd()
 	{
 		SignUp();
 		PBPoint home = new PBPoint { x = Me().point.x, y = Me().point.y };
@@ -293,15 +297,37 @@ public class LeagueBossTests : GameSession
 			GameObject scene = WorldWarTests.MainScene();
 			Game.QuestMgr.Clear();
 			Game.QuestMgr.InitEmpireQuestList();
-			Assert.True(GameSendMsg.C2SBattleJoinBermudaWar(WorldWarHandlers.LEAGUE_TIMES[0]));
-			Assert.True(Pump(() => Game.LeagueMatchMgr.GetJoinState()));
-			Assert.Equal(WorldWarHandlers.ArenaZone(WorldWarHandlers.LEAGUE_TIMES[0]), Game.LeagueMatchMgr.GetServerId());
-			Assert.Equal(int.Parse(ExlDataMgr.BattleConfig.GetRowById(WorldWarHandlers.CONFIG_ARENA).GetRowField(ExlField_BattleConfig.Arg1).ToString()), Me().point.x);
+			// the settlement's sides with their labels, as its prefab holds them
+			DuelFieldInfo sides = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/LeagueMatch/LeagueSettlementPanel"]).GetComponent<LeagueSettlementPanel>().DuelFieldInfo;
+			Array.ForEach(sides.GetComponentsInChildren<DuelAllianceInfo>(true), side => StandInScene.FillReferences(side, 1));
+			try
+			{
+				// the sign-up over at once (the client's clock stands at its last sync in a test)
+				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 600, 600, 600 };
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.SignUpOver));
+				Assert.True(GameSendMsg.C2SBattleJoinBermudaWar(WorldWarHandlers.LEAGUE_TIMES[0]));
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetJoinState()));
+				Assert.Equal(WorldWarHandlers.ArenaZone(WorldWarHandlers.LEAGUE_TIMES[0]), Game.LeagueMatchMgr.GetServerId());
+				Assert.Equal(int.Parse(ExlDataMgr.BattleConfig.GetRowById(WorldWarHandlers.CONFIG_ARENA).GetRowField(ExlField_BattleConfig.Arg1).ToString()), Me().point.x);
+
+				// the join asks for the battle times again, which bring the duel's sides
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetCurrentDuelBean() != null));
+				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 0, 600, 600 };
+				LeagueSettlementPanel settlement = null;
+				Assert.True(Pump(() => (settlement = WorldUIMain.Instance.GetComponentInChildren<LeagueSettlementPanel>()) != null));
+				Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Game.LeagueMatchMgr.GetCurrentDuelBean().GetBlueBABean().GetAllianceId());
+				Assert.StartsWith("(LF)League Fleet", settlement.DuelFieldInfo.blueAllianceInfo.NameLabel.text);
+				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.RaceCourse));
+			}
+			finally
+			{
+				WorldWarHandlers.LeaguePhaseSeconds = null;
+			}
 			Assert.True(GameSendMsg.C2SBattleLeaveBermudaWar());
 			Assert.True(Pump(() => !Game.LeagueMatchMgr.GetJoinState()));
 			Assert.Equal(home.x, Me().point.x);
 			UnityEngine.Object.DestroyImmediate(scene);
-		});
+		}, "Prefabs/LeagueMatch/LeagueSettlementPanel", new[] { typeof(LeagueSettlementPanel) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
