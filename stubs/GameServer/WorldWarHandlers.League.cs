@@ -189,6 +189,7 @@ namespace GameServer
 			int[] lengths = LeaguePhases();
 			double cycle = 0;
 			Array.ForEach(lengths, l => cycle += l);
+			cycle = Math.Max(cycle, 1);
 			double since = Math.Max(0, (now - _World.LeagueStart).TotalSeconds);
 			season = (int)Math.Floor(since / cycle);
 			seasonStart = _World.LeagueStart.AddSeconds(season * cycle);
