@@ -523,6 +523,7 @@ namespace GameServer
 				// a fight of a march that arrived leaves its battle report, as one answered does
 				replies.AddRange(client.Account.Social.Reports(client.Account.WorldWar.Tick(client.Role), client.Role));
 				replies.AddRange(client.Account.Fleet.Tick(client.Role));
+				replies.AddRange(client.Account.WorldWar.LeagueTick(client.Role));
 				foreach (KeyValuePair<int, object> reply in replies)
 				{
 					TrySend(client, reply.Key, reply.Value);
