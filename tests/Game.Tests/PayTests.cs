@@ -15,7 +15,20 @@ public class PayTests : GameSession
 	{
 		// what Global's start does first: the texts and translations, from Resources/Data
 		Singleton<ExlDataMgr>.Instance.InitBase();
+		EnterPayGame();
+	}
+
+	/// <summary>
+	/// The role in the game (EnterGame) and the pushes that follow the after-enter-game answer handled up
+	/// to the last of the pay activities', the seven-day power race's (S2CPowerRankEvent): the pay screens
+	/// read them (PayMgr.PromotePayNew, which keeps an earlier entry's until they come).
+	/// </summary>
+	private void EnterPayGame()
+	{
+		PromotePayEvent shown = Game.PayMsg.PromotePayNew.Find(e => e.PowerRankEvent != null);
+		net_pb.S2CPower7DaysEvent race = shown == null ? null : shown.PowerRankEvent;
 		EnterGame("device-pay-test");
+		Assert.True(Pump(() => Game.PayMsg.PromotePayNew.Exists(e => e.PowerRankEvent != null && e.PowerRankEvent != race)));
 	}
 
 	/// <summary>
@@ -298,7 +311,7 @@ public class PayTests : GameSession
 		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-pay-test"];
 		object shop = account.GetType().GetField("EventsShop").GetValue(account);
 		typeof(EventsShopHandlers).GetField("_Start", own).SetValue(shop, DateTime.UtcNow.AddDays(-EventsShopHandlers.POWER_RANK_DAYS).AddHours(-1));
-		EnterGame("device-pay-test");
+		EnterPayGame();
 		GameObject success = StandInScene.CreateRoot("CVGetSuccessPanel", 2, typeof(CVGetSuccessUI));
 		GameAssetCache.CachePrefabs["Prefabs/Base/CVGetSuccessPanel"] = success;
 		try
