@@ -693,6 +693,13 @@ public class FleetTests : GameSession
 			repair.ClickAddToQueue();
 			int healTime = (int)ExlDataMgr.Ship.GetRowById(1).GetRowField(ExlField_Ship.HealTime);
 			Assert.Equal(DateTimeExtend.ToSmartTimeFormatString(healTime), dock.TimeSpend.text);
+			// the dock counts down from the repair's end (the server's whole seconds) by the client's
+			// server clock, which no frame moves here: it is set again as the ping sets it, early in a
+			// second, so that the repair starts within the second the clock has
+			Assert.True(Pump(() => DateTime.UtcNow.Millisecond < 500));
+			long clock = Game.GetServerTimeSeconds();
+			Singleton<Game>.Instance.GetServerTimes();
+			Assert.True(Pump(() => Game.GetServerTimeSeconds() != clock));
 			dock.OnRepairBtn();
 			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > healTime - 1 && !dock.RepairBottom.activeSelf));
 			Assert.True(Game.HospitalMgr.GetCountDown() <= healTime);
