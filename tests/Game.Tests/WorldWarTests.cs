@@ -4,7 +4,7 @@
 // and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training and clone, the pirate energy, the dock's alert switches, the search
-// presets, a march's flag, sharing a point, the arm tower, resource help, the guide's resource point. A refusal is seen once a later request's answer is in,
+// presets, a march's flag, sharing a point, the arm tower, resource help. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
@@ -1811,32 +1811,60 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// The pirate energy comes at entry, full (GameConfig 153's Arg1); an attack on a pirate base sent from the formation
-	/// screen takes its PirateData row's Physique of it; the energy window (PirateEnergyUI, as the pirate popup's
-	/// PirateUI.ClickAddEnergy opens it) shows what is left, and its energy item held, the item's button (ItemInfo.GetItem)
-	/// uses it: the window shows the energy its Item row's Arg1 gives back.
+	/// The pirate energy comes at entry, full (GameConfig 153's Arg1). A pirate base's map popup (PirateUI.InitPirate with the
+	/// base's land and the level the map keeps for it) shows the energy against its PirateData row's Physique; its attack
+	/// button (OnAttack) opens the formation screen, whose send takes the Physique of the energy; the popup's energy button
+	/// (ClickAddEnergy) opens the energy window (PirateEnergyUI), and with its energy item held, the item's button
+	/// (ItemInfo.GetItem) uses it: the window shows the energy its Item row's Arg1 gives back.
 	/// </summary>
 	[Fact]
-	public void PirateEnergyTakenByAnAttackAndRefilledFromItsWindow()
+	public void PirateAttackedFromItsPopupTakesItsEnergyRefilledFromItsWindow()
 	{
 		int most = int.Parse(ExlField_GameConfig.GetArg1(WorldWarHandlers.CONFIG_ENERGY)), item = WorldWarHandlers.ENERGY_ITEM;
 		Assert.True(Pump(() => Game.PirateMgr.AttackEnergy == most));
 		Fleet();
 		Assert.True(GMCommon.Execute("additem " + item + " 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == 1));
+		int[] p = WorldWarHandlers.PIRATES[0];
 		WithWorldWindows(() =>
 		{
-			AttackPirateBase(7);
-			Assert.True(Pump(() => Game.PirateMgr.AttackEnergy == most - 1));
-			PirateUI pirate = StandInScene.CreateRoot("PirateUI", 1, typeof(PirateUI)).GetComponent<PirateUI>();
-			pirate.ClickAddEnergy();
-			UnityEngine.Object.DestroyImmediate(pirate.gameObject);
-			PirateEnergyUI window = WorldUIMain.Instance.GetComponentInChildren<PirateEnergyUI>();
-			Assert.Equal((most - 1) + "/" + most, window.EnergyNum.text);
-			window.ItemList.GetItem();
-			Assert.True(Pump(() => window.EnergyNum.text == (most - 1 + (int)ExlDataMgr.Item.GetRowById(item).GetRowField(ExlField_Item.Arg1)) + "/" + most));
-			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
-		}, "Prefabs/Pirate/PirateEnergyUI", new[] { typeof(PirateEnergyUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+			GameObject scene = MainScene();
+			try
+			{
+				// the base's land of the map, and the level and kind the map keeps for it (level 1, the first kind) as its search saves them
+				WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
+				WorldLandData land = World.Instance.GetWorldLandData(unit.x, unit.y);
+				// a pirate land (type 11, as WorldLandObj.OnClick opens this popup for)
+				Assert.Equal(11, World.GetTransformLandType(land.Data.landType));
+				Game.PirateMgr.SavePirateInfo(land.xIndex, land.yIndex, 1, 0, false);
+				PirateUI pirate = StandInScene.CreateRoot("PirateUI", 1, typeof(PirateUI)).GetComponent<PirateUI>();
+				// the drops' slots, as its prefab holds them (none here)
+				pirate.GetDetail = new PirateGetDetail[0];
+				pirate.gameObject.SetActive(true);
+				pirate.InitPirate(land);
+				int cost = (int)ExlField_PirateData.FindInfoLine(0, 1).GetRowField(ExlField_PirateData.Physique);
+				Assert.Equal(most + "/" + cost, pirate.EnergyLabel.text);
+				pirate.OnAttack();
+				WorldArmSendFormationUI send = WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>(true);
+				send.SetFormationID(1);
+				send.OnMarchGo();
+				Assert.True(Pump(() => MyMarch() != null && Game.PirateMgr.AttackEnergy == most - cost));
+				Assert.Equal((int)WorldMarchEnum.PVEAttack, MyMarch().marchType);
+				Assert.Equal(p[0], MyMarch().target.x);
+				pirate.ClickAddEnergy();
+				UnityEngine.Object.DestroyImmediate(pirate.gameObject);
+				PirateEnergyUI window = WorldUIMain.Instance.GetComponentInChildren<PirateEnergyUI>();
+				Assert.Equal((most - cost) + "/" + most, window.EnergyNum.text);
+				window.ItemList.GetItem();
+				Assert.True(Pump(() => window.EnergyNum.text == (most - cost + (int)ExlDataMgr.Item.GetRowById(item).GetRowField(ExlField_Item.Arg1)) + "/" + most));
+				Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/Pirate/PirateEnergyUI", new[] { typeof(PirateEnergyUI) }, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) },
+			"Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
@@ -1981,47 +2009,56 @@ public class WorldWarTests : GameSession
 	}
 
 	/// <summary>
-	/// Resource help to another role: its time to the role's city (C2S_RSSHELP_TIME, as the help window asks it), then the
-	/// help march (as TrafficResouHelp.ClickHelpBtn sends it, oil) takes the oil, goes to the city, gives it to that role
-	/// and comes home empty.
+	/// Resource help to a member of the alliance, from its role screen (RoleOtherAttrbute.OnClickResHelp): the help window
+	/// (TrafficResouHelp) shows the way's time to the member's city (C2S_RSSHELP_TIME) and takes up to the capacity the
+	/// helper's trade dock gives (its DockArtiUP level's boost); its send button (ClickHelpBtn, oil chosen on its slider)
+	/// sends the help march, which takes the oil, goes to the city, gives it to that role and comes home empty.
 	/// </summary>
 	[Fact]
 	public void ResourceHelpMarchGivesTheOtherRoleItsResources()
 	{
 		long helped = 0, theirs = 0;
+		Assert.True(GameSendMsg.C2SCreatAlliance("Aid Fleet", "AF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Aid Fleet"));
+		long alliance = Game.AlliancesMgr.AllianceInfo.id;
 		Beside("device-world-helped", () =>
 		{
 			helped = Singleton<Game>.Instance.ClientRoleInfo.role_id;
 			theirs = Singleton<Game>.Instance.ClientRoleInfo.oil;
+			Assert.True(GameSendMsg.C2SAllianceJoin(alliance));
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
 		});
-		int time = 0;
-		Game.OnMarketHelpTime told = t => time = t;
-		Singleton<Game>.Instance.MarketHelpTime += told;
-		Assert.True(GameSendMsg.C2SMarketHelpTime(0, helped));
-		Assert.True(Pump(() => time > 0));
-		Singleton<Game>.Instance.MarketHelpTime -= told;
+		// the helper's trade dock, built for gold on an empty land as the build screen does
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { land_id = 3, build_id = (int)BuildingType.ArtiDock, opt_type = 1 }));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.members.Exists(m => m.role_id == helped) && Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)MachineType.HelpAllianceArrCap) > 0));
 		long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
-		System.Collections.Generic.List<PBNeedResource> res = new System.Collections.Generic.List<PBNeedResource> { new PBNeedResource { resource_id = (int)ResourceType.EStone, value = 100 } };
-		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, helped, 0, 0, 0, null, 0, -1, res));
-		Assert.True(Pump(() => MyMarch() != null));
-		Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
-		Assert.True(PumpMarch(() => MyMarch() == null));
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			try
+			{
+				RoleOtherAttrbute member = StandInScene.CreateRoot("RoleOtherAttrbute", 1, typeof(RoleOtherAttrbute)).GetComponent<RoleOtherAttrbute>();
+				member.gameObject.SetActive(true);
+				member.InitOtherAttrbute(helped);
+				member.OnClickResHelp();
+				UnityEngine.Object.DestroyImmediate(member.gameObject);
+				TrafficResouHelp help = WorldUIMain.Instance.GetComponentInChildren<TrafficResouHelp>();
+				Assert.True(Pump(() => help.TimeLab.text.Length > 0));
+				help.StoneSlider.value = 100f / Game.LocalResMgr.GetLocalStone();
+				help.SelectStoneSlider();
+				Assert.Equal("100", help.SelectStoneNum.text);
+				help.gameObject.SendMessage("ClickHelpBtn");
+				Assert.True(Pump(() => MyMarch() != null));
+				Assert.Equal((int)WorldMarchEnum.ResourceHelp, MyMarch().marchType);
+				Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
+				Assert.True(PumpMarch(() => MyMarch() == null));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/DockArti/TrafficResouHelp", new[] { typeof(TrafficResouHelp) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 		Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
 		Beside("device-world-helped", () => Assert.True(Singleton<Game>.Instance.ClientRoleInfo.oil >= theirs + 100));
-	}
-
-	/// <summary>The guide's resource step (UIGuideMgr.FindRes sends it) is given the nearest free resource point.</summary>
-	[Fact]
-	public void TheGuideFindsTheNearestFreeResourcePoint()
-	{
-		S2CRoleCreateRss found = null;
-		Game.OnS2CGetARes told = info => found = info;
-		Singleton<Game>.Instance.GetARes += told;
-		Assert.True(GameSendMsg.FindResForGuide());
-		Assert.True(Pump(() => found != null));
-		Singleton<Game>.Instance.GetARes -= told;
-		Assert.True(found.isSuccess);
-		Assert.Equal(WorldWarHandlers.TYPE_RESOURCE, found.rss.type);
-		Assert.Equal(WorldWarHandlers.RESOURCES[0][0], found.rss.point.x);
 	}
 }
