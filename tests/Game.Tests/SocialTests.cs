@@ -1599,7 +1599,7 @@ public class SocialTests : GameSession
 		Assert.Equal(SocialHandlers.COMMENT_LATER, Singleton<Game>.Instance.ClientRoleInfo.criticize);
 	}
 
-	/// <summary>Another role's commander button (RoleOtherAttrbute.ClickHeroBtn) opens its commander panel (RoleOtherHero) with its name and level.</summary>
+	/// <summary>Another role's commander button (RoleOtherAttrbute.ClickHeroBtn) opens its commander panel (RoleOtherHero) with its level and its avatar's portrait.</summary>
 	[Fact]
 	public void AnotherCommanderShown()
 	{
@@ -1614,7 +1614,9 @@ public class SocialTests : GameSession
 		screen.gameObject.SendMessage("ClickHeroBtn");
 		RoleOtherHero hero = null;
 		Assert.True(Frames(() => (hero = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<RoleOtherHero>()) != null && hero.Level.text == "1"));
-		Assert.Equal("Commander" + b, hero.HeroName.text);
+		// the portrait of the role's avatar (a HeroImage row: its commander's name and place)
+		Assert.Equal(ExlDataMgr.HeroImage.GetRowById(1).GetRowField(ExlField_HeroImage.HeroName).ToString(), hero.HeroName.text);
+		Assert.Equal(10, hero.photo.transform.localPosition.y);
 	}
 
 	/// <summary>
