@@ -1460,7 +1460,8 @@ namespace GameServer
 					}
 					break;
 				case C2S_ActionEnumEnum.C2S_ROLE_CREATE_RSS:
-					// the guide's resource point: the nearest free one
+					// the guide's resource point (UIGuideMgr.FindRes, a FINDRES step; no guide step runs while GamePlayerConfig.Guide is 0,
+					// which nothing sets, so no screen of this build sends it): the nearest free one
 					PBRss free = Nearest(role, land => land.type == TYPE_RESOURCE && land.state != LAND_HELD);
 					replies.Add(Reply(S2C_ActionEnumEnum.GetARes, new S2CRoleCreateRss { isSuccess = free != null, rss = free }));
 					break;
