@@ -157,7 +157,7 @@ namespace GameServer
 		/// <summary>What the weekly first-recharge entry (PayRewardGiftMgr) offers a role that has not paid yet: item id, count.</summary>
 		public static readonly int[][] WEEK_GIFT = { new int[] { 1002, 10 }, new int[] { 2001, 5 } };
 
-		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods, price, old price and sale title), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
+		/// <summary>The gift packs the pay screens offer (S2CPayRewardNewList): id, PayReward row (its store goods, pay group, price, old price and sale title), item id, count, purchases allowed; on sale GIFT_HOURS from the role's start.</summary>
 		public static readonly int[][] GIFT_PACKS = { new int[] { 1, 101, 1002, 10, 1 } };
 
 		/// <summary>Login days the cumulative login counts (AccumulativeLoginMgr: thirty).</summary>
@@ -769,6 +769,8 @@ namespace GameServer
 				reward.pay = goods.GetRowField(ExlField_PayReward.Pay).ToString();
 				reward.payShould = goods.GetRowField(ExlField_PayReward.Pay_Should).ToString();
 				reward.rewardStatus = goods.GetRowField(ExlField_PayReward.Reward_status).ToString();
+				// the group the screens find the pack by (the box gacha's key packs, BuyKey's PayGroup)
+				reward.payGroup = (int)goods.GetRowField(ExlField_PayReward.PayGroupID);
 				// the window that shows it (FullScreenReward: 3 the gift pack's screen)
 				reward.giftType = (int)goods.GetRowField(ExlField_PayReward.GiftType);
 				packs.payReward.Add(new S2CPayRewardNew { reward = reward });

@@ -994,6 +994,52 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The box gacha's boxes' screen (BoxGaChaSecondPanel, as BoxGachaOpensItsBoxesForTheRoundsGold
+	/// reaches it; the gift packs on sale asked for as the pay screens do): its buy button opens the
+	/// key packs' screen (BoxGaChaBuyPanel), titled with the key item's name, whose pack of each BuyKey
+	/// row (BoxGaChaBuyItem) shows its key count and the price of the gift pack of its pay group; the
+	/// pack's buy asks for the order, which the store never pays here: no key comes, nothing is charged.
+	/// </summary>
+	[Fact]
+	public void BoxGachaBuyOpensTheKeyPacksUnpaid()
+	{
+		OpenEggs();
+		Assert.True(GameSendMsg.C2SGetPayRewardsNew());
+		Assert.True(Pump(() => Game.PayMsg.PayRewardList.Count > 0));
+		GameObject panel = StandInScene.CreateRoot("BoxGaChaPanel", 2, typeof(BoxGaChaPanel), typeof(UIPanel));
+		panel.GetComponent<BoxGaChaPanel>().FirstPrizeTable.gameObject.AddComponent<UIAnchor>();
+		WithEggScreen(button => button.OnBoxGaChaBtnClick(), new Dictionary<string, GameObject>
+		{
+			{ "ResupplyBoxGaCha/BoxGaChaPanel", panel },
+			{ "ResupplyBoxGaCha/BoxGaChaPrizeInfo", StandInScene.CreateRoot("BoxGaChaPrizeInfo", 2, typeof(RewardSingleInfo)) },
+			{ "ResupplyBoxGaCha/BoxGaChaSecondPanel", StandInScene.CreateRoot("BoxGaChaSecondPanel", 3, typeof(BoxGaChaSecondPanel), typeof(UIPanel)) },
+			{ "ResupplyBoxGaCha/BoxGaChaBoxItem", StandInScene.CreateRoot("BoxGaChaBoxItem", 1, typeof(BoxGaChaBoxItem)) },
+			{ "ResupplyBoxGaCha/BoxGaChaBuyPanel", StandInScene.CreateRoot("BoxGaChaBuyPanel", 3, typeof(BoxGaChaBuyPanel), typeof(UIPanel)) },
+			{ "ResupplyBoxGaCha/BoxGaChaBuyItem", StandInScene.CreateRoot("BoxGaChaBuyItem", 1, typeof(BoxGaChaBuyItem)) },
+		}, (main, cell) =>
+		{
+			cell.OnEnterClick();
+			BoxGaChaSecondPanel round = null;
+			Assert.True(Frames(() => (round = main.GetComponentInChildren<BoxGaChaSecondPanel>()) != null));
+			round.OnBuyBtnClick();
+			BoxGaChaBuyPanel keys = main.GetComponentInChildren<BoxGaChaBuyPanel>();
+			int key = (int)ExlDataMgr.BuyKey.GetRowByIndex(0).GetRowField(ExlField_BuyKey.ItemID);
+			Assert.Equal("Box Gacha Key", keys.m_Title.text);
+			BoxGaChaBuyItem pack = Assert.Single(keys.m_BuyGrid.GetComponentsInChildren<BoxGaChaBuyItem>());
+			Assert.Equal("x10", pack.m_GoodsName.text);
+			Assert.Equal("$4.99", pack.m_BuyNum.text);
+
+			var charged = Game.Instance.ClientRoleInfo.total_charge;
+			bool ordered = false;
+			Game.Instance.S2CThroughArgEvent += arg => ordered = true;
+			pack.OnBuyBtnClick();
+			Assert.True(Pump(() => ordered));
+			Assert.False(Pump(() => Game.ItemsMgr.ItemOwnCount(key) > 0));
+			Assert.Equal(charged, Game.Instance.ClientRoleInfo.total_charge);
+		});
+	}
+
+	/// <summary>
 	/// The egg screens' button (CapsuleToysBtnUI), the guide (UIGuideMgr, its pieces hidden: no guide running), the
 	/// city camera and the main screen WorldUIMain where the scene has it, and the screens' prefabs given with the
 	/// back panel's and the gain effect's (blank placeholders, which the screens activate to copy, kept out of the
