@@ -15,24 +15,10 @@ using net_pb;
 using UnityEngine;
 using Xunit;
 
-public class LeagueBossTests : GameSession
+public class LeagueBossTests : WorldSession
 {
-	private readonly GameObject _WorldObj;
-
-	public LeagueBossTests()
+	public LeagueBossTests() : base("device-league-boss-test")
 	{
-		EnterGame("device-league-boss-test");
-		// the world map object of the main scene, as the scene would hold it
-		_WorldObj = new GameObject("World");
-		_WorldObj.AddComponent<World>();
-		Assert.True(GameSendMsg.C2SReloadMyMarchsInfo());
-		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
-	}
-
-	public override void Dispose()
-	{
-		UnityEngine.Object.DestroyImmediate(_WorldObj);
-		base.Dispose();
 	}
 
 	private static PBRoleInfo Me()

@@ -12,23 +12,10 @@ using net_pb;
 using UnityEngine;
 using Xunit;
 
-public class WonderTests : GameSession
+public class WonderTests : WorldSession
 {
-	private readonly GameObject _WorldObj;
-
-	public WonderTests()
+	public WonderTests() : base("device-wonder-test")
 	{
-		EnterGame("device-wonder-test");
-		_WorldObj = new GameObject("World");
-		_WorldObj.AddComponent<World>();
-		Assert.True(GameSendMsg.C2SReloadMyMarchsInfo());
-		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
-	}
-
-	public override void Dispose()
-	{
-		UnityEngine.Object.DestroyImmediate(_WorldObj);
-		base.Dispose();
 	}
 
 	/// <summary>The role joins the alliance that exists (SocialHandlers.OLD_ALLIANCE_ID).</summary>

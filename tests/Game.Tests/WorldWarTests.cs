@@ -17,14 +17,18 @@ using net_pb;
 using UnityEngine;
 using Xunit;
 
-public class WorldWarTests : GameSession
+/// <summary>
+/// A role of the device in the game with the main scene's world map object, its marches on this server asked
+/// for: the world parts' tests (WorldWarTests, WonderTests, LeagueBossTests).
+/// </summary>
+public abstract class WorldSession : GameSession
 {
 	private readonly GameObject _WorldObj;
 
-	public WorldWarTests()
+	protected WorldSession(string device)
 	{
 		// as the start does before the login (the version the auth request sends)
-		EnterGame("device-world-test");
+		EnterGame(device);
 		// the world map object of the main scene, as the scene would hold it
 		_WorldObj = new GameObject("World");
 		_WorldObj.AddComponent<World>();
@@ -37,6 +41,13 @@ public class WorldWarTests : GameSession
 	{
 		UnityEngine.Object.DestroyImmediate(_WorldObj);
 		base.Dispose();
+	}
+}
+
+public class WorldWarTests : WorldSession
+{
+	public WorldWarTests() : base("device-world-test")
+	{
 	}
 
 	internal static PBPoint MyCity()
