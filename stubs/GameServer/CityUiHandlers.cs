@@ -696,20 +696,7 @@ namespace GameServer
 		/// <summary>The builder (a building queue's args[3]) free for a timed job: 1, else 2 while the permit runs, else 0.</summary>
 		private int FreeBuilder(PBRoleInfo role)
 		{
-			if (!_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[3] == "1"))
-			{
-				return 1;
-			}
-			long permit = 0;
-			if (role != null)
-			{
-				Dictionary<int, long> data = RoleData(role);
-				lock (data)
-				{
-					data.TryGetValue(BUILD_PERMIT_DATA, out permit);
-				}
-			}
-			return permit > Now() && !_Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[3] == "2") ? 2 : 0;
+			return FreeSlot(builder => _Queues.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[3] == builder), role, BUILD_PERMIT_DATA);
 		}
 
 		/// <summary>

@@ -1460,20 +1460,7 @@ namespace GameServer
 		/// </summary>
 		private int ResearchSlot(PBRoleInfo role)
 		{
-			if (!_ResearchQueues.Exists(q => q.args.values[2] == "1"))
-			{
-				return 1;
-			}
-			long permit = 0;
-			if (role != null)
-			{
-				Dictionary<int, long> data = RoleData(role);
-				lock (data)
-				{
-					data.TryGetValue(RESEARCH_PERMIT_DATA, out permit);
-				}
-			}
-			return permit > Now() && !_ResearchQueues.Exists(q => q.args.values[2] == "2") ? 2 : 0;
+			return FreeSlot(slot => _ResearchQueues.Exists(q => q.args.values[2] == slot), role, RESEARCH_PERMIT_DATA);
 		}
 
 		/// <summary>The plane (none: nothing) off every carrier's runway grid it is on; the client is told each grid emptied and the carrier.</summary>

@@ -192,6 +192,28 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The slot of a timed job that a permit doubles (a builder, a research queue): 1 unless taken, else 2
+		/// while the permit's end time (the role data permitData) is to come and 2 is not taken, else 0.
+		/// </summary>
+		public static int FreeSlot(Func<string, bool> taken, PBRoleInfo role, int permitData)
+		{
+			if (!taken("1"))
+			{
+				return 1;
+			}
+			long permit = 0;
+			if (role != null)
+			{
+				Dictionary<int, long> data = RoleData(role);
+				lock (data)
+				{
+					data.TryGetValue(permitData, out permit);
+				}
+			}
+			return permit > Now() && !taken("2") ? 2 : 0;
+		}
+
+		/// <summary>
 		/// Sets one of the role's data and tells the client (S2CRoleDataUpdate).
 		/// </summary>
 		public static void SetRoleData(PBRoleInfo role, int type, long value, List<KeyValuePair<int, object>> replies)
