@@ -10,9 +10,10 @@
 // shows, the gold shop's pack check and the orders of the pay screens (never paid here: no
 // store's receipt ever reaches this server), the lucky wheel's unlock, an item bought and used in one
 // step (the free-time queues' permits among them), the weekly first-recharge entry, the timed promotion
-// (offered at the entry, bought for its gold or resources, then over), the pay activities that run from the
-// role's start (the spenders' ranking, the growth fund bought and its gold taken back as the headquarters grow,
-// the continuous pay whose rewards need a payment, the score ranking of the daily missions' points) and the
+// (offered at the entry, bought for its gold or resources, then over), the pay activities (the spenders' ranking,
+// the growth fund bought and its gold taken back as the headquarters grow, the continuous pay whose rewards need
+// a payment, the score ranking of the daily missions' points; each runs from its Register day after the role's
+// start for its OverTime days, and is told over once ended) and the
 // seven-day power race (its ranking, its power goals' rewards, its prize for its first once it is over: a carrier); their rankings are SocialHandlers' of every role.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
@@ -628,7 +629,7 @@ namespace GameServer
 		/// <summary>
 		/// What the entry pushes after the after-enter-game answer: the timed promotion offered (the
 		/// store's sale item, S2CShopPromotion; the sale button, S2CPromotion), the pay activities that run
-		/// (S2CPromotePay), the seven-day power ranking (S2CPowerRankEvent) and, once its day has come, the
+		/// (S2CPromotePay) and those ended (S2CPromoteOver), the seven-day power ranking (S2CPowerRankEvent) and, once its day has come, the
 		/// zero-gold offer's gold given back. The server's rankings
 		/// (social) and the role's city (city) serve the pay activities' requests after it.
 		/// </summary>
@@ -646,9 +647,14 @@ namespace GameServer
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotion, new PBInt { value = _Promotion }));
 				foreach (ExlRow activity in ExlDataMgr.PromotePayNew.RowList)
 				{
-					if (DateTime.UtcNow < ActivityEnd(activity))
+					if (Runs(activity))
 					{
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(activity, role, headquarters)));
+					}
+					else if (DateTime.UtcNow >= ActivityEnd(activity))
+					{
+						// an ended one is told over, so that the client drops what an earlier entry showed
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteOver, new S2CRemovePromotePay { promotePayId = (int)activity.GetRowField(ExlField_PromotePayNew.ID), overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() }));
 					}
 				}
 				if (DateTime.UtcNow < RaceShown())
@@ -1046,7 +1052,7 @@ namespace GameServer
 			_ActivePoints[behaviour] = Math.Min(points + each, each * (int)row.GetRowField(ExlField_BehaviorAndScore.Arg3));
 			// the points earned count in the score ranking while it runs
 			ExlRow contest = Array.Find(ExlDataMgr.PromotePayNew.RowList, r => (int)r.GetRowField(ExlField_PromotePayNew.PromoteID) == SCORE_RANK);
-			if (role != null && contest != null && DateTime.UtcNow < ActivityEnd(contest))
+			if (role != null && contest != null && Runs(contest))
 			{
 				_Scores.GetValue(role, r => new long[1])[0] += _ActivePoints[behaviour] - points;
 			}
@@ -1443,10 +1449,22 @@ namespace GameServer
 		}
 			#region The pay activities (PayActivityPanel's tabs) and the seven-day power ranking
 
-		/// <summary>When a pay activity (a PromotePayNew row) ends: its OverTime days from the role's start.</summary>
+		/// <summary>When a pay activity (a PromotePayNew row) begins: its Register days from the role's start.</summary>
+		private DateTime ActivityBegin(ExlRow activity)
+		{
+			return _Start.AddDays((int)activity.GetRowField(ExlField_PromotePayNew.Register));
+		}
+
+		/// <summary>When a pay activity ends: its OverTime days from its begin.</summary>
 		private DateTime ActivityEnd(ExlRow activity)
 		{
-			return _Start.AddDays((int)activity.GetRowField(ExlField_PromotePayNew.OverTime));
+			return ActivityBegin(activity).AddDays((int)activity.GetRowField(ExlField_PromotePayNew.OverTime));
+		}
+
+		/// <summary>Whether a pay activity runs now: from its begin to its end.</summary>
+		private bool Runs(ExlRow activity)
+		{
+			return DateTime.UtcNow >= ActivityBegin(activity) && DateTime.UtcNow < ActivityEnd(activity);
 		}
 
 		/// <summary>The headquarters' level (0 before the entry gives the city).</summary>
@@ -1457,7 +1475,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A pay activity as the role has it (S2CPromotePay): from its start, its end, what it counts
+		/// A pay activity as the role has it (S2CPromotePay): from its begin, its end, what it counts
 		/// (single consume: the gold spent; growth fund: 1 once bought; score ranking: the points; continuous
 		/// pay: the charge, none here) and its rewards' states: the growth fund's rows to take once it is
 		/// bought and the headquarters reach their level; the continuous pay's rows never, as no order is paid.
@@ -1466,7 +1484,7 @@ namespace GameServer
 		{
 			int id = (int)activity.GetRowField(ExlField_PromotePayNew.ID);
 			int kind = (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID);
-			S2CPromotePay pay = new S2CPromotePay { promotePayId = id, beginDate = _Start.ToString("yyyy/MM/dd HH:mm:ss"), overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() };
+			S2CPromotePay pay = new S2CPromotePay { promotePayId = id, beginDate = ActivityBegin(activity).ToString("yyyy/MM/dd HH:mm:ss"), overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() };
 			pay.condValue = kind == SINGLE_CONSUME ? (int)GoldSpent(role) : kind == GROWTH_FUND ? (_FundBought ? 1 : 0) : kind == SCORE_RANK ? (int)Score(role) : kind == DAILY_RECHARGE && role != null ? (int)role.total_charge : 0;
 			if (kind == GROWTH_FUND)
 			{
@@ -1540,7 +1558,7 @@ namespace GameServer
 		private ExlRow RunningActivity(int id, int kind)
 		{
 			ExlRow activity = ExlDataMgr.PromotePayNew.GetRowById(id);
-			return activity != null && (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID) == kind && DateTime.UtcNow < ActivityEnd(activity) ? activity : null;
+			return activity != null && (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID) == kind && Runs(activity) ? activity : null;
 		}
 
 		/// <summary>Every role ranked by the value (SocialHandlers' ranking of the server's roles), those with none left out; none before the entry.</summary>
@@ -1623,7 +1641,7 @@ namespace GameServer
 		{
 			lock (_Lock)
 			{
-				ExlRow fund = Array.Find(ExlDataMgr.PromotePayNew.RowList, r => (int)r.GetRowField(ExlField_PromotePayNew.PromoteID) == GROWTH_FUND && DateTime.UtcNow < ActivityEnd(r));
+				ExlRow fund = Array.Find(ExlDataMgr.PromotePayNew.RowList, r => (int)r.GetRowField(ExlField_PromotePayNew.PromoteID) == GROWTH_FUND && Runs(r));
 				if (fund == null || _FundBought)
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = LIMIT_REACHED }));

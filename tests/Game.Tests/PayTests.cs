@@ -32,6 +32,19 @@ public class PayTests : GameSession
 	}
 
 	/// <summary>
+	/// The role's start on the server moved back by the time given (the days its pay activities and power race
+	/// count from), then the role in the game again (EnterPayGame).
+	/// </summary>
+	private void EnterPayGameStartedAgo(TimeSpan ago)
+	{
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-pay-test"];
+		object shop = account.GetType().GetField("EventsShop").GetValue(account);
+		typeof(EventsShopHandlers).GetField("_Start", own).SetValue(shop, DateTime.UtcNow.Subtract(ago));
+		EnterPayGame();
+	}
+
+	/// <summary>
 	/// The gold shop (PayUIS, as the invest plan's pay button opens it over the main screen; its
 	/// pack row prefab payInfo) lists the channel's gold packs (Pay rows) with their prices for the
 	/// platform; a pack's buy button is checked by the server and goes on to the game server's
@@ -307,11 +320,7 @@ public class PayTests : GameSession
 	public void PowerRacePrizeGoesToItsFirstOnceOver()
 	{
 		// the race's days are over on the server: the role started seven days and an hour ago
-		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-pay-test"];
-		object shop = account.GetType().GetField("EventsShop").GetValue(account);
-		typeof(EventsShopHandlers).GetField("_Start", own).SetValue(shop, DateTime.UtcNow.AddDays(-EventsShopHandlers.POWER_RANK_DAYS).AddHours(-1));
-		EnterPayGame();
+		EnterPayGameStartedAgo(TimeSpan.FromDays(EventsShopHandlers.POWER_RANK_DAYS).Add(TimeSpan.FromHours(1)));
 		GameObject success = StandInScene.CreateRoot("CVGetSuccessPanel", 2, typeof(CVGetSuccessUI));
 		GameAssetCache.CachePrefabs["Prefabs/Base/CVGetSuccessPanel"] = success;
 		try
@@ -397,12 +406,21 @@ public class PayTests : GameSession
 
 	/// <summary>
 	/// The score ranking (PayActivityRankActivity, the pay activity of PromoteID 8; its rank row prefab a
-	/// blank placeholder) counts the points the daily missions earn while it runs: a mission's reward taken,
-	/// the screen shows the role's points and lists the role first, under its name, by its points.
+	/// blank placeholder) runs in the role's second week (its Register days on), when the others are over
+	/// and told so: its tab, the second after the power race's, opens it. It counts the points the daily
+	/// missions earn while it runs: a mission's reward taken, the screen shows the role's points and lists
+	/// the role first, under its name, by its points.
 	/// </summary>
 	[Fact]
 	public void ScoreRankingListsTheRolesByTheirPoints()
 	{
+		EnterPayGameStartedAgo(TimeSpan.FromDays((int)ExlDataMgr.PromotePayNew.GetRowById(103).GetRowField(ExlField_PromotePayNew.Register)).Add(TimeSpan.FromHours(1)));
+		// the others told over: the managers' frame update (as Global.Update runs it) drops them
+		Assert.True(Frames(() =>
+		{
+			Singleton<Game>.Instance.Update(Time.deltaTime);
+			return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId != 103);
+		}));
 		Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
 		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
 		Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
@@ -411,21 +429,29 @@ public class PayTests : GameSession
 		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
 		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
 		GameObject screen = StandInScene.CreateRoot("PayActivityRankActivity", 2, typeof(PayActivityRankActivity));
-		PayActivityRankActivity contest = screen.GetComponent<PayActivityRankActivity>();
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityRankActivity"] = screen;
 		try
 		{
 			screen.SetActive(true);
-			contest.InitPayActivityRankActivity(103);
-			ActivityDetailRankItem first = contest.RanktableOb.GetComponentsInChildren<ActivityDetailRankItem>(true)[0];
-			Assert.True(Pump(() => first.gameObject.activeSelf && contest.MyPointLabel.text.Contains("10")));
-			Assert.Equal(Game.Instance.ClientRoleInfo.city_name, first.Dec2.text);
-			Assert.Equal("10", first.Dec3.text);
-			Assert.Equal("My points:[FD9530][u]10[/u][-]", contest.MyPointLabel.text);
-			Assert.EndsWith(":[FD9530]1[-]", contest.MyRankLabel.text);
+			WithPayActivities((panel, main) =>
+			{
+				Assert.Equal("Commander's Contest", panel.BtnTitleLab2.text);
+				panel.OnClickBtn2();
+				// the prefab's placeholder, copied under the panel, leaves the scene (it would take the replies too)
+				screen.SetActive(false);
+				PayActivityRankActivity contest = main.GetComponentInChildren<PayActivityRankActivity>();
+				ActivityDetailRankItem first = contest.RanktableOb.GetComponentsInChildren<ActivityDetailRankItem>(true)[0];
+				Assert.True(Pump(() => first.gameObject.activeSelf && contest.MyPointLabel.text.Contains("10")));
+				Assert.Equal(Game.Instance.ClientRoleInfo.city_name, first.Dec2.text);
+				Assert.Equal("10", first.Dec3.text);
+				Assert.Equal("My points:[FD9530][u]10[/u][-]", contest.MyPointLabel.text);
+				Assert.EndsWith(":[FD9530]1[-]", contest.MyRankLabel.text);
+			});
 		}
 		finally
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Activity/ActivityDetailRankItem");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityRankActivity");
 			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
