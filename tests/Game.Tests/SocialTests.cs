@@ -1708,12 +1708,7 @@ public class SocialTests : GameSession
 
 		Switch("device-b");
 		CityScreens();
-		AllianceJoinUI join = Screen<AllianceJoinUI>(j =>
-		{
-			j.InviteParents.AddComponent<UITable>();
-			j.JoinListParents.AddComponent<UITable>();
-			j.JoinListParents.transform.parent.gameObject.AddComponent<UIScrollView>();
-		}, typeof(AllianceJoinList));
+		AllianceJoinUI join = JoinScreen();
 		// the join tab's list, as it opens, then the invitations tab
 		join.Initial();
 		Assert.True(Frames(() => join.JoinListParents.GetComponentInChildren<AllianceJoinList>() != null));
@@ -1795,17 +1790,23 @@ public class SocialTests : GameSession
 		Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.city_name + " joined the alliance.", string.Format(ExlField_AllianceInfo.GetText(SocialHandlers.EVENT_JOINED), events.AllianceEventList[0].@params[0]));
 	}
 
-	/// <summary>The join screen's quick join (AllianceJoinUI.OnClickQuickJoinButton) joins the alliance open to all.</summary>
-	[Fact]
-	public void QuickJoinFindsAnOpenAlliance()
+	/// <summary>The alliance join screen (AllianceJoinUI) with its lists' tables, its rows' prefab made.</summary>
+	private static AllianceJoinUI JoinScreen()
 	{
-		CityScreens();
-		AllianceJoinUI join = Screen<AllianceJoinUI>(j =>
+		return Screen<AllianceJoinUI>(j =>
 		{
 			j.InviteParents.AddComponent<UITable>();
 			j.JoinListParents.AddComponent<UITable>();
 			j.JoinListParents.transform.parent.gameObject.AddComponent<UIScrollView>();
 		}, typeof(AllianceJoinList));
+	}
+
+	/// <summary>The join screen's quick join (AllianceJoinUI.OnClickQuickJoinButton) joins the alliance open to all.</summary>
+	[Fact]
+	public void QuickJoinFindsAnOpenAlliance()
+	{
+		CityScreens();
+		AllianceJoinUI join = JoinScreen();
 		join.OnClickQuickJoinButton();
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.id == SocialHandlers.OLD_ALLIANCE_ID));
 	}
