@@ -43,7 +43,7 @@ public class CityTests : GameSession
 	/// that it shows then (WorldInit, World), and the city's background, whose camera moves to a land
 	/// (CityMainBackgroupMgr, as CityMgr.GoToBuilding moves it).
 	/// </summary>
-	private static void WithCityScene(Action test)
+	internal static void WithCityScene(Action test)
 	{
 		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
 		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));

@@ -20,8 +20,8 @@ public class ScreenDataTests : GameSession
 	}
 
 	/// <summary>
-	/// The main screen (WorldUIMain) and the scene objects it shows, blank placeholders, while the
-	/// test runs with the prefabs given (path, object), which are taken down after it.
+	/// The main screen and the scene objects it shows (CityTests.WithCityScene), while the test runs
+	/// with the prefabs given (path, object) and the back panel's, which are taken down after it.
 	/// </summary>
 	private static void WithMainScreen(Action test, params object[] prefabs)
 	{
@@ -30,16 +30,9 @@ public class ScreenDataTests : GameSession
 			GameAssetCache.CachePrefabs[(string)prefabs[i]] = (GameObject)prefabs[i + 1];
 		}
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
-		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
-		GameObject init = StandInScene.CreateRoot("WorldInit", 1, typeof(WorldInit));
-		GameObject world = StandInScene.CreateRoot("World", 1, typeof(World));
-		GameObject background = StandInScene.CreateRoot("CityGameBackGroup", 1, typeof(CityMainBackgroupMgr));
-		Array.ForEach(new[] { main, init, world, background }, o => o.SetActive(true));
-		WorldUIMain.Instance.UIObjects = new GameObject[0];
-		WorldUIMain.Instance.BottomUI.FunctionBtn = new UIRadioButton[0];
 		try
 		{
-			test();
+			CityTests.WithCityScene(test);
 		}
 		finally
 		{
@@ -49,8 +42,6 @@ public class ScreenDataTests : GameSession
 				UnityEngine.Object.DestroyImmediate((GameObject)prefabs[i + 1]);
 			}
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			Array.ForEach(new[] { main, init, world, background }, UnityEngine.Object.DestroyImmediate);
-			Global.Instance.GamePingWorking = false;
 		}
 	}
 
