@@ -163,7 +163,7 @@ namespace GameServer
 			foreach (int r in requests)
 			{
 				int id = r;
-				_Requests[id] = (c, b) => { foreach (KeyValuePair<int, object> reply in answer(c, id, b)) Send(c, reply.Key, reply.Value); };
+				_Requests[id] = (c, b) => Send(c, answer(c, id, b));
 			}
 		}
 
@@ -464,10 +464,7 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CFunctionSwitch, WorldWarHandlers.TalentSwitches());
 			Send(client, S2C_ActionEnumEnum.S2CLoginRewardNew, client.Account.EventsShop.LoginRewards());
 			Send(client, S2C_ActionEnumEnum.S2CThirtyDayRewardInto, client.Account.EventsShop.Login());
-			foreach (KeyValuePair<int, object> eggs in client.Account.EventsShop.Eggs(role))
-			{
-				Send(client, eggs.Key, eggs.Value);
-			}
+			Send(client, client.Account.EventsShop.Eggs(role));
 			Send(client, S2C_ActionEnumEnum.S2CZeroBuy, client.Account.EventsShop.ZeroBuy());
 			// the chapter under way and its tasks (TaskMgr)
 			Send(client, S2C_ActionEnumEnum.S2CAllTask, client.Account.CityUi.Chapter());
@@ -476,22 +473,13 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGameSubmarines, client.Account.Fleet.Submarines());
 			Send(client, S2C_ActionEnumEnum.S2CRoleItemCVEquips, client.Account.Fleet.Equips());
 			Send(client, S2C_ActionEnumEnum.S2CRoleAircraftCVEquips, client.Account.Fleet.EquipsOnCarriers());
-			foreach (KeyValuePair<int, object> claims in client.Account.Fleet.Entered())
-			{
-				Send(client, claims.Key, claims.Value);
-			}
+			Send(client, client.Account.Fleet.Entered());
 			Send(client, S2C_ActionEnumEnum.S2CAfterEnterGame, AfterEnterGame(client.Account, role));
 			// the league's season, the world bosses and the small wonders
-			foreach (KeyValuePair<int, object> reply in client.Account.WorldWar.BossesEntered(role))
-			{
-				Send(client, reply.Key, reply.Value);
-			}
-			foreach (KeyValuePair<int, object> reply in _Social.Entered(role))
-			{
-				Send(client, reply.Key, reply.Value);
-			}
-			client.Account.EventsShop.Entered(role, client.Account.Social, client.Account.CityUi.City).ForEach(reply => Send(client, reply.Key, reply.Value));
-			client.Account.WorldWar.Entered(role).ForEach(reply => Send(client, reply.Key, reply.Value));
+			Send(client, client.Account.WorldWar.BossesEntered(role));
+			Send(client, _Social.Entered(role));
+			Send(client, client.Account.EventsShop.Entered(role, client.Account.Social, client.Account.CityUi.City));
+			Send(client, client.Account.WorldWar.Entered(role));
 			lock (_InGame) _InGame.Add(client);
 		}
 
@@ -744,10 +732,7 @@ namespace GameServer
 					replies.Add(Reply(S2C_ActionEnumEnum.S2COnlineRewardInfo, new S2COnlineRewardInfo { can_deliver = left <= 0, lef_time = Math.Max(left, 0), start_time = account.OnlineSince, rewards = OnlineRewards(reward) }));
 				}
 			}
-			foreach (KeyValuePair<int, object> reply in replies)
-			{
-				Send(client, reply.Key, reply.Value);
-			}
+			Send(client, replies);
 		}
 
 		private static PBRewardList OnlineRewards(int[] reward)
@@ -782,6 +767,14 @@ namespace GameServer
 			Send(client, reply, new PBLongKeyValue { key = request.value, value = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() });
 		}
 
+		/// <summary>Sends each reply (id, message) in turn.</summary>
+		private void Send(Client client, IEnumerable<KeyValuePair<int, object>> replies)
+		{
+			foreach (KeyValuePair<int, object> reply in replies)
+			{
+				Send(client, reply.Key, reply.Value);
+			}
+		}
 
 		/// <summary>
 		/// A null message is an answer without body.
