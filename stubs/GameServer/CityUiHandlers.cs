@@ -380,7 +380,7 @@ namespace GameServer
 		/// </summary>
 		private void Produce(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			DateTime now = DateTime.UtcNow;
+			DateTime now = UtcNow;
 			double hours = _ProducedAt == DateTime.MinValue ? 0 : (now - _ProducedAt).TotalHours;
 			_ProducedAt = now;
 			foreach (S2CBuildingInfo land in _Lands.Values)

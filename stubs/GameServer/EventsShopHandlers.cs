@@ -271,18 +271,18 @@ namespace GameServer
 		private readonly List<PBGashapon> _Capsules = new List<PBGashapon>();
 		private readonly List<PBGashaponRecord> _CapsuleRecords = new List<PBGashaponRecord>();
 		private int _CapsuleFree = int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_FREE_ROW));
-		private DateTime _CapsuleDay = DateTime.UtcNow.Date;
+		private DateTime _CapsuleDay = UtcNow.Date;
 		private int _CapsuleRefreshes;
 		private int _WheelAt;
 		private DateTime _WishDay;
 		private int _BlackRefreshes;
-		private readonly DateTime _Start = DateTime.UtcNow;
+		private readonly DateTime _Start = UtcNow;
 		private readonly List<int> _LoginRewards = new List<int>();
 		private readonly List<string> _Orders = new List<string>();
 		private readonly List<int> _BlackGoods = new List<int>();
 		private DateTime _BlackNext = DateTime.MinValue;
 		private int _BlackRound;
-		private DateTime _ActiveDay = DateTime.UtcNow.Date;
+		private DateTime _ActiveDay = UtcNow.Date;
 		private readonly Dictionary<int, int> _ActivePoints = new Dictionary<int, int>();
 		private readonly List<int> _ActiveBoxes = new List<int>();
 		private readonly Dictionary<int, List<PBNewGasahpon>> _EggsDrawn = new Dictionary<int, List<PBNewGasahpon>>();
@@ -361,9 +361,9 @@ namespace GameServer
 				{
 					case C2S_ActionEnumEnum.C2S_WISH_INFO:
 						// the first look at the wheel on a day (UTC) gives the day's free draw
-						if (role != null && _WishDay != DateTime.UtcNow.Date)
+						if (role != null && _WishDay != UtcNow.Date)
 						{
-							_WishDay = DateTime.UtcNow.Date;
+							_WishDay = UtcNow.Date;
 							SetRoleData(role, WISH_FREE_DATA, 1, replies);
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CWishTurnTableInfo, Wheel()));
@@ -388,7 +388,7 @@ namespace GameServer
 						if (offered != null && offered.state == (int)QuestState.QUEST_STATE_INIT)
 						{
 							offered.state = (int)QuestState.QUEST_STATE_GIVED;
-							_MissionEnds[offered.id] = DateTime.UtcNow.AddSeconds(MISSION_SECONDS);
+							_MissionEnds[offered.id] = UtcNow.AddSeconds(MISSION_SECONDS);
 							// the row's countdown: the time queue of the mission's type, before the mission the row reads it for
 							PBQueueTimeInfo queue = new PBQueueTimeInfo { type = Array.Find(MISSION_TABS, t => t[0] == offered.type)[2], index = offered.id, beginTime = Now(), args = new PBStrings() };
 							queue.endTime = queue.finalTime = queue.beginTime + MISSION_SECONDS;
@@ -466,7 +466,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_BORN_PAY_GIFT:
 						S2CBornPayGift gift = new S2CBornPayGift();
-						int left = (int)(_Start.AddHours(GIFT_HOURS) - DateTime.UtcNow).TotalSeconds;
+						int left = (int)(_Start.AddHours(GIFT_HOURS) - UtcNow).TotalSeconds;
 						if (left > 0)
 						{
 							gift.isCurrentShow = 1;
@@ -479,7 +479,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBornPayGift, gift));
 						break;
 					case C2S_ActionEnumEnum.C2S_BLACK_MARKEY_TIME_REF:
-						if (DateTime.UtcNow >= _BlackNext)
+						if (UtcNow >= _BlackNext)
 						{
 							Restock();
 						}
@@ -491,7 +491,7 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_BLACK_MARKEY_MANUAL_REF:
 						// a manual restock for the next of its prices, refused once they are used up
 						string[] prices = ExlField_GameConfig.GetArg1(BLACK_REFRESH_CONFIG).Split('|');
-						if (DateTime.UtcNow >= _BlackNext)
+						if (UtcNow >= _BlackNext)
 						{
 							Restock();
 						}
@@ -565,7 +565,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_FULL_SCREEN_REWARD:
 						// the pack the shop's timed offer button (FullScreenReward) offers: the first on sale, none (-1) after their sale
-						replies.Add(Reply(S2C_ActionEnumEnum.GetFullScreenArg, new PBInt { value = DateTime.UtcNow < _Start.AddHours(GIFT_HOURS) ? GIFT_PACKS[0][0] : -1 }));
+						replies.Add(Reply(S2C_ActionEnumEnum.GetFullScreenArg, new PBInt { value = UtcNow < _Start.AddHours(GIFT_HOURS) ? GIFT_PACKS[0][0] : -1 }));
 						break;
 					case C2S_ActionEnumEnum.C2S_ZERO_BUY_INFO:
 						BuyZero(role, replies);
@@ -651,18 +651,18 @@ namespace GameServer
 					{
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(activity, role, headquarters)));
 					}
-					else if (DateTime.UtcNow >= ActivityEnd(activity))
+					else if (UtcNow >= ActivityEnd(activity))
 					{
 						// an ended one is told over, so that the client drops what an earlier entry showed
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteOver, new S2CRemovePromotePay { promotePayId = (int)activity.GetRowField(ExlField_PromotePayNew.ID), overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() }));
 					}
 				}
-				if (DateTime.UtcNow < RaceShown())
+				if (UtcNow < RaceShown())
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankEvent, PowerRace(role, powerRank)));
 				}
 				// the zero-gold offer's gold comes back at the first entry on or after its day
-				if (_ZeroRefund.HasValue && DateTime.UtcNow >= _ZeroRefund.Value && role != null)
+				if (_ZeroRefund.HasValue && UtcNow >= _ZeroRefund.Value && role != null)
 				{
 					_ZeroRefund = null;
 					role.gold += int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG));
@@ -709,9 +709,9 @@ namespace GameServer
 		{
 			lock (_Lock)
 			{
-				if (_LastLogin != DateTime.UtcNow.Date && _LoginDays.Count < THIRTY_DAYS)
+				if (_LastLogin != UtcNow.Date && _LoginDays.Count < THIRTY_DAYS)
 				{
-					_LastLogin = DateTime.UtcNow.Date;
+					_LastLogin = UtcNow.Date;
 					_LoginDays.Add(new S2CThirtyDayReward { dayNum = _LoginDays.Count + 1 });
 				}
 				return ThirtyDays();
@@ -796,7 +796,7 @@ namespace GameServer
 		private S2CZeroBuyInfo ZeroState()
 		{
 			DateTime end = _Start.AddHours(ZERO_HOURS);
-			return new S2CZeroBuyInfo { buyState = _ZeroBought ? ZERO_BOUGHT : DateTime.UtcNow < end ? ZERO_OPEN : ZERO_OVER, showEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() };
+			return new S2CZeroBuyInfo { buyState = _ZeroBought ? ZERO_BOUGHT : UtcNow < end ? ZERO_OPEN : ZERO_OVER, showEndTime = (int)new DateTimeOffset(end).ToUnixTimeSeconds() };
 		}
 
 		/// <summary>The zero-gold offer bought while open: GameConfig ZERO_CONFIG's Arg3 gold for its plane (the fleet's part holds planes: PlaneGiven) and the items after it; the gold comes back ZERO_REFUND_CONFIG's Arg3 days later (Entered).</summary>
@@ -805,7 +805,7 @@ namespace GameServer
 			if (ZeroState().buyState == ZERO_OPEN && PayGold(role, int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG)), replies))
 			{
 				_ZeroBought = true;
-				_ZeroRefund = DateTime.UtcNow.AddDays(int.Parse(ExlField_GameConfig.GetArg3(ZERO_REFUND_CONFIG)));
+				_ZeroRefund = UtcNow.AddDays(int.Parse(ExlField_GameConfig.GetArg3(ZERO_REFUND_CONFIG)));
 				string[] items = ExlField_GameConfig.GetArg1(ZERO_CONFIG).Split('|'), nums = ExlField_GameConfig.GetArg2(ZERO_CONFIG).Split('|');
 				for (int n = 0; PlaneGiven != null && n < int.Parse(nums[0]); n++)
 				{
@@ -849,7 +849,7 @@ namespace GameServer
 		/// <summary>Whether a library runs now (each runs EGG_HOURS from the role's start).</summary>
 		private bool EggOpen(int[] library)
 		{
-			return DateTime.UtcNow < _Start.AddHours(EGG_HOURS);
+			return UtcNow < _Start.AddHours(EGG_HOURS);
 		}
 
 		private static int[] TopPrize(int content)
@@ -948,7 +948,7 @@ namespace GameServer
 		/// <summary>The first login reward day not unlocked yet (LOGIN_DAYS + 1 once all are).</summary>
 		private int LockedDay()
 		{
-			return Math.Min((int)(DateTime.UtcNow - _Start).TotalDays + 2, LOGIN_DAYS + 1);
+			return Math.Min((int)(UtcNow - _Start).TotalDays + 2, LOGIN_DAYS + 1);
 		}
 
 		/// <summary>Uses count of an owned item; a chest (CHEST_TYPE, Arg1 1) gives its Chest row's items for each one opened, a lottery coin item (CHIP_BOX) its Arg1 coins.</summary>
@@ -1035,9 +1035,9 @@ namespace GameServer
 		/// <summary>A new day (UTC) starts the activity points and boxes afresh.</summary>
 		private void NewDay()
 		{
-			if (DateTime.UtcNow.Date != _ActiveDay)
+			if (UtcNow.Date != _ActiveDay)
 			{
-				_ActiveDay = DateTime.UtcNow.Date;
+				_ActiveDay = UtcNow.Date;
 				_ActivePoints.Clear();
 				_ActiveBoxes.Clear();
 			}
@@ -1090,7 +1090,7 @@ namespace GameServer
 				_BlackGoods.Add((int)goods[(_BlackRound * BLACK_SLOTS + i) % goods.Length].GetRowField(ExlField_BlackGoods.BlackGoodsID));
 			}
 			_BlackRound++;
-			_BlackNext = DateTime.UtcNow.AddHours(BLACK_HOURS);
+			_BlackNext = UtcNow.AddHours(BLACK_HOURS);
 			_BlackRefreshes = 0;
 		}
 
@@ -1222,15 +1222,15 @@ namespace GameServer
 		/// <summary>The lever's refills, the free pulls left and, with none left, the seconds until the new day gives them back.</summary>
 		private S2CSyncGashaponNum CapsuleTimes()
 		{
-			return new S2CSyncGashaponNum { refreshBoxNum = _CapsuleRefreshes, freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : (int)Math.Ceiling((_CapsuleDay.AddDays(1) - DateTime.UtcNow).TotalSeconds) };
+			return new S2CSyncGashaponNum { refreshBoxNum = _CapsuleRefreshes, freeExtractNum = _CapsuleFree, freeExtractTime = _CapsuleFree > 0 ? 0 : (int)Math.Ceiling((_CapsuleDay.AddDays(1) - UtcNow).TotalSeconds) };
 		}
 
 		/// <summary>A new day (UTC) gives the day's free pulls again.</summary>
 		private void CapsuleDay()
 		{
-			if (_CapsuleDay != DateTime.UtcNow.Date)
+			if (_CapsuleDay != UtcNow.Date)
 			{
-				_CapsuleDay = DateTime.UtcNow.Date;
+				_CapsuleDay = UtcNow.Date;
 				_CapsuleFree = int.Parse(ExlField_EggConfig.GetEggConfigArg1(CAPSULE_FREE_ROW));
 			}
 		}
@@ -1286,7 +1286,7 @@ namespace GameServer
 		{
 			S2CDailyMissionInfo mission = _Missions.Find(m => m.id == id && m.type == type);
 			DateTime end;
-			if (mission != null && mission.state == (int)QuestState.QUEST_STATE_GIVED && _MissionEnds.TryGetValue(id, out end) && DateTime.UtcNow >= end)
+			if (mission != null && mission.state == (int)QuestState.QUEST_STATE_GIVED && _MissionEnds.TryGetValue(id, out end) && UtcNow >= end)
 			{
 				mission.state = (int)QuestState.QUEST_STATE_FINISHED;
 			}
@@ -1466,7 +1466,7 @@ namespace GameServer
 		/// <summary>Whether a pay activity runs now: from its begin to its end.</summary>
 		private bool Runs(ExlRow activity)
 		{
-			return DateTime.UtcNow >= ActivityBegin(activity) && DateTime.UtcNow < ActivityEnd(activity);
+			return UtcNow >= ActivityBegin(activity) && UtcNow < ActivityEnd(activity);
 		}
 
 		/// <summary>The headquarters' level (0 before the entry gives the city).</summary>
@@ -1523,12 +1523,12 @@ namespace GameServer
 		{
 			int type = (int)row.GetRowField(ExlField_PowerRankDetail.RewardType);
 			string[] goal = row.GetRowField(ExlField_PowerRankDetail.Goal).ToString().Split(',');
-			bool over = DateTime.UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && DateTime.UtcNow < RaceShown();
+			bool over = UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && UtcNow < RaceShown();
 			if (type == POWER_PRIZE)
 			{
 				return over && rank >= 1 && rank <= int.Parse(goal[goal.Length - 1]) && power >= (int)ExlDataMgr.PowerRankEvent.GetRowById(POWER_RANK_EVENT).GetRowField(ExlField_PowerRankEvent.LimitPower);
 			}
-			return type == POWER_GOAL && DateTime.UtcNow < _Start.AddDays(POWER_RANK_DAYS) && power >= int.Parse(goal[0]);
+			return type == POWER_GOAL && UtcNow < _Start.AddDays(POWER_RANK_DAYS) && power >= int.Parse(goal[0]);
 		}
 
 		/// <summary>The seven-day power ranking as the role has it: its days from the role's start, shown OverShow days more, the role's place, and its goals' and prize's states (RaceReached).</summary>

@@ -1,5 +1,5 @@
 // Part of the game server stand-in (not rebuilt): what the handlers of every part share to read a
-// request, build an answer, tell the server's time, take gold from the role (counting the gold it spent) and items from its bag, change its resources, keep the role's data
+// request, build an answer, tell the server's time (its clock a setting), take gold from the role (counting the gold it spent) and items from its bag, change its resources, keep the role's data
 // (Game.RoleData) and push a message to another role's connection.
 using System;
 using System.Collections.Generic;
@@ -21,9 +21,18 @@ namespace GameServer
 			return new KeyValuePair<int, object>(id, message);
 		}
 
+		/// <summary>
+		/// A setting of the stand-in: how far the server's clock stands from this machine's, zero by default (the
+		/// start's second argument or a test moves it). Every part reads the time from UtcNow, and the client is told it.
+		/// </summary>
+		public static TimeSpan ClockOffset;
+
+		/// <summary>The server's time now: this machine's, moved by ClockOffset.</summary>
+		public static DateTime UtcNow { get { return DateTime.UtcNow + ClockOffset; } }
+
 		public static int Now()
 		{
-			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			return (int)new DateTimeOffset(UtcNow).ToUnixTimeSeconds();
 		}
 
 		public static PBIntMap IntMap(Dictionary<int, int> values)

@@ -84,7 +84,7 @@ namespace GameServer
 			/// <summary>The points each role earned in the zone it fought in: by zone, by role.</summary>
 			public readonly Dictionary<int, Dictionary<long, long>> ZonePoints = new Dictionary<int, Dictionary<long, long>>();
 			/// <summary>When the league's cycle began: the server's start.</summary>
-			public readonly DateTime LeagueStart = DateTime.UtcNow;
+			public readonly DateTime LeagueStart = UtcNow;
 			/// <summary>The season (0 the first) whose sign-ups and rosters are kept.</summary>
 			public int LeagueSeason;
 		}
@@ -121,7 +121,7 @@ namespace GameServer
 			{
 				int season;
 				DateTime seasonStart;
-				int phase = LeaguePhase(DateTime.UtcNow, out season, out seasonStart);
+				int phase = LeaguePhase(UtcNow, out season, out seasonStart);
 				long step = (long)season * 4 + phase;
 				if (step == _LeagueStep || ExlDataMgr.BattleCycle.GetRowById(LEAGUE_SEASON) == null)
 				{
@@ -320,7 +320,7 @@ namespace GameServer
 						int joined = Read<PBInt>(body).value;
 						int duelSeason;
 						DateTime duelSeasonStart;
-						if (LeaguePhase(DateTime.UtcNow, out duelSeason, out duelSeasonStart) == PHASE_DUEL && role.zone == 0 && role.point != null && alliance != null && _LeagueSigned.ContainsKey(joined) && Roster(_World.LeagueMembers, alliance, joined).Contains(role.role_id))
+						if (LeaguePhase(UtcNow, out duelSeason, out duelSeasonStart) == PHASE_DUEL && role.zone == 0 && role.point != null && alliance != null && _LeagueSigned.ContainsKey(joined) && Roster(_World.LeagueMembers, alliance, joined).Contains(role.role_id))
 						{
 							ExlRow corner = ExlDataMgr.BattleConfig.GetRowById(CONFIG_ARENA);
 							_Home = role.point;
@@ -459,7 +459,7 @@ namespace GameServer
 		private S2CBattleTopTimes RaceTimes()
 		{
 			S2CBattleTopTimes times = new S2CBattleTopTimes();
-			string day = DateTime.UtcNow.ToString("yyyy-MM-dd");
+			string day = UtcNow.ToString("yyyy-MM-dd");
 			foreach (KeyValuePair<long, PBBattleSelectTime> picks in _World.StormTimes)
 			{
 				WorldWarHandlers member = new List<WorldWarHandlers>(_World.Cities.Values).Find(c => c.Alliance != null && c.Alliance() != null && c.Alliance().id == picks.Key);

@@ -681,7 +681,7 @@ namespace GameServer
 
 		private static long NowMs()
 		{
-			return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			return new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
 		}
 
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role)
