@@ -497,7 +497,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The march's formation fights the formation on alert (FleetHandlers.ALERT_FORMATION, its fleet part's) of the role
-		/// whose city stands at the target, none when that role's city is not there now; each side's leading carrier loses its share (the defender told by a push). The fight
+		/// whose city stands at the target, none when that role's city is not there now, and the reinforcements staying there; each side's leading carrier loses its share (the defender told by a push),
+		/// each reinforcement its share of the ships sunk. The fight
 		/// is kept for its replay and told to the attacker (S2CFightScriptID: arg2 the formation, arg3 1 when won), from which
 		/// the social part makes both roles' battle reports.
 		/// </summary>
@@ -515,6 +516,7 @@ namespace GameServer
 			List<KeyValuePair<int, object>> hurt = new List<KeyValuePair<int, object>>();
 			defending.Hurt(FleetHandlers.ALERT_FORMATION, fight.defender, hurt);
 			hurt.ForEach(h => Push(land.roleId, h.Key, h.Value));
+			Lost(Reinforces(land.point), fight.defender, fight.result.defender);
 			march.fightId = Keep(fight, replies);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = march.fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
 		}

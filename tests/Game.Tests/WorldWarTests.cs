@@ -4,7 +4,7 @@
 // and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training and clone, the pirate energy, the dock's alert switches, the search
-// presets, a march's flag, sharing a point, the arm tower, resource help. A refusal is seen once a later request's answer is in,
+// presets, a march's flag, sharing a point, the arm tower, resource help, a reinforcement's share of the ships its city lost. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
@@ -2003,5 +2003,57 @@ public class WorldWarTests : WorldSession
 		}, "Prefabs/DockArti/TrafficResouHelp", new[] { typeof(TrafficResouHelp) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 		Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
 		Beside("device-world-helped", () => Assert.True(Singleton<Game>.Instance.ClientRoleInfo.oil >= theirs + 100));
+	}
+
+	/// <summary>
+	/// A reinforcement of ten warships staying in another role's city (sent as WorldSupportArmyUI.ClickAddOK sends it)
+	/// fights in its defence beside the city's ten on alert when a third role attacks the city from the formation screen
+	/// (WorldUIMain.OnWorldAttack, WorldArmSendFormationUI.OnMarchGo): the attacker's ten sink four of the twenty and are
+	/// sunk; the reinforcement, half the side, loses two, and its march in its role's march list holds eight and stays.
+	/// </summary>
+	[Fact]
+	public void AReinforcementLosesItsShareOfTheShipsSunkDefendingTheCity()
+	{
+		PBPoint city = null;
+		long defended = 0;
+		Beside("device-world-defended", () =>
+		{
+			Fleet();
+			city = MyCity();
+			defended = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		});
+		WorldUnit at = World.TransformLandToUnit(city.x, city.y);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, at.x, at.y, defended, 0, 0, 0, new System.Collections.Generic.List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 10 } }));
+		Assert.True(PumpMarch(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_DEFEND));
+		int reinforcement = MyMarch().marchId;
+		Beside("device-world-besieger", () =>
+		{
+			Fleet();
+			PBArg3 fought = null;
+			Game.OnS2CFightScriptID told = info => fought = info;
+			Singleton<Game>.Instance.S2CFightScriptID += told;
+			try
+			{
+				WithWorldWindows(() =>
+				{
+					// the top bar's pirate button, whose finger opening a screen hides
+					StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+					WorldUIMain.Instance.OnWorldAttack(new PBRss { point = city, type = WorldWarHandlers.TYPE_CITY, roleId = defended }, at.x, at.y);
+					WorldArmSendFormationUI send = WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>(true);
+					send.SetFormationID(1);
+					send.OnMarchGo();
+					Assert.True(PumpMarch(() => fought != null));
+				}, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) },
+					"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+			}
+			finally
+			{
+				Singleton<Game>.Instance.S2CFightScriptID -= told;
+			}
+			Assert.Equal(0, fought.arg3);
+		});
+		PBMarchInfo staying = null;
+		Assert.True(Pump(() => (staying = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.marchId == reinforcement)) != null && staying.troop.Exists(t => t.value == 8)));
+		Assert.Equal(WorldWarHandlers.MARCH_DEFEND, staying.state);
 	}
 }
