@@ -11,7 +11,7 @@
 // return home (with what it gathered so far), a march's speed-up (its item) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
 // battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight;
-// the role's own on the map: its pirate energy (an attack on pirates takes it, it comes back with time and from the energy item, told at entry),
+// the role's own on the map: its pirate energy (an attack on pirates takes it, it comes back with time, faster by its boost, and from the energy item, told at entry),
 // the dock's alert switches, the search presets (told at entry) and the nearest matching resource point, a march's flag, a point shared
 // on the world chat (the social part's), the arm tower's unlock and energy, the resource help's time and march (its resources given to the
 // role helped), the guide's resource point.
@@ -278,7 +278,8 @@ namespace GameServer
 
 		/// <summary>
 		/// A buff of the city's (the city part's, and how its record ends): a copy of the shield goes on the city's land at
-		/// the next tick (any role's), told to the other roles. No world lock is taken here: the city part may hold the bag's.
+		/// the next tick (any role's), told to the other roles; the faster energy's is kept for the pirate energy. No world
+		/// lock is taken here: the city part may hold the bag's.
 		/// </summary>
 		public void CityBuff(PBRoleInfo role, PBBoostsLimitCount buff, Action end)
 		{
@@ -286,6 +287,15 @@ namespace GameServer
 			{
 				_EndShield = end;
 				_NewShield = ProtoBuf.Serializer.DeepClone(buff);
+			}
+			if (buff.id == (int)BoostsEnum.BODY_POWER_RECOVERY)
+			{
+				// the energy come back so far is counted at the pace before
+				lock (_EnergyLock)
+				{
+					Energy();
+					_EnergyBuff = ProtoBuf.Serializer.DeepClone(buff);
+				}
 			}
 		}
 
@@ -1242,6 +1252,9 @@ namespace GameServer
 		private int _EnergyFrom;
 		/// <summary>The energy's own lock: an item used comes from the bag's part, which may hold the bag's lock, so not the world's.</summary>
 		private readonly object _EnergyLock = new object();
+		/// <summary>The city's COMMON boosts (the city part's), and the running buff of the faster energy (BODY_POWER_RECOVERY, the city part's; null without one).</summary>
+		public Func<List<S2CBoosts>> Boosts;
+		private PBBoostsLimitCount _EnergyBuff;
 		/// <summary>The dock's alert switches (DockAlertLayOut): all ships sortie, auto defence (1 on).</summary>
 		private int _AllOut, _AutoDefend;
 		/// <summary>The search presets: the pirate wanted in each slot (PirateData id), the resource point sought in each (land type, level).</summary>
@@ -1253,12 +1266,12 @@ namespace GameServer
 		public Func<PBRoleInfo, byte[], List<KeyValuePair<int, object>>> Chat;
 
 		/// <summary>
-		/// The role's pirate energy now (a new role's full): a point comes back every GameConfig CONFIG_ENERGY Arg2
-		/// seconds up to its Arg1; and the seconds left till full (S2CPhysicqueInfo, as PirateMgr reads it).
+		/// The role's pirate energy now (a new role's full): a point comes back every EnergySeconds() up to GameConfig
+		/// CONFIG_ENERGY's Arg1; and the seconds left till full (S2CPhysicqueInfo, as PirateMgr reads it).
 		/// </summary>
 		private S2CPhysicqueInfo Energy()
 		{
-			int most = int.Parse(ExlField_GameConfig.GetArg1(CONFIG_ENERGY)), each = int.Parse(ExlField_GameConfig.GetArg2(CONFIG_ENERGY)), now = Now();
+			int most = int.Parse(ExlField_GameConfig.GetArg1(CONFIG_ENERGY)), each = EnergySeconds(), now = Now();
 			lock (_EnergyLock)
 			{
 				if (_Energy < 0)
@@ -1277,6 +1290,25 @@ namespace GameServer
 				}
 				return new S2CPhysicqueInfo { physicque = _Energy, overTime = _Energy >= most ? 0 : (most - _Energy) * each - (now - _EnergyFrom) };
 			}
+		}
+
+		/// <summary>
+		/// The seconds a point of pirate energy comes back in: GameConfig CONFIG_ENERGY's Arg2 over 1 plus the role's boost
+		/// BODY_POWER_RECOVERY in ten-thousandths (the city's boosts and the running buff), as PirateMgr reckons it.
+		/// </summary>
+		private int EnergySeconds()
+		{
+			int boost = 0;
+			foreach (S2CBoosts group in Boosts == null ? new List<S2CBoosts>() : Boosts())
+			{
+				group.boosts_count.ForEach(b => boost += b.id == (int)BoostsEnum.BODY_POWER_RECOVERY ? b.count : 0);
+			}
+			PBBoostsLimitCount buff = _EnergyBuff;
+			if (buff != null && buff.end_time > Now())
+			{
+				boost += buff.count;
+			}
+			return Math.Max(1, (int)(int.Parse(ExlField_GameConfig.GetArg2(CONFIG_ENERGY)) / (1.0f + boost / 10000f)));
 		}
 
 		/// <summary>

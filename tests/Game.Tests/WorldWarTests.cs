@@ -4,7 +4,7 @@
 // and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training and clone, the pirate energy, the dock's alert switches, the search
-// presets, a march's flag, sharing a point, the arm tower, resource help, a reinforcement's share of the ships its city lost. A refusal is seen once a later request's answer is in,
+// presets, a march's flag, sharing a point, the arm tower, resource help, a reinforcement's share of the ships its city lost, the energy boost. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
@@ -2055,5 +2055,39 @@ public class WorldWarTests : WorldSession
 		PBMarchInfo staying = null;
 		Assert.True(Pump(() => (staying = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.marchId == reinforcement)) != null && staying.troop.Exists(t => t.value == 8)));
 		Assert.Equal(WorldWarHandlers.MARCH_DEFEND, staying.state);
+	}
+
+	/// <summary>
+	/// The energy boost (item 2014: its Item row's Arg2 the boost BODY_POWER_RECOVERY, Arg3 5000 ten-thousandths) used on the
+	/// item window (ItemCommon's use button, ClickUseItem) makes the pirate energy come back half again as fast: once an attack
+	/// on pirates takes a pirate's Physique, the time till full that the energy's screens count down (PirateMgr's, PirateUI's
+	/// EnergyTime) is that many points at GameConfig 153's Arg2 over 1.5 each, as PirateMgr reckons a point.
+	/// </summary>
+	[Fact]
+	public void TheEnergyBoostMakesThePirateEnergyComeBackFaster()
+	{
+		const int boostItem = 2014;
+		int most = int.Parse(ExlField_GameConfig.GetArg1(WorldWarHandlers.CONFIG_ENERGY)), each = int.Parse(ExlField_GameConfig.GetArg2(WorldWarHandlers.CONFIG_ENERGY));
+		Assert.True(Pump(() => Game.PirateMgr.AttackEnergy == most));
+		Fleet();
+		Assert.True(GameSendMsg.C2SItemBuy(boostItem));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(boostItem) == 1));
+		GameObject window = StandInScene.CreateRoot("ItemCommon", 2, typeof(ItemCommon));
+		window.SetActive(true);
+		try
+		{
+			window.SendMessage("ClickUseItem", boostItem, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BODY_POWER_RECOVERY) == 5000));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(window);
+		}
+		ExlRow pirate = ExlField_PirateData.FindInfoLine(0, 1);
+		int cost = (int)pirate.GetRowField(ExlField_PirateData.Physique);
+		WorldUnit at = World.TransformLandToUnit(WorldWarHandlers.PIRATES[0][0], WorldWarHandlers.PIRATES[0][1]);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, at.x, at.y, -1, -1, 1, (int)pirate.GetRowField(ExlField_PirateData.ID)));
+		Assert.True(Pump(() => Game.PirateMgr.AttackEnergy == most - cost));
+		Assert.InRange(Game.PirateMgr.EnergyRecoverCountDown, cost * (int)(each / 1.5f) - 30, cost * (int)(each / 1.5f));
 	}
 }
