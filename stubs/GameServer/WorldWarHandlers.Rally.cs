@@ -3,8 +3,8 @@
 // city for the time chosen while the members' joins march there and wait with it, then sails as one and fights
 // on arrival as the single march does, the joined ships on its side, and each goes home; a rally is cancelled
 // (all home) by its leader. A reinforcement stays at the ally's city and joins its defence in a city fight until
-// it is sent home; it loses its share of the ships its side lost there, as the wonder's garrison does in the
-// wonder's fight, and one with none left goes home. Answered here: a rally's troops, its marches and the room left in it, the rally a join waits
+// it is sent home; it loses its share of the ships its side lost there, and one with none left goes home.
+// Answered here: a rally's troops, its marches and the room left in it, the rally a join waits
 // in, the cancel; the embassy's list of the reinforcements in a city, sending one or all home; the alliance's
 // war hall (the members' rallies, the others' rallies on the members' cities with the reinforcements there) and
 // a member's defence before a reinforcement. Rally(request id, body, role) gives the replies; MoveOn, FightCity
@@ -226,7 +226,6 @@ namespace GameServer
 			}
 			if (IsRally(march.marchType) && march.state == MARCH_GO)
 			{
-				S2CFightResult fight;
 				if (march.marchType == (int)WorldMarchEnum.CityRally)
 				{
 					FightCity(march, role, replies);
@@ -237,14 +236,9 @@ namespace GameServer
 				}
 				else
 				{
-					// the garrison that fights (its ships sunk taken from it after, though a win sends it home first)
-					List<PBMarchInfo> held = Garrison();
 					FightWonder(march, role, replies);
-					if (march.fightId != 0 && _Fights.TryGetValue(march.fightId, out fight))
-					{
-						Lost(held, fight.defender, fight.result.defender);
-					}
 				}
+				S2CFightResult fight;
 				foreach (PBMarchInfo join in Joins(march).FindAll(j => j.state == MARCH_GO))
 				{
 					// each joined carrier loses its share, as the leader's does
@@ -406,10 +400,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The marches that fought on a defending side beside its own ships (a city's reinforcements, the wonder's garrison)
-		/// lose their share of the side's ships sunk (the fight's result's, by ship): of each ship, as many of the sunk as its
-		/// ships of it are of the side's. Each is told to its role; one with no ship left goes home (a garrison already going
-		/// home goes on with what is left).
+		/// The marches that fought on a defending side beside its own ships (a city's reinforcements) lose their share of
+		/// the side's ships sunk (the fight's result's, by ship): of each ship, as many of the sunk as its ships of it are of
+		/// the side's. Each is told to its role; one with no ship left goes home.
 		/// </summary>
 		private void Lost(List<PBMarchInfo> helpers, S2CFightTeam side, S2CFightReward result)
 		{
@@ -423,7 +416,7 @@ namespace GameServer
 					ships.value -= all == 0 ? 0 : (int)(sunk * ships.value / all);
 				}
 				march.troop.RemoveAll(t => t.value <= 0);
-				if (march.troop.Count == 0 && march.state == MARCH_DEFEND)
+				if (march.troop.Count == 0)
 				{
 					Home(march, march.target);
 				}
