@@ -71,6 +71,8 @@ namespace GameServer
 				WorldWar.Formations = Fleet.Formations;
 				// the shipyard's store and the carrier repair's gold off are the city's boosts; a fight hurts the carrier
 				Fleet.Boosts = CityUi.Boosts;
+				// the pirate energy comes back faster by the city's boost
+				WorldWar.Boosts = CityUi.Boosts;
 				WorldWar.CarrierHurt = Fleet.Hurt;
 				// a donation march at the alliance's tower gives the bag's items to the alliance's science
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
