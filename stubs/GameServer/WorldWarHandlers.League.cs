@@ -1,18 +1,19 @@
 // Stands in for the game server's league after its sign-up and the cross-server war's rankings (not rebuilt),
 // a piece of the world part (WorldWarHandlers), whose sign-ups, confirmations and storm war times it reads: the
-// league's cycle, run on the stand-in's clock from its start (LeaguePhaseSeconds, a setting): the sign-up, the duel
-// (the sign-up over), the race course (the RaceCourse row's days of its group) and the season's end (the next
-// season's sign-up awaited, the RaceCourse row's show days), each season of the BattleCycle row pushed
-// (S2CBattleTop) at entry and at each change of phase (LeagueTick), a new season's sign-up clearing the last one's
-// sign-ups and rosters; the duel's end told to the members in its arena (S2CBattleBermudaWarInfo, finished: the
-// sides' points); the sign-up's red mark (the role's alliance signed for a time the role has not confirmed), the
-// duel's roster and the race course's (kept by alliance and time), joining the arena of the alliance's duel in the
-// duel's phase (its zone, BattleConfig 9's corner) and leaving it, the arena's members and the reminder pushed to a member,
-// the arena's score ranking and its guide's alliance powers, the race course's times (the storm war's picked slots, with the alliances that
-// picked them) and its win ranking; the cross-server war's rankings (the roles and alliances of a zone, by the
-// points their fights there earned: the damage they dealt) and the mini-map's badges of the zone's top cities.
+// league's season of the BattleCycle row on the stand-in's clock, as the client's own tables set it (LeagueSchedule):
+// the sign-up (the BattleSignUp row's), the duel (the sign-up over, till its BattleTime rows' last end), the race
+// course (its RaceCourse group's days) and the season's end (the BattleCycle row's end, for the RaceCourse row's show
+// days), pushed (S2CBattleTop) at entry and at each change of phase (LeagueTick) with the times that give the
+// client's phase (LeagueMatchBean.GetNewState), the duels matched as the sign-up ends; a duel's end (its BattleTime
+// row's) told to the members in its arena (S2CBattleBermudaWarInfo, finished: the sides' points); the sign-up's red
+// mark (the role's alliance signed for a time the role has not confirmed), the duel's roster and the race course's
+// (kept by alliance and time), joining the arena of the alliance's duel while it runs (its zone, BattleConfig 9's
+// corner) and leaving it, the arena's members and the reminder pushed to a member, the arena's score ranking and its
+// guide's alliance powers, the race course's times (the storm war's picked slots, with the alliances that picked
+// them) and its win ranking; the cross-server war's rankings (the roles and alliances of a zone, by the points their
+// fights there earned: the damage they dealt) and the mini-map's badges of the zone's top cities.
 // League(request id, body, role) gives the replies; LeagueEntered(role) what the entry sends (BossesEntered sends it);
-// LeagueTick(role) what a change of phase pushes.
+// LeagueTick(role) what time brings; LeagueSigningUp() whether the sign-up is open (the world part's sign-up asks it).
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -26,25 +27,23 @@ namespace GameServer
 		public static readonly int[] ARENA_ZONES = { 13, 14, 15 };
 		/// <summary>The BattleConfig row of the arena's corners (Arg1, Arg3 the lowest land x, y).</summary>
 		public const int CONFIG_ARENA = 9;
-		/// <summary>The league's season (the BattleCycle row's BattleRank).</summary>
+		/// <summary>The league's season (the BattleCycle row's BattleRank, the RaceCourse row's and the BattleSignUp rows').</summary>
 		public const int LEAGUE_SEASON = 1;
 		/// <summary>
-		/// The league's phases in the stand-in's cycle, in turn (LeaguePhaseSeconds' order): the sign-up, the duel (the
-		/// sign-up over: LeagueMatchState.SignUpOver), the race course, the season's end (the next sign-up awaited).
+		/// The league's phases on the stand-in's clock, in turn, as the season's tables set them (LeagueSchedule): none
+		/// (outside the season), the sign-up (and its wait), the duel (the sign-up over: LeagueMatchState.SignUpOver), the
+		/// race course (and the season's end awaited), the season's end (the ranking shown: EndShow).
 		/// </summary>
-		public const int PHASE_SIGN_UP = 0, PHASE_DUEL = 1, PHASE_RACE = 2, PHASE_SEASON_END = 3;
-		/// <summary>The race course's group the cycle runs: ERaceCourse's first (of 64), its days the RaceCourse row's Time_2.</summary>
+		public const int PHASE_NONE = -1, PHASE_SIGN_UP = 0, PHASE_DUEL = 1, PHASE_RACE = 2, PHASE_SEASON_END = 3;
+		/// <summary>
+		/// The times of LeagueSchedule, in its order: the season's start, the sign-up's start and end, the duels' end (the
+		/// race course's start), the season's end and its show's end.
+		/// </summary>
+		private const int AT_START = 0, AT_SIGN_UP = 1, AT_SIGN_UP_END = 2, AT_DUELS_END = 3, AT_END = 4, AT_SHOW_END = 5;
+		/// <summary>The race course's group the season runs: ERaceCourse's first (of 64), its days the RaceCourse row's Time_2.</summary>
 		public const int RACE_GROUP = 1;
-		/// <summary>The default lengths of the sign-up and of the duel, in seconds.</summary>
-		public const int SIGN_UP_SECONDS = 2 * 86400, DUEL_SECONDS = 2 * 86400;
 		/// <summary>The sides of an arena's war (S2CBattleBermudaAllianceInfo.battleGroup, DuelFieldBean.SetWarInfo): blue, red.</summary>
 		public const int SIDE_BLUE = 2, SIDE_RED = 3;
-		/// <summary>
-		/// A setting of the stand-in: the lengths in seconds of the league's phases (PHASE_ order), the cycle running from
-		/// the server's start; null for the defaults (SIGN_UP_SECONDS, DUEL_SECONDS, the race course's and the show's days
-		/// of the RaceCourse row). A test shortens them.
-		/// </summary>
-		public static int[] LeaguePhaseSeconds;
 
 		/// <summary>The cross-server screen's score block: its top rows.</summary>
 		public const int MELEE_SHOWN = 6;
@@ -83,14 +82,12 @@ namespace GameServer
 			public readonly HashSet<long> Reminded = new HashSet<long>();
 			/// <summary>The points each role earned in the zone it fought in: by zone, by role.</summary>
 			public readonly Dictionary<int, Dictionary<long, long>> ZonePoints = new Dictionary<int, Dictionary<long, long>>();
-			/// <summary>When the league's cycle began: the server's start.</summary>
-			public readonly DateTime LeagueStart = UtcNow;
-			/// <summary>The season (0 the first) whose sign-ups and rosters are kept.</summary>
-			public int LeagueSeason;
 		}
 
-		/// <summary>The step of the league's cycle last sent to the role (season * 4 + phase), -1 before the entry's.</summary>
-		private long _LeagueStep = -1;
+		/// <summary>The league's phase last sent to the role (PHASE_), null before the entry's.</summary>
+		private int? _LeagueSent;
+		/// <summary>Whether the role was told the end of the war of the arena it is in (reset as it joins one).</summary>
+		private bool _WarEndTold;
 
 		/// <summary>The arena zone of a league battle time (0 for none).</summary>
 		public static int ArenaZone(int battleTimeId)
@@ -104,47 +101,43 @@ namespace GameServer
 		{
 			lock (_Lock)
 			{
-				_LeagueStep = -1;
+				_LeagueSent = null;
 				return LeagueTick(role);
 			}
 		}
 
 		/// <summary>
-		/// What the league's cycle pushes to the role as time passes: the season at its new phase when the phase changed
-		/// since the last sent (S2CBattleTop), a new season clearing the last one's sign-ups; a role in the arena of the
-		/// duel that ended is told its war's end first.
+		/// What the league's season pushes to the role as time passes: a role in an arena whose battle time is over is told
+		/// its war's end; the season at its new phase when the phase changed since the last sent (S2CBattleTop), the duels
+		/// matched once the sign-up is over.
 		/// </summary>
 		public List<KeyValuePair<int, object>> LeagueTick(PBRoleInfo role)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
-				int season;
-				DateTime seasonStart;
-				int phase = LeaguePhase(UtcNow, out season, out seasonStart);
-				long step = (long)season * 4 + phase;
-				if (step == _LeagueStep || ExlDataMgr.BattleCycle.GetRowById(LEAGUE_SEASON) == null)
+				long now = new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
+				int arena = Array.IndexOf(ARENA_ZONES, role.zone);
+				if (arena >= 0 && arena < LEAGUE_TIMES.Length && !_WarEndTold && ExlField_BattleTime.GetEndTimeById(LEAGUE_TIMES[arena]) <= now)
+				{
+					_WarEndTold = true;
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleBermudaWarInfo, WarEnd(role.zone)));
+				}
+				long[] at;
+				int phase = LeaguePhase(now, out at);
+				if (phase == _LeagueSent)
 				{
 					return replies;
 				}
-				if (_LeagueStep % 4 == PHASE_DUEL && Array.IndexOf(ARENA_ZONES, role.zone) >= 0)
-				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleBermudaWarInfo, WarEnd(role.zone)));
-				}
-				_LeagueStep = step;
-				if (season != _World.LeagueSeason)
-				{
-					_World.LeagueSeason = season;
-					_World.LeagueSigned.Clear();
-					_World.LeagueConfirmed.Clear();
-					_World.LeagueMembers.Clear();
-					_World.Reminded.Clear();
-				}
+				_LeagueSent = phase;
 				if (phase >= PHASE_DUEL)
 				{
 					MatchDuels();
 				}
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTop, Season(season, phase, seasonStart)));
+				if (phase != PHASE_NONE)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTop, Season(phase, at)));
+				}
 			}
 			return replies;
 		}
@@ -170,62 +163,73 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>The lengths of the league's phases now, in seconds (LeaguePhaseSeconds or its defaults).</summary>
-		private static int[] LeaguePhases()
+		/// <summary>
+		/// The league's season at a time (milliseconds) as the client reckons it from the same tables, its times in AT_
+		/// order (milliseconds): the BattleCycle row's start; the sign-up's start and end, of the BattleSignUp row the client picks
+		/// (the first whose duels are not over, else the last: LeagueMatchBean.ReadSignTime); its duels' end (its battle
+		/// times' last end), where the race course begins (the client reckons its end, its group's days after:
+		/// ExlField_RaceCourse.GetRaceCourseEndTime); the BattleCycle row's end (the shipped row's at the race course's end) and
+		/// its show's end (the RaceCourse row's show days after it). Null without the season's rows.
+		/// </summary>
+		private static long[] LeagueSchedule(long now)
 		{
-			if (LeaguePhaseSeconds != null)
+			ExlRow cycle = ExlDataMgr.BattleCycle.GetRowById(LEAGUE_SEASON);
+			List<LeagueMatchTimeBean> signUps = ExlField_BattleSignUp.GetTimes(LEAGUE_SEASON);
+			if (cycle == null || signUps.Count == 0)
 			{
-				return LeaguePhaseSeconds;
+				return null;
 			}
-			// the client's own reckoning of the race course's end and of the ranking's show, in milliseconds
-			int race = (int)(ExlField_RaceCourse.GetRaceCourseEndTime(LEAGUE_SEASON, RACE_GROUP, 0) / 1000);
-			int show = (int)(ExlField_RaceCourse.GetPaiWeiShowTime(LEAGUE_SEASON) / 1000);
-			return new int[] { SIGN_UP_SECONDS, DUEL_SECONDS, race, show };
-		}
-
-		/// <summary>Where the league's cycle stands at a time: its phase, the season (0 the first) and the season's start.</summary>
-		private int LeaguePhase(DateTime now, out int season, out DateTime seasonStart)
-		{
-			int[] lengths = LeaguePhases();
-			double cycle = 0;
-			Array.ForEach(lengths, l => cycle += l);
-			cycle = Math.Max(cycle, 1);
-			double since = Math.Max(0, (now - _World.LeagueStart).TotalSeconds);
-			season = (int)Math.Floor(since / cycle);
-			seasonStart = _World.LeagueStart.AddSeconds(season * cycle);
-			double into = since - season * cycle;
-			int phase = PHASE_SIGN_UP;
-			while (phase < PHASE_SEASON_END && into >= lengths[phase])
+			LeagueMatchTimeBean signUp = signUps.Find(s => !s.IsOver(now)) ?? signUps[signUps.Count - 1];
+			long end = cycle.GetRowField(ExlField_BattleCycle.BattleEndTime).ToString().ToTimeStamp();
+			return new long[]
 			{
-				into -= lengths[phase];
-				phase++;
-			}
-			return phase;
+				cycle.GetRowField(ExlField_BattleCycle.BattleStarTime).ToString().ToTimeStamp(), signUp.startTime, signUp.endTime,
+				ExlField_BattleTime.GetBattlesOverTime(signUp.BattleTimeIds), end, end + ExlField_RaceCourse.GetPaiWeiShowTime(LEAGUE_SEASON),
+			};
 		}
 
 		/// <summary>
-		/// The season at a phase as LeagueMatchBean.SetCurrentRow reads it: the BattleCycle row (preBattleCycleId), the
-		/// sign-up's times (the duel follows their end); in the race course its group, begun at signupEndTime; at the
-		/// season's end the next season's sign-up, still to come.
+		/// Where the league's season stands at a time (milliseconds), and its schedule (LeagueSchedule): the sign-up till
+		/// its end, the duel till the duels' end, the race course till the season's end, then the season's end till its
+		/// show's end.
 		/// </summary>
-		private S2CBattleTop Season(int season, int phase, DateTime seasonStart)
+		private static int LeaguePhase(long now, out long[] at)
 		{
-			int[] lengths = LeaguePhases();
-			int start = (int)new DateTimeOffset(seasonStart).ToUnixTimeSeconds();
-			int raceStart = start + lengths[PHASE_SIGN_UP] + lengths[PHASE_DUEL];
-			int next = raceStart + lengths[PHASE_RACE] + lengths[PHASE_SEASON_END];
-			S2CBattleTop top = new S2CBattleTop { id = season + 1, preBattleCycleId = LEAGUE_SEASON, startTime = start, endTime = next, showEndTime = next };
-			top.signupStartTime = start;
-			top.signupEndTime = start + lengths[PHASE_SIGN_UP];
+			at = LeagueSchedule(now);
+			if (at == null || now < at[AT_START] || now >= at[AT_SHOW_END])
+			{
+				return PHASE_NONE;
+			}
+			return now < at[AT_SIGN_UP_END] ? PHASE_SIGN_UP : now < at[AT_DUELS_END] ? PHASE_DUEL : now < at[AT_END] ? PHASE_RACE : PHASE_SEASON_END;
+		}
+
+		/// <summary>Whether the league's sign-up is open now (its phase, from the sign-up's start).</summary>
+		private static bool LeagueSigningUp()
+		{
+			long now = new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
+			long[] at;
+			return LeaguePhase(now, out at) == PHASE_SIGN_UP && now >= at[AT_SIGN_UP];
+		}
+
+		/// <summary>
+		/// The season at a phase as LeagueMatchBean.SetCurrentRow and GetNewState read it (in seconds): the BattleCycle
+		/// row (preBattleCycleId), the sign-up's start, and as signupEndTime the sign-up's end (SignUp, then SignUpOver);
+		/// in the race course its group and the duels' end, where it begins (RaceCourse); at the season's end the show's
+		/// end, which ends the ranking's show (EndShow), the race course's check finding none.
+		/// </summary>
+		private static S2CBattleTop Season(int phase, long[] at)
+		{
+			S2CBattleTop top = new S2CBattleTop { id = LEAGUE_SEASON, preBattleCycleId = LEAGUE_SEASON, startTime = (int)(at[AT_START] / 1000), endTime = (int)(at[AT_END] / 1000), showEndTime = (int)(at[AT_SHOW_END] / 1000) };
+			top.signupStartTime = (int)(at[AT_SIGN_UP] / 1000);
+			top.signupEndTime = (int)(at[AT_SIGN_UP_END] / 1000);
 			if (phase == PHASE_RACE)
 			{
 				top.group = RACE_GROUP;
-				top.signupEndTime = raceStart;
+				top.signupEndTime = (int)(at[AT_DUELS_END] / 1000);
 			}
 			else if (phase == PHASE_SEASON_END)
 			{
-				top.signupStartTime = next;
-				top.signupEndTime = next + lengths[PHASE_SIGN_UP];
+				top.signupEndTime = (int)(at[AT_SHOW_END] / 1000);
 			}
 			return top;
 		}
@@ -316,17 +320,18 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_JOIN_BERMUDA_WAR:
-						// in the duel's phase, a member of the alliance's roster for that time goes to its arena, at its corner (BattleConfig 9)
+						// while that battle time runs, a member of the alliance's roster for it goes to its arena, at its corner (BattleConfig 9)
 						int joined = Read<PBInt>(body).value;
-						int duelSeason;
-						DateTime duelSeasonStart;
-						if (LeaguePhase(UtcNow, out duelSeason, out duelSeasonStart) == PHASE_DUEL && role.zone == 0 && role.point != null && alliance != null && _LeagueSigned.ContainsKey(joined) && Roster(_World.LeagueMembers, alliance, joined).Contains(role.role_id))
+						ExlRow duel = ExlDataMgr.BattleTime.GetRowById(joined);
+						long joinedAt = new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
+						if (duel != null && duel.GetRowField(ExlField_BattleTime.StarTime).ToString().ToTimeStamp() <= joinedAt && joinedAt < ExlField_BattleTime.GetEndTimeById(joined) && role.zone == 0 && role.point != null && alliance != null && _LeagueSigned.ContainsKey(joined) && Roster(_World.LeagueMembers, alliance, joined).Contains(role.role_id))
 						{
 							ExlRow corner = ExlDataMgr.BattleConfig.GetRowById(CONFIG_ARENA);
 							_Home = role.point;
 							role.zone = ArenaZone(joined);
 							role.point = new PBPoint { x = int.Parse(corner.GetRowField(ExlField_BattleConfig.Arg1).ToString()), y = int.Parse(corner.GetRowField(ExlField_BattleConfig.Arg3).ToString()) };
 							_World.Reminded.Remove(role.role_id);
+							_WarEndTold = false;
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CJoinUniverseWar, new S2CWorldPoint { zone = role.zone, point = role.point }));
 						}
 						break;

@@ -934,10 +934,10 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleGetBattleTimes, times));
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_SIGNUP:
-						// an alliance signs up; it stands signed, its members not yet confirmed (state 1, as BattleSignup's SignCallBack adds it)
+						// an alliance signs up while the sign-up is open; it stands signed, its members not yet confirmed (state 1, as BattleSignup's SignCallBack adds it)
 						int timeId = Read<C2SBattleSignUp>(body).battleTimeId;
 						PBAlliance alliance = Alliance();
-						if (alliance != null && Array.IndexOf(LEAGUE_TIMES, timeId) >= 0 && !_LeagueSigned.ContainsKey(timeId) && _LeagueSigned.Count < LEAGUE_MAX_SIGNS)
+						if (alliance != null && LeagueSigningUp() && Array.IndexOf(LEAGUE_TIMES, timeId) >= 0 && !_LeagueSigned.ContainsKey(timeId) && _LeagueSigned.Count < LEAGUE_MAX_SIGNS)
 						{
 							_LeagueSigned[timeId] = new S2CBattleAlliance { allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag, alliancePower = alliance.power, memberCount = alliance.members_num, state = 1, battleZone = ArenaZone(timeId) };
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleSignup, new S2CBattleSignUp { battleTimeId = timeId }));

@@ -6,7 +6,8 @@
 // (AllianceBossRankUI); the small wonders' marks (WorldMinMiracleMarkPanel's rows); the league's confirm mark
 // (LeagueMatchMgr.GetNeedRedPoint), the league's cycle from the sign-up to the duel (its screen, LeagueMatchPanel's
 // BattleDuelWaitPanel) and the race course, the race course's win ranking (StormAllRankDetail), the duel's arena
-// joined and its end's settlement (LeagueSettlementPanel);
+// joined by the duel screen's fight button and its end's settlement (LeagueSettlementPanel), the season's end's
+// ranking screen (RankingPromotionPanel), on the stand-in's clock moved to the league tables' dates;
 // the cross-server war's ranking (CrossServerDetail). The world's windows and the fleet are WorldWarTests'
 // (WithWorldWindows, MainScene, Fleet, PumpMarch).
 using System;
@@ -226,11 +227,56 @@ public class LeagueBossTests : WorldSession
 		Assert.True(Pump(() => !Game.LeagueMatchMgr.GetConfirmedState()));
 	}
 
+	/// <summary>A time of a league table's row (its column's "yyyy-MM-dd HH:mm:ss", UTC), some minutes after.</summary>
+	private static DateTime At(ExlData table, int id, int column, int minutes)
+	{
+		return DateTime.SpecifyKind(DateTime.Parse(table.GetRowById(id).GetRowField(column).ToString(), System.Globalization.CultureInfo.InvariantCulture), DateTimeKind.Utc).AddMinutes(minutes);
+	}
+
 	/// <summary>
-	/// The league's cycle on the stand-in's clock, its phases shortened (LeaguePhaseSeconds), the alliance signed up:
-	/// the sign-up ends and the duel follows, the phase pushed (S2CBattleTop) making LeagueMatchMgr's phase
-	/// SignUpOver; the league screen (LeagueMatchPanel, opened as the world opens it) shows the duel's screen
-	/// (BattleDuelWaitPanel) on the alliance's duel. Then the race course begins (LeagueMatchState.RaceCourse).
+	/// The stand-in's clock moved to a time (Replies.ClockOffset), the league's phase there pushed first (S2CBattleTop)
+	/// when it changes; then the client's clock asked for again (it moves by frames only), which the league screen's
+	/// own reckoning reads as it opens.
+	/// </summary>
+	private static void MoveClockTo(DateTime time, bool newPhase)
+	{
+		S2CBattleTop pushed = null;
+		Game.OnS2CBattleTop told = top => pushed = top;
+		Singleton<Game>.Instance.S2CBattleTopEvent += told;
+		try
+		{
+			Replies.ClockOffset = time - DateTime.UtcNow;
+			Assert.True(!newPhase || Pump(() => pushed != null));
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CBattleTopEvent -= told;
+		}
+		Singleton<Game>.Instance.GetServerTimes();
+		Assert.True(Pump(() => Math.Abs(Game.GetServerTimeSeconds() - new DateTimeOffset(time).ToUnixTimeMilliseconds()) < 60000));
+	}
+
+	/// <summary>The sides (DuelAllianceInfo) of a duel's block (DuelFieldInfo) of a prefab with their labels, as the prefab holds them.</summary>
+	private static void FillSides<T>(string prefab, Func<T, DuelFieldInfo> duel) where T : Component
+	{
+		DuelFieldInfo sides = duel(((GameObject)GameAssetCache.CachePrefabs[prefab]).GetComponent<T>());
+		Array.ForEach(sides.GetComponentsInChildren<DuelAllianceInfo>(true), side => StandInScene.FillReferences(side, 1));
+	}
+
+	/// <summary>The league screen (LeagueMatchPanel) opened as the world opens it.</summary>
+	private static LeagueMatchPanel LeagueScreen()
+	{
+		GameObject screen = StandInScene.CreateRoot("LeagueMatchPanel", 1, typeof(LeagueMatchPanel));
+		screen.SetActive(true);
+		screen.GetComponent<LeagueMatchPanel>().Init();
+		return screen.GetComponent<LeagueMatchPanel>();
+	}
+
+	/// <summary>
+	/// The league's season on the stand-in's clock moved to the tables' dates, the alliance signed up: on the first
+	/// duel's day the sign-up is over, the phase pushed (S2CBattleTop) making LeagueMatchMgr's phase SignUpOver; the
+	/// league screen shows the duel's screen (BattleDuelWaitPanel) on the alliance's duel. The duels over, the race
+	/// course begins (LeagueMatchState.RaceCourse), as the screen opened again reckons.
 	/// </summary>
 	[Fact]
 	public void TheLeaguesCycleGoesFromTheSignUpToTheDuelAndTheRaceCourse()
@@ -240,36 +286,36 @@ public class LeagueBossTests : WorldSession
 		Assert.Equal(LeagueMatchState.SignUp, Game.LeagueMatchMgr.GetBean().GetState());
 		WorldWarTests.WithWorldWindows(() =>
 		{
-			GameObject screen = null;
+			FillSides<BattleDuelWaitPanel>("Prefabs/LeagueMatch/BattleDuelWaitPanel", d => d.DuelMutualInfo);
+			LeagueMatchPanel screen = null;
 			try
 			{
-				// the client's clock stands at its last sync (no frame time in a test): the sign-up, then the duel, last no time
-				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 600, 600, 600 };
-				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.SignUpOver));
-				screen = StandInScene.CreateRoot("LeagueMatchPanel", 1, typeof(LeagueMatchPanel));
-				screen.SetActive(true);
-				screen.GetComponent<LeagueMatchPanel>().Init();
+				MoveClockTo(At(ExlDataMgr.BattleTime, WorldWarHandlers.LEAGUE_TIMES[0], ExlField_BattleTime.StarTime, -60), true);
+				screen = LeagueScreen();
 				BattleDuelWaitPanel duel = null;
 				Assert.True(Frames(() => (duel = screen.GetComponentInChildren<BattleDuelWaitPanel>()) != null && duel.DuelMutualScroll.gameObject.activeSelf));
+				Assert.Equal(LeagueMatchState.SignUpOver, Game.LeagueMatchMgr.GetBean().GetState());
 				Assert.Equal(WorldWarHandlers.LEAGUE_TIMES[0], Game.LeagueMatchMgr.GetCurrentDuelBean().GetBattleTimeId());
 
-				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 0, 600, 600 };
-				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.RaceCourse));
+				MoveClockTo(At(ExlDataMgr.BattleTime, WorldWarHandlers.LEAGUE_TIMES[WorldWarHandlers.LEAGUE_TIMES.Length - 1], ExlField_BattleTime.EndTime, 60), true);
+				screen.Init();
+				Assert.Equal(LeagueMatchState.RaceCourse, Game.LeagueMatchMgr.GetBean().GetState());
 			}
 			finally
 			{
-				WorldWarHandlers.LeaguePhaseSeconds = null;
-				UnityEngine.Object.DestroyImmediate(screen);
+				Replies.ClockOffset = TimeSpan.Zero;
+				UnityEngine.Object.DestroyImmediate(screen == null ? null : screen.gameObject);
 			}
 		}, "Prefabs/LeagueMatch/BattleDuelWaitPanel", new[] { typeof(BattleDuelWaitPanel) });
 	}
 
 	/// <summary>
-	/// A member on the roster of its alliance's duel (the fight management's OK, C2SBattleSetMembers) joins the duel's
-	/// arena once the sign-up is over (the duel screen's fight button, C2SBattleJoinBermudaWar): the city goes to the
-	/// arena's zone and corner, and LeagueMatchMgr counts the role in the arena (GetJoinState, the top bar's). The duel's
-	/// phase over, its end comes to the arena (S2CBattleBermudaWarInfo, finished): the settlement window
-	/// (LeagueSettlementPanel) opens on the duel, the role's alliance its blue side; leaving brings the city home.
+	/// A member on the roster of its alliance's duel (the fight management's OK, C2SBattleSetMembers), the stand-in's
+	/// clock in the duel's battle time, joins its arena by the duel screen's fight button (BattleDuelWaitPanel.FightClick,
+	/// the button shown while the duel runs): the city goes to the arena's zone and corner, and LeagueMatchMgr counts
+	/// the role in the arena (GetJoinState, the top bar's). The battle time over, its end comes to the arena
+	/// (S2CBattleBermudaWarInfo, finished): the settlement window (LeagueSettlementPanel) opens on the duel, the role's
+	/// alliance its blue side; leaving brings the city home.
 	/// </summary>
 	[Fact]
 	public void ARosteredMemberJoinsTheDuelsArenaTillItsEnd()
@@ -283,37 +329,74 @@ public class LeagueBossTests : WorldSession
 			GameObject scene = WorldWarTests.MainScene();
 			Game.QuestMgr.Clear();
 			Game.QuestMgr.InitEmpireQuestList();
-			// the settlement's sides with their labels, as its prefab holds them
-			DuelFieldInfo sides = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/LeagueMatch/LeagueSettlementPanel"]).GetComponent<LeagueSettlementPanel>().DuelFieldInfo;
-			Array.ForEach(sides.GetComponentsInChildren<DuelAllianceInfo>(true), side => StandInScene.FillReferences(side, 1));
+			FillSides<BattleDuelWaitPanel>("Prefabs/LeagueMatch/BattleDuelWaitPanel", d => d.DuelMutualInfo);
+			FillSides<LeagueSettlementPanel>("Prefabs/LeagueMatch/LeagueSettlementPanel", s => s.DuelFieldInfo);
+			LeagueMatchPanel screen = null;
 			try
 			{
-				// the sign-up over at once (the client's clock stands at its last sync in a test)
-				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 600, 600, 600 };
-				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.SignUpOver));
-				Assert.True(GameSendMsg.C2SBattleJoinBermudaWar(WorldWarHandlers.LEAGUE_TIMES[0]));
+				MoveClockTo(At(ExlDataMgr.BattleTime, WorldWarHandlers.LEAGUE_TIMES[0], ExlField_BattleTime.StarTime, 30), true);
+				screen = LeagueScreen();
+				BattleDuelWaitPanel duel = null;
+				Assert.True(Frames(() => (duel = screen.GetComponentInChildren<BattleDuelWaitPanel>()) != null && duel.FightBtn.activeSelf));
+				duel.FightClick();
 				Assert.True(Pump(() => Game.LeagueMatchMgr.GetJoinState()));
 				Assert.Equal(WorldWarHandlers.ArenaZone(WorldWarHandlers.LEAGUE_TIMES[0]), Game.LeagueMatchMgr.GetServerId());
 				Assert.Equal(int.Parse(ExlDataMgr.BattleConfig.GetRowById(WorldWarHandlers.CONFIG_ARENA).GetRowField(ExlField_BattleConfig.Arg1).ToString()), Me().point.x);
 
-				// the join asks for the battle times again, which bring the duel's sides
-				Assert.True(Pump(() => Game.LeagueMatchMgr.GetCurrentDuelBean() != null));
-				WorldWarHandlers.LeaguePhaseSeconds = new[] { 0, 0, 600, 600 };
+				MoveClockTo(At(ExlDataMgr.BattleTime, WorldWarHandlers.LEAGUE_TIMES[0], ExlField_BattleTime.EndTime, 30), false);
 				LeagueSettlementPanel settlement = null;
 				Assert.True(Pump(() => (settlement = WorldUIMain.Instance.GetComponentInChildren<LeagueSettlementPanel>()) != null));
 				Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Game.LeagueMatchMgr.GetCurrentDuelBean().GetBlueBABean().GetAllianceId());
 				Assert.StartsWith("(LF)League Fleet", settlement.DuelFieldInfo.blueAllianceInfo.NameLabel.text);
-				Assert.True(Pump(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.RaceCourse));
 			}
 			finally
 			{
-				WorldWarHandlers.LeaguePhaseSeconds = null;
+				Replies.ClockOffset = TimeSpan.Zero;
+				UnityEngine.Object.DestroyImmediate(screen == null ? null : screen.gameObject);
 			}
 			Assert.True(GameSendMsg.C2SBattleLeaveBermudaWar());
 			Assert.True(Pump(() => !Game.LeagueMatchMgr.GetJoinState()));
 			Assert.Equal(home.x, Me().point.x);
 			UnityEngine.Object.DestroyImmediate(scene);
-		}, "Prefabs/LeagueMatch/LeagueSettlementPanel", new[] { typeof(LeagueSettlementPanel) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		}, "Prefabs/LeagueMatch/BattleDuelWaitPanel", new[] { typeof(BattleDuelWaitPanel) }, "Prefabs/LeagueMatch/LeagueSettlementPanel", new[] { typeof(LeagueSettlementPanel) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>
+	/// The season over (the BattleCycle row's end), the league screen (LeagueMatchPanel) finds the ranking's show
+	/// (EndShow) and gives way to the ranking screen (RankingPromotionPanel), which lists the alliance signed up.
+	/// </summary>
+	[Fact]
+	public void TheSeasonsEndOpensTheRankingScreen()
+	{
+		SignUp();
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSignUpTimeComBean().Count == 1));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			// the top bar whose pirate button the opening window hides its finger on (and the main quests it reads), the bottom bar's quest view it sets
+			GameObject scene = WorldWarTests.MainScene();
+			StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 1);
+			Game.QuestMgr.Clear();
+			Game.QuestMgr.InitEmpireQuestList();
+			LeagueMatchPanel screen = null;
+			try
+			{
+				MoveClockTo(At(ExlDataMgr.BattleCycle, WorldWarHandlers.LEAGUE_SEASON, ExlField_BattleCycle.BattleEndTime, 60), true);
+				screen = LeagueScreen();
+				RankingPromotionPanel ranking = null;
+				Assert.True(Frames(() => (ranking = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<RankingPromotionPanel>()) != null));
+				Assert.Equal(LeagueMatchState.EndShow, Game.LeagueMatchMgr.GetBean().GetState());
+				CrossScoreItem first = ranking.ScoreParent.GetComponentsInChildren<CrossScoreItem>(true)[0];
+				Assert.True(Pump(() => first.Dec2.text.StartsWith("(LF)League Fleet")));
+			}
+			finally
+			{
+				Replies.ClockOffset = TimeSpan.Zero;
+				UnityEngine.Object.DestroyImmediate(screen == null ? null : screen.gameObject);
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/CrossServer/CrossScoreItem", new[] { typeof(CrossScoreItem) }, "Prefabs/LeagueMatch/RankingPromotionPanel", new[] { typeof(RankingPromotionPanel) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
