@@ -957,7 +957,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_CANCLE_SIGNUP:
 						int cancelled = Read<C2SBattleCancleSignUp>(body).battleTimeId;
-						if (_LeagueSigned.Remove(cancelled))
+						if (LeagueSigningUp() && _LeagueSigned.Remove(cancelled))
 						{
 							_LeagueConfirmed.Remove(cancelled);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleCancleSignup, new S2CBattleCancleSignUp { battleTimeId = cancelled }));
