@@ -840,7 +840,8 @@ namespace GameServer
 							S2CAllianceBossInfo boss = new S2CAllianceBossInfo { allianceId = bossOf.id, bossId = bossAsked.bossId };
 							S2CAllianceBossInfos known = Bosses(bossOf);
 							boss.infos.AddRange(known.allInfos.FindAll(b => b.bossId == bossAsked.bossId));
-							if (known.bossBattle != null && known.bossBattle.bossId == bossAsked.bossId)
+							// the boss screen asks with its boss, the map's boss land (AllianceBossInfoUI.InitialNormalWorld) with its part
+							if (known.bossBattle != null && (known.bossBattle.bossId == bossAsked.bossId || known.bossBattle.partId == bossAsked.bossId))
 							{
 								boss.bossBattle = known.bossBattle;
 							}
@@ -848,13 +849,13 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_BOSS_HURT_RANK:
-						// the hurts of the alliance's boss battle: none is dealt here until its fleets attack it on the map
+						// the hurts of the alliance's boss battle: those its fleets dealt on the map (the world part's)
 						C2SAllianceBossHurtRank hurtAsked = Read<C2SAllianceBossHurtRank>(body);
 						PBAlliance hurtOf = _Alliances.Find(a => a.id == hurtAsked.allianceId);
 						PBAllianceBossBattle battle = hurtOf == null ? null : Bosses(hurtOf).bossBattle;
 						if (battle != null && battle.battleId == hurtAsked.battleId)
 						{
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossHurtRank, new S2CAllianceBossHurtRank { allianceId = hurtOf.id, battleId = battle.battleId, bossId = battle.bossId, partId = battle.partId }));
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossHurtRank, WorldWarHandlers.AllianceBossHurts(World, battle)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_SCIENCE_RANK:
@@ -877,6 +878,7 @@ namespace GameServer
 			{
 				WorldWarHandlers.Expel(World, expelled);
 			}
+			WorldWarHandlers.AllianceBossSummoned(World, replies);
 			return replies;
 		}
 

@@ -3,12 +3,18 @@
 // BossHP row's), whose attack marches fight them with the world part's Fight and take their hit points, the
 // damage kept per role and alliance, the boss's window (its place, hit points and the role's rank), its
 // damage ranking and the bosses fallen (their killers), the BOSSReward row's kill reward by mail when one
-// falls; the alliance boss (the social part's summoned battle): an attack on its part fights it and takes
-// its hit points, the part passed when they are gone (the next part, PrePartID, opens), its kill time kept
-// for the kill-time ranking (the alliance's or the server's, paged by GameConfig 226); the small wonders of
+// falls, the role's attack limit (GameConfig 1628: Arg2 attacks in Arg1 seconds from the first, told at entry
+// and after each attack, one more refused with the client's code); the alliance boss (the social part's
+// summoned battle): its land (type 105) on the map from its summon (AllianceBossSummoned), its part's first
+// monster out at once, an attack on its part fights it and takes its hit points, each role's hurt kept for the
+// battle's hurt ranking (AllianceBossHurts), the part passed and its land gone when they are gone (the next
+// part, PrePartID, opens), its kill time kept for the kill-time ranking (the alliance's or the server's, paged
+// by GameConfig 226); the small wonders of
 // the MinWonder rows on the map (land type 101), held by the alliance whose march wins there, its points
 // (the damage dealt there) and their reward row (MinWonderPointReward), the alliance's attack marks.
 // Boss(request id, body, role) gives the replies; BossesEntered(role) what the entry sends.
+// The wonder's live view of the marches at it (S2CWonderMarchs, asked by C2S_GET_WONDER_MARCHES) is not served:
+// its only asker, WorldLandWonderUI's view-army button, sits in a window nothing opens (WorldUIMain.WorldLandWonderInfo).
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -32,6 +38,10 @@ namespace GameServer
 		public const int CONFIG_BOSS_RANK = 226;
 		/// <summary>The kill-time ranking of the own alliance, of the server (AllianceBossRankUI's opt).</summary>
 		public const int RANK_ALLIANCE = 0, RANK_SERVER = 1;
+		/// <summary>The GameConfig row of the world boss's attack limit (ConfigID.World_Boss_Attack): Arg1 its seconds, Arg2 the attacks in them.</summary>
+		public const int CONFIG_BOSS_LIMIT = 1628;
+		/// <summary>The client's refusal of a world boss attack beyond the limit (DockFormationlist shows it).</summary>
+		public const int BOSS_LIMIT_REACHED = -127167;
 
 		public static readonly int[] BossRequests =
 		{
@@ -59,7 +69,12 @@ namespace GameServer
 			public readonly Dictionary<int, Dictionary<long, int>> MinWonderPoints = new Dictionary<int, Dictionary<long, int>>();
 			/// <summary>Each alliance's small-wonder marks (the one to gather at, the one attacked).</summary>
 			public readonly Dictionary<long, S2CAllianceMinWonderState> MinWonderMarks = new Dictionary<long, S2CAllianceMinWonderState>();
+			/// <summary>The hurts dealt to the alliance bosses: by battle, by role (its own lock, as the social part reads them under its own).</summary>
+			public readonly Dictionary<int, Dictionary<long, PBAllianceBossHurtRanker>> BossHurts = new Dictionary<int, Dictionary<long, PBAllianceBossHurtRanker>>();
 		}
+
+		/// <summary>The role's world boss attacks in the limit's time (none begun: 0s).</summary>
+		private readonly S2CWorldBossLimit _BossLimit = new S2CWorldBossLimit();
 
 		/// <summary>The alliance's bosses and its battle (the social part's), which the attacks on its part hurt.</summary>
 		public Func<PBAlliance, S2CAllianceBossInfos> AllianceBosses;
@@ -109,8 +124,19 @@ namespace GameServer
 				S2CMinWonderInfos wonders = new S2CMinWonderInfos();
 				wonders.minWonders.AddRange(_World.MinWonders.Values);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CMinMiracleList, wonders));
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldBossLimit, BossLimit()));
 			}
 			return replies;
+		}
+
+		/// <summary>The role's world boss attack limit now: its time and attacks, cleared once its time is over.</summary>
+		private S2CWorldBossLimit BossLimit()
+		{
+			if (_BossLimit.cdEnd <= Now())
+			{
+				_BossLimit.cdStart = _BossLimit.cdEnd = _BossLimit.atkCount = 0;
+			}
+			return _BossLimit;
 		}
 
 		public List<KeyValuePair<int, object>> Boss(int request, byte[] body, PBRoleInfo role)
@@ -282,9 +308,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// An attack on a world boss (the march's pirateId its id) takes hit points; the damage is kept for the role (and
-		/// its alliance). The boss's change goes to every role; when it falls, the killer is kept and the BOSSReward row's
-		/// kill reward comes by mail.
+		/// An attack on a world boss (the march's pirateId its id) takes hit points, counted in the role's attack limit (one
+		/// beyond it refused, BOSS_LIMIT_REACHED); the damage is kept for the role (and its alliance). The boss's change goes
+		/// to every role; when it falls, the killer is kept and the BOSSReward row's kill reward comes by mail.
 		/// </summary>
 		private void FightWorldBoss(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
@@ -293,6 +319,20 @@ namespace GameServer
 			{
 				return;
 			}
+			// the limit's attacks all made in its time (begun with the first): refused
+			S2CWorldBossLimit limit = BossLimit();
+			if (limit.atkCount >= int.Parse(ExlField_GameConfig.GetArg2(CONFIG_BOSS_LIMIT)))
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BOSS_LIMIT_REACHED }));
+				return;
+			}
+			if (limit.cdStart == 0)
+			{
+				limit.cdStart = Now();
+				limit.cdEnd = limit.cdStart + int.Parse(ExlField_GameConfig.GetArg1(CONFIG_BOSS_LIMIT));
+			}
+			limit.atkCount++;
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldBossLimit, limit));
 			ExlRow row = ExlDataMgr.WorldBoss.GetRowById(boss.gdId);
 			int damage = FightFoe(march, role, ExlDataMgr.GetTranslation(row.GetRowField(ExlField_WorldBoss.BossName).ToString()), boss.max_hp - boss.lost_hp, replies);
 			boss.lost_hp += damage;
@@ -329,7 +369,8 @@ namespace GameServer
 
 		/// <summary>
 		/// An attack on the alliance's boss (its battle's part, the march's pirateId) takes the part's hit points
-		/// (AllianceBossPart's PartMonsterHP for each of its monsters). When they are gone the part is passed, which opens
+		/// (AllianceBossPart's PartMonsterHP for each of its monsters), the hurt kept for the role in the battle's hurts.
+		/// When they are gone the boss's land leaves the map and the part is passed, which opens
 		/// the part whose PrePartID it is, its week's kills counted and the time since the summon kept as the alliance's
 		/// kill time of the boss's grade, if its best. The battle's change is told to the members in the game.
 		/// </summary>
@@ -346,8 +387,24 @@ namespace GameServer
 			{
 				battle.totalHp = ExlField_AllianceBossPart.GetPartMonsterSumHP(battle.partId);
 			}
-			battle.lostHp += FightFoe(march, role, ExlField_AllianceBossPart.GetPartName(battle.partId), battle.totalHp - battle.lostHp, replies);
+			int hurt = FightFoe(march, role, ExlField_AllianceBossPart.GetPartName(battle.partId), battle.totalHp - battle.lostHp, replies);
+			battle.lostHp += hurt;
 			battle.state = AllianceBossLiveState.STATE_LIVE;
+			lock (_World.BossHurts)
+			{
+				Dictionary<long, PBAllianceBossHurtRanker> hurts;
+				if (!_World.BossHurts.TryGetValue(battle.battleId, out hurts))
+				{
+					hurts = _World.BossHurts[battle.battleId] = new Dictionary<long, PBAllianceBossHurtRanker>();
+				}
+				PBAllianceBossHurtRanker dealt;
+				if (!hurts.TryGetValue(role.role_id, out dealt))
+				{
+					dealt = hurts[role.role_id] = new PBAllianceBossHurtRanker { allianceId = alliance.id, roleId = role.role_id, roleName = role.city_name, allianceName = alliance.name, allianceTag = alliance.tag, allianceSymbol = alliance.symbol };
+				}
+				dealt.totalHurt += hurt;
+				dealt.lastTime = Now();
+			}
 			if (battle.lostHp >= battle.totalHp)
 			{
 				battle.state = AllianceBossLiveState.STATE_KILLED;
@@ -371,12 +428,87 @@ namespace GameServer
 				{
 					kills[alliance.id] = new PBRanker { allianceId = alliance.id, aliance_tag = alliance.tag, aliance_name = alliance.name, aliance_icon = alliance.symbol, value = seconds };
 				}
-				// the boss is gone: the alliance may summon again
+				// the boss is gone, off the map: the alliance may summon again
 				bosses.bossBattle = null;
+				RemoveBossLand(_World, battle.allianceId);
 			}
 			S2CAllianceBossBattle told = new S2CAllianceBossBattle { bossBattle = bosses.bossBattle ?? new PBAllianceBossBattle() };
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, told));
 			TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CAllianceBossBattle, told);
+		}
+
+		/// <summary>
+		/// The social part's summon (its S2CAllianceBossSummon among the replies, asked outside its lock) puts the boss on the
+		/// map: its part's first monster (AllianceBossMonster) out at once, the battle live; the alliance's boss land (type 105
+		/// at the summon's point, its part and monster) told to every role on the map, an old one of the alliance taken off.
+		/// </summary>
+		public static void AllianceBossSummoned(Shared world, List<KeyValuePair<int, object>> replies)
+		{
+			KeyValuePair<int, object> summoned = replies.Find(r => r.Key == S2C_ActionEnumEnum.S2CAllianceBossSummon);
+			PBAllianceBossBattle battle = summoned.Value == null ? null : ((S2CAllianceBossSummon)summoned.Value).bossBattle;
+			if (world == null || battle == null || battle.point == null)
+			{
+				return;
+			}
+			lock (world)
+			{
+				List<ExlRow> monsters = ExlField_AllianceBossMonster.GetDatasForPartId(battle.partId);
+				battle.monsterId = monsters.Count == 0 ? 0 : monsters[0].GetRowFieldInt(ExlField_AllianceBossMonster.BossMonsterID);
+				battle.monsterHatchTime = battle.monsterBirthTime = battle.startTime;
+				battle.monsterOverTime = battle.endTime;
+				battle.state = AllianceBossLiveState.STATE_LIVE;
+				RemoveBossLand(world, battle.allianceId);
+				long at = Key(battle.point.x, battle.point.y);
+				if (world.Lands.ContainsKey(at))
+				{
+					return;
+				}
+				PBRss land = world.Lands[at] = new PBRss { point = battle.point, type = TYPE_ALLIANCE_BOSS, allianceId = battle.allianceId, wonderId = battle.partId, skinId = battle.monsterId, level = 1 };
+				TellAll(world, S2C_ActionEnumEnum.S2CWorldLandUpdate, land);
+			}
+		}
+
+		/// <summary>The alliance's boss land taken off the map, told to every role on it.</summary>
+		private static void RemoveBossLand(Shared world, long allianceId)
+		{
+			foreach (PBRss land in new List<PBRss>(world.Lands.Values))
+			{
+				if (land.type == TYPE_ALLIANCE_BOSS && land.allianceId == allianceId)
+				{
+					world.Lands.Remove(Key(land.point.x, land.point.y));
+					TellAll(world, S2C_ActionEnumEnum.S2CWorldLandRemove, land.point);
+				}
+			}
+		}
+
+		/// <summary>Tells every role whose city stands on the map (those in the game) a change.</summary>
+		private static void TellAll(Shared world, int id, object message)
+		{
+			foreach (PBRss land in new List<PBRss>(world.Lands.Values))
+			{
+				if (land.type == TYPE_CITY)
+				{
+					Push(land.roleId, id, message);
+				}
+			}
+		}
+
+		/// <summary>The hurt ranking of an alliance's boss battle (the social part asks it under its own lock): the hurts its roles dealt.</summary>
+		public static S2CAllianceBossHurtRank AllianceBossHurts(Shared world, PBAllianceBossBattle battle)
+		{
+			S2CAllianceBossHurtRank rank = new S2CAllianceBossHurtRank { allianceId = battle.allianceId, battleId = battle.battleId, bossId = battle.bossId, partId = battle.partId };
+			Dictionary<long, PBAllianceBossHurtRanker> hurts;
+			if (world != null)
+			{
+				lock (world.BossHurts)
+				{
+					if (world.BossHurts.TryGetValue(battle.battleId, out hurts))
+					{
+						rank.hurtRankers.AddRange(hurts.Values);
+					}
+				}
+			}
+			return rank;
 		}
 
 		/// <summary>Tells the other members of the alliance whose cities stand on the map (those in the game) a change.</summary>

@@ -2,7 +2,8 @@
 // game's own request senders and reply handlers, against the game server stand-in's world part
 // (stubs/GameServer/WorldWarHandlers.Bosses and .League): the world boss and the small wonder, listed at entry and
 // fought by marches sent from the formation screen (WorldArmSendFormationUI), the fallen boss in its history
-// (WorldBossHistroyUI); the alliance boss's part fought and passed, its kill time on the kill-time ranking
+// (WorldBossHistroyUI) and the role's attack limit; the alliance boss on the map (its land), its window (AllianceBossInfoUI)
+// attacking it and ranking the hurts dealt to it, its part fought and passed, its kill time on the kill-time ranking
 // (AllianceBossRankUI); the small wonders' marks (WorldMinMiracleMarkPanel's rows); the league's confirm mark
 // (LeagueMatchMgr.GetNeedRedPoint), the league's cycle from the sign-up to the duel (its screen, LeagueMatchPanel's
 // BattleDuelWaitPanel) and the race course, the race course's win ranking (StormAllRankDetail), the duel's arena
@@ -60,9 +61,10 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
-	/// The world boss of the WorldBoss row comes with the entry (AllWorldBoss); an attack from the formation screen on
-	/// its land fights it and, its BossHP hit points gone, it falls to the role (UpdateWorldBoss), whose kill reward
-	/// (BOSSReward's Kill_ID) comes into the bag; the boss window's history (WorldBossHistroyUI) lists it with its killer.
+	/// The world boss of the WorldBoss row comes with the entry (AllWorldBoss), and the role's attack limit (S2CWorldBossLimit:
+	/// GameConfig 1628's attacks, none made); an attack from the formation screen on its land fights it, one attack of the
+	/// limit made (its time running), and, its BossHP hit points gone, it falls to the role (UpdateWorldBoss), whose kill
+	/// reward (BOSSReward's Kill_ID) comes into the bag; the boss window's history (WorldBossHistroyUI) lists it with its killer.
 	/// </summary>
 	[Fact]
 	public void AnAttackFellsTheWorldBossAndItsHistoryNamesTheKiller()
@@ -71,6 +73,8 @@ public class LeagueBossTests : WorldSession
 		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
 		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
 		Assert.Equal((int)BossState.Start, boss.state);
+		int limit = int.Parse(ExlField_GameConfig.GetArg2(WorldWarHandlers.CONFIG_BOSS_LIMIT));
+		Assert.True(Pump(() => Game.WorldBossMgr.GetWorldBossLeftCount() == limit));
 		int owned = Game.ItemsMgr.ItemOwnCount(1001);
 		WorldWarTests.Fleet();
 		MarchOn(new PBRss { type = WorldWarHandlers.TYPE_WORLD_BOSS, wonderId = boss.worldBossId, point = new PBPoint { x = WorldWarHandlers.WORLD_BOSS_X, y = WorldWarHandlers.WORLD_BOSS_Y } });
@@ -78,6 +82,8 @@ public class LeagueBossTests : WorldSession
 		Assert.Equal((int)BossState.Dead, boss.state);
 		Assert.Equal(Me().role_id, boss.killerId);
 		Assert.Equal(owned + 2, Game.ItemsMgr.ItemOwnCount(1001));
+		Assert.Equal(limit - 1, Game.WorldBossMgr.GetWorldBossLeftCount());
+		Assert.True(Game.WorldBossMgr.GetWorldBossCDRefreshTime() > 0);
 
 		WorldWarTests.WithWorldWindows(() =>
 		{
@@ -94,10 +100,12 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
-	/// The alliance's boss summoned to the part 11, an attack from the formation screen on it (the land type 105 that
-	/// AllianceBossMgr.AttackAllianceBoss makes) takes its hit points and passes the part: the alliance's bosses
-	/// (the boss screen's ask) hold it passed, which opens part 12 (its PrePartID); the kill-time ranking window
-	/// (AllianceBossRankUI, its first grade's tab) ranks the alliance first with the time since the summon.
+	/// The alliance's boss summoned to the part 11 stands on the map at the summon's point (its land, type 105, loaded with
+	/// the area); its window (AllianceBossInfoUI, as the land's popup opens it, WorldResInfo.ShowAllianceBoss) shows it
+	/// fighting, and its attack button opens the formation screen, whose march takes its hit points and passes the part:
+	/// its land leaves the map, the alliance's bosses (the boss screen's ask) hold it passed, which opens part 12 (its
+	/// PrePartID); the kill-time ranking window (AllianceBossRankUI, its first grade's tab) ranks the alliance first with
+	/// the time since the summon.
 	/// </summary>
 	[Fact]
 	public void AnAttackPassesTheAllianceBossPartAndRanksItsKillTime()
@@ -108,7 +116,26 @@ public class LeagueBossTests : WorldSession
 		Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss()));
 		Assert.Equal(AllianceBossState.Lock, Game.AlliancesBossMgr.GetBossPartState(12));
 		WorldWarTests.Fleet();
-		MarchOn(new PBRss { type = WorldWarHandlers.TYPE_ALLIANCE_BOSS, wonderId = 11, allianceId = Game.AlliancesMgr.AllianceInfo.id, point = at });
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y) != null && WorldWarTests.Land(at.x, at.y).res != null));
+			PBRss land = WorldWarTests.Land(at.x, at.y).res;
+			Assert.Equal(WorldWarHandlers.TYPE_ALLIANCE_BOSS, land.type);
+			Game.AlliancesBossMgr.SelectWorldMonster(land);
+			AllianceBossInfoUI window = WorldUIMain.Instance.GetComponentInChildren<AllianceBossInfoUI>();
+			Assert.True(Pump(() => window.ObjNodeNormal.LabLevel.text != string.Empty));
+			// the top bar's pirate button, whose finger the window's close hides
+			StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+			window.ObjNodeNormal.OnClickBtnAttack();
+			WorldArmSendFormationUI send = WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>();
+			send.SetFormationID(1);
+			send.OnMarchGo();
+			Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
+			Assert.True(WorldWarTests.PumpMarch(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+			Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y).res == null));
+		}, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Alliance/AllianceBossInfoUI", new[] { typeof(AllianceBossInfoUI) },
+			"Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 		Assert.True(Pump(() => !Game.AlliancesBossMgr.IfOwnAllianceBoss()));
 		AllianceBossMgr.SendMsgBossInfos();
 		Assert.True(Pump(() => Game.AlliancesBossMgr.GetBossPartState(11) == AllianceBossState.Pass));
@@ -138,6 +165,37 @@ public class LeagueBossTests : WorldSession
 			UnityEngine.Object.DestroyImmediate(screen);
 			UnityEngine.Object.DestroyImmediate(tab);
 		}
+	}
+
+	/// <summary>
+	/// The alliance boss's window (AllianceBossInfoUI, as its land's popup opens it) asks for the hurts dealt to the
+	/// alliance's battle and ranks them: part 12 (open once part 11 is passed), attacked from the formation screen and
+	/// not felled, ranks the role alone, first, with the hit points the battle lost.
+	/// </summary>
+	[Fact]
+	public void TheAllianceBossWindowRanksTheHurtsDealtToIt()
+	{
+		CreateAlliance("Hurt Fleet", "HF");
+		WorldWarTests.Fleet();
+		PBPoint at = new PBPoint { x = Me().point.x + 1, y = Me().point.y + 1 };
+		for (int part = 11; part <= 12; part++)
+		{
+			Assert.True(GameSendMsg.C2SAllianceBossSummon(Game.AlliancesMgr.AllianceInfo.id, 1, part, at.x, at.y));
+			Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+			MarchOn(new PBRss { type = WorldWarHandlers.TYPE_ALLIANCE_BOSS, wonderId = part, allianceId = Game.AlliancesMgr.AllianceInfo.id, point = at });
+		}
+		PBAllianceBossBattle battle = Game.AlliancesBossMgr.BossBattleInfo;
+		Assert.Equal(12, battle.partId);
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			Game.AlliancesBossMgr.SelectWorldMonster(new PBRss { type = WorldWarHandlers.TYPE_ALLIANCE_BOSS, wonderId = 12, allianceId = battle.allianceId, point = at });
+			Assert.True(Pump(() => Game.AlliancesBossMgr.HasBattleRankInfo(battle.battleId)));
+			PBAllianceBossHurtRanker hurt = Assert.Single(Game.AlliancesBossMgr.BossHurtRanks);
+			Assert.Equal(Me().role_id, hurt.roleId);
+			Assert.Equal(1, hurt.RankIndex);
+			Assert.True(hurt.totalHurt > 0);
+			Assert.Equal(Game.AlliancesBossMgr.BossBattleInfo.lostHp, hurt.totalHurt);
+		}, "Prefabs/Alliance/AllianceBossInfoUI", new[] { typeof(AllianceBossInfoUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>

@@ -627,9 +627,8 @@ public class SocialTests : GameSession
 	/// <summary>
 	/// A member's summon marker (AllianceWorldTeleport, as AllianceBossMgr.SummonMonster puts it on
 	/// the map at his city for the boss's monster) summons the boss's part there (its OK button):
-	/// the alliance's battle; a second is refused while it is out. The boss's window
-	/// (AllianceBossInfoUI, as the map's boss land opens it) asks for the boss and, with it not
-	/// fighting yet, closes and asks for the hurt rank, which comes back empty.
+	/// the alliance's battle; a second is refused while it is out. (Its land on the map and its
+	/// window are LeagueBossTests'.)
 	/// </summary>
 	[Fact]
 	public void SummonedBossIsTheAlliancesBattle()
@@ -637,7 +636,7 @@ public class SocialTests : GameSession
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		JoinOldAlliance();
 		CityScreens();
-		AllianceWorldTeleport marker = Screen<AllianceWorldTeleport>(t => t.Down.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null), typeof(AllianceBossInfoUI));
+		AllianceWorldTeleport marker = Screen<AllianceWorldTeleport>(t => t.Down.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null));
 		marker.InitWorldteleport(new WorldUnit { x = role.point.x, y = role.point.y });
 		marker.SetBossInfo(BOSS_MONSTER);
 		marker.ClickTeleport();
@@ -647,13 +646,8 @@ public class SocialTests : GameSession
 		Assert.Equal(role.point.y, battle.point.y);
 
 		Assert.True(GameSendMsg.C2SAllianceBossSummon(SocialHandlers.OLD_ALLIANCE_ID, 1, 11, 200, 300));
-		Assert.False(Game.AlliancesBossMgr.HasBattleRankInfo(battle.battleId));
-		Game.AlliancesBossMgr.SelectWorldMonster(new PBRss { type = (int)MapObjType.TYPE_ALLIANCE_SUMMONBOSS_PART, allianceId = SocialHandlers.OLD_ALLIANCE_ID, wonderId = battle.bossId, point = battle.point });
-		Assert.NotNull(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<AllianceBossInfoUI>());
-		Assert.True(Frames(() => Game.AlliancesBossMgr.HasBattleRankInfo(battle.battleId)));
-		Assert.Empty(Game.AlliancesBossMgr.BossHurtRanks);
+		AnsweredSoFar();
 		Assert.Equal(battle.battleId, Game.AlliancesBossMgr.BossBattleInfo.battleId);
-		Assert.Null(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<AllianceBossInfoUI>());
 	}
 
 	/// <summary>The monster of the boss's part 11 (AllianceBossMonster), whose summon the marker sends.</summary>
@@ -924,7 +918,6 @@ public class SocialTests : GameSession
 			: row == typeof(ItemSingle) ? "Prefabs/Items/ItemSingle"
 			: row == typeof(AllianceTowerResOptList) ? "Prefabs/Alliance/AllianceTowerResOptList"
 			: row == typeof(AllianceTowerDoanteRankUI) ? "Prefabs/Alliance/AllianceTowerDoanteRankUI"
-			: row == typeof(AllianceBossInfoUI) ? "Prefabs/Alliance/AllianceBossInfoUI"
 			: row == typeof(UILabel) ? "Prefabs/Alliance/AllianceTowerTechRecordList"
 			: "Prefabs/" + row.Name;
 	}
