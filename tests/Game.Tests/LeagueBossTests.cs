@@ -120,11 +120,14 @@ public class LeagueBossTests : WorldSession
 		{
 			World.Instance.GotoMyPosition();
 			Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y) != null && WorldWarTests.Land(at.x, at.y).res != null));
-			PBRss land = WorldWarTests.Land(at.x, at.y).res;
-			Assert.Equal(WorldWarHandlers.TYPE_ALLIANCE_BOSS, land.type);
-			Game.AlliancesBossMgr.SelectWorldMonster(land);
+			Assert.Equal(WorldWarHandlers.TYPE_ALLIANCE_BOSS, WorldWarTests.Land(at.x, at.y).res.type);
+			// its tap: the land's popup, with the buttons its prefab holds
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+			World.Instance.OnClick(WorldWarTests.Land(at.x, at.y));
 			AllianceBossInfoUI window = WorldUIMain.Instance.GetComponentInChildren<AllianceBossInfoUI>();
-			Assert.True(Pump(() => window.ObjNodeNormal.LabLevel.text != string.Empty));
+			// shown fighting: the boss's level
+			Assert.True(Pump(() => !string.IsNullOrEmpty(window.ObjNodeNormal.LabLevel.text)));
 			// the top bar's pirate button, whose finger the window's close hides
 			StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
 			window.ObjNodeNormal.OnClickBtnAttack();
@@ -135,7 +138,8 @@ public class LeagueBossTests : WorldSession
 			Assert.True(WorldWarTests.PumpMarch(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
 			Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y).res == null));
 		}, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Alliance/AllianceBossInfoUI", new[] { typeof(AllianceBossInfoUI) },
-			"Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+			"Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) },
+			"Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) });
 		Assert.True(Pump(() => !Game.AlliancesBossMgr.IfOwnAllianceBoss()));
 		AllianceBossMgr.SendMsgBossInfos();
 		Assert.True(Pump(() => Game.AlliancesBossMgr.GetBossPartState(11) == AllianceBossState.Pass));
@@ -170,7 +174,7 @@ public class LeagueBossTests : WorldSession
 	/// <summary>
 	/// The alliance boss's window (AllianceBossInfoUI, as its land's popup opens it) asks for the hurts dealt to the
 	/// alliance's battle and ranks them: part 12 (open once part 11 is passed), attacked from the formation screen and
-	/// not felled, ranks the role alone, first, with the hit points the battle lost.
+	/// not felled, ranks the role alone, first (the own row's medal), with the hit points the battle lost.
 	/// </summary>
 	[Fact]
 	public void TheAllianceBossWindowRanksTheHurtsDealtToIt()
@@ -188,14 +192,23 @@ public class LeagueBossTests : WorldSession
 		Assert.Equal(12, battle.partId);
 		WorldWarTests.WithWorldWindows(() =>
 		{
+			// the own row's labels and the rows' backdrop sprites, as the prefabs hold them
+			WorldBossDamageItem mine = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/Alliance/AllianceBossInfoUI"]).GetComponent<AllianceBossInfoUI>().ObjNodeNormal.MyDamageItem;
+			StandInScene.FillReferences(mine, 1);
+			mine.Back.AddComponent<UISprite>();
+			((GameObject)GameAssetCache.CachePrefabs["Prefabs/WorldBoss/WorldBossDamageItem"]).GetComponent<WorldBossDamageItem>().Back.AddComponent<UISprite>();
 			Game.AlliancesBossMgr.SelectWorldMonster(new PBRss { type = WorldWarHandlers.TYPE_ALLIANCE_BOSS, wonderId = 12, allianceId = battle.allianceId, point = at });
 			Assert.True(Pump(() => Game.AlliancesBossMgr.HasBattleRankInfo(battle.battleId)));
 			PBAllianceBossHurtRanker hurt = Assert.Single(Game.AlliancesBossMgr.BossHurtRanks);
 			Assert.Equal(Me().role_id, hurt.roleId);
-			Assert.Equal(1, hurt.RankIndex);
 			Assert.True(hurt.totalHurt > 0);
 			Assert.Equal(Game.AlliancesBossMgr.BossBattleInfo.lostHp, hurt.totalHurt);
-		}, "Prefabs/Alliance/AllianceBossInfoUI", new[] { typeof(AllianceBossInfoUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+			mine = WorldUIMain.Instance.GetComponentInChildren<AllianceBossInfoUI>().ObjNodeNormal.MyDamageItem;
+			Assert.Equal("paihang1", mine.MyBack.spriteName);
+			Assert.Equal("(HF)" + Me().city_name, mine.Dec2.text);
+			Assert.Equal(hurt.totalHurt.ToQianFenHaoString(), mine.Dec3.text);
+		}, "Prefabs/WorldBoss/WorldBossDamageItem", new[] { typeof(WorldBossDamageItem) }, "Prefabs/Alliance/AllianceBossInfoUI", new[] { typeof(AllianceBossInfoUI) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 	}
 
 	/// <summary>
