@@ -2333,7 +2333,7 @@ public class WorldResInfo : MonoBehaviour
             else if (this.Res.type == 105)
             {
                 int bossIdForBossPartId = AllianceBossMgr.GetBossIdForBossPartId(this.Res.wonderId);
-                arg = ExlField_AllianceBoss.GetAllianceBossName(this.Res.wonderId);
+                arg = ExlField_AllianceBoss.GetAllianceBossName(bossIdForBossPartId);
             }
             else if (this.Res.allianceId != 0L)
             {
