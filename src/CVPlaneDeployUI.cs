@@ -235,7 +235,7 @@ public class CVPlaneDeployUI : ComponentBase
                 var temp = new PBItem();
                 temp.plane = planeInfo;
                 var planeListForm = PlaneList[0];
-                var row = ExlDataMgr.AirPlane.GetRowByIndex(planeInfo.produce_id);
+                var row = ExlDataMgr.AirPlane.GetRowById(planeInfo.plane_id);
                 AirInfo_Row.Add(row);
                 curPlane.Add(temp);
                 planeListForm.SetCurGridPlane(temp, this);
@@ -253,7 +253,7 @@ public class CVPlaneDeployUI : ComponentBase
             // avoid listing it twice.
             if (planeInfo != null && list[i].item_id == planeInfo.produce_id)
                 continue;
-            var row = ExlDataMgr.AirPlane.GetRowByIndex(list[i].item_id);
+            var row = ExlDataMgr.AirPlane.GetRowById(list[i].plane.plane_id);
             if (row != null)
             {
                 // Only position 0 of the sorted list preselects a plane. If that entry is skipped
@@ -350,7 +350,7 @@ public class CVPlaneDeployUI : ComponentBase
                 var temp = new PBItem();
                 temp.plane = currentPlaneDic[gridId];
                 var planeListForm = PlaneList[0];
-                var row = ExlDataMgr.AirPlane.GetRowByIndex(currentPlaneDic[gridId].produce_id);
+                var row = ExlDataMgr.AirPlane.GetRowById(currentPlaneDic[gridId].plane_id);
                 AirInfo_Row.Add(row);
                 curPlane.Add(temp);
                 planeListForm.SetCurGridPlane(temp, this);
@@ -366,7 +366,7 @@ public class CVPlaneDeployUI : ComponentBase
         {
             if (currentPlaneDic[gridId] != null && list[i].item_id == currentPlaneDic[gridId].produce_id)
                 continue;
-            var row = ExlDataMgr.AirPlane.GetRowByIndex(list[i].item_id);
+            var row = ExlDataMgr.AirPlane.GetRowById(list[i].plane.plane_id);
             if (row != null)
             {
                 if (i == 0 && isNullPlane)

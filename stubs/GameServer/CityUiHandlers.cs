@@ -1,4 +1,5 @@
-// Stands in for the game server's city part (not rebuilt): the city of the role, its building
+// Stands in for the game server's city part (not rebuilt): the city of the role (CitySpaceNew's lands, the
+// locked lands of its radar and plane factory opened by their tap), its building
 // queues (a second builder while the building permit runs) and their costs (gold, resources, speed-up items, the one-key speed-up's), a queue's cancel (its building as it
 // was, its resources given back), the resources its buildings produce and
 // resource items give, the buffs of used items, the city's defence and its fire, the main quests
@@ -42,6 +43,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS,
 			C2S_ActionEnumEnum.C2S_TIME_QUEUE_DELETE,
+			C2S_ActionEnumEnum.C2S_UNLOCK_LAND,
 			C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE,
 			C2S_ActionEnumEnum.C2S_GM_COMMAND,
 			C2S_ActionEnumEnum.C2S_CITY_DEFENCE_INFO,
@@ -117,14 +119,25 @@ namespace GameServer
 		private readonly List<S2CEpicMission> _Tasks = new List<S2CEpicMission>();
 
 		/// <summary>
-		/// The city of a new role: the carrier base (land 1) and empty lands 2 to 10.
+		/// The city of a new role: the lands of CitySpaceNew, by id. A land of a building (its BuildingId)
+		/// holds it: the carrier base (land 1) at level 1, the others (the radar, the plane factory, which
+		/// the screens look up by type: RoleOtherAttrbute.OnTrack, DockFormationInfo and CVList's plane
+		/// slots) at level 0 and locked until the land is unlocked; the other lands are empty.
 		/// </summary>
 		public CityUiHandlers()
 		{
-			_Lands[1] = new S2CBuildingInfo { id = 1, type = (int)BuildingType.CVBase, level = 1, state = (int)EBuildingState.ENORMAL, unlock = 1 };
-			for (int land = 2; land <= 10; land++)
+			SortedDictionary<int, int> spaces = new SortedDictionary<int, int>();
+			for (int i = 0; i < ExlDataMgr.CitySpaceNew.GetRowCount(); i++)
 			{
-				_Lands[land] = new S2CBuildingInfo { id = land, is_empty = true, unlock = 1 };
+				ExlRow space = ExlDataMgr.CitySpaceNew.GetRowByIndex(i);
+				spaces[(int)space.GetRowField(ExlField_CitySpaceNew.ID)] = (int)space.GetRowField(ExlField_CitySpaceNew.BuildingId);
+			}
+			foreach (KeyValuePair<int, int> space in spaces)
+			{
+				bool based = space.Value == (int)BuildingType.CVBase;
+				_Lands[space.Key] = space.Value > 0
+					? new S2CBuildingInfo { id = space.Key, type = space.Value, level = based ? 1 : 0, state = (int)EBuildingState.ENORMAL, unlock = based ? 1 : 0 }
+					: new S2CBuildingInfo { id = space.Key, is_empty = true, unlock = 1 };
 			}
 			for (int i = 0; i < ExlDataMgr.EmpireQuest.GetRowCount(); i++)
 			{
@@ -421,6 +434,18 @@ namespace GameServer
 							empty.is_empty = false;
 							empty.type = build.build_id;
 							StartWork(empty, EBuildingState.EBUILDING, build.opt_type, FreeBuilder(role), replies);
+						}
+						break;
+					case C2S_ActionEnumEnum.C2S_UNLOCK_LAND:
+						// a locked land's tap (CityBuildingMgr.OnClickEffectCallback, OnSpaceClickedEffectCallback)
+						// opens it once the building its CitySpaceNew row needs stands at the level
+						S2CBuildingInfo locked;
+						ExlRow need = ExlDataMgr.CitySpaceNew.GetRowById(Read<PBInt>(body).value);
+						if (need != null && _Lands.TryGetValue((int)need.GetRowField(ExlField_CitySpaceNew.ID), out locked) && locked.unlock == 0
+							&& Met(QUEST_BUILDING_LEVEL, need.GetRowField(ExlField_CitySpaceNew.NeedBuildingId).ToString(), (int)need.GetRowField(ExlField_CitySpaceNew.NeedBuildingLv)))
+						{
+							locked.unlock = 1;
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(locked)));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_UPGRADE:

@@ -415,9 +415,9 @@ namespace GameServer
 				_Queues.Remove(queue);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CQueueTimeDelete, queue));
 				int id = int.Parse(queue.args.values[type == (int)QueueTimeType.QUEUE_FORGING ? 0 : 1]);
-				if (type == (int)QueueTimeType.QUEUE_FORGING && ExlDataMgr.AirPlaneMake.GetRowById(id) != null)
+				if (PlaneMaking(queue) != null)
 				{
-					replies.AddRange(AddPlane(int.Parse(queue.args.values[1])));
+					replies.AddRange(AddPlane(int.Parse(queue.args.values[2])));
 				}
 				else if (type == (int)QueueTimeType.QUEUE_FORGING)
 				{
@@ -863,8 +863,8 @@ namespace GameServer
 						// the chip window's make (AirChipMakeUI): the chip (key) and the materials of its
 						// AirPlaneMake row from the bag, its uranium (the lack bought with gold), or (value 1)
 						// the chip's Item Cost in gold instead of the chip and uranium; the plane is made in
-						// the forging queue (args chip, plane, its name, the way it was paid: the request's
-						// value, for its cancel) for the row's time less the plane make boost, as the window
+						// the forging queue (args: 1, a plane's making as the queue bars read it, AirPlayerState
+						// AIRPLAY_PART; the chip; the plane; the way it was paid: the request's value, for its cancel) for the row's time less the plane make boost, as the window
 						// counts it, one at a time
 						PBIntKeyValue make = Read<PBIntKeyValue>(body);
 						ExlRow chip = ExlDataMgr.AirPlaneMake.GetRowById(make.key);
@@ -880,8 +880,7 @@ namespace GameServer
 							break;
 						}
 						int madePlane = (int)chip.GetRowField(ExlField_AirPlaneMake.MakePlaneID);
-						ExlRow madeRow = ExlDataMgr.AirPlane.GetRowById(madePlane);
-						replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)((long)(int)chip.GetRowField(ExlField_AirPlaneMake.OriginalTime) * 10000 / (10000 + Boost((int)BoostsType.AIR_MAKE))), make.key.ToString(), madePlane.ToString(), madeRow == null ? string.Empty : madeRow.GetRowField(ExlField_AirPlane.PlaneName).ToString(), make.value == 1 ? "1" : "0"));
+						replies.Add(StartQueue(_Queues, (int)QueueTimeType.QUEUE_FORGING, (int)((long)(int)chip.GetRowField(ExlField_AirPlaneMake.OriginalTime) * 10000 / (10000 + Boost((int)BoostsType.AIR_MAKE))), ((int)AirPlayerState.AIRPLAY_PART).ToString(), make.key.ToString(), madePlane.ToString(), make.value == 1 ? "1" : "0"));
 						break;
 					case C2S_ActionEnumEnum.C2S_SELL_CHIP:
 						// plane chips (AirPlaneMake rows) sold for their Sell each, in uranium, the plane
@@ -1477,6 +1476,13 @@ namespace GameServer
 			}
 		}
 
+		/// <summary>The AirPlaneMake row of a plane's making in the forging queue (its args[0] AIRPLAY_PART, [1] the chip), or null.</summary>
+		private static ExlRow PlaneMaking(PBQueueTimeInfo queue)
+		{
+			return queue.type == (int)QueueTimeType.QUEUE_FORGING && queue.args.values[0] == ((int)AirPlayerState.AIRPLAY_PART).ToString()
+				? ExlDataMgr.AirPlaneMake.GetRowById(int.Parse(queue.args.values[1])) : null;
+		}
+
 		/// <summary>A queue of the type, from now for the seconds given, into the list.</summary>
 		KeyValuePair<int, object> StartQueue(List<PBQueueTimeInfo> queues, int type, int seconds, params string[] args)
 		{
@@ -1848,13 +1854,13 @@ namespace GameServer
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CWound, Wounded()));
 					replies.Add(Reply(S2C_ActionEnumEnum.WouldCutDownTime, new PBInt { value = 0 }));
 				}
-				else if (type == (int)QueueTimeType.QUEUE_FORGING && (row = ExlDataMgr.AirPlaneMake.GetRowById(int.Parse(queue.args.values[0]))) != null)
+				else if ((row = PlaneMaking(queue)) != null)
 				{
 					// paid as its args[3] says: the chip and its uranium, or (1) the chip's gold price
 					bool goldPaid = queue.args.values.Count > 3 && queue.args.values[3] == "1";
-					int[] items = ChipItems(row, goldPaid ? 0 : int.Parse(queue.args.values[0]));
+					int[] items = ChipItems(row, goldPaid ? 0 : int.Parse(queue.args.values[1]));
 					GiveItems(AddItems, items, items.Length, replies);
-					ExlRow chipItem = ExlDataMgr.Item.GetRowById(int.Parse(queue.args.values[0]));
+					ExlRow chipItem = ExlDataMgr.Item.GetRowById(int.Parse(queue.args.values[1]));
 					if (!goldPaid)
 					{
 						back[2] = System.Math.Max(0, Need(row, ExlField_AirPlaneMake.NeedUranium));

@@ -1001,4 +1001,25 @@ public class CityTests : GameSession
 			UnityEngine.Object.DestroyImmediate(finish);
 		}
 	}
+
+	/// <summary>
+	/// Another role's attribute screen's track button (RoleOtherAttrbute.OnTrack) while the city's radar
+	/// stands locked on its own land (CitySpaceNew BuildingId 4, as a new role's city comes) shows the
+	/// radar's message (Cue -120036) and sends nothing.
+	/// </summary>
+	[Fact]
+	public void TrackingFromAProfileWantsTheRadarUnlocked()
+	{
+		GameObject screen = StandInScene.CreateRoot("RoleOtherAttrbute", 1, typeof(RoleOtherAttrbute));
+		try
+		{
+			screen.GetComponent<RoleOtherAttrbute>().OnTrack();
+			Assert.True(Pump(() => ErrorText() != null));
+			Assert.Equal("Build the radar first to scout.", ErrorText());
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
+	}
 }

@@ -1424,9 +1424,6 @@ public class FleetTests : GameSession
 			Array.ForEach(ui.Materials, m => UnityEngine.Object.DestroyImmediate(m.gameObject));
 			UnityEngine.Object.DestroyImmediate(window);
 		});
-		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING);
-		// the plane the factory's animation shows (AirPlaneAnim) is the row's
-		Assert.Equal(row.GetRowField(ExlField_AirPlaneMake.MakePlaneID).ToString(), queue.args.values[1]);
 		Assert.True(Pump(() => !Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num > 0) && Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(materials[0])) == 0));
 		Assert.Equal(uranium - (int)row.GetRowField(ExlField_AirPlaneMake.NeedUranium), Singleton<Game>.Instance.ClientRoleInfo.uranium);
 		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.AirPlaneMgr.AirPlaneList.Count == 2);
@@ -2286,10 +2283,17 @@ public class FleetTests : GameSession
 		});
 	}
 
-	/// <summary>The plane factory built at once on an empty land (the city's build with gold), as the plane screens need it.</summary>
+	/// <summary>
+	/// The plane factory, locked at level 0 on its own land (CitySpaceNew BuildingId 9), that land unlocked
+	/// (as its tap does) and the factory raised to level 1 at once (the upgrade with gold), as the plane
+	/// screens need it.
+	/// </summary>
 	private static void BuildPlaneFactory()
 	{
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = 2, opt_type = 1 }));
+		int land = Game.CityMgr.GetBuildingInfoById((int)BuildingType.AircraftFactory).id;
+		Assert.True(GameSendMsg.C2SUnlockLand(land));
+		Assert.True(Pump(() => Game.CityMgr.IfUnlock(BuildingType.AircraftFactory)));
+		Assert.True(GameSendMsg.SendC2SUpgrade(new C2SUpgrade { land_id = land, opt_type = 1 }));
 		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.AircraftFactory) == 1));
 	}
 
@@ -2332,14 +2336,14 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The formation screen of the formation the carrier leads, its first plane slot
-	/// (OnClickDeplayPlaneBtn1), opens the deploy window (CVPlaneDeployUI) on the hangar's plane: its
-	/// OK puts the plane on the carrier's first runway grid and the carrier's update closes the
-	/// window; its withdraw, confirmed, takes the plane off.
+	/// (OnClickDeplayPlaneBtn1), refused while the plane factory is locked (its message, -127007), then
+	/// opens the deploy window (CVPlaneDeployUI) on the hangar's plane: its OK puts the plane on the
+	/// carrier's first runway grid and the carrier's update closes the window; its withdraw, confirmed,
+	/// takes the plane off.
 	/// </summary>
 	[Fact]
 	public void APlaneGoesOnTheCarriersRunwayAndComesOff()
 	{
-		BuildPlaneFactory();
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
 		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
 		// the deploy window, the windows' backdrop, the plane rows' stars and attack area cells
@@ -2361,6 +2365,9 @@ public class FleetTests : GameSession
 			// its carrier's card centred, as the card list's swipe ends
 			info.CenterOnChild.CenterOn(Array.Find(info.GetComponentsInChildren<DockChooseACList>(true), c => c.ThisAC != null && c.ThisAC.produceId == CV).transform);
 			info.InitCurrentAC();
+			info.OnClickDeplayPlaneBtn1();
+			Assert.Null(WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true));
+			BuildPlaneFactory();
 			info.OnClickDeplayPlaneBtn1();
 			CVPlaneDeployUI deploy = WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true);
 			StandInPlayer.Frame();

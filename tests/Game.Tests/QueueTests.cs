@@ -444,9 +444,10 @@ public class QueueTests : GameSession
 	}
 
 	/// <summary>
-	/// The stop button of a plane's forging bar (QueueTimeBuildList.ClickStopBtn) asks first; its OK
-	/// cancels the making that the chip window sent (its uranium way): the queue goes and the chip,
-	/// the materials of its AirPlaneMake row and the row's uranium come back.
+	/// The stop button of a plane's forging bar (QueueTimeBuildList.ClickStopBtn), over the plane
+	/// factory's screen, asks first (a plane's making from its chip: the queue's args 1 and the chip);
+	/// its OK cancels the making that the chip window sent (its uranium way): the queue goes and the
+	/// chip, the materials of its AirPlaneMake row and the row's uranium come back.
 	/// </summary>
 	[Fact]
 	public void StopButtonOfAPlanesForgingGivesBackTheChipAndItsUranium()
@@ -466,13 +467,19 @@ public class QueueTests : GameSession
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null && Singleton<Game>.Instance.ClientRoleInfo.uranium < uranium));
 		WithMessageBox(() =>
 		{
+			// the factory's screen, as its opening sets it
+			GameObject factory = StandInScene.CreateRoot("AirPlaneUI", 2, typeof(AirPlaneUI));
+			AirPlaneUI.CB = factory.GetComponent<AirPlaneUI>();
 			GameObject bar = StandInScene.CreateRoot("CreateBuildTimeUI", 2, typeof(QueueTimeBuildList));
 			bar.SetActive(true);
 			bar.GetComponent<QueueTimeBuildList>().InitQueueTimeBottomUI(QueueTimeType.QUEUE_FORGING);
 			bar.SendMessage("ClickStopBtn");
-			ConfirmMessageBox();
+			Assert.Equal(ExlDataMgr.GetText((int)GameTextItemEnum.CONFIRM_FOR_SAMPLE_CANCLE), ConfirmMessageBox());
+			Assert.Equal(CHIP, AirPlaneUI.CB.cancelChipItem);
 			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) == null && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium));
-			UnityEngine.Object.DestroyImmediate(bar);
+			Assert.Equal(0, AirPlaneUI.CB.cancelChipItem);
+			AirPlaneUI.CB = null;
+			Array.ForEach(new[] { bar, factory }, UnityEngine.Object.DestroyImmediate);
 		});
 		Assert.True(Pump(() => Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num == 1)));
 		Assert.Equal(int.Parse(counts[0]), Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(materials[0])));
