@@ -5,7 +5,8 @@
 // upgrade and removal of a building, the one builder's queue (a busy builder's refusal), the permit's second builder, its finish with gold, a buff from an
 // item on the buff screen, resources produced and given by items, the main quests and chapter tasks
 // and their rewards, the city defence's repair, a burning wall put out, a GM command from the GmCmd
-// table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects.
+// table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects, the
+// locked radar's refusal of another role's track button.
 using System;
 using System.Threading;
 using GameServer;

@@ -2337,13 +2337,24 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The formation screen of the formation the carrier leads, its first plane slot
 	/// (OnClickDeplayPlaneBtn1), refused while the plane factory is locked (its message, -127007), then
-	/// opens the deploy window (CVPlaneDeployUI) on the hangar's plane: its OK puts the plane on the
-	/// carrier's first runway grid and the carrier's update closes the window; its withdraw, confirmed,
-	/// takes the plane off.
+	/// opens the deploy window (CVPlaneDeployUI), which lists the hangar's planes, the first and one
+	/// made from its chip (each by its kind's AirPlane row): its OK puts the first on the carrier's
+	/// first runway grid and the carrier's update closes the window; its withdraw, confirmed, takes
+	/// the plane off.
 	/// </summary>
 	[Fact]
 	public void APlaneGoesOnTheCarriersRunwayAndComesOff()
 	{
+		const int CHIP = 20111;
+		ExlRow chip = ExlDataMgr.AirPlaneMake.GetRowById(CHIP);
+		string[] materials = chip.GetRowField(ExlField_AirPlaneMake.Need_Material).ToString().Split(',');
+		string[] counts = chip.GetRowField(ExlField_AirPlaneMake.Material_Num).ToString().Split(',');
+		Assert.True(GMCommon.Execute("additem " + CHIP + " 1"));
+		Array.ForEach(materials, m => Assert.True(GMCommon.Execute("additem " + m + " " + counts[Array.IndexOf(materials, m)])));
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP) && Array.TrueForAll(materials, m => Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(m)) > 0)));
+		Assert.True(GameSendMsg.C2SSendComBinAirItem(CHIP));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
+		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.AirPlaneMgr.AirPlaneList.Count == 2);
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
 		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
 		// the deploy window, the windows' backdrop, the plane rows' stars and attack area cells
@@ -2370,6 +2381,8 @@ public class FleetTests : GameSession
 			BuildPlaneFactory();
 			info.OnClickDeplayPlaneBtn1();
 			CVPlaneDeployUI deploy = WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true);
+			// two rows in its plane list (the wrap content's indices -1 and 0)
+			Assert.Equal(-1, deploy.PlaneParentTable.GetComponent<UIWrapContent>().minIndex);
 			StandInPlayer.Frame();
 			deploy.OnClickOkBtn();
 			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Exists(g => g.gridId == 1 && g.info.produce_id == FleetHandlers.FIRST_PLANE_PRODUCE_ID)));
