@@ -5,7 +5,8 @@
 // upgrade and removal of a building, the one builder's queue (a busy builder's refusal), the permit's second builder, its finish with gold, a buff from an
 // item on the buff screen, resources produced and given by items, the main quests and chapter tasks
 // and their rewards, the city defence's repair, a burning wall put out, a GM command from the GmCmd
-// table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects.
+// table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects, the
+// locked radar's refusal of another role's track button.
 using System;
 using System.Threading;
 using GameServer;
@@ -999,6 +1000,27 @@ public class CityTests : GameSession
 		finally
 		{
 			UnityEngine.Object.DestroyImmediate(finish);
+		}
+	}
+
+	/// <summary>
+	/// Another role's attribute screen's track button (RoleOtherAttrbute.OnTrack) while the city's radar
+	/// stands locked on its own land (CitySpaceNew BuildingId 4, as a new role's city comes) shows the
+	/// radar's message (Cue -120036) and sends nothing.
+	/// </summary>
+	[Fact]
+	public void TrackingFromAProfileWantsTheRadarUnlocked()
+	{
+		GameObject screen = StandInScene.CreateRoot("RoleOtherAttrbute", 1, typeof(RoleOtherAttrbute));
+		try
+		{
+			screen.GetComponent<RoleOtherAttrbute>().OnTrack();
+			Assert.True(Pump(() => ErrorText() != null));
+			Assert.Equal("Build the radar first to scout.", ErrorText());
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
 		}
 	}
 }

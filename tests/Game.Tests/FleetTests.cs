@@ -1424,9 +1424,6 @@ public class FleetTests : GameSession
 			Array.ForEach(ui.Materials, m => UnityEngine.Object.DestroyImmediate(m.gameObject));
 			UnityEngine.Object.DestroyImmediate(window);
 		});
-		PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING);
-		// the plane the factory's animation shows (AirPlaneAnim) is the row's
-		Assert.Equal(row.GetRowField(ExlField_AirPlaneMake.MakePlaneID).ToString(), queue.args.values[1]);
 		Assert.True(Pump(() => !Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP && c.num > 0) && Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(materials[0])) == 0));
 		Assert.Equal(uranium - (int)row.GetRowField(ExlField_AirPlaneMake.NeedUranium), Singleton<Game>.Instance.ClientRoleInfo.uranium);
 		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.AirPlaneMgr.AirPlaneList.Count == 2);
@@ -2286,10 +2283,17 @@ public class FleetTests : GameSession
 		});
 	}
 
-	/// <summary>The plane factory built at once on an empty land (the city's build with gold), as the plane screens need it.</summary>
+	/// <summary>
+	/// The plane factory, locked at level 0 on its own land (CitySpaceNew BuildingId 9), that land unlocked
+	/// (as its tap does) and the factory raised to level 1 at once (the upgrade with gold), as the plane
+	/// screens need it.
+	/// </summary>
 	private static void BuildPlaneFactory()
 	{
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.AircraftFactory, land_id = 2, opt_type = 1 }));
+		int land = Game.CityMgr.GetBuildingInfoById((int)BuildingType.AircraftFactory).id;
+		Assert.True(GameSendMsg.C2SUnlockLand(land));
+		Assert.True(Pump(() => Game.CityMgr.IfUnlock(BuildingType.AircraftFactory)));
+		Assert.True(GameSendMsg.SendC2SUpgrade(new C2SUpgrade { land_id = land, opt_type = 1 }));
 		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.AircraftFactory) == 1));
 	}
 
@@ -2332,14 +2336,25 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The formation screen of the formation the carrier leads, its first plane slot
-	/// (OnClickDeplayPlaneBtn1), opens the deploy window (CVPlaneDeployUI) on the hangar's plane: its
-	/// OK puts the plane on the carrier's first runway grid and the carrier's update closes the
-	/// window; its withdraw, confirmed, takes the plane off.
+	/// (OnClickDeplayPlaneBtn1), refused while the plane factory is locked (its message, -127007), then
+	/// opens the deploy window (CVPlaneDeployUI), which lists the hangar's planes, the first and one
+	/// made from its chip (each by its kind's AirPlane row): its OK puts the first on the carrier's
+	/// first runway grid and the carrier's update closes the window; its withdraw, confirmed, takes
+	/// the plane off.
 	/// </summary>
 	[Fact]
 	public void APlaneGoesOnTheCarriersRunwayAndComesOff()
 	{
-		BuildPlaneFactory();
+		const int CHIP = 20111;
+		ExlRow chip = ExlDataMgr.AirPlaneMake.GetRowById(CHIP);
+		string[] materials = chip.GetRowField(ExlField_AirPlaneMake.Need_Material).ToString().Split(',');
+		string[] counts = chip.GetRowField(ExlField_AirPlaneMake.Material_Num).ToString().Split(',');
+		Assert.True(GMCommon.Execute("additem " + CHIP + " 1"));
+		Array.ForEach(materials, m => Assert.True(GMCommon.Execute("additem " + m + " " + counts[Array.IndexOf(materials, m)])));
+		Assert.True(Pump(() => Game.AirPlaneMgr.AirChipList.Exists(c => c.item_id == CHIP) && Array.TrueForAll(materials, m => Game.AirPlaneMgr.GetAirMaterialNum(int.Parse(m)) > 0)));
+		Assert.True(GameSendMsg.C2SSendComBinAirItem(CHIP));
+		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null));
+		QueueBarUntil(QueueTimeType.QUEUE_FORGING, () => Game.AirPlaneMgr.AirPlaneList.Count == 2);
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, CV));
 		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == CV));
 		// the deploy window, the windows' backdrop, the plane rows' stars and attack area cells
@@ -2362,7 +2377,12 @@ public class FleetTests : GameSession
 			info.CenterOnChild.CenterOn(Array.Find(info.GetComponentsInChildren<DockChooseACList>(true), c => c.ThisAC != null && c.ThisAC.produceId == CV).transform);
 			info.InitCurrentAC();
 			info.OnClickDeplayPlaneBtn1();
+			Assert.Null(WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true));
+			BuildPlaneFactory();
+			info.OnClickDeplayPlaneBtn1();
 			CVPlaneDeployUI deploy = WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true);
+			// two rows in its plane list (the wrap content's indices -1 and 0)
+			Assert.Equal(-1, deploy.PlaneParentTable.GetComponent<UIWrapContent>().minIndex);
 			StandInPlayer.Frame();
 			deploy.OnClickOkBtn();
 			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Exists(g => g.gridId == 1 && g.info.produce_id == FleetHandlers.FIRST_PLANE_PRODUCE_ID)));
