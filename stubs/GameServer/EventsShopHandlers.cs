@@ -13,8 +13,9 @@
 // (offered at the entry, bought for its gold or resources, then over), the pay activities (the spenders' ranking,
 // the growth fund bought and its gold taken back as the headquarters grow, the continuous pay whose rewards need
 // a payment, the score ranking of the daily missions' points; each runs from its Register day after the role's
-// start for its OverTime days, and is told over once ended) and the
-// seven-day power race (its ranking, its power goals' rewards, its prize for its first once it is over: a carrier); their rankings are SocialHandlers' of every role.
+// start for its OverTime days, is still shown its OverShow seconds once ended, then told over) and the
+// seven-day power race (its ranking, its power goals' rewards, its prize for its first once it is over: a carrier); their rankings are SocialHandlers' of every role,
+// and once a ranking is over the role's place in it earns its row's reward, mailed to the role.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -136,6 +137,12 @@ namespace GameServer
 
 		/// <summary>The power ranking's rows (PowerRankEventDetail Type): its goals, shown as targets; its prize (a carrier: PayActivityPowerRankPanel shows Type 3 rows as one) for the places its Goal names ("a,b"), taken once the race is over.</summary>
 		public const int POWER_GOAL = 1, POWER_PRIZE = 3;
+
+		/// <summary>The rankings' rows of the rewards by place (their Type, the places a "first,last" range): the spenders' (CostRank, as PayActivityConsume_2Panel lists them), the score ranking's (RankItem, as PayActivityRankActivity.ClickReward shows them), the power race's (PowerRankEventDetail, as PayActivityPowerRankPanel lists them).</summary>
+		public const int RANK_ROW_SPENDERS = 2, RANK_ROW_SCORE = 1, RANK_ROW_RACE = 2;
+
+		/// <summary>The Text row a ranking reward's mail tells the role's place with (as the rankings' screens label it).</summary>
+		public const int MY_RANK_TEXT = 3403;
 
 		/// <summary>The update that tells the growth fund bought (S2CPromoteUpdate type, PayMgr.PromotePayUpdate).</summary>
 		public const int FUND_BOUGHT = 3;
@@ -296,6 +303,8 @@ namespace GameServer
 		/// <summary>The timed promotion offered (a SaleRandom row paid in the game's gold or resources: the first), NO_PROMOTION once bought.</summary>
 		private int _Promotion = FirstPromotion();
 		private bool _FundBought;
+		/// <summary>The rankings ended whose reward the role's place was given (pay activity ids; the power race as -POWER_RANK_EVENT).</summary>
+		private readonly HashSet<int> _Ranked = new HashSet<int>();
 		/// <summary>The pay activities' rewards taken: activity id, reward id.</summary>
 		private readonly HashSet<KeyValuePair<int, int>> _Taken = new HashSet<KeyValuePair<int, int>>();
 		/// <summary>The rankings of every role (SocialHandlers, given at the entry) and the role's city (its headquarters' level).</summary>
@@ -629,8 +638,10 @@ namespace GameServer
 		/// <summary>
 		/// What the entry pushes after the after-enter-game answer: the timed promotion offered (the
 		/// store's sale item, S2CShopPromotion; the sale button, S2CPromotion), the pay activities that run
-		/// (S2CPromotePay) and those ended (S2CPromoteOver), the seven-day power ranking (S2CPowerRankEvent) and, once its day has come, the
-		/// zero-gold offer's gold given back. The server's rankings
+		/// (S2CPromotePay), those ended but still shown their OverShow seconds (S2CPromoteOverShowList) and those ended
+		/// past it (S2CPromoteOver), the seven-day power ranking (S2CPowerRankEvent), once its day has come the
+		/// zero-gold offer's gold given back, and once a ranking is over (the spenders', the score ranking, the
+		/// power race) the reward of the role's place in it, by a system mail (the social part's mailbox). The server's rankings
 		/// (social) and the role's city (city) serve the pay activities' requests after it.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role, SocialHandlers social, Func<S2CMainCityInfo> city)
@@ -639,27 +650,62 @@ namespace GameServer
 			_City = city;
 			// the rankings and the city read outside this part's lock (their parts take items from this bag under theirs)
 			int powerRank = Ranking(POWER_RANK_EVENT, Ranked(SocialHandlers.Power), role).selfRank;
+			int spendersRank = Ranking(0, Ranked(GoldSpent), role).selfRank;
+			int scoreRank = Ranking(0, Ranked(Score), role).selfRank;
 			int headquarters = Headquarters();
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			// the rankings' rewards that the role's place earned, mailed after this part's lock (the mailbox is the social part's)
+			List<Tuple<string, int, List<PBReward>>> prizes = new List<Tuple<string, int, List<PBReward>>>();
 			lock (_Lock)
 			{
-				List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CShopPromotion, new PBInt { value = _Promotion }));
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotion, new PBInt { value = _Promotion }));
+				S2COverShowPromotePays shown = new S2COverShowPromotePays();
+				int shownAt = replies.Count;
 				foreach (ExlRow activity in ExlDataMgr.PromotePayNew.RowList)
 				{
+					int id = (int)activity.GetRowField(ExlField_PromotePayNew.ID);
+					int kind = (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID);
 					if (Runs(activity))
 					{
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(activity, role, headquarters)));
 					}
+					else if (UtcNow >= ActivityEnd(activity) && UtcNow < ActivityShown(activity))
+					{
+						// an ended one is still shown for its OverShow seconds, then dropped by the client
+						S2CPromotePay over = PayActivity(activity, role, headquarters);
+						over.overTime = (int)new DateTimeOffset(ActivityShown(activity)).ToUnixTimeSeconds();
+						shown.overShowPromotePay.Add(over);
+					}
 					else if (UtcNow >= ActivityEnd(activity))
 					{
 						// an ended one is told over, so that the client drops what an earlier entry showed
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteOver, new S2CRemovePromotePay { promotePayId = (int)activity.GetRowField(ExlField_PromotePayNew.ID), overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() }));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteOver, new S2CRemovePromotePay { promotePayId = id, overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() }));
+					}
+					// a ranking ended: the role's place earns its row's reward, once
+					if (UtcNow >= ActivityEnd(activity) && (kind == SINGLE_CONSUME || kind == SCORE_RANK) && _Ranked.Add(id))
+					{
+						List<PBReward> prize = kind == SINGLE_CONSUME ? RankPrize(ExlDataMgr.CostRank, id, RANK_ROW_SPENDERS, "Goal", spendersRank) : RankPrize(ExlDataMgr.RankItem, id, RANK_ROW_SCORE, "RankingRange", scoreRank);
+						if (prize.Count > 0)
+						{
+							prizes.Add(Tuple.Create(ExlDataMgr.GetTranslation(activity.GetRowField(ExlField_PromotePayNew.Heading).ToString()), kind == SINGLE_CONSUME ? spendersRank : scoreRank, prize));
+						}
 					}
 				}
+				// the list of those shown, even none, replaces the client's list of those to drop (an earlier entry's): before the ones told over
+				replies.Insert(shownAt, Reply(S2C_ActionEnumEnum.S2CPromoteOverShowList, shown));
 				if (UtcNow < RaceShown())
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankEvent, PowerRace(role, powerRank)));
+				}
+				// the power race over: the role's place earns its ranking row's reward (its power at the race's LimitPower), once
+				if (UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && _Ranked.Add(-POWER_RANK_EVENT) && SocialHandlers.Power(role) >= (int)ExlDataMgr.PowerRankEvent.GetRowById(POWER_RANK_EVENT).GetRowField(ExlField_PowerRankEvent.LimitPower))
+				{
+					List<PBReward> prize = RankPrize(ExlDataMgr.PowerRankEventDetail, POWER_RANK_EVENT, RANK_ROW_RACE, "Goal", powerRank);
+					if (prize.Count > 0)
+					{
+						prizes.Add(Tuple.Create(ExlDataMgr.GetTranslation(ExlDataMgr.PowerRankEvent.GetRowById(POWER_RANK_EVENT).GetRowField(ExlField_PowerRankEvent.Heading).ToString()), powerRank, prize));
+					}
 				}
 				// the zero-gold offer's gold comes back at the first entry on or after its day
 				if (_ZeroRefund.HasValue && UtcNow >= _ZeroRefund.Value && role != null)
@@ -668,8 +714,12 @@ namespace GameServer
 					role.gold += int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG));
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
 				}
-				return replies;
 			}
+			foreach (Tuple<string, int, List<PBReward>> prize in prizes)
+			{
+				replies.Add(social.SystemMail(role, prize.Item1, ExlDataMgr.GetText(MY_RANK_TEXT) + ": " + prize.Item2, prize.Item3));
+			}
+			return replies;
 		}
 
 		/// <summary>The first SaleRandom row paid in the game's gold or resources (SALE_RESOURCES' currencies), or NO_PROMOTION.</summary>
@@ -1461,6 +1511,48 @@ namespace GameServer
 		private DateTime ActivityEnd(ExlRow activity)
 		{
 			return ActivityBegin(activity).AddDays((int)activity.GetRowField(ExlField_PromotePayNew.OverTime));
+		}
+
+		/// <summary>Until when an ended pay activity is still shown: its OverShow seconds after its end (as PayActivityPanel counts its tab's time down).</summary>
+		private DateTime ActivityShown(ExlRow activity)
+		{
+			return ActivityEnd(activity).AddSeconds((int)activity.GetRowField(ExlField_PromotePayNew.OverShow));
+		}
+
+		/// <summary>
+		/// The items a place earns in a ranking: those of the table's row of this activity (its PromotePayID, or the
+		/// power race's SevenDayID) and Type whose range ("first,last", or one place) holds the place; none unranked.
+		/// </summary>
+		private static List<PBReward> RankPrize(ExlData table, int activity, int type, string range, int place)
+		{
+			List<PBReward> items = new List<PBReward>();
+			int activityAt, typeAt, rangeAt;
+			if (!table.GetFieldByName("PromotePayID", out activityAt))
+			{
+				table.GetFieldByName("SevenDayID", out activityAt);
+			}
+			table.GetFieldByName("Type", out typeAt);
+			table.GetFieldByName(range, out rangeAt);
+			foreach (ExlRow row in table.RowList)
+			{
+				string[] places = row.GetRowField(rangeAt).ToString().Split(',');
+				if (place < 1 || (int)row.GetRowField(activityAt) != activity || (int)row.GetRowField(typeAt) != type || place < int.Parse(places[0]) || place > int.Parse(places[places.Length - 1]))
+				{
+					continue;
+				}
+				for (int n = 1; n <= 3; n++)
+				{
+					int itemAt, countAt;
+					table.GetFieldByName("RewardID_" + n, out itemAt);
+					table.GetFieldByName("RewardNUM_" + n, out countAt);
+					int item = (int)row.GetRowField(itemAt);
+					if (item != 0 && item != -1)
+					{
+						items.Add(new PBReward { type = REWARD_ITEM, arg1 = item, arg2 = (int)row.GetRowField(countAt) });
+					}
+				}
+			}
+			return items;
 		}
 
 		/// <summary>Whether a pay activity runs now: from its begin to its end.</summary>

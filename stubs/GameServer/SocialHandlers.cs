@@ -2382,5 +2382,22 @@ namespace GameServer
 		{
 			return Role == null ? 0 : Role.role_id;
 		}
+
+		#region The other parts' mails
+
+		/// <summary>A system mail with items to take (C2S_MAIL_DELIVER_REWARD) put in the role's mailbox (the events part's rankings' rewards): its push, S2CMailGroupNew.</summary>
+		public KeyValuePair<int, object> SystemMail(PBRoleInfo role, string title, string content, List<PBReward> items)
+		{
+			lock (_Lock)
+			{
+				S2CMaillInfo mail = new S2CMaillInfo { id = ++_NextId, group = SYSTEM_GROUP, title = title, content = content, time = Now(), have_reward = true };
+				mail.accessory = new S2CAccessory { rewards = new S2CActivityRewards() };
+				mail.accessory.rewards.rewards.AddRange(items);
+				Of(role).Mails.Add(mail);
+				return Reply(S2C_ActionEnumEnum.S2CMailGroupNew, mail);
+			}
+		}
+
+		#endregion
 	}
 }

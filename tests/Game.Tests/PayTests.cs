@@ -367,6 +367,52 @@ public class PayTests : GameSession
 	}
 
 	/// <summary>
+	/// The spenders' ranking over (the role started seven days and an hour ago), the role, the first of the
+	/// spenders (it bought an item), is mailed its place's reward at its next entry: a system mail (MailMgr's)
+	/// titled with the ranking, telling the place, with the items of the CostRank row of places 1 to 1 to take.
+	/// </summary>
+	[Fact]
+	public void SpendersRankingOverMailsThePlacesReward()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(1001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1001) > 0));
+		EnterPayGameStartedAgo(TimeSpan.FromDays(7).Add(TimeSpan.FromHours(1)));
+		net_pb.S2CMaillInfo mail = null;
+		Assert.True(Frames(() => (mail = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.SelectMany(Game.MailMgr.MailGroupList.Values, g => g.GroupMail.mails), m => m.title == "Big Spender")) != null));
+		Assert.Equal(SocialHandlers.SYSTEM_GROUP, mail.group);
+		Assert.Equal("My rank: 1", mail.content);
+		Assert.Equal(new long[] { 1002, 2001 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg1).ToArray());
+		Assert.Equal(new[] { 20, 10 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg2).ToArray());
+	}
+
+	/// <summary>
+	/// The spenders' ranking just over (the role started seven days and ten minutes ago) is still shown for
+	/// its OverShow half hour (S2CPromoteOverShowList): its tab stays on the pay activities' screen, its time
+	/// counting down the rest of it, while the growth fund and the continuous pay, ended with no such time,
+	/// are dropped (S2CPromoteOver).
+	/// </summary>
+	[Fact]
+	public void EndedSpendersRankingStaysShownItsOverShowTime()
+	{
+		EnterPayGameStartedAgo(TimeSpan.FromDays(7).Add(TimeSpan.FromMinutes(10)));
+		Assert.True(Frames(() =>
+		{
+			Singleton<Game>.Instance.Update(Time.deltaTime);
+			return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && (e.PromotePay.promotePayId == 102 || e.PromotePay.promotePayId == 104));
+		}));
+		WithPayActivities((panel, main) =>
+		{
+			Assert.Equal("Big Spender", panel.BtnTitleLab2.text);
+			Assert.True(Frames(() =>
+			{
+				Singleton<Game>.Instance.Update(Time.deltaTime);
+				return panel.BtnTimeLab2.text != string.Empty;
+			}));
+			Assert.InRange(Game.PayMsg.promoteCDTime2, 1, 20 * 60);
+		});
+	}
+
+	/// <summary>
 	/// The growth fund's tab (PayAcitivityInvestPlanPanel) buys the fund for its GrowthCost in gold: its
 	/// buy button goes, and the fund's row of the headquarters' level reached can be taken (its GetBtn).
 	/// </summary>
