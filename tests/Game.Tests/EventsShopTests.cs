@@ -357,7 +357,8 @@ public class EventsShopTests : GameSession
 			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(1001));
 			Assert.False(panel.OpenFreeBtn.activeSelf);
 			float left = Game.PayMsg.CapsuleToysFreeTime;
-			Assert.InRange(left, 1, (DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds + 1);
+			// the server's seconds are rounded up, and counted a moment before this
+			Assert.InRange(left, 1, (DateTime.UtcNow.Date.AddDays(1) - DateTime.UtcNow).TotalSeconds + 2);
 			// the managers' frame update, as Global.Update runs it
 			Assert.True(Frames(() =>
 			{
