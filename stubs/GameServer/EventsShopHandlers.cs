@@ -15,7 +15,8 @@
 // a payment, the score ranking of the daily missions' points; each runs from its Register day after the role's
 // start for its OverTime days, is still shown its OverShow seconds once ended, then told over) and the
 // seven-day power race (its ranking, its power goals' rewards, its prize for its first once it is over: a carrier); their rankings are SocialHandlers' of every role,
-// and once a ranking is over the role's place in it earns its row's reward, mailed to the role.
+// and once a ranking is over the role's place in it earns its row's reward, mailed to the role; a pay activity that begins or
+// ends while the role is in the game is told then (Tick), as the entry tells it.
 // Answer(request id, body, role) gives the replies (reply id, message) of one request, from the
 // request, this state and the role (gold, VIP); StandInServer sends them to the client.
 using System;
@@ -305,6 +306,8 @@ namespace GameServer
 		private bool _FundBought;
 		/// <summary>The rankings ended whose reward the role's place was given (pay activity ids; the power race as -POWER_RANK_EVENT).</summary>
 		private readonly HashSet<int> _Ranked = new HashSet<int>();
+		/// <summary>Each pay activity's state (PayState) as last told to the role, by activity id (Tick tells the changes).</summary>
+		private readonly Dictionary<int, int> _PayTold = new Dictionary<int, int>();
 		/// <summary>The pay activities' rewards taken: activity id, reward id.</summary>
 		private readonly HashSet<KeyValuePair<int, int>> _Taken = new HashSet<KeyValuePair<int, int>>();
 		/// <summary>The rankings of every role (SocialHandlers, given at the entry) and the role's city (its headquarters' level).</summary>
@@ -648,6 +651,33 @@ namespace GameServer
 		{
 			_Social = social;
 			_City = city;
+			return PayActivities(role, true);
+		}
+
+		/// <summary>
+		/// What the pay activities push as time passes (called about once a second for each role in the game): once one
+		/// begins, ends or is no longer shown since the entry or the last tick, what the entry would tell of it (PayActivities),
+		/// the list of those still shown again, and a ranking's reward mailed as it ends.
+		/// </summary>
+		public List<KeyValuePair<int, object>> Tick(PBRoleInfo role)
+		{
+			bool due;
+			lock (_Lock)
+			{
+				due = _Social != null && (Array.Exists(ExlDataMgr.PromotePayNew.RowList, a => { int told; return !_PayTold.TryGetValue((int)a.GetRowField(ExlField_PromotePayNew.ID), out told) || told != PayState(a); })
+					|| UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && !_Ranked.Contains(-POWER_RANK_EVENT));
+			}
+			return due ? PayActivities(role, false) : new List<KeyValuePair<int, object>>();
+		}
+
+		/// <summary>
+		/// The pay activities as the entry tells them (entry) or as a tick tells what changed since: each one begun
+		/// (S2CPromotePay), those still shown (S2CPromoteOverShowList, the whole list), each one over (S2CPromoteOver), the rankings'
+		/// rewards; the power race at the entry and as it ends; at the entry also the timed promotion and the zero-gold offer's gold given back.
+		/// </summary>
+		private List<KeyValuePair<int, object>> PayActivities(PBRoleInfo role, bool entry)
+		{
+			SocialHandlers social = _Social;
 			// the rankings and the city read outside this part's lock (their parts take items from this bag under theirs)
 			int powerRank = Ranking(POWER_RANK_EVENT, Ranked(SocialHandlers.Power), role).selfRank;
 			int spendersRank = Ranking(0, Ranked(GoldSpent), role).selfRank;
@@ -658,26 +688,38 @@ namespace GameServer
 			List<Tuple<string, int, List<PBReward>>> prizes = new List<Tuple<string, int, List<PBReward>>>();
 			lock (_Lock)
 			{
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CShopPromotion, new PBInt { value = _Promotion }));
-				replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotion, new PBInt { value = _Promotion }));
+				if (entry)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CShopPromotion, new PBInt { value = _Promotion }));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotion, new PBInt { value = _Promotion }));
+				}
 				S2COverShowPromotePays shown = new S2COverShowPromotePays();
 				int shownAt = replies.Count;
+				bool changed = entry;
 				foreach (ExlRow activity in ExlDataMgr.PromotePayNew.RowList)
 				{
 					int id = (int)activity.GetRowField(ExlField_PromotePayNew.ID);
 					int kind = (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID);
-					if (Runs(activity))
+					// a tick tells only an activity whose state changed since it was last told
+					int state = PayState(activity), told;
+					bool tell = entry || !_PayTold.TryGetValue(id, out told) || told != state;
+					changed |= tell;
+					_PayTold[id] = state;
+					if (state == PAY_RUNS)
 					{
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(activity, role, headquarters)));
+						if (tell)
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePay, PayActivity(activity, role, headquarters)));
+						}
 					}
-					else if (UtcNow >= ActivityEnd(activity) && UtcNow < ActivityShown(activity))
+					else if (state == PAY_SHOWN)
 					{
 						// an ended one is still shown for its OverShow seconds, then dropped by the client
 						S2CPromotePay over = PayActivity(activity, role, headquarters);
 						over.overTime = (int)new DateTimeOffset(ActivityShown(activity)).ToUnixTimeSeconds();
 						shown.overShowPromotePay.Add(over);
 					}
-					else if (UtcNow >= ActivityEnd(activity))
+					else if (state == PAY_OVER && tell)
 					{
 						// an ended one is told over, so that the client drops what an earlier entry showed
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CPromoteOver, new S2CRemovePromotePay { promotePayId = id, overTime = (int)new DateTimeOffset(ActivityEnd(activity)).ToUnixTimeSeconds() }));
@@ -693,8 +735,11 @@ namespace GameServer
 					}
 				}
 				// the list of those shown, even none, replaces the client's list of those to drop (an earlier entry's): before the ones told over
-				replies.Insert(shownAt, Reply(S2C_ActionEnumEnum.S2CPromoteOverShowList, shown));
-				if (UtcNow < RaceShown())
+				if (changed)
+				{
+					replies.Insert(shownAt, Reply(S2C_ActionEnumEnum.S2CPromoteOverShowList, shown));
+				}
+				if (UtcNow < RaceShown() && (entry || UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && !_Ranked.Contains(-POWER_RANK_EVENT)))
 				{
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankEvent, PowerRace(role, powerRank)));
 				}
@@ -708,7 +753,7 @@ namespace GameServer
 					}
 				}
 				// the zero-gold offer's gold comes back at the first entry on or after its day
-				if (_ZeroRefund.HasValue && UtcNow >= _ZeroRefund.Value && role != null)
+				if (entry && _ZeroRefund.HasValue && UtcNow >= _ZeroRefund.Value && role != null)
 				{
 					_ZeroRefund = null;
 					role.gold += int.Parse(ExlField_GameConfig.GetArg3(ZERO_CONFIG));
@@ -1500,6 +1545,15 @@ namespace GameServer
 			return new S2CDailyMissionInfo { id = mission.id, type = mission.type, quality = mission.quality, nameId = mission.nameId, time = mission.time, state = mission.state };
 		}
 			#region The pay activities (PayActivityPanel's tabs) and the seven-day power ranking
+
+		/// <summary>A pay activity's state (PayState): not begun, running, ended and still shown, over.</summary>
+		private const int PAY_AHEAD = 0, PAY_RUNS = 1, PAY_SHOWN = 2, PAY_OVER = 3;
+
+		/// <summary>A pay activity's state now (PAY_AHEAD ... PAY_OVER).</summary>
+		private int PayState(ExlRow activity)
+		{
+			return Runs(activity) ? PAY_RUNS : UtcNow < ActivityBegin(activity) ? PAY_AHEAD : UtcNow < ActivityShown(activity) ? PAY_SHOWN : PAY_OVER;
+		}
 
 		/// <summary>When a pay activity (a PromotePayNew row) begins: its Register days from the role's start.</summary>
 		private DateTime ActivityBegin(ExlRow activity)

@@ -37,11 +37,17 @@ public class PayTests : GameSession
 	/// </summary>
 	private void EnterPayGameStartedAgo(TimeSpan ago)
 	{
+		StartedAgo(ago);
+		EnterPayGame();
+	}
+
+	/// <summary>The role's start on the server moved back by the time given, the role staying in the game.</summary>
+	private void StartedAgo(TimeSpan ago)
+	{
 		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
 		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-pay-test"];
 		object shop = account.GetType().GetField("EventsShop").GetValue(account);
 		typeof(EventsShopHandlers).GetField("_Start", own).SetValue(shop, DateTime.UtcNow.Subtract(ago));
-		EnterPayGame();
 	}
 
 	/// <summary>
@@ -383,6 +389,26 @@ public class PayTests : GameSession
 		Assert.Equal("My rank: 1", mail.content);
 		Assert.Equal(new long[] { 1002, 2001 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg1).ToArray());
 		Assert.Equal(new[] { 20, 10 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg2).ToArray());
+	}
+
+	/// <summary>
+	/// The spenders' ranking ending while the role is in the game (its start moved back seven days and an hour, no new
+	/// entry): the server's tick mails the first of the spenders its place's reward, and tells the growth fund, ended
+	/// with no OverShow time, over: the pay activities' list drops it.
+	/// </summary>
+	[Fact]
+	public void SpendersRankingEndingInTheGameMailsThePlacesReward()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(1001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1001) > 0));
+		Assert.True(Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId == 102));
+		StartedAgo(TimeSpan.FromDays(7).Add(TimeSpan.FromHours(1)));
+		Assert.True(Frames(() => System.Linq.Enumerable.Any(System.Linq.Enumerable.SelectMany(Game.MailMgr.MailGroupList.Values, g => g.GroupMail.mails), m => m.title == "Big Spender" && m.content == "My rank: 1")));
+		Assert.True(Frames(() =>
+		{
+			Singleton<Game>.Instance.Update(Time.deltaTime);
+			return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId == 102);
+		}));
 	}
 
 	/// <summary>
