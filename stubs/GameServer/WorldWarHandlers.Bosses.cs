@@ -9,7 +9,8 @@
 // monster out at once, an attack on its part fights it and takes its hit points, each role's hurt kept for the
 // battle's hurt ranking (AllianceBossHurts), the part passed and its land gone when they are gone (the next
 // part, PrePartID, opens), its kill time kept for the kill-time ranking (the alliance's or the server's, paged
-// by GameConfig 226); the small wonders of
+// by GameConfig 226), the boss fled and its land gone once its time is up (AllianceBossTimeUp, from the world part's
+// tick); the small wonders of
 // the MinWonder rows on the map (land type 101), held by the alliance whose march wins there, its points
 // (the damage dealt there) and their reward row (MinWonderPointReward), the alliance's attack marks.
 // Boss(request id, body, role) gives the replies; BossesEntered(role) what the entry sends.
@@ -433,6 +434,28 @@ namespace GameServer
 				RemoveBossLand(_World, battle.allianceId);
 			}
 			S2CAllianceBossBattle told = new S2CAllianceBossBattle { bossBattle = bosses.bossBattle ?? new PBAllianceBossBattle() };
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, told));
+			TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CAllianceBossBattle, told);
+		}
+
+		/// <summary>
+		/// The role's alliance's boss whose time is up (its battle's endTime passed, not felled) flees: the battle ends, its land
+		/// leaves the map (told to every role on it) and the battle's end is told to the role and the members in the game, as
+		/// a passed part's; the alliance may summon again.
+		/// </summary>
+		private void AllianceBossTimeUp(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBAlliance alliance = Alliance == null ? null : Alliance();
+			S2CAllianceBossInfos bosses = alliance == null || AllianceBosses == null ? null : AllianceBosses(alliance);
+			PBAllianceBossBattle battle = bosses == null ? null : bosses.bossBattle;
+			if (battle == null || battle.endTime > Now())
+			{
+				return;
+			}
+			battle.state = AllianceBossLiveState.STATE_FLED;
+			bosses.bossBattle = null;
+			RemoveBossLand(_World, battle.allianceId);
+			S2CAllianceBossBattle told = new S2CAllianceBossBattle { bossBattle = new PBAllianceBossBattle() };
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, told));
 			TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CAllianceBossBattle, told);
 		}

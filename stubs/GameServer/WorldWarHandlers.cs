@@ -333,6 +333,7 @@ namespace GameServer
 						MoveOn(march, role, replies);
 					}
 				}
+				AllianceBossTimeUp(role, replies);
 			}
 			return replies;
 		}

@@ -173,6 +173,35 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
+	/// The alliance's boss summoned and left alone past its time (the stand-in's clock moved its BOSS_SECONDS on) flees while
+	/// the role is in the game: its land leaves the map around the role's city, and the alliance's boss screen holds none
+	/// out (AllianceBossMgr.IfOwnAllianceBoss), so a new summon is open.
+	/// </summary>
+	[Fact]
+	public void TheAllianceBossFleesWhenItsTimeIsUp()
+	{
+		CreateAlliance("Fled Fleet", "FF");
+		PBPoint at = new PBPoint { x = Me().point.x + 1, y = Me().point.y + 1 };
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(Game.AlliancesMgr.AllianceInfo.id, 1, 11, at.x, at.y));
+		Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y) != null && WorldWarTests.Land(at.x, at.y).res != null));
+			try
+			{
+				Replies.ClockOffset = TimeSpan.FromSeconds(SocialHandlers.BOSS_SECONDS + 1);
+				Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y).res == null));
+			}
+			finally
+			{
+				Replies.ClockOffset = TimeSpan.Zero;
+			}
+		});
+		Assert.True(Pump(() => !Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+	}
+
+	/// <summary>
 	/// The alliance boss's window (AllianceBossInfoUI, as its land's popup opens it) asks for the hurts dealt to the
 	/// alliance's battle and ranks them: part 12 (open once part 11 is passed), attacked from the formation screen and
 	/// not felled, ranks the role alone, first (the own row's medal), with the hit points the battle lost.
