@@ -4,7 +4,9 @@
 // damage kept per role and alliance, the boss's window (its place, hit points and the role's rank), its
 // damage ranking and the bosses fallen (their killers), the BOSSReward row's kill reward by mail when one
 // falls, the role's attack limit (GameConfig 1628: Arg2 attacks in Arg1 seconds from the first, told at entry
-// and after each attack, one more refused with the client's code); the alliance boss (the social part's
+// and after each attack, one more refused with the client's code), each carrier's cool-down on a boss after its attack
+// (GameConfig 155's Arg2 seconds, told at entry and after the attack, an attack by it meanwhile refused with the
+// client's code); the alliance boss (the social part's
 // summoned battle): its land (type 105) on the map from its summon (AllianceBossSummoned), its part's first
 // monster out at once, an attack on its part fights it and takes its hit points, each role's hurt kept for the
 // battle's hurt ranking (AllianceBossHurts), the part passed and its land gone when they are gone (the next
@@ -43,6 +45,10 @@ namespace GameServer
 		public const int CONFIG_BOSS_LIMIT = 1628;
 		/// <summary>The client's refusal of a world boss attack beyond the limit (DockFormationlist shows it).</summary>
 		public const int BOSS_LIMIT_REACHED = -127167;
+		/// <summary>The GameConfig row of a carrier's cool-down between its attacks on a world boss: Arg2 its seconds (WorldBossMgr.GetWorldBossCDTime).</summary>
+		public const int CONFIG_BOSS_CD = 155;
+		/// <summary>The client's refusal of a march whose carrier is cooling down from a boss attack (DockFormationInfo.OnMarchGo).</summary>
+		public const int BOSS_CD_RUNNING = -127047;
 
 		public static readonly int[] BossRequests =
 		{
@@ -76,6 +82,8 @@ namespace GameServer
 
 		/// <summary>The role's world boss attacks in the limit's time (none begun: 0s).</summary>
 		private readonly S2CWorldBossLimit _BossLimit = new S2CWorldBossLimit();
+		/// <summary>The role's carriers' last attack on each world boss (its cool-down's start).</summary>
+		private readonly List<PBWorldBossCD> _BossCDs = new List<PBWorldBossCD>();
 
 		/// <summary>The alliance's bosses and its battle (the social part's), which the attacks on its part hurt.</summary>
 		public Func<PBAlliance, S2CAllianceBossInfos> AllianceBosses;
@@ -111,7 +119,7 @@ namespace GameServer
 
 		/// <summary>
 		/// What the entry sends of this part and the league's: the league's season (LeagueEntered), the world bosses
-		/// (AllWorldBoss) and the small wonders (S2CMinMiracleList).
+		/// (AllWorldBoss), the small wonders (S2CMinMiracleList), the attack limit and the carriers' boss cool-downs (AllWorldBossCD).
 		/// </summary>
 		public List<KeyValuePair<int, object>> BossesEntered(PBRoleInfo role)
 		{
@@ -126,6 +134,9 @@ namespace GameServer
 				wonders.minWonders.AddRange(_World.MinWonders.Values);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CMinMiracleList, wonders));
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldBossLimit, BossLimit()));
+				S2CWorldBossCDs cds = new S2CWorldBossCDs();
+				cds.worldBossCDs.AddRange(_BossCDs);
+				replies.Add(Reply(S2C_ActionEnumEnum.AllWorldBossCD, cds));
 			}
 			return replies;
 		}
@@ -310,7 +321,8 @@ namespace GameServer
 
 		/// <summary>
 		/// An attack on a world boss (the march's pirateId its id) takes hit points, counted in the role's attack limit (one
-		/// beyond it refused, BOSS_LIMIT_REACHED); the damage is kept for the role (and its alliance). The boss's change goes
+		/// beyond it refused, BOSS_LIMIT_REACHED) and starting its carrier's cool-down on that boss (one by the carrier while
+		/// it runs refused, BOSS_CD_RUNNING); the damage is kept for the role (and its alliance). The boss's change goes
 		/// to every role; when it falls, the killer is kept and the BOSSReward row's kill reward comes by mail.
 		/// </summary>
 		private void FightWorldBoss(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
@@ -326,6 +338,24 @@ namespace GameServer
 			{
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BOSS_LIMIT_REACHED }));
 				return;
+			}
+			// the formation's carrier still cooling down from its last attack on this boss: refused
+			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == march.formationId);
+			int carrier = formation == null ? 0 : formation.airCraft;
+			PBWorldBossCD cd = _BossCDs.Find(c => c.productId == carrier && c.worldBossId == boss.worldBossId);
+			if (carrier > 0 && cd != null && cd.lastCD + int.Parse(ExlField_GameConfig.GetArg2(CONFIG_BOSS_CD)) > Now())
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BOSS_CD_RUNNING }));
+				return;
+			}
+			if (carrier > 0)
+			{
+				if (cd == null)
+				{
+					_BossCDs.Add(cd = new PBWorldBossCD { worldBossId = boss.worldBossId, productId = carrier });
+				}
+				cd.lastCD = Now();
+				replies.Add(Reply(S2C_ActionEnumEnum.UpdateOneWorldBossCD, cd));
 			}
 			if (limit.cdStart == 0)
 			{

@@ -101,6 +101,38 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
+	/// An attack from the formation screen on the world boss (made to outlast it: its hit points raised on the server) starts
+	/// the formation's carrier's cool-down on it (UpdateOneWorldBossCD: WorldBossMgr.GetWorldBossCDTime, which the formation
+	/// rows count down, GameConfig 155's seconds); the carrier's next attack meanwhile is refused with the formation screen's
+	/// own Cue text (-127047): the boss loses nothing more and no attack of the limit is spent.
+	/// </summary>
+	[Fact]
+	public void ACarrierCoolsDownAfterAWorldBossAttack()
+	{
+		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
+		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-league-boss-test"];
+		WorldWarHandlers.Shared world = (WorldWarHandlers.Shared)typeof(WorldWarHandlers).GetField("_World", own).GetValue(account.GetType().GetField("WorldWar").GetValue(account));
+		world.WorldBosses[boss.worldBossId].max_hp *= 10;
+		WorldWarTests.Fleet();
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, FleetHandlers.FIRST_CV_PRODUCE_ID));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == FleetHandlers.FIRST_CV_PRODUCE_ID));
+		PBRss land = new PBRss { type = WorldWarHandlers.TYPE_WORLD_BOSS, wonderId = boss.worldBossId, point = new PBPoint { x = WorldWarHandlers.WORLD_BOSS_X, y = WorldWarHandlers.WORLD_BOSS_Y } };
+		// the formation row shows its carrier's stars and model (their prefabs)
+		Action attack = () => WorldWarTests.WithWorldWindows(() => SendFormation(land), "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) }, "Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) });
+		attack();
+		Assert.True(Game.WorldBossMgr.GetWorldBossCDTime(FleetHandlers.FIRST_CV_PRODUCE_ID, boss.worldBossId) > 0);
+		int lost = Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId).lost_hp;
+		Assert.True(lost > 0);
+		int left = Game.WorldBossMgr.GetWorldBossLeftCount();
+		attack();
+		Assert.True(Frames(() => ErrorText() == "This carrier is still cooling down from its last attack on this boss."));
+		Assert.Equal(lost, Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId).lost_hp);
+		Assert.Equal(left, Game.WorldBossMgr.GetWorldBossLeftCount());
+	}
+
+	/// <summary>
 	/// The alliance's boss summoned to the part 11 stands on the map at the summon's point (its land, type 105, loaded with
 	/// the area); its window (AllianceBossInfoUI, as the land's popup opens it, WorldResInfo.ShowAllianceBoss) shows it
 	/// fighting, and its attack button opens the formation screen, whose march takes its hit points and passes the part:
