@@ -334,6 +334,7 @@ namespace GameServer
 					}
 				}
 				AllianceBossTimeUp(role, replies);
+				SortieOrderOver(replies);
 			}
 			return replies;
 		}
@@ -1393,6 +1394,7 @@ namespace GameServer
 					replies.Add(Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()));
 				}
 			}
+			replies.AddRange(SortieOrderUsed(itemId, count));
 			return replies;
 		}
 

@@ -2090,4 +2090,33 @@ public class WorldWarTests : WorldSession
 		Assert.True(Pump(() => Game.PirateMgr.AttackEnergy == most - cost));
 		Assert.InRange(Game.PirateMgr.EnergyRecoverCountDown, cost * (int)(each / 1.5f) - 30, cost * (int)(each / 1.5f));
 	}
+
+	/// <summary>
+	/// The sortie order used from the dock's alert panel (DockRedLightAlert.ClickUseItem, one in the bag) turns "all ships
+	/// sortie" on (DockMgr.GetGoAllOut, which the alert windows' toggles show); its Item row's Arg1 seconds passed on the
+	/// stand-in's clock, the switch goes off again.
+	/// </summary>
+	[Fact]
+	public void TheSortieOrderTurnsAllShipsSortieOnForItsTime()
+	{
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.SORTIE_ORDER + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.SORTIE_ORDER) == 1));
+		Assert.False(Game.DockMgr.GetGoAllOut());
+		GameObject panel = StandInScene.CreateRoot("DockRedLightAlert", 2, typeof(DockRedLightAlert));
+		try
+		{
+			// its Awake: the order its use button uses
+			panel.SetActive(true);
+			panel.GetComponent<DockRedLightAlert>().ClickUseItem();
+			Assert.True(Pump(() => Game.DockMgr.GetGoAllOut()));
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.SORTIE_ORDER));
+			Replies.ClockOffset = TimeSpan.FromSeconds((int)ExlDataMgr.Item.GetRowById(WorldWarHandlers.SORTIE_ORDER).GetRowField(ExlField_Item.Arg1) + 1);
+			Assert.True(Pump(() => !Game.DockMgr.GetGoAllOut()));
+		}
+		finally
+		{
+			Replies.ClockOffset = TimeSpan.Zero;
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+	}
 }
