@@ -50,6 +50,12 @@ public class LeagueBossTests : WorldSession
 
 	private static void SendFormation(PBRss land)
 	{
+		SendFormation(land, () => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0);
+	}
+
+	/// <summary>The formation screen's march (SendFormation) sent, until done.</summary>
+	private static void SendFormation(PBRss land, Func<bool> done)
+	{
 		WorldUnit unit = World.TransformLandToUnit(land.point.x, land.point.y);
 		WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
 		send.gameObject.SetActive(true);
@@ -57,7 +63,7 @@ public class LeagueBossTests : WorldSession
 		send.SetFormationID(1);
 		send.OnMarchGo();
 		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
-		Assert.True(WorldWarTests.PumpMarch(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+		Assert.True(WorldWarTests.PumpMarch(done));
 		UnityEngine.Object.DestroyImmediate(send.gameObject);
 	}
 
@@ -120,14 +126,14 @@ public class LeagueBossTests : WorldSession
 		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == FleetHandlers.FIRST_CV_PRODUCE_ID));
 		PBRss land = new PBRss { type = WorldWarHandlers.TYPE_WORLD_BOSS, wonderId = boss.worldBossId, point = new PBPoint { x = WorldWarHandlers.WORLD_BOSS_X, y = WorldWarHandlers.WORLD_BOSS_Y } };
 		// the formation row shows its carrier's stars and model (their prefabs)
-		Action attack = () => WorldWarTests.WithWorldWindows(() => SendFormation(land), "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) }, "Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) });
-		attack();
+		Action<Func<bool>> attack = done => WorldWarTests.WithWorldWindows(() => SendFormation(land, done), "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) }, "Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) });
+		attack(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0);
 		Assert.True(Game.WorldBossMgr.GetWorldBossCDTime(FleetHandlers.FIRST_CV_PRODUCE_ID, boss.worldBossId) > 0);
 		int lost = Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId).lost_hp;
 		Assert.True(lost > 0);
 		int left = Game.WorldBossMgr.GetWorldBossLeftCount();
-		attack();
-		Assert.True(Frames(() => ErrorText() == "This carrier is still cooling down from its last attack on this boss."));
+		// refused as it arrives
+		attack(() => ErrorText() == "This carrier is still cooling down from its last attack on this boss.");
 		Assert.Equal(lost, Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId).lost_hp);
 		Assert.Equal(left, Game.WorldBossMgr.GetWorldBossLeftCount());
 	}
