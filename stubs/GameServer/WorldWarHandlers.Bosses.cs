@@ -4,12 +4,15 @@
 // damage kept per role and alliance, the boss's window (its place, hit points and the role's rank), its
 // damage ranking and the bosses fallen (their killers), the BOSSReward row's kill reward by mail when one
 // falls, the role's attack limit (GameConfig 1628: Arg2 attacks in Arg1 seconds from the first, told at entry
-// and after each attack, one more refused with the client's code); the alliance boss (the social part's
+// and after each attack, one more refused with the client's code), each carrier's cool-down on a boss after its attack
+// (GameConfig 155's Arg2 seconds, told at entry and after the attack, an attack by it meanwhile refused with the
+// client's code); the alliance boss (the social part's
 // summoned battle): its land (type 105) on the map from its summon (AllianceBossSummoned), its part's first
 // monster out at once, an attack on its part fights it and takes its hit points, each role's hurt kept for the
 // battle's hurt ranking (AllianceBossHurts), the part passed and its land gone when they are gone (the next
 // part, PrePartID, opens), its kill time kept for the kill-time ranking (the alliance's or the server's, paged
-// by GameConfig 226); the small wonders of
+// by GameConfig 226), the boss fled and its land gone once its time is up (AllianceBossTimeUp, from the world part's
+// tick); the small wonders of
 // the MinWonder rows on the map (land type 101), held by the alliance whose march wins there, its points
 // (the damage dealt there) and their reward row (MinWonderPointReward), the alliance's attack marks.
 // Boss(request id, body, role) gives the replies; BossesEntered(role) what the entry sends.
@@ -42,6 +45,10 @@ namespace GameServer
 		public const int CONFIG_BOSS_LIMIT = 1628;
 		/// <summary>The client's refusal of a world boss attack beyond the limit (DockFormationlist shows it).</summary>
 		public const int BOSS_LIMIT_REACHED = -127167;
+		/// <summary>The GameConfig row of a carrier's cool-down between its attacks on a world boss: Arg2 its seconds (WorldBossMgr.GetWorldBossCDTime).</summary>
+		public const int CONFIG_BOSS_CD = 155;
+		/// <summary>The client's refusal of a march whose carrier is cooling down from a boss attack (DockFormationInfo.OnMarchGo).</summary>
+		public const int BOSS_CD_RUNNING = -127047;
 
 		public static readonly int[] BossRequests =
 		{
@@ -75,6 +82,8 @@ namespace GameServer
 
 		/// <summary>The role's world boss attacks in the limit's time (none begun: 0s).</summary>
 		private readonly S2CWorldBossLimit _BossLimit = new S2CWorldBossLimit();
+		/// <summary>The role's carriers' last attack on each world boss (its cool-down's start).</summary>
+		private readonly List<PBWorldBossCD> _BossCDs = new List<PBWorldBossCD>();
 
 		/// <summary>The alliance's bosses and its battle (the social part's), which the attacks on its part hurt.</summary>
 		public Func<PBAlliance, S2CAllianceBossInfos> AllianceBosses;
@@ -110,7 +119,7 @@ namespace GameServer
 
 		/// <summary>
 		/// What the entry sends of this part and the league's: the league's season (LeagueEntered), the world bosses
-		/// (AllWorldBoss) and the small wonders (S2CMinMiracleList).
+		/// (AllWorldBoss), the small wonders (S2CMinMiracleList), the attack limit and the carriers' boss cool-downs (AllWorldBossCD).
 		/// </summary>
 		public List<KeyValuePair<int, object>> BossesEntered(PBRoleInfo role)
 		{
@@ -125,6 +134,9 @@ namespace GameServer
 				wonders.minWonders.AddRange(_World.MinWonders.Values);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CMinMiracleList, wonders));
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldBossLimit, BossLimit()));
+				S2CWorldBossCDs cds = new S2CWorldBossCDs();
+				cds.worldBossCDs.AddRange(_BossCDs);
+				replies.Add(Reply(S2C_ActionEnumEnum.AllWorldBossCD, cds));
 			}
 			return replies;
 		}
@@ -309,7 +321,8 @@ namespace GameServer
 
 		/// <summary>
 		/// An attack on a world boss (the march's pirateId its id) takes hit points, counted in the role's attack limit (one
-		/// beyond it refused, BOSS_LIMIT_REACHED); the damage is kept for the role (and its alliance). The boss's change goes
+		/// beyond it refused, BOSS_LIMIT_REACHED) and starting its carrier's cool-down on that boss (one by the carrier while
+		/// it runs refused, BOSS_CD_RUNNING); the damage is kept for the role (and its alliance). The boss's change goes
 		/// to every role; when it falls, the killer is kept and the BOSSReward row's kill reward comes by mail.
 		/// </summary>
 		private void FightWorldBoss(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
@@ -325,6 +338,24 @@ namespace GameServer
 			{
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BOSS_LIMIT_REACHED }));
 				return;
+			}
+			// the formation's carrier still cooling down from its last attack on this boss: refused
+			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == march.formationId);
+			int carrier = formation == null ? 0 : formation.airCraft;
+			PBWorldBossCD cd = _BossCDs.Find(c => c.productId == carrier && c.worldBossId == boss.worldBossId);
+			if (carrier > 0 && cd != null && cd.lastCD + int.Parse(ExlField_GameConfig.GetArg2(CONFIG_BOSS_CD)) > Now())
+			{
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BOSS_CD_RUNNING }));
+				return;
+			}
+			if (carrier > 0)
+			{
+				if (cd == null)
+				{
+					_BossCDs.Add(cd = new PBWorldBossCD { worldBossId = boss.worldBossId, productId = carrier });
+				}
+				cd.lastCD = Now();
+				replies.Add(Reply(S2C_ActionEnumEnum.UpdateOneWorldBossCD, cd));
 			}
 			if (limit.cdStart == 0)
 			{
@@ -433,6 +464,28 @@ namespace GameServer
 				RemoveBossLand(_World, battle.allianceId);
 			}
 			S2CAllianceBossBattle told = new S2CAllianceBossBattle { bossBattle = bosses.bossBattle ?? new PBAllianceBossBattle() };
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, told));
+			TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CAllianceBossBattle, told);
+		}
+
+		/// <summary>
+		/// The role's alliance's boss whose time is up (its battle's endTime passed, not felled) flees: the battle ends, its land
+		/// leaves the map (told to every role on it) and the battle's end is told to the role and the members in the game, as
+		/// a passed part's; the alliance may summon again.
+		/// </summary>
+		private void AllianceBossTimeUp(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			PBAlliance alliance = Alliance == null ? null : Alliance();
+			S2CAllianceBossInfos bosses = alliance == null || AllianceBosses == null ? null : AllianceBosses(alliance);
+			PBAllianceBossBattle battle = bosses == null ? null : bosses.bossBattle;
+			if (battle == null || battle.endTime > Now())
+			{
+				return;
+			}
+			battle.state = AllianceBossLiveState.STATE_FLED;
+			bosses.bossBattle = null;
+			RemoveBossLand(_World, battle.allianceId);
+			S2CAllianceBossBattle told = new S2CAllianceBossBattle { bossBattle = new PBAllianceBossBattle() };
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, told));
 			TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CAllianceBossBattle, told);
 		}

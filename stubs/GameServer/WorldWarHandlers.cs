@@ -333,6 +333,8 @@ namespace GameServer
 						MoveOn(march, role, replies);
 					}
 				}
+				AllianceBossTimeUp(role, replies);
+				SortieOrderOver(replies);
 			}
 			return replies;
 		}
@@ -1392,6 +1394,7 @@ namespace GameServer
 					replies.Add(Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()));
 				}
 			}
+			replies.AddRange(SortieOrderUsed(itemId, count));
 			return replies;
 		}
 

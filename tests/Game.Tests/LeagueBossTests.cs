@@ -50,6 +50,12 @@ public class LeagueBossTests : WorldSession
 
 	private static void SendFormation(PBRss land)
 	{
+		SendFormation(land, () => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0);
+	}
+
+	/// <summary>The formation screen's march (SendFormation) sent, until done.</summary>
+	private static void SendFormation(PBRss land, Func<bool> done)
+	{
 		WorldUnit unit = World.TransformLandToUnit(land.point.x, land.point.y);
 		WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
 		send.gameObject.SetActive(true);
@@ -57,7 +63,7 @@ public class LeagueBossTests : WorldSession
 		send.SetFormationID(1);
 		send.OnMarchGo();
 		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 1));
-		Assert.True(WorldWarTests.PumpMarch(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+		Assert.True(WorldWarTests.PumpMarch(done));
 		UnityEngine.Object.DestroyImmediate(send.gameObject);
 	}
 
@@ -98,6 +104,38 @@ public class LeagueBossTests : WorldSession
 			Assert.Equal(Me().city_name, row.Dec2.text);
 			UnityEngine.Object.DestroyImmediate(screen);
 		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
+	}
+
+	/// <summary>
+	/// An attack from the formation screen on the world boss (made to outlast it: its hit points raised on the server) starts
+	/// the formation's carrier's cool-down on it (UpdateOneWorldBossCD: WorldBossMgr.GetWorldBossCDTime, which the formation
+	/// rows count down, GameConfig 155's seconds); the carrier's next attack meanwhile is refused with the formation screen's
+	/// own Cue text (-127047): the boss loses nothing more and no attack of the limit is spent.
+	/// </summary>
+	[Fact]
+	public void ACarrierCoolsDownAfterAWorldBossAttack()
+	{
+		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
+		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-league-boss-test"];
+		WorldWarHandlers.Shared world = (WorldWarHandlers.Shared)typeof(WorldWarHandlers).GetField("_World", own).GetValue(account.GetType().GetField("WorldWar").GetValue(account));
+		world.WorldBosses[boss.worldBossId].max_hp *= 10;
+		WorldWarTests.Fleet();
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, FleetHandlers.FIRST_CV_PRODUCE_ID));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == FleetHandlers.FIRST_CV_PRODUCE_ID));
+		PBRss land = new PBRss { type = WorldWarHandlers.TYPE_WORLD_BOSS, wonderId = boss.worldBossId, point = new PBPoint { x = WorldWarHandlers.WORLD_BOSS_X, y = WorldWarHandlers.WORLD_BOSS_Y } };
+		// the formation row shows its carrier's stars and model (their prefabs)
+		Action<Func<bool>> attack = done => WorldWarTests.WithWorldWindows(() => SendFormation(land, done), "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) }, "Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) });
+		attack(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0);
+		Assert.True(Game.WorldBossMgr.GetWorldBossCDTime(FleetHandlers.FIRST_CV_PRODUCE_ID, boss.worldBossId) > 0);
+		int lost = Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId).lost_hp;
+		Assert.True(lost > 0);
+		int left = Game.WorldBossMgr.GetWorldBossLeftCount();
+		// refused as it arrives
+		attack(() => ErrorText() == "This carrier is still cooling down from its last attack on this boss.");
+		Assert.Equal(lost, Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId).lost_hp);
+		Assert.Equal(left, Game.WorldBossMgr.GetWorldBossLeftCount());
 	}
 
 	/// <summary>
@@ -170,6 +208,35 @@ public class LeagueBossTests : WorldSession
 			UnityEngine.Object.DestroyImmediate(screen);
 			UnityEngine.Object.DestroyImmediate(tab);
 		}
+	}
+
+	/// <summary>
+	/// The alliance's boss summoned and left alone past its time (the stand-in's clock moved its BOSS_SECONDS on) flees while
+	/// the role is in the game: its land leaves the map around the role's city, and the alliance's boss screen holds none
+	/// out (AllianceBossMgr.IfOwnAllianceBoss), so a new summon is open.
+	/// </summary>
+	[Fact]
+	public void TheAllianceBossFleesWhenItsTimeIsUp()
+	{
+		CreateAlliance("Fled Fleet", "FF");
+		PBPoint at = new PBPoint { x = Me().point.x + 1, y = Me().point.y + 1 };
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(Game.AlliancesMgr.AllianceInfo.id, 1, 11, at.x, at.y));
+		Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y) != null && WorldWarTests.Land(at.x, at.y).res != null));
+			try
+			{
+				Replies.ClockOffset = TimeSpan.FromSeconds(SocialHandlers.BOSS_SECONDS + 1);
+				Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y).res == null));
+			}
+			finally
+			{
+				Replies.ClockOffset = TimeSpan.Zero;
+			}
+		});
+		Assert.True(Pump(() => !Game.AlliancesBossMgr.IfOwnAllianceBoss()));
 	}
 
 	/// <summary>
