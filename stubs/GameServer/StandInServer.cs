@@ -514,6 +514,7 @@ namespace GameServer
 				replies.AddRange(client.Account.Social.Reports(client.Account.WorldWar.Tick(client.Role), client.Role));
 				replies.AddRange(client.Account.Fleet.Tick(client.Role));
 				replies.AddRange(client.Account.WorldWar.LeagueTick(client.Role));
+				replies.AddRange(client.Account.EventsShop.Tick(client.Role));
 				foreach (KeyValuePair<int, object> reply in replies)
 				{
 					TrySend(client, reply.Key, reply.Value);
