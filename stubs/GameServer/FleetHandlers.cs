@@ -1,6 +1,6 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built up to
 // the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
-// its formations (the first on alert, auto-fill, emptying, state), its wounded warships and their repair (in the dock's healing queue, ended by the
+// its formations (the first on alert, auto-fill, emptying, state; a fight's ships sunk leave them or the barracks for the wounded), its wounded warships and their repair (in the dock's healing queue, ended by the
 // tick when due), its carriers (bought for their gold, class up to the last quality, the gold upgrade offer, hurt in their
 // formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale,
 // claimed from the carrier list up to their GetNum, traded for their pieces, their profile page's bonuses)
@@ -1611,6 +1611,58 @@ namespace GameServer
 				cv.needTime = (cv.maxHp - cv.currentHp) / System.Math.Max(perSecond, 1);
 				_CureEnds[cv.produceId] = Now() + cv.needTime;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CCVStateUpdate, new S2CAirCraftCarrierState { produceId = cv.produceId, state = cv.state, currentHp = cv.currentHp, needTime = cv.needTime }));
+			}
+			return replies;
+		}
+
+		/// <summary>
+		/// A fight's ships sunk of the role's share (ship id, count; the world part's): they leave the formation that
+		/// fought, taken from its grids of their kind in order (the formation screen's counts drop, FormationUpdate), or,
+		/// for a formation id that is none (a rally's join, a reinforcement, whose ships the barracks still count), from the
+		/// barracks; either way they go to the wounded warships that the dock repairs (S2CWound).
+		/// </summary>
+		public List<KeyValuePair<int, object>> Sunk(int formationId, List<PBIntKeyValue> lost)
+		{
+			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			lock (_Lock)
+			{
+				S2CWarShipFormation formation;
+				_Formations.TryGetValue(formationId, out formation);
+				int wounded = 0;
+				foreach (PBIntKeyValue sunk in lost)
+				{
+					int left = sunk.value;
+					if (formation != null)
+					{
+						foreach (S2CGridWarShip grid in formation.ship.FindAll(g => g.warShipId == sunk.key))
+						{
+							int taken = System.Math.Min(left, grid.num);
+							grid.num -= taken;
+							left -= taken;
+						}
+					}
+					else
+					{
+						left -= System.Math.Min(left, CountOf(_Troops, sunk.key));
+						if (sunk.value - left > 0)
+						{
+							replies.Add(AddTroops(sunk.key, -(sunk.value - left)));
+						}
+					}
+					if (sunk.value - left > 0)
+					{
+						_Wounded[sunk.key] = CountOf(_Wounded, sunk.key) + sunk.value - left;
+						wounded += sunk.value - left;
+					}
+				}
+				if (formation != null && wounded > 0)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.FormationUpdate, formation));
+				}
+				if (wounded > 0)
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CWound, TroopList(_Wounded)));
+				}
 			}
 			return replies;
 		}

@@ -1102,7 +1102,8 @@ namespace GameServer
 		/// attaker and defender) that the world part kept and gives among its replies (KEPT_FIGHT), else the role as
 		/// the attacker and the target the world part reports (the PvE stage attacked, the place
 		/// marched to) as the defender; another role fought as the defender (its city attacked) gets the report too, as
-		/// its defender's. The report mails that the other part sends itself among its
+		/// its defender's, and so does each role beside a side's leader (a rally's join, a reinforcement), as that side's. Each side
+		/// carries its ships by role (its leader's all told and sunk, the helpers' beside it). The report mails that the other part sends itself among its
 		/// replies are kept in the role's mailbox.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Reports(List<KeyValuePair<int, object>> replies, PBRoleInfo role)
@@ -1135,12 +1136,14 @@ namespace GameServer
 					if (fight != null && fight.attaker != null)
 					{
 						Side(sides.attacker.leader, fight.attaker);
+						Shares(sides.attacker, fight.attaker);
 					}
 					// the place marched to, which the fight's sides do not tell
 					Target(sides.defenser.leader, replies);
 					if (fight != null && fight.defender != null)
 					{
 						Side(sides.defenser.leader, fight.defender);
+						Shares(sides.defenser, fight.defender);
 					}
 					if (sides.defenser.leader.point == null)
 					{
@@ -1154,8 +1157,8 @@ namespace GameServer
 					sides.attacker.leader.allanceTag = TagOf(sides.attacker.leader.roleId);
 					sides.defenser.leader.allanceTag = TagOf(sides.defenser.leader.roleId);
 					// one param a side, as the mail list reads a won or lost report's
-					report.@params.Add(Team(sides.attacker.leader));
-					report.@params.Add(Team(sides.defenser.leader));
+					report.@params.Add(Team(sides.attacker));
+					report.@params.Add(Team(sides.defenser));
 					Mine().Mails.Add(report);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CMailGroupNew, report));
 					// a role whose city was fought (the kept fight's defender) gets the report as its defender (attackOrdefen 0), with its own result
@@ -1171,6 +1174,26 @@ namespace GameServer
 						defender.Mails.Add(defended);
 						PushTo(defended.to_id, S2C_ActionEnumEnum.S2CMailGroupNew, defended);
 					}
+					// each role that fought beside a side's leader (a rally's join, a reinforcement) gets the report as that side's, once
+					HashSet<long> sent = new HashSet<long> { RoleId(), defender == null ? 0 : defender.Role.role_id };
+					foreach (S2CTeam side in new[] { sides.attacker, sides.defenser })
+					{
+						foreach (S2CFightHelper helper in side.helper)
+						{
+							Own beside = sent.Add(helper.roleId) ? Other(helper.roleId) : null;
+							if (beside != null)
+							{
+								S2CMaillInfo shared = ProtoBuf.Serializer.DeepClone(report);
+								shared.id = ++_NextId;
+								shared.to = beside.Role.city_name;
+								shared.to_id = beside.Role.role_id;
+								shared.accessory.fightMail.attackOrdefen = side == sides.attacker ? 1 : 0;
+								shared.branch_type = side == sides.attacker ? report.branch_type : report.branch_type == REPORT_WON ? REPORT_LOST : REPORT_WON;
+								beside.Mails.Add(shared);
+								PushTo(shared.to_id, S2C_ActionEnumEnum.S2CMailGroupNew, shared);
+							}
+						}
+					}
 				}
 			}
 			return replies;
@@ -1180,6 +1203,23 @@ namespace GameServer
 		private static string Team(S2CFightFighter leader)
 		{
 			return leader.roleId + "," + leader.allanceTag.Replace('@', '|') + "," + (leader.name ?? string.Empty).Replace('@', '|');
+		}
+
+		/// <summary>A side of a report with the roles beside its leader, as the mail list reads it: its leader's and each helper's "roleId,allianceTag,name", joined by '@'.</summary>
+		private static string Team(S2CTeam team)
+		{
+			List<string> roles = new List<string> { Team(team.leader) };
+			team.helper.ForEach(h => roles.Add(h.roleId + "," + h.allanceTag.Replace('@', '|') + "," + h.name.Replace('@', '|')));
+			return string.Join("@", roles);
+		}
+
+		/// <summary>A side of a report by role (the world part's Team): the leader's ships all told and sunk, and the roles beside it with theirs.</summary>
+		private static void Shares(S2CTeam side, S2CFightTeam team)
+		{
+			S2CTeam shares = WorldWarHandlers.Team(team);
+			side.leader.total.AddRange(shares.leader.total);
+			side.leader.lost.AddRange(shares.leader.lost);
+			side.helper.AddRange(shares.helper);
 		}
 
 		/// <summary>One side of a report from the fight's team: its first role, name, pirate, level.</summary>

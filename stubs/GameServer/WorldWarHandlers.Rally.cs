@@ -3,7 +3,9 @@
 // city for the time chosen while the members' joins march there and wait with it, then sails as one and fights
 // on arrival as the single march does, the joined ships on its side, and each goes home; a rally is cancelled
 // (all home) by its leader. A reinforcement stays at the ally's city and joins its defence in a city fight until
-// it is sent home; it loses its share of the ships its side lost there, and one with none left goes home.
+// it is sent home; it loses its share of the ships its side lost there (as a rally's join does: from its role's
+// barracks to the dock's wounded), and one with none left goes home. A fight's sides by role (Team): its leader's ships
+// and those of each march beside it, all told and sunk, for the battle report.
 // Answered here: a rally's troops, its marches and the room left in it, the rally a join waits
 // in, the cancel; the embassy's list of the reinforcements in a city, sending one or all home; the alliance's
 // war hall (the members' rallies, the others' rallies on the members' cities with the reinforcements there) and
@@ -11,6 +13,7 @@
 // and FightPirate call Rallying, Joined, Defence and Lost.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using net_pb;
 using static GameServer.Replies;
 
@@ -26,6 +29,16 @@ namespace GameServer
 		public const int RALLY_CAPACITY = 9, REINFORCE_CAPACITY = 9;
 		/// <summary>A formation's grids (1..9) that a side's ships stand on.</summary>
 		public const int GRIDS = 9;
+
+		/// <summary>What a side of a fight held besides its members: the marches beside its leader (their ships as they came) and its result.</summary>
+		private class SideShares
+		{
+			public readonly List<PBMarchInfo> Helpers = new List<PBMarchInfo>();
+			public S2CFightReward Result;
+		}
+
+		/// <summary>The sides of the fights fought (Fight, AddShips), kept while their fight is.</summary>
+		private static readonly ConditionalWeakTable<S2CFightTeam, SideShares> _Sides = new ConditionalWeakTable<S2CFightTeam, SideShares>();
 
 		public static readonly int[] RallyRequests =
 		{
@@ -241,13 +254,14 @@ namespace GameServer
 				S2CFightResult fight;
 				foreach (PBMarchInfo join in Joins(march).FindAll(j => j.state == MARCH_GO))
 				{
-					// each joined carrier loses its share, as the leader's does
+					// each joined carrier loses its share, as the leader's does, and the join its share of the ships sunk
 					WorldWarHandlers part = _World.Cities[join.roleId];
 					if (_Fights.TryGetValue(march.fightId, out fight))
 					{
 						List<KeyValuePair<int, object>> hurt = new List<KeyValuePair<int, object>>();
 						part.Hurt(join.formationId, fight.attaker, hurt);
 						hurt.ForEach(h => Push(join.roleId, h.Key, h.Value));
+						Sink(join, fight.attaker);
 					}
 					join.origin = part._Role.point;
 					Home(join, march.target);
@@ -362,6 +376,7 @@ namespace GameServer
 				{
 					side.roleId.Add(march.roleId);
 				}
+				_Sides.GetOrCreateValue(side).Helpers.Add(ProtoBuf.Serializer.DeepClone(march));
 				foreach (PBIntKeyValue ships in march.troop)
 				{
 					S2CFightMember stack = side.member.Find(m => m.troopId == ships.key);
@@ -401,21 +416,13 @@ namespace GameServer
 
 		/// <summary>
 		/// The marches that fought on a defending side beside its own ships (a city's reinforcements) lose their share of
-		/// the side's ships sunk (the fight's result's, by ship): of each ship, as many of the sunk as its ships of it are of
-		/// the side's. Each is told to its role; one with no ship left goes home.
+		/// the side's ships sunk (Sink). Each is told to its role; one with no ship left goes home.
 		/// </summary>
-		private void Lost(List<PBMarchInfo> helpers, S2CFightTeam side, S2CFightReward result)
+		private void Lost(List<PBMarchInfo> helpers, S2CFightTeam side)
 		{
 			foreach (PBMarchInfo march in helpers)
 			{
-				foreach (PBIntKeyValue ships in march.troop)
-				{
-					long all = 0, sunk = 0;
-					side.member.FindAll(m => m.troopId == ships.key).ForEach(m => all += m.num);
-					result.lost.FindAll(l => l.key == ships.key).ForEach(l => sunk += l.value);
-					ships.value -= all == 0 ? 0 : (int)(sunk * ships.value / all);
-				}
-				march.troop.RemoveAll(t => t.value <= 0);
+				Sink(march, side);
 				if (march.troop.Count == 0)
 				{
 					Home(march, march.target);
@@ -425,6 +432,80 @@ namespace GameServer
 					_World.Cities[march.roleId].Told(march);
 				}
 			}
+		}
+
+		/// <summary>
+		/// A march that fought beside its side's leader (a rally's join, a reinforcement) loses its share of the side's ships
+		/// sunk (Share): its troops drop, and its role's fleet takes them from the barracks to the dock's wounded (ShipsLost, pushed to the role).
+		/// </summary>
+		private void Sink(PBMarchInfo march, S2CFightTeam side)
+		{
+			List<PBIntKeyValue> sunk = Share(side, march.troop);
+			sunk.ForEach(s => march.troop.Find(t => t.key == s.key).value -= s.value);
+			march.troop.RemoveAll(t => t.value <= 0);
+			WorldWarHandlers part = _World.Cities[march.roleId];
+			if (part.ShipsLost != null && sunk.Count > 0)
+			{
+				part.ShipsLost(0, sunk).ForEach(h => Push(march.roleId, h.Key, h.Value));
+			}
+		}
+
+		/// <summary>
+		/// The share of a side's ships sunk (its fight's result's, by ship) that ships of it (ship id, count) bear: of each
+		/// ship, as many of the sunk as these are of the side's.
+		/// </summary>
+		private static List<PBIntKeyValue> Share(S2CFightTeam side, List<PBIntKeyValue> troop)
+		{
+			List<PBIntKeyValue> share = new List<PBIntKeyValue>();
+			SideShares shares;
+			if (!_Sides.TryGetValue(side, out shares) || shares.Result == null)
+			{
+				return share;
+			}
+			foreach (PBIntKeyValue ships in troop)
+			{
+				long all = 0, sunk = 0;
+				side.member.FindAll(m => m.troopId == ships.key).ForEach(m => all += m.num);
+				shares.Result.lost.FindAll(l => l.key == ships.key).ForEach(l => sunk += l.value);
+				int lost = all == 0 ? 0 : (int)(sunk * ships.value / all);
+				if (lost > 0)
+				{
+					share.Add(new PBIntKeyValue { key = ships.key, value = lost });
+				}
+			}
+			return share;
+		}
+
+		/// <summary>
+		/// A side of a fight by role, as the battle report shows it: the leader's ships (the side's, less those of the
+		/// marches beside it) all told and sunk, and each march beside it (a rally's join, a reinforcement) as a helper with
+		/// its ships and its share of the sunk (Share), named as its march is.
+		/// </summary>
+		public static S2CTeam Team(S2CFightTeam side)
+		{
+			S2CTeam team = new S2CTeam { leader = new S2CFightFighter() };
+			side.member.ForEach(m => AddTroop(team.leader.total, new PBIntKeyValue { key = m.troopId, value = m.num }));
+			SideShares shares;
+			if (!_Sides.TryGetValue(side, out shares))
+			{
+				return team;
+			}
+			if (shares.Result != null)
+			{
+				shares.Result.lost.ForEach(l => AddTroop(team.leader.lost, l));
+			}
+			foreach (PBMarchInfo march in shares.Helpers)
+			{
+				S2CFightHelper helper = new S2CFightHelper { roleId = march.roleId, name = march.heroName ?? string.Empty, avatar = march.avatar ?? string.Empty, allanceTag = march.originAllianceTag ?? string.Empty };
+				march.troop.ForEach(t => AddTroop(helper.total, t));
+				Share(side, march.troop).ForEach(l => AddTroop(helper.lost, l));
+				helper.total.ForEach(t => AddTroop(team.leader.total, new PBIntKeyValue { key = t.key, value = -t.value }));
+				helper.lost.ForEach(l => AddTroop(team.leader.lost, new PBIntKeyValue { key = l.key, value = -l.value }));
+				team.helper.Add(helper);
+			}
+			team.leader.total.RemoveAll(t => t.value <= 0);
+			team.leader.lost.RemoveAll(l => l.value <= 0);
+			return team;
 		}
 
 		/// <summary>

@@ -3,7 +3,7 @@
 // titles, the alliances' league sign-ups and storm war times and the marches on the map (Shared; a land's or
 // a march's change is pushed to the other roles), and each role's own: its marches, which move on by themselves as their time runs
 // out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate or the formation on
-// alert of another role's city they attack, scout a land and send its report mail, give a donation to the alliance's science at its tower (the social
+// alert of another role's city they attack (each side's ships sunk leave its fleet for the dock's wounded, by role's share), scout a land and send its report mail, give a donation to the alliance's science at its tower (the social
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
@@ -185,6 +185,8 @@ namespace GameServer
 		public Func<S2CRoleWarShipFormation> Formations;
 		/// <summary>The carrier leading a formation that fought (produce id, the side's hp before, hp left) loses its share (the fleet part's Hurt).</summary>
 		public Func<int, int, int, List<KeyValuePair<int, object>>> CarrierHurt;
+		/// <summary>The role's share of a fight's ships sunk (formation id, none for a join's or a reinforcement's; ship id, count) leaves its fleet for the dock's wounded (the fleet part's Sunk).</summary>
+		public Func<int, List<PBIntKeyValue>, List<KeyValuePair<int, object>>> ShipsLost;
 		private readonly List<PBPVEStageInfo> _Stages = new List<PBPVEStageInfo>();
 		/// <summary>The chapters whose reward the role took (chapter id, 1).</summary>
 		private readonly List<PBIntKeyValue> _ChapterRewards = new List<PBIntKeyValue>();
@@ -507,8 +509,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The march's formation fights the formation on alert (FleetHandlers.ALERT_FORMATION, its fleet part's) of the role
-		/// whose city stands at the target, none when that role's city is not there now, and the reinforcements staying there; each side's leading carrier loses its share (the defender told by a push),
-		/// each reinforcement its share of the ships sunk. The fight
+		/// whose city stands at the target, none when that role's city is not there now, and the reinforcements staying there; each side's leading carrier
+		/// and formation lose their share (the defender told by a push), each reinforcement its share of the ships sunk. The fight
 		/// is kept for its replay and told to the attacker (S2CFightScriptID: arg2 the formation, arg3 1 when won), from which
 		/// the social part makes both roles' battle reports.
 		/// </summary>
@@ -526,7 +528,7 @@ namespace GameServer
 			List<KeyValuePair<int, object>> hurt = new List<KeyValuePair<int, object>>();
 			defending.Hurt(FleetHandlers.ALERT_FORMATION, fight.defender, hurt);
 			hurt.ForEach(h => Push(land.roleId, h.Key, h.Value));
-			Lost(Reinforces(land.point), fight.defender, fight.result.defender);
+			Lost(Reinforces(land.point), fight.defender);
 			march.fightId = Keep(fight, replies);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = march.fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
 		}
@@ -572,13 +574,20 @@ namespace GameServer
 			return defender;
 		}
 
-		/// <summary>The carrier leading the formation that fought loses its share of the hp its side lost (CarrierHurt).</summary>
+		/// <summary>
+		/// The carrier leading the formation that fought loses its share of the hp its side lost (CarrierHurt), and the
+		/// formation its side's leader's share of the ships sunk (ShipsLost; the joins' and reinforcements' are theirs, Sink).
+		/// </summary>
 		private void Hurt(int formationId, S2CFightTeam side, List<KeyValuePair<int, object>> replies)
 		{
 			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == formationId);
 			if (formation != null && CarrierHurt != null)
 			{
 				replies.AddRange(CarrierHurt(formation.airCraft, side.hp, side.currentHp));
+			}
+			if (formation != null && ShipsLost != null)
+			{
+				replies.AddRange(ShipsLost(formationId, Team(side).leader.lost));
 			}
 		}
 
@@ -660,6 +669,7 @@ namespace GameServer
 						reward.lost.Add(new PBIntKeyValue { key = member.troopId, value = lost });
 					}
 				}
+				_Sides.GetOrCreateValue(teams[side]).Result = reward;
 			}
 			return fight;
 		}

@@ -409,6 +409,11 @@ public class LeagueBossTests : WorldSession
 				screen = LeagueScreen();
 				BattleDuelWaitPanel duel = null;
 				Assert.True(Frames(() => (duel = screen.GetComponentInChildren<BattleDuelWaitPanel>()) != null && duel.FightBtn.activeSelf));
+				// the role's wounded as the loading screen holds them (its enter-game's, and the bosses' fights' since), repaired
+				// first with gold: the arena takes no role with wounded (JoinFight)
+				Game.HospitalMgr.Init(Singleton<Game>.Instance.ays_EnterGame.wound);
+				Assert.True(GameSendMsg.C2SHeal(1, Game.HospitalMgr.WoundTroopInfo.ConvertAll(t => new C2SCureTroop { id = t.id, count = t.count })));
+				Assert.True(Pump(() => Game.HospitalMgr.WoundNum == 0));
 				duel.FightClick();
 				Assert.True(Pump(() => Game.LeagueMatchMgr.GetJoinState()));
 				Assert.Equal(WorldWarHandlers.ArenaZone(WorldWarHandlers.LEAGUE_TIMES[0]), Game.LeagueMatchMgr.GetServerId());

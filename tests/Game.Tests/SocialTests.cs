@@ -761,7 +761,7 @@ public class SocialTests : GameSession
 			Singleton<Game>.Instance.MailOpen -= open;
 		}
 		Assert.Contains(opened.accessory.fightMail.fightId, fights);
-		MailInfoWar report = Screen<MailInfoWar>(w => Array.ForEach(new[] { w.MailWarParents, w.MyLossParent, w.EnemyLossParent, w.BottomLossParent, w.RewardItemParents, w.SelfSkillParent, w.EnemySkillParent }, t => t.AddComponent<UITable>()));
+		MailInfoWar report = Screen<MailInfoWar>(w => Array.ForEach(new[] { w.MailWarParents, w.MyLossParent, w.EnemyLossParent, w.BottomLossParent, w.RewardItemParents, w.SelfSkillParent, w.EnemySkillParent }, t => t.AddComponent<UITable>()), typeof(MailInfoSpyOnShipInfoList));
 		report.InitMailInfoWar(opened);
 		// the role's side with its alliance's tag, and the stage's pirates (PirateData by the stage's order id)
 		Assert.Equal("(HF)Commander" + Singleton<Game>.Instance.ClientRoleInfo.role_id, report.MyNameLabel.text);
@@ -901,6 +901,7 @@ public class SocialTests : GameSession
 	private static string PrefabPath(Type row)
 	{
 		return row == typeof(MailPlayerInboxPlayerList) ? "Prefabs/Mail/MailPlayerInboxPlayerList"
+			: row == typeof(MailInfoSpyOnShipInfoList) ? "Prefabs/Mail/MailInfoWarShipList"
 			: row == typeof(UpdateForbid) ? "Prefabs/UpdateForbid/UpdateForbid"
 			: row == typeof(ChatMember) ? "Prefabs/Chat/ChatMember"
 			: row == typeof(Chating) ? "Prefabs/Chat/Chating"

@@ -4,7 +4,8 @@
 // and marches shared), march to a resource point, turn it home, speed it up and recall it, scout, teleport the city, bookmarks, the pirate search, PVE stages, the
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training and clone, the pirate energy, the dock's alert switches, the search
-// presets, a march's flag, sharing a point, the arm tower, resource help, a reinforcement's share of the ships its city lost, the energy boost. A refusal is seen once a later request's answer is in,
+// presets, a march's flag, sharing a point, the arm tower, resource help, a fight's ships sunk leaving the formations for the dock's
+// repair, a reinforcement's share of the ships its city lost and its report, the energy boost. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
@@ -698,6 +699,8 @@ public class WorldWarTests : WorldSession
 	/// formation screen it opens (WorldArmSendFormationUI.OnMarchGo) fights the city's formation on alert when it
 	/// arrives: the attacker's ten warships against the defender's ten, shooting first, sink them with four left; the
 	/// attacker is told the fight won, and both roles get its battle report, the attacked one as its defender's, lost.
+	/// Each side's ships sunk leave its formation (the dock's formation counts: the attacker's four left, the defender's
+	/// none) for the dock's wounded that it repairs (HospitalMgr), and each report's side carries its ships all told and sunk.
 	/// </summary>
 	[Fact]
 	public void AnAttackOnACityFightsItsFormationOnAlert()
@@ -710,6 +713,7 @@ public class WorldWarTests : WorldSession
 		Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
 		Singleton<Game>.Instance.S2CFightScriptID += told;
 		Singleton<Game>.Instance.MailNewEvent += reported;
+		S2CTroop wounded = Wounded();
 		try
 		{
 			Beside("device-world-attacker", () =>
@@ -741,9 +745,14 @@ public class WorldWarTests : WorldSession
 				}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
 					"Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) },
 					"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+				// its six sunk have left its formation for the dock's repair, beside the wounded a new role has
+				Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 4));
+				Assert.Equal(FleetHandlers.FIRST_WOUNDED[0][1] + 6, Game.HospitalMgr.GetCountByShipId(1));
 			});
 			// won, four of its warships of a hundred hp each afloat
 			Assert.Equal(1, fought.arg3);
+			Assert.Equal(10, Assert.Single(report.accessory.fightMail.attacker.leader.total).value);
+			Assert.Equal(6, Assert.Single(report.accessory.fightMail.attacker.leader.lost).value);
 			Assert.Equal(fought.arg1, report.accessory.fightMail.fightId);
 			Assert.Equal(SocialHandlers.REPORT_WON, report.branch_type);
 			Assert.Equal(400, report.accessory.fightMail.attacker.leader.currentHp);
@@ -756,12 +765,27 @@ public class WorldWarTests : WorldSession
 			// its side is its formation on alert: ten warships of a hundred hp each, all sunk
 			Assert.Equal(1000, report.accessory.fightMail.defenser.leader.maxHp);
 			Assert.Equal(0, report.accessory.fightMail.defenser.leader.currentHp);
+			Assert.Equal(10, Assert.Single(report.accessory.fightMail.defenser.leader.lost).value);
+			// and its formation on alert is empty
+			Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 0));
 		}
 		finally
 		{
 			Singleton<Game>.Instance.S2CFightScriptID -= told;
 			Singleton<Game>.Instance.MailNewEvent -= reported;
+			Game.HospitalMgr.Init(wounded);
 		}
+	}
+
+	/// <summary>
+	/// The dock's wounded warships as the client holds them now: a test whose fights send other roles' (or its own) to the
+	/// one client gives them back after, as the other tests' screens read them (the cross-server pass refuses a role with wounded).
+	/// </summary>
+	private static S2CTroop Wounded()
+	{
+		S2CTroop wounded = new S2CTroop();
+		wounded.troops.AddRange(Game.HospitalMgr.WoundTroopInfo);
+		return wounded;
 	}
 
 	/// <summary>
@@ -1446,8 +1470,19 @@ public class WorldWarTests : WorldSession
 		GameObject screen = StandInScene.CreateRoot("MailInfoWar", 1, typeof(MailInfoWar));
 		MailInfoWar report = screen.GetComponent<MailInfoWar>();
 		Array.ForEach(new[] { report.MailWarParents, report.MyLossParent, report.EnemyLossParent, report.BottomLossParent, report.RewardItemParents, report.SelfSkillParent, report.EnemySkillParent }, t => t.AddComponent<UITable>());
+		// the row of a ship's count and loss that the loss lists are made of, which the screen takes at its start
+		GameObject row = StandInScene.CreateRoot("MailInfoWarShipList", 2, typeof(MailInfoSpyOnShipInfoList));
+		row.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/Mail/MailInfoWarShipList"] = row;
 		screen.SetActive(true);
-		report.InitMailInfoWar(opened, shared);
+		try
+		{
+			report.InitMailInfoWar(opened, shared);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Mail/MailInfoWarShipList");
+		}
 		return report;
 	}
 
@@ -2010,6 +2045,8 @@ public class WorldWarTests : WorldSession
 	/// fights in its defence beside the city's ten on alert when a third role attacks the city from the formation screen
 	/// (WorldUIMain.OnWorldAttack, WorldArmSendFormationUI.OnMarchGo): the attacker's ten sink four of the twenty and are
 	/// sunk; the reinforcement, half the side, loses two, and its march in its role's march list holds eight and stays.
+	/// Its two leave its role's barracks for the dock's repair, and its role gets the battle report as the defending side's
+	/// helper: the report screen's own ships (MailInfoWar's list) are the side's twenty, four sunk.
 	/// </summary>
 	[Fact]
 	public void AReinforcementLosesItsShareOfTheShipsSunkDefendingTheCity()
@@ -2023,38 +2060,69 @@ public class WorldWarTests : WorldSession
 			defended = Singleton<Game>.Instance.ClientRoleInfo.role_id;
 		});
 		WorldUnit at = World.TransformLandToUnit(city.x, city.y);
-		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, at.x, at.y, defended, 0, 0, 0, new System.Collections.Generic.List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 10 } }));
-		Assert.True(PumpMarch(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_DEFEND));
-		int reinforcement = MyMarch().marchId;
-		Beside("device-world-besieger", () =>
+		S2CTroop wounded = Wounded();
+		// a new role's: the ten its barracks hold, sent
+		Beside("device-world-reinforcer", () =>
 		{
-			Fleet();
-			PBArg3 fought = null;
-			Game.OnS2CFightScriptID told = info => fought = info;
-			Singleton<Game>.Instance.S2CFightScriptID += told;
+			Assert.True(GMCommon.Execute("addship 1 10"));
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, at.x, at.y, defended, 0, 0, 0, new System.Collections.Generic.List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 10 } }));
+			Assert.True(PumpMarch(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_DEFEND));
+			int reinforcement = MyMarch().marchId;
+			Beside("device-world-besieger", () =>
+			{
+				Fleet();
+				PBArg3 fought = null;
+				Game.OnS2CFightScriptID told = info => fought = info;
+				Singleton<Game>.Instance.S2CFightScriptID += told;
+				try
+				{
+					WithWorldWindows(() =>
+					{
+						// the top bar's pirate button, whose finger opening a screen hides
+						StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+						WorldUIMain.Instance.OnWorldAttack(new PBRss { point = city, type = WorldWarHandlers.TYPE_CITY, roleId = defended }, at.x, at.y);
+						WorldArmSendFormationUI send = WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>(true);
+						send.SetFormationID(1);
+						send.OnMarchGo();
+						Assert.True(PumpMarch(() => fought != null));
+					}, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) },
+						"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+				}
+				finally
+				{
+					Singleton<Game>.Instance.S2CFightScriptID -= told;
+				}
+				Assert.Equal(0, fought.arg3);
+			});
+			S2CMaillInfo report = null;
+			Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
+			Singleton<Game>.Instance.MailNewEvent += reported;
 			try
 			{
+				PBMarchInfo staying = null;
+				Assert.True(Pump(() => (staying = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.marchId == reinforcement)) != null && staying.troop.Exists(t => t.value == 8)));
+				Assert.Equal(WorldWarHandlers.MARCH_DEFEND, staying.state);
+				// its two sunk left the barracks for the dock's repair, beside the wounded a new role has
+				Assert.True(Pump(() => report != null && Game.HospitalMgr.GetCountByShipId(1) == FleetHandlers.FIRST_WOUNDED[0][1] + 2));
+				Assert.Equal(8, Game.BarrackMgr.GetShipNumById(1));
+				S2CFightHelper mine = Assert.Single(report.accessory.fightMail.defenser.helper);
+				Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, mine.roleId);
+				Assert.Equal(2, Assert.Single(mine.lost).value);
 				WithWorldWindows(() =>
 				{
-					// the top bar's pirate button, whose finger opening a screen hides
-					StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
-					WorldUIMain.Instance.OnWorldAttack(new PBRss { point = city, type = WorldWarHandlers.TYPE_CITY, roleId = defended }, at.x, at.y);
-					WorldArmSendFormationUI send = WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>(true);
-					send.SetFormationID(1);
-					send.OnMarchGo();
-					Assert.True(PumpMarch(() => fought != null));
-				}, "Prefabs/WorldUI/WorldArmSendFormationUI", new[] { typeof(WorldArmSendFormationUI) }, "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) },
-					"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+					MailInfoWar screen = ShowReport(OpenedMail(() => GameSendMsg.MailOpen(report.id)));
+					// the side's ships, its leader's and its helpers' (the list's holder hidden among the screen's placeholders)
+					Assert.Equal("20[c20e10]-4[-]", Assert.Single(screen.MyLossParent.GetComponentsInChildren<MailInfoSpyOnShipInfoList>(true)).ShipNum.text);
+					UnityEngine.Object.DestroyImmediate(screen.gameObject);
+				});
 			}
 			finally
 			{
-				Singleton<Game>.Instance.S2CFightScriptID -= told;
+				Singleton<Game>.Instance.MailNewEvent -= reported;
+				Game.HospitalMgr.Init(wounded);
 			}
-			Assert.Equal(0, fought.arg3);
 		});
-		PBMarchInfo staying = null;
-		Assert.True(Pump(() => (staying = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.marchId == reinforcement)) != null && staying.troop.Exists(t => t.value == 8)));
-		Assert.Equal(WorldWarHandlers.MARCH_DEFEND, staying.state);
 	}
 
 	/// <summary>
