@@ -74,6 +74,8 @@ namespace GameServer
 				// the pirate energy comes back faster by the city's boost
 				WorldWar.Boosts = CityUi.Boosts;
 				WorldWar.CarrierHurt = Fleet.Hurt;
+				// a fight's ships sunk leave the formation (or the barracks) for the dock's wounded
+				WorldWar.ShipsLost = Fleet.Sunk;
 				// a donation march at the alliance's tower gives the bag's items to the alliance's science
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
 				// a point shared is a line on the chat
