@@ -35,6 +35,12 @@ namespace GameServer
 			return (int)new DateTimeOffset(UtcNow).ToUnixTimeSeconds();
 		}
 
+		/// <summary>The server's time now in milliseconds since 1970, as the client's clock and the tables' dates (ToTimeStamp) count.</summary>
+		public static long NowMs()
+		{
+			return new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
+		}
+
 		public static PBIntMap IntMap(Dictionary<int, int> values)
 		{
 			PBIntMap map = new PBIntMap();

@@ -1165,14 +1165,7 @@ namespace GameServer
 					Own defender = fight != null && fight.defender != null && fight.defender.roleId.Count > 0 ? Other(fight.defender.roleId[0]) : null;
 					if (defender != null)
 					{
-						S2CMaillInfo defended = ProtoBuf.Serializer.DeepClone(report);
-						defended.id = ++_NextId;
-						defended.to = defender.Role.city_name;
-						defended.to_id = defender.Role.role_id;
-						defended.accessory.fightMail.attackOrdefen = 0;
-						defended.branch_type = report.branch_type == REPORT_WON ? REPORT_LOST : REPORT_WON;
-						defender.Mails.Add(defended);
-						PushTo(defended.to_id, S2C_ActionEnumEnum.S2CMailGroupNew, defended);
+						ReportTo(report, defender, false);
 					}
 					// each role that fought beside a side's leader (a rally's join, a reinforcement) gets the report as that side's, once
 					HashSet<long> sent = new HashSet<long> { RoleId(), defender == null ? 0 : defender.Role.role_id };
@@ -1183,14 +1176,7 @@ namespace GameServer
 							Own beside = sent.Add(helper.roleId) ? Other(helper.roleId) : null;
 							if (beside != null)
 							{
-								S2CMaillInfo shared = ProtoBuf.Serializer.DeepClone(report);
-								shared.id = ++_NextId;
-								shared.to = beside.Role.city_name;
-								shared.to_id = beside.Role.role_id;
-								shared.accessory.fightMail.attackOrdefen = side == sides.attacker ? 1 : 0;
-								shared.branch_type = side == sides.attacker ? report.branch_type : report.branch_type == REPORT_WON ? REPORT_LOST : REPORT_WON;
-								beside.Mails.Add(shared);
-								PushTo(shared.to_id, S2C_ActionEnumEnum.S2CMailGroupNew, shared);
+								ReportTo(report, beside, side == sides.attacker);
 							}
 						}
 					}
@@ -1203,6 +1189,22 @@ namespace GameServer
 		private static string Team(S2CFightFighter leader)
 		{
 			return leader.roleId + "," + leader.allanceTag.Replace('@', '|') + "," + (leader.name ?? string.Empty).Replace('@', '|');
+		}
+
+		/// <summary>
+		/// A copy of a battle report for another role that fought, kept in its mailbox and pushed to it: as the attacking
+		/// side's (attackOrdefen 1, the report's result) or the defending side's (0, the other result).
+		/// </summary>
+		private void ReportTo(S2CMaillInfo report, Own to, bool attacking)
+		{
+			S2CMaillInfo copy = ProtoBuf.Serializer.DeepClone(report);
+			copy.id = ++_NextId;
+			copy.to = to.Role.city_name;
+			copy.to_id = to.Role.role_id;
+			copy.accessory.fightMail.attackOrdefen = attacking ? 1 : 0;
+			copy.branch_type = attacking ? report.branch_type : report.branch_type == REPORT_WON ? REPORT_LOST : REPORT_WON;
+			to.Mails.Add(copy);
+			PushTo(copy.to_id, S2C_ActionEnumEnum.S2CMailGroupNew, copy);
 		}
 
 		/// <summary>A side of a report with the roles beside its leader, as the mail list reads it: its leader's and each helper's "roleId,allianceTag,name", joined by '@'.</summary>

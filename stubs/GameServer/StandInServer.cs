@@ -769,7 +769,7 @@ namespace GameServer
 		{
 			PBLong request = Read<PBLong>(body);
 			// key: the client's time as sent, value: the server time, both in milliseconds
-			Send(client, reply, new PBLongKeyValue { key = request.value, value = new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds() });
+			Send(client, reply, new PBLongKeyValue { key = request.value, value = NowMs() });
 		}
 
 		/// <summary>Sends each reply (id, message) in turn.</summary>

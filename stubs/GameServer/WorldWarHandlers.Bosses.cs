@@ -534,12 +534,12 @@ namespace GameServer
 			}
 		}
 
-		/// <summary>Tells every role whose city stands on the map (those in the game) a change.</summary>
-		private static void TellAll(Shared world, int id, object message)
+		/// <summary>Tells every role whose city stands on the map (those in the game) a change, but the role given (none: 0).</summary>
+		private static void TellAll(Shared world, int id, object message, long but = 0)
 		{
 			foreach (PBRss land in new List<PBRss>(world.Lands.Values))
 			{
-				if (land.type == TYPE_CITY)
+				if (land.type == TYPE_CITY && land.roleId != but)
 				{
 					Push(land.roleId, id, message);
 				}

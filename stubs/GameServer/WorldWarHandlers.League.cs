@@ -116,7 +116,7 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
-				long now = new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
+				long now = NowMs();
 				int arena = Array.IndexOf(ARENA_ZONES, role.zone);
 				if (arena >= 0 && arena < LEAGUE_TIMES.Length && !_WarEndTold && ExlField_BattleTime.GetEndTimeById(LEAGUE_TIMES[arena]) <= now)
 				{
@@ -206,7 +206,7 @@ namespace GameServer
 		/// <summary>Whether the league's sign-up is open now (its phase, from the sign-up's start).</summary>
 		private static bool LeagueSigningUp()
 		{
-			long now = new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
+			long now = NowMs();
 			long[] at;
 			return LeaguePhase(now, out at) == PHASE_SIGN_UP && now >= at[AT_SIGN_UP];
 		}
@@ -323,7 +323,7 @@ namespace GameServer
 						// while that battle time runs, a member of the alliance's roster for it goes to its arena, at its corner (BattleConfig 9)
 						int joined = Read<PBInt>(body).value;
 						ExlRow duel = ExlDataMgr.BattleTime.GetRowById(joined);
-						long joinedAt = new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
+						long joinedAt = NowMs();
 						if (duel != null && duel.GetRowField(ExlField_BattleTime.StarTime).ToString().ToTimeStamp() <= joinedAt && joinedAt < ExlField_BattleTime.GetEndTimeById(joined) && role.zone == 0 && role.point != null && alliance != null && _LeagueSigned.ContainsKey(joined) && Roster(_World.LeagueMembers, alliance, joined).Contains(role.role_id))
 						{
 							ExlRow corner = ExlDataMgr.BattleConfig.GetRowById(CONFIG_ARENA);

@@ -266,7 +266,7 @@ namespace GameServer
 		/// </summary>
 		private void SetTitle(C2SSetTitle ask, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			long now = new DateTimeOffset(UtcNow).ToUnixTimeSeconds();
+			long now = Now();
 			PBTitle held;
 			if (!IsKing(role) || ask.title == TITLE_KING || ask.roleId == role.role_id)
 			{

@@ -246,13 +246,7 @@ namespace GameServer
 		/// <summary>Tells the other roles whose cities stand on the map (those in the game) a change of a land.</summary>
 		private void Tell(PBRoleInfo role, int id, object message)
 		{
-			foreach (PBRss land in new List<PBRss>(_Lands.Values))
-			{
-				if (land.type == TYPE_CITY && land.roleId != role.role_id)
-				{
-					Push(land.roleId, id, message);
-				}
-			}
+			TellAll(_World, id, message, role.role_id);
 		}
 
 		/// <summary>
@@ -701,11 +695,6 @@ namespace GameServer
 			WorldUnit a = World.TransformLandToViewUnit(from.x, from.y);
 			WorldUnit b = World.TransformLandToViewUnit(to.x, to.y);
 			return (float)Math.Sqrt((double)(a.x - b.x) * (a.x - b.x) + (double)(a.y - b.y) * (a.y - b.y)) / Speed();
-		}
-
-		private static long NowMs()
-		{
-			return new DateTimeOffset(UtcNow).ToUnixTimeMilliseconds();
 		}
 
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role)
