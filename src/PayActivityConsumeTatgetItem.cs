@@ -37,14 +37,21 @@ public class PayActivityConsumeTatgetItem : MonoBehaviour
 	public int CurState;
 	public int RewardId;
 	public bool IsEnd;
+	// the activity's id (promotePayId, or the power race's eventId) that the claim is sent with
+	public int ActivityId;
+	public bool IsPowerRank;
 
 	public void Init(PBPromotePayReward reward, S2CPromotePay promotePay, ExlRow row, bool isEnd)
 	{
+		ActivityId = promotePay.promotePayId;
+		IsPowerRank = false;
 		Show(reward.rewardId, reward.state, (int)row.GetRowField(ExlField_CostRank.Goal), isEnd);
 	}
 
 	public void InitPowerRank(PBPower7DaysReward reward, long curPower, ExlRow row, bool isClose)
 	{
+		ActivityId = reward.eventId;
+		IsPowerRank = true;
 		Show(reward.rewardId, reward.state, int.Parse(row.GetRowField(ExlField_PowerRankDetail.Goal).ToString()), isClose);
 	}
 
@@ -60,11 +67,25 @@ public class PayActivityConsumeTatgetItem : MonoBehaviour
 		}
 		if (CanGetObj != null)
 		{
+			UIEventListener.Get(CanGetObj).onClick = OnClickGet;
 			CanGetObj.SetActive(state == (int)EPayActivityState.canget && !isEnd);
 		}
 		if (GotObj != null)
 		{
 			GotObj.SetActive(state == (int)EPayActivityState.got);
+		}
+	}
+
+	void OnClickGet(GameObject go)
+	{
+		LittleLoading.Open();
+		if (IsPowerRank)
+		{
+			GameSendMsg.C2SGetPowerRankReward(ActivityId, RewardId);
+		}
+		else
+		{
+			GameSendMsg.C2SGetPromoteReward(ActivityId, RewardId);
 		}
 	}
 }

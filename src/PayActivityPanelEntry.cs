@@ -16,6 +16,7 @@ public class PayActivityPanelEntry : MonoBehaviour
 	public bool IsEnd;
 	// PBPromotePayReward.state of this row's reward (ReceiveState), -1 when the server sent none
 	public int RewardState = -1;
+	public int RewardId;
 
 	public void InitGrowthFund(int activityType, ExlRow row, S2CPromotePay promotePay)
 	{
@@ -43,6 +44,7 @@ public class PayActivityPanelEntry : MonoBehaviour
 		Row = row;
 		PromotePay = promotePay;
 		IsEnd = isEnd;
+		RewardId = rewardId;
 		RewardState = -1;
 		if (promotePay != null)
 		{
@@ -56,8 +58,14 @@ public class PayActivityPanelEntry : MonoBehaviour
 		}
 		if (GetBtn != null)
 		{
+			UIEventListener.Get(GetBtn).onClick = OnClickGetBtn;
 			GetBtn.SetActive(RewardState == (int)ReceiveState.RSCanReveive && !isEnd);
 		}
 	}
 
+	void OnClickGetBtn(GameObject go)
+	{
+		LittleLoading.Open();
+		GameSendMsg.C2SGetPromoteReward(PromotePay.promotePayId, RewardId);
+	}
 }

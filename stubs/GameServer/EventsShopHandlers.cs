@@ -125,6 +125,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_SCORE_ACTIVITY_RANKING,
 			C2S_ActionEnumEnum.C2S_PROMOTE_PAY_GROWTHFUND,
 			C2S_ActionEnumEnum.C2S_GET_PROMOTE_PAY_REWARD,
+			C2S_ActionEnumEnum.C2S_POWER7DAYS_GOAL_REWARD,
 		};
 
 		/// <summary>The pay activities' kinds (PromotePayNew PromoteID, as PayActivityPanel opens their tabs): continuous pay, growth fund, single consume (the spenders' ranking), score ranking.</summary>
@@ -304,6 +305,8 @@ namespace GameServer
 		/// <summary>The timed promotion offered (a SaleRandom row paid in the game's gold or resources: the first), NO_PROMOTION once bought.</summary>
 		private int _Promotion = FirstPromotion();
 		private bool _FundBought;
+		/// <summary>The headquarters' level the growth fund's rewards were last told with (Tick tells them again as it rises).</summary>
+		private int _FundLevelTold;
 		/// <summary>The rankings ended whose reward the role's place was given (pay activity ids; the power race as -POWER_RANK_EVENT).</summary>
 		private readonly HashSet<int> _Ranked = new HashSet<int>();
 		/// <summary>Each pay activity's state (PayState) as last told to the role, by activity id (Tick tells the changes).</summary>
@@ -662,10 +665,11 @@ namespace GameServer
 		public List<KeyValuePair<int, object>> Tick(PBRoleInfo role)
 		{
 			bool due;
+			int headquarters = Headquarters();
 			lock (_Lock)
 			{
 				due = _Social != null && (Array.Exists(ExlDataMgr.PromotePayNew.RowList, a => { int told; return !_PayTold.TryGetValue((int)a.GetRowField(ExlField_PromotePayNew.ID), out told) || told != PayState(a); })
-					|| UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && !_Ranked.Contains(-POWER_RANK_EVENT));
+					|| UtcNow >= _Start.AddDays(POWER_RANK_DAYS) && !_Ranked.Contains(-POWER_RANK_EVENT) || _FundBought && headquarters != _FundLevelTold);
 			}
 			return due ? PayActivities(role, false) : new List<KeyValuePair<int, object>>();
 		}
@@ -700,9 +704,9 @@ namespace GameServer
 				{
 					int id = (int)activity.GetRowField(ExlField_PromotePayNew.ID);
 					int kind = (int)activity.GetRowField(ExlField_PromotePayNew.PromoteID);
-					// a tick tells only an activity whose state changed since it was last told
+					// a tick tells only an activity whose state changed since it was last told (the growth fund also as the headquarters rise)
 					int state = PayState(activity), told;
-					bool tell = entry || !_PayTold.TryGetValue(id, out told) || told != state;
+					bool tell = entry || !_PayTold.TryGetValue(id, out told) || told != state || kind == GROWTH_FUND && headquarters != _FundLevelTold;
 					changed |= tell;
 					_PayTold[id] = state;
 					if (state == PAY_RUNS)
@@ -734,6 +738,7 @@ namespace GameServer
 						}
 					}
 				}
+				_FundLevelTold = headquarters;
 				// the list of those shown, even none, replaces the client's list of those to drop (an earlier entry's): before the ones told over
 				if (changed)
 				{
@@ -1780,6 +1785,10 @@ namespace GameServer
 				case C2S_ActionEnumEnum.C2S_GET_PROMOTE_PAY_REWARD:
 					TakeReward(Read<PBIntKeyValue>(body), role, Headquarters(), replies);
 					return true;
+				case C2S_ActionEnumEnum.C2S_POWER7DAYS_GOAL_REWARD:
+					C2SPower7DaysGoalReward goal = Read<C2SPower7DaysGoalReward>(body);
+					TakeReward(new PBIntKeyValue { key = goal.eventId, value = goal.rewardId }, role, Headquarters(), replies);
+					return true;
 			}
 			return false;
 		}
@@ -1808,8 +1817,8 @@ namespace GameServer
 		/// A pay activity's reward taken once its goal is reached: a growth fund row's Fund in gold (the fund
 		/// bought, the headquarters at its Level; S2CPromotePayReward), a power goal's items (the role's power at
 		/// its Goal) or the power race's prize, its carriers (the role's place among its places once the race is
-		/// over; both S2CPowerRankReward). Any other (a continuous pay's day, which needs a payment) stays out of
-		/// reach: nothing is given.
+		/// over; both S2CPowerRankReward). One taken already or out of reach (a continuous pay's day, which needs
+		/// a payment) is refused (GIFT_GONE): nothing is given.
 		/// </summary>
 		private void TakeReward(PBIntKeyValue taken, PBRoleInfo role, int headquarters, List<KeyValuePair<int, object>> replies)
 		{
@@ -1820,18 +1829,15 @@ namespace GameServer
 				KeyValuePair<int, int> key = new KeyValuePair<int, int>(taken.key, taken.value);
 				ExlRow fund = RunningActivity(taken.key, GROWTH_FUND) != null ? ExlField_GrowthFund.GetRowByTypeAndId(taken.key, taken.value) : null;
 				ExlRow goal = taken.key == POWER_RANK_EVENT ? ExlDataMgr.PowerRankEventDetail.GetRowById(taken.value) : null;
-				if (role == null || _Taken.Contains(key))
-				{
-					return;
-				}
-				if (fund != null && _FundBought && headquarters >= (int)fund.GetRowField(ExlField_GrowthFund.Level))
+				bool open = role != null && !_Taken.Contains(key);
+				if (open && fund != null && _FundBought && headquarters >= (int)fund.GetRowField(ExlField_GrowthFund.Level))
 				{
 					_Taken.Add(key);
 					role.gold += (int)fund.GetRowField(ExlField_GrowthFund.Fund);
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CGoldUpdate, new PBLongKeyValue { key = role.role_id, value = role.gold }));
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPromotePayReward, new PBIntKeyValue { key = taken.key, value = taken.value }));
 				}
-				else if (goal != null && (int)goal.GetRowField(ExlField_PowerRankDetail.SevenDayID) == POWER_RANK_EVENT && RaceReached(goal, power, rank))
+				else if (open && goal != null && (int)goal.GetRowField(ExlField_PowerRankDetail.SevenDayID) == POWER_RANK_EVENT && RaceReached(goal, power, rank))
 				{
 					_Taken.Add(key);
 					// the prize (as the panel shows it): RewardNUM_1 carriers of the kind its RewardID_1 item names (Arg1)
@@ -1845,6 +1851,10 @@ namespace GameServer
 						Add((int)item.arg1, item.arg2, replies);
 					}
 					replies.Add(Reply(S2C_ActionEnumEnum.S2CPowerRankReward, new PBPower7DaysReward { eventId = POWER_RANK_EVENT, rewardId = taken.value, state = REWARD_TAKEN }));
+				}
+				else
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = SocialHandlers.GIFT_GONE }));
 				}
 			}
 		}

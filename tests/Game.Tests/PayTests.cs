@@ -68,11 +68,12 @@ public class PayTests : GameSession
 		GameObject row = StandInScene.CreateRoot("payList", 2, typeof(payInfo));
 		GameAssetCache.CachePrefabs["Prefabs/Pay/payList"] = row;
 		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject plan = new GameObject("InvestPlan");
 		try
 		{
 			main.SetActive(true);
 			row.SetActive(true);
-			new GameObject("InvestPlan").AddComponent<PayAcitivityInvestPlanPanel>().OnClickToPayBtn();
+			plan.AddComponent<PayAcitivityInvestPlanPanel>().OnClickToPayBtn();
 			payInfo[] packs = null;
 			Assert.True(Frames(() => (packs = Array.FindAll(main.GetComponentsInChildren<payInfo>(), p => p.gameObject.activeInHierarchy)).Length == 2));
 			Assert.Equal(new[] { "$4.99", "$9.99" }, Array.ConvertAll(packs, p => p.payForMoney.text));
@@ -92,7 +93,7 @@ public class PayTests : GameSession
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayUIS");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/payList");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
-			Array.ForEach(new[] { row, shop, main }, UnityEngine.Object.DestroyImmediate);
+			Array.ForEach(new[] { plan, row, shop, main }, UnityEngine.Object.DestroyImmediate);
 		}
 	}
 
@@ -526,5 +527,59 @@ public class PayTests : GameSession
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityRankActivity");
 			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
 		}
+	}
+
+	/// <summary>
+	/// The growth fund bought and the headquarters raised to a later row's Level (the GM command line's "setbuilding"):
+	/// the server's tick tells the fund's row to take, and the row's button on the fund's tab (PayActivityPanelEntry's
+	/// GetBtn) claims it: its Fund in gold comes, the row shows taken; clicked again it is refused with its tip, no gold.
+	/// </summary>
+	[Fact]
+	public void GrowthFundRowClaimedFromItsButtonGivesItsGoldOnce()
+	{
+		WithPayActivities((panel, main) =>
+		{
+			panel.OnClickBtn3();
+			panel.investPlanPanel.OnClickInvestBtn();
+			Assert.True(Pump(() => !panel.investPlanPanel.FunBtn.activeSelf));
+			ExlRow row = ExlField_GrowthFund.GetEntryListsByType(102).Find(r => (int)r.GetRowField(ExlField_GrowthFund.Level) > 1);
+			int id = (int)row.GetRowField(ExlField_GrowthFund.ID);
+			Assert.True(GMCommon.Execute("setbuilding " + (int)BuildingType.CVBase + " " + row.GetRowField(ExlField_GrowthFund.Level)));
+			Func<net_pb.PBPromotePayReward> reward = () => Game.PayMsg.PromotePayNew.Find(e => e.PromotePay != null && e.PromotePay.promotePayId == 102).PromotePay.rewards.Find(r => r.rewardId == id);
+			Assert.True(Pump(() => reward().state == EventsShopHandlers.REWARD_TO_TAKE));
+			// the fund's tab opened again shows the row to take
+			panel.OnClickBtn3();
+			PayActivityPanelEntry entry = Array.Find(panel.investPlanPanel.InvestTable.GetComponentsInChildren<PayActivityPanelEntry>(), e => e.RewardId == id);
+			Assert.True(entry.GetBtn.activeSelf);
+			long gold = Game.Instance.ClientRoleInfo.gold;
+			entry.GetBtn.SendMessage("OnClick");
+			Assert.True(Pump(() => reward().state == EventsShopHandlers.REWARD_TAKEN && Game.Instance.ClientRoleInfo.gold == gold + (int)row.GetRowField(ExlField_GrowthFund.Fund)));
+			entry.GetBtn.SendMessage("OnClick");
+			string refused = ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(SocialHandlers.GIFT_GONE).GetRowField(ExlField_Cue.CueText).ToString());
+			Assert.True(Frames(() => ErrorText() == refused));
+			Assert.Equal(gold + (int)row.GetRowField(ExlField_GrowthFund.Fund), Game.Instance.ClientRoleInfo.gold);
+		});
+	}
+
+	/// <summary>
+	/// The power race's first goal, reached by the new role's power, shows its claim on the race's tab
+	/// (PayActivityConsumeTatgetItem's CanGetObj); clicked, it is claimed (C2S_POWER7DAYS_GOAL_REWARD): the
+	/// goal's items come into the bag and it shows taken.
+	/// </summary>
+	[Fact]
+	public void PowerGoalClaimedFromItsButtonGivesItsItems()
+	{
+		WithPayActivities((panel, main) =>
+		{
+			PayActivityConsumeTatgetItem goal = Array.Find(panel.powerRankPanel.ScoreParent.GetComponentsInChildren<PayActivityConsumeTatgetItem>(), g => g.RewardId == 1);
+			Assert.True(goal.CanGetObj.activeSelf);
+			ExlRow row = ExlDataMgr.PowerRankEventDetail.GetRowById(1);
+			int item = (int)row.GetRowField(ExlField_PowerRankDetail.RewardID_1);
+			int count = Game.ItemsMgr.ItemOwnCount(item);
+			goal.CanGetObj.SendMessage("OnClick");
+			net_pb.S2CPower7DaysEvent race = Game.PayMsg.PromotePayNew.Find(e => e.PowerRankEvent != null).PowerRankEvent;
+			Assert.True(Pump(() => race.rewards.Find(r => r.rewardId == 1).state == EventsShopHandlers.REWARD_TAKEN));
+			Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(item) == count + (int)row.GetRowField(ExlField_PowerRankDetail.RewardNUM_1)));
+		});
 	}
 }
