@@ -1,6 +1,8 @@
 // Screens that open on the shipped config tables alone, through their own handlers, against the game
-// server stand-in: the VIP screen (VIPLimit's perk columns, VIPPt, VIPRes, VipShow) and a building's
-// upgrade tab (AidTax), each over the main screen's placeholders.
+// server stand-in: the VIP screen (VIPLimit's perk columns, VIPPt, VIPRes, VipShow), a building's
+// upgrade tab (AidTax), the carrier base's first card (CVData's BodyRes, a model id), the store's
+// carrier tab (ShopGroup), the bag's speed-up tab (Item's ItemGroup) and the small wonder's point
+// reward screen (MinMiracleIntegralData), each over the main screen's placeholders.
 using System;
 using net_pb;
 using UnityEngine;
@@ -120,5 +122,183 @@ public class ScreenDataTests : GameSession
 			}
 		}, "Prefabs/CityUI/BuildingUpItemList", upgrade, "Prefabs/CityUI/BuildingRequirementItem", Asset("BuildingRequirementItem", 1, typeof(CityBUildingRequireItemMgr)),
 			"Prefabs/CityUI/BuildingRewardItem", Asset("BuildingRewardItem", 1, typeof(BuildingRewardItem)));
+	}
+
+	/// <summary>
+	/// The carrier base screen (CVBaseUI.InitStrongholdUI, as the headquarters' carrier button opens it)
+	/// shows the role's first carrier on its first card (CVList), whose ship model (the ShipShowModel
+	/// prefab) is made from the carrier's BodyRes model id.
+	/// </summary>
+	[Fact]
+	public void TheCarrierBaseScreenShowsTheFirstCarrier()
+	{
+		Game.CVMgr.CVInfoListInit(new GameServer.FleetHandlers().Carriers());
+		S2CAirCraftCarrier first = Game.CVMgr.CVInfoList[0];
+		WithMainScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CVBaseUI", 2, typeof(CVBaseUI));
+			try
+			{
+				CVBaseUI cvBase = screen.GetComponent<CVBaseUI>();
+				// the prefab's tab buttons
+				foreach (GameObject tab in new[] { cvBase.CVBaseBtn, cvBase.CVResearchBtn, cvBase.CVEquipBtn, cvBase.CVSkinBtn, cvBase.CVUpdateBtn })
+				{
+					tab.AddComponent<UIRadioButton>();
+				}
+				// the prefab's buttons under the card: their sprites and colliders
+				foreach (UIButton button in new[] { cvBase.CVLevelUpBtn, cvBase.CVStrengthBtn, cvBase.CVQualityBtn })
+				{
+					button.tweenTarget.AddComponent<UISprite>();
+					button.gameObject.AddComponent<BoxCollider>();
+				}
+				screen.SetActive(true);
+				cvBase.InitStrongholdUI(Game.CityMgr.MainCityInfo.building_info.Find(b => b.type == (int)BuildingType.CVBase));
+				Assert.Equal(first.infoId, cvBase.CVListObj1.CVId);
+				Assert.Equal(ExlField_CVData.GetName(first.infoId), cvBase.CVListObj1.CVNameLabel.text);
+				Assert.Equal(ExlField_CVData.GetBodyRes(first.infoId), cvBase.CVListObj1.GetComponentInChildren<ShipShowModel>().ResId);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/Model/Ship/ShipShowModel", Asset("ShipShowModel", 1, typeof(ShipShowModel)), "Prefabs/ResourceMgr/ResourceMgr", Asset("ResourceMgr", 1, typeof(ResourceMgr)));
+	}
+
+	/// <summary>
+	/// The store screen (StoreUI, opened on the black market) names its tabs by their ShopGroup rows;
+	/// its carrier tab (ClickAirCarrierBtn) opens and lists the carriers bought with gold or pay (CVData
+	/// BuyWay 1 and 2), one CVResearchList each.
+	/// </summary>
+	[Fact]
+	public void TheStoresCarrierTabListsTheCarriersOnSale()
+	{
+		GameObject screen = StandInScene.CreateRoot("StoreUI", 2, typeof(StoreUI));
+		StoreUI store = screen.GetComponent<StoreUI>();
+		// the prefab's ten tabs, their names under them; the lists scroll
+		store.radioBtn = Array.ConvertAll(new int[10], i => new GameObject("radioBtn").AddComponent<UIRadioButton>());
+		store.LabName = Array.ConvertAll(store.radioBtn, b => NGUITools.AddChild<UILabel>(b.gameObject));
+		store.RedPoint = new[] { new GameObject("RedPoint") };
+		store.Stars = new[] { new GameObject("Stars") };
+		foreach (GameObject list in new[] { store.BlackMarketParent, store.AirCarrierParent })
+		{
+			GameObject scroll = new GameObject("Scroll");
+			scroll.AddComponent<UIScrollView>();
+			scroll.transform.SetParent(screen.transform, false);
+			list.transform.SetParent(scroll.transform, false);
+		}
+		WithMainScreen(() =>
+		{
+			try
+			{
+				screen.SetActive(true);
+				StandInPlayer.Frame();
+				store.Init();
+				Assert.Equal("Carriers", store.LabName[2].text);
+				Assert.Equal("Speed-ups", store.LabName[7].text);
+				screen.SendMessage("ClickAirCarrierBtn", SendMessageOptions.RequireReceiver);
+				Assert.True(store.AirCarrierObj.activeSelf);
+				Assert.False(store.BlackMarketObj.activeSelf);
+				CVResearchList carrier = Assert.Single(store.AirCarrierParent.GetComponentsInChildren<CVResearchList>());
+				Assert.Equal("Gold Carrier B", carrier.CVNameLabel.text);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/Store/StoreCommonUITitleSmall", Asset("StoreCommonUITitleSmall", 1, typeof(CommonUITitleSmall)), "Prefabs/Store/BlackMarketItem", BlackMarketItem(),
+			"Prefabs/Base/CVResearchList", Asset("CVResearchList", 2, typeof(CVResearchList)), "Prefabs/ResourceMgr/CreateModelHelper", Asset("CreateModelHelper", 1, typeof(CreateModelHelper)),
+			"Prefabs/Base/CVBaseStarsPrefab", Asset("CVBaseStarsPrefab", 1, typeof(UISprite)));
+	}
+
+	/// <summary>A black market's goods row (BlackMarketItem), its references blank placeholders.</summary>
+	private static GameObject BlackMarketItem()
+	{
+		GameObject goods = Asset("BlackMarketItem", 2, typeof(BlackMarketItem));
+		goods.GetComponent<BlackMarketItem>().ResSprs = new[] { NGUITools.AddChild<UISprite>(goods) };
+		goods.GetComponent<BlackMarketItem>().QualityEffect = new GameObject[0];
+		return goods;
+	}
+
+	/// <summary>
+	/// A speed-up bought (its S2CItemUpdate puts it in the bag) is listed by the bag screen (ItemUI, on
+	/// My Items) under its speed-up tab (ClickSpeedUpItemBtn), the tab its Item row's ItemGroup names,
+	/// and not under the special items' tab it opens on.
+	/// </summary>
+	[Fact]
+	public void TheBagsSpeedUpTabListsABoughtSpeedUp()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(2001));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(2001) > 0));
+		GameObject screen = StandInScene.CreateRoot("ItemUI", 2, typeof(ItemUI));
+		ItemUI bag = screen.GetComponent<ItemUI>();
+		// the prefab's five tabs, their names; the list scrolls
+		bag.radioBtn = Array.ConvertAll(new int[5], i => new GameObject("radioBtn").AddComponent<UIRadioButton>());
+		bag.LabName = Array.ConvertAll(bag.radioBtn, b => NGUITools.AddChild<UILabel>(b.gameObject));
+		bag.ItemParents.AddComponent<UITable>();
+		GameObject scroll = new GameObject("Scroll");
+		scroll.AddComponent<UIScrollView>();
+		scroll.transform.SetParent(screen.transform, false);
+		bag.ItemParents.transform.SetParent(scroll.transform, false);
+		GameObject row = Asset("ItemTwoList", 1, typeof(ItemInfoGroup));
+		row.GetComponent<ItemInfoGroup>().Iteminfo = Array.ConvertAll(new int[2], i => StandInScene.CreateRoot("Iteminfo", 2, typeof(ItemInfoItem)).GetComponent<ItemInfoItem>());
+		Array.ForEach(row.GetComponent<ItemInfoGroup>().Iteminfo, e => e.transform.SetParent(row.transform, false));
+		WithMainScreen(() =>
+		{
+			try
+			{
+				Func<int[]> listed = () => Array.ConvertAll(Array.FindAll(bag.ItemParents.GetComponentsInChildren<ItemInfoItem>(), e => e.gameObject.activeInHierarchy), e => e.ItemId);
+				screen.SetActive(true);
+				StandInPlayer.Frame();
+				Assert.Equal("Speed-ups", bag.LabName[2].text);
+				Assert.DoesNotContain(2001, listed());
+				screen.SendMessage("ClickSpeedUpItemBtn", SendMessageOptions.RequireReceiver);
+				Assert.Equal(new[] { 2001 }, listed());
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+			}
+		}, "Prefabs/Items/ItemTwoList", row);
+	}
+
+	/// <summary>
+	/// The small wonder's point reward screen (MiracleReward.StartInit, as the small wonder's popup opens
+	/// it, WorldResInfo.OnLittleWonderPointReward2, while its event runs) lists the ways to earn points
+	/// (MinMiracleIntegralData: two a row) and shows the role's points there, as the stand-in answers
+	/// its ask (C2S_MINWONDER_SEE_SCORE).
+	/// </summary>
+	[Fact]
+	public void TheSmallWondersRewardScreenListsHowPointsAreEarned()
+	{
+		Assert.True(Pump(() => Game.MiracleMgr.MinWoderList.Count > 0));
+		GameObject way = Asset("ActivityGetWayList", 2, typeof(ActivityGetWayList));
+		GameObject screen = StandInScene.CreateRoot("MiracleRewardUI", 2, typeof(MiracleReward));
+		MiracleReward reward = screen.GetComponent<MiracleReward>();
+		GameObject scroll = new GameObject("Scroll");
+		scroll.AddComponent<UIScrollView>();
+		scroll.transform.SetParent(screen.transform, false);
+		reward.TablePointWay.transform.SetParent(scroll.transform, false);
+		// the prefab's five reward tiers
+		reward.pointItemList = new System.Collections.Generic.List<MiracleReward.PoinItem>(Array.ConvertAll(new int[5], i => new MiracleReward.PoinItem()));
+		foreach (MiracleReward.PoinItem tier in reward.pointItemList)
+		{
+			foreach (System.Reflection.FieldInfo f in typeof(MiracleReward.PoinItem).GetFields())
+			{
+				GameObject part = f.FieldType == typeof(GameObject) ? new GameObject(f.Name) : StandInScene.CreateRoot(f.Name, 1, f.FieldType);
+				part.transform.SetParent(screen.transform, false);
+				part.SetActive(true);
+				f.SetValue(tier, f.FieldType == typeof(GameObject) ? (object)part : part.GetComponent(f.FieldType));
+			}
+		}
+		WithMainScreen(() =>
+		{
+			// as the small wonder's popup opens it while the wonder's event runs
+			MiracleReward opened = (MiracleReward)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Miracle/MiracleRewardUI", 0);
+			opened.MinMiracleStrct = true;
+			opened.StartInit(1, Game.MiracleMgr.MinWoderList[0].wonderId);
+			Assert.True(Pump(() => opened.labelPointNum.text == "0"));
+			ActivityGetWayList[] ways = opened.TablePointWay.GetComponentsInChildren<ActivityGetWayList>();
+			Assert.Equal(2 * ExlDataMgr.MinMiracleIntegralData.GetRowCount(), ways.Length);
+		}, "Prefabs/Miracle/MiracleRewardUI", screen, "Prefabs/Activity/ActivityGetWayList", way, "Prefabs/CommonPrefab/CommonUITitleSmall", Asset("CommonUITitleSmall", 1, typeof(CommonUITitleSmall)));
 	}
 }
