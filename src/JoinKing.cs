@@ -1,6 +1,6 @@
 /// <summary>
-/// The cross-server world that CrossServerWindow joins and leaves: the first melee world, the one
-/// CrossServerUI names as 1 (zone 0 is the home world).
+/// The cross-server world that CrossServerWindow joins and leaves: the first melee world, war zone
+/// 3 as CrossServerUI numbers it (zone 0 is the home world).
 /// </summary>
 public static class JoinKing
 {

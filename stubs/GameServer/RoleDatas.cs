@@ -51,7 +51,7 @@ namespace GameServer
 			// tower locked; 125: the account's first-time flag shown; 216: power area locked; 302, 303:
 			// the alliance tips not shown yet; 304: tower energy; 308: time-limited items; 401-403:
 			// ground line hidden, kills, no login teleport; 310-312: the alliance join button's flag and the
-			// wish list hidden (RoleInfoType); 313: EPlayerGameData.GotCV. Other names of the same keys: 2
+			// wish list hidden (RoleInfoType); 313: EPlayerGameData.GotCV. Other names of the same keys: 124
 			// FunctionSwitchType.AllianceHall; 209 MaxEnum.MAX_STONE_HADBUY, COMPACT_FIELD.ROLE_FIELD_PROTECT_TIME and
 			// Role_Type.ACCELERATE_NEED_CONFIRM
 			foreach (int type in new int[] { 0, 1, 2, 3, 4, 8, 9, 10, 11, 12, 28, 32, 35, 36, 37, 38, 39, 101, 104, 107, 114, 123, 124, 125, 128, 216,

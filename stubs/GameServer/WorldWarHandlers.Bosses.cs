@@ -90,7 +90,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The world bosses and small wonders go on the map once (a boss for each WorldBoss row, up till its EndTime
-		/// hours from now; a small wonder for each MinWonder row, open).
+		/// hours from now; a small wonder for each MinWonder row, open, its land too as the popup reads it: WorldResInfo.ShowLittleWonder).
 		/// </summary>
 		private void PlaceBosses()
 		{
@@ -113,7 +113,7 @@ namespace GameServer
 			{
 				S2CMinWonderInfo wonder = new S2CMinWonderInfo { wonderId = (int)row.GetRowField(ExlField_MinWonder.ID), state = MIN_WONDER_OPEN, wonderPoint = new PBPoint { x = (int)row.GetRowField(ExlField_MinWonder.Coordinate_X), y = (int)row.GetRowField(ExlField_MinWonder.Coordinate_Y) } };
 				_World.MinWonders[wonder.wonderId] = wonder;
-				_Lands[Key(wonder.wonderPoint.x, wonder.wonderPoint.y)] = new PBRss { point = wonder.wonderPoint, type = TYPE_MIN_WONDER, wonderId = wonder.wonderId, level = 1 };
+				_Lands[Key(wonder.wonderPoint.x, wonder.wonderPoint.y)] = new PBRss { point = wonder.wonderPoint, type = TYPE_MIN_WONDER, wonderId = wonder.wonderId, level = 1, state = wonder.state };
 			}
 		}
 
@@ -602,7 +602,7 @@ namespace GameServer
 			points[role.role_id] = had + damage;
 			if (damage >= guards)
 			{
-				PBRss held = new PBRss { point = land.point, type = land.type, wonderId = land.wonderId, level = land.level, allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag };
+				PBRss held = new PBRss { point = land.point, type = land.type, wonderId = land.wonderId, level = land.level, state = land.state, allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag };
 				_Lands[Key(land.point.x, land.point.y)] = held;
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CWorldLandUpdate, held));
 				Tell(role, S2C_ActionEnumEnum.S2CWorldLandUpdate, held);

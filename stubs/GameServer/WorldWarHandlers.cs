@@ -7,10 +7,10 @@
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
-// something and no shield, it or an attack on a city ending the role's own shield, an attack on pirates only to a pirate base), its recall (for the recall item or its gold), a gathering's
+// something and no shield, it or an attack on a city ending the role's own shield, an attack on pirates only to a pirate base, a rally on pirates only to a legion's for the arm tower's energy), its recall (for the recall item or its gold), a gathering's
 // return home (with what it gathered so far), a march's speed-up (its item) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
-// battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight;
+// battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass; into the war zone sent, else the first) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight;
 // the role's own on the map: its pirate energy (an attack on pirates takes it, it comes back with time, faster by its boost, and from the energy item, told at entry),
 // the dock's alert switches, the search presets (told at entry) and the nearest matching resource point, a march's flag, a point shared
 // on the world chat (the social part's), the arm tower's unlock and energy, the resource help's time and march (its resources given to the
@@ -1029,8 +1029,10 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.GetPVERallyList, rallies));
 						break;
 					case C2S_ActionEnumEnum.C2S_JOIN_UNIVERSE_WAR:
+						// the war zone (melee world) sent, else the first (CrossServerUI sends 1, CrossServerWindow JoinKing.Melee)
 						int zone = Read<PBInt>(body).value;
-						if (role.zone == 0 && zone > 0 && role.point != null && PayItemOrGold(AddItems, role, MELEE_PASS, replies))
+						zone = zone >= (int)WorldMarchType.MeleeWorldOne && zone <= (int)WorldMarchType.MeleeWorldThree ? zone : (int)WorldMarchType.MeleeWorldOne;
+						if (role.zone == 0 && role.point != null && PayItemOrGold(AddItems, role, MELEE_PASS, replies))
 						{
 							_Home = role.point;
 							role.zone = zone;
@@ -1060,7 +1062,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A scout goes only to a land that holds something, not to the role's own city nor to a shielded one; an attack
-		/// on pirates goes only to a pirate base; a donation only to the role's alliance's tower.
+		/// on pirates goes only to a pirate base, a rally on pirates only to a legion's; a donation only to the role's alliance's tower.
 		/// </summary>
 		private bool CanMarch(C2SMarch march, PBRoleInfo role)
 		{
@@ -1071,6 +1073,9 @@ namespace GameServer
 					return _Lands.TryGetValue(Key(march.target.x, march.target.y), out land) && land.roleId != role.role_id && !land.buffs.Exists(b => b.id == (int)BoostsEnum.OTHER_PEACE_TIME && b.end_time > Now());
 				case (int)WorldMarchEnum.PVEAttack:
 					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y);
+				case (int)WorldMarchEnum.PVERally:
+					// a rally only on a pirate of a rally (a legion's: PirateData AttackType above 1, PirateUI.SetDetail)
+					return Array.Exists(PIRATES, p => p[0] == march.target.x && p[1] == march.target.y) && ExlField_PirateData.GetRallyCountByID(march.pirateId) > 1;
 				case (int)WorldMarchEnum.Donate:
 					PBAlliance alliance = Alliance == null ? null : Alliance();
 					return march.meteorite > 0 && alliance != null && alliance.towerPoint != null && alliance.towerPoint.x == march.target.x && alliance.towerPoint.y == march.target.y;
@@ -1246,6 +1251,8 @@ namespace GameServer
 		public const int CONFIG_ENERGY = 153, ENERGY_ITEM = 207;
 		/// <summary>The role data of the arm tower (0 while locked, CityBuildingMgr), the most energy it holds, and the GameConfig row of the seconds a point comes back in (Arg2, one a rank, ArmTowerMgr).</summary>
 		public const int ARM_TOWER_DATA = 124, ARM_TOWER_ENERGY = 5, CONFIG_TOWER_TIMES = (int)GameConfigNames.pve_energy_lost_times;
+		/// <summary>The arm tower's energy a rally on pirates or its join takes.</summary>
+		public const int RALLY_TOWER_ENERGY = 1;
 		/// <summary>A search preset's slots (PirateFindUI: the pirates' and the resource points'), numbered from 1.</summary>
 		public const int SEARCH_SLOTS = 4;
 		/// <summary>The role's pirate energy when last counted, and when the point under way began (unix seconds).</summary>
@@ -1314,10 +1321,26 @@ namespace GameServer
 
 		/// <summary>
 		/// What a march costs beyond the scout's: an attack on pirates its PirateData row's Physique of the energy (refused
-		/// without it, the role told the energy left); a resource help the resources it carries, going to the target role's city.
+		/// without it, the role told the energy left); a rally on pirates or a join a point of the arm tower's energy (PirateUI.OnRally
+		/// and RallyDefendInfo ask for one; refused without it, the role told the energy left); a resource help the resources it
+		/// carries, going to the target role's city.
 		/// </summary>
 		private bool PayMarch(C2SMarch march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
+			if (march.marchType == (int)WorldMarchEnum.PVERally || march.marchType == (int)WorldMarchEnum.PVERallyJoin)
+			{
+				if (!TowerOpen(role))
+				{
+					return false;
+				}
+				bool paid = Tower(role).pve_tower_cur_energy >= RALLY_TOWER_ENERGY;
+				if (paid)
+				{
+					role.pve_tower_cur_energy -= RALLY_TOWER_ENERGY;
+				}
+				replies.Add(Reply(S2C_ActionEnumEnum.S2CRefreshTowerEnergy, Tower(role)));
+				return paid;
+			}
 			if (march.marchType == (int)WorldMarchEnum.PVEAttack)
 			{
 				ExlRow pirate = ExlDataMgr.PirateData.GetRowById(march.pirateId);

@@ -578,14 +578,14 @@ public class LeagueBossTests : WorldSession
 		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
 		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
-		Assert.True(Pump(() => Game.CrossServerMgr.CurrentWorldServer == 1));
+		Assert.True(Pump(() => Game.CrossServerMgr.CurrentWorldServer == (int)WorldMarchType.MeleeWorldOne));
 		WorldWarTests.WithWorldWindows(() =>
 		{
 			GameObject screen = StandInScene.CreateRoot("CrossServerDetail", 2, typeof(CrossServerDetail));
 			// its own row and the two above, as its prefab holds them
 			screen.GetComponent<CrossServerDetail>().MyRanks = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("MyRank", 1, typeof(WorldBossHistroyItem)).GetComponent<WorldBossHistroyItem>());
 			screen.SetActive(true);
-			screen.GetComponent<CrossServerDetail>().InitCrossWorldRankDetailUI(1, new S2CCommonRanking());
+			screen.GetComponent<CrossServerDetail>().InitCrossWorldRankDetailUI((int)WorldMarchType.MeleeWorldOne, new S2CCommonRanking());
 			Assert.True(Pump(() => screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 2));
 			WorldBossHistroyItem row = screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>()[1];
 			Assert.Contains(Me().city_name, row.Dec2.text);

@@ -172,6 +172,146 @@ public class WonderTests : WorldSession
 		}
 	}
 
+	/// <summary>The legion pirate (its PirateData row: AttackType 3, a rally's; the second kind of level 1 the map draws).</summary>
+	private const int LEGION_PIRATE = 22;
+
+	/// <summary>
+	/// A legion pirate on a pirate base: its popup (PirateUI.InitPirate, with the level and kind the map keeps for the base)
+	/// offers the rally, and its button (OnRally), with the arm tower unlocked and holding energy, opens the rally screen
+	/// (WorldRallyUI); the rally sent from the formation screen with the time chosen takes a point of the arm tower's
+	/// energy, waits, sails and fights the legion as a city rally fights its city (the first-kill record names it), and
+	/// comes home.
+	/// </summary>
+	[Fact]
+	public void ALegionPirateIsRalliedFromItsPopupForTheArmTowersEnergy()
+	{
+		WorldWarTests.Fleet();
+		JoinAlliance();
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		if (Singleton<Game>.Instance.RoleData[WorldWarHandlers.ARM_TOWER_DATA] == 0)
+		{
+			Assert.True(GameSendMsg.C2SUnlockArmTower());
+		}
+		Assert.True(Pump(() => Game.ArmTowerMgr.GetEnergy() > 0));
+		int energy = Game.ArmTowerMgr.GetEnergy();
+		int[] p = WorldWarHandlers.PIRATES[0];
+		object[] prefabs = new object[RallyPrefabs.Length + 2];
+		RallyPrefabs.CopyTo(prefabs, 0);
+		new object[] { "Prefabs/WorldUI/WorldRallyUI", new[] { typeof(WorldRallyUI) } }.CopyTo(prefabs, RallyPrefabs.Length);
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			GameObject scene = WorldWarTests.MainScene();
+			try
+			{
+				// the rally screen's times, as its prefab holds them
+				((GameObject)GameAssetCache.CachePrefabs["Prefabs/WorldUI/WorldRallyUI"]).GetComponent<WorldRallyUI>().raidobtns = Array.ConvertAll(new int[6], i => new GameObject("Time").AddComponent<UIRadioButton>());
+				WorldUnit unit = World.TransformLandToUnit(p[0], p[1]);
+				WorldLandData land = World.Instance.GetWorldLandData(unit.x, unit.y);
+				// the base's level and kind as the map keeps them (level 1, the second kind)
+				Game.PirateMgr.SavePirateInfo(land.xIndex, land.yIndex, 1, 1, false);
+				PirateUI pirate = StandInScene.CreateRoot("PirateUI", 1, typeof(PirateUI)).GetComponent<PirateUI>();
+				// the drops' slots, as its prefab holds them (none here)
+				pirate.GetDetail = new PirateGetDetail[0];
+				pirate.gameObject.SetActive(true);
+				pirate.InitPirate(land);
+				Assert.True(pirate.RallyBtn.gameObject.activeSelf);
+				pirate.OnRally();
+				UnityEngine.Object.DestroyImmediate(pirate.gameObject);
+				Assert.NotNull(WorldUIMain.Instance.GetComponentInChildren<WorldRallyUI>(true));
+				Game.PirateFirstBloodMgr.CurrPirateId = 0;
+				SendRally(new PBRss { type = (int)AssetType.PIRATE, point = new PBPoint { x = p[0], y = p[1] } }, 1, WorldMarchEnum.PVERally);
+				Assert.True(Pump(() => Game.ArmTowerMgr.GetEnergy() == energy - WorldWarHandlers.RALLY_TOWER_ENERGY));
+				Assert.True(WorldWarTests.PumpMarch(() => Game.PirateFirstBloodMgr.CurrPirateId == LEGION_PIRATE));
+				Assert.True(WorldWarTests.PumpMarch(() => !Marching(me)));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, prefabs);
+	}
+
+	/// <summary>
+	/// The small wonder of the MinWonder row stands open on the map: its tap (World.OnClick) shows its popup (WorldResInfo)
+	/// with the buttons of an open small wonder, its attack marked while the role has no march there (and its points
+	/// button asking for the role's points, C2S_MINWONDER_SEE_SCORE).
+	/// </summary>
+	[Fact]
+	public void TheSmallWondersPopupShowsItOpen()
+	{
+		Assert.True(Pump(() => Game.MiracleMgr.MinWoderList.Count == 1));
+		PBPoint at = Game.MiracleMgr.MinWoderList[0].wonderPoint;
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+			popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y) != null && WorldWarTests.Land(at.x, at.y).res != null));
+			WorldLandData wonder = WorldWarTests.Land(at.x, at.y);
+			Assert.Equal(WorldWarHandlers.MIN_WONDER_OPEN, wonder.res.state);
+			World.Instance.OnClick(wonder);
+			WorldResInfo shown = World.Instance.GetWorldResInfoUI();
+			Assert.True(Pump(() => shown.AttackBtnEffect.activeSelf));
+		}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/CommonPrefab/CommonUITitleSmall", new[] { typeof(CommonUITitleSmall) });
+	}
+
+	/// <summary>
+	/// The cross-server war screen (CrossServerUI, as CrossServerMgr.OpenCrossServerUI opens it) joins the war from its
+	/// transfer button (the pass's use, ItemSingle): the role goes to the first war zone, the one the screen selects (3).
+	/// Shown again there, the screen asks for that zone's scores and shows the role's; its ranking button (ClickRank) opens
+	/// the zone's ranking (CrossServerDetail), whose own row is the role's. The role leaves the war after.
+	/// </summary>
+	[Fact]
+	public void TheCrossServerScreenRanksTheWarZoneJoined()
+	{
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
+		// the time the war's schedule is read at (the world's cross-server entries ask it first)
+		Assert.True(Game.CrossServerMgr.SendGetCorssServerTime());
+		Assert.True(Pump(() => Game.CrossServerMgr.CrossState == MeleeActivityEnum.Start));
+		try
+		{
+			WorldWarTests.WithWorldWindows(() =>
+			{
+				// the screen's zone buttons and its detail's own rows, as their prefabs hold them
+				CrossServerUI prefab = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/CrossServer/CrossServerUI"]).GetComponent<CrossServerUI>();
+				prefab.CompetitionAreaBtns = Array.ConvertAll(new int[3], i => new GameObject("Zone").AddComponent<UIRadioButton>());
+				prefab.TransFerBtnBgs = new UISprite[0];
+				prefab.TransformLabel = new UILabel[0];
+				prefab.AllianceRankItem = new CrossServerAllianceRankItem[0];
+				((GameObject)GameAssetCache.CachePrefabs["Prefabs/CrossServer/CrossServerDetail"]).GetComponent<CrossServerDetail>().MyRanks = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("MyRank", 1, typeof(WorldBossHistroyItem)).GetComponent<WorldBossHistroyItem>());
+				// the top bar's pirate button, whose finger opening a screen hides, and the bottom bar that a screen hides
+				StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+				StandInScene.FillReferences(WorldUIMain.Instance.BottomUI, 2);
+				Game.CrossServerMgr.OpenCrossServerUI();
+				CrossServerUI screen = WorldUIMain.Instance.GetComponentInChildren<CrossServerUI>();
+				screen.ClickTransferBtn();
+				WorldUIMain.Instance.GetComponentInChildren<ItemSingle>(true).gameObject.SendMessage("ClickUseItem");
+				Assert.True(Pump(() => Game.CrossServerMgr.IsCrossServer));
+				Assert.Equal((int)WorldMarchType.MeleeWorldOne, Game.CrossServerMgr.CurrentWorldServer);
+				// shown again in the war zone
+				screen.gameObject.SetActive(false);
+				screen.gameObject.SetActive(true);
+				screen.InitCrossServerUI(false);
+				Assert.True(Pump(() => screen.ScoreObj.activeSelf));
+				Assert.StartsWith(ExlDataMgr.GetText(2707), screen.MyPoint.text);
+				screen.ClickRank();
+				// its own row: the role's place in the zone
+				WorldBossHistroyItem own = WorldUIMain.Instance.GetComponentInChildren<CrossServerDetail>(true).MyRanks[0];
+				Assert.True(own.gameObject.activeSelf);
+				Assert.Contains(Singleton<Game>.Instance.ClientRoleInfo.city_name, own.Dec2.text);
+			}, "Prefabs/CrossServer/CrossServerUI", new[] { typeof(CrossServerUI) }, "Prefabs/CrossServer/CrossScoreItem", new[] { typeof(CrossScoreItem) },
+				"Prefabs/Activity/ActivityRewardList", new[] { typeof(ActivityRewardItemList) }, "Prefabs/Items/ItemSingle", new[] { typeof(ItemSingle) },
+				"Prefabs/CrossServer/CrossServerDetail", new[] { typeof(CrossServerDetail) }, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) },
+				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		}
+		finally
+		{
+			Assert.True(GameSendMsg.C2SLeaveUniverseWar(1));
+			Assert.True(Pump(() => !Game.CrossServerMgr.IsCrossServer));
+		}
+	}
+
 	/// <summary>The role founds an alliance, whose leader it is.</summary>
 	private static void FoundAlliance(string name, string tag)
 	{
