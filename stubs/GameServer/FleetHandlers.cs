@@ -234,7 +234,7 @@ namespace GameServer
 			return equipment;
 		}
 
-		/// <summary>What the after-enter-game answer carries in its bags: the planes (bag 5).</summary>
+		/// <summary>What the after-enter-game answer carries in its bags: the hangar's planes (bag 5), not those on a runway.</summary>
 		public PBAllBags Planes()
 		{
 			PBAllBags planes = new PBAllBags { type = BAG_PLANES };
@@ -242,7 +242,10 @@ namespace GameServer
 			{
 				foreach (PBPlaneInfo plane in _Planes.Values)
 				{
-					planes.items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
+					if (!OnRunway(plane.produce_id))
+					{
+						planes.items.Add(new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
+					}
 				}
 			}
 			return planes;
@@ -569,6 +572,7 @@ namespace GameServer
 						if (_Carriers.TryGetValue(Read<PBInt>(body).value, out sold) && sold.formationId == 0 && _Carriers.Count > 1)
 						{
 							_Carriers.Remove(sold.produceId);
+							replies.AddRange(sold.battlePlane.FindAll(g => g.info != null).ConvertAll(g => Hangar(g.info)));
 							ExlRow soldRow = ExlDataMgr.CVData.GetRowById(sold.infoId);
 							if (role != null && soldRow != null)
 							{
@@ -699,6 +703,7 @@ namespace GameServer
 								_Formations.Remove(led.formationId);
 							}
 							_Carriers.Remove(cv.produceId);
+							replies.AddRange(cv.battlePlane.FindAll(g => g.info != null).ConvertAll(g => Hangar(g.info)));
 							result.result = 1;
 							result.formateionId = cv.formationId;
 							result.drop.Add(new S2CAirCraftCarrierDecomposeDrop { dropId = DECOMPOSE_DROP_ITEM, dropNum = cv.level });
@@ -907,12 +912,22 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_ARRANGE_BATTLEPLANE:
 						// a plane of the hangar onto a runway grid (1..RUNWAYS) of a carrier, off any other
-						// grid it was on; plane 0 empties the grid
+						// grid it was on; plane 0 empties the grid. The client counts the hangar and the
+						// runways apart: the plane leaves the hangar, the one the grid held comes back
 						C2SBattlePlaneArrange runway = Read<C2SBattlePlaneArrange>(body);
 						S2CAirCraftCarrier deck;
 						PBPlaneInfo flying = null;
 						if (_Carriers.TryGetValue(runway.airCraftCarrierId, out deck) && runway.gridId >= 1 && runway.gridId <= RUNWAYS && (runway.battlePlaneId == 0 || _Planes.TryGetValue(runway.battlePlaneId, out flying)))
 						{
+							if (flying != null && !OnRunway(flying.produce_id))
+							{
+								replies.Add(Reply(S2C_ActionEnumEnum.S2CAirItemDelete, new PBInt { value = flying.produce_id }));
+							}
+							PBIntPlaneInfo held = deck.battlePlane.Find(g => g.gridId == runway.gridId && g.info != null && g.info != flying);
+							if (held != null)
+							{
+								replies.Add(Hangar(held.info));
+							}
 							OffRunways(flying, replies);
 							deck.battlePlane.RemoveAll(g => g.gridId == runway.gridId);
 							PBIntPlaneInfo landed = new PBIntPlaneInfo { gridId = runway.gridId, info = flying };
@@ -1460,6 +1475,25 @@ namespace GameServer
 		private int ResearchSlot(PBRoleInfo role)
 		{
 			return FreeSlot(slot => _ResearchQueues.Exists(q => q.args.values[2] == slot), role, RESEARCH_PERMIT_DATA);
+		}
+
+		/// <summary>Whether the plane is on a carrier's runway grid (the client lists it there, not in the hangar).</summary>
+		bool OnRunway(int produceId)
+		{
+			foreach (S2CAirCraftCarrier carrier in _Carriers.Values)
+			{
+				if (carrier.battlePlane.Exists(g => g.info != null && g.info.produce_id == produceId))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>A plane off the runways back into the client's hangar.</summary>
+		KeyValuePair<int, object> Hangar(PBPlaneInfo plane)
+		{
+			return Reply(S2C_ActionEnumEnum.S2CAirItemAdd, new PBItem { item_id = plane.produce_id, num = 1, plane = plane });
 		}
 
 		/// <summary>The plane (none: nothing) off every carrier's runway grid it is on; the client is told each grid emptied and the carrier.</summary>

@@ -111,6 +111,11 @@ namespace GameServer
 			foreach (S2CAirCraftCarrier cv in carriers.airCraftCarrier)
 			{
 				carrier += ExlField_CVLevel.GetACPower(cv.level, ExlField_CVData.GetQuality(cv.infoId)) + ExlField_CVQualityNew.GetQualityAddPower(cv.infoId, cv.colorQuality);
+				// the planes on its runways, which the hangar's bag leaves out
+				foreach (PBIntPlaneInfo grid in cv.battlePlane)
+				{
+					air += grid.info == null ? 0 : ExlField_AirPlane.GetPowerByIDandLv(grid.info.plane_id, grid.info.level);
+				}
 			}
 			foreach (PBRoleAircraftCVEquip equip in equips.cvEquips)
 			{

@@ -1361,26 +1361,25 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The plane's decompose window (AirDecomposeUI, as the plane's info opens it), whose confirm
-	/// box's OK sends it ClickDecomposeOk, takes the plane apart: it leaves the hangar and the
-	/// carrier's runway it was on, and its material comes into the bag.
+	/// The plane's decompose window (AirDecomposeUI, as the plane's info opens it for a plane on a
+	/// runway, which the hangar no longer lists), whose confirm box's OK sends it ClickDecomposeOk,
+	/// takes the plane apart: it leaves the carrier's runway it was on, and its material comes into the bag.
 	/// </summary>
 	[Fact]
 	public void DecomposingAPlaneGivesItsMaterial()
 	{
 		Assert.Single(Game.AirPlaneMgr.AirPlaneList);
 		Assert.True(GameSendMsg.C2SArrangePlane(CV, 1, FleetHandlers.FIRST_PLANE_PRODUCE_ID));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 1));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 1 && Game.AirPlaneMgr.AirPlaneList.Count == 0));
 		// the window's rows of what the plane gives
 		Prefab("Prefabs/Decompose/DecomposeParent", typeof(DecomposeParent));
 		Prefab("Prefabs/Decompose/DecomposeItem", typeof(DecomposeItem));
 		GameObject window = StandInScene.CreateRoot("AirDecomposeUI", 2, typeof(AirDecomposeUI));
 		window.SetActive(true);
-		window.GetComponent<AirDecomposeUI>().InitDecomposeUI(Game.AirPlaneMgr.AirPlaneList[0]);
+		window.GetComponent<AirDecomposeUI>().InitDecomposeUI(AirPlaneMgr.GetPlaneOnAC()[0]);
 		window.SendMessage("ClickDecomposeOk", SendMessageOptions.RequireReceiver);
-		Assert.True(Pump(() => Game.AirPlaneMgr.AirPlaneList.Count == 0));
-		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 0));
-		Assert.Equal(1, Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM));
+		Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 0 && Game.AirPlaneMgr.GetAirMaterialNum(FleetHandlers.PLANE_DECOMPOSE_DROP_ITEM) == 1));
+		Assert.Empty(Game.AirPlaneMgr.AirPlaneList);
 		UnityEngine.Object.DestroyImmediate(window);
 	}
 
@@ -2339,8 +2338,8 @@ public class FleetTests : GameSession
 	/// (OnClickDeplayPlaneBtn1), refused while the plane factory is locked (its message, -127007), then
 	/// opens the deploy window (CVPlaneDeployUI), which lists the hangar's planes, the first and one
 	/// made from its chip (each by its kind's AirPlane row): its OK puts the first on the carrier's
-	/// first runway grid and the carrier's update closes the window; its withdraw, confirmed, takes
-	/// the plane off.
+	/// first runway grid, out of the hangar, and the carrier's update closes the window; its withdraw,
+	/// confirmed, takes the plane off, back into the hangar.
 	/// </summary>
 	[Fact]
 	public void APlaneGoesOnTheCarriersRunwayAndComesOff()
@@ -2387,13 +2386,14 @@ public class FleetTests : GameSession
 			deploy.OnClickOkBtn();
 			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Exists(g => g.gridId == 1 && g.info.produce_id == FleetHandlers.FIRST_PLANE_PRODUCE_ID)));
 			Assert.True(Pump(() => !deploy.gameObject.activeInHierarchy));
+			Assert.Single(Game.AirPlaneMgr.AirPlaneList);
 
 			info.OnClickDeplayPlaneBtn1();
 			deploy = WorldUIMain.Instance.GetComponentInChildren<CVPlaneDeployUI>(true);
 			StandInPlayer.Frame();
 			deploy.OnClickDisBtn();
 			ConfirmMessageBox();
-			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 0));
+			Assert.True(Pump(() => Game.CVMgr.GetCVInfoByProduceId(CV).battlePlane.Count == 0 && Game.AirPlaneMgr.AirPlaneList.Count == 2));
 			UnityEngine.Object.DestroyImmediate(info.gameObject);
 		});
 	}
