@@ -1193,13 +1193,21 @@ public class EventsShopTests : GameSession
 		Assert.Equal(3, Game.ItemsMgr.ItemOwnCount(1001));
 		Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
 
-		// the refund's day comes on the server: the next entry gives the gold back
-		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-events-shop-test"];
-		object shop = account.GetType().GetField("EventsShop").GetValue(account);
-		typeof(EventsShopHandlers).GetField("_ZeroRefund", own).SetValue(shop, (DateTime?)DateTime.UtcNow);
-		EnterGame("device-events-shop-test");
-		Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.gold == gold + 300));
+		// the tip's days pass on the server's clock: the next entry gives the gold back
+		try
+		{
+			Replies.ClockOffset = TimeSpan.FromDays(int.Parse(ExlField_GameConfig.GetArg3(EventsShopHandlers.ZERO_REFUND_CONFIG))).Add(TimeSpan.FromMinutes(1));
+			Singleton<Game>.Instance.GetServerTimes();
+			EnterGame("device-events-shop-test");
+			Assert.True(Pump(() => Singleton<Game>.Instance.ClientRoleInfo.gold == gold + 300));
+		}
+		finally
+		{
+			Replies.ClockOffset = TimeSpan.Zero;
+			Singleton<Game>.Instance.GetServerTimes();
+			// the login day the moved clock counted goes from the client's thirty days, which only adds the days it is told
+			Game.AccumulativeLoginMgr.ListDatas.RemoveAll(d => d.dayNum > 1);
+		}
 	}
 
 	/// <summary>

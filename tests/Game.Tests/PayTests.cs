@@ -32,22 +32,23 @@ public class PayTests : GameSession
 	}
 
 	/// <summary>
-	/// The role's start on the server moved back by the time given (the days its pay activities and power race
-	/// count from), then the role in the game again (EnterPayGame).
+	/// The stand-in's clock moved on by the time given from the role's start (Later: the days its pay activities and
+	/// power race count), then the role in the game again (EnterPayGame).
 	/// </summary>
-	private void EnterPayGameStartedAgo(TimeSpan ago)
+	private void EnterPayGameLater(TimeSpan later)
 	{
-		StartedAgo(ago);
+		Later(later);
 		EnterPayGame();
 	}
 
-	/// <summary>The role's start on the server moved back by the time given, the role staying in the game.</summary>
-	private void StartedAgo(TimeSpan ago)
+	/// <summary>
+	/// The stand-in's clock (Replies.ClockOffset) moved on by the time given, the role staying in the game, and the
+	/// client's clock asked for again (it moves by frames only); a test that moves it puts it back (zero) in its finally.
+	/// </summary>
+	private static void Later(TimeSpan later)
 	{
-		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-pay-test"];
-		object shop = account.GetType().GetField("EventsShop").GetValue(account);
-		typeof(EventsShopHandlers).GetField("_Start", own).SetValue(shop, DateTime.UtcNow.Subtract(ago));
+		Replies.ClockOffset = later;
+		Singleton<Game>.Instance.GetServerTimes();
 	}
 
 	/// <summary>
@@ -325,12 +326,12 @@ public class PayTests : GameSession
 	[Fact]
 	public void PowerRacePrizeGoesToItsFirstOnceOver()
 	{
-		// the race's days are over on the server: the role started seven days and an hour ago
-		EnterPayGameStartedAgo(TimeSpan.FromDays(EventsShopHandlers.POWER_RANK_DAYS).Add(TimeSpan.FromHours(1)));
 		GameObject success = StandInScene.CreateRoot("CVGetSuccessPanel", 2, typeof(CVGetSuccessUI));
 		GameAssetCache.CachePrefabs["Prefabs/Base/CVGetSuccessPanel"] = success;
 		try
 		{
+			// the race's days are over on the server: the role started seven days and an hour ago
+			EnterPayGameLater(TimeSpan.FromDays(EventsShopHandlers.POWER_RANK_DAYS).Add(TimeSpan.FromHours(1)));
 			WithPayActivities((panel, main) =>
 			{
 				panel.powerRankPanel.OnClickDailyGetBtn();
@@ -341,6 +342,7 @@ public class PayTests : GameSession
 		}
 		finally
 		{
+			Later(TimeSpan.Zero);
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Base/CVGetSuccessPanel");
 			UnityEngine.Object.DestroyImmediate(success);
 		}
@@ -382,17 +384,24 @@ public class PayTests : GameSession
 	{
 		Assert.True(GameSendMsg.C2SItemBuy(1001));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1001) > 0));
-		EnterPayGameStartedAgo(TimeSpan.FromDays(7).Add(TimeSpan.FromHours(1)));
-		net_pb.S2CMaillInfo mail = null;
-		Assert.True(Frames(() => (mail = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.SelectMany(Game.MailMgr.MailGroupList.Values, g => g.GroupMail.mails), m => m.title == "Big Spender")) != null));
-		Assert.Equal(SocialHandlers.SYSTEM_GROUP, mail.group);
-		Assert.Equal("My rank: 1", mail.content);
-		Assert.Equal(new long[] { 1002, 2001 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg1).ToArray());
-		Assert.Equal(new[] { 20, 10 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg2).ToArray());
+		try
+		{
+			EnterPayGameLater(TimeSpan.FromDays(7).Add(TimeSpan.FromHours(1)));
+			net_pb.S2CMaillInfo mail = null;
+			Assert.True(Frames(() => (mail = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.SelectMany(Game.MailMgr.MailGroupList.Values, g => g.GroupMail.mails), m => m.title == "Big Spender")) != null));
+			Assert.Equal(SocialHandlers.SYSTEM_GROUP, mail.group);
+			Assert.Equal("My rank: 1", mail.content);
+			Assert.Equal(new long[] { 1002, 2001 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg1).ToArray());
+			Assert.Equal(new[] { 20, 10 }, mail.accessory.rewards.rewards.ConvertAll(r => r.arg2).ToArray());
+		}
+		finally
+		{
+			Later(TimeSpan.Zero);
+		}
 	}
 
 	/// <summary>
-	/// The spenders' ranking ending while the role is in the game (its start moved back seven days and an hour, no new
+	/// The spenders' ranking ending while the role is in the game (the server's clock moved on seven days and an hour, no new
 	/// entry): the server's tick mails the first of the spenders its place's reward, and tells the growth fund, ended
 	/// with no OverShow time, over: the pay activities' list drops it.
 	/// </summary>
@@ -402,13 +411,20 @@ public class PayTests : GameSession
 		Assert.True(GameSendMsg.C2SItemBuy(1001));
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1001) > 0));
 		Assert.True(Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId == 102));
-		StartedAgo(TimeSpan.FromDays(7).Add(TimeSpan.FromHours(1)));
-		Assert.True(Frames(() => System.Linq.Enumerable.Any(System.Linq.Enumerable.SelectMany(Game.MailMgr.MailGroupList.Values, g => g.GroupMail.mails), m => m.title == "Big Spender" && m.content == "My rank: 1")));
-		Assert.True(Frames(() =>
+		try
 		{
-			Singleton<Game>.Instance.Update(Time.deltaTime);
-			return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId == 102);
-		}));
+			Later(TimeSpan.FromDays(7).Add(TimeSpan.FromHours(1)));
+			Assert.True(Frames(() => System.Linq.Enumerable.Any(System.Linq.Enumerable.SelectMany(Game.MailMgr.MailGroupList.Values, g => g.GroupMail.mails), m => m.title == "Big Spender" && m.content == "My rank: 1")));
+			Assert.True(Frames(() =>
+			{
+				Singleton<Game>.Instance.Update(Time.deltaTime);
+				return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId == 102);
+			}));
+		}
+		finally
+		{
+			Later(TimeSpan.Zero);
+		}
 	}
 
 	/// <summary>
@@ -420,22 +436,29 @@ public class PayTests : GameSession
 	[Fact]
 	public void EndedSpendersRankingStaysShownItsOverShowTime()
 	{
-		EnterPayGameStartedAgo(TimeSpan.FromDays(7).Add(TimeSpan.FromMinutes(10)));
-		Assert.True(Frames(() =>
+		try
 		{
-			Singleton<Game>.Instance.Update(Time.deltaTime);
-			return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && (e.PromotePay.promotePayId == 102 || e.PromotePay.promotePayId == 104));
-		}));
-		WithPayActivities((panel, main) =>
-		{
-			Assert.Equal("Big Spender", panel.BtnTitleLab2.text);
+			EnterPayGameLater(TimeSpan.FromDays(7).Add(TimeSpan.FromMinutes(10)));
 			Assert.True(Frames(() =>
 			{
 				Singleton<Game>.Instance.Update(Time.deltaTime);
-				return panel.BtnTimeLab2.text != string.Empty;
+				return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && (e.PromotePay.promotePayId == 102 || e.PromotePay.promotePayId == 104));
 			}));
-			Assert.InRange(Game.PayMsg.promoteCDTime2, 1, 20 * 60);
-		});
+			WithPayActivities((panel, main) =>
+			{
+				Assert.Equal("Big Spender", panel.BtnTitleLab2.text);
+				Assert.True(Frames(() =>
+				{
+					Singleton<Game>.Instance.Update(Time.deltaTime);
+					return panel.BtnTimeLab2.text != string.Empty;
+				}));
+				Assert.InRange(Game.PayMsg.promoteCDTime2, 1, 20 * 60);
+			});
+		}
+		finally
+		{
+			Later(TimeSpan.Zero);
+		}
 	}
 
 	/// <summary>
@@ -486,17 +509,6 @@ public class PayTests : GameSession
 	[Fact]
 	public void ScoreRankingListsTheRolesByTheirPoints()
 	{
-		EnterPayGameStartedAgo(TimeSpan.FromDays((int)ExlDataMgr.PromotePayNew.GetRowById(103).GetRowField(ExlField_PromotePayNew.Register)).Add(TimeSpan.FromHours(1)));
-		// the others told over: the managers' frame update (as Global.Update runs it) drops them
-		Assert.True(Frames(() =>
-		{
-			Singleton<Game>.Instance.Update(Time.deltaTime);
-			return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId != 103);
-		}));
-		Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
-		Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
-		Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
-		Assert.True(Pump(() => !Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
 		GameObject row = StandInScene.CreateRoot("ActivityDetailRankItem", 1, typeof(ActivityDetailRankItem));
 		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
 		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
@@ -504,6 +516,17 @@ public class PayTests : GameSession
 		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityRankActivity"] = screen;
 		try
 		{
+			EnterPayGameLater(TimeSpan.FromDays((int)ExlDataMgr.PromotePayNew.GetRowById(103).GetRowField(ExlField_PromotePayNew.Register)).Add(TimeSpan.FromHours(1)));
+			// the others told over: the managers' frame update (as Global.Update runs it) drops them
+			Assert.True(Frames(() =>
+			{
+				Singleton<Game>.Instance.Update(Time.deltaTime);
+				return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId != 103);
+			}));
+			Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
+			Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
+			Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
+			Assert.True(Pump(() => !Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
 			screen.SetActive(true);
 			WithPayActivities((panel, main) =>
 			{
@@ -522,6 +545,7 @@ public class PayTests : GameSession
 		}
 		finally
 		{
+			Later(TimeSpan.Zero);
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Activity/ActivityDetailRankItem");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityRankActivity");
 			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
