@@ -225,22 +225,37 @@ public abstract class GameSession : IDisposable
 
 	/// <summary>
 	/// Another account plays on a connection of its own (as another player's device would) while
-	/// this one's stays in the game; then this one's connection and role are back, with what was
-	/// pushed to it meanwhile waiting for its frames.
+	/// this one's stays in the game; then this one's connection, role and alliance are back, with
+	/// what was pushed to it meanwhile waiting for its frames.
 	/// </summary>
 	protected void Beside(string device, Action play)
 	{
 		SocketNetWork_bw mine = Game.ClientNetWork._SocketNetWork;
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		PBAlliance alliance = Game.AlliancesMgr.AllianceInfo;
+		bool inAlliance = Game.AlliancesMgr.AllianceState;
 		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
 		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
-		// the passport address again, which the frames' start-up reset
-		GameIpConfig.LocalServerIp = "127.0.0.1";
-		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
-		EnterGame(device);
+		Switch(device);
 		play();
 		Game.ClientNetWork.SocketClose();
+		TakeDown();
 		Game.ClientNetWork._SocketNetWork = mine;
 		Singleton<Game>.Instance.ClientRoleInfo = role;
+		Game.AlliancesMgr.AllianceInfo = alliance;
+		Game.AlliancesMgr.AllianceState = inAlliance;
+	}
+
+	/// <summary>The player logs in with another account: the passport address again, which the frames' start-up reset.</summary>
+	protected virtual long Switch(string device)
+	{
+		GameIpConfig.LocalServerIp = "127.0.0.1";
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		return EnterGame(device);
+	}
+
+	/// <summary>The screens a test class made, taken down as another account's play ends (Beside): none here.</summary>
+	protected virtual void TakeDown()
+	{
 	}
 }

@@ -994,50 +994,29 @@ public class SocialTests : GameSession
 
 	public override void Dispose()
 	{
+		TakeDown();
+		base.Dispose();
+	}
+
+	/// <summary>The screens made in the test taken down (as the player switches to another account, or its play beside ends).</summary>
+	protected override void TakeDown()
+	{
 		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
 		_Made.Clear();
-		base.Dispose();
 	}
 
 	/// <summary>
 	/// The player logs in with another account (the screens taken down, the client's chat and
 	/// mail and alliance state left behind, the passport address again, which the frames' start-up reset).
 	/// </summary>
-	private long Switch(string device)
+	protected override long Switch(string device)
 	{
-		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
-		_Made.Clear();
+		TakeDown();
 		Game.ChatMgr.Init();
 		Game.MailMgr.MailGroupList.Clear();
 		Game.AlliancesMgr.AllianceInfo = new PBAlliance();
 		Game.AlliancesMgr.AllianceState = false;
-		GameIpConfig.LocalServerIp = "127.0.0.1";
-		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
-		return EnterGame(device);
-	}
-
-	/// <summary>
-	/// Another account plays on a connection of its own (as another player's device would) while
-	/// this one's stays in the game; then this one's connection, role and alliance are back, with
-	/// what was pushed to it meanwhile waiting for its frames.
-	/// </summary>
-	private void Beside(string device, Action play)
-	{
-		SocketNetWork_bw mine = Game.ClientNetWork._SocketNetWork;
-		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
-		PBAlliance alliance = Game.AlliancesMgr.AllianceInfo;
-		bool inAlliance = Game.AlliancesMgr.AllianceState;
-		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
-		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
-		Switch(device);
-		play();
-		Game.ClientNetWork.SocketClose();
-		_Made.ForEach(UnityEngine.Object.DestroyImmediate);
-		_Made.Clear();
-		Game.ClientNetWork._SocketNetWork = mine;
-		Singleton<Game>.Instance.ClientRoleInfo = role;
-		Game.AlliancesMgr.AllianceInfo = alliance;
-		Game.AlliancesMgr.AllianceState = inAlliance;
+		return base.Switch(device);
 	}
 
 	/// <summary>What the chat screen's prefab gives: its title bar's script, its list's table.</summary>
