@@ -268,6 +268,8 @@ namespace GameServer
 
 		/// <summary>The world map's lands and cities (StandInServer's, shared with the world part): tracked lands, expelled cities.</summary>
 		public WorldWarHandlers.Shared World;
+		/// <summary>The roles whose alliance the request answered changed (joined, left, kicked, disbanded): their cities on the map carry it anew (the world part's, after this part's lock).</summary>
+		private readonly List<long> _Rejoined = new List<long>();
 
 		public SocialHandlers()
 		{
@@ -333,6 +335,7 @@ namespace GameServer
 			// the world's part is asked outside this part's lock (it asks this part under its own): the role at a land tracked, the city expelled
 			long heldBy = request == C2S_ActionEnumEnum.C2S_TRACK_LOCAL && World != null ? WorldWarHandlers.RoleAt(World, Read<C2STrackByPointOrRoleId>(body).point) : 0;
 			long expelled = 0;
+			List<long> rejoined;
 			lock (_Lock)
 			{
 				Role = role;
@@ -873,10 +876,16 @@ namespace GameServer
 						}
 						break;
 				}
+				rejoined = new List<long>(_Rejoined);
+				_Rejoined.Clear();
 			}
 			if (expelled != 0 && World != null)
 			{
 				WorldWarHandlers.Expel(World, expelled);
+			}
+			if (World != null)
+			{
+				WorldWarHandlers.AllianceChanged(World, rejoined);
 			}
 			WorldWarHandlers.AllianceBossSummoned(World, replies);
 			return replies;
@@ -1406,6 +1415,7 @@ namespace GameServer
 						PBAllianceMember member = new PBAllianceMember { role_id = applicant.role_id, role_name = applicant.role_name, role_avatar = applicant.avatar, alliance_id = alliance.id, rank = (int)AllianceRank.MEMBER, join_time = Now() };
 						alliance.members.Add(member);
 						alliance.members_num = alliance.members.Count;
+						_Rejoined.Add(member.role_id);
 						Event(alliance, EVENT_JOINED, member.role_name);
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceNoticeMember, Powered(member)));
 						PushTo(applicant.role_id, S2C_ActionEnumEnum.S2CAllianceJoinSuccess, Powered(alliance));
@@ -1419,6 +1429,7 @@ namespace GameServer
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceKickMemberSuccess, new PBLong { value = target.role_id });
 						alliance.members.Remove(target);
 						alliance.members_num = alliance.members.Count;
+						_Rejoined.Add(target.role_id);
 						Event(alliance, EVENT_KICKED, target.role_name, RoleName());
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceKickMemberSuccess, new PBLong { value = target.role_id }));
 					}
@@ -1477,6 +1488,7 @@ namespace GameServer
 					{
 						alliance.members.Remove(Member(alliance));
 						alliance.members_num = alliance.members.Count;
+						_Rejoined.Add(RoleId());
 						Event(alliance, EVENT_LEFT, RoleName());
 						ToMembers(alliance, S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() });
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceLeave, new PBLong { value = RoleId() }));
@@ -1491,6 +1503,7 @@ namespace GameServer
 					if (rank == LEADER_RANK)
 					{
 						_Alliances.Remove(alliance);
+						alliance.members.ForEach(m => _Rejoined.Add(m.role_id));
 						_Science.Remove(alliance.id);
 						_Bosses.Remove(alliance.id);
 						_Applicants.Remove(alliance.id);
@@ -1700,6 +1713,7 @@ namespace GameServer
 			PBAllianceMember member = new PBAllianceMember { role_id = RoleId(), role_name = RoleName(), role_avatar = Avatar(), alliance_id = alliance.id, rank = rank, join_time = Now(), lastDonate = new PBAllianceScienceDonate() };
 			alliance.members.Add(member);
 			alliance.members_num = alliance.members.Count;
+			_Rejoined.Add(member.role_id);
 			// a role in an alliance is invited by none
 			foreach (List<PBPlayerInfo> invited in _Invited.Values)
 			{

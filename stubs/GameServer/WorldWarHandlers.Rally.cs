@@ -9,7 +9,7 @@
 // Answered here: a rally's troops, its marches and the room left in it, the rally a join waits
 // in, the cancel; the embassy's list of the reinforcements in a city, sending one or all home; the alliance's
 // war hall (the members' rallies, the others' rallies on the members' cities with the reinforcements there) and
-// a member's defence before a reinforcement. Rally(request id, body, role) gives the replies; MoveOn, FightCity
+// a member's defence before a reinforcement (its formation on alert and the carrier leading it). Rally(request id, body, role) gives the replies; MoveOn, FightCity
 // and FightPirate call Rallying, Joined, Defence and Lost.
 using System;
 using System.Collections.Generic;
@@ -36,6 +36,9 @@ namespace GameServer
 			public readonly List<PBMarchInfo> Helpers = new List<PBMarchInfo>();
 			public S2CFightReward Result;
 		}
+
+		/// <summary>The role's carriers (the fleet part's): the one leading its formation on alert is shown to a member reinforcing its city.</summary>
+		public Func<S2CRoleAirCraftCarrier> Carriers;
 
 		/// <summary>The sides of the fights fought (Fight, AddShips), kept while their fight is.</summary>
 		private static readonly ConditionalWeakTable<S2CFightTeam, SideShares> _Sides = new ConditionalWeakTable<S2CFightTeam, SideShares>();
@@ -150,12 +153,15 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CHallOfWarAllianceMarches, WarHall()));
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_MEMBER_DEFEND:
-						// a member's city before a reinforcement: where it stands and the reinforcements there, by march
+						// a member's city before a reinforcement: where it stands, its defence and the reinforcements there, by march
 						long member = Read<PBLong>(body).value;
 						WorldWarHandlers defended;
 						if (_World.Cities.TryGetValue(member, out defended) && defended._Role.point != null)
 						{
 							S2CDefendWarshipFormation defence = new S2CDefendWarshipFormation { roleId = member, defendPoint = defended._Role.point, prepareCapacity = REINFORCE_CAPACITY, reinforceCapacity = REINFORCE_CAPACITY };
+							// its formation on alert, whose grids a reinforcement fills, and the carrier leading it
+							defence.defendWarShipFormation = defended.Formations == null ? null : defended.Formations().formation.Find(f => f.formationId == FleetHandlers.ALERT_FORMATION);
+							defence.aircraftCarrier = defended.LeadCarrier(defence.defendWarShipFormation);
 							Reinforces(defended._Role.point).ForEach(m => defence.prepare.Add(new PBIntKeyValue { key = m.marchId, value = Troops(new List<PBMarchInfo> { m }) }));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CDefendWarshipInformation, defence));
 						}
@@ -167,7 +173,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A march just sent (C2S_MARCH), its leader and alliance named for the war hall: a join or reinforcement carries the ships its screen chose (grid, ship, count);
-		/// a rally carries its formation's and waits at the city for the time chosen, its leader's march id its rally id.
+		/// a rally carries its formation's, the grids holding them (grid, ship) those its joins fill, and waits at the city for the time chosen, its leader's march id its rally id.
 		/// </summary>
 		private void Rallied(PBMarchInfo go, C2SMarch march, PBRoleInfo role)
 		{
@@ -183,7 +189,7 @@ namespace GameServer
 				go.originAllianceId = alliance.id;
 				go.originAllianceTag = alliance.tag;
 			}
-			foreach (PBArg3 ship in march.ship)
+			foreach (PBArg3 ship in march.ship.FindAll(s => s.arg3 > 0))
 			{
 				AddTroop(go.troop, new PBIntKeyValue { key = ship.arg2, value = ship.arg3 });
 			}
@@ -199,6 +205,8 @@ namespace GameServer
 			if (formation != null)
 			{
 				formation.ship.FindAll(g => g.warShipId > 0 && g.num > 0).ForEach(g => AddTroop(go.troop, new PBIntKeyValue { key = g.warShipId, value = g.num }));
+				// the grids a join fills (RallyDefendInfo's slots): grid, warship
+				formation.ship.FindAll(g => g.warShipId > 0 && g.num > 0).ForEach(g => go.ship.Add(new PBIntKeyValue { key = g.gridId, value = g.warShipId }));
 			}
 			PBRss target;
 			if (_Lands.TryGetValue(Key(go.target.x, go.target.y), out target))
@@ -291,6 +299,14 @@ namespace GameServer
 				return true;
 			}
 			return false;
+		}
+
+		/// <summary>The carrier leading a formation of the role's (the fleet part's), else its first; null without one.</summary>
+		private S2CAirCraftCarrierMini LeadCarrier(S2CWarShipFormation formation)
+		{
+			List<S2CAirCraftCarrier> carriers = Carriers == null ? new List<S2CAirCraftCarrier>() : Carriers().airCraftCarrier;
+			S2CAirCraftCarrier lead = carriers.Find(c => formation != null && c.produceId == formation.airCraft) ?? (carriers.Count > 0 ? carriers[0] : null);
+			return lead == null ? null : new S2CAirCraftCarrierMini { infoId = lead.infoId, level = lead.level, currentHp = lead.currentHp, maxHp = lead.maxHp, colorQuality = lead.colorQuality };
 		}
 
 		/// <summary>A march that stays where it arrived, until something sends it on (no time of its own).</summary>

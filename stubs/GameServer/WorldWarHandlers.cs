@@ -1585,6 +1585,14 @@ namespace GameServer
 		private PBRss City(PBRoleInfo role)
 		{
 			PBRss city = new PBRss { point = new PBPoint { x = role.point.x, y = role.point.y }, type = TYPE_CITY, roleId = role.role_id, roleName = role.city_name, level = role.level, title = role.title };
+			// the role's alliance (the social part's), which a rally on it and a reinforcement of it read
+			PBAlliance alliance = Alliance == null ? null : Alliance();
+			if (alliance != null)
+			{
+				city.allianceId = alliance.id;
+				city.allianceName = alliance.name;
+				city.allianceTag = alliance.tag;
+			}
 			if (_Shield != null)
 			{
 				city.buffs.Add(_Shield);
@@ -1602,7 +1610,7 @@ namespace GameServer
 			return ((long)x << 32) | (uint)y;
 		}
 
-		#region The social part's asks: the role at a land (tracking), a city expelled from an alliance tower's range
+		#region The social part's asks: the role at a land (tracking), a city expelled from an alliance tower's range, a city's alliance changed
 
 		/// <summary>The role whose city stands on the land or who gathers there; 0 for none.</summary>
 		public static long RoleAt(Shared world, PBPoint point)
@@ -1636,6 +1644,26 @@ namespace GameServer
 				Push(role.role_id, S2C_ActionEnumEnum.S2CWorldLandRemove, old);
 				city.Tell(role, S2C_ActionEnumEnum.S2CWorldLandRemove, old);
 				Push(role.role_id, S2C_ActionEnumEnum.S2CTeleport, new S2CTeleport { rss = city.City(role) });
+			}
+		}
+
+		/// <summary>
+		/// The cities of roles whose alliance changed (the social part's join, leave, kick and disband) carry their alliance
+		/// now, their lands told to every role on the map, their own too.
+		/// </summary>
+		public static void AllianceChanged(Shared world, List<long> roleIds)
+		{
+			lock (world)
+			{
+				foreach (long roleId in roleIds)
+				{
+					WorldWarHandlers city;
+					if (world.Cities.TryGetValue(roleId, out city) && city._Role != null && city._Role.point != null)
+					{
+						city.PlaceCity(city._Role);
+						Push(roleId, S2C_ActionEnumEnum.S2CWorldLandUpdate, city.City(city._Role));
+					}
+				}
 			}
 		}
 

@@ -5,10 +5,12 @@
 // power area and its buildings' upgrade, wonder titles, the league's sign-ups, ranking and rules, the storm war's
 // times, the cross-server war, replays, a talent's training and clone, the pirate energy, the dock's alert switches, the search
 // presets, a march's flag, sharing a point, the arm tower, resource help, a fight's ships sunk leaving the formations for the dock's
-// repair, a reinforcement's share of the ships its city lost and its report, the energy boost. A refusal is seen once a later request's answer is in,
+// repair, a reinforcement's share of the ships its city lost and its report, the energy boost, a city rally from its popup, a
+// rally's join with the leader's ships, a member's city's reinforcement screen. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
-// WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem ...)
+// WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem,
+// WorldRallyUI, WarMassUI and RallyDefendInfo, WorldAllianceArmyUI and WorldSupportArmyUI ...)
 // with the world's windows (WorldUIMain) as the main scene holds them; a march takes the time its
 // distance and the march speed (GameConfig 17) give, to the near points of the stand-in's map.
 using System;
@@ -2186,5 +2188,186 @@ public class WorldWarTests : WorldSession
 			Replies.ClockOffset = TimeSpan.Zero;
 			UnityEngine.Object.DestroyImmediate(panel);
 		}
+	}
+
+	/// <summary>The trade dock (ArtiDock), which a rally, a join and a reinforcement need, built at once for its gold on a free land.</summary>
+	private static void TradeDock()
+	{
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.ArtiDock, land_id = 2, opt_type = 1 }));
+		Assert.True(Pump(() => Game.CityMgr.IfUnlock(BuildingType.ArtiDock)));
+	}
+
+	/// <summary>The role founds an alliance (joins it, with the id given) and builds its trade dock.</summary>
+	private static long RallyAlliance(string name, string tag, long id = 0)
+	{
+		Assert.True(id == 0 ? GameSendMsg.C2SCreatAlliance(name, tag, "1") : GameSendMsg.C2SAllianceJoin(id));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.tag == tag));
+		TradeDock();
+		return Game.AlliancesMgr.AllianceInfo.id;
+	}
+
+	/// <summary>The slots of a screen that takes ships by grid, one a formation's grid, and its OK button's label, as its prefab holds them.</summary>
+	private static WorldsupportShip[] Slots(Component screen, UIButton ok)
+	{
+		new GameObject("Label").AddComponent<UILabel>().transform.SetParent(ok.transform, false);
+		WorldsupportShip[] slots = Array.ConvertAll(new int[WorldWarHandlers.GRIDS], i => StandInScene.CreateRoot("Ship", 1, typeof(WorldsupportShip)).GetComponent<WorldsupportShip>());
+		for (int i = 0; i < slots.Length; i++)
+		{
+			slots[i].GridID = i + 1;
+			slots[i].transform.SetParent(screen.transform, false);
+			slots[i].gameObject.SetActive(true);
+		}
+		return slots;
+	}
+
+	/// <summary>
+	/// A city's land carries its role's alliance: the role's join is told to the roles on the map (its own city's land
+	/// among them). The popup (WorldResInfo) of that city, tapped by a role of another alliance with its trade dock,
+	/// opens the rally screen (WorldRallyUI) from its rally button (OnRally) on the city.
+	/// </summary>
+	[Fact]
+	public void ACityRallyOpensFromItsPopup()
+	{
+		PBPoint city = null;
+		Beside("device-rally-city", () => WithWorldWindows(() =>
+		{
+			city = MyCity();
+			World.Instance.GotoMyPosition();
+			Assert.True(Pump(() => Land(city.x, city.y) != null && Land(city.x, city.y).res != null));
+			Assert.Equal(string.Empty, Land(city.x, city.y).res.allianceTag);
+			Assert.True(GameSendMsg.C2SAllianceJoin(SocialHandlers.OLD_ALLIANCE_ID));
+			Assert.True(Pump(() => Land(city.x, city.y).res.allianceTag == "HG"));
+		}));
+		Beside("device-rally-leader", () =>
+		{
+			RallyAlliance("Rally Fleet", "RF");
+			WithWorldWindows(() =>
+			{
+				WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+				popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+				((GameObject)GameAssetCache.CachePrefabs["Prefabs/WorldUI/WorldRallyUI"]).GetComponent<WorldRallyUI>().raidobtns = Array.ConvertAll(new int[6], i => new GameObject("Time").AddComponent<UIRadioButton>());
+				World.Instance.GotoMyPosition();
+				Assert.True(Pump(() => Land(city.x, city.y) != null && Land(city.x, city.y).res != null));
+				World.Instance.OnClick(Land(city.x, city.y));
+				World.Instance.GetWorldResInfoUI().OnRally();
+				Assert.True(Frames(() => WorldUIMain.Instance.GetComponentInChildren<WorldRallyUI>(true) != null));
+			}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/WorldUI/WorldRallyUI", new[] { typeof(WorldRallyUI) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
+				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		});
+	}
+
+	/// <summary>
+	/// An alliance member's rally on a city waits with its formation's ships; another member opens its join screen
+	/// (RallyDefendInfo, from the rally's window WarMassUI and its join button) as the alliance's war hall lists the rally:
+	/// the screen's slots are the leader's formation's grids with their warships, each taking the rally's troops a grid. Its
+	/// auto button fills them from the barracks, and its OK sends the join with the ships chosen.
+	/// </summary>
+	[Fact]
+	public void ARallysJoinScreenShowsTheLeadersShipsAndTheJoinSailsWithThem()
+	{
+		PBPoint target = null;
+		Beside("device-join-target", () => target = MyCity());
+		long alliance = 0;
+		Beside("device-join-leader", () =>
+		{
+			alliance = RallyAlliance("Join Fleet", "JF");
+			Fleet();
+			WorldUnit at = World.TransformLandToUnit(target.x, target.y);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 60));
+			Assert.True(Pump(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_RALLY));
+		});
+		Beside("device-join-member", () =>
+		{
+			RallyAlliance("Join Fleet", "JF", alliance);
+			long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			Assert.True(GMCommon.Execute("addship 1 10"));
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
+			S2CAllianceMarches hall = null;
+			Game.OnHallWarAllianceMarches listed = marches => hall = hall ?? marches;
+			Singleton<Game>.Instance.HallWarAllianceMarches += listed;
+			try
+			{
+				Assert.True(GameSendMsg.HallOfWarAllianceMarches(0));
+				Assert.True(Pump(() => hall != null));
+			}
+			finally
+			{
+				Singleton<Game>.Instance.HallWarAllianceMarches -= listed;
+			}
+			PBMarchInfo rally = Assert.Single(hall.rally_marches);
+			WithWorldWindows(() =>
+			{
+				RallyDefendInfo screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/DockArti/RallyDefendInfo"]).GetComponent<RallyDefendInfo>();
+				screen.Ships = Slots(screen, screen.OkBtn);
+				// in the world, which the screens closed show
+				GameObject scene = MainScene();
+				WorldUIMain.Instance.isInWorld = true;
+				try
+				{
+					WarMassUI window = (WarMassUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/WarMassUI");
+					window.InitRallyInfo(rally, 0, hall.rally_troops, hall.rally_troops);
+					window.gameObject.SendMessage("ClickReinforceBtn");
+					RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+					// formation 1's grid 1 holds its ten warships of Ship 1
+					WorldsupportShip grid = Array.Find(join.Ships, s => s.GridID == 1);
+					Assert.Equal(1, grid.ShipId);
+					Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.All);
+					join.ClickAutoAdd();
+					Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.Count);
+					join.ClickAddOK();
+					PBMarchInfo sent = null;
+					Assert.True(Pump(() => (sent = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin)) != null));
+					Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, Assert.Single(sent.troop, t => t.key == 1).value);
+					Assert.Equal(rally.rallyId, sent.rallyId);
+				}
+				finally
+				{
+					UnityEngine.Object.DestroyImmediate(scene);
+				}
+			}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
+				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		});
+	}
+
+	/// <summary>
+	/// A member's city tapped on the map (its popup, WorldResInfo) offers its support button (OnSuppotArmy): the member's
+	/// defence asked for opens the alliance's army window (WorldAllianceArmyUI) on the city, its lead carrier's command
+	/// counted; the window's reinforce button opens the reinforcement screen (WorldSupportArmyUI), whose slots are the grids
+	/// of the member's formation on alert with their warships, each taking the city's reinforcement troops a grid.
+	/// </summary>
+	[Fact]
+	public void AMembersCityOpensTheReinforcementScreenFromItsPopup()
+	{
+		PBPoint city = null;
+		long alliance = 0;
+		Beside("device-guard-city", () =>
+		{
+			alliance = RallyAlliance("Guard Fleet", "GF");
+			city = MyCity();
+		});
+		Beside("device-guard-reinforcer", () =>
+		{
+			RallyAlliance("Guard Fleet", "GF", alliance);
+			WithWorldWindows(() =>
+			{
+				WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+				popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+				WorldSupportArmyUI screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/WorldUI/WorldSupportArmyUI"]).GetComponent<WorldSupportArmyUI>();
+				screen.Ships = Slots(screen, screen.OkBtn);
+				World.Instance.GotoMyPosition();
+				Assert.True(Pump(() => Land(city.x, city.y) != null && Land(city.x, city.y).res != null));
+				World.Instance.OnClick(Land(city.x, city.y));
+				World.Instance.GetWorldResInfoUI().OnSuppotArmy();
+				WorldAllianceArmyUI army = null;
+				Assert.True(Frames(() => (army = WorldUIMain.Instance.GetComponentInChildren<WorldAllianceArmyUI>(true)) != null));
+				WorldUnit at = World.TransformLandToViewUnit(city.x, city.y);
+				Assert.Equal("[u]X:" + at.x + " Y:" + at.y + "[/u]", army.Location.text);
+				army.ClickReinForce();
+				WorldsupportShip grid = Array.Find(WorldUIMain.Instance.GetComponentInChildren<WorldSupportArmyUI>(true).Ships, s => s.GridID == FleetHandlers.FIRST_SHIP_GRID);
+				Assert.Equal(FleetHandlers.FIRST_GRID_SHIP, grid.ShipId);
+				Assert.Equal(WorldWarHandlers.REINFORCE_CAPACITY, grid.All);
+			}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/WorldUI/WorldAllianceArmyUI", new[] { typeof(WorldAllianceArmyUI) },
+				"Prefabs/WorldUI/WorldSupportArmyUI", new[] { typeof(WorldSupportArmyUI) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		});
 	}
 }
