@@ -69,6 +69,8 @@ namespace GameServer
 				Gm.CarrierGiven = Fleet.AddCarrier;
 				// a march takes one of the role's formations
 				WorldWar.Formations = Fleet.Formations;
+				// a member's city shows its formation on alert's carrier to a reinforcement
+				WorldWar.Carriers = Fleet.Carriers;
 				// the shipyard's store and the carrier repair's gold off are the city's boosts; a fight hurts the carrier
 				Fleet.Boosts = CityUi.Boosts;
 				// the pirate energy comes back faster by the city's boost
