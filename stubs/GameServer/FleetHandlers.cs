@@ -8,7 +8,7 @@
 // the carriers' runway grids), the plane chips sold for uranium and the plane materials combined into the next tier,
 // the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
 // bag and on the carriers (level and quality up for their materials and resource; their skills used on a march for their
-// resource, each category then cooling down), the research levels and queues (a second while the research permit runs), the
+// resource, each category then cooling down, and taking effect on the march, the world part's), the research levels and queues (a second while the research permit runs), the
 // unlocks and their queues, the submarines (made with their Sub row's buffs) and their buffs' smelt.
 // Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
 // WorkContent, AirPlaneMake, Material, EquipmentSkill, GameConfig), taken from the role (the items from the events part's bag, AddItems),
@@ -469,6 +469,8 @@ namespace GameServer
 		public List<KeyValuePair<int, object>> Answer(int request, byte[] body, PBRoleInfo role)
 		{
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
+			// a skill used on a march: the march id, the equipment's item id (told to the world part after the lock)
+			int[] skillOnMarch = null;
 			lock (_Lock)
 			{
 				_Role = role ?? _Role;
@@ -959,6 +961,7 @@ namespace GameServer
 							_SkillCds.RemoveAll(c => c.produceId == cast.produceId && c.category == category);
 							_SkillCds.Add(cooling);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CPBRoleAircraftCVEquipSkill, cooling));
+							skillOnMarch = new int[] { cast.marchId, caster.itemId };
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ARRANGE_FORMATION_WARSHIP:
@@ -1225,8 +1228,18 @@ namespace GameServer
 						break;
 				}
 			}
+			if (skillOnMarch != null && SkillUsed != null)
+			{
+				replies.AddRange(SkillUsed(role, skillOnMarch[0], skillOnMarch[1]));
+			}
 			return replies;
 		}
+
+		/// <summary>
+		/// A carrier equipment's skill used on a march (the role, the march id, the equipment's item id) takes effect there
+		/// (the world part's WorldWarHandlers.SkillUsed, joined by StandInServer): the replies.
+		/// </summary>
+		public Func<PBRoleInfo, int, int, List<KeyValuePair<int, object>>> SkillUsed;
 
 		/// <summary>
 		/// The ships of each grid sent go back to the barracks and the grid takes the new ones from

@@ -2370,4 +2370,60 @@ public class WorldWarTests : WorldSession
 				"Prefabs/WorldUI/WorldSupportArmyUI", new[] { typeof(WorldSupportArmyUI) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 		});
 	}
+
+	/// <summary>
+	/// A carrier equipment's skill (CVEquipment 3002's EquipmentSkill 1, whose SkillEffect raises the defence) used from the
+	/// skill window (EquipmentSkillChoosePanel.OnClickUse) of an attack on a pirate base under sail: the march carries the
+	/// equipment among its skill effects (its map item's icons), and its fight takes the boost: the pirate's hit on its
+	/// ships is its Attack less their raised Defense (at least 1) times its ships.
+	/// </summary>
+	[Fact]
+	public void AnEquipmentSkillUsedOnAMarchRaisesItsFight()
+	{
+		const int pirateId = 7, SKILLED = 3002, CV = FleetHandlers.FIRST_CV_PRODUCE_ID;
+		Fleet();
+		Assert.True(GameSendMsg.C2SCVEquipInstall(SKILLED, CV, 1));
+		Assert.True(Pump(() => Game.CVMgr.haveEquipmentSkill(CV)));
+		WithWorldWindows(() =>
+		{
+			// the window's row of three skill entries
+			GameObject row = (GameObject)GameAssetCache.CachePrefabs["Prefabs/Equipment/EquipmentSkillChooseList"];
+			row.GetComponent<EquipmentSkillGroup>().Iteminfo = Array.ConvertAll(new int[3], i =>
+			{
+				GameObject entry = StandInScene.CreateRoot("EquipmentSkillChooseListItem", 2, typeof(EquipmentSkillChooseList));
+				entry.transform.parent = row.transform;
+				return entry.GetComponent<EquipmentSkillChooseList>();
+			});
+			AttackPirateBase(pirateId);
+			EquipmentSkillChoosePanel panel = StandInScene.CreateRoot("EquipmentSkillChoosePanel", 2, typeof(EquipmentSkillChoosePanel)).GetComponent<EquipmentSkillChoosePanel>();
+			try
+			{
+				panel.gameObject.SetActive(true);
+				panel.Init(CV, MyMarch());
+				StandInPlayer.Frame();
+				panel.OnClickUse();
+				Assert.True(Pump(() => MyMarch().skillEffects.Contains(SKILLED)));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(panel.gameObject);
+			}
+
+			Singleton<Game>.Instance.IsShowBattaleTip = true;
+			WorldBattleTip tip = null;
+			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
+			Game.S2CFightResult = null;
+			tip.ClickGoToSee();
+			Assert.True(Pump(() => Game.S2CFightResult != null));
+			S2CFightMember pirate = Game.S2CFightResult.defender.member[1];
+			int defense = int.Parse(ExlDataMgr.Ship.GetRowById(1).GetRowField(ExlField_Ship.Defense).ToString());
+			int raised = defense + defense * ExlField_SkillEffect.GetNumTypeById(int.Parse(ExlField_EquipmentSkill.GetSkillEffectById(ExlField_CVEquipment.GetSkillidById(SKILLED)))) / 10000;
+			int hit = Math.Max(1, int.Parse(ExlDataMgr.Ship.GetRowById(pirate.troopId).GetRowField(ExlField_Ship.Attack).ToString()) - raised) * pirate.num;
+			S2COneFightScript shot = null;
+			Game.S2CFightResult.script.ForEach(round => shot = shot ?? round.oneScript.Find(s => !s.attaker.isAttacker));
+			Assert.Equal(-hit, shot.defender[0].attChange[0].attribValue);
+			Assert.True(PumpMarch(() => MyMarch() == null));
+			StandInPlayer.Frame();
+		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) }, "Prefabs/Equipment/EquipmentSkillChooseList", new[] { typeof(EquipmentSkillGroup) });
+	}
 }
