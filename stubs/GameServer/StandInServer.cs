@@ -78,6 +78,8 @@ namespace GameServer
 				WorldWar.CarrierHurt = Fleet.Hurt;
 				// a fight's ships sunk leave the formation (or the barracks) for the dock's wounded
 				WorldWar.ShipsLost = Fleet.Sunk;
+				// a carrier equipment's skill used on a march takes effect on the march and its fights
+				Fleet.SkillUsed = WorldWar.SkillUsed;
 				// a donation march at the alliance's tower gives the bag's items to the alliance's science
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
 				// a point shared is a line on the chat
