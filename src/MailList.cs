@@ -461,9 +461,9 @@ public class MailList : MonoBehaviour
         int meAttackOrdefen = fightInfo.attackOrdefen;
         int selfLost  = 0;
         int enemyLost = 0;
-        // With attackOrdefen 0 the attacker team counts as ours. In any other case the sides swap,
-        // so the defender's losses become selfLost.
-        if (meAttackOrdefen == 0)  //进攻战
+        // With attackOrdefen 1 (the attacker's, as MailInfoWar reads it) the attacker team counts as
+        // ours. In any other case the sides swap, so the defender's losses become selfLost.
+        if (meAttackOrdefen == 1)  //进攻战
         {
             //my team
             for (int i = 0; i < myself.leader.lost.Count; i++)

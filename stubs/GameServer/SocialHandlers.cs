@@ -99,6 +99,8 @@ namespace GameServer
 
 		/// <summary>Branch types of a battle report: won, lost.</summary>
 		public const int REPORT_WON = 11, REPORT_LOST = 12;
+		/// <summary>Branch types of the battle report of a side that fought with roles beside its leader (a rally's joins, a city's reinforcements, the wonder's garrisons): won, lost; the report screen lists the role's own ships lost apart.</summary>
+		public const int REPORT_ALLIED_WON = 66, REPORT_ALLIED_LOST = 67;
 
 		/// <summary>The item a member donates to the alliance's science (AllianceTowerTechUI counts it): each one is a point of the research's experience and of the member's loyalty.</summary>
 		public const int DONATE_ITEM = 201;
@@ -1112,7 +1114,8 @@ namespace GameServer
 		/// the attacker and the target the world part reports (the PvE stage attacked, the place
 		/// marched to) as the defender; another role fought as the defender (its city attacked) gets the report too, as
 		/// its defender's, and so does each role beside a side's leader (a rally's join, a reinforcement), as that side's. Each side
-		/// carries its ships by role (its leader's all told and sunk, the helpers' beside it). The report mails that the other part sends itself among its
+		/// carries its ships by role (its leader's all told and sunk, the helpers' beside it); a side with roles beside its leader gets
+		/// the branch types of a rally's or a reinforced defence's report (Branch). The report mails that the other part sends itself among its
 		/// replies are kept in the role's mailbox.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Reports(List<KeyValuePair<int, object>> replies, PBRoleInfo role)
@@ -1160,7 +1163,7 @@ namespace GameServer
 					}
 					if (fight != null && fight.result != null)
 					{
-						report.branch_type = fight.result.result ? REPORT_WON : REPORT_LOST;
+						report.branch_type = Branch(fight.result.result, sides.attacker);
 					}
 					// each side's alliance tag, which the report screen shows before its name
 					sides.attacker.leader.allanceTag = TagOf(sides.attacker.leader.roleId);
@@ -1202,7 +1205,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A copy of a battle report for another role that fought, kept in its mailbox and pushed to it: as the attacking
-		/// side's (attackOrdefen 1, the report's result) or the defending side's (0, the other result).
+		/// side's (attackOrdefen 1, the report's result) or the defending side's (0, the other result), with its side's branch type.
 		/// </summary>
 		private void ReportTo(S2CMaillInfo report, Own to, bool attacking)
 		{
@@ -1211,9 +1214,23 @@ namespace GameServer
 			copy.to = to.Role.city_name;
 			copy.to_id = to.Role.role_id;
 			copy.accessory.fightMail.attackOrdefen = attacking ? 1 : 0;
-			copy.branch_type = attacking ? report.branch_type : report.branch_type == REPORT_WON ? REPORT_LOST : REPORT_WON;
+			bool won = report.branch_type == REPORT_WON || report.branch_type == REPORT_ALLIED_WON;
+			copy.branch_type = Branch(won == attacking, attacking ? copy.accessory.fightMail.attacker : copy.accessory.fightMail.defenser);
 			to.Mails.Add(copy);
 			PushTo(copy.to_id, S2C_ActionEnumEnum.S2CMailGroupNew, copy);
+		}
+
+		/// <summary>
+		/// A side's branch type of a report, won or lost: a rally's or a defence beside reinforcements (a side with roles
+		/// beside its leader) as the client reads such a fight's (REPORT_ALLIED_WON, REPORT_ALLIED_LOST), any other as a fight's.
+		/// </summary>
+		private static int Branch(bool won, S2CTeam side)
+		{
+			if (side.helper.Count > 0)
+			{
+				return won ? REPORT_ALLIED_WON : REPORT_ALLIED_LOST;
+			}
+			return won ? REPORT_WON : REPORT_LOST;
 		}
 
 		/// <summary>A side of a report with the roles beside its leader, as the mail list reads it: its leader's and each helper's "roleId,allianceTag,name", joined by '@'.</summary>

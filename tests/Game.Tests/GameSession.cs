@@ -225,7 +225,7 @@ public abstract class GameSession : IDisposable
 
 	/// <summary>
 	/// Another account plays on a connection of its own (as another player's device would) while
-	/// this one's stays in the game; then this one's connection, role and alliance are back, with
+	/// this one's stays in the game; then this one's connection, role and alliance (its join time too) are back, with
 	/// what was pushed to it meanwhile waiting for its frames.
 	/// </summary>
 	protected void Beside(string device, Action play)
@@ -234,6 +234,7 @@ public abstract class GameSession : IDisposable
 		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
 		PBAlliance alliance = Game.AlliancesMgr.AllianceInfo;
 		bool inAlliance = Game.AlliancesMgr.AllianceState;
+		int joined = Game.AlliancesMgr.SelfJoinTime;
 		Game.ClientNetWork._SocketNetWork = new SocketNetWork_bw();
 		Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
 		Switch(device);
@@ -244,6 +245,7 @@ public abstract class GameSession : IDisposable
 		Singleton<Game>.Instance.ClientRoleInfo = role;
 		Game.AlliancesMgr.AllianceInfo = alliance;
 		Game.AlliancesMgr.AllianceState = inAlliance;
+		Game.AlliancesMgr.SelfJoinTime = joined;
 	}
 
 	/// <summary>The player logs in with another account: the passport address again, which the frames' start-up reset.</summary>

@@ -85,7 +85,7 @@ public class WonderTests : WorldSession
 			Assert.True(WorldWarTests.PumpMarch(() => report != null));
 			// both formations on its side: fifteen warships of a hundred hp each, against a city with none on alert
 			Assert.Equal(1500, report.accessory.fightMail.attacker.leader.maxHp);
-			Assert.Equal(SocialHandlers.REPORT_WON, report.branch_type);
+			Assert.Equal(SocialHandlers.REPORT_ALLIED_WON, report.branch_type);
 			Assert.True(WorldWarTests.PumpMarch(() => !Marching(rally.roleId)));
 		}
 		finally

@@ -6,7 +6,8 @@
 // times, the cross-server war, replays, a talent's training and clone, the pirate energy, the dock's alert switches, the search
 // presets, a march's flag, sharing a point, the arm tower, resource help, a fight's ships sunk leaving the formations for the dock's
 // repair, a reinforcement's share of the ships its city lost and its report, the energy boost, a city rally from its popup, a
-// rally's join with the leader's ships, a member's city's reinforcement screen. A refusal is seen once a later request's answer is in,
+// rally's join with the leader's ships, a member's city's reinforcement screen, a rally's report from the mailbox with the
+// leader's own losses. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem,
@@ -2368,6 +2369,70 @@ public class WorldWarTests : WorldSession
 				Assert.Equal(WorldWarHandlers.REINFORCE_CAPACITY, grid.All);
 			}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/WorldUI/WorldAllianceArmyUI", new[] { typeof(WorldAllianceArmyUI) },
 				"Prefabs/WorldUI/WorldSupportArmyUI", new[] { typeof(WorldSupportArmyUI) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		});
+	}
+
+	/// <summary>
+	/// A rally on a city (its leader's formation of ten warships and a member's join of five) fights the city's ten on
+	/// alert, sinking them and losing two: the leader's battle report is a rally's (won, branch type 66), and its row in the
+	/// mailbox (MailList) tells the side's own ships lost against the enemy's. Opened from the row's click (MailOpen), the
+	/// report screen (MailInfoWar) lists apart the leader's own ships lost (its bottom list): its ten, two sunk.
+	/// </summary>
+	[Fact]
+	public void ARallysReportOpenedFromTheMailboxListsTheLeadersOwnLosses()
+	{
+		PBPoint target = null;
+		Beside("device-report-target", () =>
+		{
+			Fleet();
+			target = MyCity();
+		});
+		Beside("device-report-leader", () =>
+		{
+			long alliance = RallyAlliance("Report Fleet", "RP");
+			Fleet();
+			WorldUnit at = World.TransformLandToUnit(target.x, target.y);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 12));
+			Assert.True(Pump(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_RALLY));
+			PBMarchInfo rally = MyMarch();
+			PBPoint home = MyCity();
+			S2CMaillInfo report = null;
+			Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
+			Singleton<Game>.Instance.MailNewEvent += reported;
+			S2CTroop wounded = Wounded();
+			try
+			{
+				Beside("device-report-join", () =>
+				{
+					RallyAlliance("Report Fleet", "RP", alliance);
+					Assert.True(GMCommon.Execute("addship 1 10"));
+					Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
+					WorldUnit city = World.TransformLandToUnit(home.x, home.y);
+					Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRallyJoin, city.x, city.y, rally.roleId, -1, 0, 0, new System.Collections.Generic.List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 5 } }, 0, rally.rallyId));
+					Assert.True(PumpMarch(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_RALLY));
+				});
+				Assert.True(PumpMarch(() => report != null));
+				Assert.Equal(SocialHandlers.REPORT_ALLIED_WON, report.branch_type);
+				WithWorldWindows(() =>
+				{
+					// the mailbox's row, as MailUI makes it from its prefab
+					GameObject made = StandInScene.CreateRoot("MailList", 2, typeof(MailList));
+					made.SetActive(true);
+					MailList row = made.GetComponent<MailList>();
+					row.InitMailList(report, null, 1);
+					Assert.Equal(string.Format(ExlDataMgr.GetText(2000256), 2, 10), row.LabDec.text);
+					MailInfoWar screen = ShowReport(OpenedMail(() => made.SendMessage("OnClick")));
+					// the leader's own ships (the list's holder hidden among the screen's placeholders)
+					Assert.True(screen.BottomLossObj.activeSelf);
+					Assert.Equal("10[c20e10]-2[-]", Assert.Single(screen.BottomLossParent.GetComponentsInChildren<MailInfoSpyOnShipInfoList>(true)).ShipNum.text);
+					Array.ForEach(new[] { screen.gameObject, made }, UnityEngine.Object.DestroyImmediate);
+				});
+			}
+			finally
+			{
+				Singleton<Game>.Instance.MailNewEvent -= reported;
+				Game.HospitalMgr.Init(wounded);
+			}
 		});
 	}
 }
