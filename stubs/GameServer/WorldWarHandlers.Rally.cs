@@ -9,8 +9,8 @@
 // Answered here: a rally's troops, its marches and the room left in it, the rally a join waits
 // in, the cancel; the embassy's list of the reinforcements in a city, sending one or all home; the alliance's
 // war hall (the members' rallies, the others' rallies on the members' cities with the reinforcements there) and
-// a member's defence before a reinforcement (its formation on alert and the carrier leading it). Rally(request id, body, role) gives the replies; MoveOn, FightCity
-// and FightPirate call Rallying, Joined, Defence and Lost.
+// a member's defence before a reinforcement (its formation on alert and the carrier leading it). Rally(request id, body, role) gives the replies; MoveOn, FightCity,
+// FightPirate and FightWonder call Rallying, Joined, Defence and Lost.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -431,7 +431,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The marches that fought on a defending side beside its own ships (a city's reinforcements) lose their share of
+		/// The marches that fought on a defending side beside its own ships (a city's reinforcements, the wonder's garrisons) lose their share of
 		/// the side's ships sunk (Sink). Each is told to its role; one with no ship left goes home.
 		/// </summary>
 		private void Lost(List<PBMarchInfo> helpers, S2CFightTeam side)

@@ -1,7 +1,8 @@
 // Stands in for the game server's wonder (not rebuilt), a piece of the world part (WorldWarHandlers): one wonder
 // land (type 4) at the map's centre, open to its war while the stand-in runs, shown with its holding alliance and king
-// (C2S_SHOW_WONDER, C2S_GET_KING_ID); a rally to it (QijiRally) fights the holder's garrison with the stand-in's Fight,
-// and a win, or an empty wonder, makes the rally's alliance the holder and that alliance's leader the king (title 1,
+// (C2S_SHOW_WONDER, C2S_GET_KING_ID); a rally to it (QijiRally) fights the holder's garrison with the stand-in's Fight
+// (each garrison losing its share of the ships sunk), and a win, or an empty wonder, makes the rally's alliance the
+// holder and that alliance's leader the king (title 1,
 // told by S2CTitleUpdate to the new and the old king); the holder's members garrison it (QijiReinforce: the room
 // left, sent home by the king or their own role); the holders in turn (the occupy record), its fights kept for their
 // replays (the war videos), each role's points from them (the hp its side took), the live view's open and close.
@@ -145,8 +146,10 @@ namespace GameServer
 
 		/// <summary>
 		/// A rally arriving at the wonder: held by another alliance, its garrison fights the rally (the fight kept for its replay,
-		/// told to the leader, one of the war's videos, its points to each side's roles); a win, or an empty wonder, makes the
-		/// rally's alliance the holder (its garrison sent home) and that alliance's leader the king, one more holder on the record.
+		/// told to the leader, one of the war's videos, its points to each side's roles), each garrison losing its share of the
+		/// ships sunk (Lost: from its role's barracks to the dock's wounded; one with none left goes home); a win, or an empty
+		/// wonder, makes the rally's alliance the holder (the garrison left sent home) and that alliance's leader the king, one
+		/// more holder on the record.
 		/// </summary>
 		private void FightWonder(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
@@ -164,6 +167,8 @@ namespace GameServer
 				AddShips(holders, garrison);
 				S2CFightResult fight = Fight(Joined(march, Attacker(role, march.formationId)), holders);
 				Hurt(march.formationId, fight.attaker, replies);
+				// each garrison loses its share of the ships sunk, as a city's reinforcements do
+				Lost(garrison, fight.defender);
 				march.fightId = Keep(fight, replies);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = march.fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
 				won = fight.result.result;
@@ -175,7 +180,7 @@ namespace GameServer
 			{
 				return;
 			}
-			garrison.ForEach(g => Home(g, g.target));
+			Garrison().ForEach(g => Home(g, g.target));
 			wonder.allianceId = alliance.id;
 			wonder.allianceName = alliance.name;
 			wonder.allianceTag = alliance.tag;

@@ -3,8 +3,8 @@
 // handlers, against the game server stand-in's world part (stubs/GameServer/WorldWarHandlers.Rally.cs and
 // .Wonder.cs): a rally on a city fought with the ships joined, a reinforcement staying in a city and sent home
 // from the embassy's list, the wonder's tap, its war won by a rally and its title screen, a title granted by
-// the king and one refused. The other roles play beside (GameSession.Beside); the world's windows and helpers
-// are WorldWarTests'.
+// the king and one refused, the wonder's garrison losing the ships a rally sinks. The other roles play beside
+// (GameSession.Beside); the world's windows and helpers are WorldWarTests'.
 using System;
 using System.Collections.Generic;
 using GameServer;
@@ -440,6 +440,47 @@ public class WonderTests : WorldSession
 		{
 			GameAssetCache.CachePrefabs.Remove("Prefabs/TipBox/MessageBox");
 			Array.ForEach(new[] { row, box }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
+	/// An alliance holding the wonder garrisons it with a member's ten warships (QijiReinforce, staying: state 8); another
+	/// alliance's rally of ten takes it, sinking the garrison's ten: they leave the garrison's role's barracks for the dock's
+	/// wounded that it repairs (HospitalMgr), and the garrison, with none left, goes home.
+	/// </summary>
+	[Fact]
+	public void TheWondersGarrisonLosesTheShipsSunkByARally()
+	{
+		S2CTroop wounded = new S2CTroop();
+		wounded.troops.AddRange(Game.HospitalMgr.WoundTroopInfo);
+		WorldUnit at = World.TransformLandToUnit(WorldWarHandlers.WONDER_X, WorldWarHandlers.WONDER_Y);
+		try
+		{
+			Beside("device-garrison-holder", () =>
+			{
+				long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+				FoundAlliance("Garrison Fleet", "GH");
+				Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.QijiRally, at.x, at.y, -1, -1, 1, 0, null, 1));
+				Assert.True(WorldWarTests.PumpMarch(() => Singleton<Game>.Instance.ClientRoleInfo.title == WorldWarHandlers.TITLE_KING));
+				Assert.True(GMCommon.Execute("addship 1 10"));
+				Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
+				Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.QijiReinforce, at.x, at.y, -1, -1, 0, 0, new List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 10 } }));
+				Assert.True(WorldWarTests.PumpMarch(() => March(me, WorldWarHandlers.MARCH_DEFEND) != null));
+				Beside("device-garrison-siege", () =>
+				{
+					FoundAlliance("Siege Fleet", "SG");
+					WorldWarTests.Fleet();
+					Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.QijiRally, at.x, at.y, -1, -1, 1, 0, null, 1));
+					Assert.True(WorldWarTests.PumpMarch(() => Singleton<Game>.Instance.ClientRoleInfo.title == WorldWarHandlers.TITLE_KING));
+				});
+				// its ten sunk left the barracks for the dock's repair, beside the wounded a new role has
+				Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 0 && Game.HospitalMgr.GetCountByShipId(1) == FleetHandlers.FIRST_WOUNDED[0][1] + 10));
+				Assert.True(Pump(() => March(me, WorldWarHandlers.MARCH_BACK) != null));
+			});
+		}
+		finally
+		{
+			Game.HospitalMgr.Init(wounded);
 		}
 	}
 }
