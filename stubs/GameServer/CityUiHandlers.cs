@@ -1,5 +1,5 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role (CitySpaceNew's lands, the
-// locked lands of its radar and plane factory opened by their tap), its building
+// locked lands of its radar, plane factory and arm tower opened by their tap), its building
 // queues (a second builder while the building permit runs) and their costs (gold, resources, speed-up items, the one-key speed-up's), a queue's cancel (its building as it
 // was, its resources given back), the resources its buildings produce and
 // resource items give, the buffs of used items, the city's defence and its fire, the main quests
@@ -122,7 +122,8 @@ namespace GameServer
 		/// The city of a new role: the lands of CitySpaceNew, by id. A land of a building (its BuildingId)
 		/// holds it: the carrier base (land 1) at level 1, the others (the radar, the plane factory, which
 		/// the screens look up by type: RoleOtherAttrbute.OnTrack, DockFormationInfo and CVList's plane
-		/// slots) at level 0 and locked until the land is unlocked; the other lands are empty.
+		/// slots; the arm tower, whose tap once unlocked sends its own unlock) at level 0 and locked until
+		/// the land is unlocked; the other lands are empty.
 		/// </summary>
 		public CityUiHandlers()
 		{

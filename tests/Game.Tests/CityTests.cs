@@ -6,7 +6,9 @@
 // item on the buff screen, resources produced and given by items, the main quests and chapter tasks
 // and their rewards, the city defence's repair, a burning wall put out, a GM command from the GmCmd
 // table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects, the
-// locked radar's refusal of another role's track button.
+// locked radar's refusal of another role's track button, a ship factory built from a land's build
+// list and opened by its tap on the city (CityBuildingMgr), the arm tower's land and tower unlocked
+// by its taps.
 using System;
 using System.Threading;
 using GameServer;
@@ -1001,6 +1003,130 @@ public class CityTests : GameSession
 		{
 			UnityEngine.Object.DestroyImmediate(finish);
 		}
+	}
+
+	/// <summary>
+	/// The prefabs given (blank placeholders made as a test needs them) while the test runs, as the
+	/// game's loader gives them; taken down after it.
+	/// </summary>
+	private static void WithPrefabs(Action test, params (string Path, GameObject Prefab)[] prefabs)
+	{
+		Array.ForEach(prefabs, p => GameAssetCache.CachePrefabs[p.Path] = p.Prefab);
+		try
+		{
+			test();
+		}
+		finally
+		{
+			Array.ForEach(prefabs, p =>
+			{
+				GameAssetCache.CachePrefabs.Remove(p.Path);
+				UnityEngine.Object.DestroyImmediate(p.Prefab);
+			});
+		}
+	}
+
+	/// <summary>
+	/// The building of a land on the city (CityBuildingMgr, as CityMainManager makes it and Inits it
+	/// with the land), on the city scene, with the prefabs that its Init and its tap load: its name
+	/// label, its model, its queues' bar, its effects' holder, the arm tower's light and the windows'
+	/// backdrop.
+	/// </summary>
+	private static void WithCityBuilding(S2CBuildingInfo land, Action<CityBuildingMgr> test)
+	{
+		WithCityScene(() => WithPrefabs(() =>
+		{
+			GameObject building = StandInScene.CreateRoot("CityBuilding", 2, typeof(CityBuildingMgr));
+			building.SetActive(true);
+			try
+			{
+				building.GetComponent<CityBuildingMgr>().Init(land);
+				test(building.GetComponent<CityBuildingMgr>());
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(building);
+			}
+		},
+			("Prefabs/CityPrefab/CityBuildingText", StandInScene.CreateRoot("CityBuildingText", 2, typeof(CityBuildingText))),
+			("Prefabs/CityPrefab/CityBuildingPrefab", StandInScene.CreateRoot("CityBuildingPrefab", 1)),
+			("Prefabs/QueueTimePrefab/ComBuildingTimeList", StandInScene.CreateRoot("ComBuildingTimeList", 2, typeof(ComBuildingTimeList))),
+			("Prefabs/ResourceMgr/ResourceMgr", StandInScene.CreateRoot("ResourceMgr", 1, typeof(ResourceMgr))),
+			("X_particle/prefabs/tx_dengta", StandInScene.CreateRoot("tx_dengta", 1)),
+			("Prefabs/CommonPrefab/BackPanel", StandInScene.CreateRoot("BackPanel", 1, typeof(UIPanel)))));
+	}
+
+	/// <summary>
+	/// The build list of a free land (CityBuildingListUIMgr.Initial, the buildings of its CitySpaceType
+	/// row) offers the battleship factory; its row's press (BuildingItemSelected) opens the build
+	/// screen (BuildRequirementUI), whose gold button builds it at once; its tap on the city
+	/// (CityBuildingMgr.OnClickBuilding) opens its screen (ShipFactoryUI) for the battleships,
+	/// titled with its name.
+	/// </summary>
+	[Fact]
+	public void ShipFactoryBuiltFromTheBuildListOpensItsScreenByItsTap()
+	{
+		GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
+		screen.GetComponent<BuildRequirementUI>().TopRequireGrid.AddComponent<UITable>();
+		screen.GetComponent<BuildRequirementUI>().CenterRewardGrid.AddComponent<UITable>();
+		// the list's row, active as an asset is
+		GameObject row = StandInScene.CreateRoot("BuildingItem", 2, typeof(CityBuildingItemUIMgr), typeof(UIButtonMessage));
+		row.SetActive(true);
+		WithCityScene(() => WithPrefabs(() =>
+		{
+			GameObject list = StandInScene.CreateRoot("CityBuildingListUI", 2, typeof(CityBuildingListUIMgr));
+			try
+			{
+				list.SetActive(true);
+				list.GetComponent<CityBuildingListUIMgr>().Initial(1, LAND);
+				CityBuildingItemUIMgr offered = Array.Find(list.GetComponentsInChildren<CityBuildingItemUIMgr>(), r => r.nameLabel.text == "Battleship Factory");
+				offered.gameObject.SendMessage("OnClick");
+				WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<BuildRequirementUI>(true).BuildingUI.OnLeftButtonClick();
+				Assert.True(Pump(() => Land(LAND).type == (int)BuildingType.BattleshipFactory && Land(LAND).level == 1));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(list);
+			}
+		},
+			("Prefabs/CityUI/BuildingItem", row),
+			("Prefabs/CommonPrefab/BackPanel", StandInScene.CreateRoot("BackPanel", 1, typeof(UIPanel))),
+			("Prefabs/ResourceMgr/ResourceMgr", StandInScene.CreateRoot("ResourceMgr", 1, typeof(ResourceMgr))),
+			("Prefabs/CityUI/BuildingRequirementUI ", screen),
+			("Prefabs/CityUI/BuildingRequirementItemRes", StandInScene.CreateRoot("BuildingRequirementItemRes", 2, typeof(CityBUildingRequireItemMgr))),
+			("Prefabs/CityUI/BuildingRewardItemRes", StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem))),
+			("Prefabs/CommonPrefab/CommonCostGold", StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold)))));
+
+		WithPrefabs(() => WithCityBuilding(Land(LAND), building =>
+		{
+			building.OnClickBuilding();
+			ShipFactoryUI yard = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ShipFactoryUI>(true);
+			Assert.Equal(1, yard.ShipType);
+			Assert.Equal("Battleship Factory", yard.uiTitle.TitleLab.text);
+		}),
+			("Prefabs/Animation/3DMarchAnimation/mx_diaoche1", StandInScene.CreateRoot("mx_diaoche1", 1, typeof(BuildingPlayAnimation))),
+			("Prefabs/Shipyard/ShipFactoryUI", StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI))));
+	}
+
+	/// <summary>
+	/// The arm tower's land (CitySpaceNew) holds it locked, as the radar's: its first tap on the city
+	/// unlocks the land (C2S_UNLOCK_LAND, the carrier base at the level the land's row needs); the
+	/// next reaches the tower's own unlock (C2S_PVE_TOWER_UNLOCK), whose answer opens it (role data
+	/// 124).
+	/// </summary>
+	[Fact]
+	public void ArmTowerLandsTapsUnlockTheLandThenTheTower()
+	{
+		S2CBuildingInfo tower = Game.CityMgr.MainCityInfo.building_info.Find(b => b.type == (int)BuildingType.ArmTower);
+		Assert.Equal(0, tower.unlock);
+		Assert.Equal(0, Singleton<Game>.Instance.RoleData[WorldWarHandlers.ARM_TOWER_DATA]);
+		WithCityBuilding(tower, building =>
+		{
+			building.OnClickBuilding();
+			Assert.True(Pump(() => tower.unlock == 1));
+			building.OnClickBuilding();
+			Assert.True(Pump(() => Singleton<Game>.Instance.RoleData[WorldWarHandlers.ARM_TOWER_DATA] == 1));
+		});
 	}
 
 	/// <summary>
