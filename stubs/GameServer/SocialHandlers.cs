@@ -633,7 +633,7 @@ namespace GameServer
 						if (InAlliance() == null && !_Alliances.Exists(a => a.name == created.name || a.tag == created.tag)
 							&& PayGold(Role, int.Parse(ExlField_GameConfig.GetArg3(CONFIG_ALLIANCE_CREATE)), replies))
 						{
-							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord(), gift_level = 1 };
+							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord(), gift_level = 1, create_time = Now() };
 							_Alliances.Add(alliance);
 							AddMember(alliance, LEADER_RANK);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCreateSuccess, Powered(alliance)));

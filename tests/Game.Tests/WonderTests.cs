@@ -3,8 +3,8 @@
 // handlers, against the game server stand-in's world part (stubs/GameServer/WorldWarHandlers.Rally.cs and
 // .Wonder.cs): a rally on a city fought with the ships joined, a reinforcement staying in a city and sent home
 // from the embassy's list, the wonder's tap, its war won by a rally and its title screen, a title granted by
-// the king and one refused. The other roles play beside (GameSession.Beside); the world's windows and helpers
-// are WorldWarTests'.
+// the king and one refused, the small wonder attacked from its popup once the alliance's waits are over. The
+// other roles play beside (GameSession.Beside); the world's windows and helpers are WorldWarTests'.
 using System;
 using System.Collections.Generic;
 using GameServer;
@@ -253,6 +253,65 @@ public class WonderTests : WorldSession
 			WorldResInfo shown = World.Instance.GetWorldResInfoUI();
 			Assert.True(Pump(() => shown.AttackBtnEffect.activeSelf));
 		}, "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/CommonPrefab/CommonUITitleSmall", new[] { typeof(CommonUITitleSmall) });
+	}
+
+	/// <summary>
+	/// The small wonder's popup attack (WorldResInfo.OnLittleWonderAttack, its close tween done) with the carrier base
+	/// above GameConfig 53's level: from a new alliance it is refused with the time left till GameConfig 164's waits
+	/// after the alliance's founding and the role's joining are over (Cue -127052); those passed on the stand-in's clock,
+	/// it opens the formation screen (WorldUIMain.OnWorldAttack), whose march beats the guards: the land is the
+	/// alliance's.
+	/// </summary>
+	[Fact]
+	public void ASmallWonderIsAttackedFromItsPopupOnceTheAllianceHasStoodItsWait()
+	{
+		int level = int.Parse(ExlField_GameConfig.GetArg1(53)) + 1;
+		Assert.True(GMCommon.Execute("setbuilding " + (int)BuildingType.CVBase + " " + level));
+		Assert.True(Pump(() => Game.CityMgr.BuildLevel(BuildingType.CVBase) == level));
+		FoundAlliance("Small Fleet", "SF");
+		WorldWarTests.Fleet();
+		Assert.True(Pump(() => Game.MiracleMgr.MinWoderList.Count == 1));
+		PBPoint at = Game.MiracleMgr.MinWoderList[0].wonderPoint;
+		long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+		object[] prefabs = new object[RallyPrefabs.Length + 4];
+		RallyPrefabs.CopyTo(prefabs, 0);
+		new object[] { "Prefabs/World/WorldResInfo", new[] { typeof(WorldResInfo) }, "Prefabs/CommonPrefab/CommonUITitleSmall", new[] { typeof(CommonUITitleSmall) } }.CopyTo(prefabs, RallyPrefabs.Length);
+		try
+		{
+			WorldWarTests.WithWorldWindows(() =>
+			{
+				WorldResInfo popup = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/WorldResInfo"]).GetComponent<WorldResInfo>();
+				popup.ButtonTP = Array.ConvertAll(new int[35], i => new GameObject("Button").AddComponent<TweenPosition>());
+				// the top bar's pirate button, whose finger opening a screen hides
+				StandInScene.FillReferences(WorldUIMain.Instance.WorldTopUI, 2);
+				World.Instance.GotoMyPosition();
+				Assert.True(Pump(() => WorldWarTests.Land(at.x, at.y) != null && WorldWarTests.Land(at.x, at.y).res != null));
+				WorldLandData wonder = WorldWarTests.Land(at.x, at.y);
+				World.Instance.OnClick(wonder);
+				World.Instance.GetWorldResInfoUI().OnLittleWonderAttack();
+				string wait = ExlField_Cue.GetMessageById(-127052);
+				Assert.True(Frames(() => ErrorText() != null && ErrorText().StartsWith(wait.Substring(0, wait.IndexOf("{0}")))));
+				Assert.Null(WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>(true));
+
+				// both waits over
+				Replies.ClockOffset = TimeSpan.FromSeconds(Math.Max(int.Parse(ExlField_GameConfig.GetArg1(164)), int.Parse(ExlField_GameConfig.GetArg2(164))) + 60);
+				Singleton<Game>.Instance.GetServerTimes();
+				Assert.True(Pump(() => Game.GetServerTimeSeconds() / 1000L > Game.AlliancesMgr.AllianceInfo.create_time + int.Parse(ExlField_GameConfig.GetArg1(164))));
+				World.Instance.OnClick(wonder);
+				World.Instance.GetWorldResInfoUI().OnLittleWonderAttack();
+				WorldArmSendFormationUI send = null;
+				Assert.True(Frames(() => (send = WorldUIMain.Instance.GetComponentInChildren<WorldArmSendFormationUI>(true)) != null));
+				send.SetFormationID(1);
+				send.OnMarchGo();
+				Assert.True(WorldWarTests.PumpMarch(() => WorldWarTests.Land(at.x, at.y).res.allianceId == Game.AlliancesMgr.AllianceInfo.id));
+				Assert.True(WorldWarTests.PumpMarch(() => !Marching(me)));
+			}, prefabs);
+		}
+		finally
+		{
+			Replies.ClockOffset = TimeSpan.Zero;
+			Singleton<Game>.Instance.GetServerTimes();
+		}
 	}
 
 	/// <summary>
