@@ -840,7 +840,7 @@ namespace GameServer
 						PBAlliance bossOf = _Alliances.Find(a => a.id == bossAsked.allianceId);
 						if (bossOf != null)
 						{
-							S2CAllianceBossInfo boss = new S2CAllianceBossInfo { allianceId = bossOf.id, bossId = bossAsked.bossId };
+							S2CAllianceBossInfo boss = new S2CAllianceBossInfo { allianceId = bossOf.id, bossId = bossAsked.bossId, cdTimes = WorldWarHandlers.AllianceBossCDs(World, RoleId()) };
 							S2CAllianceBossInfos known = Bosses(bossOf);
 							boss.infos.AddRange(known.allInfos.FindAll(b => b.bossId == bossAsked.bossId));
 							// the boss screen asks with its boss, the map's boss land (AllianceBossInfoUI.InitialNormalWorld) with its part

@@ -9,7 +9,8 @@
 // client's code); the alliance boss (the social part's
 // summoned battle): its land (type 105) on the map from its summon (AllianceBossSummoned), its part's first
 // monster out at once, an attack on its part fights it and takes its hit points, each role's hurt kept for the
-// battle's hurt ranking (AllianceBossHurts), the part passed and its land gone when they are gone (the next
+// battle's hurt ranking (AllianceBossHurts), each carrier's cool-down after its attack (GameConfig 228's Arg1 seconds,
+// told with the battle's change and the boss's info, an attack by it meanwhile refused with the client's code), the part passed and its land gone when they are gone (the next
 // part, PrePartID, opens), its kill time kept for the kill-time ranking (the alliance's or the server's, paged
 // by GameConfig 226), the boss fled and its land gone once its time is up (AllianceBossTimeUp, from the world part's
 // tick); the small wonders of
@@ -49,6 +50,8 @@ namespace GameServer
 		public const int CONFIG_BOSS_CD = 155;
 		/// <summary>The client's refusal of a march whose carrier is cooling down from a boss attack (DockFormationInfo.OnMarchGo).</summary>
 		public const int BOSS_CD_RUNNING = -127047;
+		/// <summary>The GameConfig row of a carrier's cool-down between its attacks on the alliance boss: Arg1 its seconds (AllianceBossMgr.GetWorldBossCDTime).</summary>
+		public const int CONFIG_ALLIANCE_BOSS_CD = 228;
 
 		public static readonly int[] BossRequests =
 		{
@@ -78,6 +81,8 @@ namespace GameServer
 			public readonly Dictionary<long, S2CAllianceMinWonderState> MinWonderMarks = new Dictionary<long, S2CAllianceMinWonderState>();
 			/// <summary>The hurts dealt to the alliance bosses: by battle, by role (its own lock, as the social part reads them under its own).</summary>
 			public readonly Dictionary<int, Dictionary<long, PBAllianceBossHurtRanker>> BossHurts = new Dictionary<int, Dictionary<long, PBAllianceBossHurtRanker>>();
+			/// <summary>Each role's carriers' last attack on the alliance boss: by role, key the carrier, value the time (its own lock, as the social part reads them under its own).</summary>
+			public readonly Dictionary<long, PBIntMap> AllianceBossCDs = new Dictionary<long, PBIntMap>();
 		}
 
 		/// <summary>The role's world boss attacks in the limit's time (none begun: 0s).</summary>
@@ -400,7 +405,9 @@ namespace GameServer
 
 		/// <summary>
 		/// An attack on the alliance's boss (its battle's part, the march's pirateId) takes the part's hit points
-		/// (AllianceBossPart's PartMonsterHP for each of its monsters), the hurt kept for the role in the battle's hurts.
+		/// (AllianceBossPart's PartMonsterHP for each of its monsters), the hurt kept for the role in the battle's hurts;
+		/// it starts its carrier's cool-down (GameConfig 228's Arg1 seconds, whatever the part; one by the carrier while it
+		/// runs refused, BOSS_CD_RUNNING), told to the attacker with the battle's change (S2CAllianceBossChange).
 		/// When they are gone the boss's land leaves the map and the part is passed, which opens
 		/// the part whose PrePartID it is, its week's kills counted and the time since the summon kept as the alliance's
 		/// kill time of the boss's grade, if its best. The battle's change is told to the members in the game.
@@ -417,6 +424,31 @@ namespace GameServer
 			if (battle.totalHp == 0)
 			{
 				battle.totalHp = ExlField_AllianceBossPart.GetPartMonsterSumHP(battle.partId);
+			}
+			// the formation's carrier still cooling down from its last attack on the alliance boss: refused
+			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == march.formationId);
+			int carrier = formation == null ? 0 : formation.airCraft;
+			lock (_World.AllianceBossCDs)
+			{
+				PBIntMap cds;
+				if (!_World.AllianceBossCDs.TryGetValue(role.role_id, out cds))
+				{
+					cds = _World.AllianceBossCDs[role.role_id] = new PBIntMap();
+				}
+				PBIntKeyValue cd = cds.entry.Find(c => c.key == carrier);
+				if (carrier > 0 && cd != null && cd.value + int.Parse(ExlField_GameConfig.GetArg1(CONFIG_ALLIANCE_BOSS_CD)) > Now())
+				{
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = BOSS_CD_RUNNING }));
+					return;
+				}
+				if (carrier > 0)
+				{
+					if (cd == null)
+					{
+						cds.entry.Add(cd = new PBIntKeyValue { key = carrier });
+					}
+					cd.value = Now();
+				}
 			}
 			int hurt = FightFoe(march, role, ExlField_AllianceBossPart.GetPartName(battle.partId), battle.totalHp - battle.lostHp, replies);
 			battle.lostHp += hurt;
@@ -464,8 +496,27 @@ namespace GameServer
 				RemoveBossLand(_World, battle.allianceId);
 			}
 			S2CAllianceBossBattle told = new S2CAllianceBossBattle { bossBattle = bosses.bossBattle ?? new PBAllianceBossBattle() };
-			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossBattle, told));
+			// the attacker's change carries its carriers' cool-downs
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossChange, new S2CAllianceBossChange { battle = told.bossBattle, cdTimes = AllianceBossCDs(_World, role.role_id) }));
 			TellAlliance(alliance, role, S2C_ActionEnumEnum.S2CAllianceBossBattle, told);
+		}
+
+		/// <summary>The role's carriers' last attacks on the alliance boss (a copy; the social part asks it under its own lock for the boss's info).</summary>
+		public static PBIntMap AllianceBossCDs(Shared world, long roleId)
+		{
+			PBIntMap cds = new PBIntMap();
+			PBIntMap kept;
+			if (world != null)
+			{
+				lock (world.AllianceBossCDs)
+				{
+					if (world.AllianceBossCDs.TryGetValue(roleId, out kept))
+					{
+						cds.entry.AddRange(kept.entry.ConvertAll(c => new PBIntKeyValue { key = c.key, value = c.value }));
+					}
+				}
+			}
+			return cds;
 		}
 
 		/// <summary>

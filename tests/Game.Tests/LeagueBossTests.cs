@@ -139,6 +139,47 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
+	/// An attack from the formation screen on the alliance boss's part 11 passes it and starts the formation's carrier's
+	/// cool-down (the attacker's S2CAllianceBossChange: AllianceBossMgr.GetWorldBossCDTime, GameConfig 228's seconds, whatever
+	/// the part); on part 12, summoned next, the formation screen's row of that carrier counts it down, and the carrier's
+	/// attack meanwhile is refused with the formation screen's own Cue text (-127047): the part loses nothing.
+	/// </summary>
+	[Fact]
+	public void ACarrierCoolsDownAfterAnAllianceBossAttack()
+	{
+		CreateAlliance("Cool Fleet", "CF");
+		WorldWarTests.Fleet();
+		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, FleetHandlers.FIRST_CV_PRODUCE_ID));
+		Assert.True(Pump(() => Game.DockMgr.GetFormationCVId(1) == FleetHandlers.FIRST_CV_PRODUCE_ID));
+		PBPoint at = new PBPoint { x = Me().point.x + 1, y = Me().point.y + 1 };
+		// the formation row shows its carrier's stars and model (their prefabs)
+		object[] prefabs = { "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) }, "Prefabs/Base/CVBaseStarsPrefab", new[] { typeof(UISprite) }, "Prefabs/ResourceMgr/CreateModelHelper", new[] { typeof(CreateModelHelper) } };
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(Game.AlliancesMgr.AllianceInfo.id, 1, 11, at.x, at.y));
+		Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+		WorldWarTests.WithWorldWindows(() => SendFormation(new PBRss { type = WorldWarHandlers.TYPE_ALLIANCE_BOSS, wonderId = 11, allianceId = Game.AlliancesMgr.AllianceInfo.id, point = at }), prefabs);
+		Assert.True(Game.AlliancesBossMgr.GetWorldBossCDTime(FleetHandlers.FIRST_CV_PRODUCE_ID) > 0);
+
+		Assert.True(Pump(() => !Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+		Assert.True(GameSendMsg.C2SAllianceBossSummon(Game.AlliancesMgr.AllianceInfo.id, 1, 12, at.x, at.y));
+		Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss() && Game.AlliancesBossMgr.BossBattleInfo.partId == 12));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			WorldUnit unit = World.TransformLandToUnit(at.x, at.y);
+			WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+			send.gameObject.SetActive(true);
+			send.Init(new PBRss { type = WorldWarHandlers.TYPE_ALLIANCE_BOSS, wonderId = 12, allianceId = Game.AlliancesMgr.AllianceInfo.id, point = at }, unit.x, unit.y);
+			DockFormationlist row = Array.Find(send.GetComponentsInChildren<DockFormationlist>(), r => r.GetFormationId() == 1);
+			Assert.True(Frames(() => !string.IsNullOrEmpty(row.DockAcState.text)));
+			send.SetFormationID(1);
+			send.OnMarchGo();
+			// refused as it arrives
+			Assert.True(WorldWarTests.PumpMarch(() => ErrorText() == ExlField_Cue.GetMessageById(WorldWarHandlers.BOSS_CD_RUNNING)));
+			UnityEngine.Object.DestroyImmediate(send.gameObject);
+		}, prefabs);
+		Assert.Equal(0, Game.AlliancesBossMgr.BossBattleInfo.lostHp);
+	}
+
+	/// <summary>
 	/// The alliance's boss summoned to the part 11 stands on the map at the summon's point (its land, type 105, loaded with
 	/// the area); its window (AllianceBossInfoUI, as the land's popup opens it, WorldResInfo.ShowAllianceBoss) shows it
 	/// fighting, and its attack button opens the formation screen, whose march takes its hit points and passes the part:
