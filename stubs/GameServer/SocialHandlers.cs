@@ -635,7 +635,7 @@ namespace GameServer
 						if (InAlliance() == null && !_Alliances.Exists(a => a.name == created.name || a.tag == created.tag)
 							&& PayGold(Role, int.Parse(ExlField_GameConfig.GetArg3(CONFIG_ALLIANCE_CREATE)), replies))
 						{
-							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord(), gift_level = 1 };
+							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord(), gift_level = 1, create_time = Now() };
 							_Alliances.Add(alliance);
 							AddMember(alliance, LEADER_RANK);
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceCreateSuccess, Powered(alliance)));
@@ -842,7 +842,7 @@ namespace GameServer
 						PBAlliance bossOf = _Alliances.Find(a => a.id == bossAsked.allianceId);
 						if (bossOf != null)
 						{
-							S2CAllianceBossInfo boss = new S2CAllianceBossInfo { allianceId = bossOf.id, bossId = bossAsked.bossId };
+							S2CAllianceBossInfo boss = new S2CAllianceBossInfo { allianceId = bossOf.id, bossId = bossAsked.bossId, cdTimes = WorldWarHandlers.AllianceBossCDs(World, RoleId()) };
 							S2CAllianceBossInfos known = Bosses(bossOf);
 							boss.infos.AddRange(known.allInfos.FindAll(b => b.bossId == bossAsked.bossId));
 							// the boss screen asks with its boss, the map's boss land (AllianceBossInfoUI.InitialNormalWorld) with its part
