@@ -2,15 +2,18 @@
 // a piece of the world part (WorldWarHandlers), whose sign-ups, confirmations and storm war times it reads: the
 // league's season of the BattleCycle row on the stand-in's clock, as the client's own tables set it (LeagueSchedule):
 // the sign-up (the BattleSignUp row's), the duel (the sign-up over, till its BattleTime rows' last end), the race
-// course (its RaceCourse group's days) and the season's end (the BattleCycle row's end, for the RaceCourse row's show
-// days), pushed (S2CBattleTop) at entry and at each change of phase (LeagueTick) with the times that give the
+// course (its RaceCourse groups, each its row's days, one after the other) and the season's end (the BattleCycle row's
+// end, for the RaceCourse row's show days), pushed (S2CBattleTop) at entry and at each change of phase or of the race
+// course's group (LeagueTick) with the times that give the
 // client's phase (LeagueMatchBean.GetNewState), the duels matched as the sign-up ends; a duel's end (its BattleTime
 // row's) told to the members in its arena (S2CBattleBermudaWarInfo, finished: the sides' points); the sign-up's red
 // mark (the role's alliance signed for a time the role has not confirmed), the duel's roster and the race course's
 // (kept by alliance and time), joining the arena of the alliance's duel while it runs (its zone, BattleConfig 9's
 // corner) and leaving it, the arena's members and the reminder pushed to a member, the arena's score ranking and its
-// guide's alliance powers, the race course's times (the storm war's picked slots, with the alliances that picked
-// them) and its win ranking; the cross-server war's rankings (the roles and alliances of a zone, by the points their
+// guide's alliance powers, the race course's times (a round at each group: the alliances of the race, in the first
+// those that picked storm war times, in a later one the winners of the round before, paired by power at a slot they
+// picked on the round's day, each pair settled at the round's end, the stronger alliance winning) and its win ranking
+// (the rounds won); the cross-server war's rankings (the roles and alliances of a zone, by the points their
 // fights there earned: the damage they dealt) and the mini-map's badges of the zone's top cities.
 // League(request id, body, role) gives the replies; LeagueEntered(role) what the entry sends (BossesEntered sends it);
 // LeagueTick(role) what time brings; LeagueSigningUp() whether the sign-up is open (the world part's sign-up asks it).
@@ -40,8 +43,10 @@ namespace GameServer
 		/// race course's start), the season's end and its show's end.
 		/// </summary>
 		private const int AT_START = 0, AT_SIGN_UP = 1, AT_SIGN_UP_END = 2, AT_DUELS_END = 3, AT_END = 4, AT_SHOW_END = 5;
-		/// <summary>The race course's group the season runs: ERaceCourse's first (of 64), its days the RaceCourse row's Time_2.</summary>
-		public const int RACE_GROUP = 1;
+		/// <summary>The race course's groups (ERaceCourse), in turn: the first (of 64) to the last (the final), each its RaceCourse row's days.</summary>
+		public const int RACE_GROUP = (int)ERaceCourse.ERACE_COURE_ID_64, RACE_LAST_GROUP = (int)ERaceCourse.ERACE_COURE_ID_2;
+		/// <summary>A race course pair's battle time id: its round's (1 the first) times this, and its place in the round from 1 (apart from the duels' BattleTime ids).</summary>
+		public const int RACE_PAIR_IDS = 100;
 		/// <summary>The sides of an arena's war (S2CBattleBermudaAllianceInfo.battleGroup, DuelFieldBean.SetWarInfo): blue, red.</summary>
 		public const int SIDE_BLUE = 2, SIDE_RED = 3;
 
@@ -82,10 +87,25 @@ namespace GameServer
 			public readonly HashSet<long> Reminded = new HashSet<long>();
 			/// <summary>The points each role earned in the zone it fought in: by zone, by role.</summary>
 			public readonly Dictionary<int, Dictionary<long, long>> ZonePoints = new Dictionary<int, Dictionary<long, long>>();
+			/// <summary>The race course's rounds matched, one a group in turn.</summary>
+			public readonly List<RaceRound> RaceRounds = new List<RaceRound>();
+		}
+
+		/// <summary>
+		/// A round of the race course: its alliances in the order they were paired (by power), its pairs (a slot's
+		/// time with its two alliances, blue and red; the winner's win 1 once settled), whether it is settled.
+		/// </summary>
+		public class RaceRound
+		{
+			public readonly List<S2CBattleTopAlliance> Alliances = new List<S2CBattleTopAlliance>();
+			public readonly List<S2CBattleTopTime> Pairs = new List<S2CBattleTopTime>();
+			public bool Settled;
 		}
 
 		/// <summary>The league's phase last sent to the role (PHASE_), null before the entry's.</summary>
 		private int? _LeagueSent;
+		/// <summary>The race course's group last sent to the role (0 outside the race course).</summary>
+		private int _RaceGroupSent;
 		/// <summary>Whether the role was told the end of the war of the arena it is in (reset as it joins one).</summary>
 		private bool _WarEndTold;
 
@@ -108,8 +128,9 @@ namespace GameServer
 
 		/// <summary>
 		/// What the league's season pushes to the role as time passes: a role in an arena whose battle time is over is told
-		/// its war's end; the season at its new phase when the phase changed since the last sent (S2CBattleTop), the duels
-		/// matched once the sign-up is over.
+		/// its war's end; the race course's rounds begun or over matched or settled (Race); the season at its new phase when
+		/// the phase or the race course's group changed since the last sent (S2CBattleTop), the duels matched once the
+		/// sign-up is over.
 		/// </summary>
 		public List<KeyValuePair<int, object>> LeagueTick(PBRoleInfo role)
 		{
@@ -125,18 +146,22 @@ namespace GameServer
 				}
 				long[] at;
 				int phase = LeaguePhase(now, out at);
-				if (phase == _LeagueSent)
+				long raceStart;
+				int group = phase == PHASE_RACE ? RaceGroup(now, at, out raceStart) : 0;
+				Race(now);
+				if (phase == _LeagueSent && group == _RaceGroupSent)
 				{
 					return replies;
 				}
 				_LeagueSent = phase;
+				_RaceGroupSent = group;
 				if (phase >= PHASE_DUEL)
 				{
 					MatchDuels();
 				}
 				if (phase != PHASE_NONE)
 				{
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTop, Season(phase, at)));
+					replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTop, Season(phase, at, now)));
 				}
 			}
 			return replies;
@@ -167,8 +192,8 @@ namespace GameServer
 		/// The league's season at a time (milliseconds) as the client reckons it from the same tables, its times in AT_
 		/// order (milliseconds): the BattleCycle row's start; the sign-up's start and end, of the BattleSignUp row the client picks
 		/// (the first whose duels are not over, else the last: LeagueMatchBean.ReadSignTime); its duels' end (its battle
-		/// times' last end), where the race course begins (the client reckons its end, its group's days after:
-		/// ExlField_RaceCourse.GetRaceCourseEndTime); the BattleCycle row's end (the shipped row's at the race course's end) and
+		/// times' last end), where the race course begins (the client reckons its group's end, its days after:
+		/// ExlField_RaceCourse.GetRaceCourseEndTime); the BattleCycle row's end (the shipped row's at the race course's last group's end) and
 		/// its show's end (the RaceCourse row's show days after it). Null without the season's rows.
 		/// </summary>
 		private static long[] LeagueSchedule(long now)
@@ -203,6 +228,22 @@ namespace GameServer
 			return now < at[AT_SIGN_UP_END] ? PHASE_SIGN_UP : now < at[AT_DUELS_END] ? PHASE_DUEL : now < at[AT_END] ? PHASE_RACE : PHASE_SEASON_END;
 		}
 
+		/// <summary>
+		/// The race course's group at a time in it and the group's start (milliseconds): the first begins as the duels end
+		/// (LeagueSchedule's), each ends its RaceCourse row's days after its start (ExlField_RaceCourse.GetRaceCourseEndTime),
+		/// where the next begins; the last one past them.
+		/// </summary>
+		private static int RaceGroup(long now, long[] at, out long start)
+		{
+			start = at[AT_DUELS_END];
+			int group = RACE_GROUP;
+			for (long end; group < RACE_LAST_GROUP && now >= (end = ExlField_RaceCourse.GetRaceCourseEndTime(LEAGUE_SEASON, group, start)); group++)
+			{
+				start = end;
+			}
+			return group;
+		}
+
 		/// <summary>Whether the league's sign-up is open now (its phase, from the sign-up's start).</summary>
 		private static bool LeagueSigningUp()
 		{
@@ -214,18 +255,19 @@ namespace GameServer
 		/// <summary>
 		/// The season at a phase as LeagueMatchBean.SetCurrentRow and GetNewState read it (in seconds): the BattleCycle
 		/// row (preBattleCycleId), the sign-up's start, and as signupEndTime the sign-up's end (SignUp, then SignUpOver);
-		/// in the race course its group and the duels' end, where it begins (RaceCourse); at the season's end the show's
-		/// end, which ends the ranking's show (EndShow), the race course's check finding none.
+		/// in the race course its group now and the group's start (RaceCourse, till the group's end: RaceGroup); at the
+		/// season's end the show's end, which ends the ranking's show (EndShow), the race course's check finding none.
 		/// </summary>
-		private static S2CBattleTop Season(int phase, long[] at)
+		private static S2CBattleTop Season(int phase, long[] at, long now)
 		{
 			S2CBattleTop top = new S2CBattleTop { id = LEAGUE_SEASON, preBattleCycleId = LEAGUE_SEASON, startTime = (int)(at[AT_START] / 1000), endTime = (int)(at[AT_END] / 1000), showEndTime = (int)(at[AT_SHOW_END] / 1000) };
 			top.signupStartTime = (int)(at[AT_SIGN_UP] / 1000);
 			top.signupEndTime = (int)(at[AT_SIGN_UP_END] / 1000);
 			if (phase == PHASE_RACE)
 			{
-				top.group = RACE_GROUP;
-				top.signupEndTime = (int)(at[AT_DUELS_END] / 1000);
+				long start;
+				top.group = RaceGroup(now, at, out start);
+				top.signupEndTime = (int)(start / 1000);
 			}
 			else if (phase == PHASE_SEASON_END)
 			{
@@ -309,9 +351,9 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleGetTopMembers, topRoster));
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_TOP_SET_MEMBERS:
-						// a race-course roster of a storm war slot the alliance picked
+						// a race-course roster of a storm war slot the alliance picked, or of a pair of the race it is in
 						C2SBattleSetMembers topPicked = Read<C2SBattleSetMembers>(body);
-						if (alliance != null && _StormTimes.times.Exists(t => t.time == topPicked.battleTimeId.ToString()))
+						if (alliance != null && (_StormTimes.times.Exists(t => t.time == topPicked.battleTimeId.ToString()) || _World.RaceRounds.Exists(r => r.Pairs.Exists(p => p.battleTimeId == topPicked.battleTimeId && p.battleTopAlliances.Exists(a => a.allianceId == alliance.id)))))
 						{
 							List<long> members = Roster(_World.TopMembers, alliance, topPicked.battleTimeId);
 							members.Clear();
@@ -377,17 +419,15 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleTopGetBattleTimes, RaceTimes()));
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_CYCLE_WIN_RANK:
-						// the race course's win ranking: the alliances of the race (those that picked its times), by power; no race is won here
+						// the race course's win ranking: the alliances of the race (its first round's, before it those that picked its times), by the rounds they won, then by power
+						Race(NowMs());
 						S2CBattleCycleRank wins = new S2CBattleCycleRank();
-						List<S2CBattleTopAlliance> racing = new List<S2CBattleTopAlliance>();
-						RaceTimes().battleTopTimes.ForEach(t => racing.AddRange(t.battleTopAlliances));
-						racing.Sort((a, b) => b.alliancePower.CompareTo(a.alliancePower));
-						foreach (S2CBattleTopAlliance a in racing)
+						List<S2CBattleTopAlliance> racing = _World.RaceRounds.Count > 0 ? _World.RaceRounds[0].Alliances : RaceEntrants();
+						List<S2CBattleTopAlliance> ranked = new List<S2CBattleTopAlliance>(racing);
+						ranked.Sort((a, b) => Wins(a.allianceId) != Wins(b.allianceId) ? Wins(b.allianceId).CompareTo(Wins(a.allianceId)) : a.alliancePower != b.alliancePower ? b.alliancePower.CompareTo(a.alliancePower) : racing.IndexOf(a).CompareTo(racing.IndexOf(b)));
+						foreach (S2CBattleTopAlliance a in ranked)
 						{
-							if (!wins.rank.Exists(r => r.allianceId == a.allianceId))
-							{
-								wins.rank.Add(new S2CBattleCycleRankInfo { rank = wins.rank.Count + 1, allianceId = a.allianceId, allianceName = a.allianceName, allianceTag = a.allianceTag, allianceIcon = a.allianceIcon, power = a.alliancePower, win = a.win });
-							}
+							wins.rank.Add(new S2CBattleCycleRankInfo { rank = wins.rank.Count + 1, allianceId = a.allianceId, allianceName = a.allianceName, allianceTag = a.allianceTag, allianceIcon = a.allianceIcon, power = a.alliancePower, win = Wins(a.allianceId) });
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleCycleRank, wins));
 						break;
@@ -458,35 +498,143 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The race course's times: each storm war slot an alliance picked (ExclusiveTime rows, today), with the
-		/// alliances that picked it in its arena zone.
+		/// The race course's times: the pairs of its last round matched (Race), the group's now or, the race decided, the
+		/// final's, each at its slot's time of the round's day with its two alliances, the winner's win 1 once the round is
+		/// over (the client keeps a round's times by id: LeagueMatchMgr.S2CBattleTopGetBattleTimes). None before the race course.
 		/// </summary>
 		private S2CBattleTopTimes RaceTimes()
 		{
+			Race(NowMs());
 			S2CBattleTopTimes times = new S2CBattleTopTimes();
-			string day = UtcNow.ToString("yyyy-MM-dd");
+			if (_World.RaceRounds.Count > 0)
+			{
+				times.battleTopTimes.AddRange(_World.RaceRounds[_World.RaceRounds.Count - 1].Pairs);
+			}
+			return times;
+		}
+
+		/// <summary>
+		/// The race course's rounds up to a time: each group begun (RaceGroup's times) is matched once, its first round's
+		/// alliances those of the race (RaceEntrants), a later one's the winners of the round before with the one left
+		/// unpaired there; each group over has its round settled (Settle). No round is matched for fewer than two.
+		/// </summary>
+		private void Race(long now)
+		{
+			long[] at = LeagueSchedule(now);
+			if (at == null)
+			{
+				return;
+			}
+			long start = at[AT_DUELS_END];
+			for (int group = RACE_GROUP; group <= RACE_LAST_GROUP && now >= start; group++)
+			{
+				long end = ExlField_RaceCourse.GetRaceCourseEndTime(LEAGUE_SEASON, group, start);
+				List<RaceRound> rounds = _World.RaceRounds;
+				if (rounds.Count < group - RACE_GROUP + 1)
+				{
+					List<S2CBattleTopAlliance> alliances = group == RACE_GROUP ? RaceEntrants() : Advancing(rounds[rounds.Count - 1]);
+					if (alliances.Count < 2)
+					{
+						return;
+					}
+					rounds.Add(Match(alliances, start));
+				}
+				if (now >= end && !rounds[group - RACE_GROUP].Settled)
+				{
+					Settle(rounds[group - RACE_GROUP]);
+				}
+				start = end;
+			}
+		}
+
+		/// <summary>The alliances of the race: those that picked storm war times (ExclusiveTime rows), as they are now.</summary>
+		private List<S2CBattleTopAlliance> RaceEntrants()
+		{
+			List<S2CBattleTopAlliance> entrants = new List<S2CBattleTopAlliance>();
 			foreach (KeyValuePair<long, PBBattleSelectTime> picks in _World.StormTimes)
 			{
-				WorldWarHandlers member = new List<WorldWarHandlers>(_World.Cities.Values).Find(c => c.Alliance != null && c.Alliance() != null && c.Alliance().id == picks.Key);
-				PBAlliance alliance = member == null ? null : member.Alliance();
-				foreach (PBBattleSelectTimeInfo pick in picks.Value.times)
+				PBAlliance alliance = RaceAlliance(picks.Key);
+				if (alliance != null && picks.Value.times.Count > 0)
 				{
-					int slot = int.Parse(pick.time);
-					S2CBattleTopTime time = times.battleTopTimes.Find(t => t.battleTimeId == slot);
-					if (time == null)
-					{
-						ExlRow row = ExlDataMgr.ExclusiveTime.GetRowById(slot);
-						time = new S2CBattleTopTime { battleTimeId = slot, beginTime = day + " " + row.GetRowField(ExlField_ExclusiveTime.StarTime) + ":00", endTime = day + " " + row.GetRowField(ExlField_ExclusiveTime.EndTime) + ":00" };
-						times.battleTopTimes.Add(time);
-					}
-					if (alliance != null)
-					{
-						time.battleTopAlliances.Add(new S2CBattleTopAlliance { allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag, allianceIcon = alliance.symbol, alliancePower = alliance.power, memberCount = alliance.members_num, battleZone = ARENA_ZONES[0], state = 1 });
-					}
+					entrants.Add(new S2CBattleTopAlliance { allianceId = alliance.id, allianceName = alliance.name, allianceTag = alliance.tag, allianceIcon = alliance.symbol, alliancePower = alliance.power, memberCount = alliance.members_num, battleZone = ARENA_ZONES[0], state = 1 });
 				}
 			}
-			times.battleTopTimes.Sort((a, b) => a.battleTimeId.CompareTo(b.battleTimeId));
-			return times;
+			return entrants;
+		}
+
+		/// <summary>An alliance as a member's city finds it now (null when none).</summary>
+		private PBAlliance RaceAlliance(long allianceId)
+		{
+			WorldWarHandlers member = new List<WorldWarHandlers>(_World.Cities.Values).Find(c => c.Alliance != null && c.Alliance() != null && c.Alliance().id == allianceId);
+			return member == null ? null : member.Alliance();
+		}
+
+		/// <summary>
+		/// A round of alliances beginning at a time (milliseconds): by power, the strongest first (ties in their order),
+		/// paired in turn, the first of a pair blue, the second red, at the first slot of the blue one's picks the red one
+		/// picked too (else its first), that slot's first time from the round's start on (ExclusiveTime's StarTime,
+		/// EndTime), its battle time id the round's (RACE_PAIR_IDS) and its place; an odd one left passes unpaired.
+		/// </summary>
+		private RaceRound Match(List<S2CBattleTopAlliance> alliances, long start)
+		{
+			RaceRound round = new RaceRound();
+			round.Alliances.AddRange(alliances);
+			round.Alliances.Sort((a, b) => a.alliancePower != b.alliancePower ? b.alliancePower.CompareTo(a.alliancePower) : alliances.IndexOf(a).CompareTo(alliances.IndexOf(b)));
+			DateTime from = DateTimeOffset.FromUnixTimeMilliseconds(start).UtcDateTime;
+			for (int i = 0; i + 1 < round.Alliances.Count; i += 2)
+			{
+				S2CBattleTopAlliance blue = round.Alliances[i], red = round.Alliances[i + 1];
+				List<PBBattleSelectTimeInfo> picks = _World.StormTimes[blue.allianceId].times;
+				PBBattleSelectTimeInfo pick = picks.Find(p => _World.StormTimes[red.allianceId].times.Exists(q => q.time == p.time)) ?? picks[0];
+				ExlRow slot = ExlDataMgr.ExclusiveTime.GetRowById(int.Parse(pick.time));
+				DateTime begin = from.Date + TimeSpan.Parse(slot.GetRowField(ExlField_ExclusiveTime.StarTime).ToString());
+				begin = begin < from ? begin.AddDays(1) : begin;
+				DateTime end = begin.Date + TimeSpan.Parse(slot.GetRowField(ExlField_ExclusiveTime.EndTime).ToString());
+				S2CBattleTopTime pair = new S2CBattleTopTime { battleTimeId = (_World.RaceRounds.Count + 1) * RACE_PAIR_IDS + round.Pairs.Count + 1, beginTime = begin.ToString("yyyy-MM-dd HH:mm:ss"), endTime = end.ToString("yyyy-MM-dd HH:mm:ss") };
+				pair.battleTopAlliances.Add(Side(blue, SIDE_BLUE));
+				pair.battleTopAlliances.Add(Side(red, SIDE_RED));
+				round.Pairs.Add(pair);
+			}
+			return round;
+		}
+
+		/// <summary>An alliance of the race on a side of a pair (its win 0 till the pair is settled).</summary>
+		private static S2CBattleTopAlliance Side(S2CBattleTopAlliance alliance, int side)
+		{
+			return new S2CBattleTopAlliance { allianceId = alliance.allianceId, allianceName = alliance.allianceName, allianceTag = alliance.allianceTag, allianceIcon = alliance.allianceIcon, alliancePower = alliance.alliancePower, memberCount = alliance.memberCount, battleZone = alliance.battleZone, state = alliance.state, battleGroup = side };
+		}
+
+		/// <summary>
+		/// A round over: each pair's alliances at their power now (the alliance as it is), the stronger one winning (the
+		/// blue one on a tie), its win 1.
+		/// </summary>
+		private void Settle(RaceRound round)
+		{
+			foreach (S2CBattleTopTime pair in round.Pairs)
+			{
+				foreach (S2CBattleTopAlliance side in pair.battleTopAlliances)
+				{
+					PBAlliance alliance = RaceAlliance(side.allianceId);
+					side.alliancePower = alliance == null ? side.alliancePower : alliance.power;
+				}
+				S2CBattleTopAlliance blue = pair.battleTopAlliances[0], red = pair.battleTopAlliances[1];
+				(red.alliancePower > blue.alliancePower ? red : blue).win = 1;
+			}
+			round.Settled = true;
+		}
+
+		/// <summary>The alliances of a round that go on: its pairs' winners and the one left unpaired, in the round's order.</summary>
+		private static List<S2CBattleTopAlliance> Advancing(RaceRound round)
+		{
+			return round.Alliances.FindAll(a => !round.Pairs.Exists(p => p.battleTopAlliances.Exists(s => s.allianceId == a.allianceId && s.win == 0)));
+		}
+
+		/// <summary>The rounds of the race course an alliance won.</summary>
+		private int Wins(long allianceId)
+		{
+			int wins = 0;
+			_World.RaceRounds.ForEach(r => r.Pairs.ForEach(p => p.battleTopAlliances.ForEach(s => wins += s.allianceId == allianceId ? s.win : 0)));
+			return wins;
 		}
 
 		/// <summary>

@@ -1002,7 +1002,7 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CBattleConfirmMembers, listed));
 						break;
 					case C2S_ActionEnumEnum.C2S_BATTLE_TOP_RANK:
-						// the league's ranking: the alliances signed up, by power (no race is fought here, so none has a win)
+						// the league's ranking: the alliances signed up, by power, with the race course's rounds they won
 						S2CBattleCycleRank top = new S2CBattleCycleRank();
 						List<S2CBattleAlliance> ranked = new List<S2CBattleAlliance>();
 						foreach (Dictionary<int, S2CBattleAlliance> alliances in _World.LeagueSigned.Values)
@@ -1014,7 +1014,7 @@ namespace GameServer
 						{
 							if (!top.rank.Exists(r => r.allianceId == a.allianceId))
 							{
-								top.rank.Add(new S2CBattleCycleRankInfo { rank = top.rank.Count + 1, allianceId = a.allianceId, allianceName = a.allianceName, allianceTag = a.allianceTag, allianceIcon = a.allianceIcon, power = a.alliancePower });
+								top.rank.Add(new S2CBattleCycleRankInfo { rank = top.rank.Count + 1, allianceId = a.allianceId, allianceName = a.allianceName, allianceTag = a.allianceTag, allianceIcon = a.allianceIcon, power = a.alliancePower, win = Wins(a.allianceId) });
 							}
 						}
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CGetTopRank, top));

@@ -593,4 +593,73 @@ public class LeagueBossTests : WorldSession
 			UnityEngine.Object.DestroyImmediate(screen);
 		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
 	}
+
+	/// <summary>The role's alliance picks the storm war's first time (C2SSetBattleSelectTime), which enters it in the race course.</summary>
+	private static void PickStormTime()
+	{
+		System.Collections.Generic.List<PBBattleSelectTimeInfo> before = Game.LeagueMatchMgr.GetSelectTimeList();
+		Assert.True(GameSendMsg.C2SSetBattleSelectTime(new System.Collections.Generic.List<int> { 1 }));
+		Assert.True(Pump(() => Game.LeagueMatchMgr.GetSelectTimeList() != before));
+	}
+
+	/// <summary>
+	/// Three alliances in the race course (the role's and two beside it, each picking a storm war time), the stand-in's
+	/// clock moved into its second group (the RaceCourse row's first group's days after the duels' end): the group
+	/// pushed (S2CBattleTop) keeps the race course on (the league's item, LeagueMatchItem); its screen (StormReadyTime,
+	/// as the league's item opens it there) shows the second round's day and its pair; its win ranking
+	/// (StormAllRankDetail) puts the first round's winner first, its one win, the others none, and the second round's
+	/// pair holds that winner.
+	/// </summary>
+	[Fact]
+	public void TheRaceCoursesSecondRoundFollowsTheFirstRoundsWin()
+	{
+		CreateAlliance("Race Fleet", "RF");
+		PickStormTime();
+		Beside("device-race-rival", () =>
+		{
+			CreateAlliance("Race Rival", "RR");
+			PickStormTime();
+		});
+		Beside("device-race-third", () =>
+		{
+			CreateAlliance("Race Third", "RT");
+			PickStormTime();
+		});
+		int days = int.Parse(ExlDataMgr.RaceCourse.GetRowById(WorldWarHandlers.LEAGUE_SEASON).GetRowField(ExlField_RaceCourse.Time_2).ToString());
+		GameObject screen = StandInScene.CreateRoot("StormReadyTime", 1, typeof(StormReadyTime));
+		// its date toggle's prefab: a radio button whose second child is the date's label
+		GameObject toggle = StandInScene.CreateRoot("ToggleItem", 0, typeof(UIRadioButton));
+		new GameObject("Background").transform.SetParent(toggle.transform, false);
+		new GameObject("Date").AddComponent<UILabel>().transform.SetParent(toggle.transform, false);
+		GameObject ranking = StandInScene.CreateRoot("StormAllRankDetail", 2, typeof(StormAllRankDetail));
+		GameObject item = StandInScene.CreateRoot("LeagueMatchItem", 1, typeof(LeagueMatchItem));
+		try
+		{
+			MoveClockTo(At(ExlDataMgr.BattleTime, WorldWarHandlers.LEAGUE_TIMES[WorldWarHandlers.LEAGUE_TIMES.Length - 1], ExlField_BattleTime.EndTime, days * 24 * 60 + 60), true);
+			// the league's item on the activity list, whose countdown reckons the phase again each frame
+			item.SetActive(true);
+			Assert.True(Frames(() => Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.RaceCourse));
+			StormReadyTime race = screen.GetComponent<StormReadyTime>();
+			race.ToggleItemTemp = toggle;
+			screen.SetActive(true);
+			StandInPlayer.Frame();
+			Assert.True(Pump(() => race.ToggleGrid.transform.childCount == 1));
+			// the second round's pair, as LeagueMatchMgr keeps the race course's times from the same answer
+			Assert.Equal(2, Assert.Single(Game.LeagueMatchMgr.GetTimeCompetitionBeanList()).GetAllianceList().Count);
+
+			Game.LeagueMatchMgr.CycleRank = Game.LeagueMatchMgr.CycleRankAll = null;
+			ranking.SetActive(true);
+			StandInPlayer.Frame();
+			Assert.True(Pump(() => (Game.LeagueMatchMgr.CycleRankAll ?? Game.LeagueMatchMgr.CycleRank) != null));
+			System.Collections.Generic.List<S2CBattleCycleRankInfo> wins = (Game.LeagueMatchMgr.CycleRankAll ?? Game.LeagueMatchMgr.CycleRank).rank;
+			Assert.Equal(new[] { 1, 0, 0 }, wins.ConvertAll(w => w.win).ToArray());
+			// the first round's winner is in the second round's pair
+			Assert.Contains(Game.LeagueMatchMgr.GetTimeCompetitionBeanList()[0].GetAllianceList(), a => a.allianceId == wins[0].allianceId);
+		}
+		finally
+		{
+			Replies.ClockOffset = TimeSpan.Zero;
+			Array.ForEach(new[] { screen, toggle, ranking, item }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
 }
