@@ -345,7 +345,7 @@ namespace GameServer
 				return;
 			}
 			// the formation's carrier still cooling down from its last attack on this boss: refused
-			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == march.formationId);
+			S2CWarShipFormation formation = Formation(march.formationId);
 			int carrier = formation == null ? 0 : formation.airCraft;
 			PBWorldBossCD cd = _BossCDs.Find(c => c.productId == carrier && c.worldBossId == boss.worldBossId);
 			if (carrier > 0 && cd != null && cd.lastCD + int.Parse(ExlField_GameConfig.GetArg2(CONFIG_BOSS_CD)) > Now())
@@ -426,7 +426,7 @@ namespace GameServer
 				battle.totalHp = ExlField_AllianceBossPart.GetPartMonsterSumHP(battle.partId);
 			}
 			// the formation's carrier still cooling down from its last attack on the alliance boss: refused
-			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == march.formationId);
+			S2CWarShipFormation formation = Formation(march.formationId);
 			int carrier = formation == null ? 0 : formation.airCraft;
 			lock (_World.AllianceBossCDs)
 			{

@@ -160,7 +160,7 @@ namespace GameServer
 						{
 							S2CDefendWarshipFormation defence = new S2CDefendWarshipFormation { roleId = member, defendPoint = defended._Role.point, prepareCapacity = REINFORCE_CAPACITY, reinforceCapacity = REINFORCE_CAPACITY };
 							// its formation on alert, whose grids a reinforcement fills, and the carrier leading it
-							defence.defendWarShipFormation = defended.Formations == null ? null : defended.Formations().formation.Find(f => f.formationId == FleetHandlers.ALERT_FORMATION);
+							defence.defendWarShipFormation = defended.Formation(FleetHandlers.ALERT_FORMATION);
 							defence.aircraftCarrier = defended.LeadCarrier(defence.defendWarShipFormation);
 							Reinforces(defended._Role.point).ForEach(m => defence.prepare.Add(new PBIntKeyValue { key = m.marchId, value = Troops(new List<PBMarchInfo> { m }) }));
 							replies.Add(Reply(S2C_ActionEnumEnum.S2CDefendWarshipInformation, defence));
@@ -201,12 +201,15 @@ namespace GameServer
 			{
 				return;
 			}
-			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == go.formationId);
+			S2CWarShipFormation formation = Formation(go.formationId);
 			if (formation != null)
 			{
-				formation.ship.FindAll(g => g.warShipId > 0 && g.num > 0).ForEach(g => AddTroop(go.troop, new PBIntKeyValue { key = g.warShipId, value = g.num }));
-				// the grids a join fills (RallyDefendInfo's slots): grid, warship
-				formation.ship.FindAll(g => g.warShipId > 0 && g.num > 0).ForEach(g => go.ship.Add(new PBIntKeyValue { key = g.gridId, value = g.warShipId }));
+				// its ships, and the grids holding them that a join fills (RallyDefendInfo's slots): grid, warship
+				foreach (S2CGridWarShip grid in formation.ship.FindAll(g => g.warShipId > 0 && g.num > 0))
+				{
+					AddTroop(go.troop, new PBIntKeyValue { key = grid.warShipId, value = grid.num });
+					go.ship.Add(new PBIntKeyValue { key = grid.gridId, value = grid.warShipId });
+				}
 			}
 			PBRss target;
 			if (_Lands.TryGetValue(Key(go.target.x, go.target.y), out target))

@@ -186,6 +186,11 @@ namespace GameServer
 		private Dictionary<int, List<S2CBattleConfirmMember>> _LeagueConfirmed { get { return Alliances(_World.LeagueConfirmed); } }
 		/// <summary>The role's formations (the fleet part's), which its marches take.</summary>
 		public Func<S2CRoleWarShipFormation> Formations;
+		/// <summary>One of the role's formations (Formations), null when it has none such.</summary>
+		private S2CWarShipFormation Formation(int formationId)
+		{
+			return Formations == null ? null : Formations().formation.Find(f => f.formationId == formationId);
+		}
 		/// <summary>The carrier leading a formation that fought (produce id, the side's hp before, hp left) loses its share (the fleet part's Hurt).</summary>
 		public Func<int, int, int, List<KeyValuePair<int, object>>> CarrierHurt;
 		/// <summary>The role's share of a fight's ships sunk (formation id, none for a join's or a reinforcement's; ship id, count) leaves its fleet for the dock's wounded (the fleet part's Sunk).</summary>
@@ -552,7 +557,7 @@ namespace GameServer
 		{
 			S2CFightTeam attacker = new S2CFightTeam { name = role.city_name, level = role.level, avatar = role.avatar };
 			attacker.roleId.Add(role.role_id);
-			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == formationId);
+			S2CWarShipFormation formation = Formation(formationId);
 			if (formation != null)
 			{
 				foreach (S2CGridWarShip grid in formation.ship)
@@ -594,7 +599,7 @@ namespace GameServer
 		/// </summary>
 		private void Hurt(int formationId, S2CFightTeam side, List<KeyValuePair<int, object>> replies)
 		{
-			S2CWarShipFormation formation = Formations == null ? null : Formations().formation.Find(f => f.formationId == formationId);
+			S2CWarShipFormation formation = Formation(formationId);
 			if (formation != null && CarrierHurt != null)
 			{
 				replies.AddRange(CarrierHurt(formation.airCraft, side.hp, side.currentHp));
@@ -743,9 +748,13 @@ namespace GameServer
 			List<int> effects;
 			if (_Skilled.TryGetValue(side, out effects))
 			{
-				foreach (int effect in effects.FindAll(e => ExlDataMgr.SkillEffect.GetRowById(e) != null && (int)ExlDataMgr.SkillEffect.GetRowById(e).GetRowField(ExlField_SkillEffect.BoostsID) == (int)boost))
+				foreach (int effect in effects)
 				{
-					boosted += ExlField_SkillEffect.GetValueTypeById(effect) == 1 ? stat * ExlField_SkillEffect.GetNumTypeById(effect) / 10000 : ExlField_SkillEffect.GetNumTypeById(effect);
+					ExlRow row = ExlDataMgr.SkillEffect.GetRowById(effect);
+					if (row != null && (int)row.GetRowField(ExlField_SkillEffect.BoostsID) == (int)boost)
+					{
+						boosted += ExlField_SkillEffect.GetValueTypeById(effect) == 1 ? stat * ExlField_SkillEffect.GetNumTypeById(effect) / 10000 : ExlField_SkillEffect.GetNumTypeById(effect);
+					}
 				}
 			}
 			return boosted;
