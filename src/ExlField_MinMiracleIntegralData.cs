@@ -16,11 +16,11 @@ public class ExlField_MinMiracleIntegralData
     public static readonly int _GetWay;
 
     /// <summary>
-    /// Indices stay 0 if the table is not loaded.
+    /// The table is reached through IntegralData; indices stay 0 if it is not loaded.
     /// </summary>
     static ExlField_MinMiracleIntegralData()
     {
-        ExlData exl = ExlDataMgr.MinMiracleIntegralData;
+        ExlData exl = ExlDataMgr.IntegralData;
         if (exl == null) return;
         exl.GetFieldByName("ID", out ID);
         exl.GetFieldByName("Arg1", out Arg1);
