@@ -366,11 +366,9 @@ public class EventsShopTests : GameSession
 				return Game.PayMsg.CapsuleToysFreeTime <= left - 1;
 			}));
 
-			// the day turns on the server: the day of the account's free pulls is yesterday
-			System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-			object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-events-shop-test"];
-			object shop = account.GetType().GetField("EventsShop").GetValue(account);
-			typeof(EventsShopHandlers).GetField("_CapsuleDay", own).SetValue(shop, DateTime.UtcNow.Date.AddDays(-1));
+			// the day turns on the server's clock
+			Replies.ClockOffset = TimeSpan.FromDays(1);
+			Singleton<Game>.Instance.GetServerTimes();
 			screen.SetActive(false);
 			again.SetActive(true);
 			panel = again.GetComponent<CapsuleToysPanel>();
@@ -382,6 +380,8 @@ public class EventsShopTests : GameSession
 		}
 		finally
 		{
+			Replies.ClockOffset = TimeSpan.Zero;
+			Singleton<Game>.Instance.GetServerTimes();
 			GameAssetCache.CachePrefabs.Remove("Prefabs/CapsuleToys/CapsuleToysList");
 			Array.ForEach(new[] { screen, again, list }, UnityEngine.Object.DestroyImmediate);
 		}

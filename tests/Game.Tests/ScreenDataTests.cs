@@ -132,7 +132,7 @@ public class ScreenDataTests : GameSession
 	[Fact]
 	public void TheCarrierBaseScreenShowsTheFirstCarrier()
 	{
-		Game.CVMgr.CVInfoListInit(new GameServer.FleetHandlers().Carriers());
+		Assert.True(Pump(() => Game.CVMgr.CVInfoList.Count > 0));
 		S2CAirCraftCarrier first = Game.CVMgr.CVInfoList[0];
 		WithMainScreen(() =>
 		{
