@@ -923,11 +923,12 @@ namespace GameServer
 		private void Gm(C2SGM request, List<KeyValuePair<int, object>> replies)
 		{
 			int type = 0;
-			int level;
-			// the GM panel writes a type of 2 as "all" (GMItemBean.GetGmCmdStr): every building
+			int level = 2;
+			// the GM panel writes a parameter of 2 as "all" (GMItemBean.GetGmCmdStr): in the type's place every
+			// building, in the level's place level 2
 			bool all = request.command_args.Count >= 2 && request.command_args[0] == "all";
 			if (request.command == "setbuilding" && request.command_args.Count >= 2
-				&& (all || int.TryParse(request.command_args[0], out type)) && int.TryParse(request.command_args[1], out level))
+				&& (all || int.TryParse(request.command_args[0], out type)) && (request.command_args[1] == "all" || int.TryParse(request.command_args[1], out level)))
 			{
 				foreach (S2CBuildingInfo building in _Lands.Values)
 				{

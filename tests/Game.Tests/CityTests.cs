@@ -525,15 +525,15 @@ public class CityTests : GameSession
 	/// <summary>
 	/// The GM panel's Building row (GMTypeInfoUI, as GMPanel.Init makes a row of each GmCmd type):
 	/// a building picked (its type's row) and a level typed; the panel's add button sends
-	/// "setbuilding type level". The Dock's row, type 2, is written "all" (GMItemBean.GetGmCmdStr):
-	/// every building, the carrier base among them, whose level-up shows its reward row.
+	/// "setbuilding type level". A parameter of 2 is written "all" (GMItemBean.GetGmCmdStr): the level 2
+	/// as such, the Dock's row, type 2, as every building, the carrier base among them, whose level-up shows its reward row.
 	/// </summary>
 	[Fact]
 	public void GmPanelSetsTheBuildingLevel()
 	{
 		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.PowerPlant, land_id = LAND, opt_type = 1 }));
 		Assert.True(Pump(() => Land(LAND).level == 1));
-		foreach (int[] pick in new[] { new[] { (int)BuildingType.PowerPlant, 5 }, new[] { (int)BuildingType.Dock, 4 } })
+		foreach (int[] pick in new[] { new[] { (int)BuildingType.PowerPlant, 2 }, new[] { (int)BuildingType.Dock, 4 } })
 		{
 			WithGmPanel((panel, type) =>
 			{
