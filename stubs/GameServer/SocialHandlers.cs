@@ -632,8 +632,11 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_ALLIANCE_CREATE:
 						C2SAllianceCreate created = Read<C2SAllianceCreate>(body);
-						if (InAlliance() == null && !_Alliances.Exists(a => a.name == created.name || a.tag == created.tag)
-							&& PayGold(Role, int.Parse(ExlField_GameConfig.GetArg3(CONFIG_ALLIANCE_CREATE)), replies))
+						if (InAlliance() == null && _Alliances.Exists(a => a.name == created.name || a.tag == created.tag))
+						{
+							replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = NAME_TAKEN }));
+						}
+						else if (InAlliance() == null && PayGold(Role, int.Parse(ExlField_GameConfig.GetArg3(CONFIG_ALLIANCE_CREATE)), replies))
 						{
 							PBAlliance alliance = new PBAlliance { id = ++_NextId, name = created.name, tag = created.tag, symbol = created.symbol, role_id = RoleId(), role_name = RoleName(), chat_record = new PBChatRecord(), gift_level = 1, create_time = Now() };
 							_Alliances.Add(alliance);

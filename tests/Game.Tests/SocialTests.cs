@@ -212,8 +212,8 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// Creating an alliance (AllianceJoinUI's create button) with no name shows its tip; past the
-	/// name check it takes the gold that the screen shows and makes the role its leader in AllianceMgr.
+	/// Creating an alliance (AllianceJoinUI's create button) with no name, or another alliance's, shows
+	/// its tip; past the name check it takes the gold that the screen shows and makes the role its leader in AllianceMgr.
 	/// </summary>
 	[Fact]
 	public void CreatedAllianceIsTheRolesAlliance()
@@ -225,6 +225,12 @@ public class SocialTests : GameSession
 		// a name left empty is stopped with its tip
 		create.gameObject.SendMessage("ClickCreateAlliance");
 		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(-127109).GetRowField(ExlField_Cue.CueText).ToString()), ErrorText());
+		// another alliance's name is refused with its tip, for no gold
+		create.ChooseName.value = "Harbor Guard";
+		create.AllianceTag.value = "HG";
+		create.gameObject.SendMessage("ClickCreateAlliance");
+		Assert.True(Frames(() => ErrorText() == ExlField_Cue.GetMessageById(SocialHandlers.NAME_TAKEN)));
+		Assert.False(Game.AlliancesMgr.AllianceState);
 		create.ChooseName.value = "Blue Fleet";
 		create.AllianceTag.value = "BF";
 		create.gameObject.SendMessage("ClickCreateAlliance");
