@@ -35,6 +35,7 @@ public class CityBuildingItemUIMgr : MonoBehaviour
 		
 		// Requirements are checked against the level-1 row, because the item shown is a new
 		// building.
+		ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
 		bool result = CheckNeeds(line);
 
 		if(!result)
