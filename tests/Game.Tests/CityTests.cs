@@ -8,7 +8,7 @@
 // table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects, the
 // locked radar's refusal of another role's track button, a ship factory built from a land's build
 // list and opened by its tap on the city (CityBuildingMgr), the arm tower's land and tower unlocked
-// by its taps.
+// by its taps, a power plant built from the list that a free land's tap opens.
 using System;
 using System.Threading;
 using GameServer;
@@ -1148,5 +1148,37 @@ public class CityTests : GameSession
 		{
 			UnityEngine.Object.DestroyImmediate(screen);
 		}
+	}
+
+	/// <summary>
+	/// A free land's tap on the city (CityBuildingMgr.OnClickBuilding, with its CitySpaceNew row's
+	/// click effect) opens its build list (CityBuildingListUIMgr), whose rows check their needs in
+	/// their own upgrade tables after the headquarters' upgrade screen has read BaseUP; the power
+	/// plant's row opens its build screen, whose timed build puts it on the land.
+	/// </summary>
+	[Fact]
+	public void FreeLandsTapBuildsFromItsListAfterTheHeadquartersScreen()
+	{
+		WithBuildScreen(Game.CityMgr.MainCityInfo.building_info.Find(b => b.type == (int)BuildingType.CVBase), BuildingCreateOrUpgradeState.EUpgrade, upgrade => { });
+		GameObject screen = StandInScene.CreateRoot("BuildingRequirementUI", 3, typeof(BuildRequirementUI));
+		screen.GetComponent<BuildRequirementUI>().TopRequireGrid.AddComponent<UITable>();
+		screen.GetComponent<BuildRequirementUI>().CenterRewardGrid.AddComponent<UITable>();
+		GameObject row = StandInScene.CreateRoot("BuildingItem", 2, typeof(CityBuildingItemUIMgr), typeof(UIButtonMessage));
+		row.SetActive(true);
+		WithPrefabs(() => WithCityBuilding(Land(LAND), building =>
+		{
+			building.OnClickBuilding();
+			CityBuildingListUIMgr list = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<CityBuildingListUIMgr>(true);
+			Array.Find(list.GetComponentsInChildren<CityBuildingItemUIMgr>(), r => r.nameLabel.text == "Power Plant").gameObject.SendMessage("OnClick");
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<BuildRequirementUI>(true).BuildingUI.OnRightButtonClick();
+			Assert.True(Pump(() => Land(LAND).type == (int)BuildingType.PowerPlant && BuildingQueue(LAND) != null));
+		}),
+			("Prefabs/CityPrefab/CityOutCityPrefab", StandInScene.CreateRoot("CityOutCityPrefab", 1)),
+			("Prefabs/CityUI/BuildingListUI", StandInScene.CreateRoot("CityBuildingListUI", 2, typeof(CityBuildingListUIMgr))),
+			("Prefabs/CityUI/BuildingItem", row),
+			("Prefabs/CityUI/BuildingRequirementUI ", screen),
+			("Prefabs/CityUI/BuildingRequirementItemRes", StandInScene.CreateRoot("BuildingRequirementItemRes", 2, typeof(CityBUildingRequireItemMgr))),
+			("Prefabs/CityUI/BuildingRewardItemRes", StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem))),
+			("Prefabs/CommonPrefab/CommonCostGold", StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold))));
 	}
 }
