@@ -3,8 +3,10 @@
 // Slots and SlotsCount tables, and its march rows QueueTimeMarchInfo), the queue bar of a running job
 // (QueueTimeBuildList) and its finish and stop buttons (a build's, a plane's forging), the science queue's bar (QueueTimeStudyList) and its delete
 // button, the speed-up window (QueueTimeSpeedUp) that a row's
-// button opens, and the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the
-// RoleStats table), against the game server stand-in's city, fleet and world parts.
+// button opens, the role's attribute screen (RoleAttrbute, its rows RoleAttrbuteList of the
+// RoleStats table), and the labs' tabs (the Improved Lab's StrengthenAcademyUI and its research
+// window, the Warship Lab's WarshipAcademyUI), against the game server stand-in's city, fleet and
+// world parts.
 using System;
 using GameServer;
 using net_pb;
@@ -508,5 +510,120 @@ public class QueueTests : GameSession
 			Assert.Equal(0, Game.AcademyMgr.GetLevel(202));
 			UnityEngine.Object.DestroyImmediate(bar);
 		});
+	}
+
+	/// <summary>
+	/// A lab's screen over the city's main screen (WorldUIMain, with its top bar's pirate button that
+	/// a window's close reads), with the prefabs that the screens load: blank placeholders with their
+	/// components, the common title and dark back among them; the scene's objects taken down after the test.
+	/// </summary>
+	private static void WithLabScreen(GameObject[] scene, Action test, params (string path, Type component)[] prefabs)
+	{
+		Array.Resize(ref prefabs, prefabs.Length + 2);
+		prefabs[prefabs.Length - 2] = ("Prefabs/CommonPrefab/CommonUITitle", typeof(CommonUITitle));
+		prefabs[prefabs.Length - 1] = ("Prefabs/CommonPrefab/BackPanel", typeof(UIPanel));
+		GameObject[] made = Array.ConvertAll(prefabs, p => StandInScene.CreateRoot(System.IO.Path.GetFileName(p.path), 2, p.component));
+		for (int i = 0; i < prefabs.Length; i++)
+		{
+			GameAssetCache.CachePrefabs[prefabs[i].path] = made[i];
+		}
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 1, typeof(WorldUIMain));
+		StandInScene.FillReferences(main.GetComponent<WorldUIMain>().WorldTopUI, 2);
+		main.SetActive(true);
+		try
+		{
+			test();
+		}
+		finally
+		{
+			Array.ForEach(prefabs, p => GameAssetCache.CachePrefabs.Remove(p.path));
+			Array.ForEach(made, UnityEngine.Object.DestroyImmediate);
+			Array.ForEach(scene, UnityEngine.Object.DestroyImmediate);
+			UnityEngine.Object.DestroyImmediate(main);
+		}
+	}
+
+	/// <summary>
+	/// The Improved Lab's screen (StrengthenAcademyUI) opens on its Develop tab (ClickDevelopSkill,
+	/// SkillType rows of type 2, placed by SkillPlace "x,y"); its row's tap (StrengthenSkillList.OnClick)
+	/// opens the research window (StrengthenOneSkill), whose research button starts the research's
+	/// science queue. Its War and Warship tabs lay out their rows too.
+	/// </summary>
+	[Fact]
+	public void ImprovedLabsDevelopTabStartsAResearch()
+	{
+		GameObject lab = StandInScene.CreateRoot("StrengthenAcademyUI", 2, typeof(StrengthenAcademyUI));
+		StrengthenAcademyUI screen = lab.GetComponent<StrengthenAcademyUI>();
+		// its four tab buttons (War, Develop, Warship, Upgrade) side by side
+		screen.Buttons = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Button" + i, 1, typeof(UIRadioButton)));
+		Array.ForEach(screen.Buttons, b => { b.transform.SetParent(lab.transform, false); b.SetActive(true); });
+		// the city screen's queue panel, whose free research time the research window reads
+		GameObject queues = StandInScene.CreateRoot("QueueTimeUI", 1, typeof(QueueTimeUI));
+		WithLabScreen(new[] { lab, queues }, () =>
+		{
+			// the tree row, active as an asset is, its four glows sprites
+			StrengthenSkillList row = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/LabImproved/StrengthenSkillList"]).GetComponent<StrengthenSkillList>();
+			Array.ForEach(new[] { row.LightTop, row.LightLeft, row.LightRight, row.LightBottom }, light => light.AddComponent<UISprite>());
+			row.gameObject.SetActive(true);
+			queues.SetActive(true);
+			lab.SetActive(true);
+			screen.Init(new S2CBuildingInfo { id = LAND, type = (int)BuildingType.ImprovedLab, level = 1 });
+			StrengthenSkillList develop = null;
+			Assert.True(Frames(() => (develop = screen.GetSkill(211)) != null));
+			develop.gameObject.SendMessage("OnClick");
+			WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<StrengthenOneSkill>(true).ClickResearch();
+			Assert.True(Pump(() => QueueTimeUI.GetCurrentResearchQueue(211) != null));
+			screen.ClickWarSkill();
+			Assert.True(Frames(() => screen.GetSkill(204) != null));
+			// each at its own place
+			Assert.Equal(4, new System.Collections.Generic.HashSet<Vector3>(Array.ConvertAll(new[] { 201, 202, 203, 204 }, id => screen.GetSkill(id).transform.localPosition)).Count);
+			screen.ClickWarShipSkill();
+			Assert.True(Frames(() => screen.GetSkill(221) != null));
+		},
+			("Prefabs/LabImproved/StrengthenSkillList", typeof(StrengthenSkillList)),
+			("Prefabs/LabImproved/StrengthenOneSkill", typeof(StrengthenOneSkill)),
+			("Prefabs/LabImproved/LabRequireitem", typeof(LabRequireitem)),
+			("Prefabs/QueueTimePrefab/QueueTimeBottomUI", typeof(QueueTimeBuildList)));
+	}
+
+	/// <summary>
+	/// The Warship Lab's screen (WarshipAcademyUI) lists the destroyers' Unlock rows (group 3) on its
+	/// destroyer tab (ClickDestroyerBtn); the card at the centre (WarshipSkillList, under the city
+	/// scene's UI camera) shows its warship's Ship row on the slider, locked. The destroyer unlocked
+	/// (no screen of this build's data sends it: no Ship row names its Unlock row), the card and the
+	/// slider open their locks.
+	/// </summary>
+	[Fact]
+	public void WarshipLabsDestroyerTabShowsItsUnlock()
+	{
+		GameObject lab = StandInScene.CreateRoot("WarshipAcademyUI", 2, typeof(WarshipAcademyUI));
+		WarshipAcademyUI screen = lab.GetComponent<WarshipAcademyUI>();
+		screen.Buttons = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Button" + i, 1, typeof(UIRadioButton)));
+		screen.Weapons = Array.ConvertAll(new int[5], i => new GameObject("Weapon" + i));
+		Array.ForEach(new[] { screen.BattleshipParent, screen.CruiserParent, screen.DestroyerParent }, parent => parent.AddComponent<UIGrid>());
+		// the city scene's UI camera, by which the cards find their place
+		GameObject camera = new GameObject("UICamera");
+		camera.AddComponent<Camera>();
+		WithLabScreen(new[] { lab, camera }, () =>
+		{
+			// the card, active as an asset is, drags its tab's scroll view
+			GameObject cardPrefab = (GameObject)GameAssetCache.CachePrefabs["Prefabs/LabWarship/WarshipSkillList"];
+			cardPrefab.AddComponent<UIDragScrollView>();
+			cardPrefab.SetActive(true);
+			lab.SetActive(true);
+			screen.Init(new S2CBuildingInfo { id = LAND, type = (int)BuildingType.WarshipLab, level = 1 });
+			Assert.True(Frames(() => screen.BattleshipParent.transform.childCount > 0));
+			screen.ClickDestroyerBtn();
+			WarshipSkillList card = Assert.Single(screen.DestroyerParent.GetComponentsInChildren<WarshipSkillList>());
+			// the card's prefab is an asset, not a card that hears replies
+			cardPrefab.SetActive(false);
+			Assert.Equal("DD1", card.WarshipName.text);
+			Assert.True(Frames(() => screen.HealthNum.text == "60"));
+			Assert.True(card.Suo.activeSelf && screen.SliderSuo.activeSelf);
+			Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 11));
+			Assert.True(Pump(() => !card.Suo.activeSelf && !screen.SliderSuo.activeSelf));
+		},
+			("Prefabs/LabWarship/WarshipSkillList", typeof(WarshipSkillList)),
+			("Prefabs/QueueTimePrefab/QueueTimeBottomUI", typeof(QueueTimeBottomUI)));
 	}
 }
