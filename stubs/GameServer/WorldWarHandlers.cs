@@ -3,7 +3,7 @@
 // titles, the alliances' league sign-ups and storm war times and the marches on the map (Shared; a land's or
 // a march's change is pushed to the other roles), and each role's own: its marches, which move on by themselves as their time runs
 // out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate or the formation on
-// alert of another role's city they attack (raised by the carrier equipment skills used on the march while their effect runs; each side's ships sunk leave its fleet for the dock's wounded, by role's share), scout a land and send its report mail, give a donation to the alliance's science at its tower (the social
+// alert of another role's city they attack (each side's ships sunk leave its fleet for the dock's wounded, by role's share), scout a land and send its report mail, give a donation to the alliance's science at its tower (the social
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
@@ -19,7 +19,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using net_pb;
 using static GameServer.Replies;
@@ -508,7 +507,7 @@ namespace GameServer
 		/// </summary>
 		private void FightPirate(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			S2CFightResult fight = Fight(Skilled(march, Joined(march, Attacker(role, march.formationId))), Pirate(march.pirateId));
+			S2CFightResult fight = Fight(Joined(march, Attacker(role, march.formationId)), Pirate(march.pirateId));
 			Hurt(march.formationId, fight.attaker, replies);
 			int fightId = Keep(fight, replies);
 			march.fightId = fightId;
@@ -542,7 +541,7 @@ namespace GameServer
 			{
 				return;
 			}
-			S2CFightResult fight = Fight(Skilled(march, Joined(march, Attacker(role, march.formationId))), Defence(land.point, defending.Attacker(defending._Role, FleetHandlers.ALERT_FORMATION)));
+			S2CFightResult fight = Fight(Joined(march, Attacker(role, march.formationId)), Defence(land.point, defending.Attacker(defending._Role, FleetHandlers.ALERT_FORMATION)));
 			Hurt(march.formationId, fight.attaker, replies);
 			List<KeyValuePair<int, object>> hurt = new List<KeyValuePair<int, object>>();
 			defending.Hurt(FleetHandlers.ALERT_FORMATION, fight.defender, hurt);
@@ -624,8 +623,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Two sides' ships fight in rounds: in each, every stack still afloat (the attacker's first)
-		/// hits the first afloat stack of the other side for (its Attack less the target's Defense, each
-		/// raised by its side's skills, Boosted; at least 1) times its ships, which sinks as many of the target's ships as the hit takes their
+		/// hits the first afloat stack of the other side for (its Attack less the target's Defense, at
+		/// least 1) times its ships, which sinks as many of the target's ships as the hit takes their
 		/// Health (Ship table). The fight ends when a side is sunk or after MAX_ROUNDS; the attacker
 		/// wins when the defender is sunk.
 		/// </summary>
@@ -659,7 +658,7 @@ namespace GameServer
 						S2CFightMember hit = teams[1 - side].member[target];
 						int health = Stat(hit.troopId, ExlField_Ship.Health);
 						long afloat = (hp[side][i] + Stat(shooter.troopId, ExlField_Ship.Health) - 1) / Stat(shooter.troopId, ExlField_Ship.Health);
-						long damage = Math.Min(hp[1 - side][target], Math.Max(1, Boosted(teams[side], BoostsEnum.ALL_ATTACK_ADD, Stat(shooter.troopId, ExlField_Ship.Attack)) - Boosted(teams[1 - side], BoostsEnum.ALL_DEFENSE_ADD, Stat(hit.troopId, ExlField_Ship.Defense))) * afloat);
+						long damage = Math.Min(hp[1 - side][target], Math.Max(1, Stat(shooter.troopId, ExlField_Ship.Attack) - Stat(hit.troopId, ExlField_Ship.Defense)) * afloat);
 						long before = (hp[1 - side][target] + health - 1) / health;
 						hp[1 - side][target] -= damage;
 						long after = (hp[1 - side][target] + health - 1) / health;
@@ -696,8 +695,7 @@ namespace GameServer
 		/// <summary>
 		/// A carrier equipment's skill used on one of the role's marches (the fleet part's; the equipment's item id): the march
 		/// carries the equipment among its skill effects (the icons of its map item, WorldMarchItem) for the skill's
-		/// EquipmentSkill LastTime (Tick then drops it), and its fights meanwhile take the skill's effects (Skilled). The
-		/// march's change, told; nothing for a march the role does not have.
+		/// EquipmentSkill LastTime (Tick then drops it). The march's change, told; nothing for a march the role does not have.
 		/// </summary>
 		public List<KeyValuePair<int, object>> SkillUsed(PBRoleInfo role, int marchId, int itemId)
 		{
@@ -719,45 +717,6 @@ namespace GameServer
 				}
 			}
 			return replies;
-		}
-
-		/// <summary>The SkillEffect rows each side of a fight fights with (Skilled), kept while their fight is.</summary>
-		private static readonly ConditionalWeakTable<S2CFightTeam, List<int>> _Skilled = new ConditionalWeakTable<S2CFightTeam, List<int>>();
-
-		/// <summary>A march's side of a fight takes the effects (its EquipmentSkill row's SkillEffect ids) of the skills running on the march (SkillUsed).</summary>
-		private static S2CFightTeam Skilled(PBMarchInfo march, S2CFightTeam side)
-		{
-			List<int> effects = _Skilled.GetOrCreateValue(side);
-			foreach (int item in march.skillEffects)
-			{
-				foreach (string effect in ExlField_EquipmentSkill.GetSkillEffectById(ExlField_CVEquipment.GetSkillidById(item)).Split('|'))
-				{
-					effects.Add(int.Parse(effect));
-				}
-			}
-			return side;
-		}
-
-		/// <summary>
-		/// A warship's stat (Stat) raised by the effects its side fights with (Skilled) whose SkillEffect BoostsID is the
-		/// boost given: by their EffectNum in ten-thousandths of the stat (ValueType 1), else by the number.
-		/// </summary>
-		private static int Boosted(S2CFightTeam side, BoostsEnum boost, int stat)
-		{
-			int boosted = stat;
-			List<int> effects;
-			if (_Skilled.TryGetValue(side, out effects))
-			{
-				foreach (int effect in effects)
-				{
-					ExlRow row = ExlDataMgr.SkillEffect.GetRowById(effect);
-					if (row != null && (int)row.GetRowField(ExlField_SkillEffect.BoostsID) == (int)boost)
-					{
-						boosted += ExlField_SkillEffect.GetValueTypeById(effect) == 1 ? stat * ExlField_SkillEffect.GetNumTypeById(effect) / 10000 : ExlField_SkillEffect.GetNumTypeById(effect);
-					}
-				}
-			}
-			return boosted;
 		}
 
 		/// <summary>A warship's stat from its Ship row (at least 1).</summary>

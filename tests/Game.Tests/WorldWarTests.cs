@@ -2373,13 +2373,12 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
-	/// A carrier equipment's skill (CVEquipment 3002's EquipmentSkill 1, whose SkillEffect raises the defence) used from the
-	/// skill window (EquipmentSkillChoosePanel.OnClickUse) of an attack on a pirate base under sail: the march carries the
-	/// equipment among its skill effects (its map item's icons), and its fight takes the boost: the pirate's hit on its
-	/// ships is its Attack less their raised Defense (at least 1) times its ships.
+	/// A carrier equipment's skill (CVEquipment 3002's EquipmentSkill 1) used from the skill window
+	/// (EquipmentSkillChoosePanel.OnClickUse) of an attack on a pirate base under sail: the march carries the
+	/// equipment among its skill effects (its map item's icons).
 	/// </summary>
 	[Fact]
-	public void AnEquipmentSkillUsedOnAMarchRaisesItsFight()
+	public void AnEquipmentSkillUsedOnAMarchShowsItsIconOnTheMarch()
 	{
 		const int pirateId = 7, SKILLED = 3002, CV = FleetHandlers.FIRST_CV_PRODUCE_ID;
 		Fleet();
@@ -2409,20 +2408,6 @@ public class WorldWarTests : WorldSession
 			{
 				UnityEngine.Object.DestroyImmediate(panel.gameObject);
 			}
-
-			Singleton<Game>.Instance.IsShowBattaleTip = true;
-			WorldBattleTip tip = null;
-			Assert.True(PumpMarch(() => (tip = WorldUIMain.Instance.TopRight.GetComponentInChildren<WorldBattleTip>()) != null));
-			Game.S2CFightResult = null;
-			tip.ClickGoToSee();
-			Assert.True(Pump(() => Game.S2CFightResult != null));
-			S2CFightMember pirate = Game.S2CFightResult.defender.member[1];
-			int defense = int.Parse(ExlDataMgr.Ship.GetRowById(1).GetRowField(ExlField_Ship.Defense).ToString());
-			int raised = defense + defense * ExlField_SkillEffect.GetNumTypeById(int.Parse(ExlField_EquipmentSkill.GetSkillEffectById(ExlField_CVEquipment.GetSkillidById(SKILLED)))) / 10000;
-			int hit = Math.Max(1, int.Parse(ExlDataMgr.Ship.GetRowById(pirate.troopId).GetRowField(ExlField_Ship.Attack).ToString()) - raised) * pirate.num;
-			S2COneFightScript shot = null;
-			Game.S2CFightResult.script.ForEach(round => shot = shot ?? round.oneScript.Find(s => !s.attaker.isAttacker));
-			Assert.Equal(-hit, shot.defender[0].attChange[0].attribValue);
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			StandInPlayer.Frame();
 		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) }, "Prefabs/Equipment/EquipmentSkillChooseList", new[] { typeof(EquipmentSkillGroup) });
