@@ -1665,8 +1665,8 @@ namespace GameServer
 		/// <summary>
 		/// A fight's ships sunk of the role's share (ship id, count; the world part's): they leave the formation that
 		/// fought, taken from its grids of their kind in order (the formation screen's counts drop, FormationUpdate), or,
-		/// for a formation id that is none (a rally's join, a reinforcement, whose ships the barracks still count), from the
-		/// barracks; either way they go to the wounded warships that the dock repairs (S2CWound).
+		/// for a formation id that is none (a rally's join, a reinforcement, whose ships are out of the barracks while away),
+		/// all of them; either way they go to the wounded warships that the dock repairs (S2CWound).
 		/// </summary>
 		public List<KeyValuePair<int, object>> Sunk(int formationId, List<PBIntKeyValue> lost)
 		{
@@ -1690,11 +1690,7 @@ namespace GameServer
 					}
 					else
 					{
-						left -= System.Math.Min(left, CountOf(_Troops, sunk.key));
-						if (sunk.value - left > 0)
-						{
-							replies.Add(AddTroops(sunk.key, -(sunk.value - left)));
-						}
+						left = 0;
 					}
 					if (sunk.value - left > 0)
 					{

@@ -3,8 +3,9 @@
 // city for the time chosen while the members' joins march there and wait with it, then sails as one and fights
 // on arrival as the single march does, the joined ships on its side, and each goes home; a rally is cancelled
 // (all home) by its leader. A reinforcement stays at the ally's city and joins its defence in a city fight until
-// it is sent home; it loses its share of the ships its side lost there (as a rally's join does: from its role's
-// barracks to the dock's wounded), and one with none left goes home. A fight's sides by role (Team): its leader's ships
+// it is sent home; it loses its share of the ships its side lost there (as a rally's join does: to its role's
+// dock's wounded), and one with none left goes home. A join's or a reinforcement's ships, the barracks' (refused
+// beyond them), are out of the barracks while away; those left go back when it comes home. A fight's sides by role (Team): its leader's ships
 // and those of each march beside it, all told and sunk, for the battle report.
 // Answered here: a rally's troops, its marches and the room left in it, the rally a join waits
 // in, the cancel; the embassy's list of the reinforcements in a city, sending one or all home; the alliance's
@@ -29,6 +30,8 @@ namespace GameServer
 		public const int RALLY_CAPACITY = 9, REINFORCE_CAPACITY = 9;
 		/// <summary>A formation's grids (1..9) that a side's ships stand on.</summary>
 		public const int GRIDS = 9;
+		/// <summary>Cue: too few warships (the client's own, shown when the barracks hold none to fill a screen's grids).</summary>
+		public const int TOO_FEW_SHIPS = -120023;
 
 		/// <summary>What a side of a fight held besides its members: the marches beside its leader (their ships as they came) and its result.</summary>
 		private class SideShares
@@ -172,10 +175,32 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A march just sent (C2S_MARCH), its leader and alliance named for the war hall: a join or reinforcement carries the ships its screen chose (grid, ship, count);
+		/// A join or a reinforcement asks for ships of the barracks (its screen, RallyDefendInfo or WorldSupportArmyUI, counts
+		/// them there): more than the barracks hold (the fleet part's) is refused with the client's code of too few warships.
+		/// </summary>
+		private bool Held(C2SMarch march, List<KeyValuePair<int, object>> replies)
+		{
+			if (!IsJoin(march.marchType) && !IsDefend(march.marchType) || Barracks == null)
+			{
+				return true;
+			}
+			List<PBIntKeyValue> asked = new List<PBIntKeyValue>();
+			march.ship.FindAll(s => s.arg3 > 0).ForEach(s => AddTroop(asked, new PBIntKeyValue { key = s.arg2, value = s.arg3 }));
+			List<S2CTroopInfo> held = Barracks().troops;
+			if (asked.TrueForAll(a => held.Exists(t => t.id == a.key && t.count >= a.value)))
+			{
+				return true;
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CErrorCode, new S2CErrorCode { code = TOO_FEW_SHIPS }));
+			return false;
+		}
+
+		/// <summary>
+		/// A march just sent (C2S_MARCH), its leader and alliance named for the war hall: a join or reinforcement carries the ships its screen chose (grid, ship, count),
+		/// out of the barracks while away (ShipsAway, the barracks' updates told);
 		/// a rally carries its formation's, the grids holding them (grid, ship) those its joins fill, and waits at the city for the time chosen, its leader's march id its rally id.
 		/// </summary>
-		private void Rallied(PBMarchInfo go, C2SMarch march, PBRoleInfo role)
+		private void Rallied(PBMarchInfo go, C2SMarch march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
 			if (!IsRally(go.marchType) && !IsJoin(go.marchType) && !IsDefend(go.marchType))
 			{
@@ -199,6 +224,10 @@ namespace GameServer
 			}
 			if (!IsRally(go.marchType))
 			{
+				if (ShipsAway != null)
+				{
+					go.troop.ForEach(t => replies.AddRange(ShipsAway(t.key, -t.value)));
+				}
 				return;
 			}
 			S2CWarShipFormation formation = Formation(go.formationId);
@@ -455,7 +484,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A march that fought beside its side's leader (a rally's join, a reinforcement) loses its share of the side's ships
-		/// sunk (Share): its troops drop, and its role's fleet takes them from the barracks to the dock's wounded (ShipsLost, pushed to the role).
+		/// sunk (Share): its troops drop, and its role's fleet adds them to the dock's wounded (ShipsLost, pushed to the role; they are out of the barracks while away).
 		/// </summary>
 		private void Sink(PBMarchInfo march, S2CFightTeam side)
 		{

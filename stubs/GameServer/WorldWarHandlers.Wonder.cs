@@ -147,7 +147,7 @@ namespace GameServer
 		/// <summary>
 		/// A rally arriving at the wonder: held by another alliance, its garrison fights the rally (the fight kept for its replay,
 		/// told to the leader, one of the war's videos, its points to each side's roles), each garrison losing its share of the
-		/// ships sunk (Lost: from its role's barracks to the dock's wounded; one with none left goes home); a win, or an empty
+		/// ships sunk (Lost: to its role's dock's wounded; one with none left goes home); a win, or an empty
 		/// wonder, makes the rally's alliance the holder (the garrison left sent home) and that alliance's leader the king, one
 		/// more holder on the record.
 		/// </summary>

@@ -194,6 +194,10 @@ namespace GameServer
 		public Func<int, int, int, List<KeyValuePair<int, object>>> CarrierHurt;
 		/// <summary>The role's share of a fight's ships sunk (formation id, none for a join's or a reinforcement's; ship id, count) leaves its fleet for the dock's wounded (the fleet part's Sunk).</summary>
 		public Func<int, List<PBIntKeyValue>, List<KeyValuePair<int, object>>> ShipsLost;
+		/// <summary>The role's barracks (the fleet part's Troops), whose ships a join or a reinforcement takes.</summary>
+		public Func<S2CTroop> Barracks;
+		/// <summary>Ships (ship id, count; below 0 taken) out of the role's barracks while a join or a reinforcement has them away, and back when it comes home (the fleet part's AddShips).</summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> ShipsAway;
 		private readonly List<PBPVEStageInfo> _Stages = new List<PBPVEStageInfo>();
 		/// <summary>The chapters whose reward the role took (chapter id, 1).</summary>
 		private readonly List<PBIntKeyValue> _ChapterRewards = new List<PBIntKeyValue>();
@@ -417,6 +421,11 @@ namespace GameServer
 					foreach (PBReward res in march.rss)
 					{
 						ChangeResource(role, Kind(res.type), res.arg1, replies);
+					}
+					// a join's or a reinforcement's ships left go back to the barracks
+					if ((IsJoin(march.marchType) || IsDefend(march.marchType)) && ShipsAway != null)
+					{
+						march.troop.ForEach(t => replies.AddRange(ShipsAway(t.key, t.value)));
 					}
 					march.state = MARCH_HOME;
 					_Marches.Remove(march.marchId);
@@ -795,7 +804,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH:
 						C2SMarch march = Read<C2SMarch>(body);
-						if (march.target != null && role.point != null && CanMarch(march, role) && PayScout(march, role, replies) && PayMarch(march, role, replies))
+						if (march.target != null && role.point != null && CanMarch(march, role) && Held(march, replies) && PayScout(march, role, replies) && PayMarch(march, role, replies))
 						{
 							PBMarchInfo go = new PBMarchInfo
 							{
@@ -820,7 +829,7 @@ namespace GameServer
 								Help(march, go);
 							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
-							Rallied(go, march, role);
+							Rallied(go, march, role, replies);
 							Changed(go, role, replies);
 							// a scout or an attack on a city, a land or a resource point ends the role's own shield (WorldUIMain.OnWorldScout and OnWorldAttack ask first), the city part's record too;
 							// one given since the last tick too

@@ -79,6 +79,8 @@ public class WonderTests : WorldSession
 			{
 				JoinAlliance();
 				joiner = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+				Assert.True(GMCommon.Execute("addship 1 5"));
+				Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 5));
 				WorldUnit at = World.TransformLandToUnit(home.x, home.y);
 				Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRallyJoin, at.x, at.y, rally.roleId, -1, 0, 0, new List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 5 } }, 0, rally.rallyId));
 				Assert.True(WorldWarTests.PumpMarch(() => March(joiner, WorldWarHandlers.MARCH_RALLY) != null));
@@ -108,6 +110,8 @@ public class WonderTests : WorldSession
 		Beside("device-reinforce", () =>
 		{
 			JoinAlliance();
+			Assert.True(GMCommon.Execute("addship 1 5"));
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 5));
 			WorldUnit at = World.TransformLandToUnit(home.x, home.y);
 			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, at.x, at.y, me, -1, 0, 0, new List<PBArg3> { new PBArg3 { arg1 = 1, arg2 = 1, arg3 = 5 } }));
 			Assert.True(WorldWarTests.PumpMarch(() => March(Singleton<Game>.Instance.ClientRoleInfo.role_id, WorldWarHandlers.MARCH_DEFEND) != null));
@@ -505,7 +509,7 @@ public class WonderTests : WorldSession
 
 	/// <summary>
 	/// An alliance holding the wonder garrisons it with a member's ten warships (QijiReinforce, staying: state 8); another
-	/// alliance's rally of ten takes it, sinking the garrison's ten: they leave the garrison's role's barracks for the dock's
+	/// alliance's rally of ten takes it, sinking the garrison's ten (out of its role's barracks while away): they go to the dock's
 	/// wounded that it repairs (HospitalMgr), and the garrison, with none left, goes home.
 	/// </summary>
 	[Fact]
@@ -533,7 +537,7 @@ public class WonderTests : WorldSession
 					Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.QijiRally, at.x, at.y, -1, -1, 1, 0, null, 1));
 					Assert.True(WorldWarTests.PumpMarch(() => Singleton<Game>.Instance.ClientRoleInfo.title == WorldWarHandlers.TITLE_KING));
 				});
-				// its ten sunk left the barracks for the dock's repair, beside the wounded a new role has
+				// its ten sunk went to the dock's repair, beside the wounded a new role has
 				Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 0 && Game.HospitalMgr.GetCountByShipId(1) == FleetHandlers.FIRST_WOUNDED[0][1] + 10));
 				Assert.True(Pump(() => March(me, WorldWarHandlers.MARCH_BACK) != null));
 			});

@@ -2048,7 +2048,7 @@ public class WorldWarTests : WorldSession
 	/// fights in its defence beside the city's ten on alert when a third role attacks the city from the formation screen
 	/// (WorldUIMain.OnWorldAttack, WorldArmSendFormationUI.OnMarchGo): the attacker's ten sink four of the twenty and are
 	/// sunk; the reinforcement, half the side, loses two, and its march in its role's march list holds eight and stays.
-	/// Its two leave its role's barracks for the dock's repair, and its role gets the battle report as the defending side's
+	/// Its two go to the dock's repair (its ten are out of its barracks while away), and its role gets the battle report as the defending side's
 	/// helper: the report screen's own ships (MailInfoWar's list) are the side's twenty, four sunk.
 	/// </summary>
 	[Fact]
@@ -2106,9 +2106,9 @@ public class WorldWarTests : WorldSession
 				PBMarchInfo staying = null;
 				Assert.True(Pump(() => (staying = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.marchId == reinforcement)) != null && staying.troop.Exists(t => t.value == 8)));
 				Assert.Equal(WorldWarHandlers.MARCH_DEFEND, staying.state);
-				// its two sunk left the barracks for the dock's repair, beside the wounded a new role has
+				// its two sunk went to the dock's repair, beside the wounded a new role has, and not again out of the barracks
 				Assert.True(Pump(() => report != null && Game.HospitalMgr.GetCountByShipId(1) == FleetHandlers.FIRST_WOUNDED[0][1] + 2));
-				Assert.Equal(8, Game.BarrackMgr.GetShipNumById(1));
+				Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 				S2CFightHelper mine = Assert.Single(report.accessory.fightMail.defenser.helper);
 				Assert.Equal(Singleton<Game>.Instance.ClientRoleInfo.role_id, mine.roleId);
 				Assert.Equal(2, Assert.Single(mine.lost).value);
@@ -2327,6 +2327,66 @@ public class WorldWarTests : WorldSession
 				}
 			}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
 				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		});
+	}
+
+	/// <summary>
+	/// A join sent from the rally's join screen (RallyDefendInfo, auto-filled from the barracks, which the screens count)
+	/// takes its ships out of the barracks while away: a second join asking for them again (as many as the screen offered
+	/// before) is refused (Cue -120023), and the join's ships come back to the barracks when it comes home.
+	/// </summary>
+	[Fact]
+	public void AJoinsShipsLeaveTheBarracksWhileAwayAndComeBackHome()
+	{
+		PBPoint target = null;
+		Beside("device-away-target", () => target = MyCity());
+		Beside("device-away-leader", () =>
+		{
+			long alliance = RallyAlliance("Away Fleet", "AF");
+			Fleet();
+			WorldUnit at = World.TransformLandToUnit(target.x, target.y);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 5));
+			Assert.True(Pump(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_RALLY));
+			PBMarchInfo rally = MyMarch();
+			Beside("device-away-member", () =>
+			{
+				RallyAlliance("Away Fleet", "AF", alliance);
+				long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+				Func<System.Collections.Generic.List<PBMarchInfo>> joins = () => new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).FindAll(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin);
+				Assert.True(GMCommon.Execute("addship 1 10"));
+				Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
+				WithWorldWindows(() =>
+				{
+					RallyDefendInfo screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/DockArti/RallyDefendInfo"]).GetComponent<RallyDefendInfo>();
+					screen.Ships = Slots(screen, screen.OkBtn);
+					GameObject scene = MainScene();
+					WorldUIMain.Instance.isInWorld = true;
+					try
+					{
+						WarMassUI window = (WarMassUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/WarMassUI");
+						window.InitRallyInfo(rally, 0, new System.Collections.Generic.List<PBIntKeyValue>(), new System.Collections.Generic.List<PBIntKeyValue>());
+						window.gameObject.SendMessage("ClickReinforceBtn");
+						RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+						join.ClickAutoAdd();
+						join.ClickAddOK();
+						Assert.True(Pump(() => joins().Count == 1 && Game.BarrackMgr.GetShipNumById(1) == 10 - WorldWarHandlers.RALLY_CAPACITY));
+
+						window.gameObject.SendMessage("ClickReinforceBtn");
+						join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+						Array.Find(join.Ships, s => s.GridID == 1).SetNum(WorldWarHandlers.RALLY_CAPACITY, false);
+						join.ClickAddOK();
+						Assert.True(Pump(() => ErrorText() == ExlField_Cue.GetMessageById(WorldWarHandlers.TOO_FEW_SHIPS)));
+						Assert.Single(joins());
+						Assert.True(PumpMarch(() => joins().Count == 0));
+						Assert.Equal(10, Game.BarrackMgr.GetShipNumById(1));
+					}
+					finally
+					{
+						UnityEngine.Object.DestroyImmediate(scene);
+					}
+				}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
+					"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+			});
 		});
 	}
 
