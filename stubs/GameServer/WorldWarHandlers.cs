@@ -3,7 +3,7 @@
 // titles, the alliances' league sign-ups and storm war times and the marches on the map (Shared; a land's or
 // a march's change is pushed to the other roles), and each role's own: its marches, which move on by themselves as their time runs
 // out (Tick): they arrive, gather a resource point's resources for its time, fight a pirate or the formation on
-// alert of another role's city they attack (raised by the carrier equipment skills used on the march while their effect runs; each side's ships sunk leave its fleet for the dock's wounded, by role's share), scout a land and send its report mail, give a donation to the alliance's science at its tower (the social
+// alert of another role's city they attack (each side's ships sunk leave its fleet for the dock's wounded, by role's share), scout a land and send its report mail, give a donation to the alliance's science at its tower (the social
 // part's), and come home with what they carry. Answer(request id, body, role) gives the
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
@@ -19,7 +19,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using net_pb;
 using static GameServer.Replies;
@@ -195,6 +194,10 @@ namespace GameServer
 		public Func<int, int, int, List<KeyValuePair<int, object>>> CarrierHurt;
 		/// <summary>The role's share of a fight's ships sunk (formation id, none for a join's or a reinforcement's; ship id, count) leaves its fleet for the dock's wounded (the fleet part's Sunk).</summary>
 		public Func<int, List<PBIntKeyValue>, List<KeyValuePair<int, object>>> ShipsLost;
+		/// <summary>The role's barracks (the fleet part's Troops), whose ships a join or a reinforcement takes.</summary>
+		public Func<S2CTroop> Barracks;
+		/// <summary>Ships (ship id, count; below 0 taken) out of the role's barracks while a join or a reinforcement has them away, and back when it comes home (the fleet part's AddShips).</summary>
+		public Func<int, int, List<KeyValuePair<int, object>>> ShipsAway;
 		private readonly List<PBPVEStageInfo> _Stages = new List<PBPVEStageInfo>();
 		/// <summary>The chapters whose reward the role took (chapter id, 1).</summary>
 		private readonly List<PBIntKeyValue> _ChapterRewards = new List<PBIntKeyValue>();
@@ -419,6 +422,11 @@ namespace GameServer
 					{
 						ChangeResource(role, Kind(res.type), res.arg1, replies);
 					}
+					// a join's or a reinforcement's ships left go back to the barracks
+					if ((IsJoin(march.marchType) || IsDefend(march.marchType)) && ShipsAway != null)
+					{
+						march.troop.ForEach(t => replies.AddRange(ShipsAway(t.key, t.value)));
+					}
 					march.state = MARCH_HOME;
 					_Marches.Remove(march.marchId);
 					_World.Marches.Remove(march.marchId);
@@ -508,7 +516,7 @@ namespace GameServer
 		/// </summary>
 		private void FightPirate(PBMarchInfo march, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
 		{
-			S2CFightResult fight = Fight(Skilled(march, Joined(march, Attacker(role, march.formationId))), Pirate(march.pirateId));
+			S2CFightResult fight = Fight(Joined(march, Attacker(role, march.formationId)), Pirate(march.pirateId));
 			Hurt(march.formationId, fight.attaker, replies);
 			int fightId = Keep(fight, replies);
 			march.fightId = fightId;
@@ -542,7 +550,7 @@ namespace GameServer
 			{
 				return;
 			}
-			S2CFightResult fight = Fight(Skilled(march, Joined(march, Attacker(role, march.formationId))), Defence(land.point, defending.Attacker(defending._Role, FleetHandlers.ALERT_FORMATION)));
+			S2CFightResult fight = Fight(Joined(march, Attacker(role, march.formationId)), Defence(land.point, defending.Attacker(defending._Role, FleetHandlers.ALERT_FORMATION)));
 			Hurt(march.formationId, fight.attaker, replies);
 			List<KeyValuePair<int, object>> hurt = new List<KeyValuePair<int, object>>();
 			defending.Hurt(FleetHandlers.ALERT_FORMATION, fight.defender, hurt);
@@ -624,8 +632,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Two sides' ships fight in rounds: in each, every stack still afloat (the attacker's first)
-		/// hits the first afloat stack of the other side for (its Attack less the target's Defense, each
-		/// raised by its side's skills, Boosted; at least 1) times its ships, which sinks as many of the target's ships as the hit takes their
+		/// hits the first afloat stack of the other side for (its Attack less the target's Defense, at
+		/// least 1) times its ships, which sinks as many of the target's ships as the hit takes their
 		/// Health (Ship table). The fight ends when a side is sunk or after MAX_ROUNDS; the attacker
 		/// wins when the defender is sunk.
 		/// </summary>
@@ -659,7 +667,7 @@ namespace GameServer
 						S2CFightMember hit = teams[1 - side].member[target];
 						int health = Stat(hit.troopId, ExlField_Ship.Health);
 						long afloat = (hp[side][i] + Stat(shooter.troopId, ExlField_Ship.Health) - 1) / Stat(shooter.troopId, ExlField_Ship.Health);
-						long damage = Math.Min(hp[1 - side][target], Math.Max(1, Boosted(teams[side], BoostsEnum.ALL_ATTACK_ADD, Stat(shooter.troopId, ExlField_Ship.Attack)) - Boosted(teams[1 - side], BoostsEnum.ALL_DEFENSE_ADD, Stat(hit.troopId, ExlField_Ship.Defense))) * afloat);
+						long damage = Math.Min(hp[1 - side][target], Math.Max(1, Stat(shooter.troopId, ExlField_Ship.Attack) - Stat(hit.troopId, ExlField_Ship.Defense)) * afloat);
 						long before = (hp[1 - side][target] + health - 1) / health;
 						hp[1 - side][target] -= damage;
 						long after = (hp[1 - side][target] + health - 1) / health;
@@ -696,8 +704,7 @@ namespace GameServer
 		/// <summary>
 		/// A carrier equipment's skill used on one of the role's marches (the fleet part's; the equipment's item id): the march
 		/// carries the equipment among its skill effects (the icons of its map item, WorldMarchItem) for the skill's
-		/// EquipmentSkill LastTime (Tick then drops it), and its fights meanwhile take the skill's effects (Skilled). The
-		/// march's change, told; nothing for a march the role does not have.
+		/// EquipmentSkill LastTime (Tick then drops it). The march's change, told; nothing for a march the role does not have.
 		/// </summary>
 		public List<KeyValuePair<int, object>> SkillUsed(PBRoleInfo role, int marchId, int itemId)
 		{
@@ -719,45 +726,6 @@ namespace GameServer
 				}
 			}
 			return replies;
-		}
-
-		/// <summary>The SkillEffect rows each side of a fight fights with (Skilled), kept while their fight is.</summary>
-		private static readonly ConditionalWeakTable<S2CFightTeam, List<int>> _Skilled = new ConditionalWeakTable<S2CFightTeam, List<int>>();
-
-		/// <summary>A march's side of a fight takes the effects (its EquipmentSkill row's SkillEffect ids) of the skills running on the march (SkillUsed).</summary>
-		private static S2CFightTeam Skilled(PBMarchInfo march, S2CFightTeam side)
-		{
-			List<int> effects = _Skilled.GetOrCreateValue(side);
-			foreach (int item in march.skillEffects)
-			{
-				foreach (string effect in ExlField_EquipmentSkill.GetSkillEffectById(ExlField_CVEquipment.GetSkillidById(item)).Split('|'))
-				{
-					effects.Add(int.Parse(effect));
-				}
-			}
-			return side;
-		}
-
-		/// <summary>
-		/// A warship's stat (Stat) raised by the effects its side fights with (Skilled) whose SkillEffect BoostsID is the
-		/// boost given: by their EffectNum in ten-thousandths of the stat (ValueType 1), else by the number.
-		/// </summary>
-		private static int Boosted(S2CFightTeam side, BoostsEnum boost, int stat)
-		{
-			int boosted = stat;
-			List<int> effects;
-			if (_Skilled.TryGetValue(side, out effects))
-			{
-				foreach (int effect in effects)
-				{
-					ExlRow row = ExlDataMgr.SkillEffect.GetRowById(effect);
-					if (row != null && (int)row.GetRowField(ExlField_SkillEffect.BoostsID) == (int)boost)
-					{
-						boosted += ExlField_SkillEffect.GetValueTypeById(effect) == 1 ? stat * ExlField_SkillEffect.GetNumTypeById(effect) / 10000 : ExlField_SkillEffect.GetNumTypeById(effect);
-					}
-				}
-			}
-			return boosted;
 		}
 
 		/// <summary>A warship's stat from its Ship row (at least 1).</summary>
@@ -836,7 +804,7 @@ namespace GameServer
 						break;
 					case C2S_ActionEnumEnum.C2S_MARCH:
 						C2SMarch march = Read<C2SMarch>(body);
-						if (march.target != null && role.point != null && CanMarch(march, role) && PayScout(march, role, replies) && PayMarch(march, role, replies))
+						if (march.target != null && role.point != null && CanMarch(march, role) && Held(march, replies) && PayScout(march, role, replies) && PayMarch(march, role, replies))
 						{
 							PBMarchInfo go = new PBMarchInfo
 							{
@@ -861,7 +829,7 @@ namespace GameServer
 								Help(march, go);
 							}
 							Start(go, go.state, MarchSeconds(go.origin, go.target));
-							Rallied(go, march, role);
+							Rallied(go, march, role, replies);
 							Changed(go, role, replies);
 							// a scout or an attack on a city, a land or a resource point ends the role's own shield (WorldUIMain.OnWorldScout and OnWorldAttack ask first), the city part's record too;
 							// one given since the last tick too
