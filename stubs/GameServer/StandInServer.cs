@@ -76,9 +76,12 @@ namespace GameServer
 				// the pirate energy comes back faster by the city's boost
 				WorldWar.Boosts = CityUi.Boosts;
 				WorldWar.CarrierHurt = Fleet.Hurt;
-				// a fight's ships sunk leave the formation (or the barracks) for the dock's wounded
+				// a fight's ships sunk leave the formation (a join's or a reinforcement's are away) for the dock's wounded
 				WorldWar.ShipsLost = Fleet.Sunk;
-				// a carrier equipment's skill used on a march takes effect on the march and its fights
+				// a join's or a reinforcement's ships are the barracks', out of them while away
+				WorldWar.Barracks = Fleet.Troops;
+				WorldWar.ShipsAway = Fleet.AddShips;
+				// a carrier equipment's skill used on a march shows on the march
 				Fleet.SkillUsed = WorldWar.SkillUsed;
 				// a donation march at the alliance's tower gives the bag's items to the alliance's science
 				WorldWar.Donated = (role, count) => Social.Donate(role, count, EventsShop.AddItems);
