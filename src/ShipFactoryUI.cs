@@ -27,6 +27,22 @@ public class ShipFactoryUI : ComponentBase
 	/// <summary>1 战列舰, 2 巡洋舰, 3 驱逐舰</summary>
 	public int ShipType { get; private set; }
 
+	void OnEnable()
+	{
+		Singleton<Game>.Instance.BarracksTroopUpdate += WarShipUpdate;
+	}
+
+	void OnDisable()
+	{
+		Singleton<Game>.Instance.BarracksTroopUpdate -= WarShipUpdate;
+	}
+
+	/// <summary>兵营的战舰数量变化时刷新各战舰卡片的数量和解锁状态</summary>
+	void WarShipUpdate(S2CTroopInfo info)
+	{
+		_Ships.ForEach(ship => ship.InitS2CBarrackListInfo());
+	}
+
 	public void Init(S2CBuildingInfo info)
 	{
 		_BuildingInfo = info;

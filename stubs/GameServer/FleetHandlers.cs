@@ -1,5 +1,5 @@
 // Stands in for the game server's fleet part (not rebuilt): the warships of the role (built up to
-// the shipyard's store, the city's boosts, and upgraded to the next rank at once, no build queue),
+// the shipyard's store, the city's boosts, and upgraded to the next rank, in their type's queue or at once with gold),
 // its formations (the first on alert, auto-fill, emptying, state; a fight's ships sunk leave them or the barracks for the wounded), its wounded warships and their repair (in the dock's healing queue, ended by the
 // tick when due), its carriers (bought for their gold, class up to the last quality, the gold upgrade offer, hurt in their
 // formation's fights and repaired in time or with gold, skills of CVSkillType and their reset for its item or gold, refits, sale,
@@ -9,7 +9,7 @@
 // the forged equipment (advance up to the last LevelLimit quality) and the forging queue, the carrier equipment in the
 // bag and on the carriers (level and quality up for their materials and resource; their skills used on a march for their
 // resource, each category then cooling down, and taking effect on the march, the world part's), the research levels and queues (a second while the research permit runs), the
-// unlocks and their queues, the submarines (made with their Sub row's buffs) and their buffs' smelt.
+// unlocks (a warship's put in the barracks) and their queues, the submarines (made with their Sub row's buffs) and their buffs' smelt.
 // Costs are the tables' (Ship, Skill, Unlock, EquipmentMake, EquipmentLevelUp, EquipmentQualityUp, CVQualityNew, CVData, Sub, ShipSkin, Item,
 // WorkContent, AirPlaneMake, Material, EquipmentSkill, GameConfig), taken from the role (the items from the events part's bag, AddItems),
 // refused with the client's codes when short.
@@ -66,7 +66,7 @@ namespace GameServer
 		/// (a level takes the OriginalTime of its Skill row).
 		/// </summary>
 		public const int RESEARCH_PERMIT_DATA = 128;
-		/// <summary>The queue of a warship's unlock, by its UnlockGroup (1 BB, 2 CC, 3 DD).</summary>
+		/// <summary>The queue of a warship's unlock, by its UnlockGroup, and of its build or upgrade, by its ShipType (1 BB, 2 CC, 3 DD).</summary>
 		private static readonly int[] UNLOCK_QUEUES = { (int)QueueTimeType.QUEUE_BBSHIP, (int)QueueTimeType.QUEUE_CCSHIP, (int)QueueTimeType.QUEUE_DDSHIP };
 
 		public static readonly int[] Requests =
@@ -151,6 +151,8 @@ namespace GameServer
 		public Func<List<S2CBoosts>> Boosts;
 		/// <summary>RoleBoosts id of the build cap added to each ship type's store (as the shipyard adds it).</summary>
 		public const int BOOST_SHIP_STORE = 42;
+		/// <summary>RoleBoosts id of the warships' build speed (in ten-thousandths), as the shipyard divides their time by it.</summary>
+		public const int BOOST_SHIP_SPEED = 4;
 		/// <summary>The store of each ship type (1 battleships, 2 cruisers, 3 destroyers), as the shipyard reads it.</summary>
 		public static readonly int[] SHIP_STORES = { (int)PropertyChecker.BattleShipStore, (int)PropertyChecker.CruiserShipStore, (int)PropertyChecker.DestoryShipStore };
 
@@ -168,7 +170,7 @@ namespace GameServer
 		private readonly Dictionary<int, int> _CureEnds = new Dictionary<int, int>();
 		private readonly Dictionary<int, PBShipSkin> _Skins = new Dictionary<int, PBShipSkin>();
 		private readonly List<PBQueueTimeInfo> _ResearchQueues = new List<PBQueueTimeInfo>();
-		/// <summary>The forging queue and the warships' unlock queues, one of each type.</summary>
+		/// <summary>The forging queue and the warships' queues (an unlock, a build or an upgrade), one of each type.</summary>
 		private readonly List<PBQueueTimeInfo> _Queues = new List<PBQueueTimeInfo>();
 		private int _NextQueueIndex;
 		private readonly Dictionary<int, PBPlaneInfo> _Planes = new Dictionary<int, PBPlaneInfo>();
@@ -377,17 +379,20 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// C2S_TIME_QUEUE_OVER, C2S_TIME_QUEUE_SPEED_UP and C2S_TIME_QUEUE_PUSH_TO_PASS of the fleet's queues (science, forging,
-		/// warship unlocks, the dock's healing); null for the others (the city's). Over ends a queue that is due; the
-		/// speed-up and the one-key speed-up go by the city's queue rules (CityUiHandlers.SpeedUp, OneKey), paid by the role.
+		/// C2S_TIME_QUEUE_OVER, C2S_TIME_QUEUE_SPEED_UP, C2S_TIME_QUEUE_PUSH_TO_PASS and C2S_TIME_QUEUE_BUY_FINSH of the fleet's
+		/// queues (science, forging, warship unlocks, builds and upgrades, the dock's healing); null for the others (the city's).
+		/// Over ends a queue that is due; the speed-up and the one-key speed-up go by the city's queue rules (CityUiHandlers
+		/// .SpeedUp, OneKey), paid by the role; the queue bar's finish button (QueueTimeBuildList.ClickFinishBtn) pays the
+		/// gold of the time left that it shows.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Queue(int request, byte[] body, PBRoleInfo role)
 		{
 			C2SSpeedUpTimeQueue speed = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP ? Read<C2SSpeedUpTimeQueue>(body) : null;
 			C2SPushToPass push = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS ? Read<C2SPushToPass>(body) : null;
-			PBQueueTimeInfo over = speed == null && push == null ? Read<PBQueueTimeInfo>(body) : null;
-			int type = speed != null ? speed.queue_type : push != null ? push.queue_type : over.type;
-			int index = speed != null ? speed.queue_index : push != null ? push.queue_index : over.index;
+			C2SBuyFinshTimeQueue buy = request == C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH ? Read<C2SBuyFinshTimeQueue>(body) : null;
+			PBQueueTimeInfo over = speed == null && push == null && buy == null ? Read<PBQueueTimeInfo>(body) : null;
+			int type = speed != null ? speed.queue_type : push != null ? push.queue_type : buy != null ? buy.queue_type : over.type;
+			int index = speed != null ? speed.queue_index : push != null ? push.queue_index : buy != null ? buy.queue_index : over.index;
 			if (type != (int)QueueTimeType.QUEUE_SCIENCE && type != (int)QueueTimeType.QUEUE_FORGING && type != (int)QueueTimeType.QUEUE_HEALING && System.Array.IndexOf(UNLOCK_QUEUES, type) < 0)
 			{
 				return null;
@@ -396,7 +401,7 @@ namespace GameServer
 			lock (_Lock)
 			{
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
-				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role, AddItems, replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role, AddItems, replies)))
+				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role, AddItems, replies) : buy != null ? !PayGold(role, ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(queue.endTime - Now())), replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role, AddItems, replies)))
 				{
 					// the dock's countdown follows its healing queue
 					if (queue != null && type == (int)QueueTimeType.QUEUE_HEALING)
@@ -426,13 +431,32 @@ namespace GameServer
 				{
 					replies.Add(Made(id));
 				}
+				else if (queue.args.values[0] != ((int)UnlockType.UNLOCK_BUILDINGGRID).ToString())
+				{
+					// a build's ships, an upgrade's next rank (its args[3])
+					replies.Add(AddTroops(int.Parse(queue.args.values[queue.args.values.Count > 3 ? 3 : 1]), int.Parse(queue.args.values[2])));
+				}
 				else if (!_Unlocked.ids.Contains(id))
 				{
-					_Unlocked.ids.Add(id);
-					replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademyUnlock, new PBInt { value = id }));
+					Unlock(id, replies);
 				}
 				return replies;
 			}
+		}
+
+		/// <summary>
+		/// An unlock granted: a warship's (UnlockType 1) puts its ship (SorWID) in the barracks, none built yet, for the
+		/// shipyard takes a ship the barracks hold as unlocked (ShipFactoryList.UnlockOk, ShipFactoryMgr.GetIfUnlock).
+		/// </summary>
+		void Unlock(int unlockId, List<KeyValuePair<int, object>> replies)
+		{
+			_Unlocked.ids.Add(unlockId);
+			ExlRow row = ExlDataMgr.Unlock.GetRowById(unlockId);
+			if (row != null && (int)row.GetRowField(ExlField_Unlock.UnlockType) == 1)
+			{
+				replies.Add(AddTroops((int)row.GetRowField(ExlField_Unlock.SorWID), 0));
+			}
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademyUnlock, new PBInt { value = unlockId }));
 		}
 
 		/// <summary>
@@ -478,29 +502,35 @@ namespace GameServer
 				switch (request)
 				{
 					case C2S_ActionEnumEnum.C2S_TROOP_BUILD:
-						// the Ship row's needs for each ship (opt_type 0 resources, 1 the lacking ones
-						// bought with gold, 2 at once with the gold of its time too)
+						// the Ship row's needs for each ship (PayShips' opt_type); at once (ECT_BB) the
+						// ships come, else the ship type's queue (UNLOCK_QUEUES, one at a time) runs for
+						// their time (args as the queue rows read them: UNLOCK_SHIPGRID, the ship, count)
+						// and they come at its end
 						C2STroop build = Read<C2STroop>(body);
 						ExlRow built = ExlDataMgr.Ship.GetRowById(build.id);
 						// no more than the store the shipyard shows: the ship type's store boost
 						// (SHIP_STORES, type 1..3) and boost 42
 						bool stored = built == null || Boosts == null || build.count <= Boost(SHIP_STORES[(int)built.GetRowField(ExlField_Ship.ShipType) - 1]) + Boost(BOOST_SHIP_STORE);
-						if (built != null && build.count > 0 && stored && PayShips(role, build.opt_type, built, null, build.count, replies))
+						if (built != null && build.count > 0 && stored && ShipQueueFree(built, build.opt_type) && PayShips(role, build.opt_type, built, null, build.count, replies))
 						{
-							replies.Add(AddTroops(build.id, build.count));
+							replies.Add(build.opt_type == (int)BBCoinType.ECT_BB ? AddTroops(build.id, build.count)
+								: StartQueue(_Queues, UNLOCK_QUEUES[(int)built.GetRowField(ExlField_Ship.ShipType) - 1], ShipSeconds(built, null, build.count), ((int)UnlockType.UNLOCK_SHIPGRID).ToString(), build.id.ToString(), build.count.ToString()));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_UPGRADE_TROOP:
 						// warships of the barracks become the next rank of their type (the shipyard's
-						// upgrade), for what the next rank's row needs more than theirs
+						// upgrade), for what the next rank's row needs more than theirs: at once (ECT_BB),
+						// else they leave the barracks for the ship type's queue (args: UNLOCK_TANKGRID,
+						// the ship, count, the next rank) and the next rank's come at its end
 						C2SUpgradeTroop upgrade = Read<C2SUpgradeTroop>(body);
 						ExlRow from = ExlDataMgr.Ship.GetRowById(upgrade.troopId);
 						int nextId = from == null ? 0 : ExlField_Ship.GetShipNextLvId((int)from.GetRowField(ExlField_Ship.ShipRank), (int)from.GetRowField(ExlField_Ship.ShipType));
 						ExlRow to = nextId > 0 ? ExlDataMgr.Ship.GetRowById(nextId) : null;
-						if (to != null && upgrade.num > 0 && CountOf(_Troops, upgrade.troopId) >= upgrade.num && PayShips(role, upgrade.optType, to, from, upgrade.num, replies))
+						if (to != null && upgrade.num > 0 && CountOf(_Troops, upgrade.troopId) >= upgrade.num && ShipQueueFree(from, upgrade.optType) && PayShips(role, upgrade.optType, to, from, upgrade.num, replies))
 						{
 							replies.Add(AddTroops(upgrade.troopId, -upgrade.num));
-							replies.Add(AddTroops(nextId, upgrade.num));
+							replies.Add(upgrade.optType == (int)BBCoinType.ECT_BB ? AddTroops(nextId, upgrade.num)
+								: StartQueue(_Queues, UNLOCK_QUEUES[(int)from.GetRowField(ExlField_Ship.ShipType) - 1], ShipSeconds(to, from, upgrade.num), ((int)UnlockType.UNLOCK_TANKGRID).ToString(), upgrade.troopId.ToString(), upgrade.num.ToString(), nextId.ToString()));
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ARRANGE_AUTO_CREEPS:
@@ -828,8 +858,7 @@ namespace GameServer
 						}
 						if (unlock.key == RESEARCH_WITH_GOLD)
 						{
-							_Unlocked.ids.Add(unlock.value);
-							replies.Add(Reply(S2C_ActionEnumEnum.S2CAcademyUnlock, new PBInt { value = unlock.value }));
+							Unlock(unlock.value, replies);
 						}
 						else
 						{
@@ -1297,15 +1326,33 @@ namespace GameServer
 		/// </summary>
 		bool PayShips(PBRoleInfo role, int opt, ExlRow row, ExlRow less, int count, List<KeyValuePair<int, object>> replies)
 		{
-			long[] needs = new long[3];
-			int[] columns = { ExlField_Ship.NeedOil, ExlField_Ship.NeedEnergy, ExlField_Ship.NeedUranium };
-			for (int i = 0; i < 3; i++)
+			long[] needs = ShipNeeds(row, less, count);
+			int gold = opt == (int)BBCoinType.ECT_BB ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)needs[3])) : 0;
+			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
+		}
+
+		/// <summary>The warships' oil, electricity, uranium and time (MakeShipSpeed): their Ship row's, less the row they are upgraded from, for each ship.</summary>
+		static long[] ShipNeeds(ExlRow row, ExlRow less, int count)
+		{
+			int[] columns = { ExlField_Ship.NeedOil, ExlField_Ship.NeedEnergy, ExlField_Ship.NeedUranium, ExlField_Ship.MakeShipSpeed };
+			long[] needs = new long[columns.Length];
+			for (int i = 0; i < columns.Length; i++)
 			{
 				needs[i] = (Need(row, columns[i]) - (less == null ? 0 : Need(less, columns[i]))) * count;
 			}
-			long seconds = (Need(row, ExlField_Ship.MakeShipSpeed) - (less == null ? 0 : Need(less, ExlField_Ship.MakeShipSpeed))) * count;
-			int gold = opt == (int)BBCoinType.ECT_BB ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)seconds)) : 0;
-			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
+			return needs;
+		}
+
+		/// <summary>The seconds of the warships' queue: their time less the build speed boost (BOOST_SHIP_SPEED), as the shipyard shows it.</summary>
+		int ShipSeconds(ExlRow row, ExlRow less, int count)
+		{
+			return (int)(ShipNeeds(row, less, count)[3] * 10000 / (10000 + Boost(BOOST_SHIP_SPEED)));
+		}
+
+		/// <summary>Whether warships of the row's type are built or upgraded: at once (ECT_BB), or while no queue of the type runs (the shipyard hides its buttons then).</summary>
+		bool ShipQueueFree(ExlRow row, int opt)
+		{
+			return opt == (int)BBCoinType.ECT_BB || !_Queues.Exists(q => q.type == UNLOCK_QUEUES[(int)row.GetRowField(ExlField_Ship.ShipType) - 1]);
 		}
 
 		/// <summary>The dock's healing queue of the repair under way, or null.</summary>
@@ -1469,7 +1516,7 @@ namespace GameServer
 			return row == null ? 0 : (int)row.GetRowField(ExlField_Ship.ShipRank);
 		}
 
-		/// <summary>The fleet's time queues under way (research, forging, unlocks, the dock's healing), as the enter-game answer hands them over.</summary>
+		/// <summary>The fleet's time queues under way (research, forging, warships' unlocks, builds and upgrades, the dock's healing), as the enter-game answer hands them over.</summary>
 		public List<PBQueueTimeInfo> QueueTimes()
 		{
 			lock (_Lock)
@@ -1908,7 +1955,8 @@ namespace GameServer
 		/// equipment forging's uranium (EquipmentMake NeedSilver), a plane's materials (its AirPlaneMake
 		/// row's, as ChipItems takes them) with its chip and uranium (NeedUranium) or the chip's gold price, as it
 		/// was paid, a repair's warships to the wounded with their resources (the Ship rows'
-		/// Heal resources less the repair boost, as C2S_CURE takes them).
+		/// Heal resources less the repair boost, as C2S_CURE takes them), a warships' build's or upgrade's
+		/// resources (as PayShips takes them) with an upgrade's warships.
 		/// </summary>
 		public List<KeyValuePair<int, object>> Cancel(byte[] body, PBRoleInfo role)
 		{
@@ -1975,13 +2023,24 @@ namespace GameServer
 					row = ExlDataMgr.EquipmentMake.GetRowById(int.Parse(queue.args.values[0]));
 					back[2] = row == null ? 0 : Need(row, ExlField_EquipMentMaking.NeedSilver);
 				}
+				else if (queue.args.values[0] != ((int)UnlockType.UNLOCK_BUILDINGGRID).ToString())
+				{
+					// a build's or an upgrade's resources (PayShips'), an upgrade's ships back to the barracks
+					row = ExlDataMgr.Ship.GetRowById(int.Parse(queue.args.values[queue.args.values.Count > 3 ? 3 : 1]));
+					ExlRow from = queue.args.values.Count > 3 ? ExlDataMgr.Ship.GetRowById(int.Parse(queue.args.values[1])) : null;
+					back = row == null ? back : ShipNeeds(row, from, int.Parse(queue.args.values[2]));
+					if (from != null)
+					{
+						replies.Add(AddTroops(int.Parse(queue.args.values[1]), int.Parse(queue.args.values[2])));
+					}
+				}
 				else
 				{
 					row = ExlDataMgr.Unlock.GetRowById(int.Parse(queue.args.values[1]));
 					back = row == null ? back : new long[] { Need(row, ExlField_Unlock.NeedOil), Need(row, ExlField_Unlock.NeedEnergy), Need(row, ExlField_Unlock.NeedUranium) };
 				}
 				int[] resources = { OIL, ELECTRIC, URANIUM };
-				for (int i = 0; role != null && i < back.Length; i++)
+				for (int i = 0; role != null && i < resources.Length; i++)
 				{
 					if (back[i] > 0)
 					{

@@ -1061,7 +1061,7 @@ public class CityTests : GameSession
 	/// row) offers the battleship factory; its row's press (BuildingItemSelected) opens the build
 	/// screen (BuildRequirementUI), whose gold button builds it at once; its tap on the city
 	/// (CityBuildingMgr.OnClickBuilding) opens its screen (ShipFactoryUI) for the battleships,
-	/// titled with its name.
+	/// titled with its name, a row for each with its model.
 	/// </summary>
 	[Fact]
 	public void ShipFactoryBuiltFromTheBuildListOpensItsScreenByItsTap()
@@ -1097,15 +1097,23 @@ public class CityTests : GameSession
 			("Prefabs/CityUI/BuildingRewardItemRes", StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem))),
 			("Prefabs/CommonPrefab/CommonCostGold", StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold)))));
 
+		// a battleship's row (its three weapon slots) and its model
+		ShipFactoryList shipRow = StandInScene.CreateRoot("ShipFactoryList", 1, typeof(ShipFactoryList)).GetComponent<ShipFactoryList>();
+		shipRow.Weapons = Array.ConvertAll(new int[3], i => new GameObject("Weapon" + i));
+		Array.ForEach(shipRow.Weapons, w => w.transform.SetParent(shipRow.transform, false));
 		WithPrefabs(() => WithCityBuilding(Land(LAND), building =>
 		{
 			building.OnClickBuilding();
 			ShipFactoryUI yard = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ShipFactoryUI>(true);
 			Assert.Equal(1, yard.ShipType);
 			Assert.Equal("Battleship Factory", yard.uiTitle.TitleLab.text);
+			// a row for each battleship, showing its model (the Ship row's Res)
+			Assert.Equal(new[] { "1", "2" }, Array.ConvertAll(yard.WarShipListParents.GetComponentsInChildren<ShipShowModel>(true), m => m.ResId));
 		}),
 			("Prefabs/Animation/3DMarchAnimation/mx_diaoche1", StandInScene.CreateRoot("mx_diaoche1", 1, typeof(BuildingPlayAnimation))),
-			("Prefabs/Shipyard/ShipFactoryUI", StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI))));
+			("Prefabs/Shipyard/ShipFactoryUI", StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI))),
+			("Prefabs/Shipyard/ShipFactoryList", shipRow.gameObject),
+			("Prefabs/Model/Ship/ShipShowModel", StandInScene.CreateRoot("ShipShowModel", 1, typeof(ShipShowModel))));
 	}
 
 	/// <summary>

@@ -1,7 +1,7 @@
 // The fleet's jobs from their screens' own handlers (the screens made with StandInScene, their
 // prefabs blank placeholders), through the game's request senders and reply handlers, against the
-// game server stand-in's fleet part (stubs/GameServer/FleetHandlers): the shipyard's build,
-// upgrade, make-now and bought-resources build up to the store the headquarters' level gives (raised
+// game server stand-in's fleet part (stubs/GameServer/FleetHandlers): the shipyard's rows, build,
+// upgrade (in their queue, ended by its time or its bar's finish), make-now and bought-resources build up to the store the headquarters' level gives (raised
 // by its upgrade screen) and its lock panel's unlocks; the research window's research and gold
 // buttons; the formation screen's state, auto-fill, ship chooser and carrier list; the dock's
 // repairs; the carrier's skill box and reset, class screen, skin tab and items, refit screens,
@@ -159,25 +159,54 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The shipyard's build button (ShipFactoryWarShipUnLock.OnClickMakeBtn) builds the store's
-	/// warships: the barracks count them and the ship is unlocked; a second build adds to the count.
+	/// The battleship factory's screen (ShipFactoryUI.Init, its rows made from their prefab) with BB1 unlocked: the
+	/// row's choice (ShipFactoryList.GetInfo) shows its warship panel, whose build button (ShipFactoryWarShipUnLock
+	/// .OnClickMakeBtn) starts the battleships' queue for the store's warships (their MakeShipSpeed each); at its end,
+	/// the stand-in's clock moved past it, which the game's queue countdown reports, the barracks count them and the
+	/// row shows their number.
 	/// </summary>
 	[Fact]
 	public void BuiltWarshipsAreCountedInTheBarracks()
 	{
-		Assert.False(Game.BarrackMgr.GetIfUnlock(1));
+		Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 301));
+		Assert.True(Pump(() => Game.BarrackMgr.GetIfUnlock(1)));
+		Prefab("Prefabs/Shipyard/ShipFactoryList", typeof(ShipFactoryList));
+		ShipFactoryList rowPrefab = _Prefabs["Prefabs/Shipyard/ShipFactoryList"].GetComponent<ShipFactoryList>();
+		// the row's three weapon slots
+		rowPrefab.Weapons = Array.ConvertAll(new int[3], i => new GameObject("Weapon" + i));
+		Array.ForEach(rowPrefab.Weapons, w => w.transform.SetParent(rowPrefab.transform, false));
+		Prefab("Prefabs/Model/Ship/ShipShowModel", typeof(ShipShowModel));
+		Prefab("Prefabs/ResourceMgr/ResourceMgr", typeof(ResourceMgr));
 		GameObject yard = Shipyard(1);
-		ShipFactoryWarShipUnLock panel = yard.GetComponent<ShipFactoryUI>().UnLockPanel;
+		ShipFactoryUI factory = yard.GetComponent<ShipFactoryUI>();
 		WithCityScreen(() =>
 		{
 			yard.SetActive(true);
-			panel.Init(1, new S2CTroopInfo { id = 1 }, true);
-			panel.OnClickMakeBtn();
-			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
-			Assert.True(Game.BarrackMgr.GetIfUnlock(1));
-			panel.OnClickMakeBtn();
-			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 8));
-			Assert.Single(Game.BarrackMgr.BarrackInfo);
+			factory.Init(new S2CBuildingInfo { type = (int)BuildingType.BattleshipFactory, level = 1 });
+			ShipFactoryList row = Array.Find(factory.WarShipListParents.GetComponentsInChildren<ShipFactoryList>(true), r => r.warShipId == 1);
+			row.GetInfo();
+			factory.UnLockPanel.OnClickMakeBtn();
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
+			PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP);
+			Assert.Equal(new[] { "2", "1", "4" }, queue.args.values);
+			Assert.Equal(4 * 10, queue.endTime - queue.beginTime);
+			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
+			try
+			{
+				Replies.ClockOffset = TimeSpan.FromSeconds(queue.endTime - queue.beginTime);
+				Singleton<Game>.Instance.GetServerTimes();
+				Assert.True(Pump(() => Game.GetServerTimeSeconds() / 1000 >= queue.endTime));
+				// the row chosen again: its panel's queue bar counts from the clock now
+				row.GetInfo();
+				Assert.True(Frames(() => Game.BarrackMgr.GetShipNumById(1) == 4));
+			}
+			finally
+			{
+				Replies.ClockOffset = TimeSpan.Zero;
+				Singleton<Game>.Instance.GetServerTimes();
+			}
+			Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
+			Assert.Equal("4", row.WarshipNum.text);
 			UnityEngine.Object.DestroyImmediate(yard);
 		});
 	}
@@ -403,12 +432,12 @@ public class FleetTests : GameSession
 		Assert.Equal(2, Game.CVMgr.RoleAircraftCVEquipList.Find(e => e.produceId == 7).itemId);
 	}
 
-	/// <summary>Warships built, the shipyard's store (4 for a new role) at a time.</summary>
+	/// <summary>Warships built at once (the make-now build), the shipyard's store (4 for a new role) at a time.</summary>
 	private static void Build(int shipId, int count)
 	{
 		for (int built = 0; built < count; built += 4)
 		{
-			Assert.True(GameSendMsg.C2STroopBuild(shipId, Math.Min(4, count - built), (int)BBCoinType.ECT_Gold));
+			Assert.True(GameSendMsg.C2STroopBuild(shipId, Math.Min(4, count - built), (int)BBCoinType.ECT_BB));
 		}
 		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(shipId) == count));
 	}
@@ -1147,7 +1176,7 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The lock panel's unlock-now button (ShipFactoryWarShipLock.OnClickUnlockNowBtn, its gold
 	/// confirm switch RoleData[209] off for a new role) unlocks the warship's research at once for
-	/// the gold it shows; it is unlocked once only.
+	/// the gold it shows, the barracks holding the warship; it is unlocked once only.
 	/// </summary>
 	[Fact]
 	public void AWarshipIsUnlockedOnceWithGold()
@@ -1161,6 +1190,9 @@ public class FleetTests : GameSession
 			panel.OnClickUnlockNowBtn();
 			Assert.True(Pump(() => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301)));
 			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			// the barracks hold the unlocked warship, none built
+			Assert.True(Game.BarrackMgr.GetIfUnlock(1));
+			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(1));
 			panel.OnClickUnlockNowBtn();
 			panel.Init(2, ExlDataMgr.Ship.GetRowById(2), false);
 			panel.OnClickUnlockNowBtn();
@@ -1304,7 +1336,8 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The shipyard's queue bar reports the unlock over when it is due: the warship is unlocked.
+	/// The shipyard's queue bar reports the unlock over when it is due: the warship is unlocked and
+	/// the barracks hold it.
 	/// </summary>
 	[Fact]
 	public void ADueUnlockQueueUnlocksTheWarship()
@@ -1313,6 +1346,7 @@ public class FleetTests : GameSession
 		Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
 		QueueBarUntil(QueueTimeType.QUEUE_BBSHIP, () => Game.WarshipAcademyMgr.UnlockShipWeaponList.Contains(301));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
+		Assert.True(Game.BarrackMgr.GetIfUnlock(1));
 	}
 
 	/// <summary>
@@ -1704,8 +1738,10 @@ public class FleetTests : GameSession
 
 	/// <summary>
 	/// The shipyard's warship panel (ShipFactoryWarShipUnLock) for built BB1s: its upgrade button
-	/// (OnClickUpgrade) and make button (OnClickMakeBtn) turn them into the next rank, BB2, for
-	/// the oil and electricity a BB2 needs more than a BB1 (Ship rows).
+	/// (OnClickUpgrade) and make button (OnClickMakeBtn) take them from the barracks into the
+	/// battleships' queue, for the oil and electricity a BB2 needs more than a BB1 (Ship rows); the
+	/// queue bar's finish button (QueueTimeBuildList.ClickFinishBtn) ends it for its gold: they are
+	/// the next rank, BB2.
 	/// </summary>
 	[Fact]
 	public void ShipyardUpgradesWarshipsToTheNextRank()
@@ -1718,11 +1754,19 @@ public class FleetTests : GameSession
 		{
 			yard.SetActive(true);
 			panel.Init(1, Game.BarrackMgr.BarrackInfo.Find(t => t.id == 1), true);
+			// the screen's start: its panel follows the queues
+			StandInPlayer.Frame();
 			panel.OnClickUpgrade();
 			panel.OnClickMakeBtn();
 			// as many as the store holds
-			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4 && Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100 - 4 * (200 - 100)));
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null && Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100 - 4 * (200 - 100)));
 			Assert.Equal(1, Game.BarrackMgr.GetShipNumById(1));
+			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(2));
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			yard.GetComponent<ShipFactoryUI>().QueueTimeBottom.ClickFinishBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4));
+			Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < gold);
+			Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
 			UnityEngine.Object.DestroyImmediate(yard);
 		});
 	}
@@ -1757,7 +1801,7 @@ public class FleetTests : GameSession
 	/// The shipyard's warship panel for cruisers (CC1, ship type 2) offers the cruisers' store that
 	/// the headquarters' level gives (BaseUP Boosts_2, 3 at level 1), whose add button
 	/// (OnClickNumAddBtn) goes no further, and its build button (OnClickMakeBtn) builds that many
-	/// for their oil and electricity.
+	/// in the cruisers' queue for their oil and electricity.
 	/// </summary>
 	[Fact]
 	public void ShipyardBuildsCruisersUpToTheirStore()
@@ -1771,7 +1815,8 @@ public class FleetTests : GameSession
 			panel.Init(3, new S2CTroopInfo { id = 3 }, true);
 			panel.OnClickNumAddBtn();
 			panel.OnClickMakeBtn();
-			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(3) == 3 && Game.LocalResMgr.GetLocalStone() == 5000 - 3 * 100));
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP) != null && Game.LocalResMgr.GetLocalStone() == 5000 - 3 * 100));
+			Assert.Equal(new[] { "2", "3", "3" }, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP).args.values);
 			Assert.Equal(5000 - 3 * 100, Game.LocalResMgr.GetLocalWood());
 			UnityEngine.Object.DestroyImmediate(yard);
 		});
