@@ -147,8 +147,8 @@ namespace GameServer
 				replies.AddRange(c.Account.Gm.Answer(Read<C2SGM>(b)));
 				return replies;
 			});
-			// the fleet part's time queues (science, forging, warship unlocks, the dock's healing) end, speed up (one-key too) and are cancelled there, the others in the city's
-			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP, C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS }, (c, id, b) => c.Account.Fleet.Queue(id, b, c.Role) ?? c.Account.CityUi.Answer(id, b, c.Role));
+			// the fleet part's time queues (science, forging, warship unlocks, builds and upgrades, the dock's healing) end, speed up (one-key too), finish with gold and are cancelled there, the others in the city's
+			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP, C2S_ActionEnumEnum.C2S_TIME_QUEUE_PUSH_TO_PASS, C2S_ActionEnumEnum.C2S_TIME_QUEUE_BUY_FINSH }, (c, id, b) => c.Account.Fleet.Queue(id, b, c.Role) ?? c.Account.CityUi.Answer(id, b, c.Role));
 			Register(new int[] { C2S_ActionEnumEnum.C2S_TIME_QUEUE_DELETE }, (c, id, b) => c.Account.Fleet.Cancel(b, c.Role) ?? c.Account.CityUi.Answer(id, b, c.Role));
 			// the world's fights come back to the role as battle-report mails
 			Register(WorldWarHandlers.Requests, (c, id, b) => c.Account.Social.Reports(c.Account.WorldWar.Answer(id, b, c.Role), c.Role));

@@ -88,7 +88,7 @@ public class LoginTests : GameSession
 		Assert.Equal(EventsShopHandlers.BAG[1][1], Game.ItemsMgr.ItemOwnCount(EventsShopHandlers.BAG[1][0]));
 		Assert.Equal(FleetHandlers.FIRST_EQUIPS[1][1], Game.CVMgr.GetOwnEquipmentNum(FleetHandlers.FIRST_EQUIPS[1][0]));
 
-		Assert.True(GameSendMsg.C2STroopBuild(1, 4, (int)BBCoinType.ECT_Gold));
+		Assert.True(GameSendMsg.C2STroopBuild(1, 4, (int)BBCoinType.ECT_BB));
 		Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 4));
 		Game.BarrackMgr.InitBarrackInfo(new S2CTroop());
 		Singleton<Game>.Instance.LastLoginServerPort = string.Empty;
