@@ -589,9 +589,10 @@ public class QueueTests : GameSession
 	/// <summary>
 	/// The Warship Lab's screen (WarshipAcademyUI) lists the destroyers' Unlock rows (group 3) on its
 	/// destroyer tab (ClickDestroyerBtn); the card at the centre (WarshipSkillList, under the city
-	/// scene's UI camera) shows its warship's Ship row on the slider, locked. The destroyer unlocked
-	/// (no screen of this build's data sends it: no Ship row names its Unlock row), the card and the
-	/// slider open their locks.
+	/// scene's UI camera) shows its warship's Ship row on the slider, locked. The destroyer factory's
+	/// screen (ShipFactoryUI) lists that warship; its row's choice (ShipFactoryList.GetInfo) shows the
+	/// lock panel, whose unlock-now button (ShipFactoryWarShipLock.OnClickUnlockNowBtn) unlocks it
+	/// for gold, and the lab's card and slider open their locks.
 	/// </summary>
 	[Fact]
 	public void WarshipLabsDestroyerTabShowsItsUnlock()
@@ -604,12 +605,20 @@ public class QueueTests : GameSession
 		// the city scene's UI camera, by which the cards find their place
 		GameObject camera = new GameObject("UICamera");
 		camera.AddComponent<Camera>();
-		WithLabScreen(new[] { lab, camera }, () =>
+		// the destroyer factory's screen, its lock panel's need rows
+		GameObject yard = StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI));
+		ShipFactoryUI factory = yard.GetComponent<ShipFactoryUI>();
+		factory.LockPanel.LockNeedParent.AddComponent<UITable>();
+		WithLabScreen(new[] { lab, camera, yard }, () =>
 		{
 			// the card, active as an asset is, drags its tab's scroll view
 			GameObject cardPrefab = (GameObject)GameAssetCache.CachePrefabs["Prefabs/LabWarship/WarshipSkillList"];
 			cardPrefab.AddComponent<UIDragScrollView>();
 			cardPrefab.SetActive(true);
+			// the factory's row, its three weapon slots
+			ShipFactoryList rowPrefab = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/Shipyard/ShipFactoryList"]).GetComponent<ShipFactoryList>();
+			rowPrefab.Weapons = Array.ConvertAll(new int[3], i => new GameObject("Weapon" + i));
+			Array.ForEach(rowPrefab.Weapons, w => w.transform.SetParent(rowPrefab.transform, false));
 			lab.SetActive(true);
 			screen.Init(new S2CBuildingInfo { id = LAND, type = (int)BuildingType.WarshipLab, level = 1 });
 			Assert.True(Frames(() => screen.BattleshipParent.transform.childCount > 0));
@@ -618,12 +627,22 @@ public class QueueTests : GameSession
 			// the card's prefab is an asset, not a card that hears replies
 			cardPrefab.SetActive(false);
 			Assert.Equal("DD1", card.WarshipName.text);
-			Assert.True(Frames(() => screen.HealthNum.text == "60"));
+			Assert.True(Frames(() => screen.HealthNum.text == "100"));
 			Assert.True(card.Suo.activeSelf && screen.SliderSuo.activeSelf);
-			Assert.True(GameSendMsg.C2SUnlockSkill(FleetHandlers.RESEARCH_WITH_GOLD, 11));
+			yard.SetActive(true);
+			factory.Init(new S2CBuildingInfo { type = (int)BuildingType.DestoryShipFactory, level = 1 });
+			ShipFactoryList row = Array.Find(factory.WarShipListParents.GetComponentsInChildren<ShipFactoryList>(true), r => r.warShipId == 6);
+			row.GetInfo();
+			Assert.True(factory.LockPanel.gameObject.activeSelf);
+			factory.LockPanel.OnClickUnlockNowBtn();
 			Assert.True(Pump(() => !card.Suo.activeSelf && !screen.SliderSuo.activeSelf));
 		},
 			("Prefabs/LabWarship/WarshipSkillList", typeof(WarshipSkillList)),
-			("Prefabs/QueueTimePrefab/QueueTimeBottomUI", typeof(QueueTimeBottomUI)));
+			("Prefabs/QueueTimePrefab/QueueTimeBottomUI", typeof(QueueTimeBottomUI)),
+			("Prefabs/Shipyard/ShipFactoryList", typeof(ShipFactoryList)),
+			("Prefabs/Model/Ship/ShipShowModel", typeof(ShipShowModel)),
+			("Prefabs/ResourceMgr/ResourceMgr", typeof(ResourceMgr)),
+			("Prefabs/CityUI/ShipRequireItem", typeof(CityBUildingRequireItemMgr)),
+			("Prefabs/CommonPrefab/CommonCostGold", typeof(CommonCostGold)));
 	}
 }
