@@ -1322,12 +1322,12 @@ namespace GameServer
 		/// The warships' cost (their Ship row's, less the row they are upgraded from, for each ship):
 		/// opt 0 (ECT_Gold) the resources, refused with the lacking one's code; 2 (ECT_Money) what the
 		/// role lacks bought with gold (ItemInstantCost); 1 (ECT_BB, at once) that and the gold of the
-		/// time (MakeShipSpeed, AccelerateDiscounts' price).
+		/// time shown (ShipSeconds, AccelerateDiscounts' price).
 		/// </summary>
 		bool PayShips(PBRoleInfo role, int opt, ExlRow row, ExlRow less, int count, List<KeyValuePair<int, object>> replies)
 		{
 			long[] needs = ShipNeeds(row, less, count);
-			int gold = opt == (int)BBCoinType.ECT_BB ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime((int)needs[3])) : 0;
+			int gold = opt == (int)BBCoinType.ECT_BB ? ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(ShipSeconds(row, less, count))) : 0;
 			return PayResources(role, needs[0], needs[1], needs[2], opt != (int)BBCoinType.ECT_Gold, gold, replies);
 		}
 
