@@ -184,10 +184,8 @@ namespace GameServer
 			{
 				return true;
 			}
-			List<PBIntKeyValue> asked = new List<PBIntKeyValue>();
-			march.ship.FindAll(s => s.arg3 > 0).ForEach(s => AddTroop(asked, new PBIntKeyValue { key = s.arg2, value = s.arg3 }));
 			List<S2CTroopInfo> held = Barracks().troops;
-			if (asked.TrueForAll(a => held.Exists(t => t.id == a.key && t.count >= a.value)))
+			if (Chosen(march).TrueForAll(a => held.Exists(t => t.id == a.key && t.count >= a.value)))
 			{
 				return true;
 			}
@@ -214,10 +212,7 @@ namespace GameServer
 				go.originAllianceId = alliance.id;
 				go.originAllianceTag = alliance.tag;
 			}
-			foreach (PBArg3 ship in march.ship.FindAll(s => s.arg3 > 0))
-			{
-				AddTroop(go.troop, new PBIntKeyValue { key = ship.arg2, value = ship.arg3 });
-			}
+			Chosen(march).ForEach(t => AddTroop(go.troop, t));
 			if (IsJoin(go.marchType))
 			{
 				go.rallyId = march.rallyId;
@@ -399,6 +394,14 @@ namespace GameServer
 			int ships = 0;
 			marches.ForEach(m => m.troop.ForEach(t => ships += t.value));
 			return ships;
+		}
+
+		/// <summary>The ships a join's or a reinforcement's screen chose (its grids' ship and count), by ship.</summary>
+		private static List<PBIntKeyValue> Chosen(C2SMarch march)
+		{
+			List<PBIntKeyValue> chosen = new List<PBIntKeyValue>();
+			march.ship.FindAll(s => s.arg3 > 0).ForEach(s => AddTroop(chosen, new PBIntKeyValue { key = s.arg2, value = s.arg3 }));
+			return chosen;
 		}
 
 		/// <summary>Adds ships (ship id, count) to a march's troops, to the stack of that ship if there is one.</summary>
