@@ -80,6 +80,8 @@ public class ShipFactoryUI : ComponentBase
 		{
 			return;
 		}
+		NGUITools.DestroyChildren(WarShipListParents.transform);
+		_Ships.Clear();
 		for (int i = 0; i < ExlDataMgr.Ship.GetRowCount(); i++)
 		{
 			ExlRow line = ExlDataMgr.Ship.GetRowByIndex(i);

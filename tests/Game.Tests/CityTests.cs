@@ -7,7 +7,7 @@
 // and their rewards, the city defence's repair, a burning wall put out, a GM command from the GmCmd
 // table, a tutorial step, the weak guide's steps (WorldUIMain) on the city's screen objects, the
 // locked radar's refusal of another role's track button, a ship factory built from a land's build
-// list and opened by its tap on the city (CityBuildingMgr), the arm tower's land and tower unlocked
+// list and opened by its tap on the city (CityBuildingMgr), twice with its rows once, the arm tower's land and tower unlocked
 // by its taps, a power plant built from the list that a free land's tap opens.
 using System;
 using System.Threading;
@@ -1097,10 +1097,6 @@ public class CityTests : GameSession
 			("Prefabs/CityUI/BuildingRewardItemRes", StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem))),
 			("Prefabs/CommonPrefab/CommonCostGold", StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold)))));
 
-		// a battleship's row (its three weapon slots) and its model
-		ShipFactoryList shipRow = StandInScene.CreateRoot("ShipFactoryList", 1, typeof(ShipFactoryList)).GetComponent<ShipFactoryList>();
-		shipRow.Weapons = Array.ConvertAll(new int[3], i => new GameObject("Weapon" + i));
-		Array.ForEach(shipRow.Weapons, w => w.transform.SetParent(shipRow.transform, false));
 		WithPrefabs(() => WithCityBuilding(Land(LAND), building =>
 		{
 			building.OnClickBuilding();
@@ -1109,11 +1105,45 @@ public class CityTests : GameSession
 			Assert.Equal("Battleship Factory", yard.uiTitle.TitleLab.text);
 			// a row for each battleship, showing its model (the Ship row's Res)
 			Assert.Equal(new[] { "1", "2" }, Array.ConvertAll(yard.WarShipListParents.GetComponentsInChildren<ShipShowModel>(true), m => m.ResId));
-		}),
+		}), BattleshipFactoryPrefabs());
+	}
+
+	/// <summary>
+	/// What the battleship factory's tap loads: its screen (at the path of its Building row), a
+	/// battleship's row (its three weapon slots) and its model.
+	/// </summary>
+	private static (string Path, GameObject Prefab)[] BattleshipFactoryPrefabs()
+	{
+		ShipFactoryList shipRow = StandInScene.CreateRoot("ShipFactoryList", 1, typeof(ShipFactoryList)).GetComponent<ShipFactoryList>();
+		shipRow.Weapons = Array.ConvertAll(new int[3], i => new GameObject("Weapon" + i));
+		Array.ForEach(shipRow.Weapons, w => w.transform.SetParent(shipRow.transform, false));
+		return new[] {
 			("Prefabs/Animation/3DMarchAnimation/mx_diaoche1", StandInScene.CreateRoot("mx_diaoche1", 1, typeof(BuildingPlayAnimation))),
-			("Prefabs/Shipyard/ShipFactoryUI", StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI))),
+			("Prefabs/Shipyard/BBShipyardUI", StandInScene.CreateRoot("ShipFactoryUI", 2, typeof(ShipFactoryUI))),
 			("Prefabs/Shipyard/ShipFactoryList", shipRow.gameObject),
-			("Prefabs/Model/Ship/ShipShowModel", StandInScene.CreateRoot("ShipShowModel", 1, typeof(ShipShowModel))));
+			("Prefabs/Model/Ship/ShipShowModel", StandInScene.CreateRoot("ShipShowModel", 1, typeof(ShipShowModel))) };
+	}
+
+	/// <summary>
+	/// The battleship factory's screen, opened by its tap, closed by its title's close button and
+	/// opened again by its tap (WorldUIMain gives back the same screen), lists its battleships once
+	/// each (ShipFactoryUI.InitWarShip takes away the rows of the first time).
+	/// </summary>
+	[Fact]
+	public void ShipFactoryOpenedTwiceByItsTapListsItsShipsOnce()
+	{
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { build_id = (int)BuildingType.BattleshipFactory, land_id = LAND, opt_type = 1 }));
+		Assert.True(Pump(() => Land(LAND).type == (int)BuildingType.BattleshipFactory && Land(LAND).level == 1));
+		WithPrefabs(() => WithCityBuilding(Land(LAND), building =>
+		{
+			building.OnClickBuilding();
+			ShipFactoryUI yard = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ShipFactoryUI>(true);
+			Assert.True(Frames(() => WorldUIMain.Instance.uiPanelStack.Count == 1));
+			yard.uiTitle.CloseBtn.SendMessage("OnClick");
+			Assert.True(Frames(() => !yard.gameObject.activeSelf));
+			building.OnClickBuilding();
+			Assert.Equal(new[] { 1, 2 }, Array.ConvertAll(yard.WarShipListParents.GetComponentsInChildren<ShipFactoryList>(true), s => s.warShipId));
+		}), BattleshipFactoryPrefabs());
 	}
 
 	/// <summary>
