@@ -401,7 +401,28 @@ namespace GameServer
 			lock (_Lock)
 			{
 				PBQueueTimeInfo queue = (type == (int)QueueTimeType.QUEUE_SCIENCE ? _ResearchQueues : _Queues).Find(q => q.type == type && q.index == index);
-				if (queue == null || (push != null ? !CityUiHandlers.OneKey(queue, role, AddItems, replies) : buy != null ? !PayGold(role, ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(queue.endTime - Now())), replies) : speed == null ? queue.endTime > Now() : !CityUiHandlers.SpeedUp(speed, queue, role, AddItems, replies)))
+				bool done;
+				if (queue == null)
+				{
+					done = false;
+				}
+				else if (push != null)
+				{
+					done = CityUiHandlers.OneKey(queue, role, AddItems, replies);
+				}
+				else if (buy != null)
+				{
+					done = PayGold(role, ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(queue.endTime - Now())), replies);
+				}
+				else if (speed == null)
+				{
+					done = queue.endTime <= Now();
+				}
+				else
+				{
+					done = CityUiHandlers.SpeedUp(speed, queue, role, AddItems, replies);
+				}
+				if (!done)
 				{
 					// the dock's countdown follows its healing queue
 					if (queue != null && type == (int)QueueTimeType.QUEUE_HEALING)
@@ -513,8 +534,14 @@ namespace GameServer
 						bool stored = built == null || Boosts == null || build.count <= Boost(SHIP_STORES[(int)built.GetRowField(ExlField_Ship.ShipType) - 1]) + Boost(BOOST_SHIP_STORE);
 						if (built != null && build.count > 0 && stored && ShipQueueFree(built, build.opt_type) && PayShips(role, build.opt_type, built, null, build.count, replies))
 						{
-							replies.Add(build.opt_type == (int)BBCoinType.ECT_BB ? AddTroops(build.id, build.count)
-								: StartQueue(_Queues, UNLOCK_QUEUES[(int)built.GetRowField(ExlField_Ship.ShipType) - 1], ShipSeconds(built, null, build.count), ((int)UnlockType.UNLOCK_SHIPGRID).ToString(), build.id.ToString(), build.count.ToString()));
+							if (build.opt_type == (int)BBCoinType.ECT_BB)
+							{
+								replies.Add(AddTroops(build.id, build.count));
+							}
+							else
+							{
+								replies.Add(StartQueue(_Queues, UNLOCK_QUEUES[(int)built.GetRowField(ExlField_Ship.ShipType) - 1], ShipSeconds(built, null, build.count), ((int)UnlockType.UNLOCK_SHIPGRID).ToString(), build.id.ToString(), build.count.ToString()));
+							}
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_UPGRADE_TROOP:
@@ -529,8 +556,14 @@ namespace GameServer
 						if (to != null && upgrade.num > 0 && CountOf(_Troops, upgrade.troopId) >= upgrade.num && ShipQueueFree(from, upgrade.optType) && PayShips(role, upgrade.optType, to, from, upgrade.num, replies))
 						{
 							replies.Add(AddTroops(upgrade.troopId, -upgrade.num));
-							replies.Add(upgrade.optType == (int)BBCoinType.ECT_BB ? AddTroops(nextId, upgrade.num)
-								: StartQueue(_Queues, UNLOCK_QUEUES[(int)from.GetRowField(ExlField_Ship.ShipType) - 1], ShipSeconds(to, from, upgrade.num), ((int)UnlockType.UNLOCK_TANKGRID).ToString(), upgrade.troopId.ToString(), upgrade.num.ToString(), nextId.ToString()));
+							if (upgrade.optType == (int)BBCoinType.ECT_BB)
+							{
+								replies.Add(AddTroops(nextId, upgrade.num));
+							}
+							else
+							{
+								replies.Add(StartQueue(_Queues, UNLOCK_QUEUES[(int)from.GetRowField(ExlField_Ship.ShipType) - 1], ShipSeconds(to, from, upgrade.num), ((int)UnlockType.UNLOCK_TANKGRID).ToString(), upgrade.troopId.ToString(), upgrade.num.ToString(), nextId.ToString()));
+							}
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_ARRANGE_AUTO_CREEPS:
