@@ -837,7 +837,7 @@ namespace GameServer
 		/// + 1, none within it), at the AccelerateDiscounts discount, plus for a building
 		/// queue the GameConfig CONFIG_FILLMONEY_IMMEDIATELY charge.
 		/// </summary>
-		private static int FinishGold(PBQueueTimeInfo queue, PBRoleInfo role)
+		public static int FinishGold(PBQueueTimeInfo queue, PBRoleInfo role)
 		{
 			int left = queue.endTime - Now();
 			if (queue.type == (int)QueueTimeType.QUEUE_BUILDING)

@@ -412,7 +412,7 @@ namespace GameServer
 				}
 				else if (buy != null)
 				{
-					done = PayGold(role, ExlField_AccelerateDiscounts.GetDisCount(ExlField_ItemInstantCost.GetCostGoldByTime(queue.endTime - Now())), replies);
+					done = PayGold(role, CityUiHandlers.FinishGold(queue, role), replies);
 				}
 				else if (speed == null)
 				{
