@@ -2470,7 +2470,7 @@ public class WorldWarTests : WorldSession
 			}
 			Assert.True(PumpMarch(() => MyMarch() == null));
 			StandInPlayer.Frame();
-		}, "Prefabs/WorldUI/WorldBattleTip", new[] { typeof(WorldBattleTip), typeof(TweenPosition) }, "Prefabs/Equipment/EquipmentSkillChooseList", new[] { typeof(EquipmentSkillGroup) });
+		}, "Prefabs/Equipment/EquipmentSkillChooseList", new[] { typeof(EquipmentSkillGroup) });
 	}
 
 	/// <summary>
