@@ -1737,14 +1737,12 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
-	/// The shipyard's warship panel (ShipFactoryWarShipUnLock) for built BB1s: its upgrade button
-	/// (OnClickUpgrade) and make button (OnClickMakeBtn) take them from the barracks into the
-	/// battleships' queue, for the oil and electricity a BB2 needs more than a BB1 (Ship rows); the
-	/// queue bar's finish button (QueueTimeBuildList.ClickFinishBtn) ends it for its gold: they are
-	/// the next rank, BB2.
+	/// The shipyard's warship panel (ShipFactoryWarShipUnLock) for five built BB1s: its upgrade
+	/// button (OnClickUpgrade) and make button (OnClickMakeBtn) take four from the barracks into the
+	/// battleships' queue, for the oil and electricity a BB2 needs more than a BB1 (Ship rows); then
+	/// the test runs with the shipyard's queue bar (QueueTimeBuildList) of that queue.
 	/// </summary>
-	[Fact]
-	public void ShipyardUpgradesWarshipsToTheNextRank()
+	private void UpgradingFourBB1s(Action<QueueTimeBuildList> test)
 	{
 		Build(1, 5);
 		Assert.True(Pump(() => Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100));
@@ -1762,12 +1760,50 @@ public class FleetTests : GameSession
 			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null && Game.LocalResMgr.GetLocalWood() == 5000 - 5 * 100 - 4 * (200 - 100)));
 			Assert.Equal(1, Game.BarrackMgr.GetShipNumById(1));
 			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(2));
-			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
-			yard.GetComponent<ShipFactoryUI>().QueueTimeBottom.ClickFinishBtn();
-			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4));
-			Assert.True(Singleton<Game>.Instance.ClientRoleInfo.gold < gold);
-			Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
+			test(yard.GetComponent<ShipFactoryUI>().QueueTimeBottom);
 			UnityEngine.Object.DestroyImmediate(yard);
+		});
+	}
+
+	/// <summary>
+	/// The queue bar's finish button (QueueTimeBuildList.ClickFinishBtn) ends a warship upgrade's
+	/// queue (UpgradingFourBB1s) for the gold that its price widget shows for the time left: they are
+	/// the next rank, BB2.
+	/// </summary>
+	[Fact]
+	public void ShipyardUpgradesWarshipsToTheNextRank()
+	{
+		Prefab("Prefabs/CommonPrefab/CommonCostGold", typeof(CommonCostGold));
+		UpgradingFourBB1s(bar =>
+		{
+			long gold = Singleton<Game>.Instance.ClientRoleInfo.gold;
+			// a frame of the bar's countdown prices the time left
+			StandInPlayer.Frame();
+			int shown = int.Parse(bar.FinishBtnCostGold.transform.parent.GetComponentInChildren<CommonCostGold>(true).NewGoldLabel.text, System.Globalization.NumberStyles.AllowThousands);
+			Assert.True(shown > 0);
+			bar.ClickFinishBtn();
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(2) == 4));
+			Assert.Equal(gold - shown, Singleton<Game>.Instance.ClientRoleInfo.gold);
+			Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP));
+		});
+	}
+
+	/// <summary>
+	/// The queue bar's stop button (QueueTimeBuildList.ClickStopBtn) on a warship upgrade's queue
+	/// (UpgradingFourBB1s) asks first; its OK cancels the upgrade: the queue goes, the four BB1s come
+	/// back to the barracks and the oil and electricity that it took come back.
+	/// </summary>
+	[Fact]
+	public void ShipyardQueueBarsStopGivesBackAnUpgradesShipsAndResources()
+	{
+		UpgradingFourBB1s(bar =>
+		{
+			bar.gameObject.SendMessage("ClickStopBtn");
+			ConfirmMessageBox();
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) == null && Game.BarrackMgr.GetShipNumById(1) == 5));
+			Assert.Equal(5000 - 5 * 100, Game.LocalResMgr.GetLocalWood());
+			Assert.Equal(5000 - 5 * 100, Game.LocalResMgr.GetLocalStone());
+			Assert.Equal(0, Game.BarrackMgr.GetShipNumById(2));
 		});
 	}
 
