@@ -1,8 +1,8 @@
 // Stands in for the game server's city part (not rebuilt): the city of the role (CitySpaceNew's lands, the
 // locked lands of its radar, plane factory and arm tower opened by their tap), its building
 // queues (a second builder while the building permit runs) and their costs (gold, resources, speed-up items, the one-key speed-up's), a queue's cancel (its building as it
-// was, its resources given back), the resources its buildings produce and
-// resource items give, the buffs of used items, the city's defence and its fire, the main quests
+// was, its resources given back), the resources its buildings produce (gathered in their lands, collected by
+// their bubble's tap) and resource items give, the buffs of used items, the city's defence and its fire, the main quests
 // and chapter tasks that its buildings fulfil and their rewards, the tutorial steps done, and the
 // GM commands. Answer(request id, body, role) gives the replies (reply id, message) of one request,
 // from the request, this state and the role's gold and resources; StandInServer sends them to the
@@ -52,6 +52,7 @@ namespace GameServer
 			C2S_ActionEnumEnum.C2S_RES_ITEM_BATCH_USE,
 			C2S_ActionEnumEnum.C2S_EPIC_MISSION_REWARD,
 			C2S_ActionEnumEnum.C2S_EPIC_MISSIONS_REWARD,
+			C2S_ActionEnumEnum.C2S_DELIVER_RESOURCE,
 		};
 
 		// The role's resources, by index, as the build screens name and price them (BuildRequirementUI,
@@ -109,8 +110,8 @@ namespace GameServer
 		private readonly Dictionary<int, PBBoostsLimitCount> _Buffs = new Dictionary<int, PBBoostsLimitCount>();
 		/// <summary>The COMMON boosts (RoleBoosts id, count) the client was last told of.</summary>
 		private SortedDictionary<int, int> _Boosts;
-		/// <summary>What the buildings have produced of each resource and not yet credited (a part of one unit), and when.</summary>
-		private readonly double[] _Produced = new double[3];
+		/// <summary>What each producing land (by id) has gathered since its last collect, and when the gathering was last counted.</summary>
+		private readonly Dictionary<int, double> _Produced = new Dictionary<int, double>();
 		private DateTime _ProducedAt = DateTime.MinValue;
 		/// <summary>The state of each main quest (EmpireQuest id).</summary>
 		private readonly Dictionary<int, int> _Quests = new Dictionary<int, int>();
@@ -382,37 +383,67 @@ namespace GameServer
 			List<KeyValuePair<int, object>> replies = new List<KeyValuePair<int, object>>();
 			lock (_Lock)
 			{
-				Produce(role, replies);
+				Produce();
 				RoleDatas.CityPower(role, _Lands.Values, replies);
 			}
 			return replies;
 		}
 
 		/// <summary>
-		/// The resource buildings produce their level's HourlyIncome an hour since the last time; each
-		/// whole unit is the role's, told to the client.
+		/// The resource buildings produce their level's HourlyIncome an hour since the last time, gathered
+		/// in their lands from their summary_time on, till their bubble's tap collects it.
 		/// </summary>
-		private void Produce(PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		private void Produce()
 		{
 			DateTime now = UtcNow;
 			double hours = _ProducedAt == DateTime.MinValue ? 0 : (now - _ProducedAt).TotalHours;
 			_ProducedAt = now;
 			foreach (S2CBuildingInfo land in _Lands.Values)
 			{
-				int resource = Array.IndexOf(PRODUCERS, land.type);
-				if (!land.is_empty && resource >= 0 && land.level > 0)
+				if (!land.is_empty && Array.IndexOf(PRODUCERS, land.type) >= 0 && land.level > 0 && land.summary_time > 0)
 				{
-					_Produced[resource] += LevelValue(land.type, land.level, "HourlyIncome", 0) * hours;
+					double gathered;
+					_Produced.TryGetValue(land.id, out gathered);
+					_Produced[land.id] = gathered + LevelValue(land.type, land.level, "HourlyIncome", 0) * hours;
 				}
 			}
-			for (int resource = 0; resource < _Produced.Length; resource++)
+		}
+
+		/// <summary>
+		/// A producing land's collect bubble tapped (CityBuildingText.setResBtn2, C2S_DELIVER_RESOURCE with the
+		/// land id): the whole units gathered there are the role's, told to the client, and the land's
+		/// summary_time is now, answered with its building info.
+		/// </summary>
+		private void Collect(int id, PBRoleInfo role, List<KeyValuePair<int, object>> replies)
+		{
+			S2CBuildingInfo land;
+			double gathered;
+			Produce();
+			if (role == null || !_Lands.TryGetValue(id, out land) || land.summary_time == 0)
 			{
-				long whole = (long)Math.Floor(_Produced[resource]);
-				if (whole > 0 && role != null)
-				{
-					_Produced[resource] -= whole;
-					ChangeResource(role, resource, whole, replies);
-				}
+				return;
+			}
+			_Produced.TryGetValue(id, out gathered);
+			long whole = (long)Math.Floor(gathered);
+			_Produced[id] = gathered - whole;
+			if (whole > 0)
+			{
+				ChangeResource(role, Array.IndexOf(PRODUCERS, land.type), whole, replies);
+			}
+			land.summary_time = Now();
+			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(land)));
+		}
+
+		/// <summary>
+		/// A building at a new level: what the city made till now counted, a producer newly built starts
+		/// gathering now (its summary_time, the server second from which the client counts its bubble's wait).
+		/// </summary>
+		private void Built(S2CBuildingInfo building)
+		{
+			Produce();
+			if (building.summary_time == 0 && Array.IndexOf(PRODUCERS, building.type) >= 0)
+			{
+				building.summary_time = Now();
 			}
 		}
 
@@ -557,6 +588,9 @@ namespace GameServer
 					case C2S_ActionEnumEnum.C2S_EPIC_MISSIONS_REWARD:
 						ChapterReward(replies);
 						break;
+					case C2S_ActionEnumEnum.C2S_DELIVER_RESOURCE:
+						Collect(Read<PBInt>(body).value, role, replies);
+						break;
 				}
 			}
 			return replies;
@@ -574,6 +608,7 @@ namespace GameServer
 			{
 				building.level = toLevel;
 				building.state = (int)EBuildingState.ENORMAL;
+				Built(building);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 				QuestsDone(replies);
 				BoostsChanged(replies);
@@ -867,6 +902,7 @@ namespace GameServer
 				}
 				building.level = int.Parse(queue.args.values[2]);
 				building.state = (int)EBuildingState.ENORMAL;
+				Built(building);
 				replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(building)));
 				QuestsDone(replies);
 				BoostsChanged(replies);
@@ -911,6 +947,8 @@ namespace GameServer
 			land.type = 0;
 			land.level = 0;
 			land.state = 0;
+			land.summary_time = 0;
+			_Produced.Remove(land.id);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CGetBuildingInfo, Copy(land)));
 			BoostsChanged(replies);
 		}
@@ -1208,7 +1246,7 @@ namespace GameServer
 
 		private static S2CBuildingInfo Copy(S2CBuildingInfo land)
 		{
-			return new S2CBuildingInfo { id = land.id, is_empty = land.is_empty, type = land.type, level = land.level, state = land.state, unlock = land.unlock };
+			return new S2CBuildingInfo { id = land.id, is_empty = land.is_empty, type = land.type, level = land.level, state = land.state, unlock = land.unlock, summary_time = land.summary_time };
 		}
 	}
 }

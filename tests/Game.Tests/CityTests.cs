@@ -821,8 +821,11 @@ public class CityTests : GameSession
 
 	/// <summary>
 	/// An oil rig built on its screen (BuildingRequirementUpUI.OnRightButtonClick, a timed build
-	/// ended by the free finish) takes its level's 100 electricity, then produces its level's 3,600
-	/// oil an hour, a unit a second (S2CStoneUpdate).
+	/// ended by the free finish) takes its level's 100 electricity, then gathers its level's 3,600 oil
+	/// an hour from then (summary_time). Its collect bubble on the city (CityBuildingMgr.Update) waits
+	/// GameConfig 99's 300 seconds; past them it shows, and its tap (CityBuildingText.CollectRes,
+	/// C2S_DELIVER_RESOURCE) gives the oil made (S2CStoneUpdate); the bubble then stays hidden and a
+	/// second tap gives nothing.
 	/// </summary>
 	[Fact]
 	public void OilRigProducesItsOil()
@@ -834,8 +837,34 @@ public class CityTests : GameSession
 		Assert.Equal(electric - 100, role.electric);
 		FreeFinish();
 		Assert.True(Pump(() => Land(LAND).level == 1));
-		long oil = role.oil;
-		Assert.True(Pump(() => role.oil >= oil + 2));
+		int wait = int.Parse(ExlField_GameConfig.GetArg1(99));
+		WithPrefabs(() => WithCityBuilding(Land(LAND), building =>
+		{
+			CityBuildingText bubble = building.GetComponentInChildren<CityBuildingText>(true);
+			float later = Time.realtimeSinceStartup + 0.2f;
+			Frames(() => Time.realtimeSinceStartup > later);
+			Assert.False(bubble.BtnStateBg.gameObject.activeSelf);
+			long oil = role.oil;
+			try
+			{
+				Replies.ClockOffset = TimeSpan.FromSeconds(wait + 1);
+				Singleton<Game>.Instance.GetServerTimes();
+				Assert.True(Frames(() => bubble.BtnStateBg.gameObject.activeSelf));
+				bubble.CollectRes();
+				Assert.True(Frames(() => role.oil >= oil + wait));
+				oil = role.oil;
+				bubble.CollectRes();
+				Assert.False(Frames(() => role.oil != oil || bubble.BtnStateBg.gameObject.activeSelf));
+			}
+			finally
+			{
+				Replies.ClockOffset = TimeSpan.Zero;
+				Singleton<Game>.Instance.GetServerTimes();
+			}
+		}),
+			("Prefabs/CityPrefab/CityOutCityPrefab", StandInScene.CreateRoot("CityOutCityPrefab", 1)),
+			("Prefabs/GetResourceEffect/GetResourceNumEffect", StandInScene.CreateRoot("GetResourceNumEffect", 2, typeof(GetResourceNumEffect))),
+			("Prefabs/GetResourceEffect/GetResEffectControl", StandInScene.CreateRoot("GetResEffectControl", 1, typeof(GetResEffectControl))));
 	}
 
 	/// <summary>
