@@ -8,7 +8,7 @@
 // replies (reply id, message) of one request, from the request, the role and this state:
 // loading an area, a land's info, teleporting the city (for the teleport item or its gold), a march (a scout only to a land that holds
 // something and no shield, it or an attack on a city ending the role's own shield, an attack on pirates only to a pirate base, a rally on pirates only to a legion's for the arm tower's energy), its recall (for the recall item or its gold), a gathering's
-// return home (with what it gathered so far), a march's speed-up (its item) and the role's marches, the role's bookmarks, the pirate bases around the city; the PVE stages
+// return home (with what it gathered so far), a march's speed-up (its item) and the role's marches (told at entry too), the role's bookmarks, the pirate bases around the city; the PVE stages
 // and their fights, the chapters' rewards, the power area's buildings and their upgrades, the wonder's titles, the league's
 // battle times with the alliances signed up, the alliances that may sign up, its sign-ups (needing an alliance), their cancelling and its members' confirmations, the league's ranking of the alliances signed up, the alliance's pirate rallies, the storm war's chosen times, joining (paying its pass; into the war zone sent, else the first) and leaving the cross-server war and the time its schedule is read at; the replay of a kept fight;
 // the role's own on the map: its pirate energy (an attack on pirates takes it, it comes back with time, faster by its boost, and from the energy item, told at entry),
@@ -1478,14 +1478,16 @@ namespace GameServer
 			return replies;
 		}
 
-		/// <summary>What the role's own on the map sends at entry: its pirate energy and its resource search presets.</summary>
+		/// <summary>What the role's own on the map sends at entry: its pirate energy, its resource search presets and its marches.</summary>
 		public List<KeyValuePair<int, object>> Entered(PBRoleInfo role)
 		{
 			lock (_Lock)
 			{
 				S2CSeekResInfos sought = new S2CSeekResInfos();
 				sought.infos.AddRange(_Sought);
-				return new List<KeyValuePair<int, object>> { Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()), Reply(S2C_ActionEnumEnum.S2CAfterEnterGameSeekRes, sought) };
+				S2CMarches mine = new S2CMarches();
+				mine.marches.AddRange(_Marches.Values);
+				return new List<KeyValuePair<int, object>> { Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()), Reply(S2C_ActionEnumEnum.S2CAfterEnterGameSeekRes, sought), Reply(S2C_ActionEnumEnum.S2CPlayerMarchs, mine) };
 			}
 		}
 

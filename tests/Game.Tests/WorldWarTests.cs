@@ -217,6 +217,21 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
+	/// A role that logs in again with a march out (a far march on its way) finds it in its march list
+	/// (MyMarchListMgr), which the entry fills.
+	/// </summary>
+	[Fact]
+	public void AMarchOutIsListedWhenItsRoleLogsInAgain()
+	{
+		PBMarchInfo march = FarMarch();
+		// the game started again holds no march
+		Game.MyMarchListMgr.MyBattleMarchInfoList.Clear();
+		EnterGame("device-world-test");
+		Assert.True(Pump(() => MyMarch() != null));
+		Assert.Equal(march.marchId, MyMarch().marchId);
+	}
+
+	/// <summary>
 	/// The teleport screen (Worldteleport, opened on a land near the city): without the teleport
 	/// item and with less gold than its price, its button tells so (the Cue text of -10100); with the
 	/// item, once its button and the message box's OK confirm, a land that a building holds is
