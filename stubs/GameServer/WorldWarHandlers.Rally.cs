@@ -287,7 +287,7 @@ namespace GameServer
 					FightWonder(march, role, replies);
 				}
 				S2CFightResult fight;
-				foreach (PBMarchInfo join in Joins(march).FindAll(j => j.state == MARCH_GO))
+				foreach (PBMarchInfo join in Sailing(march))
 				{
 					// each joined carrier loses its share, as the leader's does, and the join its share of the ships sunk
 					WorldWarHandlers part = _World.Cities[join.roleId];
@@ -382,6 +382,12 @@ namespace GameServer
 			return new List<PBMarchInfo>(_World.Marches.Values).FindAll(m => IsJoin(m.marchType) && m.rallyId == leader.rallyId && m.state != MARCH_BACK && m.state != MARCH_HOME);
 		}
 
+		/// <summary>The joins sailing with a rally: those it moved on with it (Rallying; no time of their own), not those still under way to it.</summary>
+		private List<PBMarchInfo> Sailing(PBMarchInfo leader)
+		{
+			return Joins(leader).FindAll(j => j.state == MARCH_GO && !_World.Cities[j.roleId]._MarchEnds.ContainsKey(j.marchId));
+		}
+
 		/// <summary>The reinforcements staying at a city's point (any role's).</summary>
 		private List<PBMarchInfo> Reinforces(PBPoint city)
 		{
@@ -453,7 +459,7 @@ namespace GameServer
 		{
 			if (IsRally(march.marchType))
 			{
-				AddShips(side, Joins(march).FindAll(j => j.state == MARCH_GO));
+				AddShips(side, Sailing(march));
 			}
 			return side;
 		}

@@ -2551,4 +2551,63 @@ public class WorldWarTests : WorldSession
 			}
 		});
 	}
+
+	/// <summary>
+	/// A join sent from the rally's join screen (RallyDefendInfo, from WarMassUI) out of a city twice as far from the
+	/// leader's as the rally's target is still under way when the rally sails and fights: it is not in the fight (its
+	/// role gets no report of it) and turns home on arrival, its ships back in the barracks.
+	/// </summary>
+	[Fact]
+	public void AJoinStillUnderWayWhenTheRallySailsIsNotInItsFightAndTurnsHome()
+	{
+		PBPoint target = null;
+		Beside("device-late-target", () =>
+		{
+			Fleet();
+			target = MyCity();
+		});
+		long alliance = RallyAlliance("Late Fleet", "LF");
+		Fleet();
+		WorldUnit at = World.TransformLandToUnit(target.x, target.y);
+		Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 3));
+		Assert.True(Pump(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_RALLY));
+		PBMarchInfo rally = MyMarch();
+		Beside("device-late-member", () =>
+		{
+			RallyAlliance("Late Fleet", "LF", alliance);
+			long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			Func<System.Collections.Generic.List<PBMarchInfo>> joins = () => new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).FindAll(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin);
+			Assert.True(GMCommon.Execute("addship 1 10"));
+			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
+			S2CMaillInfo report = null;
+			Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
+			Singleton<Game>.Instance.MailNewEvent += reported;
+			WithWorldWindows(() =>
+			{
+				RallyDefendInfo screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/DockArti/RallyDefendInfo"]).GetComponent<RallyDefendInfo>();
+				screen.Ships = Slots(screen, screen.OkBtn);
+				GameObject scene = MainScene();
+				WorldUIMain.Instance.isInWorld = true;
+				try
+				{
+					WarMassUI window = (WarMassUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/WarMassUI");
+					window.InitRallyInfo(rally, 0, new System.Collections.Generic.List<PBIntKeyValue>(), new System.Collections.Generic.List<PBIntKeyValue>());
+					window.gameObject.SendMessage("ClickReinforceBtn");
+					RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+					join.ClickAutoAdd();
+					join.ClickAddOK();
+					Assert.True(Pump(() => joins().Count == 1));
+					Assert.True(PumpMarch(() => joins().Count == 0));
+					Assert.Null(report);
+					Assert.Equal(10, Game.BarrackMgr.GetShipNumById(1));
+				}
+				finally
+				{
+					Singleton<Game>.Instance.MailNewEvent -= reported;
+					UnityEngine.Object.DestroyImmediate(scene);
+				}
+			}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
+				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		});
+	}
 }
