@@ -7,7 +7,7 @@
 // presets, a march's flag, sharing a point, the arm tower, resource help, a fight's ships sunk leaving the formations for the dock's
 // repair, a reinforcement's share of the ships its city lost and its report, the energy boost, a city rally from its popup, a
 // rally's join with the leader's ships, a member's city's reinforcement screen, a rally's report from the mailbox with the
-// leader's own losses. A refusal is seen once a later request's answer is in,
+// leader's own losses, a march out listed at the next login, a join still under way left out of its rally's fight. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem,
@@ -22,8 +22,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// A role of the device in the game with the main scene's world map object, its marches on this server asked
-/// for: the world parts' tests (WorldWarTests, WonderTests, LeagueBossTests).
+/// A role of the device in the game with the main scene's world map object, its marches on this server as its
+/// entry gives them: the world parts' tests (WorldWarTests, WonderTests, LeagueBossTests).
 /// </summary>
 public abstract class WorldSession : GameSession
 {
@@ -36,8 +36,7 @@ public abstract class WorldSession : GameSession
 		// the world map object of the main scene, as the scene would hold it
 		_WorldObj = new GameObject("World");
 		_WorldObj.AddComponent<World>();
-		// the role's marches on this server (the march list is the game's, kept from earlier sessions)
-		Assert.True(GameSendMsg.C2SReloadMyMarchsInfo());
+		// the role's marches on this server, as its entry gives them (the march list is the game's, kept from earlier sessions)
 		Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
 	}
 
