@@ -1154,7 +1154,7 @@ namespace GameServer
 						Shares(sides.attacker, fight.attaker);
 					}
 					// the place marched to, which the fight's sides do not tell
-					Target(sides.defenser.leader, replies);
+					Target(sides.defenser.leader, replies, fightId.arg1);
 					if (fight != null && fight.defender != null)
 					{
 						Side(sides.defenser.leader, fight.defender);
@@ -1273,8 +1273,8 @@ namespace GameServer
 			leader.maxHp = team.hp;
 		}
 
-		/// <summary>The target the world part reports among its replies: the PvE stage attacked (its subsection, by order id), or the place marched to.</summary>
-		private static void Target(S2CFightFighter leader, List<KeyValuePair<int, object>> replies)
+		/// <summary>The target the world part reports among its replies: the PvE stage attacked (its subsection, by order id), or the place the fight's march went to.</summary>
+		private static void Target(S2CFightFighter leader, List<KeyValuePair<int, object>> replies, int fightId)
 		{
 			foreach (KeyValuePair<int, object> reply in replies)
 			{
@@ -1284,7 +1284,7 @@ namespace GameServer
 					leader.pirateId = stage.info.orderId;
 				}
 				PBMarchInfo march = reply.Value as PBMarchInfo;
-				if (march != null && march.target != null)
+				if (march != null && march.target != null && march.fightId == fightId)
 				{
 					leader.point = march.target;
 					leader.roleId = march.targetRoleId;

@@ -2536,4 +2536,61 @@ public class WorldWarTests : WorldSession
 			}
 		});
 	}
+
+	/// <summary>
+	/// Two attacks on pirate bases sent from the formation screen (pirate 7 on the first base by formation 1, pirate 4 on the
+	/// second by formation 2) fight in one tick of the stand-in (its clock moved past both arrivals): each report, opened from
+	/// its mailbox row, tells its own pirate's place.
+	/// </summary>
+	[Fact]
+	public void PirateReportsOfOneTickTellEachItsOwnPlace()
+	{
+		Fleet();
+		Assert.True(GMCommon.Execute("addship 1 10"));
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 20));
+		System.Collections.Generic.List<S2CMaillInfo> reports = new System.Collections.Generic.List<S2CMaillInfo>();
+		Game.OnMailNew reported = mail => { if (mail.accessory != null && mail.accessory.fightMail != null) reports.Add(mail); };
+		Singleton<Game>.Instance.MailNewEvent += reported;
+		WithWorldWindows(() =>
+		{
+			try
+			{
+				int[] pirates = { 7, 4 };
+				for (int i = 0; i < 2; i++)
+				{
+					WorldUnit unit = World.TransformLandToUnit(WorldWarHandlers.PIRATES[i][0], WorldWarHandlers.PIRATES[i][1]);
+					WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+					send.gameObject.SetActive(true);
+					send.type = WorldMarchEnum.PVEAttack;
+					send.xIndex = unit.x;
+					send.yIndex = unit.y;
+					send.pirateID = pirates[i];
+					send.SetFormationID(i + 1);
+					send.OnMarchGo();
+					Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == i + 1));
+				}
+				Replies.ClockOffset = TimeSpan.FromMinutes(1);
+				Assert.True(PumpMarch(() => reports.Count == 2));
+				string[] shown = reports.ConvertAll(r =>
+				{
+					GameObject made = StandInScene.CreateRoot("MailList", 2, typeof(MailList));
+					made.SetActive(true);
+					made.GetComponent<MailList>().InitMailList(r, null, 1);
+					MailInfoWar screen = ShowReport(OpenedMail(() => made.SendMessage("OnClick")));
+					string told = screen.EnemyNameLabel.text + " " + screen.EnemyPointLabel.text;
+					Array.ForEach(new[] { screen.gameObject, made }, UnityEngine.Object.DestroyImmediate);
+					return told;
+				}).ToArray();
+				Array.Sort(shown);
+				Assert.Equal(new[] { "Anchorage raiders [u](X:262 Y:997)[/u]", "Pirate scouts [u](X:254 Y:1002)[/u]" }, shown);
+				Assert.True(PumpMarch(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+			}
+			finally
+			{
+				Replies.ClockOffset = TimeSpan.Zero;
+				Singleton<Game>.Instance.MailNewEvent -= reported;
+			}
+		});
+	}
 }
