@@ -321,7 +321,7 @@ namespace GameServer
 			Hurt(march.formationId, fight.attaker, replies);
 			march.fightId = Keep(fight, replies);
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CFightScriptID, new PBArg3 { arg1 = march.fightId, arg2 = march.formationId, arg3 = fight.result.result ? 1 : 0 }));
-			return (int)Math.Min(hpLeft, foe.hp - foe.currentHp);
+			return _Dealt[march.fightId] = (int)Math.Min(hpLeft, foe.hp - foe.currentHp);
 		}
 
 		/// <summary>

@@ -696,9 +696,12 @@ namespace GameServer
 			return ranking;
 		}
 
+		/// <summary>The damage a fight against a boss's or guards' hit points dealt (FightFoe's), by the fight's id.</summary>
+		private readonly Dictionary<int, int> _Dealt = new Dictionary<int, int>();
+
 		/// <summary>
 		/// A fight fought by a march in a cross-server world or an arena scores there: the damage the role dealt in it
-		/// are its points in that zone.
+		/// are its points in that zone (against a boss or guards, FightFoe's, not its whole ships' hit points).
 		/// </summary>
 		private void Scored(PBMarchInfo march, PBRoleInfo role)
 		{
@@ -714,7 +717,8 @@ namespace GameServer
 			}
 			long had;
 			points.TryGetValue(role.role_id, out had);
-			points[role.role_id] = had + fight.defender.hp - fight.defender.currentHp;
+			int dealt;
+			points[role.role_id] = had + (_Dealt.TryGetValue(march.fightId, out dealt) ? dealt : fight.defender.hp - fight.defender.currentHp);
 		}
 	}
 }

@@ -611,7 +611,8 @@ public class LeagueBossTests : WorldSession
 
 	/// <summary>
 	/// In a cross-server world (joined with its pass), the ranking window of its zone (CrossServerDetail, as the
-	/// cross-server screen's ranking button opens it) lists the zone's roles, the role among them with its points.
+	/// cross-server screen's ranking button opens it) lists the zone's roles, the role among them with its points: the
+	/// damage its attack from the formation screen dealt to the world boss there (250 hit points left, not its 5 whole ships' 300).
 	/// </summary>
 	[Fact]
 	public void TheCrossServerRankingListsTheZonesRoles()
@@ -620,6 +621,25 @@ public class LeagueBossTests : WorldSession
 		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
 		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
 		Assert.True(Pump(() => Game.CrossServerMgr.CurrentWorldServer == (int)WorldMarchType.MeleeWorldOne));
+		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
+		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-league-boss-test"];
+		WorldWarHandlers.Shared world = (WorldWarHandlers.Shared)typeof(WorldWarHandlers).GetField("_World", own).GetValue(account.GetType().GetField("WorldWar").GetValue(account));
+		world.WorldBosses[boss.worldBossId].lost_hp = world.WorldBosses[boss.worldBossId].max_hp - 250;
+		WorldWarTests.Fleet();
+		PBRss land = new PBRss { type = WorldWarHandlers.TYPE_WORLD_BOSS, wonderId = boss.worldBossId, point = new PBPoint { x = WorldWarHandlers.WORLD_BOSS_X, y = WorldWarHandlers.WORLD_BOSS_Y } };
+		WorldWarTests.WithWorldWindows(() => SendFormation(land, () => true), "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) });
+		try
+		{
+			// the way from the zone's city is long: the stand-in's clock moved past the arrival
+			Replies.ClockOffset = TimeSpan.FromSeconds(WorldWarTests.MyMarch().targetTime + 1);
+			Assert.True(Pump(() => Game.WorldBossMgr.GetWorldBossActivity(boss.worldBossId).state == (int)BossState.Dead));
+		}
+		finally
+		{
+			Replies.ClockOffset = TimeSpan.Zero;
+		}
 		WorldWarTests.WithWorldWindows(() =>
 		{
 			GameObject screen = StandInScene.CreateRoot("CrossServerDetail", 2, typeof(CrossServerDetail));
@@ -630,7 +650,7 @@ public class LeagueBossTests : WorldSession
 			Assert.True(Pump(() => screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 2));
 			WorldBossHistroyItem row = screen.GetComponent<CrossServerDetail>().table.GetComponentsInChildren<WorldBossHistroyItem>()[1];
 			Assert.Contains(Me().city_name, row.Dec2.text);
-			Assert.Equal("0", row.Dec3.text);
+			Assert.Equal("250", row.Dec3.text);
 			UnityEngine.Object.DestroyImmediate(screen);
 		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
 	}
