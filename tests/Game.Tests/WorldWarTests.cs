@@ -7,7 +7,7 @@
 // presets, a march's flag, sharing a point, the arm tower, resource help, a fight's ships sunk leaving the formations for the dock's
 // repair, a reinforcement's share of the ships its city lost and its report, the energy boost, a city rally from its popup, a
 // rally's join with the leader's ships, a member's city's reinforcement screen, a rally's report from the mailbox with the
-// leader's own losses, a march out listed at the next login, a join still under way left out of its rally's fight. A refusal is seen once a later request's answer is in,
+// leader's own losses, a march out listed at the next login, a join still under way left out of its rally's fight, each report of one tick's pirate fights at its own place. A refusal is seen once a later request's answer is in,
 // as the server answers a connection's requests in order. The jobs start at their screens
 // (WorldArmSendFormationUI, WorldScoutUI, WorldMarchItemUI and ItemSingle, Worldteleport, WorldCollectUI and
 // WorldCollectEditUI, LeagueMatchPanel and BattleSignUpPanel, StormSelectTime, PowerAreaBuildingUI, MailInfoWar, WorldBattleTip, PirateFindItem,
@@ -2607,6 +2607,63 @@ public class WorldWarTests : WorldSession
 				}
 			}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
 				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+		});
+	}
+
+	/// <summary>
+	/// Two attacks on pirate bases sent from the formation screen (pirate 7 on the first base by formation 1, pirate 4 on the
+	/// second by formation 2) fight in one tick of the stand-in (its clock moved past both arrivals): each report, opened from
+	/// its mailbox row, tells its own pirate's place.
+	/// </summary>
+	[Fact]
+	public void PirateReportsOfOneTickTellEachItsOwnPlace()
+	{
+		Fleet();
+		Assert.True(GMCommon.Execute("addship 1 10"));
+		Assert.True(GameSendMsg.C2SForMationWarShip(2, new System.Collections.Generic.List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 10 } }));
+		Assert.True(Pump(() => Game.DockMgr.GetAllWarShipFormationByID(1) == 20));
+		System.Collections.Generic.List<S2CMaillInfo> reports = new System.Collections.Generic.List<S2CMaillInfo>();
+		Game.OnMailNew reported = mail => { if (mail.accessory != null && mail.accessory.fightMail != null) reports.Add(mail); };
+		Singleton<Game>.Instance.MailNewEvent += reported;
+		WithWorldWindows(() =>
+		{
+			try
+			{
+				int[] pirates = { 7, 4 };
+				for (int i = 0; i < 2; i++)
+				{
+					WorldUnit unit = World.TransformLandToUnit(WorldWarHandlers.PIRATES[i][0], WorldWarHandlers.PIRATES[i][1]);
+					WorldArmSendFormationUI send = StandInScene.CreateRoot("WorldArmSendFormationUI", 1, typeof(WorldArmSendFormationUI)).GetComponent<WorldArmSendFormationUI>();
+					send.gameObject.SetActive(true);
+					send.type = WorldMarchEnum.PVEAttack;
+					send.xIndex = unit.x;
+					send.yIndex = unit.y;
+					send.pirateID = pirates[i];
+					send.SetFormationID(i + 1);
+					send.OnMarchGo();
+					Assert.True(Pump(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == i + 1));
+				}
+				Replies.ClockOffset = TimeSpan.FromMinutes(1);
+				Assert.True(PumpMarch(() => reports.Count == 2));
+				string[] shown = reports.ConvertAll(r =>
+				{
+					GameObject made = StandInScene.CreateRoot("MailList", 2, typeof(MailList));
+					made.SetActive(true);
+					made.GetComponent<MailList>().InitMailList(r, null, 1);
+					MailInfoWar screen = ShowReport(OpenedMail(() => made.SendMessage("OnClick")));
+					string told = screen.EnemyNameLabel.text + " " + screen.EnemyPointLabel.text;
+					Array.ForEach(new[] { screen.gameObject, made }, UnityEngine.Object.DestroyImmediate);
+					return told;
+				}).ToArray();
+				Array.Sort(shown);
+				Assert.Equal(new[] { "Anchorage raiders [u](X:262 Y:997)[/u]", "Pirate scouts [u](X:254 Y:1002)[/u]" }, shown);
+				Assert.True(PumpMarch(() => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0));
+			}
+			finally
+			{
+				Replies.ClockOffset = TimeSpan.Zero;
+				Singleton<Game>.Instance.MailNewEvent -= reported;
+			}
 		});
 	}
 }
