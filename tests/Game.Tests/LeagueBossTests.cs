@@ -48,6 +48,14 @@ public class LeagueBossTests : WorldSession
 		WorldWarTests.WithWorldWindows(() => SendFormation(land), "Prefabs/Dock/DockFormationlist", new[] { typeof(DockFormationlist), typeof(UIDragScrollView) });
 	}
 
+	/// <summary>The server stand-in's world of this role (its bosses, to set their hit points).</summary>
+	private WorldWarHandlers.Shared ServerWorld()
+	{
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-league-boss-test"];
+		return (WorldWarHandlers.Shared)typeof(WorldWarHandlers).GetField("_World", own).GetValue(account.GetType().GetField("WorldWar").GetValue(account));
+	}
+
 	private static void SendFormation(PBRss land)
 	{
 		SendFormation(land, () => Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0);
@@ -117,9 +125,7 @@ public class LeagueBossTests : WorldSession
 	{
 		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
 		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
-		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-league-boss-test"];
-		WorldWarHandlers.Shared world = (WorldWarHandlers.Shared)typeof(WorldWarHandlers).GetField("_World", own).GetValue(account.GetType().GetField("WorldWar").GetValue(account));
+		WorldWarHandlers.Shared world = ServerWorld();
 		world.WorldBosses[boss.worldBossId].max_hp *= 10;
 		WorldWarTests.Fleet();
 		Assert.True(GameSendMsg.C2SForMationAircraftCarrier(1, FleetHandlers.FIRST_CV_PRODUCE_ID));
@@ -623,9 +629,7 @@ public class LeagueBossTests : WorldSession
 		Assert.True(Pump(() => Game.CrossServerMgr.CurrentWorldServer == (int)WorldMarchType.MeleeWorldOne));
 		Assert.True(Pump(() => Game.WorldBossMgr.WorldBossActivityList.Count == 1));
 		PBWorldBoss boss = Game.WorldBossMgr.WorldBossActivityList[0];
-		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		object account = ((System.Collections.IDictionary)typeof(StandInServer).GetField("_AccountsByDevice", own).GetValue(Server))["device-league-boss-test"];
-		WorldWarHandlers.Shared world = (WorldWarHandlers.Shared)typeof(WorldWarHandlers).GetField("_World", own).GetValue(account.GetType().GetField("WorldWar").GetValue(account));
+		WorldWarHandlers.Shared world = ServerWorld();
 		world.WorldBosses[boss.worldBossId].lost_hp = world.WorldBosses[boss.worldBossId].max_hp - 250;
 		WorldWarTests.Fleet();
 		PBRss land = new PBRss { type = WorldWarHandlers.TYPE_WORLD_BOSS, wonderId = boss.worldBossId, point = new PBPoint { x = WorldWarHandlers.WORLD_BOSS_X, y = WorldWarHandlers.WORLD_BOSS_Y } };
