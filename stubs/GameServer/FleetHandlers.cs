@@ -455,7 +455,7 @@ namespace GameServer
 				else if (queue.args.values[0] != ((int)UnlockType.UNLOCK_BUILDINGGRID).ToString())
 				{
 					// a build's ships, an upgrade's next rank (its args[3])
-					replies.Add(AddTroops(int.Parse(queue.args.values[queue.args.values.Count > 3 ? 3 : 1]), int.Parse(queue.args.values[2])));
+					replies.Add(AddTroops(QueuedShip(queue), int.Parse(queue.args.values[2])));
 				}
 				else if (!_Unlocked.ids.Contains(id))
 				{
@@ -463,6 +463,12 @@ namespace GameServer
 				}
 				return replies;
 			}
+		}
+
+		/// <summary>The ship a warship queue gives at its end: an upgrade's next rank (args[3]), else the build's ship (args[1]).</summary>
+		static int QueuedShip(PBQueueTimeInfo queue)
+		{
+			return int.Parse(queue.args.values[queue.args.values.Count > 3 ? 3 : 1]);
 		}
 
 		/// <summary>
@@ -2055,7 +2061,7 @@ namespace GameServer
 				else if (queue.args.values[0] != ((int)UnlockType.UNLOCK_BUILDINGGRID).ToString())
 				{
 					// a build's or an upgrade's resources (PayShips'), an upgrade's ships back to the barracks
-					row = ExlDataMgr.Ship.GetRowById(int.Parse(queue.args.values[queue.args.values.Count > 3 ? 3 : 1]));
+					row = ExlDataMgr.Ship.GetRowById(QueuedShip(queue));
 					ExlRow from = queue.args.values.Count > 3 ? ExlDataMgr.Ship.GetRowById(int.Parse(queue.args.values[1])) : null;
 					back = row == null ? back : ShipNeeds(row, from, int.Parse(queue.args.values[2]));
 					if (from != null)

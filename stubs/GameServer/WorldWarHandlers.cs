@@ -880,9 +880,7 @@ namespace GameServer
 						}
 						break;
 					case C2S_ActionEnumEnum.C2S_RELOAD_MARCHES:
-						S2CMarches mine = new S2CMarches();
-						mine.marches.AddRange(_Marches.Values);
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CPlayerMarchs, mine));
+						replies.Add(MyMarches());
 						break;
 					case C2S_ActionEnumEnum.C2S_PVE_STAGE_INFOS:
 						S2CPVEStageInfos stages = new S2CPVEStageInfos { roleId = role.role_id };
@@ -1485,10 +1483,16 @@ namespace GameServer
 			{
 				S2CSeekResInfos sought = new S2CSeekResInfos();
 				sought.infos.AddRange(_Sought);
-				S2CMarches mine = new S2CMarches();
-				mine.marches.AddRange(_Marches.Values);
-				return new List<KeyValuePair<int, object>> { Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()), Reply(S2C_ActionEnumEnum.S2CAfterEnterGameSeekRes, sought), Reply(S2C_ActionEnumEnum.S2CPlayerMarchs, mine) };
+				return new List<KeyValuePair<int, object>> { Reply(S2C_ActionEnumEnum.ChangePirateAttackEnergy, Energy()), Reply(S2C_ActionEnumEnum.S2CAfterEnterGameSeekRes, sought), MyMarches() };
 			}
+		}
+
+		/// <summary>The role's marches (S2CPlayerMarchs, MyMarchListMgr.Init), at entry and to C2S_RELOAD_MARCHES.</summary>
+		private KeyValuePair<int, object> MyMarches()
+		{
+			S2CMarches mine = new S2CMarches();
+			mine.marches.AddRange(_Marches.Values);
+			return Reply(S2C_ActionEnumEnum.S2CPlayerMarchs, mine);
 		}
 
 		/// <summary>The after-enter-game answer's part of the role's own: the dock's alert switches and the pirates wanted.</summary>
