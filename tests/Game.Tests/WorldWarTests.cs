@@ -2310,38 +2310,59 @@ public class WorldWarTests : WorldSession
 				Singleton<Game>.Instance.HallWarAllianceMarches -= listed;
 			}
 			PBMarchInfo rally = Assert.Single(hall.rally_marches);
-			WithWorldWindows(() =>
+			WithRallyWindow(rally, hall.rally_troops, window =>
 			{
-				RallyDefendInfo screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/DockArti/RallyDefendInfo"]).GetComponent<RallyDefendInfo>();
-				screen.Ships = Slots(screen, screen.OkBtn);
-				// in the world, which the screens closed show
-				GameObject scene = MainScene();
-				WorldUIMain.Instance.isInWorld = true;
-				try
-				{
-					WarMassUI window = (WarMassUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/WarMassUI");
-					window.InitRallyInfo(rally, 0, hall.rally_troops, hall.rally_troops);
-					window.gameObject.SendMessage("ClickReinforceBtn");
-					RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
-					// formation 1's grid 1 holds its ten warships of Ship 1
-					WorldsupportShip grid = Array.Find(join.Ships, s => s.GridID == 1);
-					Assert.Equal(1, grid.ShipId);
-					Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.All);
-					join.ClickAutoAdd();
-					Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.Count);
-					join.ClickAddOK();
-					PBMarchInfo sent = null;
-					Assert.True(Pump(() => (sent = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin)) != null));
-					Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, Assert.Single(sent.troop, t => t.key == 1).value);
-					Assert.Equal(rally.rallyId, sent.rallyId);
-				}
-				finally
-				{
-					UnityEngine.Object.DestroyImmediate(scene);
-				}
-			}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
-				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+				window.gameObject.SendMessage("ClickReinforceBtn");
+				RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+				// formation 1's grid 1 holds its ten warships of Ship 1
+				WorldsupportShip grid = Array.Find(join.Ships, s => s.GridID == 1);
+				Assert.Equal(1, grid.ShipId);
+				Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.All);
+				join.ClickAutoAdd();
+				Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.Count);
+				join.ClickAddOK();
+				PBMarchInfo sent = null;
+				Assert.True(Pump(() => (sent = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin)) != null));
+				Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, Assert.Single(sent.troop, t => t.key == 1).value);
+				Assert.Equal(rally.rallyId, sent.rallyId);
+			});
 		});
+	}
+
+	/// <summary>
+	/// The rally's window (WarMassUI, with the troops given) open in the world on the main scene, its join screen
+	/// (RallyDefendInfo) with its slots as its prefab holds them: the test runs with the window.
+	/// </summary>
+	private static void WithRallyWindow(PBMarchInfo rally, System.Collections.Generic.List<PBIntKeyValue> troops, Action<WarMassUI> test)
+	{
+		WithWorldWindows(() =>
+		{
+			RallyDefendInfo screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/DockArti/RallyDefendInfo"]).GetComponent<RallyDefendInfo>();
+			screen.Ships = Slots(screen, screen.OkBtn);
+			// in the world, which the screens closed show
+			GameObject scene = MainScene();
+			WorldUIMain.Instance.isInWorld = true;
+			try
+			{
+				WarMassUI window = (WarMassUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/WarMassUI");
+				window.InitRallyInfo(rally, 0, troops, troops);
+				test(window);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
+			"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>The rally window's join button (ClickReinforceBtn) opens the join screen (RallyDefendInfo), filled by its auto-add and sent by its OK.</summary>
+	private static void JoinWithAll(WarMassUI window)
+	{
+		window.gameObject.SendMessage("ClickReinforceBtn");
+		RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+		join.ClickAutoAdd();
+		join.ClickAddOK();
 	}
 
 	/// <summary>
@@ -2369,37 +2390,20 @@ public class WorldWarTests : WorldSession
 				Func<System.Collections.Generic.List<PBMarchInfo>> joins = () => new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).FindAll(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin);
 				Assert.True(GMCommon.Execute("addship 1 10"));
 				Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
-				WithWorldWindows(() =>
+				WithRallyWindow(rally, new System.Collections.Generic.List<PBIntKeyValue>(), window =>
 				{
-					RallyDefendInfo screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/DockArti/RallyDefendInfo"]).GetComponent<RallyDefendInfo>();
-					screen.Ships = Slots(screen, screen.OkBtn);
-					GameObject scene = MainScene();
-					WorldUIMain.Instance.isInWorld = true;
-					try
-					{
-						WarMassUI window = (WarMassUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/WarMassUI");
-						window.InitRallyInfo(rally, 0, new System.Collections.Generic.List<PBIntKeyValue>(), new System.Collections.Generic.List<PBIntKeyValue>());
-						window.gameObject.SendMessage("ClickReinforceBtn");
-						RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
-						join.ClickAutoAdd();
-						join.ClickAddOK();
-						Assert.True(Pump(() => joins().Count == 1 && Game.BarrackMgr.GetShipNumById(1) == 10 - WorldWarHandlers.RALLY_CAPACITY));
+					JoinWithAll(window);
+					Assert.True(Pump(() => joins().Count == 1 && Game.BarrackMgr.GetShipNumById(1) == 10 - WorldWarHandlers.RALLY_CAPACITY));
 
-						window.gameObject.SendMessage("ClickReinforceBtn");
-						join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
-						Array.Find(join.Ships, s => s.GridID == 1).SetNum(WorldWarHandlers.RALLY_CAPACITY, false);
-						join.ClickAddOK();
-						Assert.True(Pump(() => ErrorText() == ExlField_Cue.GetMessageById(WorldWarHandlers.TOO_FEW_SHIPS)));
-						Assert.Single(joins());
-						Assert.True(PumpMarch(() => joins().Count == 0));
-						Assert.Equal(10, Game.BarrackMgr.GetShipNumById(1));
-					}
-					finally
-					{
-						UnityEngine.Object.DestroyImmediate(scene);
-					}
-				}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
-					"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+					window.gameObject.SendMessage("ClickReinforceBtn");
+					RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+					Array.Find(join.Ships, s => s.GridID == 1).SetNum(WorldWarHandlers.RALLY_CAPACITY, false);
+					join.ClickAddOK();
+					Assert.True(Pump(() => ErrorText() == ExlField_Cue.GetMessageById(WorldWarHandlers.TOO_FEW_SHIPS)));
+					Assert.Single(joins());
+					Assert.True(PumpMarch(() => joins().Count == 0));
+					Assert.Equal(10, Game.BarrackMgr.GetShipNumById(1));
+				});
 			});
 		});
 	}
@@ -2581,32 +2585,21 @@ public class WorldWarTests : WorldSession
 			S2CMaillInfo report = null;
 			Game.OnMailNew reported = mail => report = mail.accessory != null && mail.accessory.fightMail != null ? mail : report;
 			Singleton<Game>.Instance.MailNewEvent += reported;
-			WithWorldWindows(() =>
+			try
 			{
-				RallyDefendInfo screen = ((GameObject)GameAssetCache.CachePrefabs["Prefabs/DockArti/RallyDefendInfo"]).GetComponent<RallyDefendInfo>();
-				screen.Ships = Slots(screen, screen.OkBtn);
-				GameObject scene = MainScene();
-				WorldUIMain.Instance.isInWorld = true;
-				try
+				WithRallyWindow(rally, new System.Collections.Generic.List<PBIntKeyValue>(), window =>
 				{
-					WarMassUI window = (WarMassUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/WarMassUI");
-					window.InitRallyInfo(rally, 0, new System.Collections.Generic.List<PBIntKeyValue>(), new System.Collections.Generic.List<PBIntKeyValue>());
-					window.gameObject.SendMessage("ClickReinforceBtn");
-					RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
-					join.ClickAutoAdd();
-					join.ClickAddOK();
+					JoinWithAll(window);
 					Assert.True(Pump(() => joins().Count == 1));
 					Assert.True(PumpMarch(() => joins().Count == 0));
 					Assert.Null(report);
 					Assert.Equal(10, Game.BarrackMgr.GetShipNumById(1));
-				}
-				finally
-				{
-					Singleton<Game>.Instance.MailNewEvent -= reported;
-					UnityEngine.Object.DestroyImmediate(scene);
-				}
-			}, "Prefabs/DockArti/WarMassUI", new[] { typeof(WarMassUI) }, "Prefabs/DockArti/RallyDefendInfo", new[] { typeof(RallyDefendInfo) }, "Prefabs/TipBox/MessageBox", new[] { typeof(MessageBoxMgr) },
-				"Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+				});
+			}
+			finally
+			{
+				Singleton<Game>.Instance.MailNewEvent -= reported;
+			}
 		});
 	}
 
