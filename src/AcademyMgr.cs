@@ -146,7 +146,7 @@ public class AcademyMgr
 
                     CanResearch = true;
                     // Building checks only ever clear CanResearch. A building type missing from
-                    // the city leaves it unchanged, so a missing building does not block research.
+                    // the city counts as level 0.
                     if ((int)line.GetRowField(ExlField_Skill.Necessary1Type) == 1)//判定条件为建筑
                     {
 
@@ -275,15 +275,17 @@ public class AcademyMgr
     }
 
     /// <summary>
-    /// Clears CanResearch for any building of type _id whose level is below _lv. It never sets the
-    /// flag to true.
+    /// Clears CanResearch for any building of type _id whose level is below _lv. A missing
+    /// building counts as level 0. It never sets the flag to true.
     /// </summary>
     void JudgeBuilding(int _id, int _lv)
     {
+        bool found = false;
         for (int j = 0; j < Game.CityMgr.MainCityInfo.building_info.Count; j++)
         {
             if (Game.CityMgr.MainCityInfo.building_info[j].type == _id)
             {
+                found = true;
                 if (Game.CityMgr.MainCityInfo.building_info[j].level < _lv)
                 {
                     CanResearch = false;
@@ -293,6 +295,10 @@ public class AcademyMgr
             {
                 continue;
             }
+        }
+        if (!found && _lv > 0)
+        {
+            CanResearch = false;
         }
     }
     /// <summary>

@@ -467,14 +467,23 @@ public class StrengthenSkillList : MonoBehaviour
 	/// <param name="_lv"></param>
 	private void Building_list(int _id, int _lv)
 	{
+		bool found = false;
 		foreach (var build in Game.CityMgr.MainCityInfo.building_info)
 		{
-			// Only buildings that are present and under the level lock the skill. A building
-			// missing from the city does not block.
+			// A building under the level locks the skill. A building missing from the city counts
+			// as level 0.
+			if (build.type == _id)
+			{
+				found = true;
+			}
 			if (build.type == _id && build.level < _lv)
 			{
 				locktype = false;
 			}
+		}
+		if (!found && _lv > 0)
+		{
+			locktype = false;
 		}
 	}
 	
