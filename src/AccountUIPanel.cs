@@ -1124,6 +1124,7 @@ public class AccountUIPanel : ComponentBase
             // When opened from the login screen after a failed login, no server request is made.
             // Local sessions and the last server are cleared, and the player is sent back through
             // login as a guest.
+            curBindType = Game.Instance.BindType;
             if (curBindType == 4)
             {
                 GameDebug.Log("--------fb 已绑定，开始新游戏--Game.Instance.BindType == " + Game.Instance.BindType);
@@ -1135,9 +1136,8 @@ public class AccountUIPanel : ComponentBase
                 Game.Instance.TwitterAccountSession = string.Empty;
             }
             // This starts a new if chain rather than continuing the one above. curBindType holds a
-            // single value, so at most one session is cleared. When it is still 1 from
-            // CloseWarningWindows, no session is cleared, but BindType and the last server are
-            // still reset below.
+            // single value, so at most one session is cleared. When BindType is 1, no session is
+            // cleared, but BindType and the last server are still reset below.
             if (curBindType == 6)
             {
                 GameDebug.Log("--------wechat 已绑定，开始新游戏--Game.Instance.BindType == " + Game.Instance.BindType);

@@ -185,6 +185,34 @@ public class LoginTests : GameSession
 	}
 
 	/// <summary>
+	/// A Facebook-bound account whose login failed opens its account screen from the login screen
+	/// (Init(1)); its new game's warning OK drops the bound platform's stored session and makes the
+	/// account a guest again.
+	/// </summary>
+	[Fact]
+	public void TheLoginScreensNewGameDropsTheBoundSession()
+	{
+		Singleton<Game>.Instance.BindType = 4;
+		Singleton<Game>.Instance.FBAccountSession = "fb-session";
+		GameObject screen = StandInScene.CreateRoot("AccountUIPanel", 2, typeof(AccountUIPanel));
+		try
+		{
+			screen.SetActive(true);
+			AccountUIPanel panel = screen.GetComponent<AccountUIPanel>();
+			panel.Init(1);
+			panel.OnClickBeginNewGame();
+			panel.OnClickOKBtn();
+			Assert.Equal(string.Empty, Singleton<Game>.Instance.FBAccountSession);
+			Assert.Equal(1, Singleton<Game>.Instance.BindType);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(screen);
+			Singleton<Game>.Instance.FBAccountSession = string.Empty;
+		}
+	}
+
+	/// <summary>
 	/// Another game account is bound to WeChat through its account screen. A bound account's switch
 	/// screen (AccountSwitchPanel), after the platform sign-in, learns the role the platform account
 	/// holds and names it in its warning, or that it holds none (Facebook: this build's sign-in is
