@@ -41,6 +41,7 @@ public class ActiveDailyGetItem : MonoBehaviour
             {
                 IconSpr.gameObject.SetActive(false);
                 IconSpr2.gameObject.SetActive(true);
+                Icon.gameObject.SetActive(false);
             }
             else
             {
