@@ -31,15 +31,19 @@ public class ActiveDailyRewardItem : MonoBehaviour
         {
             // A description whose format placeholders do not match throws; the failure is logged
             // and namedes keeps its previous value.
+            string formatted = null;
             try
             {
                 namedes = string.Format(ExlDataMgr.GetTranslation (itemLine.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(itemID)));
+                formatted = namedes;
             }
             catch
             {
                 GameDebug.Log("有异常了     ItemId: "+itemID);
             }
             Dec = ExlDataMgr.GetTranslation(itemLine.GetRowField(ExlField_Item.ItemDescription).ToString());
+            if (formatted != null)
+                Dec = formatted;
             if (Dec == "0")
                 Dec = string.Empty;
         }

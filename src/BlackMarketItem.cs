@@ -96,17 +96,18 @@ public class BlackMarketItem : MonoBehaviour
 			ExlRow rowById2 = ExlDataMgr.Item.GetRowById(ItemID);
 			if (rowById2 != null)
 			{
+				Dec = ExlDataMgr.GetTranslation(rowById2.GetRowField(ExlField_Item.ItemDescription).ToString());
 				try
 				{
 					// The description is formatted with the owned count; if the format fails,
 					// namedes keeps its previous value and only a log line is written.
 					namedes = string.Format(ExlDataMgr.GetTranslation(rowById2.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemID)));
+					Dec = namedes;
 				}
 				catch
 				{
 					GameDebug.Log("有异常了     ItemId: " + ItemID);
 				}
-				Dec = ExlDataMgr.GetTranslation(rowById2.GetRowField(ExlField_Item.ItemDescription).ToString());
 				// A translation of "0" means the item has no description; ClickPhotoDown then
 				// falls back to namedes or the item name.
 				if (Dec == "0")

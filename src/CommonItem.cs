@@ -37,6 +37,7 @@ public class CommonItem : MonoBehaviour
 		ExlRow rowById = ExlDataMgr.Item.GetRowById(this.ItemId);
 		if (rowById != null)
 		{
+			this.Dec = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemDescription).ToString(), null);
 			// Items of this type use their name as a format string filled with the owned count;
 			// others use the description.
 			if (ExlField_Item.GetItemTypeState(this.ItemId))
@@ -50,13 +51,13 @@ public class CommonItem : MonoBehaviour
 					// A description that does not fit string.Format throws; the error is only
 					// logged and namedes stays as it was.
 					this.namedes = string.Format(ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemDescription).ToString(), null), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(this.ItemId)));
+					this.Dec = this.namedes;
 				}
 				catch
 				{
 					GameDebug.Log("有异常了     ItemId: " + this.ItemId);
 				}
 			}
-			this.Dec = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemDescription).ToString(), null);
 			// A description of "0" means none, which makes ClickItem show the short tip instead.
 			if (this.Dec == "0")
 			{

@@ -146,6 +146,10 @@ public class ConvenientItemBoxUI : MonoBehaviour
                 try
                 {
                     namedes = string.Format(ExlDataMgr.GetTranslation(currrow.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
+                    if (Dec != string.Empty)
+                    {
+                        Dec = namedes;
+                    }
                 }
                 catch
                 {

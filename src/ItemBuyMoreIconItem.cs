@@ -107,6 +107,7 @@ public class ItemBuyMoreIconItem : MonoBehaviour
             ItemGroup = (int)row.GetRowField(ExlField_Item.ItemGroup);
             IconSpr.mainTexture = GameAssetCache.LoadTexture(_CurrIconSpr, true, true, true, true, true, null, DownLoadAssetCallback);
             Bg.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath((int)row.GetRowField(ExlField_Item.ItemQuality)), true, true, true, true, true, null, null);
+            Dec = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
             if (ExlField_Item.GetItemTypeState(ItemId))
             {
                 // ItemColor is "r|g|b" in 0–255 and each part is divided by 255, e.g. "255|128|0"
@@ -129,6 +130,7 @@ public class ItemBuyMoreIconItem : MonoBehaviour
                 try
                 {
                     namedes = string.Format(ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
+                    Dec = namedes;
                 }
                 catch
                 {
@@ -138,7 +140,6 @@ public class ItemBuyMoreIconItem : MonoBehaviour
             }
             // A translation of "0" means no description. ClickPhotoDown then falls back to
             // namedes.
-            Dec = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
             if (Dec == "0")
             {
                 Dec = string.Empty;

@@ -297,17 +297,18 @@ public class ItemChestList : MonoBehaviour
         ExlRow row = ExlDataMgr.Item.GetRowById(ItemId);
         if (row != null)
         {
+            KuanXingTip = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
             // The description may be a format string taking the owned count. A failed format
             // leaves Dec as "".
             try
             {
                 Dec = string.Format(ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
+                KuanXingTip = Dec;
             }
             catch
             {
                 GameDebug.Log("有异常了     ItemId: "+ItemId);
             }
-            KuanXingTip = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
             if (KuanXingTip == "0")
             {
                 KuanXingTip = string.Empty;

@@ -590,17 +590,18 @@ public class ItemInfo : MonoBehaviour
             }
             GoldCost = (int)itemrow.GetRowField(ExlField_Item.Cost);
             UseGold.text = GameCoinUtil.ToQianFenHaoString(GoldCost);
+            Dec = ExlDataMgr.GetTranslation(itemrow.GetRowField(ExlField_Item.ItemDescription).ToString());
             // Descriptions whose placeholders do not match throw FormatException. namedes then
             // keeps its previous value.
             try
             {
                 namedes = string.Format(ExlDataMgr.GetTranslation(itemrow.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
+                Dec = namedes;
             }
             catch
             {
                 GameDebug.Log("有异常了     ItemId: " + ItemId);
             }
-            Dec = ExlDataMgr.GetTranslation(itemrow.GetRowField(ExlField_Item.ItemDescription).ToString());
             if (Dec == "0")
             {
                 Dec = string.Empty;

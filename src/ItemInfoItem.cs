@@ -135,6 +135,7 @@ public class ItemInfoItem : MonoBehaviour {
             // asset arrives.
             IconSpr.mainTexture = GameAssetCache.LoadTexture(_CurrIconSpr, true, true, true, true, true, null, DownLoadAssetCallback);
             SetItemBg((int)item.GetRowField(ExlField_Item.ItemQuality));
+            Dec = ExlDataMgr.GetTranslation(item.GetRowField(ExlField_Item.ItemDescription).ToString());
             if (ExlField_Item.GetItemTypeState(ItemId))
             {
                 string color = item.GetRowField(ExlField_Item.ItemColor).ToString();
@@ -180,6 +181,7 @@ public class ItemInfoItem : MonoBehaviour {
                 try
                 {
                     namedes = string.Format(ExlDataMgr.GetTranslation(item.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
+                    Dec = namedes;
                 }
                 catch
                 {
@@ -215,7 +217,6 @@ public class ItemInfoItem : MonoBehaviour {
                 }
 
             }
-            Dec = ExlDataMgr.GetTranslation(item.GetRowField(ExlField_Item.ItemDescription).ToString());
             // A description of "0" means none. An empty Dec makes ClickPhotoDown use the name-only
             // tip layout.
             if (Dec == "0")

@@ -559,17 +559,18 @@ public class ItemSingle : ComponentBase
         ExlRow row = ExlDataMgr.Item.GetRowById(ItemId);
         if (row != null)
         {
+            title = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
             // The description may hold a format slot for the owned count. A malformed string is
             // only logged and leaves describle empty.
             try
             {
                 describle = string.Format(ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString()), Game.ItemsMgr.ItemOwnCount(ItemId).ToQianFenHaoString());
+                title = describle;
             }
             catch
             {
                 GameDebug.Log("有异常了     ItemId: " + ItemId);
             }
-            title = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
             if (title == "0")
                 title = string.Empty;
         }

@@ -113,17 +113,18 @@ public class StoreItem : MonoBehaviour
 				ExlRow rowLine = ExlDataMgr.Item.GetRowById(ItemId);
 				if (rowLine != null) 
 				{
+					Dec =  ExlDataMgr.GetTranslation(rowLine.GetRowField (ExlField_Item.ItemDescription).ToString ());
 					// The description is a format string that takes the owned count. A malformed
 					// format is logged and leaves namedes at its previous value.
 					try
 					{
 						namedes = string.Format(ExlDataMgr.GetTranslation(rowLine.GetRowField (ExlField_Item.ItemDescription).ToString ()),GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
+						Dec = namedes;
 					}
 					catch
 					{
 						GameDebug.Log("有异常了     ItemId: "+ItemId);
 					}
-					Dec =  ExlDataMgr.GetTranslation(rowLine.GetRowField (ExlField_Item.ItemDescription).ToString ());
 					// A translation of "0" stands for no description, and the tooltip then falls
 					// back to namedes or the item name.
 					if(Dec == "0")

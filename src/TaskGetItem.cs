@@ -25,19 +25,20 @@ public class TaskGetItem : MonoBehaviour
         ExlRow line = ExlDataMgr.Item.GetRowById(itemID);
         if (line != null)
         {
+            Dec = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Item.ItemDescription).ToString());
             try
             {
                 // The description text is formatted with the player's owned count of the item. A
                 // format failure is only logged, so the text keeps its value from the previous
                 // item.
                 namedes = string.Format(ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(itemID)));
+                Dec = namedes;
                 ItemName = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Item.ItemName).ToString());
             }
             catch
             {
                 GameDebug.Log("有异常了     ItemId: " + itemID);
             }
-            Dec = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Item.ItemDescription).ToString());
             // A description of "0" in the table means none; it becomes empty so that
             // ClickPhotoDown takes the short-tip path.
             if (Dec == "0")
