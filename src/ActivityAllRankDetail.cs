@@ -244,6 +244,10 @@ public class ActivityAllRankDetail : ComponentBase
                     GameSendMsg.C2SGetCrossServerEventRankPage(eventId, Page);
                     LittleLoading.Open(3);
                 }
+                else
+                {
+                    Page--;
+                }
             }
         }
     }

@@ -333,6 +333,8 @@ public class ActivityAllRankDetailNew : ComponentBase {
                 if (ItemcountInPage >= CountInPage) {
                     GameSendMsg.C2SGetCrossServerEventRankPage(eventId, Page);
                     LittleLoading.Open(3);
+                } else {
+                    Page--;
                 }
 
             } else {
