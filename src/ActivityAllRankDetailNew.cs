@@ -190,6 +190,7 @@ public class ActivityAllRankDetailNew : ComponentBase {
         // Set before Setfalse and the request, because FromPayActivity turns off page caching and
         // the cross-server paging, and keeps the window open when the countdown ends.
         FromPayActivity = true;
+        EventObjType = 0;
         title.text = ExlDataMgr.GetText(2741);
         timeAfterStr = ExlDataMgr.GetText(2745);
         Setfalse();
