@@ -330,6 +330,10 @@ public class ActivityDetail : ComponentBase
                 int gameDay = Singleton<Game>.Instance.GameStartDays;
                 int group = ExlField_EventGroup.GetEventGroup(ob, gameDay, power);
                 string powerRange = ExlField_EventGroup.GetEventPowerRange(ob, gameDay, power);
+                if (Game.ActivityMgr.IfUseNewRewards())
+                {
+                    powerRange = ExlField_EventGroup_New.GetEventPowerRange(ob, Singleton<Game>.Instance.CurrentServerId, power);
+                }
                 ShowPowerRange(powerRange);
             }
             else
