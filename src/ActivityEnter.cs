@@ -39,6 +39,7 @@ public class ActivityEnter : MonoBehaviour {
 	int frame = 0;
 	float tweenTime = 0;
 	float delayTime = 1;
+	float refreshTime = 0;
 	void OnEnable()
 	{
 		PowerRefresh ();
@@ -147,6 +148,7 @@ public class ActivityEnter : MonoBehaviour {
 		// over the next frames. For a short time the button can see only the boss and cross-server
 		// entries.
 		activitys = new Dictionary<int, ActivityEffectData>();
+		refreshTime = Time.realtimeSinceStartup;
 		int bosstime = Game.WorldBossMgr.HaveStartWorldBoss ();
 		if (bosstime > 0) {
 			// 100 is the key used for the world boss entry. The rotation code compares it with
@@ -397,7 +399,7 @@ public class ActivityEnter : MonoBehaviour {
 				if ((int)ActivityEnum.Boss == eventObjType || (int)ActivityEnum.CrossServerIcon == eventObjType) {
 					// Boss and cross-server times are already time left. Event entries store an
 					// end time, so the current time is subtracted.
-					myTime = p.Value.time;
+					myTime = p.Value.time - (Time.realtimeSinceStartup - refreshTime);
 					eventType = p.Value.eventType;
 					activityName = p.Value.activityname;
 
@@ -433,7 +435,7 @@ public class ActivityEnter : MonoBehaviour {
 						{
 							eventObjType = typeList[index];
 							if ((int)ActivityEnum.Boss == eventObjType || (int)ActivityEnum.CrossServerIcon == eventObjType) {
-								myTime = activitys[typeList[index]].time;
+								myTime = activitys[typeList[index]].time - (Time.realtimeSinceStartup - refreshTime);
 								eventType = activitys[typeList[index]].eventType;
 								activityName = activitys[typeList[index]].activityname;
 									
@@ -451,7 +453,7 @@ public class ActivityEnter : MonoBehaviour {
 						{
 							eventObjType = typeList[index];
 							if ((int)ActivityEnum.Boss == eventObjType || (int)ActivityEnum.CrossServerIcon == eventObjType) {
-								myTime = activitys[typeList[index]].time;
+								myTime = activitys[typeList[index]].time - (Time.realtimeSinceStartup - refreshTime);
 								eventType = activitys[typeList[index]].eventType;
 								activityName = activitys[typeList[index]].activityname;
 									
