@@ -385,7 +385,7 @@ public class ActivityRewardInformation : ComponentBase
             ActivityRewardItem reward = GetFreeReward();
             if (i < 10)
             {
-                reward.gameObject.name = "MiracleLeague" + i;
+                reward.gameObject.name = "MiracleLeague0" + i;
             }
             else
             {
@@ -449,7 +449,7 @@ public class ActivityRewardInformation : ComponentBase
             ActivityRewardItem reward = GetFreeReward();
             if (i < 10)
             {
-                reward.gameObject.name = "Exclusive" + i;
+                reward.gameObject.name = "Exclusive0" + i;
             }
             else
             {
@@ -512,7 +512,7 @@ public class ActivityRewardInformation : ComponentBase
             ActivityRewardItem reward = GetFreeReward();
             if (i < 10)
             {
-                reward.gameObject.name = "Knockout" + i;
+                reward.gameObject.name = "Knockout0" + i;
             }
             else
             {
