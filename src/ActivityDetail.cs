@@ -1928,7 +1928,7 @@ public class ActivityDetail : ComponentBase
         }
         else
         {
-            DesTipMgr.OnenTip(title, detail, this.gameObject, new Vector3(0.0f, 123.0f + height, 0.0f), true);
+            DesTipMgr.OnenTip(title, string.IsNullOrEmpty(desc) ? detail : desc, this.gameObject, new Vector3(0.0f, 123.0f + height, 0.0f), true);
         }
     }
 

@@ -256,7 +256,7 @@ public class ActivityRewardItemList : MonoBehaviour
         }
         else
         {
-            DesTipMgr.OnenTip(des.text, tempstr2, desView, new Vector3(x, 123f, 0), true, true);
+            DesTipMgr.OnenTip(des.text, string.IsNullOrEmpty(tempstr) ? tempstr2 : tempstr, desView, new Vector3(x, 123f, 0), true, true);
         }
 
         if (ISFromWorldBoss)

@@ -98,7 +98,7 @@ public class QuestRewardItemDetail : MonoBehaviour
         }
         else
         {
-            DesTipMgr.OnenTip(ResName.text, comtext, this.gameObject, new Vector3(0f, 123, 0f), true, true);
+            DesTipMgr.OnenTip(ResName.text, string.IsNullOrEmpty(text) ? comtext : text, this.gameObject, new Vector3(0f, 123, 0f), true, true);
         }
     }
 }

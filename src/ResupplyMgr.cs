@@ -436,7 +436,7 @@ public class ResupplyMgr {
             }
             else
             {
-                DesTipMgr.OnenTip(Name, desc, gameObject, new Vector3(_pX, 123, 0), true);
+                DesTipMgr.OnenTip(Name, string.IsNullOrEmpty(_lab) ? desc : _lab, gameObject, new Vector3(_pX, 123, 0), true);
             }
         }
 

@@ -97,6 +97,6 @@ public class RewardItemInfo : MonoBehaviour
             }
         }
         else
-            DesTipMgr.OnenTip(number, content, gameObject, new Vector3(offset, 123f, 0f), true, true);
+            DesTipMgr.OnenTip(number, string.IsNullOrEmpty(title) ? content : title, gameObject, new Vector3(offset, 123f, 0f), true, true);
     }
 }
