@@ -37,8 +37,7 @@ public class AirChipItemBigList : MonoBehaviour {
     /// </summary>
     public void InitAirChipItemBig(net_pb.PBItem Item, ExlRow row, int itemid = 0, int saleid = 0, int cost = 0, int oldCost = 0, int costtype = 0)
     {
-        // Item is read below for its id and stars, so callers pass a non-null Item even when
-        // giving itemid.
+        // Item may be null when itemid is given. ItemId is used below for the id and stars.
         AirChip_Row = row;
         if (Item != null)
         {
@@ -63,7 +62,7 @@ public class AirChipItemBigList : MonoBehaviour {
         SaleId = saleid;
         CostType = costtype;
 
-        ExlRow _Item = ExlDataMgr.Item.GetRowById(Item.item_id);
+        ExlRow _Item = ExlDataMgr.Item.GetRowById(ItemId);
 
         _CurrChipIcon = ExlField_AirPlane.GetRes((int)row.GetRowField(ExlField_AirPlaneMake.MakePlaneID));
         // The texture may still be downloading. DownLoadAssetCallback reloads it when the asset
@@ -83,7 +82,7 @@ public class AirChipItemBigList : MonoBehaviour {
         {
             PlayerPos.transform.localScale = new Vector3(float.Parse(play[0]), float.Parse(play[1]), 1f);
         }
-        PlaneStarsManager.AddPlanStarsByChipId(Item.item_id, 28, gameObject, new Vector3(0, -80, 0), 0.65f, PlaneStarsManager.AlignType.Center);
+        PlaneStarsManager.AddPlanStarsByChipId(ItemId, 28, gameObject, new Vector3(0, -80, 0), 0.65f, PlaneStarsManager.AlignType.Center);
         // Quality 1 to 3 shows exactly one of the three frames. Other values leave the frames as
         // they were.
         switch ((int)row.GetRowField(ExlField_AirPlaneMake.EvolutionaryQuality))
