@@ -73,7 +73,7 @@ public class AirChipItemList : MonoBehaviour {
                 chipNum.gameObject.SetActive(false);
                 numBG.gameObject.SetActive(false);
             }
-            else
+            else if (_Item != null)
             {
                 chipNum.gameObject.SetActive(true);
                 numBG.gameObject.SetActive(true);
