@@ -625,6 +625,17 @@ public class AirChipMakeUI : ComponentBase
     {
         if (Singleton<Game>.Instance.ClientRoleInfo.gold >= costGold)
         {
+            PBQueueTimeInfo queInfo = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING);
+            if (queInfo != null)
+            {
+                Singleton<MessageTotalMgr>.Instance.PushMessage(PromptType.WORN_FACTORY_WORKING);
+                return;
+            }
+            if (Singleton<Game>.Instance.ClientRoleInfo.planeInfo.opt != 0)
+            {
+                Singleton<MessageTotalMgr>.Instance.PushMessage(PromptType.ADD_UP_FLOAT_ERROR_PROMPT);
+                return;
+            }
             GameSendMsg.C2SSendComBinAirItem(this.ChipID);
             WorldUIMain.Instance.CloseUIWindow(UI_INDEX.AIR_CHIP_FORM_INFO_UI);
         }
