@@ -148,8 +148,8 @@ public class AirGoldBuyItem : ComponentBase
 				// Re-arms the timer before switching, so it keeps alternating the pages for as
 				// long as the panel is updated.
 				changeTimes = 5f;
-				isSlider = !isSlider;
 				changeItem();
+				isSlider = !isSlider;
 			}
 		}
 	}
@@ -608,8 +608,12 @@ public class AirGoldBuyItem : ComponentBase
                     int x = int.Parse(mEnemyStr[0]);
                     int y = int.Parse(mEnemyStr[1]);
 
-                    // This reuses the grid prefab that the enemy loop loads and caches in
-                    // attackAreaGridPre.
+                    // This reuses the grid prefab cached in attackAreaGridPre, loading it here if
+                    // the enemy loop has not.
+                    if (attackAreaGridPre == null)
+                    {
+                        attackAreaGridPre = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Factory/AttackAreaGrid", false, true, true);
+                    }
                     GameObject attackArea = NGUITools.AddChild(AtkAreaParent, attackAreaGridPre);
                     attackArea.GetComponent<UISprite>().spriteName = "TY_bushu_zhiliao";
                     attackArea.name = "FriendGrid" + i;
@@ -719,7 +723,7 @@ public class AirGoldBuyItem : ComponentBase
         payItemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
         string offValueStr = string.Empty;
 
-        float price = float.Parse(payReward.payShould);
+        float price = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
         // The discount is derived from the expected payment alone: for payShould "5", (1 - 1/5) *
         // 10000 / 100 = 80, shown as "(80%OFF)". Any value of 1 or below gives zero or less, so no
         // OFF text is added.
@@ -771,7 +775,7 @@ public class AirGoldBuyItem : ComponentBase
             }
 
             float youhui = float.Parse(payReward.pay);
-            float yuanjia = float.Parse(payReward.payShould);
+            float yuanjia = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
         }
         this.priceStr = priceStr;
 
@@ -909,7 +913,7 @@ public class AirGoldBuyItem : ComponentBase
                 else
                 {
                     GameObject buffItem = GetFreeBufferItem(2);
-                    buffItem.transform.localPosition = new Vector3(0, 75 * (AtkBufferNum - 1) * (-1), 0);
+                    buffItem.transform.localPosition = new Vector3(0, 75 * (AddBufferNum - 1) * (-1), 0);
                     AirBufferItem item = buffItem.GetComponent<AirBufferItem>();
                     item.InitAirBufferItem(int.Parse(datatr[i]), true, 0, false, 0);
                     item.showName(2);
@@ -928,7 +932,7 @@ public class AirGoldBuyItem : ComponentBase
                 else
                 {
                     GameObject buffItem = GetFreeBufferItem(2);
-                    buffItem.transform.localPosition = new Vector3(0, 75 * (AtkBufferNum - 1) * (-1), 0);
+                    buffItem.transform.localPosition = new Vector3(0, 75 * (AddBufferNum - 1) * (-1), 0);
                     AirBufferItem item = buffItem.GetComponent<AirBufferItem>();
                     item.InitAirBufferItem(int.Parse(datatr[i]), false, int.Parse(levelList[i]), false, 0);
                     item.showName(3);
@@ -986,7 +990,7 @@ public class AirGoldBuyItem : ComponentBase
                 else
                 {
                     BuffetItemList[i].transform.parent = AddBufferParent.transform;
-                    AtkBufferNum++;
+                    AddBufferNum++;
                 }
                 return BuffetItemList[i];
             }
@@ -1000,7 +1004,7 @@ public class AirGoldBuyItem : ComponentBase
         else
         {
             go = NGUITools.AddChild(AddBufferParent, BufferItem);
-            AtkBufferNum++;
+            AddBufferNum++;
         }
 
         BuffetItemList.Add(go);

@@ -113,7 +113,7 @@ public class AirInfo : ComponentBase
                 else
                 {
                     GameObject item = GetFreeBufferItem(2);
-                    item.transform.localPosition = new Vector3(0, 50 * (AtkBufferNum - 1) * -1, 0);
+                    item.transform.localPosition = new Vector3(0, 50 * (AddBufferNum - 1) * -1, 0);
                     AirBufferItem atkbuffer = item.GetComponent<AirBufferItem>();
                     atkbuffer.InitAirBufferItem(int.Parse(buffer[i]), true, 0, false, 0);
                     atkbuffer.showName(2);
@@ -132,7 +132,7 @@ public class AirInfo : ComponentBase
                 else
                 {
                     GameObject item = GetFreeBufferItem(2);
-                    item.transform.localPosition = new Vector3(0, 50 * (AtkBufferNum - 1) * -1, 0);
+                    item.transform.localPosition = new Vector3(0, 50 * (AddBufferNum - 1) * -1, 0);
                     AirBufferItem atkbuffer = item.GetComponent<AirBufferItem>();
                     atkbuffer.InitAirBufferItem(int.Parse(buffer[i]), false, int.Parse(quality[i]), false, 0);
                     atkbuffer.showName(3);
@@ -161,14 +161,12 @@ public class AirInfo : ComponentBase
                 if (type == 1)
                 {
                     item.transform.parent = AtkBufferParent.transform;
-                    // This counter grows for both parents, and the y offset in SetBuff is taken
-                    // from it.
                     AtkBufferNum++;
                 }
                 else
                 {
                     item.transform.parent = AddBufferParent.transform;
-                    AtkBufferNum++;
+                    AddBufferNum++;
                 }
                 return item;
             }
@@ -181,7 +179,7 @@ public class AirInfo : ComponentBase
         else
         {
             realNewObject = NGUITools.AddChild(AddBufferParent, BufferItem);
-            AtkBufferNum++;
+            AddBufferNum++;
         }
         BuffetItemList.Add(realNewObject);
         return realNewObject;
