@@ -746,7 +746,7 @@ public class AirInfoUI : ComponentBase
 		if(nextRow != null)
 		{
 			int attack 		 = ExlField_AirPlane.GetAirPlaneAttack((int)AirRow.GetRowField(ExlField_AirPlane.PlaneID), airItem.plane.level);
-			int nextAttack = ExlField_AirPlane.GetAirPlaneAttack((int)AirRow.GetRowField(ExlField_AirPlane.PlaneID+1), airItem.plane.level);
+			int nextAttack = ExlField_AirPlane.GetAirPlaneAttack(nextID, airItem.plane.level);
 			PlaneAtkLabel.text = GameCoinUtil.ToQianFenHaoString(attack)+"[3DDB29]+"+GameCoinUtil.ToQianFenHaoString(nextAttack - attack);
 			int airplaneNum =  ExlField_AirPlane.GetAirPlaneNum(airItem.plane.plane_id, airItem.plane.level);
 			int NextNum = ExlField_AirPlane.GetAirPlaneNum(airItem.plane.plane_id+1, airItem.plane.level);
@@ -1115,14 +1115,16 @@ public class AirInfoUI : ComponentBase
         int olevel = airItem.plane.level;
 
         // The preview borrows the live item: the plane's level and AirRow are overwritten so
-        // InitCommon and Airinfo render the chosen level and quality. AirRow is put back at the
-        // end so the other tabs keep the real row.
+        // InitCommon and Airinfo render the chosen level and quality. AirRow and the level are put
+        // back at the end so the other tabs keep the real values.
         airItem.plane.level = tempPlaneLeve;
         // The row is looked up by plane type plus chosen quality, so the preview stays within the
         // same plane family.
         AirRow = ExlField_AirPlane.GetPlaneRowByTypeIdAndQuality(cPid, tempPlaneQual);
         if (AirRow == null)
         {
+            AirRow = oRow;
+            airItem.plane.level = olevel;
             return;
         }
         AirSlider.LabNumber.text = tempPlaneLeve.ToString();
@@ -1136,6 +1138,7 @@ public class AirInfoUI : ComponentBase
         PlaneNumLabel.text = GameCoinUtil.ToQianFenHaoString(shownum);
 
         AirRow = oRow;
+        airItem.plane.level = olevel;
     }
 
 
