@@ -54,6 +54,7 @@ public class AirMaterialInfo : ComponentBase
     private void OnEnable()
     {
         ChooseNum = 1;
+        ClickDown = false;
         Game.Instance.ItemUpdate += PlayAnimation;
     }
     /// <summary>
@@ -248,6 +249,7 @@ public class AirMaterialInfo : ComponentBase
     {
         if (ClickDown)
         {
+            ClickDown = false;
             Front.SetActive(false);
             AnimationBack.SetActive(true);
             Invoke("SetLineFalse", 1f);
