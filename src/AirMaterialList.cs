@@ -20,6 +20,7 @@ public class AirMaterialList : MonoBehaviour
     public static int MateraiID;
     private bool ShowSpecialEffect;
     private string _CurrIcon;
+    private string _CurrQuality;
 
     void Awake()
     {
@@ -42,8 +43,9 @@ public class AirMaterialList : MonoBehaviour
         ExlRow _iexRow = ExlDataMgr.Item.GetRowById(airItem.item_id);
         if (_iexRow != null)
         {
-                 // The quality background and the icon share one callback. That callback only
-                 // reloads the icon, so a delayed background never refreshes.
+                 // The quality background and the icon share one callback. That callback reloads
+                 // whichever of the two names matches the finished download.
+                 _CurrQuality = Game.AirPlaneMgr.ShowQualBackgroundSpr((int)_iexRow.GetRowField(ExlField_Item.ItemQuality));
                  Quality.mainTexture = GameAssetCache.LoadTexture(Game.AirPlaneMgr.ShowQualBackgroundSpr((int)_iexRow.GetRowField(ExlField_Item.ItemQuality)), true, true, true, true, true, null, DownLoadAssetCallback);           
         }        
         AirMat_Row = AirMaterial_Row;
@@ -56,6 +58,10 @@ public class AirMaterialList : MonoBehaviour
     private void DownLoadAssetCallback(string assetName)
     {
         // assetName is not null-checked here. A null name with a non-empty icon name would throw.
+        if (!string.IsNullOrEmpty(_CurrQuality) && _CurrQuality.ToLower() == assetName.ToLower())
+        {
+            Quality.mainTexture = GameAssetCache.LoadTexture(_CurrQuality, true, true, true, true, true, null, DownLoadAssetCallback);
+        }
         if (!string.IsNullOrEmpty(_CurrIcon) && _CurrIcon.ToLower() == assetName.ToLower())
         {
             Icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, true, true, true, true, true, null, DownLoadAssetCallback);           
