@@ -233,6 +233,11 @@ public class AirPlaneAnim : MonoBehaviour
         int makedResId = int.Parse(_Line.GetRowField(ExlField_AirPlane.AnimResMaked).ToString());
         if ((_ResGameObj == null || _ResGameObj.ResId != makedResId))
         {
+            if (_ResGameObj != null)
+            {
+                DestroyImmediate(_ResGameObj.gameObject, true);
+                _ResGameObj = null;
+            }
             _ResGameObj = CreateResGameObj(makedResId, _AnimItemList[0].Position, _AnimItemList[0].Scale, _AnimItemList[0].Rotation);
         }
         else if (_ResGameObj != null)
@@ -242,6 +247,7 @@ public class AirPlaneAnim : MonoBehaviour
             _ResGameObj = CreateResGameObj(makedResId, _AnimItemList[0].Position, _AnimItemList[0].Scale, _AnimItemList[0].Rotation);
         }
         _MakingEnd = false;
+        _CurrIndex = 0;
         if (_AnimItemList.Count > 1)
         {
             BeginMove();
