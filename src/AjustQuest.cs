@@ -1094,7 +1094,7 @@ public class AjustQuest : MonoBehaviour
         }
         else
         {
-            LandFinger.transform.localEulerAngles = Vector3.zero;
+            LandFinger.transform.localPosition = Vector3.zero;
             UIGuideMgr.Instance.Box2.transform.localPosition = Vector3.zero;
         }
         LandFinger.GetComponent<QuestFinger>().ShowLandAnimation();
