@@ -98,6 +98,10 @@ public class AllBuffMgr
                         {
                             m_ISHaveAllBuff = true;
                         }
+                        else if (curserTime > ffEnd)
+                        {
+                            continue;
+                        }
                     }
                 }
                 else
@@ -135,7 +139,7 @@ public class AllBuffMgr
                 }
 
                 // Every row that passes the filters is queued, even one with ff still 0 (active
-                // now, or already over). A zero entry fires on the next Update.
+                // now). A zero entry fires on the next Update.
                 _allBuffTimes.Init(ff, i);
                 AllBuffTime.Add(_allBuffTimes);
             }
