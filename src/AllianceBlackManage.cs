@@ -32,7 +32,7 @@ public class AllianceBlackManage : MonoBehaviour
     List<PBPlayerInfo> BlocPlayerkList;
     List<AllianceManageInvitesList> BlockList;
 
-    List<PBAlliance> S2CBlockAllianceList;
+    List<PBAlliance> S2CBlockAllianceList = new List<PBAlliance>();
     List<AllianceJoinList> BlockAllianceList;
 
     /// <summary>

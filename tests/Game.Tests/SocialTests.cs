@@ -285,6 +285,29 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
+	/// The block screen (AllianceBlackManage, as AllianceLimit opens it) finds an alliance by a
+	/// piece of its name (its alliance search's find button) while it still shows its player tab,
+	/// before the blocked alliances were asked for: the found alliance is a row to block.
+	/// </summary>
+	[Fact]
+	public void BlockScreenFindsAnAllianceBeforeTheBlockedList()
+	{
+		CityScreens();
+		AllianceBlackManage block = Screen<AllianceBlackManage>(b =>
+		{
+			GameObject title = new GameObject("CommonUITitleSmall");
+			title.transform.SetParent(b.transform, false);
+			StandInScene.FillReferences(title.AddComponent<CommonUITitleSmall>(), 1);
+		}, typeof(AllianceJoinList));
+		((GameObject)GameAssetCache.CachePrefabs["Prefabs/Alliance/AllianceJoinList"]).AddComponent<UIDragScrollView>();
+		block.AllianceInput.value = "harbor";
+		block.gameObject.SendMessage("ClickFindAllianceBtn");
+		AllianceJoinList row = null;
+		Assert.True(Frames(() => (row = block.BlackAllianceParents.GetComponentInChildren<AllianceJoinList>()) != null));
+		Assert.Equal(SocialHandlers.OLD_ALLIANCE_ID, row.Id);
+	}
+
+	/// <summary>
 	/// The rename screen (StrongholdChangeName's button) checks the name first: another player's
 	/// name is refused with its tip; a free one opens the rename card's window (ItemSingle), whose
 	/// button, with no card in the bag, renames the role for the card's gold that it shows.
