@@ -102,9 +102,9 @@ public class AllianceBossHelper
             (assetName) =>
             {
                 repeatCount -= 1;
-                // The name is lowercased but path is not, so a path with capitals never matches
-                // and uses up its retries.
-                if (!string.IsNullOrEmpty(assetName) && (assetName.ToLower() == path))
+                // Both the name and path are lowercased, so a path with capitals still matches
+                // without using up its retries.
+                if (!string.IsNullOrEmpty(assetName) && (assetName.ToLower() == path.ToLower()))
                 {
                     tex.mainTexture = GameAssetCache.LoadTexture(path, true, true, true, true, true, null);
                 }
