@@ -58,8 +58,8 @@ public class AllianceBossInfoNodeSummon : MonoBehaviour
 
     public void InitialInfo()
     {
-        // Read from the part row with a field id belonging to the monster table.
-        int bossPartId = RowBossPart.GetRowFieldInt(ExlField_AllianceBossMonster.BossPartID);
+        // Read the part id from the part row.
+        int bossPartId = RowBossPart.GetRowFieldInt(ExlField_AllianceBossPart.BossPartID);
         //此boss讨厌
         string sWeak = ExlDataMgr.GetTranslation(RowBossPart.GetRowField(ExlField_AllianceBossPart.PartWeak).ToString());
         AllianceBossHelper.SetLableText(LabTipsWeek, string.Format(ExlDataMgr.GetText(2001239), sWeak));

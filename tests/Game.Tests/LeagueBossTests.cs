@@ -287,6 +287,36 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
+	/// A new alliance's first boss part (its row on the boss screen, AllianceBossModesItem, clicked) opens the boss's
+	/// window before any summon (AllianceBossInfoUI's summon half): it shows the part's whole weekly allowance of
+	/// attacks left (AllianceBossPart's AttackTimes, 3 of 3).
+	/// </summary>
+	[Fact]
+	public void TheBossWindowBeforeASummonShowsThePartsAttacksLeft()
+	{
+		CreateAlliance("Summon Fleet", "SF");
+		AllianceBossMgr.SendMsgBossInfos();
+		Assert.True(Pump(() => Game.AlliancesBossMgr.GetBossPartState(11) == AllianceBossState.UnLock));
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			GameObject row = StandInScene.CreateRoot("AllianceBossModesItem", 2, typeof(AllianceBossModesItem));
+			try
+			{
+				row.SetActive(true);
+				AllianceBossModesItem mode = row.GetComponent<AllianceBossModesItem>();
+				mode.SetData(ExlDataMgr.AllianceBossPart.GetRowById(11));
+				mode.ClickThisItem();
+				AllianceBossInfoUI window = WorldUIMain.Instance.GetComponentInChildren<AllianceBossInfoUI>();
+				Assert.EndsWith("[33C520]3/3[-]", window.ObjNodeSummon.LabLeftAttCount.text);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(row);
+			}
+		}, "Prefabs/Alliance/AllianceBossInfoUI", new[] { typeof(AllianceBossInfoUI) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>
 	/// The alliance boss's window (AllianceBossInfoUI, as its land's popup opens it) asks for the hurts dealt to the
 	/// alliance's battle and ranks them: part 12 (open once part 11 is passed), attacked from the formation screen and
 	/// not felled, ranks the role alone, first (the own row's medal), with the hit points the battle lost.
