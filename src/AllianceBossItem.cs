@@ -143,7 +143,7 @@ public class AllianceBossItem : ComponentBase
 	
 	/// <summary>
 	/// Models are cached by resource path; only the first load sets scale, position, rotation and
-	/// material, so later calls just reactivate the cached object.
+	/// material, so later calls reactivate the cached object and reapply the parent rotation.
 	/// </summary>
 	void SetChild(string path,string materialpath,Vector3 pos,Vector3 rotation,float scale,Vector3 ParentRotation)
 	{
@@ -152,6 +152,7 @@ public class AllianceBossItem : ComponentBase
 		{
 			BossDic[path].SetActive(true) ;
 			TempBoss = BossDic[path] ;
+			TempBoss.transform.parent.localRotation = Quaternion.Euler(ParentRotation) ;
 		}
 		else
 		{
@@ -164,8 +165,8 @@ public class AllianceBossItem : ComponentBase
 				TempBoss.transform.localScale = new Vector3(scale*10,scale*10,scale*10) ;
 				TempBoss.transform.localPosition = pos ;
 				TempBoss.transform.localRotation = Quaternion.Euler(rotation) ;
-				// The shared parent is rotated and moved to z = 300 each time a new model loads,
-				// so the most recently loaded row's ParentRotation wins.
+				// The shared parent is rotated and moved to z = 300 each time a new model loads;
+				// a cached model reapplies its row's ParentRotation when shown again.
 				TempBoss.transform.parent.localRotation = Quaternion.Euler(ParentRotation) ;
 				TempBoss.transform.parent.localPosition = new Vector3(0,0,300) ;
 				BossDic.Add(path, TempBoss) ;
