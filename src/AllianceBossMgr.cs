@@ -440,10 +440,9 @@ public class AllianceBossMgr
             return;
         }
         // The monster id is mapped to a part id, and that part id is used as the key into
-        // AllianceBossMonster. The part and active values are then read through AllianceBossPart
-        // field names.
-        var rowMonster = ExlDataMgr.AllianceBossMonster.GetRowById(GetBossPartIdForBossMonsterId(monsterId));
-        var partId = rowMonster.GetRowFieldInt(ExlField_AllianceBossPart.BossPartID);
+        // AllianceBossPart. The active value is then read from that part row.
+        var partId = GetBossPartIdForBossMonsterId(monsterId);
+        var rowPart = ExlDataMgr.AllianceBossPart.GetRowById(partId);
         var bossAttackNum = Game.AlliancesBossMgr.GetAllianceBossLeftWeedKillNum(partId);
         if (bossAttackNum <= 0)
         {
@@ -451,7 +450,7 @@ public class AllianceBossMgr
             return;
         }
         var allianceActivePoint = Game.AlliancesMgr.AllianceInfo.activePoint;
-        var bossActivePoint = rowMonster.GetRowFieldInt(ExlField_AllianceBossPart.ActiveValue);
+        var bossActivePoint = rowPart.GetRowFieldInt(ExlField_AllianceBossPart.ActiveValue);
         if (bossActivePoint > allianceActivePoint)
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127172);

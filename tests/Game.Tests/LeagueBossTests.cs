@@ -186,6 +186,37 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
+	/// The summon button of part 11's first monster (AllianceBossInfoNodeSummon, the boss screen's summon half) opens the
+	/// summon marker on the map (AllianceWorldTeleport), whose OK summons that part's boss.
+	/// </summary>
+	[Fact]
+	public void TheSummonButtonSummonsThePartsBoss()
+	{
+		CreateAlliance("Summon Fleet", "SM");
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			// the marker's ground, a mesh in its prefab
+			((GameObject)GameAssetCache.CachePrefabs["Prefabs/World/AllianceWorldTeleport"]).GetComponent<AllianceWorldTeleport>().Down.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+			GameObject scene = WorldWarTests.MainScene();
+			GameObject screen = StandInScene.CreateRoot("AllianceBossInfoNodeSummon", 1, typeof(AllianceBossInfoNodeSummon));
+			try
+			{
+				AllianceBossInfoNodeSummon summon = screen.GetComponent<AllianceBossInfoNodeSummon>();
+				summon.InitialRow(ExlDataMgr.AllianceBoss.GetRowById(1), ExlDataMgr.AllianceBossPart.GetRowById(11), ExlDataMgr.AllianceBossMonster.GetRowById(1101));
+				summon.OnClickBtnSummon();
+				AllianceWorldTeleport.Instance.ClickTeleport();
+				Assert.True(Pump(() => Game.AlliancesBossMgr.IfOwnAllianceBoss()));
+				Assert.Equal(11, Game.AlliancesBossMgr.BossBattleInfo.partId);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(screen);
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/World/AllianceWorldTeleport", new[] { typeof(AllianceWorldTeleport) });
+	}
+
+	/// <summary>
 	/// The alliance's boss summoned to the part 11 stands on the map at the summon's point (its land, type 105, loaded with
 	/// the area); its window (AllianceBossInfoUI, as the land's popup opens it, WorldResInfo.ShowAllianceBoss) shows it
 	/// fighting, and its attack button opens the formation screen, whose march takes its hit points and passes the part:
