@@ -247,7 +247,7 @@ public class AllianceEvent : MonoBehaviour
         // 2.
         int num = Game.AlliancesMgr.EventMsgCount / Game.AlliancesMgr.CommentOnceCount;
 
-        if (num > 0 && num < index)
+        if (num > 0 && num >= index)
         {
             index++;
             if (Game.AlliancesMgr.EventMsgCount > 0)
