@@ -26,19 +26,19 @@ public class AllianceEventMsgList : MonoBehaviour
     {
         string messageReal = string.Empty;
         // These event ids carry a gift id as their last param, and it is turned into a gift name
-        // before formatting. An empty gift id makes int.Parse throw.
+        // before formatting. An empty gift id gives an empty gift name.
         if (events.event_id == 10 || events.event_id == 11 || events.event_id == 12 || events.event_id == 24 || events.event_id == 25 || events.event_id == 26)
         {
             if (events.@params.Count == 1)
             {
                 string giftId = (string.IsNullOrEmpty(events.@params[0])) ? string.Empty : events.@params[0];
-                giftId = ExlField_AllianceGift.GetGiftName(int.Parse(giftId));
+                giftId = string.IsNullOrEmpty(giftId) ? string.Empty : ExlField_AllianceGift.GetGiftName(int.Parse(giftId));
                 messageReal = string.Format(ExlField_AllianceInfo.GetText(events.event_id), giftId);
             }
             else if (events.@params.Count == 2)
             {
                 string giftId = (string.IsNullOrEmpty(events.@params[1])) ? string.Empty : events.@params[1];
-                giftId = ExlField_AllianceGift.GetGiftName(int.Parse(giftId));
+                giftId = string.IsNullOrEmpty(giftId) ? string.Empty : ExlField_AllianceGift.GetGiftName(int.Parse(giftId));
                 messageReal = string.Format(ExlField_AllianceInfo.GetText(events.event_id), events.@params[0], giftId);
             }
         }
