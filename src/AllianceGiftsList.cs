@@ -380,15 +380,15 @@ public class AllianceGiftsList : MonoBehaviour {
             num = 1;//1.不是10001~10004的礼包量都是1
         }
         if (rowData != null) {
-            // The first format is guarded. The second call repeats it without a guard, so a bad
-            // format string still throws there.
+            // The format is guarded. The second value reuses its result, so a bad format string
+            // leaves both empty.
             try {
                 str = string.Format(ExlDataMgr.GetTranslation(rowData.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(num));
             }
             catch {
                 GameDebug.Log("有异常了     ItemId: " + itemid);
             }//获取物品的描述信息
-            str2 = string.Format(ExlDataMgr.GetTranslation(rowData.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(num));
+            str2 = str;
             if (str2 == "0") {
                 str2 = string.Empty;
             }
