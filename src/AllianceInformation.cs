@@ -79,8 +79,19 @@ public class AllianceInformation :ComponentBase
             JoinBtnLab.text = ExlDataMgr.GetText(1833);
             // Only the recruiting branch re-enables Join. The closed state keeps whatever state
             // the button already had.
-            JoinBtn.isEnabled = true;
+            JoinBtn.isEnabled = !HasPendingApply();
         }
+    }
+    private bool HasPendingApply()
+    {
+        foreach (var item in AllianceJoinUI.AllicesApplyLists)
+        {
+            if (item.id==Id)
+            {
+                return true;
+            }
+        }
+        return false;
     }
     public void InitAllianceInfo(PBAlliance allianceInfo, int Type=0)//Type==0是我的联盟
     {
