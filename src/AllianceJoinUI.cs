@@ -482,11 +482,14 @@ public class AllianceJoinUI : ComponentBase
 	}
 
 	/// <summary>
-	/// Uses AllianceListPrefab, which is loaded only by GetFreeAllianceJoinList. The join list must
-	/// have run at least once before invites can create new rows.
+	/// Uses AllianceListPrefab, loading it here if the join list has not loaded it yet.
 	/// </summary>
 	AllianceJoinList GetFreeJoinList()
 	{
+		if (AllianceListPrefab == null)
+		{
+			AllianceListPrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceJoinList");
+		}
 		foreach (AllianceJoinList list in totalList)
 		{
 			if (list != null && !list.gameObject.activeSelf)
