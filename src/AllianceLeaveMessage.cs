@@ -65,8 +65,8 @@ public class AllianceLeaveMessage : ComponentBase
         // The new comment goes in at the front. The whole list is then rebuilt so the sort and the
         // row order stay consistent.
         AllianceComment.Insert(0,comment);
-        // Resets the counter used to suffix newly created row names.
-        i = 0;
+        // Keeps the counter used to suffix newly created row names in step with the pool size.
+        i = totalMsgList.Count;
         ClearMessageParents();
         InitLeaveMessage();
     }
@@ -88,7 +88,7 @@ public class AllianceLeaveMessage : ComponentBase
         // Integer division gives the number of full pages. For example, 45 comments with 20 per
         // page gives 2.
         int count = Game.AlliancesMgr.AllianceInfo.total_comment_count / Game.AlliancesMgr.CommentOnceCount;
-        if (count > 0 && count < index)
+        if (count > 0 && count >= index)
         {
             index++;
             LittleLoading.Open(10f);
