@@ -1449,6 +1449,8 @@ public class AllianceMgr
     /// <returns>技能等级，默认0</returns>
     public int GetTechLvById(int techId)
     {
+        if (techTreeList == null)
+            return 0;
         for (int i = 0; i < techTreeList.Count; ++i )
         {
             if (techTreeList[i] == null)
@@ -1508,9 +1510,12 @@ public class AllianceMgr
         {
             techInfo.scienceInfo = info.scienceInfo;
         }
-        // This throws if techTreeList is null after a leave, because there is no null check,
-        // unlike the two fields above.
-        techTreeUpdate(info.scienceInfo);
+        // The tree is skipped while techTreeList is null after a leave, like the two fields
+        // around it.
+        if (techTreeList != null)
+        {
+            techTreeUpdate(info.scienceInfo);
+        }
         if (donateRecordList != null)
         {
             donateRecordList.Add(info.record);
