@@ -18,6 +18,7 @@ public class AllianceReinforceCase : MonoBehaviour
 	
 	private void OnEnable()
 	{
+		Singleton<Game>.Instance.AllianceChangeMember -= Instance_AllianceChangeMember;
 		Singleton<Game>.Instance.AllianceChangeMember += Instance_AllianceChangeMember;
 	}
 
