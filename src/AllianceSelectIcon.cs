@@ -130,9 +130,9 @@ public class AllianceSelectIcon : ComponentBase
         else
         {
             string symbol = Game.AlliancesMgr.AllianceInfo.symbol;
-            // Only the last character of the symbol is used as the index, so it handles only
-            // single-digit names. For example, "AllianceSymbol12" gives index 2, not 12.
-            int index = int.Parse(symbol.Substring(symbol.Length - 1, 1));
+            // The number after the icon name prefix is used as the index. For example,
+            // "AllianceSymbol12" gives index 12.
+            int index = int.Parse(symbol.Substring(iconStrName.Length));
             AIconParents.CenterOn(tempList[index].transform);
         }
     }
