@@ -350,14 +350,14 @@ public class AllianceTowerResOpt : ComponentBase
         if ((resAllnum - (int)MaxTaxRate) >= _resNumLimit)
         {
             ResNumLimitLab.text = "[96FF7C]" + (resAllnum - (int)MaxTaxRate).ToQianFenHaoString() + "/" + ((int)_resNumLimit).ToQianFenHaoString();
-            // The current-time figure divides by a fixed 50, but the limit figure divides by
+            // The current-time figure and the limit figure both divide by
             // _resTimeLimitRate.
-            ResTimeLimitLab.text = "[96FF7C]" + ((int)((resAllnum - MaxTaxRate) * 1f / 50f)).ToMinuteSecondString() + "/" + ((int)(_resNumLimit * 1f / (int)_resTimeLimitRate * 1f)).ToMinuteSecondString();
+            ResTimeLimitLab.text = "[96FF7C]" + ((int)((resAllnum - MaxTaxRate) * 1f / (float)_resTimeLimitRate)).ToMinuteSecondString() + "/" + ((int)(_resNumLimit * 1f / (int)_resTimeLimitRate * 1f)).ToMinuteSecondString();
         }
         else
         {
             ResNumLimitLab.text = (resAllnum - (int)MaxTaxRate).ToQianFenHaoString() + "/[96FF7C]" + ((int)_resNumLimit).ToQianFenHaoString();
-            ResTimeLimitLab.text = ((int)((resAllnum - MaxTaxRate) * 1f / 50f)).ToMinuteSecondString() + "/[96FF7C]" + ((int)(_resNumLimit * 1f / (int)_resTimeLimitRate * 1f)).ToMinuteSecondString();
+            ResTimeLimitLab.text = ((int)((resAllnum - MaxTaxRate) * 1f / (float)_resTimeLimitRate)).ToMinuteSecondString() + "/[96FF7C]" + ((int)(_resNumLimit * 1f / (int)_resTimeLimitRate * 1f)).ToMinuteSecondString();
         }
         // The help button stays disabled only while the amount after tax is exactly zero.
         if (resAllnum - (int)MaxTaxRate == 0)
