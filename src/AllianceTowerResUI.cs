@@ -64,6 +64,7 @@ public class AllianceTowerResUI : ComponentBase
 
 	private void OnDisable()
 	{
+		Singleton<Game>.Instance.S2CPlayerMarchChangeEvt -= Instance_S2CPlayerMarchChangeEvt;
 		Singleton<Game>.Instance.AllianceTowerResHelpEvent -= RefreshMyHelpCountNum;
 		Singleton<Game>.Instance.AllianceTowerResOptRemoveEvent -= RefreshMyResOptInfoRemove;
 		Singleton<Game>.Instance.AllianceTowerResOptUpdateEvent -= initResOptListEvent;
@@ -264,7 +265,7 @@ public class AllianceTowerResUI : ComponentBase
 			else if (Game.GetServerTimeSeconds() / 1000 <= Game.AlliancesMgr.SelfTowerResOptInfo.endTime)
 			{
 				bolTimeUpdate = true;
-				canClickResOptState = 1;
+				canClickResOptState = 2;
 				isReturning = false;
 				MyNormalObj.SetActive(false);
 				MyResOptObj.SetActive(true);
