@@ -671,7 +671,7 @@ public class AllianceTowerTechDetailUI : ComponentBase
         // This row is for the tech the alliance is researching now, not the one shown in this
         // window.
         ExlRow nextskillline = ExlField_SkillCVP.GetRowByIdAndLv(Game.AlliancesMgr.TechInfo.scienceInfo.scienceId, Game.AlliancesMgr.TechInfo.scienceInfo.scienceOldLv + 1);
-        int nextExp = (int)nextskillline.GetRowField(ExlField_SkillCVP.NeedCVPEXP);
+        int nextExp = nextskillline != null ? (int)nextskillline.GetRowField(ExlField_SkillCVP.NeedCVPEXP) : 0;
         // A research id of 0 or less is taken to mean nothing is in progress, so the experience
         // check is skipped.
         if (Game.AlliancesMgr.TechInfo.scienceInfo.scienceId > 0 && Game.AlliancesMgr.TechInfo.scienceInfo.scienceExp < nextExp)
