@@ -102,8 +102,8 @@ public class AllianceTowerTechTreeList : MonoBehaviour {
         string[] LinkSkills = null;
         if (SkillListItem != null)
         {
-            // LinkSkillCVPID is a comma list; with more than one entry exactly three ids are read,
-            // so a two-entry list throws on index 2.
+            // LinkSkillCVPID is a comma list; with more than one entry up to three ids are read,
+            // and a two-entry list repeats the second id as the third.
             LinkSkills = SkillListItem.GetRowField(ExlField_SkillTypeCVP.LinkSkillCVPID).ToString().Split(',');
             if (LinkSkills.Length == 1)
             {
@@ -115,7 +115,7 @@ public class AllianceTowerTechTreeList : MonoBehaviour {
                 isMultiLink = true;
                 LinkTechID = int.Parse(LinkSkills[0]);
                 LinkTechID2 = int.Parse(LinkSkills[1]);
-                LinkTechID3 = int.Parse(LinkSkills[2]);
+                LinkTechID3 = LinkSkills.Length > 2 ? int.Parse(LinkSkills[2]) : LinkTechID2;
             }
 
             // LinkPoint values 1 to 4 enable top, bottom, left and right points; any other number
