@@ -492,8 +492,7 @@ public class AllianceTowerTechUI : ComponentBase {
 
     /// <summary>
     /// Colours the exp by its ratio to the donation count. Ratios 1, 3, 8 and 15 each have their
-    /// own colour, and ratio 0 or less is green. Any other ratio returns a green literal 0 instead
-    /// of the exp.
+    /// own colour, and ratio 0 or less is green. Any other ratio shows the exp in green.
     /// </summary>
     string GetExpValueColor(int num, long exp)
     {
@@ -522,7 +521,7 @@ public class AllianceTowerTechUI : ComponentBase {
         {
             return string.Format("[FFE745]{0}[-]", exp);//橙色
         }
-        return "[9BFF7C]0[-]";
+        return string.Format("[9BFF7C]{0}[-]", exp);
     }
 
     string formatTime(int time)
@@ -616,8 +615,8 @@ public class AllianceTowerTechUI : ComponentBase {
     }
 
     /// <summary>
-    /// Incrementing is capped by the remaining allowance only, not by max, so the count can pass
-    /// the owned amount when the allowance is larger.
+    /// Incrementing is capped by max, so the count stays within both the remaining allowance and
+    /// the owned amount.
     /// </summary>
     public void OnClickAddBtn()
     {
@@ -625,7 +624,7 @@ public class AllianceTowerTechUI : ComponentBase {
         {
             return;
         }
-        if (curretDonateNum >= canDonateNum)
+        if (curretDonateNum >= max)
         {
             return;
         }
