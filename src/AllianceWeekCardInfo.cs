@@ -80,6 +80,7 @@ public class AllianceWeekCardInfo : MonoBehaviour
         // Copied so that the lookup cannot change the manager's id list.
         List<S2CPayReward> rewardList = Game.PayMsg.GetRewardListByIdList(new List<int>(cardIdList));
         rewardList.Sort((PayAcvitityList.CompareLines)); //排序
+        ResetUI();
 
         int index = 0;
         for (int i = 0; i < rewardList.Count; ++i)
@@ -109,6 +110,7 @@ public class AllianceWeekCardInfo : MonoBehaviour
         for (int i = 0; i < index; i++)
         {            
             GameObject obj = ExtendTransformTools.GetOrCreateChild(YuanDianGrid.transform, i, YuanDianPrefab);
+            obj.SetActive(true);
             if (i == lastIndex)
             {
                 obj.GetComponent<UITexture>().mainTexture = GameAssetCache.LoadTexture("Textures/Pay/TY-qiehuanxiaodian-lan");
