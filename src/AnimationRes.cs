@@ -93,9 +93,7 @@ public class AnimationRes : ComponentBase
                 }
             }
             
-            // Only the first Normaled item in key order has its timer advanced each frame; others
-            // keep their timers until the ones before them are removed or change trigger.
-            break;
+            // Every Normaled item in key order has its timer advanced each frame.
         }
 	}
     public void InitAnim(string sIds,bool isUnlock = false)
@@ -1017,9 +1015,8 @@ public class AnimationRes : ComponentBase
         else
         {
             PlayParticle(item);
-            // For particles the count is multiplied by the system's current playback time rather
-            // than its duration, so the result depends on when in the cycle this runs.
-            item.TotalTime = item.TotalTime * item.ParticleSys.time;
+            // For particles the count is multiplied by the system's duration.
+            item.TotalTime = item.TotalTime * item.ParticleSys.duration;
 
             if (!item.Playing) item.ParticleSys.Stop();
 
@@ -1078,6 +1075,7 @@ public class AnimationRes : ComponentBase
                 GameObject.DestroyImmediate(item.ParticleSys.gameObject);
 
                 item.ParticleSys = null;
+                item.Playing = false;
                 Resources.UnloadUnusedAssets();
                 return;
             }

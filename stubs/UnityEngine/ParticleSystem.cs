@@ -17,6 +17,9 @@ namespace UnityEngine
 		/// <summary>Seconds the system has played.</summary>
 		public float time { get { return m_Playing ? m_Time + Time.time - m_StartedAt : m_Time; } }
 
+		/// <summary>Seconds of one cycle of the system.</summary>
+		public float duration { get; set; } = 5f;
+
 		public void Play() { Play(true); }
 		public void Play(bool withChildren)
 		{
