@@ -31,8 +31,8 @@ public class ArmTowerBtn : MonoBehaviour
 				Grid.Reposition();
 			}
 			
-			// These subscriptions are removed in Destroy, which Unity does not call as a lifecycle
-			// message, so they remain after the object is destroyed.
+			// These subscriptions are removed in Destroy, which OnDestroy calls when the object is
+			// destroyed.
 			Singleton<Game>.Instance.GetPveRallyListEve += JudgeIfShowArmTower;
 			Singleton<Game>.Instance.AllianceDisMiss += LeaveAlliance;
 			Singleton<Game>.Instance.AllianceLeave += LeaveAlliance;
@@ -55,6 +55,11 @@ public class ArmTowerBtn : MonoBehaviour
 			{
 				Grid.Reposition();
 			}
+		}
+
+		void OnDestroy()
+		{
+			Destroy();
 		}
 
 		void Destroy()
