@@ -200,10 +200,10 @@ public class ArmTowerUI : ComponentBase
 				component.InitHallOfWarList(this.AllMarches[i], 0, this.marches.rally_troops, this.marches);
 			}
 		}
-		// The empty-state object is only shown here; InitArmTowerUI is where it gets hidden again.
-		if (this.NoRallyObj != null && !flag)
+		// The empty-state object is shown only when there are no rallies, and hidden otherwise.
+		if (this.NoRallyObj != null)
 		{
-			this.NoRallyObj.gameObject.SetActive(true);
+			this.NoRallyObj.gameObject.SetActive(!flag);
 		}
 		// Re-lays out the table after rows were shown, hidden or added.
 		this.Parent.Reposition();
