@@ -724,6 +724,7 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
         if (mResourcesMap.ContainsKey(unloadKey))
         {
             mResourcesMap[unloadKey].Unload(ifTrue);
+            mResourcesMap.Remove(unloadKey);
         }
     }
 
@@ -807,9 +808,9 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
         mResourcesMap.Add(kp.key, null);
         int _version = 1;
 		string url = path;
-        // The fixed version 1 means Unity's cache keeps the first copy loaded from this URL; a
-        // file replaced on disk under the same path may still be served from the cache.
-        WWW www = WWW.LoadFromCacheOrDownload("file:///" + url, _version);
+        // The bundle is read straight from the file, so a file replaced on disk under the same
+        // path is picked up on the next load.
+        WWW www = new WWW("file:///" + url);
         yield return www;
         if (www.error != null)
         {
