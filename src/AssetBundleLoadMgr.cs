@@ -370,7 +370,7 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		}
 		// Asset name inside the bundle is the last path segment, with a trailing "_texture2d"
 		// removed, e.g. "ui/icons/sword_texture2d" gives "sword".
-		text = text.Substring(text.LastIndexOf("/")).Replace("/", string.Empty);
+		text = text.Substring(text.LastIndexOf("/") + 1).Replace("/", string.Empty);
 		if (isMaterial)
 		{
 			@object = assetBundle.LoadAsset(text.Replace("_material", string.Empty));
@@ -406,7 +406,7 @@ public class AssetBundleLoadMgr : MonoBehaviour
 				string text = allDependencies[i].Replace(str, string.Empty);
 				GameDebug.Log("----------判断依赖 assetName:" + assetName + ", dependAssetName :" + text);
 				GameDebug.Log("----------判断依赖 PathAssetDic ContainsKey:" + this.PathAssetDic.ContainsKey(text));
-				if (assetName == text && !this.PathAssetDic.ContainsKey(text))
+				if (!this.PathAssetDic.ContainsKey(text))
 				{
 					return false;
 				}
