@@ -68,7 +68,7 @@ public class AutoAudioClip : MonoBehaviour
 
 	void OnUGUIClick()
 	{
-		if(BackSoundMgr.Instance.MusicState == 0)
+		if(BackSoundMgr.Instance != null && BackSoundMgr.Instance.MusicState == 0)
 		{
 			return;
 		}
