@@ -593,11 +593,11 @@ public class BattleSceneCtl : MonoBehaviour
                continue;
            }
 
-           // Any entry whose attribute is not 10 ends processing of the whole list, not just this
-           // entry, so entries after it are never shown.
+           // Any entry whose attribute is not 10 skips only the health update for that entry;
+           // entries after it are still processed.
            if (attChange.attribId != 10)
            {
-               return;
+               continue;
            }
 
            // Slots 0-3 and 10-13 share one team health pool held on slot 0. The hit player's
@@ -855,17 +855,15 @@ public class BattleSceneCtl : MonoBehaviour
                 BattleUICtl.Instance.SetTopPlaneName(CurrPlayer.Pos, CurrPlayer.PlayerId, CurrPlayer.Name, CurrPlayer.Icon);
             }
 
-            // When the attacker has no usable sound id, the method returns here. The assignment of
-            // the attacker's own change record and the target highlight below are then skipped as
-            // well.
-            if (string.IsNullOrEmpty(CurrPlayer.SoundRes) || CurrPlayer.SoundRes == "-1" || CurrPlayer.SoundRes == "0")
+            // When the attacker has no usable sound id, no sound is played. The assignment of
+            // the attacker's own change record and the target highlight below still happen.
+            if (!(string.IsNullOrEmpty(CurrPlayer.SoundRes) || CurrPlayer.SoundRes == "-1" || CurrPlayer.SoundRes == "0"))
             {
-                return;
-            }
-            AudioClip clip = GameAssetCache.LoadAudioClip(CurrPlayer.SoundRes, ExlField_FunctionSound.GetSoundLanguage(CurrPlayer.SoundRes));
-            if (clip != null)
-            {
-                BackSoundMgr.Instance.SoundRes.PlayOneShot(clip);
+                AudioClip clip = GameAssetCache.LoadAudioClip(CurrPlayer.SoundRes, ExlField_FunctionSound.GetSoundLanguage(CurrPlayer.SoundRes));
+                if (clip != null)
+                {
+                    BackSoundMgr.Instance.SoundRes.PlayOneShot(clip);
+                }
             }
 
             CurrPlayer.CurrFightChange = _CurrAttackFight;
