@@ -42,10 +42,11 @@ public class BattleUIPersonItem : MonoBehaviour
 
         personPath = ExlField_AirPlane.GetChipRes(planeId);
         // A chip path that is empty or "0" means no portrait, so the icon and level label are
-        // hidden. Those hidden objects are not re-enabled by a later Init that has a portrait.
+        // hidden. A later Init that has a portrait shows them again.
         if (!string.IsNullOrEmpty(personPath) && personPath != "0" && PersonIcon != null)
         {
             PersonIcon.gameObject.SetActive(true);
+            PersonLv.gameObject.SetActive(true);
             PersonIcon.mainTexture = GameAssetCache.LoadTexture(personPath, true, true, true, true, true, null, DownLoadAssetCallback);
             PersonLv.text = "Lv." + level;
             Lvbg.color = GameAssetCache.GetQualityPlaneBgColor(Quaity);
