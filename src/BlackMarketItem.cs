@@ -148,6 +148,11 @@ public class BlackMarketItem : MonoBehaviour
 					BuyBtn.gameObject.SetActive(false);
 					AllianceBossHelper.SetLableText(LabBuyLimitTips, string.Format(ExlDataMgr.GetText(2001426), rowFieldInt));
 				}
+				else
+				{
+					BuyBtn.gameObject.SetActive(true);
+					AllianceBossHelper.SetLableText(LabBuyLimitTips, string.Empty);
+				}
 			}
 			else
 			{
