@@ -34,7 +34,7 @@ public class ACEvolutionTipsUI : MonoBehaviour
         string curGiftRewardsPara = string.Empty;
         payItemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
         string curGiftDiscountStr = string.Empty;
-        float curGiftShouldV = float.Parse(payReward.payShould);
+        float curGiftShouldV = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
         // This is the percentage off implied by the multiplier; a payShould of 2 gives (1 - 0.5) *
         // 100 = 50, shown as "(50%OFF)".
         float discountV = (1 - (1 / curGiftShouldV)) * 10000 / 100;
@@ -85,7 +85,7 @@ public class ACEvolutionTipsUI : MonoBehaviour
 
             }
             float curGiftInPayValue = float.Parse(payReward.pay);
-            float curGiftDiscountValue = float.Parse(payReward.payShould);
+            float curGiftDiscountValue = curGiftShouldV;
 
         }
 

@@ -81,7 +81,7 @@ public class BlackMarketStoreItem : MonoBehaviour
 		string text = string.Empty;
 		payItemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
 		string text2 = string.Empty;
-		float num = float.Parse(payReward.payShould);
+		float num = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
 		// payShould is a price ratio; 0.8 gives (1 - 1/0.8)*100 = -25, which shows no tag, while
 		// 1.25 gives 20, shown as "(20%OFF)".
 		float num2 = (1f - 1f / num) * 10000f / 100f;
@@ -113,7 +113,7 @@ public class BlackMarketStoreItem : MonoBehaviour
 			}
 			// Here payShould is divided by 1000000 before scaling the store price, unlike the
 			// fallback branch, which uses it unscaled.
-			OldPrize.text = text + $"{payItemInfo.GetPrice() * (float.Parse(payReward.payShould) / 1000000f):f2}";
+			OldPrize.text = text + $"{payItemInfo.GetPrice() * (num / 1000000f):f2}";
 		}
 		else
 		{
@@ -128,7 +128,7 @@ public class BlackMarketStoreItem : MonoBehaviour
 				text += text3[i];
 			}
 			float num5 = float.Parse(payReward.pay);
-			float num6 = float.Parse(payReward.payShould);
+			float num6 = num;
 			OldPrize.text = text + $"{num5 * num6:f2}";
 		}
 		NewPrize.text = text3;
