@@ -175,7 +175,10 @@ public class BoxGaChaMgr
             return;
         }
 
-        currentActivity.AddEggNum();
+        if (currentActivity != null)
+        {
+            currentActivity.AddEggNum();
+        }
         openedLibraryBean.GetEgg(ays.clientBoxId, ays.boxId, false);
 
         Game.C2CGetEgg(ays.clientBoxId, ays);
