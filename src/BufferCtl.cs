@@ -77,8 +77,8 @@ public class BufferCtl : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears Working after one frame whether or not the time check passed. RunTime is never
-    /// advanced here, so the check only compares one frame's delta against BufferParams1.
+    /// Advances RunTime each frame and clears Working once it reaches the duration in
+    /// BufferParams1.
     /// </summary>
     private void ProcessingBuffer2(BufferParams buffer, float deltaTime)
     {
@@ -86,11 +86,12 @@ public class BufferCtl : MonoBehaviour
         {
             return;
         }
-        if (buffer.RunTime + deltaTime >= float.Parse(buffer.BufferParams1))
+        buffer.RunTime += deltaTime;
+        if (buffer.RunTime >= float.Parse(buffer.BufferParams1))
         {
             PlayerCtrl.FrozenCancel();
+            buffer.Working = false;
         }
-        buffer.Working = false;
     }
 
     /// <summary>
