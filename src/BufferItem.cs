@@ -99,6 +99,7 @@ public class BufferItem : MonoBehaviour
 		bool flag = (num == 58 || num == 52 || num == 59) && Game.CrossServerMgr.IsCrossServer;
 		if (flag)
 		{
+			this.dict = BufferMgr.itemUserBuff;
 			this.flag = false;
 			this.slider.SetActive(false);
 		}

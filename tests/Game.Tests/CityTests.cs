@@ -483,6 +483,29 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
+	/// In a cross-server world (joined with its pass), the buff screen's peace shield row (BufferItem, boost 58,
+	/// shown without its bar there) refuses the shield bought first (item 97, type 25) that its item window
+	/// offers (BufferItem.CheckGetState): the shield stays, so a second one bought makes two.
+	/// </summary>
+	[Fact]
+	public void ShieldItemIsRefusedInACrossServerWorld()
+	{
+		Assert.True(GameSendMsg.C2SItemBuy(97));
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 1 && Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
+		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
+		Assert.True(Pump(() => Game.CrossServerMgr.IsCrossServer));
+		GameObject row = StandInScene.CreateRoot("BufferUIItem", 2, typeof(BufferItem));
+		row.SetActive(true);
+		BufferItem shield = row.GetComponent<BufferItem>();
+		shield.Init(ExlDataMgr.Buff.GetRowById(2), null, null, 0L);
+		shield.CheckGetState(null, 97);
+		Assert.True(GameSendMsg.C2SItemBuy(97));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(97) == 2));
+		UnityEngine.Object.DestroyImmediate(row);
+	}
+
+	/// <summary>
 	/// A buff update with end_time 0 takes the buff away, and its value with it.
 	/// </summary>
 	[Fact]
