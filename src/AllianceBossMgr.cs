@@ -99,9 +99,9 @@ public class AllianceBossMgr
     public bool IfOwnAllianceActiveOpint()
     {
         int bossPartId;
-        var rows = ExlDataMgr.AllianceBossPart.GetFieldCount();
+        var rows = ExlDataMgr.AllianceBossPart.GetRowCount();
         var tempBool = false;
-        // The loop runs over GetFieldCount() rows. GetRowByIndex may return null for an index, and
+        // The loop runs over the table's rows. GetRowByIndex may return null for an index, and
         // that row is skipped.
         for (int i = 0; i < rows; i++)
         {
@@ -136,7 +136,7 @@ public class AllianceBossMgr
     public bool IfOwnAlliancBossUnlock()
     {
         int bossPartId;
-        var rows = ExlDataMgr.AllianceBossPart.GetFieldCount();
+        var rows = ExlDataMgr.AllianceBossPart.GetRowCount();
         var tempBool = false;
         for (int i = 0; i < rows; i++)
         {

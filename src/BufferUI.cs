@@ -178,8 +178,8 @@ public class BufferUI : ComponentBase
 		if (flag8)
 		{
 			ExlRow exlRow = null;
-			// Loop bound uses the AllBuff field count as a row limit.
-			for (int k = 0; k < ExlDataMgr.AllBuff.GetFieldCount(); k++)
+			// Loop bound uses the AllBuff row count.
+			for (int k = 0; k < ExlDataMgr.AllBuff.GetRowCount(); k++)
 			{
 				exlRow = ExlDataMgr.AllBuff.GetRowByIndex(k);
 				for (int l = 0; l < Game.AllBuffMgr.AllBuffDistanceEndTime.Count; l++)

@@ -311,9 +311,9 @@ public class PveMgr
         int chapterId = -1;
 
         int i = 0;
-        // Chapter ids are assumed to run from 1 up to the table's field count. The first unlocked
+        // Chapter ids are assumed to run from 1 up to the table's row count. The first unlocked
         // chapter is the current one.
-        for (; i < ExlDataMgr.PVEChapter.GetFieldCount(); i++)
+        for (; i < ExlDataMgr.PVEChapter.GetRowCount(); i++)
         {
             PveChapterState state = Game.PveMgr.GetChapterState(i + 1);
 
