@@ -57,9 +57,9 @@ public class BuildRequirementUI : ComponentBase
     private int curInfo3Num;
     private int curPower;
 
-    private int needItemId1;
-    private int needItemId2;
-    private int needItemId3;
+    private int needItemId1 = -1;
+    private int needItemId2 = -1;
+    private int needItemId3 = -1;
 
     private int needItemNum1;
     private int needItemNum2;
@@ -476,10 +476,12 @@ public class BuildRequirementUI : ComponentBase
                 }
 
                 int book = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedItem);
+                needItemId1 = book;
                 const ResourceType neededType = ResourceType.RallyBook;
                 if (book != -1)
                 {
                     int bookNum = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedItemNum);
+                    needItemNum1 = bookNum;
 
                     GetFreeItem().InitItemRequire(book, bookNum, neededType);
                     totalRequireGold += CityBuildNeedChecker.GetNeedItemGold(book, bookNum);
@@ -656,8 +658,8 @@ public class BuildRequirementUI : ComponentBase
     //设置金币显示
     private void RefreshGold()
     {
-        // Repeats Init's gold total, but from the item ids and the stone and wood fields shown
-        // here. Silver is not added.
+        // Repeats Init's gold total from the item ids and the wood, stone and silver fields of
+        // line.
         if (line != null)
         {
             int totalRequireGold = 0;
@@ -674,15 +676,20 @@ public class BuildRequirementUI : ComponentBase
                 totalRequireGold += CityBuildNeedChecker.GetNeedItemGold(needItemId3, needItemNum3);
             }
 
-            int stoneNeed = (int)line.GetRowField(ExlField_UpgradeCommon.NeedStone);
+            int stoneNeed = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
             if (stoneNeed != 0)
             {
                 totalRequireGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone, stoneNeed);
             }
-            int woodNeed = (int)line.GetRowField(ExlField_UpgradeCommon.NeedWood);
+            int woodNeed = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
             if (woodNeed != 0)
             {
                 totalRequireGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood, woodNeed);
+            }
+            int silverNeed = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_3);
+            if (silverNeed != 0)
+            {
+                totalRequireGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.ESilver, silverNeed);
             }
             //总时间需求
             int needTime = CityBuildNeedChecker.GetNeedQueueTimeGold(buildinginfo);
