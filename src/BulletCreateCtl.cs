@@ -247,9 +247,9 @@ public class BulletCreateCtl : MonoBehaviour
         BulletCtl bc = BattleSceneCtl.Instance.GetFreeBulletCtl();
         if (bc == null)
             return false;
-        // In mode 3 this is true only when _Index has run past the list; the check precedes the
+        // In mode 3 this is true for the final shot at the last target; the check precedes the
         // fire-count reset that advances the target.
-        bool isLastFire = _Index >= _CurrPlayerTargets.Count;
+        bool isLastFire = _Index >= _CurrPlayerTargets.Count - 1 && _CurrFiredBulletCount >= _FireBulletCount;
         bc.BulletRun(new PlayerCtl[]{_CurrPlayer}, GetNextBullet(), _PosDir, this.transform.position, this.transform.localScale.y, _BufferList.ToArray(),isLastFire);
         // Draw depth is one depth unit in front of this shooter's z position.
         bc.Resource.SetDepth((int)(this.transform.position.z - BattleSceneCtl.Instance._DepthUnit));
