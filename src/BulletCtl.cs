@@ -920,6 +920,8 @@ public class BulletCtl : MonoBehaviour {
 
         float offsetX = targetVect.x - currVect.x;
 
+        _TargetPosNoRotation = currVect;
+
         if (offsetX > 0)
         {
             _MaxHeightVector.x = currVect.x + _TopHeight;
@@ -1103,7 +1105,7 @@ public class BulletCtl : MonoBehaviour {
         }
         else
         {
-            changePos.x -= moveX;
+            changePos.x += moveX;
         }
 
         // y moves by the same fraction as x. For example, an x offset of 1000 at 30 percent moves
@@ -1462,8 +1464,8 @@ public class BulletCtl : MonoBehaviour {
                 _Trans.position, _FlyChangePos);
 
             //飞回去有个压顶效果,伤害判断在这里来
-            EndRun(true);
             _RunState = EBulletRunState.FlyBack;
+            EndRun(true);
         }
         return true;
     }
