@@ -102,8 +102,8 @@ public class BundleConfig
                 {
 		            dir.Create();
 		        }
-		        // OpenOrCreate writes from offset 0 and keeps an existing file's length.
-		        FileStream fileStream = new FileStream(LOCAL_RESOURCE_PATH + filePath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+		        // Create truncates an existing file, so the file holds exactly the new bytes.
+		        FileStream fileStream = new FileStream(LOCAL_RESOURCE_PATH + filePath, FileMode.Create, FileAccess.ReadWrite);
 		        fileStream.Write(bytes, 0, bytes.Length);
 		        fileStream.Flush();
 		        fileStream.Close();
