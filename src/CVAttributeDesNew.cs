@@ -127,7 +127,8 @@ public class CVAttributeDesNew : MonoBehaviour {
     /// when it is named AttrDiagramMgr or Slider, the parent under 2AttributeSlider or when the
     /// great-grandparent has one of those two names, otherwise this object itself. The tip always
     /// sits 20 units above that anchor. The checks run in that order, and each dereferences parents
-    /// in turn, so the object must be at least three levels deep to get past the first branches.
+    /// in turn, so the object must be at least two levels deep; the great-grandparent check is
+    /// skipped when there is none.
     /// </summary>
     private void ShowDes(string des)
     {
@@ -144,8 +145,9 @@ public class CVAttributeDesNew : MonoBehaviour {
             des, this.gameObject.transform.parent.gameObject,
             new Vector3(0, 20, 0));
         }
-        else if (this.gameObject.transform.parent.gameObject.transform.parent.gameObject.transform.parent.gameObject.name == "AttrDiagramMgr" ||
-            this.gameObject.transform.parent.gameObject.transform.parent.gameObject.transform.parent.gameObject.name == "Slider")
+        else if (this.gameObject.transform.parent.parent.parent != null &&
+            (this.gameObject.transform.parent.gameObject.transform.parent.gameObject.transform.parent.gameObject.name == "AttrDiagramMgr" ||
+            this.gameObject.transform.parent.gameObject.transform.parent.gameObject.transform.parent.gameObject.name == "Slider"))
         {
             DesTipMgr.OnenTip(string.Empty,
             des, this.gameObject.transform.parent.gameObject,
