@@ -177,14 +177,13 @@ public class CVBaseAnim : MonoBehaviour
 
         // A single waypoint only places the object. It is not shown, because CreateResGameObj
         // leaves it inactive and only BeginMove activates it.
+        // The index is reset before BeginMove advances it, so the first step targets waypoint 1.
+        _CurrIndex = 0;
         if (_AnimItemList.Count > 1)
         {
             BeginMove();
         }
         _Init = true;
-        // The index is reset after BeginMove has already advanced it. The first step still targets
-        // waypoint 1, but the next GetNextAnimItem call also returns waypoint 1.
-        _CurrIndex = 0;
     }
 
 
@@ -242,6 +241,10 @@ public class CVBaseAnim : MonoBehaviour
     {
         if (string.IsNullOrEmpty(sArge) || sArge == "0")
         {
+            if (_AnimItemList != null)
+            {
+                _AnimItemList.Clear();
+            }
             return;
         }
 
