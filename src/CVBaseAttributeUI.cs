@@ -259,7 +259,10 @@ public class CVBaseAttributeUI : CVAttributeDes
         {
             AddAttriLabel.gameObject.SetActive(true);
         }
-        AddAttriLabel.text = "+" + GameCoinUtil.ToQianFenHaoString(nextAttributeQuailty + nextQualitySpecialAttriValue - (attribtuteQualityValue + attributeSpecialValue));
+        if (AddAttriLabel != null)
+        {
+            AddAttriLabel.text = "+" + GameCoinUtil.ToQianFenHaoString(nextAttributeQuailty + nextQualitySpecialAttriValue - (attribtuteQualityValue + attributeSpecialValue));
+        }
 
         // The preview gain is scaled by 0.1 of the fraction, unlike the full fraction used for the
         // main value.
