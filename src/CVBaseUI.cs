@@ -302,7 +302,8 @@ public class CVBaseUI : ComponentBase
             }
         }
         JudgeLevelRedDot();
-        DisplayUpQualityRedDot(Children[1]);
+        if (Children.ContainsKey(1))
+            DisplayUpQualityRedDot(Children[1]);
         // The equipment dot is only raised here, never cleared. Opening the equipment tab clears
         // it.
         if (CheckEquipOpen((int)CheckSystemCode.SpyCode) && Game.CVMgr.EquipAllRedDot())
@@ -1102,7 +1103,7 @@ public class CVBaseUI : ComponentBase
             WorldUIMain.Instance.CloseAllWindows();
             GameObject CVgetSuccessUI = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Base/CVGetSuccessPanel", false);
             GameObject obj = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, CVgetSuccessUI);
-            obj.GetComponent<CVGetSuccessUI>().Init(line, Children[GetIndex()].colorQuality);
+            obj.GetComponent<CVGetSuccessUI>().Init(line, newinfo.colorQuality);
             Singleton<MessageTotalMgr>.Instance.PushMessage(
                 MessageTotalMgr.MSGTYPE.CVBASE_GETNEWSHIP, false, new object[] { line.GetRowField(ExlField_CVData.CVImageID) });
         }
