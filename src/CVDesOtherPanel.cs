@@ -817,16 +817,22 @@ public class CVDesOtherPanel : ComponentBase
 	void RefreshPlaneAttribute()
 	{
 		AirSlider.LabNumber.text = tempPlaneLeve.ToString();
-		// This writes into the same S2CAirCraftCarrier passed to Init, so the previewed level and
-		// quality change the object the caller holds.
-		curCVInfo.level = tempPlaneLeve;
-		curCVInfo.colorQuality = tempPlaneQual;
+		// The previewed level and quality are written into a copy, so the object the caller
+		// holds keeps its own values.
+		S2CAirCraftCarrier previewInfo = CloneCVInfo(curCVInfo);
+		previewInfo.level = tempPlaneLeve;
+		previewInfo.colorQuality = tempPlaneQual;
 		// Init is called again with the edited level and quality, which resets every bar and
 		// bonus, so bonuses from the previous selection do not pile up.
-		Init(curCVInfo, !isClickSlider);
+		Init(previewInfo, !isClickSlider);
 		// This is set after Init, so later clicks behave as in buy mode: the profile panel is not
 		// opened and the diagram toggles instead.
 		curIsBuyShow = true;
+	}
+
+	private static S2CAirCraftCarrier CloneCVInfo(S2CAirCraftCarrier src)
+	{
+		return (S2CAirCraftCarrier)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(src, null);
 	}
 
 	//分解按键回调函数
