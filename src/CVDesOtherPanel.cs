@@ -720,6 +720,7 @@ public class CVDesOtherPanel : ComponentBase
 				{
 					CheckDexLabel.text = ExlDataMgr.GetText(2000571);
 				}
+				flag1 = false;flag2 = false;flag3 = false;flag4 = false;flag5 = false;flag6 = false;
 				isChange = true;
 			}
 			else
@@ -732,6 +733,7 @@ public class CVDesOtherPanel : ComponentBase
 				{
 					CheckDexLabel.text = ExlDataMgr.GetText(2000580);
 				}
+				flag1 = false;flag2 = false;flag3 = false;flag4 = false;flag5 = false;flag6 = false;
 				isChange = true;
 			}
 		}

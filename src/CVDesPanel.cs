@@ -555,9 +555,9 @@ public class CVDesPanel : ComponentBase {
 			}
 
 			// Once every bar has settled, the bonus fractions are added on top through AddValue,
-			// exactly once, because isChange is cleared here and flags are not reset. Opening the
-			// slider view again leaves all flags true, so the bars snap back and the bonuses are
-			// added again on the next frame.
+			// exactly once, because isChange is cleared here. Opening the slider view again clears
+			// the flags, so the bars settle back on their targets before the bonuses are added
+			// once more.
 			if (flag1 && flag2 && flag3 && flag4 && flag5 && flag6) {
 				isChange = false;
 				DefSlider.AddValue (DefAddValue);
@@ -585,6 +585,7 @@ public class CVDesPanel : ComponentBase {
 				if (CheckDexLabel != null) {
 					CheckDexLabel.text = ExlDataMgr.GetText(2000571);
 				}
+				flag1 = false;flag2 = false;flag3 = false;flag4 = false;flag5 = false;flag6 = false;
 				isChange = true;
 			} else { 
 				if (CVDesProfileObj != null) {
@@ -593,6 +594,7 @@ public class CVDesPanel : ComponentBase {
 				if (CheckDexLabel != null) {
 					CheckDexLabel.text = ExlDataMgr.GetText(2000580);
 				}
+				flag1 = false;flag2 = false;flag3 = false;flag4 = false;flag5 = false;flag6 = false;
 				isChange = true;
 			}
 		}else{
