@@ -322,6 +322,7 @@ public class CVPlaneDeployList : MonoBehaviour
 	/// </summary>
 	void OnClick()
     {
+        if (isNull) return;
         if (CVPlaneDeployUI.Instance != null)
         {
             CVPlaneDeployUI.Instance.curPlaneId = curPlaneInfo.plane_id;
