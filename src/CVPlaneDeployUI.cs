@@ -205,6 +205,10 @@ public class CVPlaneDeployUI : ComponentBase
         {
             this.curPlaneId = planeInfo.plane_id;
         }
+        else
+        {
+            this.curPlaneId = 0;
+        }
 
         if (!UIGuideMgr.gettype())
             OkBtn.gameObject.SetActive(false);
@@ -321,6 +325,10 @@ public class CVPlaneDeployUI : ComponentBase
         if (currentPlaneDic[gridId] != null)
         {
             this.curPlaneId = currentPlaneDic[gridId].plane_id;
+        }
+        else
+        {
+            this.curPlaneId = 0;
         }
 
         if (!UIGuideMgr.gettype())
