@@ -365,9 +365,9 @@ public class CVResearchList :MonoBehaviour {
         {
             return;
         }
-        // Building id 1 is the base. Parsing all of BaseLevel with int.Parse only works while this
-        // column holds a single number, though CanReveice splits the same column on ','.
-        if (Game.CityMgr.GetBuildingInfoById(1).level < int.Parse(_line.GetRowField(ExlField_CVData.BaseLevel).ToString()))
+        // Building id 1 is the base. Only the first BaseLevel entry is compared here, as
+        // CanReveice splits the same column on ','.
+        if (Game.CityMgr.GetBuildingInfoById(1).level < int.Parse(_line.GetRowField(ExlField_CVData.BaseLevel).ToString().Split(',')[0]))
         {
             GetBtn.gameObject.SetActive(false);
             BuyCVButton.SetActive(false);
@@ -923,11 +923,11 @@ public class CVResearchList :MonoBehaviour {
              {
                  ExlDataMgr.SaleRandom.GetFieldByName("ClientChannel_" + GamePlayerConfig.ClientChannel + "_" + GamePlayerConfig.Platform, out id);
              }
-             goodsId = saleRandomLine.GetRowField(id).ToString();
+             goodsId = saleRandomLine != null ? saleRandomLine.GetRowField(id).ToString() : string.Empty;
 
              GameDebug.Log("CVResearchList . SetPromotion : goods id : " + goodsId + "    fieldId : " + id);
 
-             salePromotion = Game.PayMsg.GetPayRewardByGoodsId(goodsId);
+             salePromotion = saleRandomLine != null ? Game.PayMsg.GetPayRewardByGoodsId(goodsId) : null;
 
              if (salePromotion != null)
              {
