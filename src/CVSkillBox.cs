@@ -71,6 +71,13 @@ public class CVSkillBox : ComponentBase
     /// </summary>
     public void Refresh(int cvproduceId, int skillId, int skilllv)
     {
+        if (skillId != curSkillId || cvproduceId != curCVProduceId)
+        {
+            // Another tile's skill changed: redraw this tile with its own skill and level.
+            isClick = true;
+            InitRefreshLater(curCVProduceId, curSkillId, Game.CVMgr.GetSkillLv(curCVProduceId, curSkillId));
+            return;
+        }
         isClick = false;
         InitRefreshLater(cvproduceId, skillId, skilllv);
     }
