@@ -387,15 +387,14 @@ public class CacheDataManager : Singleton<CacheDataManager>
                     }
                 }
             }
-            // A changed value that is non-empty is written. A changed value that is empty updates
-            // memory and returns true without writing, so the file keeps the old text until a
-            // later save rewrites it.
+            // A changed value is written, whether empty or not. A new key with empty content is
+            // not added, and returns true without writing.
             if (!bSaveBool && data.StrContent != string.Empty)
             {
                 GameDebug.Log("保存上 " + data.StrID + "|" + data.StrContent);
                 ownCacheStringList.cacheDataStringList.Add(data);
             }
-            else if (bSaveBool && data.StrContent == string.Empty)
+            else if (!bSaveBool && data.StrContent == string.Empty)
             {
                 return true;
             }
