@@ -34,8 +34,8 @@ public class CapsuleToysRewardList : MonoBehaviour
         {
             CVInfo.gameObject.SetActive(false);
             PlaneInfo.gameObject.SetActive(false);
-            // Plain items show nothing here; InitItems is used to list them as a grid.
-            ItemObj.gameObject.SetActive(false);
+            // A single plain item is shown as a one-entry grid.
+            InitItems(new System.Collections.Generic.List<ExlRowCapsuleToyLine> { line });
         }
     }
 
