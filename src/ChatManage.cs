@@ -155,7 +155,7 @@ public class ChatManage : ComponentBase {
             Rank.text = rankNum.ToString();
             ContactsParent.GetComponent<UIGrid>().Reposition();
 
-            for (int i = 0; i < FriendList.Count; i++)
+            for (int i = FriendList.Count - 1; i >= 0; i--)
             {
                 foreach (GameObject item in FriendList)
                 {
