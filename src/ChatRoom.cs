@@ -918,9 +918,10 @@ public class ChatRoom : ComponentBase
         if (ChatRoomsList.ContainsKey(info.value))
         {
 
-            // The GameObject is destroyed but its entry stays in ChatRoomsList, so ContainsKey
-            // still reports this id.
+            // The GameObject is destroyed and its entry is removed from ChatRoomsList, so the id
+            // can be added again later.
             Destroy(ChatRoomsList[info.value]);
+            ChatRoomsList.Remove(info.value);
             roomtable.GetComponent<UITable>().RepositionLate();
         }
     }

@@ -159,6 +159,41 @@ public class SocialTests : GameSession
 		Assert.False(Game.ChatMgr.Count.ContainsKey(id));
 	}
 
+	/// <summary>
+	/// A room quit (ChatRoomDelete's quit) and joined again by its name (ChatJoinRoom's join) is
+	/// listed again, with its name, on the chat screen's room tab (ChatRoom).
+	/// </summary>
+	[Fact]
+	public void RoomQuitAndJoinedAgainIsListed()
+	{
+		Beside("device-a", () =>
+		{
+			Assert.True(GameSendMsg.C2SChatCreatRoom("club", "welcome"));
+			Assert.True(Pump(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "club")));
+		});
+		CityScreens();
+		// the chat screen opened on its room tab
+		ChatRoom chat = Screen<ChatRoom>(c =>
+		{
+			c.roomtable.AddComponent<UITable>();
+			c._type = (int)ResChat.ChatRoom;
+		}, typeof(ChatRoomName));
+		ChatJoinRoom join = Screen<ChatJoinRoom>();
+		join.input.value = "club";
+		join.gameObject.SendMessage("ClickJoin");
+		Assert.True(Frames(() => Game.ChatMgr.ChatRoomList.Exists(r => r.name == "club")));
+		long id = Game.ChatMgr.ChatRoomList.Find(r => r.name == "club").id;
+		ChatRoomDelete quit = Screen<ChatRoomDelete>(d => d.chattitle.AddComponent<ChatTitle>());
+		quit.Init(chat.gameObject, 2, id, "club");
+		quit.gameObject.SendMessage("ClickDelete");
+		Assert.True(Frames(() => !Game.ChatMgr.ChatRoomList.Exists(r => r.id == id)));
+
+		join = Screen<ChatJoinRoom>();
+		join.input.value = "club";
+		join.gameObject.SendMessage("ClickJoin");
+		Assert.True(Frames(() => Array.Exists(chat.roomtable.GetComponentsInChildren<ChatRoomName>(), n => n._name.text == "club")));
+	}
+
 	/// <summary>A chat room created (ChatCreatRoom's button) and listed; gives its id and the screen.</summary>
 	private static long Room(string name, string welcome, out ChatCreatRoom create)
 	{
@@ -937,6 +972,7 @@ public class SocialTests : GameSession
 			: row == typeof(ChatSearchResult) ? "Prefabs/Chat/ChatSearchResult"
 			: row == typeof(ChatDeleteContact) ? "Prefabs/Chat/ChatDeleteContact"
 			: row == typeof(ChatRoomManage) ? "Prefabs/Chat/ChatRoomManage"
+			: row == typeof(ChatRoomName) ? "Prefabs/Chat/ChatRoomName"
 			: row == typeof(AllianceItem) ? "Prefabs/PlayerAddAllianceSearchPanel/AllianceItem"
 			: row == typeof(RankingDetailClick) ? "Prefabs/Ranking/RankingItem"
 			: row == typeof(RoleAttrbuteList) ? "Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther"
