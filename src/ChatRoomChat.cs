@@ -188,7 +188,7 @@ public class ChatRoomChat : ComponentBase
 
     /// <summary>
     /// Runs for every chat message, even one for another conversation, so the timestamps are
-    /// refreshed and the input box is cleared either way.
+    /// refreshed either way; the input box is cleared only for the local player's own messages.
     /// </summary>
     void ChatUpdate(net_pb.PBChatMessage info)
     {
@@ -200,7 +200,10 @@ public class ChatRoomChat : ComponentBase
                 ChatingList[i].InitTime();
             }
         }
-        input.value = string.Empty;
+        if (info.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id)
+        {
+            input.value = string.Empty;
+        }
         if (info.type == _type)
         {
             // Matches a room by room id, or a friend chat by sender or recipient, so sent and
