@@ -11,6 +11,7 @@ public class ChatWindow : MonoBehaviour {
 	
 	private Vector2  m_scrollPosition;
 	private List<GUIContent> m_Chats = new List<GUIContent>();
+	private bool m_bScrollToBottom;
 
 	void Start () {
 	
@@ -38,7 +39,8 @@ public class ChatWindow : MonoBehaviour {
 	void OnGUI()
 	{
 		if (m_bShowInput) {
-			bool bEnteredThisFrame = false;
+			bool bEnteredThisFrame = m_bScrollToBottom;
+			m_bScrollToBottom = false;
 		
 			// Return only counts as sending below when the input box has focus.
 			bool doSendChat = Event.current.Equals(Event.KeyboardEvent("return"));
@@ -53,12 +55,14 @@ public class ChatWindow : MonoBehaviour {
 				float fWantedPos = m_scrollPosition.y;
 		
 				// Only calculate the size when a refresh is requested
-				if (!bEnteredThisFrame) {
+				if (bEnteredThisFrame) {
 					fWantedPos = 0;
-					foreach (GUIContent str in m_Chats) {
-						GUILayout.Label(str);
-						// Sums label heights so the scroll position can be set to the bottom of
-						// the list.
+				}
+				foreach (GUIContent str in m_Chats) {
+					GUILayout.Label(str);
+					// Sums label heights so the scroll position can be set to the bottom of
+					// the list.
+					if (bEnteredThisFrame) {
 						fWantedPos += GUI.skin.label.CalcHeight(str, 300);
 					}
 				}
@@ -90,6 +94,7 @@ public class ChatWindow : MonoBehaviour {
 				m_name = string.Empty;
 			
 				bEnteredThisFrame = true;
+				m_bScrollToBottom = true;
 			
 			}
 
