@@ -121,7 +121,7 @@ public class CheckVersionMgr
 
         for (int i = 0; i < info.languages.Count;i++)
         {
-            if (info.languages[i].language == language)
+            if (string.Equals(info.languages[i].language, language, StringComparison.OrdinalIgnoreCase))
                 LanguageDir = info.languages[i].dir;
 
             _AllLanguages.Add(info.languages[i]);
