@@ -284,7 +284,8 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			return;
 		}
 		string rowField = rowById.GetRowField(ExlField_Item.Res).ToString();
-		Texture mainTexture = GameAssetCache.LoadTexture(rowField, true, true, true, true, true, null, null);
+		_Currlogo = rowField;
+		Texture mainTexture = GameAssetCache.LoadTexture(rowField, true, true, true, true, true, null, DownLoadAssetCallback);
 		logo.mainTexture = mainTexture;
 		if (BuildingKuang != null)
 		{
@@ -513,7 +514,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			ItemCommon itemCommon = (ItemCommon)(object)componentBase7;
 			// The resource cases rely on nameLabel holding "owned/needed" text. The shortfall is
 			// needed minus owned, for example 1000 - 850 = 150.
-			string[] array = nameLabel.text.Split('/');
+			string[] array = ((string.IsNullOrEmpty(nameLabel.text) && CutDownRes != null) ? (CutDownMyRes.text + CutDownNewNeedRes.text) : nameLabel.text).Split('/');
 			switch (resType)
 			{
 			case ResourceType.ESilver:
@@ -560,6 +561,10 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 		if (AjustQuest.Instance != null)
 		{
 			AjustQuest.Instance.HideThisFinger(0f);
+		}
+		if (AjustQuest.Instance == null)
+		{
+			return;
 		}
 		// GotoBuilding gets the needed id only when the city already has a building of that type.
 		// Otherwise it gets 0.
