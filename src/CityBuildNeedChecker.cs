@@ -473,8 +473,8 @@ public class CityBuildNeedChecker
 		
 		if(unlockItem != null)
 		{
-			// An unlock type of "1" is met when the troop is in the barracks. For other types the
-			// loop returns false even when the weapon is found.
+			// An unlock type of "1" is met when the troop is in the barracks. For other types it
+			// is met when the ship weapon is unlocked.
 			if(unlockItem.GetRowField(ExlField_Unlock.UnlockType).ToString() == "1")
 			{
 				//兵命令类
@@ -496,7 +496,7 @@ public class CityBuildNeedChecker
 				{
 					if(shipWeaponList == ids)
 					{
-						return false;
+						return true;
 					}
 				}
 			}
