@@ -51,8 +51,10 @@ public class CityBuildingItemUIMgr : MonoBehaviour
 			requirementLabel.gameObject.SetActive(false);
 		}
 
-		// Only types 10, 11 and 12 get a resource id and an icon. For other types resId stays -1
-		// and SetResModel does nothing.
+		// Only types 10, 11 and 12 get a resource id and an icon. For other types resId is -1
+		// and SetResModel hides any earlier model.
+		resId = -1;
+		TypeIcon.mainTexture = null;
 		if ( info.BuildingType == 10 )
 		{	
 			resId = 747;
@@ -96,7 +98,11 @@ public class CityBuildingItemUIMgr : MonoBehaviour
 	void SetResModel()
 	{
 		if ( resId < 0 )
+		{
+			if ( null != _shipResMgr )
+				_shipResMgr.gameObject.SetActive(false);
 			return;
+		}
 		// The model is created once per item and then reused when the item is pooled. SetRes
 		// refreshes it with the current resId.
 		if ( null == _shipResMgr )
@@ -106,6 +112,7 @@ public class CityBuildingItemUIMgr : MonoBehaviour
 		
 		if ( null != _shipResMgr )
 		{	
+			_shipResMgr.gameObject.SetActive(true);
 			_shipResMgr.transform.parent = Icon.transform;
 			_shipResMgr.SetRes((int)resId, 0, 2, EResourceState.E_Normal);
 		}
