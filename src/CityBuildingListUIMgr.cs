@@ -75,8 +75,8 @@ public class CityBuildingListUIMgr : ComponentBase
 		//城市类型表
 		ExlData Citydata = ExlDataMgr.CitySpaceType;
 		ExlRow Cityrow = Citydata.GetRowById(SpaceType);
-		// When the space type has no row, an empty string is split. That yields [""], which
-		// int.Parse rejects.
+		// When the space type has no row, an empty string is split. Empty entries are dropped, so
+		// that yields no ids.
 		object supportBuildingList = string.Empty;
 		if(Cityrow != null)
 		{
@@ -84,7 +84,7 @@ public class CityBuildingListUIMgr : ComponentBase
 			supportBuildingList = Cityrow.GetRowField(ExlField_CitySpaceType.CanBuildingID);
 		}
 
-		string[] supportBuildingArray = ((string)supportBuildingList).Split(',');
+		string[] supportBuildingArray = ((string)supportBuildingList).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 		
 		ExlData data = ExlDataMgr.Building;
 		
