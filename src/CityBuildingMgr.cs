@@ -194,7 +194,7 @@ public class CityBuildingMgr : ComponentBase
             }
         }
 
-        if (type == QueueTimeType.QUEUE_SCIENCE)
+        if (type == QueueTimeType.QUEUE_SCIENCE && Type == (int)BuildingType.ImprovedLab)
             InitResearChQueuetime();
 
         BuildingPlayAnimation(false);
@@ -514,6 +514,7 @@ public class CityBuildingMgr : ComponentBase
                 Destroy(_BuildGo);
                 // Clearing _resMgr makes SetAnimationClip add a fresh resource to the new model.
                 _resMgr = null;
+                _BuildGoBox = null;
                 hasChanged = true;
                 if (buildingInfo.is_empty)
                 {
@@ -530,8 +531,8 @@ public class CityBuildingMgr : ComponentBase
                     else
                         _BuildGo = CreateCommonBuilding();
                 }
-                // _BuildGoBox is never reset when _BuildGo is destroyed. After a rebuild, it still
-                // refers to the collider of the old model.
+                // _BuildGoBox is reset when _BuildGo is destroyed, so after a rebuild it is taken
+                // from the new model.
                 if (_BuildGoBox == null)
                 {
                     _BuildGoBox = _BuildGo.GetComponent<BoxCollider>();
@@ -1939,13 +1940,13 @@ public class CityBuildingMgr : ComponentBase
 
     public void updateResStateButton(S2CBuildingInfo info)
     {
-        // Accepts the update only when none is stored yet or the type matches. Updates for other
+        // Accepts the update only when none is stored yet or the plot id matches. Updates for other
         // buildings still trigger the recalculation below.
         if (this.info == null)
         {
             this.info = info;
         }
-        else if (info.type == this.info.type)
+        else if (info.id == this.info.id)
         {
             this.info = info;
         }
