@@ -300,6 +300,7 @@ public class CityBuildingText : MonoBehaviour
 		{
 			if (isLock == 0)
 			{
+				LvText.transform.parent.gameObject.SetActive(value: true);
 				LvText.text = ExlDataMgr.GetText(4830, 1);
 				LvText.color = new Color(1f, 0.84313726f, 0.29803923f);
 				NameText.transform.parent.gameObject.SetActive(value: false);
