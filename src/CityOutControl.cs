@@ -289,11 +289,9 @@ public class CityOutControl : MonoBehaviour {
                  if (!CityBt.gameObject.activeSelf && ResCVInfoID == cvInfoId) {
                      CityBt.gameObject.SetActive(true);
                  } 
-				// Adds a listener on every open, so opening the same showcase several times makes
-				// one click call GoldCv several times.
-				CityBt.BtnStateBg.GetComponent<Button>().onClick.AddListener(delegate {
-							GoldCv();		
-						});
+				// Replaces any earlier GoldCv listener, so one click calls GoldCv once.
+				CityBt.BtnStateBg.GetComponent<Button>().onClick.RemoveListener(GoldCv);
+				CityBt.BtnStateBg.GetComponent<Button>().onClick.AddListener(GoldCv);
 				CityBt.GoldBuyCvInterface();
 				if(!CityBt.LvText.transform.parent.gameObject.activeSelf){
 					CityBt.LvText.transform.parent.gameObject.SetActive(true);
