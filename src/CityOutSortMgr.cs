@@ -919,7 +919,8 @@ public class CityOutSortMgr : MonoBehaviour
         // level 3 with "1,2,5", the ratio is 5.
         var str = ExlField_GameConfig.GetArg2(78);
         var strs = str.Split(',');
-        // Levels above the list length give 0.
+        // Levels outside the list use the nearest entry.
+        cLV = Mathf.Clamp(cLV, 1, strs.Length);
         if (cLV <= strs.Length)
         {
             result = int.Parse(strs[cLV - 1]);
