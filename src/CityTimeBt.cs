@@ -121,6 +121,7 @@ public class CityTimeBt : MonoBehaviour
         int tagInt = int.Parse(tag);
         // This must run before ShowSliderPanel, because it can set IsJustFinish, and that decides
         // whether the panel opens.
+        Game.QueTimeMgr.IsJustFinish = false;
         ShowQueueTimeData(tagInt);
 
         // CheckTypeFinish sets this flag when it has just sent a free finish or a repair request.
@@ -702,10 +703,14 @@ public class CityTimeBt : MonoBehaviour
 
         //建筑队列排队
         buildTemp = Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BUILDING);
-        // An empty building list leaves whatever the building panel showed before.
+        // An empty building list switches the building panel to its idle state.
         if (buildTemp.Count != 0)
         {
             InitBuilding(buildTemp);
+        }
+        else
+        {
+            FreetTime();
         }
 
         //科技队列排队
