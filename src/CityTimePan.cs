@@ -176,6 +176,7 @@ public class CityTimePan : MonoBehaviour
         // Free rows are created first so that GetChild(0..3) refer to them rather than to the
         // timed rows added below.
         MakingFree();//剩余的免费加速
+        int freeCount = _Obj[3].gameObject.transform.childCount;
         if (timePrefab == null)
         {
             timePrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/CommQueueTime");
@@ -209,7 +210,7 @@ public class CityTimePan : MonoBehaviour
                 time.transform.localPosition = new Vector3(342, 209.5f, 0);
                 // When fewer than four free rows exist, MakingFree put the food-plane row at index
                 // 0, so that row is the one hidden instead.
-                if (_Obj[3].gameObject.transform.childCount> 3)
+                if (freeCount > 3)
                 {
                     _Obj[3].gameObject.transform.GetChild(3).gameObject.SetActive(false);
                 }
