@@ -105,7 +105,7 @@ public class CmWinMainUI : ComponentBase
 
 	public void SetCmWinValTwoCtLeft0(string val0, string val1)
 	{
-		GameObject item = GetPrefab(CmWinValTwoCt);
+		GameObject item = GetPrefab(CmWinValTwoCtLeft0);
 		GameObject go = NGUITools.AddChild(Grid, item);
 		UILabel[] lbList = go.GetComponentsInChildren<UILabel>();
 		lbList[0].text = val0;
@@ -125,7 +125,7 @@ public class CmWinMainUI : ComponentBase
 
 	public void SetCmWinValTwoCtLineD(string val0, string val1)
 	{
-		GameObject item = GetPrefab(CmWinValTwoCt);
+		GameObject item = GetPrefab(CmWinValTwoCtLineD);
 		GameObject go = NGUITools.AddChild(Grid, item);
 		UILabel[] lbList = go.GetComponentsInChildren<UILabel>();
 		lbList[0].text = val0;
@@ -135,7 +135,7 @@ public class CmWinMainUI : ComponentBase
 	
 	public void SetCmWinValTwoCtLineU(string val0, string val1)
 	{
-		GameObject item = GetPrefab(CmWinValTwoCt);
+		GameObject item = GetPrefab(CmWinValTwoCtLineU);
 		GameObject go = NGUITools.AddChild(Grid, item);
 		UILabel[] lbList = go.GetComponentsInChildren<UILabel>();
 		lbList[0].text = val0;
