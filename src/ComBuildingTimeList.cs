@@ -182,9 +182,10 @@ public class ComBuildingTimeList : MonoBehaviour
                 {
                     nextChangeTime = Time.realtimeSinceStartup + DelayChangeTime;
 
-                    // index only ever alternates between 0 and 1, so with three or more queues
-                    // only the first two are shown.
-                    if (index < 1)
+                    // index steps through every held queue and wraps back to 0 after the last.
+                    if (index >= totalInfo.Count)
+                        index = 0;
+                    if (index < totalInfo.Count - 1)
                     {
                         SetQueueTimeInfo(totalInfo[index]);
                         index += 1;
