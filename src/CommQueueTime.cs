@@ -454,7 +454,7 @@ public class CommQueueTime : MonoBehaviour
         ChangShowInfo = ExlField_SlotsType.GetSlotsShowInfo(type);
         string _LableShowInfoOneStr = null;
 
-        if (type == 1)
+        if (type == 1 && TimeInfo != null)
         {   //建筑
             // For buildings, arg 1 is the building row id and arg 2 is placed into the format
             // string.
@@ -465,9 +465,9 @@ public class CommQueueTime : MonoBehaviour
                 _LableShowInfoTwo = string.Format(ChangShowInfo, ExlDataMgr.GetTranslation(_ExlRow.GetRowField(ExlField_Building.BuildingName).ToString()), TimeInfo.args.values[2].ToString());
             }
         }
-        else if (type == 7 ||
+        else if (TimeInfo != null && (type == 7 ||
             type == 11 ||
-            type == 12)
+            type == 12))
         {   //巡洋舰制作  等同于战列舰制作
             if (_showTypeStr != null)
             {
@@ -495,7 +495,7 @@ public class CommQueueTime : MonoBehaviour
                 _LableShowInfoOne = _LableShowInfoOneStr;
             }
         }
-        else if (type == 9)
+        else if (type == 9 && TimeInfo != null)
         {   //飞机
             string _LableShowInfoTwoStr = string.Empty;
             if (int.Parse(TimeInfo.args.values[0]) == 1)
@@ -557,9 +557,11 @@ public class CommQueueTime : MonoBehaviour
                 _ExlRow = ExlDataMgr.SkillType.GetRowById(int.Parse(TimeInfo.args.values[0]));
             }
             _LableShowInfoOneStr = _showTypeStr[0];
-            // The name lookup runs even when the args check above fails, so it needs a matching
-            // skill row.
-            _LableShowInfoTwo = string.Format(ChangShowInfo, ExlDataMgr.GetTranslation(_ExlRow.GetRowField(ExlField_SkillType.SkillName).ToString()), TimeInfo.args.values[1]);
+            // The name line is built only when the args check above found a matching skill row.
+            if (_ExlRow != null)
+            {
+                _LableShowInfoTwo = string.Format(ChangShowInfo, ExlDataMgr.GetTranslation(_ExlRow.GetRowField(ExlField_SkillType.SkillName).ToString()), TimeInfo.args.values[1]);
+            }
             _LableShowInfoOne = _LableShowInfoOneStr;
         }
         else if (type == 4)
