@@ -161,9 +161,9 @@ public class ComponentBase : MonoBehaviour
     public void GetComponentsInChild<T>(GameObject go, List<T> tList) where T : Component
     {
         Transform childTrans = null;
-        // This checks the component on this object, not on go. So every recursion level re-tests
-        // the same object, and the Contains check keeps it from being added more than once.
-        var thisT = GetComponent<T>(gameObject);
+        // This checks the component on go itself. A child already collected by the level above is
+        // re-tested here, and the Contains check keeps it from being added more than once.
+        var thisT = GetComponent<T>(go);
         if (thisT != null && tList.Contains(thisT) == false)
         {
             tList.Add(thisT);
