@@ -124,8 +124,8 @@ public class CrossServerAllianceDetail : ComponentBase
             TitleUI.Back.SetActive(true);
         }
         
-        // Rows beyond the new list keep their old content, since they are only switched off when
-        // the window is enabled.
+        // Rows beyond the new list are switched off before the list is refilled.
+        SetAllFalse();
         for (int i = 0; i < RankList.Count; i++)
         {
             if (i < ItemList.Count)
