@@ -256,6 +256,11 @@ public class CrossServerDetail : ComponentBase
             }
         }
 
+        for (int i = RankList.Count; i < ItemList.Count; i++)
+        {
+            ItemList[i].gameObject.SetActive(false);
+        }
+
         // Deferred reposition so rows added this frame are laid out together.
         table.RepositionLate();
     }
