@@ -214,15 +214,17 @@ public class CrossServerMgr
             // A schedule longer than the 168-hour week spills into the next week. Early in the
             // week, before this week's start, the previous row's tail is still running. For
             // example, Start 150, End 20 and EndShow 10 spill 12 hours into the next week.
-            if (Start + End + EndShow > 168 && CurrentWeek < Start + End + EndShow - 168 && CurrentWeek < Start)//封锁时间，还没过
+            ExlRow PastRow = ExlField_MeleeWorldOpen.GetMeleeActivityLine(PastWeek);
+            int PastTotal = PastRow == null ? 0 : (int)PastRow.GetRowField(ExlField_MeleeWorldOpen.Start) + (int)PastRow.GetRowField(ExlField_MeleeWorldOpen.End) + (int)PastRow.GetRowField(ExlField_MeleeWorldOpen.EndShow);
+            if (PastTotal > 168 && CurrentWeek < PastTotal - 168 && CurrentWeek < Start)//封锁时间，还没过
             {
                 CrossServerActivityline = ExlField_MeleeWorldOpen.GetMeleeActivityLine(PastWeek);
                 CrossState = MeleeActivityEnum.End;
                 // Countdowns are stored in seconds, hence hours × 3600.
-                _CountDowm = (Start + End + EndShow - 168 - CurrentTime) * 3600;
+                _CountDowm = (PastTotal - 168 - CurrentTime) * 3600;
                 ExlRow S = ExlField_MeleeWorldOpen.GetMeleeActivityLine(week % 4);
                 int LastUpdateTime = (int)S.GetRowField(ExlField_MeleeWorldOpen.Start);
-                SetPushMessage(LastUpdateTime + 168 - CurrentTime);
+                SetPushMessage(LastUpdateTime - CurrentTime);
             }
             else
             {
@@ -361,7 +363,7 @@ public class CrossServerMgr
             return weeks;
         }
 
-        int lastdays = (preDays % 7);
+        int lastdays = ((preDays - 1) % 7) + 1;
         lastdays += (firstDay - 1);
         if (lastdays > 7)
         {
