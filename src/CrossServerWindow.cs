@@ -32,6 +32,8 @@ public class CrossServerWindow : ComponentBase
 
 	private string StateString = string.Empty;
 
+	private Coroutine countDownRoutine;
+
 	/// <summary>
 	/// Tier id of the selected competition area; 3, 4 and 5 map to the three area buttons, and 3 is
 	/// the fallback.
@@ -61,16 +63,16 @@ public class CrossServerWindow : ComponentBase
 		ClossServerActivityType = 1;
 		SetTransformLabel();
 		Game.CrossServerMgr.SendGetCorssServerTime();
-		// Runs once right away, then again on each server update through the event subscribed
-		// below.
-		InitCrossServerWindow();
-		Singleton<Game>.Instance.OnS2CCrossWorldActivityUpdateEve += InitCrossServerWindow;
 		// A current world server of 0 is treated as tier 3 so a button is always selected.
 		WarZone = Game.CrossServerMgr.CurrentWorldServer;
 		if (WarZone == 0)
 		{
 			WarZone = 3;
 		}
+		// Runs once right away, then again on each server update through the event subscribed
+		// below.
+		InitCrossServerWindow();
+		Singleton<Game>.Instance.OnS2CCrossWorldActivityUpdateEve += InitCrossServerWindow;
 		if (Game.CrossServerMgr.IfOpenAllianceRank())
 		{
 			TransformLabel.gameObject.SetActive(true);
@@ -158,6 +160,11 @@ public class CrossServerWindow : ComponentBase
 
 	private void SetTimeLabel()
 	{
+		if (countDownRoutine != null)
+		{
+			StopCoroutine(countDownRoutine);
+			countDownRoutine = null;
+		}
 		switch (CrossState)
 		{
 		case MeleeActivityEnum.Unshow:
@@ -176,9 +183,8 @@ public class CrossServerWindow : ComponentBase
 			StateString = ExlDataMgr.GetText(2000422);
 			break;
 		}
-		// Each call starts another coroutine without stopping earlier ones, so repeated updates
-		// leave several running, each writing TimeLabel.
-		StartCoroutine(SetTimeLabelCountDown());
+		// Any earlier countdown is stopped above, so only one coroutine writes TimeLabel.
+		countDownRoutine = StartCoroutine(SetTimeLabelCountDown());
 	}
 
 	private void SetTransBtn()
