@@ -182,11 +182,11 @@ public class CrossWorldBattleGuideUI : ComponentBase
 	private void DownLoadAssetCallback(string assetName)
 	{
 		// Reloads whichever icon matches the downloaded asset name, compared case-insensitively.
-		if (!string.IsNullOrEmpty(assetName) && blueIconStr.ToLower() == assetName.ToLower() && Application.isPlaying)
+		if (!string.IsNullOrEmpty(assetName) && blueIconStr != null && blueIconStr.ToLower() == assetName.ToLower() && Application.isPlaying)
 		{
 			BlueIcon.mainTexture = GameAssetCache.LoadTexture(blueIconStr, istoDestory: true, isNeedNetwork: true, cacheToMomery: true, isNeedCache: true, isNeedVersion: true, null, DownLoadAssetCallback);
 		}
-		if (!string.IsNullOrEmpty(assetName) && redIconStr.ToLower() == assetName.ToLower() && Application.isPlaying)
+		if (!string.IsNullOrEmpty(assetName) && redIconStr != null && redIconStr.ToLower() == assetName.ToLower() && Application.isPlaying)
 		{
 			RedIcon.mainTexture = GameAssetCache.LoadTexture(redIconStr, istoDestory: true, isNeedNetwork: true, cacheToMomery: true, isNeedCache: true, isNeedVersion: true, null, DownLoadAssetCallback);
 		}
