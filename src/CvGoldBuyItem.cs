@@ -1276,7 +1276,7 @@ public class CvGoldBuyItem : ComponentBase
 			this.GoldFontLa.text = ExlDataMgr.GetText(3254);
 			// IsGoldlLack is true when the price is at or below the player's gold, and ClickBuyBt
 			// only sends the upgrade when it is true.
-			if (int.Parse(this.GoldNumLa.text) <= Singleton<Game>.Instance.ClientRoleInfo.gold)
+			if (float.Parse(this.GoldNumLa.text) <= Singleton<Game>.Instance.ClientRoleInfo.gold)
 			{
 				this.IsGoldlLack = true;
 				this.SetGoldBtColor(true);
