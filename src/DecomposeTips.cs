@@ -13,6 +13,7 @@ public class DecomposeTips : ComponentBase
     public static int SendChangeCVMessageCount=3;
     bool Changecv = false;
     int ChangCVCount = 0;
+    bool WaitingCV = false;
     void Start()
     {
         Singleton<Game>.Instance.S2CCVInfoUpdateEvent += UpdateCV;
@@ -23,7 +24,7 @@ public class DecomposeTips : ComponentBase
     }
     void UpdateCV(net_pb.S2CAirCraftCarrier info)
     {
-        if (!gameObject.activeInHierarchy)
+        if (!gameObject.activeInHierarchy || !WaitingCV)
         {
             return;
         }
@@ -45,6 +46,7 @@ public class DecomposeTips : ComponentBase
         if (Changecv)
         {
             ChangCVCount = 0;
+            WaitingCV = true;
             GameSendMsg.C2SForMationAircraftCarrier(Game.DockMgr.WarShipFormation.Count, CVDecomposeId);
             SendChangeCVMessageCount = 0;
         }
@@ -60,6 +62,7 @@ public class DecomposeTips : ComponentBase
     {
         if (ChangCVCount >= 2)
         {
+            WaitingCV = false;
             SendDecomposeMsg();
         }
     }
