@@ -1220,7 +1220,7 @@ public class DockFormationInfo : ComponentBase
 		{			
 			// Enforcement attacks require the carrier to have a usable shield-break skill.
 			// Otherwise both buttons are disabled.
-			if (Game.CVMgr.IsHaveEnableBreakShieldSkillByID(AC_temp.produceId))
+			if (AC_temp != null && Game.CVMgr.IsHaveEnableBreakShieldSkillByID(AC_temp.produceId))
 			{
 				AutoBtn.isEnabled = true;
 				OkBtn.isEnabled = true;
@@ -2094,7 +2094,7 @@ public class DockFormationInfo : ComponentBase
             }
 
             List<PBIntKeyValue> temp2 = Game.CVMgr.GetSkillIDbyCVProductID(Game.EquipmentMgr.CurProduceId);
-            for (int i = 0; i < temp2.Count; i++)
+            for (int i = 0; temp2 != null && i < temp2.Count; i++)
             {
                 // Sends the equipment slot position of each carrier skill the player chose for PvE
                 // use.
@@ -2762,13 +2762,13 @@ public class DockFormationInfo : ComponentBase
 		{
 			GetFirePowerValue(AC_temp);
 		}
-        if (EquipmentGO.activeSelf)
+        if (EquipmentGO.activeSelf && AC_temp != null)
         {
             EquipmentGO.GetComponent<ACEquipmentColumnPanel>().InitColumn(AC_temp.produceId);
         }
 		SetPower(AC_temp);
 		IsHaveEquipmentSkill();
-		Game.EquipmentMgr.CurProduceId = AC_temp.produceId;
+		Game.EquipmentMgr.CurProduceId = AC_temp != null ? AC_temp.produceId : -1;
 		SetBtnSkillSetState();
 	}
 
@@ -2790,14 +2790,14 @@ public class DockFormationInfo : ComponentBase
 		{
 			GetFirePowerValue(AC_temp);
 		}
-        if (EquipmentGO.activeSelf)
+        if (EquipmentGO.activeSelf && AC_temp != null)
         {
             EquipmentGO.GetComponent<ACEquipmentColumnPanel>().InitColumn(AC_temp.produceId);
             
         }
 		SetPower(AC_temp);
 		IsHaveEquipmentSkill();
-		Game.EquipmentMgr.CurProduceId = AC_temp.produceId;
+		Game.EquipmentMgr.CurProduceId = AC_temp != null ? AC_temp.produceId : -1;
 		SetBtnSkillSetState();
 	}
 
@@ -2817,14 +2817,14 @@ public class DockFormationInfo : ComponentBase
 				{
 					GetFirePowerValue(AC_temp);
 				}
-                if (EquipmentGO.activeSelf)
+                if (EquipmentGO.activeSelf && AC_temp != null)
                 {
                     EquipmentGO.GetComponent<ACEquipmentColumnPanel>().InitColumn(AC_temp.produceId);
                     
                 }
 				SetPower(AC_temp);
 				IsHaveEquipmentSkill();
-				Game.EquipmentMgr.CurProduceId = AC_temp.produceId;
+				Game.EquipmentMgr.CurProduceId = AC_temp != null ? AC_temp.produceId : -1;
 				SetBtnSkillSetState();
 			}
 		}
@@ -2857,7 +2857,7 @@ public class DockFormationInfo : ComponentBase
 			{
 				return;
 			}
-			if (CenterOnChild.centeredObject != null && CenterOnChild.centeredObject.GetComponent<DockChooseACList>().Index == FormationACIndex)
+			if (ThisAC != null && CenterOnChild.centeredObject != null && CenterOnChild.centeredObject.GetComponent<DockChooseACList>().Index == FormationACIndex)
 			{
 				SetRepairBtn(ThisAC.state);
 			}
@@ -2869,7 +2869,7 @@ public class DockFormationInfo : ComponentBase
 			// when idle (state 0) or damaged (state 3).
 			if (CenterOnChild.centeredObject == null)
 			{
-				if (FprmationInfo == null || ThisAC.state == 0 || ThisAC.state == 3)
+				if (FprmationInfo == null || ThisAC == null || ThisAC.state == 0 || ThisAC.state == 3)
 				{
 					OkBtn.isEnabled = false;
 					OkBtnLabel.color = Color.gray;
@@ -3177,6 +3177,7 @@ public class DockFormationInfo : ComponentBase
 				WorldBossCD = Game.WorldBossMgr.GetWorldBossCDTime(ACProduceID, myRss.wonderId);
 				if (WorldBossCD > 0f && DockAcState != null)
 				{
+					base.StopAllCoroutines();
 					base.StartCoroutine(SetTime(WorldBossCD));
 					return;
 				}
@@ -3733,7 +3734,10 @@ public class DockFormationInfo : ComponentBase
 		FormationGO.SetActive(false);
 		EquipmentGO.SetActive(true);
 		AC_temp = CenterOnChild.centeredObject.GetComponent<DockChooseACList>().ThisAC;
-		EquipmentGO.GetComponent<ACEquipmentColumnPanel>().InitColumn(AC_temp.produceId);
+		if (AC_temp != null)
+		{
+			EquipmentGO.GetComponent<ACEquipmentColumnPanel>().InitColumn(AC_temp.produceId);
+		}
     }
 
     public void UpdateCVEquipment()

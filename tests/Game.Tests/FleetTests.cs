@@ -632,6 +632,27 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The formation screen (DockFormationInfo) of formation 1, which no carrier leads, has the empty
+	/// card before the carriers' cards: its right arrow (ClickRight) centres the first carrier's card,
+	/// its left arrow (ClickLeft) the empty card again, with no carrier chosen.
+	/// </summary>
+	[Fact]
+	public void TheFormationScreensLeftArrowGoesBackToTheEmptyCard()
+	{
+		WithCityScreen(() =>
+		{
+			DockFormationInfo info = FormationScreen();
+			info.InitFormationInfo(Formation(1), 1);
+			Assert.True(Frames(() => info.CenterOnChild.centeredObject != null));
+			info.ClickRight();
+			Assert.Equal(CV, info.CenterOnChild.centeredObject.GetComponent<DockChooseACList>().ThisAC.produceId);
+			info.ClickLeft();
+			Assert.Null(info.CenterOnChild.centeredObject.GetComponent<DockChooseACList>().ThisAC);
+			UnityEngine.Object.DestroyImmediate(info.gameObject);
+		});
+	}
+
+	/// <summary>
 	/// The fleet card counts a ship kind wherever it is: barracks, formations, the dock's wounded;
 	/// it lists a kind only while some are left.
 	/// </summary>
