@@ -16,6 +16,7 @@ public class DockRedLightTip : ComponentBase
     static GameObject ThisObj;
 
     Dictionary<int, WatchTowerItem> WatchTowerItemList = new Dictionary<int, WatchTowerItem>();
+    bool ShowGreen;
 
     void Awake()
     {
@@ -37,12 +38,12 @@ public class DockRedLightTip : ComponentBase
 
     void OnWatchTowerUpdate(net_pb.S2CWatchInfo watch)
     {
-        InitDockRedLightTip();
+        if (ShowGreen) InitGreenLightTip(); else InitDockRedLightTip();
     }
 
     void RemoveWatchTowerItem(net_pb.S2CWatchInfo watch)
     {
-        InitDockRedLightTip();
+        if (ShowGreen) InitGreenLightTip(); else InitDockRedLightTip();
 
     }
     void OnUpdateCityEffectByWatchTowerState(net_pb.S2CWatchInfo w = null)
@@ -56,6 +57,7 @@ public class DockRedLightTip : ComponentBase
     /// </summary>
     public void InitDockRedLightTip()
     {
+        ShowGreen = false;
         bool HasList = false;
         int intent = -1;
 
@@ -106,6 +108,7 @@ public class DockRedLightTip : ComponentBase
     /// </summary>
     public void InitGreenLightTip()
     {
+        ShowGreen = true;
         bool HasList = false;
         int intent = -1;
 
