@@ -221,9 +221,9 @@ public class DuelFieldBean
                 redBean.SetAlliance(tempPB, tempPB.battleGroup);
             }
         }
-        // Init runs on every update for the player's own alliance, not just the first one. Each
-        // run re-reads config and rebuilds every building from scratch.
-        if (Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo != null && tempPB.allianceId == Game.AlliancesMgr.AllianceInfo.id)
+        // Init runs for the player's own alliance only while the building list does not exist yet,
+        // so later updates keep the buildings already set.
+        if (Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo != null && tempPB.allianceId == Game.AlliancesMgr.AllianceInfo.id && buildingBeanDic == null)
         {
             Init();
         }
@@ -316,8 +316,11 @@ public class DuelFieldBean
             return;
         }
         int type = int.Parse(tempRow.GetRowField(ExlField_BuildingDistribution.BuildingType).ToString());
-        // This dictionary must already exist, which means Init has to have run. Otherwise the call
-        // throws.
+        // If Init has not run yet, it runs here so that the dictionary exists.
+        if (buildingBeanDic == null)
+        {
+            Init();
+        }
         if (buildingBeanDic.ContainsKey(type))
         {
             BuildingBean tempBean = null;
