@@ -163,7 +163,7 @@ public class DuelFieldInfo : MonoBehaviour
                 blueAllianceInfo.SetSettlementBean(duelFieldBean.GetBlueBABean(), true);
                 redAllianceInfo.SetSettlementBean(duelFieldBean.GetRedBABean(), false);
             }
-            else if (duelFieldBean.GetDuelPanelRedPB() != null)
+            else if (duelFieldBean.GetRedBABean() != null)
             {
                 blueAllianceInfo.SetSettlementBean(duelFieldBean.GetBlueBABean(), false);
                 redAllianceInfo.SetSettlementBean(duelFieldBean.GetRedBABean(), true);
