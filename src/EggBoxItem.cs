@@ -62,9 +62,13 @@ public class EggBoxItem : MonoBehaviour {
             // the role setting.
             if (Game.ResupplyMgr.GetCurrentActivity().GetFirstOpen())
             {
+                if (eggLibBean == null)
+                {
+                    return;
+                }
                 ComponentBase componentBase = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Resupply/EggReconfirmPanel", -500);
                 EggReconfirmUI towerUI = (EggReconfirmUI)componentBase;
-                // This call reads eggLibBean without a null check, unlike the checks above it.
+                // This call reads eggLibBean, which is known to be non-null here.
                 towerUI.InitEggReconfirmUI(boxId, eggBean, eggLibBean.GetConsumeType(), eggLibBean.GetConsumeGold(), OpenBox);
             }
             else
