@@ -522,7 +522,7 @@ public class EmpireQuestListMgr : MonoBehaviour
 	/// Step one of a two-step refresh. The item collapses to zero height, then RefreshOtherQuest2
 	/// rebuilds it and grows it back. The index and tween are kept in temp and Ts, so a second call
 	/// before the first finishes overwrites them. If Quest[i] is missing, no tween starts and the
-	/// refresh never runs.
+	/// whole list is rebuilt instead.
 	/// </summary>
 	void RefreshOtherQuest(int i)
 	{
@@ -543,6 +543,10 @@ public class EmpireQuestListMgr : MonoBehaviour
 			Ts.PlayForward();
 			GUIDebugger.AddDebugString("刷新任务缩小" + "\t" + i);
 			}
+		else
+		{
+			InitQuest();
+		}
 	}
 	void RefreshOtherQuest2()
 	{
@@ -688,8 +692,8 @@ public class EmpireQuestListMgr : MonoBehaviour
 	}
 	/// <summary>
 	/// Like RefreshOtherQuest2 but without animation or removal of empty groups. It only re-inits
-	/// items that already exist, and it counts every finished quest of the group without the
-	/// IsNotInFinishQuest check.
+	/// items that already exist, and it counts finished quests of the group that are not on the
+	/// IsNotInFinishQuest list.
 	/// </summary>
 	void RefreshOtherQuest4(int i)
 	{
@@ -703,7 +707,7 @@ public class EmpireQuestListMgr : MonoBehaviour
 				quest = ExlDataMgr.EmpireQuest.GetRowById(finishedQuest.id);
 				if (quest != null)
 				{
-					if ((int)quest.GetRowField(ExlField_EmpireQuest.EmpireQuestGroup) == (i + 1))
+					if ((int)quest.GetRowField(ExlField_EmpireQuest.EmpireQuestGroup) == (i + 1) && !ExlField_GameConfig.IsNotInFinishQuest(finishedQuest.id))
 					{
 						if (Quest[i] != null)
 						{
