@@ -462,7 +462,7 @@ public class EquipUpgradeQualityPanel : ComponentBase
 			int havecount2 = GetItemCount(itemId2);
 			int havecount3 = GetItemCount(itemId3);
 			
-			int gold = (int)curQualityRow.GetRowField(ExlField_EquipmentLevelUp.NeedNum);
+			int gold = (int)curQualityRow.GetRowField(ExlField_EquipmentQualityUp.NeedNum);
 			// Each amount passed is the shortfall (required minus held). It can be zero or
 			// negative when enough is already held.
 			resUI.InitCommonGetItem(itemId1, itemCount1- havecount1,
