@@ -26,6 +26,7 @@ public class EquipmentArchivePanel : ComponentBase
     List<int> Equip_EjectorList = new List<int>();//电磁武器
     List<int> Equip_FacilityList = new List<int>();//设施
     List<int> Equip_RadarList = new List<int>();//雷达
+    bool isEquipLoaded = false;
     public DropDownPanel mDropDownPanel;
     static EquipmentArchivePanel instance
     {
@@ -93,10 +94,10 @@ public class EquipmentArchivePanel : ComponentBase
         }
         CloseAllItemRadioButton();
 
-        // GetAllEuipment fills all six lists in one pass, so the table is read only when the
-        // clicked tab's list is still empty.
-        if (equipList.Count == 0)
+        // GetAllEuipment fills all six lists in one pass, so the table is read only once.
+        if (!isEquipLoaded)
         {
+            isEquipLoaded = true;
             GetAllEuipment();
             SortAllEquipments();
         }
