@@ -177,6 +177,10 @@ public class EquipmentColumnItem : ComponentBase
     {
         // The carrier info is looked up again, so a level gained since InitEquip unlocks the slot
         // at once.
+        if (Game.CVMgr.GetCVInfoByProduceId(curACproductID) == null)
+        {
+            return;
+        }
         if(LockLevel > Game.CVMgr.GetCVInfoByProduceId(curACproductID).level)//装备预留格子，根据预留等级判断是否解锁
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127093, false, LockLevel);
