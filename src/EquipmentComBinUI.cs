@@ -86,7 +86,10 @@ public class EquipmentComBinUI : MonoBehaviour
         // The silver count is refreshed on every queue tick, so spending elsewhere shows up here
         // without reopening the screen.
         YinBiCount.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver());
-        CheakQueueTime();
+        if (!ifForge)
+        {
+            CheakQueueTime();
+        }
     }
     /// <summary>
     /// 检测是否存在打造队列
