@@ -242,7 +242,7 @@ public class EquipmentDetailsOperation_Upgrade : ComponentBase
     {
         ExlRow dataRow = ExlDataMgr.EquipmentLevelUp.GetRowById(itemId);
 
-        int nextId = (int)dataRow.GetRowField(ExlField_EquipmentLevelUp.NextID);
+        int nextId = dataRow == null ? 0 : (int)dataRow.GetRowField(ExlField_EquipmentLevelUp.NextID);
         if (dataRow == null || nextId <= 0)
         {
             return false;
@@ -281,7 +281,7 @@ public class EquipmentDetailsOperation_Upgrade : ComponentBase
     bool IsQualityItemFullfill()
     {
         ExlRow dataRow = ExlDataMgr.EquipmentQualityUp.GetRowById(itemId);
-        int nextId = (int)dataRow.GetRowField(ExlField_EquipmentQualityUp.NextID);
+        int nextId = dataRow == null ? 0 : (int)dataRow.GetRowField(ExlField_EquipmentQualityUp.NextID);
         if (dataRow == null || nextId <= 0)
         {
             if (dataRow == null)
