@@ -401,6 +401,8 @@ public class EquipmentItem : MonoBehaviour
     bool IsLevelItemFullfill()
     {
         ExlRow tempRow = ExlDataMgr.EquipmentLevelUp.GetRowById(ItemId);
+        if (tempRow == null)
+            return false;
         int nextid = (int)tempRow.GetRowField(ExlField_EquipmentLevelUp.NextID);
         if (tempRow == null || nextid <= 0)
             return false;
@@ -437,6 +439,8 @@ public class EquipmentItem : MonoBehaviour
     bool IsQualityItemFullfill()
     {
         ExlRow tempRow = ExlDataMgr.EquipmentQualityUp.GetRowById(ItemId);
+        if (tempRow == null)
+            return false;
         int nextid = (int)tempRow.GetRowField(ExlField_EquipmentQualityUp.NextID);
         if (tempRow == null || nextid <= 0)
             if (tempRow == null)
