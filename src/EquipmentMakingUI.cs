@@ -419,11 +419,10 @@ public class EquipItemList : MonoBehaviour
 					MaterialIDList.Add(MaterialCount_2);
 					MaterialIDList.Add(MaterialCount_3);
 					MaterialIDList.Add(MaterialCount_4);		
-					// Each owned required id is removed from the list when matched, so it is
-					// counted and placed only once.
+					// Each owned required id ticks off as many slots as its owned count allows.
 					foreach(net_pb.PBItem item in Game.EquipmentMgr.EquipmentMakingList)
 					{
-						if(MaterialIDList.Contains(item.item_id))
+						for(int n=0;n<item.num&&MaterialIDList.Contains(item.item_id);n++)
 						{
 							NetCounter++;
 							MaterialIDList.Remove(item.item_id);
@@ -444,7 +443,8 @@ public class EquipItemList : MonoBehaviour
 							// A higher-level material of the same MaterialID stands in for a
 							// missing one. The counter goes up even after it passes 4, but placing
 							// stops at four.
-							for(int j=0;j<MaterialIDList.Count;j++)
+							int left=item.num;
+							for(int j=0;j<MaterialIDList.Count&&left>0;j++)
 							{
 				                ExlRow itemrow=ExlDataMgr.Material.GetRowById(MaterialIDList[j]);
 								string BigTypelistitem=itemrow.GetRowField(ExlField_EquipMaterial.MaterialID).ToString();
@@ -454,9 +454,11 @@ public class EquipItemList : MonoBehaviour
 									if(int.Parse(BigTypeLevelItem)>int.Parse(BigTypeLevellistitem))
 									{
 										NetCounter++;
+										left--;
 										if(NetCounter<=4)
 										{
 											MaterialIDList.Remove(MaterialIDList[j]);
+											j--;
 											SelectMaterialTone(NetCounter,(int)itemrow.GetRowField(ExlField_EquipMaterial.ID));
 										}
 									}

@@ -361,11 +361,11 @@ public class EquipmentMgr
                 ItemList.Add(MaterialID_4);
             }
         }
-        // Each owned id ticks off only one required slot, because List.Remove takes out the first
-        // match only.
+        // Each owned id ticks off as many required slots as its owned count allows; List.Remove
+        // takes out one match per call.
         foreach (PBItem temp in Game.EquipmentMgr.EquipmentMakingList)
         {
-            if (ItemList.Contains(temp.item_id))
+            for (int n = 0; n < temp.num && ItemList.Contains(temp.item_id); n++)
             {
                 index++;
                 ItemList.Remove(temp.item_id);
@@ -391,7 +391,8 @@ public class EquipmentMgr
             // A material without a Material row causes a null dereference here.
             string tempMatrialID = tempRow.GetRowField(ExlField_EquipMaterial.MaterialID).ToString();
             string tempMatrialLv = tempRow.GetRowField(ExlField_EquipMaterial.MaterialLevel).ToString();
-            for (int i = 0; i < ItemList.Count; i++)
+            int left = temp.num;
+            for (int i = 0; i < ItemList.Count && left > 0; i++)
             {
                 ExlRow ItemListRow = ExlDataMgr.Material.GetRowById(ItemList[i]);
                 string MatrialID = ItemListRow.GetRowField(ExlField_EquipMaterial.MaterialID).ToString();
@@ -400,11 +401,13 @@ public class EquipmentMgr
                 if (tempMatrialID == MatrialID && int.Parse(tempMatrialLv) > int.Parse(MatrialLv))
                 {
                     index++;
+                    left--;
                     if (index <= 4)
                     {
-                        // Removing at i moves the next element into i, and the loop then steps
-                        // past it, so that element is not checked against this owned material.
+                        // Each owned unit stands in for one missing slot at most; the next
+                        // element moves into i and is checked again.
                         ItemList.Remove(ItemList[i]);
+                        i--;
                     }
                 }
             }

@@ -48,7 +48,7 @@ public class MaterialItemList : MonoBehaviour
 
             foreach (PBItem materialItem in Game.EquipmentMgr.EquipmentMakingList)
             {
-                if (ItemList.Contains(materialItem.item_id))
+                for (int n = 0; n < materialItem.num && ItemList.Contains(materialItem.item_id); n++)
                 {
                     index++;
                     // Matched IDs leave the list, so what remains is only the materials not yet
@@ -112,7 +112,8 @@ public class MaterialItemList : MonoBehaviour
             var Id = item.GetRowField(ExlField_EquipMaterial.MaterialID).ToString();
             var Level = item.GetRowField(ExlField_EquipMaterial.MaterialLevel).ToString();
             //遍历材料表
-            for (int i = 0; i < ItemList.Count; i++)
+            int left = materialItem.num;
+            for (int i = 0; i < ItemList.Count && left > 0; i++)
             {
                 var Row = ExlDataMgr.Material.GetRowById(ItemList[i]);
                 if (Row == null)
@@ -126,10 +127,13 @@ public class MaterialItemList : MonoBehaviour
                 if (Id == ID && int.Parse(Level) > int.Parse(level))
                 {
                     index++;
+                    left--;
                     if (index <= 4)
                     {
-                        // Removing during the forward loop skips the next entry in ItemList.
+                        // Each owned unit stands in for one missing slot at most; the next
+                        // entry moves into i and is checked again.
                         ItemList.Remove(ItemList[i]);
+                        i--;
                         obj = NGUITools.AddChild(grid, EquipMnetMaterialStr);
                         EquipMentItemUI ItemMaterialList =
                             obj.GetComponent<EquipMentItemUI>();
