@@ -191,6 +191,7 @@ public class EquipmentSkillChoosePanel : ComponentBase
                 {
                     isCdTime = false;                   
                     setBtnTime();
+                    UseSkillBtn.isEnabled = !isCdTime;
                 }
                 else
                 {
