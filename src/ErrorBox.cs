@@ -34,6 +34,7 @@ public class ErrorBox : ComponentBase
     {
         // The depth flag is static and is read in Start, so it only affects a newly created box.
         ThisChangDepth = ChangDepth;
+        _needLock = false;
         if (ErrorObj == null)
         {
             // Throws if no camera renders the MyUI layer.
@@ -47,6 +48,7 @@ public class ErrorBox : ComponentBase
 
         ErrorBox eb = ErrorObj.GetComponent<ErrorBox>();
         eb.SetErrorLab(messageTo);
+        eb.CancelInvoke("ClickOther");
         // Mild boxes clear themselves: after the show tween they close after DisplayTime.
         eb.IsOneselfClear = true;
         eb.DisplayTweenScale();
@@ -71,6 +73,7 @@ public class ErrorBox : ComponentBase
 
         ErrorBox eb = ErrorObj.GetComponent<ErrorBox>();
         eb.SetErrorLab(errorDesc);
+        eb.CancelInvoke("ClickOther");
         eb.IsOneselfClear = false;
         // A locked box is not registered with the back button and cannot be dismissed by
         // ClickOther.
