@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -38,7 +39,7 @@ public static class ExlDataExtension
 	
 
 	/// <summary>
-	/// Uses float.TryParse with the current culture. On failure the value is 0, which looks the
+	/// Uses float.TryParse with the invariant culture. On failure the value is 0, which looks the
 	/// same as a real 0.
 	/// </summary>
 	public static bool GetRowFieldFloat(this ExlRow exlRow, int index, out float value)
@@ -46,7 +47,7 @@ public static class ExlDataExtension
 		if(exlRow != null)
 		{
 			object val = exlRow.GetRowField(index);
-			if(val != null && float.TryParse(val.ToString(), out value))
+			if(val != null && float.TryParse(System.Convert.ToString(val, CultureInfo.InvariantCulture), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
 			{
 				return true;
 			}
@@ -81,12 +82,12 @@ public static class ExlDataExtension
 				{
 					if(arr.Length == 2)
 					{
-						pos.Set(float.Parse(arr[0]), float.Parse(arr[1]), 0f);
+						pos.Set(float.Parse(arr[0], CultureInfo.InvariantCulture), float.Parse(arr[1], CultureInfo.InvariantCulture), 0f);
 						return true;
 					}
 					else if(arr.Length == 3)
 					{
-						pos.Set(float.Parse(arr[0]), float.Parse(arr[1]), float.Parse(arr[2]));
+						pos.Set(float.Parse(arr[0], CultureInfo.InvariantCulture), float.Parse(arr[1], CultureInfo.InvariantCulture), float.Parse(arr[2], CultureInfo.InvariantCulture));
 						return true;
 					}
 				}

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -331,7 +332,7 @@ public  ExlField_GuideDetail(){
 		Vector3 v;
 		string[] strs = pos.Split(',');
 		if(strs.Length == 3){
-			v = new Vector3(float.Parse(strs[0]),float.Parse(strs[1]),float.Parse(strs[2]));
+			v = new Vector3(float.Parse(strs[0], CultureInfo.InvariantCulture),float.Parse(strs[1], CultureInfo.InvariantCulture),float.Parse(strs[2], CultureInfo.InvariantCulture));
 		}else{
 			v = Vector3.one;
 		}
@@ -345,7 +346,7 @@ public  ExlField_GuideDetail(){
 		Vector3 v;
 		string[] strs = pos.Split(',');
 		if(strs.Length == 3){
-			v = new Vector3(float.Parse(strs[0])*1000,float.Parse(strs[1])*1000,float.Parse(strs[2])*1000);
+			v = new Vector3(float.Parse(strs[0], CultureInfo.InvariantCulture)*1000,float.Parse(strs[1], CultureInfo.InvariantCulture)*1000,float.Parse(strs[2], CultureInfo.InvariantCulture)*1000);
 		}else{
 			v = Vector3.one;
 		}

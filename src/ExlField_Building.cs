@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -274,15 +275,15 @@ public class ExlField_Building
         // 0, so "1.5,2" becomes (1.5, 2, 0).
         if (param.Length > 2)
         {
-            vect = new Vector3(float.Parse(param[0]), float.Parse(param[1]), float.Parse(param[2]));
+            vect = new Vector3(float.Parse(param[0], CultureInfo.InvariantCulture), float.Parse(param[1], CultureInfo.InvariantCulture), float.Parse(param[2], CultureInfo.InvariantCulture));
         }
         else if (param.Length > 1)
         {
-            vect = new Vector3(float.Parse(param[0]), float.Parse(param[1]));
+            vect = new Vector3(float.Parse(param[0], CultureInfo.InvariantCulture), float.Parse(param[1], CultureInfo.InvariantCulture));
         }
         else if (param.Length > 0)
         {
-            vect = new Vector3(float.Parse(param[0]), float.Parse(param[0]), float.Parse(param[0]));
+            vect = new Vector3(float.Parse(param[0], CultureInfo.InvariantCulture), float.Parse(param[0], CultureInfo.InvariantCulture), float.Parse(param[0], CultureInfo.InvariantCulture));
         }
         return vect;
     }

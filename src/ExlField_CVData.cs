@@ -1,3 +1,4 @@
+using System.Globalization;
 /// <summary>
 /// Column indices into the commander table (ExlDataMgr.CVData), resolved by header name once in the
 /// static constructor. Each field is passed as the index argument to ExlRow.GetRowField.
@@ -561,7 +562,7 @@ public class ExlField_CVData
             return 0;
         }
         
-        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString());	
+        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString(), CultureInfo.InvariantCulture);	
         
         int aHp = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.CV_HP_A).ToString());
         int bHp = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.CV_HP_B).ToString());
@@ -607,9 +608,9 @@ public class ExlField_CVData
             return 0;
         }
 
-        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString());
+        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString(), CultureInfo.InvariantCulture);
 
-        float fCVDef_X = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.CVDef_X).ToString());
+        float fCVDef_X = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.CVDef_X).ToString(), CultureInfo.InvariantCulture);
         int iCVDef_J = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.CVDef_J).ToString());
 
 
@@ -648,9 +649,9 @@ public class ExlField_CVData
             return 0;
         }
 
-        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString());
+        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString(), CultureInfo.InvariantCulture);
 
-        float  Upgradedvalue_X = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.Command_X).ToString());
+        float  Upgradedvalue_X = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.Command_X).ToString(), CultureInfo.InvariantCulture);
         int  iCVDef_J = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.Command_J).ToString());
 
         plantUpgradedvalue = iCVDef_J + Upgradedvalue_X * lv  * fUpFactor;
@@ -676,7 +677,7 @@ public class ExlField_CVData
             return 0;
         }
 
-        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString());
+        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString(), CultureInfo.InvariantCulture);
 
         // Speed_X is parsed as an int, so a fractional value in the table makes int.Parse throw.
         // Defence and Command parse X as a float.
@@ -709,7 +710,7 @@ public class ExlField_CVData
             return 0;
         }
 
-        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString());
+        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString(), CultureInfo.InvariantCulture);
 
         int def_X = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.Cargo_X).ToString());
         int def_J = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.Cargo_J).ToString());
@@ -738,7 +739,7 @@ public class ExlField_CVData
             return 0;
         }
 
-        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString());
+        float fUpFactor = float.Parse(tmpRow_CV.GetRowField(ExlField_CVData.QualityPre).ToString(), CultureInfo.InvariantCulture);
 
         int def_X = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.Gather_X).ToString());
         int def_J = int.Parse(tmpRow_CV.GetRowField(ExlField_CVData.Gather_J).ToString());

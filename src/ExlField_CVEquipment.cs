@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 
 
@@ -296,7 +297,7 @@ public class ExlField_CVEquipment
             string[] strs = row.GetRowField(ItemColor).ToString().Split('|');
             if (strs.Length == 3)
             {
-                color = new UnityEngine.Color(float.Parse(strs[0]) / 255.0f, float.Parse(strs[1]) / 255.0f, float.Parse(strs[2]) / 255.0f, 1.0f);
+                color = new UnityEngine.Color(float.Parse(strs[0], CultureInfo.InvariantCulture) / 255.0f, float.Parse(strs[1], CultureInfo.InvariantCulture) / 255.0f, float.Parse(strs[2], CultureInfo.InvariantCulture) / 255.0f, 1.0f);
             }
         }
 
@@ -478,7 +479,7 @@ public class ExlField_CVEquipment
             }
             if (strs != null && strs.Length == 3)
             {
-                color = new UnityEngine.Color(float.Parse(strs[0])/ 255.0f, float.Parse(strs[1]) / 255.0f, float.Parse(strs[2]) / 255.0f, 1.0f);
+                color = new UnityEngine.Color(float.Parse(strs[0], CultureInfo.InvariantCulture)/ 255.0f, float.Parse(strs[1], CultureInfo.InvariantCulture) / 255.0f, float.Parse(strs[2], CultureInfo.InvariantCulture) / 255.0f, 1.0f);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 
 using UnityEngine;
@@ -66,12 +67,12 @@ public class ExlField_CitySpace
         if (row != null)
         {
             // PosDeviation must be exactly "x,y". For example "1.5,-2" gives (1.5,-2,0). Any other
-            // part count gives Vector3.zero, and float.Parse uses the current culture.
+            // part count gives Vector3.zero, and float.Parse uses the invariant culture.
             string str_V3 = row.GetRowField(PosDeviation).ToString();
             string[] strArr = str_V3.Split(new char[] { ',' });
             if (strArr.Length == 2)
             {
-                return new Vector3(float.Parse(strArr[0]), float.Parse(strArr[1]), 0);
+                return new Vector3(float.Parse(strArr[0], CultureInfo.InvariantCulture), float.Parse(strArr[1], CultureInfo.InvariantCulture), 0);
             }
         }
         return Vector3.zero;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using UnityEngine;
 public class ExlField_CitySpaceNew
@@ -113,7 +114,7 @@ public class ExlField_CitySpaceNew
             string[] strArr = str_V3.Split(new char[] { ',' });
             if (strArr.Length == 2)
             {
-                return new Vector3(float.Parse(strArr[0]), float.Parse(strArr[1]), 0);
+                return new Vector3(float.Parse(strArr[0], CultureInfo.InvariantCulture), float.Parse(strArr[1], CultureInfo.InvariantCulture), 0);
             }
         }
         return Vector3.zero;

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -84,7 +85,7 @@ public class ExlField_MarchAnimation
         {
             // Scale is parsed from the cell's text and applied uniformly, e.g. "1.5" gives (1.5,
             // 1.5, 1.5).
-            float a = float.Parse(marchAnimationLine.GetRowField(Scale).ToString());
+            float a = float.Parse(marchAnimationLine.GetRowField(Scale).ToString(), CultureInfo.InvariantCulture);
             return new Vector3(a, a, a);
         }
         // No row means unscaled.

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -109,9 +110,9 @@ public class ExlField_SeasonReward
 		// non-numeric part throws.
 		if(_Color != null && _Color.Length == 3)
 		{
-			tempColor.r = float.Parse(_Color[0]) / 255;
-			tempColor.g = float.Parse(_Color[1]) / 255;
-			tempColor.b = float.Parse(_Color[2]) / 255;
+			tempColor.r = float.Parse(_Color[0], CultureInfo.InvariantCulture) / 255;
+			tempColor.g = float.Parse(_Color[1], CultureInfo.InvariantCulture) / 255;
+			tempColor.b = float.Parse(_Color[2], CultureInfo.InvariantCulture) / 255;
 		}
 
 		return tempColor;
