@@ -45,7 +45,7 @@ public class ExlField_AccelerateDiscounts
         if (exlRow != null)
         {
             int percent = (int)exlRow.GetRowField(Discount);
-            cost = (int)(percent * cost / 10000f);
+            cost = (int)((double)percent * (double)cost / 10000d);
         }
         return cost;
     }
