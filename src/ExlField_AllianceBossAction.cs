@@ -162,12 +162,12 @@ public class ExlField_AllianceBossAction
 	
 
 	/// <summary>
-	/// Reads its row from ExlDataMgr.BossAction, while the column index was resolved against
-	/// AllianceBossAction. The cast throws if the cell value is not a boxed int.
+	/// Reads its row from ExlDataMgr.AllianceBossAction, the table the column index was resolved
+	/// against. The cast throws if the cell value is not a boxed int.
 	/// </summary>
 	public static int GetChangeMaterialWhenCrit(int bossid)
 	{
-		ExlRow row = ExlDataMgr.BossAction.GetRowById(bossid);
+		ExlRow row = ExlDataMgr.AllianceBossAction.GetRowById(bossid);
 		if(row != null)
 		{
 			return (int)row.GetRowField(MeshRendererRes);
