@@ -50,8 +50,7 @@ public class ExlField_Buff {
 	}
 
 	/// <summary>
-	/// Returns the first row whose ItemBox is -1. If none matches, it returns the last row it
-	/// checked, or null when the table is empty.
+	/// Returns the first row whose ItemBox is -1, or null when none matches.
 	/// </summary>
 	public static ExlRow GetRowByBoxId()
 	{
@@ -64,7 +63,7 @@ public class ExlField_Buff {
 				return row;
 			}
 		}
-		return row;
+		return null;
 	}
 
 }

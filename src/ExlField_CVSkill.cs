@@ -47,9 +47,8 @@ public class ExlField_CVSkill
                 }
             }
         }
-        // When the scan finds no match this returns the last row checked, not null, so callers
-        // cannot treat null as "not found".
-        return line;
+        // When the scan finds no match this returns null, so callers can treat null as "not found".
+        return null;
     }
     /// <summary>
     /// 根据技能ID得到所对应的新技能

@@ -177,8 +177,8 @@ public class RewardHelicopter : MonoBehaviour
                 return row;
             }
         }
-        // If no row matches, the last row of the table is returned rather than null.
-        return row;
+        // If no row matches, null is returned.
+        return null;
     }
 
     //设置资源
