@@ -43,9 +43,8 @@ public class ExlField_CitySpace
                 return row;
             }
         }
-        // When nothing matches, this returns the last row scanned rather than null. It is null
-        // only for an empty table.
-        return row;
+        // When nothing matches, this returns null.
+        return null;
     }
 
     //建筑物可以解锁粒子变换未知
