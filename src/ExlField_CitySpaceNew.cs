@@ -76,8 +76,8 @@ public class ExlField_CitySpaceNew
         return row.GetRowField(FindBuildingPos).ToString();
     }
     /// <summary>
-    /// Returns the first row with a matching BuildingId, skipping -1. With no match, it returns the
-    /// last row scanned, or null for an empty table.
+    /// Returns the first row with a matching BuildingId, skipping -1. With no match, or for an empty
+    /// table, it returns null.
     /// </summary>
     public static ExlRow GetLineByBuildingType(int type)
     {
@@ -90,7 +90,7 @@ public class ExlField_CitySpaceNew
                 return row;
             }
         }
-        return row;
+        return null;
     }
 
     public static int GetClickEffectId(int buildId)
