@@ -83,6 +83,10 @@ public class ExlField_EmpireQuest
         if (er!=null)
         {
             string WG = er.GetRowField(WeakGuide).ToString();
+            if (string.IsNullOrEmpty(WG))
+            {
+                return 0;
+            }
             string[] WGS = WG.Split('|');
             if (WGS.Length > index)
             {
@@ -90,8 +94,7 @@ public class ExlField_EmpireQuest
             }
             else
             {
-                // An empty cell splits into one empty string, so int.Parse throws here instead of
-                // returning 0.
+                // An empty cell has already returned 0 above, so it never reaches this parse.
                 return int.Parse(WGS[WGS.Length - 1]);
             }
         }
