@@ -104,7 +104,7 @@ public class ExlField_GeniusGrow
 				return result;
 			}
 		}
-		return result;
+		return null;
 	}
 
 	public static ExlRow GetRowByQuaTier(int QuaTierId)
@@ -118,7 +118,7 @@ public class ExlField_GeniusGrow
 				return result;
 			}
 		}
-		return result;
+		return null;
 	}
 
 	/// <summary>
