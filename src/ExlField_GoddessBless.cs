@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Column positions for the blessing table. Each getter reads the row by id from
-/// ExlDataMgr.Equipment, using these positions.
+/// ExlDataMgr.GolddessBless, using these positions.
 /// </summary>
 public class ExlField_GoddessBless : MonoBehaviour
 {
@@ -37,7 +37,7 @@ public class ExlField_GoddessBless : MonoBehaviour
 	/// </summary>
 	public static int GetGodnessNum(int Id)
 	{
-		ExlRow rowById = ExlDataMgr.Equipment.GetRowById(Id);
+		ExlRow rowById = ExlDataMgr.GolddessBless.GetRowById(Id);
 		if (rowById != null)
 		{
 			return (int)rowById.GetRowField(ExlField_GoddessBless.GodnessNum);
@@ -47,7 +47,7 @@ public class ExlField_GoddessBless : MonoBehaviour
 
 	public static int GetUseParameter(int Id)
 	{
-		ExlRow rowById = ExlDataMgr.Equipment.GetRowById(Id);
+		ExlRow rowById = ExlDataMgr.GolddessBless.GetRowById(Id);
 		if (rowById != null)
 		{
 			return (int)rowById.GetRowField(ExlField_GoddessBless.IfUseParameter);
@@ -57,7 +57,7 @@ public class ExlField_GoddessBless : MonoBehaviour
 
 	public static int GetChest(int Id)
 	{
-		ExlRow rowById = ExlDataMgr.Equipment.GetRowById(Id);
+		ExlRow rowById = ExlDataMgr.GolddessBless.GetRowById(Id);
 		if (rowById != null)
 		{
 			return (int)rowById.GetRowField(ExlField_GoddessBless.Ifchest);

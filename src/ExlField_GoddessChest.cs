@@ -49,12 +49,12 @@ public class ExlField_GoddessChest : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Looks up Id in ExlDataMgr.Equipment and reads the Type column. Returns 0 when no row is
+	/// Looks up Id in ExlDataMgr.GoddessChest and reads the Type column. Returns 0 when no row is
 	/// found.
 	/// </summary>
 	public static int GetWishingType(int Id)
 	{
-		ExlRow rowById = ExlDataMgr.Equipment.GetRowById(Id);
+		ExlRow rowById = ExlDataMgr.GoddessChest.GetRowById(Id);
 		if (rowById != null)
 		{
 			return (int)rowById.GetRowField(ExlField_GoddessChest.Type);
