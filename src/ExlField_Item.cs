@@ -398,8 +398,7 @@ public class ExlField_Item
 
     /// <summary>
     /// Collects at most two type 67 items, excluding ids 301 and 302, whose Arg2..Arg3 level range
-    /// contains pirateLv. Unfilled slots stay 0, and a third match would overflow the two-slot
-    /// array.
+    /// contains pirateLv. Unfilled slots stay 0, and matches beyond the first two are ignored.
     /// </summary>
     public static int[] GetPirateSweep(int pirateLv)
     {
@@ -415,7 +414,7 @@ public class ExlField_Item
             int id = (int)row.GetRowField(ItemID);
             // The null check comes after the row has already been dereferenced above, so it does
             // not guard those reads.
-            if (row != null && id != 301 && id != 302 && type == 67 && pirateLv >= minLv && pirateLv <= maxLv)
+            if (row != null && count < result.Length && id != 301 && id != 302 && type == 67 && pirateLv >= minLv && pirateLv <= maxLv)
             {
                 result[count] = id;
                 count++;
