@@ -40,8 +40,7 @@ public class ExlField_OpenActivity : MonoBehaviour
 	}
 
     /// <summary>
-    /// Linear scan by the ID column. When no row matches, the last row read is returned rather than
-    /// null, so callers cannot treat a non-null result as a match.
+    /// Linear scan by the ID column. When no row matches, null is returned.
     /// </summary>
     public static ExlRow GettLineByID(int activityId)
     {
@@ -58,12 +57,12 @@ public class ExlField_OpenActivity : MonoBehaviour
                 }
             }
         }
-        return line;
+        return null;
     }
 
     /// <summary>
     /// Joins one translated line per slot whose type and NewNum are both positive, separated by
-    /// "\n". An unmatched id yields the last row's text, and an empty table yields an empty string.
+    /// "\n". An unmatched id or an empty table yields an empty string.
     /// </summary>
     public static string GetTextByID(int activityId)
     {
