@@ -43,12 +43,12 @@ public class ExlField_PowerRankEvent
 		}
 
 	    	/// <summary>
-	    	/// The getters below read rows from the PromotePayNew table but use column indexes
-	    	/// resolved against PowerRankEvent, so both tables must share column positions.
+	    	/// The getters below read rows from the PowerRankEvent table using column indexes
+	    	/// resolved against PowerRankEvent.
 	    	/// </summary>
 	    	public static string GetIcon (int id)
 		 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return row.GetRowField (ExlField_PowerRankEvent.IconRes).ToString ();
 					}
@@ -60,7 +60,7 @@ public class ExlField_PowerRankEvent
 	
 			public static string GetPhotoIcon (int id)
 		 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return row.GetRowField (ExlField_PowerRankEvent.IconRes_People).ToString ();
 					}
@@ -71,7 +71,7 @@ public class ExlField_PowerRankEvent
 	
 		public static string GetIconType (int id)
 		 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return row.GetRowField (ExlField_PowerRankEvent.IconType).ToString ();
 					}
@@ -82,7 +82,7 @@ public class ExlField_PowerRankEvent
 		 
 		 public static string GetTitletext (int id)
 	 	 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return row.GetRowField (ExlField_PowerRankEvent.Text).ToString ();
 					}
@@ -92,7 +92,7 @@ public class ExlField_PowerRankEvent
 		 
 		 public static string GetInfotext (int id)
 	 	 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return row.GetRowField (ExlField_PowerRankEvent.Info).ToString ();
 					}
@@ -102,7 +102,7 @@ public class ExlField_PowerRankEvent
 		
 			public static string GetHeading (int id)
 	 	 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return row.GetRowField (ExlField_PowerRankEvent.Heading).ToString ();
 					}
@@ -116,7 +116,7 @@ public class ExlField_PowerRankEvent
 		 /// </summary>
 		 public static int GetOverTime(int id)
 	 	 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return  int.Parse(row.GetRowField (ExlField_PowerRankEvent.OverTime).ToString ());
 					}
@@ -126,7 +126,7 @@ public class ExlField_PowerRankEvent
 
 		public static string GetSeverId(int id)
 	 	 {
-					ExlRow row = ExlDataMgr.PromotePayNew.GetRowById (id);
+					ExlRow row = ExlDataMgr.PowerRankEvent.GetRowById (id);
 					if (row != null) {
 							return row.GetRowField (ExlField_PowerRankEvent.ServerID).ToString ();
 					}
