@@ -94,9 +94,9 @@ public class ExlField_SkillCVP
                 }
             }
         }
-        // When nothing matches, this is the last row scanned, not null, unless the table is empty.
-        // Callers cannot tell a miss from a hit by null.
-        return row;
+        // When nothing matches, the result is null.
+        // Callers can tell a miss from a hit by null.
+        return null;
     }
 
 }
