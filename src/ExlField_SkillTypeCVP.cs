@@ -66,8 +66,8 @@ public class ExlField_SkillTypeCVP
                 }
             }
         }
-        // When nothing matches, this is the last row scanned, not null, unless the table is empty.
-        return row;
+        // When nothing matches, the result is null.
+        return null;
     }
 
 }
