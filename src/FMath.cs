@@ -129,8 +129,8 @@ public class FMath : MonoBehaviour
 		}
 		else
 		{
-			float temp = startVect.z - endVect.z;
-			float temp2 = endVect.y - startVect.y;
+			float temp = endVect.z - startVect.z;
+			float temp2 = endVect.x - startVect.x;
 			
 			//第一象限
 			if(temp2 >= 0 && temp >= 0)
