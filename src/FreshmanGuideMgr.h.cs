@@ -454,8 +454,8 @@ public class FreshmanGuideMgr
 	}
 
 	/// <summary>
-	/// Returns true on the first row of this type without calling TouchCondition. No guide is
-	/// started through ifHappend here, yet judge still marks this type as pending.
+	/// Returns true on the first row of this type whose condition passes, which starts its guide
+	/// through ifHappend.
 	/// </summary>
 	bool FinishTrain(GuideTouchTypeEnum type)
 	{
@@ -463,7 +463,8 @@ public class FreshmanGuideMgr
         {
             ExlRow row = ExlDataMgr.Guide.GetRowByIndex(i);
             if (row != null
-                && (int)row.GetRowField(ExlField_Guide.TouchType) == (int)type)
+                && (int)row.GetRowField(ExlField_Guide.TouchType) == (int)type
+                && TouchCondition(row))
             {
                 return true;
             }
@@ -821,9 +822,9 @@ public class FreshmanGuideMgr
                     {
                         if (qt.type == (int)line.GetRowField(ExlField_Guide.TouchConditionParam_1))
                         {
-                            // This reads args index 2 with no count check, so a type-1 queue with
-                            // fewer than three args throws here.
-                            if (qt.type == 1 && qt.args.values[2] == "1")
+                            // This reads args index 2 only when a type-1 queue has at least three
+                            // args.
+                            if (qt.type == 1 && qt.args.values.Count > 2 && qt.args.values[2] == "1")
                             {
                                 return ifHappend((int)line.GetRowField(ExlField_Guide.ID));
                             }
@@ -918,6 +919,7 @@ public class FreshmanGuideMgr
                     {
                         return false;
                     }
+                    return ifHappend((int)line.GetRowField(ExlField_Guide.ID));
                 }
                 else
                 {
@@ -1147,12 +1149,12 @@ public class FreshmanGuideMgr
     }
 
     /// <summary>
-    /// The GetTouchType check dequeues one pending trigger. The level-up reward opens only when a
-    /// level is stored and that dequeue returned nothing. Otherwise the popup queue plays instead.
+    /// The level-up reward opens only when a level is stored and no trigger is queued. Otherwise
+    /// the popup queue plays instead.
     /// </summary>
     public void pushOutLevelup()
     {
-        if (StrongHoldLevel != 0 && GetTouchType() == 0)
+        if (StrongHoldLevel != 0 && TouchTypeList.Count == 0)
         {
             Game.LevelUpRewardManger.OpenRewardPanel(StrongHoldId, StrongHoldLevel);
             StrongHoldId = 0;
