@@ -61,9 +61,8 @@ public class CommonPayInfo : MonoBehaviour {
 		String oldPriceStr = String.Empty;
 		payItemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
 		string subStr = string.Empty;
-        // This parse runs before the empty check below, so an empty or non-numeric payShould
-        // throws here.
-        float ff = float.Parse(payReward.payShould);
+        // An empty payShould reads as 0 and shows no discount.
+        float ff = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
         // Discount from the price multiplier, for example payShould 2 gives (1 - 1/2) * 100 = 50
         // and the label reads "(50%OFF)". A value of 1 or less gives no suffix.
         float discountNum = (1f - 1f / ff) * 10000f / 100f;
@@ -100,7 +99,7 @@ public class CommonPayInfo : MonoBehaviour {
 			// used unscaled; both branches must stay consistent with what the server sends.
 			OldPrize.text =  oldPriceStr+ 
 				string.Format("{0:f2}", payItemInfo.GetPrice()*
-				                         (float.Parse(payReward.payShould)/1000000));
+				                         ((string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould))/1000000));
 		}else{
 			prizeStr = string.Format("US${0}",payReward.pay);
 			
@@ -114,7 +113,7 @@ public class CommonPayInfo : MonoBehaviour {
 				}
 		    }
 			
-			float curPrice = float.Parse(payReward.pay);float curModuls = float.Parse(payReward.payShould);
+			float curPrice = float.Parse(payReward.pay);float curModuls = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
 			OldPrize.text =  oldPriceStr+ string.Format("{0:f2}",
                                 curPrice * curModuls);
 		}
@@ -156,11 +155,9 @@ public class CommonPayInfo : MonoBehaviour {
 				}
 				else
 				{
-					// The null check on payItemInfo above does not protect this line; a missing
-					// product throws here.
+					// A missing product counts down to the offer end.
 					Product_Pay pp = Game.PayMsg.getProductItem(payReward.goodsId);
-					int curSecond = pp.GetCND_Start_time();
-					long totalSeconds = curSecond + addSecond;
+					long totalSeconds = pp != null ? pp.GetCND_Start_time() + addSecond : showtimes;
 					if(totalSeconds > showtimes)
 					{
 						times = showtimes - curtimes;

@@ -176,7 +176,7 @@ public class FullScreenPop : ComponentBase
             }
             // payShould is scaled by 1,000,000 here but used raw in the other branch; e.g. price
             // 4.99 with payShould "2000000" gives 9.98 after the prefix.
-            oldPriceText.text = tmpStr + String.Format("{0:f2}", payItemInfo.GetPrice() * float.Parse(fullScreenPayReward.payShould) / 1000000f);
+            oldPriceText.text = tmpStr + String.Format("{0:f2}", payItemInfo.GetPrice() * (string.IsNullOrEmpty(fullScreenPayReward.payShould) ? 0f : float.Parse(fullScreenPayReward.payShould)) / 1000000f);
         }
         else
         {
@@ -191,7 +191,7 @@ public class FullScreenPop : ComponentBase
                 tmpStr += newString[i];
             }
             float originalPrice = float.Parse(fullScreenPayReward.pay);
-            float offPrice = float.Parse(fullScreenPayReward.payShould);//设计出来的价格
+            float offPrice = string.IsNullOrEmpty(fullScreenPayReward.payShould) ? 0f : float.Parse(fullScreenPayReward.payShould);//设计出来的价格
             // Here the old price is pay times payShould directly, e.g. pay "5" and payShould "2"
             // gives "US$10.00".
             oldPriceText.text = tmpStr + String.Format("{0:f2}",originalPrice * offPrice);
@@ -263,10 +263,9 @@ public class FullScreenPop : ComponentBase
             {
                 GUIDebugger.AddDebugString("=======FullScreenPop=====" );
                 Product_Pay pItem = Game.PayMsg.getProductItem(fullScreenPayReward.goodsId);
-                // pItem is not checked for null here, unlike payItemInfo above, so a goodsId with
-                // no matching product throws in this branch.
-                int tempInt = pItem.GetCND_Start_time();
-                long addNewTime = tempInt + surviveTime;
+                // pItem is null when goodsId has no matching product; the countdown then runs to
+                // the activity end.
+                long addNewTime = pItem != null ? pItem.GetCND_Start_time() + surviveTime : EndTime;
                 if ((addNewTime) > EndTime)
                 {
                     Times = EndTime - nowTime; ;

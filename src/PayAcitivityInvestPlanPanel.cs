@@ -112,7 +112,7 @@ public class PayAcitivityInvestPlanPanel : MonoBehaviour
         payItemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
 
         string discountPersent = string.Empty;
-        float realPayValue = float.Parse(payReward.payShould);//应付
+        float realPayValue = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);//应付
         // With payShould 4 this is (1 - 1/4) * 100 = 75, shown as "(75%OFF)". A payShould of 1 or
         // lower gives zero or less, so no label.
         float percent = (1 - 1f / realPayValue) * 10000f / 100f;
@@ -160,7 +160,7 @@ public class PayAcitivityInvestPlanPanel : MonoBehaviour
             }
 
             float tempf = float.Parse(payReward.pay);
-            float tempf1 = float.Parse(payReward.payShould); 
+            float tempf1 = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould); 
         }
         NewPrize.text = purchasePriceString;
     }

@@ -296,9 +296,8 @@ public class PayActivity : MonoBehaviour
             else
             {
                 Product_Pay sfCurIapProd = Game.PayMsg.getProductItem(payReward.goodsId);
-                // This assumes a product exists for goodsId whenever rewardCnd is non-zero.
-                int rewardGetTime = sfCurIapProd.GetCND_Start_time();
-                long diffTime_1 = rewardGetTime + diffTime;
+                // A missing product counts down to the offer end.
+                long diffTime_1 = sfCurIapProd != null ? sfCurIapProd.GetCND_Start_time() + diffTime : EndeTime;
                 if (diffTime_1 > EndeTime)
                 {
                     times = EndeTime - NowTime;

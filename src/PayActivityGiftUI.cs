@@ -96,8 +96,7 @@ public class PayActivityGiftUI : ComponentBase
 		else
 		{
 			Product_Pay productItem = Game.PayMsg.getProductItem(this.CurPayReward.goodsId);
-			int cnd_start_time = productItem.GetCND_Start_time();
-			long num10 = cnd_start_time + num8;
+			long num10 = productItem != null ? productItem.GetCND_Start_time() + num8 : num7;
 			if (num10 > num7)
 			{
 				this.times = (double)(num7 - num5);

@@ -364,10 +364,8 @@ public class PayMonthRewardUI : ComponentBase
             {
 				GUIDebugger.AddDebugString("=======FullScreenPop=====");
 				Product_Pay product =  Game.PayMsg.getProductItem (mothRewardInfo.goodsId);
-				// product is not null-checked here, though the price code above allows a missing
-				// product.
-				int itermbuytime = product.GetCND_Start_time();
-				long tiem = itermbuytime + addtime;
+				// A missing product counts down to the offer end.
+				long tiem = product != null ? product.GetCND_Start_time() + addtime : endtime;
 				if(tiem > endtime)
 				{
 					times = endtime - offset;

@@ -57,8 +57,8 @@ public class UpGiftPayInfo : MonoBehaviour
         payItemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
         string discount = string.Empty;
         // payShould is a price multiplier, so the discount is 1 - 1/value as a percentage; 2 gives
-        // "(50%OFF)". It is parsed before the empty check, so it must be a number.
-        float value = float.Parse(payReward.payShould);
+        // "(50%OFF)". An empty value reads as 0 and shows no discount.
+        float value = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
         float disValue = (1 - 1 / value) * 10000 / 100;
         GameDebug.Log("  CommonPayInfo InitCommonPayInfo should : " + value + ",  value:" + disValue);
         if (!string.IsNullOrEmpty(payReward.payShould) && !payReward.payShould.Equals("0") && disValue > 0)
@@ -85,7 +85,7 @@ public class UpGiftPayInfo : MonoBehaviour
                 prix += show[i];
             }
             // Here payShould is scaled down by 1,000,000 before it multiplies the price.
-            OldPrize.text = prix + string.Format("{0:f2}", payItemInfo.GetPrice() * (float.Parse(payReward.payShould) / 1000000));
+            OldPrize.text = prix + string.Format("{0:f2}", payItemInfo.GetPrice() * ((string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould)) / 1000000));
         }
         else
         {
@@ -98,7 +98,7 @@ public class UpGiftPayInfo : MonoBehaviour
                 prix += show[i];
             }
             float old = float.Parse(payReward.pay);
-            float tem = float.Parse(payReward.payShould);
+            float tem = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
             OldPrize.text = prix + string.Format("{0:f2}", old * tem);
         }
         NewPrize.text = show;
@@ -140,9 +140,8 @@ public class UpGiftPayInfo : MonoBehaviour
                 //正式IOS
                 //获取第一次登录游戏商品的时间
                 Product_Pay productTemp = Game.PayMsg.getProductItem(payReward.goodsId);
-                // In the live path the start time comes from the product, which must not be null.
-                int startTime1 = productTemp.GetCND_Start_time();
-                long compTimem = startTime1 + leisureTime;
+                // A missing product counts down to the offer end.
+                long compTimem = productTemp != null ? productTemp.GetCND_Start_time() + leisureTime : endTime;
                 if (compTimem > endTime)
                 {
                     times = endTime - curTime;
