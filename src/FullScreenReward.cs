@@ -38,8 +38,8 @@ public class FullScreenReward : MonoBehaviour
    private int thisSpecialGoods=-1;
    private int nextPayId=-1;
    /// <summary>
-   /// The offer last pushed through FullScreenEvt; it is merged into every later monthly refresh so
-   /// a month update cannot drop it.
+   /// The offer last pushed through FullScreenEvt; it is merged into every later monthly refresh
+   /// while it is still in its window and under its limit.
    /// </summary>
    private net_pb.S2CPayReward nextPayReward;
    private bool isFullScreenOrMonthReward;
@@ -145,9 +145,9 @@ public class FullScreenReward : MonoBehaviour
    void S2CMonthRewardUpdate()
    {
        // Monthly list after all four eligibility checks; the pending offer from FullScreenEvt is
-       // appended unfiltered.
+       // appended while it is still in its window and under its limit.
        List<net_pb.S2CPayReward> tempMonthRewardList = GetMonthRewardChange();
-       if (nextPayReward != null)
+       if (nextPayReward != null && isAvailable(nextPayReward) && CheckLimitCount(nextPayReward))
        {
            tempMonthRewardList.Add(nextPayReward);
        }
@@ -196,9 +196,9 @@ public class FullScreenReward : MonoBehaviour
    List<net_pb.S2CPayReward> GetMonthRewardChange()
    {
        List<net_pb.S2CPayReward> tempMonthRewardList = new List<net_pb.S2CPayReward>();
-       GameDebug.Log("initFullScreenOrMonthReward  Game.PayMsg.PayMonthRewardList.Count==" + Game.PayMsg.PayMonthRewardList.Count);
        if (Game.PayMsg.PayMonthRewardList != null)
        {
+           GameDebug.Log("initFullScreenOrMonthReward  Game.PayMsg.PayMonthRewardList.Count==" + Game.PayMsg.PayMonthRewardList.Count);
            for (int i = 0; i < Game.PayMsg.PayMonthRewardList.Count; i++)
            {
                GameDebug.Log("initFullScreenOrMonthReward  Game.PayMsg.PayMonthRewardList[i]==" + Game.PayMsg.PayMonthRewardList[i]);
@@ -299,10 +299,12 @@ public class FullScreenReward : MonoBehaviour
        }
 
        GameDebug.Log("------FullScreenReward SecondIng===" + SecondIng + ",SecondIntSTART" + SecondIntSTART + ",SecondIntEND====" + SecondIntEND);
-       // Outside the offer's start and end window the method returns without changing the button's
-       // current state.
+       // Outside the offer's start and end window the button is hidden and the method returns.
        if (SecondIng > SecondIntEND || SecondIng < SecondIntSTART)
+       {
+           setBtn(false);
            return;
+       }
 
        setBtn(true);
 
