@@ -821,7 +821,7 @@ public class CVDesOtherPanel : ComponentBase
 		AirSlider.LabNumber.text = tempPlaneLeve.ToString();
 		// The previewed level and quality are written into a copy, so the object the caller
 		// holds keeps its own values.
-		S2CAirCraftCarrier previewInfo = CloneCVInfo(curCVInfo);
+		S2CAirCraftCarrier previewInfo = ProtoBuf.Serializer.DeepClone(curCVInfo);
 		previewInfo.level = tempPlaneLeve;
 		previewInfo.colorQuality = tempPlaneQual;
 		// Init is called again with the edited level and quality, which resets every bar and
@@ -830,11 +830,6 @@ public class CVDesOtherPanel : ComponentBase
 		// This is set after Init, so later clicks behave as in buy mode: the profile panel is not
 		// opened and the diagram toggles instead.
 		curIsBuyShow = true;
-	}
-
-	private static S2CAirCraftCarrier CloneCVInfo(S2CAirCraftCarrier src)
-	{
-		return (S2CAirCraftCarrier)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(src, null);
 	}
 
 	//分解按键回调函数
