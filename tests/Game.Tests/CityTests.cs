@@ -1271,4 +1271,44 @@ public class CityTests : GameSession
 			("Prefabs/CityUI/BuildingRewardItemRes", StandInScene.CreateRoot("BuildingRewardItemRes", 2, typeof(BuildingRewardItem))),
 			("Prefabs/CommonPrefab/CommonCostGold", StandInScene.CreateRoot("CommonCostGold", 2, typeof(CommonCostGold))));
 	}
+
+	// counts the clicks that a feature button passes on to its own target
+	public class ClickProbe : MonoBehaviour
+	{
+		public int Clicks;
+		void OnOpen() { Clicks++; }
+	}
+
+	/// <summary>
+	/// A feature button locked until a building's level (FunctionOpenCtrl, GameConfig 89: the
+	/// headquarters at level 1), first shown while the headquarters is below it: once the level is
+	/// reached, its click goes on to the button's own target, once.
+	/// </summary>
+	[Fact]
+	public void OpenedFeatureButtonPassesItsClickOn()
+	{
+		S2CBuildingInfo headquarters = Game.CityMgr.MainCityInfo.building_info.Find(b => b.type == (int)BuildingType.CVBase);
+		int level = headquarters.level;
+		GameObject target = new GameObject("Target");
+		ClickProbe probe = target.AddComponent<ClickProbe>();
+		GameObject button = new GameObject("Button");
+		button.SetActive(false);
+		button.AddComponent<UIButtonMessage>().target = target;
+		button.GetComponent<UIButtonMessage>().functionName = "OnOpen";
+		button.AddComponent<FunctionOpenCtrl>().GameConfigId = 89;
+		try
+		{
+			headquarters.level = 0;
+			button.SetActive(true);
+			StandInPlayer.Frame();
+			headquarters.level = level;
+			button.SendMessage("OnClick");
+			Assert.Equal(1, probe.Clicks);
+		}
+		finally
+		{
+			headquarters.level = level;
+			Array.ForEach(new[] { button, target }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
 }
