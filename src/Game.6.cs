@@ -615,13 +615,14 @@ public event OnS2CCrossWorldActivityUpdate OnS2CCrossWorldActivityUpdateEve;
     /// <summary>
     /// Picks the login server address and port, stores them in GameIpConfig, then tells
     /// subscribers. The ip argument holds one or more addresses separated by '|'. GetLoginServer
-    /// decides which one is used: 0 takes the first entry, and any other value takes the second.
+    /// decides which one is used: 0 takes the first entry, and any other value takes the second,
+    /// or the only entry when there is just one.
     /// </summary>
     public static void LoginGameServer_bw(string ip, int port)
     {
-        // With no '|' in ip, Split returns a one-element array. In that case only GetLoginServer
-        // == 0 works, because str_ip[1] would throw IndexOutOfRangeException. For example, "a|b"
-        // with GetLoginServer 1 stores "b", while "a" with GetLoginServer 1 throws.
+        // With no '|' in ip, Split returns a one-element array. In that case the single entry is
+        // used whatever GetLoginServer holds. For example, "a|b" with GetLoginServer 1 stores
+        // "b", while "a" with GetLoginServer 1 stores "a".
         string[] str_ip = ip.Split('|');
         if (GameDataLoaderConfig.GetLoginServer == 0)
         {
@@ -630,7 +631,7 @@ public event OnS2CCrossWorldActivityUpdate OnS2CCrossWorldActivityUpdateEve;
         }
         else
         {
-            GameIpConfig.LoginServerIp = str_ip[1];
+            GameIpConfig.LoginServerIp = str_ip.Length > 1 ? str_ip[1] : str_ip[0];
         }
         // The int is narrowed to ushort without a range check. A value above 65535 wraps around,
         // so 65536 becomes 0 and 70000 becomes 4464. Callers must pass a port from 0 to 65535.
