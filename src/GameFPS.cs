@@ -139,8 +139,8 @@ public class GameFps : MonoBehaviour {
         if (!Global.Bi_data_Log)
             return;
 
-        // Clears the drain flag. It is set again only if this message has to wait in the queue.
-        _PostWorking = false;
+        // Keeps the drain flag set while earlier messages still wait in the queue.
+        _PostWorking = _postLogsDescription.Count > 0;
         GameDebug.Log(description, (int)LogType.Log);
         // Sends at once below MAX_POST_LOGS_COUNT. Beyond that, the message is queued for Update
         // to send.
