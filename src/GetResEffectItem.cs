@@ -24,6 +24,7 @@ public class GetResEffectItem : MonoBehaviour
     /// </summary>
     public void InitPos(int buildType, Vector3 fromPos)
     {
+        CancelInvoke("FinishClose");
         curBuildType = buildType;
         if (buildType == 10)
         {
@@ -112,7 +113,7 @@ public class GetResEffectItem : MonoBehaviour
             }
         }
         // Destroy is delayed rather than immediate; FinishClose destroys only if the object was
-        // reactivated in the meantime, otherwise it stays for reuse.
+        // reactivated in the meantime without a new InitPos (which cancels it), otherwise it stays for reuse.
         Invoke("FinishClose", 4.0f);
     }
 

@@ -47,6 +47,7 @@ public class GetResNumItem : MonoBehaviour
     public void Init(int type,long count,bool isUp)
     {
         // Marked busy until the tween finishes; CanUse reports true again only after OnTPFinish.
+        CancelInvoke("FinishClose");
         _canUse = false;
         SetGoActive(false);
         ResCount.text = string.Empty;
@@ -161,8 +162,8 @@ public class GetResNumItem : MonoBehaviour
         _canUse = true;
         SetGoActive(false);
         ResCount.text = string.Empty;
-        // Hidden now; after 3 s it is destroyed only if something reactivated it, otherwise it
-        // stays pooled.
+        // Hidden now; after 3 s it is destroyed only if something reactivated it without a new
+        // Init (Init cancels this), otherwise it stays pooled.
         Invoke("FinishClose", 3.0f);
     }
 
