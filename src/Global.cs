@@ -608,7 +608,8 @@ public class Global : MonoBehaviour
     {
         GameDebug.Log("connect fail create message case...........");
         MessageCase msgBox = new MessageCase();
-        GameObject centerCityUI = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).gameObject;
+        Camera uiCamera = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI"));
+        GameObject centerCityUI = uiCamera != null ? uiCamera.gameObject : null;
         if (centerCityUI != null)
         {
             msgBox.ShowSingleBtnDisConnect(ExlDataMgr.GetText(1), centerCityUI, (object o) =>
