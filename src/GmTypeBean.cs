@@ -57,10 +57,11 @@ public class GmTypeBean
 
     /// <summary>
     /// Builds one item per selected main id, adds the type-specific items, then executes and logs
-    /// each command. Items stay in itemList across calls.
+    /// each command. itemList is rebuilt on each call.
     /// </summary>
     public void GetAll()
     {
+        itemList.Clear();
         for (int i = 0; i < mainParams.Count; i++)
         {
             GMItemBean bean = new GMItemBean(mainParams[i], commonParams);
