@@ -93,6 +93,12 @@ public class GuideFinger : MonoBehaviour {
 		InitAwake();
 	}
 
+	// A queue step subscribes again when ShowFinger shows it (InitGuideFinger, JudgeQueueTime).
+	void OnDisable ()
+	{
+		Singleton<Game>.Instance.QueueTimeUpdate -= new Game.OnS2CQueueTimeUpdate(OnS2CQueueTimeUpdate);
+	}
+
 	void Update () 
 	{
 		UpdateFingerPosition();
@@ -237,6 +243,7 @@ public class GuideFinger : MonoBehaviour {
                     int juzhen = int.Parse(thisline.GetRowField(ExlField_GuideDetail.Param_2).ToString());
                     if (juzhen != -1)
                     {
+                        target = null;
                         foreach (CityBuildingMgr building in CityMainManager.Instance.BuildingDic.Values)  {
                         if (building.BuildingInfo.type == juzhen)
                         {
@@ -285,8 +292,7 @@ public class GuideFinger : MonoBehaviour {
                     }
 
                     // If no building of the requested type was found, the step is skipped. The
-                    // target from an earlier step is not cleared first, so a stale target would
-                    // prevent this.
+                    // target from an earlier step is cleared before the search.
                     if (target == null)
                     {
                         Skip();
@@ -373,7 +379,9 @@ public class GuideFinger : MonoBehaviour {
             // Both handlers are subscribed before the checks below, so the update handler is
             // removed again on the type-0 and TimeType-3 paths. The finish handler stays attached
             // until QueueFinish removes it.
+            Singleton<Game>.Instance.QueueTimeUpdate -= new Game.OnS2CQueueTimeUpdate(OnS2CQueueTimeUpdate);
             Singleton<Game>.Instance.QueueTimeUpdate += new Game.OnS2CQueueTimeUpdate(OnS2CQueueTimeUpdate);
+			Singleton<Game>.Instance.QueueTimeFinish -= new Game.OnQueueTimeFinish(QueueFinish);
 			Singleton<Game>.Instance.QueueTimeFinish += new Game.OnQueueTimeFinish(QueueFinish);
 		
 			if (type == 0)
@@ -1140,6 +1148,7 @@ public class GuideFinger : MonoBehaviour {
         }
 		
 		// Queue selectors are cleared so a later queue step does not reuse this step's values.
+		Singleton<Game>.Instance.QueueTimeUpdate -= new Game.OnS2CQueueTimeUpdate(OnS2CQueueTimeUpdate);
 		Timeid = 0;
 		TimeType = 0;
     }
