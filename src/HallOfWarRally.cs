@@ -91,9 +91,9 @@ public class HallOfWarRally : ComponentBase
             }
             if (info.marchType.Equals(12) || info.marchType.Equals(15))
             {
-                // For reinforce types 12 and 15 in state 8, only in defend mode. DefenAddId is not
-                // checked, so a repeated event adds the same info to dict again.
-                if (info.state.Equals(8) && info.originAllianceTag.Equals(Game.AlliancesMgr.AllianceInfo.tag) && RallyType == 1)
+                // For reinforce types 12 and 15 in state 8, only in defend mode. A row is added once
+                // per marchId, because DefenAddId guards against duplicates.
+                if (info.state.Equals(8) && !DefenAddId.Contains(info.marchId) && info.originAllianceTag.Equals(Game.AlliancesMgr.AllianceInfo.tag) && RallyType == 1)
                 {
                     GameObject EmbassyObj = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Embassy/EmbassyList");
                     GameObject TransFormObj = NGUITools.AddChild(AllianceWarListParent, EmbassyObj);
