@@ -150,7 +150,7 @@ public class HeadImageDownAndLoadUI : MonoBehaviour
     {
         DownLoadingNum++;
         // The BestHTTP callback reports the result. DownLoadingNum is decremented there on every
-        // path except a null response without an exception.
+        // path.
         var request = new BestHTTP.HTTPRequest(new Uri(uil), DownImageCallBack);
         request.Send();
     }
@@ -165,6 +165,8 @@ public class HeadImageDownAndLoadUI : MonoBehaviour
         {
             if (response == null)
             {
+                DownLoadingNum--;
+                DownDic.Remove(request.Uri.ToString());
                 return;
             }
             Texture mtexture = response.DataAsTexture2D;
@@ -227,6 +229,8 @@ public class HeadImageDownAndLoadUI : MonoBehaviour
             else
             {
                 GameDebug.Log("rolephoto LoadImage error===" + www.error);
+                DownLoadingNum--;
+                LoadDic.Remove(headicon);
             }
         }
     }
