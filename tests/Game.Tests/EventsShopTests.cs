@@ -676,6 +676,42 @@ public class EventsShopTests : GameSession
 	}
 
 	/// <summary>
+	/// The item screen's count window (ItemBuyMoreIconUI, as ItemScreenBuysTheCountChosen opens it),
+	/// its add button pressed up to 56 (each press moves its slider, whose change it reads back):
+	/// it shows 56 and their gold, not one more.
+	/// </summary>
+	[Fact]
+	public void ItemScreenCountWindowShowsTheCountAdded()
+	{
+		GameObject main = StandInScene.CreateRoot("WorldUIMain", 3, typeof(WorldUIMain));
+		GameObject window = StandInScene.CreateRoot("ItemBuyMoreIconUI", 2, typeof(ItemBuyMoreIconUI));
+		GameAssetCache.CachePrefabs["Prefabs/Items/ItemBuyMoreIconUI"] = window;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		GameObject row = StandInScene.CreateRoot("Iteminfo", 2, typeof(ItemInfoItem));
+		try
+		{
+			main.SetActive(true);
+			row.SetActive(true);
+			row.GetComponent<ItemInfoItem>().InitItemList(1001, 0);
+			row.GetComponent<ItemInfoItem>().ClickBuyItem();
+			ItemBuyMoreIconUI count = main.GetComponentInChildren<ItemBuyMoreIconUI>();
+			for (int i = 1; i < 56; i++)
+			{
+				count.OnClickAdd();
+				count.OnChangeBar();
+			}
+			Assert.Equal("56", count.LabelCount.text);
+			Assert.Equal("5600", count.CostGold.text);
+		}
+		finally
+		{
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemBuyMoreIconUI");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/CommonPrefab/BackPanel");
+			Array.ForEach(new[] { row, window, main }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// VIP (VIPUI's item windows, ItemBox 1 and 2, over the main screen WorldUIMain): the row of
 	/// the VIP points item bought uses it, which raises the role's points and, past VIPLimit's
 	/// NeedPt, its VIP level; the VIP time item's row makes VIP active (VIPMgr).
