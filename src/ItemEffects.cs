@@ -154,10 +154,10 @@ public class ItemEffects : MonoBehaviour {
 
     void ItemInt()
     {
-        // Zero hides the icon at once, in the same frame it was enabled.
+        // Zero hides the icon as soon as enabling has finished.
         if (endTime == 0)
         {
-            FinEndtTS();
+            Invoke("FinEndtTS", 0f);
         }
         else
         {
