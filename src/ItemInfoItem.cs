@@ -102,6 +102,7 @@ public class ItemInfoItem : MonoBehaviour {
         this.ItemId = itemId;
         curItemState = ItemState;
         _allianceItemQua = allianceItemQua;
+        FillUp = 0;
         // Only owned items (state 1) track the "new item" red dot. In other states the controller
         // is removed so a reused row does not keep a stale dot.
         if (curItemState == 1)
