@@ -22,6 +22,7 @@ public class ItemMores : MonoBehaviour
 	public GameObject InitVecObje= null;
 	Vector3 _oldPos = Vector3.zero;
 	Vector3 _oldSca = Vector3.zero;
+	bool _hasOldTransform = false;
 	[SerializeField] public float effPlayStart;
 	[SerializeField] public float effPlayEnd;
 	[SerializeField] public float chindSurvive;
@@ -77,6 +78,7 @@ public class ItemMores : MonoBehaviour
 			// time the animation plays.
 			_oldPos = InitVecObje.transform.localPosition;
 			_oldSca = InitVecObje.transform.localScale;
+			_hasOldTransform = true;
 			uiAnimationCtrl.IsLoop = false;
 			uiAnimationCtrl.Play();
 			uiAnimationCtrl.CallbackList = new UIAnimationCallback[1];
@@ -184,6 +186,10 @@ public class ItemMores : MonoBehaviour
 
 	void OnDisable()
 	{
+		if (InitVecObje == null || !_hasOldTransform)
+		{
+			return;
+		}
 		InitVecObje.gameObject.transform.localPosition = _oldPos;
 		InitVecObje.gameObject.transform.localScale = _oldSca;
 	}
