@@ -91,9 +91,10 @@ public class ItemUIOld : MonoBehaviour
 	{  
 		Game.Instance.ItemUpdate -= ItemS2CUpdate; 
 		if (this.sView != null) {
-			// The subscribed flag is not reset here, so after re-enabling, the next tab click will
-			// not subscribe again unless a short list had already cleared the flag.
+			// The subscribed flag is reset here, so after re-enabling, the next tab click
+			// subscribes again.
 			this.sView.onPositionChange -= onPositionChange;
+			this._IsAddedScrollViewPosChangeEvent = false;
 		}
 	}
 	
@@ -268,7 +269,9 @@ public class ItemUIOld : MonoBehaviour
 			panelGameObjArr = null;
 
 		panelGameObjArr.Clear();
-		// TagIndex picks the owned list. There is no case for 3 (speed-up).
+		// TagIndex picks the owned list. Speed-up keeps TagIndex 0 and is picked by its group.
+		if (Game.ItemsMgr.TagIndex == 0 && ItemGroups == 3)
+			panelGameObjArr = Game.ItemsMgr.SpeedUpItem;
 		if (Game.ItemsMgr.TagIndex == 1)
 			panelGameObjArr = Game.ItemsMgr.SpecialItem;
 		if (Game.ItemsMgr.TagIndex == 2)
@@ -864,6 +867,8 @@ public class ItemUIOld : MonoBehaviour
 			this._IsAddedScrollViewPosChangeEvent = true;
 		}
 		ItemState = 1;
+		ItemGroups = 1;
+		ifTreasures = false;
 		Game.ItemsMgr.TagIndex = 1;
 		InitRaidBtnState();
 
@@ -994,8 +999,7 @@ public class ItemUIOld : MonoBehaviour
 	//加速道具
     void ClickSpeedUpItemBtn()
     {
-		// TagIndex 0 here, so an item update on the speed-up tab in own-items mode reaches
-		// LoadItemRecource with no list set.
+		// TagIndex 0 here. LoadItemRecource picks the speed-up list from ItemGroups.
 		Game.ItemsMgr.TagIndex = 0;
 		ifTreasures = false;
 		if (!this._IsAddedScrollViewPosChangeEvent)
