@@ -33,7 +33,7 @@ public class JSONArray:List<object>
             else if (_list[i] is JSONArray)
                 result.Append(string.Format("{0},", ((JSONArray)_list[i]).ToString()));
             else if (_list[i] is string)
-                result.Append(string.Format("\"{0}\",", _list[i]));
+                result.Append(string.Format("\"{0}\",", EscapeString((string)_list[i])));
             else
                 result.Append(string.Format("\"{0}\",", string.Empty));
         }
@@ -45,6 +45,11 @@ public class JSONArray:List<object>
     }
 
 
+
+    private static string EscapeString(string s)
+    {
+        return s.Replace("\\", "\\\\").Replace("\"", "\\\"");
+    }
 
     /// <summary>
     /// 数组长度
