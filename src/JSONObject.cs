@@ -35,19 +35,19 @@ public class JSONObject:Dictionary<string,object>
 		{
 			if( pair.Value is JSONObject )
 			{
-				builder.Append (string.Format ("\"{0}\":{1},", pair.Key, ((JSONObject)pair.Value).ToString()));
+				builder.Append (string.Format ("\"{0}\":{1},", Escape(pair.Key), ((JSONObject)pair.Value).ToString()));
 			}
 			else if(pair.Value is JSONArray)
 			{
-				builder.Append (string.Format ("\"{0}\":{1},", pair.Key, ((JSONArray)pair.Value).ToString()));
+				builder.Append (string.Format ("\"{0}\":{1},", Escape(pair.Key), ((JSONArray)pair.Value).ToString()));
 			}
 			else if( pair.Value is string)
 			{
-				builder.Append (string.Format ("\"{0}\":\"{1}\",", pair.Key, pair.Value));
+				builder.Append (string.Format ("\"{0}\":\"{1}\",", Escape(pair.Key), Escape((string)pair.Value)));
 			}
 			else
 			{
-				builder.Append (string.Format ("\"{0}\":\"{1}\",", pair.Key, string.Empty));
+				builder.Append (string.Format ("\"{0}\":\"{1}\",", Escape(pair.Key), string.Empty));
 			}
 		}
 		// Drops the trailing comma, so an empty object yields {}.
@@ -57,6 +57,11 @@ public class JSONObject:Dictionary<string,object>
 		}
 		builder.Append ("}");
 		return builder.ToString ();
+	}
+
+	private static string Escape(string s)
+	{
+		return s.Replace("\\", "\\\\").Replace("\"", "\\\"");
 	}
 	
 	public object this[string key]
