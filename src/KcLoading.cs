@@ -43,7 +43,7 @@ public class KcLoading : MonoBehaviour
         // Returns false when there is no cutscene so the manager skips straight to the next scene.
         if(cutScene==null)return false;
 
-        if (!animResource.activeInHierarchy)
+        if (animResource != null && !animResource.activeInHierarchy)
         {
             animResource.SetActive(true);
         }
@@ -245,13 +245,13 @@ public class KcLoadingMgr : MonoBehaviour
        // chain of failures advances until a playable scene or the end.
        if (kcLoading.kcLoadingObj == null)
        {
-           LoadNextScene(kcLoading.NextId, true);
+           LoadNextScene(kcLoading.Id, true);
            return;
        }
        bool isLoaded = kcLoading.kcLoadingObj.Loading();
        if (!isLoaded)
        {
-           LoadNextScene(kcLoading.NextId, true);
+           LoadNextScene(kcLoading.Id, true);
        }
        else
        {
@@ -491,6 +491,12 @@ public class KcLoadingMgr : MonoBehaviour
             }
 
           
+        }
+
+        if (ratorQueue.Count > 0)
+        {
+            StartCoroutine(LoadCutInit());
+            yield break;
         }
 
         loadingState = -1;
