@@ -25,6 +25,7 @@ public class LabRequireitem : MonoBehaviour {
     const string gouStr = "TY_anniu_tishil";
     const string chaStr = "TY_anniu_tishih";
     bool SpeedUp = false;
+    long notEnoughDiff;
     public void InitRequireItem(string text, bool satisfy,int condition,int Restype = 0, int resID = 0, StrengthenAcademyUI AcademyUI = null)
     {
         CutDownRes.SetActive(false);
@@ -94,6 +95,7 @@ public class LabRequireitem : MonoBehaviour {
         if(newres < 0)
             newres = 0;
         CutDownNewNeedRes.text = GameCoinUtil.ToQianFenHaoString(newres);
+        notEnoughDiff = newres - mineres;
         CutDownRes.SetActive(true);
         nameLabel.text = string.Empty;
     }
@@ -160,9 +162,9 @@ public class LabRequireitem : MonoBehaviour {
             ItemCommon itemCommon = componentBase as ItemCommon;
 
             // The label must read "owned/needed", e.g. "300/1000" gives a difference of 700; a
-            // label without '/' throws here.
+            // label without '/' uses the difference from the not-enough-resources values.
             string[] have = nameLabel.text.Split('/');
-            double diff = (double.Parse(have[1]) - double.Parse(have[0]));
+            double diff = have.Length > 1 ? (double.Parse(have[1]) - double.Parse(have[0])) : notEnoughDiff;
             itemCommon.ResouseDifference = (long)diff;
             switch (Restype)
             {
