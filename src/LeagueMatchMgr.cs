@@ -315,6 +315,7 @@ public class LeagueMatchMgr
 		TimeCompetitionBean tcBean = null;
 		// Cleared before both branches so that only times still signed in this reply remain in it.
 		SignUpBeanList.Clear ();
+		currentDuelBean = null;
 		if (v0 == null) {
 			dayList.Clear ();
 			TimeCompetitionBeanList.Clear ();
@@ -970,12 +971,13 @@ public class LeagueMatchMgr
 		}
 		TimeCompetitionBean tcBean = null;
 		SignUpBeanList.Clear ();
+		currentDuelBean = null;
 		if (v0 == null) {
 			dayList.Clear ();
 			TimeCompetitionBeanList.Clear ();
 			for (int i = 0; i < ays.battleTopTimes.Count; i++) {
-				// The rebuild path passes the begin and end times from the message, but the merge
-				// path below builds new entries from the id alone.
+				// Both the rebuild path and the merge path below pass the begin and end times from
+				// the message.
 				tcBean = new TimeCompetitionBean (ays.battleTopTimes [i].battleTimeId,ays.battleTopTimes[i].beginTime,ays.battleTopTimes[i].endTime);
 				TimeCompetitionBeanList.Add (tcBean);
 				int tempDayId = tcBean.GetDayId ();
@@ -993,7 +995,7 @@ public class LeagueMatchMgr
 			for (int i = 0; i < ays.battleTopTimes.Count; i++) {
 				tcBean = TimeCompetitionBeanList.Find (p => p.GetId () == ays.battleTopTimes [i].battleTimeId);
 				if (tcBean == null) {
-					tcBean = new TimeCompetitionBean (ays.battleTopTimes [i].battleTimeId);
+					tcBean = new TimeCompetitionBean (ays.battleTopTimes [i].battleTimeId,ays.battleTopTimes[i].beginTime,ays.battleTopTimes[i].endTime);
 					TimeCompetitionBeanList.Add (tcBean);
 					int tempDayId = tcBean.GetDayId ();
 					if (!dayList.Contains (tempDayId)) {
