@@ -36,9 +36,8 @@ public class LeagueMembersItem : MonoBehaviour
 		// ignored.
 		for (int i = 0; i < pbdata.showAvatars.Count; i++)
 		{
-			// data is never assigned in this class, so this handler depends on it being set
-			// elsewhere before an event arrives.
-			if (pbdata.showAvatars[i].roleId == data.memberId)
+			// data is assigned in SetContent; events that arrive before it is set are ignored.
+			if (data != null && pbdata.showAvatars[i].roleId == data.memberId)
 			{
 				Game.HeadImageDownAndLoadMgr.SetImage(TexIcon, "Textures/HeadIcons/" + pbdata.showAvatars[i].avatar, pbdata.showAvatars[i].avatarCustom, null);
 
@@ -51,6 +50,7 @@ public class LeagueMembersItem : MonoBehaviour
     /// </summary>
     public void SetContent(BattleConfirmMember data)
     {
+        this.data = data.member;
         string allianceName = string.Empty;
         if (Game.AlliancesMgr.AllianceInfo != null)
         {
