@@ -19,6 +19,7 @@ public class LeagueRewardGroupInfo : MonoBehaviour
     private GameObject ItemRewardInfoPre;
     
     private List<RewardItemInfo> RewardItem = new List<RewardItemInfo>();
+    private List<GameObject> rewardRows = new List<GameObject>();
 
     public GameObject RewardBgSpr;
     int lastPoint;
@@ -63,6 +64,12 @@ public class LeagueRewardGroupInfo : MonoBehaviour
         // the previous row's point. Resetting here stops the first row from borrowing the last
         // call's value.
         lastPoint = 0;
+        for (int i = 0; i < rewardRows.Count; i++)
+        {
+            NGUITools.Destroy(rewardRows[i]);
+        }
+        rewardRows.Clear();
+        RewardBgSpr.SetActive(true);
         for (int i = 0; i < rewardGroupRowList.Count; i++)
         {
             RefreshItemRewardGroup(rewardGroupRowList[i]);
@@ -94,7 +101,9 @@ public class LeagueRewardGroupInfo : MonoBehaviour
         int type = int.Parse(rewardGroupRow.GetRowField(ExlField_BattleReward.RewardType).ToString());
         int point = int.Parse(rewardGroupRow.GetRowField(ExlField_BattleReward.RewardPoint).ToString());
 
-        UITable item = NGUITools.AddChild(VictoryTable.gameObject, RewardBgSpr).GetComponentInChildren<UITable>();
+        GameObject row = NGUITools.AddChild(VictoryTable.gameObject, RewardBgSpr);
+        rewardRows.Add(row);
+        UITable item = row.GetComponentInChildren<UITable>();
         UILabel title = item.transform.GetChild(0).GetComponent<UILabel>();
 
         // Point ranges read downward, e.g. rows 500, 300, 100 give "500+", "300-499", "100-299".

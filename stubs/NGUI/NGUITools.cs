@@ -52,6 +52,15 @@ public static class NGUITools
 
 	public static void DestroyChildren(Transform t) { ClearChildren(t); }
 
+	// destroys the object, first taking it out of its parent so a following layout no longer sees it
+	public static void Destroy(Object obj)
+	{
+		if (obj == null) return;
+		GameObject go = obj as GameObject;
+		if (go != null) go.transform.parent = null;
+		Object.Destroy(obj);
+	}
+
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
 		if (go == null) return null;
