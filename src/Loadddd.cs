@@ -848,13 +848,13 @@ public class Loadddd : MonoBehaviour
                 Singleton<PluginMgr>.Instance.GetDeviceInfoByName("IP") + " : " + Singleton<PluginMgr>.Instance.GetDeviceInfoByName("Language"));
             }
             
-            // The slot is released only if nothing above throws inside this try. An exception
-            // leaves currentMoveAssetIndex raised, which lowers the number of copies allowed at
-            // once for the rest of the loop.
+            // The slot is released here, or in the catch below if anything above throws inside
+            // this try.
             currentMoveAssetIndex--;
         }
         catch (System.Exception err)
         {
+            currentMoveAssetIndex--;
             GameDebug.Log("Loaddd. MoveStreamAssetToCacheOne end exception : " + err + "        moveAssetIndex : " + moveAssetIndex + "    currentMoveAssetIndex : " + currentMoveAssetIndex + "    " +
                BundleConfig.STEAMASSET_PATH + name +
                "    " + Singleton<PluginMgr>.Instance.GetDeviceInfoByName("Country") + " : " +
@@ -1536,7 +1536,7 @@ public class Loadddd : MonoBehaviour
                     md5WWW = null;
                     yield break;
                 }
-                yield return md5WWW;
+                yield return 1;
             }
             var currTime2 = DateTime.Now.Ticks / 10000L;
             if (md5WWW.error != null)
@@ -1585,7 +1585,7 @@ public class Loadddd : MonoBehaviour
                         md5WWW = null;
                         yield break;
                     }
-                    yield return md5WWW;
+                    yield return 1;
                 }
                 var currTime2 = DateTime.Now.Ticks / 10000L;
                 if (md5WWW.error != null)
@@ -2297,6 +2297,10 @@ public class Loadddd : MonoBehaviour
     /// <returns></returns>
     bool IsExistFile(string name)
     {       
+        if (name.ToLower().Contains(".mp3") || name.ToLower().Contains(".ogg"))
+        {
+            return File.Exists(BundleConfig.LOCAL_RESOURCE_PATH + name);
+        }
         string[] s1 = name.Split('.');           
         bool isExist = File.Exists(BundleConfig.LOCAL_RESOURCE_PATH + s1[0] + ".ab");       
         return isExist;       
