@@ -421,12 +421,13 @@ public class LoadingUI : MonoBehaviour
 
     /// <summary>
     /// Only one load runs at a time: Update starts the next one only while _LoadingAsyncPrefab is
-    /// false. _LoadIndex advances only on success, so a missing asset is requested again on the
-    /// next frame.
+    /// false. _LoadIndex advances after every attempt; a missing asset adds an empty entry and is
+    /// skipped.
     /// </summary>
     private IEnumerator LoadAsyncPrefab(string path, bool isCache)
     {
         _LoadingAsyncPrefab = true;
+        int startIndex = _LoadIndex;
         if(GameDataLoaderConfig.ResLoaderFlag==0)
         {
             string lowPath = path.ToLower();
@@ -493,6 +494,13 @@ public class LoadingUI : MonoBehaviour
                     _CurrNum++;
                 }
             }
+        }
+
+        if (_LoadIndex == startIndex && _LoadIndex < _loadPrefabPathList.Count)
+        {
+            _loadList.Add(null);
+            _LoadIndex++;
+            _CurrNum++;
         }
 
         _LoadingAsyncPrefab = false;

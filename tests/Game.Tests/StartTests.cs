@@ -24,4 +24,19 @@ public class StartTests : GameSession
 		// the enter-game event reached the login screen, which starts loading the city
 		Assert.Equal(GamePlayerConfig.CitySceneName, Singleton<LoadingMgr>.Instance.NextScene);
 	}
+
+	/// <summary>
+	/// After the entry the login's loading screen (LoadingUI) loads the city's prefabs, none of which this player
+	/// holds: each missing one is passed over and the loading goes on to set up the city.
+	/// </summary>
+	[Fact]
+	public void TheLoadingScreenPassesOverMissingCityPrefabs()
+	{
+		if (Global.Instance != null) UnityEngine.Object.DestroyImmediate(Global.Instance.gameObject);
+		Singleton<Game>.Instance.LoadObjectForCityScence = false;
+		Program.CreateStartScene();
+		Assert.True(Frames(() => Global.Instance != null && Global.Instance._Inited));
+		GameIpConfig.LocalPort = (ushort)Server.PassportPort;
+		Assert.True(Frames(() => Singleton<Game>.Instance.LoadObjectForCityScence));
+	}
 }
