@@ -562,6 +562,8 @@ public class LoginMain : MonoBehaviour
 								GameIpConfig.LoginServerPort = ByCheckServerShortProduct;
 							}
 							ProcessConnectServer(GameIpConfig.LoginServerIp, GameIpConfig.LoginServerPort, ConnectGameServerCallBack_bw);
+							_WaitTime = MAX_CONNECT_WAIT_TIME;
+							_TryNum++;
 							return;
 						}
 						else
@@ -891,11 +893,11 @@ public class LoginMain : MonoBehaviour
 				}
 			}
 			
-			// An id of 0 or less (no previous game login) is always allowed. Otherwise only an id
-			// inside a listed range is allowed; any other id gets the notice and stays blocked.
+			// An id of 0 or less (no previous game login) is always allowed. Otherwise an id
+			// outside every listed range is allowed; an id inside one gets the notice and stays blocked.
 			if(lasetServerId<=0)
 				_CanConnectPassport = true; //可以连接passport
-			else if (_isInTimerServer)
+			else if (!_isInTimerServer)
 				_CanConnectPassport = true;
 			else
 			{
