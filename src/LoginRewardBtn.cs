@@ -431,7 +431,7 @@ public class LoginRewardBtn : MonoBehaviour {
 				SevenDay.SetActive(false);
 				GoldEffect.SetActive(false);
 				ThisEffectobj.SetActive(false);
-				AirUpStr = ExlField_Item.GetItemRes(itemID);
+				AirUpStr = ExlField_Item.GetItemRes((int)row.GetRowField(ExlField_LoginReward.ItemId));
 				AirUp.GetComponent<UITexture>().mainTexture = GameAssetCache.LoadTexture(AirUpStr,true,true,true,true,true,null,DownLoadAssetCallback);
 				AirUp.SetActive(true);
 				AirIcon.gameObject.SetActive(false);
