@@ -81,7 +81,8 @@ public class LoginRewardNewUI  : ComponentBase {
 				SevenDayReward.InitLoginRewardItem (line);
 				// SevenDayReward is added after the table rows, so it takes the last index and
 				// receives the OutLast state in SetPosition.
-				LiginRewardList.Add (SevenDayReward);
+				if (!LiginRewardList.Contains (SevenDayReward))
+					LiginRewardList.Add (SevenDayReward);
 			}
 		}
 		InitGetRewardList ();
