@@ -77,18 +77,16 @@ public class LoginUI : MonoBehaviour
         }
     }
 
+    private string _loginPassword = string.Empty;
+
     public string PlayerPrefsPassWord {
         get {
-            string value = Singleton<CacheDataManager>.Instance.GetCacheStringData("LoginPassword");
-            if (string.IsNullOrEmpty(value)) {
-                value = PlayerPrefs.GetString("LoginPassword");
-                Singleton<CacheDataManager>.Instance.SaveCacheStringData("LoginPassword", value);
-            }
-            return value;
+            return _loginPassword;
         }
         set {
-            PlayerPrefs.SetString("LoginPassword", value);
-            Singleton<CacheDataManager>.Instance.SaveCacheStringData("LoginPassword", value);
+            _loginPassword = value;
+            PlayerPrefs.DeleteKey("LoginPassword");
+            Singleton<CacheDataManager>.Instance.SaveCacheStringData("LoginPassword", string.Empty);
         }
     }
 

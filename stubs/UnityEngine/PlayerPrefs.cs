@@ -39,6 +39,8 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 
+		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
+
 		public static void SetInt(string key, int value) { Set(key, "int", value.ToString(CultureInfo.InvariantCulture)); }
 
 		public static void SetFloat(string key, float value) { Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture)); }
