@@ -240,11 +240,15 @@ public class MailInfoSpyOnCVInfo : MonoBehaviour
                     SetPlaneStar(1, star);
 
                     Plane1_Null.SetActive(false);
+                    Plane1_Head.gameObject.SetActive(true);
+                    Plane1_Kuang.gameObject.SetActive(true);
+                    Plane1_Name.gameObject.SetActive(true);
+                    Plane1_Lv.gameObject.SetActive(true);
                 }
                 else
                 {
-                    // The empty branch hides the head texture, which the filled branch never
-                    // re-activates. ResetPlane does not restore it either.
+                    // The empty branch hides the head texture, which the filled branch
+                    // re-activates. ResetPlane does not restore it.
                     Plane1_Head.gameObject.SetActive(false);
                     Plane1_Null.SetActive(true);
                     Plane1_Lv.gameObject.SetActive(false);
@@ -276,6 +280,10 @@ public class MailInfoSpyOnCVInfo : MonoBehaviour
                     SetPlaneStar(2, star);
 
                     Plane2_Null.SetActive(false);
+                    Plane2_Head.gameObject.SetActive(true);
+                    Plane2_Kuang.gameObject.SetActive(true);
+                    Plane2_Name.gameObject.SetActive(true);
+                    Plane2_Lv.gameObject.SetActive(true);
                 }
                 else
                 {
@@ -311,6 +319,10 @@ public class MailInfoSpyOnCVInfo : MonoBehaviour
                     SetPlaneStar(3, star);
 
                     Plane3_Null.SetActive(false);
+                    Plane3_Head.gameObject.SetActive(true);
+                    Plane3_Kuang.gameObject.SetActive(true);
+                    Plane3_Name.gameObject.SetActive(true);
+                    Plane3_Lv.gameObject.SetActive(true);
                 }
                 else
                 {
