@@ -200,7 +200,10 @@ public class MailInfoSpyOnShipInfoList : MonoBehaviour
             }
         }
 
-        ISHAveShip();
+        if (mailRadarLv >= 8)
+        {
+            ISHAveShip();
+        }
     }
 
     /// <summary>
@@ -237,7 +240,10 @@ public class MailInfoSpyOnShipInfoList : MonoBehaviour
             }
         }
 
-        ISHAveShip();
+        if (mailRadarLv >= 8)
+        {
+            ISHAveShip();
+        }
     }
 
     /// <summary>
