@@ -2046,6 +2046,10 @@ public class MailInfoWar : ComponentBase
         {
             int itemId = skillInfoList[i].itemId;
             int skillId = ExlField_CVEquipment.GetSkillidById(itemId);
+            if (skillId == 0)
+            {
+                continue;
+            }
             MailInfoOnEquipSkillItem p = GetFreeSkillInfoList(EnemySkillParent);
             p.gameObject.name = "lossItem" + num;
             p.InitSkill(skillId);
