@@ -247,7 +247,7 @@ public class MailList : MonoBehaviour
                     for (int i = 0; i < attackPersonsu.Length; i++)
                     {
                         string[] attackPerChirld1 = attackPersonsu[i].Split(',');
-                        if (attackPerChirld1.Length >= 3)
+                        if (attackPerChirld1.Length >= 3 && defensePerChirld.Length >= 3)
                         {   
                             // While scanning attackers for our own role id, the name shown is the
                             // first defender's, meaning the opponent. The defender loop does the
