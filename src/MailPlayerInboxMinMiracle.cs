@@ -131,6 +131,17 @@ public class MailPlayerInboxMinMiracle : ComponentBase
 		long num = info.time * 1000L;
 		this.MailTimeLabel.text = Game.FormatTime(num, "HH:mm:ss");
 		this.MailTimeLabel2.text = Game.FormatTime(num, "dd/MM/yy");
+		if (this.LabelTableParentDes != null)
+		{
+			this.LabelTableParentDes.SetActive(false);
+		}
+		if (this.LabelTableParent != null)
+		{
+			for (int k = 0; k < this.LabelTableParent.transform.childCount; k++)
+			{
+				this.LabelTableParent.transform.GetChild(k).gameObject.SetActive(false);
+			}
+		}
 		// Type 84 carries a single landmark, whose name and coordinates are formatted into the
 		// mail text; idPoint must hold at least one entry or the index throws.
 		if (this.MailChildType == 84)
@@ -418,7 +429,7 @@ public class MailPlayerInboxMinMiracle : ComponentBase
 		GameSendMsg.MailDeliverReward(this.MailId);
 		// The reward popup is started at the same moment as the request, before the server
 		// confirms the claim.
-		if (this.MailInfo.accessory.miniWonder.rewards != null && this.MailInfo.accessory.miniWonder.rewards.Count > 0)
+		if (this.MailInfo.accessory.miniWonder != null && this.MailInfo.accessory.miniWonder.rewards != null && this.MailInfo.accessory.miniWonder.rewards.Count > 0)
 		{
 			Singleton<Game>.Instance.IsOpenByLevelUp = false;
 			Singleton<GetResAndGoosMgr>.Instance.ItemUpDate(this.MailInfo.accessory.miniWonder.rewards, 0f, false, 1f);
