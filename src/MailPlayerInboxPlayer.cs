@@ -152,6 +152,10 @@ public class MailPlayerInboxPlayer : ComponentBase
 			// Only player threads check for a mute; in an alliance thread curSendRoleID is 0.
 			this.SetIsGag();
 		}
+		else
+		{
+			this.SetIsGag(false);
+		}
 		if (Singleton<Game>.Instance.ClientRoleInfo.role_id == mailInfo.fromer_id)
 		{
 			this.MailTypeLabel.text = mailInfo.to;
@@ -210,6 +214,7 @@ public class MailPlayerInboxPlayer : ComponentBase
 		this.curGroupId = 12;
 		this.curArgId = argId;
 		this.curSendRoleID = 0L;
+		this.SetIsGag(false);
 		if (allianceName != string.Empty)
 		{
 			this.MailTypeLabel.text = allianceName;
@@ -250,6 +255,7 @@ public class MailPlayerInboxPlayer : ComponentBase
 	private void InitPlayerMail()
 	{
 		this.ClearTransformParents();
+		this.PlayerMInfoList.Clear();
 		int num = 1;
 		List<S2CMaillInfo> list = null;
 		// The whole group map is scanned for the entry matching the current group and arg; if none
@@ -427,11 +433,11 @@ public class MailPlayerInboxPlayer : ComponentBase
 		}
 	}
 
-	private void SetIsGag()
+	private void SetIsGag(bool playerThread = true)
 	{
 		// A mute applies only while next_talking_time is later than the server time in seconds.
 		// Messages to members of one's own alliance are allowed even while muted.
-		if (Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > 0L && Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > Game.GetServerTimeSeconds() / 1000L && !Game.AlliancesMgr.isInMyAlliance(this.curSendRoleID))
+		if (playerThread && Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > 0L && Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > Game.GetServerTimeSeconds() / 1000L && !Game.AlliancesMgr.isInMyAlliance(this.curSendRoleID))
 		{
 			this.isGag = true;
 		}
