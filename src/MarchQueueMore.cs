@@ -804,6 +804,7 @@ public class MarchQueueMore : MonoBehaviour {
 			else if (MarchInfo.state == 6)
 			{
 				Speed();
+				_SpeedType = "OnSpeed";
 				labName.text = ExlDataMgr.GetText(6040);
 			}
 			else if (MarchInfo.state == 9)
