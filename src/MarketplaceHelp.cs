@@ -143,9 +143,16 @@ public class MarketplaceHelp : MonoBehaviour
         StoneSlider.value = 0;
         WoodSlider.value = 0;
         SilverSlider.value = 0;
+        StoneNum = 0;
+        WoodNum = 0;
+        SilverNum = 0;
+        SelectStoneNum.text = GameCoinUtil.ToQianFenHaoString(StoneNum);
+        SelectWoodNum.text = GameCoinUtil.ToQianFenHaoString(WoodNum);
+        SelectSilverNum.text = GameCoinUtil.ToQianFenHaoString(SilverNum);
 
         InitMyResource();
         InitTaxRate();
+        TaxRateResLodUpdate();
         // The loading indicator is opened with 10 before the request; it closes when the time
         // reply arrives.
         LittleLoading.Open(10);
