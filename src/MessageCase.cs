@@ -215,8 +215,8 @@ public class MessageCase
 	}
 
 	/// <summary>
-	/// Titled two-button box. Its back-key delegate calls boxMgr rather than boxWithTitleMgr, so it
-	/// acts on whichever plain box was opened last.
+	/// Titled two-button box. Its back-key delegate calls boxWithTitleMgr, so it acts on the titled
+	/// box that was opened last.
 	/// </summary>
 	public GameObject ShowWithTitle(string title, string msg, GameObject parent, OnOK ok, OnCancel cancel, object okData = null, object cancelData = null, string OkBtnLabel = "")
 	{
@@ -245,7 +245,7 @@ public class MessageCase
 		{
 			Game.AndroidBackBtnMgr.PushUI(componentInChildren, delegate
 			{
-				boxMgr.OnClickCancel2();
+				boxWithTitleMgr.OnClickCancel2();
 			});
 		}
 		return gameObject;
