@@ -181,10 +181,14 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 				}
 				string translation = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Cue.CueText).ToString());
 				// The text is only formatted when it contains "}". A parameterised call on a text
-				// with no placeholder ends up as an empty message.
+				// with no placeholder shows the text as it is.
 				if (translation.Contains("}"))
 				{
 					message2 = string.Format(translation, array);
+				}
+				else
+				{
+					message2 = translation;
 				}
 			}
 			else
