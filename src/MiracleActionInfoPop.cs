@@ -58,14 +58,14 @@ public class MiracleActionInfoPop : MonoBehaviour
         if (isLow)
         {
             BuffIcon.mainTexture = GameAssetCache.LoadTexture("Textures/TitleIcons/QJ-Fleetweak", true, true, true, true);
-            // arg3 / 100 is integer division, so a config value below 100 yields 0 here.
-            string str = ((fenzi) * (arg3 / 100)).ToString("F2") + "%";
+            // arg3 / 100.0 is floating-point division, so a config value below 100 keeps its fraction.
+            string str = ((fenzi) * (arg3 / 100.0)).ToString("F2") + "%";
             BuffInfoLab.text = string.Format(ExlDataMgr.GetText(2000356), shipTotal + "/" + needMax, str, str);
         }
         else
         {
             BuffIcon.mainTexture = GameAssetCache.LoadTexture("Textures/TitleIcons/QJ-Fleetcomplete", true, true, true, true);
-            string str = ((fenzi) * (arg2 / 100)).ToString("F2") + "%";
+            string str = ((fenzi) * (arg2 / 100.0)).ToString("F2") + "%";
             BuffInfoLab.text = string.Format(ExlDataMgr.GetText(2000355), shipTotal + "/" + needMax, str, str);
         }
     }
