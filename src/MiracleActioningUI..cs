@@ -636,8 +636,8 @@ public class MiracleActioningUI : ComponentBase
         if(!miracleGuardInfo.EmptyInfo.gameObject.activeSelf)
         {
             miracleGuardInfo.EmptyInfo.gameObject.SetActive(true);
-            // This branch checks the guard frame but sets buffs on the attacker panel.
-            miracleActionInfo.SetBuffActive(true);
+            // This branch checks the guard frame and sets buffs on the defender panel.
+            miracleGuardInfo.SetBuffActive(true);
         }
 
         if (!miracleGuardInfo.gameObject.activeSelf)
