@@ -95,13 +95,13 @@ public class MiracleHistoryUI : ComponentBase
         ShowTitle(isHavebattle);
         if (isHavebattle)
         {
-            judgeIfAddWrapcontent();
-            ShowBattleList();
-            //实例有了有之后去取最后一场战斗 
+            //先取最后一场战斗，再生成实例
             int lastIndex = AttackVideoList.Count - 1;
             // The list is taken as oldest first, so the last element is the newest battle. Its row
             // gets the play marker.
             LastAttckVideo = AttackVideoList[lastIndex];
+            judgeIfAddWrapcontent();
+            ShowBattleList();
             SetPlayPos(LastAttckVideo);
             SV.ResetPosition();
         }
@@ -146,7 +146,9 @@ public class MiracleHistoryUI : ComponentBase
     {
         // GetComponent can return null here after the wrap content was destroyed because the list
         // is short.
-        parent.GetComponent<UIWrapContent>().SortBasedOnScrollMovement();
+        UIWrapContent wrap = parent.GetComponent<UIWrapContent>();
+        if (wrap != null)
+            wrap.SortBasedOnScrollMovement();
     }
 
     /// <summary>
@@ -189,14 +191,17 @@ public class MiracleHistoryUI : ComponentBase
                 Destroy(WrapContent);
             }
         }
-        else if (WrapContent == null)
+        else
         {
-            WrapContent = parent.AddComponent<UIWrapContent>();
-            WrapContent.itemSize = Height;
-            WrapContent.cullContent = false;
+            if (WrapContent == null)
+            {
+                WrapContent = parent.AddComponent<UIWrapContent>();
+                WrapContent.itemSize = Height;
+                WrapContent.cullContent = false;
+                WrapContent.onInitializeItem += InitGetItem;
+            }
             // minIndex is negative because realindex counts down. For 30 videos minIndex is -29.
             WrapContent.minIndex = -(AttackVideoList.Count- 1);
-            WrapContent.onInitializeItem += InitGetItem;
             WrapContent.SortBasedOnScrollMovement();
         }
     }
