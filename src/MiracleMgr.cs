@@ -278,8 +278,8 @@ public class MiracleMgr
 	
 	
 	/// <summary>
-	/// Returns 2 for a defender, 1 for an attacker and 0 for not found. Both lists must be
-	/// non-null, or Count throws.
+	/// Returns 2 for a defender, 1 for an attacker and 0 for not found. A list that is still
+	/// null is treated as empty.
 	/// </summary>
 	private int GetRemoveFight(PBMarchInfo info)
 	{
@@ -287,7 +287,7 @@ public class MiracleMgr
 		
 		int isFighting = 0;
 		
-		if(GuardList.Count >0)
+		if(GuardList != null && GuardList.Count >0)
 		{
 			for(int i =0; i< GuardList.Count;i++)
 			{
@@ -298,7 +298,7 @@ public class MiracleMgr
 				}
 			}
 		}
-		if(ActionList.Count>0)
+		if(ActionList != null && ActionList.Count>0)
 		{
 			for(int i =0; i< ActionList.Count;i++)
 			{
