@@ -47,9 +47,8 @@ public class MiracleNameKing : MonoBehaviour
             SetHeadIcon("Textures/HeadIcons/" + Game.MiracleMgr.MiracleKingInfo.MiracleKingInfo.avatar);
 
             GameDebug.Log("=== MiracleNameKing .avatarCustom====" + Game.MiracleMgr.MiracleKingInfo.MiracleKingInfo.avatarCustom);
-            // The same path is passed for both default and custom avatar. avatarCustom is only
-            // logged.
-            SetAvatarHeadIcon("Textures/HeadIcons/" + Game.MiracleMgr.MiracleKingInfo.MiracleKingInfo.avatar, "Textures/HeadIcons/" + Game.MiracleMgr.MiracleKingInfo.MiracleKingInfo.avatar);
+            // The default path and the uploaded custom avatar are passed together.
+            SetAvatarHeadIcon("Textures/HeadIcons/" + Game.MiracleMgr.MiracleKingInfo.MiracleKingInfo.avatar, Game.MiracleMgr.MiracleKingInfo.MiracleKingInfo.avatarCustom);
 
             if (Singleton<Game>.Instance.ClientRoleInfo.title == 1)
             {
