@@ -568,7 +568,7 @@ public class MiracleNameUI : ComponentBase
             if (_nowChangeNameInfo.IsOpenName)  //替换称号  已被领取
             {
                 // A granted title being taken by someone without a title: three-argument text with
-                // current holder, title and new holder. oldTitleID is not set on this path.
+                // current holder, title and new holder. oldTitleID is the player's title, 0 here.
                 if (Game.MiracleMgr.OtherInfo.title == 0) 			///没称号
                 {
                     ShowUiText = AwardReName;
@@ -582,6 +582,7 @@ public class MiracleNameUI : ComponentBase
                     /// 处理handle 改变状态类型
                     Game.MiracleMgr.changName.handle = 1;
                     Game.MiracleMgr.changName.newTitleID = _nowChangeNameInfo.titleId;
+                    Game.MiracleMgr.changName.oldTitleID = Game.MiracleMgr.OtherInfo.title;
                     Game.MiracleMgr.changName.roleID = Game.MiracleMgr.OtherInfoRoleId;
                     /// 设置不同处理方式
                     SetName(3);
