@@ -81,15 +81,14 @@ public class MiraclePlayerInfo : MonoBehaviour {
         if (isHaveUnder)
         {
             BuffIcon.mainTexture = GameAssetCache.LoadTexture("Textures/TitleIcons/QJ-Fleetweak", true, true, true, true, true);
-            // reducePower/100 and addPower/100 use integer division, so any value under 100 gives
-            // 0%, and 150 counts as 1.
-            attributeStr = (fProp * (reducePower/100)).ToString("F2") + "%";
+            // reducePower and addPower are percentages, divided by 100 as fractional factors.
+            attributeStr = (fProp * (reducePower/100.0)).ToString("F2") + "%";
             proportionStr = curTroopCount + "/" + needTroopCount;
         }
         else
         {
             BuffIcon.mainTexture = GameAssetCache.LoadTexture("Textures/TitleIcons/QJ-Fleetcomplete", true, true, true, true, true);
-            attributeStr = (fProp * (addPower/100)).ToString("F2") + "%";
+            attributeStr = (fProp * (addPower/100.0)).ToString("F2") + "%";
             proportionStr = curTroopCount + "/" + needTroopCount;
         }
 
