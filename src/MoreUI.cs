@@ -121,8 +121,8 @@ public class MoreUI : ComponentBase
                 {
                     #region 隐藏不维护功能
                     // Skips up to four leading entries with ids 19, 20, 10 or 18, re-checking the
-                    // list after each removal; once it is empty the build stops before
-                    // RefreshTable is scheduled.
+                    // list after each removal; once it is empty the build stops and goes on to
+                    // schedule RefreshTable.
                     if (reviewService)
                     {
                         int  id = (int)sortrows[0].GetRowField(ExlField_More.ID);
@@ -131,28 +131,28 @@ public class MoreUI : ComponentBase
                             sortrows.RemoveAt(0);
                         }
                         if (sortrows.Count == 0 || sortrows[0] == null)
-                            return;
+                            goto layout;
                         id = (int)sortrows[0].GetRowField(ExlField_More.ID);
                         if (id == 19 || id == 20 || id == 10 || id == 18)
                         {
                             sortrows.RemoveAt(0);
                         }
                         if (sortrows.Count == 0 || sortrows[0] == null)
-                            return;
+                            goto layout;
                         id = (int)sortrows[0].GetRowField(ExlField_More.ID);
                         if (id == 19 || id == 20 || id == 10 || id == 18)
                         {
                             sortrows.RemoveAt(0);
                         }
                         if (sortrows.Count == 0 || sortrows[0] == null)
-                            return;
+                            goto layout;
                         id = (int)sortrows[0].GetRowField(ExlField_More.ID);
                         if (id == 19 || id == 20 || id == 10 || id == 18)
                         {
                             sortrows.RemoveAt(0);
                         }
                         if (sortrows.Count == 0 || sortrows[0] == null)
-                            return;
+                            goto layout;
                     }
 
                     #endregion
@@ -165,7 +165,7 @@ public class MoreUI : ComponentBase
                             sortrows.RemoveAt(0);
                         }
                         if (sortrows.Count == 0 || sortrows[0] == null)
-                            return;
+                            goto layout;
                     }
                     // The item is placed before it is filled, and the position advances 156 per
                     // slot; a hidden entry still takes its slot.
@@ -192,7 +192,7 @@ public class MoreUI : ComponentBase
             }
         }
         // Layout is delayed 0.2 s so the added items exist before the table repositions.
-        Invoke("RefreshTable", 0.2f);
+        layout: Invoke("RefreshTable", 0.2f);
     }
 
     /// <summary>
