@@ -188,8 +188,8 @@ public class MunitionsShop : ComponentBase
         }
 
         MoreTypeTable.Reposition();
-        // Cleared so the next rebuild starts empty; the null check above recreates the dictionary.
-        typeList = null;
+        // Cleared so the next rebuild starts empty.
+        typeList.Clear();
     }
 
     void Update()
@@ -502,8 +502,8 @@ public class MunitionsShop : ComponentBase
         if (string.IsNullOrEmpty(assetName))
             return;
         assetName = assetName.ToLower();
-        // IconPath stays null until a tab's row has loaded, and ToLower would then throw.
-        if (IconPath.ToLower() == assetName)
+        // IconPath stays null until a tab's row has loaded, so it is checked before ToLower.
+        if (IconPath != null && IconPath.ToLower() == assetName)
         {
             Icon.mainTexture = GameAssetCache.LoadTexture(IconPath, true, true, true, true, true, null,
               DownLoaAssetCallback);
