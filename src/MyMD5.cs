@@ -287,6 +287,16 @@ public class MyMD5
     //將訊息轉換為字型陣列來處理
     private static long[] ConvertToWordArray(string sMessage)
     {
+        // Text holding a char above 255 is taken as its UTF-8 bytes, one char per byte.
+        foreach (char mC in sMessage)
+        {
+            if (mC > 255)
+            {
+                sMessage = new string(Array.ConvertAll(System.Text.Encoding.UTF8.GetBytes(sMessage), mB => (char)mB));
+                break;
+            }
+        }
+
         #region  '前置宣告變數
         long[] mRtn = null;
 
@@ -331,8 +341,7 @@ public class MyMD5
             mI = (mJ % 4) * BYTE_FROM_BITS;
 
 
-            // Each char counts as one byte, and Convert.ToByte throws OverflowException for a char
-            // above 255.
+            // Each char counts as one byte. Every char is 255 or below here.
             mChar = sMessage.Substring(mJ, 1).ToCharArray();
             mWordAry[mCount] = mWordAry[mCount] | ConverLeft_bw(System.Convert.ToByte(mChar[0]), mI);
 
