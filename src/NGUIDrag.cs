@@ -134,6 +134,8 @@ public class SubmarinePropertyFreshen : ComponentBase
         _curCost = 0;
         _canReplace = false;
         _canReplaceBuff.Clear();
+        _buffId.Clear();
+        _buffPrice.Clear();
 
         List<int> buffIdsTemp = new List<int>();
         // CurSelectSubItem has to be set before the panel is enabled, because it is dereferenced
@@ -184,8 +186,8 @@ public class SubmarinePropertyFreshen : ComponentBase
 
     void GetCost(List<int> buffIds)
     {
-        // The id and price tables are read once per panel instance and then cached. They are not
-        // reloaded if CurSelectSubItem changes later.
+        // The id and price tables are read once per opening of the panel and then cached. They are
+        // not reloaded if CurSelectSubItem changes while it is open.
         if (_buffId.Count <= 0 || _buffPrice.Count <= 0)
         {
             ExlRow subRow = ExlDataMgr.Sub.GetRowById(Game.SubmarineMgr.CurSelectSubItem.SubInfo.dataId);
