@@ -148,9 +148,20 @@ public class NewEggFirstPrizeInfo : MonoBehaviour
     {
         if (!string.IsNullOrEmpty(assetName))
         {
-            if (iconStr.ToLower() == assetName.ToLower() && TCIconTex != null)
+            if (iconStr.ToLower() == assetName.ToLower())
             {
-                TCIconTex.mainTexture = GameAssetCache.LoadTexture(iconStr, true, true, true, true, true, null, CallBack);
+                int type = eggBean.GetItemType();
+                UITexture target;
+                if (type == (int)S2CGetOpenExtractEggNew.Enum.Gold && TCIconTex != null)
+                    target = TCIconTex;
+                else if (type == (int)S2CGetOpenExtractEggNew.Enum.Soldier)
+                    target = null;
+                else if (type == (int)S2CGetOpenExtractEggNew.Enum.Equit || type == (int)S2CGetOpenExtractEggNew.Enum.EquitMetal)
+                    target = EquipItemIcon;
+                else
+                    target = FlyItem;
+                if (target != null)
+                    target.mainTexture = GameAssetCache.LoadTexture(iconStr, true, true, true, true, true, null, CallBack);
             }
         }
     }
