@@ -375,6 +375,7 @@ public class NewEggLibraryBean
         {
             consumeDic = new List<net_pb.PBIntKeyValue>(boxDic.Count);
         }
+        consumeDic.Clear();
         for (int i = 0; i < rowCount; i++)
         {
             ExlRow row = ExlDataMgr.Gold_New.GetRowByIndex(i);
