@@ -152,11 +152,22 @@ public class PayActivityConsume_2Panel : ComponentBase
             Consume_2_Item999.gameObject.SetActive(true);
             gameObject.SetActive(true);
             typeCount = ExlField_CostRank.GetTypeCount(promotePayId);
-            // The array is sized only on the first Init. A later activity with more tiers still
-            // reuses the old length, and setPanelType places at most that many items.
+            // The array follows the tier count of the current activity. Existing items are kept
+            // and any beyond the new length are destroyed.
             if (rewardItems == null)
             {
                 rewardItems = new PayActivityConsumeTatgetItem[typeCount];
+            }
+            else if (rewardItems.Length != typeCount)
+            {
+                for (int i = typeCount; i < rewardItems.Length; i++)
+                {
+                    if (rewardItems[i] != null)
+                    {
+                        Destroy(rewardItems[i].gameObject);
+                    }
+                }
+                Array.Resize(ref rewardItems, typeCount);
             }
 
             if (line != null)
@@ -173,16 +184,24 @@ public class PayActivityConsume_2Panel : ComponentBase
 
             int min = 0;
             int max = 0;
-            // Walks tiers in array order, so it assumes rewardItems is sorted by ascending
-            // TatgetPoint and fully populated. A null slot throws here.
+            // Walks the shown tiers in array order, so it assumes they are sorted by ascending
+            // TatgetPoint. Empty and hidden slots are skipped.
+            List<PayActivityConsumeTatgetItem> shownItems = new List<PayActivityConsumeTatgetItem>();
             for (int i = 0; i < rewardItems.Length; i++)
             {
-                if (tempPay.PromotePay.condValue >= rewardItems[i].TatgetPoint)
+                if (rewardItems[i] != null && rewardItems[i].gameObject.activeSelf)
                 {
-                    min = rewardItems[i].TatgetPoint;
-                    if (i + 1 < rewardItems.Length)
+                    shownItems.Add(rewardItems[i]);
+                }
+            }
+            for (int i = 0; i < shownItems.Count; i++)
+            {
+                if (tempPay.PromotePay.condValue >= shownItems[i].TatgetPoint)
+                {
+                    min = shownItems[i].TatgetPoint;
+                    if (i + 1 < shownItems.Count)
                     {
-                        max = rewardItems[i + 1].TatgetPoint;
+                        max = shownItems[i + 1].TatgetPoint;
                     }
                     else
                     {
@@ -193,13 +212,13 @@ public class PayActivityConsume_2Panel : ComponentBase
                 }
                 else
                 {
-                    max = rewardItems[i].TatgetPoint;
+                    max = shownItems[i].TatgetPoint;
 
                     // Reached tiers fill whole segments and the next tier fills part of one.
                     // Example: 4 tiers at 100/200/300/400 with condValue 250 gives min 200, max
                     // 300, i 2, so 2/4 + (1/4)*(50/100) = 0.625. The first tier always starts from
                     // min 0.
-                    ConsumeSlider.value = (float)i / rewardItems.Length + (1.0f / rewardItems.Length) * (((float)(tempPay.PromotePay.condValue - min)) / (max - min));
+                    ConsumeSlider.value = (float)i / shownItems.Count + (1.0f / shownItems.Count) * (((float)(tempPay.PromotePay.condValue - min)) / (max - min));
 
                     return;
                 }
