@@ -475,9 +475,9 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
             return;
         }
         assetName = assetName.ToLower();
-        // Throws if this icon string was never set, for example when no carrier row has been shown
+        // Skipped if this icon string was never set, for example when no carrier row has been shown
         // yet.
-        if (PromoteGiftCVIconStr.ToLower() == assetName)
+        if (PromoteGiftCVIconStr != null && PromoteGiftCVIconStr.ToLower() == assetName)
         {
             PromoteGiftCVIcon.mainTexture = GameAssetCache.LoadTexture(PromoteGiftCVIconStr, true, true, true, true, true, null, DownLoadAssetCallback);
         }
