@@ -18,6 +18,7 @@ public class AllianceTowerTechUI : ComponentBase {
     public UILabel TechExpLabel;
     public UITexture TechIcon;
     string TechIconStr;
+    string SkillQualityBgStr;
     public UISprite SkillQualityBg1;
     public UITexture SkillQualityBg2;
     public UISlider TechExpSlider;
@@ -190,7 +191,8 @@ public class AllianceTowerTechUI : ComponentBase {
                 int quality = (int)expRow.GetRowField(ExlField_SkillTypeCVP.SkillCVPQua);
                 if (SkillQualityBg2 != null)
                 {
-                    SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityColorPath(quality), true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
+                    SkillQualityBgStr = GameAssetCache.GetQualityColorPath(quality);
+                    SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(SkillQualityBgStr, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
                 }
                 if (SkillQualityBg1 != null)
                 {
@@ -234,7 +236,8 @@ public class AllianceTowerTechUI : ComponentBase {
 
             if (SkillQualityBg2 != null)
             {
-                SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath(2), true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
+                SkillQualityBgStr = GameAssetCache.GetQualityPath(2);
+                SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(SkillQualityBgStr, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
             }
             if (SkillQualityBg1 != null)
             {
@@ -251,8 +254,8 @@ public class AllianceTowerTechUI : ComponentBase {
         donateRecord();
     }
     /// <summary>
-    /// A texture whose download finishes later is assigned again here. Only the tech icon is
-    /// matched, case-insensitively, so the quality background is not reloaded.
+    /// A texture whose download finishes later is assigned again here. The tech icon and the
+    /// quality background are matched, case-insensitively.
     /// </summary>
     void DownLoadAssetCallback(string assetName)
     {
@@ -266,6 +269,10 @@ public class AllianceTowerTechUI : ComponentBase {
         {
             TechIcon.mainTexture = GameAssetCache.LoadTexture(TechIconStr, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
             return;
+        }
+        if (!string.IsNullOrEmpty(SkillQualityBgStr) && SkillQualityBgStr.ToLower() == assetName && SkillQualityBg2 != null)
+        {
+            SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(SkillQualityBgStr, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
         }
 
 

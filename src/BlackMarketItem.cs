@@ -77,6 +77,8 @@ public class BlackMarketItem : MonoBehaviour
 
 	private string _CurrIcon = string.Empty;
 
+	private string _CurrIconBg = string.Empty;
+
 	public void InitBlackMarketItem(int id, int index = -1)
 	{
 		BuyBtn.isEnabled = true;
@@ -165,7 +167,8 @@ public class BlackMarketItem : MonoBehaviour
 			Quality = (int)rowById.GetRowField(ExlField_BlackGoods.Quality);
 			SetQualityBg(Quality);
 			int itemQua = ExlField_Item.GetItemQua(ItemID);
-			IconBg.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath(itemQua), onDownLoaded: DownLoadAssetCallback);
+			_CurrIconBg = GameAssetCache.GetQualityPath(itemQua);
+			IconBg.mainTexture = GameAssetCache.LoadTexture(_CurrIconBg, onDownLoaded: DownLoadAssetCallback);
 			SetOverFlow((int)rowById.GetRowField(ExlField_BlackGoods.IFShow) == 1);
 			CostType = (int)rowById.GetRowField(ExlField_BlackGoods.CostType);
 			SetBuyBtn(CostType);
@@ -238,11 +241,15 @@ public class BlackMarketItem : MonoBehaviour
 
 	private void DownLoadAssetCallback(string assetName)
 	{
-		// The texture is reloaded only if the finished download is still this entry's icon,
-		// compared without case, so a late callback for an old item is ignored.
+		// The texture is reloaded only if the finished download is still this entry's icon or
+		// quality background, compared without case, so a late callback for an old item is ignored.
 		if (!string.IsNullOrEmpty(_CurrIcon) && _CurrIcon.ToLower() == assetName.ToLower())
 		{
 			Icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, onDownLoaded: DownLoadAssetCallback);
+		}
+		if (!string.IsNullOrEmpty(_CurrIconBg) && _CurrIconBg.ToLower() == assetName.ToLower())
+		{
+			IconBg.mainTexture = GameAssetCache.LoadTexture(_CurrIconBg, onDownLoaded: DownLoadAssetCallback);
 		}
 	}
 

@@ -9,6 +9,7 @@ public class CVSkillList : MonoBehaviour
 {
     public UITexture SkillIcon;           //技能图片  
     string SkillIconStr;
+    string SkillQualityBgStr;
     public UILabel SkillLvLabel;          //等级
 
     public UILabel SkillNameLabel;        //技能名称
@@ -121,7 +122,8 @@ public class CVSkillList : MonoBehaviour
         if (SkillTypeLine != null)
         {
             int sQuality = (int)SkillTypeLine.GetRowField(ExlField_CVSkillType.SkillQuality);
-            SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityColorPath(sQuality),
+            SkillQualityBgStr = GameAssetCache.GetQualityColorPath(sQuality);
+            SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(SkillQualityBgStr,
                     true, true, true, true, true, null, DownLoadAssetCallback);
             SkillQualityBg1.spriteName = GameAssetCache.GetQualityFrame(sQuality);
         }
@@ -311,12 +313,15 @@ public class CVSkillList : MonoBehaviour
         }
         assetName = assetName.ToLower();
 
-        // Only the skill icon is reloaded when its download ends; the quality frame texture gets
-        // no second load here.
+        // The skill icon and the quality frame texture are each reloaded when their download ends.
         if (SkillIconStr.ToLower() == assetName)
         {
             SkillIcon.mainTexture = GameAssetCache.LoadTexture(SkillIconStr, true, true, true, true, true, null, DownLoadAssetCallback);
             return;
+        }
+        if (!string.IsNullOrEmpty(SkillQualityBgStr) && SkillQualityBgStr.ToLower() == assetName)
+        {
+            SkillQualityBg2.mainTexture = GameAssetCache.LoadTexture(SkillQualityBgStr, true, true, true, true, true, null, DownLoadAssetCallback);
         }
 
     }

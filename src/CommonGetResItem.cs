@@ -19,6 +19,8 @@ public class CommonGetResItem : MonoBehaviour
 
 	private string _CurrIcon;
 
+	private string _CurrQuality;
+
 	public void InitCommonGetResItem(CostTypes type, int realCostValue)
 	{
 		this.GetRes = realCostValue;
@@ -75,7 +77,8 @@ public class CommonGetResItem : MonoBehaviour
 		this._CurrIcon = ExlField_Item.GetItemRes(itemid);
 		this.Icon.mainTexture = GameAssetCache.LoadTexture(this._CurrIcon, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 		int itemQua = ExlField_Item.GetItemQua(itemid);
-		this.QualitySpr.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath(itemQua), true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
+		this._CurrQuality = GameAssetCache.GetQualityPath(itemQua);
+		this.QualitySpr.mainTexture = GameAssetCache.LoadTexture(this._CurrQuality, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 	}
 
 	private void DownLoadAssetCallback(string assetName)
@@ -83,6 +86,10 @@ public class CommonGetResItem : MonoBehaviour
 		if (!string.IsNullOrEmpty(this._CurrIcon) && this._CurrIcon.ToLower() == assetName.ToLower())
 		{
 			this.Icon.mainTexture = GameAssetCache.LoadTexture(this._CurrIcon, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
+		}
+		if (!string.IsNullOrEmpty(this._CurrQuality) && this._CurrQuality.ToLower() == assetName.ToLower())
+		{
+			this.QualitySpr.mainTexture = GameAssetCache.LoadTexture(this._CurrQuality, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 		}
 	}
 

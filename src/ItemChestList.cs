@@ -71,11 +71,15 @@ public class ItemChestList : MonoBehaviour
     private void DownLoadAssetCallback(string assetName)
     {
 
-        // SetQuality also routes its background load here, but only an asset matching the icon
-        // name reloads the icon.
+        // SetQuality also routes its background load here; an asset matching the icon name reloads
+        // the icon, one matching the quality background reloads the background.
         if (!string.IsNullOrEmpty(_CurrItemIcon) && _CurrItemIcon.ToLower() == assetName.ToLower())
         {
             ItemIcon.mainTexture = GameAssetCache.LoadTexture(_CurrItemIcon, true, true, true, true, true, null, DownLoadAssetCallback);
+        }
+        if (ItemBg != null && ItemId != 0 && GameAssetCache.GetQualityPath(ExlField_Item.GetItemQua(ItemId)).ToLower() == assetName.ToLower())
+        {
+            SetQuality();
         }
     }
 

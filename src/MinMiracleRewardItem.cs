@@ -16,6 +16,8 @@ public class MinMiracleRewardItem : MonoBehaviour
 
 	private string _CurrItemIcon;
 
+	private string _CurrItemBg;
+
 	private string namedes = string.Empty;
 
 	private string namedesLab = string.Empty;
@@ -57,21 +59,25 @@ public class MinMiracleRewardItem : MonoBehaviour
 			{
 				ItemInfo.text = "X" + itemNum;
 			}
-			ItemBg.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath((int)rowById.GetRowField(ExlField_Item.ItemQuality)), true, true, true, true, true, null, DownLoadAssetCallback);
+			_CurrItemBg = GameAssetCache.GetQualityPath((int)rowById.GetRowField(ExlField_Item.ItemQuality));
+			ItemBg.mainTexture = GameAssetCache.LoadTexture(_CurrItemBg, true, true, true, true, true, null, DownLoadAssetCallback);
 			_CurrItemIcon = rowById.GetRowField(ExlField_Item.Res).ToString();
 			ItemIcon.mainTexture = GameAssetCache.LoadTexture(_CurrItemIcon, true, true, true, true, true, null, DownLoadAssetCallback);
 		}
 	}
 
 	/// <summary>
-	/// Only the item icon reloads on download; the quality background shares this callback but is
-	/// never reloaded by it.
+	/// The item icon and the quality background reload when their own download ends.
 	/// </summary>
 	private void DownLoadAssetCallback(string assetName)
 	{
 		if (!string.IsNullOrEmpty(_CurrItemIcon) && _CurrItemIcon.ToLower() == assetName.ToLower())
 		{
 			ItemIcon.mainTexture = GameAssetCache.LoadTexture(_CurrItemIcon, true, true, true, true, true, null, DownLoadAssetCallback);
+		}
+		if (!string.IsNullOrEmpty(_CurrItemBg) && _CurrItemBg.ToLower() == assetName.ToLower())
+		{
+			ItemBg.mainTexture = GameAssetCache.LoadTexture(_CurrItemBg, true, true, true, true, true, null, DownLoadAssetCallback);
 		}
 	}
 

@@ -414,6 +414,7 @@ public class MiracleReward : ComponentBase {
 		string _CurrSpItemIcon = string.Empty;
 		string _CurrCvIcon = string.Empty;
 		string _CurrPlaneIcon = string.Empty;
+		string _CurrSpItemBg = string.Empty;
 		
 		public void InitItem (int itemId, int itemNum, long targetPoint, string labelContentStr, int isEffect = 0) {
 			this.itemId = itemId;
@@ -512,7 +513,8 @@ public class MiracleReward : ComponentBase {
 					tipsStr = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemDescription).ToString());
 					if (tipsStr == "0") tipsStr = string.Empty;
 					nameStr = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Item.ItemName).ToString());
-					spItemBg.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath((int)row.GetRowField(ExlField_Item.ItemQuality)), true, true, true, true, true, null, DownLoadAssetCallback);
+					_CurrSpItemBg = GameAssetCache.GetQualityPath((int)row.GetRowField(ExlField_Item.ItemQuality));
+					spItemBg.mainTexture = GameAssetCache.LoadTexture(_CurrSpItemBg, true, true, true, true, true, null, DownLoadAssetCallback);
 					desObj = spItemBg.gameObject;
 					_CurrSpItemIcon = row.GetRowField(ExlField_Item.Res).ToString();
 					spItemIcon.mainTexture = GameAssetCache.LoadTexture(_CurrSpItemIcon, true, true, true, true, true, null, DownLoadAssetCallback);
@@ -553,6 +555,9 @@ public class MiracleReward : ComponentBase {
 			}
 			if (_CurrPlaneIcon.ToLower() == assetName) {
 				planeIcon.mainTexture = GameAssetCache.LoadTexture(_CurrPlaneIcon, true, true, true, true, true, null, DownLoadAssetCallback);
+			}
+			if (_CurrSpItemBg.ToLower() == assetName) {
+				spItemBg.mainTexture = GameAssetCache.LoadTexture(_CurrSpItemBg, true, true, true, true, true, null, DownLoadAssetCallback);
 			}
 		}
 		

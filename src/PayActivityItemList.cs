@@ -18,6 +18,7 @@ public class PayActivityItemList : MonoBehaviour
     private int ItemID;
 
     private string _ItemIconStr = string.Empty;
+    private string _ItemQuaStr = string.Empty;
 
     private void DownLoadAssetCallback(string assetName)
     {
@@ -29,6 +30,11 @@ public class PayActivityItemList : MonoBehaviour
         if (_ItemIconStr.ToLower() == assetName)
         {
             ItemIcon.mainTexture = GameAssetCache.LoadTexture(_ItemIconStr, true, true, true, true, true, null, DownLoadAssetCallback);
+            return;
+        }
+        if (ItemQuaSpr != null && _ItemQuaStr.ToLower() == assetName)
+        {
+            ItemQuaSpr.mainTexture = GameAssetCache.LoadTexture(_ItemQuaStr, true, true, true, true, true, null, DownLoadAssetCallback);
             return;
         }
     }
@@ -47,7 +53,8 @@ public class PayActivityItemList : MonoBehaviour
         if (ItemQuaSpr != null)
         {
             int quaInt = ExlField_Item.GetItemQua(itemid);
-            ItemQuaSpr.mainTexture = GameAssetCache.LoadTexture(GameAssetCache.GetQualityPath(quaInt), true, true, true, true, true, null, DownLoadAssetCallback);
+            _ItemQuaStr = GameAssetCache.GetQualityPath(quaInt);
+            ItemQuaSpr.mainTexture = GameAssetCache.LoadTexture(_ItemQuaStr, true, true, true, true, true, null, DownLoadAssetCallback);
         }
         if (CountLab != null)
         {
