@@ -50,6 +50,7 @@ public class PayActivityRankActivity : MonoBehaviour
 
     void OnDisable()
     {
+        sendMessage = false;
         Singleton<Game>.Instance.S2CScoreActivityRankEve -= ShowRankList;
         Singleton<Game>.Instance.S2CScoreActivityScoreEve -= ShowScore;
         Singleton<Game>.Instance.C2CRefreshActivityEve -= RefreshActivity;
@@ -543,6 +544,7 @@ public class PayActivityRankActivity : MonoBehaviour
             List<PBIndexRanker> TempRankItemList = new List<PBIndexRanker>();
             long MyRoleID = Singleton<Game>.Instance.ClientRoleInfo.role_id;
             int MyTopRank = 0;
+            int myIndex = -1;
 
             // With more than three entries, MyRank is the player's index in the list; if absent it
             // keeps its earlier value, such as 10000.
@@ -550,6 +552,7 @@ public class PayActivityRankActivity : MonoBehaviour
             {
                 if (rankList[i].ranker.role_id == MyRoleID)
                 {
+                    myIndex = i;
                     MyRank = i;
                     break;
                 }
@@ -580,6 +583,11 @@ public class PayActivityRankActivity : MonoBehaviour
                     TempRankItemList.Add(rankList[MyRank]);
                     MyTopRank = MyRank - 2;
                 }
+            }
+            // Back to a 1-based rank for the label and the detail window.
+            if (myIndex >= 0)
+            {
+                MyRank = myIndex + 1;
             }
             Debug.Log("rank " + MyTopRank);
             for (int i = 0; i < TempRankItemList.Count; i++)

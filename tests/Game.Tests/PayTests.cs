@@ -554,6 +554,52 @@ public class PayTests : GameSession
 	}
 
 	/// <summary>
+	/// The score ranking's tab left for the first tab before its score's reply came, and chosen again: it asks
+	/// again and shows the role's points.
+	/// </summary>
+	[Fact]
+	public void ScoreRankingLeftBeforeItsReplyAsksAgain()
+	{
+		GameObject row = StandInScene.CreateRoot("ActivityDetailRankItem", 1, typeof(ActivityDetailRankItem));
+		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
+		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
+		GameObject screen = StandInScene.CreateRoot("PayActivityRankActivity", 2, typeof(PayActivityRankActivity));
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityRankActivity"] = screen;
+		int scores = 0;
+		Game.OnS2CScoreActivityScore scored = info => scores++;
+		Singleton<Game>.Instance.S2CScoreActivityScoreEve += scored;
+		try
+		{
+			EnterPayGameLater(TimeSpan.FromDays((int)ExlDataMgr.PromotePayNew.GetRowById(103).GetRowField(ExlField_PromotePayNew.Register)).Add(TimeSpan.FromHours(1)));
+			Assert.True(Frames(() =>
+			{
+				Singleton<Game>.Instance.Update(Time.deltaTime);
+				return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId != 103);
+			}));
+			screen.SetActive(true);
+			WithPayActivities((panel, main) =>
+			{
+				panel.OnClickBtn2();
+				screen.SetActive(false);
+				PayActivityRankActivity contest = main.GetComponentInChildren<PayActivityRankActivity>();
+				panel.OnClickBtn1();
+				Assert.False(contest.gameObject.activeSelf);
+				Assert.True(Pump(() => scores == 1));
+				panel.OnClickBtn2();
+				Assert.True(Pump(() => contest.MyPointLabel.text == "My points:[FD9530][u]0[/u][-]"));
+			});
+		}
+		finally
+		{
+			Singleton<Game>.Instance.S2CScoreActivityScoreEve -= scored;
+			Later(TimeSpan.Zero);
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Activity/ActivityDetailRankItem");
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityRankActivity");
+			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// The growth fund bought and the headquarters raised to a later row's Level (the GM command line's "setbuilding"):
 	/// the server's tick tells the fund's row to take, and the row's button on the fund's tab (PayActivityPanelEntry's
 	/// GetBtn) claims it: its Fund in gold comes, the row shows taken; clicked again it is refused with its tip, no gold.
