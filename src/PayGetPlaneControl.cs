@@ -57,7 +57,7 @@ public class PayGetPlaneControl : MonoBehaviour
                 PlaneName.color = new Color(144f / 255f, 144f / 255f, 144f / 255f);
             }
 
-            // PlaneQuaSpr is only greyed here. Selecting the tile does not restore its colour, and
+            // PlaneQuaSpr is greyed here and restored to white when the tile is selected, and
             // qua is not used.
             if (PlaneQuaSpr != null)
             {
@@ -87,6 +87,11 @@ public class PayGetPlaneControl : MonoBehaviour
             if (PlaneName != null)
             {
                 PlaneName.color = new Color(1, 1, 1);
+            }
+
+            if (PlaneQuaSpr != null)
+            {
+                PlaneQuaSpr.color = new Color(1, 1, 1);
             }
         }
 
