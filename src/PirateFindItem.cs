@@ -467,8 +467,8 @@ public class PirateFindItem : ComponentBase
     public void RefreshUnit(WorldUnit newunit)
     {
         unit = newunit;
-        // The guide position is written before the null check, so a null newunit throws here.
-        if (UIGuideMgr.Instance != null)
+        // The guide position is written only when a unit is given.
+        if (UIGuideMgr.Instance != null && newunit != null)
         {
             UIGuideMgr.Instance.PirateUnit.x = newunit.x;
             UIGuideMgr.Instance.PirateUnit.y = newunit.y;
