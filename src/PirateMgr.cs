@@ -1030,6 +1030,10 @@ public class PirateMgr
                 }
 
             }
+            if (Piratelist.Count == 0)
+            {
+                return;
+            }
             int index;
             index = (int)(UnityEngine.Random.value * Piratelist.Count);
             int num = WorldLandObj.GetPirateNum(AttackLevel);
@@ -1066,13 +1070,17 @@ public class PirateMgr
             {
                 if (containdis)
                 {
-                    // Straight-line distance in units. The first base from 9 up to but not
-                    // including 30 away is returned, whatever its level.
+                    // Straight-line distance in units. The first base not on cooldown from 9 up
+                    // to but not including 30 away is returned, whatever its level.
                     float distance = (float)UnityEngine.Mathf.Sqrt((landUnit.x - ClientRoleInfoUnitX) * (landUnit.x - ClientRoleInfoUnitX) + (landUnit.y - ClientRoleInfoUnitY) * (landUnit.y - ClientRoleInfoUnitY));
 
 
                     if (distance >= 9 && distance < 30)
                     {
+                        if (Game.PirateMgr.GetCountDown(landUnit.x, landUnit.y) > 0)
+                        {
+                            continue;
+                        }
                         GetaPiratePoint(landUnit.x, landUnit.y, level, num);
 
                         WorldLandData data = World.Instance.GetWorldLandData(landUnit.x, landUnit.y, false);
