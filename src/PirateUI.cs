@@ -894,9 +894,6 @@ public class PirateFindEditUI : ComponentBase
 			ResItems[i].GetComponentInChildren<UILabel>().text = ExlField_WorldBuilding.GetBuildingNameByType(i + 7);
 		}
 
-		if(Game.AndroidBackBtnMgr != null) {
-			Game.AndroidBackBtnMgr.PushUI(this, Cancle);
-		}
 	}
 	
 	private void ShowInfos()
