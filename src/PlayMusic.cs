@@ -70,8 +70,8 @@ public class PlayMusic : MonoBehaviour
 
     private void DownLoadAssetCallback(string assetName)
     {
-        // Reacts only when the lowercased asset name equals ClipPath exactly.
-        if (!string.IsNullOrEmpty(assetName) && ClipPath == assetName.ToLower())
+        // Reacts only when the asset name equals ClipPath, ignoring case.
+        if (!string.IsNullOrEmpty(assetName) && ClipPath.ToLower() == assetName.ToLower())
         {
             if (Application.isPlaying)
             {
