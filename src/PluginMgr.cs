@@ -349,9 +349,8 @@ public class PluginMgr : Singleton<PluginMgr> {
         
 
         try {
-            // Only the Android app id is passed. The iOS id is read from config but not used in
-            // this call.
-            help.install(apiKey, domain, appId_android, config);
+            // The app id matching the running platform is passed.
+            help.install(apiKey, domain, Application.platform == RuntimePlatform.IPhonePlayer ? appId_ios : appId_android, config);
             help.registerDelegates();
             // Any exception from install, delegate registration or the unread-count request is
             // swallowed here, so one failing step also skips the steps after it, and the failure
@@ -382,7 +381,7 @@ public class PluginMgr : Singleton<PluginMgr> {
     public void InitHelpSystem(){
 
         // The flag only makes the log line run once. It does not install the SDK;
-        // InitHelpShiftInstance must have set help first, or the calls below it throw.
+        // InitHelpShiftInstance must have set help first, or the screens after it show nothing.
         if(_IsInitedHelp){
             return;
         }
@@ -393,6 +392,9 @@ public class PluginMgr : Singleton<PluginMgr> {
 
     public void showFAQs() {
         InitHelpSystem();
+        if ((help == null) || (Game.Instance == null) || (Game.Instance.ClientRoleInfo == null)) {
+            return;
+        }
         Game.IsInGamePausding = true;
         Dictionary<string, object> configMap = new Dictionary<string, object>();
         configMap.Add("enableContactUs", "always");
@@ -403,13 +405,16 @@ public class PluginMgr : Singleton<PluginMgr> {
         ShowTotalCharge();
 
         // The FAQ screen opens only inside AssCustomIssuee, and only when a spend bucket is
-        // available. With no game or role info nothing is shown, yet the game stays flagged as
+        // available. With no game or role info nothing is shown and the game is not flagged as
         // paused.
         AssCustomIssuee(configMap);
     }
 
     public void showSingleFAQ() {
         InitHelpSystem();
+        if ((help == null) || (Game.Instance == null) || (Game.Instance.ClientRoleInfo == null)) {
+            return;
+        }
         Game.IsInGamePausding = true;
         Dictionary<string, object> configMap = new Dictionary<string, object>();
         configMap.Add("enableContactUs", "never");
@@ -421,6 +426,9 @@ public class PluginMgr : Singleton<PluginMgr> {
 
     public void showConversation() {
         InitHelpSystem();
+        if ((help == null) || (Game.Instance == null) || (Game.Instance.ClientRoleInfo == null)) {
+            return;
+        }
         Game.IsInGamePausding = true;
         Dictionary<string, object> configMap = new Dictionary<string, object>();
         
