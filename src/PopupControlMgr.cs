@@ -325,7 +325,7 @@ public class PopupControlMgr
                 break;
             case 13:     //0元购
                 oderindex = GetPopIndex(PopType);
-                if (oderindex != 0)
+                if (oderindex >= 0)
                 {
                     newPopupStractInfo = new PopupStractInfo();
                     // The order is fixed to the type number rather than taken from the config
@@ -348,7 +348,7 @@ public class PopupControlMgr
                 break;
             case 14:     //初雪礼包
                 oderindex = GetPopIndex(PopType);
-                if (oderindex != 0)
+                if (oderindex >= 0)
                 {
                     newPopupStractInfo = new PopupStractInfo();
                     newPopupStractInfo.order = 14;
