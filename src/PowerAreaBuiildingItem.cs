@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using net_pb;
 using UnityEngine;
 using UnityEngine.UI;
@@ -533,7 +534,7 @@ public class PowerAreaBuiildingItem : MonoBehaviour
 		});
 		if (array.Length == 3)
 		{
-			base.gameObject.transform.localScale = new Vector3(float.Parse(array[0]), float.Parse(array[1]), float.Parse(array[2]));
+			base.gameObject.transform.localScale = new Vector3(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture), float.Parse(array[2], CultureInfo.InvariantCulture));
 		}
 		this.BuildingID = (int)line.GetRowField(ExlField_AbilityAreaBuiding.BuildingId);
 		this._CurrBuildingIcon = line.GetRowField(ExlField_AbilityAreaBuiding.Pictures).ToString();

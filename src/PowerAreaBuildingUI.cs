@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using net_pb;
 
 #region 工程天才房间
@@ -156,7 +157,7 @@ public class PowerAreaBuildingUI : ComponentBase
 
             if (pos.Length == 3)
             {
-                campPos = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), float.Parse(pos[2]));
+                campPos = new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), float.Parse(pos[2], CultureInfo.InvariantCulture));
                 if (CityMainBackgroupMgr.Instance != null && CityMainBackgroupMgr.Instance.InnerCityCameraControl != null)
                 {
                     CityMainBackgroupMgr.Instance.InnerCityCameraControl.SetPos(campPos);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using net_pb;
 
 
@@ -157,12 +158,12 @@ public class PveMissionUI : ComponentBase
                 // Position and scale are applied only when the config gives exactly two numbers.
                 if (pos.Length == 2)
                 {
-                    PlayerPos.transform.localPosition = new Vector3(float.Parse(pos[0]), float.Parse(pos[1]), 0);
+                    PlayerPos.transform.localPosition = new Vector3(float.Parse(pos[0], CultureInfo.InvariantCulture), float.Parse(pos[1], CultureInfo.InvariantCulture), 0);
                 }
                 string[] size = ExlField_AirPlane.GetShopShow((int)line1.GetRowField(ExlField_AirPlane.PlaneID));
                 if (size.Length == 2)
                 {
-                    PlayerPos.transform.localScale = new Vector3(float.Parse(size[0]), float.Parse(size[1]), 1);
+                    PlayerPos.transform.localScale = new Vector3(float.Parse(size[0], CultureInfo.InvariantCulture), float.Parse(size[1], CultureInfo.InvariantCulture), 1);
                 }
                 break;
             case 3:
