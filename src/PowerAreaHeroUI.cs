@@ -70,7 +70,7 @@ public class PowerAreaHeroUI : ComponentBase
         {
             return;
         }
-        InitPowerAreaHeroUI(this.BuildingInfo, OptionState);
+        InitPowerAreaHeroUI(this.BuildingInfo, OptionState, AppointIndex);
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ public class PowerAreaHeroUI : ComponentBase
         }
         else
         {
-            InitPowerAreaHeroUI(this.BuildingInfo, OptionState);
+            InitPowerAreaHeroUI(this.BuildingInfo, OptionState, AppointIndex);
         }
     }
 
