@@ -493,6 +493,10 @@ public class PowerAreaMgr
                 _BuildingList[i].upgradeId = info.upgradeId;
                 _BuildingList[i].upgradeTime = info.upgradeTime;
                 _BuildingList[i].upgSpeedUpTime = info.upgSpeedUpTime;
+                if (info.upgradeMember != null)
+                {
+                    info.upgradeMember.SetBulidId(info.buildId);
+                }
                 UpdateMember(_BuildingList[i].members, info.upgradeMember);
             }
         }
@@ -575,6 +579,7 @@ public class PowerAreaMgr
         }
         // IsNew is set after the member is added, on the same object stored in the list.
         info.member.IsNew = true;
+        info.member.SetBulidId(info.buildId);
         // The new-member ids are grouped per building. The list for a building is created on first
         // use.
         if (!BuildingNewMemberID.ContainsKey(info.buildId))
@@ -662,7 +667,7 @@ public class PowerAreaMgr
         bool flag = Game.PowerAreaMgr.IfISNewFromItem(info.memberId);
         if (!flag)
         {
-            flag = Game.PowerAreaMgr.IfIsNew(info.buildId, info.memberId);
+            flag = Game.PowerAreaMgr.IfIsNew(info.BulidId, info.memberId);
         }
         return flag;
     }
@@ -1120,6 +1125,7 @@ public class PowerAreaMgr
                 _BuildingList[i].upgSpeedUpTime = info.upgSpeedUpTime;
                 if (info.member != null)
                 {
+                    info.member.SetBulidId(info.buildId);
                     JudgePushMessage(_BuildingList[i], info);
                     UpdateMember(_BuildingList[i].members, info.member);
                 }
@@ -1157,6 +1163,7 @@ public class PowerAreaMgr
                 _BuildingList[i].geniusIds.AddRange(info.geniusIds);
                 if (info.upgMember != null)
                 {
+                    info.upgMember.SetBulidId(info.buildId);
                     UpdateMember(_BuildingList[i].members, info.upgMember);
                 }
                 Game.S2CUpdataPowerAreaBuildings();
