@@ -189,7 +189,7 @@ public class PowerAreaOperationHeroUI : ComponentBase
     private void RefreshGetAHero()
     {
         LittleLoading.Close();
-        if (FindNewBtn.gameObject.activeSelf == true)
+        if (FindNewBtn.transform.parent.gameObject.activeSelf == true)
         {
             net_pb.PBPeculiarBuildInfo TargetBuildingInfo = Game.PowerAreaMgr.GetBuildingInfo(BuildingInfo.buildId);
             InitPowerAreaOperationHeroUI(TargetBuildingInfo);
