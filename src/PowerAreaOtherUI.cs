@@ -18,7 +18,7 @@ public class PowerAreaOtherItem : MonoBehaviour {
         }
         // Named by building id so the table's name-based sorting groups it with its heroes, whose
         // names start the same way.
-        name = "Item" + info.buildId;
+        name = "Item" + info.buildId.ToString("D10");
     }
 }
 
@@ -132,10 +132,10 @@ public class PowerAreaOtherUI : ComponentBase
                         {
                             PowerAreaOtherPeopleItem Hero = GetAbuildingTent();
                             Hero.InitHero(infos.showInfos[i].members[k]);
-                            // The name is built from buildId followed by the member index so the
-                            // hero sorts right after its building row, e.g. building 12 member 3
-                            // gives "Item123".
-                            Hero.name = "Item" + infos.showInfos[i].buildId + k;
+                            // The name is built from the zero-padded buildId followed by the padded
+                            // member index so the hero sorts right after its building row, e.g.
+                            // building 12 member 3 gives "Item0000000012_0000000003".
+                            Hero.name = "Item" + infos.showInfos[i].buildId.ToString("D10") + "_" + k.ToString("D10");
                         }
                     }
                 }
@@ -148,7 +148,7 @@ public class PowerAreaOtherUI : ComponentBase
                     {
                         PowerAreaOtherPeopleItem Hero = GetAbuildingTent();
                         Hero.InitHero(infos.showInfos[i].members[j]);
-                        Hero.name = "Item" + infos.showInfos[i].buildId + j;
+                        Hero.name = "Item" + infos.showInfos[i].buildId.ToString("D10") + "_" + j.ToString("D10");
                     }
                 }
             }
