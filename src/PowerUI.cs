@@ -55,6 +55,11 @@ public class PowerUI : ComponentBase
         GameSendMsg.C2SSendUserRanking(Game.Instance.ClientRoleInfo.role_id);
     }
 
+    void OnDestroy()
+    {
+        Game.Instance.OnS2CUserRankingEvt -= new Game.OnS2CUserRankingDel(Instance_OnS2CUserRankingEvt);
+    }
+
     void Instance_OnS2CUserRankingEvt()
     {
         LittleLoading.Close();
