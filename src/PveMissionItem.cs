@@ -108,7 +108,7 @@ public class PveMissionItem : MonoBehaviour
     /// <summary>
     /// RewardIds and RewardNums are parallel '|'-separated lists, e.g. "101|102" with "5|1" gives
     /// item 101 x5 and 102 x1. Extra ids beyond the count list are skipped. Pooled widgets past the
-    /// new count stay active with their old content.
+    /// new count are hidden.
     /// </summary>
     void GetItemReward(ExlRow line)
     {
@@ -143,6 +143,10 @@ public class PveMissionItem : MonoBehaviour
                     tempscri.InitItemList(int.Parse(id[i]), int.Parse(num[i]));
 
                 }
+            }
+            for (int j = Mathf.Min(id.Length, num.Length); j < MissionRewardlist.Count; j++)
+            {
+                MissionRewardlist[j].gameObject.SetActive(false);
             }
             Grid.Reposition();
         }
