@@ -57,8 +57,11 @@ public class PveMissionUI : ComponentBase
         // OnDisable removes only the mail handler; the fight, reward and receive handlers stay
         // subscribed until OnDestroy.
         isPveSendArmy = true;
+        Game.Instance.S2CFightScriptID -= ShowFightResult;
         Game.Instance.S2CFightScriptID += ShowFightResult;
+        Game.Instance.getPVEAttaclRewardEvent -= RefreshState;
         Game.Instance.getPVEAttaclRewardEvent += RefreshState;
+        Game.Instance.getPVEStageReceive -= UpdateReward;
         Game.Instance.getPVEStageReceive += UpdateReward;
 
         //监听邮件打开事件
@@ -265,7 +268,7 @@ public class PveMissionUI : ComponentBase
 
     /// <summary>
     /// Same parallel '|' list rule as mission rewards: ids without a matching count are skipped,
-    /// and surplus pooled widgets are not hidden.
+    /// and surplus pooled widgets are hidden.
     /// </summary>
     void GetReward(ExlRow line)
     {
@@ -276,6 +279,11 @@ public class PveMissionUI : ComponentBase
             string nums = line.GetRowField(ExlField_PVEChapter.RewardNums).ToString();
             string[] id = ids.Split('|');
             string[] num = nums.Split('|');
+
+            for (int j = 0; j < Rewardlist.Count; j++)
+            {
+                Rewardlist[j].gameObject.SetActive(false);
+            }
 
             for (int i = 0; i < id.Length; i++)
             {
@@ -427,7 +435,7 @@ public class PveMissionUI : ComponentBase
             Singleton<MessageTotalMgr>.Instance.PushMessage(-11200);
         }
 
-        // Every battle report group is handled. A group of at most one mail is opened directly; a
+        // Only the first battle report group is handled. A group of at most one mail is opened directly; a
         // larger group opens the mail list window.
         foreach (MailGroupInfo item in tempList)
         {
@@ -457,6 +465,7 @@ public class PveMissionUI : ComponentBase
                     mailui.Init(item.CurShowInfo.type, item.CurShowInfo.group, item.CurShowInfo.arg);
                     BattleRecordMgr.SetMailArgs(item.CurShowInfo.type, item.CurShowInfo.group, item.CurShowInfo.arg);
                 }
+                break;
             }
         }
     }

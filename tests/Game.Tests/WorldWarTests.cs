@@ -1348,6 +1348,21 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
+	/// A stage fought from its screens shows one battle tip, though its stage screen (PveMissionUI)
+	/// is shown twice as it is first opened (WorldUIMain.AddComponentBase, then the opening).
+	/// </summary>
+	[Fact]
+	public void PveStageFightShowsOneBattleTip()
+	{
+		Fleet();
+		WithWorldWindows(() =>
+		{
+			FightStageFromItsScreens();
+			Assert.Single(PveMissionUI.Instance.BattleTipParent.GetComponentsInChildren<WorldBattleTip>(true));
+		}, PveScreens());
+	}
+
+	/// <summary>
 	/// Fights lost (formation 1 of one warship) show the battle tip's defeat: the attack on a pirate
 	/// base sent from the formation screen, and the stage fought from its screens, whose loading cover
 	/// (opened as the formation screen sends) closes on the result; the stage after it stays locked,
