@@ -162,6 +162,8 @@ public class QuestItemMgr :MonoBehaviour
 				return;
 			}
 		}
+
+		QueueTimeState(mInfo);
 	}
 
 	/// <summary>
