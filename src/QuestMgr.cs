@@ -802,8 +802,8 @@ public class QuestMgr
             bool isWhileInRnd = true;
 
             // Each queued build that matches the current quest moves to the next quest in group 0
-            // and rescans the queue. itemNum grows with no bound check, so if every remaining
-            // quest matches a queued build the list index runs past the end and throws.
+            // and rescans the queue. If every remaining quest matches a queued build, the last
+            // quest in group 0 is kept.
             while (isWhileInRnd)
             {
                 isWhileInRnd = false;
@@ -828,6 +828,12 @@ public class QuestMgr
                     // quest is skipped.
                     if (executeTimeBuildingType == questType || (questType == 0 && (executeTimeBuildingType == 10 || executeTimeBuildingType == 11 || executeTimeBuildingType == 12)))
                     {
+                        if (itemNum >= Game.QuestMgr.EmpireQuestUnfinished[0].Count)
+                        {
+                            isWhileInRnd = false;
+                            break;
+                        }
+
                         isWhileInRnd = true;
 
                         quest = Game.QuestMgr.EmpireQuestUnfinished[0][itemNum++];
