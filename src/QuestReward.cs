@@ -12,6 +12,7 @@ public class QuestReward : MonoBehaviour
     GameObject prefab;
     UITexture Icon;
     private string IconStr;
+    private Dictionary<UITexture, string> iconPaths = new Dictionary<UITexture, string>();
     int index;
     int height = -80;
     int width1 = -150;
@@ -172,10 +173,11 @@ public class QuestReward : MonoBehaviour
                 }
 
 
-                // IconStr and Icon hold only the latest texture item; the download callback
-                // reloads only that one, so earlier icons in the same call are not reloaded here.
+                // IconStr and Icon hold only the latest texture item; every texture's path is kept
+                // in iconPaths so the download callback can reload each matching icon.
                 IconStr = path;
                 Icon = questRewardItem.TextureObj;
+                iconPaths[Icon] = IconStr;
                 Icon.mainTexture = GameAssetCache.LoadTexture(IconStr, true, true, true, true, true, null, DownLoadAssetCallback);
             }
 
@@ -223,16 +225,18 @@ public class QuestReward : MonoBehaviour
     }
 
     /// <summary>
-    /// Reloads only when the finished asset matches the current IconStr, ignoring letter case.
+    /// Reloads every texture whose current path matches the finished asset, ignoring letter case.
     /// </summary>
     private void DownLoadAssetCallback(string assetName)
     {
         if (string.IsNullOrEmpty(assetName)) return;
         assetName = assetName.ToLower();
-        if (!string.IsNullOrEmpty(IconStr) && IconStr.ToLower() == assetName && Icon != null)
+        foreach (var pair in iconPaths)
         {
-            Icon.mainTexture = GameAssetCache.LoadTexture(IconStr, true, true, true, true, true, null, DownLoadAssetCallback);
-            return;
+            if (!string.IsNullOrEmpty(pair.Value) && pair.Value.ToLower() == assetName && pair.Key != null)
+            {
+                pair.Key.mainTexture = GameAssetCache.LoadTexture(pair.Value, true, true, true, true, true, null, DownLoadAssetCallback);
+            }
         }
     }
 
