@@ -83,6 +83,7 @@ public class QueueTimeBottomUI : MonoBehaviour {
                 GameSendMsg.C2SQueueTimeOver(type, index, DateTime.UtcNow.Ticks, "0");
             }
 			DestroyImmediate (gameObject);
+			return;
 		}
 		// Every 3 seconds the caption alternates between the slot's name and its formatted info.
 		TICKT_TIME-=RealTime.deltaTime;
@@ -224,14 +225,14 @@ public class QueueTimeBottomUI : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Takes the first queue of this type. Its type and index are stored for the end report.
+    /// Takes the first queue of this type (for building queues, of this building). Its type and index are stored for the end report.
     /// </summary>
     private void FindAQueue()
     {
         for (int i = 0; i < Game.QueTimeMgr.QueueTimeList.Count; i++)
         {
             var queueTimeInfo = Game.QueTimeMgr.QueueTimeList[i];
-            if (queueTimeInfo.type == (int)Queuetype)
+            if (queueTimeInfo.type == (int)Queuetype && (Queuetype != QueueTimeType.QUEUE_BUILDING || int.Parse(queueTimeInfo.args.values[3]) == BuildingID))
             {
                 gameObject.SetActive(true);
                 type = queueTimeInfo.type;
