@@ -253,7 +253,7 @@ public class QueueTimeBuildList : MonoBehaviour
         {
                 // For a plane job whose args[0] is "1", args[1] is recorded before the delete
                 // message is sent.
-                if (TimeInfo.args.values[0] == "1" && TimeInfo.type == (int)QueueTimeType.QUEUE_AIRPLANE)
+                if (TimeInfo.type == (int)QueueTimeType.QUEUE_AIRPLANE && TimeInfo.args.values[0] == "1")
                 {
                         AirPlaneUI.CB.cancelChipItem = int.Parse(TimeInfo.args.values[1]);
                 }
@@ -773,6 +773,7 @@ public class QueueTimeBuildList : MonoBehaviour
                     }
                     else if (int.Parse(TimeInfo.args.values[0]) == (int)UnlockType.UNLOCK_TANKGRID)
                     {
+                        nRow = ExlDataMgr.Ship.GetRowById(int.Parse(TimeInfo.args.values[1]));
                         strChange = s_Show[2];
                         if (nRow != null)
                         {
