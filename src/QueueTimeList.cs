@@ -161,10 +161,9 @@ public class QueueTimeList : MonoBehaviour
             QueueTimeSpeedUp QSP = (QueueTimeSpeedUp)com;
             // args.values must hold at least 4 entries here. The fourth one is parsed as an
             // integer and passed on only for type 1 queues.
-            _ags =System.Int32.Parse( args.values[3]);
-
             if (type == 1)
             {
+                _ags =System.Int32.Parse( args.values[3]);
                 QSP.InitQueueSpeedUp(type, index, System.Int32.Parse(args.values[3]));
             }
             else
@@ -298,16 +297,16 @@ public class QueueTimeList : MonoBehaviour
         args = pbQueue.args;
         IsHelp = pbQueue.is_helped;
         // endTime is in seconds while the server clock is read in milliseconds, hence the division
-        // by 1000. A queue that has already expired restarts from its full length instead of
-        // showing zero or a negative time.
+        // by 1000. A queue that has already expired is held at zero instead of showing a negative
+        // time.
         d_delta = pbQueue.endTime - Game.GetServerTimeSeconds() / 1000;
         AllTime = pbQueue.finalTime - pbQueue.beginTime;
 
         if (d_delta <= 0)
         {
-            // This keeps the countdown positive so Update runs its expiry path again rather than
-            // reporting the finish at once.
-            d_delta = AllTime;
+            // This keeps the countdown from going negative so Update runs its expiry path on the
+            // next frame.
+            d_delta = 0;
         }
 
        
