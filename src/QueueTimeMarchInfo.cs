@@ -327,8 +327,8 @@ public class QueueTimeMarchInfo : MonoBehaviour
 
     /// <summary>
     /// Moves the camera to the march, or enters the world if outside it. Resource types 7 to 10
-    /// also open the resource info panel and clear the pending flag. For other types ifShowData
-    /// stays true, so this runs again on every frame.
+    /// also open the resource info panel. Every type clears the pending flag, so this runs
+    /// once per click.
     /// </summary>
     private void ShowLoadRes()
     {
@@ -359,6 +359,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
             {
                 this.GotoWorld();
             }
+            this.ifShowData = false;
         }
     }
 
