@@ -423,6 +423,11 @@ public class QueueTimeMgr {
 
 	void CheckIfPush(PBQueueTimeInfo info)
 	{
+		ExlRow _pushRow = ExlDataMgr.Cue.GetRowById(164);
+		if(_pushRow != null && (int)_pushRow.GetRowField(ExlField_Cue.Push) == 0)
+		{
+			return;
+		}
 		bool _isPush = false;
 		if(info.type == (int)QueueTimeType.QUEUE_BUILDING)
 		{
