@@ -620,6 +620,11 @@ public class QueueTimeSpeedUp : ComponentBase
             info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, -1) as PBQueueTimeInfo;
         }
 
+        if (info == null)
+        {
+            return 0;
+        }
+
         // Server time is divided by 1000, which gives seconds from milliseconds. For type 1, the
         // VIP free time is taken off and config arg 231 is added; a bad config value is only
         // logged.
