@@ -212,7 +212,9 @@ public class QueueTimeStudyList : MonoBehaviour
     private void QueueTimeStateInit2()
     {
         labName.text = ExlField_SlotsType.GetSlotsShowType(type);
-        QueueTState = (int)ItemState.HAVE;
+        int temp = ExlField_SlotsType.GetSlotsSupportHelp(type);
+        QueueTState = (temp == 1 && IsHelp == 0 && Game.AlliancesMgr.AllianceState)
+            ? (int)ItemState.NEED_ALLSTANCES : (int)ItemState.HAVE;
     }
 
     private void InitShowInfo()
