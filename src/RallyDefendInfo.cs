@@ -231,9 +231,21 @@ public class RallyDefendInfo : ComponentBase
 
         WorldUnit MyC = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
         WorldUnit TargetC = World.TransformLandToUnit(march.origin.x, march.origin.y);
-        // The distance is taken from the player's city to the march origin, even in reinforce
-        // mode.
+        if (HallType == 1)
+        {
+            TargetC = World.TransformLandToUnit(march.target.x, march.target.y);
+            foreach (net_pb.PBAllianceMember member in Game.AlliancesMgr.AllianceInfo.members)
+            {
+                if (member.role_id == march.targetRoleId)
+                {
+                    TargetC = World.TransformLandToUnit(member.point.x, member.point.y);
+                    break;
+                }
+            }
+        }
+        // The distance is taken from the player's city to the march destination.
         float time = WorldMarchMgr.GetMoveTotalTime(new Vector2(MyC.x, MyC.y), new Vector2(TargetC.x, TargetC.y), resultspeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
+        MarchTime = time;
         TimeLab.text = Mathf.RoundToInt(time).ToMinuteSecondString();
     }
 
@@ -409,7 +421,7 @@ public class RallyDefendInfo : ComponentBase
                     // Up to six passes. A slot driven below zero is clamped to 0 and removed, and
                     // the share is recomputed over the remaining slots. The break is needed
                     // because the dictionary cannot be modified while it is being enumerated.
-                    for (int k = 0; k < 6; k++)
+                    for (int k = 0; k < 6 && tempships.Count > 0; k++)
                     {
                         AVG = Lessnum / tempships.Count;
 
@@ -536,12 +548,13 @@ public class RallyDefendInfo : ComponentBase
                 return;
             }
 
-            // When the rally countdown is shorter than MarchTime, a confirm box also runs
-            // SendRallyArmy on OK, and the direct call below still runs.
+            // When the rally countdown is shorter than MarchTime, a confirm box runs
+            // SendRallyArmy on OK instead of the direct call below.
             if (CountDown < MarchTime)
             {
                 MessageCase mc = new MessageCase();
                 mc.Show(ExlDataMgr.GetText(2000283), WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(SendRallyArmy));
+                return;
             }
         }
 
