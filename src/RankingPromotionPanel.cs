@@ -100,6 +100,7 @@ public class RankingPromotionPanel : ComponentBase
                 // six alliances are listed and the player's rank is under six.
                 if (i == CrossScoreList.Count - 1 && count < 6 && cycleInfo != null && cycleInfo.rank < 6)
                 {
+                    CrossScoreList[i].gameObject.SetActive(true);
                     if (info != null && cycleInfo != null)
                     {
                         SetText(CrossScoreList[i], cycleInfo.rank, cycleInfo);
