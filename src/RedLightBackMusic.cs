@@ -24,14 +24,14 @@ public class RedLightBackMusic : MonoBehaviour
         if (tempAlertMusckState != -1)
         {
             _musicState = tempAlertMusckState;
+            SoundStateChanged(_musicState);
         }
         else if (PlayerPrefs.HasKey("MusicSound"))
         {
             _musicState = PlayerPrefs.GetInt("MusicSound");
             Singleton<CacheDataManager>.Instance.SaveCacheIntData("MusicSound", _musicState);
 
-            // Mute is applied only on the PlayerPrefs path; the cached-value path stores the state
-            // but does not change mute.
+            // Mute is applied on both the PlayerPrefs path and the cached-value path.
             SoundStateChanged(_musicState);
         }
 
