@@ -74,9 +74,9 @@ public class ResourceBuildingUIItem : MonoBehaviour
 	private void SetIncome()
 	{
 		int level = info.level;
-		// On tab 3 the income row shows the next level's value while the level is at or below the
+		// On tab 3 the income row shows the next level's value while the level is below the
 		// configured cap, so a level 0 building previews level 1 instead of showing 0.
-		if(this.TagIndex == 3 && level <= Int32.Parse(ExlField_GameConfig.GetArg2 (11)))
+		if(this.TagIndex == 3 && level < Int32.Parse(ExlField_GameConfig.GetArg2 (11)))
 		{
 			level = info.level + 1;
 		}
