@@ -340,7 +340,7 @@ public class ResourceItem : ComponentBase
         // A size of 0,0, which is also what a two-part "0,0" value gives, means use the sprite's
         // own pixel size from the atlas. A size field that is empty or "0" gives 1,1 instead, not
         // the native size.
-        if (setSize.x == 0f && setSize.y == 0f)
+        if (setSize.x == 0f && setSize.y == 0f && this.UIItemSprite.atlas != null)
         {
             // Needs the atlas to have loaded; LoadAtlas returns null when the atlas name is empty
             // or "0".
@@ -412,9 +412,9 @@ public class ResourceItem : ComponentBase
 
         if (this.UIItemTexture != null)
         {
-            // A size of 0,0 falls back to the loaded texture's own dimensions. This needs
-            // mainTexture to be non-null at this point.
-            if (setSize.x == 0f && setSize.y == 0f)
+            // A size of 0,0 falls back to the loaded texture's own dimensions. This applies
+            // only when mainTexture is non-null at this point.
+            if (setSize.x == 0f && setSize.y == 0f && this.UIItemTexture.mainTexture != null)
             {
                 setSize.x = this.UIItemTexture.mainTexture.width;
                 setSize.y = this.UIItemTexture.mainTexture.height;
@@ -595,7 +595,7 @@ public class ResourceItem : ComponentBase
         }
         else
         {
-            SetDepth(_depth);
+            SetDepth(0);
         }
     }
     /// <summary>
@@ -730,10 +730,11 @@ public class ResourceItem : ComponentBase
         _PrefabName = row.GetRowField(ExlField_ResourcesDetail.Atlas).ToString();
         _CurrAssetName = _PrefabName;
         // A Show value of 2 loads the prefab variant whose name ends in "Show". _CurrAssetName
-        // stays the base name, so the download callback matches downloads of the base name.
+        // follows the variant name, so the download callback matches the variant's download.
         if (Show == 2)
         {
             _PrefabName = _PrefabName + "Show";
+            _CurrAssetName = _PrefabName;
         }
 
         GameObject prefab = GameAssetCache.LoadPrefab(_PrefabName, true, true, true, DownLoadAssetCallback) as GameObject;
@@ -1117,7 +1118,11 @@ public class ResourceItem : ComponentBase
                 SetParticleEffect(ExlDataMgr.ResourcesDetail.GetRowById(ResDetailId));
                 break;
             case EResourceType.E_RES_PLANE_TEXTURE:
-                if (_AllowRenderAdditive == 0)
+                if ((int)ExlDataMgr.ResourcesDetail.GetRowById(ResDetailId).GetRowField(ExlField_ResourcesDetail.Hide) == 1)
+                {
+                    this.MeshRender.sharedMaterial = MaterialMgr.Instance.ObtainTextureMaterial_bw(_CurrAssetName, true, "Sprites/Default", DownLoadAssetCallback);
+                }
+                else if (_AllowRenderAdditive == 0)
                 {
                     this.MeshRender.sharedMaterial = MaterialMgr.Instance.ObtainTextureMaterial_bw(_CurrAssetName, true, "Unlit/Transparent Colored", DownLoadAssetCallback);
                 }
