@@ -226,13 +226,13 @@ public class ResupplyMgr {
         }
 
         // Among activities ending after the current one, or any activity when none is running, the
-        // latest start time is kept as nextStartTime. That is the largest value, not the nearest.
+        // earliest start time is kept as nextStartTime.
         foreach (int activityId in activityDic.Keys) {
             if (activityDic[activityId].GetEndTime() > curActiviEndTime) {
                 if (nextStartTime == 0) {
                     nextStartTime = activityDic[activityId].GetStartTime();
                 }
-                if (nextStartTime < activityDic[activityId].GetStartTime()) {
+                if (nextStartTime > activityDic[activityId].GetStartTime()) {
                     nextStartTime = activityDic[activityId].GetStartTime();
                 }
             }
