@@ -155,6 +155,7 @@ public class BoxGaChaPanel : ComponentBase
             return;
         }
 
+        go.SetActive(true);
         rInfo.SetLibraryBean(libBean);
     }
 

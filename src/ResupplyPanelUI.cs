@@ -136,6 +136,7 @@ public class ResupplyPanelUI : ComponentBase
             }
             return;
         }
+        go.SetActive(true);
         item.SetLibraryBean(boxInfo);
     }
     public void OnClickTips()
