@@ -77,6 +77,7 @@ public class RewardGet : MonoBehaviour
          prefab =GameAssetCache.LoadPrefab( "Prefabs/Items/ItemEffects") as GameObject;
          Effect.SetActive(true);
          Box.SetActive(false);
+         this.CancelInvoke("GetReward");
          this.Invoke("GetReward", 2.0f);
 
          // Only the first reward in the list is shown; an empty list throws here.
