@@ -23,7 +23,7 @@ public class RewardItemInfo : MonoBehaviour
         this.num = num;
 
         res = ExlField_Item.GetItemRes(id);
-        DownLoadEndCallback c = null;
+        DownLoadEndCallback c = callBack;
 
         ExlRow itemRow = ExlDataMgr.Item.GetRowById(id);
         if (itemRow != null)
