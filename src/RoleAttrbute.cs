@@ -61,7 +61,7 @@ public class RoleAttrbute : ComponentBase
     private List<RoleRecourceList> totalBsseAttlist = new List<RoleRecourceList>();//被加载出来并且添加到列表中的Base属性list
     private string _CurrRoleImg = string.Empty;
     private string _CurrFlagTexture;
-    private bool isFirst = true;
+    private bool isFirst = false;
   
     public CommonUITitleSmall UITip;
     private bool FristInit = true;
@@ -195,10 +195,9 @@ public class RoleAttrbute : ComponentBase
 	{
 		LittleLoading.Close();
         
-		// The first ranking reply after the panel opens is skipped: ClickStatistics in OnEnable
-		// leaves FristInit false and does not rebuild ranks, so this flag swallows the reply to
-		// the request sent in OnEnable only once per component lifetime, because isFirst is never
-		// set back to true.
+		// The first ranking reply after the panel opens must build the rows: ClickStatistics in
+		// OnEnable leaves FristInit false and does not rebuild ranks, so isFirst starts false and
+		// this check never swallows the reply to the request sent in OnEnable.
 		if (this.isFirst)
         {
 			this.isFirst = false;

@@ -337,8 +337,8 @@ public class QueueTests : GameSession
 	/// statistics tab one row (the RoleAttrbuteList prefab) for each RoleStats row shown, with the
 	/// role's data: the attacks won (key 1) as a number, the win rate from keys 1 and 2, the
 	/// destroyed/lost ratio from keys 9 to 12; its power tab's rows (PowerInfo.Init) are RoleStats'
-	/// powers. The screen asks for the role's ranks, which the server answers; shown again, it lists
-	/// the role's place in each ranked stat (the Stats table's rows).
+	/// powers. The screen asks for the role's ranks, which the server answers; it lists, on its first
+	/// showing as when shown again, the role's place in each ranked stat (the Stats table's rows).
 	/// </summary>
 	[Fact]
 	public void RoleAttributeScreenListsTheRolesStats()
@@ -364,8 +364,9 @@ public class QueueTests : GameSession
 			screen.SetActive(true);
 			Assert.True(Pump(() => GameObject.Find("LittleLoading") == null));
 
-			RoleAttrbuteList[] rows = ui.StatsParents.GetComponentsInChildren<RoleAttrbuteList>();
+			RoleAttrbuteList[] rows = Array.FindAll(ui.StatsParents.GetComponentsInChildren<RoleAttrbuteList>(), r => !r.name.StartsWith("Stats2"));
 			Assert.Equal(ExlDataMgr.RoleStats.GetRowCount(), rows.Length);
+			Assert.Equal(5, ui.StatsParents.transform.childCount - rows.Length);
 			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Attacks Won").AttrbuteNum.text);
 			Assert.Equal("0", Array.Find(rows, r => r.AttrbuteName.text == "Win Rate").AttrbuteNum.text);
 			Assert.Equal("1", Array.Find(rows, r => r.AttrbuteName.text == "Destroyed/Lost Ratio").AttrbuteNum.text);
