@@ -157,6 +157,7 @@ public class RoleOtherAttrbute : ComponentBase
     void RolePowerDictionary(List<PBIntKeyValue> OPower)
     {
         // Upsert by ranking key. Later duplicates overwrite earlier ones.
+        _OtherRolePower.Clear();
         foreach (var OData in OPower)
         {
             if (_OtherRolePower.ContainsKey(OData.key))
