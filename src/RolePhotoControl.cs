@@ -42,13 +42,12 @@ public class RolePhotoControl : MonoBehaviour
     /// </summary>
     public void OpenWindowsPick(OnUploadSuccess uploadSuccessEvent)
     {
-        // Handlers are added and never removed, so each pick adds one more callback and earlier
-        // ones fire again on later uploads.
-        OnUploadSuccessEvent += uploadSuccessEvent;
+        // Each pick replaces the previous callback, so only the latest one fires on upload.
+        OnUploadSuccessEvent = uploadSuccessEvent;
         OpenFileName pth = new OpenFileName();
         pth.structSize = Marshal.SizeOf(pth);
-        // The file buffers hold 64 characters, which sets the longest path the dialog can return.
-        pth.file = new string(new char[64]);
+        // The file buffer holds 260 characters (MAX_PATH), which sets the longest path the dialog can return.
+        pth.file = new string(new char[260]);
         pth.maxFile = pth.file.Length;
         pth.fileTitle = new string(new char[64]);
         pth.maxFileTitle = pth.fileTitle.Length;
@@ -157,10 +156,11 @@ public class RolePhotoControl : MonoBehaviour
     {
         if (response == null)
         {
-            GameDebug.Log("upload photo error  www.error===" + request.Exception.Message);
+            string errMsg = request.Exception != null ? request.Exception.Message : request.State.ToString();
+            GameDebug.Log("upload photo error  www.error===" + errMsg);
             // Failures are reported along with the size of the payload that was sent.
             if (GameFps.GetInstance() != null)
-                GameFps.GetInstance().PostErrorLog(Singleton<Game>.Instance.ClientRoleInfo.role_id, "request.RawData .Length:" + request.RawData.Length + ", error message :" + request.Exception.Message + " , uploadpath ==" + SdkforWin.uploadPhotoUrl);
+                GameFps.GetInstance().PostErrorLog(Singleton<Game>.Instance.ClientRoleInfo.role_id, "request.RawData .Length:" + request.RawData.Length + ", error message :" + errMsg + " , uploadpath ==" + SdkforWin.uploadPhotoUrl);
         }
         else if (!string.IsNullOrEmpty(response.DataAsText))
         {
@@ -339,7 +339,7 @@ public class RolePhotoControl : MonoBehaviour
     /// </summary>
     public void AndoirdOpenCamera(OnUploadSuccess uploadSuccessEvent)
     {
-        OnUploadSuccessEvent += uploadSuccessEvent;
+        OnUploadSuccessEvent = uploadSuccessEvent;
         BattleWarShip.SDK.SDKManager.AndoirdOpenCamera();
     }
 
@@ -348,7 +348,7 @@ public class RolePhotoControl : MonoBehaviour
     /// </summary>
     public void AndoirdOpenPick(OnUploadSuccess uploadSuccessEvent)
     {
-        OnUploadSuccessEvent += uploadSuccessEvent;
+        OnUploadSuccessEvent = uploadSuccessEvent;
         BattleWarShip.SDK.SDKManager.AndoirdOpenPick();
     }
     /// <summary>
@@ -356,7 +356,7 @@ public class RolePhotoControl : MonoBehaviour
     /// </summary>
     public void IOS_OpenCamera(OnUploadSuccess uploadSuccessEvent)
     {
-        OnUploadSuccessEvent += uploadSuccessEvent;
+        OnUploadSuccessEvent = uploadSuccessEvent;
         BattleWarShip.SDK.SDKManager.IOS_OpenCamera();
     }
 
@@ -365,7 +365,7 @@ public class RolePhotoControl : MonoBehaviour
     /// </summary>
     public void IOS_OpenImagePick(OnUploadSuccess uploadSuccessEvent)
     {
-        OnUploadSuccessEvent += uploadSuccessEvent;
+        OnUploadSuccessEvent = uploadSuccessEvent;
         BattleWarShip.SDK.SDKManager.IOS_OpenImagePick();
     }
 
