@@ -72,7 +72,11 @@ public class RoleTitlePanel : ComponentBase
         RoleOtherAttrbuteObj = attrbuteObj;
         if (TitleList.Count > 0)   //清空
         {
-            // A new list replaces the old one, but the earlier row objects stay under the parent.
+            // The earlier row objects are removed from the parent, then a new list replaces the old one.
+            foreach (GameObject oldRow in TitleList)
+            {
+                NGUITools.Destroy(oldRow);
+            }
             TitleList = new List<GameObject>();
         }
         GameObject TitleObj = (GameObject)GameAssetCache.LoadPrefab("Prefabs/RoleAttrbutePrefab/RoleTitlePanelList");
