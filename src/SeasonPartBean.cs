@@ -37,6 +37,11 @@ public class SeasonPartBean
                     ResetPart(activityId, serverTime);
                     return 2;
                 }
+                if (Index == -1)
+                {
+                    ResetPart(activityId, serverTime);
+                    if (Index != -1) return 2;
+                }
                 return -1;
             }
             return 1;
