@@ -210,8 +210,8 @@ public class SectionTaskBtn : MonoBehaviour
                 return;
             }
         }
-        // UIGuideMgr.Instance is used here without the null check applied above.
-        if (UIGuideMgr.Instance.GuideId == 202 && UIGuideMgr.Instance.GuidetailID == 1100)
+        // UIGuideMgr.Instance is null-checked here as above.
+        if (UIGuideMgr.Instance != null && UIGuideMgr.Instance.GuideId == 202 && UIGuideMgr.Instance.GuidetailID == 1100)
         {
             this.ThisFinger.SetActive(false);
             if (this.FingerEffect != null)
