@@ -111,7 +111,7 @@ public class SectionTaskUI : ComponentBase
         {
             GetBtn.isEnabled = CanGetReward;
             // Chapter 1 enables the claim button but never shows the tip marker.
-            if (SectionTaskBtn.Instance.GetThisSectionByID() == 1)
+            if (SectionTaskBtn.Instance != null && SectionTaskBtn.Instance.GetThisSectionByID() == 1)
                 return;
             tip.SetActive(CanGetReward);
         }
@@ -247,7 +247,7 @@ public class SectionTaskUI : ComponentBase
         }
         // The reward group is taken from the first task's EpicQuest row, so all tasks in the list
         // are expected to share one EpicGroup.
-        ExlRow line = ExlDataMgr.EpicQuest.GetRowById((int)Game.TaskMgr.TaskList[0].missionId);
+        ExlRow line = Game.TaskMgr.getAllTastNum() > 0 ? ExlDataMgr.EpicQuest.GetRowById((int)Game.TaskMgr.TaskList[0].missionId) : null;
         if (line != null)
         {
             int id = (int)line.GetRowField(ExlField_EpicQuest.EpicGroup);
