@@ -65,8 +65,8 @@ public class SetItemValue : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the lottery entry shows a number here; every other entry forces the badge off, so this
-    /// must not run before Init has set IsLottery.
+    /// Only the lottery entry shows a number here; every other entry but the support-message one
+    /// forces the badge off, so this must not run before Init has set IsLottery.
     /// </summary>
     private void RefreshNum()
     {
@@ -84,7 +84,7 @@ public class SetItemValue : MonoBehaviour
                 this.NumAll.SetActive(false);
             }  
         }
-        else
+        else if (!this.isHelpShiftMsg)
         {
             this.NumAll.SetActive(false);
         }
@@ -161,6 +161,7 @@ public class SetItemValue : MonoBehaviour
     /// </summary>
     public void Init(ExlRow row)
     {
+        this.IsLottery = false;
         this.isBind = false;
         this.isHelpShiftMsg = false;
         this.isHealthAnnounce = false;
