@@ -273,6 +273,8 @@ public class ShipFactoryWarShipLock : MonoBehaviour
         // ship type is already running, both bottom bars are then hidden, leaving the queue bar as
         // the only control.
         SetNecessary(line);
+        LockBottomParent.SetActive(true);
+        UnLockBottomParent.SetActive(false);
         foreach (PBQueueTimeInfo qInfo in Game.QueTimeMgr.QueueTimeList )
         {
             if (shiptype == 1)//BB

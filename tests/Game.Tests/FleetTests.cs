@@ -1246,6 +1246,25 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The lock panel shown for a warship whose kind's unlock runs hides its unlock buttons; shown
+	/// then for a warship of another kind, with no unlock running, it offers them again.
+	/// </summary>
+	[Fact]
+	public void LockPanelOffersTheUnlockAgainForAnotherKind()
+	{
+		WithLockPanel(panel =>
+		{
+			panel.Init(1, ExlDataMgr.Ship.GetRowById(1), false);
+			panel.OnClickUnlockBtn();
+			Assert.True(Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP) != null));
+			panel.Init(1, ExlDataMgr.Ship.GetRowById(1), false);
+			Assert.False(panel.LockBottomParent.activeSelf);
+			panel.Init(3, ExlDataMgr.Ship.GetRowById(3), false);
+			Assert.True(panel.LockBottomParent.activeSelf);
+		});
+	}
+
+	/// <summary>
 	/// The research window's research button (StrengthenOneSkill.ClickResearch) starts a science
 	/// queue for the research instead of raising its level; a skill runs once, a second queue only
 	/// with the research permit (item 212, bought and used), two at most, and a level with no Skill
