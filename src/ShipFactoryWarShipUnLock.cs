@@ -884,6 +884,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         // The build time per ship is divided by the speed boost, counted in ten-thousandths: 600 s
         // with a boost of 2000 gives 600 * 10000 / 12000 = 500 s.
         NeedTrainingSpeed = NeedTime * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+        upgredeNeedGoldNum = 0;
 
         if (nextline != null)
         {
@@ -914,11 +915,11 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         }
         else//战船升级面板
         {
-            NeedOilLabel.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalStone()) + "/" + GameCoinUtil.CoinFormat(NeedOil * currUpgradeNum);
-            NeedElectricityLabel.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalWood()) + "/" + GameCoinUtil.CoinFormat(NeedElectricity * currUpgradeNum);
-            NeedUnrainumLabel.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()) + "/" + GameCoinUtil.CoinFormat(NeedUranium * currUpgradeNum);
+            NeedOilLabel.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalStone()) + "/" + GameCoinUtil.CoinFormat(UpdateNeedOil * currUpgradeNum);
+            NeedElectricityLabel.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalWood()) + "/" + GameCoinUtil.CoinFormat(UpdateNeedElectricity * currUpgradeNum);
+            NeedUnrainumLabel.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()) + "/" + GameCoinUtil.CoinFormat(UpdateNeedUranium * currUpgradeNum);
 
-            SetNeedBuyRes((NeedElectricity * currUpgradeNum) - Game.LocalResMgr.GetLocalWood(), (NeedOil * currUpgradeNum) - Game.LocalResMgr.GetLocalStone(), (NeedUranium * currUpgradeNum) - Game.LocalResMgr.GetLocalSilver());
+            SetNeedBuyRes((UpdateNeedElectricity * currUpgradeNum) - Game.LocalResMgr.GetLocalWood(), (UpdateNeedOil * currUpgradeNum) - Game.LocalResMgr.GetLocalStone(), (UpdateNeedUranium * currUpgradeNum) - Game.LocalResMgr.GetLocalSilver());
         }
         // Colours here compare stock with the cost of a single ship, not with the chosen quantity;
         // the slider methods recolour for the full quantity.
@@ -1292,7 +1293,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
             NeedUnrainumLabel.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()) + "/" + GameCoinUtil.CoinFormat(UpdateNeedUranium * currUpgradeNum);
             inputNum = currUpgradeNum;
 
-            SetNeedBuyRes((NeedElectricity * currUpgradeNum) - Game.LocalResMgr.GetLocalWood(), (NeedOil * currUpgradeNum) - Game.LocalResMgr.GetLocalStone(), (NeedUranium * currUpgradeNum) - Game.LocalResMgr.GetLocalSilver());
+            SetNeedBuyRes((UpdateNeedElectricity * currUpgradeNum) - Game.LocalResMgr.GetLocalWood(), (UpdateNeedOil * currUpgradeNum) - Game.LocalResMgr.GetLocalStone(), (UpdateNeedUranium * currUpgradeNum) - Game.LocalResMgr.GetLocalSilver());
         }
         if (UpdateNeedOil * inputNum <= Game.LocalResMgr.GetLocalStone())
         {
@@ -1419,9 +1420,9 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
             makeAllTime = (long)(currUpgradeNum * UpdateNeedTrainingSpeed);
 
             SetNeedBuyRes(
-                (NeedElectricity * currUpgradeNum) - Game.LocalResMgr.GetLocalWood(),
-                (NeedOil * currUpgradeNum) - Game.LocalResMgr.GetLocalStone(),
-                (NeedUranium * currUpgradeNum) - Game.LocalResMgr.GetLocalSilver()
+                (UpdateNeedElectricity * currUpgradeNum) - Game.LocalResMgr.GetLocalWood(),
+                (UpdateNeedOil * currUpgradeNum) - Game.LocalResMgr.GetLocalStone(),
+                (UpdateNeedUranium * currUpgradeNum) - Game.LocalResMgr.GetLocalSilver()
                 );
         }
         SetMakeButtonVis(inputNum, UpgradeShipsNum, isResTrue);
