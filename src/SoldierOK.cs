@@ -164,7 +164,7 @@ public class SoldierOK : MonoBehaviour
 			UpdateBtn.gameObject.GetComponent<UIButton>().isEnabled = false;
 		}
 		
-        // Locked ships only show the lock panel; costs, cap and _line are left untouched on that
+        // Locked ships only show the lock panel; costs and cap are left untouched on that
         // path.
         if (isUnlock)
         {		
@@ -256,6 +256,7 @@ public class SoldierOK : MonoBehaviour
             UnLockPanel_2.SetActive(false);
             LockPanel.SetActive(true);
             UpdateBtn.GetComponent<UIButton>().isEnabled = false;
+            _line = line;
         }
     }
 
@@ -298,7 +299,7 @@ public class SoldierOK : MonoBehaviour
         BuildBarracksNum = temp;
         // Total seconds are count times per-ship time, truncated. Example: 12 ships at 48.5 s
         // gives 582 s.
-        AllTime = (long)(BuildBarracksNum * NeedTrainingSpeed);
+        AllTime = (long)(BuildBarracksNum * (isUpdatePanel ? UpdateNeedTrainingSpeed : NeedTrainingSpeed));
         Timeformat(AllTime);
         SpendGold(AllTime);
         // Upgrade mode multiplies the per-level difference, and build mode multiplies the full row
@@ -483,12 +484,15 @@ public class SoldierOK : MonoBehaviour
 			Instant_Train.isEnabled = false;
 			_Train.isEnabled = false;
 		}else{
+			slider.gameObject.GetComponent<BoxCollider>().enabled = true;
+			Thumb.GetComponent<BoxCollider>().enabled = true;
 			slider.value = 1;
 			Instant_Train.isEnabled = true;
 			_Train.isEnabled = true;
 		}
 		input.value = count4.ToString();
-		AllTime = (long)(BuildBarracksNum*NeedTrainingSpeed);
+		BuildBarracksNum = count4;
+		AllTime = (long)(BuildBarracksNum*(isUpdatePanel ? UpdateNeedTrainingSpeed : NeedTrainingSpeed));
 		Timeformat(AllTime);
 		SpendGold(AllTime);
 	}
