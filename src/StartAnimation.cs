@@ -142,7 +142,8 @@ public class StartAnimation2 : MonoBehaviour
             if (tmpAtlas != null)
             {
                 spr.atlas = tmpAtlas;
-                // This sets the GameObject name, not the sprite drawn from the atlas.
+                // This sets the sprite drawn from the atlas and names the GameObject after it.
+                spr.spriteName = resname;
                 spr.name = resname;
             }
         }
