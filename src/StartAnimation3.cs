@@ -239,7 +239,8 @@ public class StartAnimation3 : MonoBehaviour
 			if (_atlas != null)
 			{
 				spr.atlas = _atlas;
-				// This sets the GameObject's name, not the sprite shown from the atlas.
+				// This sets the sprite shown from the atlas and names the GameObject after it.
+				spr.spriteName = resname;
 				spr.name = resname;
 			}
 		}

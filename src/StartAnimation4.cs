@@ -47,6 +47,7 @@ public class StartAnimation4 : MonoBehaviour
 			if (_atlas != null)
 			{
 				spr.atlas = _atlas;
+				spr.spriteName = resname;
 				spr.name = resname;
 			}
 		}
