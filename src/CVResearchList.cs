@@ -1112,13 +1112,14 @@ public class CVResearchList :MonoBehaviour {
 
      void SetRefreshTime()
      {
-         StartCoroutine(CountSeconds());
+         StopCoroutine("CountSeconds");
+         StartCoroutine("CountSeconds");
      }
 
      IEnumerator CountSeconds()
      {
-         // The countdown runs for as long as this component is enabled and is never stopped here,
-         // so each SetPromotion call starts one more coroutine that writes to the same label.
+         // The countdown runs for as long as this component is enabled; each SetPromotion call
+         // stops the running one before starting a new one, so only one writes the label.
          var seconds = Game.StoreMgr.GetCountDown();
          while (true)
          {

@@ -1238,9 +1238,10 @@ public class StoreUI : ComponentBase
     //黑市计时器
     void SetRefreshTime()
     {
-        // Each call starts another CountSeconds coroutine. Nothing here stops the earlier ones,
-        // and all of them write the same label.
-        StartCoroutine(CountSeconds());
+        // Each call stops the running CountSeconds coroutine before starting a new one, so only
+        // one writes the label.
+        StopCoroutine("CountSeconds");
+        StartCoroutine("CountSeconds");
     }
 
     /// <summary>

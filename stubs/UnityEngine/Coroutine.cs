@@ -34,6 +34,7 @@ namespace UnityEngine
 		internal readonly MonoBehaviour m_Owner;
 		readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal bool m_Done;
+		internal string m_Name;
 		object m_Wait;
 		int m_ResumeFrame;
 		float m_ResumeTime;

@@ -19,8 +19,15 @@ namespace UnityEngine
 			return StandInPlayer.StartCoroutine(this, routine);
 		}
 
+		public Coroutine StartCoroutine(string methodName)
+		{
+			Coroutine c = StartCoroutine((IEnumerator)StandInPlayer.CallMethod(this, methodName, null, false));
+			if (c != null) c.m_Name = methodName;
+			return c;
+		}
+
 		// Unity stops by name only the coroutines started by name; one started from an IEnumerator goes on
-		public void StopCoroutine(string methodName) { }
+		public void StopCoroutine(string methodName) { StandInPlayer.StopCoroutines(this, c => c.m_Name == methodName); }
 
 		public void StopCoroutine(Coroutine routine) { StandInPlayer.StopCoroutines(this, c => c == routine); }
 
