@@ -150,8 +150,9 @@ public class StormOverPanel : ComponentBase
         for (int i = 0; i < info.rank.Count; i++)
         {
             var item = info.rank[i];
-            // The reply must hold no more entries than there are RankItems.
-            _rankItems[i].InitInfo(item);
+            // Entries beyond the number of RankItems are not shown in the overview rows.
+            if (i < _rankItems.Count)
+                _rankItems[i].InitInfo(item);
 
             if (item.rank == 1)
             {
