@@ -18,6 +18,7 @@ public class StormReadyTime : ComponentBase
     private List<S2CBattleTopTime> _curData;
     int _curPageIndex = 0;
     bool _initToggle = false;
+    private List<GameObject> _toggleItems = new List<GameObject>();
 
     void Awake()
     {
@@ -87,16 +88,20 @@ public class StormReadyTime : ComponentBase
 
     void InitToggle()
     {
-        // The toggles are built only once. Later replies with different dates don't add or remove
-        // toggles.
+        // The toggles are rebuilt for each reply, so they always match the current dates.
         if (_initToggle)
         {
-            return;
+            for (int i = 0; i < _toggleItems.Count; i++)
+            {
+                NGUITools.Destroy(_toggleItems[i]);
+            }
+            _toggleItems.Clear();
         }
         _initToggle = true;
         for (int i = 0; i < _times.Count; i++)
         {
             var go = NGUITools.AddChild(ToggleGrid.gameObject, ToggleItemTemp);
+            _toggleItems.Add(go);
             go.SetActive(true);
             var toggle = go.GetComponent<UIRadioButton>();
             // Shown as day/month/two-digit year.
@@ -117,15 +122,15 @@ public class StormReadyTime : ComponentBase
 
     void UpdateInfoByChangePage()
     {
-		// Needs at least one date and _curPageIndex within _times, or the lookup throws.
-		_wrapContentHelper.Refresh(_groupData[_times[_curPageIndex]].Count);
+		// Uses _curData, which SetCurData keeps in step with the current page.
+		_wrapContentHelper.Refresh(_curData.Count);
 		_wrapContentHelper.ResetScroll();
     }
 
     void SetCurData()
     {
         // A copy, so _curData stays fixed even when _groupData is rebuilt.
-        _curData = new List<S2CBattleTopTime>(_groupData[_times[_curPageIndex]]);
+        _curData = _times.Count > 0 ? new List<S2CBattleTopTime>(_groupData[_times[_curPageIndex]]) : new List<S2CBattleTopTime>();
     }
 
     public void ShowRank()
@@ -180,8 +185,12 @@ public class StormReadyTime : ComponentBase
         }
         SortData();
 
-        // Dates follow the dictionary's key order, and SetCurData keeps the previous page index.
+        // Dates follow the dictionary's key order, and the previous page index is kept while it is in range.
         _times = new List<DateTime>(_groupData.Keys);
+        if (_curPageIndex >= _times.Count)
+        {
+            _curPageIndex = 0;
+        }
         SetCurData();
 
         InitToggle();
