@@ -42,9 +42,9 @@ public class StormReadyTimeItem : ComponentBase
         // accepts, or it throws.
         DateTime dt = DateTime.Parse(info.beginTime);
         Title.text = dt.ToString("dd/MM/yy") + " " + dt.ToString("HH:mm:ss");
-        // Once one alliance is present, index 1 is read too, so a list with exactly one entry
-        // throws. An empty list leaves the previous labels and badges untouched.
-        if (info.battleTopAlliances.Count > 0)
+        // Both sides are filled only when at least two alliances are present. A shorter list
+        // leaves the previous labels and badges untouched.
+        if (info.battleTopAlliances.Count > 1)
         {
             _leftItem.SetInfo(info.battleTopAlliances[0]);
             _rightItem.SetInfo(info.battleTopAlliances[1]);
