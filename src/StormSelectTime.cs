@@ -56,13 +56,13 @@ public class StormSelectTime : ComponentBase
     }
 
 	/// <summary>
-	/// Treats the value as milliseconds since the Unix epoch. The DateTime kind is Unspecified, so
-	/// ToUniversalTime shifts it by the device's local offset.
+	/// Treats the value as milliseconds since the Unix epoch. The DateTime kind is Utc, so
+	/// ToUniversalTime leaves it unshifted.
 	/// </summary>
 	private string GetUtcTime(long milliSeconds,string format)
 	{
 		long ticks=milliSeconds;
-		System.DateTime time = new System.DateTime(1970, 1, 1);
+		System.DateTime time = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);
 		time = time.AddMilliseconds(ticks);
 		return time.ToUniversalTime().ToString(format);
 	}
@@ -84,12 +84,12 @@ public class StormSelectTime : ComponentBase
 
     public void OnClickToggle(UIToggle toggle)
     {
-        // After slots are saved, the user can't change them, and any toggle is forced back off.
+        // After slots are saved, the user can't change them, and any toggle is forced back to its saved state.
         // While SetSelectTime restores server picks, _isInitServerData lets those Set(true) calls
         // through.
         if (_haveDoSelect && !_isInitServerData)
         {
-            toggle.Set(false);
+            toggle.Set(_selectedIds.Contains(int.Parse(toggle.name)));
             return;
         }
         List<int> selectIds = GetSelectIds();
