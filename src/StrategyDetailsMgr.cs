@@ -42,9 +42,9 @@ public class StrategyDetailsMgr : MonoBehaviour
         if (id != 0)
         {
             ExlRow row = null;
-            // Row ids are scanned from 0 up to the row count minus one. Rows that share a
+            // Row ids are scanned from 0 up to the row count. Rows that share a
             // TextTitle keep only the last one's text.
-            for (int i = 0; i < ExlDataMgr.Strategy.GetRowCount(); i++)
+            for (int i = 0; i <= ExlDataMgr.Strategy.GetRowCount(); i++)
             {
                 row = ExlDataMgr.Strategy.GetRowById(i);
                 if (row != null && row.GetRowField(ExlField_Strategy.StrategyID).ToString().Equals(id.ToString()))
@@ -89,11 +89,13 @@ public class StrategyDetailsMgr : MonoBehaviour
 
     private void ClearTable()
     {
-        for (int i = 0; i < DetailTable.gameObject.transform.childCount; i++)
+        for (int i = DetailTable.gameObject.transform.childCount - 1; i >= 0; i--)
         {
-            // Destroy is deferred until the end of the frame, so the old children still count
-            // during this frame's Reposition.
-            Destroy(DetailTable.gameObject.transform.GetChild(i).gameObject);
+            // Destroy is deferred until the end of the frame, so the old children are detached
+            // first and no longer count during this frame's Reposition.
+            Transform child = DetailTable.gameObject.transform.GetChild(i);
+            child.parent = null;
+            Destroy(child.gameObject);
         }
         GetComponent<UIScrollView>().RepositionLate();
     }
