@@ -18,6 +18,13 @@ public class StrategyItemMgr : MonoBehaviour
     public void Init(int selectId = 0)
     {
         ExlRow exlRow;
+        for (int c = StrategyTable.transform.childCount - 1; c >= 0; c--)
+        {
+            Transform oldChild = StrategyTable.transform.GetChild(c);
+            oldChild.parent = null;
+            Destroy(oldChild.gameObject);
+        }
+        index = 1;
         // Uses <= on purpose to include the final id; rows returning null are skipped. The entry's
         // id is the row index i.
         for (int i = 0; i <= ExlDataMgr.StrategyID.GetRowCount(); i++)
