@@ -165,6 +165,7 @@ public class StrengthenOneSkill : ComponentBase
 			TimeOk = true;
 			SetButton();
 		}
+		SetAllNeedFalse();
 		InitOneSkillDetail();
 	}
 
