@@ -158,13 +158,21 @@ public class StrengthenSkillList : MonoBehaviour
 	private void DownLoadAssetCallback(string assetName)
 	{
 		// The callback fires for every finished download. This node reloads only when the finished
-		// asset name matches its own photo path, compared without case.
+		// asset name matches its own photo path or quality background path, compared without case.
 		if (string.IsNullOrEmpty(assetName))
 			return;
 		assetName=assetName.ToLower();
 		if (PhotoTextureStr.ToLower() == assetName)
 		{
 			PhotoTexture.mainTexture = GameAssetCache.LoadTexture(PhotoTextureStr, true, true, true, true, true, null, DownLoadAssetCallback);
+		}
+		else if (Line != null)
+		{
+			string bgPath = GameAssetCache.GetQualityColorPath((int)Line.GetRowField(ExlField_SkillType.SkillQua));
+			if (!string.IsNullOrEmpty(bgPath) && bgPath.ToLower() == assetName)
+			{
+				Bg.mainTexture = GameAssetCache.LoadTexture(bgPath, true, true, true, true, true, null, DownLoadAssetCallback);
+			}
 		}
 	}
 	/// <summary>
