@@ -79,7 +79,7 @@ public class SubmarineCommandPost : ComponentBase
     /// </summary>
     public void ShowFactory()
     {
-        // Only switches tabs after the first call, and the first call just sets the flag.
+        // Switches tabs on every call, and the first call also sets the flag.
         if (_isFactoryInit)
         {
             Port.gameObject.SetActive(false);
@@ -87,6 +87,8 @@ public class SubmarineCommandPost : ComponentBase
             return;
         }
         _isFactoryInit = true;
+        Port.gameObject.SetActive(false);
+        Factory.gameObject.SetActive(true);
 
     }
 
