@@ -598,23 +598,17 @@ public class TimeCompetitionBean
     }
 
     /// <summary>
-    /// A round in progress sorts first; other rounds sort by start time. It never returns 0, even
-    /// for the same round.
+    /// A round in progress sorts first; other rounds sort by start time. Equal start times return 0.
     /// </summary>
     public static int Sort(TimeCompetitionBean x, TimeCompetitionBean y)
     {
-        if (x.startTime < Game.GetServerTimeSeconds() && x.endTime > Game.GetServerTimeSeconds() )
+        long now = Game.GetServerTimeSeconds();
+        bool xCurrent = x.startTime < now && x.endTime > now;
+        bool yCurrent = y.startTime < now && y.endTime > now;
+        if (xCurrent != yCurrent)
         {
-            return -1;
+            return xCurrent ? -1 : 1;
         }
-        if (y.startTime < Game.GetServerTimeSeconds() && y.endTime > Game.GetServerTimeSeconds() )
-        {
-            return 1;
-        }
-        if (x.startTime>y.startTime)
-        {
-            return 1;
-        }
-        return -1;
+        return x.startTime.CompareTo(y.startTime);
     }
 }
