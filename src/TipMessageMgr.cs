@@ -139,6 +139,10 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
         {
             SingleAddValue = true;
             InitMessageBox();
+            if (SingleTipMUI == null || !SingleTipMUI.gameObject.activeSelf)
+            {
+                SingleAddValue = false;
+            }
         }
     }
 
@@ -264,10 +268,10 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
                 }
                 else if (TipId == 66)
                 {
-                    // This reads two arguments after checking only that there is at least one.
+                    // With only one argument, the second placeholder is left empty.
                     if (arrayStr.Count > 0)
                     {
-                        Desc = string.Format(desc, arrayStr[0], arrayStr[1]);
+                        Desc = string.Format(desc, arrayStr[0], arrayStr.Count > 1 ? arrayStr[1] : string.Empty);
                     }
                 }
                 else
