@@ -77,8 +77,8 @@ public class TipMessageUI : MonoBehaviour
     public void InitTipMessage(int tipId, string title, string msg, string img, string quaimg, int type, ExlRow Tipline)
     {
         ShowMessage();
-        // Tipline is dereferenced here before the null check below.
-        string musicName = Tipline.GetRowField(ExlField_Cue.Music).ToString();
+        // With no Cue row, no sound is played.
+        string musicName = Tipline != null ? Tipline.GetRowField(ExlField_Cue.Music).ToString() : "-1";
         if(musicName != "-1")
         {
             AudioClip a = Resources.Load(musicName) as AudioClip;
