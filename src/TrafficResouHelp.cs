@@ -238,6 +238,11 @@ public class TrafficResouHelp : ComponentBase
         _changeType = 1;
     }
 
+    private float StockRatio(float num, float stock)
+    {
+        return stock > 0 ? num / stock : 0f;
+    }
+
     private void onDragPressedWood()
     {
         _changeType = 2;
@@ -264,10 +269,14 @@ public class TrafficResouHelp : ComponentBase
                 ProcessResExceptStone(overNum);
                 //木+石油优先扣减
                 StoneNum = MaxResourcesLoad - WoodNum - SilverNum * Rate;
+                if (StoneNum > Game.LocalResMgr.GetLocalStone())
+                    StoneNum = (int)Game.LocalResMgr.GetLocalStone();
                 break;
             case 2:
                 ProcessResExceptWood(overNum);
                 WoodNum = MaxResourcesLoad - StoneNum - SilverNum * Rate;
+                if (WoodNum > Game.LocalResMgr.GetLocalWood())
+                    WoodNum = (int)Game.LocalResMgr.GetLocalWood();
                 break;
             case 3:
                 ProcessResExceptSilver(overNum);
@@ -295,7 +304,7 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalWood() >= MaxResourcesLoad)
             WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
         else
-            WoodSlider.value = (float)WoodNum / (float)Game.LocalResMgr.GetLocalWood();
+            WoodSlider.value = StockRatio((float)WoodNum, (float)Game.LocalResMgr.GetLocalWood());
         // The reduction is applied to the weighted silver, then divided by Rate to get whole
         // silver units.
         SilverNum = (int)(SilverNum * Rate - overNum * SilverTemp) / Rate;
@@ -304,7 +313,7 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalSilver() * Rate >= MaxResourcesLoad)
             SilverSlider.value = (float)SilverNum * (float)Rate / (float)MaxResourcesLoad;
         else
-            SilverSlider.value = (float)SilverNum / (float)Game.LocalResMgr.GetLocalSilver();
+            SilverSlider.value = StockRatio((float)SilverNum, (float)Game.LocalResMgr.GetLocalSilver());
         InitMyResource();
     }
 
@@ -322,14 +331,14 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalStone() >= MaxResourcesLoad)
             StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
         else
-            StoneSlider.value = (float)StoneNum / (float)Game.LocalResMgr.GetLocalStone();
+            StoneSlider.value = StockRatio((float)StoneNum, (float)Game.LocalResMgr.GetLocalStone());
         SilverNum = (int)(SilverNum * Rate - overNum * SilverTemp) / Rate;
         SelectSilverNum.text = GameCoinUtil.CoinFormat(SilverNum);
         StoneLab.text = GameCoinUtil.CoinFormat((long)((SilverNum) * (1 - CurrRate)));
         if (Game.LocalResMgr.GetLocalSilver() * Rate >= MaxResourcesLoad)
             SilverSlider.value = (float)SilverNum * (float)Rate / (float)MaxResourcesLoad;
         else
-            SilverSlider.value = (float)SilverNum / (float)Game.LocalResMgr.GetLocalSilver();
+            SilverSlider.value = StockRatio((float)SilverNum, (float)Game.LocalResMgr.GetLocalSilver());
         InitMyResource();
     }
 
@@ -351,7 +360,7 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalStone() >= MaxResourcesLoad)
             StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
         else
-            StoneSlider.value = (float)StoneNum / (float)Game.LocalResMgr.GetLocalStone();
+            StoneSlider.value = StockRatio((float)StoneNum, (float)Game.LocalResMgr.GetLocalStone());
         WoodNum = (int)(WoodNum - overNum * WoodTemp);
         SelectWoodNum.text = GameCoinUtil.CoinFormat(WoodNum);
         //设置木头损耗税率值
@@ -359,7 +368,7 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalWood() >= MaxResourcesLoad)
             WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
         else
-            WoodSlider.value = (float)WoodNum / (float)Game.LocalResMgr.GetLocalWood();
+            WoodSlider.value = StockRatio((float)WoodNum, (float)Game.LocalResMgr.GetLocalWood());
         InitMyResource();
     }
 

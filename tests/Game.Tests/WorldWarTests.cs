@@ -2073,6 +2073,55 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
+	/// The resource help window (TrafficResouHelp) with uranium and then electricity filling the load, and oil (its
+	/// stone slider) pulled to the whole stock: the others give way, and the oil taken stays the stock, so the march sets out.
+	/// </summary>
+	[Fact]
+	public void ResourceHelpTakesNoMoreOilThanTheStock()
+	{
+		long helped = 0;
+		Assert.True(GameSendMsg.C2SCreatAlliance("Aid Fleet", "AF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Aid Fleet"));
+		long alliance = Game.AlliancesMgr.AllianceInfo.id;
+		Beside("device-world-helped", () =>
+		{
+			helped = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			Assert.True(GameSendMsg.C2SAllianceJoin(alliance));
+			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+		});
+		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { land_id = 3, build_id = (int)BuildingType.ArtiDock, opt_type = 1 }));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.members.Exists(m => m.role_id == helped) && Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)MachineType.HelpAllianceArrCap) > 0));
+		WithWorldWindows(() =>
+		{
+			GameObject scene = MainScene();
+			try
+			{
+				RoleOtherAttrbute member = StandInScene.CreateRoot("RoleOtherAttrbute", 1, typeof(RoleOtherAttrbute)).GetComponent<RoleOtherAttrbute>();
+				member.gameObject.SetActive(true);
+				member.InitOtherAttrbute(helped);
+				member.OnClickResHelp();
+				UnityEngine.Object.DestroyImmediate(member.gameObject);
+				TrafficResouHelp help = WorldUIMain.Instance.GetComponentInChildren<TrafficResouHelp>();
+				Assert.True(Pump(() => help.TimeLab.text.Length > 0));
+				help.SilverSlider.value = 1f;
+				help.SelectSilverSlider();
+				help.WoodSlider.value = 0.1f;
+				help.SelectWoodSlider();
+				help.StoneSlider.value = 1f;
+				help.SelectStoneSlider();
+				help.gameObject.SendMessage("ClickHelpBtn");
+				Assert.True(Pump(() => MyMarch() != null));
+				Assert.Equal(0, Singleton<Game>.Instance.ClientRoleInfo.oil);
+				Assert.True(PumpMarch(() => MyMarch() == null));
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(scene);
+			}
+		}, "Prefabs/DockArti/TrafficResouHelp", new[] { typeof(TrafficResouHelp) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
+	}
+
+	/// <summary>
 	/// A reinforcement of ten warships staying in another role's city (sent as WorldSupportArmyUI.ClickAddOK sends it)
 	/// fights in its defence beside the city's ten on alert when a third role attacks the city from the formation screen
 	/// (WorldUIMain.OnWorldAttack, WorldArmSendFormationUI.OnMarchGo): the attacker's ten sink four of the twenty and are
