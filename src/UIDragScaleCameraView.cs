@@ -38,6 +38,7 @@ public class UIDragScaleCameraView : MonoBehaviour
         if(duration <= 0f)
         {
             callback();
+            return;
         }
         _ScaleViewTotal = from - to;
         _Duration = duration;
