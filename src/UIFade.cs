@@ -64,7 +64,7 @@ public class UIFade : MonoBehaviour
         {
             // Fade-in only when hidden; repeated calls while visible just restart the keep-visible
             // timer.
-            BeginAlphaObj_bw(1, 1, m_FadeInInterval);
+            BeginAlphaObj_bw(0, 1, m_FadeInInterval);
         }
         _Disvisiable = true;
         _VisiableTime = m_KeepVisableInterval;
