@@ -681,7 +681,7 @@ public  class UIGuideMgr : MonoBehaviour
                     {
                         WorldUIMain.Instance.OnView();
                     }
-                    if (guideid != 45 && guideid <= 216 && guideid >= 224)
+                    if (guideid != 45 && (guideid < 216 || guideid > 224))
                     {
                         WorldUIMain.Instance.CloseAllUIPanel();
                     }
@@ -752,7 +752,7 @@ public  class UIGuideMgr : MonoBehaviour
                     // alliance, the step is skipped by requesting the next step straight away.
                     if (GuideId == (int)GuideEnum.Guide21 && ExlDataMgr.GuideDetail.GetRowById(GuidetailID) != null && ExlDataMgr.GuideDetail.GetRowById(GuidetailID + 1) != null &&
                             ExlDataMgr.GuideDetail.GetRowById(GuidetailID).GetRowField(ExlField_GuideDetail.Param_1).ToString() == "SpeedUpBtn"
-                           && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).ToString() == "SpeedUpBtn" && Game.AlliancesMgr.AllianceState == false)
+                           && Game.AlliancesMgr.AllianceState == false)
                     {
                         Game.C2CGuide();
                         return;
