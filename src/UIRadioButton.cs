@@ -35,8 +35,12 @@ public class UIRadioButton : MonoBehaviour
 
     void Awake()
     {
-        // Set does nothing while target is null, and Awake runs before OnEnable looks the sprite
-        // up.
+        // Set does nothing while target is null, and Awake runs before OnEnable, so the sprite is
+        // looked up here as well.
+        if (target == null)
+        {
+            target = GetComponentInChildren<UISprite>();
+        }
         Set(Startstate);
     }
 
