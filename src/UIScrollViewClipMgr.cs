@@ -49,10 +49,10 @@ public class UIScrollViewClipMgr : MonoBehaviour
                     Material[] ms = rs[i].materials;
                     for (int j = 0; j < ms.Length; j++)
                     {
-                        // The first material with any other shader stops the whole pass, so later
-                        // renderers are not updated this tick.
+                        // Materials with any other shader are skipped, and the pass goes on to
+                        // the remaining materials and renderers.
                         if (ms[j].shader.name != "FastShader/ShipMatCap_UI")
-                            return;
+                            continue;
 
                         // Setting the vector only when it changed avoids writing the same value
                         // again every tick.
