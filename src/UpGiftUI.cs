@@ -21,6 +21,7 @@ public class UpGiftUI : MonoBehaviour
     float updateCd = 0;
     int index = 0;
     int length = 0;
+    int shown = 0;
 
     List<UpGiftPayInfo> GiftList = new List<UpGiftPayInfo>();
     List<UISprite> TransSprList = new List<UISprite>();
@@ -97,7 +98,7 @@ public class UpGiftUI : MonoBehaviour
     void Update()
     {
         
-        if (GiftList != null && length > 0)
+        if (GiftList != null && length > 0 && shown > 0)
         {
             updateCd -= Time.deltaTime;
             if (updateCd < 0)
@@ -105,7 +106,7 @@ public class UpGiftUI : MonoBehaviour
                 updateCd = 3;
                 // Wraps round; index is also cleared on every rebuild.
                 index++;
-                index = index % length;
+                index = index % shown;
                 
                 // length counts every pay group, including those with no data, while GiftList
                 // holds only found cards.
@@ -127,6 +128,7 @@ public class UpGiftUI : MonoBehaviour
         SetAllItemFalse();
         SV.gameObject.SetActive(false);
         length = 0;
+        shown = 0;
         // An empty string means no gifts: nothing is shown and length stays 0.
         if (Getitem == string.Empty)
             return;
@@ -145,6 +147,7 @@ public class UpGiftUI : MonoBehaviour
                     SV.gameObject.SetActive(true);
                 }
                 UpGiftPayInfo pi = GetFreePayItem();
+                shown++;
                 pi.InitUpGiftPayInfo(payinfo, ShowEffect);
                 // Each card gets a matching dot so GiftList and TransSprList stay the same size.
                 UISprite tmp = GetFreeTransSpr();
