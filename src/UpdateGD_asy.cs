@@ -253,6 +253,10 @@ public class Update_Assetbundle : MonoBehaviour
         }
         for (int i = 0; i < DownloadList.Count; i++)
         {
+            if (DownLoadNum >= DownLoadMax)
+            {
+                break;
+            }
             if (!DownloadList[i].DownLoading)
             {
                 GameDebug.Log("==========================开始下载 : " + DownloadList[i].Name + "   url : " + DownloadList[i].Url);
