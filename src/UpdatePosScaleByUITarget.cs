@@ -158,9 +158,9 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		{
 			return newVector.x;
 		}
-		// Mathf.Tan takes radians while fieldOfView is in degrees; the result is used as the
-		// half-width per unit of distance.
-		float size = Mathf.Tan(_MySelfCamera.fieldOfView);
+		// fieldOfView is the vertical angle in degrees; half of it in radians, times the aspect,
+		// gives the half-width per unit of distance.
+		float size = Mathf.Tan(_MySelfCamera.fieldOfView * 0.5f * Mathf.Deg2Rad) * _MySelfCamera.aspect;
 		float distance = Mathf.Abs(_MySelfCamera.transform.position.z - transform.position.z);
 		float _width = size * distance;
 		float rightTop_x = _MySelfCamera.transform.position.x + _width;
@@ -169,13 +169,13 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		float cityRightTop_x = pos_x + OBoxCollider.size.x / 2 * transform.localScale.x;
 		float cityLeftBottom_x = pos_x - OBoxCollider.size.x / 2 * transform.localScale.x;				
 		// The one-unit margin keeps the collider's edge from sitting exactly on the view edge.
-		if (rightTop_x < cityRightTop_x+1.0f)
+		if (leftBottom_x < cityLeftBottom_x+1.0f)
 		{
-			return rightTop_x + OBoxCollider.size.x / 2 * transform.localScale.x - OBoxCollider.center.x;
+			return leftBottom_x + OBoxCollider.size.x / 2 * transform.localScale.x - OBoxCollider.center.x;
 		}
-		if (leftBottom_x > cityLeftBottom_x-1.0f)
+		if (rightTop_x > cityRightTop_x-1.0f)
 		{
-			return leftBottom_x - OBoxCollider.size.x / 2 * transform.localScale.x - OBoxCollider.center.x;
+			return rightTop_x - OBoxCollider.size.x / 2 * transform.localScale.x - OBoxCollider.center.x;
 		}
 		return newVector.x;
 	}
@@ -185,10 +185,9 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		{
 			return newVector.y;
 		}
-		// Height divided by width gives a vertical factor; integer screen sizes would truncate it
-		// to zero.
-		float _tanRotate = Singleton<Game>.Instance.ScreenHeight/Singleton<Game>.Instance.ScreenWidth;
-		float size = Mathf.Tan(_MySelfCamera.fieldOfView*_tanRotate);
+		// fieldOfView is the vertical angle in degrees; half of it in radians gives the
+		// half-height per unit of distance.
+		float size = Mathf.Tan(_MySelfCamera.fieldOfView * 0.5f * Mathf.Deg2Rad);
 		float distance = Mathf.Abs(_MySelfCamera.transform.position.z - transform.position.z);
 		float _width = size * distance;
 		float rightTop_y = _MySelfCamera.transform.position.y + _width;
