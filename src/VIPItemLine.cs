@@ -55,7 +55,7 @@ public class VIPItemLine : MonoBehaviour
 			this.Icon.mainTexture = GameAssetCache.LoadTexture(this._CurrIcon, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 		}
 		// _CloorIcon is only set in SetItemShow, so it stays null when that returns early.
-		if (!string.IsNullOrEmpty(assetName) && this._CloorIcon.ToLower() == assetName.ToLower())
+		if (!string.IsNullOrEmpty(assetName) && !string.IsNullOrEmpty(this._CloorIcon) && this._CloorIcon.ToLower() == assetName.ToLower())
 		{
 			this.Kuang.mainTexture = GameAssetCache.LoadTexture(this._CloorIcon, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 		}
