@@ -277,9 +277,8 @@ public class VIPUI : ComponentBase {
                 {
                     ExlRow currentLv_1 = ExlDataMgr.VIPLimit.GetRowByIndex(i + 1);
                     int needpoint_1 = (int)currentLv_1.GetRowField(ExlField_VIPLimit.NeedPt);
-                    // The divisor uses a fixed 9 here instead of maxLevel-1, so the two methods
-                    // agree only when maxLevel is 10.
-                    float width = (float)(thisPoints - needPoint) / (float)((needpoint_1 - needPoint) * 9);
+                    // The divisor uses maxLevel-1, the same as InitVIP.
+                    float width = (float)(thisPoints - needPoint) / (float)((needpoint_1 - needPoint) * (maxLevel - 1));
                     slider.value = width + (thisLevel - 1) / (float)(maxLevel - 1);
                 }
                 else if (thisLevel == 0)
@@ -405,7 +404,7 @@ public class VIPUI : ComponentBase {
     void MoveLeft(int level)
     {
         if (DetailUI2.DetailParent.transform.childCount == 0||
-            (DetailUI2.transform.localPosition.x<320) || (DetailUI2.transform.localPosition.x> -320))//第一次的时候2可能已经在第一面板中
+            (DetailUI2.transform.localPosition.x>=320) || (DetailUI2.transform.localPosition.x<= -320))//第一次的时候2可能已经在第一面板中
         {
             DetailUI2.ShowDetaiel(level);
             DetailUI2.Move(4);
@@ -421,7 +420,7 @@ public class VIPUI : ComponentBase {
     void MoveRight(int level)
     {
         if (DetailUI2.DetailParent.transform.childCount == 0||
-            (DetailUI2.transform.localPosition.x<320)||(DetailUI2.transform.localPosition.x> -320))//第一次的时候2可能已经在第一面板中
+            (DetailUI2.transform.localPosition.x>=320)||(DetailUI2.transform.localPosition.x<= -320))//第一次的时候2可能已经在第一面板中
         {
             DetailUI2.ShowDetaiel(level);
             DetailUI2.Move(1);
