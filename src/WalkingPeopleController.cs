@@ -448,8 +448,8 @@ public class WalkingPeopleController : MonoBehaviour {
         if (rows.Count < 1)
             return null;
 
-        // walkId here holds the value from the last row scanned.
-        if (walkId == 40 || walkId == 41 || walkId == 42)
+        // Walk types 40-42 always start on the first matching spot.
+        if (WalkType == 40 || WalkType == 41 || WalkType == 42)
         {
             return rows[0];
         }
