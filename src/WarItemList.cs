@@ -24,6 +24,7 @@ public class WarItemList : MonoBehaviour
     bool bol = false;
     float TimeSecond = 0;
     float AllTimeSecond = 0;
+    float InitRealTime = 0;
     net_pb.PBMarchInfo MarchInfos = new net_pb.PBMarchInfo();
     net_pb.S2CDefendWarshipFormation Defencer;
     List<net_pb.PBIntKeyValue> mCount = new List<net_pb.PBIntKeyValue>();
@@ -61,11 +62,11 @@ public class WarItemList : MonoBehaviour
 
     void OnEnable()
     {
-        // The countdown is rebuilt from the stored target and current times. A march that was
-        // never set up has targetTime 0 and keeps the current value.
+        // The countdown is rebuilt from the stored target and current times, less the time passed
+        // since setup. A march that was never set up has targetTime 0 and keeps the current value.
         if (MarchInfos.targetTime != 0.0f)
         {
-            TimeSecond = MarchInfos.targetTime - MarchInfos.curTime;
+            TimeSecond = MarchInfos.targetTime - MarchInfos.curTime - (RealTime.time - InitRealTime);
         }
 
         // Handlers are added here and removed in OnDisable, so a hidden entry does not react to
@@ -340,6 +341,7 @@ public class WarItemList : MonoBehaviour
             TargetLab.text = "(" + Info.targetAllianceTag + ")" + Info.targetRoleName;
         }
         AllTimeSecond = MarchInfos.targetTime;
+        InitRealTime = RealTime.time;
         // This value also drives the "lack of time" test in SetState, so it must be set before
         // SetBtn.
         TimeSecond = MarchInfos.targetTime - MarchInfos.curTime;

@@ -137,6 +137,8 @@ public static class NGUIMath
 
 public static class RealTime
 {
+	public static float time { get { return Time.realtimeSinceStartup; } }
+
 	public static float deltaTime { get { return Time.unscaledDeltaTime; } }
 }
 
