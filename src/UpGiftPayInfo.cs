@@ -152,6 +152,8 @@ public class UpGiftPayInfo : MonoBehaviour
                 }
             }
         }
+        StopAllCoroutines();
+        StartCoroutine(SetTime(0));
         ExlRow row = ExlField_PayReward.GetRowByID(payReward.id);
         if (row != null)
         {
