@@ -72,7 +72,8 @@ public class PveMgr
         tmpInfo.key = ays.chapterId;
         tmpInfo.value = ays.receive;
 
-        // Appends without de-duplicating. ifGetChapterReward reads the first entry for a chapter.
+        // Replaces any existing entry for the chapter. ifGetChapterReward reads the first entry for a chapter.
+        ChaptersReward.RemoveAll(item => item != null && item.key == ays.chapterId);
         ChaptersReward.Add(tmpInfo);
 
         if (ays.rewards != null)
