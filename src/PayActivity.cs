@@ -16,10 +16,11 @@ public class PayActivity : MonoBehaviour
     public double times;//倒计时时间
     /// <summary>
     /// Static, so it is shared by every PayActivity instance. While it is true, each enabled
-    /// instance counts its own times down in Update, and the first instance to reach zero clears it
-    /// for all of them.
+    /// instance whose own countdown is running counts its own times down in Update, and an
+    /// instance that reaches zero stops only its own countdown.
     /// </summary>
     public static bool bol = false;
+    private bool _countdownRunning = false;
 
     public Product_Pay payItemInfo;
     public GameObject[] _ActivityPanel;
@@ -116,14 +117,14 @@ public class PayActivity : MonoBehaviour
 
     void Update()
     {
-        if (bol == true)
+        if (bol == true && _countdownRunning)
         {
             times -= RealTime.deltaTime;
             // Truncation means any value below 1 second counts as expired. The label below is
             // still written once with that final value.
             if ((int)times <= 0)
             {
-                bol = false;
+                _countdownRunning = false;
             }
 
             timeStr = DateTimeExtend.ToDayHourMinuteSecondString((int)times );
@@ -589,6 +590,7 @@ public class PayActivity : MonoBehaviour
         // Starts the countdown in Update. This is reached only when the offer is inside its time
         // window.
         bol = true;
+        _countdownRunning = true;
        
     }
 
