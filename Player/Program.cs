@@ -20,7 +20,7 @@ public static class Program
 	// each root comes alive (Awake, OnEnable) once whole, as after the scene's load
 	public static void CreateStartScene()
 	{
-		StandInScene.CreateRoot("Global", 2, typeof(Global), typeof(cn.sharesdk.unity3d.ShareSDK), typeof(SpecialWarShips_SDK)).SetActive(true);
+		StandInScene.CreateRoot("Global", 2, typeof(Global), typeof(AssetBundleLoadMgr), typeof(cn.sharesdk.unity3d.ShareSDK), typeof(SpecialWarShips_SDK)).SetActive(true);
 		StandInScene.Contents[START_SCENE] = CreateLoginScene;
 		CreateLoginScene();
 	}

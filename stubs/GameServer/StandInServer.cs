@@ -467,6 +467,9 @@ namespace GameServer
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameQueueTimes, queues);
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTroop, client.Account.Fleet.Wounded());
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameTrack, _Social.Tracks(role));
+			// the online reward to come, its time counted from this login (RewardMgr counts it down); none once all are taken
+			int[] online = client.Account.OnlineStage < ONLINE_REWARDS.Length ? ONLINE_REWARDS[client.Account.OnlineStage] : null;
+			Send(client, S2C_ActionEnumEnum.S2CEnterGameOnlineReward, online == null ? new S2COnlineRewardInfo() : new S2COnlineRewardInfo { lef_time = online[0], start_time = client.Account.OnlineSince, rewards = OnlineRewards(online) });
 			Send(client, S2C_ActionEnumEnum.S2CEnterGameNewGuide, client.Account.CityUi.NewGuide());
 			// the switches of the modules, then what their managers start from: the login rewards
 			// (the login counted among the thirty login days), the egg draws' configuration, the
