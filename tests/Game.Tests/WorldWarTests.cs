@@ -2027,47 +2027,19 @@ public class WorldWarTests : WorldSession
 	[Fact]
 	public void ResourceHelpMarchGivesTheOtherRoleItsResources()
 	{
-		long helped = 0, theirs = 0;
-		Assert.True(GameSendMsg.C2SCreatAlliance("Aid Fleet", "AF", "1"));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Aid Fleet"));
-		long alliance = Game.AlliancesMgr.AllianceInfo.id;
-		Beside("device-world-helped", () =>
+		long theirs = 0, oil = 0;
+		WithResourceHelpWindow(() => theirs = Singleton<Game>.Instance.ClientRoleInfo.oil, help =>
 		{
-			helped = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-			theirs = Singleton<Game>.Instance.ClientRoleInfo.oil;
-			Assert.True(GameSendMsg.C2SAllianceJoin(alliance));
-			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
+			oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
+			help.StoneSlider.value = 100f / Game.LocalResMgr.GetLocalStone();
+			help.SelectStoneSlider();
+			Assert.Equal("100", help.SelectStoneNum.text);
+			help.gameObject.SendMessage("ClickHelpBtn");
+			Assert.True(Pump(() => MyMarch() != null));
+			Assert.Equal((int)WorldMarchEnum.ResourceHelp, MyMarch().marchType);
+			Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
+			Assert.True(PumpMarch(() => MyMarch() == null));
 		});
-		// the helper's trade dock, built for gold on an empty land as the build screen does
-		Assert.True(GameSendMsg.SendC2SBuild(new C2SBuild { land_id = 3, build_id = (int)BuildingType.ArtiDock, opt_type = 1 }));
-		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.members.Exists(m => m.role_id == helped) && Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)MachineType.HelpAllianceArrCap) > 0));
-		long oil = Singleton<Game>.Instance.ClientRoleInfo.oil;
-		WithWorldWindows(() =>
-		{
-			GameObject scene = MainScene();
-			try
-			{
-				RoleOtherAttrbute member = StandInScene.CreateRoot("RoleOtherAttrbute", 1, typeof(RoleOtherAttrbute)).GetComponent<RoleOtherAttrbute>();
-				member.gameObject.SetActive(true);
-				member.InitOtherAttrbute(helped);
-				member.OnClickResHelp();
-				UnityEngine.Object.DestroyImmediate(member.gameObject);
-				TrafficResouHelp help = WorldUIMain.Instance.GetComponentInChildren<TrafficResouHelp>();
-				Assert.True(Pump(() => help.TimeLab.text.Length > 0));
-				help.StoneSlider.value = 100f / Game.LocalResMgr.GetLocalStone();
-				help.SelectStoneSlider();
-				Assert.Equal("100", help.SelectStoneNum.text);
-				help.gameObject.SendMessage("ClickHelpBtn");
-				Assert.True(Pump(() => MyMarch() != null));
-				Assert.Equal((int)WorldMarchEnum.ResourceHelp, MyMarch().marchType);
-				Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
-				Assert.True(PumpMarch(() => MyMarch() == null));
-			}
-			finally
-			{
-				UnityEngine.Object.DestroyImmediate(scene);
-			}
-		}, "Prefabs/DockArti/TrafficResouHelp", new[] { typeof(TrafficResouHelp) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(UIPanel) });
 		Assert.Equal(oil - 100, Singleton<Game>.Instance.ClientRoleInfo.oil);
 		Beside("device-world-helped", () => Assert.True(Singleton<Game>.Instance.ClientRoleInfo.oil >= theirs + 100));
 	}
@@ -2079,6 +2051,28 @@ public class WorldWarTests : WorldSession
 	[Fact]
 	public void ResourceHelpTakesNoMoreOilThanTheStock()
 	{
+		WithResourceHelpWindow(() => { }, help =>
+		{
+			help.SilverSlider.value = 1f;
+			help.SelectSilverSlider();
+			help.WoodSlider.value = 0.1f;
+			help.SelectWoodSlider();
+			help.StoneSlider.value = 1f;
+			help.SelectStoneSlider();
+			help.gameObject.SendMessage("ClickHelpBtn");
+			Assert.True(Pump(() => MyMarch() != null));
+			Assert.Equal(0, Singleton<Game>.Instance.ClientRoleInfo.oil);
+			Assert.True(PumpMarch(() => MyMarch() == null));
+		});
+	}
+
+	/// <summary>
+	/// The resource help tests' setting: an alliance that the role beside (device-world-helped) joins, after joined has
+	/// run there, and the helper's trade dock built for gold on an empty land as the build screen does; then the help
+	/// window to that member, opened from its role screen with its way's time shown, is handed to send.
+	/// </summary>
+	private void WithResourceHelpWindow(Action joined, Action<TrafficResouHelp> send)
+	{
 		long helped = 0;
 		Assert.True(GameSendMsg.C2SCreatAlliance("Aid Fleet", "AF", "1"));
 		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Aid Fleet"));
@@ -2086,6 +2080,7 @@ public class WorldWarTests : WorldSession
 		Beside("device-world-helped", () =>
 		{
 			helped = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			joined();
 			Assert.True(GameSendMsg.C2SAllianceJoin(alliance));
 			Assert.True(Pump(() => Game.AlliancesMgr.AllianceState));
 		});
@@ -2103,16 +2098,7 @@ public class WorldWarTests : WorldSession
 				UnityEngine.Object.DestroyImmediate(member.gameObject);
 				TrafficResouHelp help = WorldUIMain.Instance.GetComponentInChildren<TrafficResouHelp>();
 				Assert.True(Pump(() => help.TimeLab.text.Length > 0));
-				help.SilverSlider.value = 1f;
-				help.SelectSilverSlider();
-				help.WoodSlider.value = 0.1f;
-				help.SelectWoodSlider();
-				help.StoneSlider.value = 1f;
-				help.SelectStoneSlider();
-				help.gameObject.SendMessage("ClickHelpBtn");
-				Assert.True(Pump(() => MyMarch() != null));
-				Assert.Equal(0, Singleton<Game>.Instance.ClientRoleInfo.oil);
-				Assert.True(PumpMarch(() => MyMarch() == null));
+				send(help);
 			}
 			finally
 			{
