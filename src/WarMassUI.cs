@@ -412,7 +412,7 @@ public class WarMassUI : ComponentBase
             RallyCountLab.text = DefenderNum.ToString() + Blue + "+" + JoinRallyCount.ToString() + "[-]" + "/" + AllArmy.ToString() + Blue + "+" + AllCanAdd.ToString();
         }
 
-        if (DefenderPrePareObj != null && DefenderPrePareObj.activeSelf)
+        if (DefenderPrePareObj != null && DefenderPrePareObj.activeSelf && Defencer != null)
         {
             RallyCountLab.text = DefenderNum.ToString() + Green +"+" + DefenderPrePareObj.GetComponent<HallRallyItemList>().PrepareNum + "[-]" + Blue + "+" +JoinRallyCount.ToString() + "[-]" + "/" + AllArmy.ToString() + Green +"+"+ Defencer.prepareCapacity*6 + "[-]" + Blue + "+" + AllCanAdd.ToString();
         }
@@ -458,12 +458,12 @@ public class WarMassUI : ComponentBase
         this.marches = marches;
         MInfo = MarchInfo;
         TimeSecond = MInfo.targetTime - MInfo.curTime;
-        SetTimeLabel();
         RallyType = Type;
 
         // The button is enabled first, and every later check can only disable it. SetTimeLabel
-        // already disables it unless state is 7.
+        // then disables it for a rally unless state is 7.
         SetBtnFalse(true);
+        SetTimeLabel();
         Singleton<Game>.Instance.RallyCount = Singleton<Game>.Instance.DefenCount = 0;
         if (MarchInfo.originAllianceTag == string.Empty)
         {
@@ -695,8 +695,8 @@ public class WarMassUI : ComponentBase
     /// </summary>
     void SetTimeLabel()
     {
-        // State 7 is the only state that keeps joining allowed. Any other state colors the timer
-        // red and disables the button.
+        // State 7 is the only state that keeps joining a rally allowed. Any other state colors the
+        // timer red and, for a rally, disables the button.
         if (MInfo.state == 7)
         {
             TimeUnitlMarchLabel.text = ExlDataMgr.GetText(2837);
@@ -706,7 +706,10 @@ public class WarMassUI : ComponentBase
         {
             TimeUnitlMarchLabel.text = ExlDataMgr.GetText(2838);
             TimeLab.color = new Color(194f / 255f, 14f / 255, 16f / 255, 1f);
-            SetBtnFalse(false);
+            if (RallyType == 0)
+            {
+                SetBtnFalse(false);
+            }
         }
     }
 

@@ -2380,6 +2380,49 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
+	/// A rally whose wait is over sails (state 1): its window (WarMassUI), opened by another member from the war hall,
+	/// shows it arriving and offers no join, which the server refuses once the rally sails.
+	/// </summary>
+	[Fact]
+	public void ASailingRallysWindowOffersNoJoin()
+	{
+		PBPoint target = null;
+		Beside("device-sail-target", () => target = MyCity());
+		long alliance = 0;
+		Beside("device-sail-leader", () =>
+		{
+			alliance = RallyAlliance("Sail Fleet", "SF");
+			Fleet();
+			WorldUnit at = World.TransformLandToUnit(target.x, target.y);
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 1));
+			Assert.True(Pump(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_GO));
+		});
+		Beside("device-sail-member", () =>
+		{
+			RallyAlliance("Sail Fleet", "SF", alliance);
+			S2CAllianceMarches hall = null;
+			Game.OnHallWarAllianceMarches listed = marches => hall = hall ?? marches;
+			Singleton<Game>.Instance.HallWarAllianceMarches += listed;
+			try
+			{
+				Assert.True(GameSendMsg.HallOfWarAllianceMarches(0));
+				Assert.True(Pump(() => hall != null));
+			}
+			finally
+			{
+				Singleton<Game>.Instance.HallWarAllianceMarches -= listed;
+			}
+			PBMarchInfo rally = Assert.Single(hall.rally_marches);
+			Assert.Equal(WorldWarHandlers.MARCH_GO, rally.state);
+			WithRallyWindow(rally, hall.rally_troops, window =>
+			{
+				Assert.Equal(ExlDataMgr.GetText(2838), window.TimeUnitlMarchLabel.text);
+				Assert.False(window.ReinforceBtn.isEnabled);
+			});
+		});
+	}
+
+	/// <summary>
 	/// The rally's window (WarMassUI, with the troops given) open in the world on the main scene, its join screen
 	/// (RallyDefendInfo) with its slots as its prefab holds them: the test runs with the window.
 	/// </summary>
