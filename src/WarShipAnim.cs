@@ -153,7 +153,7 @@ public class WarShipAnim : MonoBehaviour
         // animCount must be set before PlayMakedWarShip, because that method creates exactly
         // animCount objects.
         animCount = 3;
-        isBeginAnim = true;
+        isBeginAnim = _ObjIndex < AnimObjList.Count;
         PlayMakedWarShip(bInfo);
 
     }
