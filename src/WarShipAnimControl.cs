@@ -35,7 +35,7 @@ public class WarShipAnimControl : MonoBehaviour {
 			FromPos = animItemList[0].Position;
 			ToPos = animItemList[1].Position;
 			Speed = animItemList[0].Speed;
-			Scale = animItemList[0].Scale;
+			Scale = animItemList[1].Scale;
 		}
 	}
 
