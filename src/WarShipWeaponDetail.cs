@@ -20,7 +20,7 @@ public class WarShipWeaponDetail : ComponentBase
     public GameObject NeedFlag;
     private GameObject needItem;
     /// <summary>
-    /// Requirement rows are pooled: every refresh hides all rows under NeedItemParent, and
+    /// Requirement rows are pooled: every refresh hides all requirement rows under NeedItemParent, and
     /// GetFreeItem reactivates hidden ones before creating new ones.
     /// </summary>
     private List<CityBUildingRequireItemMgr> totalItem = new List<CityBUildingRequireItemMgr>();
@@ -57,6 +57,7 @@ public class WarShipWeaponDetail : ComponentBase
     private bool StartCountDown = false;
     private bool _Initing = false;
     private bool _IsCanActive = false;
+    private bool _IsActivite = false;
     /// <summary>
     /// These events are subscribed only while the panel is enabled, so updates that arrive while it
     /// is hidden are not shown.
@@ -132,7 +133,7 @@ public class WarShipWeaponDetail : ComponentBase
         {
             WorldUIMain.Instance.CloseWindowsBase();
         }
-        else
+        else if (!_IsActivite)
         {
             DeribsUpdate();
             SetUnlock(false);
@@ -140,7 +141,10 @@ public class WarShipWeaponDetail : ComponentBase
     }
     void DeribsUpdate()
     {
-        SetUnlockItem(_unlockLine);
+        if (!_IsActivite)
+        {
+            SetUnlockItem(_unlockLine);
+        }
     }
     #region public
     public void InitOneSkill(bool isactivite, 
@@ -150,6 +154,7 @@ public class WarShipWeaponDetail : ComponentBase
         int curNum)
     {
         _unlockLine = unlockline;
+        _IsActivite = isactivite;
         // _Initing stays true until TweenPositionOver runs, so the glow stays hidden until the
         // opening tween ends.
         _Initing = true;
@@ -219,9 +224,9 @@ public class WarShipWeaponDetail : ComponentBase
 
     public void SetUnlockItem(ExlRow line)
     {
-        for (int i = 0; i < NeedItemParent.transform.childCount; i++)
+        foreach (CityBUildingRequireItemMgr req in totalItem)
         {
-            NeedItemParent.transform.GetChild(i).gameObject.SetActive(false);
+            if (req != null) req.gameObject.SetActive(false);
         }
         NeedTitle.SetActive(true);
         GetTitle.SetActive(true);
