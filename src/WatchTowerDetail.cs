@@ -95,11 +95,11 @@ public class WatchTowerDetail : MonoBehaviour
     private S2CWatchInfo _watch;
     /// <summary>
     /// Rebuilds the panel only when the broadcast entry matches both the id and the type of the one
-    /// shown. It dereferences this.watch, so it assumes a watch Init has already run.
+    /// shown. It does nothing while no watch Init has run.
     /// </summary>
     private void OnWatchTowerUpdate(S2CWatchInfo watch)
     {
-        if (this.watch.id == watch.id && this.watch.type == watch.type)
+        if (this.watch != null && this.watch.id == watch.id && this.watch.type == watch.type)
         {
             Init(watch);
         }
