@@ -108,6 +108,7 @@ public class WatchTowerMain : ComponentBase
             InfoUIPrefab = GameAssetCache.LoadPrefab("Prefabs/InformationUI/InfoUI") as GameObject;
         }
 
+        itemList.Clear();
         for (int i = 0; i < Grid.transform.childCount; i++)
         {
             Grid.transform.GetChild(i).gameObject.SetActive(false);
@@ -211,8 +212,8 @@ public class WatchTowerMain : ComponentBase
         {
             return;
         }
-        // Rows are hidden but itemList is not cleared here. InitItem later calls Dictionary.Add
-        // with the same (id, type), which throws on a duplicate key.
+        // Rows are hidden and itemList is cleared here, so InitItem can add each (id, type) again.
+        itemList.Clear();
         for (int i = 0; i < Grid.transform.childCount; i++)
         {
             Grid.transform.GetChild(i).gameObject.SetActive(false);
@@ -400,6 +401,7 @@ public class WatchTowerMain : ComponentBase
     /// </summary>
     public void RemoveWatchTowerItem(net_pb.S2CWatchInfo watch)
     {
+        itemList.Clear();
         for (int i = 0; i < Grid.transform.childCount; i++)
         {
             Grid.transform.GetChild(i).gameObject.SetActive(false);
