@@ -41,9 +41,10 @@ public class WonderHead : MonoBehaviour
         }
 
         //拥有者发生变化 请求头像
-        if (roleId != curRoldId)
+        if (roleId != curRoldId || !_IsDownLoadHead)
         {
-            // Only a new owner triggers a photo request; the reply is matched by role id.
+            // A new owner, or a head whose photo is not applied, triggers a photo request; the reply is matched by role id.
+            _IsDownLoadHead = false;
             GameSendMsg.C2SGetUploadPhoto(roleId);
         }
 
