@@ -210,10 +210,13 @@ public class WorldAllianceArmyUI : ComponentBase
         {
             DefendercurArmy = DefenderObj.GetComponent<HallRallyItemList>().AllShipsNum;
         }
-        // This walks all pooled rows, including hidden ones, so counts from hidden rows are also
-        // added.
+        // This walks all pooled rows and skips hidden ones, so only visible rows are counted.
         foreach (HallRallyItemList item in rallylist)
         {
+            if (!item.gameObject.activeSelf)
+            {
+                continue;
+            }
 
             // Rows containing a carrier count toward the defender's own total; the rest count as
             // joined reinforcements.
