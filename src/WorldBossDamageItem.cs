@@ -15,6 +15,22 @@ public class WorldBossDamageItem : MonoBehaviour
 
     private Color TextcolorAllianceBossMine = new Color(253.0f / 255.0f, 149.0f / 255.0f, 48.0f / 255.0f);
     private Color TextcolorAllianceBossOther = new Color(142.0f / 255.0f, 232.0f / 255.0f, 1.0f );
+    private bool defaultColorsSaved;
+    private Color defaultDec1Color;
+    private Color defaultDec2Color;
+    private Color defaultDec3Color;
+    private Color defaultBackColor;
+
+    private void SaveDefaultColors()
+    {
+        if (defaultColorsSaved)
+            return;
+        defaultColorsSaved = true;
+        defaultDec1Color = Dec1.color;
+        defaultDec2Color = Dec2.color;
+        defaultDec3Color = Dec3.color;
+        defaultBackColor = Back.GetComponent<UISprite>().color;
+    }
     /// <summary>
     /// Header row: no medal, background shown, all three labels in the same grey-blue.
     /// </summary>
@@ -23,6 +39,7 @@ public class WorldBossDamageItem : MonoBehaviour
         Dec1.text = dec1;
         Dec2.text = dec2;
         Dec3.text = dec3;
+        SaveDefaultColors();
         MyBack.gameObject.SetActive(false);
         Back.SetActive(true);
         Color tempcolor = new Color(94.0f/255.0f,131.0f/255.0f,141.0f/255.0f);
@@ -38,13 +55,13 @@ public class WorldBossDamageItem : MonoBehaviour
     /// </summary>
     public void InitWorldBossDamageItem(string dec1, string dec2, int index,bool isMine = false)
     {
+        SaveDefaultColors();
         Dec1.text = index.ToString();
         if (index > 10000)
             Dec1.text = "10000+";
         if (index <= 3 && index > 0)
         {
-            // Dec1 is hidden here but never re-shown in the else branch, so a pooled row that once
-            // held a medal keeps its rank label hidden.
+            // Dec1 is hidden here and shown again in the else branch.
             Dec1.gameObject.SetActive(false);
             MyBack.gameObject.SetActive(true);
             MyBack.spriteName = "paihang" + index.ToString();
@@ -52,6 +69,7 @@ public class WorldBossDamageItem : MonoBehaviour
         else
         {
             MyBack.gameObject.SetActive(false);
+            Dec1.gameObject.SetActive(true);
         }
        
         Dec2.text = dec1;
@@ -76,6 +94,13 @@ public class WorldBossDamageItem : MonoBehaviour
             Dec2.color = tempcolor;
             Dec3.color = tempcolor; 
         }
+        else
+        {
+            Back.GetComponent<UISprite>().color = defaultBackColor;
+            Dec1.color = defaultDec1Color;
+            Dec2.color = defaultDec2Color;
+            Dec3.color = defaultDec3Color;
+        }
     }
 
     /// <summary>
@@ -84,6 +109,7 @@ public class WorldBossDamageItem : MonoBehaviour
     /// </summary>
     public void InitAllianceBossTimeItem(string dec1, string dec2, int index,int maxIndex, bool isMine = false)
     {
+        SaveDefaultColors();
         Dec1.text = index.ToString();
         if (index > maxIndex)
             Dec1.text = maxIndex + "+";
