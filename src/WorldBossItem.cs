@@ -82,6 +82,9 @@ public class WorldBossItem : ComponentBase
             {
                 LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeSeconds() / 1000) + Addtime;
             }
+            SetBossState();
+            SetColor();
+            StartCountDown = true;
         }
 	}
 
@@ -139,7 +142,7 @@ public class WorldBossItem : ComponentBase
 				else
 				{
 					//当前时间距离下次活动开始时间
-                    temp = Addtime + ((float)(endtime - thistime));
+                    temp = Addtime / 3600f + ((float)(endtime - thistime));
 				}
                 // A negative gap wraps by a week, 168 hours, for example starttime 2 and thistime
                 // 20 gives -18 + 168 = 150 hours.
@@ -164,8 +167,8 @@ public class WorldBossItem : ComponentBase
 			}
             SetBossState();
             // The object name is a zero-padded hour count until the end, e.g. 5.7 hours gives
-            // "005", so names sort cards by time. Here Addtime is divided by 3600, while the
-            // countdown above adds it as hours.
+            // "005", so names sort cards by time. Here Addtime, in seconds, is divided by 3600,
+            // as in the countdown above.
             float name = ((float)(endtime - thistime)) + Addtime/(3600f);
             if (name < 0)
             {
