@@ -38,6 +38,9 @@ public class WorldBossRankItem : MonoBehaviour
 		int ag11 = (int)line.GetRowField(ExlField_BossRank.RewardNUM_1);
 		int ag21 = (int)line.GetRowField(ExlField_BossRank.RewardNUM_2);
 		int ag31 = (int)line.GetRowField(ExlField_BossRank.RewardNUM_3);
+		RewardItemList1.gameObject.SetActive(false);
+		RewardItemList2.gameObject.SetActive(false);
+		RewardItemList3.gameObject.SetActive(false);
 		// Rewards show only when the first reward ID is positive; IDs of -1 are skipped, so later
 		// slots fill in order.
 		if (ag10 > 0)
