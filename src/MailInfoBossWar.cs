@@ -743,6 +743,7 @@ public class MailInfoBossWar : ComponentBase
                 Material[] curMats = new Material[mesh.materials.Length];
                 for (int i = 0; i < mesh.materials.Length; i++)
                 {
+                    curMats[i] = mesh.materials[i];
                     if (mesh.materials[i] != null)
                     {
                         string mName = mesh.materials[i].name;
@@ -762,7 +763,7 @@ public class MailInfoBossWar : ComponentBase
                     }
                 }
                 // The materials are only swapped if at least one "_ui" variant loaded. Slots
-                // without a variant are left null in that array.
+                // without a variant keep their own material.
                 if (have)
                 {
                     mesh.materials = curMats;

@@ -236,12 +236,12 @@ public class PirateFindItem : ComponentBase
                 if (tempRenderer != null)
                 {
                     bool isChange = false;
-                    // Only materials that have a matching "_ui" variant are filled in, and the
-                    // other entries stay null. The array is assigned only when at least one was
-                    // found.
+                    // Materials that have a matching "_ui" variant are replaced, and the others
+                    // are kept. The array is assigned only when at least one was found.
                     Material[] mats = new Material[tempRenderer.materials.Length];
                     for (int i = 0; i < tempRenderer.materials.Length; i++)
                     {
+                        mats[i] = tempRenderer.materials[i];
                         if (tempRenderer.materials[i] != null)
                         {
                             string mat_name = tempRenderer.materials[i].name;

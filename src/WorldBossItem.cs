@@ -336,6 +336,7 @@ public class WorldBossItem : ComponentBase
                     Material[] mats = new Material[mesh.materials.Length];
                     for (int i = 0; i < mesh.materials.Length; i++)
                     {
+                        mats[i] = mesh.materials[i];
                         if (mesh.materials[i] != null)
                         {
                             string matName = mesh.materials[i].name;
@@ -353,7 +354,7 @@ public class WorldBossItem : ComponentBase
                         }
                     }
                     // Materials are swapped only if at least one "_ui" variant loaded; slots that
-                    // did not load are left null in the new array.
+                    // did not load keep their own material.
                     if (replace)
                     {
                         mesh.materials = mats;

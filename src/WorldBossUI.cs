@@ -660,6 +660,7 @@ public class WorldBossUI : ComponentBase
                     Material[] Mats = new Material[skin.materials.Length];
                     for (int i = 0; i < skin.materials.Length; ++i)
                     {
+                        Mats[i] = skin.materials[i];
 
                         if (skin.materials[i] != null)
                         {
