@@ -82,7 +82,8 @@ public class WorldCollectItemUI : MonoBehaviour
         // add.
         ComponentBase worldCollectEUI = WorldUIMain.Instance.OpenWindowsBase("Prefabs/WorldUI/WorldCollectEditUI");
         WorldCollectEditUI worldCollectEdit = (WorldCollectEditUI)worldCollectEUI;
-        worldCollectEdit.Init(data.point.x, data.point.y, data.name,id);
+        WorldUnit world = World.TransformViewUnitToUnit(data.point.x, data.point.y);
+        worldCollectEdit.Init(world.x, world.y, data.name,id);
 
     }
 

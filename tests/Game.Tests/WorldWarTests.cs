@@ -1588,6 +1588,35 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
+	/// A bookmark's edit button on its row of the list (WorldCollectItemUI.OnEdit) opens the bookmark screen at
+	/// its point: renamed there, the bookmark keeps its point.
+	/// </summary>
+	[Fact]
+	public void BookmarkEditedFromItsRowKeepsItsPoint()
+	{
+		WithWorldWindows(() =>
+		{
+			Assert.True(GameSendMsg.C2SBookMarkInfo());
+			Assert.True(Pump(() => Game.BookMarkMgr.hasInit && Game.BookMarkMgr.bookMarkInfoList.Count == 0));
+			WorldUnit unit = World.TransformLandToUnit(MyCity().x, MyCity().y);
+			WorldUnit view = World.TransformUnitToViewUnit(unit.x, unit.y);
+			Assert.True(GameSendMsg.C2SBookMarkAdd("home", 1, view.x, view.y));
+			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
+			GameObject row = StandInScene.CreateRoot("WorldCollectItemUI", 1, typeof(WorldCollectItemUI));
+			row.SetActive(true);
+			row.GetComponent<WorldCollectItemUI>().Init(Game.BookMarkMgr.bookMarkInfoList[0]);
+			row.GetComponent<WorldCollectItemUI>().OnEdit();
+			WorldCollectEditUI edit = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WorldCollectEditUI>();
+			edit.Name.text = "harbour";
+			ConfirmMark(edit);
+			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList[0].name == "harbour"));
+			Assert.Equal(view.x, Game.BookMarkMgr.bookMarkInfoList[0].point.x);
+			Assert.Equal(view.y, Game.BookMarkMgr.bookMarkInfoList[0].point.y);
+			UnityEngine.Object.DestroyImmediate(row);
+		}, "Prefabs/WorldUI/WorldCollectEditUI", new[] { typeof(WorldCollectEditUI) }, "Prefabs/UpdateForbid/UpdateForbid", new[] { typeof(UpdateForbid) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
+	}
+
+	/// <summary>
 	/// An alliance's leader signs it up from the league's screen (LeagueMatchPanel.Init, as the world
 	/// opens it): it asks for the battle times and the alliances that may sign up, and shows the
 	/// sign-up screen (BattleSignUpPanel), which shows the day's times once the day is picked; a time
