@@ -359,7 +359,8 @@ public class WorldLandCityUIInfo:ComponentBase
 	}
     /// <summary>
     /// Rebuilds the action buttons after an alliance change. It hides them first because the
-    /// branches below only activate buttons. Track and enter-city are left as they were.
+    /// branches below only activate buttons. The player's own tiles get their own buttons back;
+    /// track is left as it was.
     /// </summary>
     void InitAboutAllianc()
     {
@@ -383,6 +384,13 @@ public class WorldLandCityUIInfo:ComponentBase
         else
         {
             Alliance.text = ExlDataMgr.GetText(1019);
+        }
+
+        int ownType = GetType(rss);
+        if (ownType == 0 || ownType == 2)
+        {
+            InitBtns(ownType);
+            return;
         }
 
         if (Game.AlliancesMgr.AllianceState && string.IsNullOrEmpty(rss.allianceName))
@@ -493,6 +501,9 @@ public class WorldLandCityUIInfo:ComponentBase
 		
 		xLand = data.res.point.x;
 		yLand = data.res.point.y;
+		
+		thisX = data.res.point.x;
+		thisY = data.res.point.y;
 		
 		// Cached indices are shown as they are, without the view-unit conversion that InitNet
 		// applies.

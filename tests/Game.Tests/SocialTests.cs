@@ -1685,6 +1685,25 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
+	/// The popup of the role's own city on the map (WorldLandCityUIInfo) keeps its enter-city button, and shows no
+	/// scout or attack, when an update of the city's land (S2CLandResChange) comes while it is open.
+	/// </summary>
+	[Fact]
+	public void OwnCityPopupKeepsItsButtonsOnALandUpdate()
+	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		CityScreens();
+		WorldLandCityUIInfo popup = Screen<WorldLandCityUIInfo>(p => p.RallyBtn.AddComponent<UIButton>());
+		PBRss land = new PBRss { point = role.point, type = 5, roleId = role.role_id, roleName = role.city_name };
+		popup.InitNet(land);
+		Assert.True(popup.EnterCityBtn.activeSelf);
+		Game.S2CLandResChange(land);
+		Assert.True(popup.EnterCityBtn.activeSelf);
+		Assert.False(popup.ScoutBtn.activeSelf);
+		Assert.False(popup.AttackBtn.activeSelf);
+	}
+
+	/// <summary>
 	/// The leader's block button on a player's row (AllianceManageInvitesList, as the block screen lists a found
 	/// player) blocks him: the block screen (AllianceBlackManage) lists him, and his join is refused.
 	/// </summary>
