@@ -169,7 +169,7 @@ public class WorldLandData
     /// </summary>
     public void DestroyAll()
     {
-        DestroyBufferEffect();
+        EndPlayLimitBuff();
         DestroyCrossServerEffect();
         DestroyAllBattleEffect();
         DestroyTrackEffect();
@@ -447,7 +447,7 @@ public class WorldLandData
     /// </summary>
     public void SetLimitBuffer(List<net_pb.PBBoostsLimitCount> buffers)
     {
-        DestroyBufferEffect();
+        EndPlayLimitBuff();
         if (buffers == null || buffers.Count == 0)
             return;
         
