@@ -105,6 +105,10 @@ public class WorldLandDataLoad : Singleton<WorldLandDataLoad>
             GameAssetCache.AddToDownLoadList(("MapData/WorldData_" + path).ToLower(), null, null);
             return;
         }
+        if (textAssetMap == null)
+        {
+            return;
+        }
 
         using (MemoryStream ms = new MemoryStream(textAssetMap.bytes))
         {
