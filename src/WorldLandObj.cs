@@ -1357,6 +1357,7 @@ public class WorldLandObj : ComponentBase
         {
             LandEffect = NGUITools.AddChild(gameObject.transform.parent.gameObject, EffectGameObj);
         }
+        LandEffect.SetActive(true);
         LandEffect.transform.localPosition = new Vector3(EffectX, EffectY, -0.001f);
         if(Layer != 0)
         {
@@ -1688,11 +1689,11 @@ public class WorldLandObj : ComponentBase
         }
         if (_CurrGuoQi.ToLower() == assetName.ToLower())
         {
-            refreshTexture(_CurrGuoQi);
+            refreshTexture(lastCountryCode);
         }
         if (_CurrAllianceFlag.ToLower() == assetName.ToLower())
         {
-            refreshAllianceFlag(_CurrAllianceFlag);
+            refreshAllianceFlag(_CurrAllianceFlag.Substring("Textures/AllianceIcon/".Length));
         }
     }
     
@@ -2004,8 +2005,8 @@ public class WorldLandObj : ComponentBase
         // The lock overlay is checked before any branch runs, so a cell outside the cross-server
         // bounds gets it whatever its content.
         ShowLockObj();
-        // The loop scans every WorldBuilding row. The land effect can be applied on each pass, but
-        // the type-specific work runs only on the row whose type matches res.type. Most matching
+        // The loop scans every WorldBuilding row. The land effect and the type-specific work run
+        // only on rows whose type matches res.type. Most matching
         // branches end with break; type 4, and type 5 outside its level range, keep scanning.
         if (build.res != null && build.res.type != -1)
         {
@@ -2027,11 +2028,10 @@ public class WorldLandObj : ComponentBase
                 string WaterPosition = ExlDataMgr.WorldBuilding.GetFieldByRowIndexAndFieldIndex(i, ExlField_WorldBuilding.WaterPosition).ToString();
                 string Waterotation = ExlDataMgr.WorldBuilding.GetFieldByRowIndexAndFieldIndex(i, ExlField_WorldBuilding.WaterRotation).ToString();
 
-                // && binds tighter than ||, so this reads as (res is not 7/8/9/10) OR (the CVBase
-                // level has reached config arg 94). When the base level is high enough, every
-                // row's effect is applied in turn and the last row scanned wins.
-                if (build.res != null && build.res.type != 7 && build.res.type != 8 && build.res.type != 9 && build.res.type != 10 || Game.CityMgr.BuildLevel(
-                      BuildingType.CVBase) >= int.Parse(ExlField_GameConfig.GetArg1(94).ToString()))
+                // Only rows matching res.type apply; among them, && binds tighter than ||, so this
+                // reads as (res is not 7/8/9/10) OR (the CVBase level has reached config arg 94).
+                if (build.res != null && build.res.type == type && (build.res.type != 7 && build.res.type != 8 && build.res.type != 9 && build.res.type != 10 || Game.CityMgr.BuildLevel(
+                      BuildingType.CVBase) >= int.Parse(ExlField_GameConfig.GetArg1(94).ToString())))
                 {
                     SetLandEffect(true, effectRes, effectScale, EffectX, EffectY, EffectLayer);
                 }
@@ -2166,14 +2166,13 @@ public class WorldLandObj : ComponentBase
                     else if (build.res.type == 4)
                     {
                         
-                        // Type 4 has no break, so later rows can still set the land effect.
-                        // _MinMiracle is read here as it was left by earlier calls, because
-                        // SetTexture(string...) updates it only for type 101.
+                        // Type 4 has no break, so later type 4 rows can still set the land effect.
+                        // The head uses this cell's own state.
                         ShowQijiWall();
                         SetTexture(res, x, y, true, true);
                         // --如果客户端缓存没有头像，但是定时器中缓存有头像，更新UI
 
-                        if (!string.IsNullOrEmpty(build.res.avatar) && _MinMiracle != null && _MinMiracle.state != 3)
+                        if (!string.IsNullOrEmpty(build.res.avatar) && build.res.state != 3)
                         {
                             ShowWonderHead(build.res);
                         }
