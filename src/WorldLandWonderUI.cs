@@ -175,9 +175,9 @@ public class WorldLandWonderUI : ComponentBase
         if (rss != null)
         {
             int cost = (int)((World.Instance.GetTargetTimeForPBRss(rss) - Game.GetServerTimeSeconds()) / 1000L);
-            // Elapsed seconds are subtracted from the whole duration; when it goes negative the
+            // The remaining seconds are shown; when it goes negative the
             // info is asked for once and the countdown stops.
-            int curtime = (int)Mathf.Floor(rss.targetTime) - cost;
+            int curtime = cost;
             if (curtime < 0)
             {
                 curtime = 0;
