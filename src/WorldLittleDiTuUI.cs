@@ -177,7 +177,7 @@ public class WorldLittleDiTuUI : ComponentBase
 			{
 				break;
 			}
-			if (i >= info.cityPoint.Count)
+			if (info.cityPoint.Count == 0)
 			{
 				break;
 			}
@@ -380,7 +380,8 @@ public class WorldLittleDiTuUI : ComponentBase
 				{
 						icon = "Textures/CommonIcons/Enemy";
 				}
-				CreateMark(book.type, book.point.x, book.point.y, name, icon);
+				unit = World.TransformViewUnitToUnit((int)book.point.x, (int)book.point.y);
+				CreateMark(book.type, unit.x, unit.y, name, icon);
 			}
 
 			if (Game.MyMarchListMgr.WatchTowerInfoList != null)

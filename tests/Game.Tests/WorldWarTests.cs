@@ -1617,6 +1617,28 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
+	/// A bookmark (kept at its land's view point, as the bookmark screen sends it) shows on the little
+	/// map (WorldUIMain's OnLittleDiTu) at that land: its mark holds the land's map unit, where a tap on it goes.
+	/// </summary>
+	[Fact]
+	public void BookmarkShownOnTheLittleMapAtItsLand()
+	{
+		WithWorldWindows(() =>
+		{
+			WorldUnit unit = World.TransformLandToUnit(MyCity().x + 3, MyCity().y + 4);
+			WorldUnit view = World.TransformUnitToViewUnit(unit.x, unit.y);
+			Assert.True(GameSendMsg.C2SBookMarkAdd("harbour", 1, view.x, view.y));
+			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList != null && Game.BookMarkMgr.bookMarkInfoList.Exists(b => b.name == "harbour")));
+			WorldUIMain.Instance.gameObject.SendMessage("OnLittleDiTu");
+			WorldLittleData mark = null;
+			Assert.True(Frames(() => (mark = Array.Find(WorldUIMain.Instance.GetComponentsInChildren<WorldLittleData>(), m => m.name == "harbour")) != null));
+			Assert.Equal(unit.x, mark.point.x);
+			Assert.Equal(unit.y, mark.point.y);
+		}, "Prefabs/WorldUI/WorldLittleDiTuUI", new[] { typeof(WorldLittleDiTuUI) },
+			"Prefabs/WorldUI/WorldLittleDiTuMarkSpriteUI", new[] { typeof(WorldLittleData), typeof(UIButtonMessage), typeof(UISprite) });
+	}
+
+	/// <summary>
 	/// An alliance's leader signs it up from the league's screen (LeagueMatchPanel.Init, as the world
 	/// opens it): it asks for the battle times and the alliances that may sign up, and shows the
 	/// sign-up screen (BattleSignUpPanel), which shows the day's times once the day is picked; a time
