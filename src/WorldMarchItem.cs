@@ -407,13 +407,13 @@ public class WorldMarchItem : MonoBehaviour
             }
         }
         
-        // When roleName is assigned it is only hidden, and the method returns before any name
-        // colour or text is set or the icon canvas is rotated.
-        if (roleName != null)
+        // When roleName is not assigned, the method returns before any name colour or text is
+        // set or the icon canvas is rotated.
+        if (roleName == null)
         {
-            roleName.gameObject.SetActive(false);
             return;
         }
+        roleName.gameObject.SetActive(true);
         // The king's march gets a fixed gold colour, RGB 255, 200, 0.
         if (march.roleId > 0 && march.roleId.Equals(World.Instance.KingRoleId))
         {
