@@ -36,6 +36,7 @@ public class WorldMarchItemUI : MonoBehaviour {
 
     public void Init(PBMarchInfo march) {
         myMarch = march;
+        Btn1.SetActive(true);
         // States 1 to 3 can be recalled, except march types 7 and 999 in state 1. States 4, 5, 8
         // and 10 get "go home", and state 7 rallies of type 6 or 8 get "cancel rally".
         if ((march.state == 1 && march.marchType != 7 && march.marchType != 999) || march.state == 2 || march.state == 3) {

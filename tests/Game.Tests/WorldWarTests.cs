@@ -181,6 +181,25 @@ public class WorldWarTests : WorldSession
 		UnityEngine.Object.DestroyImmediate(window);
 	}
 
+	/// <summary>
+	/// A march list's row used again (WorldMarchItemUI.Init), first for a march with no action of its own
+	/// (state 9), then for a march on its way, shows that march's recall button.
+	/// </summary>
+	[Fact]
+	public void AReusedMarchRowShowsTheRecallButton()
+	{
+		WithWorldWindows(() =>
+		{
+			PBMarchInfo march = FarMarch();
+			WorldMarchItemUI row = MarchRow(new PBMarchInfo { marchId = march.marchId, state = 9, target = march.target });
+			Assert.False(row.Btn1.activeSelf);
+			row.Init(march);
+			Assert.True(row.Btn1.activeSelf);
+			Assert.Equal("Recall", row.Btn1Lable.text);
+			UnityEngine.Object.DestroyImmediate(row.gameObject);
+		});
+	}
+
 	/// <summary>A march to a far land (sent as the land's occupy button does), long on its way.</summary>
 	private static PBMarchInfo FarMarch()
 	{
