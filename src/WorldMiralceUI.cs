@@ -227,6 +227,7 @@ public class WorldMiralceUI : MonoBehaviour
         }
         // Scales the menu up from zero; OnDisable plays the reverse.
         var scale = UITweener.Begin<TweenScale>(gameObject);
+        scale.callWhenFinished = string.Empty;
         scale.from = new Vector3(0, 0, 0);
         scale.to = new Vector3(1, 1, 1);
         scale.ResetToBeginning();
@@ -639,12 +640,11 @@ public class WorldMiralceUI : MonoBehaviour
     public void CloseWorldRes()
     {
         var scale = UITweener.Begin<TweenScale>(gameObject);
-        // callWhenFinished is cleared right after PlayForward, so any tween reused later does not
-        // call OnColler2 again.
+        // callWhenFinished is cleared when the menu shows again, so any tween reused later does
+        // not call OnColler2 again.
         scale.callWhenFinished = "OnColler2";
         scale.eventReceiver = this.gameObject;
         scale.PlayForward();
-        scale.callWhenFinished = string.Empty;
     }
     //关闭执行
     public void OnColler2()
