@@ -14,7 +14,7 @@ public class WorldMyMarchSelectItem : MonoBehaviour {
         if (row != null) {
             // Marches whose origin has an alliance tag show the alliance symbol for the alliance
             // icon row; otherwise the table's own resource is used.
-            if (!string.IsNullOrEmpty(myMarch.originAllianceTag)) {
+            if (myMarch != null && !string.IsNullOrEmpty(myMarch.originAllianceTag)) {
                 image.mainTexture = GameAssetCache.LoadTexture(int.Parse(row.GetRowField(ExlField_MarchIcon.IfAlliance).ToString()).Equals(1)
                     ? "Textures/AllianceIcon/" + Game.AlliancesMgr.AllianceInfo.symbol : row.GetRowField(ExlField_MarchIcon.Res).ToString());
             }
@@ -22,7 +22,7 @@ public class WorldMyMarchSelectItem : MonoBehaviour {
                 image.mainTexture = GameAssetCache.LoadTexture(row.GetRowField(ExlField_MarchIcon.Res).ToString());
             }
         }
-        if (myMarch != null) {
+        if (myMarch != null && row != null) {
             //行军图标设置为空，则默认选中行军泄气图标
             if (int.Parse(row.GetRowField(ExlField_MarchIcon.IconID).ToString()) == 2 && myMarch.icon == string.Empty) {
                 isChecked = true;
