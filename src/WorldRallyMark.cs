@@ -4,6 +4,7 @@ using net_pb;
 public class WorldRallyMark : MonoBehaviour {
     private long Roleid = 0;
     private bool SendMsg = false;
+    private float SendTime = 0;
 
     #region 初始化
     public void InitRoleID(long roleid) {
@@ -17,6 +18,7 @@ public class WorldRallyMark : MonoBehaviour {
 
     void OnDisable() {
         Singleton<Game>.Instance.HallWarAllianceMarches -= S2CAllianceMarches;
+        SendMsg = false;
     }
     #endregion
 
@@ -48,10 +50,11 @@ public class WorldRallyMark : MonoBehaviour {
 
     }
     private void GetPVPRally() {
-        // SendMsg blocks duplicate requests until a reply arrives, and it makes replies this mark
-        // never asked for be ignored.
-        if (!SendMsg) {
+        // SendMsg blocks duplicate requests until a reply arrives or the 10 s wait runs out, and it
+        // makes replies this mark never asked for be ignored.
+        if (!SendMsg || Time.realtimeSinceStartup - SendTime >= 10f) {
             SendMsg = true;
+            SendTime = Time.realtimeSinceStartup;
             LittleLoading.Open(10);
             GameSendMsg.HallOfWarAllianceMarches(Game.AlliancesMgr.GetWarCount());
         }
