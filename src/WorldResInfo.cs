@@ -378,9 +378,12 @@ public class WorldResInfo : MonoBehaviour
             ")"
         });
         // A tile without res is shown as empty land, unless its land data has landType -1.
-        if (this.myData.res == null && (this.myData.Data == null || this.myData.Data.landType != -1))
+        if (this.myData.res == null)
         {
-            this.ShowEmptyLand(this.myData);
+            if (this.myData.Data == null || this.myData.Data.landType != -1)
+            {
+                this.ShowEmptyLand(this.myData);
+            }
         }
         else if (this.myData.res.type == 5)
         {
@@ -1366,7 +1369,7 @@ public class WorldResInfo : MonoBehaviour
                 return;
             }
             this.SetTweenPosition(this.ButtonTP[18], this.Position3_1);
-            this.SetTweenPosition(this.ButtonTP[17], this.Position3_3);
+            this.SetTweenPosition(this.ButtonTP[17], this.Position3_2);
             this.SetTweenPosition(this.ButtonTP[20], this.Position3_3);
             this.SetAllarrows(3);
             return;
@@ -2327,7 +2330,7 @@ public class WorldResInfo : MonoBehaviour
             }
             else if (this.Res.type == 102)
             {
-                int bossIDById2 = Game.WorldBossMgr.GetGDId(this.Res.wonderId);
+                int bossIDById2 = ExlField_WorldBoss.GetBossIDById(Game.WorldBossMgr.GetGDId(this.Res.wonderId));
                 arg = ExlField_WorldBoss.GetWorldBossName(bossIDById2);
             }
             else if (this.Res.type == 105)
