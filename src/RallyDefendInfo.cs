@@ -433,6 +433,7 @@ public class RallyDefendInfo : ComponentBase
                             if (tempships[TempWar.Key].Count < 0)
                             {
                                 tempships[TempWar.Key].Count = 0;
+                                Lessnum -= tempships[TempWar.Key].All;
                                 tempships.Remove(TempWar.Key);
                                 break;
                             }

@@ -290,6 +290,7 @@ public class WorldSupportArmyUI : ComponentBase
                             if (tempships[item.Key].Count < 0)
                             {
                                 tempships[item.Key].Count = 0;
+                                Lessnum -= tempships[item.Key].All;
                                 tempships.Remove(item.Key);
                                 break;
                             }

@@ -2614,6 +2614,33 @@ public class WorldWarTests : WorldSession
 	}
 
 	/// <summary>
+	/// The reinforcement screen (WorldSupportArmyUI, as the alliance's army window fills it) of a formation with one
+	/// ship on two grids, one half taken by another member's reinforcement: its auto-fill (ClickAutoAddOK), none of that
+	/// ship held, leaves both slots empty.
+	/// </summary>
+	[Fact]
+	public void AutoFillWithoutTheShipLeavesTwoUnequalSlotsEmpty()
+	{
+		Assert.Equal(0, Game.BarrackMgr.GetShipNumById(3) + Game.DockMgr.GetAllPrepare(3));
+		WithWorldWindows(() =>
+		{
+			GameObject root = StandInScene.CreateRoot("WorldSupportArmyUI", 1, typeof(WorldSupportArmyUI));
+			WorldSupportArmyUI screen = root.GetComponent<WorldSupportArmyUI>();
+			screen.Ships = Slots(screen, screen.OkBtn);
+			root.SetActive(true);
+			S2CDefendWarshipFormation formation = new S2CDefendWarshipFormation { reinforceCapacity = 20, defendWarShipFormation = new S2CWarShipFormation() };
+			formation.defendWarShipFormation.ship.Add(new S2CGridWarShip { gridId = 4, warShipId = 3 });
+			formation.defendWarShipFormation.ship.Add(new S2CGridWarShip { gridId = 5, warShipId = 3 });
+			PBMarchInfo other = new PBMarchInfo();
+			other.troop.Add(new PBIntKeyValue { key = 4, value = 10 });
+			screen.InitSupportArmyUI(formation, new System.Collections.Generic.List<PBMarchInfo> { other }, "Guard", 1, 1, MyCity());
+			screen.ClickAutoAddOK();
+			Assert.All(screen.Ships, s => Assert.Equal(0, s.Count));
+			UnityEngine.Object.DestroyImmediate(root);
+		}, "Prefabs/TipBox/ErrorTipMild", new[] { typeof(ErrorBox), typeof(TweenScale), typeof(UIPanel) });
+	}
+
+	/// <summary>
 	/// A carrier equipment's skill (CVEquipment 3002's EquipmentSkill 1) used from the skill window
 	/// (EquipmentSkillChoosePanel.OnClickUse) of an attack on a pirate base under sail: the march carries the
 	/// equipment among its skill effects (its map item's icons).
