@@ -182,8 +182,8 @@ public class WorldSupportShipDetail : ComponentBase
         }
 
         // Ships of the same type that are already assigned to other slots are subtracted, so the
-        // same troops can't be picked twice. AllTroops can end up negative here, and SetNum then
-        // clamps Num to it.
+        // same troops can't be picked twice. x can end up negative here; AllTroops is then kept
+        // at zero.
         if (SupportUI!=null)
         {
             for (int i = 0; i < SupportUI.Ships.Length; i++)
@@ -206,6 +206,10 @@ public class WorldSupportShipDetail : ComponentBase
         }
 
         AllTroops = x;
+        if (AllTroops < 0)
+        {
+            AllTroops = 0;
+        }
 
         // The amount preselected is the smaller of what this slot can hold and what is available.
         if (AllTroops >= AllCanAdd)
@@ -299,8 +303,8 @@ public class WorldSupportShipDetail : ComponentBase
     }
 
     /// <summary>
-    /// In PVE rally mode the add button fills the slot only when available troops are strictly
-    /// greater than the capacity. If they are equal, it clears the slot instead.
+    /// In PVE rally mode the add button fills the slot only when available troops are at least
+    /// the capacity. Otherwise it clears the slot.
     /// </summary>
     public void ClickAddBtn()
     {
@@ -308,7 +312,7 @@ public class WorldSupportShipDetail : ComponentBase
 
         if (IsPveRally)
         {
-            if (AllTroops>AllCanAdd)
+            if (AllTroops>=AllCanAdd)
             {
                 Num = AllCanAdd;
             }
@@ -339,10 +343,6 @@ public class WorldSupportShipDetail : ComponentBase
     /// </summary>
     void SetNum()
     {
-        if (Num<=0)
-        {
-            Num = 0;
-        }
         if (Num > AllCanAdd)
         {
             Num = AllCanAdd;
@@ -350,6 +350,10 @@ public class WorldSupportShipDetail : ComponentBase
         if (Num > AllTroops)
         {
             Num = AllTroops;
+        }
+        if (Num<=0)
+        {
+            Num = 0;
         }
 
         ChoiceNumLabel.text = GameCoinUtil.ToQianFenHaoString(Num);
