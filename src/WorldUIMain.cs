@@ -1102,6 +1102,7 @@ public class WorldUIMain : MonoBehaviour
 			yield break;
 		}                                   
 		
+		_CurrComponenBase = comp;
 		OnFinishedAlphaOpen();   
 	}
 	
