@@ -114,8 +114,8 @@ public class WorldUIMainCVBuy : MonoBehaviour
     }
 
     /// <summary>
-    /// Fills the first slot from 2 up that is empty, has resId 0 or already holds this resId, then
-    /// stops; if all such slots are taken the state is dropped.
+    /// Fills the slot from 2 up that already holds this resId, else the first that is empty or has
+    /// resId 0, then stops; if all such slots are taken the state is dropped.
     /// </summary>
     public void JudgeShowAC(bool active, int time = 0, int resId = 0, bool isUpgrard = false,bool  _isNewBuy = false)
     {
@@ -130,9 +130,19 @@ public class WorldUIMainCVBuy : MonoBehaviour
         }
         UpdateActive(active);
 
+        int slot = -1;
         for (int i = 2; i < All; i++)
         {
-            if (AirOrACStates[i] == null || AirOrACStates[i].resId == 0 || AirOrACStates[i].resId == resId)
+            if (AirOrACStates[i] != null && AirOrACStates[i].resId == resId)
+            {
+                slot = i;
+                break;
+            }
+        }
+
+        for (int i = 2; i < All; i++)
+        {
+            if (slot >= 0 ? i == slot : (AirOrACStates[i] == null || AirOrACStates[i].resId == 0))
             {
                 if (AirOrACStates[i] == null)
                 {
