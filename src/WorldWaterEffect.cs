@@ -51,9 +51,9 @@ public class WorldWaterEffect : MonoBehaviour
         // reused object gets a new type.
         resetBuildParticle(false);
 
-        // Types 18 to 25 pass this test but match no inner branch, so they end with no effect and
+        // Types 18 and 20 to 25 pass this test but match no inner branch, so they end with no effect and
         // no scale change.
-        if (worldbuildType == 5 || (worldbuildType >= 12 && worldbuildType <= 25)) //怪兽
+        if (worldbuildType == 5 || (worldbuildType >= 12 && worldbuildType <= 25 && worldbuildType != 19)) //怪兽
         {
             if (worldbuildType == 5)
             {
