@@ -2400,52 +2400,26 @@ public class WorldWarTests : WorldSession
 	[Fact]
 	public void ARallysJoinScreenShowsTheLeadersShipsAndTheJoinSailsWithThem()
 	{
-		PBPoint target = null;
-		Beside("device-join-target", () => target = MyCity());
-		long alliance = 0;
-		Beside("device-join-leader", () =>
+		WithHallRallyWindow(60, WorldWarHandlers.MARCH_RALLY, () =>
 		{
-			alliance = RallyAlliance("Join Fleet", "JF");
-			Fleet();
-			WorldUnit at = World.TransformLandToUnit(target.x, target.y);
-			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 60));
-			Assert.True(Pump(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_RALLY));
-		});
-		Beside("device-join-member", () =>
-		{
-			RallyAlliance("Join Fleet", "JF", alliance);
-			long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
 			Assert.True(GMCommon.Execute("addship 1 10"));
 			Assert.True(Pump(() => Game.BarrackMgr.GetShipNumById(1) == 10));
-			S2CAllianceMarches hall = null;
-			Game.OnHallWarAllianceMarches listed = marches => hall = hall ?? marches;
-			Singleton<Game>.Instance.HallWarAllianceMarches += listed;
-			try
-			{
-				Assert.True(GameSendMsg.HallOfWarAllianceMarches(0));
-				Assert.True(Pump(() => hall != null));
-			}
-			finally
-			{
-				Singleton<Game>.Instance.HallWarAllianceMarches -= listed;
-			}
-			PBMarchInfo rally = Assert.Single(hall.rally_marches);
-			WithRallyWindow(rally, hall.rally_troops, window =>
-			{
-				window.gameObject.SendMessage("ClickReinforceBtn");
-				RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
-				// formation 1's grid 1 holds its ten warships of Ship 1
-				WorldsupportShip grid = Array.Find(join.Ships, s => s.GridID == 1);
-				Assert.Equal(1, grid.ShipId);
-				Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.All);
-				join.ClickAutoAdd();
-				Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.Count);
-				join.ClickAddOK();
-				PBMarchInfo sent = null;
-				Assert.True(Pump(() => (sent = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin)) != null));
-				Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, Assert.Single(sent.troop, t => t.key == 1).value);
-				Assert.Equal(rally.rallyId, sent.rallyId);
-			});
+		}, (rally, window) =>
+		{
+			long me = Singleton<Game>.Instance.ClientRoleInfo.role_id;
+			window.gameObject.SendMessage("ClickReinforceBtn");
+			RallyDefendInfo join = WorldUIMain.Instance.GetComponentInChildren<RallyDefendInfo>(true);
+			// formation 1's grid 1 holds its ten warships of Ship 1
+			WorldsupportShip grid = Array.Find(join.Ships, s => s.GridID == 1);
+			Assert.Equal(1, grid.ShipId);
+			Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.All);
+			join.ClickAutoAdd();
+			Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, grid.Count);
+			join.ClickAddOK();
+			PBMarchInfo sent = null;
+			Assert.True(Pump(() => (sent = new System.Collections.Generic.List<PBMarchInfo>(Game.MyMarchListMgr.MyBattleMarchInfoList.Values).Find(m => m.roleId == me && m.marchType == (int)WorldMarchEnum.CityRallyJoin)) != null));
+			Assert.Equal(WorldWarHandlers.RALLY_CAPACITY, Assert.Single(sent.troop, t => t.key == 1).value);
+			Assert.Equal(rally.rallyId, sent.rallyId);
 		});
 	}
 
@@ -2456,20 +2430,36 @@ public class WorldWarTests : WorldSession
 	[Fact]
 	public void ASailingRallysWindowOffersNoJoin()
 	{
-		PBPoint target = null;
-		Beside("device-sail-target", () => target = MyCity());
-		long alliance = 0;
-		Beside("device-sail-leader", () =>
+		WithHallRallyWindow(1, WorldWarHandlers.MARCH_GO, () => { }, (rally, window) =>
 		{
-			alliance = RallyAlliance("Sail Fleet", "SF");
+			Assert.Equal(ExlDataMgr.GetText(2838), window.TimeUnitlMarchLabel.text);
+			Assert.False(window.ReinforceBtn.isEnabled);
+		});
+	}
+
+	/// <summary>
+	/// The rally tests' setting: a role beside (device-rally-leader) founds an alliance and rallies on another role's city
+	/// (device-rally-target) with the wait given, until the rally is in the state given; another role (device-rally-member)
+	/// joins the alliance, runs ready, and opens the rally's window (WarMassUI) as the alliance's war hall lists the rally,
+	/// which is handed to test with the rally.
+	/// </summary>
+	private void WithHallRallyWindow(int wait, int state, Action ready, Action<PBMarchInfo, WarMassUI> test)
+	{
+		PBPoint target = null;
+		Beside("device-rally-target", () => target = MyCity());
+		long alliance = 0;
+		Beside("device-rally-leader", () =>
+		{
+			alliance = RallyAlliance("Rally Fleet", "RF");
 			Fleet();
 			WorldUnit at = World.TransformLandToUnit(target.x, target.y);
-			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, 1));
-			Assert.True(Pump(() => MyMarch() != null && MyMarch().state == WorldWarHandlers.MARCH_GO));
+			Assert.True(GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, at.x, at.y, -1, -1, 1, 0, null, wait));
+			Assert.True(Pump(() => MyMarch() != null && MyMarch().state == state));
 		});
-		Beside("device-sail-member", () =>
+		Beside("device-rally-member", () =>
 		{
-			RallyAlliance("Sail Fleet", "SF", alliance);
+			RallyAlliance("Rally Fleet", "RF", alliance);
+			ready();
 			S2CAllianceMarches hall = null;
 			Game.OnHallWarAllianceMarches listed = marches => hall = hall ?? marches;
 			Singleton<Game>.Instance.HallWarAllianceMarches += listed;
@@ -2483,12 +2473,8 @@ public class WorldWarTests : WorldSession
 				Singleton<Game>.Instance.HallWarAllianceMarches -= listed;
 			}
 			PBMarchInfo rally = Assert.Single(hall.rally_marches);
-			Assert.Equal(WorldWarHandlers.MARCH_GO, rally.state);
-			WithRallyWindow(rally, hall.rally_troops, window =>
-			{
-				Assert.Equal(ExlDataMgr.GetText(2838), window.TimeUnitlMarchLabel.text);
-				Assert.False(window.ReinforceBtn.isEnabled);
-			});
+			Assert.Equal(state, rally.state);
+			WithRallyWindow(rally, hall.rally_troops, window => test(rally, window));
 		});
 	}
 
