@@ -510,47 +510,22 @@ public class PayTests : GameSession
 	[Fact]
 	public void ScoreRankingListsTheRolesByTheirPoints()
 	{
-		GameObject row = StandInScene.CreateRoot("ActivityDetailRankItem", 1, typeof(ActivityDetailRankItem));
-		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
-		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
-		GameObject screen = StandInScene.CreateRoot("PayActivityRankActivity", 2, typeof(PayActivityRankActivity));
-		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityRankActivity"] = screen;
-		try
+		WithScoreRanking(() =>
 		{
-			EnterPayGameLater(TimeSpan.FromDays((int)ExlDataMgr.PromotePayNew.GetRowById(103).GetRowField(ExlField_PromotePayNew.Register)).Add(TimeSpan.FromHours(1)));
-			// the others told over: the managers' frame update (as Global.Update runs it) drops them
-			Assert.True(Frames(() =>
-			{
-				Singleton<Game>.Instance.Update(Time.deltaTime);
-				return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId != 103);
-			}));
 			Assert.True(GameSendMsg.C2SDoDailyMission(101, (int)QuestTab.QUEST_TAB_DAILY));
 			Assert.True(Pump(() => Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
 			Assert.True(GameSendMsg.C2SDeliverMission((int)QuestTab.QUEST_TAB_DAILY, 101));
 			Assert.True(Pump(() => !Game.QuestMgr.dailyMissionList.Exists(m => m.id == 101 && m.state == (int)QuestState.QUEST_STATE_FINISHED)));
-			screen.SetActive(true);
-			WithPayActivities((panel, main) =>
-			{
-				Assert.Equal("Commander's Contest", panel.BtnTitleLab2.text);
-				panel.OnClickBtn2();
-				// the prefab's placeholder, copied under the panel, leaves the scene (it would take the replies too)
-				screen.SetActive(false);
-				PayActivityRankActivity contest = main.GetComponentInChildren<PayActivityRankActivity>();
-				ActivityDetailRankItem first = contest.RanktableOb.GetComponentsInChildren<ActivityDetailRankItem>(true)[0];
-				Assert.True(Pump(() => first.gameObject.activeSelf && contest.MyPointLabel.text.Contains("10")));
-				Assert.Equal(Game.Instance.ClientRoleInfo.city_name, first.Dec2.text);
-				Assert.Equal("10", first.Dec3.text);
-				Assert.Equal("My points:[FD9530][u]10[/u][-]", contest.MyPointLabel.text);
-				Assert.EndsWith(":[FD9530]1[-]", contest.MyRankLabel.text);
-			});
-		}
-		finally
+		}, (panel, contest) =>
 		{
-			Later(TimeSpan.Zero);
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Activity/ActivityDetailRankItem");
-			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityRankActivity");
-			Array.ForEach(new[] { screen, row }, UnityEngine.Object.DestroyImmediate);
-		}
+			Assert.Equal("Commander's Contest", panel.BtnTitleLab2.text);
+			ActivityDetailRankItem first = contest.RanktableOb.GetComponentsInChildren<ActivityDetailRankItem>(true)[0];
+			Assert.True(Pump(() => first.gameObject.activeSelf && contest.MyPointLabel.text.Contains("10")));
+			Assert.Equal(Game.Instance.ClientRoleInfo.city_name, first.Dec2.text);
+			Assert.Equal("10", first.Dec3.text);
+			Assert.Equal("My points:[FD9530][u]10[/u][-]", contest.MyPointLabel.text);
+			Assert.EndsWith(":[FD9530]1[-]", contest.MyRankLabel.text);
+		});
 	}
 
 	/// <summary>
@@ -560,28 +535,13 @@ public class PayTests : GameSession
 	[Fact]
 	public void ScoreRankingLeftBeforeItsReplyAsksAgain()
 	{
-		GameObject row = StandInScene.CreateRoot("ActivityDetailRankItem", 1, typeof(ActivityDetailRankItem));
-		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
-		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
-		GameObject screen = StandInScene.CreateRoot("PayActivityRankActivity", 2, typeof(PayActivityRankActivity));
-		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityRankActivity"] = screen;
 		int scores = 0;
 		Game.OnS2CScoreActivityScore scored = info => scores++;
 		Singleton<Game>.Instance.S2CScoreActivityScoreEve += scored;
 		try
 		{
-			EnterPayGameLater(TimeSpan.FromDays((int)ExlDataMgr.PromotePayNew.GetRowById(103).GetRowField(ExlField_PromotePayNew.Register)).Add(TimeSpan.FromHours(1)));
-			Assert.True(Frames(() =>
+			WithScoreRanking(() => { }, (panel, contest) =>
 			{
-				Singleton<Game>.Instance.Update(Time.deltaTime);
-				return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId != 103);
-			}));
-			screen.SetActive(true);
-			WithPayActivities((panel, main) =>
-			{
-				panel.OnClickBtn2();
-				screen.SetActive(false);
-				PayActivityRankActivity contest = main.GetComponentInChildren<PayActivityRankActivity>();
 				panel.OnClickBtn1();
 				Assert.False(contest.gameObject.activeSelf);
 				Assert.True(Pump(() => scores == 1));
@@ -592,6 +552,42 @@ public class PayTests : GameSession
 		finally
 		{
 			Singleton<Game>.Instance.S2CScoreActivityScoreEve -= scored;
+		}
+	}
+
+	/// <summary>
+	/// The score ranking tests' setting: the ranking's row and screen prefabs held, the role in its second week (the
+	/// ranking's Register days on) and the other activities told over (the managers' frame update, as Global.Update runs
+	/// it, drops them), then ready run; the activities' panel opened and its score ranking's tab (the second, after the
+	/// power race's) chosen: the test runs with the panel and the ranking's screen under it.
+	/// </summary>
+	private void WithScoreRanking(Action ready, Action<PayActivityPanel, PayActivityRankActivity> test)
+	{
+		GameObject row = StandInScene.CreateRoot("ActivityDetailRankItem", 1, typeof(ActivityDetailRankItem));
+		row.GetComponent<ActivityDetailRankItem>().Back.AddComponent<UISprite>();
+		GameAssetCache.CachePrefabs["Prefabs/Activity/ActivityDetailRankItem"] = row;
+		GameObject screen = StandInScene.CreateRoot("PayActivityRankActivity", 2, typeof(PayActivityRankActivity));
+		GameAssetCache.CachePrefabs["Prefabs/Pay/PayActivityRankActivity"] = screen;
+		try
+		{
+			EnterPayGameLater(TimeSpan.FromDays((int)ExlDataMgr.PromotePayNew.GetRowById(103).GetRowField(ExlField_PromotePayNew.Register)).Add(TimeSpan.FromHours(1)));
+			Assert.True(Frames(() =>
+			{
+				Singleton<Game>.Instance.Update(Time.deltaTime);
+				return !Game.PayMsg.PromotePayNew.Exists(e => e.PromotePay != null && e.PromotePay.promotePayId != 103);
+			}));
+			ready();
+			screen.SetActive(true);
+			WithPayActivities((panel, main) =>
+			{
+				panel.OnClickBtn2();
+				// the prefab's placeholder, copied under the panel, leaves the scene (it would take the replies too)
+				screen.SetActive(false);
+				test(panel, main.GetComponentInChildren<PayActivityRankActivity>());
+			});
+		}
+		finally
+		{
 			Later(TimeSpan.Zero);
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Activity/ActivityDetailRankItem");
 			GameAssetCache.CachePrefabs.Remove("Prefabs/Pay/PayActivityRankActivity");
