@@ -89,7 +89,7 @@ public class ACAllSiderUI : MonoBehaviour
     void SetValueShowBar()
     {
         float rate = float.Parse(ExlField_GameConfig.GetArg1(83));
-        this.SliderHp.value = Mathf.Pow((float)NowHp,rate) / Mathf.Pow((float)MaxHp,rate);
+        this.SliderHp.value = Mathf.Pow(NowHp,rate) / Mathf.Pow(MaxHp,rate);
         this.SliderArmor.value = NowArmor * 1.0f / (MaxArmor * 1.0f);
         this.SliderSpeed.value = NowSpeed * 1.0f / (MaxSpeed * 1.0f);
         this.SliderForce.value = NowForce * 1.0f / (MaxForce * 1.0f);

@@ -53,7 +53,7 @@ public class ACEvolutionTipsUI : MonoBehaviour
             // "US$".
             for (int i = 0; i < curGiftProcportStr.Length; i++)
             {
-                int cInt = (int)curGiftProcportStr[i];//字符的Ascll
+                int cInt = curGiftProcportStr[i];//字符的Ascll
                 if ((cInt >= 48 && cInt <= 57) || cInt == 46)
                 {
 
@@ -72,7 +72,7 @@ public class ACEvolutionTipsUI : MonoBehaviour
             curGiftProcportStr = string.Format("US${0}", payReward.pay);
             for (int i = 0; i < curGiftProcportStr.Length; i++)
             {
-                int cInt = (int)curGiftProcportStr[i];//字符的Ascll
+                int cInt = curGiftProcportStr[i];//字符的Ascll
                 if ((cInt >= 48 && cInt <= 57) || cInt == 46)
                 {
 

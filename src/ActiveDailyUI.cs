@@ -391,7 +391,7 @@ public class ActiveDailyUI : ComponentBase
                 // Each box owns 1/N of the bar, interpolated between the previous and next
                 // targets; e.g. 4 boxes, i = 1, score 150 between 100 and 200 gives 0.25 + 0.25 *
                 // 0.5 = 0.375.
-                Progress.value = ((float)i / ScoreList.Count) + (((float)1 / ScoreList.Count)) * ((float)(MyScore - mintarget) / (float)(maxtarget - mintarget));
+                Progress.value = ((float)i / ScoreList.Count) + (((float)1 / ScoreList.Count)) * ((MyScore - mintarget) / (float)(maxtarget - mintarget));
                 return;
             }
         }
@@ -406,7 +406,7 @@ public class ActiveDailyUI : ComponentBase
         {
             if (ScoreList[i].State != 1)
             {
-                ScoreSV.SetDragAmount((float)i / (float)ScoreList.Count, 0, false);
+                ScoreSV.SetDragAmount(i / (float)ScoreList.Count, 0, false);
                 return;
             }
 

@@ -478,7 +478,7 @@ public class ActivityAllRankDetailNew : ComponentBase {
             }
         }
 
-        GameObject Obj = NGUITools.AddChild(table.gameObject, Child) as GameObject;
+        GameObject Obj = NGUITools.AddChild(table.gameObject, Child);
         var script = Obj.GetComponent<ActivityAllRankItem>();
         ItemList.Add(script);
         // Row height is measured once from the first instantiated row. OnMove divides by it and

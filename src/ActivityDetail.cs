@@ -1080,11 +1080,11 @@ public class ActivityDetail : ComponentBase
             {
                 // The subtraction is done in long before the float divisor makes the whole
                 // expression float, so no integer division truncates the fraction.
-                slider.value = (_myPoints - target_point_1) / ((float)target_point_2 - (float)target_point_1) / 3 + 1.0f / 3;
+                slider.value = (_myPoints - target_point_1) / (target_point_2 - (float)target_point_1) / 3 + 1.0f / 3;
             }
             else if (_myPoints < target_point_3)
             {
-                slider.value = (_myPoints - target_point_2) / ((float)target_point_3 - (float)target_point_2) / 3 + 2.0f / 3;
+                slider.value = (_myPoints - target_point_2) / (target_point_3 - (float)target_point_2) / 3 + 2.0f / 3;
             }
             else
             {

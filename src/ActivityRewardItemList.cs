@@ -29,7 +29,7 @@ public class ActivityRewardItemList : MonoBehaviour
         ISFromWorldBoss = fromworldboss;
         _CurrIcon = iconstr;
         // The load may finish later; the callback reloads the icon once the asset arrives.
-        icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+        icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, true, true, true, true, true, null, DownLoadAssetCallback);
         des.text = prize;
         num.text = prizenum;
         ItemId = itemid == 0 ? 0 : (int)itemid;
@@ -49,7 +49,7 @@ public class ActivityRewardItemList : MonoBehaviour
         // is called again.
         if (!string.IsNullOrEmpty(_CurrIcon) && _CurrIcon.ToLower() == assetName.ToLower())
         {
-            icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+            icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, true, true, true, true, true, null, DownLoadAssetCallback);
         }
     }
 
@@ -138,7 +138,7 @@ public class ActivityRewardItemList : MonoBehaviour
     public void InitById(int type, int id, int count)
     {
         _CurrIcon = RewardIcon(type, id, count);
-        icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+        icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, true, true, true, true, true, null, DownLoadAssetCallback);
         des.text = RewardText(type, id, count);
         ItemId = id;
         // Item 10001 always shows an amount of 1, whatever count is passed.
@@ -184,19 +184,19 @@ public class ActivityRewardItemList : MonoBehaviour
                 QuaIcon.gameObject.SetActive(false);
                 break;
             case 1:
-                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, DownLoadAssetCallback);
                 break;
             case 2:
-                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, DownLoadAssetCallback);
                 break;
             case 3:
-                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, DownLoadAssetCallback);
                 break;
             case 4:
-                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, DownLoadAssetCallback);
                 break;
             case 5:
-                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, (DownLoadEndCallback)DownLoadAssetCallback);
+                QuaIcon.mainTexture = GameAssetCache.LoadTexture(quap, true, true, true, true, true, null, DownLoadAssetCallback);
                 break;
         }
     }

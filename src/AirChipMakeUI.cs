@@ -317,7 +317,7 @@ public class AirChipMakeUI : ComponentBase
             AriChipBtn.gameObject.SetActive(false);
             AriChipBtn_BUY.gameObject.SetActive(true);
             SaleChipBtn_BUY.gameObject.SetActive(false);
-            ExlRow itemrow = ExlDataMgr.Item.GetRowById((int)Item.item_id);
+            ExlRow itemrow = ExlDataMgr.Item.GetRowById(Item.item_id);
 
             costGold = int.Parse(itemrow.GetRowField(ExlField_Item.Cost).ToString());
             if (costGold > 0)
@@ -555,7 +555,7 @@ public class AirChipMakeUI : ComponentBase
         AirChipSellUI sell = (AirChipSellUI)comB;
         if (Item != null)
         {
-            sell.Init((int)Item.item_id, row, false, false);
+            sell.Init(Item.item_id, row, false, false);
         }
         else
         {
@@ -609,7 +609,7 @@ public class AirChipMakeUI : ComponentBase
             Singleton<MessageTotalMgr>.Instance.PushMessage(PromptType.NO_ENOUGH_RESEARCH_ITEM);
 
             // 开启道具合成面板
-            ComponentBase comB = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon", UI_ID.CenterCity, (int)UI_INDEX.ITEM_COMMOM);
+            ComponentBase comB = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon", UI_ID.CenterCity, UI_INDEX.ITEM_COMMOM);
             if (comB == null)
                 return;
             ItemCommon itemmon = (ItemCommon)comB;
@@ -680,7 +680,7 @@ public class AirChipMakeUI : ComponentBase
             Singleton<MessageTotalMgr>.Instance.PushMessage(PromptType.NO_ENOUGH_RESEARCH_ITEM);
 
             // 开启道具合成面板
-            ComponentBase comB = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon", UI_ID.CenterCity, (int)UI_INDEX.ITEM_COMMOM);
+            ComponentBase comB = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon", UI_ID.CenterCity, UI_INDEX.ITEM_COMMOM);
             if (comB == null)
                 return;
             ItemCommon itemmon = (ItemCommon)comB;

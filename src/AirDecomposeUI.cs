@@ -167,7 +167,7 @@ public class AirDecomposeUI : ComponentBase {
         if (Child == null) {
             Child = GameAssetCache.LoadPrefab("Prefabs/Decompose/DecomposeParent", false, true, true, null) as GameObject;
         }
-        GameObject go = NGUITools.AddChild(Parent.gameObject, Child) as GameObject;
+        GameObject go = NGUITools.AddChild(Parent.gameObject, Child);
         DecomposeParent p = go.GetComponent<DecomposeParent>();
         ItemParentList.Add(p);
         return p;
@@ -191,7 +191,7 @@ public class AirDecomposeUI : ComponentBase {
     public void ClickDecompose() {
         // Only opens the confirmation window; the request itself is sent from ClickDecomposeOk.
         if (AirItem != null && AirItem.plane!=null) {
-            ComponentBase LineupInfoUI = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/DecomposeAirTips", WorldUIMain.UILevelNum.Normal) as ComponentBase;
+            ComponentBase LineupInfoUI = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/DecomposeAirTips", WorldUIMain.UILevelNum.Normal);
             DecomposeAirTips ab = (DecomposeAirTips)LineupInfoUI;
             ab.InitDecomposeAirTips(AirItem.plane.produce_id);
         }

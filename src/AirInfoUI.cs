@@ -1054,7 +1054,7 @@ public class AirInfoUI : ComponentBase
         }
         else
         {
-            int level = (int)ExlField_AirPlane.GetPlaneQuality(airItem.plane.plane_id);
+            int level = ExlField_AirPlane.GetPlaneQuality(airItem.plane.plane_id);
             Game.UpgradeGiftMgr.Getitem = ExlField_GiftPush.GetItemId(airItem.plane.plane_id, airItem.plane.level, 0, Uptype, level);
         }
         GiftUI.InitUpGiftUI(true);

@@ -311,7 +311,7 @@ public class AirMaterialInfo : ComponentBase
             Num2.text = "x" + ChooseNum * int.Parse(_gameConfig.GetRowField(ExlField_GameConfig.Arg2).ToString());
             // This divides by AllCanChoose, which is 0 when the count is even 0 or otherwise below
             // 2. In that case the value becomes NaN.
-            ChooseSlider.value = (float)ChooseNum / (float)AllCanChoose;
+            ChooseSlider.value = ChooseNum / (float)AllCanChoose;
         }
         SetBtn();
     }

@@ -441,7 +441,7 @@ public class AirPlaneMgr
             }
         }
         PBItem item = new PBItem();
-        item.item_id = (int)itemId;
+        item.item_id = itemId;
         item.num = num;
         item.destroy_time = destroyTime;
         _AirChipList.Add(item);
@@ -490,7 +490,7 @@ public class AirPlaneMgr
             }
         }
         PBItem item = new PBItem();
-        item.item_id = (int)itemId;
+        item.item_id = itemId;
         item.num = num;
         item.destroy_time = destroyTime;
         _AirMaterialList.Add(item);

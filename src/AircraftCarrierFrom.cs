@@ -74,7 +74,7 @@ public class AircraftCarrierFrom : MonoBehaviour
             }
             for (int i = StarList.Count; i < Starlevel; i++)
             {
-                GameObject tempGameObject = NGUITools.AddChild(StartParent, _StarPrefab) as GameObject;
+                GameObject tempGameObject = NGUITools.AddChild(StartParent, _StarPrefab);
                 StarList.Add(tempGameObject);
             }
         }
@@ -94,7 +94,7 @@ public class AircraftCarrierFrom : MonoBehaviour
                 return fromLineInfos[i];
             }
         }
-        GameObject tempGameObject = NGUITools.AddChild(ItemParent, ChildItem) as GameObject;
+        GameObject tempGameObject = NGUITools.AddChild(ItemParent, ChildItem);
         FromLineInfo temp = tempGameObject.GetComponent<FromLineInfo>();
         fromLineInfos.Add(temp);
         return temp;

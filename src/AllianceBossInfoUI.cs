@@ -315,7 +315,7 @@ public class AllianceBossInfoUI : ComponentBase
                             }
                             // Every non-null slot gets the same material from materialpath; slots
                             // are only replaced if at least one load succeeds.
-                            Material matNew = GameAssetCache.LoadMaterial(materialpath) as Material;
+                            Material matNew = GameAssetCache.LoadMaterial(materialpath);
                             if (matNew != null)
                             {
                                 mats[i] = matNew;

@@ -188,7 +188,7 @@ public class AllianceBossItem : ComponentBase
 							// Every non-null slot is given the same material from materialpath;
 							// the trimmed name in temp is not used. Slots that were null, or whose
 							// load failed, stay null.
-							Material t_mat = GameAssetCache.LoadMaterial(materialpath, false) as Material;
+							Material t_mat = GameAssetCache.LoadMaterial(materialpath, false);
 							if (t_mat != null)
 							{
 								mat[i] = t_mat;

@@ -160,7 +160,7 @@ public class AllianceEventMsgList : MonoBehaviour
         list.Add(0);
         WorldUIMain.Instance.OnSceneChange(list, true);
         WorldUnit unit = World.TransformViewUnitToUnit(EnemyWorldUnitX, EnemyWorldUnitY);
-        WorldUIMain.Instance.GotoPositionByUnit((int)unit.x, (int)unit.y);
+        WorldUIMain.Instance.GotoPositionByUnit(unit.x, unit.y);
 
     }
     public void InitTime()

@@ -195,7 +195,7 @@ public class AllianceGifts : ComponentBase
         int upGiftExp = ExlField_AllianceGiftLv.GetGiftUpExp(giftLevel + 1);
         long curGiftExp = Game.AlliancesMgr.AllianceInfo.gift_exp;
         GiftExp.text = GameCoinUtil.ToQianFenHaoString(curGiftExp) + "/" + GameCoinUtil.ToQianFenHaoString(upGiftExp);
-        GiftSlider.value = (float)curGiftExp / (float)upGiftExp;
+        GiftSlider.value = curGiftExp / (float)upGiftExp;
         generalDes = ExlField_AllianceGiftLv.GetGiftGeneralDes(giftLevel);
     }
     //设置描述状态和清空按钮状态

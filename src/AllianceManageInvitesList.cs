@@ -180,7 +180,7 @@ public class AllianceManageInvitesList : MonoBehaviour
 
         // A local head icon is shown first, then SetImage may replace it with the custom avatar.
         string headIcon = "Textures/HeadIcons/" + PlayerInfo.avatar;
-        RoleIcon.mainTexture = GameAssetCache.LoadTexture(headIcon) as Texture;
+        RoleIcon.mainTexture = GameAssetCache.LoadTexture(headIcon);
 
         Game.HeadImageDownAndLoadMgr.SetImage(RoleIcon, headIcon, PlayerInfo.avatarCustom );
         if (PlayerInfo.alliance_id > 0)

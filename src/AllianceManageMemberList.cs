@@ -61,7 +61,7 @@ public class AllianceManageMemberList : MonoBehaviour
         RoleId = member.role_id;
         Name.text = member.role_name;
         string headIcon = "Textures/HeadIcons/" + member.role_avatar;
-        RoleIcon.mainTexture = GameAssetCache.LoadTexture(headIcon) as Texture;
+        RoleIcon.mainTexture = GameAssetCache.LoadTexture(headIcon);
         AllianceUI.SelectRankIcon(RoleRank, member.rank);
         if (limState == 0)
         {

@@ -1090,7 +1090,7 @@ public class AllianceMgr
         {
             if (item.role_id == roleTime.key)
             {
-                item.logout_time = (int)roleTime.value;
+                item.logout_time = roleTime.value;
             }
         }
         Game.S2CAllianceMemberOutlineEvent(roleTime);
@@ -1614,7 +1614,7 @@ public class AllianceMgr
     {
         int cdTime = 0;
         int recoverNum = int.Parse(ExlField_GameConfig.GetArg1(138));
-        recoverNum += (int)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_MORE);
+        recoverNum += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_MORE);
         int peerRecoverTime = int.Parse(ExlField_GameConfig.GetArg2(138));
         // The TOWER_DONATE_FAST boost is in ten-thousandths. A value of 5000 divides the base time
         // by 1.5, so 300 seconds becomes 200. The result is truncated to int.
@@ -1638,7 +1638,7 @@ public class AllianceMgr
     {
         int maxRecoverNum = int.Parse(ExlField_GameConfig.GetArg1(138));
         // The TOWER_DONATE_MORE boost adds flat charges on top of config arg1 of row 138.
-        maxRecoverNum += (int)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_MORE);
+        maxRecoverNum += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_MORE);
         if (CanDonateNum > maxRecoverNum)
         {
             return CanDonateNum;

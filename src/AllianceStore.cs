@@ -49,7 +49,7 @@ public class AllianceStore : ComponentBase
     {
         // The buy effect plays only when the item that was last updated is the one just bought.
         if(Game.ItemsMgr.UpdataItem != null && Game.ItemsMgr.UpdataItem.ItemID == successID)
-        Singleton<GetResAndGoosMgr>.Instance.ShowItemEffect(Game.ItemsMgr.UpdataItem.ItemParent.transform, Game.ItemsMgr.UpdataItem.ItemPos.transform, (int)Game.ItemsMgr.UpdataItem.ItemID);
+        Singleton<GetResAndGoosMgr>.Instance.ShowItemEffect(Game.ItemsMgr.UpdataItem.ItemParent.transform, Game.ItemsMgr.UpdataItem.ItemPos.transform, Game.ItemsMgr.UpdataItem.ItemID);
 
         LoyaltyNum.text = ExlDataMgr.GetText(137) + " " + GameCoinUtil.ToQianFenHaoString(Singleton<Game>.Instance.ClientRoleInfo.loyalty);
 

@@ -83,7 +83,7 @@ public class AllianceTimeHelp : ComponentBase {
 		int espMax = int.Parse (ExlField_GameConfig.GetArg3 (12).ToString ());
 		LoyaltyExp.text = GameCoinUtil.ToQianFenHaoString (dayExp) + "/" + GameCoinUtil.ToQianFenHaoString (espMax);
 		// An espMax of 0 makes the float division give infinity or NaN rather than throw.
-		LoyaltySlider.value = (float)dayExp / (float)espMax;
+		LoyaltySlider.value = dayExp / (float)espMax;
 	}
 
 	void CreatHelpTimeObj (PBAllianceHelpInfo timeHelp) {

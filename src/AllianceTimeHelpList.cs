@@ -49,7 +49,7 @@ public class AllianceTimeHelpList : MonoBehaviour {
 		AllianceMemberInfo ();
 		InitDesc (timeHelp.info);
 		// A help_max of 0 gives a NaN or infinite slider value.
-		HelpSlider.value = (float)timeHelp.cur_help / (float)timeHelp.help_max;
+		HelpSlider.value = timeHelp.cur_help / (float)timeHelp.help_max;
 		HelpSliderNum.text = timeHelp.cur_help.ToString () + "/" + timeHelp.help_max.ToString ();
 	}
 

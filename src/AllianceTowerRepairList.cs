@@ -109,7 +109,7 @@ public class AllianceTowerRepairList : MonoBehaviour
 		// HealTime is scaled by 10000 / (10000 + boost), so the boost value works in units of one
 		// ten-thousandth: a HealTime of 60 with a boost of 2500 gives 60 * 10000 / 12500 = 48 per
 		// ship.
-		this.needtime = (float)((int)rowById.GetRowField(ExlField_Ship.HealTime)) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+		this.needtime = (int)rowById.GetRowField(ExlField_Ship.HealTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
 		this.SelectNum.text = "0";
 		this.AddedNum = 0;
 		this.SelectNum.gameObject.SetActive(false);
@@ -330,7 +330,7 @@ public class AllianceTowerRepairList : MonoBehaviour
 	{
 		// The slider covers 0 to AllRepairNum, not the MaxHeal limit, so dragging can go above the
 		// cap that ResetDate applied; ClickAddToQueue trims it again before queuing.
-		this.RepairNum = Mathf.RoundToInt(this.slider.value * (float)this.AllRepairNum);
+		this.RepairNum = Mathf.RoundToInt(this.slider.value * AllRepairNum);
 		this.SetSelectRepairNum();
 		this.allianceTowerRepairUI.SetRes(this.ShipID);
 	}
@@ -340,7 +340,7 @@ public class AllianceTowerRepairList : MonoBehaviour
 		{
 			// AllRepairNum of zero would divide by zero here, so an empty count sets the slider to
 			// 0 instead.
-			this.slider.value = (float)this.RepairNum / (float)this.AllRepairNum;
+			this.slider.value = RepairNum / (float)this.AllRepairNum;
 		}
 		else
 		{
@@ -351,7 +351,7 @@ public class AllianceTowerRepairList : MonoBehaviour
 	{
 		this.SelectRepairNum.text = GameCoinUtil.ToQianFenHaoString(this.RepairNum);
 		// The total time is the per-ship time times the count, cut down to whole units.
-		this.SelectTime.text = DateTimeExtend.ToSmartTimeFormatString((int)(this.needtime * (float)this.RepairNum));
+		this.SelectTime.text = DateTimeExtend.ToSmartTimeFormatString((int)(this.needtime * RepairNum));
 	}
 	public void ClickPhoto()
 	{

@@ -102,7 +102,7 @@ public class AllianceTowerResOpt : ComponentBase
         ResNumLimitLab.text = 0 + "/[96FF7C]" + _resNumLimit;
         // The maximum time is cap / _resTimeLimitRate seconds. For example, a cap of 30000 at a
         // rate of 50 gives 600 s, shown as 10:00.
-        ResTimeLimitLab.text = "00:00/[96FF7C]" + ((int)(_resNumLimit * 1f / (int)_resTimeLimitRate * 1f)).ToMinuteSecondString();
+        ResTimeLimitLab.text = "00:00/[96FF7C]" + ((int)(_resNumLimit * 1f / _resTimeLimitRate * 1f)).ToMinuteSecondString();
 
         InitMyResource();
         SetMarketHelpTime();
@@ -352,12 +352,12 @@ public class AllianceTowerResOpt : ComponentBase
             ResNumLimitLab.text = "[96FF7C]" + (resAllnum - (int)MaxTaxRate).ToQianFenHaoString() + "/" + ((int)_resNumLimit).ToQianFenHaoString();
             // The current-time figure and the limit figure both divide by
             // _resTimeLimitRate.
-            ResTimeLimitLab.text = "[96FF7C]" + ((int)((resAllnum - MaxTaxRate) * 1f / (float)_resTimeLimitRate)).ToMinuteSecondString() + "/" + ((int)(_resNumLimit * 1f / (int)_resTimeLimitRate * 1f)).ToMinuteSecondString();
+            ResTimeLimitLab.text = "[96FF7C]" + ((int)((resAllnum - MaxTaxRate) * 1f / _resTimeLimitRate)).ToMinuteSecondString() + "/" + ((int)(_resNumLimit * 1f / _resTimeLimitRate * 1f)).ToMinuteSecondString();
         }
         else
         {
             ResNumLimitLab.text = (resAllnum - (int)MaxTaxRate).ToQianFenHaoString() + "/[96FF7C]" + ((int)_resNumLimit).ToQianFenHaoString();
-            ResTimeLimitLab.text = ((int)((resAllnum - MaxTaxRate) * 1f / (float)_resTimeLimitRate)).ToMinuteSecondString() + "/[96FF7C]" + ((int)(_resNumLimit * 1f / (int)_resTimeLimitRate * 1f)).ToMinuteSecondString();
+            ResTimeLimitLab.text = ((int)((resAllnum - MaxTaxRate) * 1f / _resTimeLimitRate)).ToMinuteSecondString() + "/[96FF7C]" + ((int)(_resNumLimit * 1f / _resTimeLimitRate * 1f)).ToMinuteSecondString();
         }
         // The help button stays disabled only while the amount after tax is exactly zero.
         if (resAllnum - (int)MaxTaxRate == 0)

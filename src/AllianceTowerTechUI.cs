@@ -348,7 +348,7 @@ public class AllianceTowerTechUI : ComponentBase {
         }
         else
         {
-            TechExpSlider.value = ((float)curExp / (float)curMaxExp);
+            TechExpSlider.value = (curExp / (float)curMaxExp);
         }
         TechExpLabel.text = curExp + "/" + curMaxExp;
         if (curExp >= curMaxExp)
@@ -447,7 +447,7 @@ public class AllianceTowerTechUI : ComponentBase {
         {
             // The slider fraction is relative to the remaining allowance, not to the owned count.
             // SliderFinish converts it back the same way.
-            DonateSlider.value = ((float)curretDonateNum / (float)canDonateNum);
+            DonateSlider.value = (curretDonateNum / (float)canDonateNum);
         }
         // This label is overwritten again by setCanDonateNum, which InitNum calls right after.
         DonateLimitNumLab.text = canDonateNum + "/" + slidermax;
@@ -484,7 +484,7 @@ public class AllianceTowerTechUI : ComponentBase {
     /// </summary>
     void SliderFinish()
     {
-        int num = Mathf.RoundToInt(DonateSlider.value * (float)canDonateNum);
+        int num = Mathf.RoundToInt(DonateSlider.value * canDonateNum);
         if (num < min)
         {
             num = min;
@@ -558,7 +558,7 @@ public class AllianceTowerTechUI : ComponentBase {
         }
         else if (Secto < 60 * 60)
         {
-            Secto = (long)(Secto / 60);
+            Secto = Secto / 60;
             if (Secto > 1)
             {
                 str = string.Format(ExlDataMgr.GetText(1813), Secto);
@@ -570,7 +570,7 @@ public class AllianceTowerTechUI : ComponentBase {
         }
         else if (Secto < 60 * 60 * 24)
         {
-            Secto = (long)(Secto / 3600);
+            Secto = Secto / 3600;
             if (Secto > 1)
             {
                 str = string.Format(ExlDataMgr.GetText(1815), Secto);
@@ -582,7 +582,7 @@ public class AllianceTowerTechUI : ComponentBase {
         }
         else
         {
-            Secto = (long)(Secto / (3600 * 24));
+            Secto = Secto / (3600 * 24);
             if (Secto > 1)
             {
                 str = string.Format(ExlDataMgr.GetText(1817), Secto);

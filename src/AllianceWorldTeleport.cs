@@ -168,7 +168,7 @@ public class AllianceWorldTeleport : ComponentBase, IBeginDragHandler,IEndDragHa
     {
         // Reading .material creates a per-renderer instance, so tinting changes only this marker.
         TeleportMat = obj.GetComponent<MeshRenderer>().material;
-        TeleportTx2d = GameAssetCache.LoadTexture(res) as Texture;
+        TeleportTx2d = GameAssetCache.LoadTexture(res);
         TeleportMat.mainTexture = TeleportTx2d;
     }
 
@@ -308,19 +308,19 @@ public class AllianceWorldTeleport : ComponentBase, IBeginDragHandler,IEndDragHa
                 TeleportMat.SetColor("_Color", LeagueGreen);
                 if (isFree && Game.LeagueMatchMgr.GetFreeTransfer(land) && Game.LeagueMatchMgr.CanTransfer())
                 {
-                    SetOkBtn((byte)3);
+                    SetOkBtn(3);
                 }
                 else if (Game.LeagueMatchMgr.CanTransfer())
                 {
-                    SetOkBtn((byte)1);
+                    SetOkBtn(1);
                 }
                 else
                 {
-                    SetOkBtn((byte)2);
+                    SetOkBtn(2);
                 }
                 return;
             }
-            SetOkBtn((byte)1);
+            SetOkBtn(1);
             TeleportMat.SetColor("_Color", Green);
             // This only records that the chosen tile is abyss; it does not block the summon.
             if (wdata.Data != null && temp == (int)MapLandType.LANDTYPE_NATURAL_ABYSS)
@@ -335,15 +335,15 @@ public class AllianceWorldTeleport : ComponentBase, IBeginDragHandler,IEndDragHa
                 TeleportMat.SetColor("_Color", LeagueGreen);
                 if (isFree && Game.LeagueMatchMgr.GetFreeTransfer(land) && Game.LeagueMatchMgr.CanTransfer())
                 {
-                    SetOkBtn((byte)3);
+                    SetOkBtn(3);
                 }
                 else if (Game.LeagueMatchMgr.CanTransfer())
                 {
-                    SetOkBtn((byte)1);
+                    SetOkBtn(1);
                 }
                 else
                 {
-                    SetOkBtn((byte)2);
+                    SetOkBtn(2);
                 }
                 return;
             }
@@ -356,15 +356,15 @@ public class AllianceWorldTeleport : ComponentBase, IBeginDragHandler,IEndDragHa
                 TeleportMat.SetColor("_Color", LeagueGreen);
                 if (isFree && Game.LeagueMatchMgr.GetFreeTransfer(land) && Game.LeagueMatchMgr.CanTransfer())
                 {
-                    SetOkBtn((byte)3);
+                    SetOkBtn(3);
                 }
                 else if (Game.LeagueMatchMgr.CanTransfer())
                 {
-                    SetOkBtn((byte)1);
+                    SetOkBtn(1);
                 }
                 else
                 {
-                    SetOkBtn((byte)2);
+                    SetOkBtn(2);
                 }
                 return;
             }
@@ -373,7 +373,7 @@ public class AllianceWorldTeleport : ComponentBase, IBeginDragHandler,IEndDragHa
         else
         {
 
-            SetOkBtn((byte)2);
+            SetOkBtn(2);
             TeleportMat.SetColor("_Color", Red);
         }
         // Not reached by the league branches that return early, so isFree can stay set after they
@@ -579,7 +579,7 @@ public class AllianceWorldTeleport : ComponentBase, IBeginDragHandler,IEndDragHa
                             string materialName = meshrender.materials[i].name;
                             String[] strArr = materialName.Split(' ');
                             if (strArr.Length > 0) materialName = strArr[0];
-                            Material mat = GameAssetCache.LoadMaterial(materialpath) as Material;
+                            Material mat = GameAssetCache.LoadMaterial(materialpath);
                             if (mat != null)
                             {
                                 ms[i] = mat;

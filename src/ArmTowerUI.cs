@@ -121,7 +121,7 @@ public class ArmTowerUI : ComponentBase
 		}
 		else
 		{
-			this.EnergySlider.value = (float)energy / (float)allEnergy;
+			this.EnergySlider.value = energy / (float)allEnergy;
 		}
 		// A full tower needs no countdown; the label is blanked and Update stops ticking.
 		if (energy >= allEnergy)

@@ -42,6 +42,6 @@ public class AutoCameraView : MonoBehaviour
 	{
 		// Example: 1136 by 640 gives ratio 1.775, so 30 plus 0.275 times 28.57, about 37.9
 		// degrees.
-		return 30f+(((float)Screen.height/(float)Screen.width)-1.5f)*Scale;
+		return 30f+((Screen.height/(float)Screen.width)-1.5f)*Scale;
 	}
 }

@@ -1088,7 +1088,7 @@ public class BattleSceneCtl : MonoBehaviour
         }
 
         Transform prefabTranform = _EffectPrefab.transform;
-        GameObject prefabInstance = (GameObject)GameObject.Instantiate(_EffectPrefab);
+        GameObject prefabInstance = GameObject.Instantiate(_EffectPrefab);
         prefabInstance.transform.localPosition = prefabTranform.localPosition;
         prefabInstance.transform.localRotation = prefabTranform.localRotation;
         prefabInstance.transform.localScale = prefabTranform.localScale;
@@ -1142,7 +1142,7 @@ public class BattleSceneCtl : MonoBehaviour
             _BulletPrefab.layer = LayerMask.NameToLayer("Scene");
         }
         Transform prefabTranform = _BulletPrefab.transform;
-        GameObject prefabInstance = (GameObject)GameObject.Instantiate(_BulletPrefab);
+        GameObject prefabInstance = GameObject.Instantiate(_BulletPrefab);
         // Bullets are parented under _BulletParent, so their local transform copied from the
         // prefab is relative to that parent; effects get no parent here.
         prefabInstance.transform.parent = _BulletParent;

@@ -179,7 +179,7 @@ public class BoxGaChaBoxItem : MonoBehaviour
             // The clicked box is recorded before the request so the reply can be matched to this
             // box.
             Game.BoxGaChaMgr.ChangeClickBox(boxId);
-            GameSendMsg.C2SGetEgg(tempActivityId, tempLibraryId, (int)boxId);
+            GameSendMsg.C2SGetEgg(tempActivityId, tempLibraryId, boxId);
         }
     }
     #endregion

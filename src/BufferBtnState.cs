@@ -166,7 +166,7 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 		{
 			// Counts down locally by real frame time between server refreshes; on reaching below
 			// zero the list is rebuilt from BufferMgr.
-			this.nowTime -= (double)RealTime.deltaTime;
+			this.nowTime -= RealTime.deltaTime;
 			bool flag5 = this.nowTime < 0.0;
 			if (flag5)
 			{
@@ -376,14 +376,14 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 			bool flag2 = this.PriOldTime > 0L;
 			if (flag2)
 			{
-				num = (float)(Game.GetServerTimeSeconds() / 1000L - this.PriOldTime);
+				num = Game.GetServerTimeSeconds() / 1000L - this.PriOldTime;
 			}
-			this.nowTime = (double)((float)(bufferInfo.end_time - bufferInfo.begin_time) - num);
+			this.nowTime = bufferInfo.end_time - bufferInfo.begin_time - num;
 		}
 		else
 		{
-			this.nowTime = (double)Mathf.Abs((float)((long)bufferInfo.end_time - Game.GetServerTimeSeconds() / 1000L));
-			this.totalTime = (double)(bufferInfo.end_time - bufferInfo.begin_time);
+			this.nowTime = Mathf.Abs(bufferInfo.end_time - Game.GetServerTimeSeconds() / 1000L);
+			this.totalTime = bufferInfo.end_time - bufferInfo.begin_time;
 		}
 	}
 

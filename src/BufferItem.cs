@@ -52,7 +52,7 @@ public class BufferItem : MonoBehaviour
 		bool flag = this.flag;
 		if (flag)
 		{
-			this.nowTime -= (double)RealTime.deltaTime;
+			this.nowTime -= RealTime.deltaTime;
 			this.ProBarLbl.text = this._strctText + " " + ((int)this.nowTime).ToSmartTimeFormatString();
 			// Bar fills as time passes: 30 left of 120 total shows 0.75. A zero totalTime would
 			// divide to infinity.
@@ -112,7 +112,7 @@ public class BufferItem : MonoBehaviour
 				if (flag3)
 				{
 					this.IsPirate = true;
-					this.nowTime = (double)(pb.end_time - pb.begin_time);
+					this.nowTime = pb.end_time - pb.begin_time;
 					long num2 = 0L;
 					bool flag4 = PirateTime > 0L;
 					if (flag4)
@@ -121,7 +121,7 @@ public class BufferItem : MonoBehaviour
 					}
 					// Total includes seconds already elapsed since PirateTime, so the bar starts
 					// part-filled.
-					this.totalTime = this.nowTime + (double)num2;
+					this.totalTime = this.nowTime + num2;
 					ExlRow rowById = ExlDataMgr.GameConfig.GetRowById(87);
 					int num3 = 0;
 					bool flag5 = rowById != null;
@@ -196,8 +196,8 @@ public class BufferItem : MonoBehaviour
 					this.IsPirate = false;
 					// Absolute value keeps the countdown positive even if end_time has already
 					// passed.
-					this.nowTime = (double)Mathf.Abs((float)((long)pb.end_time - Game.GetServerTimeSeconds() / 1000L));
-					this.totalTime = (double)(pb.end_time - pb.begin_time);
+					this.nowTime = Mathf.Abs(pb.end_time - Game.GetServerTimeSeconds() / 1000L);
+					this.totalTime = pb.end_time - pb.begin_time;
 					this._strctText = ExlDataMgr.GetText(1036);
 				}
 				this.slider.SetActive(true);
@@ -248,8 +248,8 @@ public class BufferItem : MonoBehaviour
 						if (flag4)
 						{
 							this.slider.SetActive(true);
-							this.nowTime = (double)Mathf.Abs((float)((long)buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeSeconds() / 1000L));
-							this.totalTime = (double)(buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].end_time - buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].begin_time);
+							this.nowTime = Mathf.Abs(buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeSeconds() / 1000L);
+							this.totalTime = buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].end_time - buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].begin_time;
 							this._strctText = ExlDataMgr.GetText(1036);
 							this.transform.parent.GetComponent<UITable>().Reposition();
 							this.flag = true;

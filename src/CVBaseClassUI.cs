@@ -248,7 +248,7 @@ public class CVBaseClassUI :  ComponentBase
 			// UI.
 			WorldUIMain.Instance.CloseAllUIPanel();
 			WorldUIMain.Instance.CloseAllWindows();
-			GameObject package = (GameObject)(GameObject)GameAssetCache.LoadPrefab("Prefabs/Base/CVGetSuccessPanel", false, true, true, null);
+			GameObject package = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Base/CVGetSuccessPanel", false, true, true, null);
 			GameObject go = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI,package);
 			go.GetComponent<CVGetSuccessUI>().Init(CVRow,info.colorQuality);
 			Singleton<MessageTotalMgr>.Instance.PushMessage(222, false, CVRow.GetRowField(ExlField_CVData.CVImageID));

@@ -205,7 +205,7 @@ public class CVDesOtherPanel : ComponentBase
         //计算生命需要的指数系数
         float coe = float.Parse(ExlField_GameConfig.GetArg1(83));
 		//计算出滑块实际需要的值
-		HealthValue = ((Mathf.Pow((float)healthAtt, coe)) * 1f) / ((Mathf.Pow((float)Health_Max, coe)) * 1f);
+		HealthValue = ((Mathf.Pow(healthAtt, coe)) * 1f) / ((Mathf.Pow(Health_Max, coe)) * 1f);
 		//取出防护数值
 		int Defval = ExlField_CVData.GetDefRealValue(curCVInfo.infoId,curCVInfo.level);
 

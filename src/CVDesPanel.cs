@@ -148,7 +148,7 @@ public class CVDesPanel : ComponentBase {
 		// Durability is shown on a power curve rather than a linear ratio: (hp^w)/(max^w). For
 		// example, with w = 0.5, hp = 2500 and max = 10000, the bar reaches 50/100 = 0.5 instead
 		// of 0.25.
-		HealthValue = Mathf.Pow((float)hpValue, HpWeight) * 1f / (Mathf.Pow ((float)Health_Max, HpWeight) * 1f);
+		HealthValue = Mathf.Pow(hpValue, HpWeight) * 1f / (Mathf.Pow (Health_Max, HpWeight) * 1f);
 
 		int defValue = ExlField_CVData.GetDefRealValue (curCVInfo.infoId, curCVInfo.level);;
 		if (cvQualityRow != null) {

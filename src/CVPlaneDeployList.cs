@@ -166,7 +166,7 @@ public class CVPlaneDeployList : MonoBehaviour
 	{
 		// Old grid cells are removed first so that switching planes does not stack attack areas.
 		NGUITools.ClearChildren(AtkAreaParent.transform,false);
-		ExlRow row = ExlDataMgr.AttackType.GetRowById((int)typeId);
+		ExlRow row = ExlDataMgr.AttackType.GetRowById(typeId);
 		if(row != null)
 		{
 			// An Enemy_Eff of "-1" means no enemy cells are drawn.

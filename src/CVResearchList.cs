@@ -1048,7 +1048,7 @@ public class CVResearchList :MonoBehaviour {
                  // price.
                  for (int i = 0; i < price_fu.Length; i++)
                  {
-                     int price_int = (int)price_fu[i];
+                     int price_int = price_fu[i];
  
                      if (((price_int >= 48) && (price_int <= 57)) || (price_int == 46))
                          continue;
@@ -1069,7 +1069,7 @@ public class CVResearchList :MonoBehaviour {
                      // The struck-out price is the store price scaled by payShould divided by
                      // 1,000,000, e.g. a price of 4.99 with payShould "2000000" shows 9.98 after
                      // the currency prefix.
-                     this.OldCost.text = number + string.Format("{0:f2}", ((float)(payItemInfo.GetPrice()) * float.Parse(salePromotion.payShould) / 1000000.0f));
+                     this.OldCost.text = number + string.Format("{0:f2}", (payItemInfo.GetPrice() * float.Parse(salePromotion.payShould) / 1000000.0f));
                      this.NowCost.text = price_fu;
                  }
              }
@@ -1079,7 +1079,7 @@ public class CVResearchList :MonoBehaviour {
 
                  for (int i = 0; i < price_fu.Length; i++)
                  {
-                     int price_int = (int)price_fu[i];
+                     int price_int = price_fu[i];
 
                      if (((price_int >= 48) && (price_int <= 57)) || (price_int == 46))
                          continue;

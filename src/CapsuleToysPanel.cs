@@ -540,7 +540,7 @@ public class CapsuleToysPanel : ComponentBase
 
                 GameObject tmpObj3 = GameAssetCache.LoadPrefab("Prefabs/Factory/AirEffect") as GameObject;
                 GameObject objEffect = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, tmpObj3);
-                AirEffect EffectScript = objEffect.GetComponent<AirEffect>() as AirEffect;
+                AirEffect EffectScript = objEffect.GetComponent<AirEffect>();
                 EffectScript.InitAirEffect(info);
                 break;
             }

@@ -55,7 +55,7 @@ public class CapsuleToysRewardList : MonoBehaviour
         for (int j = 0; j < lines.Count; j++)
         {
             GameObject tmpObj3 = NGUITools.AddChild(ItemParent.gameObject, itemPrefab);
-            Paypackage_info item_info = tmpObj3.GetComponent<Paypackage_info>() as Paypackage_info;
+            Paypackage_info item_info = tmpObj3.GetComponent<Paypackage_info>();
             item_info.gameObject.name = "item" + i;
             item_info.InitItemShow(lines[j].ItemId, lines[j].ItemCount);
             i++;

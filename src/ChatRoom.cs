@@ -270,7 +270,7 @@ public class ChatRoom : ComponentBase
         char[] chars = input.value.ToCharArray();
         for (int i = 0; i < chars.Length; ++i)
         {
-            if ((int)System.Convert.ToInt32(chars[i]) > 255)
+            if (System.Convert.ToInt32(chars[i]) > 255)
             {
                 length += 2;
             }

@@ -87,7 +87,7 @@ public class CheckVersionMgr
         Singleton<Game>.Instance.CurrUrl = info.ToString();
         MustUpdateVersion = info.mustVersion;
         NeedUpdateVersion = info.canVersion;
-        UpdatePackageCounts = (int)info.hintCount;
+        UpdatePackageCounts = info.hintCount;
         upGradeType = info.upGradeType;
         GameDebug.Log("upGradeType" + upGradeType);
         DownloadDir = info.androidDir;
@@ -149,20 +149,20 @@ public class CheckVersionMgr
         // The version element is the second child of the document, with the first usually being
         // the XML declaration.
         XmlNode tempNode = CurrectVersionXml.ChildNodes[1];
-        MustUpdateVersion = ((XmlNode)tempNode.Attributes["must_version"]).Value.ToString();
-        NeedUpdateVersion = ((XmlNode)tempNode.Attributes["can_version"]).Value.ToString();
+        MustUpdateVersion = tempNode.Attributes["must_version"].Value.ToString();
+        NeedUpdateVersion = tempNode.Attributes["can_version"].Value.ToString();
         DownloadDir = "http://203.0.113.10:8080/windows/";
 
         // The server's android_dir replaces the default address set just above.
-        DownloadDir = ((XmlNode)tempNode.Attributes["android_dir"]).Value.ToString();  
+        DownloadDir = tempNode.Attributes["android_dir"].Value.ToString();  
 
         string language = getLanguage().ToLower();
 
         foreach (System.Xml.XmlElement e in tempNode)
         {
-            if (((XmlNode)e.Attributes["name"]).Value.ToLower() == language)
+            if (e.Attributes["name"].Value.ToLower() == language)
             {
-                LanguageDir = ((XmlNode)e.Attributes["dir"]).Value;
+                LanguageDir = e.Attributes["dir"].Value;
             }
         }
     }
@@ -594,7 +594,7 @@ public class CheckVersionMgr
         // Set before CheckVersion so that EnterGame later takes the re-login path.
         Game.CheckVersionMgr.IsHotUpdate = true;
         UnityEngine.GameObject uiobject = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_GD", false, true, true, null) as UnityEngine.GameObject;
-        UnityEngine.GameObject update = UnityEngine.GameObject.Instantiate(uiobject) as UnityEngine.GameObject;
+        UnityEngine.GameObject update = UnityEngine.GameObject.Instantiate(uiobject);
         Singleton<GameDataLoader_bw>.Instance.flag = 2;
         Loadddd loaddd = update.GetComponent<Loadddd>();
         CheckVersion();

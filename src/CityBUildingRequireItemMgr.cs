@@ -92,7 +92,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 	/// </summary>
 	private void SetLogoSize(UITexture logo)
 	{
-		float num = 50f * (float)logo.mainTexture.width / (float)logo.mainTexture.height;
+		float num = 50f * logo.mainTexture.width / logo.mainTexture.height;
 		logo.height = 50;
 		logo.width = (int)num;
 	}

@@ -243,7 +243,7 @@ public class CityBuildNeedChecker
 	{
 		// The time comes from buildCommonLine if one is given. Otherwise it comes from the row for
 		// the next level. If neither exists, the time is 0.
-		ExlRow line = ExlDataMgr.Building.GetRowById((int)info.type);
+		ExlRow line = ExlDataMgr.Building.GetRowById(info.type);
 		ExlRow nextline = null;
 		if(line != null)
 		{
@@ -265,7 +265,7 @@ public class CityBuildNeedChecker
 		int ValueBuffer = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(1); 
 		// Boost 1 is in ten-thousandths of extra speed. For example, a time of 3000 with a boost
 		// of 5000 gives 3000 / 1.5 = 2000.
-		int needTimeBuff = (int)((float)needtime / (1.0f + ((float)ValueBuffer / 10000)));
+		int needTimeBuff = (int)(needtime / (1.0f + ((float)ValueBuffer / 10000)));
 			
 		int needGoldCount = 0;
 
@@ -282,7 +282,7 @@ public class CityBuildNeedChecker
 			needGoldCount++;
 		}
 
-		return (int)(needGoldCount);
+		return needGoldCount;
 	}
 
 	/// <summary>
@@ -323,7 +323,7 @@ public class CityBuildNeedChecker
 		case ResourceType.ESilver:
 			// Silver is read from uranium, wood from electric and stone from oil. This pairing
 			// must match the pairing in CheckNeedResource.
-			localres = (long)Singleton<Game>.Instance.ClientRoleInfo.uranium;
+			localres = Singleton<Game>.Instance.ClientRoleInfo.uranium;
 			if(localres < count)
 			{
 				int needAbsValue = (int)(count - localres);
@@ -332,7 +332,7 @@ public class CityBuildNeedChecker
 			}				
 			break;
 		case ResourceType.EWood:
-			localres = (long)Singleton<Game>.Instance.ClientRoleInfo.electric;
+			localres = Singleton<Game>.Instance.ClientRoleInfo.electric;
 			if(localres < count)
 			{
 				int needAbsValue = (int)(count - localres);
@@ -342,7 +342,7 @@ public class CityBuildNeedChecker
 
 			break;
 		case ResourceType.EStone:
-			localres = (long)Singleton<Game>.Instance.ClientRoleInfo.oil;
+			localres = Singleton<Game>.Instance.ClientRoleInfo.oil;
 			if(localres < count)
 			{
 				int needAbsValue = (int)(count - localres);
@@ -438,13 +438,13 @@ public class CityBuildNeedChecker
 		switch(type)
 		{
 		case ResourceType.ESilver:
-			localres = (long)Game.LocalResMgr.GetLocalSilver();
+			localres = Game.LocalResMgr.GetLocalSilver();
 			break;
 		case ResourceType.EWood:
 			localres = Game.LocalResMgr.GetLocalWood();
 			break;
 		case ResourceType.EStone:
-			localres = (long)Game.LocalResMgr.GetLocalStone();
+			localres = Game.LocalResMgr.GetLocalStone();
 			break;
 		default:
 			localres = 0;

@@ -107,14 +107,14 @@ public class CityBuildingItemUIMgr : MonoBehaviour
 		// refreshes it with the current resId.
 		if ( null == _shipResMgr )
 		{
-			_shipResMgr = ResourceAddMgr.AddRes(Icon.gameObject, (int)resId);
+			_shipResMgr = ResourceAddMgr.AddRes(Icon.gameObject, resId);
 		}
 		
 		if ( null != _shipResMgr )
 		{	
 			_shipResMgr.gameObject.SetActive(true);
 			_shipResMgr.transform.parent = Icon.transform;
-			_shipResMgr.SetRes((int)resId, 0, 2, EResourceState.E_Normal);
+			_shipResMgr.SetRes(resId, 0, 2, EResourceState.E_Normal);
 		}
 		
 		_shipResMgr.transform.localPosition = Vector3.zero;

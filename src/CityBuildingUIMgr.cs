@@ -61,7 +61,7 @@ public class CityBuildingUIMgr : MonoBehaviour
 		int addPropTime = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(1);
 		// Boost is in hundredths of a percent: origTime 3600 with boost 5000 gives 3600 / 1.5 =
 		// 2400 seconds.
-		int realTime = (int)((float)origTime*1f / (1.0f + (float)(addPropTime)/10000.0f));
+		int realTime = (int)(origTime*1f / (1.0f + addPropTime/10000.0f));
 		RealTime.text = DateTimeExtend.ToSmartTimeFormatString(realTime);
 		string icon = row.GetRowField(ExlField_Building.BuildingIcon).ToString();
 		Texture Icontexture = GameAssetCache.LoadTexture(icon);
@@ -78,7 +78,7 @@ public class CityBuildingUIMgr : MonoBehaviour
 		int maxLevel = data.GetRowCount();
 		int nowLevel = info.level;
 		// Shows the target level; the row count of the upgrade table is taken as the top level.
-		Slider.value = (float)(nowLevel + 1) / (float)maxLevel;
+		Slider.value = (nowLevel + 1) / (float)maxLevel;
 		LevelLab.text = (nowLevel + 1).ToString() + "/" + maxLevel.ToString();
 		
 		if (state == 0)

@@ -163,7 +163,7 @@ public class CityMainBackgroupMgr : MonoBehaviour
         // Works in a 640-wide UI space, and the height follows the screen aspect: at 1920x1080 it
         // is 640 * 1080/1920 = 360.
         int ScreenUIWidth = 640;
-        float ScreenUIHeight = ScreenUIWidth * ((float)(UnityEngine.Screen.height) / (float)(UnityEngine.Screen.width));
+        float ScreenUIHeight = ScreenUIWidth * (Screen.height / (float)(UnityEngine.Screen.width));
 
         if (bc != null)
         {

@@ -251,7 +251,7 @@ public class CityOutControl : MonoBehaviour {
         }
         else
         {
-            ResTime = (float)time;
+            ResTime = time;
             nextCuredTime = Time.realtimeSinceStartup;
         }
         if (IsShow) {

@@ -1269,7 +1269,7 @@ public class CityOutSortMgr : MonoBehaviour
                 }
             }
         }
-        GameObject obj = NGUITools.AddChild(BBShipParent, planePrefab) as GameObject;
+        GameObject obj = NGUITools.AddChild(BBShipParent, planePrefab);
         CityOutControl newBBTempAcType = obj.GetComponent<CityOutControl>();
         newBBTempAcType.ShowThis = true;
         cityBBOutShipCotrolList.Add(newBBTempAcType);
@@ -1296,7 +1296,7 @@ public class CityOutSortMgr : MonoBehaviour
                 }
             }
         }
-        GameObject obj = NGUITools.AddChild(CCShipParent, planePrefab) as GameObject;
+        GameObject obj = NGUITools.AddChild(CCShipParent, planePrefab);
         CityOutControl newCCTempAcType = obj.GetComponent<CityOutControl>();
         newCCTempAcType.ShowThis = true;
         cityCCOutShipCotrolList.Add(newCCTempAcType);
@@ -1323,7 +1323,7 @@ public class CityOutSortMgr : MonoBehaviour
                 }
             }
         }
-        GameObject obj = NGUITools.AddChild(DDShipParent, planePrefab) as GameObject;
+        GameObject obj = NGUITools.AddChild(DDShipParent, planePrefab);
         CityOutControl newCCTempAcType = obj.GetComponent<CityOutControl>();
         newCCTempAcType.ShowThis = true;
         cityDDOutShipCotrolList.Add(newCCTempAcType);
@@ -1343,7 +1343,7 @@ public class CityOutSortMgr : MonoBehaviour
         {
             if (GoldCaVC == null)
             {
-                GameObject GoldCVobj = NGUITools.AddChild(CVParent, planePrefab) as GameObject;
+                GameObject GoldCVobj = NGUITools.AddChild(CVParent, planePrefab);
                 CityOutControl GoldtTempCAVC = GoldCVobj.GetComponent<CityOutControl>();
                 GoldCaVC = GoldtTempCAVC;
                 return GoldtTempCAVC;
@@ -1367,7 +1367,7 @@ public class CityOutSortMgr : MonoBehaviour
                 }
             }
         }
-        GameObject obj2 = NGUITools.AddChild(CVParent, planePrefab) as GameObject;
+        GameObject obj2 = NGUITools.AddChild(CVParent, planePrefab);
         CityOutControl newCVTempAcType = obj2.GetComponent<CityOutControl>();
         cityOutCVCotrolList.Add(newCVTempAcType);
         return newCVTempAcType;

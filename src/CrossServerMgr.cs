@@ -277,7 +277,7 @@ public class CrossServerMgr
                 }
                 // Activity start as a wall-clock string rounded down to the hour; the extra 10
                 // seconds keeps it from falling into the previous hour.
-                StartTime = Game.FormatTime(EnterTime - (long)(((float)CurrentTime - (float)Start) * 3600 - 10) * 1000, "yyyy-MM-dd HH:mm:ss");
+                StartTime = Game.FormatTime(EnterTime - (long)(((float)CurrentTime - Start) * 3600 - 10) * 1000, "yyyy-MM-dd HH:mm:ss");
                 string[] array = StartTime.Split(new char[] { ':' });
                 if (array.Length >= 2)
                 {

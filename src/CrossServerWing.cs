@@ -94,7 +94,7 @@ public class CrossServerWing : MonoBehaviour
 				obj.transform.localPosition = new Vector3(width / 2, height / 2, -1f);
 			}
 			// A 256x128 texture gives scale (25.6, 0, 12.8); x and z carry the size and y is 0.
-			obj.transform.localScale = new Vector3((float)width / 10f, 0f, (float)height / 10f);
+			obj.transform.localScale = new Vector3(width / 10f, 0f, height / 10f);
 			mat.mainTexture = GameAssetCache.LoadTexture(res, true, true, true, true, true, null, null);
 		}
 	}

@@ -186,7 +186,7 @@ public class CvGoldBuyItem : ComponentBase
 		this.Btns.SetActive(true);
 		// Taller screens get the buttons lower down. For example, 1920x1080 gives 1.78 and uses
 		// -950; 1024x768 gives 1.33 and uses -790.
-		if ((float)Screen.height / (float)Screen.width >= 1.6f)
+		if (Screen.height / (float)Screen.width >= 1.6f)
 		{
 			this.Btns.transform.localPosition = new Vector3(0f, -950f, 0f);
 		}
@@ -758,16 +758,16 @@ public class CvGoldBuyItem : ComponentBase
 		{
 			if (!IsUpGrade)
 			{
-				this.ResTime = (float)Game.CVMgr.GoldCvStrctInfoC.GoldBuyTime;
+				this.ResTime = Game.CVMgr.GoldCvStrctInfoC.GoldBuyTime;
 			}
 			else
 			{
-				this.ResTime = (float)Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime;
+				this.ResTime = Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime;
 			}
 		}
 		else
 		{
-			this.ResTime = (float)resTime;
+			this.ResTime = resTime;
 		}
 		this.AllSliderInit();
 		ExlRow cvRow = null;
@@ -1108,7 +1108,7 @@ public class CvGoldBuyItem : ComponentBase
 		{
 			// Value type 1 is in ten-thousandths: 250 gives +2.5%. Type 0 is a flat number, and
 			// any other type shows nothing.
-			return "[1AFF4B] +" + (float)val * 1f / 10000f * 100f + "%[-]";
+			return "[1AFF4B] +" + val * 1f / 10000f * 100f + "%[-]";
 		}
 		return string.Empty;
 	}
@@ -1134,7 +1134,7 @@ public class CvGoldBuyItem : ComponentBase
 		}
 		this.StarGrid.Reposition();
 		// The marker's x position is 33 * (stars + 1) - 291. For example, 3 stars give -159.
-		this.StarGridItme99.transform.localPosition = new Vector3((float)(33 * (starCount + 1) - 291), this.StarGridItme99.transform.localPosition.y);
+		this.StarGridItme99.transform.localPosition = new Vector3(33 * (starCount + 1) - 291, this.StarGridItme99.transform.localPosition.y);
 	}
 
 	/// <summary>
@@ -1374,20 +1374,20 @@ public class CvGoldBuyItem : ComponentBase
 		// configured power (config 0x53) before dividing. For example, with a power of 0.5, NowHp
 		// 2500 and MaxHp 10000 give 50/100 = 0.5 instead of the linear 0.25. The other bars below
 		// are plain ratios of current to max.
-		this.SliderHp = Mathf.Pow((float)this.NowHp, hpPower) * 1f / (Mathf.Pow(this.MaxHp, hpPower) * 1f);
-		this.SliderArmor = (float)this.NowArmor * 1f / (this.MaxArmor * 1f);
-		this.SliderSpeed = (float)this.NowSpeed * 1f / (this.MaxSpeed * 1f);
-		this.SliderForce = (float)this.NowForce * 1f / (this.MaxForce * 1f);
-		this.SliderTruck = (float)this.NowTruck * 1f / (this.MaxTruck * 1f);
-		this.SliderExploration = (float)this.NowExploration * 1f / (this.MaxExploration * 1f);
+		this.SliderHp = Mathf.Pow(NowHp, hpPower) * 1f / (Mathf.Pow(this.MaxHp, hpPower) * 1f);
+		this.SliderArmor = NowArmor * 1f / (this.MaxArmor * 1f);
+		this.SliderSpeed = NowSpeed * 1f / (this.MaxSpeed * 1f);
+		this.SliderForce = NowForce * 1f / (this.MaxForce * 1f);
+		this.SliderTruck = NowTruck * 1f / (this.MaxTruck * 1f);
+		this.SliderExploration = NowExploration * 1f / (this.MaxExploration * 1f);
 		// Bonus fractions use the same maxima as the base bars, so base plus bonus lines up on one
 		// scale. They are only drawn once Update has finished animating the base bars.
-		this.AddSliderArmor = (float)this.NowAddArmor * 1f / (this.MaxArmor * 1f);
-		this.AddSliderHp = (float)this.NowAddHp * 1f / (this.MaxHp * 1f);
-		this.AddSliderSpeed = (float)this.NowAddSpeed * 1f / (this.MaxSpeed * 1f);
-		this.AddSliderTruck = (float)this.NowAddTruck * 1f / (this.MaxTruck * 1f);
-		this.AddSliderForce = (float)this.NowAddForce * 1f / (this.MaxForce * 1f);
-		this.AddSliderExploration = (float)this.NowAddExploration * 1f / (this.MaxExploration * 1f);
+		this.AddSliderArmor = NowAddArmor * 1f / (this.MaxArmor * 1f);
+		this.AddSliderHp = NowAddHp * 1f / (this.MaxHp * 1f);
+		this.AddSliderSpeed = NowAddSpeed * 1f / (this.MaxSpeed * 1f);
+		this.AddSliderTruck = NowAddTruck * 1f / (this.MaxTruck * 1f);
+		this.AddSliderForce = NowAddForce * 1f / (this.MaxForce * 1f);
+		this.AddSliderExploration = NowAddExploration * 1f / (this.MaxExploration * 1f);
 	}
 
 	private void CloseThisWorld()
@@ -1889,7 +1889,7 @@ public class CvGoldBuyItem : ComponentBase
 		this.PriceTitleLa.text = ExlDataMgr.GetText(10415);
 		// The discounted figure is the price times the config 0x67 multiplier. For example, 1000 *
 		// 0.8 gives 800.
-		this.NoPriceLa.text = ((float)_pirce * float.Parse(ExlField_GameConfig.GetArg1(0x67).ToString())).ToString();
+		this.NoPriceLa.text = (_pirce * float.Parse(ExlField_GameConfig.GetArg1(0x67).ToString())).ToString();
 		this.PriceLa.text = _pirce.ToString();
 	}
 

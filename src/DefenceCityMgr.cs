@@ -427,9 +427,9 @@ public class DefenceCityMgr : Singleton<DefenceCityMgr>
     {
         int status = 0;
 
-        if (Singleton<Game>.Instance.RoleData.ContainsKey((int)RoleAttributeType.LoginFlyStatus) == true)
+        if (Singleton<Game>.Instance.RoleData.ContainsKey(RoleAttributeType.LoginFlyStatus) == true)
         {
-            status = (int)Singleton<Game>.Instance.RoleData[(int)RoleAttributeType.LoginFlyStatus];
+            status = (int)Singleton<Game>.Instance.RoleData[RoleAttributeType.LoginFlyStatus];
         }
 
         if(status == 1)

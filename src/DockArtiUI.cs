@@ -486,7 +486,7 @@ public class DockArtiUI : ComponentBase
             GameDesc[0].SetActive(true);
             BottomBg.gameObject.SetActive(true);
         }
-        else if ((int)index == (int)BotGameDesc.Resouce)//航母
+        else if (index == (int)BotGameDesc.Resouce)//航母
         {
             if (!TrafficDesc.gameObject.activeSelf)
             {

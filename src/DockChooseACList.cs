@@ -109,7 +109,7 @@ public class DockChooseACList : MonoBehaviour
                 BoodSider.gameObject.SetActive(true);
                 // Health fraction, e.g. currentHp 300 with a max of 1200 gives 0.25. A max of 0
                 // makes float division yield Infinity or NaN, not an exception.
-                BoodSider.value = (float)AC.currentHp / (float)Game.CVMgr.GetCVHpByCvId(AC);
+                BoodSider.value = AC.currentHp / (float)Game.CVMgr.GetCVHpByCvId(AC);
                 if (AC.state == (int)net_pb.EnumCVState.ENUM_CV_DEAD)
                 {
                     BloodFront.spriteName = "TY_jindutiao6";
@@ -234,7 +234,7 @@ public class DockChooseACList : MonoBehaviour
         {
             return;
         }
-        BoodSider.value = (float)ThisAC.currentHp / (float)Game.CVMgr.GetCVHpByCvId(ThisAC);
+        BoodSider.value = ThisAC.currentHp / (float)Game.CVMgr.GetCVHpByCvId(ThisAC);
     }
 
     void OnClick()

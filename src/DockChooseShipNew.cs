@@ -273,7 +273,7 @@ public class DockChooseShipNew : ComponentBase
                     // avoided.
                     if (curSelectedItem.AllCanChoose != 0)
                     {
-                        SetSlider((float)curSelectedItem.ChooseNum / (float)curSelectedItem.AllCanChoose);
+                        SetSlider(curSelectedItem.ChooseNum / (float)curSelectedItem.AllCanChoose);
                     }
                     else
                     {
@@ -319,7 +319,7 @@ public class DockChooseShipNew : ComponentBase
         }
         else if (curSelectedItem.ChooseNum != 0)
         {
-            NumSlider.value = (float)curSelectedItem.ChooseNum / (float)curSelectedItem.AllCanChoose;
+            NumSlider.value = curSelectedItem.ChooseNum / (float)curSelectedItem.AllCanChoose;
         }
         else
         {
@@ -336,7 +336,7 @@ public class DockChooseShipNew : ComponentBase
         }
         else if (curSelectedItem.AllCanChoose != 0)
         {
-            NumSlider.value = (float)curSelectedItem.ChooseNum / (float)curSelectedItem.AllCanChoose;
+            NumSlider.value = curSelectedItem.ChooseNum / (float)curSelectedItem.AllCanChoose;
         }
     }
 

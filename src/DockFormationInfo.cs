@@ -623,7 +623,7 @@ public class DockFormationInfo : ComponentBase
 			// Survey is (gather plus equipment-skill flat 120) scaled by (10000 + equipment-skill
 			// 12) / 10000. Example: 800 flat with 500 basis points gives 840. The scaling is only
 			// applied when a quality row exists.
-			gather = (int)((float)(gather + Game.CVMgr.GetCVEquipSkillAdd(curCVInfo.produceId, 120)) * (float)(10000 + Game.CVMgr.GetCVEquipSkillAdd(curCVInfo.produceId, 12)) / 10000f);
+			gather = (int)((gather + Game.CVMgr.GetCVEquipSkillAdd(curCVInfo.produceId, 120)) * (float)(10000 + Game.CVMgr.GetCVEquipSkillAdd(curCVInfo.produceId, 12)) / 10000f);
 		}
 		ExlRow cvRow = ExlDataMgr.CVData.GetRowById(curCVInfo.infoId);
 		int cvGather = (int)cvRow.GetRowField(ExlField_CVData.Gather_Z);
@@ -1323,10 +1323,10 @@ public class DockFormationInfo : ComponentBase
 			WorldUnit worldUnit = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
 			// A parent send window supplies the target tile. Otherwise the tile stored by
 			// InitSendArmy is used. Both scale speed by config Arg2(17).
-			return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2((float)worldUnit.x, (float)worldUnit.y), new Vector2((float)SendFormationUI.xIndex, (float)SendFormationUI.yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
+			return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(worldUnit.x, worldUnit.y), new Vector2(SendFormationUI.xIndex, SendFormationUI.yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
 		}
 		WorldUnit worldUnit2 = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
-		return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2((float)worldUnit2.x, (float)worldUnit2.y), new Vector2((float)xIndex, (float)yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
+		return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(worldUnit2.x, worldUnit2.y), new Vector2(xIndex, yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
 	}
 
 	public void SendParent(WorldArmSendFormationUI SendFormationUI )
@@ -1618,7 +1618,7 @@ public class DockFormationInfo : ComponentBase
 					// Example: a flat total of 200 with 2500 basis points gives 200 * 12500 /
 					// 10000 = 250. The pirate and VIP terms are set just above, and only while
 					// OkBtn is active.
-					ACSpeed = (float)(ExlField_CVData.GetSpeedRealValue(AC.infoId, AC.level) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 104) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(114) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(104) + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 0)) * (float)(10000 + Game.CVMgr.GetCVSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 204) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(214) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204) + GetSpeedAdditionByEquipment(AC.produceId) + GetSpeedAdditionByGenius() + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 1) + PirateSpeed + VIPSpeedAddOn) / 10000f;
+					ACSpeed = (ExlField_CVData.GetSpeedRealValue(AC.infoId, AC.level) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 104) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(114) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(104) + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 0)) * (float)(10000 + Game.CVMgr.GetCVSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 204) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(214) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204) + GetSpeedAdditionByEquipment(AC.produceId) + GetSpeedAdditionByGenius() + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 1) + PirateSpeed + VIPSpeedAddOn) / 10000f;
 					// The speed is truncated to whole units before display. GetSendTime also uses
 					// this truncated value, so the label and the march time agree.
 					ACSpeed = (int)ACSpeed;
@@ -2476,7 +2476,7 @@ public class DockFormationInfo : ComponentBase
 			// Capacity covers six ship grids, so the per-grid value is multiplied by 6. A per-grid
 			// value of 1150 gives All = 6900. AddShipList and CanAdd divide All by 6 to get the
 			// per-grid cap back.
-			All = (int)Mathf.FloorToInt(All) * 6;
+			All = Mathf.FloorToInt(All) * 6;
 		}
 	}
 
@@ -2937,7 +2937,7 @@ public class DockFormationInfo : ComponentBase
 				// Cost is charged per started minute: minutes are rounded up, then multiplied by
 				// the per-minute cost. Example: 130 s becomes 2 + 1 = 3 minutes. Anything under 60
 				// s is charged one minute.
-				cost = (int)(cureTimeById / 60f + (float)((cureTimeById % 60f != 0f) ? 1 : 0)) * costPerMinute;
+				cost = (int)(cureTimeById / 60f + ((cureTimeById % 60f != 0f) ? 1 : 0)) * costPerMinute;
 			}
 			else
 			{

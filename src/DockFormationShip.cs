@@ -148,7 +148,7 @@ public class DockFormationShip : MonoBehaviour
         {
             this.ShipId = shipinfo.warShipId;
             this.ShipInfo = shipinfo;
-            ShipNum = (int)shipinfo.num;
+            ShipNum = shipinfo.num;
             string s = ExlField_Ship.GetResPhotoIcon(ShipId);
             Icon.mainTexture = GameAssetCache.LoadTexture(s, true, true, true, true, true); ;
             SetShipBg();
@@ -297,7 +297,7 @@ public class DockFormationShip : MonoBehaviour
         {
             if (temp.arg1 == FormationID && temp.arg2 == GridID)
             {
-                SupportShipNum = (int)temp.arg3;
+                SupportShipNum = temp.arg3;
             }
         }
         // Prepared (green) and reinforcement (blue) additions are shown only for the alert

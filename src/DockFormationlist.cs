@@ -293,7 +293,7 @@ public class DockFormationlist : MonoBehaviour
 	{
 		if (ThisAC == null)
 			return;
-		BoodSider.value = ((float)ThisAC.currentHp / (float)Game.CVMgr.GetCVHpByCvId(ThisAC));
+		BoodSider.value = (ThisAC.currentHp / (float)Game.CVMgr.GetCVHpByCvId(ThisAC));
 		// A full bar stops the polling in Update. Any value below 1 keeps it running.
 		if(BoodSider.value < 1)
 			isInAutoHealth = true;
@@ -683,7 +683,7 @@ public class DockFormationlist : MonoBehaviour
                     _CurrACIcon = row.GetRowField(ExlField_CVData.BodyRes).ToString();
                     int nationId = (int)row.GetRowField(ExlField_CVData.CVCountry);
                     setShipShowModel(_CurrACIcon);
-                    BoodSider.value = ((float)info.currentHp / (float)Game.CVMgr.GetCVHpByCvId(info));
+                    BoodSider.value = (info.currentHp / (float)Game.CVMgr.GetCVHpByCvId(info));
                     if(BoodSider.value < 1)
                         isInAutoHealth = true;
                     else
@@ -745,12 +745,12 @@ public class DockFormationlist : MonoBehaviour
                         + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(115)
                         + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(105)
                         + GetShipLoad()
-                        ) * (((long)(10000
+                        ) * ((10000
                         + ExlField_CVData.GetAddBuffer(info.infoId, 215)
                         + Game.CVMgr.GetCVSkillAdd(info.produceId, 215)
                         + Game.CVMgr.GetCVEquipSkillAdd(info.produceId, 215)
                         + ExlField_CVData.GetAddBuffer(info.infoId, 205)
-                        + Game.CVMgr.GetCVSkillAdd(info.produceId, 205))
+                        + Game.CVMgr.GetCVSkillAdd(info.produceId, 205)
                         + (long)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(215)
                         + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(205))
                         / 10000d)))

@@ -126,9 +126,9 @@ public class DockMgr
 		{
 			return ;
 		}
-		if((int)ships.marchType == (int)MarchActionName.ACTION_ReinfoceGarrisonMarch 
+		if(ships.marchType == (int)MarchActionName.ACTION_ReinfoceGarrisonMarch 
 			&& ships.target.x == Singleton<Game>.Instance.ClientRoleInfo.point.x 
-				&& ships.target.y == Singleton<Game>.Instance.ClientRoleInfo.point.y && (int)ships.state == (int)MarchState.MARCH_GARRISON)
+				&& ships.target.y == Singleton<Game>.Instance.ClientRoleInfo.point.y && ships.state == (int)MarchState.MARCH_GARRISON)
 		{
 			foreach (var item in _TroopsList) {
 				if(item.marchId == ships.marchId)
@@ -149,7 +149,7 @@ public class DockMgr
 		// The same list is scanned again for a march that is heading home. SendOneHome then
 		// removes it from its own loop, not from this one.
 		foreach (var item in Game.DockMgr.TroopsListList) {
-			if(item.marchId == ships.marchId && (int)ships.state == (int)MarchState.MARCH_GO_BACK)
+			if(item.marchId == ships.marchId && ships.state == (int)MarchState.MARCH_GO_BACK)
 			{
 				SendOneHome(ships.marchId);
 				return ;

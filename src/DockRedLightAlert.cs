@@ -205,7 +205,7 @@ public class DockRedLightAlert : ComponentBase
             return;
         }
 
-        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child) as GameObject;
+        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child);
         WatchTowerItem tower = obj1.GetComponent<WatchTowerItem>();
         tower.Init(null, watch);
         WatchTowerItemList.Add(index, tower);
@@ -220,7 +220,7 @@ public class DockRedLightAlert : ComponentBase
             return;
         }
 
-        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child) as GameObject;
+        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child);
         WatchTowerItem tower = obj1.GetComponent<WatchTowerItem>();
         tower.Init(null, pirate);
         WatchTowerItemList.Add(index, tower);

@@ -167,7 +167,7 @@ public class DockRedLightTip : ComponentBase
             return;
         }
 
-        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child) as GameObject;
+        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child);
         WatchTowerItem tower = obj1.GetComponent<WatchTowerItem>();
         tower.Init(null, watch);
         WatchTowerItemList.Add(index, tower);

@@ -347,7 +347,7 @@ public class DockRepairList : MonoBehaviour
         // Guards against dividing by zero when there are no damaged ships.
         if (AllRepairNum != 0)
         {
-            slider.value = (float)RepairNum / (float)AllRepairNum;
+            slider.value = RepairNum / (float)AllRepairNum;
         }
         else
         {

@@ -168,7 +168,7 @@ public class DockSelectAC : ComponentBase
         }
         // Shown as a fraction of the carrier's full hp from CVMgr. At 3000 of 4000 the bar reads
         // 0.75.
-        ExpSlider.value = (float)thisAirCraftCarrier.currentHp / (float)Game.CVMgr.GetCVHpByCvId(thisAirCraftCarrier);
+        ExpSlider.value = thisAirCraftCarrier.currentHp / (float)Game.CVMgr.GetCVHpByCvId(thisAirCraftCarrier);
         if (ExpSlider.value < 1)
         {
             // Seconds left = missing hp / config arg 73. With 1000 hp missing and an arg of 5,
@@ -771,7 +771,7 @@ public class DockSelectAC : ComponentBase
         {
             if (item.produceId == thisAirCraftCarrier.produceId)
             {
-                ComponentBase compontent = (ComponentBase)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVCureBox");
+                ComponentBase compontent = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVCureBox");
                 int needGold = int.Parse(ExlField_GameConfig.GetArg2(73));
                 float time = Game.CVMgr.GetCureTimeById(item.produceId);
                 int needGold2 = 0;

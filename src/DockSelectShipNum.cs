@@ -264,11 +264,11 @@ public class DockSelectShipNum : ComponentBase {
 		int load = (int)line.GetRowField (ExlField_Ship.Load);
 		int loadMax = (int)line.GetRowField (ExlField_Ship.Load_Max);
 		// A zero maximum in the table gives an infinite or NaN ratio here.
-		AttackValue = (float)attack / (float)attackMax; //调谐值
-		DefenceValue = (float)defense / (float)defenseMax;
-		BloodValue = (float)health / (float)healthMax;
-		SpeedValue = (float)speed / (float)speedMax;
-		LoadValue = (float)load / (float)loadMax;
+		AttackValue = attack / (float)attackMax; //调谐值
+		DefenceValue = defense / (float)defenseMax;
+		BloodValue = health / (float)healthMax;
+		SpeedValue = speed / (float)speedMax;
+		LoadValue = load / (float)loadMax;
 		AttackValue2 = addShipAtk / attackMax; //用变化值计算的攻击调谐值
 		// Example: base 0.8 and bonus 0.35 would reach 1.15, so the bonus is cut to 0.2 to fill
 		// the bar exactly.

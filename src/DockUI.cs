@@ -691,7 +691,7 @@ public class DockUI : ComponentBase
 			{
 				KeepSliderFront.SetActive(true);
 			}
-			KeepSlider.value = (float)CurrentNum / (float)MaxNum;
+			KeepSlider.value = CurrentNum / (float)MaxNum;
 		}
 
 		

@@ -295,8 +295,8 @@ public class DropDownPanel : ComponentBase
             Skill.SetActive(true);
             // Only this path reads the cost resource type; InItOnDropPan leaves needResourceId
             // from the last Init, so the cost icon there may belong to an earlier part.
-            needResourceId = ((int)ExlField_EquipmentSkill.GetResourceTypeById(skill));
-            needNum = ((int)ExlField_EquipmentSkill.GetResourceNumById(skill));
+            needResourceId = ExlField_EquipmentSkill.GetResourceTypeById(skill);
+            needNum = ExlField_EquipmentSkill.GetResourceNumById(skill);
             SkillName.text = ExlDataMgr.GetTranslation(ExlField_EquipmentSkill.GetNameById(skill));
             skillIconStr = ExlField_EquipmentSkill.GetIconById(skill);
             SkillSpr.mainTexture = GameAssetCache.LoadTexture(skillIconStr, true, true,true,true,true,null, DownLoadAssetCallback);
@@ -449,8 +449,8 @@ public class DropDownPanel : ComponentBase
     /// <returns></returns>
     public int SortEquipList(int x, int y)
     {
-        int qualityX = ((int)ExlField_CVEquipment.GetRankById(x));
-        int qualityY = ((int)ExlField_CVEquipment.GetRankById(y));
+        int qualityX = ExlField_CVEquipment.GetRankById(x);
+        int qualityY = ExlField_CVEquipment.GetRankById(y);
 
 
         if (qualityX > qualityY)
@@ -546,7 +546,7 @@ public class DropDownPanel : ComponentBase
             SkillLab.text = ExlField_EquipmentSkill.GetSkillCDById(skill);
 
             SkillCDView(ItemId);
-            needNum = ((int)ExlField_EquipmentSkill.GetResourceNumById(skill));
+            needNum = ExlField_EquipmentSkill.GetResourceNumById(skill);
             InitButtonState();
             SkillGrid.Reposition();
         }

@@ -77,7 +77,7 @@ public class EmpireQuestItemMgr : MonoBehaviour
             if(Bg != null)
                 Bg.color = Color.yellow;
         }
-        if ((int)quest.state == 0)
+        if (quest.state == 0)
         {
             
             Collect.SetActive(false);

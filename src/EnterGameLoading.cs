@@ -19,7 +19,7 @@ public class EnterGameLoading : MonoBehaviour
 		if (_Instance == null)
 		{
 			GameObject original = GameAssetCache.LoadPrefab("Prefabs/TipBox/EnterGameLoading") as GameObject;
-			GameObject go = original != null ? (GameObject)Instantiate(original) : new GameObject("EnterGameLoading");
+			GameObject go = original != null ? Instantiate(original) : new GameObject("EnterGameLoading");
 			_Instance = go.GetComponent<EnterGameLoading>();
 			if (_Instance == null)
 			{

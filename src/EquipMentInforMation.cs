@@ -171,7 +171,7 @@ public class EquipMentInforMation : MonoBehaviour
                     L[0].text = boostsName;
                     // Value = boost × (level × step + quality promote) / 1,000,000 as a percent,
                     // e.g. 5000 × (10 × 100 + 1000) / 1e6 = 10%.
-                    L[1].text = (float)boost * (float)(thislevel * prompttime + promote) / 1000000 + "%";
+                    L[1].text = boost * (float)(thislevel * prompttime + promote) / 1000000 + "%";
 
                     UISprite sprite01 = All.GetComponent<UISprite>();
                     // Stripes alternate by shown-row count, not slot index, so skipped slots do

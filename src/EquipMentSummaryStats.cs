@@ -56,6 +56,6 @@ public class EquipMentSummaryStats : MonoBehaviour
         AttrbuteName.text = ExlDataMgr.RoleBoosts.GetField(boostsId, ExlField_RoleBoosts.BoostsName).ToString();
         // Value = count × (step + quality-1 promote) / 1,000,000 as a percent, e.g. 5000 × (100 +
         // 1000) / 1e6 = 5.5%.
-        AttrbuteNum.text =  (float)boostsCount * (float)( prompttime + promote) / 1000000 + "%";
+        AttrbuteNum.text = boostsCount * (float)( prompttime + promote) / 1000000 + "%";
     }
 }

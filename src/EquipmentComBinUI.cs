@@ -515,7 +515,7 @@ public class EquipmentComBinUI : MonoBehaviour
             // 10000 / 12000 = 3000.
             int needTime = (int)(time * 1.0 * 10000 / (10000 + totalboost));
             YinBiMoneyLab.text = GameCoinUtil.ToQianFenHaoString(long.Parse(needsilver));
-            int cost = ExlField_ItemInstantCost.GetCostGoldByTime((int)needTime);
+            int cost = ExlField_ItemInstantCost.GetCostGoldByTime(needTime);
             // buyNum and the gold costs are passed on to CommonCostGold.AddCostGold together with
             // the displayed total.
             int buyNum = ExlField_AccelerateDiscounts.GetDisCount(cost);

@@ -528,7 +528,7 @@ public class EvolutionMgr
             temp = GetTrggerAirinfoByIndex(line, index);
             if (temp != null)
             {
-                return ExlField_AirPlane.GetPlaneQuality((int)temp.plane_id);
+                return ExlField_AirPlane.GetPlaneQuality(temp.plane_id);
             }
             index--;
         }

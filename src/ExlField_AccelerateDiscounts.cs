@@ -38,14 +38,14 @@ public class ExlField_AccelerateDiscounts
                 if (cost <= mostgold && cost >= minimumgold)
                 {
                     int percent = (int)exlRow.GetRowField(Discount);
-                    return (int)((double)percent * (double)cost / 10000d);
+                    return (int)(percent * (double)cost / 10000d);
                 }
             }
         }
         if (exlRow != null)
         {
             int percent = (int)exlRow.GetRowField(Discount);
-            cost = (int)((double)percent * (double)cost / 10000d);
+            cost = (int)(percent * (double)cost / 10000d);
         }
         return cost;
     }

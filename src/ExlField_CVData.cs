@@ -572,7 +572,7 @@ public class ExlField_CVData
         {
             // Example: with A=2, B=10, C=100 and lv=10, the result is 2*100 - 100 + 100 = 200. The
             // arithmetic is all int, so large coefficients can overflow before the cast.
-            plantUpgradedvalue = (int)(aHp * lv * lv - bHp * lv + cHp);
+            plantUpgradedvalue = aHp * lv * lv - bHp * lv + cHp;
             
         }
         else if (lv > 50)
@@ -581,7 +581,7 @@ public class ExlField_CVData
            // 2500 and 50 are this curve's values at level 50 (50*50 and 50). Each level past 50
            // adds the fixed step 50A - 5B. With A=2, B=10, C=100 at lv 52, the result is 5000 -
            // 500 + 100 + 2*(100 - 50) = 4700.
-           plantUpgradedvalue = (int)(2500 * aHp  - 50 * bHp + cHp + (lv - 50)*(50 * aHp - 5 * bHp));
+           plantUpgradedvalue = 2500 * aHp  - 50 * bHp + cHp + (lv - 50)*(50 * aHp - 5 * bHp);
             
         }
 

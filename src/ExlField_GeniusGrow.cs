@@ -78,7 +78,7 @@ public class ExlField_GeniusGrow
 							// UnityEngine.Random.value can return exactly 1.0. That would give an
 							// index equal to the length, so the index is clamped to the last
 							// entry.
-							int num = (int)(UnityEngine.Random.value * (float)array2.Length);
+							int num = (int)(UnityEngine.Random.value * array2.Length);
 							if (num == array2.Length && num > 0)
 							{
 								num = array2.Length - 1;

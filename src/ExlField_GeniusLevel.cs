@@ -81,7 +81,7 @@ public class ExlField_GeniusLevel
 			ExlRow rowByIndex = ExlDataMgr.GeniusLevel.GetRowByIndex(i);
 			if (rowByIndex != null && (int)rowByIndex.GetRowField(ExlField_GeniusLevel.ID) == level)
 			{
-				if (talent >= (double)((int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_1)))
+				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_1))
 				{
 					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_1);
 				}
@@ -89,7 +89,7 @@ public class ExlField_GeniusLevel
 				{
 					return num;
 				}
-				if (talent >= (double)((int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_2)))
+				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_2))
 				{
 					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_2);
 				}
@@ -97,7 +97,7 @@ public class ExlField_GeniusLevel
 				{
 					return num;
 				}
-				if (talent >= (double)((int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_3)))
+				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_3))
 				{
 					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_3);
 				}
@@ -105,7 +105,7 @@ public class ExlField_GeniusLevel
 				{
 					return num;
 				}
-				if (talent >= (double)((int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_4)))
+				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_4))
 				{
 					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_4);
 				}
@@ -113,7 +113,7 @@ public class ExlField_GeniusLevel
 				{
 					return num;
 				}
-				if (talent >= (double)((int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_5)))
+				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_5))
 				{
 					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_5);
 				}

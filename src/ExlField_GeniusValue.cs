@@ -39,7 +39,7 @@ public class ExlField_GeniusValue
 			{
 				float num = (float)((float)rowByIndex.GetRowField(ExlField_GeniusValue.BonusID_Arg1));
 				float num2 = (float)((float)rowByIndex.GetRowField(ExlField_GeniusValue.BonusID_Arg2));
-				return (int)(num + num2 * (float)level);
+				return (int)(num + num2 * level);
 			}
 		}
 		return 0;

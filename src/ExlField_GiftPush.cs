@@ -111,7 +111,7 @@ public class ExlField_GiftPush
 			{
 				int num = (int)exlRow.GetRowField(ExlField_GiftPush.LeastLevel);
 				int num2 = (int)exlRow.GetRowField(ExlField_GiftPush.HighestLevel);
-				if ((long)num <= needCount && needCount <= (long)num2)
+				if (num <= needCount && needCount <= num2)
 				{
 					return exlRow.GetRowField(ExlField_GiftPush.ItemId).ToString();
 				}

@@ -209,7 +209,7 @@ public class FString
     /// </summary>
     public static bool isArabic(char c)
     {
-        int code = (int) c;
+        int code = c;
         if (ARABIC_CHARACTERS_START <= code && ARABIC_CHARACTERS_END >= code)
         {
             return true;

@@ -131,7 +131,7 @@ public class FleetCardShipItem : MonoBehaviour {
                 _CurrShipTexue = ExlField_Ship.GetResPhotoIcon(TypeId);
                 // LoadTexture may return before the download finishes; DownLoadAssetCallback
                 // reloads once the asset name arrives.
-                ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback)) as Texture2D;
+                ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
                 NumCount.text = Game.FleetCardMgr.GetAllCount(TypeId).ToString();
                 PrepareCount.text = Game.FleetCardMgr.PrepareCount.ToString();
                 WoundCount.text = Game.FleetCardMgr.GetShipWound(TypeId).ToString();
@@ -151,7 +151,7 @@ public class FleetCardShipItem : MonoBehaviour {
                 shipYardType = (int)WindowID.LightWarrior;
                 _shipYardType = 2;
                 _CurrShipTexue = ExlField_Ship.GetResPhotoIcon(TypeId);
-                ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback)) as Texture2D;
+                ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
                 NumCount.text = Game.FleetCardMgr.GetAllCount(TypeId).ToString();
                 PrepareCount.text = Game.FleetCardMgr.PrepareCount.ToString();
                 WoundCount.text = Game.FleetCardMgr.GetShipWound(TypeId).ToString();
@@ -170,7 +170,7 @@ public class FleetCardShipItem : MonoBehaviour {
                 shipYardType = (int)WindowID.DestroyerWarrior;
                 _shipYardType = 3;
                 _CurrShipTexue = ExlField_Ship.GetResPhotoIcon(TypeId);
-                ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback)) as Texture2D;
+                ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
                 NumCount.text = Game.FleetCardMgr.GetAllCount(TypeId).ToString();
                 PrepareCount.text = Game.FleetCardMgr.PrepareCount.ToString();
                 WoundCount.text = Game.FleetCardMgr.GetShipWound(TypeId).ToString();
@@ -194,7 +194,7 @@ public class FleetCardShipItem : MonoBehaviour {
         assetName = assetName.ToLower();
         if (_CurrShipTexue.ToLower() == assetName)
         {
-            ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback)) as Texture2D;
+            ShipTexue.mainTexture = GameAssetCache.LoadTexture(_CurrShipTexue, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
             return;
         }
 
@@ -229,7 +229,7 @@ public class FleetCardShipItem : MonoBehaviour {
         UITexture _t = obj.GetComponentInChildren<UITexture>();
 
         if (_t != null)
-            _t.mainTexture = GameAssetCache.LoadTexture(assetName, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback)) as Texture2D;
+            _t.mainTexture = GameAssetCache.LoadTexture(assetName, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
     }
 
     public void updateUpgradeBtn()

@@ -153,7 +153,7 @@ public class FleetCradCvItem : MonoBehaviour
         assetName = assetName.ToLower();
         if (_CurrCvFlagIcon.ToLower() == assetName)
         {
-            CvFlagIcon.mainTexture = GameAssetCache.LoadTexture(_CurrCvFlagIcon, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback)) as Texture2D;
+            CvFlagIcon.mainTexture = GameAssetCache.LoadTexture(_CurrCvFlagIcon, true, true, true, true, true, null, new DownLoadEndCallback(DownLoadAssetCallback));
             return;
         }
     }

@@ -123,15 +123,15 @@ public class FreshmanGuideMgr
 	public void AddGuide(int id, int value = -1)
 	{
 		PBIntKeyValue value1 = new PBIntKeyValue();
-		value1.key = (int)id;
+		value1.key = id;
 
 		PBIntKeyValue value2 = new PBIntKeyValue();
-		value2.key = (int)id;
+		value2.key = id;
 
 		if(value == -1)
 		{
-			value1.value = ExlField_GuideDetail.GetNewGuideID(ExlField_GuideDetail.getLastGuideDetail((int)id));
-			value2.value = ExlField_GuideDetail.getLastGuideDetail((int)id);
+			value1.value = ExlField_GuideDetail.GetNewGuideID(ExlField_GuideDetail.getLastGuideDetail(id));
+			value2.value = ExlField_GuideDetail.getLastGuideDetail(id);
 		}
 		else
 		{

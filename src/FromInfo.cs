@@ -101,7 +101,7 @@ public class FromInfo : MonoBehaviour
                 return CVFrom[i];
             }
         }
-        GameObject tempGameObject = NGUITools.AddChild(ItemParent, ChildItem) as GameObject;
+        GameObject tempGameObject = NGUITools.AddChild(ItemParent, ChildItem);
         AircraftCarrierFrom temp = tempGameObject.GetComponent<AircraftCarrierFrom>();
         CVFrom.Add(temp);
         return temp;
@@ -146,7 +146,7 @@ public class FromInfo : MonoBehaviour
                 return ShipLine[i];
             }
         }
-        GameObject tempGameObject = NGUITools.AddChild(ItemParent, ChildItem) as GameObject;
+        GameObject tempGameObject = NGUITools.AddChild(ItemParent, ChildItem);
         FromLineInfo temp = tempGameObject.GetComponent<FromLineInfo>();
         ShipLine.Add(temp);
         return temp;

@@ -79,7 +79,7 @@ public class FullScreenPop : ComponentBase
     {
         // Aspect ratio at or above 1.6 (tall screens) moves the pay button up; e.g. 1920/1080 =
         // 1.78 uses -230.
-        if (((float)(Screen.height) / (float)Screen.width) >= 1.6f)
+        if ((Screen.height / (float)Screen.width) >= 1.6f)
             PayBtn.transform.localPosition = new Vector3(0, -230f, 0);
         else
             PayBtn.transform.localPosition = new Vector3(0, -340f, 0);
@@ -166,7 +166,7 @@ public class FullScreenPop : ComponentBase
             // prefix is then reused in front of the computed old price.
             for (int i = 0; i < newString.Length; i++)
             {
-                Int32 n = (Int32)newString[i];
+                Int32 n = newString[i];
                 if ((n >= 48 && n <= 57) || (n == 46))
                 {
                     continue;
@@ -183,7 +183,7 @@ public class FullScreenPop : ComponentBase
             newString = string.Format("US${0}",fullScreenPayReward.pay);
             for (int i = 0; i < newString.Length; i++)
             {
-                Int32 n = (Int32)newString[i];
+                Int32 n = newString[i];
                 if ((n >= 48 && n <= 57) || (n == 46))
                 {
                     continue;

@@ -702,7 +702,7 @@ public partial class GameProcessMsg : IGameProcess_bw
                     && buildInfo.level > info.level
 				    && buildInfo.state == (int)EBuildingState.ENORMAL)
                 {
-                    string punityStr = ((object)ExlField_GameConfig.GetArg1(101)).ToString();
+                    string punityStr = ExlField_GameConfig.GetArg1(101).ToString();
                     string[] puntitySplits = punityStr.Split('|');
                     Game.PirateMgr.StrongHoldLevelForPirate = buildInfo.level;
                     Game.PirateMgr.Min = ExlField_PirateRnd.GetMinLevel();

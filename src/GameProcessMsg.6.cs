@@ -374,7 +374,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     private void S2CMinMiracleClose(MessageStruct message)
     {
         PBInt data = DeSerializeProtocol<PBInt>(message);
-        Game.MiracleMgr.MinmiracleCloseMark((int)data.value);
+        Game.MiracleMgr.MinmiracleCloseMark(data.value);
     }
 
     #endregion
@@ -563,7 +563,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     private void S2CWatchTowerInfoRemove(MessageStruct message)
     {
         PBInt data = DeSerializeProtocol<PBInt>(message);
-        Game.MyMarchListMgr.OnWatchTowerInfoRemove((int)data.value);
+        Game.MyMarchListMgr.OnWatchTowerInfoRemove(data.value);
     }
     #endregion
 
@@ -590,7 +590,7 @@ public partial class GameProcessMsg : IGameProcess_bw
                 Singleton<Game>.Instance.ClearLocalData_bw();
                 Singleton<Game>.Instance.InitGame_bw();
                 UnityEngine.Application.LoadLevel("Login");
-            }, (object)null, (GameObject)null, true, false);
+            }, null, null, true, false);
         }
     }
     #endregion

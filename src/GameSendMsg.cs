@@ -1195,7 +1195,7 @@ public class GameSendMsg
         {
             for (int i = 0; i < res.Count; i++)
             {
-                pbData.res.Add((net_pb.PBNeedResource)(res[i]));
+                pbData.res.Add(res[i]);
             }
         }
         // heroLevel is always -1 for marches built here.
@@ -1212,7 +1212,7 @@ public class GameSendMsg
             WorldUnit cvPixelPos1 = World.TransformLandToPixel(point.x, point.y);
             WorldUnit portPixelPos = World.TransformLandToPixel(point.x, point.y);
             // Shifts y by 80*4/5 = 64 pixels; integer math gives exactly 64.
-            cvPixelPos1.y += (int)80 * 4 / 5;
+            cvPixelPos1.y += 80 * 4 / 5;
             Vector3 cvBasePos1 = new Vector3(cvPixelPos1.x, cvPixelPos1.y, -200f);
             Vector3 cvBasePos2 = new Vector3(portPixelPos.x, portPixelPos.y, -200f);
 
@@ -2093,7 +2093,7 @@ public class GameSendMsg
                     // Jumps to the building only when the item time covers what is left. For
                     // example, a 300-second item used twice gives 600, enough for a remaining 600
                     // or less.
-                    if ((double)(ExlField_Item.GetItemTime(itemId) * itemCount) >= (double)(info.endTime - Game.GetServerTimeSeconds() / 1000))
+                    if (ExlField_Item.GetItemTime(itemId) * itemCount >= (double)(info.endTime - Game.GetServerTimeSeconds() / 1000))
                     {
                         Game.CityMgr.GoToBuilding(landIdr);
                     }

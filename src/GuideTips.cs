@@ -28,7 +28,7 @@ public class GuideTips : MonoBehaviour
 		if (Instance == null)
 		{
 			GameObject original = GameAssetCache.LoadPrefab("Prefabs/FreshmanGuide/GuideTips") as GameObject;
-			GameObject go = original != null ? (GameObject)Instantiate(original) : new GameObject("GuideTips");
+			GameObject go = original != null ? Instantiate(original) : new GameObject("GuideTips");
 			Instance = go.GetComponent<GuideTips>();
 			if (Instance == null)
 			{

@@ -33,7 +33,7 @@ public class HeadImageDownAndLoadUI : MonoBehaviour
         if (HeadImageUIInstance == null)
         {
             var mobj = (GameObject)GameAssetCache.LoadPrefab("Prefabs/HeadImageUI/HeadImageDownAndLoadUI", false, true, true, null);
-            GameObject go = UnityEngine.Object.Instantiate(mobj) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(mobj);
             HeadImageUIInstance = go.GetComponent<HeadImageDownAndLoadUI>();
             return HeadImageUIInstance;
         }

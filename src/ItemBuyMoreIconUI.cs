@@ -50,7 +50,7 @@ public class ItemBuyMoreIconUI : ComponentBase
 
         // Maps the count onto the slider range 0..1 as (count-1)/(max-1): 1 gives 0, 100 gives 1,
         // and 50 gives 49/99.
-        ScrollBar.value = ((float)(_CurrCount - 1)) / ((float)(_MaxCount - 1));
+        ScrollBar.value = (_CurrCount - 1) / ((float)(_MaxCount - 1));
 
         // OneCost must be set before OnChangeBar, which reads the slider back and recomputes the
         // count and the total.
@@ -71,7 +71,7 @@ public class ItemBuyMoreIconUI : ComponentBase
         {
             _CurrCount = _MaxCount;
         }
-        ScrollBar.value = ((float)(_CurrCount - 1)) / ((float)(_MaxCount - 1));
+        ScrollBar.value = (_CurrCount - 1) / ((float)(_MaxCount - 1));
     }
 
     public void OnClickReduce()
@@ -81,7 +81,7 @@ public class ItemBuyMoreIconUI : ComponentBase
         {
             _CurrCount = _MinCount;
         }
-        ScrollBar.value = ((float)(_CurrCount - 1)) / ((float)(_MaxCount - 1));
+        ScrollBar.value = (_CurrCount - 1) / ((float)(_MaxCount - 1));
     }
 
     public void OnClickSubmit()

@@ -46,7 +46,7 @@ public class ItemBuyMoreUI : ComponentBase
         _Obj = obj;
 
         // Slider position is (count-1)/99, e.g. a count of 10 gives 9/99.
-        ScrollBar.value = ((float)(_CurrCount - 1)) / ((float)(_MaxCount - 1));
+        ScrollBar.value = (_CurrCount - 1) / ((float)(_MaxCount - 1));
 
         // _Obj must hold a boxed int item id, or this cast throws.
         OneCost = ExlField_Item.GetItemCost((int)_Obj);
@@ -66,7 +66,7 @@ public class ItemBuyMoreUI : ComponentBase
         {
             _CurrCount = _MaxCount;
         }
-        ScrollBar.value = ((float)(_CurrCount - 1)) / ((float)(_MaxCount - 1));
+        ScrollBar.value = (_CurrCount - 1) / ((float)(_MaxCount - 1));
     }
 
     public void OnClickReduce()
@@ -76,7 +76,7 @@ public class ItemBuyMoreUI : ComponentBase
         {
             _CurrCount = _MinCount;
         }
-        ScrollBar.value = ((float)(_CurrCount - 1)) / ((float)(_MaxCount - 1));
+        ScrollBar.value = (_CurrCount - 1) / ((float)(_MaxCount - 1));
     }
 
     public void OnClickSubmit()

@@ -223,7 +223,7 @@ public class ItemCommon : ComponentBase {
                 continue;
             }
             int itemType = (int)row.GetRowField(ExlField_Item.ItemID);
-            if (itemType == itemId && (int)row.GetRowField(ExlField_Item.IFSell) == 0 && (int)item.num > 0)
+            if (itemType == itemId && (int)row.GetRowField(ExlField_Item.IFSell) == 0 && item.num > 0)
             {
                 ItemInfoList.InitItemList(itemId, 1, 1);
                 AddResouseNotes(itemType);
@@ -981,7 +981,7 @@ public class ItemCommon : ComponentBase {
         _CurrCVBase.CurLevel = _CurrCVBase.CurrCvInfo.level;
         BaseLevelLabel.text = _CurrCVBase.SCVBaseLevel + " " + _CurrCVBase.CurrCvInfo.level + " ";
         BaseExpLabel.text = _CurrCVBase.SCVExpLevel + " " + GameCoinUtil.ToQianFenHaoString(_CurrCVBase.CurrCvInfo.exp) + " / " + GameCoinUtil.ToQianFenHaoString(_CurrCVBase.CurrMaxExp) + " ";
-        BaseExpSlider.value = (float)_CurrCVBase.CurrCvInfo.exp / (float)_CurrCVBase.CurrMaxExp;
+        BaseExpSlider.value = _CurrCVBase.CurrCvInfo.exp / (float)_CurrCVBase.CurrMaxExp;
     }
     public void SetAllFalse()
     {
@@ -1027,7 +1027,7 @@ public class ItemCommon : ComponentBase {
                         continue;
                     }
                     int itemType = (int)row.GetRowField(ExlField_Item.ItemType);
-                    if (itemType == boxId && (int)row.GetRowField(ExlField_Item.IFSell) == 0 && (int)item.num > 0)
+                    if (itemType == boxId && (int)row.GetRowField(ExlField_Item.IFSell) == 0 && item.num > 0)
                     {
                         CreatMyItemList(item.item_id, 1, 1, ItemIndex);
                         AddResouseNotes(item.item_id);
@@ -1071,7 +1071,7 @@ public class ItemCommon : ComponentBase {
                         continue;
                     }
                     int itemId = (int)row.GetRowField(ExlField_Item.ItemID);
-                    if (itemId == boxId && (int)row.GetRowField(ExlField_Item.IFSell) == 0 && (int)item.num > 0)
+                    if (itemId == boxId && (int)row.GetRowField(ExlField_Item.IFSell) == 0 && item.num > 0)
                     {
                         CreatMyItemList(item.item_id, 1, 1, ItemIndex);
                         AddResouseNotes(itemId);

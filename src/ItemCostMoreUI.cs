@@ -109,7 +109,7 @@ public class ItemCostMoreUI : ComponentBase
             ExchangeCount = MaxExchangeCount;
         }
         // When Max is 1, this divides by zero in float and gives NaN.
-        this.CountSlider.value = (float)(ExchangeCount - 1) / (float)(MaxExchangeCount - 1);
+        this.CountSlider.value = (ExchangeCount - 1) / (float)(MaxExchangeCount - 1);
         InitNum();
     }
     public void ClickCut()
@@ -119,7 +119,7 @@ public class ItemCostMoreUI : ComponentBase
         {
             ExchangeCount = 1;
         }
-        this.CountSlider.value = (float)(ExchangeCount - 1) / (float)(MaxExchangeCount - 1);
+        this.CountSlider.value = (ExchangeCount - 1) / (float)(MaxExchangeCount - 1);
         InitNum();
     }
     private void InitNum()

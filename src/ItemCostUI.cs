@@ -153,7 +153,7 @@ public class ItemCostUI : ComponentBase
                 return costItemInfos[i];
             }
         }
-        GameObject go = NGUITools.AddChild(MoreCostGrid.gameObject, MoreCostItem) as GameObject;
+        GameObject go = NGUITools.AddChild(MoreCostGrid.gameObject, MoreCostItem);
         CostItemInfo info = go.GetComponent<CostItemInfo>();
 
         costItemInfos.Add(info);

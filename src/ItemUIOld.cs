@@ -524,7 +524,7 @@ public class ItemUIOld : MonoBehaviour
 			{
 				continue;
 			}
-			row = ExlDataMgr.Item.GetRowById((int)item.item_id);
+			row = ExlDataMgr.Item.GetRowById(item.item_id);
 			if(row != null)
 			{
 				int itemID = (int)row.GetRowField (ExlField_Item.ItemID);
@@ -682,7 +682,7 @@ public class ItemUIOld : MonoBehaviour
 			{
 				continue;
 			}
-			row = ExlDataMgr.Item.GetRowById((int)item.item_id);
+			row = ExlDataMgr.Item.GetRowById(item.item_id);
 			if(row != null)
 			{
 				

@@ -35,7 +35,7 @@ public class ItemUseMoreUI : ComponentBase
 		_CurrCount = defautCount;
 		// Count c maps to (c-1)/(max-1). For example, max 5 and c 3 gives 0.5. With max 1 this
 		// divides 0 by 0.
-		ScrollBar.value = (float)(_CurrCount - 1) / (float)(_MaxCount - 1);
+		ScrollBar.value = (_CurrCount - 1) / (float)(_MaxCount - 1);
 		OnChangeBar();
 		_OnSubmit = submit;
 	}
@@ -47,7 +47,7 @@ public class ItemUseMoreUI : ComponentBase
 		{
 			_CurrCount = _MaxCount;
 		}
-		ScrollBar.value = (float)(_CurrCount - 1) / (float)(_MaxCount - 1);
+		ScrollBar.value = (_CurrCount - 1) / (float)(_MaxCount - 1);
 	}
 	
 	public void OnClickReduce()
@@ -57,7 +57,7 @@ public class ItemUseMoreUI : ComponentBase
 		{
 			_CurrCount = _MinCount;
 		}
-		ScrollBar.value = (float)(_CurrCount - 1) / (float)(_MaxCount - 1);
+		ScrollBar.value = (_CurrCount - 1) / (float)(_MaxCount - 1);
 	}
 	
 	public void OnClickSubmit()

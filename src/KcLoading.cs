@@ -95,7 +95,7 @@ public class KcLoadingData
         if (resourceRequest == null)return;
         GameObject prefab = (GameObject)resourceRequest.asset;
         if (prefab == null) return;
-        GameObject objInstace = (GameObject)GameObject.Instantiate(prefab, parent.transform);
+        GameObject objInstace = GameObject.Instantiate(prefab, parent.transform);
         if (objInstace == null)return;
         kcLoadingObj = objInstace.GetComponent<KcLoading>();
         if (kcLoadingObj == null) return;

@@ -927,7 +927,7 @@ public class LeagueMatchMgr
 		// serverTime / halfTime is integer division, so the value is already floored before the
 		// float cast; serverTime 5400000 gives bucket 3, and any later time below 7200000 stays in
 		// bucket 3.
-		int time = Mathf.FloorToInt ((float)(serverTime / halfTime));
+		int time = Mathf.FloorToInt (serverTime / halfTime);
 		// A type is seen for the first time with a stored bucket of 0, so the first call returns
 		// true whenever serverTime is at least halfTime.
 		bool b = time > dataTimeDic [btnType];

@@ -17,7 +17,7 @@ public class LittleLoading : MonoBehaviour
 		if (_Instance == null)
 		{
 			GameObject original = GameAssetCache.LoadPrefab("Prefabs/TipBox/LittleLoading") as GameObject;
-			GameObject go = original != null ? (GameObject)Instantiate(original) : new GameObject("LittleLoading");
+			GameObject go = original != null ? Instantiate(original) : new GameObject("LittleLoading");
 			DontDestroyOnLoad(go);
 			_Instance = go.GetComponent<LittleLoading>();
 			if (_Instance == null)

@@ -2238,7 +2238,7 @@ public class Loadddd : MonoBehaviour
             // Progress while a file downloads is finished files over total plus this file's
             // fraction of one slot. Example: with MaxTaskNUM 4, LoadNUM 1 and progress 0.5, the
             // value is 0.25 + 0.125 = 0.375.
-            UpdateGD_asy.OnSetprogress((float)(Singleton<UpdateGD_asy>.Instance.LoadNUM) / (float)(Singleton<UpdateGD_asy>.Instance.MaxTaskNUM) + downloadwww.progress / Singleton<UpdateGD_asy>.Instance.MaxTaskNUM);
+            UpdateGD_asy.OnSetprogress(Singleton<UpdateGD_asy>.Instance.LoadNUM / (float)(Singleton<UpdateGD_asy>.Instance.MaxTaskNUM) + downloadwww.progress / Singleton<UpdateGD_asy>.Instance.MaxTaskNUM);
             yield return 1;
         }
         var currTime2 = DateTime.Now.Ticks / 10000L;
@@ -2277,7 +2277,7 @@ public class Loadddd : MonoBehaviour
             {
                 DownloadDic[name] = 2;
                 Singleton<UpdateGD_asy>.Instance.LoadNUM++;
-                UpdateGD_asy.OnSetprogress((float)(Singleton<UpdateGD_asy>.Instance.LoadNUM) / (float)(Singleton<UpdateGD_asy>.Instance.MaxTaskNUM));
+                UpdateGD_asy.OnSetprogress(Singleton<UpdateGD_asy>.Instance.LoadNUM / (float)(Singleton<UpdateGD_asy>.Instance.MaxTaskNUM));
             }
             else
             {

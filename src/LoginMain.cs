@@ -1190,7 +1190,7 @@ public class LoginMain : MonoBehaviour
 				// The update prefab is created only when none exists yet; later passes reuse
 				// Loadddd.Instance.
 				GameObject prefab = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_GD", false, true, true) as GameObject;
-				GameObject obj = Instantiate(prefab) as GameObject;
+				GameObject obj = Instantiate(prefab);
 				Singleton<GameDataLoader_bw>.Instance.flag = 2;
 				Loadddd l = obj.GetComponent<Loadddd>();
 				if (Game.CheckVersionMgr != null && Game.CheckVersionMgr.IsHotUpdate)

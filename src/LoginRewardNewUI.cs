@@ -196,7 +196,7 @@ public class LoginRewardNewUI  : ComponentBase {
 		if(line!=null){
 			GameObject cgo = GameAssetCache.LoadPrefab("Prefabs/Base/CVGetSuccessPanel")as GameObject;
 			GameObject cvget=NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI,cgo);
-			CVGetSuccessUI cvgetsuccess=(CVGetSuccessUI)(cvget.GetComponent<CVGetSuccessUI>());
+			CVGetSuccessUI cvgetsuccess=cvget.GetComponent<CVGetSuccessUI>();
 			cvgetsuccess.Init(line,1);
 			Singleton<MessageTotalMgr>.Instance.PushMessage(222,
 			                                                false, 

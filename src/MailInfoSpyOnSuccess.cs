@@ -81,7 +81,7 @@ public class MailInfoSpyOnSuccess : ComponentBase
 
         // The server time is in seconds; FormatTime takes milliseconds, e.g. 1700000000 becomes
         // 1700000000000. Widened to long first so the multiply cannot overflow int.
-        long t = (long)info.time * 1000L;
+        long t = info.time * 1000L;
 
         MailTimeLab.text = Game.FormatTime(t, "HH:mm:ss");
         MailTimeLab2.text = Game.FormatTime(t, "dd/MM/yy");

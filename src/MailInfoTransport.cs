@@ -54,7 +54,7 @@ public class MailInfoTransport : ComponentBase
 
         MailResourceState();
 
-        long t = (long)info.time * 1000L;
+        long t = info.time * 1000L;
 
         MailTimeLab.text = Game.FormatTime(t, "HH:mm:ss");
         MailTimeLab2.text = Game.FormatTime(t, "dd/MM/yy");

@@ -467,11 +467,11 @@ public class MailInfoWar : ComponentBase
                 for (int i = 0; i < ExlDataMgr.PVESubsection.GetRowCount(); i++)
                 {
                     ExlRow row = ExlDataMgr.PVESubsection.GetRowByIndex(i);
-                    int orderId = (int)row.GetRowField((int)ExlField_PVESubsection.OrderId);
+                    int orderId = (int)row.GetRowField(ExlField_PVESubsection.OrderId);
                     if (orderId == pirateId)
                     {
-                        cvId = (int)row.GetRowField((int)ExlField_PVESubsection.CVID);
-                        cvlv = (int)row.GetRowField((int)ExlField_PVESubsection.CV_LV);
+                        cvId = (int)row.GetRowField(ExlField_PVESubsection.CVID);
+                        cvlv = (int)row.GetRowField(ExlField_PVESubsection.CV_LV);
                     }
                 }
 
@@ -643,7 +643,7 @@ public class MailInfoWar : ComponentBase
         // reapplied, so a stale download cannot overwrite a newer background.
         if (!string.IsNullOrEmpty(_CurrBackImg) && _CurrBackImg.ToLower() == assetName.ToLower() && MialTypeTextureBg != null)
         {
-            MialTypeTextureBg.mainTexture = (Texture)GameAssetCache.LoadTexture(_CurrBackImg, true, true, true, true, true, null, DownLoadBackImgCallback);
+            MialTypeTextureBg.mainTexture = GameAssetCache.LoadTexture(_CurrBackImg, true, true, true, true, true, null, DownLoadBackImgCallback);
         }
     }
 
@@ -979,13 +979,13 @@ public class MailInfoWar : ComponentBase
             // count, and the count is shown as 1.
             if (itemType == 101 || itemType == 102 || itemType == 103 || itemType == 104 || itemType == 105 || itemType == 106 || itemType == 108 || itemType == 109 || itemType == 111)
             {
-                item.SetName(ExlField_Item.GetItemName((int)pair.Value.arg1, (int)pair.Value.arg2), ExlField_Item.GetItemQua((int)pair.Value.arg1));
+                item.SetName(ExlField_Item.GetItemName((int)pair.Value.arg1, pair.Value.arg2), ExlField_Item.GetItemQua((int)pair.Value.arg1));
                 item.SetCount(1);
             }
             else
             {
                 item.SetName(ExlField_Item.GetItemName((int)pair.Value.arg1, 0), ExlField_Item.GetItemQua((int)pair.Value.arg1));
-                item.SetCount((int)pair.Value.arg2);
+                item.SetCount(pair.Value.arg2);
             }
 
             num += 1;
@@ -1380,13 +1380,13 @@ public class MailInfoWar : ComponentBase
                 for (int i = 0; i < ExlDataMgr.PVESubsection.GetRowCount(); i++)
                 {
                     ExlRow row = ExlDataMgr.PVESubsection.GetRowByIndex(i);
-                    int orderId = (int)row.GetRowField((int)ExlField_PVESubsection.OrderId);
+                    int orderId = (int)row.GetRowField(ExlField_PVESubsection.OrderId);
                     if (orderId == pirateId)
                     {
-                        cvId = (int)row.GetRowField((int)ExlField_PVESubsection.CVID);
-                        cvlv = (int)row.GetRowField((int)ExlField_PVESubsection.CV_LV);
-                        enemyHeadpath = row.GetRowField((int)ExlField_PVESubsection.EnemyPicture).ToString();
-                        enemyquality = (int)row.GetRowField((int)ExlField_PVESubsection.CV_Quality);
+                        cvId = (int)row.GetRowField(ExlField_PVESubsection.CVID);
+                        cvlv = (int)row.GetRowField(ExlField_PVESubsection.CV_LV);
+                        enemyHeadpath = row.GetRowField(ExlField_PVESubsection.EnemyPicture).ToString();
+                        enemyquality = (int)row.GetRowField(ExlField_PVESubsection.CV_Quality);
 
                     }
                 }

@@ -56,7 +56,7 @@ public class MailInfoWarCancel : MonoBehaviour {
 		TimeLab.text = DateTimeExtend.ToTimeFormatString (MailInfo.time, false);
 		
 		string ImagePath = "Textures/MailInfoImage/" + ExlField_Mail.GetMailInfoImage(MailChildType);
-		MailTypeBgSpr.mainTexture = (Texture2D)GameAssetCache.LoadTexture (ImagePath);
+		MailTypeBgSpr.mainTexture = GameAssetCache.LoadTexture(ImagePath);
 		
 		//save
 		MailMark = MailInfo.mark;

@@ -240,7 +240,7 @@ public class MailUI : ComponentBase
             tempAllGetId.Clear();
         }
         //更改Name
-        MailGroupTypeLab.text = (string)ExlField_Mail.GetMailGroupName(groupId);
+        MailGroupTypeLab.text = ExlField_Mail.GetMailGroupName(groupId);
 
         sendmessage();
     }
@@ -603,7 +603,7 @@ public class MailUI : ComponentBase
                 return item;
             }
         }
-        GameObject mailA = (GameObject)NGUITools.AddChild(MailListParents, mailListPerfabs);
+        GameObject mailA = NGUITools.AddChild(MailListParents, mailListPerfabs);
         MailList AMailList = mailA.GetComponent<MailList>();
 
         totalMailList.Add(AMailList);

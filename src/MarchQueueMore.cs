@@ -1327,7 +1327,7 @@ public class MarchQueueMore : MonoBehaviour {
 			timeLab.text = leagueRssProgressStr;
 			// This assumes tempMaxCount is not zero. A zero value gives NaN or infinity, not a
 			// fraction.
-			queueSlider.value = (float)(tempMaxCount - tempCurrentCount) / (float)tempMaxCount;
+			queueSlider.value = (tempMaxCount - tempCurrentCount) / (float)tempMaxCount;
 		}
 		else
 		{

@@ -289,22 +289,22 @@ public class MarketplaceHelp : MonoBehaviour
         {
             // A slider spans the cap when the player owns at least the cap, otherwise it spans
             // what the player owns.
-            WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
+            WoodSlider.value = WoodNum / (float)MaxResourcesLoad;
         }
         else
         {
-            WoodSlider.value = (float)WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
+            WoodSlider.value = WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
         }
 
         SilverNum = (int)(SilverNum - overNum * rateInRes_6);
         SelectSilverNum.text = GameCoinUtil.ToQianFenHaoString(SilverNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.uranium >= MaxResourcesLoad)
         {
-            SilverSlider.value = (float)SilverNum / (float)MaxResourcesLoad;
+            SilverSlider.value = SilverNum / (float)MaxResourcesLoad;
         }
         else
         {
-            SilverSlider.value = (float)SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
+            SilverSlider.value = SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
         }
     }
 
@@ -326,22 +326,22 @@ public class MarketplaceHelp : MonoBehaviour
         SelectStoneNum.text = GameCoinUtil.ToQianFenHaoString(StoneNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.oil >= MaxResourcesLoad)
         {
-            StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
+            StoneSlider.value = StoneNum / (float)MaxResourcesLoad;
         }
         else
         {
-            StoneSlider.value = (float)StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
+            StoneSlider.value = StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
         }
 
         SilverNum = (int)(SilverNum - overNum * rateInRes_6);
         SelectSilverNum.text = GameCoinUtil.ToQianFenHaoString(SilverNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.uranium >= MaxResourcesLoad)
         {
-            SilverSlider.value = (float)SilverNum / (float)MaxResourcesLoad;
+            SilverSlider.value = SilverNum / (float)MaxResourcesLoad;
         }
         else
         {
-            SilverSlider.value = (float)SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
+            SilverSlider.value = SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
         }
     }
     /// <summary>
@@ -363,33 +363,33 @@ public class MarketplaceHelp : MonoBehaviour
         SelectStoneNum.text = GameCoinUtil.ToQianFenHaoString(StoneNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.oil >= MaxResourcesLoad)
         {
-            StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
+            StoneSlider.value = StoneNum / (float)MaxResourcesLoad;
         }
         else
         {
-            StoneSlider.value = (float)StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
+            StoneSlider.value = StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
         }
 
         WoodNum = (int)(WoodNum - overNum * rateInRes_2);
         SelectWoodNum.text = GameCoinUtil.ToQianFenHaoString(WoodNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.electric >= MaxResourcesLoad)
         {
-            WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
+            WoodSlider.value = WoodNum / (float)MaxResourcesLoad;
         }
         else
         {
-            WoodSlider.value = (float)WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
+            WoodSlider.value = WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
         }
 
         SilverNum = (int)(SilverNum - overNum * rateInRes_6);
         SelectSilverNum.text = GameCoinUtil.ToQianFenHaoString(SilverNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.uranium >= MaxResourcesLoad)
         {
-            SilverSlider.value = (float)SilverNum / (float)MaxResourcesLoad;
+            SilverSlider.value = SilverNum / (float)MaxResourcesLoad;
         }
         else
         {
-            SilverSlider.value = (float)SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
+            SilverSlider.value = SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
         }
     }
     /// <summary>
@@ -411,33 +411,33 @@ public class MarketplaceHelp : MonoBehaviour
         SelectStoneNum.text = GameCoinUtil.ToQianFenHaoString(StoneNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.oil >= MaxResourcesLoad)
         {
-            StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
+            StoneSlider.value = StoneNum / (float)MaxResourcesLoad;
         }
         else
         {
-            StoneSlider.value = (float)StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
+            StoneSlider.value = StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
         }
 
         WoodNum = (int)(WoodNum - overNum * rateInRes_2);
         SelectWoodNum.text = GameCoinUtil.ToQianFenHaoString(WoodNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.electric >= MaxResourcesLoad)
         {
-            WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
+            WoodSlider.value = WoodNum / (float)MaxResourcesLoad;
         }
         else
         {
-            WoodSlider.value = (float)WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
+            WoodSlider.value = WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
         }
 
         SilverNum = (int)(SilverNum - overNum * rateInRes_6);
         SelectSilverNum.text = GameCoinUtil.ToQianFenHaoString(SilverNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.uranium >= MaxResourcesLoad)
         {
-            SilverSlider.value = (float)SilverNum / (float)MaxResourcesLoad;
+            SilverSlider.value = SilverNum / (float)MaxResourcesLoad;
         }
         else
         {
-            SilverSlider.value = (float)SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
+            SilverSlider.value = SilverNum / (float)Singleton<Game>.Instance.ClientRoleInfo.uranium;
         }
     }
     /// <summary>
@@ -458,22 +458,22 @@ public class MarketplaceHelp : MonoBehaviour
         SelectStoneNum.text = GameCoinUtil.ToQianFenHaoString(StoneNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.oil >= MaxResourcesLoad)
         {
-            StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
+            StoneSlider.value = StoneNum / (float)MaxResourcesLoad;
         }
         else
         {
-            StoneSlider.value = (float)StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
+            StoneSlider.value = StoneNum / (float)Singleton<Game>.Instance.ClientRoleInfo.oil;
         }
 
         WoodNum = (int)(WoodNum - overNum * rateInRes_2);
         SelectWoodNum.text = GameCoinUtil.ToQianFenHaoString(WoodNum);
         if (Singleton<Game>.Instance.ClientRoleInfo.electric >= MaxResourcesLoad)
         {
-            WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
+            WoodSlider.value = WoodNum / (float)MaxResourcesLoad;
         }
         else
         {
-            WoodSlider.value = (float)WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
+            WoodSlider.value = WoodNum / (float)Singleton<Game>.Instance.ClientRoleInfo.electric;
         }
     }
 

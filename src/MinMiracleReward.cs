@@ -140,7 +140,7 @@ public class MinMiracleReward : ComponentBase
 		string[] array3 = RewardEffectArr;
 		// Common rewards are grouped four per cross item, e.g. 10 rewards make 3 rows of 4, 4 and
 		// 2.
-		int num = Mathf.CeilToInt((float)array.Length / 4f);
+		int num = Mathf.CeilToInt(array.Length / 4f);
 		List<MinMiracleRewardCrossItem> list = CloneInner<MinMiracleRewardCrossItem>(minItem, num, _RewardCrossItem);
 		for (int i = 0; i < num; i++)
 		{

@@ -115,7 +115,7 @@ public class MiracleLeagueMgr
 		}
 		// The integer division happens first, e.g. serverTime 5400000 gives bucket 3; a later call
 		// in the same bucket returns false.
-		int num = Mathf.FloorToInt((float)(serverTime / (long)MiracleLeagueMgr.halfTime));
+		int num = Mathf.FloorToInt(serverTime / halfTime);
 		bool result = num > this.dataTimeDic[btnType];
 		if (result)
 		{

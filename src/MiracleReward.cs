@@ -343,16 +343,16 @@ public class MiracleReward : ComponentBase {
 			slider.value = (float)(myPoints * 1.0f / (target1 * 5));
 			SetReachedColor(null);
 		}else if(myPoints < target2) {
-			slider.value = (myPoints - target1) / ((float)target2 - (float)target1) / 5f + 0.2f;
+			slider.value = (myPoints - target1) / (target2 - (float)target1) / 5f + 0.2f;
 			SetReachedColor(new int[]{4});
 		}else if(myPoints < target3) {
-			slider.value = (myPoints - target2) / ((float)target3 - (float)target2) / 5f + 0.4f;
+			slider.value = (myPoints - target2) / (target3 - (float)target2) / 5f + 0.4f;
 			SetReachedColor(new int[]{4, 3});
 		}else if(myPoints < target4) {
-			slider.value =  (myPoints - target3) / ((float)target4 - (float)target3) / 5f + 0.6f;
+			slider.value =  (myPoints - target3) / (target4 - (float)target3) / 5f + 0.6f;
 			SetReachedColor(new int[]{4, 3, 2});
 		}else if(myPoints < target5) {
-			slider.value = (myPoints - target4) / ((float)target5 - (float)target4) / 5f + 0.8f;
+			slider.value = (myPoints - target4) / (target5 - (float)target4) / 5f + 0.8f;
 			SetReachedColor(new int[]{4, 3, 2, 1});
 		}else {
 			slider.value = 1;

@@ -148,7 +148,7 @@ public class MusicVolumeControlPanel : ComponentBase
 
         PlayerPrefs.SetInt("BgSound", BackSoundMgr.Instance.BgState);
         Singleton<CacheDataManager>.Instance.SaveCacheIntData("BgSound", BackSoundMgr.Instance.BgState);
-        BackSoundMgr.Instance.BackgroudSoundRes.volume = (float)BackSoundMgr.Instance.BgState;
+        BackSoundMgr.Instance.BackgroudSoundRes.volume = BackSoundMgr.Instance.BgState;
         BgInit();
     }
 

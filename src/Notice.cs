@@ -101,7 +101,7 @@ public class Notice : MonoBehaviour
 		// width of 300 at speed 100 takes 8 seconds.
 		Tp.from = new Vector3(250f, 0f, 0f);
 		Tp.to = new Vector3(-DesWidth - 250, 0f, 0f);
-		Tp.duration = ((float)DesWidth + 500f) / MoveSpeed;
+		Tp.duration = (DesWidth + 500f) / MoveSpeed;
 		Tp.ResetToBeginning();
 		Tp.enabled = true;
 		PlayCount--;

@@ -20,7 +20,7 @@ public class OnLoadScence : MonoBehaviour {
     int audioIndex;
     private void Awake() {
         float targetPanelWidth = 0.6666667f;
-        float panelRate =(float) Screen.width / (float)Screen.height;   //当前窗口宽度/当前窗口高度
+        float panelRate = Screen.width / (float)Screen.height;   //当前窗口宽度/当前窗口高度
         float labelYPos = label.transform.localPosition.y;
         float widthRate = panelRate / targetPanelWidth;         //缩放比例
         labelYPos *= widthRate;

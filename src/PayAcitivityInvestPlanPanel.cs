@@ -33,7 +33,7 @@ public class PayAcitivityInvestPlanPanel : MonoBehaviour
     void promotePayUpdate(S2CPromotePay promotePay)
     {
         // Once the type 3 fund is marked bought (condValue 1), both purchase buttons are hidden.
-        if ((int)ExlField_PromotePayNew.GetPromoteId(promotePay.promotePayId) == 3 && promotePay.condValue == 1)
+        if (ExlField_PromotePayNew.GetPromoteId(promotePay.promotePayId) == 3 && promotePay.condValue == 1)
         {
             FunBtn.SetActive(false);
             CashBtn.SetActive(false);
@@ -92,7 +92,7 @@ public class PayAcitivityInvestPlanPanel : MonoBehaviour
         int payGroup = int.Parse(ExlField_GameConfig.GetArg2(206));
         for (int i = 0; i < Game.PayMsg.PayRewardList.Count; i++)
         {
-            S2CPayReward tempinfo = Game.PayMsg.PayRewardList[i] as S2CPayReward;
+            S2CPayReward tempinfo = Game.PayMsg.PayRewardList[i];
             if(tempinfo != null && tempinfo.payGroup == payGroup)
             {
                 SetGiftInfo(tempinfo);
@@ -134,7 +134,7 @@ public class PayAcitivityInvestPlanPanel : MonoBehaviour
             //购买价格字符串是纯数字表示的, 货币类型字符串为空
             for (int i = 0; i < purchasePriceString.Length; i++)
             {
-                int wordTemp = (int)purchasePriceString[i];
+                int wordTemp = purchasePriceString[i];
                 // Keeps every character except digits (48 to 57) and '.' (46), so "US$4.99" yields
                 // "US$".
                 if ((wordTemp >= 48 && wordTemp <= 57) || wordTemp == 46)
@@ -150,7 +150,7 @@ public class PayAcitivityInvestPlanPanel : MonoBehaviour
             purchasePriceString = string.Format("US${0}", payReward.pay);
             for (int i = 0; i < purchasePriceString.Length; i++)
             {
-                int wordTemp = (int)purchasePriceString[i];
+                int wordTemp = purchasePriceString[i];
                 if ((wordTemp >= 48 && wordTemp <= 57) || wordTemp == 46)
                 {
                     continue;

@@ -180,7 +180,7 @@ public class PayActivityConsume_2Panel : ComponentBase
 
             // condValue is cast to int for display only; the slider math below uses the uncast
             // value.
-            Consume_2_MyConsumeLab.text = ExlDataMgr.GetText(2000412) + GameCoinUtil.ToQianFenHaoString((int)tempPay.PromotePay.condValue);
+            Consume_2_MyConsumeLab.text = ExlDataMgr.GetText(2000412) + GameCoinUtil.ToQianFenHaoString(tempPay.PromotePay.condValue);
 
             int min = 0;
             int max = 0;
@@ -796,7 +796,7 @@ public class PayActivityConsume_2Panel : ComponentBase
     {
         // A zero store state means the store building is still locked. It is unlocked only once
         // the base meets the configured level, otherwise a level hint is shown.
-        if (Singleton<Game>.Instance.RoleData[(int)RoleDataIndex.StroeonState] == 0)
+        if (Singleton<Game>.Instance.RoleData[RoleDataIndex.StroeonState] == 0)
         {
             int level = int.Parse(ExlField_GameConfig.GetArg3((int)GameConfigID.IAP_StoreOpenBaseCond));
             if (Game.CityMgr.BuildLevel(BuildingType.CVBase) >= level)

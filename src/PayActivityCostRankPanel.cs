@@ -37,7 +37,7 @@ public class PayActivityCostRankPanel : ComponentBase
     {
         if (wrapContent == null)
         {
-            wrapContent = ListTable.GetComponent<UIWrapContent>() as UIWrapContent;
+            wrapContent = ListTable.GetComponent<UIWrapContent>();
         }
         WrapContentHelper = UIWrapContentHelper.Create(wrapContent);
         WrapContentHelper.OnRenderEvent += UpdateItem;

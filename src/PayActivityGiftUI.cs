@@ -31,7 +31,7 @@ public class PayActivityGiftUI : ComponentBase
 			// '.', e.g. "US$4.99" gives "US$".
 			for (int i = 0; i < text2.Length; i++)
 			{
-				int num = (int)text2[i];
+				int num = text2[i];
 				if (num < 48 || num > 57)
 				{
 					if (num != 46)
@@ -49,7 +49,7 @@ public class PayActivityGiftUI : ComponentBase
 			text2 = string.Format("US${0}", this.CurPayReward.pay);
 			for (int j = 0; j < text2.Length; j++)
 			{
-				int num2 = (int)text2[j];
+				int num2 = text2[j];
 				if (num2 < 48 || num2 > 57)
 				{
 					if (num2 != 46)
@@ -86,11 +86,11 @@ public class PayActivityGiftUI : ComponentBase
 			long num9 = testStartTime + num8;
 			if (num9 > num7)
 			{
-				this.times = (double)(num7 - num5);
+				this.times = num7 - num5;
 			}
 			else if (num9 <= num7)
 			{
-				this.times = (double)(num9 - num5);
+				this.times = num9 - num5;
 			}
 		}
 		else
@@ -99,11 +99,11 @@ public class PayActivityGiftUI : ComponentBase
 			long num10 = productItem != null ? productItem.GetCND_Start_time() + num8 : num7;
 			if (num10 > num7)
 			{
-				this.times = (double)(num7 - num5);
+				this.times = num7 - num5;
 			}
 			else if (num10 <= num7)
 			{
-				this.times = (double)(num10 - num5);
+				this.times = num10 - num5;
 			}
 		}
 		this.CurrentPrice.text = text2;
@@ -122,7 +122,7 @@ public class PayActivityGiftUI : ComponentBase
 		while (this.times > 0.0)
 		{
 			// Real time is used so the countdown keeps its pace when the game time scale changes.
-			this.times -= (double)RealTime.deltaTime;
+			this.times -= RealTime.deltaTime;
 			yield return 1;
 			string timeStr = DateTimeExtend.ToDayHourMinuteSecondString((int)this.times);
 			this.SaleTime.text = string.Format(ExlDataMgr.GetText(2905), timeStr);
@@ -259,7 +259,7 @@ public class PayActivityGiftUI : ComponentBase
 	{
 		// A height to width ratio of 1.6 or more places the block under the top anchor; shorter
 		// screens keep it on the bottom anchor.
-		if ((float)Screen.height / (float)Screen.width >= 1.6f)
+		if (Screen.height / (float)Screen.width >= 1.6f)
 		{
 			if (this.GetPayBtn != null)
 			{

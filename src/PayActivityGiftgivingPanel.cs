@@ -103,7 +103,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                 // With curday 2, TTTime is start + 172800.
                 curday = curday + 1;
                 long TTTime = 0;
-                int overtime = (int)line.GetRowField((int)ExlField_PromotePayNew.OverTime);
+                int overtime = (int)line.GetRowField(ExlField_PromotePayNew.OverTime);
                 // An OverTime of -1 skips the countdown setup entirely. isEnd then keeps its value
                 // from the previous Init.
                 if (overtime != -1)
@@ -128,7 +128,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                 }
                 else
                 {
-                    PromoteGiftPanelTitle.text = ExlDataMgr.GetTranslation((string)line.GetRowField((int)ExlField_PromotePayNew.Header));
+                    PromoteGiftPanelTitle.text = ExlDataMgr.GetTranslation((string)line.GetRowField(ExlField_PromotePayNew.Header));
                 }
                 // The row's promote id picks the layout. Only PromoteType.GIFT builds anything.
                 setPanelType(promotePayId, ExlField_PromotePayNew.GetPromoteId(promotePayId), tempPay.PromotePay);    
@@ -152,7 +152,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
             {
                 if (DailyRewardList[i] != null)
                 {
-                    int rewardType = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.Type); //奖励类型
+                    int rewardType = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.Type); //奖励类型
                     if (rewardType == (int)DailyRewardType.RPCY_Type_Coin)
                     {
                         PayActivityPanelEntry tEntry = PayActivityPanel.Instance.GetFreeItem(PromoteGiftTable);
@@ -165,9 +165,9 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                         // These two ids are what OnClickDailyGetBtn sends. When there are several
                         // gift rows, the last one processed wins.
                         dailyGetPromoteId = promotePay.promotePayId;
-                        dailyGetRewardId = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.ID);
+                        dailyGetRewardId = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.ID);
 
-                        int day = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardType);  //1每日礼包  2每日机型  3每日CV
+                        int day = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardType);  //1每日礼包  2每日机型  3每日CV
                         int canGetNum = 0;
                         //当前可领取数量
                         int gotState = 0;
@@ -193,7 +193,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                             // are cleared before up to three items are added.
                             NGUITools.ClearChildren(PromoteGiftItemTable.transform);
                             //礼包 物品1
-                            int itemID1 = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardID_1);
+                            int itemID1 = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardID_1);
                             // An id of 0 or -1 marks an empty reward slot in the table, so no item
                             // is added for it.
                             if (itemID1 != 0 && itemID1 != -1)
@@ -202,35 +202,35 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                                 if (new_Item1 != null)
                                 {
                                     PayActivityItemList Comp_new_Item1 = new_Item1.GetComponent<PayActivityItemList>();
-                                    Comp_new_Item1.Init(itemID1, (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardNUM_1));
+                                    Comp_new_Item1.Init(itemID1, (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardNUM_1));
                                 }
                             }
                             //礼包 物品2
-                            int itemID2 = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardID_2);
+                            int itemID2 = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardID_2);
                             if (itemID2 != 0 && itemID2 != -1)
                             {
                                 GameObject new_Item2 = NGUITools.AddChild(PromoteGiftItemTable, payitemListPrefab);
                                 if (new_Item2 != null)
                                 {
                                     PayActivityItemList Comp_new_Item2 = new_Item2.GetComponent<PayActivityItemList>();
-                                    Comp_new_Item2.Init(itemID2, (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardNUM_2));
+                                    Comp_new_Item2.Init(itemID2, (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardNUM_2));
                                 }
                             }
                             //礼包 物品3
-                            int itemID3 = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardID_3);
+                            int itemID3 = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardID_3);
                             if (itemID3 != 0 && itemID3 != -1)
                             {
                                 GameObject new_Item3 = NGUITools.AddChild(PromoteGiftItemTable, payitemListPrefab);
                                 if (new_Item3 != null)
                                 {
                                     PayActivityItemList Comp_new_Item3 = new_Item3.GetComponent<PayActivityItemList>();
-                                    Comp_new_Item3.Init(itemID3, (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardNUM_3));
+                                    Comp_new_Item3.Init(itemID3, (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardNUM_3));
                                 }
                             }
                             // Reposition lays out the children that were just added.
                             PromoteGiftItemTable.GetComponent<UITable>().Reposition();
 
-                            int dayInt = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.Day);
+                            int dayInt = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.Day);
                             int overTime = ExlField_PromotePayNew.GetOverTime(promotePay.promotePayId);
                             // When the gift has already been claimed (state 2), the whole card and
                             // the shared ContinuousItem1 are hidden. Otherwise the button is
@@ -293,7 +293,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                         #region 每天机型
                         else if (day == 2)//每日机型
                         {
-                            int itemID1 = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardID_1);
+                            int itemID1 = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardID_1);
                             if (itemID1 != 0 && itemID1 != -1)
                             {
                                 // curPlaneId is only updated when the slot is valid. Otherwise
@@ -306,7 +306,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                                 nameStr = ExlField_Item.GetItemName(itemID1, 0);
                                 desStr = ExlField_Item.GetItemDes(itemID1);
                             }
-                            int dayInt = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.Day);
+                            int dayInt = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.Day);
                             int overTime = ExlField_PromotePayNew.GetOverTime(promotePay.promotePayId);
                             if (gotState != 2)//不等于领取了
                             {
@@ -359,7 +359,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
 
                             int cvQuality = 0;
 
-                            int itemID1 = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.RewardID_1);
+                            int itemID1 = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.RewardID_1);
                             // The carrier id is read from the item's first argument, not from the
                             // item id itself.
                             curCVId = ExlField_Item.GetItemArg1(itemID1);
@@ -397,7 +397,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                                     PromoteGiftCVQua.SetDiColor(new Color(0xD6 / 255f, 0x42 / 255f, 0x00 / 255f));
                                 }
                             }
-                            int dayInt = (int)DailyRewardList[i].GetRowField((int)ExlField_DailyRecharge.Day);
+                            int dayInt = (int)DailyRewardList[i].GetRowField(ExlField_DailyRecharge.Day);
                             int overTime = ExlField_PromotePayNew.GetOverTime(promotePay.promotePayId);
                             if (gotState != 2)//不等于领取了
                             {

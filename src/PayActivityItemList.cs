@@ -257,7 +257,7 @@ public class PayActivityItemList : MonoBehaviour
 
             if (line == 40 && tempheroRow != null)
             {
-                point = (int)tempheroRow.GetRowField((int)ExlField_GeniusGrow.QuaTier);
+                point = (int)tempheroRow.GetRowField(ExlField_GeniusGrow.QuaTier);
             }
             else
             {

@@ -162,7 +162,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                     nextValue = rewardItems[i].TatgetPoint;
                     // The first milestone not reached sets the bar. When it is the first one,
                     // preValue stays 0, so the bar fills from zero.
-                    PowerTargetSlider.value = (float)i / (float)rewardItems.Length + 1f / rewardItems.Length * ((float)(myPower - preValue) / (float)(nextValue - preValue));
+                    PowerTargetSlider.value = i / (float)rewardItems.Length + 1f / rewardItems.Length * ((myPower - preValue) / (float)(nextValue - preValue));
                     return;
                 }
             }           
@@ -179,7 +179,7 @@ public class PayActivityPowerRankPanel : ComponentBase
         {
             if (rewardItems[i].CurState == 1)
             {
-                ScoreSV.SetDragAmount((float)i / (float)rewardItems.Length, 0f, false);
+                ScoreSV.SetDragAmount(i / (float)rewardItems.Length, 0f, false);
                 return;
             }
         }
@@ -361,7 +361,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                     // A close time of -1 leaves the item timer untouched.
                     if (closeTime != -1)
                     {
-                        endTime = (long)powerRankEvent.endTime;
+                        endTime = powerRankEvent.endTime;
                         if (isEnd)
                         {
                             Game.PayMsg.PowerRank_RewardItemTime = 0;
@@ -403,7 +403,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                     long endTime = 0;
                     if (overTime != -1)
                     {
-                        endTime = (long)powerRankEvent.endTime;
+                        endTime = powerRankEvent.endTime;
                         // The plane timer is set to 0 while the event runs and to endTime minus
                         // now after it ends.
                         if (powerRankEvent.endTime - Game.GetServerTimeSeconds() / 1000 > 0)
@@ -490,7 +490,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                     long endTime = 0;
                     if (overTime != -1)
                     {
-                        endTime = (long)powerRankEvent.endTime;
+                        endTime = powerRankEvent.endTime;
                         if (powerRankEvent.endTime - Game.GetServerTimeSeconds() / 1000 > 0)
                         {
                             isEnd = false;

@@ -747,7 +747,7 @@ public class PayHolidayPromotionCV : ComponentBase
         }
         else if (valueyType == (int)SpecialBoostValueType.sbv_percent)
         {
-            return "[1AFF4B] +" + ((((float)val) / 10000.0f) * 100f) + "%[-]";
+            return "[1AFF4B] +" + ((val / 10000.0f) * 100f) + "%[-]";
         }
         return string.Empty;
     }

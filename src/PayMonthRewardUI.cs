@@ -326,7 +326,7 @@ public class PayMonthRewardUI : ComponentBase
 			}
 		}
 
-        int cnd = (int)mothRewardInfo.rewardCnd;
+        int cnd = mothRewardInfo.rewardCnd;
 
 
 

@@ -306,8 +306,8 @@ using System;
                     // "US$4.99" becomes "US$".
                     for (int i = 0; i < priceStr.Length; i++)
                     {
-                        int t = (int)priceStr[i];
-                        if ((t >= 48 && t <= 57) || t == (int)46)
+                        int t = priceStr[i];
+                        if ((t >= 48 && t <= 57) || t == 46)
                         {
                             continue;
                         }
@@ -345,8 +345,8 @@ using System;
                     priceStr = string.Format("US${0}", salePromotion.pay);
                     for (int i = 0; i < priceStr.Length; i++)
                     {
-                        int t = (int)priceStr[i];
-                        if ((t >= 48 && t <= 57) || t == (int)46)
+                        int t = priceStr[i];
+                        if ((t >= 48 && t <= 57) || t == 46)
                         {
                             continue;
                         }

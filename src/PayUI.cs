@@ -129,7 +129,7 @@ public class PayUI : MonoBehaviour {
                 {
                     // Below 900 the bar fills from zero. For example, 300 gold toward a 900 tier
                     // gives 0.333.
-                    slider_index = float.Parse(((float)nowPayGold / (float)vipGold).ToString());
+                    slider_index = float.Parse((nowPayGold / (float)vipGold).ToString());
                 }
                 else
                 {
@@ -142,7 +142,7 @@ public class PayUI : MonoBehaviour {
                     {
                         int tmpGet = (int)rt.GetRowField(ExlField_PayReward.Pay);
                         
-                        slider_index = float.Parse(((float)(nowPayGold-tmpGet)/(float)(vipGold-tmpGet)).ToString());
+                        slider_index = float.Parse(((nowPayGold-tmpGet)/(float)(vipGold-tmpGet)).ToString());
                     }
                 }
                 GetMoreMoney.text = string.Format(ExlDataMgr.GetText(2902), daPayGold.ToString());

@@ -236,11 +236,11 @@ public class PirateAnimationData
         // 当前路径上已用时间的百分比，用来显示当前物体所在位置
 
         if (Type == 1)
-            per = (float)(Game.GetServerTimeSeconds() / 1000 - PVEInfo.startTime) / (float)(PVEInfo.endTime - PVEInfo.startTime);
+            per = (Game.GetServerTimeSeconds() / 1000 - PVEInfo.startTime) / (float)(PVEInfo.endTime - PVEInfo.startTime);
         else if (Type == 2)
             per = 1f;
         else if (Type == 3)
-            per = (Game.GetServerTimeSeconds() / 1000 - PVEInfo.endTime - AttactTime) / (float)(PVEInfo.endTime - PVEInfo.startTime);
+            per = (Game.GetServerTimeSeconds() / 1000 - PVEInfo.endTime - AttactTime) / (PVEInfo.endTime - PVEInfo.startTime);
 
         GameDebug.Log("当前进度" + per + "\n" + "当前时间：" + Game.GetServerTimeSeconds() / 1000 + "\n开始时间：" + PVEInfo.startTime + "\n结束时间：" + PVEInfo.endTime);
 
@@ -258,11 +258,11 @@ public class PirateAnimationData
             WorldUnit w2 = World.TransfromPixelToUnit(end.x, end.y);
             // Depth grows with row and, weaker, with column, so marches lower on the map draw in
             // front.
-            float n1 = (float)w1.y / 10 + 0.01f * (float)w1.x;
-            float n2 = (float)w2.y / 10 + 0.01f * (float)w2.x;
+            float n1 = (float)w1.y / 10 + 0.01f * w1.x;
+            float n2 = (float)w2.y / 10 + 0.01f * w2.x;
             float n3 = (n2 - n1) * per + n1;
             tween.from = new Vector3(x, y, -n3);
-            tween.to = new Vector3((float)end.x, (float)end.y, -n2);
+            tween.to = new Vector3(end.x, end.y, -n2);
             tween.duration = (CountDown);
             tween.ResetToBeginning();// 计算重置
             if (item != null)

@@ -139,7 +139,7 @@ public class PirateFindItem : ComponentBase
         FindUI = findui;
         Index = numcount;
         Numspr.gameObject.SetActive(false);
-        CVBaseLv = (int)Game.CityMgr.BuildLevel(BuildingType.CVBase);
+        CVBaseLv = Game.CityMgr.BuildLevel(BuildingType.CVBase);
         Dis.text = string.Empty;
         int NeedLevelForStronghold = CVBaseLv;
         try
@@ -252,7 +252,7 @@ public class PirateFindItem : ComponentBase
                             {
                                 mat_name = strs[0];
                             }
-                            Material mat = GameAssetCache.LoadMaterial(path2 + "/" + mat_name + "_ui") as Material;
+                            Material mat = GameAssetCache.LoadMaterial(path2 + "/" + mat_name + "_ui");
                             if (mat != null)
                             {
                                 mats[i] = mat;
@@ -382,7 +382,7 @@ public class PirateFindItem : ComponentBase
         FindUI = findui;
         Index = numcount;
         Numspr.gameObject.SetActive(false);
-        CVBaseLv = (int)Game.CityMgr.BuildLevel(BuildingType.CVBase);
+        CVBaseLv = Game.CityMgr.BuildLevel(BuildingType.CVBase);
         Dis.text = string.Empty;
         int NeedLevelForStronghold = CVBaseLv;
         try

@@ -15,7 +15,7 @@ public class PirateFindUI : ComponentBase
     public void InitPirateFindUI()
     {
         GameObject prefab = GameAssetCache.LoadPrefab("Prefabs/Pirate/PirateFindItem", false, true, true) as GameObject;
-        int open = ExlField_GameConfig.GetWantedPirateCount((int)Game.CityMgr.BuildLevel(BuildingType.CVBase));
+        int open = ExlField_GameConfig.GetWantedPirateCount(Game.CityMgr.BuildLevel(BuildingType.CVBase));
         for (int i = 0; i < MaxCount; i++)
         {
             if (i >= items.Count)

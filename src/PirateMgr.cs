@@ -381,7 +381,7 @@ public class PirateMgr
     {
         // A positive result means the base is still on cooldown. A point with no cooldown returns
         // 0 minus the current time, which is negative.
-        return GetCD(x, y) - ((int)((int)(Game.GetServerTimeSeconds() / 1000L)));
+        return GetCD(x, y) - (int)(Game.GetServerTimeSeconds() / 1000L);
     }
 
     public int GetCD(int x, int y)
@@ -467,7 +467,7 @@ public class PirateMgr
 
         // Scales the per-point recovery time by the boost value for buff 14, read as
         // ten-thousandths. Example: 600 s with a boost of 2500 gives 600 / 1.25 = 480 s.
-        AddEnergyNeedTime = (int)((float)AddEnergyNeedTime / (1.0f + ((float)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(14) / 10000f)));
+        AddEnergyNeedTime = (int)(AddEnergyNeedTime / (1.0f + (Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(14) / 10000f)));
 
         _EnergyRecoverCountDown = RecoverTime;
 
@@ -571,7 +571,7 @@ public class PirateMgr
         PirateDic.Clear();
         Min = ExlField_PirateRnd.GetMinLevel();
         Max = ExlField_PirateRnd.GetMaxLevel();
-        object Value = ((object)ExlField_GameConfig.GetArg3(72));
+        object Value = ExlField_GameConfig.GetArg3(72);
         string strValue = Value.ToString();
         string[] TempString;
         TempString = strValue.Split(',');
@@ -1165,7 +1165,7 @@ public class PirateMgr
             // Picks from the upper half of the list. After Sort the list runs nearest to farthest,
             // so this favours farther bases. Example: count 10 and index 3 give index2 (3+10)/2 =
             // 6; any index from 0 to 9 lands on 5 to 9.
-            int index2 = (int)((index + count) / 2);
+            int index2 = (index + count) / 2;
             if (index2 >= count)
             {
                 index2 = count - 1;

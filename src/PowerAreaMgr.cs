@@ -249,7 +249,7 @@ public class PowerAreaMgr
                             float f = (float)rowById.GetRowField(ExlField_Genius.Arg_2);
                             // The boost value is scaled by the row's Arg_2 and truncated toward
                             // zero. For example, a boost of 150 with a factor of 0.5 gives 75.
-                            int num2 = (int)((float)ExlField_GeniusValue.GetBoostValue(valueID, talent, level2) * f);
+                            int num2 = (int)(ExlField_GeniusValue.GetBoostValue(valueID, talent, level2) * f);
                             // Only a nonzero boost whose value type is 0 is returned. Any other
                             // case leaves the result at 0.
                             if (num2 != 0 && ExlField_RoleBoosts.GetValueType(boostID) == 0)
@@ -429,7 +429,7 @@ public class PowerAreaMgr
         {
             num += 24;
         }
-        float num5 = (float)num2 + (float)num3 / 60f + (float)num4 / 3600f;
+        float num5 = num2 + num3 / 60f + num4 / 3600f;
         return (float)(num - num5) * 3600f;
     }
     /// <summary>
@@ -935,7 +935,7 @@ public class PowerAreaMgr
         int surplusTime = buildinginfo.surplusTime;
         int upgradeTime = buildinginfo.upgradeTime;
         int upgSpeedUpTime = buildinginfo.upgSpeedUpTime;
-        double AllUpgradeTime = (double)(Game.GetServerTimeSeconds() / 1000L) - (double)upgradeTime + (double)upgSpeedUpTime + (double)surplusTime;
+        double AllUpgradeTime = Game.GetServerTimeSeconds() / 1000L - (double)upgradeTime + upgSpeedUpTime + surplusTime;
         result = GetCountDownDetail(memberlevel, buildinginfo, AllUpgradeTime);
         // The countdown never goes below 10 seconds, even when training is already overdue, so
         // each request waits at least that long.
@@ -955,12 +955,12 @@ public class PowerAreaMgr
     public float GetCountDownDetail(int geniusLv, PBPeculiarBuildInfo BuildingInfo, double AllUpgradeTime)
     {
         int experenceRate = ExlField_AbilityArea.GetExperenceRate(BuildingInfo.buildId, BuildingInfo.buildLevel);
-        float num = 1f + (float)experenceRate / 10000f;
+        float num = 1f + experenceRate / 10000f;
         int num2 = ExlField_GeniusLevel.GetCostTime(geniusLv + 1) - ExlField_GeniusLevel.GetCostTime(geniusLv);
 
-        num2 = (int)((float)num2 / num);
+        num2 = (int)(num2 / num);
 
-        float result = (float)((double)num2 - AllUpgradeTime);
+        float result = (float)(num2 - AllUpgradeTime);
 
         return result;
     }

@@ -229,7 +229,7 @@ public class PowerAreaPandectUI : MonoBehaviour
 
 		// A value type of 0 is shown as a plain number with thousands separators. Any other type
 		// is read in hundredths of a percent, so 1250 is shown as "12.5%".
-		if(ExlField_RoleBoosts.GetValueType((int)boostid) == 0)
+		if(ExlField_RoleBoosts.GetValueType(boostid) == 0)
 		{
 			AddBufferItem(ExlField_RoleBoosts.GetBoostsName(boostid),GameCoinUtil.ToQianFenHaoString(value));
 		}

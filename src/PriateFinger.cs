@@ -18,7 +18,7 @@ public class PriateFinger : MonoBehaviour
 		if (_Instance == null)
 		{
 			GameObject original = GameAssetCache.LoadPrefab("Prefabs/FreshmanGuide/PriateFinger") as GameObject;
-			GameObject go = original != null ? (GameObject)Instantiate(original) : new GameObject("PriateFinger");
+			GameObject go = original != null ? Instantiate(original) : new GameObject("PriateFinger");
 			_Instance = go.GetComponent<PriateFinger>();
 			if (_Instance == null)
 			{

@@ -41,7 +41,7 @@ public class PvePirateDetailBoots : MonoBehaviour
             else if (valueType == 1)
             {
                 // Percent values are stored in units of one ten-thousandth: 1500 shows as 15%.
-                ValueLabel.text = ((float)myValue / 10000f) * 100f + "%";
+                ValueLabel.text = (myValue / 10000f) * 100f + "%";
             }
 
             //颜色调整
@@ -76,7 +76,7 @@ public class PvePirateDetailBoots : MonoBehaviour
             }
             else if (valueType == 1)
             {
-                ValueLabel.text = ((float)myValue / 10000f) * 100f + "%";
+                ValueLabel.text = (myValue / 10000f) * 100f + "%";
             }
 
 

@@ -59,7 +59,7 @@ public class QuestMainUIMgr : ComponentBase
 
     private void InitStart()
     {
-        ((GameObject)EmpireQuest.Grid.transform.parent.gameObject).GetComponent<UIScrollView>().RepositionLate();
+        EmpireQuest.Grid.transform.parent.gameObject.GetComponent<UIScrollView>().RepositionLate();
     }
 
     /// <summary>

@@ -188,7 +188,7 @@ public class QuestMgr
                         }
                         else
                         {
-                            slider.value = (float)int.Parse(require.arg1) / (float)int.Parse(arg1);
+                            slider.value = int.Parse(require.arg1) / (float)int.Parse(arg1);
                             label.text = require.arg1 + "/" + arg1;
                         }
                         return;
@@ -207,7 +207,7 @@ public class QuestMgr
                                 }
                                 else
                                 {
-                                    slider.value = (float)require.arg2 / (float)arg2;
+                                    slider.value = require.arg2 / (float)arg2;
                                     label.text = require.arg2 + "/" + arg2;
                                 }
                             }
@@ -223,7 +223,7 @@ public class QuestMgr
                                 }
                                 else
                                 {
-                                    slider.value = (float)require.arg2 / (float)arg2;
+                                    slider.value = require.arg2 / (float)arg2;
                                     label.text = (require.arg2 / 100) + "/" + (arg2 / 100);
                                 }
                             }
@@ -248,7 +248,7 @@ public class QuestMgr
                             }
                             else
                             {
-                                slider.value = (float)require.arg2 / (float)arg2;
+                                slider.value = require.arg2 / (float)arg2;
                                 label.text = require.arg2 + "/" + arg2;
                             }
                             return;
@@ -265,7 +265,7 @@ public class QuestMgr
                             }
                             else
                             {
-                                slider.value = (float)require.arg3 / (float)arg3;
+                                slider.value = require.arg3 / (float)arg3;
                                 label.text = require.arg3 + "/" + arg3;
                             }
                             return;
@@ -339,7 +339,7 @@ public class QuestMgr
                     if (buildLevel < arg2)
                     {
                         label.text = buildLevel + "/" + arg2;
-                        slider.value = (float)buildLevel / (float)arg2;
+                        slider.value = buildLevel / (float)arg2;
                     }
                     else
                     {

@@ -45,7 +45,7 @@ public class QueueTimeBattleButtonUI : MonoBehaviour {
                 // seconds.
                 leagueRssCd = (int)((leagueTargetTime - Game.GetServerTimeSeconds()) / 1000);
                 tempCurrentCount = Mathf.CeilToInt(leagueRssCd / 60f) * oneIntergal;
-                BtUpdateSilder.value = (float)(tempMaxCount - tempCurrentCount) / (float)tempMaxCount;
+                BtUpdateSilder.value = (tempMaxCount - tempCurrentCount) / (float)tempMaxCount;
             }
             else
             {

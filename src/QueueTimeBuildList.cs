@@ -178,7 +178,7 @@ public class QueueTimeBuildList : MonoBehaviour
 
         private void JustGoHome(object obj)
         {
-                GameSendMsg.C2SMarchGoHome((int)_marchInfo.marchId);
+                GameSendMsg.C2SMarchGoHome(_marchInfo.marchId);
         }
 
         public void ClickFinishBtn()
@@ -210,7 +210,7 @@ public class QueueTimeBuildList : MonoBehaviour
                 // state goes home at once.
                 if (IsOpenMarchInfo)
                 {
-                        if (Game.MiracleMgr.RetrunMarch((int)_marchInfo.marchId))
+                        if (Game.MiracleMgr.RetrunMarch(_marchInfo.marchId))
                         {
                                 if (_marchInfo.state == (int)MarchStateEnum.M_START)
                                 {
@@ -645,25 +645,25 @@ public class QueueTimeBuildList : MonoBehaviour
             mycolor = new Color();
             if (type == 7)
             {
-                mycolor.r = (float)235 / (float)255;
-                mycolor.g = (float)79 / (float)255;
-                mycolor.b = (float)72 / (float)255;
+                mycolor.r = 235 / (float)255;
+                mycolor.g = 79 / (float)255;
+                mycolor.b = 72 / (float)255;
                 mycolor.a = 1f;
                 labName.color = mycolor;
             }
             else if (type == 11)
             {
-                mycolor.r = (float)83 / (float)255;
-                mycolor.g = (float)201 / (float)255;
-                mycolor.b = (float)88 / (float)255;
+                mycolor.r = 83 / (float)255;
+                mycolor.g = 201 / (float)255;
+                mycolor.b = 88 / (float)255;
                 mycolor.a = 1f;
                 labName.color = mycolor;
             }
             else if (type == 12)
             {
-                mycolor.r = (float)226 / (float)255;
-                mycolor.g = (float)194 / (float)255;
-                mycolor.b = (float)97 / (float)255;
+                mycolor.r = 226 / (float)255;
+                mycolor.g = 194 / (float)255;
+                mycolor.b = 97 / (float)255;
                 mycolor.a = 1f;
                 labName.color = mycolor;
             }
@@ -680,25 +680,25 @@ public class QueueTimeBuildList : MonoBehaviour
             mycolor = new Color();
             if (type == 7)
             {
-                mycolor.r = (float)235 / (float)255;
-                mycolor.g = (float)79 / (float)255;
-                mycolor.b = (float)72 / (float)255;
+                mycolor.r = 235 / (float)255;
+                mycolor.g = 79 / (float)255;
+                mycolor.b = 72 / (float)255;
                 mycolor.a = 1f;
                 labName.color = mycolor;
             }
             else if (type == 11)
             {
-                mycolor.r = (float)83 / (float)255;
-                mycolor.g = (float)201 / (float)255;
-                mycolor.b = (float)88 / (float)255;
+                mycolor.r = 83 / (float)255;
+                mycolor.g = 201 / (float)255;
+                mycolor.b = 88 / (float)255;
                 mycolor.a = 1f;
                 labName.color = mycolor;
             }
             else if (type == 12)
             {
-                mycolor.r = (float)226 / (float)255;
-                mycolor.g = (float)194 / (float)255;
-                mycolor.b = (float)97 / (float)255;
+                mycolor.r = 226 / (float)255;
+                mycolor.g = 194 / (float)255;
+                mycolor.b = 97 / (float)255;
                 mycolor.a = 1f;
                 labName.color = mycolor;
             }

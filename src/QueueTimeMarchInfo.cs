@@ -261,7 +261,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                     this.allianceRoleBiLi = ((float) int.Parse(rowById.GetRowField(ExlField_BattleBuilding.PerMinAlliancePoint).ToString())) / this.oneIntergal;
                 }
                 this.gatheringTime = this.MarchInfo.scoutType * 0x3e8L;
-                int elapsedMinutes = Mathf.FloorToInt((int) ((int) ((Game.GetServerTimeSeconds() - this.gatheringTime) / 0x3e8L)) / 60);
+                int elapsedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 0x3e8L) / 60);
                 this.tempMaxCount = (int) (this.MarchInfo.getCount + (elapsedMinutes * this.oneIntergal));
                 this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 0xea60);
             }
@@ -300,7 +300,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                 this.allianceRoleBiLi = ((float) int.Parse(buildingRow.GetRowField(ExlField_BattleBuilding.PerMinAlliancePoint).ToString())) / this.oneIntergal;
             }
             this.gatheringTime = this.MarchInfo.scoutType * 0x3e8L;
-            int passedMinutes = Mathf.FloorToInt((int) ((int) ((Game.GetServerTimeSeconds() - this.gatheringTime) / 0x3e8L)) / 60);
+            int passedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 0x3e8L) / 60);
             this.tempMaxCount = (int) (this.MarchInfo.getCount + (passedMinutes * this.oneIntergal));
             this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 0xea60);
         }
@@ -383,7 +383,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
             this.leagueRssCd = (int) ((this.gatheringTargetTime - Game.GetServerTimeSeconds()) / 0x3e8L);
             // Points still to come, with partial minutes rounded up. For example, 61 seconds left
             // at 2 a minute gives 4.
-            this.tempCurrentCount = ((int) Mathf.CeilToInt(this.leagueRssCd / 60f)) * this.oneIntergal;
+            this.tempCurrentCount = Mathf.CeilToInt(this.leagueRssCd / 60f) * this.oneIntergal;
             switch (this.showType)
             {
                 case 0:
@@ -399,7 +399,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                     break;
             }
             this.timeLab.text = this.leagueRssProgressStr;
-            this.queueSlider.value = ((float) (this.tempMaxCount - this.tempCurrentCount)) / ((float) this.tempMaxCount);
+            this.queueSlider.value = (this.tempMaxCount - this.tempCurrentCount) / ((float) this.tempMaxCount);
         }
         if (this.ifShowData)
         {

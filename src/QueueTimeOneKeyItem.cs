@@ -68,7 +68,7 @@ public class QueueTimeOneKeyItem : MonoBehaviour
         }
         else
         {
-            if (!((string) showNum).Contains("%"))
+            if (!showNum.Contains("%"))
             {
                 showNum = ExlDataMgr.GetTranslation(showNum);
             }

@@ -85,7 +85,7 @@ public class QueueTimeOneKeySpeedUpUI : ComponentBase
         }
         if (item != null)
         {
-            int num = (int) (this.AllTime / ((double) item.CutTime));
+            int num = (int) (this.AllTime / item.CutTime);
             if (num > item.OwnCount)
             {
                 num = item.OwnCount;

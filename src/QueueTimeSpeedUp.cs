@@ -436,11 +436,11 @@ public class QueueTimeSpeedUp : ComponentBase
     {
         if (_ags > 0)
         {
-            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, _ags) as PBQueueTimeInfo;
+            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, _ags);
         }
         else
         {
-            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, -1) as PBQueueTimeInfo;
+            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, -1);
         }
 
         if (info != null)
@@ -448,12 +448,12 @@ public class QueueTimeSpeedUp : ComponentBase
             QueueListObj.SetActive(true);
             if (_ags > 0)
             {
-                info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, _ags) as PBQueueTimeInfo;
+                info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, _ags);
                 QueueListObj.GetComponent<QueueTimeList>().QueueTimeInfo((QueueTimeType)QType, false, false, 591, 585, _ags);
             }
             else
             {
-                info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, -1) as PBQueueTimeInfo;
+                info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, -1);
                 QueueListObj.GetComponent<QueueTimeList>().QueueTimeInfo((QueueTimeType)QType, false, false, 591, 585, -1);
             }
         }
@@ -613,11 +613,11 @@ public class QueueTimeSpeedUp : ComponentBase
 
         if (_ags > 0)
         {
-            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, _ags) as PBQueueTimeInfo;
+            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, _ags);
         }
         else
         {
-            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, -1) as PBQueueTimeInfo;
+            info = Game.QueTimeMgr.GetQueueTimeInfo((QueueTimeType)QType, -1);
         }
 
         if (info == null)

@@ -189,7 +189,7 @@ public class RallyDefendInfo : ComponentBase
 
         if (allnum > march.command)
         {
-            allnum = (int)march.command;
+            allnum = march.command;
         }
 
         return allnum;

@@ -197,12 +197,12 @@ public class RankingUI : ComponentBase {
 	public void ResetWorldTable(){
 		worldTalbe.GetComponent<UITable> ().Reposition ();
 		
-		(worldTalbe.transform.parent.GetComponent<UIScrollView>() as UIScrollView).ResetPosition();
+		worldTalbe.transform.parent.GetComponent<UIScrollView>().ResetPosition();
 	}
 	public void ResetAllianceTable(){
 		allianceTable.GetComponent<UITable> ().Reposition ();
 		
-		(allianceTable.transform.parent.GetComponent<UIScrollView>() as UIScrollView).ResetPosition();
+		allianceTable.transform.parent.GetComponent<UIScrollView>().ResetPosition();
 	}
 	
 	

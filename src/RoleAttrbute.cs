@@ -592,21 +592,21 @@ public class RoleAttrbute : ComponentBase
                 sprName = GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalStone());
                 this.sprName     = "TY-oil";
                 this.recourName  = ExlDataMgr.GetText(2000039);
-                this.recDesc     = ExlDataMgr.GetText((int)STRING_ENUM.strOilRigRequest);
+                this.recDesc     = ExlDataMgr.GetText(STRING_ENUM.strOilRigRequest);
                 this.exldata     = ExlDataMgr.OilRigUP;
                 break;
             case 0:
                 sprName = GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalWood());
                 this.sprName     = "TY-electric";
                 this.recourName  = ExlDataMgr.GetText(2000040);
-                this.recDesc     = ExlDataMgr.GetText((int)STRING_ENUM.strPowerPlantRequest);
+                this.recDesc     = ExlDataMgr.GetText(STRING_ENUM.strPowerPlantRequest);
                 this.exldata     = ExlDataMgr.PowerPlantUP;
                 break;
             case 2:
                 sprName = GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalSilver());
                 this.sprName     = "TY-uranium";
-                this.recourName  = ExlDataMgr.GetText((int)STRING_ENUM.strUraniumMineRequest);
-                this.recDesc     = ExlDataMgr.GetText((int)STRING_ENUM.strUraniumMineRequest);
+                this.recourName  = ExlDataMgr.GetText(STRING_ENUM.strUraniumMineRequest);
+                this.recDesc     = ExlDataMgr.GetText(STRING_ENUM.strUraniumMineRequest);
                 this.exldata     = ExlDataMgr.NuclearReactorUP;           
                 break;
         }

@@ -147,7 +147,7 @@ public class RoleBoostsBufferMgr
 		{
 			// Buff 54 multiplies the total in units of 1/10000. For example, 200 * (1 + 500/10000)
 			// = 210, truncated to an int.
-			fValue = (int)((float)fValue * (1.0f + BufferMgr.GetSumValueByID(54) / 10000.0f));
+			fValue = (int)(fValue * (1.0f + BufferMgr.GetSumValueByID(54) / 10000.0f));
 		}
 
 		return fValue;
@@ -259,7 +259,7 @@ public class RoleBoostsBufferMgr
 		{
 			// specialId is a buff id whose sum scales the value in 1/10000 units, as in
 			// BoostsBufferOnceTotalValue.
-			fValue = (int)((float)fValue * (1.0f + BufferMgr.GetSumValueByID(specialId) / 10000.0f));
+			fValue = (int)(fValue * (1.0f + BufferMgr.GetSumValueByID(specialId) / 10000.0f));
 		}
 		
 		return fValue;

@@ -271,7 +271,7 @@ public class RoleOtherAttrbute : ComponentBase
         RoleAvatar = otherInfo.avatar;
         // The bundled head icon is set first. SetImage may then replace it with the player's
         // custom avatar.
-        RoleImg.mainTexture = GameAssetCache.LoadTexture("Textures/HeadIcons/" + otherInfo.avatar) as Texture;
+        RoleImg.mainTexture = GameAssetCache.LoadTexture("Textures/HeadIcons/" + otherInfo.avatar);
         Game.HeadImageDownAndLoadMgr.SetImage(RoleImg, "Textures/HeadIcons/" + otherInfo.avatar, otherInfo.avatarCustom);
         roleName.text = otherInfo.name;
         power = otherInfo.power;
@@ -807,7 +807,7 @@ public class RoleOtherAttrbute : ComponentBase
                 // Win rate from keys 1 and 2, as key 1 over their sum, rounded to a whole percent.
                 // For example 30 and 10 give 30 / 40 = 75, shown "75%". A zero sum shows "0" and
                 // skips the division.
-                list.AttrbuteNum.text = Mathf.Round(((float)OtherRoleData[1] / ((float)(OtherRoleData[1] + OtherRoleData[2])) * 100)) + "%";
+                list.AttrbuteNum.text = Mathf.Round((OtherRoleData[1] / ((float)(OtherRoleData[1] + OtherRoleData[2])) * 100)) + "%";
             }
         }
         else if (Statsid == 13)

@@ -49,7 +49,7 @@ public class RoleOtherHero : ComponentBase
             long AllExp = NextHeroLevelExp - OldExp;
             Exp.text = GameCoinUtil.ToQianFenHaoString(temCurExp) + "/" + GameCoinUtil.ToQianFenHaoString(AllExp);
             // With thresholds 1000 and 3000 and exp 1500, the bar shows 500/2000 = 0.25.
-            ExpSlider.value = (float)temCurExp / (float)AllExp;
+            ExpSlider.value = temCurExp / (float)AllExp;
         }
         else
         {
@@ -74,7 +74,7 @@ public class RoleOtherHero : ComponentBase
                 {
                     HeroName.text = Line.GetRowField(ExlField_HeroImage.HeroName).ToString();
                     string ImageName = "Textures/HeroImage/" + Line.GetRowField(ExlField_HeroImage.BodyRes).ToString();
-                    photo.mainTexture = (Texture)GameAssetCache.LoadTexture(ImageName);
+                    photo.mainTexture = GameAssetCache.LoadTexture(ImageName);
                     photo.MakePixelPerfect();
                     int ID = (int)Line.GetRowField(ExlField_HeroImage.HeroImageID);
                     HeroPlace(ID);

@@ -100,7 +100,7 @@ public class RolePhotoControl : MonoBehaviour
             int newWidth = 0;
 
             GetCutSize(deleHeight, deleWidth, height, highWeigh, ref newHeight, ref newWidth);
-            BigImage = (Texture)tex;
+            BigImage = tex;
 
             // EncodeToPNG needs a readable Texture2D; the cut size computed above is not applied
             // to the uploaded bytes.

@@ -93,7 +93,7 @@ public class RoleRecourceList : MonoBehaviour
                 int BuffOilSpeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(9);
                 // Boost share of the total rate: with a total of 12000 and a bonus of 2000 (per
                 // ten thousand), 12000*2000/12000 = 2000 comes from the boost.
-                long oillimit = ((long)oilcommon * (long)BuffOilSpeedUp) / (10000 + BuffOilSpeedUp);
+                long oillimit = (oilcommon * (long)BuffOilSpeedUp) / (10000 + BuffOilSpeedUp);
                 RecourceSpeedLab.text = " " + GameCoinUtil.ToQianFenHaoString(oilcommon) + " " + ExlDataMgr.GetText(2000198);
                 long oilspeed = GetRecourceSpeed(BuildingType.OilRig);
                 SpeedBootsLab.text = "+" + GameCoinUtil.ToQianFenHaoString(oillimit) + ExlDataMgr.GetText(2000198);
@@ -104,7 +104,7 @@ public class RoleRecourceList : MonoBehaviour
                 line = ExlDataMgr.Building.GetRowById(12);
                 int eleCommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts(40);
                 int BuffEleSpeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(8);
-                long eleBootsSpeed = ((long)eleCommon * (long)BuffEleSpeedUp) / (10000 + BuffEleSpeedUp);
+                long eleBootsSpeed = (eleCommon * (long)BuffEleSpeedUp) / (10000 + BuffEleSpeedUp);
                 RecourceSpeedLab.text = " " + GameCoinUtil.ToQianFenHaoString(eleCommon) + " " + ExlDataMgr.GetText(2000198);
                 long eSpeed = GetRecourceSpeed(BuildingType.PowerPlant);
                 SpeedBootsLab.text = "+" + GameCoinUtil.ToQianFenHaoString(eleBootsSpeed) + ExlDataMgr.GetText(2000198);
@@ -115,7 +115,7 @@ public class RoleRecourceList : MonoBehaviour
                 line = ExlDataMgr.Building.GetRowById(10);
                 int uraniumCommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts(32);
                 int BuffuraniumSPeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(11);
-                long uraniumLimt = ((long)uraniumCommon * (long)BuffuraniumSPeedUp) / (10000 + BuffuraniumSPeedUp);
+                long uraniumLimt = (uraniumCommon * (long)BuffuraniumSPeedUp) / (10000 + BuffuraniumSPeedUp);
                 RecourceSpeedLab.text = " " + GameCoinUtil.ToQianFenHaoString(uraniumCommon) + " " + ExlDataMgr.GetText(2000198);
                 long uSpeed = GetRecourceSpeed(BuildingType.NuclearReactor);
                 SpeedBootsLab.text = "+" + GameCoinUtil.ToQianFenHaoString(uraniumLimt) + ExlDataMgr.GetText(2000198);

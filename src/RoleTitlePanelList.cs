@@ -33,7 +33,7 @@ public class RoleTitlePanelList : MonoBehaviour
         TitleName.text = ExlField_Title.GetTitleName(titleId);
         TitleInfo.text = ExlField_Title.GetTitleInfo(titleId);
         string iconUrl = ExlField_Title.GetRes(titleId);
-        TitleIcon.mainTexture = (Texture)GameAssetCache.LoadTexture(iconUrl);
+        TitleIcon.mainTexture = GameAssetCache.LoadTexture(iconUrl);
 
         // bol marks the row of the current title, so clicking it sends title 0 to clear it.
         if (rTitleId != 0 && titleId == rTitleId)

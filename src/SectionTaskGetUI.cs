@@ -86,7 +86,7 @@ public class SectionTaskGetUI : ComponentBase
         for (int j = 0; j < this.RawCount; j++)
         {
             Vector3 localPosition = Vector3.zero;
-            localPosition = new Vector3(0f, (float)this.height, 0f);
+            localPosition = new Vector3(0f, height, 0f);
             this.height -= 45;
             GetItem freeItem = this.GetFreeItem();
             freeItem.gameObject.transform.localPosition = localPosition;
@@ -97,7 +97,7 @@ public class SectionTaskGetUI : ComponentBase
         this.TaskDes.text = taskDes;
         this.TaskPro.text = taskPro;
         // When all is 0, the float division gives NaN or infinity instead of throwing.
-        this.Pro.value = (float)curPro / (float)all;
+        this.Pro.value = curPro / (float)all;
         SetGetShow(sta);
     }
 

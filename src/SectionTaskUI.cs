@@ -247,7 +247,7 @@ public class SectionTaskUI : ComponentBase
         }
         // The reward group is taken from the first task's EpicQuest row, so all tasks in the list
         // are expected to share one EpicGroup.
-        ExlRow line = Game.TaskMgr.getAllTastNum() > 0 ? ExlDataMgr.EpicQuest.GetRowById((int)Game.TaskMgr.TaskList[0].missionId) : null;
+        ExlRow line = Game.TaskMgr.getAllTastNum() > 0 ? ExlDataMgr.EpicQuest.GetRowById(Game.TaskMgr.TaskList[0].missionId) : null;
         if (line != null)
         {
             int id = (int)line.GetRowField(ExlField_EpicQuest.EpicGroup);

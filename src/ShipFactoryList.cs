@@ -450,7 +450,7 @@ public class ShipFactoryList : MonoBehaviour
                 this.WarshipNum.gameObject.SetActive(true);
                 // The shown count adds owned, preparing and formation ships, summed as long so the
                 // total can't overflow int.
-                this.WarshipNum.text = GameCoinUtil.ToQianFenHaoString((long)info.count + (long)Game.DockMgr.GetAllPrepare(this.warShipId) + Game.DockMgr.GetAllWarShipFormationByID(warShipId,false));
+                this.WarshipNum.text = GameCoinUtil.ToQianFenHaoString(info.count + (long)Game.DockMgr.GetAllPrepare(this.warShipId) + Game.DockMgr.GetAllWarShipFormationByID(warShipId,false));
                 Own = info.count;
                 if (warShipRank >= 4)
                 {

@@ -504,12 +504,12 @@ public class ShipFactoryWarShipLock : MonoBehaviour
         if (!CheckLevelIsOk())
         {
             UnlockBtn.isEnabled = false;
-            UnlockBtnLabel.color = new Color((float)142/(float)255, (float)142/(float)255, (float)142/(float)255);//灰
+            UnlockBtnLabel.color = new Color(142/(float)255, 142/(float)255, 142/(float)255);//灰
             UnlockNowBtn.isEnabled = false;
             UnlockNowNeedGoldLabText.color = new Color(0,0,0);//黑
-            UnlockNowBtnLabel.color = new Color((float)142/(float)255, (float)142/(float)255, (float)142/(float)255);//灰
-            UnlockNowNeedGoldLab.color = new Color((float)142 / (float)255, (float)142 / (float)255, (float)142 / (float)255);//灰
-            UnlockNowKuang.color = new Color((float)0, (float)0, (float)0);//黑
+            UnlockNowBtnLabel.color = new Color(142/(float)255, 142/(float)255, 142/(float)255);//灰
+            UnlockNowNeedGoldLab.color = new Color(142 / (float)255, 142 / (float)255, 142 / (float)255);//灰
+            UnlockNowKuang.color = new Color(0, 0, 0);//黑
             return;
         }
         // By this point the level check has already passed, so this branch and the fallthrough
@@ -522,7 +522,7 @@ public class ShipFactoryWarShipLock : MonoBehaviour
             UnlockBtnLabel.color = new Color(1, 1, 1);//白
             UnlockNowBtnLabel.color = new Color(1, 1, 1);//白
             UnlockNowNeedGoldLabText.color = new Color(1, 1, 1);//白
-            UnlockNowNeedGoldLab.color = new Color((float)255/(float)255, (float)163/(float)255, (float)0/(float)255);//黄
+            UnlockNowNeedGoldLab.color = new Color(255/(float)255, 163/(float)255, 0/(float)255);//黄
             UnlockNowKuang.color = new Color(1, 1, 1);//白
             return;
         }
@@ -531,7 +531,7 @@ public class ShipFactoryWarShipLock : MonoBehaviour
         UnlockBtnLabel.color = new Color(1, 1, 1);//白
         UnlockNowBtnLabel.color = new Color(1,1,1);//白
         UnlockNowNeedGoldLabText.color = new Color(1, 1, 1);//白
-        UnlockNowNeedGoldLab.color = new Color((float)255/(float)255, (float)163/(float)255, (float)0/(float)255);//黄
+        UnlockNowNeedGoldLab.color = new Color(255/(float)255, 163/(float)255, 0/(float)255);//黄
         UnlockNowKuang.color = new Color(1, 1, 1);//白
     }
 

@@ -534,7 +534,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         }
         // Base fill is cur/max and bonus fill is add/max. The bonus is clamped so the total never
         // exceeds 1: cur 300, max 1000, add 800 gives 0.3 + 0.8, and the bonus is cut to 0.7.
-        sliderValueTemp1 = ((float)curShipAtk) / ((float)maxShipAtk);
+        sliderValueTemp1 = curShipAtk / ((float)maxShipAtk);
         sliderValueTemp2 = addShipAtk / (int)line.GetRowField(ExlField_Ship.Attack_Max);
         if (sliderValueTemp1 + sliderValueTemp2 > 1)
         {
@@ -547,7 +547,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         {
             DefLabel.text = DefLabel.text.Split('+')[0] + "[7eff60]" + "+" + addShipDef;
         }
-        sliderValueTemp1 = ((float)curShipDef) / ((float)maxShipDef);
+        sliderValueTemp1 = curShipDef / ((float)maxShipDef);
         sliderValueTemp2 = addShipDef / (int)line.GetRowField(ExlField_Ship.Defense_Max);
         if (sliderValueTemp1 + sliderValueTemp2 > 1)
         {
@@ -560,7 +560,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         {
             HealthLabel.text = HealthLabel.text.Split('+')[0] + "[7eff60]" + "+" + addShipHealth;
         }
-        sliderValueTemp1 = ((float)curShipHealth) / ((float)maxShipHealth);
+        sliderValueTemp1 = curShipHealth / ((float)maxShipHealth);
         sliderValueTemp2 = addShipHealth / (int)line.GetRowField(ExlField_Ship.Health_Max);
         if (sliderValueTemp1 + sliderValueTemp2 > 1)
         {
@@ -573,7 +573,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         {
             SpeedLabel.text = SpeedLabel.text.Split('+')[0] + "[7eff60]" + "+" + addShipSpeed;
         }
-        sliderValueTemp1 = ((float)curShipSpeed) / ((float)maxShipSpeed);
+        sliderValueTemp1 = curShipSpeed / ((float)maxShipSpeed);
         sliderValueTemp2 = addShipSpeed / (int)line.GetRowField(ExlField_Ship.Speed_Max);
         if (sliderValueTemp1 + sliderValueTemp2 > 1)
         {
@@ -586,7 +586,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         {
             LoadLabel.text = LoadLabel.text.Split('+')[0] + "[7eff60]" + "+" + addShipLoad;
         }
-        sliderValueTemp1 = ((float)curShipLoad) / ((float)maxShipLoad);
+        sliderValueTemp1 = curShipLoad / ((float)maxShipLoad);
         sliderValueTemp2 = addShipLoad / (int)line.GetRowField(ExlField_Ship.Load_Max);
         if (sliderValueTemp1 + sliderValueTemp2 > 1)
         {
@@ -1151,7 +1151,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
             erveryCanMaxUpgradeNum = canTotalUpgradeNum;
         }
         currUpgradeNum = GetCurrCanMaxUpgradeNumByRes(erveryCanMaxUpgradeNum);
-        MakeShipSlider.value = (float)currUpgradeNum / (float)erveryTotalUpgradeNum;
+        MakeShipSlider.value = currUpgradeNum / (float)erveryTotalUpgradeNum;
     }
     /// <summary>
     /// Returns the smallest of currNum and stock divided by the per-ship upgrade cost for each
@@ -1254,23 +1254,23 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         if (nextline != null)
         {
             int nextAtk = int.Parse(nextline.GetRowField(ExlField_Ship.Attack).ToString());
-            AtkAddLabel.text = "+" + ((int)(nextAtk - curShipAtk)).ToString();
+            AtkAddLabel.text = "+" + (nextAtk - curShipAtk).ToString();
             AtkSlider.AddValue((nextAtk - curShipAtk) * 1.0f / maxShipAtk * 1.0f);
 
             int nextDef = int.Parse(nextline.GetRowField(ExlField_Ship.Defense).ToString());
-            DefAddLabel.text = "+" + ((int)(nextDef - curShipDef)).ToString();
+            DefAddLabel.text = "+" + (nextDef - curShipDef).ToString();
             DefSlider.AddValue((nextDef - curShipDef) * 1.0f / maxShipDef * 1.0f);
 
             int nextHealth = int.Parse(nextline.GetRowField(ExlField_Ship.Health).ToString());
-            HealthAddLabel.text = "+" + ((int)(nextHealth - curShipHealth)).ToString();
+            HealthAddLabel.text = "+" + (nextHealth - curShipHealth).ToString();
             HealthSlider.AddValue((nextHealth - curShipHealth) * 1.0f / maxShipHealth * 1.0f);
 
             int nextSpeed = int.Parse(nextline.GetRowField(ExlField_Ship.Speed).ToString());
-            SpeedAddLabel.text = "+" + ((int)(nextSpeed - curShipSpeed)).ToString();
+            SpeedAddLabel.text = "+" + (nextSpeed - curShipSpeed).ToString();
             SpeedSlider.AddValue((nextSpeed - curShipSpeed) * 1.0f / maxShipSpeed * 1.0f);
 
             int nextLoad = int.Parse(nextline.GetRowField(ExlField_Ship.Load).ToString());
-            LoadAddLabel.text = "+" + ((int)(nextLoad - curShipLoad)).ToString();
+            LoadAddLabel.text = "+" + (nextLoad - curShipLoad).ToString();
             LoadSlider.AddValue((nextLoad - curShipLoad) * 1.0f / maxShipLoad * 1.0f);
         }
 
@@ -1382,7 +1382,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         if (!isUpdatePanel)
         {
             NumInputLabel.text = makeShipsNum.ToString();
-            MakeShipSlider.value = (float)makeShipsNum / (float)AllShipsNum;
+            MakeShipSlider.value = makeShipsNum / (float)AllShipsNum;
             makeAllTime = (long)(makeShipsNum * NeedTrainingSpeed);
             inputNum = makeShipsNum;
             UpgradeShipsNum = AllShipsNum;
@@ -1390,7 +1390,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         else
         {
             NumInputLabel.text = currUpgradeNum.ToString();
-            MakeShipSlider.value = (float)currUpgradeNum / (float)erveryTotalUpgradeNum;
+            MakeShipSlider.value = currUpgradeNum / (float)erveryTotalUpgradeNum;
             makeAllTime = (long)(currUpgradeNum * NeedTrainingSpeed);
             inputNum = currUpgradeNum;
             UpgradeShipsNum = erveryTotalUpgradeNum;
@@ -1487,7 +1487,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
             {
                 currUpgradeNum = erveryCanMaxUpgradeNum;
             }
-            MakeShipSlider.value = (float)currUpgradeNum / (float)erveryTotalUpgradeNum;
+            MakeShipSlider.value = currUpgradeNum / (float)erveryTotalUpgradeNum;
             inputNum = currUpgradeNum;
             UpgradeShipsNum = erveryTotalUpgradeNum;
         }
@@ -1635,8 +1635,8 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         int goldByTimeAndData = 0;
         if (isUpdatePanel)
         {
-            GoldCost = (int)Discount  + upgredeNeedGoldNum;
-            goldByTimeAndData = (int)goldByTime + upgredeNeedGoldNum;
+            GoldCost = Discount + upgredeNeedGoldNum;
+            goldByTimeAndData = goldByTime + upgredeNeedGoldNum;
         }
         else
         {
@@ -1646,11 +1646,11 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
                 + ExlField_ItemInstantCost.GetCostGold(CostTypes.WOOD, NeedElectricity * makeShipsNum - Game.LocalResMgr.GetLocalWood())
                 + ExlField_ItemInstantCost.GetCostGold(CostTypes.SILVER, NeedUranium * makeShipsNum - Game.LocalResMgr.GetLocalSilver());
             GoldCost = Discount + needGoldNum;
-            goldByTimeAndData = (int)goldByTime + needGoldNum;
+            goldByTimeAndData = goldByTime + needGoldNum;
         }
 
-        MakeNowNeedGoldLabel.text = GameCoinUtil.ToQianFenHaoString((int)(GoldCost));
-        CommonCostGold.AddCostGold(MakeNowNeedGoldLabel, (int)goldByTimeAndData, (int)GoldCost,Vector3.zero);
+        MakeNowNeedGoldLabel.text = GameCoinUtil.ToQianFenHaoString(GoldCost);
+        CommonCostGold.AddCostGold(MakeNowNeedGoldLabel, goldByTimeAndData, GoldCost,Vector3.zero);
 
     }
     long troopMax = 0;
@@ -1679,7 +1679,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         {
             makeShipsNum = AllShipsNum;
         }
-        MakeShipSlider.value = (float)makeShipsNum / (float)AllShipsNum;
+        MakeShipSlider.value = makeShipsNum / (float)AllShipsNum;
 
     }
     /// <summary>

@@ -73,7 +73,7 @@ public class SliderAndValue : MonoBehaviour
             // The base part is the stat over its max and the bonus part is fValue over the same
             // max, trimmed so the two together never pass 1. Example: base 60, max 100, fValue 50
             // gives 0.6 and 0.4 instead of 0.5.
-            sliderValueTemp1 = (float)temp1 / (float)temp2;
+            sliderValueTemp1 = temp1 / (float)temp2;
             sliderValueTemp2 = fValue / temp2;
             if (sliderValueTemp1 + sliderValueTemp2 > 1)
             {

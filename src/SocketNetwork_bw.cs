@@ -83,7 +83,7 @@ public class SocketNetWork_bw
         get
         {
             // Reports false while no socket exists, including after SocketClose.
-            return null == _socket ? false: (bool) _socket.Connected;
+            return null == _socket ? false: _socket.Connected;
         }
     }
 	#endregion

@@ -294,7 +294,7 @@ public class SoldierOK : MonoBehaviour
     	}
     	// sliderChangebol is still false here, so moving the slider does not write back into the
     	// field.
-    	slider.value = (float)temp/(float)AllBarracksNum;
+    	slider.value = temp/(float)AllBarracksNum;
     	sliderChangebol = true;
         BuildBarracksNum = temp;
         // Total seconds are count times per-ship time, truncated. Example: 12 ships at 48.5 s
@@ -424,7 +424,7 @@ public class SoldierOK : MonoBehaviour
         }
         else
         {
-            troopMax = (long)Mathf.Min((float)AllUpdateShipNum, (float)Game.RoleBoostsBufferMgr.CommonBufferBoosts(42));			
+            troopMax = (long)Mathf.Min(AllUpdateShipNum, Game.RoleBoostsBufferMgr.CommonBufferBoosts(42));			
         }
         long count1 =  troopMax,count2 = troopMax,count3 = troopMax,count4 = troopMax;
         if (!isUpdatePanel)

@@ -353,7 +353,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
         {
             // ClientEnvironment 2 logs the failure quietly. Every other environment raises it as a
             // Unity error.
-            if((int)GamePlayerConfig.ClientEnvironment == 2)
+            if(GamePlayerConfig.ClientEnvironment == 2)
             {
                GameDebug.Log("------------ -1, OnBuySuccessBack : productInfo : " + productInfo + "    error :" + ex.Message);
             }
@@ -538,7 +538,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
                       
                     // Environments 0 and 1 only push the charge log. Other environments also
                     // report to the monitor SDK, but only for orderIds starting with "GPA".
-                    if ((int)GamePlayerConfig.ClientEnvironment == 0 || (int)GamePlayerConfig.ClientEnvironment == 1)
+                    if (GamePlayerConfig.ClientEnvironment == 0 || GamePlayerConfig.ClientEnvironment == 1)
                     {
                         GameDebug.Log(" verifyDeveloperReturn  ClientEnvironment  Test  send to Appflyer");
                         LogManager.Instance.PushPayChargeLog(productId, productId, orderId, -1);
@@ -1322,7 +1322,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
                 // empty nor "-1000".
                 if (!validateCode.Equals("-1") && !string.IsNullOrEmpty(goodsId) && goodsId != "-1000")
                 {
-                    if ((int)GamePlayerConfig.ClientEnvironment == 0 || (int)GamePlayerConfig.ClientEnvironment == 1)
+                    if (GamePlayerConfig.ClientEnvironment == 0 || GamePlayerConfig.ClientEnvironment == 1)
                     {
                         LogManager.Instance.PushPayChargeLog(goodsId, goodsId, transactionId, -1);
                     }
@@ -1571,7 +1571,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
     public void OPPO_Pay(string payInfo)
     {
         oppy_payInfo = payInfo;
-        if ((int)GamePlayerConfig.ClientChannel == (int)ChannelType.OPPO_Anroid)
+        if (GamePlayerConfig.ClientChannel == (int)ChannelType.OPPO_Anroid)
         {
             if (Singleton<Game>.Instance.BindType == (int)BattleWarShip.SDK.SDKLoginType.OPPO)
             {

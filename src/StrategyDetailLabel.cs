@@ -26,7 +26,7 @@ public class StrategyDetailLabel : MonoBehaviour {
         // "0" marks an empty title.
         if (title.Equals("0")) GetComponent<UILabel>().text = string.Empty;
         else GetComponent<UILabel>().text = title;
-        Vector3 temp = (Vector3)((UILabel)GetComponent<UILabel>()).GetComponent<UIWidget>().drawingDimensions;
+        Vector3 temp = (Vector3)GetComponent<UILabel>().GetComponent<UIWidget>().drawingDimensions;
         BoxCollider b = GetComponent<BoxCollider>(); 
         // Sizes the collider to the label's drawn extent, so clicks land on the visible text. This
         // has to run after the text is set.
@@ -51,7 +51,7 @@ public class StrategyDetailLabel : MonoBehaviour {
             GetComponent<UILabel>().text = content + "\n";
         }
 
-        Vector3 temp = (Vector3)((UILabel)GetComponent<UILabel>()).GetComponent<UIWidget>().drawingDimensions;
+        Vector3 temp = (Vector3)GetComponent<UILabel>().GetComponent<UIWidget>().drawingDimensions;
         BoxCollider b = GetComponent<BoxCollider>();
         b.center = new Vector3(Mathf.Abs(temp.z) * 0.5f, temp.y * 0.5f, 0);
         b.size = new Vector3(Mathf.Abs(temp.z), Mathf.Abs(temp.y), 0);

@@ -158,7 +158,7 @@ public class StrengthenOneSkill : ComponentBase
 				ClickIconUp();
 				return;
 			}
-			((Component)QueueTimeObj).gameObject.SetActive(false);
+			QueueTimeObj.gameObject.SetActive(false);
 			ResearchObj.SetActive(true);
 			ResearchBtn.isEnabled = true;
 			ResearchBtnLabel.color = Blue;
@@ -187,9 +187,9 @@ public class StrengthenOneSkill : ComponentBase
 	{
 		for (int i = 0; i < Need.Count; i++)
 		{
-			if (((Component)Need[i]).gameObject.activeSelf)
+			if (Need[i].gameObject.activeSelf)
 			{
-				((Component)Need[i]).gameObject.SetActive(false);
+				Need[i].gameObject.SetActive(false);
 			}
 		}
 	}
@@ -350,7 +350,7 @@ public class StrengthenOneSkill : ComponentBase
 								ResearchBtnLabel.color = Color.gray;
 								return;
 							}
-							((Component)QueueTimeObj).gameObject.SetActive(false);
+							QueueTimeObj.gameObject.SetActive(false);
 							ResearchBtn.isEnabled = true;
 							ResearchBtnLabel.color = Blue;
 							ResearchObj.SetActive(true);
@@ -381,7 +381,7 @@ public class StrengthenOneSkill : ComponentBase
 				return;
 			}
 		}
-		((Component)QueueTimeObj).gameObject.SetActive(false);
+		QueueTimeObj.gameObject.SetActive(false);
 		ResearchBtn.isEnabled = true;
 		ResearchBtnLabel.color = Blue;
 		ResearchObj.SetActive(true);
@@ -404,7 +404,7 @@ public class StrengthenOneSkill : ComponentBase
 		// The boost total is in units of 1/10000, so the time is divided by one plus the boost.
 		// With 18000 seconds and a boost of 5000 the result is 18000 / 1.5 = 12000 seconds. A
 		// boost of zero leaves the original time unchanged.
-		RealTimeNum = (int)((float)needSecond / (float)((float)num / 10000f + 1f));
+		RealTimeNum = (int)(needSecond / (float)(num / 10000f + 1f));
 		RealTimeLab.text = DateTimeExtend.ToSmartTimeFormatString(RealTimeNum);
 	}
 
@@ -516,13 +516,13 @@ public class StrengthenOneSkill : ComponentBase
 	{
 		for (int i = 0; i < Need.Count; i++)
 		{
-			if (!((Component)Need[i]).gameObject.activeSelf)
+			if (!Need[i].gameObject.activeSelf)
 			{
-				((Component)Need[i]).gameObject.SetActive(true);
+				Need[i].gameObject.SetActive(true);
 				return Need[i];
 			}
 		}
-		GameObject gameObject = NGUITools.AddChild(((Component)NeedParent).gameObject, LabRequireitemPrefab);
+		GameObject gameObject = NGUITools.AddChild(NeedParent.gameObject, LabRequireitemPrefab);
 		LabRequireitem component = gameObject.GetComponent<LabRequireitem>();
 		// The index is zero-padded to three digits, giving names such as Requireitem001. It is
 		// also passed to InitBg.
@@ -616,9 +616,9 @@ public class StrengthenOneSkill : ComponentBase
 		}
 		else
 		{
-			ThisRank.text = ExlDataMgr.GetText(1620) + " " + (float)num / 100f + "%";
-			NextRank.text = ExlDataMgr.GetText(1621) + " " + (float)num2 / 100f + "%";
-			GetAddOn.text = "+" + (float)num3 / 100f + "%";
+			ThisRank.text = ExlDataMgr.GetText(1620) + " " + num / 100f + "%";
+			NextRank.text = ExlDataMgr.GetText(1621) + " " + num2 / 100f + "%";
+			GetAddOn.text = "+" + num3 / 100f + "%";
 		}
 		int num4 = 0;
 		// At level 0 the full power of the next row is shown. At other levels, ThisLine must have

@@ -539,7 +539,7 @@ public class StrengthenSkillList : MonoBehaviour
 			{
 				TemLevel = item.value;
 				locktype = true;
-				Thislevel = (int)item.value;
+				Thislevel = item.value;
 				Level.text = item.value.ToString() + "/" + MaxLevel.ToString();
                 if (item.value==MaxLevel)
                 {

@@ -239,7 +239,7 @@ public class SweepThePiratesUI : ComponentBase
             }
         }
 
-        allCostEnergy = (int)(ExlField_Item.GetItemArg1(selectItemId) * costEnergy);
+        allCostEnergy = ExlField_Item.GetItemArg1(selectItemId) * costEnergy;
         SetEnergy();
     }
 

@@ -229,7 +229,7 @@ public class TipsMgr : MonoBehaviour
 		// The colour is set when the text id changes or the tip has not shown yet; repeating the
 		// same id keeps the current colour.
 		if (_lastTextId != textId || !disappear)
-			_text.color = _commonColor[(int)(color)];
+			_text.color = _commonColor[color];
 		_lastTextId = textId;
 
 		_text.text = text;

@@ -218,7 +218,7 @@ public class TrafficResouHelp : ComponentBase
         GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, AHelpRoleId, AHelpUserId, 0, 0, null, 0, -1, needRes);
         WorldUIMain.Instance.CloseAllUIPanel();
         List<int> types = new List<int>();
-        types.Add((int)WorldUIMain.MainCityState);
+        types.Add(WorldUIMain.MainCityState);
         types.Add((int)UILogicState.Normal);
         WorldUIMain.Instance.OnSceneChange(types);
         World.Instance.GotoMyPosition();
@@ -302,18 +302,18 @@ public class TrafficResouHelp : ComponentBase
         // When the stock is below capacity the slider spans the stock instead of the capacity, so
         // its position is recomputed against the same range the slider handler uses.
         if (Game.LocalResMgr.GetLocalWood() >= MaxResourcesLoad)
-            WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
+            WoodSlider.value = WoodNum / (float)MaxResourcesLoad;
         else
-            WoodSlider.value = StockRatio((float)WoodNum, (float)Game.LocalResMgr.GetLocalWood());
+            WoodSlider.value = StockRatio(WoodNum, Game.LocalResMgr.GetLocalWood());
         // The reduction is applied to the weighted silver, then divided by Rate to get whole
         // silver units.
         SilverNum = (int)(SilverNum * Rate - overNum * SilverTemp) / Rate;
         SelectSilverNum.text = GameCoinUtil.CoinFormat(SilverNum);
         StoneLab.text = GameCoinUtil.CoinFormat((long)((SilverNum) * (1 - CurrRate)));
         if (Game.LocalResMgr.GetLocalSilver() * Rate >= MaxResourcesLoad)
-            SilverSlider.value = (float)SilverNum * (float)Rate / (float)MaxResourcesLoad;
+            SilverSlider.value = SilverNum * (float)Rate / MaxResourcesLoad;
         else
-            SilverSlider.value = StockRatio((float)SilverNum, (float)Game.LocalResMgr.GetLocalSilver());
+            SilverSlider.value = StockRatio(SilverNum, Game.LocalResMgr.GetLocalSilver());
         InitMyResource();
     }
 
@@ -323,22 +323,22 @@ public class TrafficResouHelp : ComponentBase
     private void ProcessResExceptWood(float overNum)
     {
         float totalWillProcess = (StoneNum + SilverNum * Rate);
-        float StoneTemp = (float)StoneNum / totalWillProcess;
+        float StoneTemp = StoneNum / totalWillProcess;
         float SilverTemp = SilverNum * Rate / totalWillProcess;
         StoneNum = (int)(StoneNum - overNum * StoneTemp);
         SelectStoneNum.text = GameCoinUtil.CoinFormat(StoneNum);
         WoodLab.text = GameCoinUtil.CoinFormat((long)((StoneNum) * (1 - CurrRate)));
         if (Game.LocalResMgr.GetLocalStone() >= MaxResourcesLoad)
-            StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
+            StoneSlider.value = StoneNum / (float)MaxResourcesLoad;
         else
-            StoneSlider.value = StockRatio((float)StoneNum, (float)Game.LocalResMgr.GetLocalStone());
+            StoneSlider.value = StockRatio(StoneNum, Game.LocalResMgr.GetLocalStone());
         SilverNum = (int)(SilverNum * Rate - overNum * SilverTemp) / Rate;
         SelectSilverNum.text = GameCoinUtil.CoinFormat(SilverNum);
         StoneLab.text = GameCoinUtil.CoinFormat((long)((SilverNum) * (1 - CurrRate)));
         if (Game.LocalResMgr.GetLocalSilver() * Rate >= MaxResourcesLoad)
-            SilverSlider.value = (float)SilverNum * (float)Rate / (float)MaxResourcesLoad;
+            SilverSlider.value = SilverNum * (float)Rate / MaxResourcesLoad;
         else
-            SilverSlider.value = StockRatio((float)SilverNum, (float)Game.LocalResMgr.GetLocalSilver());
+            SilverSlider.value = StockRatio(SilverNum, Game.LocalResMgr.GetLocalSilver());
         InitMyResource();
     }
 
@@ -358,17 +358,17 @@ public class TrafficResouHelp : ComponentBase
         //设置石油损耗税率值
         WoodLab.text = GameCoinUtil.CoinFormat((long)((StoneNum) * (1 - CurrRate)));
         if (Game.LocalResMgr.GetLocalStone() >= MaxResourcesLoad)
-            StoneSlider.value = (float)StoneNum / (float)MaxResourcesLoad;
+            StoneSlider.value = StoneNum / (float)MaxResourcesLoad;
         else
-            StoneSlider.value = StockRatio((float)StoneNum, (float)Game.LocalResMgr.GetLocalStone());
+            StoneSlider.value = StockRatio(StoneNum, Game.LocalResMgr.GetLocalStone());
         WoodNum = (int)(WoodNum - overNum * WoodTemp);
         SelectWoodNum.text = GameCoinUtil.CoinFormat(WoodNum);
         //设置木头损耗税率值
         FoodLab.text = GameCoinUtil.CoinFormat((long)((WoodNum) * (1 - CurrRate)));
         if (Game.LocalResMgr.GetLocalWood() >= MaxResourcesLoad)
-            WoodSlider.value = (float)WoodNum / (float)MaxResourcesLoad;
+            WoodSlider.value = WoodNum / (float)MaxResourcesLoad;
         else
-            WoodSlider.value = StockRatio((float)WoodNum, (float)Game.LocalResMgr.GetLocalWood());
+            WoodSlider.value = StockRatio(WoodNum, Game.LocalResMgr.GetLocalWood());
         InitMyResource();
     }
 
@@ -400,7 +400,7 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalStone() >= MaxResourcesLoad)
             StoneNum = (int)(StoneSlider.value * MaxResourcesLoad);
         else
-            StoneNum = (int)(StoneSlider.value * (float)Game.LocalResMgr.GetLocalStone());
+            StoneNum = (int)(StoneSlider.value * Game.LocalResMgr.GetLocalStone());
         SelectStoneNum.text = GameCoinUtil.CoinFormat(StoneNum);
         resAllnum = StoneNum + WoodNum + SilverNum * Rate;
         //设置石油损耗税率值
@@ -423,7 +423,7 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalWood() >= MaxResourcesLoad)
             WoodNum = (int)(WoodSlider.value * MaxResourcesLoad);
         else
-            WoodNum = (int)(WoodSlider.value * (float)Game.LocalResMgr.GetLocalWood());
+            WoodNum = (int)(WoodSlider.value * Game.LocalResMgr.GetLocalWood());
         SelectWoodNum.text = GameCoinUtil.CoinFormat(WoodNum);
         resAllnum = StoneNum + WoodNum + SilverNum * Rate;
         FoodLab.text = GameCoinUtil.CoinFormat((long)((WoodNum) * (1 - CurrRate)));
@@ -443,7 +443,7 @@ public class TrafficResouHelp : ComponentBase
         if (Game.LocalResMgr.GetLocalSilver() * Rate >= MaxResourcesLoad)
             SilverNum = (int)(SilverSlider.value * MaxResourcesLoad / Rate);
         else
-            SilverNum = (int)(SilverSlider.value * (float)Game.LocalResMgr.GetLocalSilver());
+            SilverNum = (int)(SilverSlider.value * Game.LocalResMgr.GetLocalSilver());
         SelectSilverNum.text = GameCoinUtil.CoinFormat(SilverNum);
         resAllnum = StoneNum + WoodNum + SilverNum * Rate;
         StoneLab.text = GameCoinUtil.CoinFormat((long)((SilverNum) * (1 - CurrRate)));

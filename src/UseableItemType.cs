@@ -4,5 +4,5 @@
 /// </summary>
 public enum UseableItemType
 {
-	ITEM_MARCH_SPEED_UP = (int)ItemBox.AddPlanetMarchFight,
+	ITEM_MARCH_SPEED_UP = ItemBox.AddPlanetMarchFight,
 }

@@ -36,14 +36,14 @@ public class VIPSetSliderColors : MonoBehaviour
 		float num = this.mBar.value;
 		// Maps a value from 0 to 1 onto the colour index, so 0.75 with three colours gives 1.5,
 		// halfway from yellow to green.
-		num *= (float)(this.colors.Length - 1);
+		num *= this.colors.Length - 1;
 		int num2 = Mathf.FloorToInt(num);
 		Color color = this.colors[0];
 		if (num2 >= 0)
 		{
 			if (num2 + 1 < this.colors.Length)
 			{
-				float num3 = num - (float)num2;
+				float num3 = num - num2;
 				color = Color.Lerp(this.colors[num2], this.colors[num2 + 1], num3);
 			}
 			else if (num2 < this.colors.Length)

@@ -200,7 +200,7 @@ public class VIPUI : ComponentBase {
                     int needpoint_1 = (int)currentLv_1.GetRowField(ExlField_VIPLimit.NeedPt);
                     // Each level takes 1/(maxLevel-1) of the bar. For example, with maxLevel 10 at
                     // level 3, halfway to the next level gives 2/9 + 0.5/9 ≈ 0.278.
-                    float width = (float)(thisPoints - needPoint) / (float)((needpoint_1 - needPoint) * (maxLevel - 1));
+                    float width = (thisPoints - needPoint) / (float)((needpoint_1 - needPoint) * (maxLevel - 1));
                     slider.value = width + (thisLevel - 1) / (float)(maxLevel - 1);
                 }
                 else if (thisLevel == 0)
@@ -278,7 +278,7 @@ public class VIPUI : ComponentBase {
                     ExlRow currentLv_1 = ExlDataMgr.VIPLimit.GetRowByIndex(i + 1);
                     int needpoint_1 = (int)currentLv_1.GetRowField(ExlField_VIPLimit.NeedPt);
                     // The divisor uses maxLevel-1, the same as InitVIP.
-                    float width = (float)(thisPoints - needPoint) / (float)((needpoint_1 - needPoint) * (maxLevel - 1));
+                    float width = (thisPoints - needPoint) / (float)((needpoint_1 - needPoint) * (maxLevel - 1));
                     slider.value = width + (thisLevel - 1) / (float)(maxLevel - 1);
                 }
                 else if (thisLevel == 0)

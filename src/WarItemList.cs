@@ -244,7 +244,7 @@ public class WarItemList : MonoBehaviour
         {
             // The default head icon is shown at once. The C2SGetUploadPhoto reply may later
             // replace it with a custom avatar in s2cGetUploadPhotoDSuccess.
-            AttackIcon.mainTexture = (Texture)GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.avatar);
+            AttackIcon.mainTexture = GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.avatar);
 
 
             GameSendMsg.C2SGetUploadPhoto(MarchInfos.roleId);
@@ -253,12 +253,12 @@ public class WarItemList : MonoBehaviour
             if (Info.marchType == 21)
             {
                 ExlRow row = ExlDataMgr.PirateData.GetRowById(Info.pirateId);
-                DefenceIcon.mainTexture = (Texture)GameAssetCache.LoadTexture(row.GetRowField(ExlField_PirateData.PirateHead).ToString());
+                DefenceIcon.mainTexture = GameAssetCache.LoadTexture(row.GetRowField(ExlField_PirateData.PirateHead).ToString());
 
             }
             else
             {
-                DefenceIcon.mainTexture = (Texture)GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.targetAvatar);
+                DefenceIcon.mainTexture = GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.targetAvatar);
 
 
                 GameSendMsg.C2SGetUploadPhoto(MarchInfos.targetRoleId);
@@ -268,12 +268,12 @@ public class WarItemList : MonoBehaviour
         {
             // In the reinforcement hall the sides swap: the target is shown as AttackIcon and the
             // march owner as DefenceIcon.
-            AttackIcon.mainTexture = (Texture)GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.targetAvatar);
+            AttackIcon.mainTexture = GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.targetAvatar);
 
 
             GameSendMsg.C2SGetUploadPhoto(MarchInfos.targetRoleId);
 
-            DefenceIcon.mainTexture = (Texture)GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.avatar);
+            DefenceIcon.mainTexture = GameAssetCache.LoadTexture("Textures/HeadIcons/" + MarchInfos.avatar);
 
 
             GameSendMsg.C2SGetUploadPhoto(MarchInfos.roleId);

@@ -92,7 +92,7 @@ public class WarshipAcademyMgr
             return false;
         }
 
-        if((int)unlockType != int.Parse(unlockRow.GetRowField(ExlField_Unlock.UnlockType).ToString()))
+        if(unlockType != int.Parse(unlockRow.GetRowField(ExlField_Unlock.UnlockType).ToString()))
         {
             return false;
         }

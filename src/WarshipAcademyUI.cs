@@ -291,7 +291,7 @@ public class WarshipAcademyUI : ComponentBase
 			return;
 		}
 		//防止重复设置
-		if((object)SliderLine == (object)line && UnlockState == unlockstate)
+		if(SliderLine == line && UnlockState == unlockstate)
 		{
 			return;
 		}

@@ -143,7 +143,7 @@ public class WonderBubble : MonoBehaviour
         }
 
         // A zero maximum shows a full bar instead of dividing by zero.
-        DefenceValueSlider.value = maxDefenceValue == 0 ? 1 : (float)defenceValue / (float)maxDefenceValue;
+        DefenceValueSlider.value = maxDefenceValue == 0 ? 1 : defenceValue / (float)maxDefenceValue;
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ public class WorldBossHistroyUI : ComponentBase
 			{
 				killername = ExlDataMgr.GetText(2000359);	
 			}
-			string showtime = DateTimeExtend.ToTimeFormatString((int)info.worldBosses[i].endTime,3);
+			string showtime = DateTimeExtend.ToTimeFormatString(info.worldBosses[i].endTime,3);
 
 			// Existing rows are reused first; new ones are created only when the list grows.
 			// Surplus rows stay hidden from SetAllFalse.

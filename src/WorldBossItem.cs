@@ -74,7 +74,7 @@ public class WorldBossItem : ComponentBase
 
             // While alive the countdown runs to endTime; in any other state Addtime seconds are
             // added, counting on to the next start.
-            if ((int)Bossstate == (int)BossState.Alive)
+            if (Bossstate == (int)BossState.Alive)
             {
                 LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
             }
@@ -244,7 +244,7 @@ public class WorldBossItem : ComponentBase
 
 	private void SetColor()
 	{
-		if ((int)Bossstate == (int)BossState.Alive)
+		if (Bossstate == (int)BossState.Alive)
 		{
 			BossStateLabel.color = Green;
 			BossTime.color = Green;
@@ -345,7 +345,7 @@ public class WorldBossItem : ComponentBase
                             // part before the first space is used to find the "_ui" variant.
                             string[] mats2 = matName.Split(' ');
                             if (mats2.Length > 0) matName = mats2[0];
-                            Material material = GameAssetCache.LoadMaterial(prefix + "/" + matName + "_ui") as Material;
+                            Material material = GameAssetCache.LoadMaterial(prefix + "/" + matName + "_ui");
                             if (material != null)
                             {
                                 mats[i] = material;

@@ -598,7 +598,7 @@ public class WorldBossUI : ComponentBase
         // A max of 0 would divide by zero. Then the bar is empty, yet the text reads 100%.
         if (maxhp != 0)
         {
-            BloodSlider.value = (float)nowhp / (float)maxhp;
+            BloodSlider.value = nowhp / (float)maxhp;
             // Truncated rather than rounded: 999/1000 shows as 99%.
             BloodProgress.text = ExlDataMgr.GetText(2000362) + (int)(BloodSlider.value * 100) + "%";
         }
@@ -672,7 +672,7 @@ public class WorldBossUI : ComponentBase
                             if (streN.Length > 0)
                                 ResName = streN[0];
 
-                            Material mat = GameAssetCache.LoadMaterial(res + "/" + ResName + "_ui") as Material;
+                            Material mat = GameAssetCache.LoadMaterial(res + "/" + ResName + "_ui");
                             if (mat != null)
                             {
                                 Mats[i] = mat;

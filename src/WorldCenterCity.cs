@@ -46,7 +46,7 @@ public class WorldCenterCity : MonoBehaviour
 
     void ClickAllianceHelpBtn()
     {
-        GameSendMsg.AllianceHelpTime((long)0, 0, 0, (long)0, (int)NetMessage.PBGetAllianceHelpTimeType.NORMAL_TIME);
+        GameSendMsg.AllianceHelpTime(0, 0, 0, 0, (int)NetMessage.PBGetAllianceHelpTimeType.NORMAL_TIME);
     }
 
     void HandleAllianceHelpTimeNew(net_pb.PBAllianceHelpInfo helpInfo)

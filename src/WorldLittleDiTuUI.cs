@@ -317,7 +317,7 @@ public class WorldLittleDiTuUI : ComponentBase
 	{
 		LittleLoading.Close();
 		SetMarkListVis(false);
-		WorldUnit unit = World.TransformLandToUnit((int)Singleton<Game>.Instance.ClientRoleInfo.point.x, (int)Singleton<Game>.Instance.ClientRoleInfo.point.y);
+		WorldUnit unit = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
 		string name = Singleton<Game>.Instance.ClientRoleInfo.city_name;
 		// An id above 0 means the player is in an alliance, so the alliance name is prefixed.
 		if (Game.AlliancesMgr.AllianceInfo.id > 0)
@@ -342,7 +342,7 @@ public class WorldLittleDiTuUI : ComponentBase
 					{
 						continue;
 					}
-						unit = World.TransformLandToUnit((int)Game.AlliancesMgr.AllianceInfo.members[i].point.x, (int)Game.AlliancesMgr.AllianceInfo.members[i].point.y);
+						unit = World.TransformLandToUnit(Game.AlliancesMgr.AllianceInfo.members[i].point.x, Game.AlliancesMgr.AllianceInfo.members[i].point.y);
 						name = "(" + Game.AlliancesMgr.AllianceInfo.tag + ")" + Game.AlliancesMgr.AllianceInfo.members[i].role_name;
 						// Rank 5 members get the owner marker (type 6). All others get type 7.
 						if (Game.AlliancesMgr.AllianceInfo.members[i].rank == 5)
@@ -380,7 +380,7 @@ public class WorldLittleDiTuUI : ComponentBase
 				{
 						icon = "Textures/CommonIcons/Enemy";
 				}
-				unit = World.TransformViewUnitToUnit((int)book.point.x, (int)book.point.y);
+				unit = World.TransformViewUnitToUnit(book.point.x, book.point.y);
 				CreateMark(book.type, unit.x, unit.y, name, icon);
 			}
 
@@ -406,7 +406,7 @@ public class WorldLittleDiTuUI : ComponentBase
 				{
 					if (Game.AlliancesMgr.AllianceInfo.members[i].role_id != Singleton<Game>.Instance.ClientRoleInfo.role_id)
 					{
-						unit = World.TransformLandToUnit((int)Game.AlliancesMgr.AllianceInfo.members[i].point.x, (int)Game.AlliancesMgr.AllianceInfo.members[i].point.y);
+						unit = World.TransformLandToUnit(Game.AlliancesMgr.AllianceInfo.members[i].point.x, Game.AlliancesMgr.AllianceInfo.members[i].point.y);
 						name = "(" + Game.AlliancesMgr.AllianceInfo.tag + ")" + Game.AlliancesMgr.AllianceInfo.members[i].role_name;
 						if (Game.AlliancesMgr.AllianceInfo.members[i].rank == 5)
 						{
@@ -422,7 +422,7 @@ public class WorldLittleDiTuUI : ComponentBase
 				if (Game.AlliancesMgr.AllianceInfo.towerPoint != null)
 				{
 					unit = World.TransformLandToUnit(Game.AlliancesMgr.AllianceInfo.towerPoint.x, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
-					name = "(" + Game.AlliancesMgr.AllianceInfo.tag + ")" + (string)ExlDataMgr.GetText(3965);
+					name = "(" + Game.AlliancesMgr.AllianceInfo.tag + ")" + ExlDataMgr.GetText(3965);
 					CreateMark(8, unit.x, unit.y, name, icon);
 				}
 			}
@@ -827,15 +827,15 @@ public class WorldLittleDiTuUI : ComponentBase
 			return;
 		}
 		GameDebug.Log("---------data.point.x : " + data.point.x + "   data.point.y : " + data.point.y);
-		World.Instance.GotoPositionByUnit((int)data.point.x, (int)data.point.y, false, false, 0.3f);
+		World.Instance.GotoPositionByUnit(data.point.x, data.point.y, false, false, 0.3f);
 
-		WorldUnit unit = World.TransformUnitToPixelLittle((int)data.point.x, (int)data.point.y);
+		WorldUnit unit = World.TransformUnitToPixelLittle(data.point.x, data.point.y);
 		SetCurrentPosition(unit.x, unit.y);
 
-		WorldLandData worldLandData = World.Instance.GetWorldLandData((int)data.point.x, (int)data.point.y, false);
+		WorldLandData worldLandData = World.Instance.GetWorldLandData(data.point.x, data.point.y, false);
 		if (worldLandData != null && worldLandData.worldLandObj != null)
 		{
-			worldLandData.worldLandObj.SetBlinkEffect((int)data.point.x, (int)data.point.y);
+			worldLandData.worldLandObj.SetBlinkEffect(data.point.x, data.point.y);
 		}
 
 		WorldInit.Instance.WorldUpdateWaterControl.SetWaterPosByCamera();

@@ -147,7 +147,7 @@ public class WorldMarchItemUI : MonoBehaviour {
     private int GetTroopsNum(List<PBIntKeyValue> troops) {
         int num = 0;
         foreach (PBIntKeyValue good in troops) {
-            num += (int)good.value;
+            num += good.value;
         }
         return num;
     }

@@ -1194,7 +1194,7 @@ public class WorldMarchMgr
                     list.Add(node);
 
 
-                    WorldMarchItemNode node2 = new WorldMarchItemNode(node.to, new Vector2((float)endUnitPixel.x, (float)endUnitPixel.y), march.targetTime - march.curTime - node.time);
+                    WorldMarchItemNode node2 = new WorldMarchItemNode(node.to, new Vector2(endUnitPixel.x, endUnitPixel.y), march.targetTime - march.curTime - node.time);
                     list.Add(node2);
 
                 }
@@ -1207,7 +1207,7 @@ public class WorldMarchMgr
                     float d3 = march.speed * ratio;
                     float d4 = node.time * d3;
 
-                    node.to = new Vector2((float)endUnitPixel.x, (float)endUnitPixel.y);
+                    node.to = new Vector2(endUnitPixel.x, endUnitPixel.y);
 
                     d = (dm - d4) / dm;
                     x = (endUnitPixel.x - startUnitPixel.x) * d + startUnitPixel.x;
@@ -1258,7 +1258,7 @@ public class WorldMarchMgr
                 node2.to = new Vector2(x, y);
                 list.Add(node2);
 
-                WorldMarchItemNode node3 = new WorldMarchItemNode(node2.to, new Vector2((float)endUnitPixel.x, (float)endUnitPixel.y), march.targetTime - march.curTime - node1.time - node2.time);
+                WorldMarchItemNode node3 = new WorldMarchItemNode(node2.to, new Vector2(endUnitPixel.x, endUnitPixel.y), march.targetTime - march.curTime - node1.time - node2.time);
                 list.Add(node3);
 
                 return list;
@@ -1287,7 +1287,7 @@ public class WorldMarchMgr
 
                 list.Add(node1);
 
-                WorldMarchItemNode node2 = new WorldMarchItemNode(node1.to, new Vector2((float)endUnitPixel.x, (float)endUnitPixel.y), march.targetTime - march.curTime - node1.time);
+                WorldMarchItemNode node2 = new WorldMarchItemNode(node1.to, new Vector2(endUnitPixel.x, endUnitPixel.y), march.targetTime - march.curTime - node1.time);
                 list.Add(node2);
 
 
@@ -1317,7 +1317,7 @@ public class WorldMarchMgr
 
             node4.from = new Vector2(x, y);
 
-            node4.to = new Vector2((float)endUnitPixel.x, (float)endUnitPixel.y);
+            node4.to = new Vector2(endUnitPixel.x, endUnitPixel.y);
             list.Add(node4);
             return list;
 

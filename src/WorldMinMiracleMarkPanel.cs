@@ -97,7 +97,7 @@ public class WorldMinMiracleMarkPanel : ComponentBase
         {
             listPerfabs = (GameObject)GameAssetCache.LoadPrefab("Prefabs/MinMiracle/WorldMinMiracleMarkList");
         }
-        GameObject tempGameObject = NGUITools.AddChild(Table.gameObject, listPerfabs) as GameObject;
+        GameObject tempGameObject = NGUITools.AddChild(Table.gameObject, listPerfabs);
         WorldMinMiracleMarkList tempItem = tempGameObject.GetComponent<WorldMinMiracleMarkList>();
         totalList.Add(tempItem);
         return tempItem;

@@ -135,7 +135,7 @@ public class WorldQiJi : MonoBehaviour
             UpdateCountDownLabel();
         }
         // A max of 0 shows a full bar instead of dividing by zero.
-        DefenceValueSlider.value = maxDefenceValue == 0 ? 1 : (float)defenceValue / (float)maxDefenceValue;
+        DefenceValueSlider.value = maxDefenceValue == 0 ? 1 : defenceValue / (float)maxDefenceValue;
     }
 
     public void JudgeUpdateCDLabel()

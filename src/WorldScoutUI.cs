@@ -71,7 +71,7 @@ public class WorldScoutUI : ComponentBase {
         int speed = int.Parse(ExlField_GameConfig.GetArg1(17).ToString());
         // Travel time runs from the player's city to the target at the config 17 speed.
         int time = (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(land.x, land.y), new Vector2(xx, yy), speed);
-        TimeLab.text = DateTimeExtend.ToMinuteSecondString((int)time);
+        TimeLab.text = DateTimeExtend.ToMinuteSecondString(time);
 
 
     }

@@ -208,7 +208,7 @@ public class Worldteleport : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
     }
     public void SetTexture(GameObject obj, string res = "Textures/WroldLand/BaseLand/SJ-qiancheng")
     {
-        TeleportMat = (Material)obj.GetComponent<MeshRenderer>().material;
+        TeleportMat = obj.GetComponent<MeshRenderer>().material;
         TeleportTx2d = GameAssetCache.LoadTexture(res);
         TeleportMat.mainTexture = TeleportTx2d;
     }
@@ -331,7 +331,7 @@ public class Worldteleport : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
     void SetColor2(GameObject obj, WorldUnit unit)
     {
         WorldUnit _unit = World.TransformLandToUnit(unit.x, unit.y);
-        TeleportMat = (Material)obj.GetComponent<MeshRenderer>().material;
+        TeleportMat = obj.GetComponent<MeshRenderer>().material;
 
         // The unit grid is limited to x from 0 to 1024 and y from 0 to 2048.
         if (_unit.x >= 1025 || _unit.y >= 2049 || _unit.x < 0 || _unit.y < 0)

@@ -27,7 +27,7 @@ namespace BattleWarShip.SDK
             {
                 GameDebug.Log("SDKLoginSession : parsing session json");
                 JsonData data = JsonMapper.ToObject(json);
-                IDictionary dict = (IDictionary) data;
+                IDictionary dict = data;
                 if (dict.Contains("orderId"))
                 {
                     // A key that is missing or JSON null leaves the field as an empty string. A
