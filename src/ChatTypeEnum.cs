@@ -1,5 +1,5 @@
 /// <summary>
-/// The ChatTypeEnum values that PirateUI.2 use, numbered in the order the code first names them.
+/// The ChatTypeEnum values that PirateUI uses, numbered in the order the code first names them.
 /// </summary>
 public enum ChatTypeEnum
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// The march states (PBMarchInfo.state, the numbers of WorldMarchStateEnum) that ArmTowerMgr, PirateUI.2
+/// The march states (PBMarchInfo.state, the numbers of WorldMarchStateEnum) that ArmTowerMgr, PirateUI
 /// use. prepare 7: the rally that WarItemList counts as one to join (state 7) where ArmTowerMgr counts
 /// prepare; rallyIdle 1: the hall lists a rally while it gathers (7) and marches (1). MARCH_REMOTE_START
 /// 1 (marching), MARCH_SELF_START 7 (the rally gathering), MARCH_AREADY_ARRIVE 9 (arrived, attacking):

@@ -6,7 +6,7 @@
 /// defend_warship 12 (WarItemList's type 12 reinforcement where ArmTowerItemList names it). WORLD_BOSS_RET_MARCH
 /// 102 and GUILD_BOSS_RET_MARCH 105 are the boss lands' PBRss.type that DockFormationInfo compares.
 /// MarchType_PirateWarSummons 20 (WorldMarchEnum.PVEAttack): PirateFirstVictoryUI's rally refuses over it in
-/// states 1 and 9 with -120027, as PirateUI.2 does over BattleType.PVE; pve_monster_attack 20 too (PVEAttack,
+/// states 1 and 9 with -120027, as PirateUI does over BattleType.PVE; pve_monster_attack 20 too (PVEAttack,
 /// pve 攻打野怪, the role's own attack that ArmTowerMgr skips a rally over). Assembly_War_A is still numbered in
 /// the order the code first names it.
 /// </summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// The PirateData AttackType that PirateUI.2 compares: types up to 3 are the alliance legions, as
+/// The PirateData AttackType that PirateUI compares: types up to 3 are the alliance legions, as
 /// PirateFirstVictoryUI compares the same column with 3.
 /// </summary>
 public enum PirateType
