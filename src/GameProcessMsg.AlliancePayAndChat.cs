@@ -14,7 +14,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		{
 			if (response.extend == "0" && response.extend1 == "1")
 			{
-				Singleton<MessageTotalMgr>.Instance.PushMessage(0x30, false, new object[]
+				Singleton<MessageTotalMgr>.Instance.PushMessage(48, false, new object[]
 				{
 					response.name
 				});
@@ -26,7 +26,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 			// handling below runs either way.
 			if (response.extend == "1")
 			{
-				Singleton<MessageTotalMgr>.Instance.PushMessage(0x2A, false, new object[]
+				Singleton<MessageTotalMgr>.Instance.PushMessage(42, false, new object[]
 				{
 					response.name
 				});
@@ -92,7 +92,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 	{
 		PBString pBString = this.DeSerializeProtocol<PBString>(message);
 		Game.AlliancesMgr.AllianceChangeDesc(pBString.value);
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x49, false, new object[0]);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(73, false, new object[0]);
 	}
 
 	public void S2CAlliancePostCommentSuccess(MessageStruct message)
@@ -164,7 +164,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 	{
 		PBAllianceMember member = this.DeSerializeProtocol<PBAllianceMember>(message);
 		Game.AlliancesMgr.AllianceNoticeMember(member);
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x32, false, new object[0]);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(50, false, new object[0]);
 	}
 
     public void S2CAllianceLeave(MessageStruct message)
@@ -178,7 +178,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		// the local player has left, not just some other member.
 		if (Game.AlliancesMgr.AllianceInfo.name == null || Game.AlliancesMgr.AllianceInfo.name == string.Empty)
 		{
-			Singleton<MessageTotalMgr>.Instance.PushMessage(0x39, false, new object[]
+			Singleton<MessageTotalMgr>.Instance.PushMessage(57, false, new object[]
 			{
 				text
 			});
@@ -203,7 +203,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 				if (current.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id)
 				{
 					// This is the local player's own entry, so only the alliance name is passed.
-					Singleton<MessageTotalMgr>.Instance.PushMessage(0x3B, false, new object[]
+					Singleton<MessageTotalMgr>.Instance.PushMessage(59, false, new object[]
 					{
 						Game.AlliancesMgr.AllianceInfo.name
 					});
@@ -212,7 +212,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 				{
 					// For another member, the name is looked up after AllianceChangeLeader has
 					// run, so the lookup sees the updated member list.
-					Singleton<MessageTotalMgr>.Instance.PushMessage(0x3A, false, new object[]
+					Singleton<MessageTotalMgr>.Instance.PushMessage(58, false, new object[]
 					{
 						Game.AlliancesMgr.GetAllianceMemberName(current.role_id),
 						Game.AlliancesMgr.AllianceInfo.name
@@ -232,11 +232,11 @@ public partial class GameProcessMsg : IGameProcess_bw
 		// recruit_state is written first, so the refreshed UI shows the new state.
 		if (pBInt.value == 0)
 		{
-			Singleton<MessageTotalMgr>.Instance.PushMessage(0x41, false, new object[0]);
+			Singleton<MessageTotalMgr>.Instance.PushMessage(65, false, new object[0]);
 		}
 		else
 		{
-			Singleton<MessageTotalMgr>.Instance.PushMessage(0x40, false, new object[0]);
+			Singleton<MessageTotalMgr>.Instance.PushMessage(64, false, new object[0]);
 		}
 	}
 
@@ -248,7 +248,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		// who is already gone.
 		if (!string.IsNullOrEmpty(Game.AlliancesMgr.AllianceInfo.name))
 		{
-			Singleton<MessageTotalMgr>.Instance.PushMessage(0x38, false, new object[]
+			Singleton<MessageTotalMgr>.Instance.PushMessage(56, false, new object[]
 			{
 				Game.AlliancesMgr.GetAllianceMemberName(pBLong.value),
 				Game.AlliancesMgr.AllianceInfo.name
@@ -264,7 +264,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		// then shows the old name followed by the new one (key).
 		if (Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name != null)
 		{
-			Singleton<MessageTotalMgr>.Instance.PushMessage(0x42, false, new object[]
+			Singleton<MessageTotalMgr>.Instance.PushMessage(66, false, new object[]
 			{
 				Game.AlliancesMgr.AllianceInfo.name,
 				pBStringKeyValue.key
@@ -277,7 +277,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 	{
 		PBString pBString = this.DeSerializeProtocol<PBString>(message);
 		Game.AlliancesMgr.ChangeAllianceSymbol(pBString.value);
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x43, false, new object[0]);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(67, false, new object[0]);
 	}
 
 	public void S2CAllianceStoreBuyItem(MessageStruct message)
@@ -296,7 +296,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     public void S2CAllianceFirstReward(MessageStruct message)
 	{
 		S2CFirstEnterAlliance _S2CFirstEnterAlliance = this.DeSerializeProtocol<S2CFirstEnterAlliance>(message);
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x60, false, new object[]
+		Singleton<MessageTotalMgr>.Instance.PushMessage(96, false, new object[]
 		{
 			"(" + _S2CFirstEnterAlliance.alliance_tag + ")" + _S2CFirstEnterAlliance.alliance_name,
 			RewardTools.GetRewardText(_S2CFirstEnterAlliance.reward)
@@ -308,7 +308,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		PBAlliance pBAlliance = this.DeSerializeProtocol<PBAlliance>(message);
 		Game.AlliancesMgr.AllianceJoinOrCreate(pBAlliance);
 		// Create and join share AllianceJoinOrCreate and differ only in which notice they push.
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x83, false, new object[]
+		Singleton<MessageTotalMgr>.Instance.PushMessage(131, false, new object[]
 		{
 			pBAlliance.name
 		});
@@ -318,7 +318,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 	{
 		PBAlliance pBAlliance = this.DeSerializeProtocol<PBAlliance>(message);
 		Game.AlliancesMgr.AllianceJoinOrCreate(pBAlliance);
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x2F, false, new object[]
+		Singleton<MessageTotalMgr>.Instance.PushMessage(47, false, new object[]
 		{
 			pBAlliance.name
 		});
@@ -365,7 +365,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		// old total of 1200 and a current total of 1500 logs 300.
 		LogManager.Instance.PushVIPLvLog(Singleton<Game>.Instance.OldVipLevel, Singleton<Game>.Instance.ClientRoleInfo.vip_point - Singleton<Game>.Instance.OldVipPoint, i);
 		Game.S2CVIPLevel();
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x3EE, false, new object[]
+		Singleton<MessageTotalMgr>.Instance.PushMessage(1006, false, new object[]
 		{
 			pBInt.value
 		});
@@ -709,7 +709,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 	{
 		PBIntKeyValue pBIntKeyValue = this.DeSerializeProtocol<PBIntKeyValue>(message);
 		Game.CVMgr.HeroSkillUp(pBIntKeyValue);
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x68, false, new object[]
+		Singleton<MessageTotalMgr>.Instance.PushMessage(104, false, new object[]
 		{
 			pBIntKeyValue.key,
 			pBIntKeyValue.value
@@ -719,7 +719,7 @@ public partial class GameProcessMsg : IGameProcess_bw
     public void S2CHeroSkillReset(MessageStruct message)
 	{
 		Game.CVMgr.HeroSkillReset();
-		Singleton<MessageTotalMgr>.Instance.PushMessage(0x6E, false, new object[0]);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(110, false, new object[0]);
 	}
 
     public void S2CAcademyUnlock(MessageStruct message)
@@ -742,9 +742,9 @@ public partial class GameProcessMsg : IGameProcess_bw
     public void S2CChatUpdate(MessageStruct message)
 	{
 		GameDebug.Log("收到聊天消息了");
-		int functionId = 0x2711;
+		int functionId = 10001;
 		PBChatMessage pBChatMessage = this.DeSerializeProtocol<PBChatMessage>(message);
-		// The function flag 0x2711 decides how chat is routed. When it is off, every message is
+		// The function flag 10001 decides how chat is routed. When it is off, every message is
 		// shown at once.
 		bool ifShowByID = Game.HideOrShowMgr.GetIfShowByID(functionId);
 		if (!ifShowByID)
