@@ -463,12 +463,12 @@ public partial class Game : Singleton<Game>
 		ExlRow exlRow = ExlDataMgr.Text.GetRowById((int)txtID);
 		if (exlRow != null)
 		{
-			string text = (string)exlRow.GetRowField(ExlField_Text.mText);
-			if (text != null)
+			string textFormat = (string)exlRow.GetRowField(ExlField_Text.mText);
+			if (textFormat != null)
 			{
 				int priority = (int)exlRow.GetRowField(ExlField_Text.mPriority);
 				int color = (int)exlRow.GetRowField(ExlField_Text.mColor);
-				string finText = string.Format(text, args);
+				string finText = string.Format(textFormat, args);
 				// The text goes to the marquee only when the priority has the tested bit set; the
 				// formatted text is returned either way.
 				if ((GameMathUtil.CheckBit((GameMathUtil.BitMoveLeft(1)), priority) != 0))
