@@ -172,7 +172,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		PBLong pBLong = this.DeSerializeProtocol<PBLong>(message);
 		// The name is read before AllianceLeaver runs, because leaving can clear AllianceInfo.name
 		// and the notice below still needs the old name.
-		string text = Game.AlliancesMgr.AllianceInfo.name;
+		string allianceName = Game.AlliancesMgr.AllianceInfo.name;
 		Game.AlliancesMgr.AllianceLeaver(pBLong.value);
 		// The notice is pushed only when the name is now null or empty. This is taken as meaning
 		// the local player has left, not just some other member.
@@ -180,7 +180,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 		{
 			Singleton<MessageTotalMgr>.Instance.PushMessage(57, false, new object[]
 			{
-				text
+				allianceName
 			});
 		}
 	}
@@ -196,11 +196,11 @@ public partial class GameProcessMsg : IGameProcess_bw
 		Game.AlliancesMgr.AllianceChangeLeader(rankChangeList);
 		// Only the first entry with rank 5 produces a notice; the break stops the search. The
 		// wording depends on whether that entry is the local player or another member.
-		foreach (S2CAllianceRankChange current in rankChangeList.rank_change_list)
+		foreach (S2CAllianceRankChange rankChange in rankChangeList.rank_change_list)
 		{
-			if (current.rank == 5)
+			if (rankChange.rank == 5)
 			{
-				if (current.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id)
+				if (rankChange.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id)
 				{
 					// This is the local player's own entry, so only the alliance name is passed.
 					Singleton<MessageTotalMgr>.Instance.PushMessage(59, false, new object[]
@@ -214,7 +214,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 					// run, so the lookup sees the updated member list.
 					Singleton<MessageTotalMgr>.Instance.PushMessage(58, false, new object[]
 					{
-						Game.AlliancesMgr.GetAllianceMemberName(current.role_id),
+						Game.AlliancesMgr.GetAllianceMemberName(rankChange.role_id),
 						Game.AlliancesMgr.AllianceInfo.name
 					});
 				}
@@ -432,9 +432,9 @@ public partial class GameProcessMsg : IGameProcess_bw
 		S2CGotPayChestList response = this.DeSerializeProtocol<S2CGotPayChestList>(message);
 		// One reward panel opens per chest, in the order received, before the whole list is passed
 		// to Game. An empty list opens nothing but still notifies Game.
-		foreach (S2CGotPayChest current in response.chests)
+		foreach (S2CGotPayChest chest in response.chests)
 		{
-			PayLevelUI.OpenRewardPanelList(current);
+			PayLevelUI.OpenRewardPanelList(chest);
 		}
 		Game.S2CPayChestByLevelResp(response);
 	}
