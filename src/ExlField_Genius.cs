@@ -184,8 +184,8 @@ public class ExlField_Genius
 		if (rowById != null)
 		{
 			string geniusNameBYID = ExlField_Genius.GetGeniusNameBYID(geniusid);
-			string text = rowById.GetRowField(ExlField_Genius.MutexGenius).ToString();
-			string aLlNames = ExlField_Genius.GetALlNames(text);
+			string mutexIds = rowById.GetRowField(ExlField_Genius.MutexGenius).ToString();
+			string aLlNames = ExlField_Genius.GetALlNames(mutexIds);
 			return string.Format(ExlDataMgr.GetText(2001214), geniusNameBYID, aLlNames);
 		}
 		return string.Empty;
@@ -197,24 +197,24 @@ public class ExlField_Genius
 	/// </summary>
 	private static string GetALlNames(string allppoint)
 	{
-		string text = string.Empty;
-		string[] array = allppoint.Split(new char[]
+		string joinedNames = string.Empty;
+		string[] geniusIds = allppoint.Split(new char[]
 		{
 			'|'
 		});
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < geniusIds.Length; i++)
 		{
-			int geniusid = int.Parse(array[i]);
+			int geniusid = int.Parse(geniusIds[i]);
 			// The comma is only placed between names, so the result has no leading separator.
-			if (text == string.Empty)
+			if (joinedNames == string.Empty)
 			{
-				text += ExlField_Genius.GetGeniusNameBYID(geniusid);
+				joinedNames += ExlField_Genius.GetGeniusNameBYID(geniusid);
 			}
 			else
 			{
-				text = text + "," + ExlField_Genius.GetGeniusNameBYID(geniusid);
+				joinedNames = joinedNames + "," + ExlField_Genius.GetGeniusNameBYID(geniusid);
 			}
 		}
-		return text;
+		return joinedNames;
 	}
 }

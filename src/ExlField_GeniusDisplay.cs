@@ -33,16 +33,16 @@ public class ExlField_GeniusDisplay
 		}
 		// For example, 0.25 becomes 25000000 and is matched against the inclusive [Pro_MIN,
 		// Pro_MAX] range of each row.
-		int num = (int)(percent * 100000000f);
+		int scaledPercent = (int)(percent * 100000000f);
 		ExlRow exlRow = null;
 		// Rows are scanned in table order and the first matching range wins. If nothing matches,
 		// the result is an empty string.
 		for (int i = 0; i < ExlDataMgr.GeniusDisplay.GetRowCount(); i++)
 		{
 			exlRow = ExlDataMgr.GeniusDisplay.GetRowByIndex(i);
-			int num2 = (int)exlRow.GetRowField(ExlField_GeniusDisplay.Pro_MIN);
-			int num3 = (int)exlRow.GetRowField(ExlField_GeniusDisplay.Pro_MAX);
-			if (num >= num2 && num <= num3)
+			int minValue = (int)exlRow.GetRowField(ExlField_GeniusDisplay.Pro_MIN);
+			int maxValue = (int)exlRow.GetRowField(ExlField_GeniusDisplay.Pro_MAX);
+			if (scaledPercent >= minValue && scaledPercent <= maxValue)
 			{
 				return ExlDataMgr.GetTranslation(exlRow.GetRowField(ExlField_GeniusDisplay.Show).ToString());
 			}

@@ -62,29 +62,29 @@ public class ExlField_GeniusGrow
 				{
 					for (int j = 0; j < ExlField_GeniusGrow.MaxNum; j++)
 					{
-						string text = rowByIndex.GetRowField(ExlField_GeniusGrow.LevelStage[j]).ToString();
-						string[] array = text.Split(new char[]
+						string stageText = rowByIndex.GetRowField(ExlField_GeniusGrow.LevelStage[j]).ToString();
+						string[] levelRange = stageText.Split(new char[]
 						{
 							','
 						});
 						// Stage cells that do not split into exactly two parts are skipped.
-						if (array.Length == 2 && int.Parse(array[0]) <= level && int.Parse(array[1]) >= level)
+						if (levelRange.Length == 2 && int.Parse(levelRange[0]) <= level && int.Parse(levelRange[1]) >= level)
 						{
-							string text2 = rowByIndex.GetRowField(ExlField_GeniusGrow.Emotion[j]).ToString();
-							string[] array2 = text2.Split(new char[]
+							string emotionText = rowByIndex.GetRowField(ExlField_GeniusGrow.Emotion[j]).ToString();
+							string[] emotionKeys = emotionText.Split(new char[]
 							{
 								','
 							});
 							// UnityEngine.Random.value can return exactly 1.0. That would give an
 							// index equal to the length, so the index is clamped to the last
 							// entry.
-							int num = (int)(UnityEngine.Random.value * array2.Length);
-							if (num == array2.Length && num > 0)
+							int emotionIndex = (int)(UnityEngine.Random.value * emotionKeys.Length);
+							if (emotionIndex == emotionKeys.Length && emotionIndex > 0)
 							{
-								num = array2.Length - 1;
+								emotionIndex = emotionKeys.Length - 1;
 							}
 							// The chosen key is wrapped in braces before translation.
-							return ExlDataMgr.GetTranslation("{" + array2[num] + "}");
+							return ExlDataMgr.GetTranslation("{" + emotionKeys[emotionIndex] + "}");
 						}
 					}
 				}
@@ -131,25 +131,25 @@ public class ExlField_GeniusGrow
 		{
 			return 0.0;
 		}
-		double num = 1.0;
+		double point = 1.0;
 		// If ranges overlap, a level adds the increment from every stage that covers it, not just
 		// one. Maxlevel 0 or less returns 1.0.
 		for (int i = 1; i <= Maxlevel; i++)
 		{
 			for (int j = 0; j < ExlField_GeniusGrow.MaxNum; j++)
 			{
-				string text = line.GetRowField(ExlField_GeniusGrow.LevelStage[j]).ToString();
-				string[] array = text.Split(new char[]
+				string stageText = line.GetRowField(ExlField_GeniusGrow.LevelStage[j]).ToString();
+				string[] levelRange = stageText.Split(new char[]
 				{
 					','
 				});
-				if (array.Length == 2 && int.Parse(array[0]) <= i && int.Parse(array[1]) >= i)
+				if (levelRange.Length == 2 && int.Parse(levelRange[0]) <= i && int.Parse(levelRange[1]) >= i)
 				{
-					float num2 = (float)line.GetRowField(ExlField_GeniusGrow.AddPT[j]);
-					num += (double)num2;
+					float addPoint = (float)line.GetRowField(ExlField_GeniusGrow.AddPT[j]);
+					point += (double)addPoint;
 				}
 			}
 		}
-		return num;
+		return point;
 	}
 }

@@ -75,7 +75,7 @@ public class ExlField_GeniusLevel
 		}
 		// This default of 1 is returned when the talent is below QuaMAX_1 or when no row has ID
 		// equal to level.
-		int num = 1;
+		int quality = 1;
 		for (int i = 0; i < ExlDataMgr.GeniusLevel.GetRowCount(); i++)
 		{
 			ExlRow rowByIndex = ExlDataMgr.GeniusLevel.GetRowByIndex(i);
@@ -83,46 +83,46 @@ public class ExlField_GeniusLevel
 			{
 				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_1))
 				{
-					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_1);
+					quality = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_1);
 				}
 				else
 				{
-					return num;
+					return quality;
 				}
 				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_2))
 				{
-					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_2);
+					quality = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_2);
 				}
 				else
 				{
-					return num;
+					return quality;
 				}
 				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_3))
 				{
-					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_3);
+					quality = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_3);
 				}
 				else
 				{
-					return num;
+					return quality;
 				}
 				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_4))
 				{
-					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_4);
+					quality = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_4);
 				}
 				else
 				{
-					return num;
+					return quality;
 				}
 				if (talent >= (int)rowByIndex.GetRowField(ExlField_GeniusLevel.QuaMAX_5))
 				{
-					num = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_5);
+					quality = (int)rowByIndex.GetRowField(ExlField_GeniusLevel.Qua_5);
 				}
 				else
 				{
-					return num;
+					return quality;
 				}
 			}
 		}
-		return num;
+		return quality;
 	}
 }

@@ -32,9 +32,9 @@ public class ExlField_GeniusRatio
 	/// </summary>
 	public static int GetD_value_Arg(int talentA, int TalentB)
 	{
-		int num = (talentA < TalentB) ? TalentB : talentA;
-		int num2 = (talentA < TalentB) ? talentA : TalentB;
-		int num3 = num - num2;
+		int higher = (talentA < TalentB) ? TalentB : talentA;
+		int lower = (talentA < TalentB) ? talentA : TalentB;
+		int difference = higher - lower;
 		int rowCount = ExlDataMgr.GeniusRatio.GetRowCount();
 		ExlRow exlRow = null;
 		for (int i = 0; i < rowCount; i++)
@@ -42,21 +42,21 @@ public class ExlField_GeniusRatio
 			exlRow = ExlDataMgr.GeniusRatio.GetRowByIndex(i);
 			if (exlRow != null)
 			{
-				int num4 = (int)exlRow.GetRowField(ExlField_GeniusRatio.D_value);
-				if (num4 == num3)
+				int rowDifference = (int)exlRow.GetRowField(ExlField_GeniusRatio.D_value);
+				if (rowDifference == difference)
 				{
-					string text = exlRow.GetRowField(ExlField_GeniusRatio.TalentArea).ToString();
-					string[] array = text.Split(new char[]
+					string areaText = exlRow.GetRowField(ExlField_GeniusRatio.TalentArea).ToString();
+					string[] areaBounds = areaText.Split(new char[]
 					{
 						'|'
 					});
 					// Area cells that do not have exactly two '|' parts are ignored. When no row
 					// matches, the result is 0.
-					if (array.Length == 2)
+					if (areaBounds.Length == 2)
 					{
-						int num5 = int.Parse(array[0]);
-						int num6 = int.Parse(array[1]);
-						if (num >= num5 && num <= num6)
+						int areaMin = int.Parse(areaBounds[0]);
+						int areaMax = int.Parse(areaBounds[1]);
+						if (higher >= areaMin && higher <= areaMax)
 						{
 							return (int)exlRow.GetRowField(ExlField_GeniusRatio.D_value_Arg);
 						}

@@ -37,9 +37,9 @@ public class ExlField_GeniusValue
 			ExlRow rowByIndex = ExlDataMgr.GeniusValue.GetRowByIndex(i);
 			if (rowByIndex != null && (int)rowByIndex.GetRowField(ExlField_GeniusValue.ValueID) == boostvalue && (int)rowByIndex.GetRowField(ExlField_GeniusValue.GeniusValue) == talent)
 			{
-				float num = (float)((float)rowByIndex.GetRowField(ExlField_GeniusValue.BonusID_Arg1));
-				float num2 = (float)((float)rowByIndex.GetRowField(ExlField_GeniusValue.BonusID_Arg2));
-				return (int)(num + num2 * level);
+				float baseValue = (float)((float)rowByIndex.GetRowField(ExlField_GeniusValue.BonusID_Arg1));
+				float perLevel = (float)((float)rowByIndex.GetRowField(ExlField_GeniusValue.BonusID_Arg2));
+				return (int)(baseValue + perLevel * level);
 			}
 		}
 		return 0;
