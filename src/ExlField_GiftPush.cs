@@ -75,13 +75,13 @@ public class ExlField_GiftPush
 			exlRow = ExlDataMgr.GiftPush.GetRowByIndex(i);
 			if (exlRow != null && (int)exlRow.GetRowField(ExlField_GiftPush.TargetType) == 5 && (int)exlRow.GetRowField(ExlField_GiftPush.OperationType) == (int)opertionType)
 			{
-				string[] array = exlRow.GetRowField(ExlField_GiftPush.TargetID).ToString().Split(new char[]
+				string[] targetIds = exlRow.GetRowField(ExlField_GiftPush.TargetID).ToString().Split(new char[]
 				{
 					'|'
 				});
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < targetIds.Length; j++)
 				{
-					if (array[j].Equals(a))
+					if (targetIds[j].Equals(a))
 					{
 						return exlRow.GetRowField(ExlField_GiftPush.ItemId).ToString();
 					}
@@ -109,9 +109,9 @@ public class ExlField_GiftPush
 			exlRow = ExlDataMgr.GiftPush.GetRowByIndex(i);
 			if (exlRow != null && (int)exlRow.GetRowField(ExlField_GiftPush.TargetType) == (int)resType)
 			{
-				int num = (int)exlRow.GetRowField(ExlField_GiftPush.LeastLevel);
-				int num2 = (int)exlRow.GetRowField(ExlField_GiftPush.HighestLevel);
-				if (num <= needCount && needCount <= num2)
+				int leastLevel = (int)exlRow.GetRowField(ExlField_GiftPush.LeastLevel);
+				int highestLevel = (int)exlRow.GetRowField(ExlField_GiftPush.HighestLevel);
+				if (leastLevel <= needCount && needCount <= highestLevel)
 				{
 					return exlRow.GetRowField(ExlField_GiftPush.ItemId).ToString();
 				}
@@ -138,29 +138,29 @@ public class ExlField_GiftPush
 			exlRow = ExlDataMgr.GiftPush.GetRowByIndex(i);
 			if (exlRow != null && (int)exlRow.GetRowField(ExlField_GiftPush.TargetType) == targetType && (int)exlRow.GetRowField(ExlField_GiftPush.OperationType) == Uptype && (int)exlRow.GetRowField(ExlField_GiftPush.LeastLevel) <= level && (int)exlRow.GetRowField(ExlField_GiftPush.HighestLevel) >= level)
 			{
-				string text = exlRow.GetRowField(ExlField_GiftPush.TargetID).ToString();
-				string[] array = text.Split(new char[]
+				string targetIdText = exlRow.GetRowField(ExlField_GiftPush.TargetID).ToString();
+				string[] targetIds = targetIdText.Split(new char[]
 				{
 					'|'
 				});
-				string text2 = exlRow.GetRowField(ExlField_GiftPush.CurrentQuality).ToString();
-				string[] array2 = text2.Split(new char[]
+				string qualityText = exlRow.GetRowField(ExlField_GiftPush.CurrentQuality).ToString();
+				string[] qualities = qualityText.Split(new char[]
 				{
 					'|'
 				});
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < targetIds.Length; j++)
 				{
-					if (int.Parse(array[j]) == infoid)
+					if (int.Parse(targetIds[j]) == infoid)
 					{
 						// A CurrentQuality of exactly "0" acts as a wildcard that accepts any
 						// quality.
-						if (text2 == "0")
+						if (qualityText == "0")
 						{
 							return exlRow.GetRowField(ExlField_GiftPush.ItemId).ToString();
 						}
-						for (int k = 0; k < array2.Length; k++)
+						for (int k = 0; k < qualities.Length; k++)
 						{
-							if (int.Parse(array2[k]) == quality)
+							if (int.Parse(qualities[k]) == quality)
 							{
 								return exlRow.GetRowField(ExlField_GiftPush.ItemId).ToString();
 							}
@@ -186,16 +186,15 @@ public class ExlField_GiftPush
 			exlRow = ExlDataMgr.GiftPush.GetRowByIndex(i);
 			if (exlRow != null)
 			{
-				string[] array = exlRow.GetRowField(ExlField_GiftPush.ItemId).ToString().Split(new char[]
+				string[] itemIds = exlRow.GetRowField(ExlField_GiftPush.ItemId).ToString().Split(new char[]
 				{
 					'|'
 				});
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < itemIds.Length; j++)
 				{
-					if (array[j].Equals(a))
+					if (itemIds[j].Equals(a))
 					{
-						bool result = exlRow.GetRowField(ExlField_GiftPush.CloseType).ToString().Equals("2");
-						return result;
+						return exlRow.GetRowField(ExlField_GiftPush.CloseType).ToString().Equals("2");
 					}
 				}
 			}
