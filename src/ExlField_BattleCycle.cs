@@ -28,35 +28,35 @@ public class ExlField_BattleCycle
 		{
 			return null;
 		}
-		List<ExlRow> array = new List<ExlRow>();
+		List<ExlRow> rows = new List<ExlRow>();
 		ExlRow row = null;
 		for (int i = 0; i < ExlDataMgr.BattleCycle.GetRowCount(); i++)
 		{
 			row = ExlDataMgr.BattleCycle.GetRowByIndex(i);
-			string array2 = row.GetRowField(ServerId).ToString();
-			string[] str = array2.Split('|');
-			if (str.Length < 1)
+			string serverIdText = row.GetRowField(ServerId).ToString();
+			string[] serverRanges = serverIdText.Split('|');
+			if (serverRanges.Length < 1)
 			{
 				continue;
 			}
-			for (int j = 0; j < str.Length; j++)
+			for (int j = 0; j < serverRanges.Length; j++)
 			{
 				// Pieces that are not exactly two numbers are ignored; the break stops a row from
 				// being added twice when ranges overlap.
-				string[] ss = str[j].Split(',');
+				string[] ss = serverRanges[j].Split(',');
 				if (ss != null && ss.Length == 2)
 				{
 					int sstart = int.Parse(ss[0]);
 					int send = int.Parse(ss[1]);
 					if (serverId >= sstart && serverId <= send)
 					{
-						array.Add(row);
+						rows.Add(row);
 						break;
 					}
 				}
 			}
 			row = null;
 		}
-		return array;
+		return rows;
 	}
 }

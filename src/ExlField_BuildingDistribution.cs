@@ -132,19 +132,19 @@ public class ExlField_BuildingDistribution
     /// </summary>
     public static List<ExlRow> GetTypeRowArray(int type)
     {
-        List<ExlRow> array = new List<ExlRow>();
+        List<ExlRow> rows = new List<ExlRow>();
         ExlRow row = null;
         for(int i=0;i<ExlDataMgr.BuildingDistribution.GetRowCount();i++)
         {
             row = ExlDataMgr.BuildingDistribution.GetRowByIndex(i);
             if(row.GetRowField(BuildingType).Equals(type))
             {
-                array.Add(row);
+                rows.Add(row);
             }
             row = null;
         }
 
-        return array;
+        return rows;
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ public class ExlField_CVSkillValue
     /// </summary>
     public static int GetBonusNum(int id, int lv)
     {
-        int num = 0;
+        int bonus = 0;
         ExlRow line = ExlDataMgr.CVSkillValue.GetRowById(id);
         if (line == null)
         {
@@ -32,9 +32,9 @@ public class ExlField_CVSkillValue
         }
         if (int.Parse(line.GetRowField(HeroSkillLv).ToString()) == lv)
         {
-            num = int.Parse(line.GetRowField(BonusNum).ToString());
+            bonus = int.Parse(line.GetRowField(BonusNum).ToString());
         }
-        return num;
+        return bonus;
     }
 
     /// <summary>
@@ -44,12 +44,12 @@ public class ExlField_CVSkillValue
     /// <returns></returns>
     public static int GetBonusNumById(int id)
     {
-        int num = 0;
+        int bonus = 0;
         ExlRow line = ExlDataMgr.CVSkillValue.GetRowById(id);
         if (line != null)
         {
-            num = int.Parse(line.GetRowField(BonusNum).ToString());
+            bonus = int.Parse(line.GetRowField(BonusNum).ToString());
         }
-        return num;
+        return bonus;
     }
 }

@@ -55,13 +55,13 @@ public class ExlField_Chest
         for (int i = 0; i < spId.Length && i < spNum.Length; i++)
         {
             int id = int.Parse(spId[i]);
-            int num = int.Parse(spNum[i]);
+            int amount = int.Parse(spNum[i]);
             // A -1 in either the id or the count drops that pair.
-            if (id != -1 && num != -1)
+            if (id != -1 && amount != -1)
             {
                 net_pb.PBIntKeyValue box = new net_pb.PBIntKeyValue();
                 box.key = id;
-                box.value = num;
+                box.value = amount;
                 boxLsit.Add(box);
             }
         }

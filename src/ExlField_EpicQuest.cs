@@ -55,15 +55,15 @@ public class ExlField_EpicQuest
         if (er != null)
         {
             string s = er.GetRowField(Reward_Type).ToString();
-            string[] s1 = s.Split('|');
+            string[] rewardTypes = s.Split('|');
             // A list with fewer entries than the selected position throws
             // IndexOutOfRangeException.
             if (Type == 1)
-                return int.Parse(s1[0]);
+                return int.Parse(rewardTypes[0]);
             else if (Type == 2)
-                return int.Parse(s1[1]);
+                return int.Parse(rewardTypes[1]);
             else
-                return int.Parse(s1[2]);
+                return int.Parse(rewardTypes[2]);
         }
         // Returns 0 only when the quest id is unknown.
         return 0;
@@ -79,13 +79,13 @@ public class ExlField_EpicQuest
         if (er != null)
         {
             string s = er.GetRowField(Reward_NUM).ToString();
-            string[] s1 = s.Split('|');
+            string[] rewardCounts = s.Split('|');
             if (Type == 1)
-                return int.Parse(s1[0]);
+                return int.Parse(rewardCounts[0]);
             else if (Type == 2)
-                return int.Parse(s1[1]);
+                return int.Parse(rewardCounts[1]);
             else
-                return int.Parse(s1[2]);
+                return int.Parse(rewardCounts[2]);
         }
         return 0;
     }

@@ -74,14 +74,14 @@ public class ExlField_EventData
             if(exlRow != null && (int)exlRow.GetRowField(Object) == ob && (int)exlRow.GetRowField(EventType) == eventtype)
             {
                 //获得该活动的开始时间和服务器编号
-                string text = exlRow.GetRowField(PowerRange).ToString();
-                string text2 = exlRow.GetRowField(AreaStart).ToString();
-                string text3 = exlRow.GetRowField(ServerID).ToString();
+                string powerRangeText = exlRow.GetRowField(PowerRange).ToString();
+                string areaStartText = exlRow.GetRowField(AreaStart).ToString();
+                string serverIdText = exlRow.GetRowField(ServerID).ToString();
                 // PowerRange, AreaStart and ServerID are each "low,high" strings. For example,
                 // PowerRange "500,2000" gives a lower bound of 500.
-                string[] powerRangeArray = text.Split(new char[] { ',' });
-                string[] areaArray = text2.Split(new char[] { ',' });
-                string[] serverIDArray = text3.Split(new char[] { ',' });
+                string[] powerRangeArray = powerRangeText.Split(new char[] { ',' });
+                string[] areaArray = areaStartText.Split(new char[] { ',' });
+                string[] serverIDArray = serverIdText.Split(new char[] { ',' });
 
                 //没事先找出一个能参加该活动的需求积分的下限，为了当策划没配好情况下的TABLE。先判断出每行需求积分的最小值
                 if(powerRangeArray.Length == 2)

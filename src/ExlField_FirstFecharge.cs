@@ -32,8 +32,8 @@ public class ExlField_FirstFecharge
             // Only rows with AutomaticUse equal to 1 are considered.
             if ( exlRow != null && (int)exlRow.GetRowField(AutomaticUse) == 1)
             {
-                string text = exlRow.GetRowField(EffectiveArea).ToString();
-                string[] _text = text.Split(new char[] { ',' });
+                string areaText = exlRow.GetRowField(EffectiveArea).ToString();
+                string[] _text = areaText.Split(new char[] { ',' });
                 // A single value is compared as text, so "5" matches server 5 but "05" does not.
                 if(_text.Length == 1)
                 {

@@ -43,24 +43,24 @@ public class ExlField_Forbid
 		}
         string back = text;
         ExlRow exlRow = null;
-        string str1 = string.Empty;
+        string forbiddenWord = string.Empty;
         for (int id = 0; id < ExlDataMgr.Forbid.GetRowCount(); id++)
         {
             exlRow = ExlDataMgr.Forbid.GetRowByIndex(id);
             if (exlRow != null)
             {
-                str1 = exlRow.GetRowField(Forbid).ToString();
+                forbiddenWord = exlRow.GetRowField(Forbid).ToString();
                 // Words are replaced in table order, each by as many asterisks as it has
                 // characters, so the text length is kept. For example, a 4-character word becomes
                 // "****". A replacement can stop a later, overlapping word from matching.
-                if (back.Contains(str1))
+                if (back.Contains(forbiddenWord))
                 {
                     string get = string.Empty;
-                    for (int i = 0; i < str1.Length; i++)
+                    for (int i = 0; i < forbiddenWord.Length; i++)
                     {
                         get += "*";
                     }
-                    back = back.Replace(str1, get);
+                    back = back.Replace(forbiddenWord, get);
                 }
             }
         }

@@ -131,12 +131,12 @@ public class ExlField_MinMiraclePointReward
     private static int GetIsEffect(ExlRow row, int index)
     {
         String str = row.GetRowField(SpecialEffects_1).ToString();
-        String[] array = str.Split('|');
-        if (array.Length == 5)
+        String[] effects = str.Split('|');
+        if (effects.Length == 5)
         {
-            if (index <= array.Length && index - 1 >= 0)
+            if (index <= effects.Length && index - 1 >= 0)
             {
-                return int.Parse(array[index - 1]);
+                return int.Parse(effects[index - 1]);
             }
         }
         return 0;
@@ -154,12 +154,12 @@ public class ExlField_MinMiraclePointReward
         {
             ExlRow row = ExlDataMgr.MinWonderPointReward.GetRowByIndex(i);
             // A non-numeric entry makes long.Parse throw for the whole call.
-            string[] array = row.GetRowField(PowerRange).ToString().Split(',');
-            if (array != null && array.Length > 0)
+            string[] powers = row.GetRowField(PowerRange).ToString().Split(',');
+            if (powers != null && powers.Length > 0)
             {
-                for (int j = 0; j < array.Length; j++)
+                for (int j = 0; j < powers.Length; j++)
                 {
-                    list.Add(long.Parse(array[j]));
+                    list.Add(long.Parse(powers[j]));
                 }
             }
         }

@@ -73,8 +73,8 @@ public class ExlField_OpenActivity : MonoBehaviour
             for (int i = 0;i <Count;i++)
             {
                 int type = (int) line.GetRowField(ActivityType[i]);
-                int num = (int)line.GetRowField(NewNum[i]);
-                if (num > 0 && type > 0)
+                int amount = (int)line.GetRowField(NewNum[i]);
+                if (amount > 0 && type > 0)
                 {
                     string translation = ExlDataMgr.GetTranslation(line.GetRowField(Integral[i]).ToString());
                     // A translation of "-1" is treated as a missing key, and that slot is skipped.
@@ -82,8 +82,8 @@ public class ExlField_OpenActivity : MonoBehaviour
                         continue;
                     if(str != string.Empty)
                         str += "\n";
-                    if (num != 0)
-                        str += string.Format(translation, 1, 1f*num);
+                    if (amount != 0)
+                        str += string.Format(translation, 1, 1f*amount);
                 }
             }
         }

@@ -98,9 +98,9 @@ public class ExlField_RecruitNew
                 ExlRow line = exlData.GetRowByIndex(i);
                 if (line != null)
                 {
-                    int num = (int)line.GetRowField(Time) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)EnumBoostsType.ResetNum);
+                    int recruitTimes = (int)line.GetRowField(Time) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)EnumBoostsType.ResetNum);
 
-                    if (findcount < num)
+                    if (findcount < recruitTimes)
                     {
                         return (int)line.GetRowField(VIP);
                     }
