@@ -59,7 +59,7 @@ public class MarqueeMgr
 			return string.Format(text, msgparams.ToArray());
 		case MarqueeEnum.GetCV:
 		{
-			string text2 = string.Empty;
+			string cvName = string.Empty;
 			// Index 1 is a numeric id replaced by its name; index 0 and any trailing parameter are
 			// passed through as text.
 			if (msgparams.Count == 2)
@@ -67,11 +67,11 @@ public class MarqueeMgr
 				int cVIDByGody = 0;
 				if (int.TryParse(msgparams[1], out cVIDByGody))
 				{
-					text2 = ExlField_CVData.GetName(cVIDByGody);
+					cvName = ExlField_CVData.GetName(cVIDByGody);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
-						text2
+						cvName
 					});
 				}
 			}
@@ -80,11 +80,11 @@ public class MarqueeMgr
 				int cVIDByGody2 = 0;
 				if (int.TryParse(msgparams[1], out cVIDByGody2))
 				{
-					text2 = ExlField_CVData.GetName(cVIDByGody2);
+					cvName = ExlField_CVData.GetName(cVIDByGody2);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
-						text2,
+						cvName,
 						msgparams[2]
 					});
 				}
@@ -94,12 +94,12 @@ public class MarqueeMgr
 		case MarqueeEnum.GetItemForBox:
 			if (msgparams.Count == 3)
 			{
-				int num = 0;
-				int num2 = 0;
-				if (int.TryParse(msgparams[1], out num) && int.TryParse(msgparams[2], out num2))
+				int boxId = 0;
+				int rewardId = 0;
+				if (int.TryParse(msgparams[1], out boxId) && int.TryParse(msgparams[2], out rewardId))
 				{
-					string itemName = ExlField_Item.GetItemName(num, 0);
-					string itemName2 = ExlField_Item.GetItemName(num2, 0);
+					string itemName = ExlField_Item.GetItemName(boxId, 0);
+					string itemName2 = ExlField_Item.GetItemName(rewardId, 0);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
@@ -110,12 +110,12 @@ public class MarqueeMgr
 			}
 			if (msgparams.Count == 4)
 			{
-				int num3 = 0;
-				int num4 = 0;
-				if (int.TryParse(msgparams[1], out num3) && int.TryParse(msgparams[2], out num4))
+				int boxId2 = 0;
+				int rewardId2 = 0;
+				if (int.TryParse(msgparams[1], out boxId2) && int.TryParse(msgparams[2], out rewardId2))
 				{
-					string itemName3 = ExlField_Item.GetItemName(num3, 0);
-					string itemName4 = ExlField_Item.GetItemName(num4, 0);
+					string itemName3 = ExlField_Item.GetItemName(boxId2, 0);
+					string itemName4 = ExlField_Item.GetItemName(rewardId2, 0);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
@@ -144,17 +144,17 @@ public class MarqueeMgr
 			break;
 		case MarqueeEnum.GetItemDirect:
 		{
-			string text3 = string.Empty;
+			string directItemName = string.Empty;
 			if (msgparams.Count == 2)
 			{
 				int itemIDByItemKey = 0;
 				if (int.TryParse(msgparams[1], out itemIDByItemKey))
 				{
-					text3 = ExlField_Item.GetItemName(itemIDByItemKey, 0);
+					directItemName = ExlField_Item.GetItemName(itemIDByItemKey, 0);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
-						text3
+						directItemName
 					});
 				}
 			}
@@ -163,11 +163,11 @@ public class MarqueeMgr
 				int itemIDByItemKey2 = 0;
 				if (int.TryParse(msgparams[1], out itemIDByItemKey2))
 				{
-					text3 = ExlField_Item.GetItemName(itemIDByItemKey2, 0);
+					directItemName = ExlField_Item.GetItemName(itemIDByItemKey2, 0);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
-						text3,
+						directItemName,
 						msgparams[2]
 					});
 				}
@@ -176,17 +176,17 @@ public class MarqueeMgr
 		}
 		case MarqueeEnum.GetAirDirect:
 		{
-			string text4 = string.Empty;
+			string planeName = string.Empty;
 			if (msgparams.Count == 2)
 			{
 				int airIDByLordAir = 0;
 				if (int.TryParse(msgparams[1], out airIDByLordAir))
 				{
-					text4 = ExlField_AirPlane.GetPlaneName(airIDByLordAir);
+					planeName = ExlField_AirPlane.GetPlaneName(airIDByLordAir);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
-						text4
+						planeName
 					});
 				}
 			}
@@ -195,11 +195,11 @@ public class MarqueeMgr
 				int airIDByLordAir2 = 0;
 				if (int.TryParse(msgparams[1], out airIDByLordAir2))
 				{
-					text4 = ExlField_AirPlane.GetPlaneName(airIDByLordAir2);
+					planeName = ExlField_AirPlane.GetPlaneName(airIDByLordAir2);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
-						text4,
+						planeName,
 						msgparams[2]
 					});
 				}
@@ -208,25 +208,25 @@ public class MarqueeMgr
 		}
 		case MarqueeEnum.SendGift:
 		{
-			string text5 = string.Empty;
+			string giftTitle = string.Empty;
 			if (msgparams.Count == 3)
 			{
-				int num5 = 0;
-				if (int.TryParse(msgparams[2], out num5))
+				int giftId = 0;
+				if (int.TryParse(msgparams[2], out giftId))
 				{
-					string giftHeading = Game.PayMsg.GetGiftHeading(num5);
+					string giftHeading = Game.PayMsg.GetGiftHeading(giftId);
 					// An empty heading from the pay data falls back to the reward table before
 					// translation.
 					if (giftHeading == string.Empty)
 					{
-						giftHeading = ExlField_PayReward.GetHeading(num5);
+						giftHeading = ExlField_PayReward.GetHeading(giftId);
 					}
-					text5 = ExlDataMgr.GetTranslation(giftHeading);
+					giftTitle = ExlDataMgr.GetTranslation(giftHeading);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
 						msgparams[1],
-						text5
+						giftTitle
 					});
 				}
 			}
@@ -234,17 +234,17 @@ public class MarqueeMgr
 		}
 		case MarqueeEnum.GetEgg:
 		{
-			string text6 = string.Empty;
+			string eggName = string.Empty;
 			if (msgparams.Count == 3)
 			{
-				int num6 = 0;
-				if (int.TryParse(msgparams[1], out num6))
+				int eggId = 0;
+				if (int.TryParse(msgparams[1], out eggId))
 				{
-					text6 = ExlField_Item.GetItemName(num6, 0);
+					eggName = ExlField_Item.GetItemName(eggId, 0);
 					return string.Format(text, new object[]
 					{
 						msgparams[0],
-						text6,
+						eggName,
 						msgparams[2]
 					});
 				}
