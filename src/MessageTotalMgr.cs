@@ -29,18 +29,18 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 		// An id with no Cue row is dropped here, so the "No Error MsgId" branch further down is
 		// never reached.
 		ExlRow byId = ExlDataMgr.Cue.GetRowById(msgId);
-		int num = 0;
-		int num2 = 0;
+		int cvBaseLevel = 0;
+		int levelLimit = 0;
 		if (byId != null)
 		{
 			// LevelLimit -1 means no gate. Otherwise the message is suppressed while the CVBase
 			// level is below the limit. For example, with a limit of 5 and a level of 3, nothing
 			// is shown.
-			num2 = (int)byId.GetRowField(ExlField_Cue.LevelLimit);
-			if (num2 != -1)
+			levelLimit = (int)byId.GetRowField(ExlField_Cue.LevelLimit);
+			if (levelLimit != -1)
 			{
-				num = Game.CityMgr.BuildLevel(BuildingType.CVBase);
-				if (num < num2)
+				cvBaseLevel = Game.CityMgr.BuildLevel(BuildingType.CVBase);
+				if (cvBaseLevel < levelLimit)
 				{
 					return;
 				}
@@ -95,7 +95,7 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 		{
 		case EMsgPriority.Cue:
 		{
-			int num2 = (int)line.GetRowField(ExlField_Cue.LevelLimit);
+			int levelLimit = (int)line.GetRowField(ExlField_Cue.LevelLimit);
 			// Tips are only shown once the game has been entered. They are gated again on the
 			// Stronghold level. If there is no Stronghold, the check is skipped and the tip is
 			// shown.
@@ -104,7 +104,7 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 				break;
 			}
 			CityBuildingMgr buildingInfoByType = CityMainManager.Instance.GetBuildingInfoByType(BuildingType.Stronghold);
-			if (buildingInfoByType != null && buildingInfoByType.BuildingInfo.level < num2)
+			if (buildingInfoByType != null && buildingInfoByType.BuildingInfo.level < levelLimit)
 			{
 				break;
 			}
@@ -118,12 +118,12 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 		}
 		case EMsgPriority.MessageCue:
 		{
-			List<string> list3 = new List<string>();
+			List<string> cueParams = new List<string>();
 			for (int m = 0; m < paramsList.Length; m++)
 			{
-				list3.Add(paramsList[m].ToString());
+				cueParams.Add(paramsList[m].ToString());
 			}
-			Singleton<TipMessageMgr>.Instance.Show(msgId, list3, 0);
+			Singleton<TipMessageMgr>.Instance.Show(msgId, cueParams, 0);
 			break;
 		}
 		case EMsgPriority.ErrorCueMild:
@@ -133,50 +133,50 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 			{
 				break;
 			}
-			List<string> list2 = new List<string>();
+			List<string> mildParams = new List<string>();
 			for (int i = 0; i < paramsList.Length; i++)
 			{
-				list2.Add(paramsList[i].ToString());
+				mildParams.Add(paramsList[i].ToString());
 			}
-			if (list2 != null && list2.Count > 0)
+			if (mildParams != null && mildParams.Count > 0)
 			{
-				string[] array = new string[list2.Count];
+				string[] formatArgs = new string[mildParams.Count];
 				// Some ids replace raw ids with translated names. The positions are fixed: -20012
 				// expects two building ids and then a value in index 2. Fewer parameters would
 				// overrun the array.
 				if (msgId == -20012)
 				{
-					ExlRow rowById = ExlDataMgr.Building.GetRowById(int.Parse(list2[0]));
-					array[0] = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Building.BuildingName).ToString());
-					rowById = ExlDataMgr.Building.GetRowById(int.Parse(list2[1]));
-					array[1] = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Building.BuildingName).ToString());
-					array[2] = list2[2].ToString();
+					ExlRow rowById = ExlDataMgr.Building.GetRowById(int.Parse(mildParams[0]));
+					formatArgs[0] = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Building.BuildingName).ToString());
+					rowById = ExlDataMgr.Building.GetRowById(int.Parse(mildParams[1]));
+					formatArgs[1] = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Building.BuildingName).ToString());
+					formatArgs[2] = mildParams[2].ToString();
 				}
 				else if (msgId == -11021)
 				{
-					ExlRow rowById2 = ExlDataMgr.EmpireQuest.GetRowById(int.Parse(list2[0]));
-					array[0] = ExlDataMgr.GetTranslation((string)rowById2.GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
+					ExlRow rowById2 = ExlDataMgr.EmpireQuest.GetRowById(int.Parse(mildParams[0]));
+					formatArgs[0] = ExlDataMgr.GetTranslation((string)rowById2.GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
 				}
 				else if (msgId == -120035 || msgId == -11008)
 				{
-					ExlRow rowById3 = ExlDataMgr.Building.GetRowById(int.Parse(list2[0]));
-					array[0] = ExlDataMgr.GetTranslation(rowById3.GetRowField(ExlField_Building.BuildingName).ToString());
-					array[1] = list2[1].ToString();
+					ExlRow rowById3 = ExlDataMgr.Building.GetRowById(int.Parse(mildParams[0]));
+					formatArgs[0] = ExlDataMgr.GetTranslation(rowById3.GetRowField(ExlField_Building.BuildingName).ToString());
+					formatArgs[1] = mildParams[1].ToString();
 				}
 				else if (msgId == 224 || msgId == 225 || msgId == 226 || msgId == 227)
 				{
-					ExlRow rowById4 = ExlDataMgr.AirPlane.GetRowById(int.Parse(list2[0]));
-					array[0] = ExlDataMgr.GetTranslation(rowById4.GetRowField(ExlField_AirPlane.PlaneName).ToString());
+					ExlRow rowById4 = ExlDataMgr.AirPlane.GetRowById(int.Parse(mildParams[0]));
+					formatArgs[0] = ExlDataMgr.GetTranslation(rowById4.GetRowField(ExlField_AirPlane.PlaneName).ToString());
 				}
 				else if (msgId == -16107)
 				{
-					array[0] = ExlField_WorldBuilding.GetBuildingNameById(int.Parse(list2[0]));
+					formatArgs[0] = ExlField_WorldBuilding.GetBuildingNameById(int.Parse(mildParams[0]));
 				}
 				else
 				{
-					for (int k = 0; k < list2.Count; k++)
+					for (int k = 0; k < mildParams.Count; k++)
 					{
-						array[k] = list2[k];
+						formatArgs[k] = mildParams[k];
 					}
 				}
 				string translation = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Cue.CueText).ToString());
@@ -184,7 +184,7 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 				// with no placeholder shows the text as it is.
 				if (translation.Contains("}"))
 				{
-					message2 = string.Format(translation, array);
+					message2 = string.Format(translation, formatArgs);
 				}
 				else
 				{
@@ -204,70 +204,70 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 			{
 				break;
 			}
-			string text = string.Empty;
+			string errorText = string.Empty;
 			if (line == null)
 			{
 				break;
 			}
-			List<string> list = new List<string>();
+			List<string> errorParams = new List<string>();
 			for (int l = 0; l < paramsList.Length; l++)
 			{
-				list.Add(paramsList[l].ToString());
+				errorParams.Add(paramsList[l].ToString());
 			}
-			if (list != null && list.Count > 0)
+			if (errorParams != null && errorParams.Count > 0)
 			{
-				string[] array2 = new string[list.Count];
-				for (int n = 0; n < list.Count; n++)
+				string[] errorArgs = new string[errorParams.Count];
+				for (int n = 0; n < errorParams.Count; n++)
 				{
-					array2[n] = list[n];
+					errorArgs[n] = errorParams[n];
 				}
-				text = string.Format(ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Cue.CueText).ToString()), array2);
+				errorText = string.Format(ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Cue.CueText).ToString()), errorArgs);
 			}
 			else
 			{
-				text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Cue.CueText).ToString());
+				errorText = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Cue.CueText).ToString());
 			}
 			// Only -127019 opens the error box, without a lock.
 			if (msgId == -127019)
 			{
-				ErrorBox.InitErrorBox(text, needLock: false);
+				ErrorBox.InitErrorBox(errorText, needLock: false);
 			}
 			else
 			{
-				ErrorBox.InitErrorBox(text);
+				ErrorBox.InitErrorBox(errorText);
 			}
 			break;
 		}
 		case EMsgPriority.CueTop:
 		{
-			int num = (int)line.GetRowField(ExlField_Cue.LevelLimit);
+			int topLevelLimit = (int)line.GetRowField(ExlField_Cue.LevelLimit);
 			if (!Singleton<Game>.Instance.EnterGameState)
 			{
 				break;
 			}
 			CityBuildingMgr buildingInfoByType = CityMainManager.Instance.GetBuildingInfoByType(BuildingType.Stronghold);
-			if (buildingInfoByType != null && buildingInfoByType.BuildingInfo.level < num)
+			if (buildingInfoByType != null && buildingInfoByType.BuildingInfo.level < topLevelLimit)
 			{
 				break;
 			}
-			List<string> list4 = new List<string>();
-			for (int num3 = 0; num3 < paramsList.Length; num3++)
+			List<string> topParams = new List<string>();
+			for (int paramIndex = 0; paramIndex < paramsList.Length; paramIndex++)
 			{
-				list4.Add(paramsList[num3].ToString());
+				topParams.Add(paramsList[paramIndex].ToString());
 			}
-			Singleton<TipMessageMgr>.Instance.ShowTop(msgId, list4);
+			Singleton<TipMessageMgr>.Instance.ShowTop(msgId, topParams);
 			break;
 		}
 		// Notice priority is level-gated but never shows anything.
 		case EMsgPriority.Notice:
 		{
-			int num2 = (int)line.GetRowField(ExlField_Cue.LevelLimit);
+			int levelLimit = (int)line.GetRowField(ExlField_Cue.LevelLimit);
 			if (!Singleton<Game>.Instance.EnterGameState)
 			{
 				break;
 			}
 			CityBuildingMgr buildingInfoByType = CityMainManager.Instance.GetBuildingInfoByType(BuildingType.Stronghold);
-			if (buildingInfoByType != null && buildingInfoByType.BuildingInfo.level < num2)
+			if (buildingInfoByType != null && buildingInfoByType.BuildingInfo.level < levelLimit)
 			{
 				break;
 			}
