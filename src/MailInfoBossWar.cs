@@ -338,7 +338,7 @@ public class MailInfoBossWar : ComponentBase
         }
 
         int count = 1;
-        BoxCollider b = RewardItemParents.GetComponent<BoxCollider>();
+        BoxCollider rewardCollider = RewardItemParents.GetComponent<BoxCollider>();
         // Pooled reward slots are hidden before reuse, so GetRewardList can hand back inactive
         // ones instead of creating new objects.
         for (int i = 0; i < RewardItemParents.transform.childCount; ++i)

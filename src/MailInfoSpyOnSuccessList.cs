@@ -55,11 +55,11 @@ public class MailInfoSpyOnSuccessList : MonoBehaviour
             }
             else
             {
-                // num is 10 to the power (digits - 2), so the count keeps its two leading digits
-                // and the rest are shown as zeros. For example, 45678 has 5 digits, so num is
+                // divisor is 10 to the power (digits - 2), so the count keeps its two leading digits
+                // and the rest are shown as zeros. For example, 45678 has 5 digits, so divisor is
                 // 1000, 45678/1000 is 45, and the text is "about 45000".
-                int num = int.Parse(string.Format("1{0:d" + (tInfo.count.ToString().Length - 2) + "}", 0));
-                TroopsCount.text = "about " + Math.Floor(tInfo.count / (float)num) + string.Format("{0:d" + (tInfo.count.ToString().Length - 2) + "}", 0);
+                int divisor = int.Parse(string.Format("1{0:d" + (tInfo.count.ToString().Length - 2) + "}", 0));
+                TroopsCount.text = "about " + Math.Floor(tInfo.count / (float)divisor) + string.Format("{0:d" + (tInfo.count.ToString().Length - 2) + "}", 0);
             }
         } 
         else if (type == 4)

@@ -881,7 +881,7 @@ public class MailInfoWar : ComponentBase
         }
 
 
-        int num = 1;
+        int rewardIndex = 1;
         BoxCollider bcon = RewardItemParents.GetComponent<BoxCollider>();
 
         // Every pooled reward row is hidden before refilling, so rows from a previous mail do not
@@ -971,7 +971,7 @@ public class MailInfoWar : ComponentBase
 
             MailRewardItem item = GetRewardList();
             // The two-digit index keeps names such as bReward01 to bReward99 the same length.
-            item.gameObject.name = "bReward" + string.Format("{0:d2}", num);
+            item.gameObject.name = "bReward" + string.Format("{0:d2}", rewardIndex);
             int itemId = (int)pair.Value.arg1;
             item.SetItemID(itemId);
             int itemType = ExlField_Item.GetItemType((int)pair.Value.arg1);
@@ -988,7 +988,7 @@ public class MailInfoWar : ComponentBase
                 item.SetCount(pair.Value.arg2);
             }
 
-            num += 1;
+            rewardIndex += 1;
         }
         RewardItemParents.GetComponent<UITable>().Reposition();
     }
@@ -1162,7 +1162,7 @@ public class MailInfoWar : ComponentBase
         }
         bool isHaveLossCVShip = true;
         MyLossNullLab.gameObject.SetActive(true);
-        int num = 0;
+        int rowIndex = 0;
         // Hides this table's previous rows so the pool can hand them out again. The enemy table's
         // active rows are left alone and are not taken.
         for (int i = 0; i < MyLossParent.transform.childCount; i++)
@@ -1252,9 +1252,9 @@ public class MailInfoWar : ComponentBase
                 MailInfoSpyOnShipInfoList p = GetFreeInfoList(MyLossParent);
                 // The row name carries the running index, and the table below sorts its children
                 // alphabetically by name.
-                p.gameObject.name = "lossItem" + num;
+                p.gameObject.name = "lossItem" + rowIndex;
                 p.MailWarInit(myLostShipIdList[i]);
-                num++;
+                rowIndex++;
             }
         }
 
@@ -1469,7 +1469,7 @@ public class MailInfoWar : ComponentBase
 
         bool isHaveLossCVShip = true;
         EnemyLossNullLab.gameObject.SetActive(true);
-        int num = 0;
+        int rowIndex = 0;
         // Same reset as the self side. Only rows under EnemyLossParent are released here.
         for (int i = 0; i < EnemyLossParent.transform.childCount; i++)
         {
@@ -1549,9 +1549,9 @@ public class MailInfoWar : ComponentBase
                 isHaveLossCVShip = false;
 
                 MailInfoSpyOnShipInfoList p = GetFreeInfoList(EnemyLossParent);
-                p.gameObject.name = "lossItem" + num;
+                p.gameObject.name = "lossItem" + rowIndex;
                 p.MailWarInit(enemyLostShipIdList[i]);
-                num++;
+                rowIndex++;
             }
 
         }
@@ -2004,7 +2004,7 @@ public class MailInfoWar : ComponentBase
         }
 
         NoneMakeSkill_Self.SetActive(false);
-        int num = 0;
+        int rowIndex = 0;
         for (int i = 0; i < skillInfoList.Count; i++)
         {
             int itemId = skillInfoList[i].itemId;
@@ -2015,9 +2015,9 @@ public class MailInfoWar : ComponentBase
                 continue;
             }
             MailInfoOnEquipSkillItem p = GetFreeSkillInfoList(SelfSkillParent);
-            p.gameObject.name = "lossItem" + num;
+            p.gameObject.name = "lossItem" + rowIndex;
             p.InitSkill(skillId);
-            num++;
+            rowIndex++;
         }
         SelfSkillParent.GetComponent<UITable>().Reposition();
         MailWarParents.GetComponent<UITable>().Reposition();
@@ -2041,7 +2041,7 @@ public class MailInfoWar : ComponentBase
             return;
         }
 
-        int num = 0;
+        int rowIndex = 0;
         for (int i = 0; i < skillInfoList.Count; i++)
         {
             int itemId = skillInfoList[i].itemId;
@@ -2051,9 +2051,9 @@ public class MailInfoWar : ComponentBase
                 continue;
             }
             MailInfoOnEquipSkillItem p = GetFreeSkillInfoList(EnemySkillParent);
-            p.gameObject.name = "lossItem" + num;
+            p.gameObject.name = "lossItem" + rowIndex;
             p.InitSkill(skillId);
-            num++;
+            rowIndex++;
         }
         EnemySkillParent.GetComponent<UITable>().Reposition();
         MailWarParents.GetComponent<UITable>().Reposition();

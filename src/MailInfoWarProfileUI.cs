@@ -674,9 +674,9 @@ public class MailInfoWarProfileUI : ComponentBase {
 			return;
 		for (int i = 0; i < tempAllPrfileList.Count; i ++) {
 			if(tempAllPrfileList[i].ProfildId == profileId){
-				ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Mail/MailAllProfileShowPanel");
+				ComponentBase window = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Mail/MailAllProfileShowPanel");
 
-				MailAllProfileShowPanel warShow = (MailAllProfileShowPanel)component;
+				MailAllProfileShowPanel warShow = (MailAllProfileShowPanel)window;
 
 				warShow.InitList(tempAllPrfileList[i],0);
 			}
@@ -688,9 +688,9 @@ public class MailInfoWarProfileUI : ComponentBase {
 			return;
 		for (int i = 0; i < tempAllPrfileList.Count; i ++) {
 			if(tempAllPrfileList[i].ProfildId == profileId){
-				ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Mail/MailAllProfileShowPanel");
+				ComponentBase window = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Mail/MailAllProfileShowPanel");
 				
-				MailAllProfileShowPanel warShow = (MailAllProfileShowPanel)component;
+				MailAllProfileShowPanel warShow = (MailAllProfileShowPanel)window;
 				
 				warShow.InitList(tempAllPrfileList[i],1);
 			}

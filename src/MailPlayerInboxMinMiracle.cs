@@ -128,9 +128,9 @@ public class MailPlayerInboxMinMiracle : ComponentBase
 		{
 			this.MailTitleLabel.text = ExlField_Mail.GetMailTitle(this.MailChildType);
 		}
-		long num = info.time * 1000L;
-		this.MailTimeLabel.text = Game.FormatTime(num, "HH:mm:ss");
-		this.MailTimeLabel2.text = Game.FormatTime(num, "dd/MM/yy");
+		long mailTimeMs = info.time * 1000L;
+		this.MailTimeLabel.text = Game.FormatTime(mailTimeMs, "HH:mm:ss");
+		this.MailTimeLabel2.text = Game.FormatTime(mailTimeMs, "dd/MM/yy");
 		if (this.LabelTableParentDes != null)
 		{
 			this.LabelTableParentDes.SetActive(false);
@@ -260,9 +260,9 @@ public class MailPlayerInboxMinMiracle : ComponentBase
 			}
 		}
 		GameObject go = NGUITools.AddChild(this.LabelTableParent, this.labelListPrefab);
-		MailPlayerInboxMMLabList component = go.GetComponent<MailPlayerInboxMMLabList>();
-		this.totalList.Add(component);
-		return component;
+		MailPlayerInboxMMLabList labList = go.GetComponent<MailPlayerInboxMMLabList>();
+		this.totalList.Add(labList);
+		return labList;
 	}
 
 	public void OnClickPoint()
@@ -297,7 +297,7 @@ public class MailPlayerInboxMinMiracle : ComponentBase
 
 	private void MailRewardList()
 	{
-		int num = 0;
+		int itemIndex = 0;
 		// Only types 84 and 85 show rewards. For other types the reward area stays hidden and no
 		// items are built.
 		if (this.MailChildType == 84 || this.MailChildType == 85)
@@ -335,30 +335,30 @@ public class MailPlayerInboxMinMiracle : ComponentBase
 			{
 				return;
 			}
-			foreach (PBReward current in this.MailInfo.accessory.miniWonder.rewards)
+			foreach (PBReward wonderReward in this.MailInfo.accessory.miniWonder.rewards)
 			{
 				MailRewardItem freeItem = this.GetFreeItem();
-				int num2 = (int)current.arg1;
-				freeItem.SetItemID(num2);
-				int diTu = ExlField_Item.GetDiTu((int)current.arg1);
+				int itemId = (int)wonderReward.arg1;
+				freeItem.SetItemID(itemId);
+				int diTu = ExlField_Item.GetDiTu((int)wonderReward.arg1);
 				freeItem.SetBgIcon(diTu);
-				int itemType = ExlField_Item.GetItemType((int)current.arg1);
+				int itemType = ExlField_Item.GetItemType((int)wonderReward.arg1);
 				// For these item types arg2 is passed into the name and the count is forced to 1.
 				// For all other items arg2 is the quantity, so 500 wood shows as 500.
 				if (itemType == 101 || itemType == 102 || itemType == 103 || itemType == 104 || itemType == 105 || itemType == 106 || itemType == 108 || itemType == 109 || itemType == 111)
 				{
-					freeItem.SetName(ExlField_Item.GetItemName((int)current.arg1, current.arg2), ExlField_Item.GetItemQua((int)current.arg1));
+					freeItem.SetName(ExlField_Item.GetItemName((int)wonderReward.arg1, wonderReward.arg2), ExlField_Item.GetItemQua((int)wonderReward.arg1));
 					freeItem.SetCount(1);
 				}
 				else
 				{
-					freeItem.SetName(ExlField_Item.GetItemName((int)current.arg1, 0), ExlField_Item.GetItemQua((int)current.arg1));
-					freeItem.SetCount(current.arg2);
+					freeItem.SetName(ExlField_Item.GetItemName((int)wonderReward.arg1, 0), ExlField_Item.GetItemQua((int)wonderReward.arg1));
+					freeItem.SetCount(wonderReward.arg2);
 				}
 				// Items are named item0, item1, and so on, so a table sorted by name keeps the
 				// server order until ten items, where item10 sorts before item2.
-				freeItem.gameObject.name = "item" + num;
-				num++;
+				freeItem.gameObject.name = "item" + itemIndex;
+				itemIndex++;
 			}
 			this.RefreshTable();
 		}
@@ -379,9 +379,9 @@ public class MailPlayerInboxMinMiracle : ComponentBase
 			}
 		}
 		GameObject go = NGUITools.AddChild(this.GetTableParent, this.perfabs);
-		MailRewardItem component = go.GetComponent<MailRewardItem>();
-		this.totalItem.Add(component);
-		return component;
+		MailRewardItem rewardItem = go.GetComponent<MailRewardItem>();
+		this.totalItem.Add(rewardItem);
+		return rewardItem;
 	}
 
 	private void RefreshTable()

@@ -195,8 +195,8 @@ public class MailPlayerInboxPlayer : ComponentBase
 		this.curArgId = roleId;
 		if (sendName != string.Empty)
 		{
-			string text = ((string.IsNullOrEmpty(sendTag) ? string.Empty : ("(" + sendTag + ")")) + sendName);
-			this.MailTypeLabel.text = text;
+			string senderTitle = ((string.IsNullOrEmpty(sendTag) ? string.Empty : ("(" + sendTag + ")")) + sendName);
+			this.MailTypeLabel.text = senderTitle;
 		}
 		Game.MailMgr.IsOpenPlayerMail = true;
 		Game.MailMgr.IsOpenAllianceMail = false;
@@ -240,14 +240,14 @@ public class MailPlayerInboxPlayer : ComponentBase
 	private void S2CMailLoadMore(S2CGroupMail ays)
 	{
 		LittleLoading.Close();
-		// num counts rows but is never read afterwards.
-		int num = this.PlayerMInfoList.Count + 1;
-		foreach (S2CMaillInfo current in ays.mails)
+		// rowNumber counts rows but is never read afterwards.
+		int rowNumber = this.PlayerMInfoList.Count + 1;
+		foreach (S2CMaillInfo mailInfo in ays.mails)
 		{
 			MailPlayerInboxPlayerList freePlayerMailList = this.GetFreePlayerMailList();
-			freePlayerMailList.InitPlayerMail(current, this.isAllianceMail);
+			freePlayerMailList.InitPlayerMail(mailInfo, this.isAllianceMail);
 			this.PlayerMInfoList.Add(freePlayerMailList);
-			num++;
+			rowNumber++;
 		}
 		this.PlayerMailTable.GetComponent<UITable>().Reposition();
 	}
@@ -256,41 +256,41 @@ public class MailPlayerInboxPlayer : ComponentBase
 	{
 		this.ClearTransformParents();
 		this.PlayerMInfoList.Clear();
-		int num = 1;
-		List<S2CMaillInfo> list = null;
+		int rowNumber = 1;
+		List<S2CMaillInfo> groupMails = null;
 		// The whole group map is scanned for the entry matching the current group and arg; if none
 		// matches, the table is simply cleared.
-		foreach (KeyValuePair<MailGroupKey, MailGroupInfo> current in Game.MailMgr.MailGroupList)
+		foreach (KeyValuePair<MailGroupKey, MailGroupInfo> groupEntry in Game.MailMgr.MailGroupList)
 		{
-			if (this.curGroupId == current.Key.GroupId && this.curArgId == current.Key.ArgId)
+			if (this.curGroupId == groupEntry.Key.GroupId && this.curArgId == groupEntry.Key.ArgId)
 			{
-				list = current.Value.GroupMail.mails;
+				groupMails = groupEntry.Value.GroupMail.mails;
 			}
 		}
-		if (list != null)
+		if (groupMails != null)
 		{
 			if (this.isInit)
 			{
-				// num is always 1 at this point, so both branches fill in every cached mail.
-				if (num < 10)
+				// rowNumber is always 1 at this point, so both branches fill in every cached mail.
+				if (rowNumber < 10)
 				{
-					foreach (S2CMaillInfo current2 in list)
+					foreach (S2CMaillInfo mailInfo in groupMails)
 					{
 						MailPlayerInboxPlayerList freePlayerMailList = this.GetFreePlayerMailList();
-						freePlayerMailList.InitPlayerMail(current2, this.isAllianceMail);
+						freePlayerMailList.InitPlayerMail(mailInfo, this.isAllianceMail);
 						this.PlayerMInfoList.Add(freePlayerMailList);
-						num++;
+						rowNumber++;
 					}
 				}
 			}
 			else
 			{
-				foreach (S2CMaillInfo current3 in list)
+				foreach (S2CMaillInfo mailInfo2 in groupMails)
 				{
 					MailPlayerInboxPlayerList freePlayerMailList2 = this.GetFreePlayerMailList();
-					freePlayerMailList2.InitPlayerMail(current3, this.isAllianceMail);
+					freePlayerMailList2.InitPlayerMail(mailInfo2, this.isAllianceMail);
 					this.PlayerMInfoList.Add(freePlayerMailList2);
-					num++;
+					rowNumber++;
 				}
 			}
 		}
@@ -335,18 +335,18 @@ public class MailPlayerInboxPlayer : ComponentBase
 
 	private MailPlayerInboxPlayerList GetFreePlayerMailList()
 	{
-		foreach (MailPlayerInboxPlayerList current in this.totalList)
+		foreach (MailPlayerInboxPlayerList playerMailList in this.totalList)
 		{
-			if (current != null && !current.gameObject.activeSelf)
+			if (playerMailList != null && !playerMailList.gameObject.activeSelf)
 			{
-				current.gameObject.SetActive(true);
-				return current;
+				playerMailList.gameObject.SetActive(true);
+				return playerMailList;
 			}
 		}
 		GameObject gameObject = NGUITools.AddChild(this.PlayerMailTable, this.playerMailPrefab);
-		MailPlayerInboxPlayerList component = gameObject.GetComponent<MailPlayerInboxPlayerList>();
-		this.totalList.Add(component);
-		return component;
+		MailPlayerInboxPlayerList newMailList = gameObject.GetComponent<MailPlayerInboxPlayerList>();
+		this.totalList.Add(newMailList);
+		return newMailList;
 	}
 
 	public void OnClickMailSendBtn()

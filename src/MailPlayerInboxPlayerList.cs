@@ -153,8 +153,8 @@ public class MailPlayerInboxPlayerList : MonoBehaviour
     /// </summary>
     public void OnClickOhterHead()
     {
-        ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne");
-        RoleOtherAttrbute attrbutePanel = (RoleOtherAttrbute)component;
+        ComponentBase window = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne");
+        RoleOtherAttrbute attrbutePanel = (RoleOtherAttrbute)window;
         attrbutePanel.InitOtherAttrbute(otherRoleId);
     }
 

@@ -128,11 +128,11 @@ public class MailUI : ComponentBase
         MInfoList.Sort(sortUtility.MailListCompare);
         // Numbering starts at Count + 1, so with 3 rows the names become Mail04, Mail05, Mail06.
         // Names are zero-padded to two digits so they sort in list order.
-        int num = MInfoList.Count + 1;
+        int mailNumber = MInfoList.Count + 1;
         foreach (MailList item in MInfoList)
         {
-            item.gameObject.name = "Mail" + String.Format("{0:d2}", num);
-            ++num;
+            item.gameObject.name = "Mail" + String.Format("{0:d2}", mailNumber);
+            ++mailNumber;
         }
         isLoadMoreDrag = true;
         Invoke("RefreshTable", 0.1f);
@@ -288,11 +288,11 @@ public class MailUI : ComponentBase
     /// </summary>
     void GroupCountUpdate()
     {
-        int num = Game.MailMgr.GetGroupCountByType(curGroupId, curArgId);
+        int groupCount = Game.MailMgr.GetGroupCountByType(curGroupId, curArgId);
 
         // When the group has no mail left, its entry is removed from the group screen and this
         // panel closes.
-        if (num <= 0)
+        if (groupCount <= 0)
         {
             MailGroupUI.Instance.DeleteMailInfo(curGroupId, curArgId);
             WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);
@@ -372,21 +372,21 @@ public class MailUI : ComponentBase
     {
         LittleLoading.Close();
         // Rows loaded here are first numbered from Count + 1. They are renamed after the sort, and
-        // num keeps counting upward, so names stay in sorted order.
-        int num = MInfoList.Count+1;
+        // mailNumber keeps counting upward, so names stay in sorted order.
+        int mailNumber = MInfoList.Count+1;
         foreach (net_pb.S2CMaillInfo item in ays.mails)
         {
             MailList mailPerfabNew = GetFreeMailList();
-            mailPerfabNew.InitMailList(item, this, num);
+            mailPerfabNew.InitMailList(item, this, mailNumber);
             MInfoList.Add(mailPerfabNew);
-            num++;
+            mailNumber++;
         }
         AllianceSummaryStatsSort sortUtility = new AllianceSummaryStatsSort();
         MInfoList.Sort(sortUtility.MailListCompare);
         foreach (MailList item in MInfoList)
         {
-            item.gameObject.name = "Mail" + String.Format("{0:d2}", num);
-            ++num;
+            item.gameObject.name = "Mail" + String.Format("{0:d2}", mailNumber);
+            ++mailNumber;
         }
 		curMax = Game.MailMgr.GetGroupCountByType(curGroupId, curArgId);
         if (MInfoList.Count < curMax)
@@ -456,10 +456,10 @@ public class MailUI : ComponentBase
                 noReadNum++;
             }
         }
-        int num = Game.MailMgr.GetGroupNotCountByType(curGroupId,curArgId);
+        int serverUnreadCount = Game.MailMgr.GetGroupNotCountByType(curGroupId,curArgId);
         // Returns true when the server counts more unread mail in the group than the rows shown
         // hold, which means unread mail is still unloaded.
-        if (num > noReadNum) {
+        if (serverUnreadCount > noReadNum) {
             return true;
         }
         return false;
