@@ -967,8 +967,8 @@ public class Loadddd : MonoBehaviour
         {
             return name;
         }
-        string[] s1 = name.Split('.');
-        name = s1[0] + ".ab";
+        string[] nameParts = name.Split('.');
+        name = nameParts[0] + ".ab";
         return name;
     }
 
@@ -1191,8 +1191,7 @@ public class Loadddd : MonoBehaviour
 
     private WWW ReadFile(string filePath)
     {
-        WWW result = new WWW(PROTOCOL + BundleConfig.LOCAL_RESOURCE_PATH + filePath);
-        return result;
+        return new WWW(PROTOCOL + BundleConfig.LOCAL_RESOURCE_PATH + filePath);
     }
 
     //从本地删除过期文件
@@ -2301,9 +2300,8 @@ public class Loadddd : MonoBehaviour
         {
             return File.Exists(BundleConfig.LOCAL_RESOURCE_PATH + name);
         }
-        string[] s1 = name.Split('.');           
-        bool isExist = File.Exists(BundleConfig.LOCAL_RESOURCE_PATH + s1[0] + ".ab");       
-        return isExist;       
+        string[] nameParts = name.Split('.');           
+        return File.Exists(BundleConfig.LOCAL_RESOURCE_PATH + nameParts[0] + ".ab");       
     }
 
     /// <summary>
