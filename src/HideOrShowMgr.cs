@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 隐藏UI管理类: the ids of the screen parts and functions that the server switches on for this
-/// client version (GetVersionHideOrShow, e.g. 10000 the extra button of a miracle, 0x2711 the
+/// client version (GetVersionHideOrShow, e.g. 10000 the extra button of a miracle, 10001 the
 /// chat cache). An id the server has not listed stays hidden.
 /// </summary>
 public class HideOrShowMgr
