@@ -110,7 +110,7 @@ public class HistoryWarRecordPanel : ComponentBase
     /// </summary>
     private int GetTimeCount(List<TimeCompetitionBean> list)
     {
-        int num=0;
+        int count=0;
         Dictionary<int, DuelFieldBean> duelFieldDic = null;
         for (int i = 0; i < list.Count; i++)
         {
@@ -129,7 +129,7 @@ public class HistoryWarRecordPanel : ComponentBase
             }
         }
         if(BeanList!=null)
-            num = BeanList.Count;
-        return num;
+            count = BeanList.Count;
+        return count;
     }
 }

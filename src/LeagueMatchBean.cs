@@ -266,8 +266,8 @@ public class LeagueMatchBean
         {
             for (int i = 0; i < list.Count; i++)
             {
-                int s2 = int.Parse(list[i].GetRowField(ExlField_BattleCycle.BattleRank).ToString());
-                if (s2 == seasonId)
+                int battleRank = int.Parse(list[i].GetRowField(ExlField_BattleCycle.BattleRank).ToString());
+                if (battleRank == seasonId)
                 {
                     nowIndex = i;
                     break;
@@ -275,14 +275,14 @@ public class LeagueMatchBean
             }
         }
 
-        ExlRow current;
+        ExlRow currentRow;
         if (nowIndex > -1 && nowIndex < list.Count)
         {
-            current = list[nowIndex];
+            currentRow = list[nowIndex];
         }
         else
         {
-            current = null;
+            currentRow = null;
         }
 
         ExlRow next;
@@ -294,7 +294,7 @@ public class LeagueMatchBean
         {
             next = null;
         }
-        SetCurrentRow(current, next);
+        SetCurrentRow(currentRow, next);
     }
 
     public int[] GetSignupIds() {

@@ -930,11 +930,11 @@ public class LeagueMatchMgr
 		int time = Mathf.FloorToInt (serverTime / halfTime);
 		// A type is seen for the first time with a stored bucket of 0, so the first call returns
 		// true whenever serverTime is at least halfTime.
-		bool b = time > dataTimeDic [btnType];
-		if (b) {
+		bool isLaterBucket = time > dataTimeDic [btnType];
+		if (isLaterBucket) {
 			dataTimeDic [btnType] = time;
 		}
-		return b;
+		return isLaterBucket;
 	}
 
 	public void S2CBattleTop(S2CBattleTop ays) {

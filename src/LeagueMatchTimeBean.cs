@@ -102,7 +102,7 @@ public class LeagueMatchTimeBean
 	/// <returns></returns>
 	public static int SortTime(LeagueMatchTimeBean x, LeagueMatchTimeBean y)
 	{
-		int num = 0;
+		int result = 0;
 		if (x == null && y == null)
 		{
 			return 0;
@@ -117,13 +117,13 @@ public class LeagueMatchTimeBean
 		}
 		else if (x.startTime > y.startTime)
 		{
-			num = 1;
+			result = 1;
 		}
 		else if (x.startTime < y.startTime)
 		{
-			num = -1;
+			result = -1;
 		}
-		return num;
+		return result;
 	}
 
 	/// <summary>

@@ -127,8 +127,8 @@ public class LoginRewardBtn : MonoBehaviour {
 	/// </summary>
 	int GetDay(){
 		string str = Game.FormatTime(Game.GetServerTimeSeconds(), "yyMMdd HH:mm:ss");
-		string[] str1 = str.Split(' ');
-		return int.Parse(str1[0]) + 1;
+		string[] dateAndTime = str.Split(' ');
+		return int.Parse(dateAndTime[0]) + 1;
 	}
 	
 	void Update()
@@ -263,8 +263,8 @@ public class LoginRewardBtn : MonoBehaviour {
 				for (int i = Game.LoginRewardMgr.ShoudGetRewardID()+1; i <= 7; i++)
 				{
 					ExlRow row = ExlDataMgr.LoginReward.GetRowById(i);
-					bool flag1 = (int)row.GetRowField(ExlField_LoginReward.Push) == 1;
-					if(flag1)
+					bool pushOn = (int)row.GetRowField(ExlField_LoginReward.Push) == 1;
+					if(pushOn)
 					{
 						countDown = Game.LoginRewardMgr.GetCountDownTimeByID(i);
 						if(countDown > 0)
@@ -280,8 +280,8 @@ public class LoginRewardBtn : MonoBehaviour {
 				for (int i = Game.LoginRewardMgr.ShoudGetRewardID()+1; i <= 7; i++)
 				{
 					ExlRow row = ExlDataMgr.LoginReward.GetRowById(i);
-					bool flag1 = (int)row.GetRowField(ExlField_LoginReward.Push) == 1;
-					if (flag1)
+					bool pushOn = (int)row.GetRowField(ExlField_LoginReward.Push) == 1;
+					if (pushOn)
 					{
 						countDown = Game.LoginRewardMgr.GetCountDownTimeByID(i);
 						int messagId = (int)row.GetRowField(ExlField_LoginReward.MessageId);

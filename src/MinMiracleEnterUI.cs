@@ -96,8 +96,8 @@ public class MinMiracleEnterUI : MonoBehaviour
 		{
 			return;
 		}
-		string text = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 1);
-		DateTime dateTime = Convert.ToDateTime(text);
+		string timeText = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 1);
+		DateTime dateTime = Convert.ToDateTime(timeText);
 		int hour = dateTime.Hour;
 		GameDebug.Log("==MinMiracleBtn curHour ===" + hour);
 		// The button is allowed only before the configured hour: with Arg2 of 20, hours 0 to 19
@@ -133,14 +133,14 @@ public class MinMiracleEnterUI : MonoBehaviour
 		{
 			return;
 		}
-		int num = (Game.ActivityMgr != null) ? Game.ActivityMgr.GetTime(-1) : 0;
-		GameDebug.Log("==MiracleBtn thisweek ===" + num);
-		if (num < int.Parse(ExlField_GameConfig.GetArg2(46)))
+		int thisWeek = (Game.ActivityMgr != null) ? Game.ActivityMgr.GetTime(-1) : 0;
+		GameDebug.Log("==MiracleBtn thisweek ===" + thisWeek);
+		if (thisWeek < int.Parse(ExlField_GameConfig.GetArg2(46)))
 		{
 			return;
 		}
-		string text = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 0);
-		DateTime dateTime = Convert.ToDateTime(text);
+		string timeText = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 0);
+		DateTime dateTime = Convert.ToDateTime(timeText);
 		int hour = dateTime.Hour;
 		GameDebug.Log("==MiracleBtn curHour ===" + hour);
 		// Opposite of the small wonder: only hours at or after the configured hour minus one pass.
