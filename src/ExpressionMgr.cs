@@ -38,10 +38,10 @@ public class ExpressionMgr
     {
         if (label == null || string.IsNullOrEmpty(label.text))
             return;
-        string text = label.text;
+        string labelText = label.text;
         foreach (KeyValuePair<string, string> item in Emotions)
-            text = text.Replace(item.Key, showEmotion ? item.Value : string.Empty);
-        label.text = text;
+            labelText = labelText.Replace(item.Key, showEmotion ? item.Value : string.Empty);
+        label.text = labelText;
     }
 
     /// <summary>切场景前清掉缓存的表情表</summary>

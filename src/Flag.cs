@@ -8,10 +8,10 @@ public class Flag : MonoBehaviour
 {
 	public void ClickFlag()
 	{
-		ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleAttrbutFlagPanel", 0);
-		if (component != null)
+		ComponentBase flagPanel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleAttrbutFlagPanel", 0);
+		if (flagPanel != null)
 		{
-			((RoleAttrbutFlagPanel)component).InitFlag();
+			((RoleAttrbutFlagPanel)flagPanel).InitFlag();
 		}
 	}
 }

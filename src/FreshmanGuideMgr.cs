@@ -122,26 +122,26 @@ public class FreshmanGuideMgr
 	/// </summary>
 	public void AddGuide(int id, int value = -1)
 	{
-		PBIntKeyValue value1 = new PBIntKeyValue();
-		value1.key = id;
+		PBIntKeyValue newGuideEntry = new PBIntKeyValue();
+		newGuideEntry.key = id;
 
-		PBIntKeyValue value2 = new PBIntKeyValue();
-		value2.key = id;
+		PBIntKeyValue guideEntry = new PBIntKeyValue();
+		guideEntry.key = id;
 
 		if(value == -1)
 		{
-			value1.value = ExlField_GuideDetail.GetNewGuideID(ExlField_GuideDetail.getLastGuideDetail(id));
-			value2.value = ExlField_GuideDetail.getLastGuideDetail(id);
+			newGuideEntry.value = ExlField_GuideDetail.GetNewGuideID(ExlField_GuideDetail.getLastGuideDetail(id));
+			guideEntry.value = ExlField_GuideDetail.getLastGuideDetail(id);
 		}
 		else
 		{
-			value1.value = value;
-            value2.value = value;
+			newGuideEntry.value = value;
+            guideEntry.value = value;
 		}
 
         // This appends without removing an older entry for the same key. IfGuideOver is checked
         // per entry, so any one finishing entry is enough.
-        _GuidedList.Add(value2);
+        _GuidedList.Add(guideEntry);
         
         GuideLogAndSendMessage(id, value);
 

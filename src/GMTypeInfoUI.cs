@@ -144,9 +144,9 @@ public class GMTypeInfoUI : MonoBehaviour
 
     private GmMainIdInfoUI GetMainInfoUI()
     {
-        GameObject obj2 = this.grid.AddChild(this.GmMainIdInfoUIPre);
-        obj2.SetActive(true);
-        return obj2.GetComponent<GmMainIdInfoUI>();
+        GameObject infoObject = this.grid.AddChild(this.GmMainIdInfoUIPre);
+        infoObject.SetActive(true);
+        return infoObject.GetComponent<GmMainIdInfoUI>();
     }
 
     /// <summary>

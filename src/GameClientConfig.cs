@@ -23,14 +23,14 @@ public class GameClientConfig
         }
         foreach (string line in asset.text.Split('\n'))
         {
-            string text = line.Trim();
-            int eq = text.IndexOf('=');
-            if (text.Length == 0 || text.StartsWith("#") || eq < 0)
+            string entry = line.Trim();
+            int eq = entry.IndexOf('=');
+            if (entry.Length == 0 || entry.StartsWith("#") || eq < 0)
             {
                 continue;
             }
-            string name = text.Substring(0, eq).Trim();
-            string value = text.Substring(eq + 1).Trim();
+            string name = entry.Substring(0, eq).Trim();
+            string value = entry.Substring(eq + 1).Trim();
             int dot = name.LastIndexOf('.');
             if (dot < 0)
             {
@@ -41,7 +41,7 @@ public class GameClientConfig
             FieldInfo field = type == null ? null : type.GetField(name.Substring(dot + 1), BindingFlags.Public | BindingFlags.Static);
             if (field == null)
             {
-                GameDebug.LogWarning("GameClientConfig.Init unknown setting : " + text);
+                GameDebug.LogWarning("GameClientConfig.Init unknown setting : " + entry);
                 continue;
             }
             field.SetValue(null, Convert.ChangeType(value, field.FieldType));

@@ -13,21 +13,21 @@ public class GameConfig
     /// <param name="fromResources">true: the file is a text asset under Resources, else a file path</param>
     public GameConfig(string path, bool fromResources)
     {
-        string text = null;
+        string content = null;
         if (fromResources)
         {
             TextAsset asset = Resources.Load<TextAsset>(path);
-            if (asset != null) text = asset.text;
+            if (asset != null) content = asset.text;
         }
         else if (System.IO.File.Exists(path))
         {
-            text = System.IO.File.ReadAllText(path);
+            content = System.IO.File.ReadAllText(path);
         }
-        if (text == null)
+        if (content == null)
         {
             return;
         }
-        foreach (string raw in text.Split('\n'))
+        foreach (string raw in content.Split('\n'))
         {
             string line = raw.TrimEnd('\r');
             int index = line.IndexOf('=');

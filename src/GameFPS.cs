@@ -249,13 +249,13 @@ public class GameFps : MonoBehaviour {
 
     public float Getfps()
     {
-        float num = 0;
+        float sum = 0;
         for (int i = 0; i < CountNum; i++)
         {
-            num += fpses[i];
+            sum += fpses[i];
         }
         // Mean of all 40 slots, including seed values not yet overwritten.
-        return num / CountNum;
+        return sum / CountNum;
     }
 
     private int fps_low_Limit = 15;

@@ -20,8 +20,8 @@ public class GmMainIdInfoUI : MonoBehaviour
     /// </summary>
     public void OnClick()
     {
-        bool b = this.parentUI.SetParam(this.mainBean);
-        if (b)
+        bool isSelected = this.parentUI.SetParam(this.mainBean);
+        if (isSelected)
         {
             this.paramNameLabel.color = Color.red;
         }

@@ -138,16 +138,16 @@ public class GuideFinger : MonoBehaviour {
 	{
 		if (HaveBlock)
 		{
-			int a = (int)thisline.GetRowField(ExlField_GuideDetail.HalfBlackMask_X);
-			int b = (int)thisline.GetRowField(ExlField_GuideDetail.HalfBlackMask_Y);
+			int maskX = (int)thisline.GetRowField(ExlField_GuideDetail.HalfBlackMask_X);
+			int maskY = (int)thisline.GetRowField(ExlField_GuideDetail.HalfBlackMask_Y);
 			// A zero X or Y in the half-black mask hides it. Otherwise the negated values become
 			// the texture border, so 40 and 30 give a border of (-40, -30, -40, -30).
-			if (a == 0 || b == 0)
+			if (maskX == 0 || maskY == 0)
 			{
 				Heidi.gameObject.SetActive(false);
 			}else{
 				Heidi.gameObject.SetActive(true);
-				Heidi.border = new Vector4(-a,-b,-a,-b);
+				Heidi.border = new Vector4(-maskX,-maskY,-maskX,-maskY);
 			}
 		}
 
@@ -787,9 +787,9 @@ public class GuideFinger : MonoBehaviour {
     }
     private void ShowTips()
     {
-        string text = ExlDataMgr.GetTranslation(thisline.GetRowField(ExlField_GuideDetail.Text).ToString());
+        string tipText = ExlDataMgr.GetTranslation(thisline.GetRowField(ExlField_GuideDetail.Text).ToString());
         // A translation of "0" or empty means the step has no tip, so any open tip is closed.
-        if (text != "0" && text != string.Empty)
+        if (tipText != "0" && tipText != string.Empty)
         {
             float pos = (float)thisline.GetRowField(ExlField_GuideDetail.TextPositionY);
             GuideTips.OpenGuideTips(target.transform.position, pos);

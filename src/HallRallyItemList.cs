@@ -135,23 +135,23 @@ public class HallRallyItemList : UnityEngine.MonoBehaviour
         MarchId = march.marchId;
         AllianceUI.SelectRankIcon(RankIcon,march.originAllianceRank);
         AllianceMember(march.roleId);
-        var num = 0;
+        var shipTotal = 0;
         foreach (net_pb.PBIntKeyValue I in march.troop)
         {
-            num += I.value;
+            shipTotal += I.value;
         }
         // With a carrier attached, the total is shown plainly; without one it gets a "+ " prefix
         // to mark it as an addition. InitSupportedMarch applies the same rule.
         if (march.airCraftId>0)
         {
-            TroopNum.text = GameCoinUtil.ToQianFenHaoString(num);
+            TroopNum.text = GameCoinUtil.ToQianFenHaoString(shipTotal);
         }
         else
         {
-           TroopNum.text = "+ " + GameCoinUtil.ToQianFenHaoString(num);
+           TroopNum.text = "+ " + GameCoinUtil.ToQianFenHaoString(shipTotal);
         }
         // The total is the sum of march.troop values, so an empty troop list gives 0.
-        AllShipsNum = num;
+        AllShipsNum = shipTotal;
         ShowGirdInfo(march,mCount);
     }
 
@@ -160,13 +160,13 @@ public class HallRallyItemList : UnityEngine.MonoBehaviour
     public void InitDefender(net_pb.S2CDefendWarshipFormation Defencer)
     {
         AllianceMember(Defencer.roleId);
-        var num = 0;
+        var shipTotal = 0;
         foreach (net_pb.S2CGridWarShip ship in Defencer.defendWarShipFormation.ship)  
         {
-            num += ship.num;
+            shipTotal += ship.num;
         }
-        TroopNum.text =GameCoinUtil.ToQianFenHaoString(num);
-        AllShipsNum = num;
+        TroopNum.text =GameCoinUtil.ToQianFenHaoString(shipTotal);
+        AllShipsNum = shipTotal;
         ShowGirdInfo(Defencer);
     }
 
@@ -174,16 +174,16 @@ public class HallRallyItemList : UnityEngine.MonoBehaviour
     public void InitPrepare(net_pb.S2CDefendWarshipFormation Defencer)
     {
         AllianceMember(Defencer.roleId);
-        var num = 0;
+        var shipTotal = 0;
         foreach (net_pb.PBIntKeyValue ship in Defencer.prepare)
         {
-            num += ship.value;
+            shipTotal += ship.value;
         }
         // Prepare totals always carry the "+ " prefix and green color. They are stored in
         // PrepareNum, not AllShipsNum.
-        TroopNum.text = "+ " +GameCoinUtil.ToQianFenHaoString(num);
+        TroopNum.text = "+ " +GameCoinUtil.ToQianFenHaoString(shipTotal);
         TroopNum.color = Green;
-        PrepareNum = num;
+        PrepareNum = shipTotal;
         ShowGirdInfo(Defencer,true);
     }
 
@@ -192,20 +192,20 @@ public class HallRallyItemList : UnityEngine.MonoBehaviour
         MarchId = march.marchId;
         AllianceUI.SelectRankIcon(RankIcon,march.originAllianceRank);
         AllianceMember(march.roleId);
-        var num = 0;
+        var shipTotal = 0;
         foreach (net_pb.PBIntKeyValue I in march.troop)
         {
-            num += I.value;
+            shipTotal += I.value;
         }
         if (march.airCraftId > 0)
         {
-            TroopNum.text = GameCoinUtil.ToQianFenHaoString(num);
+            TroopNum.text = GameCoinUtil.ToQianFenHaoString(shipTotal);
         }
         else
         {
-            TroopNum.text = "+ " + GameCoinUtil.ToQianFenHaoString(num);
+            TroopNum.text = "+ " + GameCoinUtil.ToQianFenHaoString(shipTotal);
         }
-        AllShipsNum = num;
+        AllShipsNum = shipTotal;
         ShowGirdInfo(march);
     }
 

@@ -115,9 +115,9 @@ public class ItemBuyMoreIconUI : ComponentBase
         {
             return;
         }
-        var num = ScrollBar.value * (_MaxCount - 1);
+        var rawCount = ScrollBar.value * (_MaxCount - 1);
         // Rounds to nearest, then adds 1: slider 0 gives 1, 1 gives 100, and 0.5 gives round(49.5)+1 = 51.
-        _CurrCount = Mathf.RoundToInt(num) + 1;
+        _CurrCount = Mathf.RoundToInt(rawCount) + 1;
         // Total is count times unit cost, e.g. 3 × 250 = 750. It is passed to the submit callback
         // as the money argument.
         _sumMoney = _CurrCount * OneCost;

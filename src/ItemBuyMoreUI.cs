@@ -112,9 +112,9 @@ public class ItemBuyMoreUI : ComponentBase
         {
             return;
         }
-        var num = ScrollBar.value * (_MaxCount - 1);
+        var rawCount = ScrollBar.value * (_MaxCount - 1);
         // Ceiling plus one: slider 0.25 gives ceil(24.75)+1 = 26.
-        _CurrCount = (Mathf.Approximately(num, Mathf.Round(num)) ? Mathf.RoundToInt(num) : Mathf.CeilToInt(num)) + 1;
+        _CurrCount = (Mathf.Approximately(rawCount, Mathf.Round(rawCount)) ? Mathf.RoundToInt(rawCount) : Mathf.CeilToInt(rawCount)) + 1;
         SetLabelCount(_CurrCount.ToString());
 
         // Cost is recomputed on every change and not stored, e.g. 26 × 40 shows "1040".

@@ -224,12 +224,12 @@ public class ItemInfo : MonoBehaviour
                         // such as a level label, is shown unchanged.
                         numShow = ExlDataMgr.GetAyu(ExlDataMgr.GetTranslation(numShow));
                     }
-                    int num = -1;
+                    int shownCount = -1;
                     RewardCount.gameObject.SetActive(true);
 		             LayoutFormat((int)itemrow.GetRowField(ExlField_Item.Format));
-                    if (int.TryParse(numShow, out num))
+                    if (int.TryParse(numShow, out shownCount))
                     {
-                        RewardCount.text = GameCoinUtil.ToQianFenHaoString(num);
+                        RewardCount.text = GameCoinUtil.ToQianFenHaoString(shownCount);
                     }
                     else
                     {

@@ -724,8 +724,8 @@ public class ItemInfoItem : MonoBehaviour {
                 {
                     return;
                 }
-                ItemUseMoreUI component = (ItemUseMoreUI)mbase;
-                component.Init(1, Num, ItemId, UseItem);
+                ItemUseMoreUI useMoreUI = (ItemUseMoreUI)mbase;
+                useMoreUI.Init(1, Num, ItemId, UseItem);
                 return;
             }
         }

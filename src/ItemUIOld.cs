@@ -391,8 +391,8 @@ public class ItemUIOld : MonoBehaviour
 			LittleLoading.Close();
 			if (ExlField_Item.GetItemType(itemId) == (int)EItemType.DefLand || ExlField_Item.GetItemType(itemId) == (int)EItemType.ExpandLand || ExlField_Item.GetItemType(itemId) == (int)EItemType.UpPeaple)
 			{
-				string text = ExlDataMgr.GetText(1720);				//在丛林世界不能使用该道具！
-				Game.S2CErrorBox(text);
+				string refuseText = ExlDataMgr.GetText(1720);				//在丛林世界不能使用该道具！
+				Game.S2CErrorBox(refuseText);
 				return;
 			}
 		}

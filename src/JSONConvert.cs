@@ -29,12 +29,12 @@ public static class JSONConvert
 		}
 		if (data.IsArray)
 		{
-			JSONArray array = new JSONArray();
+			JSONArray jsonArray = new JSONArray();
 			for (int i = 0; i < data.Count; i++)
 			{
-				array.Add(FromJsonData(data[i]));
+				jsonArray.Add(FromJsonData(data[i]));
 			}
-			return array;
+			return jsonArray;
 		}
 		if (data.IsString) return (string)data;
 		if (data.IsInt) return (int)data;

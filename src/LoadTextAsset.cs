@@ -11,11 +11,11 @@ public class LoadTextAsset : Singleton<LoadTextAsset>
     public List<string> ReadTextAsset(string textPath, bool containLanguage = false)
     {
         List<string> dataList = new List<string>();
-        TextAsset text = Resources.Load(textPath) as TextAsset;
-        if (text == null || string.IsNullOrEmpty(text.text))
+        TextAsset textAsset = Resources.Load(textPath) as TextAsset;
+        if (textAsset == null || string.IsNullOrEmpty(textAsset.text))
             return null;
         // Splitting on CR and LF with RemoveEmptyEntries drops blank lines.
-        string[] contents = text.text.Split(_SplitChars1, StringSplitOptions.RemoveEmptyEntries);
+        string[] contents = textAsset.text.Split(_SplitChars1, StringSplitOptions.RemoveEmptyEntries);
         string currentData = null;
 
         // Language folders apply only when the caller asks for them and the current language is
@@ -44,8 +44,8 @@ public class LoadTextAsset : Singleton<LoadTextAsset>
         }
 
         // Unloads the TextAsset once its text has been copied out.
-        if (text != null)
-            Resources.UnloadAsset(text);
+        if (textAsset != null)
+            Resources.UnloadAsset(textAsset);
 
         return dataList;
     }

@@ -112,25 +112,25 @@ public class MarketplaceUI : ComponentBase
 
 	/// <summary>
 	/// Members are rank-sorted first so rows appear in rank order; the local player is skipped, so
-	/// num counts only added rows and names run MarketList00, MarketList01 and so on.
+	/// rowIndex counts only added rows and names run MarketList00, MarketList01 and so on.
 	/// </summary>
 	private void InitMarketList()
 	{
 		Game.AlliancesMgr.MemberRankSort();
 		InfoBtnState();
-		int num = 0;
+		int rowIndex = 0;
 		foreach (PBAllianceMember member in Game.AlliancesMgr.AllianceInfo.members)
 		{
 			if (member.role_id != Singleton<Game>.Instance.ClientRoleInfo.role_id)
 			{
 				GameObject original = (GameObject)GameAssetCache.LoadPrefab("Prefabs/DockArti/MarketplaceList");
 				GameObject gameObject = NGUITools.AddChild(MarketListParents, original);
-				gameObject.name = "MarketList" + $"{num:d2}";
+				gameObject.name = "MarketList" + $"{rowIndex:d2}";
 				UIDragScrollView uIDragScrollView = gameObject.GetComponent<UIDragScrollView>();
 				uIDragScrollView.scrollView = MarketListParents.transform.parent.gameObject.GetComponent<UIScrollView>();
 				MarketplaceList marketplaceList = gameObject.GetComponent<MarketplaceList>();
 				marketplaceList.InitMarketplaceList(member);
-				num++;
+				rowIndex++;
 			}
 		}
 		MarketListTabel();
@@ -161,26 +161,26 @@ public class MarketplaceUI : ComponentBase
 		informationUI.SetInfoKeyLabelOneCenter(ExlDataMgr.GetText(1905));
 		informationUI.SetInfoValueLabelThreeCenter(ExlDataMgr.GetText(1328), ExlDataMgr.GetText(1906), ExlDataMgr.GetText(1907));
 		ExlRow exlRow = null;
-		int num = 0;
-		long num2 = 0L;
-		long num3 = 0L;
+		int rowLevel = 0;
+		long helpCapacity = 0L;
+		long marketTax = 0L;
 		// One info row per MarketPlaceUP table row; the row whose ID equals the building's current
 		// level is passed the extra true flag.
 		for (int i = 0; i < ExlDataMgr.MarketPlaceUP.GetRowCount(); i++)
 		{
 			exlRow = ExlDataMgr.MarketPlaceUP.GetRowByIndex(i);
-			num = (int)exlRow.GetRowField(ExlField_MarketplaceUP.ID);
-			num2 = long.Parse(exlRow.GetRowField(ExlField_MarketplaceUP.ResourcesHelpCapacity).ToString());
+			rowLevel = (int)exlRow.GetRowField(ExlField_MarketplaceUP.ID);
+			helpCapacity = long.Parse(exlRow.GetRowField(ExlField_MarketplaceUP.ResourcesHelpCapacity).ToString());
 			// MarketTax is stored in hundredths of a percent with integer division, e.g. 1550
 			// shows as "15%".
-			num3 = long.Parse(exlRow.GetRowField(ExlField_MarketplaceUP.MarketTax).ToString());
-			if (num == info.level)
+			marketTax = long.Parse(exlRow.GetRowField(ExlField_MarketplaceUP.MarketTax).ToString());
+			if (rowLevel == info.level)
 			{
-				informationUI.SetInfoValueLabelThreeCenter(num.ToString(), GameCoinUtil.ToQianFenHaoString(num2), num3 / 100 + "%", true);
+				informationUI.SetInfoValueLabelThreeCenter(rowLevel.ToString(), GameCoinUtil.ToQianFenHaoString(helpCapacity), marketTax / 100 + "%", true);
 			}
 			else
 			{
-				informationUI.SetInfoValueLabelThreeCenter(num.ToString(), GameCoinUtil.ToQianFenHaoString(num2), num3 / 100 + "%");
+				informationUI.SetInfoValueLabelThreeCenter(rowLevel.ToString(), GameCoinUtil.ToQianFenHaoString(helpCapacity), marketTax / 100 + "%");
 			}
 		}
 	}

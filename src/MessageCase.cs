@@ -197,8 +197,8 @@ public class MessageCase
 		GameObject gameObject = NGUITools.AddChild(parent, original);
 		Vector3 localPosition = original.transform.localPosition;
 		gameObject.transform.localPosition = localPosition;
-		WorldMessageBoxUI component = gameObject.GetComponent<WorldMessageBoxUI>();
-		component.ShowMessage(name, msg, iconPath, onGoto, goToData, cancel, cancelData);
+		WorldMessageBoxUI messageBox = gameObject.GetComponent<WorldMessageBoxUI>();
+		messageBox.ShowMessage(name, msg, iconPath, onGoto, goToData, cancel, cancelData);
 	}
 
 	public void Show(string msg, GameObject parentGO)
