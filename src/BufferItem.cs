@@ -49,16 +49,16 @@ public class BufferItem : MonoBehaviour
 
 	private void Update()
 	{
-		bool flag = this.flag;
-		if (flag)
+		bool isCountingDown = this.flag;
+		if (isCountingDown)
 		{
 			this.nowTime -= RealTime.deltaTime;
 			this.ProBarLbl.text = this._strctText + " " + ((int)this.nowTime).ToSmartTimeFormatString();
 			// Bar fills as time passes: 30 left of 120 total shows 0.75. A zero totalTime would
 			// divide to infinity.
 			this.slider.GetComponent<UISlider>().value = (float)(1.0 - this.nowTime / this.totalTime);
-			bool flag2 = this.nowTime <= 0.0;
-			if (flag2)
+			bool isTimeUp = this.nowTime <= 0.0;
+			if (isTimeUp)
 			{
 				this.flag = false;
 				this.slider.SetActive(false);
@@ -90,14 +90,14 @@ public class BufferItem : MonoBehaviour
 	public void Init(ExlRow line, PBBoostsLimitCount pb = null, PBMarchInfo buffMarch = null, long PirateTime = 0L)
 	{
 		this.row = line;
-		int num = (int)this.row.GetRowField(ExlField_Buff.BoostsID);
+		int boostId = (int)this.row.GetRowField(ExlField_Buff.BoostsID);
 		this.imageStr = this.row.GetRowField(ExlField_Buff.Icon).ToString();
 		this.image.mainTexture = GameAssetCache.LoadTexture(this.imageStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 		this.title.text = ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_Buff.Title).ToString());
 		this.des.text = ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_Buff.Tip).ToString());
 		// Boosts 58, 52 and 59 show no timer while cross-server; RefreshUI applies the same rule.
-		bool flag = (num == 58 || num == 52 || num == 59) && Game.CrossServerMgr.IsCrossServer;
-		if (flag)
+		bool isCrossServerBoost = (boostId == 58 || boostId == 52 || boostId == 59) && Game.CrossServerMgr.IsCrossServer;
+		if (isCrossServerBoost)
 		{
 			this.dict = BufferMgr.itemUserBuff;
 			this.flag = false;
@@ -105,38 +105,38 @@ public class BufferItem : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = pb != null;
-			if (flag2)
+			bool hasBoost = pb != null;
+			if (hasBoost)
 			{
-				bool flag3 = pb.id == -1;
-				if (flag3)
+				bool isPirateRow = pb.id == -1;
+				if (isPirateRow)
 				{
 					this.IsPirate = true;
 					this.nowTime = pb.end_time - pb.begin_time;
-					long num2 = 0L;
-					bool flag4 = PirateTime > 0L;
-					if (flag4)
+					long elapsedSeconds = 0L;
+					bool hasPirateTime = PirateTime > 0L;
+					if (hasPirateTime)
 					{
-						num2 = Game.GetServerTimeSeconds() / 1000L - PirateTime;
+						elapsedSeconds = Game.GetServerTimeSeconds() / 1000L - PirateTime;
 					}
 					// Total includes seconds already elapsed since PirateTime, so the bar starts
 					// part-filled.
-					this.totalTime = this.nowTime + num2;
+					this.totalTime = this.nowTime + elapsedSeconds;
 					ExlRow rowById = ExlDataMgr.GameConfig.GetRowById(87);
-					int num3 = 0;
-					bool flag5 = rowById != null;
-					if (flag5)
+					int configValue = 0;
+					bool hasConfigRow = rowById != null;
+					if (hasConfigRow)
 					{
 						// The config value is divided by 100 before display, so 2500 shows as
 						// "25%".
-						num3 = int.Parse(rowById.GetRowField(ExlField_GameConfig.Arg1).ToString());
+						configValue = int.Parse(rowById.GetRowField(ExlField_GameConfig.Arg1).ToString());
 					}
 					this.des.text = string.Format(ExlDataMgr.GetTranslation(this.row.GetRowField(ExlField_Buff.Tip).ToString()), new object[]
 					{
-						(num3 / 100).ToString() + "%"
+						(configValue / 100).ToString() + "%"
 					});
-					bool flag6 = buffMarch != null;
-					if (flag6)
+					bool hasMarch = buffMarch != null;
+					if (hasMarch)
 					{
 						// State checks later in the chain win; states 1 and 11 share the same
 						// text.
@@ -214,12 +214,12 @@ public class BufferItem : MonoBehaviour
 
 	private void DownLoadAssetCallback(string assetName)
 	{
-		bool flag = string.IsNullOrEmpty(assetName);
-		if (!flag)
+		bool isEmptyName = string.IsNullOrEmpty(assetName);
+		if (!isEmptyName)
 		{
 			assetName = assetName.ToLower();
-			bool flag2 = this.imageStr.ToLower() == assetName;
-			if (flag2)
+			bool isOwnImage = this.imageStr.ToLower() == assetName;
+			if (isOwnImage)
 			{
 				this.image.mainTexture = GameAssetCache.LoadTexture(this.imageStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 			}
@@ -233,19 +233,19 @@ public class BufferItem : MonoBehaviour
 		{
 			// Stored for CheckGetState, which reads it after a later click.
 			this.dict = buffers;
-			bool flag = this.row != null;
-			if (flag)
+			bool hasRow = this.row != null;
+			if (hasRow)
 			{
-				int num = (int)this.row.GetRowField(ExlField_Buff.BoostsID);
-				bool flag2 = (num == 58 || num == 52 || num == 59) && Game.CrossServerMgr.IsCrossServer;
-				if (!flag2)
+				int boostId = (int)this.row.GetRowField(ExlField_Buff.BoostsID);
+				bool isCrossServerBoost = (boostId == 58 || boostId == 52 || boostId == 59) && Game.CrossServerMgr.IsCrossServer;
+				if (!isCrossServerBoost)
 				{
 					// Also hides these three boosts while the player has joined the league match.
-					bool flag3 = (num == 58 || num == 52 || num == 59) && Game.LeagueMatchMgr.GetJoinState();
-					if (!flag3)
+					bool isLeagueBoost = (boostId == 58 || boostId == 52 || boostId == 59) && Game.LeagueMatchMgr.GetJoinState();
+					if (!isLeagueBoost)
 					{
-						bool flag4 = buffers.ContainsKey(num);
-						if (flag4)
+						bool isBoostActive = buffers.ContainsKey(boostId);
+						if (isBoostActive)
 						{
 							this.slider.SetActive(true);
 							this.nowTime = Mathf.Abs(buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeSeconds() / 1000L);
@@ -266,12 +266,12 @@ public class BufferItem : MonoBehaviour
 	/// </summary>
 	public void CheckGetState(object msg, int itemId)
 	{
-		bool flag = this.dict.ContainsKey((int)this.row.GetRowField(ExlField_Buff.BoostsID));
-		if (flag)
+		bool isBoostActive = this.dict.ContainsKey((int)this.row.GetRowField(ExlField_Buff.BoostsID));
+		if (isBoostActive)
 		{
 			ExlRow rowById = ExlDataMgr.Item.GetRowById(itemId);
-			bool flag2 = (int)rowById.GetRowField(ExlField_Item.Arg2) == (int)this.row.GetRowField(ExlField_Buff.BoostsID) && (int)rowById.GetRowField(ExlField_Item.Arg3) != this.dict[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].count;
-			if (flag2)
+			bool needsConfirm = (int)rowById.GetRowField(ExlField_Item.Arg2) == (int)this.row.GetRowField(ExlField_Buff.BoostsID) && (int)rowById.GetRowField(ExlField_Item.Arg3) != this.dict[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].count;
+			if (needsConfirm)
 			{
 				MessageCase messageCase = new MessageCase();
 				messageCase.Show(ExlDataMgr.GetText(2402), null, delegate(object dex)
@@ -281,8 +281,8 @@ public class BufferItem : MonoBehaviour
 			}
 			else
 			{
-				bool flag3 = !this.IsUseTheShield(itemId);
-				if (!flag3)
+				bool isShieldRefused = !this.IsUseTheShield(itemId);
+				if (!isShieldRefused)
 				{
 					LittleLoading.Open(10f);
 					GameSendMsg.C2SItemUSe(itemId, 1);
@@ -293,15 +293,15 @@ public class BufferItem : MonoBehaviour
 		{
 			// Item types 25, 26 and 29 are refused with a message when cross-server and the boost
 			// is not already active.
-			bool flag4 = Game.CrossServerMgr.IsCrossServer && (ExlField_Item.GetItemType(itemId) == 25 || ExlField_Item.GetItemType(itemId) == 26 || ExlField_Item.GetItemType(itemId) == 29);
-			if (flag4)
+			bool isRefusedCrossServer = Game.CrossServerMgr.IsCrossServer && (ExlField_Item.GetItemType(itemId) == 25 || ExlField_Item.GetItemType(itemId) == 26 || ExlField_Item.GetItemType(itemId) == 29);
+			if (isRefusedCrossServer)
 			{
 				Game.CrossServerMgr.PushMessage();
 			}
 			else
 			{
-				bool flag5 = !this.IsUseTheShield(itemId);
-				if (!flag5)
+				bool isShieldRefused = !this.IsUseTheShield(itemId);
+				if (!isShieldRefused)
 				{
 					LittleLoading.Open(10f);
 					GameSendMsg.C2SItemUSe(itemId, 1);
@@ -316,8 +316,8 @@ public class BufferItem : MonoBehaviour
 		if (isAllBuff)
 		{
 			ComponentBase componentBase = WorldUIMain.Instance.OpenWindowsBase("Prefabs/BufferUI/AllBuffWindow", 0);
-			bool flag = componentBase == null;
-			if (!flag)
+			bool isWindowMissing = componentBase == null;
+			if (!isWindowMissing)
 			{
 				((AllBuffeWindow)componentBase).Init(this.row);
 			}
@@ -329,8 +329,8 @@ public class BufferItem : MonoBehaviour
 			if (!isPirate)
 			{
 				ComponentBase componentBase = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon", 0, 0);
-				bool flag2 = componentBase == null;
-				if (!flag2)
+				bool isWindowMissing = componentBase == null;
+				if (!isWindowMissing)
 				{
 					((ItemCommon)componentBase).InitItemCommon((int)this.row.GetRowField(ExlField_Buff.ItemBox), new ItemCommon.ItemUseFunction(this.CheckGetState), null);
 				}
@@ -347,14 +347,14 @@ public class BufferItem : MonoBehaviour
 		bool result;
 		if (itemID == 97 || itemID == 98 || itemID == 99 || itemID == 162)
 		{
-			bool flag = Game.CityMgr.BuildLevel(BuildingType.CVBase) >= 8;
-			if (flag)
+			bool isBaseLevelEnough = Game.CityMgr.BuildLevel(BuildingType.CVBase) >= 8;
+			if (isBaseLevelEnough)
 			{
 				result = true;
 				return result;
 			}
-			bool flag2 = Singleton<Game>.Instance.RoleData[114] == 1L;
-			if (flag2)
+			bool isShieldBlocked = Singleton<Game>.Instance.RoleData[114] == 1L;
+			if (isShieldBlocked)
 			{
 				Singleton<MessageTotalMgr>.Instance.PushMessage(-127119, false, new object[0]);
 				result = false;

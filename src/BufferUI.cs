@@ -27,11 +27,11 @@ public class BufferUI : ComponentBase
 	private void UpDataMarchChange(PBMarchInfo info)
 	{
 		PBMarchInfo pirateAttackMarch = Game.MyMarchListMgr.GetPirateAttackMarch();
-		bool flag = pirateAttackMarch != null;
-		if (flag)
+		bool hasPirateMarch = pirateAttackMarch != null;
+		if (hasPirateMarch)
 		{
-			bool flag2 = !this.PirateItem.gameObject.activeSelf;
-			if (flag2)
+			bool isPirateItemHidden = !this.PirateItem.gameObject.activeSelf;
+			if (isPirateItemHidden)
 			{
 				this.PirateItem.gameObject.SetActive(true);
 			}
@@ -77,8 +77,8 @@ public class BufferUI : ComponentBase
 	/// </summary>
 	private void Refresh(int allBuffIndex, int time)
 	{
-		bool flag = time > 0;
-		if (!flag)
+		bool isTimeLeft = time > 0;
+		if (!isTimeLeft)
 		{
 			ExlRow rowByIndex = ExlDataMgr.AllBuff.GetRowByIndex(allBuffIndex);
 			for (int i = 0; i < this.bufferItems.Count; i++)
@@ -86,15 +86,15 @@ public class BufferUI : ComponentBase
 				bool isAllBuff = this.bufferItems[i].IsAllBuff;
 				if (isAllBuff)
 				{
-					bool flag2 = rowByIndex.GetRowField(ExlField_AllBuff.OrderId) == this.bufferItems[i].row.GetRowField(ExlField_AllBuff.OrderId);
-					if (flag2)
+					bool isSameOrder = rowByIndex.GetRowField(ExlField_AllBuff.OrderId) == this.bufferItems[i].row.GetRowField(ExlField_AllBuff.OrderId);
+					if (isSameOrder)
 					{
 						this.bufferItems[i].gameObject.SetActive(false);
 					}
 				}
 			}
-			bool flag3 = this.view != null;
-			if (flag3)
+			bool hasView = this.view != null;
+			if (hasView)
 			{
 				this.view.RepositionLate();
 			}
@@ -105,18 +105,18 @@ public class BufferUI : ComponentBase
 	public void Init()
 	{
 		// Opening the window clears the first-click red point on the status button.
-		bool flag = Game.AllBuffMgr.m_ISHaveAllBuff && Game.AllBuffMgr.m_ISFirstClick;
-		if (flag)
+		bool needsRedPointClear = Game.AllBuffMgr.m_ISHaveAllBuff && Game.AllBuffMgr.m_ISFirstClick;
+		if (needsRedPointClear)
 		{
 			Game.AllBuffMgr.m_ISFirstClick = false;
 			Game.AllBuffMgr.RunRedPointEvent();
 		}
 		PBMarchInfo pirateAttackMarch = Game.MyMarchListMgr.GetPirateAttackMarch();
-		bool flag2 = pirateAttackMarch != null;
-		if (flag2)
+		bool hasPirateMarch = pirateAttackMarch != null;
+		if (hasPirateMarch)
 		{
-			bool flag3 = !this.PirateItem.gameObject.activeSelf;
-			if (flag3)
+			bool isPirateItemHidden = !this.PirateItem.gameObject.activeSelf;
+			if (isPirateItemHidden)
 			{
 				this.PirateItem.gameObject.SetActive(true);
 			}
@@ -137,45 +137,45 @@ public class BufferUI : ComponentBase
 				this.PirateItem.gameObject.SetActive(false);
 			}
 		}
-		List<ExlRow> list = new List<ExlRow>();
+		List<ExlRow> shownRows = new List<ExlRow>();
 		for (int i = 0; i < ExlDataMgr.Buff.GetRowCount(); i++)
 		{
 			// Row index 0 is always skipped.
-			bool flag4 = i != 0;
-			if (flag4)
+			bool isNotFirstRow = i != 0;
+			if (isNotFirstRow)
 			{
 				ExlRow rowByIndex = ExlDataMgr.Buff.GetRowByIndex(i);
-				bool flag5 = rowByIndex != null;
-				if (flag5)
+				bool hasRow = rowByIndex != null;
+				if (hasRow)
 				{
-					bool flag6 = (int)rowByIndex.GetRowField(ExlField_Buff.IfShow) == 0;
-					if (!flag6)
+					bool isHidden = (int)rowByIndex.GetRowField(ExlField_Buff.IfShow) == 0;
+					if (!isHidden)
 					{
-						list.Add(rowByIndex);
+						shownRows.Add(rowByIndex);
 					}
 				}
 			}
 		}
-		GameObject gameObject = GameAssetCache.LoadPrefab("Prefabs/BufferUI/BufferUIItem", false, true, true, null) as GameObject;
-		// Clones exactly one row per listed Buff entry, so list and bufferItems share indices in
+		GameObject itemPrefab = GameAssetCache.LoadPrefab("Prefabs/BufferUI/BufferUIItem", false, true, true, null) as GameObject;
+		// Clones exactly one row per listed Buff entry, so shownRows and bufferItems share indices in
 		// the next loop.
-		this.bufferItems = ComponentBase.CloneInner<BufferItem>(this.BufferUIRoot.GetComponent<UITable>(), list.Count, gameObject, 1, false);
-		for (int j = 0; j < list.Count; j++)
+		this.bufferItems = ComponentBase.CloneInner<BufferItem>(this.BufferUIRoot.GetComponent<UITable>(), shownRows.Count, itemPrefab, 1, false);
+		for (int j = 0; j < shownRows.Count; j++)
 		{
-			bool flag7 = BufferMgr.itemUserBuff.ContainsKey((int)list[j].GetRowField(ExlField_Buff.BoostsID));
-			if (flag7)
+			bool isBoostActive = BufferMgr.itemUserBuff.ContainsKey((int)shownRows[j].GetRowField(ExlField_Buff.BoostsID));
+			if (isBoostActive)
 			{
 				this.SetGameObjectName(this.bufferItems[j].gameObject);
-				this.bufferItems[j].Init(list[j], BufferMgr.itemUserBuff[(int)list[j].GetRowField(ExlField_Buff.BoostsID)], null, 0L);
+				this.bufferItems[j].Init(shownRows[j], BufferMgr.itemUserBuff[(int)shownRows[j].GetRowField(ExlField_Buff.BoostsID)], null, 0L);
 			}
 			else
 			{
 				this.SetGameObjectName(this.bufferItems[j].gameObject);
-				this.bufferItems[j].Init(list[j], null, null, 0L);
+				this.bufferItems[j].Init(shownRows[j], null, null, 0L);
 			}
 		}
-		bool flag8 = Game.AllBuffMgr.AllBuffDistanceEndTime != null && Game.AllBuffMgr.AllBuffDistanceEndTime.Count > 0;
-		if (flag8)
+		bool hasAllBuffTimes = Game.AllBuffMgr.AllBuffDistanceEndTime != null && Game.AllBuffMgr.AllBuffDistanceEndTime.Count > 0;
+		if (hasAllBuffTimes)
 		{
 			ExlRow exlRow = null;
 			// Loop bound uses the AllBuff row count.
@@ -184,20 +184,20 @@ public class BufferUI : ComponentBase
 				exlRow = ExlDataMgr.AllBuff.GetRowByIndex(k);
 				for (int l = 0; l < Game.AllBuffMgr.AllBuffDistanceEndTime.Count; l++)
 				{
-					bool flag9 = k == Game.AllBuffMgr.AllBuffDistanceEndTime[l].allBuffIndex && Game.AllBuffMgr.AllBuffDistanceEndTime[l].distanceTime > 0f;
-					if (flag9)
+					bool isRunningAllBuff = k == Game.AllBuffMgr.AllBuffDistanceEndTime[l].allBuffIndex && Game.AllBuffMgr.AllBuffDistanceEndTime[l].distanceTime > 0f;
+					if (isRunningAllBuff)
 					{
-						GameObject gameObject2 = NGUITools.AddChild(this.BufferUIRoot, gameObject);
-						gameObject2.name = "Item001" + k;
-						BufferItem component = gameObject2.GetComponent<BufferItem>();
-						component.Init(exlRow, true);
-						this.bufferItems.Add(component);
+						GameObject allBuffItem = NGUITools.AddChild(this.BufferUIRoot, itemPrefab);
+						allBuffItem.name = "Item001" + k;
+						BufferItem bufferItem = allBuffItem.GetComponent<BufferItem>();
+						bufferItem.Init(exlRow, true);
+						this.bufferItems.Add(bufferItem);
 					}
 				}
 			}
 		}
-		bool flag10 = this.view != null;
-		if (flag10)
+		bool hasView = this.view != null;
+		if (hasView)
 		{
 			this.view.RepositionLate();
 		}
@@ -206,8 +206,8 @@ public class BufferUI : ComponentBase
 
 	private void SetGameObjectName(GameObject obj)
 	{
-		bool flag = UIGuideMgr.gettype() && this.index == 110;
-		if (flag)
+		bool isGuideItem = UIGuideMgr.gettype() && this.index == 110;
+		if (isGuideItem)
 		{
 			obj.name = "Item001";
 		}
