@@ -213,15 +213,15 @@ public class BuildRequirementUI : ComponentBase
         {
             item = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingRequirementItemRes", false) as GameObject;
         }
-        GameObject obj1 = NGUITools.AddChild(TopRequireGrid, item);
+        GameObject itemObj = NGUITools.AddChild(TopRequireGrid, item);
         // The error is only logged, so SetName on the next line would still throw on a null
         // object.
-        if (obj1 == null)
+        if (itemObj == null)
         {
             Debug.LogError("Load itemList is null...");
         }
-        SetName(obj1);
-        CityBUildingRequireItemMgr goTemp = obj1.GetComponent<CityBUildingRequireItemMgr>();
+        SetName(itemObj);
+        CityBUildingRequireItemMgr goTemp = itemObj.GetComponent<CityBUildingRequireItemMgr>();
         totalItem.Add(goTemp);
         return goTemp;
     }
@@ -247,9 +247,9 @@ public class BuildRequirementUI : ComponentBase
         {
             buildingrewarditem = GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingRewardItemRes", false) as GameObject;
         }
-        GameObject obj1 = NGUITools.AddChild(CenterRewardGrid, buildingrewarditem);
-        SetName(obj1);
-        BuildingRewardItem goTemp = obj1.GetComponent<BuildingRewardItem>();
+        GameObject rewardObj = NGUITools.AddChild(CenterRewardGrid, buildingrewarditem);
+        SetName(rewardObj);
+        BuildingRewardItem goTemp = rewardObj.GetComponent<BuildingRewardItem>();
         totalReward.Add(goTemp);
         return goTemp;
     }
@@ -528,7 +528,7 @@ public class BuildRequirementUI : ComponentBase
                     if (row1 != null)
                     {
                         int valueType = (int)row1.GetRowField(ExlField_RoleBoosts.ValueType);
-                        string str1 = ExlDataMgr.GetTranslation((string)row1.GetRowField(ExlField_RoleBoosts.BoostsName));
+                        string boostName1 = ExlDataMgr.GetTranslation((string)row1.GetRowField(ExlField_RoleBoosts.BoostsName));
                         int curNum = info1Num - curInfo1Num;
                         string info1Str = string.Empty;
                         if (valueType == 0)
@@ -541,7 +541,7 @@ public class BuildRequirementUI : ComponentBase
                             // 0.025 * 100 = 2.5%.
                             info1Str = ((curNum * 1.0f) / 10000) * 100 + "%";
                         }
-                        SetRewardTitle(str1, info1Str, InfoRes1);
+                        SetRewardTitle(boostName1, info1Str, InfoRes1);
                     }
                 }
 
@@ -551,7 +551,7 @@ public class BuildRequirementUI : ComponentBase
                     if (row2 != null)
                     {
                         int valueType = (int)row2.GetRowField(ExlField_RoleBoosts.ValueType);
-                        string str2 = ExlDataMgr.GetTranslation((string)row2.GetRowField(ExlField_RoleBoosts.BoostsName));
+                        string boostName2 = ExlDataMgr.GetTranslation((string)row2.GetRowField(ExlField_RoleBoosts.BoostsName));
                         int curNum = info2Num - curInfo2Num;
 
                         string info2Str = string.Empty;
@@ -563,7 +563,7 @@ public class BuildRequirementUI : ComponentBase
                         {
                             info2Str = ((curNum * 1.0f) / 10000) * 100 + "%";
                         }
-                        SetRewardTitle(str2, info2Str, InfoRes2);
+                        SetRewardTitle(boostName2, info2Str, InfoRes2);
                     }
                 }
 
@@ -573,7 +573,7 @@ public class BuildRequirementUI : ComponentBase
                     if (row3 != null)
                     {
                         int valueType = (int)row3.GetRowField(ExlField_RoleBoosts.ValueType);
-                        string str3 = ExlDataMgr.GetTranslation((string)row3.GetRowField(ExlField_RoleBoosts.BoostsName));
+                        string boostName3 = ExlDataMgr.GetTranslation((string)row3.GetRowField(ExlField_RoleBoosts.BoostsName));
                         int curNum = info3Num - curInfo3Num;
 
                         string info3Str = string.Empty;
@@ -585,7 +585,7 @@ public class BuildRequirementUI : ComponentBase
                         {
                             info3Str = ((curNum * 1.0f) / 10000) * 100 + "%";
                         }
-                        SetRewardTitle(str3, info3Str, InfoRes3);
+                        SetRewardTitle(boostName3, info3Str, InfoRes3);
                     }
                 }
 

@@ -472,16 +472,16 @@ public class BulletCtl : MonoBehaviour {
         float cos = Mathf.Cos(angle * Mathf.Deg2Rad);
         float sin = Mathf.Sin(angle * Mathf.Deg2Rad);
 
-        Vector3 vector = currVect;
-        vector.x = startVect.x 
+        Vector3 rotated = currVect;
+        rotated.x = startVect.x 
             + (currVect.x - startVect.x) * cos 
             - (currVect.y - startVect.y) * sin;
 
-        vector.y = startVect.y 
+        rotated.y = startVect.y 
             + (currVect.x - startVect.x) * sin 
             + (currVect.y - startVect.y) * cos;
 
-        return vector;
+        return rotated;
     }
 
     /// <summary>

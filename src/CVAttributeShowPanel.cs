@@ -39,10 +39,10 @@ public class CVAttributeShowPanel : ComponentBase
         int attribute3 = (int)CVRow.GetRowField(ExlField_CVEquipment.Attribute_3);
         int attribute4 = (int)CVRow.GetRowField(ExlField_CVEquipment.Attribute_4);
 
-        int value1 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_1);
-        int value2 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_2);
-        int value3 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_3);
-        int value4 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_4);
+        int attributeValue1 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_1);
+        int attributeValue2 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_2);
+        int attributeValue3 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_3);
+        int attributeValue4 = (int)CVRow.GetRowField(ExlField_CVEquipment.Value_4);
 
         string _itemDescription = ExlDataMgr.GetTranslation(CVRow.GetRowField(ExlField_CVEquipment.ItemDescription).ToString());
         DesPreLable.text = _itemDescription;
@@ -57,22 +57,22 @@ public class CVAttributeShowPanel : ComponentBase
         // order with no gaps.
         if (attribute1 > 0)
         {
-            SetAtrLabel(attribute1, value1, ref index);
+            SetAtrLabel(attribute1, attributeValue1, ref index);
         }
 
         if (attribute2 > 0)
         {
-            SetAtrLabel(attribute2, value2, ref index);
+            SetAtrLabel(attribute2, attributeValue2, ref index);
         }
 
         if (attribute3 > 0)
         {
-            SetAtrLabel(attribute3, value3, ref index);
+            SetAtrLabel(attribute3, attributeValue3, ref index);
         }
 
         if (attribute4 > 0)
         {
-            SetAtrLabel(attribute4, value4, ref index);
+            SetAtrLabel(attribute4, attributeValue4, ref index);
         }
 
         // Repositions now and again after two frames, because freshly activated rows may not have

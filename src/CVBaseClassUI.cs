@@ -170,9 +170,9 @@ public class CVBaseClassUI :  ComponentBase
 	public void BuyItemOnce() {
 		if(_CurrBaseQualityRow==null)
 			return;
-		ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/CommonPrefab/CommonGetResUI",-1200);
-		if(component != null) {
-			CommonGetResUI buyGetResUI = (CommonGetResUI)component;
+		ComponentBase window = WorldUIMain.Instance.OpenWindowsBase("Prefabs/CommonPrefab/CommonGetResUI",-1200);
+		if(window != null) {
+			CommonGetResUI buyGetResUI = (CommonGetResUI)window;
 
 			int itemId1 = (int)_CurrBaseQualityRow.GetRowField(ExlField_CVQualityNew.NeedItemID_1);
 			int itemCount1 = (int)_CurrBaseQualityRow.GetRowField(ExlField_CVQualityNew.NeedItemNUM_1);
@@ -229,11 +229,11 @@ public class CVBaseClassUI :  ComponentBase
 		return true;
 	}
 	void BuyItems(ExlRow baseQualityRow) {
-		ComponentBase component = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon",0,0);
-		if(component == null) {
+		ComponentBase window = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon",0,0);
+		if(window == null) {
 			return;
 		}
-		((ItemCommon)component).InitItemCommon((int)baseQualityRow.GetRowField(ExlField_CVQualityNew.ItemBoxID), null, null);
+		((ItemCommon)window).InitItemCommon((int)baseQualityRow.GetRowField(ExlField_CVQualityNew.ItemBoxID), null, null);
 	}
 	#endregion
 

@@ -835,8 +835,8 @@ public class CVDesOtherPanel : ComponentBase
 	//分解按键回调函数
 	public void OnDecomposeButtonClick()
 	{
-		ComponentBase b = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVDecomposeUI", 0);
-		CVDecomposeUI win01 = (CVDecomposeUI)b;
+		ComponentBase decomposeWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVDecomposeUI", 0);
+		CVDecomposeUI win01 = (CVDecomposeUI)decomposeWindow;
 		win01.InitCVDecomposeUI(curCVInfo, false);
 	}
 }

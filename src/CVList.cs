@@ -215,14 +215,14 @@ public class CVList : MonoBehaviour
 
         RedDot.SetActive(false);
         // The equipment red dot lights if any unlocked slot has a suitable item somewhere in the
-        // inventory (flag) that this carrier has not yet been judged to have in that slot (flag1).
+        // inventory (hasSuitableItem) that this carrier has not yet been judged to have in that slot (isJudgedInSlot).
         // Slots run from 1 to the number of thresholds reached.
         int numByLevel = GetFieldNumByLevel(tempCV.level);
         for (int place = 1; place <= numByLevel; place++)
         {
-            bool flag = Game.CVMgr.EquipRedDotJudgmentByPlaceInAllItem(place, tempCV.level);
-            bool flag1 = Game.CVMgr.EquipRedDotJudgmentByPlace(tempCV.produceId,place);
-            if (flag==true&&flag1==false)
+            bool hasSuitableItem = Game.CVMgr.EquipRedDotJudgmentByPlaceInAllItem(place, tempCV.level);
+            bool isJudgedInSlot = Game.CVMgr.EquipRedDotJudgmentByPlace(tempCV.produceId,place);
+            if (hasSuitableItem==true&&isJudgedInSlot==false)
             {
                RedDot.SetActive(true);
             }

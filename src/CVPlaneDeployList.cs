@@ -207,13 +207,13 @@ public class CVPlaneDeployList : MonoBehaviour
 	void SetPlaneStar(int qua)
 	{
 		ClearChild();
-		int num = 0;
+		int starIndex = 0;
 		for (int i = 0; i < qua; i++)
 		{
 			GameObject spri = GetFreeStarSpr();
-			Vector3 pos = new Vector3(num * 32f - 32f,0,0);
+			Vector3 pos = new Vector3(starIndex * 32f - 32f,0,0);
 			spri.transform.localPosition = pos;
-			num ++;
+			starIndex ++;
 		}
 	}	
 

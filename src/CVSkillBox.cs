@@ -374,7 +374,7 @@ public class CVSkillBox : ComponentBase
     {
         string detailInfo = string.Empty;
         string boostName = ExlField_RoleBoosts.GetBoostsName(bonusId); //属性名
-        int num = 0;
+        int bonusNum = 0;
 
         if (_line == null)
         {
@@ -386,39 +386,39 @@ public class CVSkillBox : ComponentBase
         {
             // The loop only selects one entry. With ValueId "11,12,13": level 0 uses entry 0 with
             // level 1, and level 1 uses entry 0. Level 1 with isNext uses entry 1 with level 2,
-            // and level 3 uses entry 2. A level above the entry count leaves num at 0.
+            // and level 3 uses entry 2. A level above the entry count leaves bonusNum at 0.
             if (skilllv == i || skilllv == tempString.Length)
             {
                 if (skilllv == 0)
                 {
-                    num = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[0]), 1);
+                    bonusNum = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[0]), 1);
                 }
                 else if (skilllv <= (tempString.Length - 1))
                 {
                     if (!isNext)
                     {
-                        num = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[skilllv - 1]), skilllv);
+                        bonusNum = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[skilllv - 1]), skilllv);
                     }
                     else
                     {
-                        num = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[skilllv]), skilllv + 1);
+                        bonusNum = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[skilllv]), skilllv + 1);
                     }
                 }
                 else if (skilllv == tempString.Length)
                 {
-                    num = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[skilllv - 1]), skilllv);
+                    bonusNum = ExlField_CVSkillValue.GetBonusNum(int.Parse(tempString[skilllv - 1]), skilllv);
                 }
             }
         }
 
         if (ExlField_RoleBoosts.GetValueType(bonusId) == 0)
         {
-            detailInfo = boostName + " + " + num;
+            detailInfo = boostName + " + " + bonusNum;
         }
         else if (ExlField_RoleBoosts.GetValueType(bonusId) == 1)
         {
             // For example, 150 becomes "name 1.5%".
-            detailInfo = boostName + " " + (num * 1.0f / 10000f * 100f);
+            detailInfo = boostName + " " + (bonusNum * 1.0f / 10000f * 100f);
             detailInfo = detailInfo + "%";
         }
         return detailInfo;
