@@ -30,13 +30,13 @@ public class CapsuleToysBtnUI : MonoBehaviour
 		Game.ResupplyMgr.InitResupplyMgr();
 		Game.BoxGaChaMgr.InitResupplyMgr();
 
-		string s = ExlField_EggActivity.GetStartDate(CYL_STATE);
-		SecondIntSTART = long.Parse(PayAcvitityList.endDateSeconds(s));
+		string startDate = ExlField_EggActivity.GetStartDate(CYL_STATE);
+		SecondIntSTART = long.Parse(PayAcvitityList.endDateSeconds(startDate));
 		
-		string s1 = ExlField_EggActivity.GetOverDate(CYL_STATE);
+		string overDate = ExlField_EggActivity.GetOverDate(CYL_STATE);
 		// The end is pushed one day (86400 s) past the parsed over date, so an end of 1,000,000
 		// becomes 1,086,400 and the button stays up through that extra day.
-		SecondIntEND = long.Parse(PayAcvitityList.endDateSeconds(s1)) + 86400;
+		SecondIntEND = long.Parse(PayAcvitityList.endDateSeconds(overDate)) + 86400;
 
 		limieLevel = int.Parse(ExlField_EggConfig.GetEggConfigArg1((int)Constants.GaChaEggConfig._boxLimieLevel));
 		string strCacheContext = ExlField_EggActivity.GetServerIds(CYL_STATE);

@@ -263,8 +263,8 @@ public class CapsuleToysPanel : ComponentBase
     {
         // Free draws make the one-draw cost 0 and swap in the free button; otherwise the free
         // countdown is started if a timer is running.
-        int num = Game.PayMsg.CapsuleToysTimes.freeExtractNum;
-        if (num > 0)
+        int freeDraws = Game.PayMsg.CapsuleToysTimes.freeExtractNum;
+        if (freeDraws > 0)
         {
             OpenBtnFreeLab.gameObject.SetActive(false);
             openGold = 0;

@@ -22,8 +22,8 @@ public class ChatBlockList : MonoBehaviour
 	{
 		this.roleId = friend.roleId;
 		this.PowerNum.text = GameCoinUtil.ToQianFenHaoString(friend.power);
-		bool flag = friend.allianceTag != string.Empty;
-		if (flag)
+		bool hasAllianceTag = friend.allianceTag != string.Empty;
+		if (hasAllianceTag)
 		{
 			this.roleName = "[" + friend.allianceTag + "]" + friend.name;
 			this.Name.text = this.roleName;
@@ -60,12 +60,12 @@ public class ChatBlockList : MonoBehaviour
 	public void OnClick()
 	{
 		ComponentBase componentBase = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute", 0);
-		bool flag = componentBase == null;
-		if (!flag)
+		bool isWindowMissing = componentBase == null;
+		if (!isWindowMissing)
 		{
-			RoleOtherAttrbute component = (RoleOtherAttrbute)componentBase;
+			RoleOtherAttrbute roleWindow = (RoleOtherAttrbute)componentBase;
 			// userId is never assigned in this class, so its default is passed.
-			component.InitOtherAttrbute(this.roleId, this.userId, true);
+			roleWindow.InitOtherAttrbute(this.roleId, this.userId, true);
 		}
 	}
 }

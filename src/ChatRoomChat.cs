@@ -484,9 +484,9 @@ public class ChatRoomChat : ComponentBase
     /// </summary>
     void ChangeInput()
     {
-        string text = input.value;
-        text = text.Replace("\n",String.Empty);
-        input.value = text;
+        string inputText = input.value;
+        inputText = inputText.Replace("\n",String.Empty);
+        input.value = inputText;
     }
 
     void ClickSend()

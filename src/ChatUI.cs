@@ -594,8 +594,8 @@ public class ChatUI : MonoBehaviour
 	{
 		// Reads back the number just written. Callers must write a plain integer into MessageNum
 		// right before calling.
-		int num = int.Parse(MessageNum.text);
-		if(num >= 1)
+		int messageCount = int.Parse(MessageNum.text);
+		if(messageCount >= 1)
 		{
 			Messageicon.SetActive(false);
 			MessageAnimation.SetActive(true);
@@ -607,7 +607,7 @@ public class ChatUI : MonoBehaviour
 		}
 		// Values of 100 and up are shown as "99+", after the icon choice has been made from the
 		// real number.
-		if(num>=100)
+		if(messageCount>=100)
 		{
 			MessageNum.text = "99+";
 		}
