@@ -92,9 +92,9 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 	/// </summary>
 	private void SetLogoSize(UITexture logo)
 	{
-		float num = 50f * logo.mainTexture.width / logo.mainTexture.height;
+		float scaledWidth = 50f * logo.mainTexture.width / logo.mainTexture.height;
 		logo.height = 50;
-		logo.width = (int)num;
+		logo.width = (int)scaledWidth;
 	}
 
 	public void InitReward(int type, string text)
@@ -190,12 +190,12 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 				nameLabel.text = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Unlock.UnlockName).ToString()) + empty;
 				if (rowById.GetRowField(ExlField_Unlock.UnlockType).ToString() == "1")
 				{
-					int num = int.Parse(rowById.GetRowField(ExlField_Unlock.SorWID).ToString());
-					using (List<S2CTroopInfo>.Enumerator enumerator = Game.BarrackMgr.BarrackInfo.GetEnumerator())
+					int troopId = int.Parse(rowById.GetRowField(ExlField_Unlock.SorWID).ToString());
+					using (List<S2CTroopInfo>.Enumerator troopEnumerator = Game.BarrackMgr.BarrackInfo.GetEnumerator())
 					{
-						while (enumerator.MoveNext())
+						while (troopEnumerator.MoveNext())
 						{
-							if (enumerator.Current.id == num)
+							if (troopEnumerator.Current.id == troopId)
 							{
 								gouchaSprite.spriteName = "TY_anniu_tishil";
 								nameLabel.color = new Color(0.627451f, 1f, 0.5137255f);
@@ -205,12 +205,12 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 				}
 				else
 				{
-					int item = int.Parse(rowById.GetRowField(ExlField_Unlock.SorWID).ToString());
-					using (List<int>.Enumerator enumerator2 = Game.WarshipAcademyMgr.UnlockShipWeaponList.GetEnumerator())
+					int weaponId = int.Parse(rowById.GetRowField(ExlField_Unlock.SorWID).ToString());
+					using (List<int>.Enumerator weaponEnumerator = Game.WarshipAcademyMgr.UnlockShipWeaponList.GetEnumerator())
 					{
-						while (enumerator2.MoveNext())
+						while (weaponEnumerator.MoveNext())
 						{
-							if (enumerator2.Current == item)
+							if (weaponEnumerator.Current == weaponId)
 							{
 								gouchaSprite.spriteName = "TY_anniu_tishil";
 								nameLabel.color = new Color(0.627451f, 1f, 0.5137255f);
@@ -291,23 +291,23 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 		{
 			BuildingKuang.gameObject.SetActive(false);
 		}
-		string text = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemName).ToString());
-		int num = 0;
+		string itemName = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemName).ToString());
+		int ownedCount = 0;
 		// Bag types other than 0 and 8 leave the owned count at 0 and the label untouched, so the
 		// row shows as missing whenever count > 0.
 		if (bagType == 0)
 		{
-			num = Game.ItemsMgr.ItemOwnCount(itemId);
-			nameLabel.text = text + " " + GameCoinUtil.ToQianFenHaoString(num) + "/" + GameCoinUtil.ToQianFenHaoString(count);
+			ownedCount = Game.ItemsMgr.ItemOwnCount(itemId);
+			nameLabel.text = itemName + " " + GameCoinUtil.ToQianFenHaoString(ownedCount) + "/" + GameCoinUtil.ToQianFenHaoString(count);
 		}
 		else if (bagType == 8)
 		{
-			num = Game.BarrackMgr.ItemOwnCount(itemId);
+			ownedCount = Game.BarrackMgr.ItemOwnCount(itemId);
 			// Items from bag type 8 show the owned count capped at the requirement. For example,
 			// 12 owned against 5 needed reads 5/5.
-			nameLabel.text = ((num < count) ? (text + " " + GameCoinUtil.ToQianFenHaoString(num) + "/" + GameCoinUtil.ToQianFenHaoString(count)) : (text + " " + GameCoinUtil.ToQianFenHaoString(count) + "/" + GameCoinUtil.ToQianFenHaoString(count)));
+			nameLabel.text = ((ownedCount < count) ? (itemName + " " + GameCoinUtil.ToQianFenHaoString(ownedCount) + "/" + GameCoinUtil.ToQianFenHaoString(count)) : (itemName + " " + GameCoinUtil.ToQianFenHaoString(count) + "/" + GameCoinUtil.ToQianFenHaoString(count)));
 		}
-		if (num >= count)
+		if (ownedCount >= count)
 		{
 			nameLabel.color = new Color(0.627451f, 1f, 0.5137255f);
 			gouchaSprite.spriteName = "TY_anniu_tishil";
@@ -457,19 +457,19 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 					}
 					// With two building queues, the speed-up window opens for the one with the
 					// shorter total duration. On a tie, the first queue is used.
-					int num = buildingTimeInfo[0].endTime - buildingTimeInfo[0].beginTime;
-					int num2 = buildingTimeInfo[1].endTime - buildingTimeInfo[1].beginTime;
-					if (num <= num2)
+					int firstDuration = buildingTimeInfo[0].endTime - buildingTimeInfo[0].beginTime;
+					int secondDuration = buildingTimeInfo[1].endTime - buildingTimeInfo[1].beginTime;
+					if (firstDuration <= secondDuration)
 					{
-						QueueTimeSpeedUp component = componentBase3.GetComponent<QueueTimeSpeedUp>();
+						QueueTimeSpeedUp speedUp = componentBase3.GetComponent<QueueTimeSpeedUp>();
 						// This expects args.values to hold at least four entries, with the fourth
 						// parseable as an int.
-						component.InitQueueSpeedUp(buildingTimeInfo[0].type, buildingTimeInfo[0].index, int.Parse(buildingTimeInfo[0].args.values[3]));
+						speedUp.InitQueueSpeedUp(buildingTimeInfo[0].type, buildingTimeInfo[0].index, int.Parse(buildingTimeInfo[0].args.values[3]));
 					}
 					else
 					{
-						QueueTimeSpeedUp component2 = componentBase3.GetComponent<QueueTimeSpeedUp>();
-						component2.InitQueueSpeedUp(buildingTimeInfo[1].type, buildingTimeInfo[1].index, int.Parse(buildingTimeInfo[1].args.values[3]));
+						QueueTimeSpeedUp speedUp = componentBase3.GetComponent<QueueTimeSpeedUp>();
+						speedUp.InitQueueSpeedUp(buildingTimeInfo[1].type, buildingTimeInfo[1].index, int.Parse(buildingTimeInfo[1].args.values[3]));
 					}
 				}
 			}
@@ -514,27 +514,27 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			ItemCommon itemCommon = (ItemCommon)(object)componentBase7;
 			// The resource cases rely on nameLabel holding "owned/needed" text. The shortfall is
 			// needed minus owned, for example 1000 - 850 = 150.
-			string[] array = ((string.IsNullOrEmpty(nameLabel.text) && CutDownRes != null) ? (CutDownMyRes.text + CutDownNewNeedRes.text) : nameLabel.text).Split('/');
+			string[] ownedAndNeeded = ((string.IsNullOrEmpty(nameLabel.text) && CutDownRes != null) ? (CutDownMyRes.text + CutDownNewNeedRes.text) : nameLabel.text).Split('/');
 			switch (resType)
 			{
 			case ResourceType.ESilver:
 			{
-				double num3 = double.Parse(array[1]) - double.Parse(array[0]);
-				itemCommon.ResouseDifference = (long)num3;
+				double missingAmount = double.Parse(ownedAndNeeded[1]) - double.Parse(ownedAndNeeded[0]);
+				itemCommon.ResouseDifference = (long)missingAmount;
 				itemCommon.InitItemResources(ItemBox.ResourcesSilver);
 				break;
 			}
 			case ResourceType.EStone:
 			{
-				double num2 = double.Parse(array[1]) - double.Parse(array[0]);
-				itemCommon.ResouseDifference = (long)num2;
+				double missingAmount = double.Parse(ownedAndNeeded[1]) - double.Parse(ownedAndNeeded[0]);
+				itemCommon.ResouseDifference = (long)missingAmount;
 				itemCommon.InitItemResources(ItemBox.ResourcesStone);
 				break;
 			}
 			case ResourceType.EWood:
 			{
-				double num = double.Parse(array[1]) - double.Parse(array[0]);
-				itemCommon.ResouseDifference = (long)num;
+				double missingAmount = double.Parse(ownedAndNeeded[1]) - double.Parse(ownedAndNeeded[0]);
+				itemCommon.ResouseDifference = (long)missingAmount;
 				itemCommon.InitItemResources(ItemBox.ResourcesWood);
 				break;
 			}
@@ -597,17 +597,17 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 		numCount = count;
 		// Types other than silver, stone and wood leave the owned amount at 0, so the row is met
 		// only when count is 0 or less.
-		long num = 0L;
+		long ownedAmount = 0L;
 		resType = type;
 		boost = 0;
 		switch (type)
 		{
 		case ResourceType.ESilver:
-			num = Game.LocalResMgr.GetLocalSilver();
+			ownedAmount = Game.LocalResMgr.GetLocalSilver();
 			_Currlogo = "Textures/Item/ICON-DJ-you";
 			break;
 		case ResourceType.EStone:
-			num = Game.LocalResMgr.GetLocalStone();
+			ownedAmount = Game.LocalResMgr.GetLocalStone();
 			_Currlogo = "Textures/Item/ICON-DJ-shiyou";
 			if (CutDownRes != null)
 			{
@@ -617,7 +617,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			}
 			break;
 		case ResourceType.EWood:
-			num = Game.LocalResMgr.GetLocalWood();
+			ownedAmount = Game.LocalResMgr.GetLocalWood();
 			_Currlogo = "Textures/Item/ICON-DJ-dianli";
 			if (CutDownRes != null)
 			{
@@ -625,11 +625,11 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			}
 			break;
 		}
-		nameLabel.text = GameCoinUtil.ToQianFenHaoString(num) + "/" + GameCoinUtil.ToQianFenHaoString(count);
+		nameLabel.text = GameCoinUtil.ToQianFenHaoString(ownedAmount) + "/" + GameCoinUtil.ToQianFenHaoString(count);
 		// The requirement counts as met against the cost minus the active reduction. For example,
 		// with a count of 1000, a boost of 200 and 850 owned, 850 >= 800, so the row shows as met
 		// even though the label reads 850/1000.
-		if (num >= count - boost)
+		if (ownedAmount >= count - boost)
 		{
 			nameLabel.color = new Color(0.60784316f, 1f, 0.4862745f);
 			gouchaSprite.transform.gameObject.SetActive(true);
@@ -650,8 +650,8 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 		}
 		if (boost > 0)
 		{
-			InitNotEnoughResU(num, count, count - boost);
-			InitNotEnoughResU(num, count, count - boost);
+			InitNotEnoughResU(ownedAmount, count, count - boost);
+			InitNotEnoughResU(ownedAmount, count, count - boost);
 		}
 		return boost;
 	}

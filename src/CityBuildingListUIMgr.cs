@@ -109,15 +109,15 @@ public class CityBuildingListUIMgr : ComponentBase
 			}
 			//建筑名字
 			info.BuildingName = ExlDataMgr.GetTranslation((string)line.GetRowField(ExlField_Building.BuildingName));
-			int num = (int)line.GetRowField(ExlField_Building.BuildingNum);
+			int buildingLimit = (int)line.GetRowField(ExlField_Building.BuildingNum);
 			
-			int value = 0;
-			CurrentBuildingNumberDict.TryGetValue(buildingType, out value);
+			int builtCount = 0;
+			CurrentBuildingNumberDict.TryGetValue(buildingType, out builtCount);
 			
 			// The remaining count is the table limit minus the number already built. For example,
 			// a limit of 3 with 1 built leaves 2. Only counts above 0 are shown.
-			int current = num - value;
-			info.BuildingNumLeft = current;
+			int numLeft = buildingLimit - builtCount;
+			info.BuildingNumLeft = numLeft;
 			
 			BuildingNumberList.Add(info);
 		}

@@ -323,16 +323,16 @@ public class CityBuildingRequirementUIMgr : MonoBehaviour
 				value = nowValue - beforeValue;
 			}
 		}
-		string value2 = "+" + GameCoinUtil.ToQianFenHaoString(value);
+		string rewardText = "+" + GameCoinUtil.ToQianFenHaoString(value);
 		if (type == 1)
         {
-            value2 = ExlDataMgr.GetText(1124) + ":" + value2;
+            rewardText = ExlDataMgr.GetText(1124) + ":" + rewardText;
         }
 		else if(type== 2)
         {
-            value2 = ExlDataMgr.GetText(1313) + value2;
+            rewardText = ExlDataMgr.GetText(1313) + rewardText;
         }
-		SetItem().GetComponent<CityBUildingRequireItemMgr>().InitReward(type, value2);
+		SetItem().GetComponent<CityBUildingRequireItemMgr>().InitReward(type, rewardText);
 	}
 	
 	private void SetItemReward(int type, int tIndex, int vIndex, ExlRow line)

@@ -453,8 +453,8 @@ public class CityBuildingText : MonoBehaviour
 				}
 				else if (Singleton<Game>.Instance.RoleData[216] == 0L)
 				{
-					int num = int.Parse(ExlField_GameConfig.GetArg1(171));
-					if (Game.CityMgr.BuildLevel(BuildingType.CVBase) >= num)
+					int unlockLevel = int.Parse(ExlField_GameConfig.GetArg1(171));
+					if (Game.CityMgr.BuildLevel(BuildingType.CVBase) >= unlockLevel)
 					{
 						isLock = 1;
 					}
@@ -1090,14 +1090,14 @@ public class CityBuildingText : MonoBehaviour
 				// The lottery (building 34) is unlocked by a server request once the CV base
 				// reaches config 64's second arg. Below that level the player only gets a message
 				// naming the required level.
-				int num = int.Parse(ExlField_GameConfig.GetArg2(64));
-				if (Game.CityMgr.BuildLevel(BuildingType.CVBase) >= num)
+				int lotteryLevel = int.Parse(ExlField_GameConfig.GetArg2(64));
+				if (Game.CityMgr.BuildLevel(BuildingType.CVBase) >= lotteryLevel)
 				{
 					GameSendMsg.C2SUnlockLottery();
 				}
 				else
 				{
-					Singleton<MessageTotalMgr>.Instance.PushMessage(-20012, false, curBuildingId, 1, num);
+					Singleton<MessageTotalMgr>.Instance.PushMessage(-20012, false, curBuildingId, 1, lotteryLevel);
 				}
 			}
 			else
@@ -1130,8 +1130,8 @@ public class CityBuildingText : MonoBehaviour
 		}
 		else if (curBuildingId == 1)
 		{
-			int num2 = Game.CityMgr.BuildLevel(BuildingType.CVBase);
-			if (num2 >= int.Parse(ExlField_GameConfig.GetArg1(180)))
+			int cvBaseLevel = Game.CityMgr.BuildLevel(BuildingType.CVBase);
+			if (cvBaseLevel >= int.Parse(ExlField_GameConfig.GetArg1(180)))
 			{
 				ComponentBase componentBase4 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Base/BaseUI");
 				CVBaseUI cVBaseUI = (CVBaseUI)componentBase4;
@@ -1217,13 +1217,13 @@ public class CityBuildingText : MonoBehaviour
 		}
 		if (curBuildingId == 6)
 		{
-			foreach (net_pb.S2CBuildingInfo item2 in Game.CityMgr.MainCityInfo.building_info)
+			foreach (net_pb.S2CBuildingInfo buildingInfo in Game.CityMgr.MainCityInfo.building_info)
 			{
-				if (item2.type != 6)
+				if (buildingInfo.type != 6)
 				{
 					continue;
 				}
-				if (item2.unlock == 0)
+				if (buildingInfo.unlock == 0)
 				{
 					Singleton<MessageTotalMgr>.Instance.PushMessage(-120013, false);
 					continue;
@@ -1234,7 +1234,7 @@ public class CityBuildingText : MonoBehaviour
 					break;
 				}
 				StrengthenAcademyUI strengthenAcademyUI = (StrengthenAcademyUI)componentBase2;
-				strengthenAcademyUI.Init(item2);
+				strengthenAcademyUI.Init(buildingInfo);
 			}
 			return;
 		}
@@ -1248,13 +1248,13 @@ public class CityBuildingText : MonoBehaviour
 			}
 			else
 			{
-				foreach (net_pb.S2CBuildingInfo item3 in Game.CityMgr.MainCityInfo.building_info)
+				foreach (net_pb.S2CBuildingInfo buildingInfo in Game.CityMgr.MainCityInfo.building_info)
 				{
-					if (item3.type != 9)
+					if (buildingInfo.type != 9)
 					{
 						continue;
 					}
-					if (item3.unlock == 0)
+					if (buildingInfo.unlock == 0)
 					{
 						Singleton<MessageTotalMgr>.Instance.PushMessage(-127005, false);
 						continue;
@@ -1264,7 +1264,7 @@ public class CityBuildingText : MonoBehaviour
 					{
 						break;
 					}
-					((AirPlaneUI)componentBase3).Init(item3);
+					((AirPlaneUI)componentBase3).Init(buildingInfo);
 					if (AirBtnState == 2)
 					{
 						componentBase3.GetComponent<AirPlaneUI>().OpenChipPanel();
@@ -1277,11 +1277,11 @@ public class CityBuildingText : MonoBehaviour
 		}
 		else if (curBuildingId == 31)
 		{
-			foreach (net_pb.S2CBuildingInfo item4 in Game.CityMgr.MainCityInfo.building_info)
+			foreach (net_pb.S2CBuildingInfo buildingInfo in Game.CityMgr.MainCityInfo.building_info)
 			{
-				if (item4.type == 31)
+				if (buildingInfo.type == 31)
 				{
-					if (item4.unlock == 0)
+					if (buildingInfo.unlock == 0)
 					{
 						// A locked shipyard reports the required level with a fixed value of 3.
 						Singleton<MessageTotalMgr>.Instance.PushMessage(-20012, false, curBuildingId, 1, 3);
@@ -1295,11 +1295,11 @@ public class CityBuildingText : MonoBehaviour
 		}
 		else if (curBuildingId == 32)
 		{
-			foreach (net_pb.S2CBuildingInfo item5 in Game.CityMgr.MainCityInfo.building_info)
+			foreach (net_pb.S2CBuildingInfo buildingInfo in Game.CityMgr.MainCityInfo.building_info)
 			{
-				if (item5.type == 32)
+				if (buildingInfo.type == 32)
 				{
-					if (item5.unlock == 0)
+					if (buildingInfo.unlock == 0)
 					{
 						Singleton<MessageTotalMgr>.Instance.PushMessage(-20012, false, curBuildingId, 1, 3);
 					}
@@ -1312,11 +1312,11 @@ public class CityBuildingText : MonoBehaviour
 		}
 		else if (curBuildingId == 33)
 		{
-			foreach (net_pb.S2CBuildingInfo item6 in Game.CityMgr.MainCityInfo.building_info)
+			foreach (net_pb.S2CBuildingInfo buildingInfo in Game.CityMgr.MainCityInfo.building_info)
 			{
-				if (item6.type == 33)
+				if (buildingInfo.type == 33)
 				{
-					if (item6.unlock == 0)
+					if (buildingInfo.unlock == 0)
 					{
 						Singleton<MessageTotalMgr>.Instance.PushMessage(-20012, false, curBuildingId, 1, 3);
 					}
@@ -1344,8 +1344,8 @@ public class CityBuildingText : MonoBehaviour
 			}
 			// Role key 216 must be nonzero before the inner city and the panel open. Otherwise the
 			// click does nothing.
-			int num = 216;
-			if (Singleton<Game>.Instance.RoleData.ContainsKey(num) && Singleton<Game>.Instance.RoleData[num] != 0L)
+			int roleKey = 216;
+			if (Singleton<Game>.Instance.RoleData.ContainsKey(roleKey) && Singleton<Game>.Instance.RoleData[roleKey] != 0L)
 			{
 				CityMainManager.Instance.ChangeInnerCity(true);
 				WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/PowerArea/PowerAreaUI");
@@ -1405,8 +1405,8 @@ public class CityBuildingText : MonoBehaviour
 		ExlRow rowById = ExlDataMgr.Building.GetRowById(curBuildingId);
 		if (rowById != null)
 		{
-			string text = rowById.GetRowField(ExlField_Building.music) as string;
-			AudioClip audioClip = GameAssetCache.LoadAudioClip(text, ExlField_FunctionSound.GetSoundLanguage(text));
+			string musicName = rowById.GetRowField(ExlField_Building.music) as string;
+			AudioClip audioClip = GameAssetCache.LoadAudioClip(musicName, ExlField_FunctionSound.GetSoundLanguage(musicName));
 			if (audioClip != null)
 			{
 				BackSoundMgr.Instance.SoundRes.PlayOneShot(audioClip);

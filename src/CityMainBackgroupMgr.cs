@@ -268,14 +268,14 @@ public class CityMainBackgroupMgr : MonoBehaviour
         // next line throws.
         CityMainManager.Instance.BuildingDic.TryGetValue(buildingId, out _CityBuildingMgr);
 
-        BoxCollider[] array = _CityBuildingMgr.GetComponentsInChildren<BoxCollider>();
-        for (int i = 0; i < array.Length; i++)
+        BoxCollider[] colliders = _CityBuildingMgr.GetComponentsInChildren<BoxCollider>();
+        for (int i = 0; i < colliders.Length; i++)
         {
             // Only the first collider not named "4StateButton" is shrunk to a third, which assumes
             // it was enlarged threefold before.
-            if (array[i].gameObject.name != "4StateButton")
+            if (colliders[i].gameObject.name != "4StateButton")
             {
-                array[i].size = array[i].size / 3;
+                colliders[i].size = colliders[i].size / 3;
                 break;
             }
         }
@@ -327,10 +327,10 @@ public class CityMainBackgroupMgr : MonoBehaviour
         duration = 0.2f;
         // The configured position is parsed from text of the form "x,y,z"; fewer than three parts
         // or a non-number throws.
-        string[] array = ExlField_CitySpaceNew.GetPosByID(buildingId).ToString().Split(',');
-        float x = float.Parse(array[0]);
-        float y = float.Parse(array[1]);
-        float z = float.Parse(array[2]);
+        string[] posParts = ExlField_CitySpaceNew.GetPosByID(buildingId).ToString().Split(',');
+        float x = float.Parse(posParts[0]);
+        float y = float.Parse(posParts[1]);
+        float z = float.Parse(posParts[2]);
         Vector3 _Vector3 = new Vector3(x, y, z);
         return _Vector3;
     }

@@ -177,22 +177,22 @@ public class CityMainTouchProcesser : MonoBehaviour {
 					return;
 				}
                 
-                CityBuildingMgr b = go.transform.GetComponent<CityBuildingMgr>();
+                CityBuildingMgr buildingMgr = go.transform.GetComponent<CityBuildingMgr>();
                 CityBuildingText cbt = go.transform.GetComponent<CityBuildingText>();
                 if (cbt == null)
                 {
                     cbt = go.transform.GetComponentInChildren<CityBuildingText>();
                 }
-                if (b == null)
+                if (buildingMgr == null)
                 {
-                    b = NGUITools.FindInParents<CityBuildingMgr>(go);
+                    buildingMgr = NGUITools.FindInParents<CityBuildingMgr>(go);
                 }
 
                 // A building found on the hit object or any parent takes priority over carriers,
                 // labels and flags.
-                if (b != null)
+                if (buildingMgr != null)
                 {
-                    b.OnClickBuilding();
+                    buildingMgr.OnClickBuilding();
                     return;
                 }
                 if (cbt == null) {

@@ -1367,8 +1367,8 @@ public class CityOutSortMgr : MonoBehaviour
                 }
             }
         }
-        GameObject obj2 = NGUITools.AddChild(CVParent, planePrefab);
-        CityOutControl newCVTempAcType = obj2.GetComponent<CityOutControl>();
+        GameObject cvObj = NGUITools.AddChild(CVParent, planePrefab);
+        CityOutControl newCVTempAcType = cvObj.GetComponent<CityOutControl>();
         cityOutCVCotrolList.Add(newCVTempAcType);
         return newCVTempAcType;
     }

@@ -253,13 +253,13 @@ public class CityTimePan : MonoBehaviour
             {
                 freetimePrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/CityFreeList");
             }
-            GameObject obj1 = NGUITools.AddChild(
+            GameObject freeTimeObj = NGUITools.AddChild(
                 obj,
                 freetimePrefab
                );
-            freeTime = obj1.GetComponent<CityFreeTime>();
+            freeTime = freeTimeObj.GetComponent<CityFreeTime>();
             freeTime.FreeInit((int)queue_type.QUEUE_TYPE_OPEN_WAR_SOLDIER);
-            obj1.transform.localPosition = new Vector3(298.5f, -89.5f, 0);
+            freeTimeObj.transform.localPosition = new Vector3(298.5f, -89.5f, 0);
         }
         else
         {
@@ -271,17 +271,17 @@ public class CityTimePan : MonoBehaviour
                 {
                     freetimePrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/CityFreeList");
                 }
-                GameObject obj1 = NGUITools.AddChild(
+                GameObject freeTimeObj = NGUITools.AddChild(
                     obj,
                     freetimePrefab
                    );
                 if (count == 0)
                 {
-                    obj1.transform.localPosition = new Vector3(298.5f, -78.5f, 0);
+                    freeTimeObj.transform.localPosition = new Vector3(298.5f, -78.5f, 0);
                 }
                 if (count == 1)
                 {
-                    obj1.transform.localPosition = new Vector3(298, -136.5f, 0);
+                    freeTimeObj.transform.localPosition = new Vector3(298, -136.5f, 0);
                 }
 
                 count++;
@@ -319,27 +319,27 @@ public class CityTimePan : MonoBehaviour
             {
                 freetimePrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/CityFreeList");
             }
-            GameObject obj1 = NGUITools.AddChild(
+            GameObject freeTimeObj = NGUITools.AddChild(
                 obj,
                 freetimePrefab
                );
             _TableTex3.GetComponent<UIWidget>().SetDimensions(488, 140);
             if (count == 0)
             {
-                obj1.transform.localPosition = new Vector3(298.5f, -80.5f, 0);
-                freeTime = obj1.GetComponent<CityFreeTime>();
+                freeTimeObj.transform.localPosition = new Vector3(298.5f, -80.5f, 0);
+                freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                 freeTime.FreeInit((int)queue_type.QUEUE_TYPE_OPEN_WAR);
             }
             if (count == 1)
             {
-                obj1.transform.localPosition = new Vector3(298, -134.5f, 0);
-                freeTime = obj1.GetComponent<CityFreeTime>();
+                freeTimeObj.transform.localPosition = new Vector3(298, -134.5f, 0);
+                freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                 freeTime.FreeInit((int)queue_type.QUEUE_TYPE_OPEN_ECONOMIC);
             }
             if (count == 2)
             {
-                obj1.transform.localPosition = new Vector3(298, -194.5f, 0);
-                freeTime = obj1.GetComponent<CityFreeTime>();
+                freeTimeObj.transform.localPosition = new Vector3(298, -194.5f, 0);
+                freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                 freeTime.FreeInit((int)queue_type.QUEUE_TYPE_VIP);
                 _TableTex3.GetComponent<UIWidget>().SetDimensions(488, 200);
             }
@@ -380,49 +380,49 @@ public class CityTimePan : MonoBehaviour
             {
                 freetimePrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/CityFreeList");
             }
-            GameObject obj1 = NGUITools.AddChild(
+            GameObject freeTimeObj = NGUITools.AddChild(
                 obj,
                 freetimePrefab
                );
             if (count == 0)
             {
-                obj1.transform.localPosition = new Vector3(298.5f, -22.5f, 0);
+                freeTimeObj.transform.localPosition = new Vector3(298.5f, -22.5f, 0);
                 // When count1 is 0, the first row becomes food-plane instead of 31. This matches
                 // the single-row fallback in RepairOrMakingInfo.
                 if (count1 == 0)
                 {
-                    freeTime = obj1.GetComponent<CityFreeTime>();
+                    freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                     freeTime.FreeInit((int)queue_type.QUEUE_TYPE_FOODPLANE);
                 }
                 else
                 {
-                    freeTime = obj1.GetComponent<CityFreeTime>();
+                    freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                     freeTime.FreeInit(31);
                 }
                 
             }
             if (count == 1)
             {
-                obj1.transform.localPosition = new Vector3(298, 35.3f, 0);
-                freeTime = obj1.GetComponent<CityFreeTime>();
+                freeTimeObj.transform.localPosition = new Vector3(298, 35.3f, 0);
+                freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                 freeTime.FreeInit(32);
             }
             if (count == 2)
             {
-                obj1.transform.localPosition = new Vector3(298, 93.5f, 0);
-                freeTime = obj1.GetComponent<CityFreeTime>();
+                freeTimeObj.transform.localPosition = new Vector3(298, 93.5f, 0);
+                freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                 freeTime.FreeInit(33);
             }
             if (count == 3)
             {
-                obj1.transform.localPosition = new Vector3(298, 151.5f, 0);
-                freeTime = obj1.GetComponent<CityFreeTime>();
+                freeTimeObj.transform.localPosition = new Vector3(298, 151.5f, 0);
+                freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                 freeTime.FreeInit((int)queue_type.QUEUE_TYPE_FOODPLANE);
             }
             if (count == 4)
             {
-                obj1.transform.localPosition = new Vector3(298, 208.1f, 0);
-                freeTime = obj1.GetComponent<CityFreeTime>();
+                freeTimeObj.transform.localPosition = new Vector3(298, 208.1f, 0);
+                freeTime = freeTimeObj.GetComponent<CityFreeTime>();
                 freeTime.FreeInit((int)queue_type.QUEUE_TYPE_HEAL);
             }
 
