@@ -31,8 +31,8 @@ public class CommonAirItem : MonoBehaviour
 		this._CurrPlaneIcon = ExlField_Item.GetItemRes(planeId);
 		// If the icon is not cached yet, the callback reloads it once its download finishes.
 		this.PlaneIcon.mainTexture = GameAssetCache.LoadTexture(this._CurrPlaneIcon, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
-		int num = ExlField_AirPlane.GetPlaneStartCount(planeId);
-		PlaneStarsManager.AddPlanStars(num, 28, base.gameObject, new Vector2(0f, -58f), 1f, PlaneStarsManager.AlignType.Center);
+		int starCount = ExlField_AirPlane.GetPlaneStartCount(planeId);
+		PlaneStarsManager.AddPlanStars(starCount, 28, base.gameObject, new Vector2(0f, -58f), 1f, PlaneStarsManager.AlignType.Center);
 	}
 
 	private void DownLoadAssetCallback(string assetName)

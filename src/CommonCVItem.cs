@@ -86,7 +86,7 @@ public class CommonCVItem : MonoBehaviour
 	/// </summary>
 	private void SetStarByQualityOld(int qualityOld)
 	{
-		int num = 0;
+		int starIndex = 0;
 		if (this.StarGrid == null)
 		{
 			return;
@@ -101,14 +101,14 @@ public class CommonCVItem : MonoBehaviour
 		}
 		for (int i = 0; i < qualityOld; i++)
 		{
-			GameObject gameObject = NGUITools.AddChild(this.StarGrid.gameObject, this._StarPrefab);
-			if (gameObject == null)
+			GameObject starObj = NGUITools.AddChild(this.StarGrid.gameObject, this._StarPrefab);
+			if (starObj == null)
 			{
 				return;
 			}
-			UISprite component = gameObject.GetComponent<UISprite>();
-			component.gameObject.name = "star" + num;
-			num++;
+			UISprite starSprite = starObj.GetComponent<UISprite>();
+			starSprite.gameObject.name = "star" + starIndex;
+			starIndex++;
 		}
 		this.StarGrid.Reposition();
 	}

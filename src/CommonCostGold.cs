@@ -41,16 +41,16 @@ public class CommonCostGold : MonoBehaviour
 		}
 		OrialLabel.text = string.Empty;
 		OrialLabel.enabled = false;
-		GameObject gameObject = OrialLabel.transform.parent.gameObject;
-		CommonCostGold commonCostGold = gameObject.GetComponentInChildren<CommonCostGold>();
+		GameObject parentObj = OrialLabel.transform.parent.gameObject;
+		CommonCostGold commonCostGold = parentObj.GetComponentInChildren<CommonCostGold>();
 		if (commonCostGold == null)
 		{
-			GameObject gameObject2 = GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/CommonCostGold", false, true, true, null) as GameObject;
-			if (gameObject2 != null)
+			GameObject costGoldPrefab = GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/CommonCostGold", false, true, true, null) as GameObject;
+			if (costGoldPrefab != null)
 			{
-				GameObject gameObject3 = NGUITools.AddChild(gameObject, gameObject2);
-				gameObject3.transform.localPosition = v3;
-				commonCostGold = gameObject3.GetComponent<CommonCostGold>();
+				GameObject costGoldObj = NGUITools.AddChild(parentObj, costGoldPrefab);
+				costGoldObj.transform.localPosition = v3;
+				commonCostGold = costGoldObj.GetComponent<CommonCostGold>();
 			}
 		}
 		if (commonCostGold != null)

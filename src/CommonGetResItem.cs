@@ -37,8 +37,8 @@ public class CommonGetResItem : MonoBehaviour
 		{
 			// CostItem lists item ids separated by commas; each item's Arg1 is the amount it
 			// grants.
-			string text = rowById.GetRowField(ExlField_ItemInstantCost.CostItem).ToString();
-			string[] array = text.Split(new char[]
+			string costItems = rowById.GetRowField(ExlField_ItemInstantCost.CostItem).ToString();
+			string[] costItemIds = costItems.Split(new char[]
 			{
 				','
 			});
@@ -47,9 +47,9 @@ public class CommonGetResItem : MonoBehaviour
 			// 150, so the count shown is 1000.
 			while (realCostValue > 0)
 			{
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < costItemIds.Length; i++)
 				{
-					int itemArg = ExlField_Item.GetItemArg1(int.Parse(array[i]));
+					int itemArg = ExlField_Item.GetItemArg1(int.Parse(costItemIds[i]));
 					if (itemArg >= realCostValue)
 					{
 						realCostValue -= itemArg;
@@ -60,7 +60,7 @@ public class CommonGetResItem : MonoBehaviour
 				}
 				// When no item covers the rest, the last listed item's amount is taken off and the
 				// search repeats.
-				realCostValue -= ExlField_Item.GetItemArg1(int.Parse(array[array.Length - 1]));
+				realCostValue -= ExlField_Item.GetItemArg1(int.Parse(costItemIds[costItemIds.Length - 1]));
 			}
 		}
 	}

@@ -26,9 +26,9 @@ public class CommonPlaneInfo : MonoBehaviour
 		this._CurrPlaneIcon = ExlField_Item.GetItemRes(planeId);
 		this.PlaneIcon.mainTexture = GameAssetCache.LoadTexture(this._CurrPlaneIcon, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 		this.PlaneNameLab.text = ExlField_AirPlane.GetPlaneName(planeId);
-		int num = ExlField_AirPlane.GetPlaneStartCount(planeId);
+		int starCount = ExlField_AirPlane.GetPlaneStartCount(planeId);
 		// Stars sit centred 58 units below the card's origin, 28 units per star.
-		PlaneStarsManager.AddPlanStars(num, 28, base.gameObject, new Vector2(0f, -58f), 1f, PlaneStarsManager.AlignType.Center);
+		PlaneStarsManager.AddPlanStars(starCount, 28, base.gameObject, new Vector2(0f, -58f), 1f, PlaneStarsManager.AlignType.Center);
 	}
 
 	private void DownLoadAssetCallback(string assetName)

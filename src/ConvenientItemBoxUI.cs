@@ -188,10 +188,10 @@ public class ConvenientItemBoxUI : MonoBehaviour
         }
         // Uses every owned chest at once, then moves to the next queued one whether or not
         // anything was sent.
-        int num = Game.ItemsMgr.ItemOwnCount(CurrentItem);
-        if (num > 0)
+        int ownedCount = Game.ItemsMgr.ItemOwnCount(CurrentItem);
+        if (ownedCount > 0)
         {
-            GameSendMsg.C2SItemUSe(CurrentItem, num);
+            GameSendMsg.C2SItemUSe(CurrentItem, ownedCount);
         }
         ClickNext();
     }

@@ -278,10 +278,10 @@ public class CrossServerMgr
                 // Activity start as a wall-clock string rounded down to the hour; the extra 10
                 // seconds keeps it from falling into the previous hour.
                 StartTime = Game.FormatTime(EnterTime - (long)(((float)CurrentTime - Start) * 3600 - 10) * 1000, "yyyy-MM-dd HH:mm:ss");
-                string[] array = StartTime.Split(new char[] { ':' });
-                if (array.Length >= 2)
+                string[] timeParts = StartTime.Split(new char[] { ':' });
+                if (timeParts.Length >= 2)
                 {
-                    StartTime = array[0] + ":00:00";
+                    StartTime = timeParts[0] + ":00:00";
                 }
             }
         }

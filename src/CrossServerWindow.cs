@@ -95,13 +95,13 @@ public class CrossServerWindow : ComponentBase
 		{
 			return;
 		}
-		string text = info.aliance_tag;
+		string allianceTag = info.aliance_tag;
 		// The tag is wrapped in parentheses only when the player has an alliance tag.
-		if (text.Length > 0)
+		if (allianceTag.Length > 0)
 		{
-			text = "(" + text + ")";
+			allianceTag = "(" + allianceTag + ")";
 		}
-		string title = text + info.role_name + WorldLandName.GetFromServer(info.role_id);
+		string title = allianceTag + info.role_name + WorldLandName.GetFromServer(info.role_id);
 		item.InitScoreItem(title, GameCoinUtil.ToQianFenHaoString(info.value), index, isMine: false);
 	}
 
@@ -149,11 +149,11 @@ public class CrossServerWindow : ComponentBase
 	{
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject gameObject = NGUITools.AddChild(RewardParent.gameObject, RewardListPrefab);
+			GameObject rewardObj = NGUITools.AddChild(RewardParent.gameObject, RewardListPrefab);
 			// Name suffix is the index, giving Reward1000, Reward1001 and Reward1002.
-			gameObject.name = "Reward100" + i;
-			ActivityRewardItemList component = gameObject.GetComponent<ActivityRewardItemList>();
-			RewardList.Add(component);
+			rewardObj.name = "Reward100" + i;
+			ActivityRewardItemList rewardItem = rewardObj.GetComponent<ActivityRewardItemList>();
+			RewardList.Add(rewardItem);
 		}
 		RewardParent.RepositionLate();
 	}
@@ -330,21 +330,21 @@ public class CrossServerWindow : ComponentBase
 			// tolerated.
 			for (int i = 0; i <= ExlDataMgr.MeleeRank.GetRowCount(); i++)
 			{
-				ExlRow rowByIndex = ExlDataMgr.MeleeRank.GetRowByIndex(i);
-				if (rowByIndex != null && (int)rowByIndex.GetRowField(ExlField_MeleeRank.Tier) == WarZone)
+				ExlRow rankRow = ExlDataMgr.MeleeRank.GetRowByIndex(i);
+				if (rankRow != null && (int)rankRow.GetRowField(ExlField_MeleeRank.Tier) == WarZone)
 				{
-					string text = rowByIndex.GetRowField(ExlField_MeleeRank.RankingRange).ToString();
-					string[] array = text.Split(',');
+					string rankingRange = rankRow.GetRowField(ExlField_MeleeRank.RankingRange).ToString();
+					string[] rangeBounds = rankingRange.Split(',');
 					// Only the row whose range ends at 1 (for example "1,1") is the first-place
 					// row; int.Parse throws on a non-numeric bound.
-					if (array.Length == 2 && int.Parse(array[1]) == 1)
+					if (rangeBounds.Length == 2 && int.Parse(rangeBounds[1]) == 1)
 					{
-						int rewardId1 = (int)rowByIndex.GetRowField(ExlField_MeleeRank.RewardID_1);
-						int rewardId2 = (int)rowByIndex.GetRowField(ExlField_MeleeRank.RewardID_2);
-						int rewardId3 = (int)rowByIndex.GetRowField(ExlField_MeleeRank.RewardID_3);
-						int rewardNum1 = (int)rowByIndex.GetRowField(ExlField_MeleeRank.RewardNUM_1);
-						int rewardNum2 = (int)rowByIndex.GetRowField(ExlField_MeleeRank.RewardNUM_2);
-						int rewardNum3 = (int)rowByIndex.GetRowField(ExlField_MeleeRank.RewardNUM_3);
+						int rewardId1 = (int)rankRow.GetRowField(ExlField_MeleeRank.RewardID_1);
+						int rewardId2 = (int)rankRow.GetRowField(ExlField_MeleeRank.RewardID_2);
+						int rewardId3 = (int)rankRow.GetRowField(ExlField_MeleeRank.RewardID_3);
+						int rewardNum1 = (int)rankRow.GetRowField(ExlField_MeleeRank.RewardNUM_1);
+						int rewardNum2 = (int)rankRow.GetRowField(ExlField_MeleeRank.RewardNUM_2);
+						int rewardNum3 = (int)rankRow.GetRowField(ExlField_MeleeRank.RewardNUM_3);
 						if (RewardList.Count >= 3)
 						{
 							// 7 is the reward type passed to every preview slot.
@@ -360,21 +360,21 @@ public class CrossServerWindow : ComponentBase
 		{
 			for (int j = 0; j <= ExlDataMgr.MeleeGroupRank.GetRowCount(); j++)
 			{
-				ExlRow rowByIndex2 = ExlDataMgr.MeleeGroupRank.GetRowByIndex(j);
-				if (rowByIndex2 == null || (int)rowByIndex2.GetRowField(ExlField_MeleeGroupRank.Tier) != WarZone)
+				ExlRow groupRankRow = ExlDataMgr.MeleeGroupRank.GetRowByIndex(j);
+				if (groupRankRow == null || (int)groupRankRow.GetRowField(ExlField_MeleeGroupRank.Tier) != WarZone)
 				{
 					continue;
 				}
-				string text2 = rowByIndex2.GetRowField(ExlField_MeleeGroupRank.RankingRange).ToString();
-				string[] array2 = text2.Split(',');
-				if (array2.Length == 2 && int.Parse(array2[1]) == 1)
+				string rankingRange = groupRankRow.GetRowField(ExlField_MeleeGroupRank.RankingRange).ToString();
+				string[] rangeBounds = rankingRange.Split(',');
+				if (rangeBounds.Length == 2 && int.Parse(rangeBounds[1]) == 1)
 				{
-					int groupRewardId1 = (int)rowByIndex2.GetRowField(ExlField_MeleeGroupRank.RewardID_1);
-					int groupRewardId2 = (int)rowByIndex2.GetRowField(ExlField_MeleeGroupRank.RewardID_2);
-					int groupRewardId3 = (int)rowByIndex2.GetRowField(ExlField_MeleeGroupRank.RewardID_3);
-					int groupRewardNum1 = (int)rowByIndex2.GetRowField(ExlField_MeleeGroupRank.RewardNUM_1);
-					int groupRewardNum2 = (int)rowByIndex2.GetRowField(ExlField_MeleeGroupRank.RewardNUM_2);
-					int groupRewardNum3 = (int)rowByIndex2.GetRowField(ExlField_MeleeGroupRank.RewardNUM_3);
+					int groupRewardId1 = (int)groupRankRow.GetRowField(ExlField_MeleeGroupRank.RewardID_1);
+					int groupRewardId2 = (int)groupRankRow.GetRowField(ExlField_MeleeGroupRank.RewardID_2);
+					int groupRewardId3 = (int)groupRankRow.GetRowField(ExlField_MeleeGroupRank.RewardID_3);
+					int groupRewardNum1 = (int)groupRankRow.GetRowField(ExlField_MeleeGroupRank.RewardNUM_1);
+					int groupRewardNum2 = (int)groupRankRow.GetRowField(ExlField_MeleeGroupRank.RewardNUM_2);
+					int groupRewardNum3 = (int)groupRankRow.GetRowField(ExlField_MeleeGroupRank.RewardNUM_3);
 					if (RewardList.Count >= 3)
 					{
 						InitRewardDetail(RewardList[0], 7, groupRewardId1, groupRewardNum1);

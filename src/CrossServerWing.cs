@@ -34,44 +34,44 @@ public class CrossServerWing : MonoBehaviour
 	{
 		for (int i = 0; i <= ExlDataMgr.MeleeRank.GetRowCount(); i++)
 		{
-			ExlRow rowByIndex = ExlDataMgr.MeleeRank.GetRowByIndex(i);
-			if (rowByIndex == null)
+			ExlRow rankRow = ExlDataMgr.MeleeRank.GetRowByIndex(i);
+			if (rankRow == null)
 			{
 				continue;
 			}
-			string text = rowByIndex.GetRowField(ExlField_MeleeRank.RankingRange).ToString();
-			string[] array = text.Split(',');
+			string rankingRange = rankRow.GetRowField(ExlField_MeleeRank.RankingRange).ToString();
+			string[] rangeBounds = rankingRange.Split(',');
 			// The first row whose "min,max" range contains the rank wins, and the loop stops after
 			// it.
-			if (array.Length != 2 || rank < int.Parse(array[0]) || rank > int.Parse(array[1]))
+			if (rangeBounds.Length != 2 || rank < int.Parse(rangeBounds[0]) || rank > int.Parse(rangeBounds[1]))
 			{
 				continue;
 			}
-			string text2 = rowByIndex.GetRowField(ExlField_MeleeRank.Wing_01).ToString();
-			string text3 = rowByIndex.GetRowField(ExlField_MeleeRank.Wing_02).ToString();
+			string leftWing = rankRow.GetRowField(ExlField_MeleeRank.Wing_01).ToString();
+			string rightWing = rankRow.GetRowField(ExlField_MeleeRank.Wing_02).ToString();
 			// A left wing of "0" means this rank has no wings, so the whole object is hidden.
-			if (text2 == "0")
+			if (leftWing == "0")
 			{
 				base.gameObject.SetActive(value: false);
 				break;
 			}
-			string text4 = rowByIndex.GetRowField(ExlField_MeleeRank.PosDeviation_01).ToString();
-			string text5 = rowByIndex.GetRowField(ExlField_MeleeRank.PosDeviation_02).ToString();
-			float num = (float)rowByIndex.GetRowField(ExlField_MeleeRank.LocalRotation_01);
-			float num2 = (float)rowByIndex.GetRowField(ExlField_MeleeRank.LocalRotation_02);
-			string[] array2 = text4.Split(',');
-			string[] array3 = text5.Split(',');
+			string leftOffset = rankRow.GetRowField(ExlField_MeleeRank.PosDeviation_01).ToString();
+			string rightOffset = rankRow.GetRowField(ExlField_MeleeRank.PosDeviation_02).ToString();
+			float leftRotation = (float)rankRow.GetRowField(ExlField_MeleeRank.LocalRotation_01);
+			float rightRotation = (float)rankRow.GetRowField(ExlField_MeleeRank.LocalRotation_02);
+			string[] leftOffsetParts = leftOffset.Split(',');
+			string[] rightOffsetParts = rightOffset.Split(',');
 			// Offsets and rotations are applied only when both offsets parse as two values; the
 			// textures are applied either way.
-			if (array2.Length == 2 && array3.Length == 2)
+			if (leftOffsetParts.Length == 2 && rightOffsetParts.Length == 2)
 			{
-				TurnLeftObj.transform.localPosition = new Vector3(float.Parse(array2[0]), float.Parse(array2[1]));
-				TrunRightObj.transform.localPosition = new Vector3(float.Parse(array3[0]), float.Parse(array3[1]));
-				TurnLeftObj.transform.localEulerAngles = new Vector3(0f, 0f, num);
-				TrunRightObj.transform.localEulerAngles = new Vector3(0f, 0f, num2);
+				TurnLeftObj.transform.localPosition = new Vector3(float.Parse(leftOffsetParts[0]), float.Parse(leftOffsetParts[1]));
+				TrunRightObj.transform.localPosition = new Vector3(float.Parse(rightOffsetParts[0]), float.Parse(rightOffsetParts[1]));
+				TurnLeftObj.transform.localEulerAngles = new Vector3(0f, 0f, leftRotation);
+				TrunRightObj.transform.localEulerAngles = new Vector3(0f, 0f, rightRotation);
 			}
-			SetWing(1, LeftObj, LeftMat, text2);
-			SetWing(2, RightObj, RightMat, text3);
+			SetWing(1, LeftObj, LeftMat, leftWing);
+			SetWing(2, RightObj, RightMat, rightWing);
 			break;
 		}
 	}
