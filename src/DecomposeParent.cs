@@ -33,28 +33,28 @@ public class DecomposeParent : MonoBehaviour
 		exp += ExlField_CVLevel.GetUsedExp(quality,Acinfo.level);
 
 		//Exp
-		int item1  = 208;
-		int item2  = 209;
-		int item3  = 210;
-		int item4  = 211;
+		int expItemId1  = 208;
+		int expItemId2  = 209;
+		int expItemId3  = 210;
+		int expItemId4  = 211;
 		// Item arg1 is divided by 1000 to match exp, which is also divided by 1000 below.
-		int use1   = ExlField_Item.GetItemArg1(item1) / 1000;
-		int use2   = ExlField_Item.GetItemArg1(item2) / 1000;
-		int use3   = ExlField_Item.GetItemArg1(item3) / 1000;
-		int use4   = ExlField_Item.GetItemArg1(item4) / 1000;
+		int use1   = ExlField_Item.GetItemArg1(expItemId1) / 1000;
+		int use2   = ExlField_Item.GetItemArg1(expItemId2) / 1000;
+		int use3   = ExlField_Item.GetItemArg1(expItemId3) / 1000;
+		int use4   = ExlField_Item.GetItemArg1(expItemId4) / 1000;
 		float exprargs = float.Parse(ExlField_GameConfig.GetArg1(195));
 		// Example: exp 50000 at factor 0.8 gives 40.
 		exp = Mathf.RoundToInt(exp / 1000.0f * exprargs);
 
 		// Greedy split from the largest item down: each step takes whole items, and the remainder
 		// moves to the next smaller one. A use value of zero would make the % throw.
-		SetExpItemCount(item4,exp,use4);
+		SetExpItemCount(expItemId4,exp,use4);
 		exp %= use4;
-		SetExpItemCount(item3,exp,use3);
+		SetExpItemCount(expItemId3,exp,use3);
 		exp %= use3;
-		SetExpItemCount(item2,exp,use2);
+		SetExpItemCount(expItemId2,exp,use2);
 		exp %= use2;
-		SetExpItemCount(item1,exp,use1);
+		SetExpItemCount(expItemId1,exp,use1);
 
 
 
@@ -139,8 +139,8 @@ public class DecomposeParent : MonoBehaviour
                     for (int j = 0; j < Logmaterialid.Length && j < Logmaterialcount.Length; j++)
                     {
                         int id = int.Parse(Logmaterialid[j]);
-                        int num = int.Parse(Logmaterialcount[j]);
-                        _materialexp += num * ExlField_Material.GetExp(id);
+                        int materialCount = int.Parse(Logmaterialcount[j]);
+                        _materialexp += materialCount * ExlField_Material.GetExp(id);
                     }
 
                     if (_planelevelLev < airLevel)
@@ -172,18 +172,18 @@ public class DecomposeParent : MonoBehaviour
                         for (int j = 0; j < Logmaterialid.Length && j < Logmaterialcount.Length; j++)
                         {
                             int id = int.Parse(Logmaterialid[j]);
-                            int num = int.Parse(Logmaterialcount[j]);
+                            int materialCount = int.Parse(Logmaterialcount[j]);
                             if (!AirItemList.Contains(id))
                             {
                                 AirItemList.Add(id);
                             }
                             if (AirItemcount.ContainsKey(id))
                             {
-                                AirItemcount[id] += count * num;
+                                AirItemcount[id] += count * materialCount;
                             }
                             else
                             {
-                                AirItemcount.Add(id, count * num);
+                                AirItemcount.Add(id, count * materialCount);
                             }
                         }
                     }
@@ -194,11 +194,11 @@ public class DecomposeParent : MonoBehaviour
         // The uranium total is scaled by the loss rate, and the cast truncates, so 99.9 becomes
         // 99.
         costU = (int)(costU * Resource);
-        int num1 = 0;
+        int tileCount = 0;
 
         if (costU > 0)
         {
-            num1++;
+            tileCount++;
             DecomposeItem dec = GetFreeDecomposeItem();
             dec.InitDecomposeItem(10002, costU);
         }
@@ -216,7 +216,7 @@ public class DecomposeParent : MonoBehaviour
                 {
                     // The row holds at most three tiles, uranium included; any further tile shows
                     // the More button instead, which lists everything.
-                    if (num1 >= 3)
+                    if (tileCount >= 3)
                     {
                         MoreBtn.SetActive(true);
                         break;
@@ -224,7 +224,7 @@ public class DecomposeParent : MonoBehaviour
                     DecomposeItem dec = GetFreeDecomposeItem();
                     dec.gameObject.name = "DecomposeItem(Clone)"+(9999999-Itemid);
                     dec.InitDecomposeItem(Itemid, Itemcount);
-                    num1++;
+                    tileCount++;
                 }
             }
         }

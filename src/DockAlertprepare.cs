@@ -80,13 +80,13 @@ public class DockAlertprepare : MonoBehaviour
         SupportName.text = "(" + item.originAllianceTag + ")" + item.heroName;
         // The reinforcement size is the sum of all troop entry values. For entries of 100 and 250,
         // it shows +350.
-        int num = 0;
+        int troopTotal = 0;
         foreach (net_pb.PBIntKeyValue a in item.troop)
         {
-            num += a.value;
+            troopTotal += a.value;
         }
         isPrepare = false;
-        SupportNum.text = "+" + GameCoinUtil.ToQianFenHaoString(num);
+        SupportNum.text = "+" + GameCoinUtil.ToQianFenHaoString(troopTotal);
 
         SendBackBtn.gameObject.SetActive(true);
 

@@ -503,11 +503,11 @@ public class DockFormationInfo : ComponentBase
 		{
 			return;
 		}
-		foreach (S2CAirCraftCarrier current in Game.CVMgr.CVInfoList)
+		foreach (S2CAirCraftCarrier carrier in Game.CVMgr.CVInfoList)
 		{
-			if (current.produceId == ACProduceID)
+			if (carrier.produceId == ACProduceID)
 			{
-				AddAC(current);
+				AddAC(carrier);
 				float allFirePower = Game.CVMgr.GetAllFirePower(ThisAC);
 				float curFirePower = Game.CVMgr.GetCurFirePower(ThisAC);
 				if (curFirePower > 0f)
@@ -518,7 +518,7 @@ public class DockFormationInfo : ComponentBase
 				{
 					FirePowerLable.text = Red + GameCoinUtil.CoinFormat((long)curFirePower) + "[-]";
 				}
-				GetSurveVaule(current);
+				GetSurveVaule(carrier);
 				break;
 			}
 		}
@@ -714,11 +714,11 @@ public class DockFormationInfo : ComponentBase
 		{
 			return;
 		}
-		foreach (S2CWarShipFormation current in Game.DockMgr.WarShipFormation)
+		foreach (S2CWarShipFormation formation in Game.DockMgr.WarShipFormation)
 		{
-			if (current.formationId == FormationID)
+			if (formation.formationId == FormationID)
 			{
-				InitFormationInfo(current, FormationID, SendArmy, IsMarching, Index, isEnForcementAttack, sweepId);
+				InitFormationInfo(formation, FormationID, SendArmy, IsMarching, Index, isEnForcementAttack, sweepId);
 			}
 		}
 	}
@@ -1030,14 +1030,14 @@ public class DockFormationInfo : ComponentBase
 		}
 		else
 		{
-			using (List<S2CAirCraftCarrier>.Enumerator enumerator = Game.CVMgr.CVInfoList.GetEnumerator())
+			using (List<S2CAirCraftCarrier>.Enumerator carrierEnumerator = Game.CVMgr.CVInfoList.GetEnumerator())
 			{
-				while (enumerator.MoveNext())
+				while (carrierEnumerator.MoveNext())
 				{
-					S2CAirCraftCarrier current = enumerator.Current;
-					if (current.produceId == info.airCraft)
+					S2CAirCraftCarrier carrier = carrierEnumerator.Current;
+					if (carrier.produceId == info.airCraft)
 					{
-						AddAC(current);
+						AddAC(carrier);
 						break;
 					}
 				}
@@ -1057,11 +1057,11 @@ public class DockFormationInfo : ComponentBase
 			int j = 0;
 			while (j < FormationShips.Length)
 			{
-				foreach (S2CGridWarShip current2 in info.ship)
+				foreach (S2CGridWarShip gridShip in info.ship)
 				{
-					if (FormationShips[j].GridID == current2.gridId)
+					if (FormationShips[j].GridID == gridShip.gridId)
 					{
-						FormationShips[j].InitShip(current2, All);
+						FormationShips[j].InitShip(gridShip, All);
 					}
 				}
 				j++;
@@ -1159,13 +1159,13 @@ public class DockFormationInfo : ComponentBase
 		}
 		else
 		{
-			foreach (S2CAirCraftCarrier current in Game.CVMgr.CVInfoList)
+			foreach (S2CAirCraftCarrier carrier in Game.CVMgr.CVInfoList)
 			{
-				if (current.produceId == info.airCraft)
+				if (carrier.produceId == info.airCraft)
 				{
-					AddAC(current);
-					SetPlaneGrid(current.battlePlane);
-					SetAcNameAndQuality(current);
+					AddAC(carrier);
+					SetPlaneGrid(carrier.battlePlane);
+					SetAcNameAndQuality(carrier);
 					break;
 				}
 			}
@@ -1182,11 +1182,11 @@ public class DockFormationInfo : ComponentBase
 			int j = 0;
 			while (j < FormationShips.Length)
 			{
-				foreach (S2CGridWarShip current2 in info.ship)
+				foreach (S2CGridWarShip gridShip in info.ship)
 				{
-					if (FormationShips[j].GridID == current2.gridId)
+					if (FormationShips[j].GridID == gridShip.gridId)
 					{
-						FormationShips[j].InitShip(current2, All);
+						FormationShips[j].InitShip(gridShip, All);
 					}
 				}
 				j++;
@@ -1283,11 +1283,11 @@ public class DockFormationInfo : ComponentBase
 		{
 			return;
 		}
-		DockChooseACList component = CenterOnChild.centeredObject.GetComponent<DockChooseACList>();
-		if (component.Index == FormationACIndex)
+		DockChooseACList centeredCard = CenterOnChild.centeredObject.GetComponent<DockChooseACList>();
+		if (centeredCard.Index == FormationACIndex)
 		{
-			int maxHp = component.ThisAC.maxHp;
-			int currentHp = component.ThisAC.currentHp;
+			int maxHp = centeredCard.ThisAC.maxHp;
+			int currentHp = centeredCard.ThisAC.currentHp;
 			// Remaining repair time is the missing HP divided by the per-second heal rate from
 			// config Arg1(73). Example: 3000 missing HP at 50 per second gives 60 seconds.
 			AddHPCountDown = (maxHp - currentHp) / int.Parse(ExlField_GameConfig.GetArg1(73));
@@ -1325,8 +1325,8 @@ public class DockFormationInfo : ComponentBase
 			// InitSendArmy is used. Both scale speed by config Arg2(17).
 			return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(worldUnit.x, worldUnit.y), new Vector2(SendFormationUI.xIndex, SendFormationUI.yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
 		}
-		WorldUnit worldUnit2 = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
-		return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(worldUnit2.x, worldUnit2.y), new Vector2(xIndex, yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
+		WorldUnit homeUnit = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
+		return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(homeUnit.x, homeUnit.y), new Vector2(xIndex, yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
 	}
 
 	public void SendParent(WorldArmSendFormationUI SendFormationUI )
@@ -1473,10 +1473,10 @@ public class DockFormationInfo : ComponentBase
 				child = NGUITools.AddChild(ACPartent.gameObject, Child);
 				// The click-to-centre component is removed, so cards are centred only through the
 				// arrow buttons and the drag-centre logic.
-				UICenterOnClick component = child.GetComponent<UICenterOnClick>();
-				if (component != null)
+				UICenterOnClick centerOnClick = child.GetComponent<UICenterOnClick>();
+				if (centerOnClick != null)
 				{
-					UnityEngine.Object.Destroy(component);
+					UnityEngine.Object.Destroy(centerOnClick);
 				}
 				child.GetComponent<DockChooseACList>().InitDockChooseACList(null, 0);
 				Children.Add(index, child);
@@ -1498,13 +1498,13 @@ public class DockFormationInfo : ComponentBase
 			FristACIndex = 1;
 		}
 		LastACIndex = Game.CVMgr.CVInfoList.Count;
-		using (List<S2CAirCraftCarrier>.Enumerator enumerator = Game.CVMgr.CVInfoList.GetEnumerator())
+		using (List<S2CAirCraftCarrier>.Enumerator carrierEnumerator = Game.CVMgr.CVInfoList.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (carrierEnumerator.MoveNext())
 			{
-				S2CAirCraftCarrier current = enumerator.Current;
+				S2CAirCraftCarrier carrier = carrierEnumerator.Current;
 				index++;
-				if (current.formationId == FormationID)
+				if (carrier.formationId == FormationID)
 				{
 					FormationACIndex = index;
 				}
@@ -1512,10 +1512,10 @@ public class DockFormationInfo : ComponentBase
 				{
 					added = true;
 					child = NGUITools.AddChild(ACPartent.gameObject, Child);
-					UICenterOnClick component2 = child.GetComponent<UICenterOnClick>();
-					if (component2 != null)
+					UICenterOnClick centerOnClick = child.GetComponent<UICenterOnClick>();
+					if (centerOnClick != null)
 					{
-						UnityEngine.Object.Destroy(component2);
+						UnityEngine.Object.Destroy(centerOnClick);
 					}
 					// Names are zero-padded to three digits, such as ACList007, ACList042 and
 					// ACList123, so that the grid's name sort keeps the list order.
@@ -1541,7 +1541,7 @@ public class DockFormationInfo : ComponentBase
 					}
 					if (RefreshACOredr)
 					{
-						Children[index].GetComponent<DockChooseACList>().InitDockChooseACList(current, index);
+						Children[index].GetComponent<DockChooseACList>().InitDockChooseACList(carrier, index);
 					}
 				}
 			}
@@ -1717,19 +1717,19 @@ public class DockFormationInfo : ComponentBase
 		int total = 0;
 		if (FprmationInfo != null&&FprmationInfo.ship!=null)
 		{
-			foreach (S2CGridWarShip current in FprmationInfo.ship)
+			foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 			{
-				if (current.warShipId == shipid)
+				if (gridShip.warShipId == shipid)
 				{
-					total += current.num;
+					total += gridShip.num;
 				}
 			}
 		}
-		foreach (S2CTroopInfo current2 in Game.BarrackMgr.BarrackInfo)
+		foreach (S2CTroopInfo troop in Game.BarrackMgr.BarrackInfo)
 		{
-			if (current2.id == shipid)
+			if (troop.id == shipid)
 			{
-				total += current2.count;
+				total += troop.count;
 			}
 		}
 		// Only grids 4 to 9 are counted as ship grids here. Setting DonotContainself also
@@ -1747,13 +1747,13 @@ public class DockFormationInfo : ComponentBase
 				}
 				else if (FprmationInfo != null && FprmationInfo.ship != null)
 				{
-					foreach (S2CGridWarShip current3 in FprmationInfo.ship)
+					foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 					{
-						if (current3.warShipId == shipid)
+						if (gridShip.warShipId == shipid)
 						{
-							if (current3.gridId == i)
+							if (gridShip.gridId == i)
 							{
-								total -= current3.num;
+								total -= gridShip.num;
 							}
 						}
 					}
@@ -1845,9 +1845,9 @@ public class DockFormationInfo : ComponentBase
 		}
 		if (FprmationInfo != null && FprmationInfo.ship != null)
 		{
-			foreach (S2CGridWarShip current in FprmationInfo.ship)
+			foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 			{
-				if (ShipList.ContainsKey(current.gridId) && ShipList[current.gridId].id != current.warShipId && ShipList[current.gridId].id > 0 && current.warShipId > 0 && ShipList[current.gridId].count > 0 && HaveReliefTroops)
+				if (ShipList.ContainsKey(gridShip.gridId) && ShipList[gridShip.gridId].id != gridShip.warShipId && ShipList[gridShip.gridId].id > 0 && gridShip.warShipId > 0 && ShipList[gridShip.gridId].count > 0 && HaveReliefTroops)
 				{
 					MessageCase messageCase = new MessageCase();
 					messageCase.Show(ExlDataMgr.GetText(2148), WorldUIMain.Instance.CenterCityUI, ClickAddOK2, null, null, null, string.Empty, 0);
@@ -1870,22 +1870,22 @@ public class DockFormationInfo : ComponentBase
 			// ships instead refuses with its own message.
 			if (Game.DockMgr.GetGoAllOut() && FormationID != Game.DockMgr.AlertFormationID && Game.DockMgr.SomeoneAttackMe && Game.DockMgr.IfAlertFormationAtHome())
 			{
-				foreach (S2CGridWarShip current in FprmationInfo.ship)
+				foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 				{
-					if (current.num < All / 6)
+					if (gridShip.num < All / 6)
 					{
-						count = Game.BarrackMgr.GetShipNumById(current.warShipId);
+						count = Game.BarrackMgr.GetShipNumById(gridShip.warShipId);
 						if (count > 0)
 						{
 							return true;
 						}
 					}
 				}
-				foreach (S2CGridWarShip current2 in FprmationInfo.ship)
+				foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 				{
-					if (current2.num < All / 6)
+					if (gridShip.num < All / 6)
 					{
-						count = Game.DockMgr.GetAllPrepare(current2.warShipId);
+						count = Game.DockMgr.GetAllPrepare(gridShip.warShipId);
 						if (count > 0)
 						{
 							if (UIGuideMgr.gettype())
@@ -1906,16 +1906,16 @@ public class DockFormationInfo : ComponentBase
 			}
 			else
 			{
-				foreach (S2CGridWarShip current3 in FprmationInfo.ship)
+				foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 				{
-					if (current3.num < All / 6)
+					if (gridShip.num < All / 6)
 					{
-						count = Game.DockMgr.GetAllPrepare(current3.warShipId);
+						count = Game.DockMgr.GetAllPrepare(gridShip.warShipId);
 						if (count > 0)
 						{
 							return true;
 						}
-						count = Game.BarrackMgr.GetShipNumById(current3.warShipId);
+						count = Game.BarrackMgr.GetShipNumById(gridShip.warShipId);
 						if (count > 0)
 						{
 							return true;
@@ -2276,25 +2276,25 @@ public class DockFormationInfo : ComponentBase
 			S2CAirCraftCarrier cv = null;
 			// In PvE the chosen carrier's fields are copied onto the cached list entry, and no
 			// server request is sent.
-			foreach (S2CAirCraftCarrier current in Game.CVMgr.CVInfoList)
+			foreach (S2CAirCraftCarrier carrier in Game.CVMgr.CVInfoList)
 			{
-				if (current.produceId == newAC.produceId)
+				if (carrier.produceId == newAC.produceId)
 				{
-					current.state = newAC.state;
-					current.formationId = newAC.formationId;
-					current.currentHp = newAC.currentHp;
-					current.exp = newAC.exp;
-					current.needTime = newAC.needTime;
-					cv = current;
+					carrier.state = newAC.state;
+					carrier.formationId = newAC.formationId;
+					carrier.currentHp = newAC.currentHp;
+					carrier.exp = newAC.exp;
+					carrier.needTime = newAC.needTime;
+					cv = carrier;
 					break;
 				}
 			}
-			foreach (S2CWarShipFormation current2 in Game.DockMgr.WarShipFormation)
+			foreach (S2CWarShipFormation formation in Game.DockMgr.WarShipFormation)
 			{
-				if (current2.formationId == newAC.formationId)
+				if (formation.formationId == newAC.formationId)
 				{
-					FormationID = current2.formationId;
-					UpdateOneFormation(current2);
+					FormationID = formation.formationId;
+					UpdateOneFormation(formation);
 					break;
 				}
 			}
@@ -2366,14 +2366,14 @@ public class DockFormationInfo : ComponentBase
 
 	public void ChangeShipInPrepareFormation()
 	{
-		List<C2SFormationWarshipArrange> list = new List<C2SFormationWarshipArrange>();
+		List<C2SFormationWarshipArrange> arrangeList = new List<C2SFormationWarshipArrange>();
 		// Sends every pending grid from 1 to 9. A grid with no ShipList entry is left out, so the
 		// request covers only changed grids.
 		for (int i = 1; i <= 9; i++)
 		{
 			if (ShipList.ContainsKey(i))
 			{
-				list.Add(new C2SFormationWarshipArrange
+				arrangeList.Add(new C2SFormationWarshipArrange
 				{
 					gridId = i,
 					warshipId = ShipList[i].id,
@@ -2381,38 +2381,38 @@ public class DockFormationInfo : ComponentBase
 				});
 			}
 		}
-		GameSendMsg.C2SForMationWarShip(FormationID, list);
+		GameSendMsg.C2SForMationWarShip(FormationID, arrangeList);
 	}
 
 	public void ClickState()
 	{
 		S2CWarShipFormation alertFormation = null;
 		S2CWarShipFormation thisFormation = null;
-		foreach (S2CWarShipFormation current in Game.DockMgr.WarShipFormation)
+		foreach (S2CWarShipFormation formation in Game.DockMgr.WarShipFormation)
 		{
-			if (current.formationId == Game.DockMgr.AlertFormationID)
+			if (formation.formationId == Game.DockMgr.AlertFormationID)
 			{
-				alertFormation = current;
+				alertFormation = formation;
 			}
-			if (FprmationInfo != null && current.formationId == FprmationInfo.formationId)
+			if (FprmationInfo != null && formation.formationId == FprmationInfo.formationId)
 			{
-				thisFormation = current;
+				thisFormation = formation;
 			}
 		}
 		// When both formations have ships and any shared grid holds a different ship type, a
 		// confirmation is shown before switching. Otherwise the state change is sent directly.
 		if (alertFormation != null && thisFormation != null && alertFormation.ship != null && thisFormation.ship != null)
 		{
-			using (List<S2CGridWarShip>.Enumerator enumerator = alertFormation.ship.GetEnumerator())
+			using (List<S2CGridWarShip>.Enumerator alertShipEnumerator = alertFormation.ship.GetEnumerator())
 			{
-				while (enumerator.MoveNext())
+				while (alertShipEnumerator.MoveNext())
 				{
-					S2CGridWarShip current2 = enumerator.Current;
-					foreach (S2CGridWarShip current3 in thisFormation.ship)
+					S2CGridWarShip alertShip = alertShipEnumerator.Current;
+					foreach (S2CGridWarShip ownShip in thisFormation.ship)
 					{
-						if (current2.gridId == current3.gridId)
+						if (alertShip.gridId == ownShip.gridId)
 						{
-							if (current2.warShipId != current3.warShipId)
+							if (alertShip.warShipId != ownShip.warShipId)
 							{
 								if (Game.DockMgr.GetAllReinforcesArmy(0) <= 0)
 								{
@@ -2504,13 +2504,13 @@ public class DockFormationInfo : ComponentBase
 			}
 			if (FprmationInfo != null && FprmationInfo.ship != null)
 			{
-				foreach (S2CGridWarShip current in FprmationInfo.ship)
+				foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 				{
 					// Grids with a pending ShipList entry count the pending number, not the server
 					// number, so edits before OK show up here.
-					if (!ShipList.ContainsKey(current.gridId))
+					if (!ShipList.ContainsKey(gridShip.gridId))
 					{
-						shipCount += current.num;
+						shipCount += gridShip.num;
 					}
 				}
 			}
@@ -2651,11 +2651,11 @@ public class DockFormationInfo : ComponentBase
 		InitLeftRightBtns();
 		SetAutoBtn();
 		SetOkBtnText();
-		DockChooseACList component = CenterOnChild.centeredObject.GetComponent<DockChooseACList>();
+		DockChooseACList centeredCard = CenterOnChild.centeredObject.GetComponent<DockChooseACList>();
 
 		// -99861 marks "the centred card has no carrier". It disables plane selection and matches
 		// no produceId in OnPlanChanged.
-		curCVProduceId = component.ThisAC == null ? -99861 : component.ThisAC.produceId;
+		curCVProduceId = centeredCard.ThisAC == null ? -99861 : centeredCard.ThisAC.produceId;
 		SetBtnSelectPlanEnabled(curCVProduceId == -99861 ? false : true);
 	}
 
@@ -2969,16 +2969,16 @@ public class DockFormationInfo : ComponentBase
 		int load = 0;
 		if (FprmationInfo != null)
 		{
-			foreach (S2CGridWarShip current in FprmationInfo.ship)
+			foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
 			{
-				load += current.num * ExlField_Ship.GetShipLoad(current.warShipId);
+				load += gridShip.num * ExlField_Ship.GetShipLoad(gridShip.warShipId);
 				GameDebug.Log(string.Concat(new object[]
 				{
-					current.num,
+					gridShip.num,
 					"*",
-					ExlField_Ship.GetShipLoad(current.warShipId),
+					ExlField_Ship.GetShipLoad(gridShip.warShipId),
 					"=",
-					current.num * ExlField_Ship.GetShipLoad(current.warShipId)
+					gridShip.num * ExlField_Ship.GetShipLoad(gridShip.warShipId)
 				}));
 			}
 		}
@@ -3758,11 +3758,11 @@ public class DockFormationInfo : ComponentBase
         {
             for (int i = 0; i < FormationShips.Length; i++)
             {
-                foreach (S2CGridWarShip current2 in FprmationInfo.ship)
+                foreach (S2CGridWarShip gridShip in FprmationInfo.ship)
                 {
-                    if (FormationShips[i].GridID == current2.gridId)
+                    if (FormationShips[i].GridID == gridShip.gridId)
                     {
-                        FormationShips[i].InitShip(current2, All);
+                        FormationShips[i].InitShip(gridShip, All);
                     }
                 }
             }

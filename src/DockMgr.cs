@@ -61,7 +61,7 @@ public class DockMgr
 
 	public int GetAllWarShipFormationByID(int Shipid=0,bool ExceptOut = false)
 	{
-		int num = 0;
+		int shipTotal = 0;
 		foreach(S2CWarShipFormation item in _WarShipFormation)
 		{
 			if(item.ship != null)
@@ -74,17 +74,17 @@ public class DockMgr
 					{
 						if(Shipid == 0)
 						{
-							num = num+shipi.num;
+							shipTotal = shipTotal+shipi.num;
 						}else if(shipi.warShipId == Shipid)
 						{
-							num = num+shipi.num;
+							shipTotal = shipTotal+shipi.num;
 						}
 					}
 				}
 
 			}
 		}
-		return num;
+		return shipTotal;
 	}
 
 	/// <summary>
@@ -159,7 +159,7 @@ public class DockMgr
 
 	public int GetAllReinforcesArmy(int Gridid = 0)
 	{
-		int num = 0;
+		int troopTotal = 0;
 		foreach(var i in _TroopsList)
 		{
 			foreach(PBIntKeyValue item in i.troop)
@@ -169,15 +169,15 @@ public class DockMgr
 				{
 					if(item.key == Gridid)
 					{
-						num = num + item.value;
+						troopTotal = troopTotal + item.value;
 					}
 				}else
 				{
-					num = num + item.value;
+					troopTotal = troopTotal + item.value;
 				}
 			}
 		}
-		return num;
+		return troopTotal;
 	}
 
 	#region 船的编组
@@ -315,9 +315,9 @@ public class DockMgr
 	#region 增援部队
 	public int  AllSupportArmy(int formationid)
 	{
-		int num = 0;
+		int supportTotal = 0;
 		if(_SupportArmy.Count == 0)
-			return num;
+			return supportTotal;
 
 		foreach(PBArg3 item in _SupportArmy)
 		{
@@ -325,10 +325,10 @@ public class DockMgr
 			{
 				// arg1 is matched against the formation id and arg3 holds the count that gets
 				// summed.
-				num = num + item.arg3;
+				supportTotal = supportTotal + item.arg3;
 			}
 		}
-		return num;
+		return supportTotal;
 	}
 	public void GetSupportArmy(S2CReinforcements info)
 	{
@@ -466,7 +466,7 @@ public class DockMgr
 	/// <returns>The prepare and formation at home by I.</returns>
 	public int GetPrepareAndFormationAtHomeByID(int ShipId)
 	{
-		int num  = GetAllPrepare (ShipId);
+		int shipCount  = GetAllPrepare (ShipId);
 		foreach(var i in _WarShipFormation)
 		{
 			// Ship counts in formations marked as aid or out are left out. Only ships that are at
@@ -477,12 +477,12 @@ public class DockMgr
 				{
 					if(item.warShipId == ShipId)
 					{
-						num = num + item.num;
+						shipCount = shipCount + item.num;
 					}
 				}
 			}
 		}
-		return num;
+		return shipCount;
 	}
 	/// <summary>
 	/// 看警戒编队是否在家
@@ -569,7 +569,7 @@ public class DockMgr
 	{
 		if(ShipId == 0)
 			return AllPrepare;
-		int num = 0;
+		int prepareTotal = 0;
 		foreach(var item in _WarShipFormation)
 		{
 			
@@ -579,12 +579,12 @@ public class DockMgr
 				{
 					if(warship.warShipId == ShipId)
 					{
-						num = num + GetPrepareByGrid( warship.gridId);
+						prepareTotal = prepareTotal + GetPrepareByGrid( warship.gridId);
 					}
 				}
 				// Only the alert formation is looked at. Each grid holding the ship adds its
 				// prepare value from _PrepareList.
-				return num;
+				return prepareTotal;
 			}
 		}
 		return 0;

@@ -205,8 +205,8 @@ public class DockRedLightAlert : ComponentBase
             return;
         }
 
-        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child);
-        WatchTowerItem tower = obj1.GetComponent<WatchTowerItem>();
+        GameObject towerObj = NGUITools.AddChild(Table.gameObject, Child);
+        WatchTowerItem tower = towerObj.GetComponent<WatchTowerItem>();
         tower.Init(null, watch);
         WatchTowerItemList.Add(index, tower);
     }
@@ -220,8 +220,8 @@ public class DockRedLightAlert : ComponentBase
             return;
         }
 
-        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child);
-        WatchTowerItem tower = obj1.GetComponent<WatchTowerItem>();
+        GameObject towerObj = NGUITools.AddChild(Table.gameObject, Child);
+        WatchTowerItem tower = towerObj.GetComponent<WatchTowerItem>();
         tower.Init(null, pirate);
         WatchTowerItemList.Add(index, tower);
     }

@@ -167,8 +167,8 @@ public class DockRedLightTip : ComponentBase
             return;
         }
 
-        GameObject obj1 = NGUITools.AddChild(Table.gameObject, Child);
-        WatchTowerItem tower = obj1.GetComponent<WatchTowerItem>();
+        GameObject towerObj = NGUITools.AddChild(Table.gameObject, Child);
+        WatchTowerItem tower = towerObj.GetComponent<WatchTowerItem>();
         tower.Init(null, watch);
         WatchTowerItemList.Add(index, tower);
     }

@@ -868,13 +868,13 @@ public class DockUI : ComponentBase
 		Game.Instance.ChangeRadioButton(1, Buttons[3], 121);
 
 		State = 3;
-		long a = Game.LocalResMgr.GetLocalStone();
-		long b = Game.LocalResMgr.GetLocalWood();
-		long c = Game.LocalResMgr.GetLocalSilver();
+		long stone = Game.LocalResMgr.GetLocalStone();
+		long wood = Game.LocalResMgr.GetLocalWood();
+		long silver = Game.LocalResMgr.GetLocalSilver();
 		
-		ResOil.text = Green + GameCoinUtil.CoinFormat(a) + "/" + GameCoinUtil.CoinFormat(0);
-		ResEnergy.text = Green + GameCoinUtil.CoinFormat(b) + "/" + GameCoinUtil.CoinFormat(0);
-		ResAranium.text = Green + GameCoinUtil.CoinFormat(c) + "/" + GameCoinUtil.CoinFormat(0);
+		ResOil.text = Green + GameCoinUtil.CoinFormat(stone) + "/" + GameCoinUtil.CoinFormat(0);
+		ResEnergy.text = Green + GameCoinUtil.CoinFormat(wood) + "/" + GameCoinUtil.CoinFormat(0);
+		ResAranium.text = Green + GameCoinUtil.CoinFormat(silver) + "/" + GameCoinUtil.CoinFormat(0);
 		
 		// While a heal is running, the repair button area is hidden and the method returns before
 		// SetRes and the guide call.

@@ -119,27 +119,27 @@ public class DownThreadStart : MonoBehaviour
 
 	private void DownAssetLanugae(object file)
 	{
-		string[] array = file.ToString().Split('|');
-		HttpHelper httpHelper = new HttpHelper(array[0], true, array[1], array[4], array[5]);
-		string url = Game.CheckVersionMgr.GetDownUrl() + Game.CheckVersionMgr.LanguageDir + "/" + array[1];
-		httpHelper.AsyDownLoad(url, array[1]);
+		string[] fileParts = file.ToString().Split('|');
+		HttpHelper httpHelper = new HttpHelper(fileParts[0], true, fileParts[1], fileParts[4], fileParts[5]);
+		string url = Game.CheckVersionMgr.GetDownUrl() + Game.CheckVersionMgr.LanguageDir + "/" + fileParts[1];
+		httpHelper.AsyDownLoad(url, fileParts[1]);
 	}
 
 	private void DownAsset(object file)
 	{
-		string[] array = file.ToString().Split('|');
+		string[] fileParts = file.ToString().Split('|');
 		HttpHelper httpHelper = null;
 		// The mode at index 2 is always 1 from ReDownLoad.
-		switch (int.Parse(array[2]))
+		switch (int.Parse(fileParts[2]))
 		{
 		case 0:
-			httpHelper = new HttpHelper(array[0], false, array[1], string.Empty, string.Empty);
+			httpHelper = new HttpHelper(fileParts[0], false, fileParts[1], string.Empty, string.Empty);
 			break;
 		case 1:
-			httpHelper = new HttpHelper(array[0], true, array[1], array[4], array[5]);
+			httpHelper = new HttpHelper(fileParts[0], true, fileParts[1], fileParts[4], fileParts[5]);
 			break;
 		}
-		string url = Game.CheckVersionMgr.GetDownUrl() + array[1];
-		httpHelper.AsyDownLoad(url, array[1]);
+		string url = Game.CheckVersionMgr.GetDownUrl() + fileParts[1];
+		httpHelper.AsyDownLoad(url, fileParts[1]);
 	}
 }
