@@ -180,12 +180,12 @@ public class EquipmentItem_Adjust : MonoBehaviour {
 			clickBtn(ItemId);
 		}
 		// A null window means nothing opened, so no details are set up.
-		ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Equipment/EquipmentDetailsOperation_unload", -300);
-		if(component==null)
+		ComponentBase detailsWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Equipment/EquipmentDetailsOperation_unload", -300);
+		if(detailsWindow==null)
 		{
 			return;
 		}
-		((EquipmentDetailsOperation_unload)component).InitAllEquip(ItemId, index,IsDress, onClickLeftEquipTab, onClickRightEquipTab, isMaxIndex);
+		((EquipmentDetailsOperation_unload)detailsWindow).InitAllEquip(ItemId, index,IsDress, onClickLeftEquipTab, onClickRightEquipTab, isMaxIndex);
 	}
 
 	bool isExecute;
@@ -261,25 +261,25 @@ public class EquipmentItem_Adjust : MonoBehaviour {
 		if (nextId <= 0) {
 			return false;
 		}
-		string text = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Need_Material).ToString();
-		string text2 = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Material_Num).ToString();
+		string needMaterial = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Need_Material).ToString();
+		string materialNum = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Material_Num).ToString();
 		
-		string[] array = text.Split (new char[]{'|'});
-		string[] array2 = text2.Split (new char[]{'|'});
+		string[] materialIds = needMaterial.Split (new char[]{'|'});
+		string[] materialCounts = materialNum.Split (new char[]{'|'});
 		
-		for (int j = 0; j < array.Length; j++) {
+		for (int j = 0; j < materialIds.Length; j++) {
 			int iOwnNum = 0;
-			if (ExlField_Item.GetItemType (Convert.ToInt32 (array [j])) == (int)ItemType.TYPE_CVEQUIP) {
-				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (array [j]));
+			if (ExlField_Item.GetItemType (Convert.ToInt32 (materialIds [j])) == (int)ItemType.TYPE_CVEQUIP) {
+				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (materialIds [j]));
 				// A worn piece is counted as owned as well, so it can count toward its own
 				// material cost.
 				if (IsDress) {
 					iOwnNum++;
 				}
 			} else {
-				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (array [j]));
+				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (materialIds [j]));
 			}
-			if (iOwnNum < Convert.ToInt32 (array2 [j])) {
+			if (iOwnNum < Convert.ToInt32 (materialCounts [j])) {
 				return false;
 			}
 		}
@@ -291,23 +291,23 @@ public class EquipmentItem_Adjust : MonoBehaviour {
 		if (rowEquipmentQualityUp == null) {
 			return false;
 		}
-		string text = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Need_Material).ToString();
-		string text2 = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Material_Num).ToString();
+		string needMaterial = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Need_Material).ToString();
+		string materialNum = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Material_Num).ToString();
 		
-		string[] array = text.Split (new char[]{'|'});
-		string[] array2 = text2.Split (new char[]{'|'});
+		string[] materialIds = needMaterial.Split (new char[]{'|'});
+		string[] materialCounts = materialNum.Split (new char[]{'|'});
 		
-		for (int j = 0; j < array.Length; j++) {
+		for (int j = 0; j < materialIds.Length; j++) {
 			int iOwnNum = 0;
-			if (ExlField_Item.GetItemType (Convert.ToInt32 (array [j])) == (int)ItemType.TYPE_CVEQUIP) {
-				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (array [j]));
+			if (ExlField_Item.GetItemType (Convert.ToInt32 (materialIds [j])) == (int)ItemType.TYPE_CVEQUIP) {
+				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (materialIds [j]));
 				if (IsDress) {
 					iOwnNum++;
 				}
 			} else {
-				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (array [j]));
+				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (materialIds [j]));
 			}
-			if (iOwnNum < Convert.ToInt32 (array2 [j])) {
+			if (iOwnNum < Convert.ToInt32 (materialCounts [j])) {
 				return false;
 			}
 		}

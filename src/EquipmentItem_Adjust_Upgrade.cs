@@ -200,12 +200,12 @@ public class EquipmentItem_Adjust_Upgrade : MonoBehaviour {
 			clickBtn(ItemId);
 		}
 		// Opens the upgrade details window with the upgrade flags worked out at init.
-		ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Equipment/EquipmentDetailsOperation_Upgrade", 0);
-		if(component==null)
+		ComponentBase detailsWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Equipment/EquipmentDetailsOperation_Upgrade", 0);
+		if(detailsWindow==null)
 		{
 			return;
 		}
-		((EquipmentDetailsOperation_Upgrade)component).InitAllEquip(roleItemCVEquip, index, onClickLeftEquipTab,onClickRightEquipTab, isMaxIndex, isUpgradeLevel, isUpgradeQuality);
+		((EquipmentDetailsOperation_Upgrade)detailsWindow).InitAllEquip(roleItemCVEquip, index, onClickLeftEquipTab,onClickRightEquipTab, isMaxIndex, isUpgradeLevel, isUpgradeQuality);
 	}
 	
 	bool isExecute;
@@ -274,24 +274,24 @@ public class EquipmentItem_Adjust_Upgrade : MonoBehaviour {
 		if (nextId <= 0) {
 			return false;
 		}
-		string text = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Need_Material).ToString();
-		string text2 = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Material_Num).ToString();
+		string needMaterial = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Need_Material).ToString();
+		string materialNum = rowEquipmentLevelUp.GetRowField(ExlField_EquipmentLevelUp.Material_Num).ToString();
 		
-		string[] array = text.Split (new char[]{'|'});
-		string[] array2 = text2.Split (new char[]{'|'});
+		string[] materialIds = needMaterial.Split (new char[]{'|'});
+		string[] materialCounts = materialNum.Split (new char[]{'|'});
 		
-		for (int j = 0; j < array.Length; j++) {
+		for (int j = 0; j < materialIds.Length; j++) {
 			int iOwnNum = 0;
-			if (ExlField_Item.GetItemType (Convert.ToInt32 (array [j])) == (int)ItemType.TYPE_CVEQUIP) {
-				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (array [j]));
+			if (ExlField_Item.GetItemType (Convert.ToInt32 (materialIds [j])) == (int)ItemType.TYPE_CVEQUIP) {
+				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (materialIds [j]));
 				// A worn piece adds one to the owned count of equipment-type materials.
 				if (IsDress) {
 					iOwnNum++;
 				}
 			} else {
-				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (array [j]));
+				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (materialIds [j]));
 			}
-			if (iOwnNum < Convert.ToInt32 (array2 [j])) {
+			if (iOwnNum < Convert.ToInt32 (materialCounts [j])) {
 				return false;
 			}
 		}
@@ -311,23 +311,23 @@ public class EquipmentItem_Adjust_Upgrade : MonoBehaviour {
 		if (nextId <= 0) {
 			return false;
 		}
-		string text = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Need_Material).ToString();
-		string text2 = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Material_Num).ToString();
+		string needMaterial = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Need_Material).ToString();
+		string materialNum = rowEquipmentQualityUp.GetRowField(ExlField_EquipmentQualityUp.Material_Num).ToString();
 		
-		string[] array = text.Split (new char[]{'|'});
-		string[] array2 = text2.Split (new char[]{'|'});
+		string[] materialIds = needMaterial.Split (new char[]{'|'});
+		string[] materialCounts = materialNum.Split (new char[]{'|'});
 		
-		for (int j = 0; j < array.Length; j++) {
+		for (int j = 0; j < materialIds.Length; j++) {
 			int iOwnNum = 0;
-			if (ExlField_Item.GetItemType (Convert.ToInt32 (array [j])) == (int)ItemType.TYPE_CVEQUIP) {
-				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (array [j]));
+			if (ExlField_Item.GetItemType (Convert.ToInt32 (materialIds [j])) == (int)ItemType.TYPE_CVEQUIP) {
+				iOwnNum = Game.CVMgr.GetOwnEquipmentNum (Convert.ToInt32 (materialIds [j]));
 				if (IsDress) {
 					iOwnNum++;
 				}
 			} else {
-				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (array [j]));
+				iOwnNum = Game.ItemsMgr.ItemOwnCount (Convert.ToInt32 (materialIds [j]));
 			}
-			if (iOwnNum < Convert.ToInt32 (array2 [j])) {
+			if (iOwnNum < Convert.ToInt32 (materialCounts [j])) {
 				return false;
 			}
 		}

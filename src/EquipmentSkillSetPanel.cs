@@ -159,8 +159,8 @@ public class EquipmentSkillSetPanel : ComponentBase
                     break;
             }
 
-            int num = ExlField_EquipmentSkill.GetResourceNumById(skillId);
-            LblCost.text = GameCoinUtil.ToQianFenHaoString(num);
+            int costNum = ExlField_EquipmentSkill.GetResourceNumById(skillId);
+            LblCost.text = GameCoinUtil.ToQianFenHaoString(costNum);
         }
     }
 
@@ -355,10 +355,10 @@ public class EquipmentSkillSetPanel : ComponentBase
     void Awake()
     {
         _skillInfo = new SkillInfo(SkillDesc.transform, Cd, Desc, Cost, CostSp);
-        var list = new List<Transform>(SkillCostInfo.transform.GetChildArray());
-        for (int i = 0; i < list.Count; i++)
+        var costChildren = new List<Transform>(SkillCostInfo.transform.GetChildArray());
+        for (int i = 0; i < costChildren.Count; i++)
         {
-            CostItem item = new CostItem(list[i]);
+            CostItem item = new CostItem(costChildren[i]);
             item.Go.SetActive(false);
             _costItemList.Add(item);
         }

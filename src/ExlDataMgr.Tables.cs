@@ -114,8 +114,8 @@ public class ExlDataMgr : Singleton<ExlDataMgr>
 		}
 		int index;
 		mText.GetFieldByName("Text", out index);
-		string text = row.GetRowField(index).ToString();
-		return args == null || args.Length == 0 ? text : string.Format(text, args);
+		string rowText = row.GetRowField(index).ToString();
+		return args == null || args.Length == 0 ? rowText : string.Format(rowText, args);
 	}
 
 	/// <summary>

@@ -136,13 +136,13 @@ public class ExlField_PirateData
     }
     public static int GetPirateType(int id)
     {
-        int num = 0;
+        int pirateType = 0;
         ExlRow line = ExlDataMgr.PirateData.GetRowById(id);
         if (line != null)
         {
-            num = (int)line.GetRowField(PirateType);
+            pirateType = (int)line.GetRowField(PirateType);
         }
-        return num;
+        return pirateType;
     }
     public static string GetPirateTypeName(int id)
     {
@@ -305,9 +305,9 @@ public class ExlField_PirateData
     }
     public static string GetPirateFlagById(int pirateId)
     {
-        int num = ExlField_PirateData.GetPrivateNum(pirateId);
+        int pirateNum = ExlField_PirateData.GetPrivateNum(pirateId);
         // Only numbers 0, 1 and 2 have a flag sprite; any other PirateType gives an empty string.
-        switch (num)
+        switch (pirateNum)
         {
             case 0:
                 return "SJ-hdjd_dizhonghai";
@@ -347,49 +347,49 @@ public class ExlField_PirateRnd
     /// </summary>
     public static int GetMaxLevel()
     {
-        int num = 0;
+        int maxLevel = 0;
         ExlRow line = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (line != null)
         {
-            num = (int)line.GetRowField(Pirate_MAX);
+            maxLevel = (int)line.GetRowField(Pirate_MAX);
         }
-        return num;
+        return maxLevel;
     }
     public static int GetMinLevel()
     {
-        int num = 0;
+        int minLevel = 0;
         ExlRow line = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (line == null)
         {
             return 0;
         }
-        num = (int)line.GetRowField(Pirate_MIN);
-        return num;
+        minLevel = (int)line.GetRowField(Pirate_MIN);
+        return minLevel;
     }
     /// <summary>
     /// Pro is returned as the cell's string form, without parsing.
     /// </summary>
     public static string GetPro()
     {
-        string num = string.Empty;
+        string proText = string.Empty;
         ExlRow line = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (line == null)
         {
             return string.Empty;
         }
-        num = line.GetRowField(Pro).ToString();
-        return num;
+        proText = line.GetRowField(Pro).ToString();
+        return proText;
     }
     public static int GetAttackLevel()
     {
-        int num = 0;
+        int attackLevel = 0;
         ExlRow line = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (line == null)
         {
             return 0;
         }
-        num = (int)line.GetRowField(Pirate_Atc);
-        return num;
+        attackLevel = (int)line.GetRowField(Pirate_Atc);
+        return attackLevel;
     }
 }
 public class ExlField_PlaneEvolution
