@@ -826,8 +826,8 @@ public class CvGoldBuyItem : ComponentBase
 				// items. Any other type sells a store product instead.
 				if (Game.CVMgr.GoldCvStrctInfoC.BuyType == 1)
 				{
-					// The discount is a multiplier from config 0x67; 1 means no discount.
-					float discount = float.Parse(ExlField_GameConfig.GetArg1(0x67).ToString());
+					// The discount is a multiplier from config 103; 1 means no discount.
+					float discount = float.Parse(ExlField_GameConfig.GetArg1(103).ToString());
 					// When UpdataCount is not 2, the button shows the full price and
 					// SetDisCountInfo shows the discounted figure. When it is 2, the button itself
 					// shows the discounted price.
@@ -1369,9 +1369,9 @@ public class CvGoldBuyItem : ComponentBase
 
 	private void SetValueShowBar()
 	{
-		float hpPower = float.Parse(ExlField_GameConfig.GetArg1(0x53));
+		float hpPower = float.Parse(ExlField_GameConfig.GetArg1(83));
 		// The HP bar is the only nonlinear bar. Both the current and the max HP are raised to a
-		// configured power (config 0x53) before dividing. For example, with a power of 0.5, NowHp
+		// configured power (config 83) before dividing. For example, with a power of 0.5, NowHp
 		// 2500 and MaxHp 10000 give 50/100 = 0.5 instead of the linear 0.25. The other bars below
 		// are plain ratios of current to max.
 		this.SliderHp = Mathf.Pow(NowHp, hpPower) * 1f / (Mathf.Pow(this.MaxHp, hpPower) * 1f);
@@ -1887,9 +1887,9 @@ public class CvGoldBuyItem : ComponentBase
 	private void SetDisCountInfo(int _pirce)
 	{
 		this.PriceTitleLa.text = ExlDataMgr.GetText(10415);
-		// The discounted figure is the price times the config 0x67 multiplier. For example, 1000 *
+		// The discounted figure is the price times the config 103 multiplier. For example, 1000 *
 		// 0.8 gives 800.
-		this.NoPriceLa.text = (_pirce * float.Parse(ExlField_GameConfig.GetArg1(0x67).ToString())).ToString();
+		this.NoPriceLa.text = (_pirce * float.Parse(ExlField_GameConfig.GetArg1(103).ToString())).ToString();
 		this.PriceLa.text = _pirce.ToString();
 	}
 
