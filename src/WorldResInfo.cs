@@ -138,14 +138,14 @@ public class WorldResInfo : MonoBehaviour
         this.targetPos = goPos;
         // Projects the world-space target to screen space with the world camera, then back into
         // the UI camera's space, so the popup sits over the tile on screen.
-        Vector2 vector = World.Instance.WorldCamera.WorldToScreenPoint(goPos);
-        Vector3 position = WorldInit.Instance.UIMainParent.GetComponent<Camera>().ScreenToWorldPoint(vector);
+        Vector2 screenPoint = World.Instance.WorldCamera.WorldToScreenPoint(goPos);
+        Vector3 position = WorldInit.Instance.UIMainParent.GetComponent<Camera>().ScreenToWorldPoint(screenPoint);
         // The popup scale shrinks as the world camera moves away from the target. The factor is
         // m_sacle (1100) divided by the camera distance, capped at 1.1. Example: at distance 2000
         // the scale is 0.55. At distance 800 the raw factor is 1.375, which is capped to 1.1.
-        float num = this.m_sacle / Vector3.Distance(goPos, World.Instance.WorldCamera.transform.position);
+        float scaleFactor = this.m_sacle / Vector3.Distance(goPos, World.Instance.WorldCamera.transform.position);
         base.gameObject.transform.position = position;
-        base.gameObject.transform.localScale = Vector3.one * Mathf.Min(1.1f, num);
+        base.gameObject.transform.localScale = Vector3.one * Mathf.Min(1.1f, scaleFactor);
     }
 
     /// <summary>
@@ -492,17 +492,17 @@ public class WorldResInfo : MonoBehaviour
             this.SetAllarrows(2);
         }
         this.StartCountDown = true;
-        string text = string.Empty;
+        string ownerName = string.Empty;
         if (string.IsNullOrEmpty(this.Res.allianceTag))
         {
-            text = this.Res.roleName;
+            ownerName = this.Res.roleName;
         }
         else
         {
-            text = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
+            ownerName = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
         }
         this.ResName.gameObject.SetActive(true);
-        this.ResName.text = text;
+        this.ResName.text = ownerName;
     }
 
     private void ShowLeagueTransferPoint()
@@ -552,18 +552,18 @@ public class WorldResInfo : MonoBehaviour
             this.SetTweenPosition(this.ButtonTP[36], this.Position3_2);
         }
         this.SetTweenPosition(this.ButtonTP[37], this.Position3_3);
-        bool flag = false;
+        bool isOwnAlliance = false;
         // Without an alliance, or before AllianceInfo is loaded, the structure is treated as
         // foreign.
         if (Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo != null)
         {
-            flag = (this.Res.allianceId == Game.AlliancesMgr.AllianceInfo.id);
+            isOwnAlliance = (this.Res.allianceId == Game.AlliancesMgr.AllianceInfo.id);
         }
         else
         {
-            flag = false;
+            isOwnAlliance = false;
         }
-        if (flag)
+        if (isOwnAlliance)
         {
             if (!this.ResName.gameObject.activeSelf)
             {
@@ -575,7 +575,7 @@ public class WorldResInfo : MonoBehaviour
         {
             this.ResName.gameObject.SetActive(false);
         }
-        if (!flag)
+        if (!isOwnAlliance)
         {
             this.SetTweenPosition(this.ButtonTP[38], this.Position3_1);
             return;
@@ -804,10 +804,10 @@ public class WorldResInfo : MonoBehaviour
             NGUITools.ClearChildren(this.MarchSeclectIconParent.transform, false);
         }
         GameObject gameObject = GameAssetCache.LoadPrefab("Prefabs/WorldUI/WorldMyMarchSelectItem", false, true, true, null) as GameObject;
-        bool flag = !string.IsNullOrEmpty(this.myMarch.originAllianceTag);
-        int num = 0;
+        bool hasAllianceTag = !string.IsNullOrEmpty(this.myMarch.originAllianceTag);
+        int iconIndex = 0;
         // Rows with IfAlliance 0 are always added. Rows with IfAlliance 1 are added only when the
-        // march carries an alliance tag. num counts only the rows added, so icon positions stay
+        // march carries an alliance tag. iconIndex counts only the rows added, so icon positions stay
         // contiguous.
         for (int i = 0; i < ExlDataMgr.MarchIcon.GetRowCount(); i++)
         {
@@ -816,13 +816,13 @@ public class WorldResInfo : MonoBehaviour
             {
                 if ((int)rowByIndex.GetRowField(ExlField_MarchIcon.IfAlliance) == 0)
                 {
-                    num++;
-                    this.AddChildIcon(num, rowByIndex, gameObject, flag);
+                    iconIndex++;
+                    this.AddChildIcon(iconIndex, rowByIndex, gameObject, hasAllianceTag);
                 }
-                else if ((int)rowByIndex.GetRowField(ExlField_MarchIcon.IfAlliance) == 1 && flag)
+                else if ((int)rowByIndex.GetRowField(ExlField_MarchIcon.IfAlliance) == 1 && hasAllianceTag)
                 {
-                    num++;
-                    this.AddChildIcon(num, rowByIndex, gameObject, flag);
+                    iconIndex++;
+                    this.AddChildIcon(iconIndex, rowByIndex, gameObject, hasAllianceTag);
                 }
             }
         }
@@ -839,7 +839,7 @@ public class WorldResInfo : MonoBehaviour
     {
         GameObject gameObject = null;
         gameObject = NGUITools.AddChild(this.MarchSeclectIconParent, ChildObj);
-        WorldMyMarchSelectItem component = gameObject.GetComponent<WorldMyMarchSelectItem>();
+        WorldMyMarchSelectItem selectItem = gameObject.GetComponent<WorldMyMarchSelectItem>();
         if (isalliance && index <= 4)
         {
             gameObject.transform.localPosition = new Vector3((float)(80 * index - 200), 40f, 0f);
@@ -860,7 +860,7 @@ public class WorldResInfo : MonoBehaviour
             }
             gameObject.transform.localPosition = new Vector3((float)(80 * index - 160), -40f, 0f);
         }
-        component.Init(line, this.myMarch);
+        selectItem.Init(line, this.myMarch);
     }
 
     public void CloseWorldResAndFalse(PBPoint point)
@@ -979,22 +979,22 @@ public class WorldResInfo : MonoBehaviour
         }
         // Power and logout time come from the alliance member cache first. The tile's own power
         // and wonderNextOpenTime are used only when the cache returns 0.
-        long num = Game.AlliancesMgr.GetPowerByRoleId(this.Res.roleId);
-        if (num == 0L)
+        long rolePower = Game.AlliancesMgr.GetPowerByRoleId(this.Res.roleId);
+        if (rolePower == 0L)
         {
-            num = this.Res.power;
+            rolePower = this.Res.power;
         }
-        long num2 = Game.AlliancesMgr.GetlogoutTimeByRoleId(this.Res.roleId);
-        if (num2 == 0L)
+        long logoutTime = Game.AlliancesMgr.GetlogoutTimeByRoleId(this.Res.roleId);
+        if (logoutTime == 0L)
         {
-            num2 = this.Res.wonderNextOpenTime;
+            logoutTime = this.Res.wonderNextOpenTime;
         }
-        bool flag = this.IfInCVp(this.Res.point);
+        bool inTowerRange = this.IfInCVp(this.Res.point);
         // When neither the alliance cache nor the tile can supply a power or logout time, and the
         // city is inside the tower range, the server is asked instead. The answer arrives through
         // JudgeKickOutFromTowerEve, which calls JudgeAllianceBtns and builds the buttons there. No
         // buttons are built on this path until that reply comes.
-        if ((num2 == 0L || num == 0L) && flag)
+        if ((logoutTime == 0L || rolePower == 0L) && inTowerRange)
         {
             GameSendMsg.JudgeKickOutFromAllianceTower(this.Res.roleId);
             return;
@@ -1002,8 +1002,8 @@ public class WorldResInfo : MonoBehaviour
         // Server time is in milliseconds and is divided by 1000 to get seconds before the logout
         // time is subtracted; the difference is then turned into whole hours. The int cast happens
         // before the division. Example: logged out 7,500 s ago gives 2 hours.
-        int num3 = (int)(Game.GetServerTimeSeconds() / 1000L - num2) / 3600;
-        if (ExlField_GameConfig.CanKickOut(num3, num) && flag)
+        int hoursOffline = (int)(Game.GetServerTimeSeconds() / 1000L - logoutTime) / 3600;
+        if (ExlField_GameConfig.CanKickOut(hoursOffline, rolePower) && inTowerRange)
         {
             if (type == 2)
             {
@@ -1059,8 +1059,8 @@ public class WorldResInfo : MonoBehaviour
         long last_logout_time = info.last_logout_time;
         // Same hour computation as in ShowCity. Milliseconds are divided down to seconds, the
         // logout time is subtracted, and the result is divided by 3600.
-        int num = (int)(Game.GetServerTimeSeconds() / 1000L - last_logout_time) / 3600;
-        if (ExlField_GameConfig.CanKickOut(num, power) && this.IfInCVp(this.Res.point))
+        int hoursOffline = (int)(Game.GetServerTimeSeconds() / 1000L - last_logout_time) / 3600;
+        if (ExlField_GameConfig.CanKickOut(hoursOffline, power) && this.IfInCVp(this.Res.point))
         {
             if (Game.AlliancesMgr.AllianceState && ExlField_AllianceLimit.GetAllianceLimitRank(19, Game.AlliancesMgr.SelfRank) == 1)
             {
@@ -1160,17 +1160,17 @@ public class WorldResInfo : MonoBehaviour
         WorldUnit worldUnit = World.TransformLandToUnit(towerpoint.x, towerpoint.y);
         for (int i = 0; i < playepoints.Count; i++)
         {
-            WorldUnit worldUnit2 = World.TransformLandToUnit(playepoints[i].x, playepoints[i].y);
-            int num = worldUnit.x - worldUnit2.x;
-            int num2 = worldUnit.y - worldUnit2.y;
+            WorldUnit playerUnit = World.TransformLandToUnit(playepoints[i].x, playepoints[i].y);
+            int dx = worldUnit.x - playerUnit.x;
+            int dy = worldUnit.y - playerUnit.y;
             if (towerpoint.y % 2 == 0)
             {
-                if (num + num2 > -towerRange && num + num2 <= towerRange && num - num2 > -towerRange && num - num2 <= towerRange)
+                if (dx + dy > -towerRange && dx + dy <= towerRange && dx - dy > -towerRange && dx - dy <= towerRange)
                 {
                     return true;
                 }
             }
-            else if (num + num2 >= -towerRange && num + num2 < towerRange && num - num2 >= -towerRange && num - num2 < towerRange)
+            else if (dx + dy >= -towerRange && dx + dy < towerRange && dx - dy >= -towerRange && dx - dy < towerRange)
             {
                 return true;
             }
@@ -1309,17 +1309,17 @@ public class WorldResInfo : MonoBehaviour
     private void Showstationed(WorldLandData data)
     {
         this.ResNumAll.SetActive(false);
-        string text = string.Empty;
+        string ownerName = string.Empty;
         if (string.IsNullOrEmpty(this.Res.allianceTag))
         {
-            text = this.Res.roleName;
+            ownerName = this.Res.roleName;
         }
         else
         {
-            text = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
+            ownerName = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
         }
         this.ResName.gameObject.SetActive(true);
-        this.ResName.text = text;
+        this.ResName.text = ownerName;
         int type = this.GetType(this.Res);
         if (type == 1)
         {
@@ -1438,17 +1438,17 @@ public class WorldResInfo : MonoBehaviour
             this.SetTweenPosition(this.ButtonTP[17], this.Position3_2);
             this.SetTweenPosition(this.ButtonTP[16], this.Position3_3);
             this.SetAllarrows(3);
-            string text = string.Empty;
+            string ownerName = string.Empty;
             if (string.IsNullOrEmpty(this.Res.allianceTag))
             {
-                text = this.Res.roleName;
+                ownerName = this.Res.roleName;
             }
             else
             {
-                text = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
+                ownerName = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
             }
             this.ResName.gameObject.SetActive(true);
-            this.ResName.text = text;
+            this.ResName.text = ownerName;
             this.ResName.color = new Color(0.93333334f, 0.42352942f, 0.039215688f);
         }
         else if (type == 2)
@@ -1458,17 +1458,17 @@ public class WorldResInfo : MonoBehaviour
             this.SetTweenPosition(this.ButtonTP[10], this.Position2_1);
             this.SetTweenPosition(this.ButtonTP[16], this.Position2_2);
             this.SetAllarrows(2);
-            string text2 = string.Empty;
+            string ownerName = string.Empty;
             if (string.IsNullOrEmpty(this.Res.allianceTag))
             {
-                text2 = this.Res.roleName;
+                ownerName = this.Res.roleName;
             }
             else
             {
-                text2 = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
+                ownerName = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
             }
             this.ResName.gameObject.SetActive(true);
-            this.ResName.text = text2;
+            this.ResName.text = ownerName;
             this.ResName.color = new Color(0.3764706f, 0.6509804f, 0.17254902f);
         }
         else if (type == 3)
@@ -1480,17 +1480,17 @@ public class WorldResInfo : MonoBehaviour
             this.SetTweenPosition(this.ButtonTP[10], this.Position4_3);
             this.SetTweenPosition(this.ButtonTP[16], this.Position4_4);
             this.SetAllarrows(4);
-            string text3 = string.Empty;
+            string ownerName = string.Empty;
             if (string.IsNullOrEmpty(this.Res.allianceTag))
             {
-                text3 = this.Res.roleName;
+                ownerName = this.Res.roleName;
             }
             else
             {
-                text3 = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
+                ownerName = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
             }
             this.ResName.gameObject.SetActive(true);
-            this.ResName.text = text3;
+            this.ResName.text = ownerName;
             this.ResName.color = new Color(0.85882354f, 0.83137256f, 0.80784315f);
         }
         Game.C2CGuide();
@@ -1643,8 +1643,8 @@ public class WorldResInfo : MonoBehaviour
         for (int i = 0; i < ExlDataMgr.WorldBuilding.GetRowCount(); i++)
         {
             ExlRow rowByIndex = ExlDataMgr.WorldBuilding.GetRowByIndex(i);
-            int num = (int)rowByIndex.GetRowField(ExlField_WorldBuilding.WorldBuildingType);
-            if (num == type)
+            int buildingType = (int)rowByIndex.GetRowField(ExlField_WorldBuilding.WorldBuildingType);
+            if (buildingType == type)
             {
                 return rowByIndex;
             }
@@ -1854,14 +1854,14 @@ public class WorldResInfo : MonoBehaviour
         if (this.myData.Data != null && this.myData.Data.landType == 2 && Game.BufferMgr.IsContainsBuff(BoostsEnum.OTHER_UNABLEIN))
         {
             PBBoostsLimitCount bufferByID = BufferMgr.GetBufferByID(45, BufferEnums.ITEM_USE);
-            string text = ExlDataMgr.GetText(183);
+            string message = ExlDataMgr.GetText(183);
             if (bufferByID != null)
             {
-                int num = (int)Mathf.Abs((float)(bufferByID.end_time - Game.GetServerTimeSeconds() / 1000L));
-                string arg = DateTimeExtend.ToSmartTimeFormatString(num);
-                text = string.Format(text, arg);
+                int secondsLeft = (int)Mathf.Abs((float)(bufferByID.end_time - Game.GetServerTimeSeconds() / 1000L));
+                string arg = DateTimeExtend.ToSmartTimeFormatString(secondsLeft);
+                message = string.Format(message, arg);
             }
-            ErrorBox.InitErrorBox(text, false, false, -500);
+            ErrorBox.InitErrorBox(message, false, false, -500);
             return;
         }
         this.OnTeleportGo(worldUnit);
@@ -1873,8 +1873,8 @@ public class WorldResInfo : MonoBehaviour
         {
             GameObject original = GameAssetCache.LoadPrefab("Prefabs/World/Worldteleport", false, true, true, null) as GameObject;
             GameObject gameObject = NGUITools.AddChild(World.Instance.WorldNameParent, original);
-            Worldteleport component = gameObject.GetComponent<Worldteleport>();
-            component.InitWorldteleport(obj);
+            Worldteleport teleport = gameObject.GetComponent<Worldteleport>();
+            teleport.InitWorldteleport(obj);
             return;
         }
         Worldteleport.Instance.gameObject.SetActive(true);
@@ -1914,17 +1914,17 @@ public class WorldResInfo : MonoBehaviour
             }
             else
             {
-                string text;
+                string message;
                 if (Game.CVMgr.IsHaveBreakShieldSkill())
                 {
-                    text = ExlDataMgr.GetText(2000696);
+                    message = ExlDataMgr.GetText(2000696);
                 }
                 else
                 {
-                    text = ExlDataMgr.GetText(1203);
+                    message = ExlDataMgr.GetText(1203);
                 }
                 MessageCase messageCase = new MessageCase();
-                messageCase.ShowSingleBtn(text, WorldUIMain.Instance.CenterCityUI);
+                messageCase.ShowSingleBtn(message, WorldUIMain.Instance.CenterCityUI);
                 return;
             }
         }
@@ -1941,9 +1941,9 @@ public class WorldResInfo : MonoBehaviour
         {
             return true;
         }
-        int num = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(55);
+        int maxMarchSlots = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(55);
         int marchCount = this.GetMarchCount();
-        return marchCount < num;
+        return marchCount < maxMarchSlots;
     }
 
     /// <summary>
@@ -1951,15 +1951,15 @@ public class WorldResInfo : MonoBehaviour
     /// </summary>
     private int GetMarchCount()
     {
-        int num = 0;
+        int marchCount = 0;
         foreach (KeyValuePair<int, PBMarchInfo> keyValuePair in Game.MyMarchListMgr.MyBattleMarchInfoList)
         {
             if (keyValuePair.Value.state == 1 || keyValuePair.Value.state == 2 || keyValuePair.Value.state == 3 || keyValuePair.Value.state == 5 || keyValuePair.Value.state == 6 || keyValuePair.Value.state == 7)
             {
-                num++;
+                marchCount++;
             }
         }
-        return num;
+        return marchCount;
     }
 
     public void OnRally()
@@ -1981,14 +1981,14 @@ public class WorldResInfo : MonoBehaviour
     public void OnRally2()
     {
         this.SetFalse();
-        int num = Game.CityMgr.BuildLevel(BuildingType.ArtiDock);
-        int num2 = int.Parse(ExlField_GameConfig.GetArg1(118));
+        int artiDockLevel = Game.CityMgr.BuildLevel(BuildingType.ArtiDock);
+        int requiredLevel = int.Parse(ExlField_GameConfig.GetArg1(118));
         this.isenForcementAttack = false;
-        if (num < num2)
+        if (artiDockLevel < requiredLevel)
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-120001, false, new object[]
             {
-                num2
+                requiredLevel
             });
             return;
         }
@@ -2046,17 +2046,17 @@ public class WorldResInfo : MonoBehaviour
             }
             else
             {
-                string text;
+                string message;
                 if (Game.CVMgr.IsHaveBreakShieldSkill())
                 {
-                    text = ExlDataMgr.GetText(2000696);
+                    message = ExlDataMgr.GetText(2000696);
                 }
                 else
                 {
-                    text = ExlDataMgr.GetText(1203);
+                    message = ExlDataMgr.GetText(1203);
                 }
                 MessageCase messageCase5 = new MessageCase();
-                messageCase5.ShowSingleBtn(text, WorldUIMain.Instance.CenterCityUI);
+                messageCase5.ShowSingleBtn(message, WorldUIMain.Instance.CenterCityUI);
                 return;
             }
         }
@@ -2076,8 +2076,8 @@ public class WorldResInfo : MonoBehaviour
         {
             return;
         }
-        WorldRallyUI component = componentBase.GetComponent<WorldRallyUI>();
-        component.Init(this.Res, false, false, false);
+        WorldRallyUI rallyUI = componentBase.GetComponent<WorldRallyUI>();
+        rallyUI.Init(this.Res, false, false, false);
     }
 
     /// <summary>
@@ -2096,8 +2096,8 @@ public class WorldResInfo : MonoBehaviour
             {
                 if (pbboostsLimitCount.id == 58)
                 {
-                    long num = Game.GetServerTimeSeconds() / 1000L;
-                    if (num < (long)pbboostsLimitCount.end_time)
+                    long nowSeconds = Game.GetServerTimeSeconds() / 1000L;
+                    if (nowSeconds < (long)pbboostsLimitCount.end_time)
                     {
                         return true;
                     }
@@ -2511,8 +2511,8 @@ public class WorldResInfo : MonoBehaviour
             {
                 return;
             }
-            AllianceTowerRepairUI component = componentBase.GetComponent<AllianceTowerRepairUI>();
-            component.Init();
+            AllianceTowerRepairUI towerRepairUI = componentBase.GetComponent<AllianceTowerRepairUI>();
+            towerRepairUI.Init();
         }
     }
 
@@ -2534,7 +2534,7 @@ public class WorldResInfo : MonoBehaviour
             {
                 return;
             }
-            AllianceTowerResUI component = componentBase.GetComponent<AllianceTowerResUI>();
+            AllianceTowerResUI towerResUI = componentBase.GetComponent<AllianceTowerResUI>();
         }
     }
 
@@ -2589,8 +2589,8 @@ public class WorldResInfo : MonoBehaviour
         {
             return;
         }
-        ItemSingle component = componentBase.GetComponent<ItemSingle>();
-        component.InitItemSingleByRecall(108, null, this.myMarch, null, "Use Item", 0, "Target");
+        ItemSingle itemSingle = componentBase.GetComponent<ItemSingle>();
+        itemSingle.InitItemSingleByRecall(108, null, this.myMarch, null, "Use Item", 0, "Target");
         WorldMarchItemUI.MarchID = this.myMarch.marchId;
     }
 
@@ -2610,8 +2610,8 @@ public class WorldResInfo : MonoBehaviour
         {
             return;
         }
-        ItemCommon component = componentBase.GetComponent<ItemCommon>();
-        component.InitItemCommon(7, new ItemCommon.ItemUseFunction(WorldUIMain.Instance.MarchSpeenUpProcess), this.myMarch.marchId);
+        ItemCommon itemCommon = componentBase.GetComponent<ItemCommon>();
+        itemCommon.InitItemCommon(7, new ItemCommon.ItemUseFunction(WorldUIMain.Instance.MarchSpeenUpProcess), this.myMarch.marchId);
     }
 
     /// <summary>
@@ -2620,9 +2620,9 @@ public class WorldResInfo : MonoBehaviour
     /// </summary>
     public void OnSuppotRes()
     {
-        int num = Game.CityMgr.BuildLevel(BuildingType.ArtiDock);
-        int num2 = int.Parse(ExlField_GameConfig.GetArg1(118));
-        if (num >= num2)
+        int artiDockLevel = Game.CityMgr.BuildLevel(BuildingType.ArtiDock);
+        int requiredLevel = int.Parse(ExlField_GameConfig.GetArg1(118));
+        if (artiDockLevel >= requiredLevel)
         {
             this.CloseWorldRes();
             this.CloseTS.callWhenFinished = "OnSuppotRes2";
@@ -2632,7 +2632,7 @@ public class WorldResInfo : MonoBehaviour
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-120004, false, new object[]
             {
-                num2
+                requiredLevel
             });
         }
         this.OnclickSoundEffect(1);
@@ -2668,9 +2668,9 @@ public class WorldResInfo : MonoBehaviour
 
     public void OnSuppotArmy()
     {
-        int num = Game.CityMgr.BuildLevel(BuildingType.ArtiDock);
-        int num2 = int.Parse(ExlField_GameConfig.GetArg1(118));
-        if (num >= num2)
+        int artiDockLevel = Game.CityMgr.BuildLevel(BuildingType.ArtiDock);
+        int requiredLevel = int.Parse(ExlField_GameConfig.GetArg1(118));
+        if (artiDockLevel >= requiredLevel)
         {
             this.CloseWorldRes();
             this.CloseTS.callWhenFinished = "OnSuppotArmy2";
@@ -2680,7 +2680,7 @@ public class WorldResInfo : MonoBehaviour
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-120004, false, new object[]
             {
-                num2
+                requiredLevel
             });
         }
         this.OnclickSoundEffect(1);
@@ -2833,16 +2833,16 @@ public class WorldResInfo : MonoBehaviour
                 if (s2CWarShipFormation.formationId == this.myMarch.formationId)
                 {
                     ComponentBase componentBase4 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
-                    DockFormationInfo component = componentBase4.GetComponent<DockFormationInfo>();
+                    DockFormationInfo formationInfo = componentBase4.GetComponent<DockFormationInfo>();
                     if (this.myMarch.marchType == 20)
                     {
-                        component.IsAttackingPirates = true;
+                        formationInfo.IsAttackingPirates = true;
                     }
-                    component.InitFormationInfo(s2CWarShipFormation, s2CWarShipFormation.formationId, false, true, -1, false, 0);
-                    component.SetBtnsFalse();
+                    formationInfo.InitFormationInfo(s2CWarShipFormation, s2CWarShipFormation.formationId, false, true, -1, false, 0);
+                    formationInfo.SetBtnsFalse();
                     if (this.myMarch != null)
                     {
-                        component.setSpeedNum(this.myMarch.speed);
+                        formationInfo.setSpeedNum(this.myMarch.speed);
                     }
                 }
             }
@@ -2855,9 +2855,9 @@ public class WorldResInfo : MonoBehaviour
                 if (s2CWarShipFormation2.formationId == this.Resmarch.formationId)
                 {
                     ComponentBase componentBase5 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
-                    DockFormationInfo component2 = componentBase5.GetComponent<DockFormationInfo>();
-                    component2.InitFormationInfo(s2CWarShipFormation2, s2CWarShipFormation2.formationId, false, true, -1, false, 0);
-                    component2.SetBtnsFalse();
+                    DockFormationInfo formationInfo = componentBase5.GetComponent<DockFormationInfo>();
+                    formationInfo.InitFormationInfo(s2CWarShipFormation2, s2CWarShipFormation2.formationId, false, true, -1, false, 0);
+                    formationInfo.SetBtnsFalse();
                 }
             }
             return;
@@ -2874,12 +2874,12 @@ public class WorldResInfo : MonoBehaviour
                 if (s2CWarShipFormation3.formationId == battleMarchByMarchType.formationId)
                 {
                     ComponentBase componentBase6 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
-                    DockFormationInfo component3 = componentBase6.GetComponent<DockFormationInfo>();
-                    component3.InitFormationInfo(s2CWarShipFormation3, s2CWarShipFormation3.formationId, false, true, -1, false, 0);
-                    component3.SetBtnsFalse();
+                    DockFormationInfo formationInfo = componentBase6.GetComponent<DockFormationInfo>();
+                    formationInfo.InitFormationInfo(s2CWarShipFormation3, s2CWarShipFormation3.formationId, false, true, -1, false, 0);
+                    formationInfo.SetBtnsFalse();
                     if (this.myMarch != null)
                     {
-                        component3.setSpeedNum(this.myMarch.speed);
+                        formationInfo.setSpeedNum(this.myMarch.speed);
                     }
                 }
             }
@@ -2919,9 +2919,9 @@ public class WorldResInfo : MonoBehaviour
         {
             return;
         }
-        WorldWonder component = componentBase.GetComponent<WorldWonder>();
-        component.InitRoleTitlePanel(base.gameObject);
-        component.AllianceName = this.AllianceNameOut;
+        WorldWonder wonder = componentBase.GetComponent<WorldWonder>();
+        wonder.InitRoleTitlePanel(base.gameObject);
+        wonder.AllianceName = this.AllianceNameOut;
     }
 
     public void OnLittleWonderDetail()
@@ -2967,22 +2967,22 @@ public class WorldResInfo : MonoBehaviour
             Singleton<MessageTotalMgr>.Instance.PushMessage(-16108, false, new object[0]);
             return;
         }
-        int num = int.Parse(ExlField_GameConfig.GetArg1(164));
-        int num2 = Game.AlliancesMgr.AllianceInfo.create_time + num;
-        if (Game.GetServerTimeSeconds() / 1000L < (long)num2)
+        int allianceWait = int.Parse(ExlField_GameConfig.GetArg1(164));
+        int allianceReadyTime = Game.AlliancesMgr.AllianceInfo.create_time + allianceWait;
+        if (Game.GetServerTimeSeconds() / 1000L < (long)allianceReadyTime)
         {
-            int seconds = (int)((long)num2 - Game.GetServerTimeSeconds() / 1000L);
+            int seconds = (int)((long)allianceReadyTime - Game.GetServerTimeSeconds() / 1000L);
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127052, false, new object[]
             {
                 DateTimeExtend.ToHourMinuteSecondString(seconds)
             });
             return;
         }
-        int num3 = int.Parse(ExlField_GameConfig.GetArg2(164));
-        int num4 = Game.AlliancesMgr.SelfJoinTime + num3;
-        if (Game.GetServerTimeSeconds() / 1000L < (long)num4)
+        int joinWait = int.Parse(ExlField_GameConfig.GetArg2(164));
+        int joinReadyTime = Game.AlliancesMgr.SelfJoinTime + joinWait;
+        if (Game.GetServerTimeSeconds() / 1000L < (long)joinReadyTime)
         {
-            int seconds2 = (int)((long)num4 - Game.GetServerTimeSeconds() / 1000L);
+            int seconds2 = (int)((long)joinReadyTime - Game.GetServerTimeSeconds() / 1000L);
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127052, false, new object[]
             {
                 DateTimeExtend.ToHourMinuteSecondString(seconds2)
@@ -3018,8 +3018,8 @@ public class WorldResInfo : MonoBehaviour
         {
             return;
         }
-        MinMiracleReward component = componentBase.GetComponent<MinMiracleReward>();
-        component.InitMiracleRewardRss(this.Res);
+        MinMiracleReward minMiracleReward = componentBase.GetComponent<MinMiracleReward>();
+        minMiracleReward.InitMiracleRewardRss(this.Res);
     }
 
     public void OnLittleWonderPointReward()
@@ -3054,14 +3054,14 @@ public class WorldResInfo : MonoBehaviour
         {
             ComponentBase componentBase = null;
             componentBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Miracle/MiracleActioningUI", 0);
-            MiracleActioningUI component = componentBase.GetComponent<MiracleActioningUI>();
-            component.InitMiracleRss(this.Res);
+            MiracleActioningUI actioningUI = componentBase.GetComponent<MiracleActioningUI>();
+            actioningUI.InitMiracleRss(this.Res);
             return;
         }
         ComponentBase componentBase2 = null;
         componentBase2 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Miracle/MiracleHistoryUI", 0);
-        MiracleHistoryUI component2 = componentBase2.GetComponent<MiracleHistoryUI>();
-        component2.InitVideoRss(this.Res, null);
+        MiracleHistoryUI historyUI = componentBase2.GetComponent<MiracleHistoryUI>();
+        historyUI.InitVideoRss(this.Res, null);
     }
 
     public void OnWonderRally()
@@ -3188,26 +3188,26 @@ public class WorldResInfo : MonoBehaviour
         {
             return 0;
         }
-        int num = 0;
+        int distance = 0;
         if (this.myData.res != null)
         {
             WorldUnit worldUnit = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
-            WorldUnit worldUnit2 = World.TransformLandToUnit(this.myData.res.point.x, this.myData.res.point.y);
-            num = World.GetDistance(worldUnit.x, worldUnit.y, worldUnit2.x, worldUnit2.y);
+            WorldUnit tileUnit = World.TransformLandToUnit(this.myData.res.point.x, this.myData.res.point.y);
+            distance = World.GetDistance(worldUnit.x, worldUnit.y, tileUnit.x, tileUnit.y);
         }
         else
         {
-            WorldUnit worldUnit3 = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
-            num = World.GetDistance(worldUnit3.x, worldUnit3.y, this.myData.xIndex, this.myData.yIndex);
+            WorldUnit cityUnit = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
+            distance = World.GetDistance(cityUnit.x, cityUnit.y, this.myData.xIndex, this.myData.yIndex);
         }
-        return num;
+        return distance;
     }
 
     private Vector2 GetViewVector(float x, float y)
     {
         WorldUnit worldUnit = World.TransformLandToUnit((int)x, (int)y);
-        WorldUnit worldUnit2 = World.TransformUnitToViewUnit(worldUnit.x, worldUnit.y);
-        return new Vector2((float)worldUnit2.x, (float)worldUnit2.y);
+        WorldUnit viewUnit = World.TransformUnitToViewUnit(worldUnit.x, worldUnit.y);
+        return new Vector2((float)viewUnit.x, (float)viewUnit.y);
     }
 
     private void DoWonderRally(object obj)
@@ -3241,8 +3241,8 @@ public class WorldResInfo : MonoBehaviour
         if (isExist.value == 1)
         {
             MessageCase messageCase = new MessageCase();
-            string text = ExlDataMgr.GetTranslation("{1712545}");
-            messageCase.ShowWithTitle(ExlDataMgr.GetText(2000833), text, WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(this.OpenItemSingle), null, null, null, string.Empty);
+            string confirmText = ExlDataMgr.GetTranslation("{1712545}");
+            messageCase.ShowWithTitle(ExlDataMgr.GetText(2000833), confirmText, WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(this.OpenItemSingle), null, null, null, string.Empty);
             return;
         }
         if (isExist.value == -1)
@@ -3261,9 +3261,9 @@ public class WorldResInfo : MonoBehaviour
         {
             return;
         }
-        ItemSingle component = componentBase.GetComponent<ItemSingle>();
+        ItemSingle itemSingle = componentBase.GetComponent<ItemSingle>();
         int itemId = 3000;
-        component.InitItemSingle(itemId, new ItemSingle.ItemUseFunction(this.RemoveAllianceBuilding), null, "Use Item", 0, "Target");
+        itemSingle.InitItemSingle(itemId, new ItemSingle.ItemUseFunction(this.RemoveAllianceBuilding), null, "Use Item", 0, "Target");
     }
 
     public void WarSituationClick()
