@@ -255,8 +255,8 @@ public class StrengthenOneSkill : ComponentBase
 		// The free-research window is compared with server time in seconds, so
 		// GetServerTimeSeconds is divided by 1000. A positive value means the window is still
 		// running.
-		int num = QueueTimeUI.Instance.ResearchFreescount - (int)(Game.GetServerTimeSeconds() / 1000);
-		if (num > 0)
+		int freeSecondsLeft = QueueTimeUI.Instance.ResearchFreescount - (int)(Game.GetServerTimeSeconds() / 1000);
+		if (freeSecondsLeft > 0)
 		{
 			List<net_pb.PBQueueTimeInfo> buildingTimeInfo = Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_SCIENCE);
 			if (buildingTimeInfo.Count > 0)
@@ -400,11 +400,11 @@ public class StrengthenOneSkill : ComponentBase
 	private void ShowTime()
 	{
 		int needSecond = (int)NextLine.GetRowField(ExlField_Skill.OriginalTime);
-		long num = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(2);
+		long speedBoost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(2);
 		// The boost total is in units of 1/10000, so the time is divided by one plus the boost.
 		// With 18000 seconds and a boost of 5000 the result is 18000 / 1.5 = 12000 seconds. A
 		// boost of zero leaves the original time unchanged.
-		RealTimeNum = (int)(needSecond / (float)(num / 10000f + 1f));
+		RealTimeNum = (int)(needSecond / (float)(speedBoost / 10000f + 1f));
 		RealTimeLab.text = DateTimeExtend.ToSmartTimeFormatString(RealTimeNum);
 	}
 
@@ -419,17 +419,17 @@ public class StrengthenOneSkill : ComponentBase
 	private void JudgeLevel()
 	{
 		int type = (int)NextLine.GetRowField(ExlField_Skill.Necessary1Type);
-		int num = (int)NextLine.GetRowField(ExlField_Skill.Necessary2Type);
+		int secondType = (int)NextLine.GetRowField(ExlField_Skill.Necessary2Type);
 		int type2 = (int)NextLine.GetRowField(ExlField_Skill.Necessary3Type);
 		int level = (int)NextLine.GetRowField(ExlField_Skill.Necessary1_Lv);
-		int num2 = (int)NextLine.GetRowField(ExlField_Skill.Necessary2_Lv);
+		int secondLevel = (int)NextLine.GetRowField(ExlField_Skill.Necessary2_Lv);
 		int level2 = (int)NextLine.GetRowField(ExlField_Skill.Necessary3_Lv);
 		string id = NextLine.GetRowField(ExlField_Skill.Necessary1ID).ToString();
-		string text = NextLine.GetRowField(ExlField_Skill.Necessary2ID).ToString();
-		string text2 = NextLine.GetRowField(ExlField_Skill.Necessary3ID).ToString();
+		string secondId = NextLine.GetRowField(ExlField_Skill.Necessary2ID).ToString();
+		string thirdId = NextLine.GetRowField(ExlField_Skill.Necessary3ID).ToString();
 		JudgeLevel2(type, level, id);
-		JudgeLevel2(num, num2, text);
-		JudgeLevel2(type2, level2, text2);
+		JudgeLevel2(secondType, secondLevel, secondId);
+		JudgeLevel2(type2, level2, thirdId);
 	}
 
 	private void JudgeLevel2(int type, int level, string id)
@@ -444,32 +444,32 @@ public class StrengthenOneSkill : ComponentBase
 		{
 		case 1:
 		{
-			int num = int.Parse(id);
-			SetResLabel(Game.CityMgr.BuildLevel((BuildingType)num), level, type, ExlField_Building.GetBuildingName(num) + " " + ExlDataMgr.GetText(1619) + level, 0, num);
+			int buildingId = int.Parse(id);
+			SetResLabel(Game.CityMgr.BuildLevel((BuildingType)buildingId), level, type, ExlField_Building.GetBuildingName(buildingId) + " " + ExlDataMgr.GetText(1619) + level, 0, buildingId);
 			break;
 		}
 		case 2:
 		{
 			int resID = 0;
-			int num4 = 0;
-			int num5 = 0;
-			string text = string.Empty;
+			int skillLevel = 0;
+			int metLevel = 0;
+			string caption = string.Empty;
 			// The id field may list several skill ids separated by commas. Meeting the level on
-			// any one of them sets num5 to 100, which then passes the check against level. resID
+			// any one of them sets metLevel to 100, which then passes the check against level. resID
 			// keeps the last id in the list.
-			string[] array = id.Split(',');
-			foreach (string s in array)
+			string[] skillIds = id.Split(',');
+			foreach (string s in skillIds)
 			{
 				resID = int.Parse(s);
-				num4 = Game.AcademyMgr.GetLevel(resID);
-				text = text + ExlField_SkillType.GetSkillName(resID) + " " + ExlDataMgr.GetText(1619) + level + ExlDataMgr.GetText(1618);
-				if (num4 >= level)
+				skillLevel = Game.AcademyMgr.GetLevel(resID);
+				caption = caption + ExlField_SkillType.GetSkillName(resID) + " " + ExlDataMgr.GetText(1619) + level + ExlDataMgr.GetText(1618);
+				if (skillLevel >= level)
 				{
-					num5 = 100;
+					metLevel = 100;
 				}
 			}
 			// Strips the final separator text that the loop appended after each skill name.
-			SetResLabel(num5, level, type, text.Substring(0, text.Length - ExlDataMgr.GetText(1618).Length), 0, resID);
+			SetResLabel(metLevel, level, type, caption.Substring(0, caption.Length - ExlDataMgr.GetText(1618).Length), 0, resID);
 			break;
 		}
 		}
@@ -477,18 +477,18 @@ public class StrengthenOneSkill : ComponentBase
 
 	private void SetResLabel(long thisnum, int neednum, int Condition, string text = "", int ResType = 0, int resID = 0)
 	{
-		bool flag = true;
+		bool isMet = true;
 		string str = string.Empty;
-		int num = 0;
+		int boostReduction = 0;
 		// Only a resource requirement of ResType 3 is lowered by boost 78. The player passes when
 		// holding at least the required amount minus that boost.
 		if (Condition == 3 && ResType == 3)
 		{
-			num = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(78);
+			boostReduction = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(78);
 		}
-		if (thisnum < neednum - num)
+		if (thisnum < neednum - boostReduction)
 		{
-			flag = false;
+			isMet = false;
 			if (Condition == 3)
 			{
 				ResOk = false;
@@ -504,11 +504,11 @@ public class StrengthenOneSkill : ComponentBase
 		// Each requirement row takes a pooled item in call order. SetAllNeedFalse must run first,
 		// or rows from the previous skill remain visible.
 		LabRequireitem freeItem = GetFreeItem();
-		freeItem.InitRequireItem(str, flag, Condition, ResType, resID, AcademyUI);
-		if (num > 0)
+		freeItem.InitRequireItem(str, isMet, Condition, ResType, resID, AcademyUI);
+		if (boostReduction > 0)
 		{
-			freeItem.InitNotEnoughResU(thisnum, neednum, neednum - num);
-			freeItem.InitNotEnoughResU(thisnum, neednum, neednum - num);
+			freeItem.InitNotEnoughResU(thisnum, neednum, neednum - boostReduction);
+			freeItem.InitNotEnoughResU(thisnum, neednum, neednum - boostReduction);
 		}
 	}
 
@@ -523,28 +523,28 @@ public class StrengthenOneSkill : ComponentBase
 			}
 		}
 		GameObject gameObject = NGUITools.AddChild(NeedParent.gameObject, LabRequireitemPrefab);
-		LabRequireitem component = gameObject.GetComponent<LabRequireitem>();
+		LabRequireitem requireItem = gameObject.GetComponent<LabRequireitem>();
 		// The index is zero-padded to three digits, giving names such as Requireitem001. It is
 		// also passed to InitBg.
-		component.name = "Requireitem" + string.Format("{0:d3}", index);
-		component.InitBg(index);
-		Need.Add(component);
+		requireItem.name = "Requireitem" + string.Format("{0:d3}", index);
+		requireItem.InitBg(index);
+		Need.Add(requireItem);
 		index++;
-		return component;
+		return requireItem;
 	}
 
 	private void SetNeedGold()
 	{
-		int num = 0;
-		num += ExlField_ItemInstantCost.GetCostGold(CostTypes.STONE, (int)NextLine.GetRowField(ExlField_Skill.NeedOil) - Game.LocalResMgr.GetLocalStone());
-		num += ExlField_ItemInstantCost.GetCostGold(CostTypes.WOOD, (int)NextLine.GetRowField(ExlField_Skill.NeedEnergy) - Game.LocalResMgr.GetLocalWood());
-		num += ExlField_ItemInstantCost.GetCostGold(CostTypes.SILVER, (int)NextLine.GetRowField(ExlField_Skill.NeedUranium) - Game.LocalResMgr.GetLocalSilver());
+		int resourceGold = 0;
+		resourceGold += ExlField_ItemInstantCost.GetCostGold(CostTypes.STONE, (int)NextLine.GetRowField(ExlField_Skill.NeedOil) - Game.LocalResMgr.GetLocalStone());
+		resourceGold += ExlField_ItemInstantCost.GetCostGold(CostTypes.WOOD, (int)NextLine.GetRowField(ExlField_Skill.NeedEnergy) - Game.LocalResMgr.GetLocalWood());
+		resourceGold += ExlField_ItemInstantCost.GetCostGold(CostTypes.SILVER, (int)NextLine.GetRowField(ExlField_Skill.NeedUranium) - Game.LocalResMgr.GetLocalSilver());
 		// The gold price is the instant cost of each resource shortfall plus the discounted cost
 		// of the boosted research time.
 		int costGoldByTime = ExlField_ItemInstantCost.GetCostGoldByTime(RealTimeNum);
 		int disCount = ExlField_AccelerateDiscounts.GetDisCount(costGoldByTime);
-		GoldNum.text = GameCoinUtil.ToQianFenHaoString(num + disCount);
-		GoldCost = num + disCount;
+		GoldNum.text = GameCoinUtil.ToQianFenHaoString(resourceGold + disCount);
+		GoldCost = resourceGold + disCount;
 	}
 
 	/// <summary>
@@ -597,34 +597,34 @@ public class StrengthenOneSkill : ComponentBase
 
 	private void ShowGet()
 	{
-		int num = 0;
+		int currentBonus = 0;
 		if (ThisLine != null)
 		{
-			num = (int)ThisLine.GetRowField(ExlField_Skill.BonusNum);
+			currentBonus = (int)ThisLine.GetRowField(ExlField_Skill.BonusNum);
 		}
-		int num2 = (int)NextLine.GetRowField(ExlField_Skill.BonusNum);
+		int nextBonus = (int)NextLine.GetRowField(ExlField_Skill.BonusNum);
 		int resID = (int)NextLine.GetRowField(ExlField_Skill.BonusID);
-		int num3 = num2 - num;
+		int bonusGain = nextBonus - currentBonus;
 		GetAddOnLabel.text = ExlField_RoleBoosts.GetBoostsName(resID);
 		// A value type of 0 means a flat number. Any other type is stored in hundredths of a
 		// percent, so 250 is shown as 2.5%.
 		if (ExlField_RoleBoosts.GetValueType(resID) == 0)
 		{
-			ThisRank.text = ExlDataMgr.GetText(1620) + " " + num;
-			NextRank.text = ExlDataMgr.GetText(1621) + " " + num2;
-			GetAddOn.text = "+" + GameCoinUtil.ToQianFenHaoString(num3);
+			ThisRank.text = ExlDataMgr.GetText(1620) + " " + currentBonus;
+			NextRank.text = ExlDataMgr.GetText(1621) + " " + nextBonus;
+			GetAddOn.text = "+" + GameCoinUtil.ToQianFenHaoString(bonusGain);
 		}
 		else
 		{
-			ThisRank.text = ExlDataMgr.GetText(1620) + " " + num / 100f + "%";
-			NextRank.text = ExlDataMgr.GetText(1621) + " " + num2 / 100f + "%";
-			GetAddOn.text = "+" + num3 / 100f + "%";
+			ThisRank.text = ExlDataMgr.GetText(1620) + " " + currentBonus / 100f + "%";
+			NextRank.text = ExlDataMgr.GetText(1621) + " " + nextBonus / 100f + "%";
+			GetAddOn.text = "+" + bonusGain / 100f + "%";
 		}
-		int num4 = 0;
+		int powerGain = 0;
 		// At level 0 the full power of the next row is shown. At other levels, ThisLine must have
 		// been found, or reading it here fails.
-		num4 = ((ThisLevel != 0) ? ((int)NextLine.GetRowField(ExlField_Skill.Power) - (int)ThisLine.GetRowField(ExlField_Skill.Power)) : ((int)NextLine.GetRowField(ExlField_Skill.Power)));
-		GetPower.text = "+" + num4;
+		powerGain = ((ThisLevel != 0) ? ((int)NextLine.GetRowField(ExlField_Skill.Power) - (int)ThisLine.GetRowField(ExlField_Skill.Power)) : ((int)NextLine.GetRowField(ExlField_Skill.Power)));
+		GetPower.text = "+" + powerGain;
 	}
 
 	public void ClickIcon()
