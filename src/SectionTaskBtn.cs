@@ -105,10 +105,10 @@ public class SectionTaskBtn : MonoBehaviour
         {
             return false;
         }
-        int num = int.Parse(ExlField_GameConfig.GetArg1(111));
-        int num2 = int.Parse(ExlField_GameConfig.GetArg2(111));
-        int num3 = Game.CityMgr.BuildLevel(BuildingType.CVBase);
-        return num3 >= num && num3 < num2;
+        int minLevel = int.Parse(ExlField_GameConfig.GetArg1(111));
+        int maxLevel = int.Parse(ExlField_GameConfig.GetArg2(111));
+        int cvBaseLevel = Game.CityMgr.BuildLevel(BuildingType.CVBase);
+        return cvBaseLevel >= minLevel && cvBaseLevel < maxLevel;
     }
 
     /// <summary>
@@ -232,7 +232,7 @@ public class SectionTaskBtn : MonoBehaviour
         this.JudgeIFOpenNextSection();
         this.IfOpenNextTask();
         this.JudgeBtnWhenChangeScence();
-        int num = int.Parse(this.GetEpicQuestIDByID());
+        int epicQuestId = int.Parse(this.GetEpicQuestIDByID());
     }
     /// <summary>
     /// On the world map the button is always hidden. In the city, it follows ShowThisBtn.
@@ -251,8 +251,8 @@ public class SectionTaskBtn : MonoBehaviour
     public void SectionOpenTipUI()
     {
 
-        int num = int.Parse(this.GetEpicQuestIDByID());
-        if (Game.QuestMgr.IfFinishQuestById(num) && this.Parents != null)
+        int epicQuestId = int.Parse(this.GetEpicQuestIDByID());
+        if (Game.QuestMgr.IfFinishQuestById(epicQuestId) && this.Parents != null)
         {
             NGUITools.AddChild(this.Parents, this.Tasktip).GetComponent<SectionTipBox>().InitSectionTip(this.GetThisSection(), this.GetThisSectionTitle());
         }
@@ -264,7 +264,7 @@ public class SectionTaskBtn : MonoBehaviour
     /// </summary>
     public void JudgeIFShowBtn()
     {
-        int num = int.Parse(this.GetEpicQuestIDByID());
+        int epicQuestId = int.Parse(this.GetEpicQuestIDByID());
         if (UIGuideMgr.Instance != null)
         {
             if (UIGuideMgr.Instance.GuideId == 3 && UIGuideMgr.Instance.GuidetailID == 0)
@@ -274,7 +274,7 @@ public class SectionTaskBtn : MonoBehaviour
         }
         if (this.GetThisSectionByID() != 1)
         {
-            if (Game.QuestMgr.IfFinishQuestById(num))
+            if (Game.QuestMgr.IfFinishQuestById(epicQuestId))
             {
                 this.Lock = false;
             }
@@ -305,8 +305,8 @@ public class SectionTaskBtn : MonoBehaviour
         {
             return;
         }
-        int num = int.Parse(this.GetEpicQuestIDByID());
-        if (Game.QuestMgr.IfFinishQuestById(num) || num == 0)
+        int epicQuestId = int.Parse(this.GetEpicQuestIDByID());
+        if (Game.QuestMgr.IfFinishQuestById(epicQuestId) || epicQuestId == 0)
         {
             this.Lock = false;
             return;
@@ -474,7 +474,7 @@ public class SectionTaskBtn : MonoBehaviour
     }
     public void IfOpenNextTask()
     {
-        int num = int.Parse(this.GetEpicQuestIDByID());
+        int epicQuestId = int.Parse(this.GetEpicQuestIDByID());
         this.JudgeIFShowBtn();
     }
 
@@ -484,7 +484,7 @@ public class SectionTaskBtn : MonoBehaviour
     /// </summary>
     public string GetThisSection()
     {
-        string text = "???";
+        string sectionName = "???";
         for (int i = 0; i < Game.TaskMgr.getAllTastNum(); i++)
         {
             if (i == 0)
@@ -493,16 +493,16 @@ public class SectionTaskBtn : MonoBehaviour
                 if (rowById != null)
                 {
                     int groupId = (int)rowById.GetRowField(ExlField_EpicQuest.EpicGroup);
-                    text = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetGroupNameByID(groupId));
+                    sectionName = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetGroupNameByID(groupId));
                 }
             }
         }
-        return text;
+        return sectionName;
     }
 
     public string GetThisSectionTitle()
     {
-        string text = "???";
+        string sectionTitle = "???";
         for (int i = 0; i < Game.TaskMgr.getAllTastNum(); i++)
         {
             if (i == 0)
@@ -511,15 +511,15 @@ public class SectionTaskBtn : MonoBehaviour
                 if (rowById != null)
                 {
                     int groupId = (int)rowById.GetRowField(ExlField_EpicQuest.EpicGroup);
-                    text = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetSectionNameByID(groupId));
+                    sectionTitle = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetSectionNameByID(groupId));
                 }
             }
         }
-        return text;
+        return sectionTitle;
     }
     public string GetThisSectionIntroduce()
     {
-        string text = "???";
+        string introduce = "???";
         for (int i = 0; i < Game.TaskMgr.getAllTastNum(); i++)
         {
             if (i == 0)
@@ -528,15 +528,15 @@ public class SectionTaskBtn : MonoBehaviour
                 if (rowById != null)
                 {
                     int groupId = (int)rowById.GetRowField(ExlField_EpicQuest.EpicGroup);
-                    text = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetSectionIntroduceByID(groupId));
+                    introduce = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetSectionIntroduceByID(groupId));
                 }
             }
         }
-        return text;
+        return introduce;
     }
     public string GetThisSectionPicturePath()
     {
-        string text = "???";
+        string picturePath = "???";
         for (int i = 0; i < Game.TaskMgr.getAllTastNum(); i++)
         {
             if (i == 0)
@@ -545,15 +545,15 @@ public class SectionTaskBtn : MonoBehaviour
                 if (rowById != null)
                 {
                     int groupId = (int)rowById.GetRowField(ExlField_EpicQuest.EpicGroup);
-                    text = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetSectionPictureByID(groupId));
+                    picturePath = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetSectionPictureByID(groupId));
                 }
             }
         }
-        return text;
+        return picturePath;
     }
     public string GetEpicQuestIDByID()
     {
-        string text = "0";
+        string epicQuestId = "0";
         for (int i = 0; i < Game.TaskMgr.getAllTastNum(); i++)
         {
             if (i == 0)
@@ -564,11 +564,11 @@ public class SectionTaskBtn : MonoBehaviour
                     int groupId = (int)rowById.GetRowField(ExlField_EpicQuest.EpicGroup);
                     // The result is passed through GetTranslation and then int.Parse by callers,
                     // so it must translate to a numeric string.
-                    text = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetEpicQuestIDByID(groupId));
+                    epicQuestId = ExlDataMgr.GetTranslation(ExlField_EpicGroup.GetEpicQuestIDByID(groupId));
                 }
             }
         }
-        return text;
+        return epicQuestId;
     }
     public int GetThisSectionByID()
     {
