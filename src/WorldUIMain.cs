@@ -456,7 +456,7 @@ public class WorldUIMain : MonoBehaviour
 			JudgeWeakGuide();
 		}
 
-		int value1 = info.arg1;
+		int fightId = info.arg1;
 		int isWin = info.arg2;
 		int tipID = info.arg3;
 		//是否显示tip，默认是显示的
@@ -494,7 +494,7 @@ public class WorldUIMain : MonoBehaviour
 			GameObject BattleShare = NGUITools.AddChild(TopRight, ItemProfabTips);
 			WorldBattleTip worldbattleTwo = BattleShare.GetComponent<WorldBattleTip>();
 			BattleTips.Add(worldbattleTwo);
-			worldbattleTwo.InitBattleTip(value1, isWin, Pos, tipID);
+			worldbattleTwo.InitBattleTip(fightId, isWin, Pos, tipID);
 		}
 		else
 		{ 
@@ -506,7 +506,7 @@ public class WorldUIMain : MonoBehaviour
 				if (!worldbattle.gameObject.activeSelf)
 				{
 					worldbattle.gameObject.SetActive(true);
-					worldbattle.InitBattleTip(value1, isWin, Pos, tipID);
+					worldbattle.InitBattleTip(fightId, isWin, Pos, tipID);
 					return;
 				}
 			}
@@ -514,7 +514,7 @@ public class WorldUIMain : MonoBehaviour
 			GameObject BattleShare = NGUITools.AddChild(TopRight, ItemProfabTips);
 			WorldBattleTip worldbattleTwo = BattleShare.GetComponent<WorldBattleTip>();
 			BattleTips.Add(worldbattleTwo);
-			worldbattleTwo.InitBattleTip(value1, isWin, Pos, tipID);
+			worldbattleTwo.InitBattleTip(fightId, isWin, Pos, tipID);
 		}
 
 	}
@@ -1811,25 +1811,25 @@ public class WorldUIMain : MonoBehaviour
 	/// </summary>
 	private int SortTroopList(net_pb.PBIntKeyValue info1, net_pb.PBIntKeyValue info2)
 	{
-		ExlRow value = ExlDataMgr.Troop.GetRowById(info1.key);
-		ExlRow value2 = ExlDataMgr.Troop.GetRowById(info2.key);
-		int num = (int)value.GetRowField(ExlField_Troop.TroopRank);
-		int num2 = (int)value2.GetRowField(ExlField_Troop.TroopRank);
-		if (num < num2)
+		ExlRow row1 = ExlDataMgr.Troop.GetRowById(info1.key);
+		ExlRow row2 = ExlDataMgr.Troop.GetRowById(info2.key);
+		int rank1 = (int)row1.GetRowField(ExlField_Troop.TroopRank);
+		int rank2 = (int)row2.GetRowField(ExlField_Troop.TroopRank);
+		if (rank1 < rank2)
 		{
 			return 1;
 		}
-		if (num > num2)
+		if (rank1 > rank2)
 		{
 			return -1;
 		}
-		int num3 = (int)value.GetRowField(ExlField_Troop.TroopID);
-		int num4 = (int)value2.GetRowField(ExlField_Troop.TroopID);
-		if (num3 < num4)
+		int troopId1 = (int)row1.GetRowField(ExlField_Troop.TroopID);
+		int troopId2 = (int)row2.GetRowField(ExlField_Troop.TroopID);
+		if (troopId1 < troopId2)
 		{
 			return -1;
 		}
-		if (num3 > num4)
+		if (troopId1 > troopId2)
 		{
 			return 1;
 		}
@@ -1843,12 +1843,12 @@ public class WorldUIMain : MonoBehaviour
 	/// <param name="troops">Troops.</param>
 	public static int GetTroopsNum(List<net_pb.PBIntKeyValue> troops)
 	{
-		int num = 0;
+		int totalTroops = 0;
 		foreach(net_pb.PBIntKeyValue info in troops)
 		{
-			num += info.value;
+			totalTroops += info.value;
 		}
-		return num;
+		return totalTroops;
 	}
 	/// <summary>
 	/// 得到军队移动状态的贴图
