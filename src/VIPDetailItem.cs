@@ -69,39 +69,39 @@ public class VIPDetailItem : MonoBehaviour
 	/// </summary>
 	private void SetValueByLevel(int level)
 	{
-		GameObject gameObject = NGUITools.AddChild(this.table.gameObject, this.detailObj);
-		gameObject.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2617), ((int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.FreeTime)).ToSmartTimeFormatString());
-		GameObject gameObject2 = NGUITools.AddChild(this.table.gameObject, this.detailObj);
-		gameObject2.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2618), (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.DailyQuestNum));
-		GameObject gameObject3 = NGUITools.AddChild(this.table.gameObject, this.detailObj);
-		gameObject3.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2619), (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.AllianceQuestNum));
-		GameObject gameObject4 = NGUITools.AddChild(this.table.gameObject, this.detailObj);
-		gameObject4.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2620), (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.VIPQuestNum));
+		GameObject freeTimeLine = NGUITools.AddChild(this.table.gameObject, this.detailObj);
+		freeTimeLine.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2617), ((int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.FreeTime)).ToSmartTimeFormatString());
+		GameObject dailyQuestLine = NGUITools.AddChild(this.table.gameObject, this.detailObj);
+		dailyQuestLine.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2618), (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.DailyQuestNum));
+		GameObject allianceQuestLine = NGUITools.AddChild(this.table.gameObject, this.detailObj);
+		allianceQuestLine.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2619), (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.AllianceQuestNum));
+		GameObject vipQuestLine = NGUITools.AddChild(this.table.gameObject, this.detailObj);
+		vipQuestLine.GetComponentInChildren<UILabel>().text = string.Format(ExlDataMgr.GetText(2620), (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.VIPQuestNum));
 		// These two flags add a line only when the table holds exactly 1.
 		if ((int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.DailyQuestNoTime) == 1)
 		{
-			GameObject gameObject5 = NGUITools.AddChild(this.table.gameObject, this.detailObj);
-			gameObject5.GetComponentInChildren<UILabel>().text = ExlDataMgr.GetText(2621);
+			GameObject dailyNoTimeLine = NGUITools.AddChild(this.table.gameObject, this.detailObj);
+			dailyNoTimeLine.GetComponentInChildren<UILabel>().text = ExlDataMgr.GetText(2621);
 		}
 		if ((int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.AllianceQuestNoTime) == 1)
 		{
-			GameObject gameObject6 = NGUITools.AddChild(this.table.gameObject, this.detailObj);
-			gameObject6.GetComponentInChildren<UILabel>().text = ExlDataMgr.GetText(2622);
+			GameObject allianceNoTimeLine = NGUITools.AddChild(this.table.gameObject, this.detailObj);
+			allianceNoTimeLine.GetComponentInChildren<UILabel>().text = ExlDataMgr.GetText(2622);
 		}
 		// The tier row has 20 boost slots; a boost id of -1 marks an empty slot.
-		int num = 20;
-		for (int i = 0; i < num; i++)
+		int boostSlotCount = 20;
+		for (int i = 0; i < boostSlotCount; i++)
 		{
-			int num2 = (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.BoostID[i]);
-			int num3 = (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.NUM[i]);
-			if (num2 != -1)
+			int boostId = (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.BoostID[i]);
+			int boostValue = (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.NUM[i]);
+			if (boostId != -1)
 			{
-				ExlRow rowById = ExlDataMgr.RoleBoosts.GetRowById(num2);
+				ExlRow rowById = ExlDataMgr.RoleBoosts.GetRowById(boostId);
 				string translation = ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_RoleBoosts.BoostsName).ToString());
-				GameObject gameObject7 = NGUITools.AddChild(this.table.gameObject, this.detailObj);
+				GameObject boostLine = NGUITools.AddChild(this.table.gameObject, this.detailObj);
 				// Values are stored in hundredths of a percent with integer division, so 1550
 				// shows as "+15%".
-				gameObject7.GetComponentInChildren<UILabel>().text = translation + ":+" + num3 / 100 + "%";
+				boostLine.GetComponentInChildren<UILabel>().text = translation + ":+" + boostValue / 100 + "%";
 			}
 		}
 	}
@@ -124,8 +124,8 @@ public class VIPDetailItem : MonoBehaviour
 		{
 			// Server time is divided by 1000 to turn milliseconds into seconds before comparing
 			// with the expiry time.
-			long num = Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time - Game.GetServerTimeSeconds() / 1000L;
-			if (num <= 0L)
+			long secondsLeft = Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time - Game.GetServerTimeSeconds() / 1000L;
+			if (secondsLeft <= 0L)
 			{
 				this.activeBtn.gameObject.SetActive(true);
 				this.contentPanel.bottomAnchor.absolute = 80;
@@ -143,10 +143,10 @@ public class VIPDetailItem : MonoBehaviour
 			this.activeBtn.gameObject.SetActive(false);
 			this.needPointBtn.gameObject.SetActive(true);
 			this.addVIPPointBtn.gameObject.SetActive(true);
-			int num = (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.NeedPt);
+			int needPoints = (int)ExlDataMgr.VIPLimit.GetRowById(level).GetRowField(ExlField_VIPLimit.NeedPt);
 			// Points still needed are the tier's NeedPt minus the player's points, so 5000 needed
 			// with 3200 held shows 1800.
-			this.needPointLable.text = string.Format(ExlDataMgr.GetText(2623), (num - Singleton<Game>.Instance.ClientRoleInfo.vip_point).ToQianFenHaoString());
+			this.needPointLable.text = string.Format(ExlDataMgr.GetText(2623), (needPoints - Singleton<Game>.Instance.ClientRoleInfo.vip_point).ToQianFenHaoString());
 			this.contentPanel.bottomAnchor.absolute = 80;
 		}
 		// The anchors are reset and updated so the new bottom offset takes effect straight away.

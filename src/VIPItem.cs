@@ -33,22 +33,22 @@ public class VIPItem : MonoBehaviour
 		}
 		else if (id.ToString().Length == 2)
 		{
-			char[] array = id.ToString().ToCharArray();
-			if (array[0].Equals('0'))
+			char[] digits = id.ToString().ToCharArray();
+			if (digits[0].Equals('0'))
 			{
-				this.Num1.spriteName = "TY_vip_" + array[0];
+				this.Num1.spriteName = "TY_vip_" + digits[0];
 			}
 			else
 			{
-				this.Num1.spriteName = "TY_vip_" + array[0];
+				this.Num1.spriteName = "TY_vip_" + digits[0];
 			}
-			if (array[1].Equals('0'))
+			if (digits[1].Equals('0'))
 			{
-				this.Num2.spriteName = "TY_vip_" + array[1];
+				this.Num2.spriteName = "TY_vip_" + digits[1];
 			}
 			else
 			{
-				this.Num2.spriteName = "TY_vip_" + array[1];
+				this.Num2.spriteName = "TY_vip_" + digits[1];
 			}
 			this.Num1.gameObject.transform.localPosition = this.Position1;
 			this.Num2.gameObject.transform.localPosition = this.Position2;

@@ -33,22 +33,22 @@ public class VIPSetSliderColors : MonoBehaviour
 		{
 			return;
 		}
-		float num = this.mBar.value;
+		float position = this.mBar.value;
 		// Maps a value from 0 to 1 onto the colour index, so 0.75 with three colours gives 1.5,
 		// halfway from yellow to green.
-		num *= this.colors.Length - 1;
-		int num2 = Mathf.FloorToInt(num);
+		position *= this.colors.Length - 1;
+		int lowerIndex = Mathf.FloorToInt(position);
 		Color color = this.colors[0];
-		if (num2 >= 0)
+		if (lowerIndex >= 0)
 		{
-			if (num2 + 1 < this.colors.Length)
+			if (lowerIndex + 1 < this.colors.Length)
 			{
-				float num3 = num - num2;
-				color = Color.Lerp(this.colors[num2], this.colors[num2 + 1], num3);
+				float blend = position - lowerIndex;
+				color = Color.Lerp(this.colors[lowerIndex], this.colors[lowerIndex + 1], blend);
 			}
-			else if (num2 < this.colors.Length)
+			else if (lowerIndex < this.colors.Length)
 			{
-				color = this.colors[num2];
+				color = this.colors[lowerIndex];
 			}
 			else
 			{

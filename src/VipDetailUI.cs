@@ -99,7 +99,7 @@ public class VipDetailUI : MonoBehaviour {
                 order = 7;//加速道具放在最下面
             }
             int boostId = (int)ExlDataMgr.VIPLimit.GetRowById(ThisLevel).GetRowField(ExlField_VIPLimit.BoostID[i]);
-            int num = (int)ExlDataMgr.VIPLimit.GetRowById(ThisLevel).GetRowField(ExlField_VIPLimit.NUM[i]);
+            int boostValue = (int)ExlDataMgr.VIPLimit.GetRowById(ThisLevel).GetRowField(ExlField_VIPLimit.NUM[i]);
             if (boostId != -1)
             {
                 ExlRow ep = ExlDataMgr.RoleBoosts.GetRowById(boostId);
@@ -107,13 +107,13 @@ public class VipDetailUI : MonoBehaviour {
 
                 if (ExlField_RoleBoosts.GetValueType(boostId) == 0)//绝对值
                 {
-                    GetDetailObj().Init(ThisLevel, i + order, name, "+" + num);
+                    GetDetailObj().Init(ThisLevel, i + order, name, "+" + boostValue);
                 }
                 else
                 {
                     // Percent values are stored ×100 and use integer division, so 1550 shows as
                     // "+15%".
-                    GetDetailObj().Init(ThisLevel, i + order, name, "+" + num / 100 + "%");
+                    GetDetailObj().Init(ThisLevel, i + order, name, "+" + boostValue / 100 + "%");
                 }
             }
         }
