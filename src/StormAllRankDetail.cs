@@ -202,9 +202,8 @@ public class StormAllRankDetail : ComponentBase
         Debug.Log("==roleid==" + roleid);
         // Takes the first four digits and subtracts 1000. For example, id 100115… gives 1001,
         // shown as "(#1)". An id shorter than four characters makes Substring throw.
-        var a = roleid.ToString().Substring(0,4);
-        var b = int.Parse(a);
-        return "(#" + (b - 1000) + ")";
+        var prefix = int.Parse(roleid.ToString().Substring(0,4));
+        return "(#" + (prefix - 1000) + ")";
     }
 
     public void CloseWindows()

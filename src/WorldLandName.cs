@@ -230,10 +230,9 @@ public class WorldLandName : MonoBehaviour
 		{
 			return string.Empty;
 		}
-		string text = roleid.ToString().Substring(0, 4);
-		int num = int.Parse(text);
-		num -= 1000;
-		return "(#" + num + ")";
+		int serverId = int.Parse(roleid.ToString().Substring(0, 4));
+		serverId -= 1000;
+		return "(#" + serverId + ")";
 	}
 
 	private void Update()
@@ -276,10 +275,10 @@ public class WorldLandName : MonoBehaviour
 		}
 		string nameIconStr = line.GetRowField(lineIndex).ToString();
 		// A field value of "-1" means this part of the plate is hidden.
-		bool flag = !nameIconStr.Equals("-1");
-		if (spr.gameObject.activeSelf != flag)
+		bool isShown = !nameIconStr.Equals("-1");
+		if (spr.gameObject.activeSelf != isShown)
 		{
-			spr.gameObject.SetActive(flag);
+			spr.gameObject.SetActive(isShown);
 		}
 		spr.spriteName = nameIconStr;
 		// The name plate keeps its set size; the wings and crown take their sprite's native size.
