@@ -561,8 +561,8 @@ public class WorldLandObj : ComponentBase
             && Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + worldLandData.Data.yIndex) != null)
         {
             int level = Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + worldLandData.Data.yIndex).Level;
-            int num = Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + worldLandData.Data.yIndex).num;
-            if (ExlField_PirateData.GetRallyCountByID(ExlField_PirateData.GetPirateID(num, level)) > 1)
+            int pirateNum = Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + worldLandData.Data.yIndex).num;
+            if (ExlField_PirateData.GetRallyCountByID(ExlField_PirateData.GetPirateID(pirateNum, level)) > 1)
             {
                 OpenCircle();
                 return;
@@ -3030,8 +3030,7 @@ public class WorldLandObj : ComponentBase
             }
         }
 
-        int num = (int)(UnityEngine.Random.value * sum);
-        return num;
+        return (int)(UnityEngine.Random.value * sum);
         
     }
 
