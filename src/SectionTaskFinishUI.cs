@@ -76,31 +76,31 @@ public class SectionTaskFinishUI : ComponentBase
             ExlRow rowById2 = ExlDataMgr.EpicGroup.GetRowById(groupId);
             if (rowById2 != null)
             {
-                string text = rowById2.GetRowField(ExlField_EpicGroup.Reward_ID).ToString();
-                string text2 = rowById2.GetRowField(ExlField_EpicGroup.Reward_NUM).ToString();
+                string rewardIdList = rowById2.GetRowField(ExlField_EpicGroup.Reward_ID).ToString();
+                string rewardNumList = rowById2.GetRowField(ExlField_EpicGroup.Reward_NUM).ToString();
                 // Reward_ID and Reward_NUM are parallel '|' lists. Example: "5|7" with "100|20"
                 // gives two rows. Extra IDs without a count are skipped.
-                string[] array = text.Split(new char[] { '|' });
-                string[] array2 = text2.Split(new char[] { '|' });
-                for (int j = 0; j < array.Length; j++)
+                string[] rewardIds = rewardIdList.Split(new char[] { '|' });
+                string[] rewardNums = rewardNumList.Split(new char[] { '|' });
+                for (int j = 0; j < rewardIds.Length; j++)
                 {
-                    if (j < array2.Length)
+                    if (j < rewardNums.Length)
                     {
                         // Existing rows are reused before new ones are created. Rows left over
                         // from a previous fill stay hidden.
                         if (j < Tasklist.Count)
                         {
                             Tasklist[j].gameObject.SetActive(true);
-                            Tasklist[j].InitGetItem(int.Parse(array[j]), int.Parse(array2[j]));
+                            Tasklist[j].InitGetItem(int.Parse(rewardIds[j]), int.Parse(rewardNums[j]));
                         }
                         else
                         {
-                            GameObject gameObject1 = NGUITools.AddChild(GetParent.gameObject, TaskGetItem);
-                            TaskGetItem getItem = gameObject1.GetComponent<TaskGetItem>();
+                            GameObject rowObject = NGUITools.AddChild(GetParent.gameObject, TaskGetItem);
+                            TaskGetItem getItem = rowObject.GetComponent<TaskGetItem>();
                             Tasklist.Add(getItem);
                             if (getItem != null)
                             {
-                                getItem.InitGetItem(int.Parse(array[j]), int.Parse(array2[j]));
+                                getItem.InitGetItem(int.Parse(rewardIds[j]), int.Parse(rewardNums[j]));
                             }
                         }
                     }

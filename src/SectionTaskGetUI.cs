@@ -116,11 +116,11 @@ public class SectionTaskGetUI : ComponentBase
             }
         }
         GameObject gameObject = NGUITools.AddChild(this.Parent, this.Child);
-        GetItem component = gameObject.GetComponent<GetItem>();
-        if (component != null)
+        GetItem getItem = gameObject.GetComponent<GetItem>();
+        if (getItem != null)
         {
-            this.Rawlist.Add(component);
+            this.Rawlist.Add(getItem);
         }
-        return component;
+        return getItem;
     }
 }

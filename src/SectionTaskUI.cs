@@ -254,20 +254,20 @@ public class SectionTaskUI : ComponentBase
             ExlRow row = ExlDataMgr.EpicGroup.GetRowById(id);
             if (row != null)
             {
-                string id1 = row.GetRowField(ExlField_EpicGroup.Reward_ID).ToString();
-                string num1 = row.GetRowField(ExlField_EpicGroup.Reward_NUM).ToString();
+                string rewardIdList = row.GetRowField(ExlField_EpicGroup.Reward_ID).ToString();
+                string rewardNumList = row.GetRowField(ExlField_EpicGroup.Reward_NUM).ToString();
                 // Reward ids and counts are parallel lists separated by '|', for example "101|102"
                 // with "5|10". Ids that have no matching count are skipped.
-                string[] str1 = id1.Split('|');
-                string[] num2 = num1.Split('|');
-                for (int j = 0; j < str1.Length; j++)
+                string[] rewardIds = rewardIdList.Split('|');
+                string[] rewardNums = rewardNumList.Split('|');
+                for (int j = 0; j < rewardIds.Length; j++)
                 {
-                    if (j >= num2.Length)
+                    if (j >= rewardNums.Length)
                         continue;
                     if (j < Tasklist.Count)
                     {
                         Tasklist[j].gameObject.SetActive(true);
-                        Tasklist[j].InitGetItem(int.Parse(str1[j]), int.Parse(num2[j]));
+                        Tasklist[j].InitGetItem(int.Parse(rewardIds[j]), int.Parse(rewardNums[j]));
                     }
                     else
                     {
@@ -278,7 +278,7 @@ public class SectionTaskUI : ComponentBase
                         Tasklist.Add(item);
 
                         if (item != null)
-                            item.InitGetItem(int.Parse(str1[j]), int.Parse(num2[j]));
+                            item.InitGetItem(int.Parse(rewardIds[j]), int.Parse(rewardNums[j]));
                     }
                 }
                 GetParent.Reposition();

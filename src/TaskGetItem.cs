@@ -65,10 +65,10 @@ public class TaskGetItem : MonoBehaviour
         }
         else
         {
-            int num = -1;
+            int parsedNumber = -1;
             ItemNameLab.gameObject.SetActive(true);
-            if(int.TryParse(imageStr , out num))
-                ItemNameLab.text = GameCoinUtil.ToQianFenHaoString(num);
+            if(int.TryParse(imageStr , out parsedNumber))
+                ItemNameLab.text = GameCoinUtil.ToQianFenHaoString(parsedNumber);
             else
                 ItemNameLab.text = imageStr;
         }

@@ -18,15 +18,15 @@ public class TroopsQuestItem : MonoBehaviour
         // children instead of creating new ones each time.
         if (itemList.ContainsKey(index))
         {
-            GameObject obj0 = itemList[index];
+            GameObject existingObj = itemList[index];
             index++;
-            return obj0;
+            return existingObj;
         }
 
-        GameObject obj1 = NGUITools.AddChild(this.gameObject, prefab);
-        itemList.Add(index, obj1);
+        GameObject newObj = NGUITools.AddChild(this.gameObject, prefab);
+        itemList.Add(index, newObj);
         index++;
-        return obj1;
+        return newObj;
     }
 
     /// <summary>
@@ -71,8 +71,8 @@ public class TroopsQuestItem : MonoBehaviour
         {
             GameObject obj = GetGameObj(prefab);
             UILabel lab = obj.GetComponentInChildren<UILabel>();
-            string text = RewardTools.GetRewardText(item);
-            lab.text = text;
+            string rewardText = RewardTools.GetRewardText(item);
+            lab.text = rewardText;
             string path = string.Empty;
             string iconText;
             int itemType = 0;
