@@ -128,8 +128,8 @@ public class ShipFactoryMgr
 
 	public int ItemOwnCount(int itemId)
 	{
-		int num;
-		return _ShipWeaponPatchList.TryGetValue(itemId, out num) ? num : 0;
+		int ownCount;
+		return _ShipWeaponPatchList.TryGetValue(itemId, out ownCount) ? ownCount : 0;
 	}
 
 	public void WeaponPatchListInit(PBAllBags bag)

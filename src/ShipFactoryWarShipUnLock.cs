@@ -854,13 +854,13 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         {
             return false;
         }
-        int num = Game.BarrackMgr.GetShipNumById(shipId);
-        if (num < 0)
+        int shipCount = Game.BarrackMgr.GetShipNumById(shipId);
+        if (shipCount < 0)
         {
             return false;
         }
-        num += Game.DockMgr.GetPrepareAndFormationAtHomeByID(shipId);
-        if (num <= 0)
+        shipCount += Game.DockMgr.GetPrepareAndFormationAtHomeByID(shipId);
+        if (shipCount <= 0)
         {
             return false;
         }
@@ -1126,15 +1126,15 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
     /// </summary>
     void CanUpgradeUpdate(net_pb.S2CWarShipFormation info = null)
     {
-        int num = 0;
+        int barrackCount = 0;
         foreach (net_pb.S2CTroopInfo bInfo in Game.BarrackMgr.BarrackInfo)
         {
             if (bInfo.id == curWarShipId)
             {
-                num = bInfo.count;
+                barrackCount = bInfo.count;
             }
         }
-        canTotalUpgradeNum = num + Game.DockMgr.GetPrepareAndFormationAtHomeByID(curWarShipId);
+        canTotalUpgradeNum = barrackCount + Game.DockMgr.GetPrepareAndFormationAtHomeByID(curWarShipId);
         CanUpgradeNumLab.text = canTotalUpgradeNum.ToString();//升级次数设置
         SetUpgradeNum();
     }

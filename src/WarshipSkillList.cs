@@ -151,7 +151,7 @@ public class WarshipSkillList : MonoBehaviour
     }
     public void OnClick()
     {
-        ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Shipyard/WarShipWeaponDetail");
-        var ds = component.GetComponent<WarShipWeaponDetail>();
+        ComponentBase detailWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Shipyard/WarShipWeaponDetail");
+        var ds = detailWindow.GetComponent<WarShipWeaponDetail>();
     }
 }

@@ -319,13 +319,13 @@ public class WarshipWeapon : ComponentBase
     }
     private bool CheckWeaponPath(int id, int num)
     {
-        bool flag = false;
+        bool hasEnough = false;
         int weaponCount = Game.BarrackMgr.ItemOwnCount(id);
         if (weaponCount >= num)
         {
-            flag = true;
+            hasEnough = true;
         }
-        return flag;
+        return hasEnough;
     }
     void DownLoadAssetCallback(string assetName)
     {
@@ -368,17 +368,17 @@ public class WarshipWeapon : ComponentBase
 
     public void OnClick()
     {
-        ComponentBase component = null;
+        ComponentBase detailWindow = null;
         if (isActiviteFlag)
         {
-            component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Shipyard/WarShipWeaponDetailActive");
+            detailWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Shipyard/WarShipWeaponDetailActive");
             // Owned and locked weapons open different detail prefabs but pass the same data.
-            component.GetComponent<WarShipWeaponDetail>().InitOneSkill(isActiviteFlag, unlockLine, _weaponline, _shipline, curPaperNum);
+            detailWindow.GetComponent<WarShipWeaponDetail>().InitOneSkill(isActiviteFlag, unlockLine, _weaponline, _shipline, curPaperNum);
         }
         else
         {
-            component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Shipyard/WarShipWeaponDetail");
-            component.GetComponent<WarShipWeaponDetail>().InitOneSkill(isActiviteFlag, unlockLine, _weaponline, _shipline, curPaperNum);
+            detailWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Shipyard/WarShipWeaponDetail");
+            detailWindow.GetComponent<WarShipWeaponDetail>().InitOneSkill(isActiviteFlag, unlockLine, _weaponline, _shipline, curPaperNum);
         }
     }
 }
