@@ -124,7 +124,7 @@ public class SocketStreamReader_bw
                 #region 数据包解析
                 // The body is the size minus id, type and reward byte: 29 - 9 = 20.
                 int count = _StreamSize - 9;	// msg , msgid, msg type , irewar ,  steam bytes
-                bool flag = false;
+                bool bodyIncomplete = false;
                 _MessageBody.Clear();
 
                 GameDebug.Log("------------count : " + count + "    length = " + length);
@@ -139,7 +139,7 @@ public class SocketStreamReader_bw
                     }
                     else
                     {
-                        flag = true;
+                        bodyIncomplete = true;
                     }
                 }
                 #endregion
@@ -147,7 +147,7 @@ public class SocketStreamReader_bw
                 // Drops the consumed bytes. When the body is incomplete, only the 13 header bytes
                 // go, so the next call finds the body at offset 0.
                 stream = _SocketStream.MoveStream((int)(stream.Length - length));     
-                if (flag)
+                if (bodyIncomplete)
                 {
                     break;
                 }

@@ -85,13 +85,13 @@ public class StormOverPanel : ComponentBase
             for (int j = 0; j < keys.Count; j++)
             {
                 var type = keys[j];
-                var num = dic[type];
+                var amount = dic[type];
                 PBReward reward = new PBReward();
                 // Every reward is built with type 7. arg1 is the key and arg2 the amount from
                 // GetReward.
                 reward.type = 7;
                 reward.arg1 = type;
-                reward.arg2 = num;
+                reward.arg2 = amount;
                 info.rewards.Add(reward);
 
                 // Only the first table row's rewards are shown here. The full list goes to the
@@ -100,7 +100,7 @@ public class StormOverPanel : ComponentBase
                 {
                     var itemList = GetFreeItemList();
                     itemList.gameObject.name = "Temp01" + j;
-                    itemList.InitById(7, type, num);
+                    itemList.InitById(7, type, amount);
                 }
             }
             _tempRankrewards.Add(info);

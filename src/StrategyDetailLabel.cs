@@ -27,11 +27,11 @@ public class StrategyDetailLabel : MonoBehaviour {
         if (title.Equals("0")) GetComponent<UILabel>().text = string.Empty;
         else GetComponent<UILabel>().text = title;
         Vector3 temp = (Vector3)GetComponent<UILabel>().GetComponent<UIWidget>().drawingDimensions;
-        BoxCollider b = GetComponent<BoxCollider>(); 
+        BoxCollider boxCollider = GetComponent<BoxCollider>(); 
         // Sizes the collider to the label's drawn extent, so clicks land on the visible text. This
         // has to run after the text is set.
-        b.center = new Vector3(Mathf.Abs(temp.z) * 0.5f, temp.y * 0.5f,0);
-        b.size = new Vector3(Mathf.Abs(temp.z), Mathf.Abs(temp.y),0);
+        boxCollider.center = new Vector3(Mathf.Abs(temp.z) * 0.5f, temp.y * 0.5f,0);
+        boxCollider.size = new Vector3(Mathf.Abs(temp.z), Mathf.Abs(temp.y),0);
     }
 
     public void SetTheLabel(string content,string isLink,string LinkId)
@@ -52,9 +52,9 @@ public class StrategyDetailLabel : MonoBehaviour {
         }
 
         Vector3 temp = (Vector3)GetComponent<UILabel>().GetComponent<UIWidget>().drawingDimensions;
-        BoxCollider b = GetComponent<BoxCollider>();
-        b.center = new Vector3(Mathf.Abs(temp.z) * 0.5f, temp.y * 0.5f, 0);
-        b.size = new Vector3(Mathf.Abs(temp.z), Mathf.Abs(temp.y), 0);
+        BoxCollider boxCollider = GetComponent<BoxCollider>();
+        boxCollider.center = new Vector3(Mathf.Abs(temp.z) * 0.5f, temp.y * 0.5f, 0);
+        boxCollider.size = new Vector3(Mathf.Abs(temp.z), Mathf.Abs(temp.y), 0);
     }
 
     void OnClick()

@@ -42,8 +42,8 @@ public class SwitchServerPanel : ComponentBase {
     /// positions in infoList.
     /// </summary>
     void UpdateItem(GameObject obj, int realIndex) {
-        int num = Mathf.Abs(realIndex);
-        SetRankList2(obj, num);
+        int rowIndex = Mathf.Abs(realIndex);
+        SetRankList2(obj, rowIndex);
     }
     void Start() {
         GetComponentInChildren<CommonUITitleSmall>().Init(ExlDataMgr.GetText(2000166), 0, false);

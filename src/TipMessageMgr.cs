@@ -285,7 +285,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
                 IconImg = "0";
                 Desc = desc;
                 string s = string.Empty;
-                int num = 0;
+                int itemCount = 0;
                 int itemId = -1;
                 Desc = desc;
                 // arrayStr[0] is the item id and the optional arrayStr[1] is a count. A count of 0
@@ -298,15 +298,15 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
                         itemId = int.Parse(arrayStr[0]);
                         if (arrayStr.Count > 1)
                         {
-                            num = int.Parse(arrayStr[1]);
+                            itemCount = int.Parse(arrayStr[1]);
                         }
                     }
                     ExlRow excItemRow = ExlDataMgr.Item.GetRowById(itemId);
                     if (excItemRow != null)
                     {
-                        if (num != 0 && num != 1)
+                        if (itemCount != 0 && itemCount != 1)
                         {
-                            s = string.Format(ExlDataMgr.GetTranslation(excItemRow.GetRowField(ExlField_Item.ItemName).ToString()), num);
+                            s = string.Format(ExlDataMgr.GetTranslation(excItemRow.GetRowField(ExlField_Item.ItemName).ToString()), itemCount);
                         }
                         else
                         {
@@ -486,15 +486,15 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
             else if (Type == 9)
             {
                 string s = string.Empty;
-                int num = 0;
+                int relation = 0;
                 IconImg = string.Empty;
                 if (arrayStr.Count > 0)
                 {
-                    num = int.Parse(arrayStr[0]);
+                    relation = int.Parse(arrayStr[0]);
                 }
                 // The relation codes 1, 2 and 3 each map to a text and an icon. Any other value
                 // leaves the text empty and the icon blank.
-                switch (num)
+                switch (relation)
                 {
                     case 1:
                         s = ExlDataMgr.GetText(1067);
