@@ -1643,29 +1643,29 @@ public  class UIGuideMgr : MonoBehaviour
             {
                 if (info.type == (int)BuildingType.Dock)
                 {
-                    ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI",0);
-                    if (component == null) return;
-                    ((DockUI)component).Init(info);
+                    ComponentBase panel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI",0);
+                    if (panel == null) return;
+                    ((DockUI)panel).Init(info);
                 }
                 if (info.type == (int)BuildingType.ShipFactory)
                 {
-                    ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Shipyard/CCShipyardUI",0);
-                    if (component == null) return;
-                    ShipFactoryUI factory = (ShipFactoryUI)component;
+                    ComponentBase panel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Shipyard/CCShipyardUI",0);
+                    if (panel == null) return;
+                    ShipFactoryUI factory = (ShipFactoryUI)panel;
                     factory.Init(info);
                 }
                 if (info.type == (int)BuildingType.Lab)
                 {
-                    ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/LabImproved/LabImprovedUI",0);
-                    if (component == null) return;
-                    StrengthenAcademyUI labupgrade = (StrengthenAcademyUI)component;
+                    ComponentBase panel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/LabImproved/LabImprovedUI",0);
+                    if (panel == null) return;
+                    StrengthenAcademyUI labupgrade = (StrengthenAcademyUI)panel;
                     labupgrade.Init(info);
                 }
                 if (info.type == (int)BuildingType.Factory)
                 {
-                    ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Factory/FactoryUI",0);
-                    if (component == null) return;
-                    AirPlaneUI airplane = (AirPlaneUI)component;
+                    ComponentBase panel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Factory/FactoryUI",0);
+                    if (panel == null) return;
+                    AirPlaneUI airplane = (AirPlaneUI)panel;
                     airplane.Init(info);
                 }
             }

@@ -48,14 +48,14 @@ public class UpdateForbid : ComponentBase
 			// Matching is plain substring, so a banned word inside a longer word is masked too.
 			if (this.text.Contains(this.temptext))
 			{
-				string text = string.Empty;
+				string mask = string.Empty;
 				for (int j = 0; j < this.temptext.Length; j++)
 				{
-					text += "*";
+					mask += "*";
 				}
 				// Each match becomes a run of asterisks of the same length, so "abc" turns into
 				// "***" and the text length is kept.
-				this.text = this.text.Replace(this.temptext, text);
+				this.text = this.text.Replace(this.temptext, mask);
 			}
 			// Yields on the first row and then once every 1000 rows, spreading a large table over
 			// several frames.

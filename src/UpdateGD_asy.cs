@@ -422,12 +422,12 @@ public class Update_Assetbundle : MonoBehaviour
 
                     if (fi.Exists)
                     {
-                        Texture text = AssetBundleLoadMgr.Instance.LoadBundleResource(
+                        Texture texture = AssetBundleLoadMgr.Instance.LoadBundleResource(
                             info.Name.Substring(0, info.Name.LastIndexOf(".")), false, null) as Texture;
 
-                        if (text != null)
+                        if (texture != null)
                         {
-                            kv.Key.mainTexture = text;
+                            kv.Key.mainTexture = texture;
                         }
                     }
                 }
