@@ -407,7 +407,7 @@ public class WatchTowerDetail : MonoBehaviour
         if (watch == null && pirate != null)
         {
             GameObject newObj = NGUITools.AddChild(Grid, titlePrefab);
-            string text = WatchTowerMain.GetTitleText(type);
+            string titleText = WatchTowerMain.GetTitleText(type);
             RadarChengColor chengeColor = newObj.GetComponent<RadarChengColor>();
             chengeColor.init(1);
             barLabel = newObj.GetComponentInChildren<UILabel>();

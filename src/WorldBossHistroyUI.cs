@@ -60,9 +60,9 @@ public class WorldBossHistroyUI : ComponentBase
 			TitleUI = tempgo.GetComponent<WorldBossHistroyItem>();
 			TitleUI.InitWorldBossHistroyItem(ExlDataMgr.GetText(2000368),ExlDataMgr.GetText(2000369),ExlDataMgr.GetText(2000370));
 		}
-		int num = info.worldBosses.Count;
+		int bossCount = info.worldBosses.Count;
 
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < bossCount; i++)
 		{
 			int BossID = info.worldBosses[i].gdId;
 			string BossName = ExlField_WorldBoss.GetWorldBossName(BossID);

@@ -217,8 +217,8 @@ public class WorldBottomCity : ComponentBase
         int level = Game.CityMgr.BuildLevel(BuildingType.CVBase);
         // int.Parse throws if the config argument is not an integer, leaving the marker hidden for
         // this call.
-        bool flag = level >= int.Parse(ExlField_GameConfig.GetArg2((int)GameConfigExplain.傭兵兌換));
-        if (flag == false)
+        bool levelReached = level >= int.Parse(ExlField_GameConfig.GetArg2((int)GameConfigExplain.傭兵兌換));
+        if (levelReached == false)
         {
             return;
         }

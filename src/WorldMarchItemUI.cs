@@ -63,8 +63,8 @@ public class WorldMarchItemUI : MonoBehaviour {
         if (march.troop.Count > 0) {
             Btn2.SetActive(true);
             Troop.gameObject.SetActive(true);
-            int num = GetTroopsNum(march.troop);
-            Troop.text = ExlDataMgr.GetText(1041) + ":" + GameCoinUtil.ToQianFenHaoString(num);
+            int troopCount = GetTroopsNum(march.troop);
+            Troop.text = ExlDataMgr.GetText(1041) + ":" + GameCoinUtil.ToQianFenHaoString(troopCount);
         }
         else {
             Btn2.SetActive(false);
@@ -145,11 +145,11 @@ public class WorldMarchItemUI : MonoBehaviour {
     /// Troop counts are summed as int, so a very large total would overflow.
     /// </summary>
     private int GetTroopsNum(List<PBIntKeyValue> troops) {
-        int num = 0;
+        int total = 0;
         foreach (PBIntKeyValue good in troops) {
-            num += good.value;
+            total += good.value;
         }
-        return num;
+        return total;
     }
 
     void Update() {

@@ -109,9 +109,9 @@ public class WorldMarchsUI : MonoBehaviour {
         foreach (KeyValuePair<int, PBMarchInfo> item in Game.MyMarchListMgr.MyBattleMarchInfoList) {
             // State 100 marks a finished march, so it gets no row.
             if (item.Value.state != 100) {
-                WorldMarchItemUI item2 = NGUITools.AddChild(Grid, combine).GetComponent<WorldMarchItemUI>();
-                item2.Init(item.Value);
-                list.Add(item.Value.marchId, item2);
+                WorldMarchItemUI marchItem = NGUITools.AddChild(Grid, combine).GetComponent<WorldMarchItemUI>();
+                marchItem.Init(item.Value);
+                list.Add(item.Value.marchId, marchItem);
             }
         }
         CheckMarchList();

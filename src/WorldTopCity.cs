@@ -330,17 +330,17 @@ public class WorldTopCity : MonoBehaviour
         }
 
 
-        int num = Game.Instance.ClientRoleInfo.vip_level;
+        int vipLevel = Game.Instance.ClientRoleInfo.vip_level;
 
         // A one-digit level gets a space ("VIP 5") and a two-digit level does not ("VIP12"). Three
         // or more digits leave the previous text in place.
-        if (num.ToString().Length == 1)
+        if (vipLevel.ToString().Length == 1)
         {
-            VipLevel.text = "VIP " + num;
+            VipLevel.text = "VIP " + vipLevel;
         }
-        else if (num.ToString().Length == 2)
+        else if (vipLevel.ToString().Length == 2)
         {
-            VipLevel.text = "VIP" + num;
+            VipLevel.text = "VIP" + vipLevel;
         }
     }
 
@@ -445,15 +445,15 @@ public class WorldTopCity : MonoBehaviour
             VipBg1.color = Color.black;
             VipLevel.color = Color.black;
         }
-        int num = Game.Instance.ClientRoleInfo.vip_level;
+        int vipLevel = Game.Instance.ClientRoleInfo.vip_level;
 
-        if (num.ToString().Length == 1)
+        if (vipLevel.ToString().Length == 1)
         {
-            VipLevel.text = "VIP" + num;
+            VipLevel.text = "VIP" + vipLevel;
         }
-        else if (num.ToString().Length == 2)
+        else if (vipLevel.ToString().Length == 2)
         {
-            VipLevel.text = "VIP" + num;
+            VipLevel.text = "VIP" + vipLevel;
         }
     }
 

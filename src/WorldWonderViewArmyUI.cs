@@ -156,7 +156,7 @@ public class WorldWonderViewArmyUI : ComponentBase
     {
         // listId is rebuilt to match exactly the rows drawn below.
         listId.Clear();
-        var obj1 = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Embassy/WorldWonderList");
+        var listPrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Embassy/WorldWonderList");
         ClearTransform();
         foreach (var info in S2CMarchInfo)
         {
@@ -164,7 +164,7 @@ public class WorldWonderViewArmyUI : ComponentBase
             // them first in the UITable's name order.
             if (info.heroLevel > 0)
             {
-                var _Obj = NGUITools.AddChild(TabelParent, obj1);
+                var _Obj = NGUITools.AddChild(TabelParent, listPrefab);
                 _Obj.name = "WorldWonderList00";
                 var script = _Obj.GetComponent<EmbassyList>();
                 script.InitWorldWonderList(info, OccupyRoleId);
@@ -176,7 +176,7 @@ public class WorldWonderViewArmyUI : ComponentBase
         {
             if (info.heroLevel <= 0)
             {
-                var _Obj = NGUITools.AddChild(TabelParent, obj1);
+                var _Obj = NGUITools.AddChild(TabelParent, listPrefab);
                 _Obj.name = "WorldWonderList" + string.Format("{0:d2}", i);
                 var script = _Obj.GetComponent<EmbassyList>();
                 script.InitWorldWonderList(info, OccupyRoleId);

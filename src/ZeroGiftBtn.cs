@@ -28,10 +28,10 @@ public class ZeroGiftBtn : MonoBehaviour
         string IconId = ExlField_GameConfig.GetArg1(212);
         // Config 212 is a '|'-separated list; only the first id sets the icon, and it must parse
         // as an integer.
-        string[] array = IconId.Split('|');
-        if (array.Length > 0)
+        string[] iconIds = IconId.Split('|');
+        if (iconIds.Length > 0)
         {
-            int id = int.Parse(array[0]);
+            int id = int.Parse(iconIds[0]);
             IconRes = ExlField_Item.TryToGetItemRes(id);
             Icon.mainTexture = GameAssetCache.LoadTexture(IconRes, true, true, true, true, true, null, DownLoadAssetCallback);
         }

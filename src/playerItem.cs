@@ -48,9 +48,9 @@ public class playerItem : MonoBehaviour
         // window, the user's own row opens the attribute panel.
         if (RoleId != Singleton<Game>.Instance.ClientRoleInfo.role_id)
         {
-            RoleOtherAttrbute component = (RoleOtherAttrbute) WorldUIMain.Instance.OpenWindowsBase(
+            RoleOtherAttrbute otherAttribute = (RoleOtherAttrbute) WorldUIMain.Instance.OpenWindowsBase(
                 "Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne");
-            component.InitOtherAttrbute(RoleId, UserId, false);
+            otherAttribute.InitOtherAttrbute(RoleId, UserId, false);
         }
         else
         {
