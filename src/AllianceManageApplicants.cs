@@ -47,7 +47,7 @@ public class AllianceManageApplicants : ComponentBase
 
     void Awake()
     {
-        this.gameObject.GetComponentInChildren<CommonUITitleSmall>().Init(ExlDataMgr.GetText(0x73), 0, false);
+        this.gameObject.GetComponentInChildren<CommonUITitleSmall>().Init(ExlDataMgr.GetText(115), 0, false);
         ApplicantsPrefab = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceManageApplicantList", false, true) as GameObject;
     }
 
@@ -67,7 +67,7 @@ public class AllianceManageApplicants : ComponentBase
         LittleLoading.Close();
         if (Game.AlliancesMgr.AllianceInfo.recruit_state == 0)
         {
-            StateLabal.text = ExlDataMgr.GetText(0xa3);
+            StateLabal.text = ExlDataMgr.GetText(163);
             if (isFirst)
             {
                 StateFlag.transform.localPosition = new Vector3(-30f, 0f, 0f);
@@ -85,7 +85,7 @@ public class AllianceManageApplicants : ComponentBase
         }
         else
         {
-            StateLabal.text = ExlDataMgr.GetText(0xa4);
+            StateLabal.text = ExlDataMgr.GetText(164);
             if (isFirst)
             {
                 StateFlag.transform.localPosition = new Vector3(35f, 0f, 0f);
@@ -190,7 +190,7 @@ public class AllianceManageApplicants : ComponentBase
     {
         LittleLoading.Open(10f);
         // The server flips the recruit state; the reply arrives via AllianceChangeRecruitSuccess.
-        GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE, 0x0L, string.Empty, string.Empty, null, string.Empty);
+        GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE, 0L, string.Empty, string.Empty, null, string.Empty);
     }
 
     public void OnClickInvite()

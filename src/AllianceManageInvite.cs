@@ -33,7 +33,7 @@ public class AllianceManageInvite : ComponentBase
         InvitesListPrefab = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceManageInvitesList", false, true) as GameObject;
         if (SearchBtnLabel != null)
         {
-            SearchBtnLabel.text = ExlDataMgr.GetText(0xc3);
+            SearchBtnLabel.text = ExlDataMgr.GetText(195);
         }
     }
 
@@ -107,7 +107,7 @@ public class AllianceManageInvite : ComponentBase
         {
             TipLab.gameObject.SetActive(true);
             // The tip text is formatted with the current search input.
-            TipLab.text = string.Format( ExlDataMgr.GetText(0xEDA), SendInvitesInput.value);
+            TipLab.text = string.Format( ExlDataMgr.GetText(3802), SendInvitesInput.value);
             return;
         }
         ClearChild(SentInvitesParents);
@@ -153,7 +153,7 @@ public class AllianceManageInvite : ComponentBase
         if (Game.AlliancesMgr.SendInvites.Count == 0)
         {
             TipLab.gameObject.SetActive(true);
-            TipLab.text = string.Format(ExlDataMgr.GetText(0xEDA), SendInvitesInput.value);
+            TipLab.text = string.Format(ExlDataMgr.GetText(3802), SendInvitesInput.value);
 
         }
         ClearChild(SendInvitesParents);
@@ -231,7 +231,7 @@ public class AllianceManageInvite : ComponentBase
         SendInvitesInput.value = string.Empty;
 
         TipLab.gameObject.SetActive(true);
-        TipLab.text = string.Format(ExlDataMgr.GetText(0xEDA), SendInvitesInput.value);
+        TipLab.text = string.Format(ExlDataMgr.GetText(3802), SendInvitesInput.value);
     }
 
     void ClickSentInvitesBtn()
@@ -266,6 +266,6 @@ public class AllianceManageInvite : ComponentBase
     public void OnClickChangeRecruitment()
     {
         LittleLoading.Open(10f);
-        GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE, 0x0L, string.Empty, string.Empty, null, string.Empty);
+        GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_RECRUIT_STATUS_CHANGE, 0L, string.Empty, string.Empty, null, string.Empty);
     }
 }

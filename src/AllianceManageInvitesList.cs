@@ -112,16 +112,16 @@ public class AllianceManageInvitesList : MonoBehaviour
             NoBtn.SetActive(true);
             OkBtn.gameObject.SetActive(true);
             InviteBtn.gameObject.SetActive(false);
-            OkBtnLab.text = ExlDataMgr.GetText(0x740);
+            OkBtnLab.text = ExlDataMgr.GetText(1856);
         }
         else if (Type == (int)ManageInviteListType.ManageBlack)
         {
             AllianceBlackManage.ShowPlayerBlack = false;
-            OkBtnLab.text = ExlDataMgr.GetText(0x1C);
+            OkBtnLab.text = ExlDataMgr.GetText(28);
         }
         else
         {
-            OkBtnLab.text = ExlDataMgr.GetText(0x1B);
+            OkBtnLab.text = ExlDataMgr.GetText(27);
         }
     }
 
@@ -156,7 +156,7 @@ public class AllianceManageInvitesList : MonoBehaviour
         {
             if (InviteBtnLabel != null)
             {
-                InviteBtnLabel.text = ExlDataMgr.GetText(0x12);
+                InviteBtnLabel.text = ExlDataMgr.GetText(18);
             }
             if (sendList.alliance_id > 0)
             {
@@ -172,7 +172,7 @@ public class AllianceManageInvitesList : MonoBehaviour
             InviteBtn.isEnabled = false;
             if (InviteBtnLabel != null)
             {
-                InviteBtnLabel.text = ExlDataMgr.GetText(0xd1);
+                InviteBtnLabel.text = ExlDataMgr.GetText(209);
             }
         }
 
@@ -204,7 +204,7 @@ public class AllianceManageInvitesList : MonoBehaviour
         RoleKills.text = GameCoinUtil.ToQianFenHaoString(PlayerInfo.kills);
         if (RefuseBtnLabel != null)
         {
-            RefuseBtnLabel.text = ExlDataMgr.GetText(0xc5);
+            RefuseBtnLabel.text = ExlDataMgr.GetText(197);
         }
     }
 

@@ -17,7 +17,7 @@ public class AllianceManageMember : ComponentBase
 
     void Awake()
     {
-        this.gameObject.GetComponentInChildren<CommonUITitleSmall>().Init(ExlDataMgr.GetText(0xa1), 0, false);
+        this.gameObject.GetComponentInChildren<CommonUITitleSmall>().Init(ExlDataMgr.GetText(161), 0, false);
     }
 
     void Start()
@@ -149,7 +149,7 @@ public class AllianceManageMember : ComponentBase
 
         if (LabelNoMember != null)
         {
-            LabelNoMember.text = ExlDataMgr.GetText(0xc4);
+            LabelNoMember.text = ExlDataMgr.GetText(196);
         }
 
         // Childcount is read after AddChild, so an alliance with only the client shows the

@@ -23,7 +23,7 @@ public class AllianceManageMemberList : MonoBehaviour
         LittleLoading.Open(10f);
         if (Type == (int)ManageMemberType.Expel)
         {
-            string msgStr = string.Format(ExlDataMgr.GetText(0x1F), Name.text);
+            string msgStr = string.Format(ExlDataMgr.GetText(31), Name.text);
             MessageCase messageCase = new MessageCase();
             messageCase.Show(msgStr, null, delegate(object ob)
             {
@@ -45,7 +45,7 @@ public class AllianceManageMemberList : MonoBehaviour
             if (Singleton<Game>.Instance.ClientRoleInfo.title == (int)PlayerTitle.PT_ONLINE)
             {
                 MessageCase messageCase = new MessageCase();
-                messageCase.ShowSingleBtn(ExlDataMgr.GetText(0xb9),null);
+                messageCase.ShowSingleBtn(ExlDataMgr.GetText(185),null);
                 return;
             }
             GameSendMsg.C2SAllianceOperate((int)EConstants.OPT_TYPE_DIMISSION, RoleId, string.Empty, string.Empty);
@@ -100,7 +100,7 @@ public class AllianceManageMemberList : MonoBehaviour
     public void InitUpRank(PBAllianceMember member, int MyRank)
     {
         Type = (int)ManageMemberType.Promote;
-        BtnLab.text = ExlDataMgr.GetText(0x66);
+        BtnLab.text = ExlDataMgr.GetText(102);
 
         int limState = ExlField_AllianceLimit.GetAllianceLimitRank((int)ExlAllianceOperType.AO_UP_RANK, MyRank);
 
@@ -117,7 +117,7 @@ public class AllianceManageMemberList : MonoBehaviour
     public void InitDownRank(PBAllianceMember member, int MyRank)
     {
         Type = (int)ManageMemberType.Downgrade;
-        BtnLab.text = ExlDataMgr.GetText(0x67);
+        BtnLab.text = ExlDataMgr.GetText(103);
 
         int limState = ExlField_AllianceLimit.GetAllianceLimitRank((int)ExlAllianceOperType.AO_DOWN_RANK, MyRank);
 
@@ -133,7 +133,7 @@ public class AllianceManageMemberList : MonoBehaviour
     public void InitDeleteRole(PBAllianceMember member, int MyRank)
     {
         Type = (int)ManageMemberType.Expel;
-        BtnLab.text = ExlDataMgr.GetText(0x68);
+        BtnLab.text = ExlDataMgr.GetText(104);
 
         int limState = ExlField_AllianceLimit.GetAllianceLimitRank((int)ExlAllianceOperType.AO_KICK, MyRank);
 
@@ -146,7 +146,7 @@ public class AllianceManageMemberList : MonoBehaviour
     public void InitTransterLeader(PBAllianceMember member, int MyRank)
     {
         Type = (int)ManageMemberType.ChangeLeader;
-        BtnLab.text = ExlDataMgr.GetText(0x69);
+        BtnLab.text = ExlDataMgr.GetText(105);
 
         int limState = ExlField_AllianceLimit.GetAllianceLimitRank((int)ExlAllianceOperType.AO_DIMISSION, MyRank);
 
