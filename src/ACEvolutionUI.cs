@@ -277,7 +277,7 @@ public class ACEvolutionUI : ComponentBase
         int item = -1;
         int Preneed = -1;
         int Quale;
-        int num =1;
+        int carrierQuality =1;
         switch (index)
         {
             case 1:
@@ -293,7 +293,7 @@ public class ACEvolutionUI : ComponentBase
                     neeItem = GetFreeUpNeedItem();
                     neeItem.Init(item, (int)EvolutionLine.GetRowField(ExlField_WorkContent.ConsumeNumber_1), Preneed, Quale);
                     // When IfReplenish is 1, extra Replenish items are added for the carrier's
-                    // current colour quality. num stays 1 when no carrier is found, and the
+                    // current colour quality. carrierQuality stays 1 when no carrier is found, and the
                     // overload then adds nothing.
                     if ((int)EvolutionLine.GetRowField(ExlField_WorkContent.IfReplenish_1) == 1)
                     {
@@ -304,9 +304,9 @@ public class ACEvolutionUI : ComponentBase
                         }
                         if (ThisCvInfo != null)
                         {
-                            num = ThisCvInfo.colorQuality;
+                            carrierQuality = ThisCvInfo.colorQuality;
                         }
-                        SetUpNeedItem(preNeed, num);
+                        SetUpNeedItem(preNeed, carrierQuality);
                     }
                 }
                 break;
@@ -329,9 +329,9 @@ public class ACEvolutionUI : ComponentBase
                         }
                         if (ThisCvInfo != null)
                         {
-                            num = ThisCvInfo.colorQuality;
+                            carrierQuality = ThisCvInfo.colorQuality;
                         }
-                        SetUpNeedItem(preNeed, num);
+                        SetUpNeedItem(preNeed, carrierQuality);
                     }
                 }
                 break;
@@ -354,9 +354,9 @@ public class ACEvolutionUI : ComponentBase
                         }
                         if (ThisCvInfo != null)
                         {
-                            num = ThisCvInfo.colorQuality;
+                            carrierQuality = ThisCvInfo.colorQuality;
                         }
-                        SetUpNeedItem(preNeed, num);
+                        SetUpNeedItem(preNeed, carrierQuality);
                     }
                 }
                 break;
@@ -379,9 +379,9 @@ public class ACEvolutionUI : ComponentBase
                         }
                         if (ThisCvInfo != null)
                         {
-                            num = ThisCvInfo.colorQuality;
+                            carrierQuality = ThisCvInfo.colorQuality;
                         }
-                        SetUpNeedItem(preNeed, num);
+                        SetUpNeedItem(preNeed, carrierQuality);
                     }
                 }
                 break;

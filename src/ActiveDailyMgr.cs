@@ -330,14 +330,14 @@ public class ActiveDailyMgr
     /// <returns></returns>
     public int GetAllScore()
     {
-        int num = 0;
+        int totalScore = 0;
         // The total is the sum of the stored values, with no capping per behaviour.
         for (int i = 0; i < _ScoreList.Count; i++)
         {
-            num = num + _ScoreList[i].value;
+            totalScore = totalScore + _ScoreList[i].value;
         }
 
-        return num;
+        return totalScore;
     }
 
     /// <summary>

@@ -49,9 +49,9 @@ public class ActiveDailyReward : ComponentBase
 
      
         string id = line.GetRowField(ExlField_PointsCorrespondingReward.Arg1_1).ToString();
-        string num = line.GetRowField(ExlField_PointsCorrespondingReward.Arg1_2).ToString();
-        string[] str1 = id.Split('|');
-        string[] str2 = num.Split('|');
+        string counts = line.GetRowField(ExlField_PointsCorrespondingReward.Arg1_2).ToString();
+        string[] itemIds = id.Split('|');
+        string[] itemCounts = counts.Split('|');
 
 
         GameObject tmpGO = null;
@@ -68,12 +68,12 @@ public class ActiveDailyReward : ComponentBase
         // multiplier of 2 shows 6.
         if (haveboost)
             TmpNum = int.Parse(ExlField_GameConfig.GetArg1(200));
-        for (int i = 0; i < str1.Length; i++)
+        for (int i = 0; i < itemIds.Length; i++)
         {
-            if (i >= str2.Length)
+            if (i >= itemCounts.Length)
                 continue;            
-            curItemId = int.Parse(str1[i]);
-            curItemNum = int.Parse(str2[i]);
+            curItemId = int.Parse(itemIds[i]);
+            curItemNum = int.Parse(itemCounts[i]);
             if (curItemId != -1 && curItemNum != -1)
             {
                 bool needCreate = false;
@@ -150,19 +150,19 @@ public class ActiveDailyReward : ComponentBase
                 string IDstr = groupLine.GetRowField(ExlField_EpicGroup.Reward_ID).ToString();
                 string NUMStr = groupLine.GetRowField(ExlField_EpicGroup.Reward_NUM).ToString();
 
-                string[] str1 = IDstr.Split('|');
-                string[] str2 = NUMStr.Split('|');
+                string[] itemIds = IDstr.Split('|');
+                string[] itemCounts = NUMStr.Split('|');
                 GameObject tmpGO = null;
-                for (int i = 0; i < str1.Length; i++)
+                for (int i = 0; i < itemIds.Length; i++)
                 {
-                    if (i >= str2.Length)
+                    if (i >= itemCounts.Length)
                         continue;
                     // Reuses pooled items by position, and only grows the pool once the pool is
                     // exhausted.
                     if (i < ItemList.Count)
                     {
                         ItemList[i].gameObject.SetActive(true);
-                        ItemList[i].InitActiveDailyRewardItem(int.Parse(str1[i]), int.Parse(str2[i]));
+                        ItemList[i].InitActiveDailyRewardItem(int.Parse(itemIds[i]), int.Parse(itemCounts[i]));
                     }
                     else
                     {
@@ -171,7 +171,7 @@ public class ActiveDailyReward : ComponentBase
                         ItemList.Add(rewardItem);
                         if (rewardItem != null)
                         {
-                            rewardItem.InitActiveDailyRewardItem(int.Parse(str1[i]), int.Parse(str2[i]));
+                            rewardItem.InitActiveDailyRewardItem(int.Parse(itemIds[i]), int.Parse(itemCounts[i]));
                         }
                     }
                 }

@@ -71,12 +71,12 @@ public class ActiveDailyRewardItem : MonoBehaviour
         }
         else
         {
-            int num=-1;
+            int parsedShowNum=-1;
             SetItemNameLabPosition(ExlField_Item.GetItemFormat(itemID));
             ItemNameLab.gameObject.SetActive(true);
-            if (int.TryParse(showNum, out num))
+            if (int.TryParse(showNum, out parsedShowNum))
             {
-                ItemNameLab.text = GameCoinUtil.ToQianFenHaoString(num);
+                ItemNameLab.text = GameCoinUtil.ToQianFenHaoString(parsedShowNum);
             }
             else
             {
