@@ -553,28 +553,28 @@ public class ActivityDetail : ComponentBase
                 string[] PowerRange = dataline.GetRowField(ExlField_EventData.PowerRange).ToString().Split(',');
                 if (AreaStart.Length == 2 && PowerRange.Length == 2)
                 {
-                    long num1 = long.Parse(PowerRange[0]);
-                    long num2 = long.Parse(PowerRange[1]);
+                    long minPower = long.Parse(PowerRange[0]);
+                    long maxPower = long.Parse(PowerRange[1]);
                     // this.power keeps the smallest power lower bound among matching rows. The
                     // not-enough-power message can quote it even when no row fits.
                     if (this.power == 0)
                     {
-                        this.power = num1;
+                        this.power = minPower;
                     }
-                    else if (num1 < this.power)
+                    else if (minPower < this.power)
                     {
-                        this.power = num1;
+                        this.power = minPower;
                     }
                     // The first match wins, so row order in the table decides between overlapping
                     // ranges. The four checks cover bounded/open power combined with bounded/open
                     // days.
-                    if (GameStartDays >= int.Parse(AreaStart[0]) && GameStartDays <= int.Parse(AreaStart[1]) && power >= num1 && power <= num2)
+                    if (GameStartDays >= int.Parse(AreaStart[0]) && GameStartDays <= int.Parse(AreaStart[1]) && power >= minPower && power <= maxPower)
                     {
                         return dataline;
                     }
-                    if (num2 == -1)
+                    if (maxPower == -1)
                     {
-                        if (power >= num1)
+                        if (power >= minPower)
                         {
                             if (GameStartDays >= int.Parse(AreaStart[0]) && GameStartDays <= int.Parse(AreaStart[1]))
                             {
@@ -586,15 +586,15 @@ public class ActivityDetail : ComponentBase
                     {
                         if (GameStartDays >= int.Parse(AreaStart[0]))
                         {
-                            if (power >= num1 && power <= num2)
+                            if (power >= minPower && power <= maxPower)
                             {
                                 return dataline;
                             }
                         }
                     }
-                    if (num2 == -1 && int.Parse(AreaStart[1]) == -1)
+                    if (maxPower == -1 && int.Parse(AreaStart[1]) == -1)
                     {
-                        if (power >= num1)
+                        if (power >= minPower)
                         {
                             if (GameStartDays >= int.Parse(AreaStart[0]))
                             {
@@ -1569,7 +1569,7 @@ public class ActivityDetail : ComponentBase
             // row for self is appended after the listed entries, using rank 999.
             if (MyRank >= int.Parse(ExlField_GameConfig.GetArg1(191)) && rankList.Count < 3)
             {
-                int num = rankList.Count;
+                int selfRowIndex = rankList.Count;
                 string name = string.Empty;
                 if (EventObjType == (int)ActivityType.allianceTotalPower || EventObjType == (int)ActivityType.kvkalliance)
                 {
@@ -1598,8 +1598,8 @@ public class ActivityDetail : ComponentBase
                 {
                     name = name + " " + GetFromServer(Singleton<Game>.Instance.ClientRoleInfo.role_id);
                 }
-                RankItemList[num].gameObject.SetActive(true);
-                RankItemList[num].InitActivityDetailRankItem(name, _myPoints.ToString(), 999, true);
+                RankItemList[selfRowIndex].gameObject.SetActive(true);
+                RankItemList[selfRowIndex].InitActivityDetailRankItem(name, _myPoints.ToString(), 999, true);
             }
         }
         else if (rankList.Count > 3)
@@ -1642,14 +1642,14 @@ public class ActivityDetail : ComponentBase
             }
             else
             {
-                int num1 = rankList.Count;
+                int rankCount = rankList.Count;
                 if (MyRank >= int.Parse(ExlField_GameConfig.GetArg1(191)))
                 {
-                    temp.Add(rankList[num1 - 2]);
-                    temp.Add(rankList[num1 - 1]);
+                    temp.Add(rankList[rankCount - 2]);
+                    temp.Add(rankList[rankCount - 1]);
                     // inrank is the zero-based list index of the first shown row. Adding i + 1
                     // turns it into the displayed rank number.
-                    inrank = num1 - 2;
+                    inrank = rankCount - 2;
                 }
                 else
                 {
@@ -1941,7 +1941,7 @@ public class ActivityDetail : ComponentBase
     {
         string roleStr = roleid.ToString().Substring(0, 4);
         int serverid = int.Parse(roleStr);
-        int num = serverid - 1000;
-        return "(#" + num + ")";
+        int serverNumber = serverid - 1000;
+        return "(#" + serverNumber + ")";
     }
 }

@@ -60,30 +60,30 @@ public class ActivityRewardItemList : MonoBehaviour
             ExlRow row = ExlDataMgr.Item.GetRowById(ItemId);
             if (row != null)
             {
-                string text = row.GetRowField(ExlField_Item.ShowNum).ToString();
+                string showNum = row.GetRowField(ExlField_Item.ShowNum).ToString();
                 // A ShowNum of "-1" in the item table hides the badge entirely.
-                if (text == "-1")
+                if (showNum == "-1")
                 {
                     RewardCount.gameObject.SetActive(false);
                     return;
                 }
                 // Values holding "%" are shown as they are; all others go through translation
                 // first.
-                if (text.Contains("%") == false)
+                if (showNum.Contains("%") == false)
                 {
-                    text = ExlDataMgr.GetTranslation(text);
+                    showNum = ExlDataMgr.GetTranslation(showNum);
                 }
                 int result = -1;
                 SetRewardCountPosition((int)row.GetRowField(ExlField_Item.Format));
                 RewardCount.gameObject.SetActive(true);
                 // Numeric text gets thousands separators, e.g. 12000 becomes "12,000"; other text
                 // is shown unchanged.
-                if (int.TryParse(text, out result))
+                if (int.TryParse(showNum, out result))
                 {
                     RewardCount.text = GameCoinUtil.ToQianFenHaoString(result);
                     return;
                 }
-                RewardCount.text = text;
+                RewardCount.text = showNum;
             }
         }
     }
