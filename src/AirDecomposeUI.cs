@@ -82,14 +82,14 @@ public class AirDecomposeUI : ComponentBase {
             atkRange = string.Empty;
         }
         else {
-            int num = 0;
+            int rangeCount = 0;
             for (int i = 0; i < strNum.Length; i++) {
                 // Type 11 is skipped, so "3,11,5" gives a range of 2; a list holding only 11 gives
                 // 0 and leaves the label blank.
                 if (int.Parse(strNum[i]) != 11) //去除鱼雷
-                    num++;
+                    rangeCount++;
             }
-            if (num > 0) atkRange = num.ToString();
+            if (rangeCount > 0) atkRange = rangeCount.ToString();
         }
         PlaneAtkLabel.text = GameCoinUtil.ToQianFenHaoString(atk);
         PlaneAtkRange.text = atkRange;

@@ -363,16 +363,16 @@ public class AirInfoUI : ComponentBase
 		}
 		else
 		{
-			int num =0;
+			int targetKindCount =0;
 			for(int i=0; i<PriorParty.Length; i++)
 			{
 				if (int.Parse (PriorParty[i]) != 11)
 				{
-					num ++;
+					targetKindCount ++;
 				}
 			}
-			if (num > 0)
-				AttackParty = num.ToString();
+			if (targetKindCount > 0)
+				AttackParty = targetKindCount.ToString();
 		}
 		
 		PlaneAtkLabel.text = GameCoinUtil.ToQianFenHaoString(attack);

@@ -272,10 +272,10 @@ public class AirPlaneAnim : MonoBehaviour
         if (_AnimTypePointList.ContainsKey(type)
             && _AnimTypePointList.ContainsKey(type))
         {
-            List<AnimPointPlane> list = _AnimTypePointList[type];
-            for (int i = 0; i < list.Count; i++)
+            List<AnimPointPlane> slots = _AnimTypePointList[type];
+            for (int i = 0; i < slots.Count; i++)
             {
-                AnimPointPlane node = list[i];
+                AnimPointPlane node = slots[i];
                 if (node != null && node.ResMgr != null && node.ResMgr.ResId == resId)
                 {
                     DestroyImmediate(node.ResMgr.gameObject, true);
@@ -389,7 +389,7 @@ public class AirPlaneAnim : MonoBehaviour
             return;
         }
 		ExlRow line = ExlDataMgr.AirPlane.GetRowById(item.plane.plane_id);
-        int num = ExlField_AirPlane.GetAirPlaneNum(item.plane.plane_id, item.plane.level);
+        int planeNum = ExlField_AirPlane.GetAirPlaneNum(item.plane.plane_id, item.plane.level);
         int level = item.plane.level;
         int res = 0;
         int type = 0;
@@ -406,66 +406,66 @@ public class AirPlaneAnim : MonoBehaviour
         {
             return;
         }
-        List<AnimPointPlane> list = _AnimTypePointList[type];
-        for (int i = 0; i < list.Count; ++i)
+        List<AnimPointPlane> slots = _AnimTypePointList[type];
+        for (int i = 0; i < slots.Count; ++i)
         {
-            if (list[i] == null || list[i].Type != type)
+            if (slots[i] == null || slots[i].Type != type)
             {
                 continue;
             }
             // The same resource already shown at an equal or higher level wins, so a weaker
             // duplicate is ignored.
-            if (list[i].Res == res && list[i].PlaneLv >= level)
+            if (slots[i].Res == res && slots[i].PlaneLv >= level)
             {
                 return;
             }
-            if (list[i].Res == res && list[i].PlaneLv < level)
+            if (slots[i].Res == res && slots[i].PlaneLv < level)
             {
-                list[i].PlaneNum = num;
-                list[i].PlaneLv = level;
-                list[i].Res = res;
+                slots[i].PlaneNum = planeNum;
+                slots[i].PlaneLv = level;
+                slots[i].Res = res;
                 break;
             }
-            else if (list[i].PlaneLv > level)
+            else if (slots[i].PlaneLv > level)
             {
                 continue;
             }
-            else if (list[i].PlaneLv == level)
+            else if (slots[i].PlaneLv == level)
             {
-                if (list[i].Res > res)
+                if (slots[i].Res > res)
                 {
                     continue;
                 }
             }
             // Before inserting, removes a later lower-level copy of the same resource by pulling
             // the following slots forward, so the resource never appears twice.
-            for (int j = list.Count -1; j > i; --j)
+            for (int j = slots.Count -1; j > i; --j)
             {
-                if (list[j].Res == res)
+                if (slots[j].Res == res)
                 {
-                    for (int n = j + 1; n < list.Count; ++n)
+                    for (int n = j + 1; n < slots.Count; ++n)
                     {
-                        list[n - 1].PlaneNum = list[n].PlaneNum;
-                        list[n - 1].Res = list[n].Res;
-                        list[n - 1].PlaneLv = list[n].PlaneLv;
+                        slots[n - 1].PlaneNum = slots[n].PlaneNum;
+                        slots[n - 1].Res = slots[n].Res;
+                        slots[n - 1].PlaneLv = slots[n].PlaneLv;
                     }
-                    list[list.Count - 1].PlaneLv = 0;
-                    list[list.Count - 1].PlaneLv = 0;
-                    list[list.Count - 1].PlaneLv = 0;
+                    slots[slots.Count - 1].PlaneLv = 0;
+                    slots[slots.Count - 1].PlaneLv = 0;
+                    slots[slots.Count - 1].PlaneLv = 0;
 					break;
                 }
             }
             // Shifts slots after i back by one to make room; the last slot's content is lost when
             // all slots are full.
-            for (int m = list.Count - 1; m > i; --m)
+            for (int m = slots.Count - 1; m > i; --m)
             {
-                list[m].PlaneNum = list[m - 1].PlaneNum;
-                list[m].Res = list[m - 1].Res;
-                list[m].PlaneLv = list[m - 1].PlaneLv;
+                slots[m].PlaneNum = slots[m - 1].PlaneNum;
+                slots[m].Res = slots[m - 1].Res;
+                slots[m].PlaneLv = slots[m - 1].PlaneLv;
             }
-            list[i].PlaneNum = num;
-            list[i].PlaneLv = level;
-            list[i].Res = res;
+            slots[i].PlaneNum = planeNum;
+            slots[i].PlaneLv = level;
+            slots[i].Res = res;
             break;
         }
     }
@@ -474,9 +474,9 @@ public class AirPlaneAnim : MonoBehaviour
     {
         foreach (var node in _AnimTypePointList)
         {
-            foreach (var list in node.Value)
+            foreach (var slot in node.Value)
             {
-                GameDebug.Log("type = " + list.Type + "   pos : " + list.Position + ";" + list.Scale + ";" + list.Rotation + "   num : " + list.PlaneNum + "   res : " + list.Res);
+                GameDebug.Log("type = " + slot.Type + "   pos : " + slot.Position + ";" + slot.Scale + ";" + slot.Rotation + "   num : " + slot.PlaneNum + "   res : " + slot.Res);
             }
         }
     }
@@ -496,21 +496,21 @@ public class AirPlaneAnim : MonoBehaviour
         {
             _AnimTypePointList = new Dictionary<int, List<AnimPointPlane>>();
         }
-        List<AnimPointPlane> list = null;
+        List<AnimPointPlane> slots = null;
         for (int i = 0; i < aa.Length; ++i)
         {
             if (!_AnimTypePointList.ContainsKey(type)){
-                list = new List<AnimPointPlane>();
-                _AnimTypePointList.Add(type, list);
+                slots = new List<AnimPointPlane>();
+                _AnimTypePointList.Add(type, slots);
             }else{
-                list = _AnimTypePointList[type];
+                slots = _AnimTypePointList[type];
             }
 			AnimPointPlane planeItem = ParseTypeArgsPoint(aa[i]);
 			if (planeItem == null){
 				continue;
 			}
             planeItem.Type = type;
-			list.Add(planeItem);
+			slots.Add(planeItem);
         }
     }
     AnimPointPlane ParseTypeArgsPoint(string itemArgs)

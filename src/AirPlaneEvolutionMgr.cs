@@ -128,8 +128,8 @@ public class AirPlaneEvolutionMgr {
 			return false;
 		}
 		string a = Evolutionline.GetRowField (ExlField_PlaneEvolution.LimitGroup).ToString ();
-		int b = (int)Evolutionline.GetRowField (ExlField_PlaneEvolution.LimitNum);
-		int num = 0;
+		int limitNum = (int)Evolutionline.GetRowField (ExlField_PlaneEvolution.LimitNum);
+		int matchCount = 0;
 		string[] c = a.Split ('|');
 		int[] d = new int[c.Length];
 		for (int i = 0; i < d.Length; ++ i) {
@@ -143,8 +143,8 @@ public class AirPlaneEvolutionMgr {
 					int PlaneTypeID = (int)line.GetRowField (ExlField_AirPlane.PlaneTypeID);
 					for (int j = 0; j < d.Length; ++ j) {
 						if (PlaneTypeID == d [j]) {
-							num++;
-							if (num >= b) {
+							matchCount++;
+							if (matchCount >= limitNum) {
 								return true;
 							}
 						}
