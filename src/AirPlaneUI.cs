@@ -304,8 +304,8 @@ public class AirPlaneUI : ComponentBase
         AirPortInit();
         AirPortInit();
 
-        List<net_pb.PBItem> list = Game.AirPlaneMgr.ShowAirByType(this.TagIn, 0);
-        if (list == null)
+        List<net_pb.PBItem> tabPlanes = Game.AirPlaneMgr.ShowAirByType(this.TagIn, 0);
+        if (tabPlanes == null)
         {
             GetAPlane(Equip.plane.plane_id);
         }
@@ -385,8 +385,8 @@ public class AirPlaneUI : ComponentBase
                 }
                 GameObject timeItem = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/QueueTimeBottomUI");
                 GameObject temp = NGUITools.AddChild(TimeBottomObj, timeItem);
-                QueueTimeBuildList list = temp.GetComponent<QueueTimeBuildList>();
-                list.QueueTimeInfo(info);
+                QueueTimeBuildList queueTimeList = temp.GetComponent<QueueTimeBuildList>();
+                queueTimeList.QueueTimeInfo(info);
             }
         }
     }
@@ -734,7 +734,7 @@ public class AirPlaneUI : ComponentBase
     {
         SetAirItemAllFalse();
 
-        int num = 0;
+        int itemIndex = 0;
 
         List<net_pb.PBItem> itemLists = new List<net_pb.PBItem>();
         itemLists.AddRange(ItemList);
@@ -779,8 +779,8 @@ public class AirPlaneUI : ComponentBase
             }
             // The index is zero-padded to three digits, so names compare in list order. For
             // example, 7 becomes "Index007", which sorts before "Index010".
-            item_List.name = "Index" + string.Format("{0:d3}", num);
-            num++;
+            item_List.name = "Index" + string.Format("{0:d3}", itemIndex);
+            itemIndex++;
         }
         GameGrids[0].GetComponent<UIGrid>().Reposition();
         SetEffect();
@@ -875,8 +875,8 @@ public class AirPlaneUI : ComponentBase
     {
         SetAllFalse();
 
-        int num = 0;
-        List<net_pb.PBItem> list = new List<net_pb.PBItem>();
+        int shownCount = 0;
+        List<net_pb.PBItem> ownedChips = new List<net_pb.PBItem>();
         for (int i = 0; i < ExlDataMgr.AirPlaneMake.GetRowCount(); i++)
         {
             ExlRow row = ExlDataMgr.AirPlaneMake.GetRowByIndex(i);
@@ -898,12 +898,12 @@ public class AirPlaneUI : ComponentBase
                     }
                     if (item.num > 0)
                     {
-                        list.Add(item);
+                        ownedChips.Add(item);
                     }
                 }
             }
         }
-        list.Sort(Game.AirPlaneMgr.SortChipTemp);
+        ownedChips.Sort(Game.AirPlaneMgr.SortChipTemp);
 
         foreach (AirChipItemList i in totalReward)
         {
@@ -916,13 +916,13 @@ public class AirPlaneUI : ComponentBase
             }
         }
 
-        foreach (PBItem i in list)
+        foreach (PBItem i in ownedChips)
         {
             AirChipItemList rewardObj = GetFreeRewardObj();
             ExlRow p_row = ExlDataMgr.AirPlaneMake.GetRowById(i.item_id);
 
             rewardObj.Init(i, p_row, i.item_id);
-            num++;
+            shownCount++;
         }
 
         GameGrids[1].GetComponent<UIGrid>().Reposition();
@@ -954,9 +954,9 @@ public class AirPlaneUI : ComponentBase
     /// </summary>
     void AirMaterialInit()
     {
-        List<net_pb.PBItem> list = Game.AirPlaneMgr.ShowAirByType(2, 0);
-        list.Sort(SortAirMaterialList);
-        if (list.Count <= 0)
+        List<net_pb.PBItem> materials = Game.AirPlaneMgr.ShowAirByType(2, 0);
+        materials.Sort(SortAirMaterialList);
+        if (materials.Count <= 0)
         {
             ComBineBnt.isEnabled = false;
             ComBineLab.color = Color.gray;
@@ -966,7 +966,7 @@ public class AirPlaneUI : ComponentBase
             ComBineBnt.isEnabled = true;
             ComBineLab.color = new Color(1f, 1f, 1f);
         }
-        ShowMaterial(list);
+        ShowMaterial(materials);
     }
 
     /// <summary>
@@ -997,7 +997,7 @@ public class AirPlaneUI : ComponentBase
         SetAirMaterialAllFalse();
         CheckItemIs = ItemList;
 
-        int num = 0;
+        int shownCount = 0;
         bool selectId = false;
         AirMaterialList airMater = null;
         if (ItemList == null) return;
@@ -1008,7 +1008,7 @@ public class AirPlaneUI : ComponentBase
                 continue;
             AirMaterialList material = GetMaterialList();
             material.Init(i, row);
-            if (num == 0)
+            if (shownCount == 0)
             {
                 ShowMaterial(row, i);
                 airMater = material;
@@ -1026,12 +1026,12 @@ public class AirPlaneUI : ComponentBase
                     material.RadioButton.Set(false);
                 }
             }
-            material.name = "Index" + string.Format("{0:d3}", num);
-            num++;
+            material.name = "Index" + string.Format("{0:d3}", shownCount);
+            shownCount++;
         }
         // No row was shown, so the name and source labels are cleared rather than left showing the
         // last material.
-        if (num == 0)
+        if (shownCount == 0)
         {
             SetEmpty();
         }
@@ -1230,13 +1230,13 @@ public class AirPlaneUI : ComponentBase
 
         SetAllFalse();
 
-        int num = 0;
+        int shownCount = 0;
         SetShopAllFalse();
-        List<net_pb.PBItem> list = GetShopList(false, tag);
+        List<net_pb.PBItem> shopItems = GetShopList(false, tag);
 
-        list.AddRange(GetShopList(true, tag));
+        shopItems.AddRange(GetShopList(true, tag));
 
-        list.AddRange(GetActivityShopList());
+        shopItems.AddRange(GetActivityShopList());
 
 
         List<net_pb.PBItem> allplanes = Game.AirPlaneMgr.GetAllPlanes();
@@ -1244,7 +1244,7 @@ public class AirPlaneUI : ComponentBase
         // Names start at 100 so they all have three digits and compare in the same order as the
         // list.
         int nameIndex = 100;
-        foreach (PBItem i in list)
+        foreach (PBItem i in shopItems)
         {
             AirChipItemBigList shopList = GetShoplist();
             shopList.gameObject.name = "qualityKT" + nameIndex;
@@ -1255,7 +1255,7 @@ public class AirPlaneUI : ComponentBase
 
             shopList.SetShowState(allplanes);
 
-            num++;
+            shownCount++;
         }
 
         GameGrids[3].GetComponent<UIGrid>().Reposition();
@@ -1272,7 +1272,7 @@ public class AirPlaneUI : ComponentBase
     /// </summary>
     List<PBItem> GetShopList(bool isForever, int tag = 0)
     {
-        List<PBItem> list = new List<PBItem>();
+        List<PBItem> shopItems = new List<PBItem>();
         for (int i = 0; i < ExlDataMgr.AirPlaneMake.GetRowCount(); i++)
         {
             ExlRow row = ExlDataMgr.AirPlaneMake.GetRowByIndex(i);
@@ -1286,14 +1286,14 @@ public class AirPlaneUI : ComponentBase
             if (tag == 0 || tag == (int)row.GetRowField(ExlField_AirPlaneMake.ChipType))
             {
                 ExlRow rowItem = ExlDataMgr.Item.GetRowById(item.item_id);
-                bool b = false;
+                bool canBuy = false;
                 if ((int)rowItem.GetRowField(ExlField_Item.IFSell) == 1)//可以购买
                 {
                     if (rowItem.GetRowField(ExlField_Item.SellTime).ToString() == "-1")//限时永久销售
                     {
                         if (isForever)
                         {
-                            b = true;
+                            canBuy = true;
                         }
                     }
                     else//限时销售时间不是-1
@@ -1303,20 +1303,20 @@ public class AirPlaneUI : ComponentBase
 
                         if(endtimeF - xtimeF > 0 && !isForever)
                         {
-                            b = true;
+                            canBuy = true;
                         }
                     }
                 }
                 
-                if (b)
+                if (canBuy)
                 {//可以购买并且在限时销售时间
-                    list.Add(item);
+                    shopItems.Add(item);
                 }
             }
         }
 
-        list.Sort(SortShopTemp);
-        return list;
+        shopItems.Sort(SortShopTemp);
+        return shopItems;
     }
 
     /// <summary>
@@ -1325,7 +1325,7 @@ public class AirPlaneUI : ComponentBase
     /// </summary>
     List<PBItem> GetActivityShopList()
     {
-        List<PBItem> list = new List<PBItem>();
+        List<PBItem> activityItems = new List<PBItem>();
         for (int i = 0; i < ExlDataMgr.AirPlaneMake.GetRowCount(); i++)
         {
             ExlRow row = ExlDataMgr.AirPlaneMake.GetRowByIndex(i);
@@ -1340,11 +1340,11 @@ public class AirPlaneUI : ComponentBase
             ExlRow rowItem = ExlDataMgr.Item.GetRowById(item.item_id);
             if ((int)rowItem.GetRowField(ExlField_Item.IFSell) != 1)//对目前配置来说，如果是不能购买的，就是活动产物，如果之后配置变了这里要跟着改
             {
-                list.Add(item);
+                activityItems.Add(item);
             }
         }
-        list.Sort(SortShopTemp);
-        return list;
+        activityItems.Sort(SortShopTemp);
+        return activityItems;
     }
 
     /// <summary>
