@@ -226,8 +226,7 @@ public class AllianceBossRankUI : ComponentBase
 			
 			// Requests the page that holds the row five places below this one. With a page size of
 			// 20, row 15 asks for page (15+5)/20+1 = 2.
-			int num = (index + 5) / _pageNum + 1 ;
-			SendMessageForIndex(num);
+			SendMessageForIndex((index + 5) / _pageNum + 1);
 		}
 	}
 
