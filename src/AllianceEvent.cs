@@ -243,11 +243,11 @@ public class AllianceEvent : MonoBehaviour
     }
     void OnClickGetEventsList()
     {
-        // num is how many full pages the held count covers; e.g. 45 events with 20 per page gives
+        // fullPages is how many full pages the held count covers; e.g. 45 events with 20 per page gives
         // 2.
-        int num = Game.AlliancesMgr.EventMsgCount / Game.AlliancesMgr.CommentOnceCount;
+        int fullPages = Game.AlliancesMgr.EventMsgCount / Game.AlliancesMgr.CommentOnceCount;
 
-        if (num > 0 && num >= index)
+        if (fullPages > 0 && fullPages >= index)
         {
             index++;
             if (Game.AlliancesMgr.EventMsgCount > 0)

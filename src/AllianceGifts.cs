@@ -289,29 +289,29 @@ public class AllianceGifts : ComponentBase
     }
     public void RefreshGifts()
     {
-        List<PBAllianceGift> list = Game.AlliancesMgr.AllianceInfo.gifts;
-        if (list != null)
+        List<PBAllianceGift> allianceGifts = Game.AlliancesMgr.AllianceInfo.gifts;
+        if (allianceGifts != null)
         {
             PBAllianceGift temp = null;
             int j;
             // Bubble sort of the shared gifts list in place using SortGift, so row index order
             // matches the list used by InitAllianceGifts2.
-            for (int i = 0; i < list.Count - 1; i++)
+            for (int i = 0; i < allianceGifts.Count - 1; i++)
             {
-                for (j = 0; j < list.Count - 1 - i; j++)
+                for (j = 0; j < allianceGifts.Count - 1 - i; j++)
                 {
-                    if (SortGift(list[j], list[j + 1]) > 0)
+                    if (SortGift(allianceGifts[j], allianceGifts[j + 1]) > 0)
                     {
-                        temp = list[j];
-                        list[j] = list[j + 1];
-                        list[j + 1] = temp;
+                        temp = allianceGifts[j];
+                        allianceGifts[j] = allianceGifts[j + 1];
+                        allianceGifts[j + 1] = temp;
                     }
                 }
             }
         }
-        // A null list reaches list.Count here and throws.
+        // A null allianceGifts reaches allianceGifts.Count here and throws.
         WrapContentHelper.ResetScroll();
-        WrapContentHelper.Refresh(list.Count, 2.0f, 3.0f, false, false);
+        WrapContentHelper.Refresh(allianceGifts.Count, 2.0f, 3.0f, false, false);
         // A leftover SpringPanel from an earlier scroll is removed so it does not pull the reset
         // scroll view back.
         if (giftPanel.GetComponent<SpringPanel>() != null)
@@ -401,27 +401,27 @@ public class AllianceGifts : ComponentBase
         List<S2CPayReward> rewardList = Game.PayMsg.GetRewardListByIdList(new List<int>(cardIdList));
         rewardList.Sort(PayAcvitityList.CompareLines);
         GameDebug.Log("==rewardList==" + rewardList.Count);
-        int num = 0;
+        int shownCount = 0;
         for (int i = 0; i < rewardList.Count; i++)
         {
             if (rewardList[i] == null)
             {
                 continue;
             }
-            GameObject child = ExtendTransformTools.GetOrCreateChild(Grid.transform, num, CommonPayInfoPrefab);
+            GameObject child = ExtendTransformTools.GetOrCreateChild(Grid.transform, shownCount, CommonPayInfoPrefab);
             if (child == null || child.GetComponent<CommonPayInfo>() == null)
             {
-                // A child without CommonPayInfo is destroyed and skipped without advancing num, so
+                // A child without CommonPayInfo is destroyed and skipped without advancing shownCount, so
                 // the next reward reuses that slot index.
                 GameObject.Destroy(child);
                 continue;
             }
             child.GetComponent<CommonPayInfo>().InitCommonPayInfo(rewardList[i], 2);
             child.SetActive(true);
-            num++;
+            shownCount++;
         }
         ///黄点处理
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < shownCount; i++)
         {
             GameObject child = ExtendTransformTools.GetOrCreateChild(YuanDianGrid.transform, i, YuanDianPrefab);
             if (i == lastIndex)

@@ -115,10 +115,10 @@ public class AllianceGiftsList : MonoBehaviour {
             if (gift.type == 6 || gift.type == 7 || gift.type == 8) {//表达书、充电器、保温杯。表示该礼包是给分发礼包
                 // Remaining copies shown as limit - order + 1, clamped at 0. For example, limit 10
                 // and order 3 shows 8. Update's refresh check uses limit - order without the +1.
-                int current = gift.limit - gift.order + 1;
-                current = current < 0 ? 0 : current;
+                int remaining = gift.limit - gift.order + 1;
+                remaining = remaining < 0 ? 0 : remaining;
                 int total = gift.limit;
-                ShowCountLabel.text = string.Format("{2}：{0}", current, total, ExlDataMgr.GetText(2000814));
+                ShowCountLabel.text = string.Format("{2}：{0}", remaining, total, ExlDataMgr.GetText(2000814));
 
                 // The count label is only switched on here, never off. A still-valid, unclaimed or
                 // waiting gift shows it, while other states leave it as AllianceGiftState sets it.
@@ -169,9 +169,9 @@ public class AllianceGiftsList : MonoBehaviour {
                     if (Game.FunctionMgr.JudgeIfCanAllianceWeeklyCard()) {
                         // Here the count has no +1, so a gift whose order has reached limit asks
                         // for no member list.
-                        int current = GiftInfo.limit - GiftInfo.order;
-                        current = current < 0 ? 0 : current;
-                        if (current > 0) {
+                        int remaining = GiftInfo.limit - GiftInfo.order;
+                        remaining = remaining < 0 ? 0 : remaining;
+                        if (remaining > 0) {
                             GameSendMsg.C2SGetAlliacnePartList(2); //请求部门的成员
                         }
                     }
@@ -369,28 +369,28 @@ public class AllianceGiftsList : MonoBehaviour {
             return;
         }
         string str = string.Empty;
-        string str2 = string.Empty;
+        string shownDescription = string.Empty;
         int itemid = GiftInfo.got_item_id;
         ExlRow rowData = ExlDataMgr.Item.GetRowById(itemid);
-        int num = 0;
+        int giftAmount = 0;
         if (GiftInfo.got_item_id == 10001 || GiftInfo.got_item_id == 10002 || GiftInfo.got_item_id == 10003 || GiftInfo.got_item_id == 10004) {
-            num = GiftInfo.num;//10001~10004的礼包的礼包量
+            giftAmount = GiftInfo.num;//10001~10004的礼包的礼包量
         }
         else {
-            num = 1;//1.不是10001~10004的礼包量都是1
+            giftAmount = 1;//1.不是10001~10004的礼包量都是1
         }
         if (rowData != null) {
             // The format is guarded. The second value reuses its result, so a bad format string
             // leaves both empty.
             try {
-                str = string.Format(ExlDataMgr.GetTranslation(rowData.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(num));
+                str = string.Format(ExlDataMgr.GetTranslation(rowData.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(giftAmount));
             }
             catch {
                 GameDebug.Log("有异常了     ItemId: " + itemid);
             }//获取物品的描述信息
-            str2 = str;
-            if (str2 == "0") {
-                str2 = string.Empty;
+            shownDescription = str;
+            if (shownDescription == "0") {
+                shownDescription = string.Empty;
             }
         }
         string itemName = ExlField_Item.GetItemName(itemid, 0);
@@ -401,11 +401,11 @@ public class AllianceGiftsList : MonoBehaviour {
         }
         else
         {
-            itemName = ExlField_Item.GetItemName(GiftInfo.got_item_id, num) + "[-]";
+            itemName = ExlField_Item.GetItemName(GiftInfo.got_item_id, giftAmount) + "[-]";
         }
         // Shows a description-only tip, or a name-only tip when the description is "0", placed
         // differently from the titled tip below.
-        if (str2 == string.Empty) {
+        if (shownDescription == string.Empty) {
             if (str != "0") {
                 DesTipMgr.OnenTip(string.Empty,//标题
                                    str,//内容
@@ -425,7 +425,7 @@ public class AllianceGiftsList : MonoBehaviour {
         }
         else {
             DesTipMgr.OnenTip(itemName,//标题
-                              str2,//内容
+                              shownDescription,//内容
                               base.gameObject,//当前节点
                               new Vector3(0f, 123f, 0f),
                               true,//是否为pos模式

@@ -273,37 +273,37 @@ public class AllianceMember : ComponentBase {
             MemberLeader.gameObject.SetActive(true);
             MemberLeader.InitMemberList(member5, _isMyAlliance);
         }
-        int num4 = 0;
+        int rank4Index = 0;
         Rank4NumLabel.text = Rank4.Count.ToString();
         foreach (PBAllianceMember member4 in Rank4) {
             // The row name is a letter prefix, the rank and a two-digit index. For example, index
             // 3 gives "bRank403" and index 12 gives "bRank412". The letters b to e keep ranks
             // apart, and the zero-padding keeps rows in list order when names are compared as
             // text. From index 100 the index grows to three digits, so that order no longer holds.
-            string strCon4 = "bRank4" + string.Format("{0:d2}", num4);
+            string strCon4 = "bRank4" + string.Format("{0:d2}", rank4Index);
             MemberObjPlace(strCon4, member4, 4);          
-            num4++;
+            rank4Index++;
         }
-        int num3 = 0;
+        int rank3Index = 0;
         Rank3NumLabel.text = Rank3.Count.ToString();
         foreach (PBAllianceMember member3 in Rank3) {
-            string strCon3 = "cRank3" + string.Format("{0:d2}", num3);
+            string strCon3 = "cRank3" + string.Format("{0:d2}", rank3Index);
             MemberObjPlace(strCon3, member3, 3); 
-            num3++;
+            rank3Index++;
         }
-        int num2 = 0;
+        int rank2Index = 0;
         Rank2NumLabel.text = Rank2.Count.ToString();
         foreach (PBAllianceMember member2 in Rank2) {
-            string strCon2 = "dRank2" + string.Format("{0:d2}", num2);
+            string strCon2 = "dRank2" + string.Format("{0:d2}", rank2Index);
             MemberObjPlace(strCon2, member2, 2);            
-            num2++;
+            rank2Index++;
         }
-        int num1 = 0;
+        int rank1Index = 0;
         Rank1NumLabel.text = Rank1.Count.ToString();
         foreach (PBAllianceMember member1 in Rank1) {
-            string strCon1 = "eRank1" + string.Format("{0:d2}", num1);
+            string strCon1 = "eRank1" + string.Format("{0:d2}", rank1Index);
             MemberObjPlace(strCon1, member1, 1);            
-            num1++;
+            rank1Index++;
         }
         MemberList2Parents.GetComponent<UITable>().Reposition();
         MemberList3Parents.GetComponent<UITable>().Reposition();
@@ -348,21 +348,21 @@ public class AllianceMember : ComponentBase {
 
     private void MemberObjPlace(string str, PBAllianceMember member, int lv) {
         if (lv == 4) {
-            AllianceMemberList list4 = GetFreeTwoList4();
-            list4.name = str;
-            list4.InitMemberList(member, _isMyAlliance);
+            AllianceMemberList rank4Row = GetFreeTwoList4();
+            rank4Row.name = str;
+            rank4Row.InitMemberList(member, _isMyAlliance);
         } else if (lv == 3) {
-            AllianceMemberList list3 = GetFreeTwoList3();
-            list3.name = str;
-            list3.InitMemberList(member, _isMyAlliance);
+            AllianceMemberList rank3Row = GetFreeTwoList3();
+            rank3Row.name = str;
+            rank3Row.InitMemberList(member, _isMyAlliance);
         } else if (lv == 2) {
-            AllianceMemberList list2 = GetFreeTwoList2();
-            list2.name = str;
-            list2.InitMemberList(member, _isMyAlliance);
+            AllianceMemberList rank2Row = GetFreeTwoList2();
+            rank2Row.name = str;
+            rank2Row.InitMemberList(member, _isMyAlliance);
         } else if (lv == 1) {
-            AllianceMemberList list1 = GetFreeTwoList1();
-            list1.name = str;
-            list1.InitMemberList(member, _isMyAlliance);
+            AllianceMemberList rank1Row = GetFreeTwoList1();
+            rank1Row.name = str;
+            rank1Row.InitMemberList(member, _isMyAlliance);
         }
 
 

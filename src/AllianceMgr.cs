@@ -358,12 +358,12 @@ public class AllianceMgr
     }
     private int GetNum()
     {
-        int num = 0;
+        int woundedCount = 0;
         for (int i = 0; i < Game.HospitalMgr.WoundTroopInfo.Count; i++)
         {
-            num += Game.HospitalMgr.WoundTroopInfo[i].count;
+            woundedCount += Game.HospitalMgr.WoundTroopInfo[i].count;
         }
-        return num;
+        return woundedCount;
     }
     public int GetCountByShipId(int id)
     {
