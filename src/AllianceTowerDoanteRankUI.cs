@@ -63,9 +63,9 @@ public class AllianceTowerDoanteRankUI : ComponentBase {
 	void SetRankList2(GameObject go,int index){
 		// Indexing assumes index is below the list count; an index past the end throws.
 		if (Game.AlliancesMgr.DonateRankList.Count > 0 && Game.AlliancesMgr.DonateRankList[index] !=null) {
-			bool flag = Game.AlliancesMgr.DonateRankList[index].role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id ? true : false;
+			bool isMe = Game.AlliancesMgr.DonateRankList[index].role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id ? true : false;
 			RankingDetailItemMsg msg =  go.GetComponent<RankingDetailItemMsg>();
-			msg.Init(Game.AlliancesMgr.DonateRankList[index],3,index + 1,0,flag);
+			msg.Init(Game.AlliancesMgr.DonateRankList[index],3,index + 1,0,isMe);
 		}
 	}
 }

@@ -74,8 +74,8 @@ public class AllianceTowerRepairList : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				net_pb.PBQueueTimeInfo current = enumerator.Current;
-				if (current.type == 10)
+				net_pb.PBQueueTimeInfo queueTime = enumerator.Current;
+				if (queueTime.type == 10)
 				{
 					this.ChoiceBtn.isEnabled = false;
 					return;
@@ -159,17 +159,17 @@ public class AllianceTowerRepairList : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				net_pb.C2SCureTroop current = enumerator.Current;
-				if (current.id == this.MInfo.id)
+				net_pb.C2SCureTroop cure = enumerator.Current;
+				if (cure.id == this.MInfo.id)
 				{
-					if (current.count != 0)
+					if (cure.count != 0)
 					{
-						this.AddedNum = current.count;
+						this.AddedNum = cure.count;
 						// The queued count may be greater than the damaged count when it is shown,
 						// so the label shows the smaller of the two.
-						if (current.count < this.AllRepairNum)
+						if (cure.count < this.AllRepairNum)
 						{
-							this.SelectNum.text = GameCoinUtil.CoinFormat(current.count);
+							this.SelectNum.text = GameCoinUtil.CoinFormat(cure.count);
 						}
 						else
 						{
@@ -182,7 +182,7 @@ public class AllianceTowerRepairList : MonoBehaviour
 						this.SelectNum.gameObject.SetActive(false);
 					}
 					this.AllNum.text = GameCoinUtil.CoinFormat(this.MInfo.count);
-					this.AllToRepairNum = current.count;
+					this.AllToRepairNum = cure.count;
 					return;
 				}
 			}
@@ -267,14 +267,14 @@ public class AllianceTowerRepairList : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				net_pb.C2SCureTroop current = enumerator.Current;
-				if (current.id == this.MInfo.id)
+				net_pb.C2SCureTroop cure = enumerator.Current;
+				if (cure.id == this.MInfo.id)
 				{
 					// Removing from the list while iterating it is only allowed because the loop
 					// breaks straight after; carrying on would make the enumerator throw. Any
 					// earlier entry for this ship is dropped so the queue holds at most one entry
 					// per ship id.
-					Game.AlliancesMgr.TroopToHeal.Remove(current);
+					Game.AlliancesMgr.TroopToHeal.Remove(cure);
 					break;
 				}
 			}
@@ -285,10 +285,10 @@ public class AllianceTowerRepairList : MonoBehaviour
 		}
 		// The choice is limited again by CheckTroopToHeal, which runs after the old entry has been
 		// removed, so it reflects room left without this ship's previous choice.
-		int num = AllianceTowerRepairUI.Instance.CheckTroopToHeal(this.MInfo.id);
-		if (num < this.RepairNum)
+		int healRoom = AllianceTowerRepairUI.Instance.CheckTroopToHeal(this.MInfo.id);
+		if (healRoom < this.RepairNum)
 		{
-			this.RepairNum = num;
+			this.RepairNum = healRoom;
 		}
 		if (this.RepairNum != 0)
 		{

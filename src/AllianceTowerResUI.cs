@@ -196,7 +196,7 @@ public class AllianceTowerResUI : ComponentBase
 
 	private void CVPCountUpdate()
 	{
-		int num = 0;
+		int helpableCount = 0;
 		for (int i = 0; i < Game.AlliancesMgr.AllianceResOptInfoList.Count; i++)
 		{
 			// An ally store counts as helpable when it belongs to someone else, has not expired,
@@ -204,20 +204,20 @@ public class AllianceTowerResUI : ComponentBase
 			// is in milliseconds, so it is divided by 1000 to compare with endTime.
 			if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId != Singleton<Game>.Instance.ClientRoleInfo.role_id && Game.AlliancesMgr.AllianceResOptInfoList[i].endTime > Game.GetServerTimeSeconds() / 1000 && Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count < Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts && !Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Contains(Singleton<Game>.Instance.ClientRoleInfo.role_id) && Game.AlliancesMgr.AllianceResOptInfoList[i].state == 0)
 			{
-				num++;
+				helpableCount++;
 			}
 		}
 		// The badge is hidden at zero and capped as "99+" above 99.
-		if (num > 0)
+		if (helpableCount > 0)
 		{
 			ResOptCountLabel.gameObject.SetActive(true);
-			if (num > 99)
+			if (helpableCount > 99)
 			{
 				ResOptCountLabel.text = "99+";
 			}
 			else
 			{
-				ResOptCountLabel.text = num.ToString();
+				ResOptCountLabel.text = helpableCount.ToString();
 			}
 		}
 		else
@@ -279,32 +279,32 @@ public class AllianceTowerResUI : ComponentBase
 
 	private void initResOptList()
 	{
-		int num = 0;
-		List<PBTowerStore> list = initTowerResList();
+		int rowIndex = 0;
+		List<PBTowerStore> stores = initTowerResList();
 		// Every pooled row is hidden first. GetFreeResOptList then reactivates only as many rows
 		// as are needed, so rows left from an earlier, longer list stay hidden.
 		for (int i = 0; i < ResOptTable.transform.childCount; i++)
 		{
 			ResOptTable.transform.GetChild(i).gameObject.SetActive(false);
 		}
-		if (list.Count <= 0)
+		if (stores.Count <= 0)
 		{
 			BgResOptTextureObj.SetActive(true);
 			return;
 		}
 		BgResOptTextureObj.SetActive(false);
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < stores.Count; j++)
 		{
 			// The player's own store and inactive stores get no row, even though the sorted list
 			// includes them.
-			if (Singleton<Game>.Instance.ClientRoleInfo.role_id != list[j].roleId && list[j].state == 0)
+			if (Singleton<Game>.Instance.ClientRoleInfo.role_id != stores[j].roleId && stores[j].state == 0)
 			{
 				AllianceTowerResOptList freeResOptList = GetFreeResOptList();
 				if (freeResOptList != null)
 				{
-					freeResOptList.gameObject.name = "list" + num;
-					freeResOptList.InitResOptList(list[j]);
-					num++;
+					freeResOptList.gameObject.name = "list" + rowIndex;
+					freeResOptList.InitResOptList(stores[j]);
+					rowIndex++;
 				}
 			}
 		}
@@ -318,32 +318,32 @@ public class AllianceTowerResUI : ComponentBase
 	/// </summary>
 	private List<PBTowerStore> initTowerResList()
 	{
-		List<PBTowerStore> list = new List<PBTowerStore>();
-		List<PBTowerStore> list2 = new List<PBTowerStore>();
-		List<PBTowerStore> list3 = new List<PBTowerStore>();
+		List<PBTowerStore> sortedStores = new List<PBTowerStore>();
+		List<PBTowerStore> helpableStores = new List<PBTowerStore>();
+		List<PBTowerStore> doneStores = new List<PBTowerStore>();
 		// Arg3 of config row 97 is the base help cap. A store is full once helpedRoles reaches
 		// this cap plus its own helpLimit4Boosts.
-		int num = int.Parse(ExlField_GameConfig.GetArg3(97));
+		int baseHelpCap = int.Parse(ExlField_GameConfig.GetArg3(97));
 		for (int i = 0; i < Game.AlliancesMgr.AllianceResOptInfoList.Count; i++)
 		{
-			if (Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count >= num + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts)
+			if (Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count >= baseHelpCap + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts)
 			{
-				list3.Add(Game.AlliancesMgr.AllianceResOptInfoList[i]);
+				doneStores.Add(Game.AlliancesMgr.AllianceResOptInfoList[i]);
 			}
 			else if (Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Contains(Singleton<Game>.Instance.ClientRoleInfo.role_id))
 			{
-				list3.Add(Game.AlliancesMgr.AllianceResOptInfoList[i]);
+				doneStores.Add(Game.AlliancesMgr.AllianceResOptInfoList[i]);
 			}
 			else if (!Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Contains(Singleton<Game>.Instance.ClientRoleInfo.role_id) && Game.AlliancesMgr.AllianceResOptInfoList[i].state == 0)
 			{
-				list2.Add(Game.AlliancesMgr.AllianceResOptInfoList[i]);
+				helpableStores.Add(Game.AlliancesMgr.AllianceResOptInfoList[i]);
 			}
 		}
-		list2.Sort((PBTowerStore a, PBTowerStore b) => ResOptInfoSort(a, b));
-		list3.Sort((PBTowerStore a, PBTowerStore b) => ResOptInfoSort(a, b));
-		list.AddRange(list2);
-		list.AddRange(list3);
-		return list;
+		helpableStores.Sort((PBTowerStore a, PBTowerStore b) => ResOptInfoSort(a, b));
+		doneStores.Sort((PBTowerStore a, PBTowerStore b) => ResOptInfoSort(a, b));
+		sortedStores.AddRange(helpableStores);
+		sortedStores.AddRange(doneStores);
+		return sortedStores;
 	}
 
 	/// <summary>
@@ -383,9 +383,9 @@ public class AllianceTowerResUI : ComponentBase
 		// When no inactive row is free, a new one is created under the table and added to the
 		// pool, which only grows.
 		GameObject gameObject = NGUITools.AddChild(ResOptTable, resOptListPrefab);
-		AllianceTowerResOptList component = gameObject.GetComponent<AllianceTowerResOptList>();
-		totalList.Add(component);
-		return component;
+		AllianceTowerResOptList newRow = gameObject.GetComponent<AllianceTowerResOptList>();
+		totalList.Add(newRow);
+		return newRow;
 	}
 
 	private void SetSelfResCount()
@@ -445,29 +445,29 @@ public class AllianceTowerResUI : ComponentBase
 
 	private void RefreshHelpCountRate(int helpCount)
 	{
-		// With a rate of 0.05, num is 5 and 3 helps show "15%". The (int) cast truncates
+		// With a rate of 0.05, ratePercent is 5 and 3 helps show "15%". The (int) cast truncates
 		// fractional percentages.
-		float num = helpCountRate * 100f;
-		MyHelpRateLab.text = helpCount * (int)num + "%";
+		float ratePercent = helpCountRate * 100f;
+		MyHelpRateLab.text = helpCount * (int)ratePercent + "%";
 		// By default the cap is the config base plus the boost with id 23. If the player has an
 		// active store, that store's own cap replaces it.
-		int num2 = int.Parse(ExlField_GameConfig.GetArg3(97)) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(23);
+		int helpCap = int.Parse(ExlField_GameConfig.GetArg3(97)) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(23);
 		for (int i = 0; i < Game.AlliancesMgr.AllianceResOptInfoList.Count; i++)
 		{
 			if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId == Singleton<Game>.Instance.ClientRoleInfo.role_id)
 			{
-				num2 = Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts;
+				helpCap = Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts;
 			}
 		}
 		// The NGUI color tag highlights the whole count once the cap is reached, and otherwise
 		// only the cap.
-		if (helpCount >= num2)
+		if (helpCount >= helpCap)
 		{
-			MyHelpCountLab.text = "[96FF7C]" + helpCount + "/" + num2;
+			MyHelpCountLab.text = "[96FF7C]" + helpCount + "/" + helpCap;
 		}
 		else
 		{
-			MyHelpCountLab.text = helpCount + "/[96FF7C]" + num2;
+			MyHelpCountLab.text = helpCount + "/[96FF7C]" + helpCap;
 		}
 	}
 
@@ -475,9 +475,9 @@ public class AllianceTowerResUI : ComponentBase
 	{
 		if (canClickResOptState == 1)
 		{
-			WorldUnit worldUnit = World.TransformLandToUnit(Game.AlliancesMgr.AllianceInfo.towerPoint.x, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
-			WorldUnit worldUnit2 = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
-			int distance = World.GetDistance(worldUnit2.x, worldUnit2.y, worldUnit.x, worldUnit.y);
+			WorldUnit towerUnit = World.TransformLandToUnit(Game.AlliancesMgr.AllianceInfo.towerPoint.x, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
+			WorldUnit cityUnit = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
+			int distance = World.GetDistance(cityUnit.x, cityUnit.y, towerUnit.x, towerUnit.y);
 			// Storing is refused when the player's city is farther from the tower than Arg2 of
 			// config row 98.
 			if (distance > int.Parse(ExlField_GameConfig.GetArg2(98)))

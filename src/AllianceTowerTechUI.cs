@@ -376,11 +376,11 @@ public class AllianceTowerTechUI : ComponentBase {
             int j = 0;
             int time = Game.AlliancesMgr.DonateRecordList[i].donateTime;
             string name = Game.AlliancesMgr.DonateRecordList[i].roleName;
-            int num = Game.AlliancesMgr.DonateRecordList[i].donateNum;
+            int donatedAmount = Game.AlliancesMgr.DonateRecordList[i].donateNum;
 
             UILabel label = GetFreeList();
             label.name = "donate" + time;
-            label.text = string.Format(ExlDataMgr.GetText(2000282), formatTime(time), "【" + name + "】", num);
+            label.text = string.Format(ExlDataMgr.GetText(2000282), formatTime(time), "【" + name + "】", donatedAmount);
             j++;
 
         }
@@ -484,16 +484,16 @@ public class AllianceTowerTechUI : ComponentBase {
     /// </summary>
     void SliderFinish()
     {
-        int num = Mathf.RoundToInt(DonateSlider.value * canDonateNum);
-        if (num < min)
+        int chosenNum = Mathf.RoundToInt(DonateSlider.value * canDonateNum);
+        if (chosenNum < min)
         {
-            num = min;
+            chosenNum = min;
         }
-        if (num > max)
+        if (chosenNum > max)
         {
-            num = max;
+            chosenNum = max;
         }
-        curretDonateNum = num;
+        curretDonateNum = chosenNum;
         setDonateNum();
     }
 
@@ -682,8 +682,8 @@ public class AllianceTowerTechUI : ComponentBase {
         int nowTime = (int)(Game.GetServerTimeSeconds() / 1000);
         if (nowTime < allianceTime)
         {
-            int num = int.Parse(ExlField_GameConfig.GetArg1(139));
-            Singleton<MessageTotalMgr>.Instance.PushMessage(-127035, false, num / 3600, DateTimeExtend.ToHourMinuteSecondString(allianceTime - nowTime));
+            int waitSeconds = int.Parse(ExlField_GameConfig.GetArg1(139));
+            Singleton<MessageTotalMgr>.Instance.PushMessage(-127035, false, waitSeconds / 3600, DateTimeExtend.ToHourMinuteSecondString(allianceTime - nowTime));
             return;
         }
 

@@ -15,12 +15,12 @@ public class AllianceViewRank : MonoBehaviour
    /// </summary>
    void CreatPermissionObj()
     {
-        ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceViewPermissions"); 
-        if (component == null)
+        ComponentBase panel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceViewPermissions"); 
+        if (panel == null)
         {
             return;
         }
-        permission = (AllianceViewPermissions)component;
+        permission = (AllianceViewPermissions)panel;
 
     }
     /// <summary>
