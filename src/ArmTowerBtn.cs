@@ -191,15 +191,15 @@ public class ArmTowerBtn : MonoBehaviour
 					SetBtn(true);
 					SetPosition();
 					
-					int num = Game.ArmTowerMgr.GetCanJoinPVERallyNum();
+					int joinableCount = Game.ArmTowerMgr.GetCanJoinPVERallyNum();
 					if (Instance != null)
 					{
-						Instance.NumLabel.text = num.ToString();
+						Instance.NumLabel.text = joinableCount.ToString();
 					}
 					
 					// The badge appears only when at least one raid can be joined; a count of 0
 					// hides it, though the label still holds "0".
-					if (num > 0)
+					if (joinableCount > 0)
 					{
 						if (Instance != null && Instance.NumAll != null && !Instance.NumAll.activeSelf)
 							Instance.NumAll.SetActive(true);

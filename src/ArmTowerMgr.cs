@@ -198,7 +198,7 @@ using net_pb;
 
 		public int GetCanJoinPVERallyNum()
 		{
-			int num=0;
+			int joinableCount=0;
 			PBMarchInfo info=null;
 			for(int i=0;i<_PVERallyList.Count;i++)
 			{
@@ -223,11 +223,11 @@ using net_pb;
 					}
 					if(info.state==(int)MarchStateType.prepare)
 					{
-						num=num+1;
+						joinableCount=joinableCount+1;
 					}
 				}
 			}
-			return num;
+			return joinableCount;
 		}
       
   

@@ -180,10 +180,10 @@ public class ArmTowerUI : ComponentBase
 
 	private void InitArmTowerRally2()
 	{
-		bool flag = false;
+		bool hasRally = false;
 		for (int i = 0; i < this.AllMarches.Count; i++)
 		{
-			flag = true;
+			hasRally = true;
 			if (i < this.itemlist.Count)
 			{
 				if (!this.itemlist[i].gameObject.activeSelf)
@@ -195,15 +195,15 @@ public class ArmTowerUI : ComponentBase
 			else
 			{
 				GameObject gameObject = NGUITools.AddChild(this.Parent.gameObject, this.ItemPrefab);
-				WarItemList component = gameObject.GetComponent<WarItemList>();
-				this.itemlist.Add(component);
-				component.InitHallOfWarList(this.AllMarches[i], 0, this.marches.rally_troops, this.marches);
+				WarItemList newItem = gameObject.GetComponent<WarItemList>();
+				this.itemlist.Add(newItem);
+				newItem.InitHallOfWarList(this.AllMarches[i], 0, this.marches.rally_troops, this.marches);
 			}
 		}
 		// The empty-state object is shown only when there are no rallies, and hidden otherwise.
 		if (this.NoRallyObj != null)
 		{
-			this.NoRallyObj.gameObject.SetActive(!flag);
+			this.NoRallyObj.gameObject.SetActive(!hasRally);
 		}
 		// Re-lays out the table after rows were shown, hidden or added.
 		this.Parent.Reposition();
