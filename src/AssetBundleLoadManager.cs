@@ -771,12 +771,12 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
             }
             for (int k = 0; k < fileNames.Count; k++)
             {
-                string key1 = key + "-" + fileNames[k];
-                if (mResourcesMap.ContainsKey(key1))
+                string resourceKey = key + "-" + fileNames[k];
+                if (mResourcesMap.ContainsKey(resourceKey))
                 {
                     continue;
                 }
-                needLoadKeys.Add(new KeyFilePath(key1, DestPath + "/" + key + "/" + fileNames[k] + ".ab"));
+                needLoadKeys.Add(new KeyFilePath(resourceKey, DestPath + "/" + key + "/" + fileNames[k] + ".ab"));
             }
 
             if (needLoadKeys.Count <= 0)

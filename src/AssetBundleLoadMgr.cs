@@ -76,8 +76,8 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		// verified is loaded, then compared against the server.
 		if (this.manifest == null)
 		{
-			string text = BundleConfig.LOCAL_RESOURCE_PATH + "ResDepend.ab";
-			if (!System.IO.File.Exists(text))
+			string manifestPath = BundleConfig.LOCAL_RESOURCE_PATH + "ResDepend.ab";
+			if (!System.IO.File.Exists(manifestPath))
 			{
 				GameDebug.Log("!!!!!存在manifest文件");
 				this.DownLoadResDepend();
@@ -108,13 +108,13 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		this.JudgeResDependMd5 = true;
 		if (this.manifest == null)
 		{
-			string text = BundleConfig.LOCAL_RESOURCE_PATH + "ResDepend.ab";
-			GameDebug.Log(" manifestFileName  : " + text);
-			if (System.IO.File.Exists(text))
+			string manifestPath = BundleConfig.LOCAL_RESOURCE_PATH + "ResDepend.ab";
+			GameDebug.Log(" manifestFileName  : " + manifestPath);
+			if (System.IO.File.Exists(manifestPath))
 			{
 				try
 				{
-					AssetBundle assetBundle = AssetBundle.LoadFromFile(text);
+					AssetBundle assetBundle = AssetBundle.LoadFromFile(manifestPath);
 					if (assetBundle != null)
 					{
 						this.manifest = (AssetBundleManifest)assetBundle.LoadAsset("AssetBundleManifest");
@@ -155,20 +155,20 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		// completion callback, so the comparison reruns once the file exists.
 		if (!System.IO.File.Exists(BundleConfig.LOCAL_RESOURCE_PATH + "CanUpdateRes/resMD5.ab"))
 		{
-			string text = "CanUpdateRes/resMD5.ab";
-			this.DebugTips("没有 所以去下载 CanUpdateRes/ResMd5 = " + text);
+			string md5FileName = "CanUpdateRes/resMD5.ab";
+			this.DebugTips("没有 所以去下载 CanUpdateRes/ResMd5 = " + md5FileName);
 			if (Update_Assetbundle.Instance != null && Update_Assetbundle.Instance.gameObject != null)
 			{
-				this.DebugTips("没有 所以去下载 CanUpdateRes/ResMd5 直接下载 = " + text);
-				Update_Assetbundle.Instance.AddToDownloadList(text.Substring(0, text.LastIndexOf(".")), null, new DownLoadEndCallback(this.JudgeResDependMd5Ab));
+				this.DebugTips("没有 所以去下载 CanUpdateRes/ResMd5 直接下载 = " + md5FileName);
+				Update_Assetbundle.Instance.AddToDownloadList(md5FileName.Substring(0, md5FileName.LastIndexOf(".")), null, new DownLoadEndCallback(this.JudgeResDependMd5Ab));
 			}
 			else
 			{
-				this.DebugTips("没有 所以去下载 CanUpdateRes/ResMd5 创建后在下载 = " + text);
-				GameObject gameObject = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_Assetbundle", false, true, true, null) as GameObject;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-				Update_Assetbundle component = gameObject2.GetComponent<Update_Assetbundle>();
-				component.AddToDownloadList(text.Substring(0, text.LastIndexOf(".")), null, new DownLoadEndCallback(this.JudgeResDependMd5Ab));
+				this.DebugTips("没有 所以去下载 CanUpdateRes/ResMd5 创建后在下载 = " + md5FileName);
+				GameObject updaterPrefab = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_Assetbundle", false, true, true, null) as GameObject;
+				GameObject updaterObject = UnityEngine.Object.Instantiate<GameObject>(updaterPrefab);
+				Update_Assetbundle updater = updaterObject.GetComponent<Update_Assetbundle>();
+				updater.AddToDownloadList(md5FileName.Substring(0, md5FileName.LastIndexOf(".")), null, new DownLoadEndCallback(this.JudgeResDependMd5Ab));
 			}
 			return;
 		}
@@ -212,37 +212,37 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		StreamReader streamReader = new StreamReader(stream);
 		while (!streamReader.EndOfStream)
 		{
-			string text = streamReader.ReadLine();
+			string line = streamReader.ReadLine();
 			char[] separator = new char[]
 			{
 				'$'
 			};
 			// Each line is "name$checksum"; a line without '$' gives a single element, and
-			// array[1] then throws.
-			string[] array = text.Split(separator);
-			if (array[0] != null)
+			// parts[1] then throws.
+			string[] parts = line.Split(separator);
+			if (parts[0] != null)
 			{
 				// Names containing this phrase are lower-cased before use as keys; later duplicate
 				// names overwrite earlier checksums.
-				if (array[0].Contains("get resources") || array[0].Contains("get Resources"))
+				if (parts[0].Contains("get resources") || parts[0].Contains("get Resources"))
 				{
-					array[0] = array[0].ToLower();
+					parts[0] = parts[0].ToLower();
 				}
-				if (!cacheMd5.ContainsKey(array[0]))
+				if (!cacheMd5.ContainsKey(parts[0]))
 				{
-					cacheMd5.Add(array[0], array[1]);
+					cacheMd5.Add(parts[0], parts[1]);
 				}
 				else
 				{
-					cacheMd5[array[0]] = array[1];
+					cacheMd5[parts[0]] = parts[1];
 					GameDebug.Log(string.Concat(new string[]
 					{
 						" 已经有了 ",
-						array[0],
+						parts[0],
 						" ",
-						cacheMd5[array[0]],
+						cacheMd5[parts[0]],
 						"|",
-						array[1]
+						parts[1]
 					}));
 				}
 			}
@@ -268,10 +268,10 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		else
 		{
 			GameDebug.Log("=========== DownLoadResDepend..22222222222111111.");
-			GameObject gameObject = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_Assetbundle", false, true, true, null) as GameObject;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(gameObject);
-			Update_Assetbundle component = gameObject2.GetComponent<Update_Assetbundle>();
-			component.AddToDownloadList("ResDepend.ab".Substring(0, "ResDepend.ab".LastIndexOf(".")), null, new DownLoadEndCallback(this.DownloadCallBack));
+			GameObject updaterPrefab = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_Assetbundle", false, true, true, null) as GameObject;
+			GameObject updaterObject = UnityEngine.Object.Instantiate<GameObject>(updaterPrefab);
+			Update_Assetbundle updater = updaterObject.GetComponent<Update_Assetbundle>();
+			updater.AddToDownloadList("ResDepend.ab".Substring(0, "ResDepend.ab".LastIndexOf(".")), null, new DownLoadEndCallback(this.DownloadCallBack));
 			GameDebug.Log("=========== DownLoadResDepend..22222222222111222222.");
 		}
 	}
@@ -293,29 +293,29 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		FileStream stream = new FileStream(BundleConfig.LOCAL_RESOURCE_PATH + Game.CheckVersionMgr.LOCAL_MD5_FILENAME, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite | FileShare.Delete);
 		StreamReader streamReader = new StreamReader(stream);
 		StringBuilder stringBuilder = new StringBuilder();
-		int num = 0;
-		string text = null;
-		while ((text = streamReader.ReadLine()) != null)
+		int lineIndex = 0;
+		string line = null;
+		while ((line = streamReader.ReadLine()) != null)
 		{
 			// Lines are rejoined with CRLF; only the matching name's checksum is replaced, all
 			// other lines are copied as they were.
-			if (num > 0)
+			if (lineIndex > 0)
 			{
 				stringBuilder.Append("\r\n");
 			}
-			string[] array = text.Split(new char[]
+			string[] parts = line.Split(new char[]
 			{
 				'$'
 			});
-			if (array[0] == asset)
+			if (parts[0] == asset)
 			{
 				stringBuilder.Append(asset + "$" + md5);
 			}
 			else
 			{
-				stringBuilder.Append(text);
+				stringBuilder.Append(line);
 			}
-			num++;
+			lineIndex++;
 		}
 		// The read stream is closed before the same file is reopened for writing.
 		stream.Close();
@@ -333,10 +333,10 @@ public class AssetBundleLoadMgr : MonoBehaviour
 		{
 			while (enumerator.MoveNext())
 			{
-				KeyValuePair<string, AssetBundle> current = enumerator.Current;
-				if (current.Value != null)
+				KeyValuePair<string, AssetBundle> entry = enumerator.Current;
+				if (entry.Value != null)
 				{
-					current.Value.Unload(false);
+					entry.Value.Unload(false);
 				}
 			}
 		}
@@ -363,21 +363,21 @@ public class AssetBundleLoadMgr : MonoBehaviour
 			GameDebug.Log("获取的assetbundle空了 " + assetName);
 			return null;
 		}
-		string text = assetName;
-		if (text.EndsWith("_texture2d"))
+		string bundleAssetName = assetName;
+		if (bundleAssetName.EndsWith("_texture2d"))
 		{
-			text = text.Replace("_texture2d", string.Empty);
+			bundleAssetName = bundleAssetName.Replace("_texture2d", string.Empty);
 		}
 		// Asset name inside the bundle is the last path segment, with a trailing "_texture2d"
 		// removed, e.g. "ui/icons/sword_texture2d" gives "sword".
-		text = text.Substring(text.LastIndexOf("/") + 1).Replace("/", string.Empty);
+		bundleAssetName = bundleAssetName.Substring(bundleAssetName.LastIndexOf("/") + 1).Replace("/", string.Empty);
 		if (isMaterial)
 		{
-			@object = assetBundle.LoadAsset(text.Replace("_material", string.Empty));
+			@object = assetBundle.LoadAsset(bundleAssetName.Replace("_material", string.Empty));
 		}
 		else
 		{
-			@object = assetBundle.LoadAsset(text);
+			@object = assetBundle.LoadAsset(bundleAssetName);
 		}
 		// Only the loaded object is kept; the bundle's file data is released while the object
 		// stays alive.
@@ -403,10 +403,10 @@ public class AssetBundleLoadMgr : MonoBehaviour
 			GameDebug.Log("加载 依赖 StartPath + assetName:" + str + assetName + "    == " + allDependencies.Length);
 			for (int i = 0; i < allDependencies.Length; i++)
 			{
-				string text = allDependencies[i].Replace(str, string.Empty);
-				GameDebug.Log("----------判断依赖 assetName:" + assetName + ", dependAssetName :" + text);
-				GameDebug.Log("----------判断依赖 PathAssetDic ContainsKey:" + this.PathAssetDic.ContainsKey(text));
-				if (!this.PathAssetDic.ContainsKey(text))
+				string dependName = allDependencies[i].Replace(str, string.Empty);
+				GameDebug.Log("----------判断依赖 assetName:" + assetName + ", dependAssetName :" + dependName);
+				GameDebug.Log("----------判断依赖 PathAssetDic ContainsKey:" + this.PathAssetDic.ContainsKey(dependName));
+				if (!this.PathAssetDic.ContainsKey(dependName))
 				{
 					return false;
 				}
@@ -435,25 +435,25 @@ public class AssetBundleLoadMgr : MonoBehaviour
 			string str = "assets/resources/";
 			string[] allDependencies = this.manifest.GetAllDependencies(str + assetName);
 			GameDebug.Log("加载 依赖 StartPath + assetName:" + str + assetName + "    == " + allDependencies.Length);
-			string text = string.Empty;
+			string dependName = string.Empty;
 			for (int i = 0; i < allDependencies.Length; i++)
 			{
-				text = allDependencies[i].Replace(str, string.Empty);
-				GameDebug.Log("----------加载依赖:" + assetName + ", dependAssetName :" + text);
-				this.LoadAllDependAsseatBundle(text, callback);
+				dependName = allDependencies[i].Replace(str, string.Empty);
+				GameDebug.Log("----------加载依赖:" + assetName + ", dependAssetName :" + dependName);
+				this.LoadAllDependAsseatBundle(dependName, callback);
 			}
 		}
 		using (Dictionary<string, AssetBundle>.Enumerator enumerator = this.PathAssetDic.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
-				KeyValuePair<string, AssetBundle> current = enumerator.Current;
+				KeyValuePair<string, AssetBundle> entry = enumerator.Current;
 				GameDebug.Log(string.Concat(new object[]
 				{
 					"-----foreacj PathAssetDic  ab.key:",
-					current.Key,
+					entry.Key,
 					",  ab.value :",
-					current.Value
+					entry.Value
 				}));
 			}
 		}
@@ -572,11 +572,11 @@ public class AssetBundleLoadMgr : MonoBehaviour
 			UnityEngine.Object @object = null;
 			for (int i = 0; i < allDependencies.Length; i++)
 			{
-				string text = allDependencies[i].Replace(str, string.Empty);
-				if (this.PathAssetDic.ContainsKey(text))
+				string dependName = allDependencies[i].Replace(str, string.Empty);
+				if (this.PathAssetDic.ContainsKey(dependName))
 				{
-					@object = this.PathAssetDic[text];
-					this.PathAssetDic.Remove(text);
+					@object = this.PathAssetDic[dependName];
+					this.PathAssetDic.Remove(dependName);
 					((AssetBundle)@object).Unload(false);
 					@object = null;
 				}
