@@ -296,8 +296,8 @@ public class BattleDuelWaitPanel : MonoBehaviour {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127061);
             return;
         }
-        int num = Game.DockMgr.GetAllReinforcesArmy(0);
-        if (num > 0)
+        int reinforcingArmy = Game.DockMgr.GetAllReinforcesArmy(0);
+        if (reinforcingArmy > 0)
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-16022);
             return;
@@ -329,8 +329,8 @@ public class BattleDuelWaitPanel : MonoBehaviour {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127055);
             return;
         }
-        int num = Game.DockMgr.GetAllReinforcesArmy(0);
-        if (num > 0)
+        int reinforcingArmy = Game.DockMgr.GetAllReinforcesArmy(0);
+        if (reinforcingArmy > 0)
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-16022);
             return;

@@ -91,19 +91,19 @@ public class BlackMarketItem : MonoBehaviour
 		}
 		BlackGoodsID = id;
 		UIEventListener.Get(BuyBtn.gameObject).onClick = ClickBuyBtn;
-		ExlRow rowById = ExlDataMgr.BlackGoods.GetRowById(id);
-		if (rowById != null)
+		ExlRow goodsRow = ExlDataMgr.BlackGoods.GetRowById(id);
+		if (goodsRow != null)
 		{
-			ItemID = (int)rowById.GetRowField(ExlField_BlackGoods.ItemID);
-			ExlRow rowById2 = ExlDataMgr.Item.GetRowById(ItemID);
-			if (rowById2 != null)
+			ItemID = (int)goodsRow.GetRowField(ExlField_BlackGoods.ItemID);
+			ExlRow itemRow = ExlDataMgr.Item.GetRowById(ItemID);
+			if (itemRow != null)
 			{
-				Dec = ExlDataMgr.GetTranslation(rowById2.GetRowField(ExlField_Item.ItemDescription).ToString());
+				Dec = ExlDataMgr.GetTranslation(itemRow.GetRowField(ExlField_Item.ItemDescription).ToString());
 				try
 				{
 					// The description is formatted with the owned count; if the format fails,
 					// namedes keeps its previous value and only a log line is written.
-					namedes = string.Format(ExlDataMgr.GetTranslation(rowById2.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemID)));
+					namedes = string.Format(ExlDataMgr.GetTranslation(itemRow.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemID)));
 					Dec = namedes;
 				}
 				catch
@@ -116,36 +116,36 @@ public class BlackMarketItem : MonoBehaviour
 				{
 					Dec = string.Empty;
 				}
-				string text = rowById2.GetRowField(ExlField_Item.ShowNum).ToString();
+				string showNum = itemRow.GetRowField(ExlField_Item.ShowNum).ToString();
 				// A ShowNum of "-1" hides the count badge. Values containing "%" skip translation
 				// and are shown as written.
-				if (text == "-1")
+				if (showNum == "-1")
 				{
 					RewardCount.gameObject.SetActive(false);
 				}
 				else
 				{
-					if (!text.Contains("%"))
+					if (!showNum.Contains("%"))
 					{
-						text = ExlDataMgr.GetTranslation(text);
+						showNum = ExlDataMgr.GetTranslation(showNum);
 					}
 					int result = -1;
-					SetRewardCountPosition((int)rowById2.GetRowField(ExlField_Item.Format));
+					SetRewardCountPosition((int)itemRow.GetRowField(ExlField_Item.Format));
 					RewardCount.gameObject.SetActive(true);
-					if (int.TryParse(text, out result))
+					if (int.TryParse(showNum, out result))
 					{
 						RewardCount.text = GameCoinUtil.ToQianFenHaoString(result);
 					}
 					else
 					{
-						RewardCount.text = text;
+						RewardCount.text = showNum;
 					}
 				}
-				int num = Game.CityMgr.BuildLevel(BuildingType.CVBase);
-				int rowFieldInt = rowById2.GetRowFieldInt(ExlField_Item.ShowLevel);
+				int cvBaseLevel = Game.CityMgr.BuildLevel(BuildingType.CVBase);
+				int rowFieldInt = itemRow.GetRowFieldInt(ExlField_Item.ShowLevel);
 				// Items whose ShowLevel is above the current CVBase level hide the buy button and
 				// show the required level instead.
-				if (rowFieldInt > num)
+				if (rowFieldInt > cvBaseLevel)
 				{
 					BuyBtn.gameObject.SetActive(false);
 					AllianceBossHelper.SetLableText(LabBuyLimitTips, string.Format(ExlDataMgr.GetText(2001426), rowFieldInt));
@@ -160,38 +160,38 @@ public class BlackMarketItem : MonoBehaviour
 			{
 				RewardCount.gameObject.SetActive(false);
 			}
-			int num2 = (int)rowById.GetRowField(ExlField_BlackGoods.ItemNUM);
-			ExlField_Item.GetSaleItemName(ItemName, ItemNum, ItemID, num2);
+			int itemCount = (int)goodsRow.GetRowField(ExlField_BlackGoods.ItemNUM);
+			ExlField_Item.GetSaleItemName(ItemName, ItemNum, ItemID, itemCount);
 			_CurrIcon = ExlField_Item.GetItemRes(ItemID);
 			Icon.mainTexture = GameAssetCache.LoadTexture(_CurrIcon, onDownLoaded: DownLoadAssetCallback);
-			Quality = (int)rowById.GetRowField(ExlField_BlackGoods.Quality);
+			Quality = (int)goodsRow.GetRowField(ExlField_BlackGoods.Quality);
 			SetQualityBg(Quality);
 			int itemQua = ExlField_Item.GetItemQua(ItemID);
 			_CurrIconBg = GameAssetCache.GetQualityPath(itemQua);
 			IconBg.mainTexture = GameAssetCache.LoadTexture(_CurrIconBg, onDownLoaded: DownLoadAssetCallback);
-			SetOverFlow((int)rowById.GetRowField(ExlField_BlackGoods.IFShow) == 1);
-			CostType = (int)rowById.GetRowField(ExlField_BlackGoods.CostType);
+			SetOverFlow((int)goodsRow.GetRowField(ExlField_BlackGoods.IFShow) == 1);
+			CostType = (int)goodsRow.GetRowField(ExlField_BlackGoods.CostType);
 			SetBuyBtn(CostType);
-			int num3 = (int)rowById.GetRowField(ExlField_BlackGoods.CostNUM);
-			int num4 = num3;
+			int baseCost = (int)goodsRow.GetRowField(ExlField_BlackGoods.CostNUM);
+			int finalCost = baseCost;
 			if (CostType == 1)
 			{
 				// Gold prices are reduced by boost 30, read in hundredths of a percent. Example:
 				// cost 200 with value 1500 gives 200 - 200*1500/10000 = 170.
-				num4 = Mathf.RoundToInt(num4 - num4 * Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(30) / 10000f);
+				finalCost = Mathf.RoundToInt(finalCost - finalCost * Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(30) / 10000f);
 			}
 			// Boosts above 10000 would make the price negative, so it is clamped to 0.
-			if (num4 < 0)
+			if (finalCost < 0)
 			{
-				num4 = 0;
+				finalCost = 0;
 			}
 			bool cutdown = false;
 			// cutdown is set only when the boost lowered the price, which colours the price green.
-			if (num4 < num3)
+			if (finalCost < baseCost)
 			{
 				cutdown = true;
 			}
-			SetDiscount(num4, (int)rowById.GetRowField(ExlField_BlackGoods.Original), cutdown);
+			SetDiscount(finalCost, (int)goodsRow.GetRowField(ExlField_BlackGoods.Original), cutdown);
 			SetQualityEffect();
 		}
 	}
@@ -333,17 +333,17 @@ public class BlackMarketItem : MonoBehaviour
 		// The object is placed at the start point first so it does not show at its old place
 		// during the delay.
 		obj.transform.localPosition = ori;
-		TweenPosition component = obj.GetComponent<TweenPosition>();
-		if (component == null)
+		TweenPosition tween = obj.GetComponent<TweenPosition>();
+		if (tween == null)
 		{
-			component = obj.AddComponent<TweenPosition>();
+			tween = obj.AddComponent<TweenPosition>();
 		}
-		component.from = ori;
-		component.to = tar;
-		component.delay = delay;
-		component.duration = 0.5f;
-		component.ResetToBeginning();
-		component.PlayForward();
+		tween.from = ori;
+		tween.to = tar;
+		tween.delay = delay;
+		tween.duration = 0.5f;
+		tween.ResetToBeginning();
+		tween.PlayForward();
 	}
 
 	private void SetBuyBtn(int resType = 0)

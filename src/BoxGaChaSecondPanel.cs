@@ -338,8 +338,8 @@ public class BoxGaChaSecondPanel : ComponentBase
 
         if (activityId != -1 && libId != -1)
         {
-            ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Resupply/RestSupplyPanel", -500);
-            RestSupplyUI supplyUI = (RestSupplyUI)component;
+            ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Resupply/RestSupplyPanel", -500);
+            RestSupplyUI supplyUI = (RestSupplyUI)panel;
             supplyUI.Init(Game.BoxGaChaMgr.GetOpenedLib().GetGotEggIdList(), Game.BoxGaChaMgr.GetCurrentActivityId(), Game.BoxGaChaMgr.GetCurrentLibId());
         }
         else
