@@ -49,17 +49,17 @@ public class BlackMarketStoreItem : MonoBehaviour
 			TopIconStr = rowById.GetRowField(ExlField_SaleGold.Goods_Icon).ToString();
 			int payGroup = (int)rowById.GetRowField(ExlField_SaleGold.PayGroup);
 			_ = GamePlayerConfig.ClientChannel;
-			bool flag = false;
+			bool hasOffer = false;
 			for (int i = 0; i < Game.PayMsg.PayRewardList.Count; i++)
 			{
 				net_pb.S2CPayReward s2CPayReward = Game.PayMsg.PayRewardList[i];
 				if (s2CPayReward != null && s2CPayReward.payGroup == payGroup)
 				{
-					flag = true;
+					hasOffer = true;
 					InitCommonPayInfo(s2CPayReward);
 				}
 			}
-			if (!flag)
+			if (!hasOffer)
 			{
 				SetUnVisable();
 			}
@@ -78,20 +78,20 @@ public class BlackMarketStoreItem : MonoBehaviour
 			return;
 		}
 		curPayId = payReward.id;
-		string text = string.Empty;
+		string currencyPrefix = string.Empty;
 		payItemInfo = Game.PayMsg.getProductItem(payReward.goodsId);
-		string text2 = string.Empty;
-		float num = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
+		string offTag = string.Empty;
+		float priceRatio = string.IsNullOrEmpty(payReward.payShould) ? 0f : float.Parse(payReward.payShould);
 		// payShould is a price ratio; 0.8 gives (1 - 1/0.8)*100 = -25, which shows no tag, while
 		// 1.25 gives 20, shown as "(20%OFF)".
-		float num2 = (1f - 1f / num) * 10000f / 100f;
-		GameDebug.Log("  CommonPayInfo InitCommonPayInfo should : " + num + ",  value:" + num2);
-		if (!string.IsNullOrEmpty(payReward.payShould) && !payReward.payShould.Equals("0") && num2 > 0f)
+		float offPercent = (1f - 1f / priceRatio) * 10000f / 100f;
+		GameDebug.Log("  CommonPayInfo InitCommonPayInfo should : " + priceRatio + ",  value:" + offPercent);
+		if (!string.IsNullOrEmpty(payReward.payShould) && !payReward.payShould.Equals("0") && offPercent > 0f)
 		{
-			text2 = "(" + Mathf.RoundToInt(num2) + "%OFF)";
+			offTag = "(" + Mathf.RoundToInt(offPercent) + "%OFF)";
 		}
-		string text3 = string.Empty;
-		GiftName.text = ExlDataMgr.GetTranslation(payReward.heading) + text2;
+		string formattedPrice = string.Empty;
+		GiftName.text = ExlDataMgr.GetTranslation(payReward.heading) + offTag;
 		if (Singleton<Game>.Instance.IfInAuditService())
 		{
 			GiftName.text = GiftName.text.Replace("OFF", "已售");
@@ -99,40 +99,40 @@ public class BlackMarketStoreItem : MonoBehaviour
 		GiftName.gameObject.SetActive(GiftName.text != "0");
 		if (payItemInfo != null)
 		{
-			text3 = payItemInfo.GetFormat_Price();
+			formattedPrice = payItemInfo.GetFormat_Price();
 			// Digits and dots are dropped from the formatted price so only the currency prefix is
 			// kept for the original price.
-			for (int i = 0; i < text3.Length; i++)
+			for (int i = 0; i < formattedPrice.Length; i++)
 			{
-				int num3 = text3[i];
-				if ((num3 >= 48 && num3 <= 57) || num3 == 46)
+				int charCode = formattedPrice[i];
+				if ((charCode >= 48 && charCode <= 57) || charCode == 46)
 				{
 					continue;
 				}
-				text += text3[i];
+				currencyPrefix += formattedPrice[i];
 			}
 			// Here payShould is divided by 1000000 before scaling the store price, unlike the
 			// fallback branch, which uses it unscaled.
-			OldPrize.text = text + $"{payItemInfo.GetPrice() * (num / 1000000f):f2}";
+			OldPrize.text = currencyPrefix + $"{payItemInfo.GetPrice() * (priceRatio / 1000000f):f2}";
 		}
 		else
 		{
-			text3 = $"US${payReward.pay}";
-			for (int i = 0; i < text3.Length; i++)
+			formattedPrice = $"US${payReward.pay}";
+			for (int i = 0; i < formattedPrice.Length; i++)
 			{
-				int num4 = text3[i];
-				if ((num4 >= 48 && num4 <= 57) || num4 == 46)
+				int charCode = formattedPrice[i];
+				if ((charCode >= 48 && charCode <= 57) || charCode == 46)
 				{
 					continue;
 				}
-				text += text3[i];
+				currencyPrefix += formattedPrice[i];
 			}
-			float num5 = float.Parse(payReward.pay);
-			float num6 = num;
-			OldPrize.text = text + $"{num5 * num6:f2}";
+			float listPrice = float.Parse(payReward.pay);
+			float ratio = priceRatio;
+			OldPrize.text = currencyPrefix + $"{listPrice * ratio:f2}";
 		}
-		NewPrize.text = text3;
-		priceStr = text3;
+		NewPrize.text = formattedPrice;
+		priceStr = formattedPrice;
 		times = Game.StoreMgr.GetBlackMarketGiftCountdown();
 		// Any running countdown is stopped before a new one starts, so repeated calls do not count
 		// twice as fast.
@@ -175,8 +175,8 @@ public class BlackMarketStoreItem : MonoBehaviour
 		while (times > 0.0)
 		{
 			times -= RealTime.deltaTime;
-			string text = DateTimeExtend.ToDayHourMinuteSecondString((int)times);
-			GiftTime.text = string.Format(ExlDataMgr.GetText(2905), text);
+			string timeStr = DateTimeExtend.ToDayHourMinuteSecondString((int)times);
+			GiftTime.text = string.Format(ExlDataMgr.GetText(2905), timeStr);
 			yield return 1;
 		}
 		SetUnVisable();
