@@ -190,8 +190,7 @@ public class BlackMarketStoreItem : MonoBehaviour
 			StoreUI.BlackMarketPoint.SetActive(value: false);
 		}
 		// The object must sit two levels under a UIScrollView.
-		UIScrollView component = base.gameObject.transform.parent.parent.GetComponent<UIScrollView>();
-		component.RepositionLate();
+		base.gameObject.transform.parent.parent.GetComponent<UIScrollView>().RepositionLate();
 	}
 
 	private void OnClick()
