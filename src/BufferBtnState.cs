@@ -98,22 +98,22 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 			// elapsed since this stamp from the pirate duration.
 			this.PriOldTime = Game.GetServerTimeSeconds() / 1000L;
 			pBBoostsLimitCount.id = -1;
-			bool flag = false;
+			bool replacedPirate = false;
 			if (BufferBtnState.buffState.Count > 0)
 			{
 				// Every id -1 entry is replaced rather than only the first, so duplicates would
 				// all share the new object.
 				for (int i = 0; i < BufferBtnState.buffState.Count; i++)
 				{
-					bool flag2 = BufferBtnState.buffState[i].id == -1;
-					if (flag2)
+					bool isPirateEntry = BufferBtnState.buffState[i].id == -1;
+					if (isPirateEntry)
 					{
-						flag = true;
+						replacedPirate = true;
 						BufferBtnState.buffState[i] = pBBoostsLimitCount;
 					}
 				}
-				bool flag3 = !flag;
-				if (flag3)
+				bool pirateMissing = !replacedPirate;
+				if (pirateMissing)
 				{
 					BufferBtnState.buffState.Add(pBBoostsLimitCount);
 				}
@@ -125,13 +125,13 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			bool flag4 = BufferBtnState.buffState.Count > 0;
-			if (flag4)
+			bool hasEntries = BufferBtnState.buffState.Count > 0;
+			if (hasEntries)
 			{
 				for (int j = 0; j < BufferBtnState.buffState.Count; j++)
 				{
-					bool flag5 = BufferBtnState.buffState[j].id == -1;
-					if (flag5)
+					bool isPirateEntry = BufferBtnState.buffState[j].id == -1;
+					if (isPirateEntry)
 					{
 						// The loop stops after the first removal, so only one pirate entry is
 						// dropped per call.
@@ -146,29 +146,29 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 	private void Update()
 	{
 		// Cycling starts only with two or more entries; a single boost keeps a steady icon.
-		bool flag = BufferBtnState.buffState.Count > 1;
-		if (flag)
+		bool hasSeveral = BufferBtnState.buffState.Count > 1;
+		if (hasSeveral)
 		{
 			this.disappear = true;
 		}
-		bool flag2 = this.disappear;
-		if (flag2)
+		bool isCycling = this.disappear;
+		if (isCycling)
 		{
 			this.tick_time -= RealTime.deltaTime;
-			bool flag3 = this.tick_time <= 0f;
-			if (flag3)
+			bool tickDone = this.tick_time <= 0f;
+			if (tickDone)
 			{
 				this.SetIconChange();
 			}
 		}
-		bool flag4 = this.ProBarLbl != null && this.ProBarLbl.gameObject.activeSelf;
-		if (flag4)
+		bool timerShown = this.ProBarLbl != null && this.ProBarLbl.gameObject.activeSelf;
+		if (timerShown)
 		{
 			// Counts down locally by real frame time between server refreshes; on reaching below
 			// zero the list is rebuilt from BufferMgr.
 			this.nowTime -= RealTime.deltaTime;
-			bool flag5 = this.nowTime < 0.0;
-			if (flag5)
+			bool timeUp = this.nowTime < 0.0;
+			if (timeUp)
 			{
 				this.ProBarLbl.gameObject.SetActive(false);
 				this.InitBufferBtnState();
@@ -183,8 +183,8 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 		// Pirate entry is added before item boosts so it is always shown first when present.
 		BufferBtnState.buffState.Clear();
 		PBMarchInfo pirateAttackMarch = Game.MyMarchListMgr.GetPirateAttackMarch();
-		bool flag = pirateAttackMarch != null;
-		if (flag)
+		bool hasPirate = pirateAttackMarch != null;
+		if (hasPirate)
 		{
 			PBBoostsLimitCount pBBoostsLimitCount = new PBBoostsLimitCount();
 			pBBoostsLimitCount.begin_time = (int)pirateAttackMarch.curTime;
@@ -194,17 +194,17 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 			pBBoostsLimitCount.id = -1;
 			BufferBtnState.buffState.Add(pBBoostsLimitCount);
 		}
-		foreach (PBBoostsLimitCount current in BufferMgr.itemUserBuff.Values)
+		foreach (PBBoostsLimitCount boost in BufferMgr.itemUserBuff.Values)
 		{
-			bool ifShowByBoostsID = BufferMgr.GetIfShowByBoostsID(current.id);
+			bool ifShowByBoostsID = BufferMgr.GetIfShowByBoostsID(boost.id);
 			if (ifShowByBoostsID)
 			{
-				BufferBtnState.buffState.Add(current);
+				BufferBtnState.buffState.Add(boost);
 			}
 		}
 		// With nothing to show, the plain sprite replaces the texture and cycling stops.
-		bool flag2 = BufferBtnState.buffState.Count == 0;
-		if (flag2)
+		bool isEmpty = BufferBtnState.buffState.Count == 0;
+		if (isEmpty)
 		{
 			this.disappear = false;
 			this.KuangSpr.gameObject.SetActive(false);
@@ -214,8 +214,8 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 				this.ProBarLbl.gameObject.SetActive(false);
 			}
 			this.NormolSp.gameObject.SetActive(true);
-			bool flag3 = this.Tex != null;
-			if (flag3)
+			bool hasTex = this.Tex != null;
+			if (hasTex)
 			{
 				this.Tex.gameObject.SetActive(false);
 			}
@@ -224,22 +224,22 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 		else
 		{
 			this.NormolSp.gameObject.SetActive(false);
-			bool flag4 = this.Tex != null;
-			if (flag4)
+			bool hasTexToShow = this.Tex != null;
+			if (hasTexToShow)
 			{
 				this.Tex.gameObject.SetActive(true);
 			}
-			bool flag5 = BufferBtnState.buffState.Count >= 1;
-			if (flag5)
+			bool hasEntry = BufferBtnState.buffState.Count >= 1;
+			if (hasEntry)
 			{
-				bool flag6 = this.ProBarLbl != null && !this.ProBarLbl.gameObject.activeSelf;
-				if (flag6)
+				bool timerHidden = this.ProBarLbl != null && !this.ProBarLbl.gameObject.activeSelf;
+				if (timerHidden)
 				{
 					this.ProBarLbl.gameObject.SetActive(true);
 				}
 				this.disappear = false;
-				bool flag7 = this.Tex != null;
-				if (flag7)
+				bool hasTexToTint = this.Tex != null;
+				if (hasTexToTint)
 				{
 					this.Tex.color = new UnityEngine.Color(1f, 1f, 1f, 1f);
 				}
@@ -249,14 +249,14 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 				this.Tex.mainTexture = GameAssetCache.LoadTexture(this.TexStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 			}
 			// With one entry the tween is parked at full opacity, so the icon does not fade.
-			bool flag8 = BufferBtnState.buffState.Count == 1;
-			if (flag8)
+			bool singleEntry = BufferBtnState.buffState.Count == 1;
+			if (singleEntry)
 			{
 				this.TweenAlphaFinish();
 			}
 			this.KuangSpr.gameObject.SetActive(true);
-			bool flag9 = this.Tex != null;
-			if (flag9)
+			bool hasTexToReset = this.Tex != null;
+			if (hasTexToReset)
 			{
 				this.Tex.color = new UnityEngine.Color(1f, 1f, 1f, 1f);
 			}
@@ -271,14 +271,14 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 	{
 		for (int i = 0; i <= ExlDataMgr.Buff.GetRowCount(); i++)
 		{
-			ExlRow rowByIndex = ExlDataMgr.Buff.GetRowByIndex(i);
-			bool flag = rowByIndex != null;
-			if (flag)
+			ExlRow buffRow = ExlDataMgr.Buff.GetRowByIndex(i);
+			bool hasRow = buffRow != null;
+			if (hasRow)
 			{
-				bool flag2 = (int)rowByIndex.GetRowField(ExlField_Buff.BoostsID) == boostsId;
-				if (flag2)
+				bool matches = (int)buffRow.GetRowField(ExlField_Buff.BoostsID) == boostsId;
+				if (matches)
 				{
-					return (int)rowByIndex.GetRowField(ExlField_Buff.ID);
+					return (int)buffRow.GetRowField(ExlField_Buff.ID);
 				}
 			}
 		}
@@ -303,23 +303,23 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 		this.TColor.to = new UnityEngine.Color(1f, 1f, 1f, 0.4f);
 		this.TColor.duration = 3f;
 		this.TColor.enabled = true;
-		bool flag = this.Index > BufferBtnState.buffState.Count - 1;
-		if (flag)
+		bool indexPastEnd = this.Index > BufferBtnState.buffState.Count - 1;
+		if (indexPastEnd)
 		{
 			this.Index = 0;
 		}
-		string text = "Textures/CommonIcons/BUFF-bufftubiao";
+		string iconPath = "Textures/CommonIcons/BUFF-bufftubiao";
 		PBBoostsLimitCount pBBoostsLimitCount = new PBBoostsLimitCount();
 		pBBoostsLimitCount = BufferBtnState.buffState[this.Index];
 		this.Index++;
 		this.getUpdateTime(pBBoostsLimitCount);
-		bool flag2 = pBBoostsLimitCount == null;
-		if (flag2)
+		bool noEntry = pBBoostsLimitCount == null;
+		if (noEntry)
 		{
 			this.Index = 0;
-			this.TexStr = text;
-			bool flag3 = this.Tex != null;
-			if (flag3)
+			this.TexStr = iconPath;
+			bool hasTex = this.Tex != null;
+			if (hasTex)
 			{
 				this.Tex.mainTexture = GameAssetCache.LoadTexture(this.TexStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 			}
@@ -328,15 +328,15 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			bool flag4 = this.ProBarLbl != null && !this.ProBarLbl.gameObject.activeSelf;
-			if (flag4)
+			bool timerHidden = this.ProBarLbl != null && !this.ProBarLbl.gameObject.activeSelf;
+			if (timerHidden)
 			{
 				this.ProBarLbl.gameObject.SetActive(true);
 			}
-			text = ExlField_Buff.GetIcon(this.GetBufferBol(pBBoostsLimitCount.id));
-			this.TexStr = text;
-			bool flag5 = this.Tex != null;
-			if (flag5)
+			iconPath = ExlField_Buff.GetIcon(this.GetBufferBol(pBBoostsLimitCount.id));
+			this.TexStr = iconPath;
+			bool hasTex = this.Tex != null;
+			if (hasTex)
 			{
 				this.Tex.mainTexture = GameAssetCache.LoadTexture(this.TexStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 			}
@@ -351,12 +351,12 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void DownLoadAssetCallback(string assetName)
 	{
-		bool flag = string.IsNullOrEmpty(assetName);
-		if (!flag)
+		bool noAsset = string.IsNullOrEmpty(assetName);
+		if (!noAsset)
 		{
 			assetName = assetName.ToLower();
-			bool flag2 = this.TexStr.ToLower() == assetName;
-			if (flag2)
+			bool isCurrentIcon = this.TexStr.ToLower() == assetName;
+			if (isCurrentIcon)
 			{
 				this.Tex.mainTexture = GameAssetCache.LoadTexture(this.TexStr, true, true, true, true, true, null, new DownLoadEndCallback(this.DownLoadAssetCallback));
 			}
@@ -369,16 +369,16 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void getUpdateTime(PBBoostsLimitCount bufferInfo)
 	{
-		bool flag = bufferInfo.id == -1;
-		if (flag)
+		bool isPirate = bufferInfo.id == -1;
+		if (isPirate)
 		{
-			float num = 0f;
-			bool flag2 = this.PriOldTime > 0L;
-			if (flag2)
+			float elapsed = 0f;
+			bool hasStamp = this.PriOldTime > 0L;
+			if (hasStamp)
 			{
-				num = Game.GetServerTimeSeconds() / 1000L - this.PriOldTime;
+				elapsed = Game.GetServerTimeSeconds() / 1000L - this.PriOldTime;
 			}
-			this.nowTime = bufferInfo.end_time - bufferInfo.begin_time - num;
+			this.nowTime = bufferInfo.end_time - bufferInfo.begin_time - elapsed;
 		}
 		else
 		{
@@ -400,18 +400,18 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 	/// </summary>
 	private bool CheckSpecialBuff(Dictionary<int, PBBoostsLimitCount> dict)
 	{
-		bool flag = dict.Count == 0;
+		bool isEmpty = dict.Count == 0;
 		bool result;
-		if (flag)
+		if (isEmpty)
 		{
 			result = true;
 		}
 		else
 		{
-			foreach (PBBoostsLimitCount current in dict.Values)
+			foreach (PBBoostsLimitCount boost in dict.Values)
 			{
-				bool flag2 = dict.Count == 1 && !BufferMgr.GetIfShowByBoostsID(current.id);
-				if (flag2)
+				bool onlyHidden = dict.Count == 1 && !BufferMgr.GetIfShowByBoostsID(boost.id);
+				if (onlyHidden)
 				{
 					result = true;
 					return result;
