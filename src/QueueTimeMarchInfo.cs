@@ -244,11 +244,11 @@ public class QueueTimeMarchInfo : MonoBehaviour
             {
                 this.SpeedUpBtn.GetComponentInChildren<UILabel>().GetComponent<UIWidget>().color = Color.black;
             }
-            // For march type 0x1d, the gathering totals are worked out from the server clock.
+            // For march type 29, the gathering totals are worked out from the server clock.
             // scoutType holds the start time in seconds, stored here as milliseconds. For example,
             // getCount 10, 7 minutes elapsed and 2 points a minute give tempMaxCount 24 and a
             // target of start + 12 minutes.
-            if (this.MarchInfo.marchType == 0x1d)
+            if (this.MarchInfo.marchType == 29)
             {
                 this.allianceRoleBiLi = 1.5f;
                 this.oneIntergal = 2;
@@ -260,10 +260,10 @@ public class QueueTimeMarchInfo : MonoBehaviour
                     // personal points give 1.5, which matches the default.
                     this.allianceRoleBiLi = ((float) int.Parse(rowById.GetRowField(ExlField_BattleBuilding.PerMinAlliancePoint).ToString())) / this.oneIntergal;
                 }
-                this.gatheringTime = this.MarchInfo.scoutType * 0x3e8L;
-                int elapsedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 0x3e8L) / 60);
+                this.gatheringTime = this.MarchInfo.scoutType * 1000L;
+                int elapsedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 1000L) / 60);
                 this.tempMaxCount = (int) (this.MarchInfo.getCount + (elapsedMinutes * this.oneIntergal));
-                this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 0xea60);
+                this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 60000);
             }
         }
         else if (this.MarchInfo.state == 6)
@@ -289,7 +289,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                 this.SpeedUpBtn.GetComponentInChildren<UILabel>().GetComponent<UIWidget>().color = Color.black;
             }
         }
-        else if (this.MarchInfo.marchType == 0x1d)
+        else if (this.MarchInfo.marchType == 29)
         {
             this.allianceRoleBiLi = 1.5f;
             this.oneIntergal = 2;
@@ -299,10 +299,10 @@ public class QueueTimeMarchInfo : MonoBehaviour
                 this.oneIntergal = int.Parse(buildingRow.GetRowField(ExlField_BattleBuilding.PerMinPersonalPoint).ToString());
                 this.allianceRoleBiLi = ((float) int.Parse(buildingRow.GetRowField(ExlField_BattleBuilding.PerMinAlliancePoint).ToString())) / this.oneIntergal;
             }
-            this.gatheringTime = this.MarchInfo.scoutType * 0x3e8L;
-            int passedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 0x3e8L) / 60);
+            this.gatheringTime = this.MarchInfo.scoutType * 1000L;
+            int passedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 1000L) / 60);
             this.tempMaxCount = (int) (this.MarchInfo.getCount + (passedMinutes * this.oneIntergal));
-            this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 0xea60);
+            this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 60000);
         }
         this.InitShowTypeInfo();
         if (this.QTimeType != QueueTimeType.QUEUE_RESOURCE)
@@ -372,7 +372,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
         // League gathering display runs only while joined to the league match and in state 5. It
         // cycles through three modes every 3 real seconds: alliance points, personal points and
         // time left.
-        if ((((this.MarchInfo != null) && (this.MarchInfo.marchType == 0x1d)) && ((Game.LeagueMatchMgr != null) && Game.LeagueMatchMgr.GetJoinState())) && (this.MarchInfo.state == 5))
+        if ((((this.MarchInfo != null) && (this.MarchInfo.marchType == 29)) && ((Game.LeagueMatchMgr != null) && Game.LeagueMatchMgr.GetJoinState())) && (this.MarchInfo.state == 5))
         {
             if (Time.realtimeSinceStartup > this.startNextFrame)
             {
@@ -380,22 +380,22 @@ public class QueueTimeMarchInfo : MonoBehaviour
                 this.showType++;
                 this.showType = this.showType % 3;
             }
-            this.leagueRssCd = (int) ((this.gatheringTargetTime - Game.GetServerTimeSeconds()) / 0x3e8L);
+            this.leagueRssCd = (int) ((this.gatheringTargetTime - Game.GetServerTimeSeconds()) / 1000L);
             // Points still to come, with partial minutes rounded up. For example, 61 seconds left
             // at 2 a minute gives 4.
             this.tempCurrentCount = Mathf.CeilToInt(this.leagueRssCd / 60f) * this.oneIntergal;
             switch (this.showType)
             {
                 case 0:
-                    this.leagueRssProgressStr = string.Format("{0}{1}/{2}", ExlDataMgr.GetText(0x1e8817), (this.tempMaxCount - this.tempCurrentCount) * this.allianceRoleBiLi, this.tempMaxCount * this.allianceRoleBiLi);
+                    this.leagueRssProgressStr = string.Format("{0}{1}/{2}", ExlDataMgr.GetText(2000919), (this.tempMaxCount - this.tempCurrentCount) * this.allianceRoleBiLi, this.tempMaxCount * this.allianceRoleBiLi);
                     break;
 
                 case 1:
-                    this.leagueRssProgressStr = string.Format("{0}{1}/{2}", ExlDataMgr.GetText(0x1e8818), this.tempMaxCount - this.tempCurrentCount, this.tempMaxCount);
+                    this.leagueRssProgressStr = string.Format("{0}{1}/{2}", ExlDataMgr.GetText(2000920), this.tempMaxCount - this.tempCurrentCount, this.tempMaxCount);
                     break;
 
                 case 2:
-                    this.leagueRssProgressStr = string.Format("{0}{1}", ExlDataMgr.GetText(0x1e8841), DateTimeExtend.ToHourMinuteSecondString(this.leagueRssCd));
+                    this.leagueRssProgressStr = string.Format("{0}{1}", ExlDataMgr.GetText(2000961), DateTimeExtend.ToHourMinuteSecondString(this.leagueRssCd));
                     break;
             }
             this.timeLab.text = this.leagueRssProgressStr;
@@ -444,7 +444,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                 if (this.MarchInfo.curTime <= this.MarchInfo.targetTime)
                 {
                     this.timeLab.text = string.Empty;
-                    this.labName.text = ExlDataMgr.GetText(0x406);
+                    this.labName.text = ExlDataMgr.GetText(1030);
                     this.timeLab.text = DateTimeExtend.ToSmartTimeFormatString((int) (this.MarchInfo.targetTime - this.MarchInfo.curTime));
                     this.queueSlider.value = ((float) this.MarchInfo.curTime) / ((float) this.MarchInfo.targetTime);
                 }

@@ -104,7 +104,7 @@ public class QueueTimeOneKeySpeedUpUI : ComponentBase
 
     public void InitOneKeyUseUI(List<ResouseNote> resouseNotes, long countdown, Action UseItem, int type = 0)
     {
-        this.Title.text = ExlDataMgr.GetText(0x1e88b0);
+        this.Title.text = ExlDataMgr.GetText(2001072);
         this.UseOneKeyItem = UseItem;
         this.SetAllFalse();
         // Rows are added in reverse order of resouseNotes.
@@ -127,15 +127,15 @@ public class QueueTimeOneKeySpeedUpUI : ComponentBase
             case 1:
                 // The tip shows countdown plus the amount of the matching resource held. Types
                 // other than 1 to 3 leave the tip empty.
-                this.Tips.text = string.Format(ExlDataMgr.GetText(0x1e8989), ExlDataMgr.GetText(10), GameCoinUtil.CoinFormat(countdown + Singleton<Game>.Instance.ClientRoleInfo.oil));
+                this.Tips.text = string.Format(ExlDataMgr.GetText(2001289), ExlDataMgr.GetText(10), GameCoinUtil.CoinFormat(countdown + Singleton<Game>.Instance.ClientRoleInfo.oil));
                 return;
 
             case 2:
-                this.Tips.text = string.Format(ExlDataMgr.GetText(0x1e8989), ExlDataMgr.GetText(11), GameCoinUtil.CoinFormat(countdown + Singleton<Game>.Instance.ClientRoleInfo.electric));
+                this.Tips.text = string.Format(ExlDataMgr.GetText(2001289), ExlDataMgr.GetText(11), GameCoinUtil.CoinFormat(countdown + Singleton<Game>.Instance.ClientRoleInfo.electric));
                 return;
 
             case 3:
-                this.Tips.text = string.Format(ExlDataMgr.GetText(0x1e8989), ExlDataMgr.GetText(14), GameCoinUtil.CoinFormat(countdown + Singleton<Game>.Instance.ClientRoleInfo.uranium));
+                this.Tips.text = string.Format(ExlDataMgr.GetText(2001289), ExlDataMgr.GetText(14), GameCoinUtil.CoinFormat(countdown + Singleton<Game>.Instance.ClientRoleInfo.uranium));
                 return;
         }
         this.Tips.text = string.Empty;
@@ -145,7 +145,7 @@ public class QueueTimeOneKeySpeedUpUI : ComponentBase
     {
         this.OrialTime = countdown;
         this.AllTime = countdown;
-        this.Title.text = ExlDataMgr.GetText(0x1e88b0);
+        this.Title.text = ExlDataMgr.GetText(2001072);
         this.UseOneKeyItem = UseItem;
         this.SetAllFalse();
         net_pb.PBItem itemData = null;
@@ -158,9 +158,9 @@ public class QueueTimeOneKeySpeedUpUI : ComponentBase
         {
             itemData = Game.ItemsMgr.ItemAllList[i];
             ExlRow itemRow = ExlDataMgr.Item.GetRowById(itemData.item_id);
-            // Only item type 0x17 with a positive count qualifies; Arg1 gives the seconds each
+            // Only item type 23 with a positive count qualifies; Arg1 gives the seconds each
             // item cuts.
-            if ((((int) itemRow.GetRowField(ExlField_Item.ItemType)) == 0x17) && (itemData.num > 0))
+            if ((((int) itemRow.GetRowField(ExlField_Item.ItemType)) == 23) && (itemData.num > 0))
             {
                 OneKeyItemInfo item = new OneKeyItemInfo();
                 item.ItemId = itemData.item_id;
@@ -172,7 +172,7 @@ public class QueueTimeOneKeySpeedUpUI : ComponentBase
         this.OneKeyItemList.Sort(new Comparison<OneKeyItemInfo>(this.SortItem));
         this.InitUseItem();
         // The tip reports the time actually covered: the original countdown minus what is left.
-        this.Tips.text = string.Format(ExlDataMgr.GetText(0x1e88af), DateTimeExtend.ToSmartTimeFormatString((int) (this.OrialTime - this.AllTime)));
+        this.Tips.text = string.Format(ExlDataMgr.GetText(2001071), DateTimeExtend.ToSmartTimeFormatString((int) (this.OrialTime - this.AllTime)));
     }
 
     /// <summary>
