@@ -69,19 +69,19 @@ public class MinMiracleReward : ComponentBase
 			{
 				mirHeard.InitHerd(minMiracleRow, rowById);
 			}
-			string text = minMiracleRow.GetRowField(ExlField_MinWonder.SpecialReward_ID).ToString();
-			string text2 = minMiracleRow.GetRowField(ExlField_MinWonder.SpecialReward_Num).ToString();
+			string idsText = minMiracleRow.GetRowField(ExlField_MinWonder.SpecialReward_ID).ToString();
+			string countsText = minMiracleRow.GetRowField(ExlField_MinWonder.SpecialReward_Num).ToString();
 			// Id and count lists are parallel '|'-separated strings; each count list needs at
 			// least as many entries as its id list or indexing throws.
-			string[] rewardStrArr = text.Split('|');
-			string[] rewardNumArr = text2.Split('|');
+			string[] rewardStrArr = idsText.Split('|');
+			string[] rewardNumArr = countsText.Split('|');
 			SetSpecialReward(rewardStrArr, rewardNumArr);
-			text = minMiracleRow.GetRowField(ExlField_MinWonder.Reward_ID).ToString();
-			text2 = minMiracleRow.GetRowField(ExlField_MinWonder.Reward_Num).ToString();
-			string text3 = minMiracleRow.GetRowField(ExlField_MinWonder.Reward_Eff).ToString();
-			rewardStrArr = text.Split('|');
-			rewardNumArr = text2.Split('|');
-			string[] rewardEffectArr = text3.Split('|');
+			idsText = minMiracleRow.GetRowField(ExlField_MinWonder.Reward_ID).ToString();
+			countsText = minMiracleRow.GetRowField(ExlField_MinWonder.Reward_Num).ToString();
+			string effectsText = minMiracleRow.GetRowField(ExlField_MinWonder.Reward_Eff).ToString();
+			rewardStrArr = idsText.Split('|');
+			rewardNumArr = countsText.Split('|');
+			string[] rewardEffectArr = effectsText.Split('|');
 			SetCommonReward(rewardStrArr, rewardNumArr, rewardEffectArr);
 		}
 		SpecialRewardTable.Reposition();
@@ -93,8 +93,8 @@ public class MinMiracleReward : ComponentBase
 
 	private void SetSpecialReward(string[] RewardStrArr, string[] RewardNumArr)
 	{
-		string[] array = RewardStrArr;
-		string[] array2 = RewardNumArr;
+		string[] itemIds = RewardStrArr;
+		string[] itemCounts = RewardNumArr;
 		// Hiding every child first returns all pooled items to the free pool that GetFreeObj
 		// scans.
 		for (int i = 0; i < OneSpecialObj.transform.childCount; i++)
@@ -102,13 +102,13 @@ public class MinMiracleReward : ComponentBase
 			OneSpecialObj.transform.GetChild(i).gameObject.SetActive(value: false);
 		}
 		TableAnchor.SetActive(value: true);
-		int num = 1;
-		for (int j = 0; j < array.Length; j++)
+		int itemNumber = 1;
+		for (int j = 0; j < itemIds.Length; j++)
 		{
 			MinMiracleRewardItem freeObj = GetFreeObj();
-			freeObj.gameObject.name = "Item" + num;
-			freeObj.InitReward(int.Parse(array[j]), int.Parse(array2[j]), false, false);
-			num++;
+			freeObj.gameObject.name = "Item" + itemNumber;
+			freeObj.InitReward(int.Parse(itemIds[j]), int.Parse(itemCounts[j]), false, false);
+			itemNumber++;
 		}
 		OneSpecialObj.RepositionLate();
 	}
@@ -128,40 +128,40 @@ public class MinMiracleReward : ComponentBase
 			}
 		}
 		GameObject gameObject = NGUITools.AddChild(OneSpecialObj.gameObject, _RewardBigItem);
-		MinMiracleRewardItem component = gameObject.GetComponent<MinMiracleRewardItem>();
-		totallist.Add(component);
-		return component;
+		MinMiracleRewardItem rewardItem = gameObject.GetComponent<MinMiracleRewardItem>();
+		totallist.Add(rewardItem);
+		return rewardItem;
 	}
 
 	private void SetCommonReward(string[] RewardStrArr, string[] RewardNumArr, string[] RewardEffectArr)
 	{
-		string[] array = RewardStrArr;
-		string[] array2 = RewardNumArr;
-		string[] array3 = RewardEffectArr;
+		string[] itemIds = RewardStrArr;
+		string[] itemCounts = RewardNumArr;
+		string[] effectFlags = RewardEffectArr;
 		// Common rewards are grouped four per cross item, e.g. 10 rewards make 3 rows of 4, 4 and
 		// 2.
-		int num = Mathf.CeilToInt(array.Length / 4f);
-		List<MinMiracleRewardCrossItem> list = CloneInner<MinMiracleRewardCrossItem>(minItem, num, _RewardCrossItem);
-		for (int i = 0; i < num; i++)
+		int rowCount = Mathf.CeilToInt(itemIds.Length / 4f);
+		List<MinMiracleRewardCrossItem> list = CloneInner<MinMiracleRewardCrossItem>(minItem, rowCount, _RewardCrossItem);
+		for (int i = 0; i < rowCount; i++)
 		{
-			int num2 = i * 4;
-			int num3 = num2 + 3;
-			int num4 = 0;
-			num4 = ((num3 < array.Length) ? 4 : (array.Length - num2));
-			string[] array4 = new string[num4];
-			string[] array5 = new string[num4];
-			string[] array6 = new string[num4];
-			int num5 = 0;
-			for (int j = num2; j < num2 + num4; j++)
+			int firstIndex = i * 4;
+			int lastIndex = firstIndex + 3;
+			int countInRow = 0;
+			countInRow = ((lastIndex < itemIds.Length) ? 4 : (itemIds.Length - firstIndex));
+			string[] rowItemIds = new string[countInRow];
+			string[] rowItemCounts = new string[countInRow];
+			string[] rowEffectFlags = new string[countInRow];
+			int slot = 0;
+			for (int j = firstIndex; j < firstIndex + countInRow; j++)
 			{
-				array4[num5] = RewardStrArr[j];
-				array5[num5] = RewardNumArr[j];
-				array6[num5] = RewardEffectArr[j];
-				num5++;
+				rowItemIds[slot] = RewardStrArr[j];
+				rowItemCounts[slot] = RewardNumArr[j];
+				rowEffectFlags[slot] = RewardEffectArr[j];
+				slot++;
 			}
 			MinMiracleRewardCrossItem minMiracleRewardCrossItem = list[i];
 			minMiracleRewardCrossItem.gameObject.transform.name = "MinMiracleRewardCrossItem00" + (i + 1);
-			minMiracleRewardCrossItem.InItRewardCross(array4, array5, array6);
+			minMiracleRewardCrossItem.InItRewardCross(rowItemIds, rowItemCounts, rowEffectFlags);
 		}
 		// Repositioned on a zero-delay call rather than now, so the table lays out after the new
 		// rows are set up.
@@ -250,41 +250,41 @@ public class MinMiracleReward : ComponentBase
 		{
 			if (pbRss.allianceId == 0L)
 			{
-				int num = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
-				if (num <= 0)
+				int openSecondsLeft = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+				if (openSecondsLeft <= 0)
 				{
-					num = 0;
+					openSecondsLeft = 0;
 					mirHeard.minMiracleTime.text = string.Empty;
 				}
 				else
 				{
-					mirHeard.minMiracleTime.text = DateTimeExtend.ToDayHourMinuteSecondString(num);
+					mirHeard.minMiracleTime.text = DateTimeExtend.ToDayHourMinuteSecondString(openSecondsLeft);
 				}
 			}
 			else if (pbRss.state == 6 || pbRss.state == 7)
 			{
-				int num2 = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
-				if (num2 <= 0)
+				int nextOpenSecondsLeft = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+				if (nextOpenSecondsLeft <= 0)
 				{
 					mirHeard.minMiracleTime.text = string.Empty;
 				}
 				else
 				{
-					mirHeard.minMiracleTime.text = DateTimeExtend.ToDayHourMinuteSecondString(num2);
+					mirHeard.minMiracleTime.text = DateTimeExtend.ToDayHourMinuteSecondString(nextOpenSecondsLeft);
 				}
 			}
 			else if (pbRss.state == 3)
 			{
 				InTime += RealTime.deltaTime;
-				int num3 = (int)((World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeSeconds()) / 1000);
-				if (num3 <= 0)
+				int targetSecondsLeft = (int)((World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeSeconds()) / 1000);
+				if (targetSecondsLeft <= 0)
 				{
-					num3 = 0;
+					targetSecondsLeft = 0;
 					mirHeard.minMiracleTime.text = string.Empty;
 				}
 				else
 				{
-					mirHeard.minMiracleTime.text = DateTimeExtend.ToDayHourMinuteSecondString(num3);
+					mirHeard.minMiracleTime.text = DateTimeExtend.ToDayHourMinuteSecondString(targetSecondsLeft);
 				}
 			}
 		}

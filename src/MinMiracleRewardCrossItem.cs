@@ -28,18 +28,18 @@ public class MinMiracleRewardCrossItem : MonoBehaviour
 	/// </summary>
 	public void InItRewardCross(string[] RewardStrArr, string[] RewardNumArr, string[] RewardEffectArr)
 	{
-		string[] array = RewardStrArr;
-		string[] array2 = RewardNumArr;
-		string[] array3 = RewardEffectArr;
-		int num = RewardStrArr.Length;
+		string[] itemIds = RewardStrArr;
+		string[] itemCounts = RewardNumArr;
+		string[] effectFlags = RewardEffectArr;
+		int rewardCount = RewardStrArr.Length;
 		for (int i = 0; i < ParentArr.Length; i++)
 		{
 			ParentArr[i].SetActive(value: false);
 		}
-		for (int j = 0; j < num; j++)
+		for (int j = 0; j < rewardCount; j++)
 		{
 			ParentArr[j].SetActive(value: true);
-			InstanceNormalObj(ParentArr[j], minRewardObj, int.Parse(array[j]), int.Parse(array2[j]), int.Parse(array3[j]), ismin: true);
+			InstanceNormalObj(ParentArr[j], minRewardObj, int.Parse(itemIds[j]), int.Parse(itemCounts[j]), int.Parse(effectFlags[j]), ismin: true);
 		}
 	}
 
@@ -48,13 +48,13 @@ public class MinMiracleRewardCrossItem : MonoBehaviour
 		// Each slot's old item is destroyed before the new one is added, so slots never stack
 		// items.
 		NGUITools.ClearChildren(parent.transform, true);
-		MinMiracleRewardItem component = NGUITools.AddChild(parent, child).GetComponent<MinMiracleRewardItem>();
+		MinMiracleRewardItem rewardItem = NGUITools.AddChild(parent, child).GetComponent<MinMiracleRewardItem>();
 		bool isEffect = false;
 		// An effect flag of 1 turns the glow on; any other value leaves it off.
 		isEffect = ((effectFlag == 1) ? true : false);
-		if (component != null)
+		if (rewardItem != null)
 		{
-			component.InitReward(itemId, Num, isEffect, ismin);
+			rewardItem.InitReward(itemId, Num, isEffect, ismin);
 		}
 	}
 }

@@ -86,10 +86,10 @@ public class MinMiracleRewardItem : MonoBehaviour
 		ExlRow rowById = ExlDataMgr.Item.GetRowById(itemId);
 		if (rowById != null)
 		{
-			int num = (int)rowById.GetRowField(ExlField_Item.ItemType);
+			int itemType = (int)rowById.GetRowField(ExlField_Item.ItemType);
 			// Names of these item types are format strings that take the reward count with
 			// thousands separators.
-			if (num == 101 || num == 102 || num == 103 || num == 104 || num == 105 || num == 106 || num == 108 || num == 109 || num == 111)
+			if (itemType == 101 || itemType == 102 || itemType == 103 || itemType == 104 || itemType == 105 || itemType == 106 || itemType == 108 || itemType == 109 || itemType == 111)
 			{
 				namedesLab = string.Format(ExlDataMgr.GetTranslation(rowById.GetRowField(ExlField_Item.ItemName).ToString()), GameCoinUtil.ToQianFenHaoString(_itemNum));
 			}
