@@ -101,10 +101,10 @@ public class MiracleBtInfo : MonoBehaviour
             }
             else
             {
-                // Only the war branch reaches here, so b is true only for Attack or Defense.
-                bool b = ifInWar ? mBtnType == MiracleBtnType.Btn_Attack || mBtnType == MiracleBtnType.Btn_Defense :
+                // Only the war branch reaches here, so showEffect is true only for Attack or Defense.
+                bool showEffect = ifInWar ? mBtnType == MiracleBtnType.Btn_Attack || mBtnType == MiracleBtnType.Btn_Defense :
                     mBtnType == MiracleBtnType.Btn_FightInfo;
-                Effect.SetActive(b);
+                Effect.SetActive(showEffect);
             }
         }
         else
@@ -127,9 +127,9 @@ public class MiracleBtInfo : MonoBehaviour
                         {
                             // Only the war branch reaches here. In march states 1 and 9 the
                             // highlight moves to FightInfo instead of Attack or Defense.
-                            bool b = ifInWar ? mBtnType == MiracleBtnType.Btn_FightInfo :
+                            bool showEffect = ifInWar ? mBtnType == MiracleBtnType.Btn_FightInfo :
                mBtnType == MiracleBtnType.Btn_Attack || mBtnType == MiracleBtnType.Btn_Defense;
-                            Effect.SetActive(b);
+                            Effect.SetActive(showEffect);
                         }
                     }
                     else
@@ -140,9 +140,9 @@ public class MiracleBtInfo : MonoBehaviour
                         }
                         else
                         {
-                            bool b = ifInWar ? mBtnType == MiracleBtnType.Btn_Attack || mBtnType == MiracleBtnType.Btn_Defense :
+                            bool showEffect = ifInWar ? mBtnType == MiracleBtnType.Btn_Attack || mBtnType == MiracleBtnType.Btn_Defense :
               mBtnType == MiracleBtnType.Btn_FightInfo;
-                            Effect.SetActive(b);
+                            Effect.SetActive(showEffect);
                         }
                     }
                 }

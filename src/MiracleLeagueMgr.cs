@@ -101,25 +101,25 @@ public class MiracleLeagueMgr
 		{
 			this.dataTimeDic = new Dictionary<MLDataType, int>();
 		}
-		bool flag = true;
+		bool typeSeen = true;
 		// The first call for a type skips the state-3 block below so that at least one request is
 		// made.
 		if (!this.dataTimeDic.ContainsKey(btnType))
 		{
-			flag = false;
+			typeSeen = false;
 			this.dataTimeDic.Add(btnType, 0);
 		}
-		if (this.seasonBean != null && this.seasonBean.GetShowState(serverTime) == 3L && flag)
+		if (this.seasonBean != null && this.seasonBean.GetShowState(serverTime) == 3L && typeSeen)
 		{
 			return false;
 		}
 		// The integer division happens first, e.g. serverTime 5400000 gives bucket 3; a later call
 		// in the same bucket returns false.
-		int num = Mathf.FloorToInt(serverTime / halfTime);
-		bool result = num > this.dataTimeDic[btnType];
+		int bucket = Mathf.FloorToInt(serverTime / halfTime);
+		bool result = bucket > this.dataTimeDic[btnType];
 		if (result)
 		{
-			this.dataTimeDic[btnType] = num;
+			this.dataTimeDic[btnType] = bucket;
 		}
 		// Recorded even when false, because the ranking replies use it to decide which ranking
 		// they fill.
@@ -230,23 +230,23 @@ public class MiracleLeagueMgr
 	/// </summary>
 	public int ZhengXu(ExlRow season1, ExlRow season2)
 	{
-		int num = 0;
-		bool value = int.TryParse(season1.GetRowField(ExlField_SeasonReward.RewardPoint).ToString(), out num);
-		if (!value)
+		int firstPoints = 0;
+		bool firstParsed = int.TryParse(season1.GetRowField(ExlField_SeasonReward.RewardPoint).ToString(), out firstPoints);
+		if (!firstParsed)
 		{
 			return -1;
 		}
-		int num2 = 0;
-		bool value2 = int.TryParse(season2.GetRowField(ExlField_SeasonReward.RewardPoint).ToString(), out num2);
-		if (!value2)
+		int secondPoints = 0;
+		bool secondParsed = int.TryParse(season2.GetRowField(ExlField_SeasonReward.RewardPoint).ToString(), out secondPoints);
+		if (!secondParsed)
 		{
 			return 1;
 		}
-		if (num > num2)
+		if (firstPoints > secondPoints)
 		{
 			return 1;
 		}
-		if (num2 > num)
+		if (secondPoints > firstPoints)
 		{
 			return -1;
 		}

@@ -205,20 +205,20 @@ public class MiracleReward : ComponentBase {
 				if (i % 2 == 0) {
 					string titleKey = exlRow.GetRowField(getWayTitleFieldName).ToString();
 					string title = ExlDataMgr.GetTranslation(titleKey);
-					string text = exlRow.GetRowField(getWayTextFieldName).ToString();
+					string getWayText = exlRow.GetRowField(getWayTextFieldName).ToString();
 					int id = (int)exlRow.GetRowField(idFieldName);
 					// Names such as "01005" and "11005" sort the pairs in row order with the first
 					// way before the second, assuming UITable orders by name. The offset 1000
 					// keeps the numbers the same width for ids 0 to 8999.
 					items[i].gameObject.name = "0" + (id + 1000);
-					items[i].Init(title, text);
+					items[i].Init(title, getWayText);
 				}else{
 					string titleKey = exlRow.GetRowField(getWayTitleFieldName_1).ToString();
 					string title = ExlDataMgr.GetTranslation(titleKey);
-					string text = exlRow.GetRowField(getWayTextFieldName_1).ToString();
+					string getWayText = exlRow.GetRowField(getWayTextFieldName_1).ToString();
 					int id = (int)exlRow.GetRowField(idFieldName);
 					items[i].gameObject.name = "1" + (id + 1000);
-					items[i].Init(title, text);
+					items[i].Init(title, getWayText);
 				}
 			}
 		}
@@ -245,21 +245,21 @@ public class MiracleReward : ComponentBase {
 				for (int i = 0; i < ExlDataMgr.BermudaAward.GetRowCount(); i++) {
 					var tempRow = ExlDataMgr.BermudaAward.GetRowByIndex(i);
 					if (tempRow != null) {
-						string[] days1 = (tempRow.GetRowField(ExlField_BermudaAward.AreaStart).ToString()).Split(',');
-						string[] num1 = (tempRow.GetRowField(ExlField_BermudaAward.PowerRange).ToString()).Split(',');
+						string[] dayRange = (tempRow.GetRowField(ExlField_BermudaAward.AreaStart).ToString()).Split(',');
+						string[] powerRange = (tempRow.GetRowField(ExlField_BermudaAward.PowerRange).ToString()).Split(',');
 						// Rows whose fields do not split into exactly two parts are skipped.
 						// Non-numeric parts throw in int.Parse or long.Parse.
-						if (days1.Length == 2 && num1.Length == 2) {
-							if (days >= int.Parse(days1[0]) && days <= int.Parse(days1[1]) && selfPower >= long.Parse(num1[0]) && selfPower <= long.Parse(num1[1])) {
+						if (dayRange.Length == 2 && powerRange.Length == 2) {
+							if (days >= int.Parse(dayRange[0]) && days <= int.Parse(dayRange[1]) && selfPower >= long.Parse(powerRange[0]) && selfPower <= long.Parse(powerRange[1])) {
 								row = tempRow;
 								break;
-							}else if (long.Parse(num1[1]) == -1 && selfPower >= long.Parse(num1[0]) && days >= int.Parse(days1[0]) && days <= int.Parse(days1[1])) {
+							}else if (long.Parse(powerRange[1]) == -1 && selfPower >= long.Parse(powerRange[0]) && days >= int.Parse(dayRange[0]) && days <= int.Parse(dayRange[1])) {
 								row = tempRow;
 								break;
-							}else if (int.Parse(days1[1]) == -1 && days >= int.Parse(days1[0]) && selfPower >= long.Parse(num1[0]) && selfPower <= long.Parse(num1[1])) {
+							}else if (int.Parse(dayRange[1]) == -1 && days >= int.Parse(dayRange[0]) && selfPower >= long.Parse(powerRange[0]) && selfPower <= long.Parse(powerRange[1])) {
 								row = tempRow;
 								break;
-							}else if (long.Parse(num1[1]) == -1 && int.Parse(days1[1]) == -1 && selfPower >= long.Parse(num1[0]) && days >= int.Parse(days1[0])) {
+							}else if (long.Parse(powerRange[1]) == -1 && int.Parse(dayRange[1]) == -1 && selfPower >= long.Parse(powerRange[0]) && days >= int.Parse(dayRange[0])) {
 								row = tempRow;
 								break;
 							}
@@ -276,19 +276,19 @@ public class MiracleReward : ComponentBase {
 				for (int i = 0; i < ExlDataMgr.MinWonderPointReward.GetRowCount(); i++) {
 					var tempRow = ExlDataMgr.MinWonderPointReward.GetRowByIndex(i);
 					if (tempRow != null) {
-						string[] days1 = (tempRow.GetRowField(ExlField_MinMiraclePointReward.AreaStart).ToString()).Split(',');
-						string[] num1 = (tempRow.GetRowField(ExlField_MinMiraclePointReward.PowerRange).ToString()).Split(',');
-						if (days1.Length == 2 && num1.Length == 2) {
-							if (days >= int.Parse(days1[0]) && days <= int.Parse(days1[1]) && selfPower >= long.Parse(num1[0]) && selfPower <= long.Parse(num1[1])) {
+						string[] dayRange = (tempRow.GetRowField(ExlField_MinMiraclePointReward.AreaStart).ToString()).Split(',');
+						string[] powerRange = (tempRow.GetRowField(ExlField_MinMiraclePointReward.PowerRange).ToString()).Split(',');
+						if (dayRange.Length == 2 && powerRange.Length == 2) {
+							if (days >= int.Parse(dayRange[0]) && days <= int.Parse(dayRange[1]) && selfPower >= long.Parse(powerRange[0]) && selfPower <= long.Parse(powerRange[1])) {
 								row = tempRow;
 								break;
-							}else if (long.Parse(num1[1]) == -1 && selfPower >= long.Parse(num1[0]) && days >= int.Parse(days1[0]) && days <= int.Parse(days1[1])) {
+							}else if (long.Parse(powerRange[1]) == -1 && selfPower >= long.Parse(powerRange[0]) && days >= int.Parse(dayRange[0]) && days <= int.Parse(dayRange[1])) {
 								row = tempRow;
 								break;
-							}else if (int.Parse(days1[1]) == -1 && days >= int.Parse(days1[0]) && selfPower >= long.Parse(num1[0]) && selfPower <= long.Parse(num1[1])) {
+							}else if (int.Parse(dayRange[1]) == -1 && days >= int.Parse(dayRange[0]) && selfPower >= long.Parse(powerRange[0]) && selfPower <= long.Parse(powerRange[1])) {
 								row = tempRow;
 								break;
-							}else if (long.Parse(num1[1]) == -1 && int.Parse(days1[1]) == -1 && selfPower >= long.Parse(num1[0]) && days >= int.Parse(days1[0])) {
+							}else if (long.Parse(powerRange[1]) == -1 && int.Parse(dayRange[1]) == -1 && selfPower >= long.Parse(powerRange[0]) && days >= int.Parse(dayRange[0])) {
 								row = tempRow;
 								break;
 							}
