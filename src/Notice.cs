@@ -166,13 +166,13 @@ public class Notice : MonoBehaviour
 		_IsTweenScaleEnd = false;
 		if (desList.Count > 0)
 		{
-			TweenScale component = GetComponent<TweenScale>();
-			component.from = new Vector3(0f, component.gameObject.transform.localScale.y, component.gameObject.transform.localScale.z);
-			component.to = new Vector3(1f, component.gameObject.transform.localScale.y, component.gameObject.transform.localScale.z);
-			component.callWhenFinished = "BeginNotice";
-			component.eventReceiver = base.gameObject;
-			component.ResetToBeginning();
-			component.PlayForward();
+			TweenScale scaleTween = GetComponent<TweenScale>();
+			scaleTween.from = new Vector3(0f, scaleTween.gameObject.transform.localScale.y, scaleTween.gameObject.transform.localScale.z);
+			scaleTween.to = new Vector3(1f, scaleTween.gameObject.transform.localScale.y, scaleTween.gameObject.transform.localScale.z);
+			scaleTween.callWhenFinished = "BeginNotice";
+			scaleTween.eventReceiver = base.gameObject;
+			scaleTween.ResetToBeginning();
+			scaleTween.PlayForward();
 			base.gameObject.SetActive(value: true);
 		}
 		else

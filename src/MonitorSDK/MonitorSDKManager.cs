@@ -130,8 +130,8 @@ namespace MonitorSDK
             if (data != null)
             {
                 int payId = int.Parse(data.GetRowField(ExlField_Pay.PayID).ToString());
-                string num = data.GetRowField(ExlField_Pay.Pay).ToString();
-                Singleton<PluginMgr>.Instance.TouTiaoSetCheckout("Pay", num, goodsId, 1, false, string.Empty, "RMB", true);
+                string payAmount = data.GetRowField(ExlField_Pay.Pay).ToString();
+                Singleton<PluginMgr>.Instance.TouTiaoSetCheckout("Pay", payAmount, goodsId, 1, false, string.Empty, "RMB", true);
                 GameDebug.Log("end---------------数据监控玩家玩家点击购买时 end goodsId = " + goodsId);
             }
             else
@@ -235,7 +235,7 @@ namespace MonitorSDK
             if (data != null)
             {
                 int payId = int.Parse(data.GetRowField(ExlField_Pay.PayID).ToString());
-                string num = data.GetRowField(ExlField_Pay.Pay).ToString();
+                string payAmount = data.GetRowField(ExlField_Pay.Pay).ToString();
                 double gold = double.Parse(data.GetRowField(ExlField_Pay.Getgold).ToString());
                 if (SdkforWin.JudgeFirstPay(payId))
                 {
@@ -246,23 +246,23 @@ namespace MonitorSDK
                     gold = gold + double.Parse(data.GetRowField(ExlField_Pay.bouns_d).ToString());
                 }
                 // The Pay column is reported as USD here, while the Toutiao call below tags the
-                // same num as "RMB" and passes the amount converted to RMB. The gold total worked
+                // same payAmount as "RMB" and passes the amount converted to RMB. The gold total worked
                 // out above is not sent anywhere.
-                AppsFlyerTrackerCallbacks.Instance.Purchase(Singleton<Game>.Instance._UserID, productId, double.Parse(num), GetPayScoure(dealType), "USD", 1, cpOrderNo);
-                BattleWarShip.SDK.SDKManager.Purchase(Singleton<Game>.Instance._UserID, productId, double.Parse(num), GetPayScoure(dealType), "USD", cpOrderNo);
+                AppsFlyerTrackerCallbacks.Instance.Purchase(Singleton<Game>.Instance._UserID, productId, double.Parse(payAmount), GetPayScoure(dealType), "USD", 1, cpOrderNo);
+                BattleWarShip.SDK.SDKManager.Purchase(Singleton<Game>.Instance._UserID, productId, double.Parse(payAmount), GetPayScoure(dealType), "USD", cpOrderNo);
                 if (productId.Equals("com.special.ageofsail.strategygames.001.gem"))
                 {
-                    AppsFlyerTrackerCallbacks.Instance.SetBuyPay(productId, GetPayScoure(dealType), num);
+                    AppsFlyerTrackerCallbacks.Instance.SetBuyPay(productId, GetPayScoure(dealType), payAmount);
                 }
-                if(Singleton<PluginMgr>.Instance.TouTiaoIsPushData() && !string.IsNullOrEmpty(num))
+                if(Singleton<PluginMgr>.Instance.TouTiaoIsPushData() && !string.IsNullOrEmpty(payAmount))
                 {
                     float rmb = 0f;
-                    // If num does not parse as a float, the Toutiao purchase is skipped. The
+                    // If payAmount does not parse as a float, the Toutiao purchase is skipped. The
                     // AppsFlyer events above have already used double.Parse on the same string,
                     // which throws on bad input.
-                    if(float.TryParse(num, out rmb))
+                    if(float.TryParse(payAmount, out rmb))
                     {
-                        Singleton<PluginMgr>.Instance.TouTiaoSetPurchase("Pay", num, productId, 1, GetPayScoure(dealType), "RMB", true, USDConvertRMB(rmb));
+                        Singleton<PluginMgr>.Instance.TouTiaoSetPurchase("Pay", payAmount, productId, 1, GetPayScoure(dealType), "RMB", true, USDConvertRMB(rmb));
                     }
                 }
                 // The 0.99, 5.99 and 9.99 events compare strings exactly. A table value written as
@@ -336,9 +336,9 @@ namespace MonitorSDK
             if (Singleton<PluginMgr>.Instance.PlayMadIsPushData() == true)
             {
                 string name = ExlField_GoodsIdData.GetHeading(productId) + "_CNY";
-                string num = ExlField_GoodsIdData.GetPay(productId);
-                GameDebug.Log("PlayMadIsPushData  name ：" + name + ",  pay : " + num);
-                Singleton<PluginMgr>.Instance.PlayMad_SendTransactEvent(name, num);
+                string payAmount = ExlField_GoodsIdData.GetPay(productId);
+                GameDebug.Log("PlayMadIsPushData  name ：" + name + ",  pay : " + payAmount);
+                Singleton<PluginMgr>.Instance.PlayMad_SendTransactEvent(name, payAmount);
             }
             // Rows are looked up by GamePlayerConfig.Platform, not by dealType. dealType only
             // chooses the payment label.
