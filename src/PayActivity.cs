@@ -203,8 +203,8 @@ public class PayActivity : MonoBehaviour
             // currency prefix and suffix. For example, "US$4.99" keeps "US$".
             for (int i = 0; i < sPrice.Length; i++)
             {
-                int s0 = sPrice[i];
-                if ((s0 >= 48 && s0 <= 57) || s0 == 46)
+                int charCode = sPrice[i];
+                if ((charCode >= 48 && charCode <= 57) || charCode == 46)
                 {
                     continue;
                 }
@@ -221,8 +221,8 @@ public class PayActivity : MonoBehaviour
             sPrice = string.Format("US${0}", payReward.pay);
             for (int i = 0; i < sPrice.Length; i++)
             {
-                int s0 = sPrice[i];
-                if ((s0 >= 48 && s0 <= 57) || s0 == 46)
+                int charCode = sPrice[i];
+                if ((charCode >= 48 && charCode <= 57) || charCode == 46)
                 {
                     continue;
                 }

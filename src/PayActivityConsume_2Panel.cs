@@ -375,30 +375,30 @@ public class PayActivityConsume_2Panel : ComponentBase
                         // Both 0 and -1 mark an empty reward slot in the table.
                         if (RewardID_1 != 0 && RewardID_1 != -1)
                         {
-                            GameObject item998 = NGUITools.AddChild(Consume_2_ItemTable, payitemListPrefab);
-                            if (item998 != null)
+                            GameObject firstRewardItem = NGUITools.AddChild(Consume_2_ItemTable, payitemListPrefab);
+                            if (firstRewardItem != null)
                             {
-                                item998.GetComponent<PayActivityItemList>().Init(RewardID_1, (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardNUM_1));
+                                firstRewardItem.GetComponent<PayActivityItemList>().Init(RewardID_1, (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardNUM_1));
                             }
                         }
 
                         int RewardID_2 = (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardID_2);
                         if (RewardID_2 != 0 && RewardID_2 != -1)
                         {
-                            GameObject item999 = NGUITools.AddChild(Consume_2_ItemTable, payitemListPrefab);
-                            if (item999 != null)
+                            GameObject secondRewardItem = NGUITools.AddChild(Consume_2_ItemTable, payitemListPrefab);
+                            if (secondRewardItem != null)
                             {
-                                item999.GetComponent<PayActivityItemList>().Init(RewardID_2, (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardNUM_2));
+                                secondRewardItem.GetComponent<PayActivityItemList>().Init(RewardID_2, (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardNUM_2));
                             }
                         }
 
                         int RewardID_3 = (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardID_3);
                         if (RewardID_3 != 0 && RewardID_3 != -1)
                         {
-                            GameObject item1000 = NGUITools.AddChild(Consume_2_ItemTable, payitemListPrefab);
-                            if (item1000 != null)
+                            GameObject thirdRewardItem = NGUITools.AddChild(Consume_2_ItemTable, payitemListPrefab);
+                            if (thirdRewardItem != null)
                             {
-                                item1000.GetComponent<PayActivityItemList>().Init(RewardID_3, (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardNUM_3));
+                                thirdRewardItem.GetComponent<PayActivityItemList>().Init(RewardID_3, (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardNUM_3));
                             }
                         }
                         Consume_2_ItemTable.GetComponent<UITable>().Reposition();

@@ -8,15 +8,15 @@ public class PayActivityGetItem : MonoBehaviour
 	{
 		// Expects "itemId:count"; any other shape leaves itemID at its previous value (0 on a
 		// fresh component) and the count at 0.
-		string[] array = itemStr.Split(new char[]
+		string[] parts = itemStr.Split(new char[]
 		{
 			':'
 		});
 		this.ItemCountNum = 0;
-		if (array.Length == 2)
+		if (parts.Length == 2)
 		{
-			this.itemID = int.Parse(array[0]);
-			this.ItemCountNum = int.Parse(array[1]);
+			this.itemID = int.Parse(parts[0]);
+			this.ItemCountNum = int.Parse(parts[1]);
 		}
 		string itemRes = ExlField_Item.GetItemRes(this.itemID);
 		this.Icon.mainTexture = GameAssetCache.LoadTexture(itemRes, true, true, true, true, true, null, null);
@@ -42,14 +42,14 @@ public class PayActivityGetItem : MonoBehaviour
         }
         else
         {
-            int num = -1;
+            int shownNumber = -1;
             // Placement is chosen before the label is enabled so it never shows at the old spot
             // for a frame.
             this.SetItemNameLabPosition(ExlField_Item.GetItemFormat(this.itemID));
             this.ItemCount.gameObject.SetActive(true);
-            if (int.TryParse(itemShowNum, out num))
+            if (int.TryParse(itemShowNum, out shownNumber))
             {
-                this.ItemCount.text = GameCoinUtil.ToQianFenHaoString(num);
+                this.ItemCount.text = GameCoinUtil.ToQianFenHaoString(shownNumber);
             }
             else
             {
@@ -131,7 +131,7 @@ public class PayActivityGetItem : MonoBehaviour
 		{
 			return;
 		}
-		string text = string.Empty;
+		string nameText = string.Empty;
 		string des = string.Empty;
 		int itemType = ExlField_Item.GetItemType(this.itemID);
 		// Type 66 opens the equipment panel only when an equipment row exists; types 62 to 64 and
@@ -143,20 +143,20 @@ public class PayActivityGetItem : MonoBehaviour
 				ComponentBase componentBase = WorldUIMain.Instance.OpenWindowsBase("Prefabs/PowerArea/PowerAreaHeroItemDetailUI", 0);
 				PowerAreaOtherHeroDetailUI powerAreaOtherHeroDetailUI = (PowerAreaOtherHeroDetailUI)componentBase;
 				int itemArg = ExlField_Item.GetItemArg1(this.itemID);
-				int num = ExlField_Item.GetItemArg2(this.itemID);
+				int heroLevel = ExlField_Item.GetItemArg2(this.itemID);
 				int itemArg2 = ExlField_Item.GetItemArg3(this.itemID);
 				// Types 64 and 68 force the level to 40 and 45, and those two levels show the
 				// row's QuaTier value instead of a level-derived point value.
 				if (itemType == 64)
 				{
-					num = 40;
+					heroLevel = 40;
 				}
 				if (itemType == 68)
 				{
-					num = 45;
+					heroLevel = 45;
 				}
 				ExlRow exlRow = null;
-				double num2 = 0.0;
+				double pointValue = 0.0;
 				if (itemType == 62)
 				{
 					exlRow = ExlField_GeniusGrow.GetRowByLine(itemArg2);
@@ -167,23 +167,23 @@ public class PayActivityGetItem : MonoBehaviour
 				}
 				if (itemType == 68)
 				{
-					exlRow = ExlField_GeniusGrow.GetRowByQuaTier(num);
+					exlRow = ExlField_GeniusGrow.GetRowByQuaTier(heroLevel);
 				}
-				if (num == 45 && exlRow != null)
+				if (heroLevel == 45 && exlRow != null)
 				{
-					num2 = (int)exlRow.GetRowField(ExlField_GeniusGrow.QuaTier);
+					pointValue = (int)exlRow.GetRowField(ExlField_GeniusGrow.QuaTier);
 				}
-				else if (num == 40 && exlRow != null)
+				else if (heroLevel == 40 && exlRow != null)
 				{
-					num2 = (int)exlRow.GetRowField(ExlField_GeniusGrow.QuaTier);
+					pointValue = (int)exlRow.GetRowField(ExlField_GeniusGrow.QuaTier);
 				}
 				else
 				{
 					// Reached for type 62 and 63 with the table level; exlRow can be null here if
 					// no row matched.
-					num2 = ExlField_GeniusGrow.GetPointByLevel(exlRow, num);
+					pointValue = ExlField_GeniusGrow.GetPointByLevel(exlRow, heroLevel);
 				}
-				powerAreaOtherHeroDetailUI.InitPowerAreaHeroDetailUI(itemArg, num, num2);
+				powerAreaOtherHeroDetailUI.InitPowerAreaHeroDetailUI(itemArg, heroLevel, pointValue);
 				if (itemType == 64 || itemType == 68)
 				{
 					powerAreaOtherHeroDetailUI.ShowItemHero();
@@ -240,13 +240,13 @@ public class PayActivityGetItem : MonoBehaviour
 			{
 				return;
 			}
-			text = ExlField_Item.GetItemName(this.itemID, this.ItemCountNum);
+			nameText = ExlField_Item.GetItemName(this.itemID, this.ItemCountNum);
 			des = ExlField_Item.GetItemDes(this.itemID);
 			// A name of "0" or empty counts as missing, so the cached ItemName with its count
 			// suffix is shown as the tip body instead.
-			if (!string.IsNullOrEmpty(text) && text != "0")
+			if (!string.IsNullOrEmpty(nameText) && nameText != "0")
 			{
-				DesTipMgr.OnenTip(text, des, base.gameObject, new Vector3(0f, 20f, 0f), true, true);
+				DesTipMgr.OnenTip(nameText, des, base.gameObject, new Vector3(0f, 20f, 0f), true, true);
 			}
 			else
 			{

@@ -7,8 +7,8 @@ public class PayActivityGiftChooseDetail : MonoBehaviour
 	public void Init()
 	{
 		// Only promotion slot 7 is listed; no id means the old children stay as they are.
-		int num = Game.PayMsg.GetPromotePayID(7);
-		if (num <= 0)
+		int promotePayId = Game.PayMsg.GetPromotePayID(7);
+		if (promotePayId <= 0)
 		{
 			return;
 		}
@@ -16,7 +16,7 @@ public class PayActivityGiftChooseDetail : MonoBehaviour
 		{
 			NGUITools.ClearChildren(this.TableParent.transform, false);
 		}
-		List<ExlRow> entryListsByType = ExlField_PromoteGiftContent.GetEntryListsByType(num);
+		List<ExlRow> entryListsByType = ExlField_PromoteGiftContent.GetEntryListsByType(promotePayId);
 		// The list prefab is loaded once and reused on later Init calls.
 		if (this.giftListPrefab == null)
 		{
@@ -27,8 +27,8 @@ public class PayActivityGiftChooseDetail : MonoBehaviour
 			if (entryListsByType[i] != null)
 			{
 				GameObject gameObject = NGUITools.AddChild(this.TableParent.gameObject, this.giftListPrefab);
-				PayActivityGiftChooseList component = gameObject.GetComponent<PayActivityGiftChooseList>();
-				component.Init(entryListsByType[i]);
+				PayActivityGiftChooseList giftList = gameObject.GetComponent<PayActivityGiftChooseList>();
+				giftList.Init(entryListsByType[i]);
 			}
 		}
 		// Rows are added first, then the table lays them out in one pass.

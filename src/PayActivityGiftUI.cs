@@ -19,58 +19,58 @@ public class PayActivityGiftUI : ComponentBase
 			return;
 		}
 		this.curPayId = this.CurPayReward.id;
-		string text = string.Empty;
+		string currencySymbols = string.Empty;
 		this.payItemInfo = Game.PayMsg.getProductItem(this.CurPayReward.goodsId);
-		string text2 = string.Empty;
+		string priceText = string.Empty;
 		this.ActivityDay.text = ExlDataMgr.GetText(2000494) + ExlDataMgr.GetTranslation(this.CurPayReward.heading);
 		this.SetLabelSaleTitle(ExlDataMgr.GetText(int.Parse(this.CurPayReward.rewardStatus)));
 		if (this.payItemInfo != null)
 		{
-			text2 = this.payItemInfo.GetFormat_Price();
+			priceText = this.payItemInfo.GetFormat_Price();
 			// Keeps only the currency symbols of the formatted price by dropping digits 0-9 and
 			// '.', e.g. "US$4.99" gives "US$".
-			for (int i = 0; i < text2.Length; i++)
+			for (int i = 0; i < priceText.Length; i++)
 			{
-				int num = text2[i];
-				if (num < 48 || num > 57)
+				int storeCharCode = priceText[i];
+				if (storeCharCode < 48 || storeCharCode > 57)
 				{
-					if (num != 46)
+					if (storeCharCode != 46)
 					{
-						text += text2[i];
+						currencySymbols += priceText[i];
 					}
 				}
 			}
 			// payShould is a multiplier scaled by 1,000,000: 1500000 on a 4.99 price shows 7.49 as
 			// the old price.
-			this.OldPrice.text = text + string.Format("{0:f2}", this.payItemInfo.GetPrice() * (float.Parse(this.CurPayReward.payShould) / 1000000f));
+			this.OldPrice.text = currencySymbols + string.Format("{0:f2}", this.payItemInfo.GetPrice() * (float.Parse(this.CurPayReward.payShould) / 1000000f));
 		}
 		else
 		{
-			text2 = string.Format("US${0}", this.CurPayReward.pay);
-			for (int j = 0; j < text2.Length; j++)
+			priceText = string.Format("US${0}", this.CurPayReward.pay);
+			for (int j = 0; j < priceText.Length; j++)
 			{
-				int num2 = text2[j];
-				if (num2 < 48 || num2 > 57)
+				int fallbackCharCode = priceText[j];
+				if (fallbackCharCode < 48 || fallbackCharCode > 57)
 				{
-					if (num2 != 46)
+					if (fallbackCharCode != 46)
 					{
-						text += text2[j];
+						currencySymbols += priceText[j];
 					}
 				}
 			}
 			// Without store data, pay and payShould are multiplied directly, with no scaling.
-			float num3 = float.Parse(this.CurPayReward.pay);
-			float num4 = float.Parse(this.CurPayReward.payShould);
-			this.OldPrice.text = text + string.Format("{0:f2}", num3 * num4);
+			float payAmount = float.Parse(this.CurPayReward.pay);
+			float payMultiplier = float.Parse(this.CurPayReward.payShould);
+			this.OldPrice.text = currencySymbols + string.Format("{0:f2}", payAmount * payMultiplier);
 		}
 		int rewardCnd = this.CurPayReward.rewardCnd;
-		long num5 = long.Parse(PayAcvitityList.xDateSeconds());
-		long num6 = long.Parse(PayAcvitityList.endDateSeconds(this.CurPayReward.startingTime));
-		long num7 = long.Parse(PayAcvitityList.endDateSeconds(this.CurPayReward.rewardTs));
-		long num8 = this.CurPayReward.rewardHour * 3600;
+		long nowSeconds = long.Parse(PayAcvitityList.xDateSeconds());
+		long startSeconds = long.Parse(PayAcvitityList.endDateSeconds(this.CurPayReward.startingTime));
+		long endSeconds = long.Parse(PayAcvitityList.endDateSeconds(this.CurPayReward.rewardTs));
+		long durationSeconds = this.CurPayReward.rewardHour * 3600;
 		// Outside the start to end window the method stops here, so the prices, gold, items and
 		// countdown are never filled in.
-		if (num5 > num7 || num5 < num6)
+		if (nowSeconds > endSeconds || nowSeconds < startSeconds)
 		{
 			return;
 		}
@@ -83,31 +83,31 @@ public class PayActivityGiftUI : ComponentBase
 		else if (SdkforWin.isTestBuy)
 		{
 			int testStartTime = SdkforWin.testRewardGetItem(this.CurPayReward.id);
-			long num9 = testStartTime + num8;
-			if (num9 > num7)
+			long testEndSeconds = testStartTime + durationSeconds;
+			if (testEndSeconds > endSeconds)
 			{
-				this.times = num7 - num5;
+				this.times = endSeconds - nowSeconds;
 			}
-			else if (num9 <= num7)
+			else if (testEndSeconds <= endSeconds)
 			{
-				this.times = num9 - num5;
+				this.times = testEndSeconds - nowSeconds;
 			}
 		}
 		else
 		{
 			Product_Pay productItem = Game.PayMsg.getProductItem(this.CurPayReward.goodsId);
-			long num10 = productItem != null ? productItem.GetCND_Start_time() + num8 : num7;
-			if (num10 > num7)
+			long offerEndSeconds = productItem != null ? productItem.GetCND_Start_time() + durationSeconds : endSeconds;
+			if (offerEndSeconds > endSeconds)
 			{
-				this.times = num7 - num5;
+				this.times = endSeconds - nowSeconds;
 			}
-			else if (num10 <= num7)
+			else if (offerEndSeconds <= endSeconds)
 			{
-				this.times = num10 - num5;
+				this.times = offerEndSeconds - nowSeconds;
 			}
 		}
-		this.CurrentPrice.text = text2;
-		this.priceStr = text2;
+		this.CurrentPrice.text = priceText;
+		this.priceStr = priceText;
 		this.SetGetGold(this.CurPayReward.getgold);
 		this.SetActivityDec(this.CurPayReward.rewardText);
 		this.InitGetItems();
@@ -137,17 +137,17 @@ public class PayActivityGiftUI : ComponentBase
 
 	private void InitGetItems()
 	{
-		string[] array = this.CurPayReward.reward.Split(new char[]
+		string[] rewardEntries = this.CurPayReward.reward.Split(new char[]
 		{
 			','
 		});
 		// Slots beyond the comma list are hidden; extra entries beyond the slots are ignored.
 		for (int i = 0; i < this.GetItems.Length; i++)
 		{
-			if (array.Length > i)
+			if (rewardEntries.Length > i)
 			{
 				this.GetItems[i].gameObject.SetActive(true);
-				this.GetItems[i].InitPayActivityGetItem(array[i]);
+				this.GetItems[i].InitPayActivityGetItem(rewardEntries[i]);
 			}
 			else
 			{
@@ -159,13 +159,13 @@ public class PayActivityGiftUI : ComponentBase
 
 	private void SetActivityDec(string textstr)
 	{
-		int num = 0;
+		int textId = 0;
 		// rewardText is a text id; 0 or non-numeric text clears the label.
-		if (int.TryParse(textstr, out num))
+		if (int.TryParse(textstr, out textId))
 		{
-			if (num != 0)
+			if (textId != 0)
 			{
-				this.ActivltyDec.text = ExlDataMgr.GetText(num);
+				this.ActivltyDec.text = ExlDataMgr.GetText(textId);
 			}
 			else
 			{
@@ -223,26 +223,26 @@ public class PayActivityGiftUI : ComponentBase
 		{
 			return;
 		}
-		string[] array = this.CurPayReward.picShow.Split(new char[]
+		string[] pictures = this.CurPayReward.picShow.Split(new char[]
 		{
 			'|'
 		});
 		// Up to three '|'-separated pictures fill top, bottom and button; with more than three the
 		// whole string goes to the top texture.
-		int num = array.Length;
-		switch (num)
+		int pictureCount = pictures.Length;
+		switch (pictureCount)
 		{
 		case 1:
-			GameAssetCache.SetUITexture(this.TopTexture, array[0]);
+			GameAssetCache.SetUITexture(this.TopTexture, pictures[0]);
 			break;
 		case 2:
-			GameAssetCache.SetUITexture(this.TopTexture, array[0]);
-			GameAssetCache.SetUITexture(this.BottomTexture, array[1]);
+			GameAssetCache.SetUITexture(this.TopTexture, pictures[0]);
+			GameAssetCache.SetUITexture(this.BottomTexture, pictures[1]);
 			break;
 		case 3:
-			GameAssetCache.SetUITexture(this.TopTexture, array[0]);
-			GameAssetCache.SetUITexture(this.BottomTexture, array[1]);
-			GameAssetCache.SetUITexture(this.ButtonTexture, array[2]);
+			GameAssetCache.SetUITexture(this.TopTexture, pictures[0]);
+			GameAssetCache.SetUITexture(this.BottomTexture, pictures[1]);
+			GameAssetCache.SetUITexture(this.ButtonTexture, pictures[2]);
 			break;
 		default:
 			GameAssetCache.SetUITexture(this.TopTexture, this.CurPayReward.picShow);

@@ -705,8 +705,8 @@ public class PayActivityPowerRankPanel : ComponentBase
             pb_cv.level = 1;
             pb_cv.colorQuality = 1;
 
-            ComponentBase component = component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVDesOtherPanel", 0);
-            (component as CVDesOtherPanel).Init(pb_cv, true);
+            ComponentBase cvPanel = cvPanel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVDesOtherPanel", 0);
+            (cvPanel as CVDesOtherPanel).Init(pb_cv, true);
         }
     }
 
@@ -714,14 +714,14 @@ public class PayActivityPowerRankPanel : ComponentBase
     {
         // The prefab path names the panel, but the result is cast to the leaderboard type; the
         // cast gives null if the window is another type.
-        ComponentBase component = component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PayActivityPowerRankPanel", -500);
-        (component as PayActivityPowerRankDetail).Init(curPowerRankEventId);
+        ComponentBase rankPanel = rankPanel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PayActivityPowerRankPanel", -500);
+        (rankPanel as PayActivityPowerRankDetail).Init(curPowerRankEventId);
     }
 
     public void OnClickRewardList()
     {
-        ComponentBase component = component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Activity/ActivityRewardInformation", -500);
-        (component as ActivityRewardInformation).InitPayActivityPowerRank(rankRangeList);
+        ComponentBase rewardWindow = rewardWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Activity/ActivityRewardInformation", -500);
+        (rewardWindow as ActivityRewardInformation).InitPayActivityPowerRank(rankRangeList);
     }
     #endregion
 

@@ -315,7 +315,7 @@ public class PayActivityRankActivity : MonoBehaviour
             return;
         }
         Debug.Log("promotePayId" + ScoreInfo.promotePayId);
-        string text = ExlDataMgr.GetText(2000843);
+        string tipText = ExlDataMgr.GetText(2000843);
         ExlRow rulerLine = ExlField_OpenActivity.GettLineByID(ActivityID);
 
         if (rulerLine != null)
@@ -336,25 +336,25 @@ public class PayActivityRankActivity : MonoBehaviour
                             HaveActivity = true;
                             // Only the first entry matching the task type is used; tasks with no
                             // server entry are listed with a score of 0.
-                            text += GetPoint(ActivityType, activityOpen, Info.newScore);
+                            tipText += GetPoint(ActivityType, activityOpen, Info.newScore);
                             break;
                         }
                     }
 
                     if (!HaveActivity)
                     {
-                        text += GetPoint(ActivityType, activityOpen, 0);
+                        tipText += GetPoint(ActivityType, activityOpen, 0);
                     }
                 }
             }
 
         }
-        DesTipMgr.OnenTip(string.Empty, text, MyPointLabel.gameObject, new Vector3(0, 100, 0));
+        DesTipMgr.OnenTip(string.Empty, tipText, MyPointLabel.gameObject, new Vector3(0, 100, 0));
     }
 
     string GetPoint(int activityid, int Transscore, double GetScore)
     {
-        string text = "\n";
+        string pointText = "\n";
         ExlRow row = ExlDataMgr.Event.GetRowById(activityid);
         if (row != null)
         {
@@ -364,9 +364,9 @@ public class PayActivityRankActivity : MonoBehaviour
             string EventTypeName = ExlField_EventInfo.GetEventTypeName(NewType, EventType);
             // Shows the converted points (raw score times the task factor, truncated) followed by
             // the raw score, e.g. factor 10 and raw 2.5 shows 25(2.5).
-            text += EventTypeName + ExlDataMgr.GetText(2723) + ":[FFE745]" + (int)(GetScore * Transscore) + "[-](" + GetScore + ")";
+            pointText += EventTypeName + ExlDataMgr.GetText(2723) + ":[FFE745]" + (int)(GetScore * Transscore) + "[-](" + GetScore + ")";
         }
-        return text;
+        return pointText;
     }
 
     /// <summary>

@@ -572,16 +572,16 @@ public class PayMgr
     /// </summary>
     private int GetCanOpenCount()
     {
-        int num = 0;
+        int openCount = 0;
         if (_capsuleToysInfo == null || _capsuleToysInfo.gashaponList == null)
         {
-            return num;
+            return openCount;
         }
         for (int k = 0; k < _capsuleToysInfo.gashaponList.Count; k++)
         {
-            num += _capsuleToysInfo.gashaponList[k].itemNum;
+            openCount += _capsuleToysInfo.gashaponList[k].itemNum;
         }
-        return num;
+        return openCount;
     }
 
     /// <summary>

@@ -162,14 +162,14 @@ using System.Collections.Generic;
 			
 				
 
-            ComponentBase component = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Pay/PayRewardUI", 0);
+            ComponentBase rewardWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Pay/PayRewardUI", 0);
 
             // If the window does not open, nothing initialises and the claim data is dropped.
-            if (component == null)
+            if (rewardWindow == null)
             {
                 return;
             }
-            PayRewardUI info = (PayRewardUI)component;
+            PayRewardUI info = (PayRewardUI)rewardWindow;
 
             info.InitReward(Reward, gold, mailID, goodsid, StartTime, EndTime, chanel, os);
         }
@@ -235,11 +235,11 @@ using System.Collections.Generic;
             }
             else
             {
-                UnityEngine.Component component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PayChoooseMemberUI", 0);
+                UnityEngine.Component memberPicker = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PayChoooseMemberUI", 0);
 
-                if (component != null)
+                if (memberPicker != null)
                 {
-                    PayChoooseMemberUI info = (PayChoooseMemberUI)component;
+                    PayChoooseMemberUI info = (PayChoooseMemberUI)memberPicker;
                     // Passes the mail id and goods data so the picker can gift this same mail.
                     info.InitPayChoooseMemberUI(mailID, Goodsid, StartTime, EndTime, Chanel, Os);
                 }

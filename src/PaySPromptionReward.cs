@@ -153,9 +153,9 @@ using UnityEngine;
             {
                 return;
             }
-            ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PaySalePromotionUI", 0);
+            ComponentBase promotionWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PaySalePromotionUI", 0);
 
-            ((PaySalePromotionUI)component).InitSPromotion(curPromotionId);
+            ((PaySalePromotionUI)promotionWindow).InitSPromotion(curPromotionId);
         }
     }
 //=============================================================================================
