@@ -75,10 +75,10 @@ public class PirateFirstVictoryUI : ComponentBase
 
         if (line != null)
         {
-            string s1 = line.GetRowField(ExlField_PirateData.FixedItem).ToString();
-            string s2 = line.GetRowField(ExlField_PirateData.FixedNum).ToString();
-            string[] item = s1.Split(new char[] { '|' });
-            string[] Num = s2.Split(new char[] { '|' });
+            string itemIdsText = line.GetRowField(ExlField_PirateData.FixedItem).ToString();
+            string itemCountsText = line.GetRowField(ExlField_PirateData.FixedNum).ToString();
+            string[] item = itemIdsText.Split(new char[] { '|' });
+            string[] Num = itemCountsText.Split(new char[] { '|' });
             // FixedItem and FixedNum are parallel '|' lists; a position is shown only when both
             // lists have it, so "1|2|3" with "5|6" gives two rewards.
             for (int i = 0; i < item.Length; i++)
@@ -148,9 +148,9 @@ public class PirateFirstVictoryUI : ComponentBase
         {
             return;
         }
-        PirateTipUI obj1 = (PirateTipUI)obj;
+        PirateTipUI tipUI = (PirateTipUI)obj;
 
-        obj1.InitPirateTip(name, des, path);
+        tipUI.InitPirateTip(name, des, path);
     }
 
     public void InitPirate(WorldLandData landdata)
@@ -183,9 +183,9 @@ public class PirateFirstVictoryUI : ComponentBase
         int x = landdata.xIndex;
         int y = landdata.yIndex;
 
-        WorldUnit vector = World.TransformUnitToViewUnit(x, y);
+        WorldUnit viewUnit = World.TransformUnitToViewUnit(x, y);
 
-        PirateLocation.text = "(" + vector.x + "," + vector.y + ")";
+        PirateLocation.text = "(" + viewUnit.x + "," + viewUnit.y + ")";
         // Rally is only usable when the player has an alliance; otherwise the button is greyed
         // out.
         if (Game.AlliancesMgr.AllianceState)
@@ -304,9 +304,9 @@ public class PirateFirstVictoryUI : ComponentBase
     public void ShareBtn()
     {
         WorldUIMain.Instance.CloseWindowsBase();
-        WorldUnit vector = World.TransformUnitToViewUnit(PirateLandData.xIndex, PirateLandData.yIndex);
-        int x = vector.x;
-        int y = vector.y;
+        WorldUnit viewUnit = World.TransformUnitToViewUnit(PirateLandData.xIndex, PirateLandData.yIndex);
+        int x = viewUnit.x;
+        int y = viewUnit.y;
         int Type = (int)WorldUIMain.WorldCollectionType.land;
         int iocnid = 1;
         string describetext = ExlDataMgr.GetText(3966);
@@ -410,9 +410,9 @@ public class PirateFirstVictoryUI : ComponentBase
         // This window is closed before the rally window is opened in its place.
         WorldUIMain.Instance.CloseWindowsBase();
 
-        ComponentBase obj1 = null;
-        obj1 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/WorldUI/WorldRallyUI");//集结
-        ((WorldRallyUI)obj1).Init(Res, false, true);
+        ComponentBase rallyWindow = null;
+        rallyWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/WorldUI/WorldRallyUI");//集结
+        ((WorldRallyUI)rallyWindow).Init(Res, false, true);
     }
 
     /// <summary>
@@ -466,8 +466,8 @@ public class PirateFirstVictoryUI : ComponentBase
     /// </summary>
     public void ClickAddEnergy()
     {
-        ComponentBase obj1 = null;
-        obj1 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pirate/PirateEnergyUI");
+        ComponentBase energyWindow = null;
+        energyWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pirate/PirateEnergyUI");
     }
 
     /// <summary>

@@ -51,12 +51,12 @@ public class PirateGetDetail : MonoBehaviour
         // Equipment items open the equipment detail window; others use the plain text tip.
         if ((int)Line.GetRowField(ExlField_Item.ItemType) == (int)ItemType.EquipmentBuild)
         {
-            ComponentBase obj1 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Equipment/EquipmentDetailsOnClick");
-            if (obj1 == null)
+            ComponentBase equipDetail = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Equipment/EquipmentDetailsOnClick");
+            if (equipDetail == null)
             {
                 return;
             }
-            ((EquipmentDetailsOnClick)obj1).InitAllEquip(curId, gameObject, new Vector3(0, -50, 0));
+            ((EquipmentDetailsOnClick)equipDetail).InitAllEquip(curId, gameObject, new Vector3(0, -50, 0));
         }
         else
         {

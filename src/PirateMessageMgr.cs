@@ -67,8 +67,8 @@ public class PirateMessageMgr : MonoBehaviour
                     {
                         return;
                     }
-                    PirateFirstVictoryRewardUI obj1 = (PirateFirstVictoryRewardUI)obj;
-                    obj1.InitPirate(CurrPirateID, CurrRewardMialId);
+                    PirateFirstVictoryRewardUI rewardUI = (PirateFirstVictoryRewardUI)obj;
+                    rewardUI.InitPirate(CurrPirateID, CurrRewardMialId);
 
                     //弹出直接提示
                     ChallengeWinOrLoseText(CurrPirateID, true);
@@ -116,23 +116,23 @@ public class PirateMessageMgr : MonoBehaviour
     /// </summary>
     void ChallengeWinOrLoseText(int pirateid, bool win)
     {
-        ExlRow s1 = ExlDataMgr.PirateData.GetRowById(pirateid);
-        if (s1 == null)
+        ExlRow pirateRow = ExlDataMgr.PirateData.GetRowById(pirateid);
+        if (pirateRow == null)
         {
             return;
         }
-        string str1 = string.Empty;
+        string textKeys = string.Empty;
         if (win)
         {
-            str1 = s1.GetRowField(ExlField_PirateData.VictoryID).ToString();
+            textKeys = pirateRow.GetRowField(ExlField_PirateData.VictoryID).ToString();
         }
         else
         {
-            str1 = s1.GetRowField(ExlField_PirateData.DefeatedID).ToString();
+            textKeys = pirateRow.GetRowField(ExlField_PirateData.DefeatedID).ToString();
         }
-        string name = ExlDataMgr.GetTranslation(s1.GetRowField(ExlField_PirateData.PirateName).ToString());
-        string path = s1.GetRowField(ExlField_PirateData.PirateHead).ToString();
-        string[] currby = str1.Split(new char[] { '|' });
+        string name = ExlDataMgr.GetTranslation(pirateRow.GetRowField(ExlField_PirateData.PirateName).ToString());
+        string path = pirateRow.GetRowField(ExlField_PirateData.PirateHead).ToString();
+        string[] currby = textKeys.Split(new char[] { '|' });
         RnageText = ExlDataMgr.GetTranslation(currby[Random.Range(0, currby.Length)]);
         OpenPirateDes(name, RnageText, path, win);
 
@@ -144,7 +144,7 @@ public class PirateMessageMgr : MonoBehaviour
     void OpenPirateDes(string name, string des, string path, bool win)
     {
         ComponentBase obj = null;
-        WinOrLoserTipUI obj1 = null;
+        WinOrLoserTipUI tipUI = null;
         if (win)
         {
             // Win and lose tips both open at layer -1000 and share the WinOrLoserTipUI component.
@@ -153,7 +153,7 @@ public class PirateMessageMgr : MonoBehaviour
             {
                 return;
             }
-            obj1 = (WinOrLoserTipUI)obj;
+            tipUI = (WinOrLoserTipUI)obj;
         }
         else
         {
@@ -162,8 +162,8 @@ public class PirateMessageMgr : MonoBehaviour
             {
                 return;
             }
-            obj1 = (WinOrLoserTipUI)obj;
+            tipUI = (WinOrLoserTipUI)obj;
         }
-        obj1.InitPirateTip(name, des, path, win);
+        tipUI.InitPirateTip(name, des, path, win);
     }
 }

@@ -818,8 +818,8 @@ public class PirateMgr
                             // stale. The base is taken and overwritten with AttackLevel.
                             if (pirateStrongholdLevel != StrongHoldLevelForPirate || pirateday != GetDay())
                             {
-                                int num = WorldLandObj.GetPirateNum(AttackLevel);
-                                Getted(unit.x, unit.y, AttackLevel, num);
+                                int pirateCount = WorldLandObj.GetPirateNum(AttackLevel);
+                                Getted(unit.x, unit.y, AttackLevel, pirateCount);
                                 return true;
                             }
 
@@ -827,8 +827,8 @@ public class PirateMgr
                             // AttackLevel. Otherwise the base is dropped from the pool.
                             if (lv == AttackLevel)
                             {
-                                int num = WorldLandObj.GetPirateNum(AttackLevel);
-                                Getted(unit.x, unit.y, AttackLevel, num);
+                                int pirateCount = WorldLandObj.GetPirateNum(AttackLevel);
+                                Getted(unit.x, unit.y, AttackLevel, pirateCount);
                                 return true;
                             }
                             else
@@ -846,8 +846,8 @@ public class PirateMgr
                     else
                     {
                         // A base with no saved entry has no level yet, so it can take AttackLevel.
-                        int num = WorldLandObj.GetPirateNum(AttackLevel);
-                        Getted(unit.x, unit.y, AttackLevel, num);
+                        int pirateCount = WorldLandObj.GetPirateNum(AttackLevel);
+                        Getted(unit.x, unit.y, AttackLevel, pirateCount);
                         return true;
                     }
 
@@ -928,8 +928,8 @@ public class PirateMgr
 
                 if (CachePirateLand[index].StrongholdLevel != StrongHoldLevelForPirate || CachePirateLand[index].DayTime != GetDay())
                 {
-                    int num = WorldLandObj.GetPirateNum(AttackLevel);
-                    Getted(CachePirateLand[index].PointX, CachePirateLand[index].PointY, AttackLevel, num);
+                    int pirateCount = WorldLandObj.GetPirateNum(AttackLevel);
+                    Getted(CachePirateLand[index].PointX, CachePirateLand[index].PointY, AttackLevel, pirateCount);
 
                     return true;
                 }
@@ -1036,16 +1036,16 @@ public class PirateMgr
             }
             int index;
             index = (int)(UnityEngine.Random.value * Piratelist.Count);
-            int num = WorldLandObj.GetPirateNum(AttackLevel);
-            Getted(Piratelist[index].xIndex, Piratelist[index].yIndex, AttackLevel, num);
+            int pirateCount = WorldLandObj.GetPirateNum(AttackLevel);
+            Getted(Piratelist[index].xIndex, Piratelist[index].yIndex, AttackLevel, pirateCount);
 
         }
         else
         {
             int index;
             index = (int)(UnityEngine.Random.value * Piratelist.Count);
-            int num = WorldLandObj.GetPirateNum(AttackLevel);
-            Getted(Piratelist[index].xIndex, Piratelist[index].yIndex, AttackLevel, num);
+            int pirateCount = WorldLandObj.GetPirateNum(AttackLevel);
+            Getted(Piratelist[index].xIndex, Piratelist[index].yIndex, AttackLevel, pirateCount);
         }
     }
 

@@ -286,19 +286,19 @@ using UnityEngine.UI;
             // config arrays have loaded.
             if (( (this.Pos > 0 && this.Pos < 4) ||( this.Pos > 10 && this.Pos < 14)) && _FixedNumList != null && _MaxNumList != null)
             {
-                int num = 1;
+                int fixedCount = 1;
                 // The loop runs from the last threshold down to the first, so the smallest
                 // threshold at or below CurrNum wins. Example: thresholds {10,20} with fixed {2,3}
-                // and CurrNum 25 give 2. If CurrNum is below every threshold, num stays 1.
+                // and CurrNum 25 give 2. If CurrNum is below every threshold, fixedCount stays 1.
                 for(int i = _MaxNumList.Length; i > 0; i--)
                 {
                     if (CurrNum < _MaxNumList[i - 1])
                     {
                         continue;
                     }
-                    num = _FixedNumList[i - 1];
+                    fixedCount = _FixedNumList[i - 1];
                 }
-                BulletCreateCtrl.CreateBullet(_PosDir, _BulletMinCount, _BulletInterval, _SBulletIds, targetPlayers, _AttackMode, true,num);
+                BulletCreateCtrl.CreateBullet(_PosDir, _BulletMinCount, _BulletInterval, _SBulletIds, targetPlayers, _AttackMode, true,fixedCount);
             }
             else
             {
@@ -336,14 +336,14 @@ using UnityEngine.UI;
 
             if (_MaxNumList == null)
             {
-                string s1 = line.GetRowField(ExlField_GameConfig.Arg1).ToString();
-                _MaxNumList = ParseString(s1);
+                string maxNumText = line.GetRowField(ExlField_GameConfig.Arg1).ToString();
+                _MaxNumList = ParseString(maxNumText);
             }
 
             if (_FixedNumList == null)
             {
-                string s2 = line.GetRowField(ExlField_GameConfig.Arg2).ToString();
-                _FixedNumList = ParseString(s2);
+                string fixedNumText = line.GetRowField(ExlField_GameConfig.Arg2).ToString();
+                _FixedNumList = ParseString(fixedNumText);
             }
             
         }

@@ -295,11 +295,11 @@ public class PluginMgr : Singleton<PluginMgr> {
         PBStringKeyValue pBStringKeyValue = new PBStringKeyValue();
 
         pBStringKeyValue.key = key;
-        string value1 = GetDeviceInfoByName(value);
+        string deviceInfo = GetDeviceInfoByName(value);
         if (valueType == 0) {
-            pBStringKeyValue.value = value1;
+            pBStringKeyValue.value = deviceInfo;
         } else  {
-            pBStringKeyValue.value = string.IsNullOrEmpty(value1) ? "0" : value1;
+            pBStringKeyValue.value = string.IsNullOrEmpty(deviceInfo) ? "0" : deviceInfo;
         }
 
         if (key == "vIMEI"){
