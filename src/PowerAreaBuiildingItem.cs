@@ -290,9 +290,9 @@ public class PowerAreaBuiildingItem : MonoBehaviour
 				if (this.State == null)
 				{
 					GameObject gameObject = GameAssetCache.LoadPrefab("Prefabs/PowerArea/PowerAreaState", false, true, true, null) as GameObject;
-					GameObject gameObject2 = NGUITools.AddChild(this.CanvasObj == null ? base.gameObject : this.CanvasObj, gameObject);
-					gameObject2.transform.localPosition = new Vector3(180f, 30f, 0f);
-					this.State = gameObject2.GetComponent<PowerAreaState>();
+					GameObject statePanel = NGUITools.AddChild(this.CanvasObj == null ? base.gameObject : this.CanvasObj, gameObject);
+					statePanel.transform.localPosition = new Vector3(180f, 30f, 0f);
+					this.State = statePanel.GetComponent<PowerAreaState>();
 				}
 				if (this.State != null)
 				{
@@ -527,14 +527,14 @@ public class PowerAreaBuiildingItem : MonoBehaviour
 		base.gameObject.transform.localPosition = new Vector3(x, y, z);
 		// The scale comes from a comma-separated "x,y,z" string. Any other element count leaves
 		// the current scale unchanged, and a non-numeric element makes float.Parse throw.
-		string text = (string)line.GetRowField(ExlField_AbilityAreaBuiding.BuildingTextScale);
-		string[] array = text.Split(new char[]
+		string scaleText = (string)line.GetRowField(ExlField_AbilityAreaBuiding.BuildingTextScale);
+		string[] scaleParts = scaleText.Split(new char[]
 		{
 			','
 		});
-		if (array.Length == 3)
+		if (scaleParts.Length == 3)
 		{
-			base.gameObject.transform.localScale = new Vector3(float.Parse(array[0], CultureInfo.InvariantCulture), float.Parse(array[1], CultureInfo.InvariantCulture), float.Parse(array[2], CultureInfo.InvariantCulture));
+			base.gameObject.transform.localScale = new Vector3(float.Parse(scaleParts[0], CultureInfo.InvariantCulture), float.Parse(scaleParts[1], CultureInfo.InvariantCulture), float.Parse(scaleParts[2], CultureInfo.InvariantCulture));
 		}
 		this.BuildingID = (int)line.GetRowField(ExlField_AbilityAreaBuiding.BuildingId);
 		this._CurrBuildingIcon = line.GetRowField(ExlField_AbilityAreaBuiding.Pictures).ToString();

@@ -242,12 +242,12 @@ public class PowerAreaHeroUI : ComponentBase
     /// </summary>
     private void RefreshBottomTips(net_pb.PBPeculiarMemberInfo info)
     {
-        string text = string.Empty;
+        string appraiseTip = string.Empty;
         if (Game.PowerAreaMgr.CanAppraise(info))
         {
             if (info.state != 1)
             {
-                text = ExlDataMgr.GetText(2001132);
+                appraiseTip = ExlDataMgr.GetText(2001132);
             }
             else
             {
@@ -255,13 +255,13 @@ public class PowerAreaHeroUI : ComponentBase
                 if (row != null)
                 {
                     var tier = (int)row.GetRowField(ExlField_GeniusGrow.QuaTier);
-                    text = string.Format(ExlDataMgr.GetText(2001134), tier);
+                    appraiseTip = string.Format(ExlDataMgr.GetText(2001134), tier);
                 }
             }
         }
         if (OptionState == 1)
         {
-            LabTipOne.text = text;
+            LabTipOne.text = appraiseTip;
         }
         else
         {

@@ -127,7 +127,7 @@ public class PowerAreaMgr
         }
         if (CanFuseLevel(info.level))
         {
-            int num = 0;
+            int sameGeniusCount = 0;
             PBPeculiarBuildInfo pBPeculiarBuildInfo = _BuildingList.Find((PBPeculiarBuildInfo item) => 
             {
                 return item.buildId == info.BulidId;
@@ -138,12 +138,12 @@ public class PowerAreaMgr
                 {
                     if (CanFuseLevel(pBPeculiarBuildInfo.members[i].level) && pBPeculiarBuildInfo.members[i].geniusId == info.geniusId)
                     {
-                        num++;
+                        sameGeniusCount++;
                     }
                 }
             }
             // The count includes the member itself, so it must reach 2 before a partner exists.
-            return num > 1;
+            return sameGeniusCount > 1;
         }
         return false;
     }
@@ -184,14 +184,14 @@ public class PowerAreaMgr
         if (appraiseLevelMax == -1)
         {
             string arg3 = ExlField_GameConfig.GetArg3(215);
-            string[] array = arg3.Split(new char[]
+            string[] levelRange = arg3.Split(new char[]
 			{
 				'|'
 			}, StringSplitOptions.RemoveEmptyEntries);
-            if (array != null && array.Length == 2)
+            if (levelRange != null && levelRange.Length == 2)
             {
-                appraiseLevelMin = int.Parse(array[0]);
-                appraiseLevelMax = int.Parse(array[1]);
+                appraiseLevelMin = int.Parse(levelRange[0]);
+                appraiseLevelMax = int.Parse(levelRange[1]);
             }
         }
     }
@@ -226,7 +226,7 @@ public class PowerAreaMgr
     /// </summary>
     public int GetNum()
     {
-        int num = 0;
+        int boostValue = 0;
         for (int i = 0; i < _BuildingList.Count; i++)
         {
             PBPeculiarBuildInfo pBPeculiarBuildInfo = _BuildingList[i];
@@ -249,12 +249,12 @@ public class PowerAreaMgr
                             float f = (float)rowById.GetRowField(ExlField_Genius.Arg_2);
                             // The boost value is scaled by the row's Arg_2 and truncated toward
                             // zero. For example, a boost of 150 with a factor of 0.5 gives 75.
-                            int num2 = (int)(ExlField_GeniusValue.GetBoostValue(valueID, talent, level2) * f);
+                            int scaledBoost = (int)(ExlField_GeniusValue.GetBoostValue(valueID, talent, level2) * f);
                             // Only a nonzero boost whose value type is 0 is returned. Any other
                             // case leaves the result at 0.
-                            if (num2 != 0 && ExlField_RoleBoosts.GetValueType(boostID) == 0)
+                            if (scaledBoost != 0 && ExlField_RoleBoosts.GetValueType(boostID) == 0)
                             {
-                                num = num2;
+                                boostValue = scaledBoost;
                                 break;
                             }
                         }
@@ -262,7 +262,7 @@ public class PowerAreaMgr
                 }
             }
         }
-        return num;
+        return boostValue;
     }
     public bool CanAppraise(PBPeculiarMemberInfo info)
     {
@@ -306,8 +306,8 @@ public class PowerAreaMgr
         {
             return;
         }
-        int num = Game.ItemsMgr.ItemOwnCount(GetAppraiseItemId());
-        if (num < GetAppraiseItemCount())
+        int ownedCount = Game.ItemsMgr.ItemOwnCount(GetAppraiseItemId());
+        if (ownedCount < GetAppraiseItemCount())
         {
             ExlRow rowById = ExlDataMgr.Item.GetRowById(GetAppraiseItemId());
             if (rowById == null)
@@ -341,9 +341,9 @@ public class PowerAreaMgr
         }
         else
         {
-            string text2 = ExlDataMgr.GetText(2001103);
+            string confirmFormat = ExlDataMgr.GetText(2001103);
             MessageCase messageCase2 = new MessageCase();
-            messageCase2.Show(string.Format(text2, GameCoinUtil.ToQianFenHaoString(1L)), WorldUIMain.Instance.CenterCityUI, delegate(object obj)
+            messageCase2.Show(string.Format(confirmFormat, GameCoinUtil.ToQianFenHaoString(1L)), WorldUIMain.Instance.CenterCityUI, delegate(object obj)
             {
                 GameSendMsg.C2SPeculiarGeniusAuthenticate(info.BulidId, info.memberId);
             }, null, null, null, string.Empty, 0);
@@ -361,33 +361,33 @@ public class PowerAreaMgr
         {
             return true;
         }
-        string[] array = arg.Split(new char[]
+        string[] entries = arg.Split(new char[]
 		{
 			';'
 		});
-        if (array != null)
+        if (entries != null)
         {
-            string[] array2 = null;
-            for (int i = 0; i < array.Length; i++)
+            string[] bounds = null;
+            for (int i = 0; i < entries.Length; i++)
             {
-                if (!string.IsNullOrEmpty(array[i]))
+                if (!string.IsNullOrEmpty(entries[i]))
                 {
                     // An entry with more than one '-', such as "1-2-3", matches nothing and is
                     // skipped.
-                    array2 = array[i].Split(new char[]
+                    bounds = entries[i].Split(new char[]
 					{
 						'-'
 					});
-                    if (array2 != null)
+                    if (bounds != null)
                     {
-                        if (array2.Length == 1)
+                        if (bounds.Length == 1)
                         {
-                            if (Singleton<Game>.Instance.ClientRoleInfo.serverId == int.Parse(array2[0]))
+                            if (Singleton<Game>.Instance.ClientRoleInfo.serverId == int.Parse(bounds[0]))
                             {
                                 return true;
                             }
                         }
-                        else if (array2.Length == 2 && Singleton<Game>.Instance.ClientRoleInfo.serverId >= int.Parse(array2[0]) && Singleton<Game>.Instance.ClientRoleInfo.serverId <= int.Parse(array2[1]))
+                        else if (bounds.Length == 2 && Singleton<Game>.Instance.ClientRoleInfo.serverId >= int.Parse(bounds[0]) && Singleton<Game>.Instance.ClientRoleInfo.serverId <= int.Parse(bounds[1]))
                         {
                             return true;
                         }
@@ -404,33 +404,33 @@ public class PowerAreaMgr
     /// </summary>
     private float GetCountDown()
     {
-        int num = int.Parse(ExlField_GameConfig.GetArg1(172));
+        int resetHour = int.Parse(ExlField_GameConfig.GetArg1(172));
         // The time is formatted as "yy/MM/dd HH:mm:ss" and split back into parts. The splits
         // depend on exactly that format.
         string time = Game.FormatTime(Game.GetServerTimeSeconds(), "yy/MM/dd HH:mm:ss");
-        string[] array = time.Split(new char[]
+        string[] dateParts = time.Split(new char[]
 		{
 			'/'
 		});
-        string[] array2 = array[2].Split(new char[]
+        string[] dayAndTime = dateParts[2].Split(new char[]
 		{
 			' '
 		});
-        string[] array3 = array2[1].Split(new char[]
+        string[] timeParts = dayAndTime[1].Split(new char[]
 		{
 			':'
 		});
-        int num2 = int.Parse(array3[0]);
-        int num3 = int.Parse(array3[1]);
-        int num4 = int.Parse(array3[2]);
+        int hour = int.Parse(timeParts[0]);
+        int minute = int.Parse(timeParts[1]);
+        int second = int.Parse(timeParts[2]);
         // If the reset hour has already been reached today, the target moves to the same hour
         // tomorrow, so the result is always above 0.
-        if (num2 >= num)
+        if (hour >= resetHour)
         {
-            num += 24;
+            resetHour += 24;
         }
-        float num5 = num2 + num3 / 60f + num4 / 3600f;
-        return (float)(num - num5) * 3600f;
+        float hourOfDay = hour + minute / 60f + second / 3600f;
+        return (float)(resetHour - hourOfDay) * 3600f;
     }
     /// <summary>
     /// The loading spinner is closed before the empty check, so it also closes when no data came
@@ -664,12 +664,12 @@ public class PowerAreaMgr
     /// </summary>
     public bool IsNewHero(PBPeculiarMemberInfo info)
     {
-        bool flag = Game.PowerAreaMgr.IfISNewFromItem(info.memberId);
-        if (!flag)
+        bool isNew = Game.PowerAreaMgr.IfISNewFromItem(info.memberId);
+        if (!isNew)
         {
-            flag = Game.PowerAreaMgr.IfIsNew(info.BulidId, info.memberId);
+            isNew = Game.PowerAreaMgr.IfIsNew(info.BulidId, info.memberId);
         }
-        return flag;
+        return isNew;
     }
     /// <summary>
     /// This clears the new mark for one member in both the item list and the building list.
@@ -724,9 +724,9 @@ public class PowerAreaMgr
         {
             return true;
         }
-        foreach (int current in BuildingNewMemberID.Keys)
+        foreach (int buildingId in BuildingNewMemberID.Keys)
         {
-            if (BuildingNewMemberID[current] != null && BuildingNewMemberID[current].Count != 0)
+            if (BuildingNewMemberID[buildingId] != null && BuildingNewMemberID[buildingId].Count != 0)
             {
                 return true;
             }
@@ -874,19 +874,19 @@ public class PowerAreaMgr
                 }
                 // 1000 serves as a level when no member came back. GetExperienceCountDown then
                 // returns -1 for any building level up to 1000, so the timer is removed.
-                int num = 1000;
+                int traineeLevel = 1000;
                 if (info.member != null)
                 {
                     for (int j = 0; j < _BuildingList[i].members.Count; j++)
                     {
                         if (_BuildingList[i].upgradeId == _BuildingList[i].members[j].memberId)
                         {
-                            num = _BuildingList[i].members[j].level;
+                            traineeLevel = _BuildingList[i].members[j].level;
                         }
                     }
                 }
                 // The timer uses the trainee's level after the update, found through upgradeId.
-                JudgeCountdownWhenHeroLevelUp(num, _BuildingList[i]);
+                JudgeCountdownWhenHeroLevelUp(traineeLevel, _BuildingList[i]);
                 break;
             }
         }
@@ -955,14 +955,12 @@ public class PowerAreaMgr
     public float GetCountDownDetail(int geniusLv, PBPeculiarBuildInfo BuildingInfo, double AllUpgradeTime)
     {
         int experenceRate = ExlField_AbilityArea.GetExperenceRate(BuildingInfo.buildId, BuildingInfo.buildLevel);
-        float num = 1f + experenceRate / 10000f;
-        int num2 = ExlField_GeniusLevel.GetCostTime(geniusLv + 1) - ExlField_GeniusLevel.GetCostTime(geniusLv);
+        float speedFactor = 1f + experenceRate / 10000f;
+        int stepSeconds = ExlField_GeniusLevel.GetCostTime(geniusLv + 1) - ExlField_GeniusLevel.GetCostTime(geniusLv);
 
-        num2 = (int)(num2 / num);
+        stepSeconds = (int)(stepSeconds / speedFactor);
 
-        float result = (float)(num2 - AllUpgradeTime);
-
-        return result;
+        return (float)(stepSeconds - AllUpgradeTime);
     }
     private Dictionary<int, float> ExperienceBuildingidCountDown = new Dictionary<int, float>();
     /// <summary>
@@ -1082,25 +1080,25 @@ public class PowerAreaMgr
         {
             return;
         }
-        string str = rowById.GetRowField(ExlField_GeniusLevel.ConvertItemId).ToString();
-        string str2 = rowById.GetRowField(ExlField_GeniusLevel.ConvertItemNum).ToString();
-        string[] array = str.Split(new char[]
+        string itemIdsText = rowById.GetRowField(ExlField_GeniusLevel.ConvertItemId).ToString();
+        string itemCountsText = rowById.GetRowField(ExlField_GeniusLevel.ConvertItemNum).ToString();
+        string[] itemIds = itemIdsText.Split(new char[]
 		{
 			','
 		});
-        string[] array2 = str2.Split(new char[]
+        string[] itemCounts = itemCountsText.Split(new char[]
 		{
 			','
 		});
-        if (array.Length > 0 && array.Length != array2.Length)
+        if (itemIds.Length > 0 && itemIds.Length != itemCounts.Length)
         {
             return;
         }
-        List<PBReward> list = new List<PBReward>(array.Length);
-        for (int i = 0; i < array.Length; i++)
+        List<PBReward> list = new List<PBReward>(itemIds.Length);
+        for (int i = 0; i < itemIds.Length; i++)
         {
-            int arg = int.Parse(array[i]);
-            int arg2 = int.Parse(array2[i]);
+            int arg = int.Parse(itemIds[i]);
+            int arg2 = int.Parse(itemCounts[i]);
             PBReward pBReward = new PBReward();
             pBReward.type = 7;
             pBReward.arg1 = arg;
@@ -1129,12 +1127,12 @@ public class PowerAreaMgr
                     JudgePushMessage(_BuildingList[i], info);
                     UpdateMember(_BuildingList[i].members, info.member);
                 }
-                int num = 1000;
+                int memberLevel = 1000;
                 if (info.member != null)
                 {
-                    num = info.member.level;
+                    memberLevel = info.member.level;
                 }
-                JudgeCountdownWhenHeroLevelUp(num, _BuildingList[i]);
+                JudgeCountdownWhenHeroLevelUp(memberLevel, _BuildingList[i]);
                 break;
             }
         }
@@ -1198,17 +1196,17 @@ public class PowerAreaMgr
             buildingline = ExlDataMgr.AbilityAreaBuiding.GetRowByIndex(i);
             if (buildingline != null)
             {
-                int num = (int)buildingline.GetRowField(ExlField_AbilityAreaBuiding.BuildingId);
+                int buildingId = (int)buildingline.GetRowField(ExlField_AbilityAreaBuiding.BuildingId);
                 // Only buildings in the table are checked. While a training timer is below zero,
                 // the experience request is sent again on every call until a server reply resets
                 // or removes the entry.
-                if (ExperienceBuildingidCountDown.ContainsKey(num))
+                if (ExperienceBuildingidCountDown.ContainsKey(buildingId))
                 {
-                    ExperienceBuildingidCountDown[num] -= interval;
-                    float num2 = ExperienceBuildingidCountDown[num];
-                    if (num2 < 0f)
+                    ExperienceBuildingidCountDown[buildingId] -= interval;
+                    float countDown = ExperienceBuildingidCountDown[buildingId];
+                    if (countDown < 0f)
                     {
-                        GameSendMsg.C2SGetExperenceHero(num);
+                        GameSendMsg.C2SGetExperenceHero(buildingId);
                     }
                 }
             }
@@ -1394,19 +1392,19 @@ public class PowerAreaMgr
     public bool AbuildingCanAppointHero(PBPeculiarBuildInfo info)
     {
         int appointCount = ExlField_AbilityArea.GetAppointCount(info.buildId, info.buildLevel);
-        int num = 0;
+        int usedSlots = 0;
         if (info.upgradeId != 0)
         {
-            num++;
+            usedSlots++;
         }
         for (int i = 0; i < info.geniusIds.Count; i++)
         {
             if (info.geniusIds[i] > 0)
             {
-                num++;
+                usedSlots++;
             }
         }
-        if (num < appointCount && info.members.Count > num)
+        if (usedSlots < appointCount && info.members.Count > usedSlots)
         {
             return true;
         }
@@ -1530,28 +1528,28 @@ public class PowerAreaMgr
         int value3 = (int)line.GetRowField(ExlField_AbilityArea.Value_3);
         int value4 = (int)line.GetRowField(ExlField_AbilityArea.Value_4);
         int value5 = (int)line.GetRowField(ExlField_AbilityArea.Value_5);
-        bool flag = this.InitLevelUpDetail(needtype, needid, value);
-        if (!flag)
+        bool requirementMet = this.InitLevelUpDetail(needtype, needid, value);
+        if (!requirementMet)
         {
             return false;
         }
-        flag = this.InitLevelUpDetail(needtype2, needid2, value2);
-        if (!flag)
+        requirementMet = this.InitLevelUpDetail(needtype2, needid2, value2);
+        if (!requirementMet)
         {
             return false;
         }
-        flag = this.InitLevelUpDetail(needtype3, needid3, value3);
-        if (!flag)
+        requirementMet = this.InitLevelUpDetail(needtype3, needid3, value3);
+        if (!requirementMet)
         {
             return false;
         }
-        flag = this.InitLevelUpDetail(needtype4, needid4, value4);
-        if (!flag)
+        requirementMet = this.InitLevelUpDetail(needtype4, needid4, value4);
+        if (!requirementMet)
         {
             return false;
         }
-        flag = this.InitLevelUpDetail(needtype5, needid5, value5);
-        return flag;
+        requirementMet = this.InitLevelUpDetail(needtype5, needid5, value5);
+        return requirementMet;
     }
     /// <summary>
     /// Type -1 marks an unused column. The types are 1 for a city building level, 2 for an academy
@@ -1563,26 +1561,26 @@ public class PowerAreaMgr
         {
             return true;
         }
-        long num = 0L;
+        long currentValue = 0L;
         switch (needtype)
         {
             case 1:
-                num = Game.CityMgr.BuildLevel((BuildingType)needid);
-                if (num < value)
+                currentValue = Game.CityMgr.BuildLevel((BuildingType)needid);
+                if (currentValue < value)
                 {
                     return false;
                 }
                 break;
             case 2:
-                num = Game.AcademyMgr.GetLevel(needid);
-                if (num < value)
+                currentValue = Game.AcademyMgr.GetLevel(needid);
+                if (currentValue < value)
                 {
                     return false;
                 }
                 break;
             case 3:
-                num = Game.ItemsMgr.ItemOwnCount(needid);
-                if (num < value)
+                currentValue = Game.ItemsMgr.ItemOwnCount(needid);
+                if (currentValue < value)
                 {
                     return false;
                 }
@@ -1595,19 +1593,19 @@ public class PowerAreaMgr
                     if (needid == 4)
                     {
                         resType = ResourceType.EStone;
-                        num = Game.LocalResMgr.GetLocalStone();
+                        currentValue = Game.LocalResMgr.GetLocalStone();
                     }
                     else if (needid == 3)
                     {
                         resType = ResourceType.EWood;
-                        num = Game.LocalResMgr.GetLocalWood();
+                        currentValue = Game.LocalResMgr.GetLocalWood();
                     }
                     else
                     {
                         resType = ResourceType.ESilver;
-                        num = Game.LocalResMgr.GetLocalSilver();
+                        currentValue = Game.LocalResMgr.GetLocalSilver();
                     }
-                    if (num < value)
+                    if (currentValue < value)
                     {
                         return false;
                     }
@@ -1623,8 +1621,8 @@ public class PowerAreaMgr
     /// </summary>
     public void SetCostResAppraise(UITexture ResIcon, UILabel CostRes)
     {
-        int num = Game.ItemsMgr.ItemOwnCount(GetAppraiseItemId());
-        if (num >= GetAppraiseItemCount())
+        int ownedCount = Game.ItemsMgr.ItemOwnCount(GetAppraiseItemId());
+        if (ownedCount >= GetAppraiseItemCount())
         {
             SetCostRes(GetAppraiseItemId(), GetAppraiseItemCount(), ResIcon, CostRes);
         }
@@ -1653,10 +1651,10 @@ public class PowerAreaMgr
             ExlRow percentLine = ExlField_GeniusIntegration.GetPercentLine(geniusType, (int)info.talent);
             if (percentLine != null)
             {
-                int num = (int)percentLine.GetRowField(ExlField_GeniusIntegration.ResourceType);
-                int num2 = (int)percentLine.GetRowField(ExlField_GeniusIntegration.ResourceBaseNum);
-                CostRes.text = GameCoinUtil.ToQianFenHaoString((long)num2);
-                switch (num)
+                int resourceType = (int)percentLine.GetRowField(ExlField_GeniusIntegration.ResourceType);
+                int baseCost = (int)percentLine.GetRowField(ExlField_GeniusIntegration.ResourceBaseNum);
+                CostRes.text = GameCoinUtil.ToQianFenHaoString((long)baseCost);
+                switch (resourceType)
                 {
                     case 1:
                         ResIcon.mainTexture = GameAssetCache.LoadTexture("Textures/CommonIcons/TY-gold", true, true, true, true, true, null, null);
@@ -1711,14 +1709,14 @@ public class PowerAreaMgr
                     ResIcon.mainTexture = GameAssetCache.LoadTexture(itemRes, true, true, true, true, true, null, null);
                 }
             });
-        int num;
+        int ownedCount;
         if (ExlField_Item.GetItemType(itemId) == 66)
         {
-            num = Game.CVMgr.GetOwnEquipmentNum(itemId);
+            ownedCount = Game.CVMgr.GetOwnEquipmentNum(itemId);
         }
         else
         {
-            num = Game.ItemsMgr.ItemOwnCount(itemId);
+            ownedCount = Game.ItemsMgr.ItemOwnCount(itemId);
         }
         CostRes.text = itemCount.ToString();
     }
