@@ -467,13 +467,13 @@ public class PveMgr
     public float GetAirFirePower(int id, int level)
     {
         float shelltype = ExlField_AirPlane.GetAirPlaneAttack(id, level);
-        float num = ExlField_AirPlane.GetAirPlaneNum(id, level);
+        float planeCount = ExlField_AirPlane.GetAirPlaneNum(id, level);
         ExlRow row = ExlDataMgr.AirPlane.GetRowById(id);
         float fire = 1; 
         if (row != null)
         {
             fire = (float)row.GetRowField(ExlField_AirPlane.Fire);
         }
-        return shelltype * num * fire;
+        return shelltype * planeCount * fire;
     }
 }

@@ -202,12 +202,12 @@ public class QuestDetailMgr : ComponentBase
 		}
 
 		int itemId = (int)row.GetRowField(ExlField_EmpireQuest.RewardItem);
-		int num = (int)row.GetRowField(ExlField_EmpireQuest.Num);
+		int itemCount = (int)row.GetRowField(ExlField_EmpireQuest.Num);
 		if(itemId != -1)
 		{
 			string name = ExlField_Item.GetItemName(itemId,0);
 			// Items show their count as "*n", while resources show "+" with thousands separators.
-			SetItem(go,name,"*" + num.ToString(),ExlField_Item.GetItemRes(itemId),string.Empty,itemId);
+			SetItem(go,name,"*" + itemCount.ToString(),ExlField_Item.GetItemRes(itemId),string.Empty,itemId);
 		}
 
 		// Set after SetProgress, so the quest state decides the final button state. This overrides

@@ -123,7 +123,7 @@ public class QuestMainUIMgr : ComponentBase
     private void SetEmpireDate()
     {
         // 999999 is the "nothing found" mark; any real Sort value must be below it to be picked.
-        int num = 999999;
+        int minSort = 999999;
 
         foreach (List<EmpireQuest> EmpireQuestChain in Game.QuestMgr.EmpireQuestUnfinished)
         {
@@ -132,17 +132,17 @@ public class QuestMainUIMgr : ComponentBase
             {
                 EmpireQuest TempEmpireQuest = EmpireQuestChain[0];
 
-                if((int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort)) < num
+                if((int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort)) < minSort
                     && (int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.EmpireQuestType)) != 1020 
                     && (int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.EmpireQuestType)) != 1026
                     )
                 {
-                    num = (int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort));
+                    minSort = (int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort));
                 }
                 else if ((int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.EmpireQuestType)) == 1020 ||
                     (int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.EmpireQuestType)) == 1026)
                 {
-                    if ((int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort)) < num)
+                    if ((int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort)) < minSort)
                     {
                         // Arg1 is parsed with int.Parse, so a non-numeric Arg1 on these two types
                         // throws here.
@@ -153,14 +153,14 @@ public class QuestMainUIMgr : ComponentBase
 
                         if (templvl >= openlvl)
                         {
-                            num = (int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort));
+                            minSort = (int)(ExlDataMgr.EmpireQuest.GetRowById(TempEmpireQuest.id).GetRowField(ExlField_EmpireQuest.Sort));
                         }
                     }
                 }
             }
         }
 
-        if (num != 999999)
+        if (minSort != 999999)
         {
             EmpireQuest nextQuest = new EmpireQuest();
 
@@ -168,7 +168,7 @@ public class QuestMainUIMgr : ComponentBase
             // last one wins.
             for (int i = 0; i < ExlDataMgr.EmpireQuest.GetRowCount(); i++)
             {
-                if ((int)(ExlDataMgr.EmpireQuest.GetRowByIndex(i).GetRowField(ExlField_EmpireQuest.Sort)) == num)
+                if ((int)(ExlDataMgr.EmpireQuest.GetRowByIndex(i).GetRowField(ExlField_EmpireQuest.Sort)) == minSort)
                 {
                     nextQuest.id = (int)(ExlDataMgr.EmpireQuest.GetRowByIndex(i).GetRowField(ExlField_EmpireQuest.EmpireQuestID));
                 }

@@ -58,7 +58,7 @@ public class QuestRewardItemDetail : MonoBehaviour
             return;
         }
 
-        string text = string.Empty;
+        string descText = string.Empty;
         string comtext = string.Empty;
 
         ExlRow item = ExlDataMgr.Item.GetRowById(ItemId);
@@ -66,10 +66,10 @@ public class QuestRewardItemDetail : MonoBehaviour
         if(item != null)
         {
             // The description is formatted with the owned count. A bad format string is logged and
-            // text stays empty.
+            // descText stays empty.
             try
             {
-                text = string.Format(ExlDataMgr.GetTranslation(item.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
+                descText = string.Format(ExlDataMgr.GetTranslation(item.GetRowField(ExlField_Item.ItemDescription).ToString()), GameCoinUtil.ToQianFenHaoString(Game.ItemsMgr.ItemOwnCount(ItemId)));
             }
             catch
             {
@@ -87,9 +87,9 @@ public class QuestRewardItemDetail : MonoBehaviour
 
         if(comtext == string.Empty)
         {
-            if (text != "0")
+            if (descText != "0")
             {
-                DesTipMgr.OnenTip(string.Empty, text, this.gameObject, new Vector3(0f, 20, 0f), false, true);
+                DesTipMgr.OnenTip(string.Empty, descText, this.gameObject, new Vector3(0f, 20, 0f), false, true);
             }
             else
             {
@@ -98,7 +98,7 @@ public class QuestRewardItemDetail : MonoBehaviour
         }
         else
         {
-            DesTipMgr.OnenTip(ResName.text, string.IsNullOrEmpty(text) ? comtext : text, this.gameObject, new Vector3(0f, 123, 0f), true, true);
+            DesTipMgr.OnenTip(ResName.text, string.IsNullOrEmpty(descText) ? comtext : descText, this.gameObject, new Vector3(0f, 123, 0f), true, true);
         }
     }
 }

@@ -85,15 +85,15 @@ public class QueueTimeOneKeySpeedUpUI : ComponentBase
         }
         if (item != null)
         {
-            int num = (int) (this.AllTime / item.CutTime);
-            if (num > item.OwnCount)
+            int useCount = (int) (this.AllTime / item.CutTime);
+            if (useCount > item.OwnCount)
             {
-                num = item.OwnCount;
+                useCount = item.OwnCount;
             }
-            item.OwnCount -= num;
-            this.AllTime -= item.CutTime * num;
+            item.OwnCount -= useCount;
+            this.AllTime -= item.CutTime * useCount;
             QueueTimeOneKeyItem freeItem = this.GetFreeItem();
-            freeItem.InitOneKeyItem(item.ItemId, num);
+            freeItem.InitOneKeyItem(item.ItemId, useCount);
             this.Over = false;
         }
         else

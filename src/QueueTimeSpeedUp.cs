@@ -287,10 +287,10 @@ public class QueueTimeSpeedUp : ComponentBase
             // is spent straight away.
             if (Game.Instance.RoleData[(int)COMPACT_FIELD.ROLE_FIELD_PROTECT_TIME] != 0)
             {
-                string text = string.Format(ExlDataMgr.GetText(222), GameCoinUtil.ToQianFenHaoString(ItemCommon.GoldCost));
+                string confirmText = string.Format(ExlDataMgr.GetText(222), GameCoinUtil.ToQianFenHaoString(ItemCommon.GoldCost));
 
                 MessageCase Case = new MessageCase();
-                Case.Show(text, WorldUIMain.Instance.CenterCityUI, ClickUseSpeedItem2, null, null, null, string.Empty);
+                Case.Show(confirmText, WorldUIMain.Instance.CenterCityUI, ClickUseSpeedItem2, null, null, null, string.Empty);
             }
             else
             {

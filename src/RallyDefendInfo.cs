@@ -330,17 +330,17 @@ public class RallyDefendInfo : ComponentBase
             
         }
 
-        int num = 0;
+        int availableCount = 0;
         for (int i = 0; i < Ships.Length; i++)
         {
-            num = 0;
+            availableCount = 0;
             if(AllCanAddShipsInPVE.ContainsKey(Ships[i].ShipId))
             {
-                num = AllCanAddShipsInPVE[Ships[i].ShipId];
+                availableCount = AllCanAddShipsInPVE[Ships[i].ShipId];
                 // A slot is filled only when stock strictly exceeds its limit; an exact match
                 // leaves it empty. Each filled slot uses up stock for the later slots of the same
                 // ship.
-                if(num > Ships[i].All)
+                if(availableCount > Ships[i].All)
                 {
                     AllCanAddShipsInPVE[Ships[i].ShipId] -= Ships[i].All;
                     Ships[i].SetNum(Ships[i].All);

@@ -114,7 +114,7 @@ public class RankingPromotionPanel : ComponentBase
                 {
                     if (i < count)
                     {
-                        string text = info.rank[i].allianceName;
+                        string rankAllianceName = info.rank[i].allianceName;
                         string rank = info.rank[i].rank.ToString();
                         CrossScoreList[i].gameObject.SetActive(true);
                         // When the player's alliance ranks beyond six, rows after index 3 are

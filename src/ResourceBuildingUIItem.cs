@@ -176,7 +176,7 @@ public class ResourceBuildingUIItem : MonoBehaviour
         }
 
         int srcBuildInValue = GetBuildingTypeValue(upgradeLine);
-        int value3 = buidInValue - srcBuildInValue;
+        int bonus = buidInValue - srcBuildInValue;
         // At or above the configured cap the level is clamped to the cap, so the preview repeats
         // the cap value rather than looking past it.
         if (level >= Int32.Parse(ExlField_GameConfig.GetArg2(11)))
@@ -193,7 +193,7 @@ public class ResourceBuildingUIItem : MonoBehaviour
         if (upgradeLineUp != null)
         {
             int srcBuildInValueUp = GetBuildingTypeValue(upgradeLineUp);
-            NumLab.text = GameCoinUtil.ToQianFenHaoString(srcBuildInValueUp + value3);
+            NumLab.text = GameCoinUtil.ToQianFenHaoString(srcBuildInValueUp + bonus);
         }
 
     }

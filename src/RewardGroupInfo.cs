@@ -51,11 +51,11 @@ public class RewardGroupInfo : MonoBehaviour
         for (int i = 0; i < reward.Length; i++)
         {
             int id = int.Parse(reward[i]);
-            int num = int.Parse(rewardNum[i]);
+            int itemCount = int.Parse(rewardNum[i]);
             // The prefab children are reused by position; extra children stay hidden because of
             // ShowAllChild(false).
             GameObject item = ExtendTransformTools.GetOrCreateChild(rewardGroup.transform, i, ItemRewardPre);
-            item.GetComponent<RewardItemInfo>().Init(id, num, item);
+            item.GetComponent<RewardItemInfo>().Init(id, itemCount, item);
         }
         rewardGroup.Reposition();
         return reward.Length;

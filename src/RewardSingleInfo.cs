@@ -72,15 +72,15 @@ public class RewardSingleInfo : MonoBehaviour
             serverTime = Game.GetServerTimeSeconds();
             // IsShow returns 1 for open, -1 for not yet open and -2 for stopped; any other value
             // hides all three buttons.
-            int flag = libBean.IsShow(serverTime);
-            if (EnterBtn.activeSelf != (flag == 1))
-                EnterBtn.SetActive(flag == 1);
+            int showState = libBean.IsShow(serverTime);
+            if (EnterBtn.activeSelf != (showState == 1))
+                EnterBtn.SetActive(showState == 1);
 
-            if (NotOpenBtn.activeSelf != (flag == -1))
-                NotOpenBtn.SetActive(flag == -1);
+            if (NotOpenBtn.activeSelf != (showState == -1))
+                NotOpenBtn.SetActive(showState == -1);
 
-            if (StopBtn.activeSelf != (flag == -2))
-                StopBtn.SetActive(flag == -2);
+            if (StopBtn.activeSelf != (showState == -2))
+                StopBtn.SetActive(showState == -2);
         }
     }
 

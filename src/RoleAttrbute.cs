@@ -204,16 +204,16 @@ public class RoleAttrbute : ComponentBase
             return;
 		}
         
-		// num counts only the rows with If_Rank equal to 1, so each ranked row gets a dense
+		// displayIndex counts only the rows with If_Rank equal to 1, so each ranked row gets a dense
 		// display index 0, 1, 2 regardless of gaps in the table.
-		int num = 0;
+		int displayIndex = 0;
 		for (int i = 0; i < ExlDataMgr.Stats.GetRowCount(); i++)
 		{
             ExlRow rowByIndex = ExlDataMgr.Stats.GetRowByIndex(i);
 			if (rowByIndex != null)
             {
-				int num2 = (int)rowByIndex.GetRowField(ExlField_Stats.If_Rank);
-				if (num2 == 1)
+				int ifRank = (int)rowByIndex.GetRowField(ExlField_Stats.If_Rank);
+				if (ifRank == 1)
                 {
 					RoleAttrbuteList freeAttributeList = this.GetFreeAttributeList();
                     // The object name sorts rows in the UITable; "{0:d2}" pads the ID so that ID 7
@@ -223,13 +223,13 @@ public class RoleAttrbute : ComponentBase
 					// rather than being skipped, so every If_Rank row always gets a line.
 					if (Game.RankingMgr.userRanking.ContainsKey(int.Parse(rowByIndex.GetRowField(ExlField_Stats.StatsID).ToString())))
                     {
-						freeAttributeList.InitUserRanking(rowByIndex, num, Game.RankingMgr.userRanking[int.Parse(rowByIndex.GetRowField(ExlField_Stats.StatsID).ToString())], true);
+						freeAttributeList.InitUserRanking(rowByIndex, displayIndex, Game.RankingMgr.userRanking[int.Parse(rowByIndex.GetRowField(ExlField_Stats.StatsID).ToString())], true);
                     }
                     else
                     {
-						freeAttributeList.InitUserRanking(rowByIndex, num, 0, false);
+						freeAttributeList.InitUserRanking(rowByIndex, displayIndex, 0, false);
 					}
-					num++;
+					displayIndex++;
 				}
 			}
 		}
@@ -251,8 +251,8 @@ public class RoleAttrbute : ComponentBase
         else
         {
             //装载选择联盟的面板
-            ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Alliance/AllianceInformation", 0);
-            AllianceInformation allianceInformation = (AllianceInformation)component;
+            ComponentBase window = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Alliance/AllianceInformation", 0);
+            AllianceInformation allianceInformation = (AllianceInformation)window;
             allianceInformation.InitAllianceInfo(Game.AlliancesMgr.AllianceInfo, 0);
         }
 	}
@@ -331,7 +331,7 @@ public class RoleAttrbute : ComponentBase
 			this.StatsParents.transform.GetChild(i).gameObject.SetActive(false);
 		}
 		this.SetTitleActive(true);
-		int num = 0;
+		int displayIndex = 0;
 		// The loop runs to GetRowCount inclusive, one index past the last row; the null check
 		// below is what keeps that extra index from creating a row.
 		for (int i = 0; i <= ExlDataMgr.RoleStats.GetRowCount(); i++)
@@ -350,8 +350,8 @@ public class RoleAttrbute : ComponentBase
                     {
 						RoleAttrbuteList freeAttributeList = this.GetFreeAttributeList();
 						freeAttributeList.gameObject.name = "Stats1" + string.Format("{0:d2}", (int)rowByIndex.GetRowField(ExlField_RoleStats.ID));
-						freeAttributeList.InitRoleAttrbuteList(rowByIndex, num, 1);
-						num++;
+						freeAttributeList.InitRoleAttrbuteList(rowByIndex, displayIndex, 1);
+						displayIndex++;
 					}
 				}
 			}
@@ -394,9 +394,9 @@ public class RoleAttrbute : ComponentBase
         {
             this.BootsParents.transform.GetChild(i).gameObject.SetActive(false);
         }
-        // num is counted but unused for placement; the row index passed below is If_Show itself,
+        // shownCount is counted but unused for placement; the row index passed below is If_Show itself,
         // so If_Show doubles as the display order.
-        int num = 1;
+        int shownCount = 1;
         for (int i = 0; i <= ExlDataMgr.RoleBoosts.GetRowCount(); i++)
         {
             ExlRow rowByIndex = ExlDataMgr.RoleBoosts.GetRowByIndex(i);
@@ -412,7 +412,7 @@ public class RoleAttrbute : ComponentBase
                     // type 3 and If_Show 5 give "Boosts305".
                     freeBoostAttributeList.gameObject.name = "Boosts" + boostType.ToString() + string.Format("{0:d2}", if_Show);
                     freeBoostAttributeList.InitRoleAttrbuteList(rowByIndex, if_Show, 2);
-                    num++;
+                    shownCount++;
                 }
             }
         }        
@@ -458,7 +458,7 @@ public class RoleAttrbute : ComponentBase
         {
             this.BaseStatsParents.transform.GetChild(i).gameObject.SetActive(false);
         }
-        int num = 1;
+        int rowNumber = 1;
         string recourceNum = null;
         // Exactly three resource rows, indexes 0 to 2, each filled by GetRecourceNum.
         for (int i = 0; i <= 2; i++)
@@ -467,9 +467,9 @@ public class RoleAttrbute : ComponentBase
             // so it must run before InitRecource reads those fields.
             recourceNum = GetRecourceNum(i);
             RoleRecourceList freeBaseAttributeList = this.GetFreeBaseAttributeList();
-            freeBaseAttributeList.gameObject.name = "Stats" + string.Format("{0:d2}", num);
+            freeBaseAttributeList.gameObject.name = "Stats" + string.Format("{0:d2}", rowNumber);
             freeBaseAttributeList.InitRecource(recourceNum, this.sprName, this.recourName, this.exldata, this.recDesc, i, this);
-            num++;
+            rowNumber++;
         }
         this.BaseStatsParents.gameObject.GetComponent<UITable>().Reposition();
     }
@@ -480,15 +480,15 @@ public class RoleAttrbute : ComponentBase
 	/// </summary>
 	private RoleAttrbuteList GetFreeAttributeList()
 	{
-		using (List<RoleAttrbuteList>.Enumerator enumerator = this.totalAttlist.GetEnumerator())
+		using (List<RoleAttrbuteList>.Enumerator poolEnumerator = this.totalAttlist.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (poolEnumerator.MoveNext())
 			{
-				RoleAttrbuteList current = enumerator.Current;
-				if (current != null && !current.gameObject.activeSelf)
+				RoleAttrbuteList pooledItem = poolEnumerator.Current;
+				if (pooledItem != null && !pooledItem.gameObject.activeSelf)
 				{
-					current.gameObject.SetActive(true);
-					return current;
+					pooledItem.gameObject.SetActive(true);
+					return pooledItem;
 				}
 			}
 		}
@@ -502,22 +502,22 @@ public class RoleAttrbute : ComponentBase
         {
 			Debug.LogError("atttibute list is null");
 		}
-		RoleAttrbuteList component = gameObject.GetComponent<RoleAttrbuteList>();
-		this.totalAttlist.Add(component);
-		return component;
+		RoleAttrbuteList newItem = gameObject.GetComponent<RoleAttrbuteList>();
+		this.totalAttlist.Add(newItem);
+		return newItem;
 	}
 
 	private RoleAttrbuteList GetFreeBoostAttributeList()
 	{
-		using (List<RoleAttrbuteList>.Enumerator enumerator = this.totalBootAttlist.GetEnumerator())
+		using (List<RoleAttrbuteList>.Enumerator poolEnumerator = this.totalBootAttlist.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (poolEnumerator.MoveNext())
 			{
-				RoleAttrbuteList current = enumerator.Current;
-				if (current != null && !current.gameObject.activeSelf)
+				RoleAttrbuteList pooledItem = poolEnumerator.Current;
+				if (pooledItem != null && !pooledItem.gameObject.activeSelf)
 				{
-					current.gameObject.SetActive(true);
-					return current;
+					pooledItem.gameObject.SetActive(true);
+					return pooledItem;
 				}
 			}
 		}
@@ -532,9 +532,9 @@ public class RoleAttrbute : ComponentBase
         {
 			Debug.LogError("atttibute list is null");
 		}
-		RoleAttrbuteList component = gameObject.GetComponent<RoleAttrbuteList>();
-		this.totalBootAttlist.Add(component);
-		return component;
+		RoleAttrbuteList newItem = gameObject.GetComponent<RoleAttrbuteList>();
+		this.totalBootAttlist.Add(newItem);
+		return newItem;
 	}
     /// <summary>
     /// Same pooling as GetFreeAttributeList, but for resource rows under BaseStatsParents with
@@ -542,15 +542,15 @@ public class RoleAttrbute : ComponentBase
     /// </summary>
     private RoleRecourceList GetFreeBaseAttributeList()
     {
-        using (List<RoleRecourceList>.Enumerator enumerator = this.totalBsseAttlist.GetEnumerator())
+        using (List<RoleRecourceList>.Enumerator poolEnumerator = this.totalBsseAttlist.GetEnumerator())
         {
-            while (enumerator.MoveNext())
+            while (poolEnumerator.MoveNext())
             {
-                RoleRecourceList current = enumerator.Current;
-                if (current != null && !current.gameObject.activeSelf)
+                RoleRecourceList pooledItem = poolEnumerator.Current;
+                if (pooledItem != null && !pooledItem.gameObject.activeSelf)
                 {
-                    current.gameObject.SetActive(true);
-                    return current;
+                    pooledItem.gameObject.SetActive(true);
+                    return pooledItem;
                 }
             }
         }
@@ -564,9 +564,9 @@ public class RoleAttrbute : ComponentBase
         {
             Debug.LogError("baseAtttibute list is null");
         }
-        RoleRecourceList component = gameObject.GetComponent<RoleRecourceList>();
-        this.totalBsseAttlist.Add(component);
-        return component;
+        RoleRecourceList newItem = gameObject.GetComponent<RoleRecourceList>();
+        this.totalBsseAttlist.Add(newItem);
+        return newItem;
     }
 
     public void BaseGridRepositon()
@@ -614,12 +614,12 @@ public class RoleAttrbute : ComponentBase
     }
     public void EditNaBtn()
     {
-        ComponentBase component = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Base/StrongholdChangeName");
-        if (component == null)
+        ComponentBase window = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Base/StrongholdChangeName");
+        if (window == null)
         {
             return;
         }
-        StrongholdChangeName sc = (StrongholdChangeName)component;
+        StrongholdChangeName sc = (StrongholdChangeName)window;
         sc.StrongholdUI = this.gameObject;
     }
 
@@ -641,9 +641,9 @@ public class RoleAttrbute : ComponentBase
         {
             if (UIPrefabPath != string.Empty)
             {
-                ComponentBase component = WorldUIMain.Instance.OpenMainFuncUIPanelBase(UIPrefabPath);
+                ComponentBase mainFuncPanel = WorldUIMain.Instance.OpenMainFuncUIPanelBase(UIPrefabPath);
 
-                component.InitUI();
+                mainFuncPanel.InitUI();
             }
         }
     }
@@ -781,12 +781,12 @@ public class RoleAttrbute : ComponentBase
      }
      public void PowerInfoBtn()
      {
-        ComponentBase component = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Factory/PowerInfo");
-         if (component == null)
+        ComponentBase window = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Factory/PowerInfo");
+         if (window == null)
          {
              return;
          }
-         PowerInfo ga = (PowerInfo)component;
+         PowerInfo ga = (PowerInfo)window;
          ga.Init();
      }
 
@@ -803,8 +803,8 @@ public class RoleAttrbute : ComponentBase
     //点击国旗
      public void OnClickFlag()
      {
-        ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleAttrbutFlagPanel", 0);
-         RoleAttrbutFlagPanel FlagPanel = (RoleAttrbutFlagPanel)component;
+        ComponentBase window = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleAttrbutFlagPanel", 0);
+         RoleAttrbutFlagPanel FlagPanel = (RoleAttrbutFlagPanel)window;
          FlagPanel.InitFlag();
 
      }
