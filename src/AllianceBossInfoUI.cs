@@ -223,27 +223,27 @@ public class AllianceBossInfoUI : ComponentBase
     void RefreshHealthInfo()
     {
         int iPartHp = RowBossPart.GetRowFieldInt(ExlField_AllianceBossPart.PartMonsterHP);
-        // Despite the name this is the HP left in the current stage, e.g. 1,000 part HP minus 400
+        // The HP left in the current stage, e.g. 1,000 part HP minus 400
         // lost gives 600.
-        int lostHP = iPartHp - Game.AlliancesBossMgr.BossBattleInfo.monsterLostHp;
+        int stageHpLeft = iPartHp - Game.AlliancesBossMgr.BossBattleInfo.monsterLostHp;
 
         // Stages left, counting the current one, from the monster's index within its part.
         int curIndex = _currentMonsterMaxCount - AllianceBossMgr.GetBossMonsterIdIndex(RowBossMonster);
 
-        if (lostHP <= 0)
+        if (stageHpLeft <= 0)
         {
             SliderBlood.value = 0f;
             SetHpBarHealthInfo(0, _currentMonsterMaxCount);
         }
         else
         {
-            SliderBlood.value = lostHP / (iPartHp * 1.0f);
+            SliderBlood.value = stageHpLeft / (iPartHp * 1.0f);
             SetHpBarHealthInfo(curIndex, _currentMonsterMaxCount);
         }
-        RefreshHpInfo(lostHP, iPartHp,
+        RefreshHpInfo(stageHpLeft, iPartHp,
             Game.AlliancesBossMgr.BossBattleInfo.totalHp - Game.AlliancesBossMgr.BossBattleInfo.lostHp,
             Game.AlliancesBossMgr.BossBattleInfo.totalHp);
-        ObjNodeNormal.RefreshHpInfo(lostHP, iPartHp);
+        ObjNodeNormal.RefreshHpInfo(stageHpLeft, iPartHp);
     }
 
     void SetHpBarHealthInfo(int curIndex, int hpNumber)

@@ -517,10 +517,10 @@ public class BuildRequirementUI : ComponentBase
 
                 // 奖励
                 string upStr = "Textures/Item/Get/TY-zaochuanshuliang";
-                // Despite its name, oldPower holds the next level's power, so the gain is that
+                // nextLevelPower holds the next level's power, so the gain is that
                 // value minus curPower. For example, 1500 - 1200 gives +1,200 → +300.
-                int oldPower = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Power);
-                int curPowerOfBuilding = oldPower - curPower;
+                int nextLevelPower = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Power);
+                int curPowerOfBuilding = nextLevelPower - curPower;
                 SetRewardTitle(ExlDataMgr.GetText(4840), "+" + GameCoinUtil.ToQianFenHaoString(curPowerOfBuilding), upStr);
                 if (info1 != -1)
                 {

@@ -233,8 +233,7 @@ public class CVDesProfilePanel : MonoBehaviour
     /// <param name="myProfileID"></param>
     private void SetMyTotalAttribute(int myProfileID,int MyAttacksValue,int MyMassValue,int MyAllValue)
     {
-        // Despite its name, isNewAdd means an existing entry was found and updated.
-        bool isNewAdd = false;
+        bool isFoundAndUpdated = false;
         for (int i = 0; i < tempAllPrfileList.Count; i++)
         {
             if (tempAllPrfileList[i].ProfildId == myProfileID)
@@ -244,12 +243,12 @@ public class CVDesProfilePanel : MonoBehaviour
                 tempAllPrfileList[i].MyAllValue = MyAllValue;
                 // For example, 10 + 5 + 3 gives MyValue 18.
                 tempAllPrfileList[i].MyValue = MyAttacksValue + MyMassValue + MyAllValue;
-                isNewAdd = true;
+                isFoundAndUpdated = true;
                 break;
             }
         }
 
-        if (!isNewAdd)
+        if (!isFoundAndUpdated)
         {
             AllWarProfileInfo tempInfo = new AllWarProfileInfo();
             tempInfo.ProfildId = myProfileID;

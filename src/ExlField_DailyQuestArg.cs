@@ -22,10 +22,9 @@ public class ExlField_DailyQuestArg
 	}
 
 
-    public static string GetDailyQuestName(int name)
+    public static string GetDailyQuestName(int id)
     {
-        // Despite its name, the parameter is a row id.
-        ExlRow row = ExlDataMgr.QuestArg.GetRowById(name);
+        ExlRow row = ExlDataMgr.QuestArg.GetRowById(id);
         if (row != null)
         {
             return ExlDataMgr.GetTranslation(row.GetRowField(Name).ToString());

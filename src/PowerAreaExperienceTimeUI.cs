@@ -63,11 +63,10 @@ public class PowerAreaExperienceTimeUI : MonoBehaviour
         this.BuildingInfo = BuildingInfo;
         int Hero = BuildingInfo.upgradeId;
 
-        // Despite the names, these are times: surplusTime, upgradeTime (a start timestamp) and
-        // speed-up seconds.
-        int newlevel = BuildingInfo.surplusTime;
-        int oldlevel = BuildingInfo.upgradeTime;
-        int updatasum = BuildingInfo.upgSpeedUpTime;
+        // upgradeStartTime is a start timestamp.
+        int surplusTime = BuildingInfo.surplusTime;
+        int upgradeStartTime = BuildingInfo.upgradeTime;
+        int speedUpTime = BuildingInfo.upgSpeedUpTime;
 
         int geniuslevel = 0;
 
@@ -98,7 +97,7 @@ public class PowerAreaExperienceTimeUI : MonoBehaviour
 
         // Server time is in milliseconds and is divided to seconds. Elapsed training = now - start
         // + speed-ups + surplus.
-        AllUpgradeTime = (double)(Game.GetServerTimeSeconds() / 1000) - oldlevel + updatasum + newlevel;
+        AllUpgradeTime = (double)(Game.GetServerTimeSeconds() / 1000) - upgradeStartTime + speedUpTime + surplusTime;
 
         int OldTimer=0;
         AllNeedTime = 0;

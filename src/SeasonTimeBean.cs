@@ -21,10 +21,10 @@ public class SeasonTimeBean
     public long EndShowTime { get; private set; }
 
     /// <summary>
-    /// The name says hour but the value is 3600000. OverTime is multiplied by it and added to end
+    /// One hour in milliseconds. OverTime is multiplied by it and added to end
     /// stamps in the same units as ToTimeStamp.
     /// </summary>
-    private static readonly int oneHour = 3600000;
+    private static readonly int oneHourMilliseconds = 3600000;
 
     public void Init()
     {
@@ -100,7 +100,7 @@ public class SeasonTimeBean
         EndTime = DateTimeExtend.ToTimeStamp(strs[1]);
         // The display end is the end plus OverTime units. For example, OverTime 24 adds 24 *
         // 3600000.
-        EndShowTime = int.Parse(line.GetRowField(ExlField_SeasonTime.OverTime).ToString()) * oneHour + EndTime;
+        EndShowTime = int.Parse(line.GetRowField(ExlField_SeasonTime.OverTime).ToString()) * oneHourMilliseconds + EndTime;
         SeasonNameTrans = line.GetRowField(ExlField_SeasonTime.SeasonName).ToString();
         SeasonTimeStr = string.Format("{0} - {1}", strs[0], strs[1]);
     }
@@ -110,7 +110,7 @@ public class SeasonTimeBean
         string[] strs = ExlField_SeasonTime.GetStartEndStr(line);
         long endTime = DateTimeExtend.ToTimeStamp(strs[1]);
         string overTime = line.GetRowField(ExlField_SeasonTime.OverTime).ToString();
-        endTime += int.Parse(overTime) * oneHour;
+        endTime += int.Parse(overTime) * oneHourMilliseconds;
         return endTime < serverTime;
     }
 
@@ -120,7 +120,7 @@ public class SeasonTimeBean
         long starTime = DateTimeExtend.ToTimeStamp(strs[0]);
         long endTime = DateTimeExtend.ToTimeStamp(strs[1]);
         string overTime = line.GetRowField(ExlField_SeasonTime.OverTime).ToString();
-        endTime += int.Parse(overTime) * oneHour;
+        endTime += int.Parse(overTime) * oneHourMilliseconds;
         return IsInTime(serverTime, starTime, endTime);
     }
 
