@@ -397,7 +397,7 @@ public class AccountSwitchPanel : ComponentBase
 		sDKLoginSession.OrderId = userId;
 		// GetTime is the returned value divided by 1000 and written as a decimal string, for
 		// example 5000 becomes "5".
-		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000L + string.Empty;
+		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000L + string.Empty;
 		// The session JSON is stored before the server replies, so it is kept even if the switch
 		// is later cancelled.
 		Singleton<Game>.Instance.WeChatBindSession = sDKLoginSession.GetSessionJson();
@@ -473,7 +473,7 @@ public class AccountSwitchPanel : ComponentBase
 		SDKLoginSession sDKLoginSession = new SDKLoginSession();
 		sDKLoginSession.OrderId = opendId;
 		sDKLoginSession.Token = token;
-		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000L + string.Empty;
+		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000L + string.Empty;
 		Singleton<Game>.Instance.QQBindSession = sDKLoginSession.GetSessionJson();
 		LittleLoading.Open(3f);
 		GameSendMsg.C2SAccountSwitch(7, opendId, token);
@@ -536,7 +536,7 @@ public class AccountSwitchPanel : ComponentBase
 		SDKLoginSession sDKLoginSession = new SDKLoginSession();
 		sDKLoginSession.Token = token;
 		sDKLoginSession.OrderId = ssoid;
-		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000L + string.Empty;
+		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000L + string.Empty;
 		Singleton<Game>.Instance.OPPOBindSession = sDKLoginSession.GetSessionJson();
 		LittleLoading.Open(3f);
 		GameSendMsg.C2SAccountSwitch(8, ssoid, token);
@@ -555,7 +555,7 @@ public class AccountSwitchPanel : ComponentBase
 		SDKLoginSession sDKLoginSession = new SDKLoginSession();
 		sDKLoginSession.Token = accountToken;
 		sDKLoginSession.OrderId = userId;
-		sDKLoginSession.GetTime = Game.GetServerTimeSeconds() / 1000L + string.Empty;
+		sDKLoginSession.GetTime = Game.GetServerTimeMilliseconds() / 1000L + string.Empty;
 		Singleton<Game>.Instance.FBAccountSession = sDKLoginSession.GetSessionJson();
 		LittleLoading.Open(3f);
 		GameSendMsg.C2SAccountSwitch(4, userId, accountToken);
@@ -579,7 +579,7 @@ public class AccountSwitchPanel : ComponentBase
 		sDKLoginSession.Token = token;
 		sDKLoginSession.TokenSecret = tokenSecret;
 		sDKLoginSession.OrderId = userId;
-		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000L + string.Empty;
+		sDKLoginSession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000L + string.Empty;
 		Singleton<Game>.Instance.TwitterAccountSession = sDKLoginSession.GetSessionJson();
 		LittleLoading.Open(3f);
 		// Twitter needs both the token and the secret, so they are packed into a JSON object,

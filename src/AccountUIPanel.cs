@@ -847,7 +847,7 @@ public class AccountUIPanel : ComponentBase
         // The time value is divided by 1000 and turned into a string by concatenating an empty
         // string. The same expression is used in every login success handler, so keep them in
         // step.
-        tempsession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000 +string.Empty;
+        tempsession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000 +string.Empty;
         // The session is cached before the server confirms the bind. BindSuccess or
         // BindTypeSuccess then updates BindType.
         Game.Instance.FBAccountSession = tempsession.GetSessionJson();
@@ -906,7 +906,7 @@ public class AccountUIPanel : ComponentBase
         tempsession.Token = token;
         tempsession.TokenSecret = tokenSecret;
         tempsession.OrderId = userId;
-        tempsession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000 +string.Empty;
+        tempsession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000 +string.Empty;
         Game.Instance.TwitterAccountSession = tempsession.GetSessionJson();
         LittleLoading.Open(3);
         // Twitter is the only platform that sends a JSON object with token and tokenSecret as the
@@ -967,7 +967,7 @@ public class AccountUIPanel : ComponentBase
         var tempsession = new SDKLoginSession();
         tempsession.Token = token;
         tempsession.OrderId = ssoid;
-        tempsession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000 +string.Empty;
+        tempsession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000 +string.Empty;
         Game.Instance.OPPOBindSession = tempsession.GetSessionJson();
         LittleLoading.Open(3);
         GameSendMsg.C2SAccountBind(8, ssoid, token);
@@ -1296,7 +1296,7 @@ public class AccountUIPanel : ComponentBase
         tempsession.Token = token;
         tempsession.Refresh_Token = refresh_token;
         tempsession.OrderId = opendId;        
-        tempsession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000 + string.Empty;        
+        tempsession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000 + string.Empty;        
         Game.Instance.WeChatBindSession = tempsession.GetSessionJson();
         LittleLoading.Open(3);       
         GameSendMsg.C2SAccountBind(6, opendId, token);
@@ -1358,7 +1358,7 @@ public class AccountUIPanel : ComponentBase
         var tempsession = new SDKLoginSession();
         tempsession.OrderId = opendId;
         tempsession.Token = token;
-        tempsession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000 + string.Empty;
+        tempsession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000 + string.Empty;
         Game.Instance.QQBindSession = tempsession.GetSessionJson();
         LittleLoading.Open(3);
         GameSendMsg.C2SAccountBind(7, opendId, token);

@@ -37,7 +37,7 @@ public class AccumulativeLoginMgr
     {
         // Server time is in milliseconds. The remainder against 86400 is seconds since 00:00 UTC,
         // so the countdown runs to the next UTC midnight.
-        int nowtimeseconds = (int)(Game.GetServerTimeSeconds() / 1000);
+        int nowtimeseconds = (int)(Game.GetServerTimeMilliseconds() / 1000);
         int temp = nowtimeseconds % (24 * 3600);
         // At exactly midnight this returns 86399 rather than 86400, so the result always stays
         // under one day.

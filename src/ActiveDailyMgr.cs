@@ -88,7 +88,7 @@ public class ActiveDailyMgr
 
         // beginTime is in seconds and server time in milliseconds. Example: a start 3600 s ago
         // gives 86400 - 3600 = 82800 s left.
-        _CountDowm = 86400 - Game.GetServerTimeSeconds() / 1000 + info.beginTime;
+        _CountDowm = 86400 - Game.GetServerTimeMilliseconds() / 1000 + info.beginTime;
         InitActiveDailyBoxes(info.receive);
         InitBoostEffect(info.activists);
         InitActiveDailyScoreList(info.idAndScore);

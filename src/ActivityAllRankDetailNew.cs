@@ -285,7 +285,7 @@ public class ActivityAllRankDetailNew : ComponentBase {
 
             if (isMiracleLeague && countdown <= 0) {
                 TimeLeftLabel.text = ExlDataMgr.GetText(2001045);
-                if(Game.MiracleLeagueMgr.GetMLShowCd(Game.GetServerTimeSeconds()) < 0) {
+                if(Game.MiracleLeagueMgr.GetMLShowCd(Game.GetServerTimeMilliseconds()) < 0) {
                     break;
                 }
             }

@@ -97,7 +97,7 @@ public class ActivityBlock : MonoBehaviour {
         int mon = int.Parse(startdatearrar[1]);
         int day = int.Parse(startdatearrar[2]);
 
-        long timespart = Game.GetServerTimeSeconds();
+        long timespart = Game.GetServerTimeMilliseconds();
         // Server time and the start are compared in milliseconds, matching the *1000 factors
         // below. For example, keeptday 7 gives an end 604,800,000 ms after the start.
         long startTimespart = Game.GetLongTimeSpan(year, mon, day, 0, 0, 0);

@@ -98,7 +98,7 @@ public class ActivityMgr {
 	{
 		long modeTime = 0;
 		if (time == 0) {
-			modeTime = Game.GetServerTimeSeconds();
+			modeTime = Game.GetServerTimeMilliseconds();
 		} else {
 			modeTime = time;
 		}
@@ -155,7 +155,7 @@ public class ActivityMgr {
 		if (part1.Length != 3 || part2.Length != 3) {
 			return false;
 		}
-		long now = Game.GetServerTimeSeconds ();
+		long now = Game.GetServerTimeMilliseconds ();
 		long t = Game.GetLongTimeSpan (int.Parse(part1[0]), int.Parse(part1[1]), int.Parse(part1[2]), int.Parse(part2[0]),  int.Parse(part2[1]),  int.Parse(part2[2]));
 		bool rs = now >= t;
 		GameDebug.Log ("-------------------------usenewreward----------------- " + rs);

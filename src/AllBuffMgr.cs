@@ -43,7 +43,7 @@ public class AllBuffMgr
 
         Init = true;
         ExlRow row = null;
-        long curserTime = Game.GetServerTimeSeconds();
+        long curserTime = Game.GetServerTimeMilliseconds();
         int _hour = Game.ActivityMgr.GetTime(1);
         int _minitus = Game.ActivityMgr.GetTime(2);
         int _second = Game.ActivityMgr.GetTime(3);
@@ -263,7 +263,7 @@ public class AllBuffMgr
     public bool AllBuffISEnd()
     {
         ExlRow row = null;
-        long curserTime = Game.GetServerTimeSeconds();
+        long curserTime = Game.GetServerTimeMilliseconds();
         int _hour = Game.ActivityMgr.GetTime(1);
         int _minitus = Game.ActivityMgr.GetTime(2);
         int _second = Game.ActivityMgr.GetTime(3);
@@ -326,7 +326,7 @@ public class AllBuffMgr
     public float GetOneCDTime(int allBuffIndex)
     {
         float CDTime = 0;
-        long curserTime = Game.GetServerTimeSeconds();
+        long curserTime = Game.GetServerTimeMilliseconds();
         ExlRow row = ExlDataMgr.AllBuff.GetRowByIndex(allBuffIndex);
         if (row != null)
         {

@@ -218,7 +218,7 @@ public class AllianceBossInfoNodeNormal : MonoBehaviour
     {
         if (_battleInfo != null)
         {
-            serverTime = (int)(Game.GetServerTimeSeconds() / 1000);
+            serverTime = (int)(Game.GetServerTimeMilliseconds() / 1000);
             tempTime = _battleInfo.endTime - serverTime;
             // A zero remaining time still shows "00:00"; only past-due times clear the label.
             if (tempTime > -1)

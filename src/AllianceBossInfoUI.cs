@@ -149,7 +149,7 @@ public class AllianceBossInfoUI : ComponentBase
         RefreshHealthInfo();
 
         //怪物状态变化时刷新boss信息
-        int curSeverTime = (int)(Game.GetServerTimeSeconds() / 1000);
+        int curSeverTime = (int)(Game.GetServerTimeMilliseconds() / 1000);
         int timeLeft = Game.AlliancesBossMgr.BossBattleInfo.monsterOverTime - curSeverTime;
         CancelInvoke("DelayRequsetMonsterInfo");
         // When the current monster stage ends, boss info is fetched again so the panel moves to

@@ -332,7 +332,7 @@ public class AllianceBossMgr
     {
         // Server time is in milliseconds, so it is divided to get seconds before the comparison
         // with the hatch and birth times.
-        var nowSeconds = (int)(Game.GetServerTimeSeconds() / 1000);
+        var nowSeconds = (int)(Game.GetServerTimeMilliseconds() / 1000);
         // Between hatch and birth the monster cannot be attacked yet. The bounds are exclusive.
         if (nowSeconds > info.monsterHatchTime && nowSeconds < info.monsterBirthTime)
         {
@@ -634,7 +634,7 @@ public class AllianceBossMgr
                         // elapsed. -1 means no record, and that can collide with a real value of
                         // -1.
                         return (int)(BossCdTimes.entry[i].value + int.Parse(ExlField_GameConfig.GetArg1(228)) -
-                               Game.GetServerTimeSeconds()/1000 -
+                               Game.GetServerTimeMilliseconds()/1000 -
                                Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.eBoost77));
                     }
                 }

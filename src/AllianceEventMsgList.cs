@@ -167,7 +167,7 @@ public class AllianceEventMsgList : MonoBehaviour
     {
         // A create time of 0 means the row was never filled, so the label is left untouched.
         if (CreatLeaveTime == 0) return;
-        long nowTime = Game.GetServerTimeSeconds();
+        long nowTime = Game.GetServerTimeMilliseconds();
         // Server time is in milliseconds and create_time in seconds; e.g. now 1000000000 ms minus
         // a create time of 999940 gives s = 60, which is shown as 1 minute.
         long s = nowTime / 1000 - CreatLeaveTime;

@@ -136,7 +136,7 @@ public class AllianceGifts : ComponentBase
                     }
                     else
                     {
-                        long nowTime = Game.GetServerTimeSeconds() / 1000;
+                        long nowTime = Game.GetServerTimeMilliseconds() / 1000;
                         if (tempgift.expire_time - nowTime <= 0)
                         {
                             giftList.Add(tempgift);
@@ -225,7 +225,7 @@ public class AllianceGifts : ComponentBase
                 }
                 else
                 {
-                    long nowTime = Game.GetServerTimeSeconds() / 1000;
+                    long nowTime = Game.GetServerTimeMilliseconds() / 1000;
                     if (tempgift.expire_time - nowTime <= 0)
                     {
                         SetClearBtnState(true);
@@ -495,7 +495,7 @@ public class AllianceGifts : ComponentBase
         {
             return -1;
         }
-        long time = Game.GetServerTimeSeconds() / 1000;
+        long time = Game.GetServerTimeMilliseconds() / 1000;
         // For the same state, the earlier expiry goes first only while it has not expired yet;
         // expired gifts move behind.
         if (x.state == y.state)

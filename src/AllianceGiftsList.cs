@@ -122,7 +122,7 @@ public class AllianceGiftsList : MonoBehaviour {
 
                 // The count label is only switched on here, never off. A still-valid, unclaimed or
                 // waiting gift shows it, while other states leave it as AllianceGiftState sets it.
-                if (gift.state == 2 || (gift.state == 0 && gift.expire_time > (Game.GetServerTimeSeconds() / 1000))) {
+                if (gift.state == 2 || (gift.state == 0 && gift.expire_time > (Game.GetServerTimeMilliseconds() / 1000))) {
                     ShowCountLabel.gameObject.SetActive(true);
                 }
             }
@@ -138,7 +138,7 @@ public class AllianceGiftsList : MonoBehaviour {
     }
     void Update() {
         if (bol) {
-            int time = (int)(Game.GetServerTimeSeconds() / 1000);
+            int time = (int)(Game.GetServerTimeMilliseconds() / 1000);
             // Server time is divided by 1000 to give seconds, which is the unit of expire_time, so
             // overPlus is in seconds.
             overPlus = GiftInfo.expire_time - time;
@@ -222,7 +222,7 @@ public class AllianceGiftsList : MonoBehaviour {
         ItemShowName.gameObject.SetActive(false);
         WaitStateBtn.gameObject.SetActive(false);
         if (State == 0 || State == 2 || State == 3) {
-            long currentTime = Game.GetServerTimeSeconds() / 1000;//得到当前时间戳
+            long currentTime = Game.GetServerTimeMilliseconds() / 1000;//得到当前时间戳
             // A waiting gift that is already past its deadline is rolled on by one day and treated
             // as claimable. This is the same rule as in Update, applied at init.
             if (GiftInfo.expire_time < currentTime && State == 2) {

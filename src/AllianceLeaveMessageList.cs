@@ -67,7 +67,7 @@ public class AllianceLeaveMessageList : MonoBehaviour
         }
         // The server time is divided by 1000, then the comment's creation second is subtracted
         // from it.
-        long IntervalTime = Game.GetServerTimeSeconds() / 1000 - CreatLeaveTime;
+        long IntervalTime = Game.GetServerTimeMilliseconds() / 1000 - CreatLeaveTime;
         // Buckets by size: under a minute in seconds, under an hour in minutes, under a day in
         // hours, otherwise in days. For example, 7300 seconds shows as 2 hours.
         if (IntervalTime < 60)

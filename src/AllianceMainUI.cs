@@ -202,7 +202,7 @@ public class AllianceMainUI : ComponentBase
     {
       // The server clock value is divided by 1000 to match the scale of expire_time. Only
       // unclaimed gifts (state 0) that have not yet expired are counted.
-      if (item.state == 0 && item.expire_time > Game.GetServerTimeSeconds() / 1000)
+      if (item.state == 0 && item.expire_time > Game.GetServerTimeMilliseconds() / 1000)
         giftNum += 1;
     }
     if (giftNum > 0)
@@ -272,7 +272,7 @@ public class AllianceMainUI : ComponentBase
     foreach (PBAllianceHelpInfo item in Game.AlliancesMgr.AllianceInfo.helps)
     {
       // Only other players' help requests that have not yet ended are counted.
-      if (item.role_id != Game.Instance.ClientRoleInfo.role_id && item.end_time > Game.GetServerTimeSeconds() / 1000)
+      if (item.role_id != Game.Instance.ClientRoleInfo.role_id && item.end_time > Game.GetServerTimeMilliseconds() / 1000)
         number++;
     }
     if (number > 0)
@@ -300,7 +300,7 @@ public class AllianceMainUI : ComponentBase
       // A resource request is counted only if all of these hold: it belongs to someone else; it
       // has not ended; it still has room (helped count below MaxResHelpCount plus its
       // helpLimit4Boosts); the local player has not helped it yet; and its state is 0.
-      if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId != Game.Instance.ClientRoleInfo.role_id && Game.AlliancesMgr.AllianceResOptInfoList[i].endTime > Game.GetServerTimeSeconds() / 1000 && Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count < Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts
+      if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId != Game.Instance.ClientRoleInfo.role_id && Game.AlliancesMgr.AllianceResOptInfoList[i].endTime > Game.GetServerTimeMilliseconds() / 1000 && Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count < Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts
       && !Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Contains(Game.Instance.ClientRoleInfo.role_id) && Game.AlliancesMgr.AllianceResOptInfoList[i].state == 0)
         number++;
     }

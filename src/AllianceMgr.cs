@@ -1386,7 +1386,7 @@ public class AllianceMgr
     {
         get
         {
-            return (int)(getOneDonateFinishTime() - Game.GetServerTimeSeconds() / 1000);
+            return (int)(getOneDonateFinishTime() - Game.GetServerTimeMilliseconds() / 1000);
         }
     }
     public void S2CAllianceTechInit(PBAllianceSciencePanleInfo info)
@@ -1619,9 +1619,9 @@ public class AllianceMgr
         // The TOWER_DONATE_FAST boost is in ten-thousandths. A value of 5000 divides the base time
         // by 1.5, so 300 seconds becomes 200. The result is truncated to int.
         peerRecoverTime = (int)(peerRecoverTime / (1 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_FAST) / 10000.0f));
-        // GetServerTimeSeconds is divided by 1000 here, so it is treated as milliseconds despite
-        // its name. donateFinishTime is compared in seconds.
-        int shengyuCDtime = (int)(donateFinishTime - Game.GetServerTimeSeconds() / 1000);
+        // GetServerTimeMilliseconds is divided by 1000 here, as donateFinishTime is compared in
+        // seconds.
+        int shengyuCDtime = (int)(donateFinishTime - Game.GetServerTimeMilliseconds() / 1000);
         // If the remaining time is zero or negative, recoverd becomes 0 or less. The result then
         // lands one step past donateFinishTime. If peerRecoverTime truncates to 0, the float
         // division does not throw, but the result is not a usable count.
@@ -1645,7 +1645,7 @@ public class AllianceMgr
         }
         else
         {
-            int shengyuCDtime = (int)(donateFinishTime - Game.GetServerTimeSeconds() / 1000);
+            int shengyuCDtime = (int)(donateFinishTime - Game.GetServerTimeMilliseconds() / 1000);
             int peerRecoverTime = int.Parse(ExlField_GameConfig.GetArg2(138));
             peerRecoverTime = (int)(peerRecoverTime / (1 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostType.TOWER_DONATE_FAST) / 10000.0f));
             int recoverd = (int)Mathf.Ceil((shengyuCDtime * 1.0f) / (peerRecoverTime * 1.0f));

@@ -126,7 +126,7 @@ public class AllianceTimeHelp : ComponentBase {
 		HelpAllBtnState ();
 		foreach (PBAllianceHelpInfo helpInfo in Game.AlliancesMgr.AllianceInfo.helps) {
 			// Requests whose end_time is already past are not shown.
-			long serverTime = Game.GetServerTimeSeconds() / 1000;
+			long serverTime = Game.GetServerTimeMilliseconds() / 1000;
 			if (helpInfo.end_time > serverTime) {
 				CreatHelpTimeObj(helpInfo);
 			}

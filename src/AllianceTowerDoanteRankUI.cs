@@ -24,13 +24,13 @@ public class AllianceTowerDoanteRankUI : ComponentBase {
 
 		// Rebuilds today's midnight from the server time and adds 7 days to its Monday, so
 		// targetTime is the number of seconds until the next Monday 00:00.
-		string DateTimeStr = DateTimeExtend.ToTimeFormatStringByQuan ((int)(Game.GetServerTimeSeconds () / 1000), 1).ToString () + " 00:00:00";
+		string DateTimeStr = DateTimeExtend.ToTimeFormatStringByQuan ((int)(Game.GetServerTimeMilliseconds () / 1000), 1).ToString () + " 00:00:00";
 		DateTime NowTimes = Convert.ToDateTime(DateTimeStr);  
 		DateTime dt1970 = new DateTime(1970, 1, 1);
 		DateTime today = Game.GetMondayDate(NowTimes).AddSeconds(7 * 24 * 60 * 60);
 		TimeSpan ts = today - dt1970;
 		int syssec = (int)ts.TotalSeconds;
-		targetTime = syssec - (int)(Game.GetServerTimeSeconds () / 1000);
+		targetTime = syssec - (int)(Game.GetServerTimeMilliseconds () / 1000);
 
 		CountDownLab.text = string.Empty;
 		WrapContentHelper.ResetScroll ();

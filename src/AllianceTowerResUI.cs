@@ -202,7 +202,7 @@ public class AllianceTowerResUI : ComponentBase
 			// An ally store counts as helpable when it belongs to someone else, has not expired,
 			// still has help slots, has not been helped by this player and is active. Server time
 			// is in milliseconds, so it is divided by 1000 to compare with endTime.
-			if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId != Singleton<Game>.Instance.ClientRoleInfo.role_id && Game.AlliancesMgr.AllianceResOptInfoList[i].endTime > Game.GetServerTimeSeconds() / 1000 && Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count < Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts && !Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Contains(Singleton<Game>.Instance.ClientRoleInfo.role_id) && Game.AlliancesMgr.AllianceResOptInfoList[i].state == 0)
+			if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId != Singleton<Game>.Instance.ClientRoleInfo.role_id && Game.AlliancesMgr.AllianceResOptInfoList[i].endTime > Game.GetServerTimeMilliseconds() / 1000 && Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Count < Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[i].helpLimit4Boosts && !Game.AlliancesMgr.AllianceResOptInfoList[i].helpedRoles.Contains(Singleton<Game>.Instance.ClientRoleInfo.role_id) && Game.AlliancesMgr.AllianceResOptInfoList[i].state == 0)
 			{
 				helpableCount++;
 			}
@@ -262,7 +262,7 @@ public class AllianceTowerResUI : ComponentBase
 				MyNormalObj.SetActive(true);
 				MyResOptObj.SetActive(false);
 			}
-			else if (Game.GetServerTimeSeconds() / 1000 <= Game.AlliancesMgr.SelfTowerResOptInfo.endTime)
+			else if (Game.GetServerTimeMilliseconds() / 1000 <= Game.AlliancesMgr.SelfTowerResOptInfo.endTime)
 			{
 				bolTimeUpdate = true;
 				canClickResOptState = 2;
@@ -395,7 +395,7 @@ public class AllianceTowerResUI : ComponentBase
 			return;
 		}
 		// Seconds left are computed once, here. Update then counts them down locally.
-		returnTime = myResOptInfo.endTime - Game.GetServerTimeSeconds() / 1000;
+		returnTime = myResOptInfo.endTime - Game.GetServerTimeMilliseconds() / 1000;
 		for (int i = 0; i < myResOptInfo.res.Count; i++)
 		{
 			// Resource type 3 fills the electric label, 4 the oil label and 2 the uranium label.

@@ -536,7 +536,7 @@ public class AllianceTowerTechUI : ComponentBase {
         string str = string.Empty;
         // Server time is in milliseconds here, so it is divided down to seconds to match
         // donateTime.
-        long NowTime = Game.GetServerTimeSeconds() / 1000;
+        long NowTime = Game.GetServerTimeMilliseconds() / 1000;
         long Secto = NowTime - time;
         // Picks the largest whole unit below the next one. Example: 7,400 seconds is 2 hours.
         // Times in the future, where the difference is negative, fall into the under-a-minute
@@ -679,7 +679,7 @@ public class AllianceTowerTechUI : ComponentBase {
         // The wait after joining is fixed at 8 hours here. Config 139 is used only for the hours
         // in the message.
         int allianceTime = Game.AlliancesMgr.SelfJoinTime + (3600 * 8);
-        int nowTime = (int)(Game.GetServerTimeSeconds() / 1000);
+        int nowTime = (int)(Game.GetServerTimeMilliseconds() / 1000);
         if (nowTime < allianceTime)
         {
             int waitSeconds = int.Parse(ExlField_GameConfig.GetArg1(139));

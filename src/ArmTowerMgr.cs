@@ -82,7 +82,7 @@ using net_pb;
 			}
 			else
 			{
-				CountDown=lastTime+GetAddEnergyNeedTime()-Game.GetServerTimeSeconds()/1000L;
+				CountDown=lastTime+GetAddEnergyNeedTime()-Game.GetServerTimeMilliseconds()/1000L;
 				if(CountDown>0)
 				{
 					StartCountDown=true;

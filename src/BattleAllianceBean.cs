@@ -270,7 +270,7 @@ public class BattleAllianceBean
     {
         if(occupyBuildList!=null)
         {
-            long serverSec = Game.GetServerTimeSeconds();
+            long serverSec = Game.GetServerTimeMilliseconds();
             for (int i = 0; i < occupyBuildList.Count; i++)
 			{
                 int tempInter=occupyBuildList[i].ProductionIntergal(serverSec);

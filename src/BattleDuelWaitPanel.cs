@@ -119,7 +119,7 @@ public class BattleDuelWaitPanel : MonoBehaviour {
 
     private void RefreshFightBtn()
     {
-        long serverTime = Game.GetServerTimeSeconds();
+        long serverTime = Game.GetServerTimeMilliseconds();
         if (currentBean==null)
         {
             if (FightBtn.activeSelf) FightBtn.SetActive(false);
@@ -174,7 +174,7 @@ public class BattleDuelWaitPanel : MonoBehaviour {
     {
         ExtendTransformTools.ShowAllChild(DuelFieldTable.transform, false);
         List<TimeCompetitionBean> timebeans = Game.LeagueMatchMgr.GetTimeCompetitionBeanList();
-        long serverTime = Game.GetServerTimeSeconds();//当前时间
+        long serverTime = Game.GetServerTimeMilliseconds();//当前时间
         // Example: 1.5 days gives 86400000 and 172800000 as the start and end of the day.
         long beforemoruning = FloorToInt(serverTime, 1000 * 60 * 60 * 24) * oneDay; //当前时间所在日期的0点
         long afternooning = CeilToInt(serverTime, 1000 * 60 * 60 * 24) * oneDay; //下一个0点
@@ -258,7 +258,7 @@ public class BattleDuelWaitPanel : MonoBehaviour {
             }
         }
         // Bermuda war members are requested only after the duel has started and a zone is known.
-        if (selfzoneid != 0 && currentBean.GetStartTime() < Game.GetServerTimeSeconds())
+        if (selfzoneid != 0 && currentBean.GetStartTime() < Game.GetServerTimeMilliseconds())
         {
             GameSendMsg.C2SGetBermudaWarMembers(selfzoneid, Game.AlliancesMgr.AllianceInfo.id);
         }

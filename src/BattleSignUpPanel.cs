@@ -63,9 +63,9 @@ public class BattleSignUpPanel : MonoBehaviour
 
     void Update()
     {
-        // The server time is divided by 1000 before formatting, so GetServerTimeSeconds is treated
+        // The server time is divided by 1000 before formatting, so GetServerTimeMilliseconds is treated
         // as milliseconds here.
-        UTCTimeLab.text = string.Format(ExlDataMgr.GetText(2001261), DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 0));
+        UTCTimeLab.text = string.Format(ExlDataMgr.GetText(2001261), DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000), 0));
     }
 
     private void BattleConfirmMembersHandle(S2CBattleConfirmMembers pbdata)

@@ -93,7 +93,7 @@ public class BoxGaChaBoxItem : MonoBehaviour
                 GameDebug.LogError("==超出上限==");
                 return;
             }
-            if (libBean != null && libBean.GetEndTime() < Game.GetServerTimeSeconds())
+            if (libBean != null && libBean.GetEndTime() < Game.GetServerTimeMilliseconds())
             {
                 Singleton<MessageTotalMgr>.Instance.PushMessage(-127146);
                 return;

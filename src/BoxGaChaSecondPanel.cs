@@ -264,7 +264,7 @@ public class BoxGaChaSecondPanel : ComponentBase
     /// </summary>
     public void OnFreeBtnClick()
     {
-        if (Game.BoxGaChaMgr.GetOpenedLib() != null && Game.BoxGaChaMgr.GetOpenedLib().GetEndTime() < Game.GetServerTimeSeconds())
+        if (Game.BoxGaChaMgr.GetOpenedLib() != null && Game.BoxGaChaMgr.GetOpenedLib().GetEndTime() < Game.GetServerTimeMilliseconds())
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127146);
             return;
@@ -286,7 +286,7 @@ public class BoxGaChaSecondPanel : ComponentBase
 
     public void OnFlushBtnClick()
     {
-        if (Game.BoxGaChaMgr.GetOpenedLib() != null && Game.BoxGaChaMgr.GetOpenedLib().GetEndTime() < Game.GetServerTimeSeconds())
+        if (Game.BoxGaChaMgr.GetOpenedLib() != null && Game.BoxGaChaMgr.GetOpenedLib().GetEndTime() < Game.GetServerTimeMilliseconds())
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127146);
             return;

@@ -96,7 +96,7 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 			this.PriOldTime = 0L;
 			// Server time is divided by 1000 here and elsewhere; getUpdateTime subtracts seconds
 			// elapsed since this stamp from the pirate duration.
-			this.PriOldTime = Game.GetServerTimeSeconds() / 1000L;
+			this.PriOldTime = Game.GetServerTimeMilliseconds() / 1000L;
 			pBBoostsLimitCount.id = -1;
 			bool replacedPirate = false;
 			if (BufferBtnState.buffState.Count > 0)
@@ -190,7 +190,7 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 			pBBoostsLimitCount.begin_time = (int)pirateAttackMarch.curTime;
 			pBBoostsLimitCount.end_time = (int)pirateAttackMarch.targetTime;
 			this.PriOldTime = 0L;
-			this.PriOldTime = Game.GetServerTimeSeconds() / 1000L;
+			this.PriOldTime = Game.GetServerTimeMilliseconds() / 1000L;
 			pBBoostsLimitCount.id = -1;
 			BufferBtnState.buffState.Add(pBBoostsLimitCount);
 		}
@@ -376,13 +376,13 @@ public class BufferBtnState : UnityEngine.MonoBehaviour
 			bool hasStamp = this.PriOldTime > 0L;
 			if (hasStamp)
 			{
-				elapsed = Game.GetServerTimeSeconds() / 1000L - this.PriOldTime;
+				elapsed = Game.GetServerTimeMilliseconds() / 1000L - this.PriOldTime;
 			}
 			this.nowTime = bufferInfo.end_time - bufferInfo.begin_time - elapsed;
 		}
 		else
 		{
-			this.nowTime = Mathf.Abs(bufferInfo.end_time - Game.GetServerTimeSeconds() / 1000L);
+			this.nowTime = Mathf.Abs(bufferInfo.end_time - Game.GetServerTimeMilliseconds() / 1000L);
 			this.totalTime = bufferInfo.end_time - bufferInfo.begin_time;
 		}
 	}

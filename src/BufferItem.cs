@@ -117,7 +117,7 @@ public class BufferItem : MonoBehaviour
 					bool hasPirateTime = PirateTime > 0L;
 					if (hasPirateTime)
 					{
-						elapsedSeconds = Game.GetServerTimeSeconds() / 1000L - PirateTime;
+						elapsedSeconds = Game.GetServerTimeMilliseconds() / 1000L - PirateTime;
 					}
 					// Total includes seconds already elapsed since PirateTime, so the bar starts
 					// part-filled.
@@ -196,7 +196,7 @@ public class BufferItem : MonoBehaviour
 					this.IsPirate = false;
 					// Absolute value keeps the countdown positive even if end_time has already
 					// passed.
-					this.nowTime = Mathf.Abs(pb.end_time - Game.GetServerTimeSeconds() / 1000L);
+					this.nowTime = Mathf.Abs(pb.end_time - Game.GetServerTimeMilliseconds() / 1000L);
 					this.totalTime = pb.end_time - pb.begin_time;
 					this._strctText = ExlDataMgr.GetText(1036);
 				}
@@ -248,7 +248,7 @@ public class BufferItem : MonoBehaviour
 						if (isBoostActive)
 						{
 							this.slider.SetActive(true);
-							this.nowTime = Mathf.Abs(buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeSeconds() / 1000L);
+							this.nowTime = Mathf.Abs(buffers[(int)row.GetRowField(ExlField_Buff.BoostsID)].end_time - Game.GetServerTimeMilliseconds() / 1000L);
 							this.totalTime = buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].end_time - buffers[(int)this.row.GetRowField(ExlField_Buff.BoostsID)].begin_time;
 							this._strctText = ExlDataMgr.GetText(1036);
 							this.transform.parent.GetComponent<UITable>().Reposition();

@@ -50,7 +50,7 @@ public class BufferMgr
 
 	public void Update()
 	{
-		long now = Game.GetServerTimeSeconds() / 1000L;
+		long now = Game.GetServerTimeMilliseconds() / 1000L;
 		bool changed = false;
 		for (int i = BuffList.Count - 1; i >= 0; i--)
 		{
@@ -70,7 +70,7 @@ public class BufferMgr
 	public bool IsContainsBuff(BoostsEnum boostId)
 	{
 		PBBoostsLimitCount boost;
-		return itemUserBuff.TryGetValue((int)boostId, out boost) && boost.end_time > Game.GetServerTimeSeconds() / 1000L;
+		return itemUserBuff.TryGetValue((int)boostId, out boost) && boost.end_time > Game.GetServerTimeMilliseconds() / 1000L;
 	}
 
 	/// <summary>

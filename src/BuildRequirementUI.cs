@@ -620,7 +620,7 @@ public class BuildRequirementUI : ComponentBase
     private bool CheckBuildQueueTime()
     {
         // Server time is divided by 1000, so ItemTime is compared in seconds.
-        if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeSeconds() / 1000)
+        if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeMilliseconds() / 1000)
         {
             return true;
         }

@@ -136,13 +136,13 @@ public class BuildingBean
         }
         isOccupyed = buildingPB.isOccupyed;
         occupyTime = buildingPB.occupyTotalTime;
-        occupyTimeStamp = (long)(occupyTime * 1000 + Game.GetServerTimeSeconds());
+        occupyTimeStamp = (long)(occupyTime * 1000 + Game.GetServerTimeMilliseconds());
         SetLandPoint(buildingPB.point);
         roleId = buildingPB.roleId;
-        occupyCurTime = Game.GetServerTimeSeconds();
+        occupyCurTime = Game.GetServerTimeMilliseconds();
         // The remaining occupy time is converted from seconds to a local millisecond deadline, for
         // example target 100 and current 40 give now + 60,000.
-        occupyTargetTime = (buildingPB.occupyTargetTime - buildingPB.occupyCurTime) * 1000 + Game.GetServerTimeSeconds();
+        occupyTargetTime = (buildingPB.occupyTargetTime - buildingPB.occupyCurTime) * 1000 + Game.GetServerTimeMilliseconds();
         beanXuanShiTime = buildingPB.occupyTargetTime;
     }
 

@@ -754,7 +754,7 @@ public class BuildingUpItemList:MonoBehaviour
 		/// </summary>
 		private bool CheckBuildQueueTime ()
 		{
-			if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeSeconds () / 1000) {
+			if (Game.QueTimeMgr.ItemTime > Game.GetServerTimeMilliseconds () / 1000) {
 				return true;
 			}
 			

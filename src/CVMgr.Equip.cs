@@ -87,7 +87,7 @@ public partial class CVMgr
 		{
 			return 0;
 		}
-		long now = Game.GetServerTimeSeconds() / 1000;
+		long now = Game.GetServerTimeMilliseconds() / 1000;
 		return (int)System.Math.Max(0, skill.cdEnd - now);
 	}
 

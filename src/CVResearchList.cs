@@ -204,7 +204,7 @@ public class CVResearchList :MonoBehaviour {
                         var info = Game.PayMsg.GetPayRewardByGoodsIdSingle(payItemInfo.GetProductID());
                         // Server time comes in milliseconds, so dividing by 1000 gives seconds to
                         // compare with the table dates that endDateSeconds returns.
-                        int nowTime = (int)(Game.GetServerTimeSeconds() / 1000);
+                        int nowTime = (int)(Game.GetServerTimeMilliseconds() / 1000);
 
                         long CloseTime = 0;
                         long OverTime = 0;
@@ -1010,7 +1010,7 @@ public class CVResearchList :MonoBehaviour {
          {
              return;
          }
-         long Now = Game.GetServerTimeSeconds() / 1000;
+         long Now = Game.GetServerTimeMilliseconds() / 1000;
          string nowDate = DateTimeExtend.ToTimeFormatStringByQuan((int)Now, 1);
          // The end time is the end of the current server day, but EndTs is not used further here.
          string endDate = nowDate + " 23:59:59";

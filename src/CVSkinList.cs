@@ -201,7 +201,7 @@ public class CVSkinList : MonoBehaviour
                             // Remaining seconds = activation time + table lifetime - server time
                             // in ms / 1000. Example: activated at 1000 with lifetime 3600 and
                             // server time 2,000,000 ms gives 2600 s.
-                            cdTime = skins[i].activeTime + limiTime - Game.GetServerTimeSeconds() / 1000f;
+                            cdTime = skins[i].activeTime + limiTime - Game.GetServerTimeMilliseconds() / 1000f;
                             CurSkinCDTimeLab.text = DateTimeExtend.ToDayHourMinuteSecondString((int)cdTime);//剩余有效期
                             isCdTime = true;
                             nextCuredTime = Time.realtimeSinceStartup;

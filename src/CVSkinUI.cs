@@ -453,7 +453,7 @@ public class CVSkinUI : ComponentBase
                         // Remaining = activation time + skin lifetime − server now. Server time is
                         // in milliseconds, hence the /1000. Example: 1000 + 86400 − 50000 gives
                         // 37400 s.
-                        activeCdTime = mySkinInfo.activeTime + SkinLimitTime - Game.GetServerTimeSeconds() / 1000f;
+                        activeCdTime = mySkinInfo.activeTime + SkinLimitTime - Game.GetServerTimeMilliseconds() / 1000f;
                         CVSkinLimitTime.text = ExlDataMgr.GetText(2653) + ":" + DateTimeExtend.ToDayHourMinuteSecondString((int)activeCdTime);
                         isActiveCdTime = true;
                         nextCuredTime = Time.realtimeSinceStartup;

@@ -157,7 +157,7 @@ public class CapsuleToysBtnUI : MonoBehaviour
 			return;
 		}
 
-		if (Game.ResupplyMgr != null && Game.ResupplyMgr.IsShowNewEggBtn(Game.GetServerTimeSeconds())) {
+		if (Game.ResupplyMgr != null && Game.ResupplyMgr.IsShowNewEggBtn(Game.GetServerTimeMilliseconds())) {
 			if (!NewEggBtn.activeSelf) {
 				NewEggBtn.SetActive (true);
 			}
@@ -188,7 +188,7 @@ public class CapsuleToysBtnUI : MonoBehaviour
 			return;
 		}
 
-		if (Game.BoxGaChaMgr != null && Game.BoxGaChaMgr.IsShowNewEggBtn(Game.GetServerTimeSeconds())) {
+		if (Game.BoxGaChaMgr != null && Game.BoxGaChaMgr.IsShowNewEggBtn(Game.GetServerTimeMilliseconds())) {
 			if (!BoxGaChaBtn.activeSelf) {
 				BoxGaChaBtn.SetActive (true);
 			}

@@ -50,7 +50,7 @@ public class ChatMgr
     {
         if (ChatCacheList.Count == 0)
             return;
-        long now = Game.GetServerTimeSeconds();
+        long now = Game.GetServerTimeMilliseconds();
         while (ChatCacheList.Count > 0 && now - ChatCacheList[0].BeginTime >= CacheDelaySeconds)
         {
             PBChatMessage msg = ChatCacheList[0].Message;

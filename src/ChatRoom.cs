@@ -1037,7 +1037,7 @@ public class ChatRoom : ComponentBase
     {
         // The player is muted only while next_talking_time is positive and later than the server
         // time divided by 1000. A value of 0 means not muted.
-        if (Game.Instance.ClientRoleInfo.next_talking_time > 0 && Game.Instance.ClientRoleInfo.next_talking_time > Game.GetServerTimeSeconds() / 1000)
+        if (Game.Instance.ClientRoleInfo.next_talking_time > 0 && Game.Instance.ClientRoleInfo.next_talking_time > Game.GetServerTimeMilliseconds() / 1000)
         {
             isGag = true;
         }

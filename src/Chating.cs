@@ -51,7 +51,7 @@ public class Chating : MonoBehaviour
     /// <summary>显示离现在多少分钟</summary>
     public void InitTime()
     {
-        long minutes = Math.Max(0L, (Game.GetServerTimeSeconds() - _time) / 60);
+        long minutes = Math.Max(0L, (Game.GetServerTimeMilliseconds() - _time) / 60);
         times.text = string.Format(ExlDataMgr.GetText(StaticTextID.ST_CHAT_DE_TIME), minutes);
     }
 

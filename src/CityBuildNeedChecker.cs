@@ -379,7 +379,7 @@ public class CityBuildNeedChecker
 			else
 			if(int.Parse(timeInfo[0].args.values[3]) == 1)
 			{
-				if(Game.QueTimeMgr.ItemTime > Game.GetServerTimeSeconds() / 1000)
+				if(Game.QueTimeMgr.ItemTime > Game.GetServerTimeMilliseconds() / 1000)
 				{
 					return true;
 				}

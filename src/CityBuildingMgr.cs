@@ -1026,7 +1026,7 @@ public class CityBuildingMgr : ComponentBase
         {
             return;
         }
-        int timeSecond = (int)(Game.GetServerTimeSeconds() / 1000);
+        int timeSecond = (int)(Game.GetServerTimeMilliseconds() / 1000);
         // summary_time is in seconds, since server time is divided by 1000. The bubble shows once
         // the elapsed time reaches the limit from initResValueTime; with limits still at -1, it
         // shows at once.
@@ -1051,7 +1051,7 @@ public class CityBuildingMgr : ComponentBase
         {
             return;
         }
-        int timeSecond = (int)(Game.GetServerTimeSeconds() / 1000);
+        int timeSecond = (int)(Game.GetServerTimeMilliseconds() / 1000);
         if (timeSecond - info.summary_time >= curLimiteTime_N)
         {
             cityTextObjMesh.InitBuildingState(true, info.type, info.id);
@@ -1074,7 +1074,7 @@ public class CityBuildingMgr : ComponentBase
         {
             return;
         }
-        int timeSecond = (int)(Game.GetServerTimeSeconds() / 1000);
+        int timeSecond = (int)(Game.GetServerTimeMilliseconds() / 1000);
 
         if (timeSecond - info.summary_time >= curLimiteTime_P)
         {
@@ -1977,7 +1977,7 @@ public class CityBuildingMgr : ComponentBase
     {
         // Resets the collect timer to the current server second, which hides the bubble until the
         // limit passes again.
-        info.summary_time = (int)(Game.GetServerTimeSeconds() / 1000);
+        info.summary_time = (int)(Game.GetServerTimeMilliseconds() / 1000);
     }
 
     void GetNstateButton()
@@ -1992,7 +1992,7 @@ public class CityBuildingMgr : ComponentBase
         {
             return;
         }
-        int timeSecond = (int)(Game.GetServerTimeSeconds() / 1000);
+        int timeSecond = (int)(Game.GetServerTimeMilliseconds() / 1000);
         // A summary_time of 0 means nothing has been collected yet, and the bubble stays hidden.
         if (timeSecond - info.summary_time >= curLimiteTime_N && info.summary_time > 0)
         {
@@ -2018,7 +2018,7 @@ public class CityBuildingMgr : ComponentBase
         {
             return;
         }
-        int timeSecond = (int)(Game.GetServerTimeSeconds() / 1000);
+        int timeSecond = (int)(Game.GetServerTimeMilliseconds() / 1000);
         if (timeSecond - info.summary_time >= curLimiteTime_O && info.summary_time > 0)
         {
             if (GetResourceNumEffect.Instance != null)
@@ -2043,7 +2043,7 @@ public class CityBuildingMgr : ComponentBase
         {
             return;
         }
-        int timeSecond = (int)(Game.GetServerTimeSeconds() / 1000);
+        int timeSecond = (int)(Game.GetServerTimeMilliseconds() / 1000);
         if (timeSecond - info.summary_time >= curLimiteTime_P && info.summary_time > 0)
         {
             if (GetResourceNumEffect.Instance != null)

@@ -56,7 +56,7 @@ public class CityFreeTime : MonoBehaviour
 					// Seconds of free research time left. The server clock is in milliseconds, so
 					// it is divided by 1000. Example: ResearchFreescount 1000 at a server time of
 					// 940000 ms gives 1000 - 940 = 60 s. With no QueueTimeUI it stays 0.
-					StratTime = QueueTimeUI.Instance.ResearchFreescount -(Game.GetServerTimeSeconds()/1000);
+					StratTime = QueueTimeUI.Instance.ResearchFreescount -(Game.GetServerTimeMilliseconds()/1000);
 				}
 				// Once the free time has run out, the row shows the buy-or-use text and skips the
 				// lab lookup. GotoClick then opens the item dialog for item 212.
@@ -238,7 +238,7 @@ public class CityFreeTime : MonoBehaviour
 			{
 				// Same seconds calculation as for research, using the building free time
 				// (freenscount).
-				StratTime = QueueTimeUI.Instance.freenscount -(Game.GetServerTimeSeconds()/1000);
+				StratTime = QueueTimeUI.Instance.freenscount -(Game.GetServerTimeMilliseconds()/1000);
 			}
 			if(StratTime > 0)
 			{
@@ -603,7 +603,7 @@ public class CityFreeTime : MonoBehaviour
 				{
 					// Recomputed from the server clock every frame rather than decremented, so the
 					// countdown does not drift. The int cast drops the fractional seconds.
-					time = (int)(QueueTimeUI.Instance.freenscount -(Game.GetServerTimeSeconds()/1000) - RealTime.deltaTime);
+					time = (int)(QueueTimeUI.Instance.freenscount -(Game.GetServerTimeMilliseconds()/1000) - RealTime.deltaTime);
 				}
 				// [7BCFFF] ... [-] is an NGUI colour tag. It colours only the prefix text, and [-]
 				// restores the label colour for the time.
@@ -617,7 +617,7 @@ public class CityFreeTime : MonoBehaviour
 				int time = 0;
 				if(QueueTimeUI.Instance !=null)
 				{
-					time = (int)(QueueTimeUI.Instance.ResearchFreescount - (Game.GetServerTimeSeconds()/1000) -RealTime.deltaTime);
+					time = (int)(QueueTimeUI.Instance.ResearchFreescount - (Game.GetServerTimeMilliseconds()/1000) -RealTime.deltaTime);
 				}
 				_BuildingText.text = "[7BCFFF]" + ExlDataMgr.GetText(6004) +" [-]" + DateTimeExtend.ToDayHourMinuteSecondString(time);
 			}

@@ -218,7 +218,7 @@ public class CityOutControl : MonoBehaviour {
     /// An upgrade countdown overrides a buy countdown when both are positive.
     /// </summary>
     private void CheckTime() {
-        GameDebug.Log("-- cityoutcontrol CheckTime====" + Game.CVMgr.GoldCvStrctInfoC.GoldBuyTime + ",currtime==" + Game.GetServerTimeSeconds() / 1000);
+        GameDebug.Log("-- cityoutcontrol CheckTime====" + Game.CVMgr.GoldCvStrctInfoC.GoldBuyTime + ",currtime==" + Game.GetServerTimeMilliseconds() / 1000);
         if (Game.CVMgr.GoldCvStrctInfoC.GoldBuyTime > 0)
         {
             ResTime = Mathf.Abs(Game.CVMgr.GoldCvStrctInfoC.GoldBuyTime);

@@ -1657,9 +1657,9 @@ public class CityOutSortMgr : MonoBehaviour
         // buyTime is an absolute end time in seconds. Server time is divided by 1000 to get
         // seconds, and the difference is the countdown left. For example, 5000 minus 4400 gives
         // 600.
-        if (buyInfo.buyTime > 0 && buyInfo.buyTime > Game.GetServerTimeSeconds() / 1000)
+        if (buyInfo.buyTime > 0 && buyInfo.buyTime > Game.GetServerTimeMilliseconds() / 1000)
         {
-            buyCV.SetGoldCV(true, buyInfo.airCraftInfoId, (int)(buyInfo.buyTime - Game.GetServerTimeSeconds() / 1000), true);
+            buyCV.SetGoldCV(true, buyInfo.airCraftInfoId, (int)(buyInfo.buyTime - Game.GetServerTimeMilliseconds() / 1000), true);
             buyCV.SetResActive(true);
         }
         else

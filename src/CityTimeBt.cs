@@ -163,10 +163,10 @@ public class CityTimeBt : MonoBehaviour
             {
                 if (Game.QueTimeMgr.QueueTimeList[i].type == 1)
                 {
-                    // Game.GetServerTimeSeconds() is divided by 1000 here, so it is treated as
+                    // Game.GetServerTimeMilliseconds() is divided by 1000 here, so it is treated as
                     // milliseconds while endTime is in seconds. For example, endTime 1000 against
                     // a server clock of 980000 leaves 20 seconds.
-                    float _endTime = (Game.QueTimeMgr.QueueTimeList[i].endTime - Game.GetServerTimeSeconds() / 1000);
+                    float _endTime = (Game.QueTimeMgr.QueueTimeList[i].endTime - Game.GetServerTimeMilliseconds() / 1000);
                     //小于30秒
                     if (Game.QueTimeMgr.QueueTimeList[i].type == _tag && _endTime <= FreeTimess)
                     {
@@ -653,7 +653,7 @@ public class CityTimeBt : MonoBehaviour
         if (GameFps.GetInstance() != null)
         {
             GameFps.GetInstance().logPost(Game.Instance.ClientRoleInfo.role_id.ToString(),
-                tagIndex.ToString(), Game.GetServerTimeSeconds().ToString());
+                tagIndex.ToString(), Game.GetServerTimeMilliseconds().ToString());
         }
 
         if (tagIndex == 5)

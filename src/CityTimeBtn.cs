@@ -53,7 +53,7 @@ public class CityTimeBtn : MonoBehaviour
             
         IsShow = true;
         // The server clock is in milliseconds, so it is divided down to seconds to match endTime.
-        d_delta = timeInfo.endTime - Game.GetServerTimeSeconds() / 1000;
+        d_delta = timeInfo.endTime - Game.GetServerTimeMilliseconds() / 1000;
         // The bar's total is finalTime - beginTime. If that is zero, the ratio in Update divides
         // by zero.
         AllTime = timeInfo.finalTime - timeInfo.beginTime;

@@ -466,7 +466,7 @@ public class CityTimeInfoControl : MonoBehaviour
             // the compare.
             if (pair.Value.TypeInfo == (int)queue_type.QUEUE_TYPE_VIP)
             {
-                if (Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time >(int)(Game.GetServerTimeSeconds() / 1000))
+                if (Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time >(int)(Game.GetServerTimeMilliseconds() / 1000))
                 {
                     pair.Value.gameObject.SetActive(true);
                 }
@@ -586,7 +586,7 @@ public class CityTimeInfoControl : MonoBehaviour
         // finalTime is in seconds, while server time is in milliseconds. For example, finalTime
         // 1000 at server time 940000 ms gives 60 seconds left. The result is negative for queues
         // that are already overdue.
-        float time = TimeInfo.finalTime - Game.GetServerTimeSeconds()/1000;
+        float time = TimeInfo.finalTime - Game.GetServerTimeMilliseconds()/1000;
 
         return time;
     }

@@ -162,11 +162,11 @@ public class ClientControlMgr
         pzinfo.index = index;
         pzinfo.is_helped = 1;
         pzinfo.info = string.Empty;
-        // Game.GetServerTimeSeconds is divided by 1000 here, so it returns milliseconds; begin,
+        // Game.GetServerTimeMilliseconds is divided by 1000 here, as begin,
         // end and final times are in seconds.
-        pzinfo.beginTime = (int)(Game.GetServerTimeSeconds() / 1000);
-        pzinfo.endTime = (int)(Game.GetServerTimeSeconds() / 1000) + usetime;
-        pzinfo.finalTime = (int)(Game.GetServerTimeSeconds() / 1000) + usetime;
+        pzinfo.beginTime = (int)(Game.GetServerTimeMilliseconds() / 1000);
+        pzinfo.endTime = (int)(Game.GetServerTimeMilliseconds() / 1000) + usetime;
+        pzinfo.finalTime = (int)(Game.GetServerTimeMilliseconds() / 1000) + usetime;
         pzinfo.clientTime = 0;
         pzinfo.extend = string.Empty;
 
@@ -196,7 +196,7 @@ public class ClientControlMgr
     public void UpdateQueue(PBQueueTimeInfo ays,long Speedtime=0)
     {
         // A speed-up of zero, or one at least as long as the time left, removes the entry at once.
-        if (Speedtime >= (ays.endTime - Game.GetServerTimeSeconds() / 1000) || Speedtime == 0)
+        if (Speedtime >= (ays.endTime - Game.GetServerTimeMilliseconds() / 1000) || Speedtime == 0)
         {
             DeleteQueue(ays);
         }

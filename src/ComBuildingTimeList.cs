@@ -94,7 +94,7 @@ public class ComBuildingTimeList : MonoBehaviour
         type = info.type;
         // Server time is in milliseconds, so it is divided by 1000; e.g. endTime 1000 at server
         // time 940000 ms leaves 60 seconds.
-        float tempTime = info.endTime - Game.GetServerTimeSeconds() / 1000;
+        float tempTime = info.endTime - Game.GetServerTimeMilliseconds() / 1000;
         d_delta = tempTime;
         AllTime = info.finalTime - info.beginTime;
         if(d_delta <= 0)

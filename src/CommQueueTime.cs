@@ -54,7 +54,7 @@ public class CommQueueTime : MonoBehaviour
         // while the object is inactive.
         if (TimeInfo != null)
         {
-            d_delta = TimeInfo.endTime - Game.GetServerTimeSeconds() / 1000;
+            d_delta = TimeInfo.endTime - Game.GetServerTimeMilliseconds() / 1000;
             AllTime = TimeInfo.finalTime - TimeInfo.beginTime;
         }
         Singleton<Game>.Instance.ChangeLanguageEvt += SetQueueTimeShowInfo;
@@ -233,7 +233,7 @@ public class CommQueueTime : MonoBehaviour
             IsHelp = info.is_helped;
 
             // Milliseconds to seconds, as in OnEnable, so both paths give the same remaining time.
-            d_delta = info.endTime - Game.GetServerTimeSeconds() / 1000;
+            d_delta = info.endTime - Game.GetServerTimeMilliseconds() / 1000;
             AllTime = info.finalTime - info.beginTime;
 
             SetQueueTimeShowInfo();

@@ -36,7 +36,7 @@ public class CommentUI : ComponentBase
 	static bool JudgeTimeOk()
 	{
 		// Server time is divided by 1000 here to compare it in seconds with criticizeLaterCD.
-		int criticizeLaterCD = (int)(Game.GetServerTimeSeconds()/1000)-Singleton<Game>.Instance.ClientRoleInfo.criticizeLaterCD;
+		int criticizeLaterCD = (int)(Game.GetServerTimeMilliseconds()/1000)-Singleton<Game>.Instance.ClientRoleInfo.criticizeLaterCD;
 		return criticizeLaterCD > 0;
 	}
 

@@ -177,7 +177,7 @@ public class CrossServerMgr
         long EnterTime = 0;
         if (time == 0)
         {
-            EnterTime = Game.GetServerTimeSeconds();
+            EnterTime = Game.GetServerTimeMilliseconds();
         }
         else {
             EnterTime = time;
@@ -311,7 +311,7 @@ public class CrossServerMgr
         long time = (long)(leftTime * 3600.0f * 1000);
         if (time > 0)
         {
-            time += Game.GetServerTimeSeconds();
+            time += Game.GetServerTimeMilliseconds();
             LocalPushManager.instance.AddPushMsg(52, 1063, time, true, string.Empty);
         }
 
@@ -338,7 +338,7 @@ public class CrossServerMgr
 
         if (time == 0)
         {
-            startTime = Game.GetServerTimeSeconds();
+            startTime = Game.GetServerTimeMilliseconds();
         }
         else
         {

@@ -240,7 +240,7 @@ public class DailyQuestListMgr : MonoBehaviour
         // Server time is divided by 1000, so it is taken to be in milliseconds, while RefreshTime
         // is in seconds. Once the countdown reaches zero the labels stop updating and keep their
         // last text.
-        int time = Game.QuestMgr.RefreshTime - (int)(Game.GetServerTimeSeconds()/1000);
+        int time = Game.QuestMgr.RefreshTime - (int)(Game.GetServerTimeMilliseconds()/1000);
         if (time > 0)
         {
             if (timeLabel1.gameObject.activeSelf)

@@ -267,7 +267,7 @@ public class DefenceCityMgr : Singleton<DefenceCityMgr>
 
         // Immunity comes from encroachingCD in seconds. The server time is in milliseconds, so it
         // is divided by 1000 before comparing.
-        int time = endImmueBurnTime - (int)(Game.GetServerTimeSeconds() / 1000);
+        int time = endImmueBurnTime - (int)(Game.GetServerTimeMilliseconds() / 1000);
         if (time > 0)
         {
             isImmuneBurn = true;
@@ -312,7 +312,7 @@ public class DefenceCityMgr : Singleton<DefenceCityMgr>
 
         endImmueBurnTime = defenceInfo.defenceInfo.encroachingCD;
 
-        int time = endImmueBurnTime - (int)(Game.GetServerTimeSeconds() / 1000);
+        int time = endImmueBurnTime - (int)(Game.GetServerTimeMilliseconds() / 1000);
         if (time > 0)
         {
             isImmuneBurn = true;

@@ -201,7 +201,7 @@ public class DefencePanel : ComponentBase
         // positive.
         if (Game.DefenceMgr.IsImmuneBurn)
         {
-            int time = Game.DefenceMgr.EndImmueBurnTime - (int)(Game.GetServerTimeSeconds() / 1000);
+            int time = Game.DefenceMgr.EndImmueBurnTime - (int)(Game.GetServerTimeMilliseconds() / 1000);
 
             LabImmBurnStr.text = DateTimeExtend.ToHourMinuteSecondString(time);
         }
@@ -209,7 +209,7 @@ public class DefencePanel : ComponentBase
         if (Game.DefenceMgr.IsImmuneBurn)
         {
             LabImmBurnStr.gameObject.SetActive(true);
-            int time = Game.DefenceMgr.EndImmueBurnTime - (int)(Game.GetServerTimeSeconds() / 1000);
+            int time = Game.DefenceMgr.EndImmueBurnTime - (int)(Game.GetServerTimeMilliseconds() / 1000);
             // Once the immunity end time passes, the manager flag is cleared so the countdown is
             // no longer shown.
             if (time > 0)

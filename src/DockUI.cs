@@ -263,7 +263,7 @@ public class DockUI : ComponentBase
 			if(item.id == 58)
 			{
 				// Server time is in milliseconds. The buff's end_time is compared in seconds.
-				var secTime = Game.GetServerTimeSeconds() / 1000L;
+				var secTime = Game.GetServerTimeMilliseconds() / 1000L;
 				if(secTime < item.end_time)
 					return true;
 			}

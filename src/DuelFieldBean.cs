@@ -76,7 +76,7 @@ public class DuelFieldBean
     }
 
     /// <summary>
-    /// startTime and endTime are compared with GetServerTimeSeconds in GetEnd, but the open times
+    /// startTime and endTime are compared with GetServerTimeMilliseconds in GetEnd, but the open times
     /// add config seconds times 1000 to startTime. The same field is therefore treated as seconds
     /// in one place and milliseconds in the other.
     /// </summary>
@@ -865,10 +865,10 @@ public class DuelFieldBean
     }
     /// <summary>
     /// True once a positive battlePoint has been seen or endTime is earlier than server time. Both
-    /// values are compared in the unit GetServerTimeSeconds returns.
+    /// values are compared in the unit GetServerTimeMilliseconds returns.
     /// </summary>
     public bool GetEnd()
     {
-        return isEnd || endTime < Game.GetServerTimeSeconds();
+        return isEnd || endTime < Game.GetServerTimeMilliseconds();
     }
 }

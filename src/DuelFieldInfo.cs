@@ -58,12 +58,12 @@ public class DuelFieldInfo : MonoBehaviour
             {
             // This compares startTime and endTime with server seconds, while the time label above
             // divides them by 1000. The shown result depends on which unit the fields really hold.
-            if (Game.GetServerTimeSeconds() < startTime)
+            if (Game.GetServerTimeMilliseconds() < startTime)
             {
                 ProcessLabel.text = ExlDataMgr.GetText(2000929);
                 ProcessLabel.color = new Color(0.60784316f, 1.0f, 0.4862745f);
             }
-            else if (Game.GetServerTimeSeconds() > endTime || currentBean.GetEnd())
+            else if (Game.GetServerTimeMilliseconds() > endTime || currentBean.GetEnd())
             {
                 ProcessLabel.text = ExlDataMgr.GetText(2000930);
                 ProcessLabel.color = new Color(0.52156866f, 0.52156866f, 0.52156866f);

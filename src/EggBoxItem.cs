@@ -53,7 +53,7 @@ public class EggBoxItem : MonoBehaviour {
                 GameDebug.LogError("==超出上限==");
                 return;
             }
-            if (eggLibBean != null && eggLibBean.GetEndTime() < Game.GetServerTimeSeconds())
+            if (eggLibBean != null && eggLibBean.GetEndTime() < Game.GetServerTimeMilliseconds())
             {
                 Singleton<MessageTotalMgr>.Instance.PushMessage(-127146);
                 return;

@@ -102,7 +102,7 @@ public class ExchangeItem : MonoBehaviour
                     // The server time is divided by 1000 to get seconds, so BuyTime is expected in
                     // seconds. For example, BuyTime 1000, FillTime 2 and server second 5000 give
                     // 1000 + 7200 - 5000 = 2200 seconds left.
-                    this.ExchangeTime = (int)((BuyTime + (FillTime * OneHour)) - (Game.GetServerTimeSeconds() / 1000L));
+                    this.ExchangeTime = (int)((BuyTime + (FillTime * OneHour)) - (Game.GetServerTimeMilliseconds() / 1000L));
                     if (this.ExchangeTime <= 0)
                     {
                         if (ExchangeTimeLab != null)

@@ -88,8 +88,8 @@ public class ExchangeShopCro
             IsOpen = IsShowIp();
             if (IsOpen)
             {
-                int endTime = (int)((GetEndTime() - Game.GetServerTimeSeconds()) / 1000);
-                int startTime = (int)((GetStartTime() - Game.GetServerTimeSeconds()) / 1000);
+                int endTime = (int)((GetEndTime() - Game.GetServerTimeMilliseconds()) / 1000);
+                int startTime = (int)((GetStartTime() - Game.GetServerTimeMilliseconds()) / 1000);
                 if (endTime < 0 || startTime > 0)
                 {
                     IsOpen = false;
@@ -138,7 +138,7 @@ public class ExchangeShopCro
         bool IsOpen = false;
         ExlRow libLine = ExlDataMgr.ActivityTab.GetRowById(TyoeID);
         UpdateConfig(libLine);
-        int endTime = (int)((GetEndTime() - Game.GetServerTimeSeconds()) / 1000);
+        int endTime = (int)((GetEndTime() - Game.GetServerTimeMilliseconds()) / 1000);
         if (endTime < 0)
         {
             IsOpen = false;

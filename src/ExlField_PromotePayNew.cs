@@ -268,7 +268,7 @@ public class ExlField_PromotePayNew
 								long overdate = startDate + overTime * 24L * 3600L * 1000L;
 								// OverShow is taken as seconds and converted to milliseconds.
 								long overShowDate = overdate +overshow*1000L;
-								long sendTime = (overShowDate - Game.GetServerTimeSeconds()) / 1000;
+								long sendTime = (overShowDate - Game.GetServerTimeMilliseconds()) / 1000;
 				                return (float)sendTime;
 						 
 						}
@@ -296,7 +296,7 @@ public class ExlField_PromotePayNew
 								int day = int.Parse (leftData [2]);
 								long startDate = Game.GetLongTimeSpan (year, month, day, 0, 0, 0);
 								long overdate = startDate + overTime * 24L * 3600L * 1000L;
-								long sendTime = (overdate - Game.GetServerTimeSeconds()) / 1000;
+								long sendTime = (overdate - Game.GetServerTimeMilliseconds()) / 1000;
 				                return (float)sendTime;
 						 
 						}

@@ -144,7 +144,7 @@ public class FightManagePanel : ComponentBase
             tempRoleIdList.Clear();
         }
 
-        long serTime = Game.GetServerTimeSeconds();
+        long serTime = Game.GetServerTimeMilliseconds();
         if (currentBean != null)
         {
             StartActivity = currentBean.GetStartTime() < serTime;

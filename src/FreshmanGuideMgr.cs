@@ -930,7 +930,7 @@ public class FreshmanGuideMgr
                             // Server time is divided by 1000 to match endTime's unit. For example,
                             // endTime 1000 with server time 999000 gives left 1, which is not
                             // above 1, so the guide may proceed.
-                            float left = qt.endTime - Game.GetServerTimeSeconds() / 1000;
+                            float left = qt.endTime - Game.GetServerTimeMilliseconds() / 1000;
                             GameDebug.Log("时间队列剩余时间：" +  left);
                             if (left > 1f)
                             {

@@ -15,9 +15,8 @@ public partial class Game : Singleton<Game>
 	public static PayCvMgr PayCvMgr { get { return Singleton<Game>.instance._PayCvMgr; } }
 
 	public static LeagueMatchMgr LeagueMatchMgr { get { return Singleton<Game>.instance._LeagueMatchMgr; } }
-	public static long GetServerTimeSeconds ()
+	public static long GetServerTimeMilliseconds ()
 	{
-		// This returns the value of GetServerMilliseconds as it stands, not seconds.
 		return Singleton<Game>.Instance.CInfo.ServerTime.GetServerMilliseconds ();
 	}
 
@@ -27,9 +26,9 @@ public partial class Game : Singleton<Game>
 	public static BoxGaChaMgr BoxGaChaMgr { get { return Singleton<Game>.instance._BoxGaChaMgr; } }
 	public static PveMgr PveMgr { get { return Singleton<Game>.instance._PveMgr; } }
 
-	public static long GetLocaleUTCTimeSeconds ()
+	public static long GetLocaleUTCTimeMilliseconds ()
 	{
-		// This returns milliseconds since 1970-01-01 UTC, despite the name.
+		// Milliseconds since 1970-01-01 UTC.
 		System.TimeSpan span = System.DateTime.UtcNow.ToUniversalTime () - new System.DateTime (1970, 1, 1);
 		return (long)span.TotalMilliseconds;
 	}

@@ -44,11 +44,11 @@ public class GameServerTime
     /// </summary>
     public void GetServerTime_bw()
     {
-        GameSendMsg.GetServerTime_bw(Game.GetLocaleUTCTimeSeconds());
+        GameSendMsg.GetServerTime_bw(Game.GetLocaleUTCTimeMilliseconds());
     }
 
     public void GetActivityServerTime_bw()
     {
-        GameSendMsg.GetActivityServerTime_bw(Game.GetLocaleUTCTimeSeconds());
+        GameSendMsg.GetActivityServerTime_bw(Game.GetLocaleUTCTimeMilliseconds());
     }
 }

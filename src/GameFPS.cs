@@ -209,7 +209,7 @@ public class GameFps : MonoBehaviour {
         if (!SaveFile)
             return;
         // The timestamp comes from server time, not the device clock.
-        SaveFileText(Game.FormatTime(Game.GetServerTimeSeconds(), "HH:mm:ss"), fps);
+        SaveFileText(Game.FormatTime(Game.GetServerTimeMilliseconds(), "HH:mm:ss"), fps);
         Invoke("InvokeSaveFile", 1);
     }
 

@@ -757,7 +757,7 @@ public partial class GameProcessMsg : IGameProcess_bw
 			ChatCacheStruct chatCacheStruct = new ChatCacheStruct();
 			// The cache entry is stamped with server time, not local time, so that later code can
 			// compare its age against server-driven timers.
-			chatCacheStruct.BeginTime = Game.GetServerTimeSeconds();
+			chatCacheStruct.BeginTime = Game.GetServerTimeMilliseconds();
 			chatCacheStruct.Message = pBChatMessage;
 			Game.ChatMgr.ChatCacheList.Add(chatCacheStruct);
 		}

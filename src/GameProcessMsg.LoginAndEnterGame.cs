@@ -55,10 +55,10 @@ public partial class GameProcessMsg : IGameProcess_bw
 		PBLongKeyValue serverTime = DeSerializeProtocol<PBLongKeyValue>(message);
         // The server time is read before and after the update, divided by 1000 in both cases. The
         // update event fires only when that coarser value changes, not on every time reply.
-        long l = Game.GetServerTimeSeconds()/1000;
+        long l = Game.GetServerTimeMilliseconds()/1000;
 
 		Singleton<Game>.Instance.CInfo.ServerTime.GetServerTimeHandle(serverTime);
-        long l2 = Game.GetServerTimeSeconds()/1000;
+        long l2 = Game.GetServerTimeMilliseconds()/1000;
         if (l2 != l)
         {
             Game.OnServerTimeUpdateEvt();

@@ -2093,7 +2093,7 @@ public class GameSendMsg
                     // Jumps to the building only when the item time covers what is left. For
                     // example, a 300-second item used twice gives 600, enough for a remaining 600
                     // or less.
-                    if (ExlField_Item.GetItemTime(itemId) * itemCount >= (double)(info.endTime - Game.GetServerTimeSeconds() / 1000))
+                    if (ExlField_Item.GetItemTime(itemId) * itemCount >= (double)(info.endTime - Game.GetServerTimeMilliseconds() / 1000))
                     {
                         Game.CityMgr.GoToBuilding(landIdr);
                     }

@@ -34,7 +34,7 @@ public class Global : MonoBehaviour
 	public bool SendPing = true;
 
 	private float currTime = 50f;
-	private float time  = Game.GetServerTimeSeconds();
+	private float time  = Game.GetServerTimeMilliseconds();
 	private int Count = 0;
 
     public static Boolean isPausd = false;
@@ -736,12 +736,12 @@ public class Global : MonoBehaviour
         for (int i = 0; i < HttpDnsList.Count; i++)
         {
             GameDebug.Log("===================HttpDnsList [i].yuming : " + HttpDnsList[i].YuMing + "    ttl : " + HttpDnsList[i].Ttl
-                + "    HttpDnsList [i].BeginTime : " + HttpDnsList[i].BeginTime + "   Game.GetLocaleUTCTimeSeconds () : " + Game.GetLocaleUTCTimeSeconds() + "   HttpDnsList [i].CurrIndex : " + HttpDnsList[i].CurrIndex);
+                + "    HttpDnsList [i].BeginTime : " + HttpDnsList[i].BeginTime + "   Game.GetLocaleUTCTimeMilliseconds () : " + Game.GetLocaleUTCTimeMilliseconds() + "   HttpDnsList [i].CurrIndex : " + HttpDnsList[i].CurrIndex);
 
 
             if (HttpDnsList[i] != null && HttpDnsList[i].YuMing == yuMing)
             {
-                if (((Game.GetLocaleUTCTimeSeconds() - HttpDnsList[i].BeginTime) / 1000) >= (HttpDnsList[i].Ttl) || HttpDnsList[i].IpList == null)
+                if (((Game.GetLocaleUTCTimeMilliseconds() - HttpDnsList[i].BeginTime) / 1000) >= (HttpDnsList[i].Ttl) || HttpDnsList[i].IpList == null)
                 {
                     HttpDnsList.RemoveAt(i);
                     return null;
@@ -809,7 +809,7 @@ public class Global : MonoBehaviour
             {
                 if (HttpDnsList[i].YuMing == yuMing)
                 {
-                    if (((Game.GetLocaleUTCTimeSeconds() - HttpDnsList[i].BeginTime) / 1000) >= HttpDnsList[i].Ttl || HttpDnsList[i].IpList == null)
+                    if (((Game.GetLocaleUTCTimeMilliseconds() - HttpDnsList[i].BeginTime) / 1000) >= HttpDnsList[i].Ttl || HttpDnsList[i].IpList == null)
                     {
                         HttpDnsList.RemoveAt(i);
                         GameDebug.Log("移除一个HttpDnsList");
@@ -1434,7 +1434,7 @@ public class Global : MonoBehaviour
                         item.CurrIndex = 0;
                         item.IpList = pareHttpDns;
                         item.Ttl = ttl;
-                        item.BeginTime = Game.GetLocaleUTCTimeSeconds();
+                        item.BeginTime = Game.GetLocaleUTCTimeMilliseconds();
                         if (HttpDnsList == null)
                         {
                             HttpDnsList = new List<HttpDnsItem>();

@@ -59,7 +59,7 @@ public class HospitalMgr {
         if (countdown == 0)
             CutDownTime = 0;
         else
-            CutDownTime = countdown - Game.GetServerTimeSeconds() / 1000L;
+            CutDownTime = countdown - Game.GetServerTimeMilliseconds() / 1000L;
     }
     //需要在update里面增加这个逻辑
     public void Update(float interval) {

@@ -433,7 +433,7 @@ public class ItemInfoItem : MonoBehaviour {
                         // BuyTime is in seconds, while server time is in milliseconds and is
                         // divided by 1000. For example BuyTime 1000 with FillTime 2 ends at 1000 +
                         // 7200 = 8200, minus the current second.
-                        ExchangeTime = (int)(BuyTime + FillTime * OneHour - Game.GetServerTimeSeconds() / 1000);
+                        ExchangeTime = (int)(BuyTime + FillTime * OneHour - Game.GetServerTimeMilliseconds() / 1000);
                         if (ExchangeTime <= 0)
                         {
                             NameLab.text = string.Format(ExlDataMgr.GetText(2001320), DateTimeExtend.ToDayHourMinuteSecondString(FillTime * OneHour));

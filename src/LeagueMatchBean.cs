@@ -115,7 +115,7 @@ public class LeagueMatchBean
             return LeagueMatchState.NoActivity;
         }
 
-        long serverTime = Game.GetServerTimeSeconds();
+        long serverTime = Game.GetServerTimeMilliseconds();
         //等待开赛
         if (serverTime > paiweisaiEndTime && serverTime < signStartTime)
         {
@@ -198,7 +198,7 @@ public class LeagueMatchBean
         {
             ExlRow row = null;
 
-            long now = Game.GetServerTimeSeconds();
+            long now = Game.GetServerTimeMilliseconds();
 
             for (int i = 0; i < rowList.Count; i++)
             {
@@ -242,7 +242,7 @@ public class LeagueMatchBean
 
             raceCourseId = group;
             // The server sends seconds; these fields are compared against
-            // Game.GetServerTimeSeconds, hence the factor of 1000.
+            // Game.GetServerTimeMilliseconds, hence the factor of 1000.
             raceCourseStartTime = endTime * 1000L;
             raceCourseEndTime = ExlField_RaceCourse.GetRaceCourseEndTime(cycleId, group, endTime * 1000L);
 
@@ -373,7 +373,7 @@ public class LeagueMatchBean
             return;
         }
 
-        long serverTime = Game.GetServerTimeSeconds();
+        long serverTime = Game.GetServerTimeMilliseconds();
 
         startTime = battleTimeRowList[battleTimeRowList.Count - 1].startTime;
         endTime = battleTimeRowList[battleTimeRowList.Count - 1].endTime;
@@ -413,7 +413,7 @@ public class LeagueMatchBean
     /// </summary>
     public int GetSignCD()
     {
-        int cd = (int)((signEndTime - Game.GetServerTimeSeconds()) / 1000);
+        int cd = (int)((signEndTime - Game.GetServerTimeMilliseconds()) / 1000);
         if (cd < 0 && signEndTime != 0)
         {
             cd = 0;
@@ -427,7 +427,7 @@ public class LeagueMatchBean
     /// </summary>
     public int GetActivityCD()
     {
-        int cd = (int)((battleEndTime - Game.GetServerTimeSeconds()) / 1000);
+        int cd = (int)((battleEndTime - Game.GetServerTimeMilliseconds()) / 1000);
         if (cd < 0 && battleEndTime != 0)
         {
             cd = 0;
@@ -439,7 +439,7 @@ public class LeagueMatchBean
 
     public int GetNextCD()
     {
-        int cd = (int)((nextBattleStartTime - Game.GetServerTimeSeconds()) / 1000);
+        int cd = (int)((nextBattleStartTime - Game.GetServerTimeMilliseconds()) / 1000);
         if (cd < 0 && nextBattleStartTime != 0)
         {
             cd = 0;

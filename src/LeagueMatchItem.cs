@@ -137,7 +137,7 @@ public class LeagueMatchItem : MonoBehaviour
             case 5:
                 // Values are kept in thousandths of a second, so dividing by 1000 gives the
                 // seconds the formatter expects.
-                long cd = (Game.LeagueMatchMgr.GetBean().GetShowEndTime() - Game.GetServerTimeSeconds());
+                long cd = (Game.LeagueMatchMgr.GetBean().GetShowEndTime() - Game.GetServerTimeMilliseconds());
                 return string.Format(ExlDataMgr.GetText(2001180), DateTimeExtend.ToDayHourMinuteSecondString((int)(cd / 1000)));
             case 6://无需显示倒计时
                 return string.Format(string.Empty);

@@ -114,10 +114,10 @@ public class LeagueMatchMgr
 	public LeagueMatchBean GetBean(){
 		if (lmBean == null) {
 			lmBean = new LeagueMatchBean ();
-			lmBean.RefeshState (Game.GetServerTimeSeconds ());
+			lmBean.RefeshState (Game.GetServerTimeMilliseconds ());
 		}
 		if (lmBean.GetState () == LeagueMatchState.None) {
-			lmBean.RefeshState (Game.GetServerTimeSeconds ());
+			lmBean.RefeshState (Game.GetServerTimeMilliseconds ());
 		}
 		return lmBean;
 	}
@@ -135,7 +135,7 @@ public class LeagueMatchMgr
 	/// a change.
 	/// </summary>
 	public void UpdateActivityTime(long serverTime){
-		if (GetBean().RefeshState (Game.GetServerTimeSeconds ()))
+		if (GetBean().RefeshState (Game.GetServerTimeMilliseconds ()))
 		{
 			InitTimeCompetitionBeanList ();
 		}
@@ -379,7 +379,7 @@ public class LeagueMatchMgr
 	S2CBattleTimes ScreenOut(S2CBattleTimes ays){
 		//如果时间已过，剔除
 		int[] signupIds = GetBean ().GetSignupIds ();
-		long serverTime = Game.GetServerTimeSeconds ();
+		long serverTime = Game.GetServerTimeMilliseconds ();
 		long overTime = ExlField_BattleTime.GetBattlesOverTime (signupIds);
 		int v0 = 0;
 		// Walks backwards so removing an entry does not shift entries not yet checked.
@@ -518,7 +518,7 @@ public class LeagueMatchMgr
 		}
 		int time = 0;
 		if (GetCurrentDuelBean () != null) {
-			time = (int)((currentDuelBean.GetStartTime () - Game.GetServerTimeSeconds ()) / 1000);
+			time = (int)((currentDuelBean.GetStartTime () - Game.GetServerTimeMilliseconds ()) / 1000);
 		}
 		return time;
 	}
@@ -529,7 +529,7 @@ public class LeagueMatchMgr
 		}
 		int time = 0;
 		if (GetCurrentDuelBean () != null) {
-			time = (int)((currentDuelBean.GetEndTime () - Game.GetServerTimeSeconds ()) / 1000);
+			time = (int)((currentDuelBean.GetEndTime () - Game.GetServerTimeMilliseconds ()) / 1000);
 		}
 		return time;
 	}
@@ -550,7 +550,7 @@ public class LeagueMatchMgr
 			if (Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo != null) {
 				allianceid = Game.AlliancesMgr.AllianceInfo.id;
 			}
-			long serverTime = Game.GetServerTimeSeconds ();
+			long serverTime = Game.GetServerTimeMilliseconds ();
 			currentDuelBean = SignUpBeanList [0].GetDFBeanForAlliance (allianceid);
 			for (int i = 1; i < SignUpBeanList.Count; i++) {
 				if (currentDuelBean == null) {
@@ -1028,13 +1028,13 @@ public class LeagueMatchMgr
 	public S2CBattleCycleRank GetCycleRank(int cycleRankType) {
 		this.cycleRankType = cycleRankType;
 		if (cycleRankType == 1) {
-			if (CycleRankAll == null || GetData (LMDataType.CycleRankAll, Game.GetServerTimeSeconds ())) {
+			if (CycleRankAll == null || GetData (LMDataType.CycleRankAll, Game.GetServerTimeMilliseconds ())) {
 				LittleLoading.Open ();
 				GameSendMsg.C2SGetCycleRank (cycleRankType);
 			}
 			return CycleRankAll;
 		} else {
-			if (CycleRank == null || GetData (LMDataType.CycleRank, Game.GetServerTimeSeconds ())) {
+			if (CycleRank == null || GetData (LMDataType.CycleRank, Game.GetServerTimeMilliseconds ())) {
 				LittleLoading.Open ();
 				GameSendMsg.C2SGetCycleRank (cycleRankType);
 			}
@@ -1048,13 +1048,13 @@ public class LeagueMatchMgr
 	public S2CBattleCycleRank GetTopRank(int topRankType) {
 		this.topRankType = topRankType;
 		if (topRankType == 1) {
-			if (TopRankAll == null || GetData (LMDataType.TopRankAll, Game.GetServerTimeSeconds ())) {
+			if (TopRankAll == null || GetData (LMDataType.TopRankAll, Game.GetServerTimeMilliseconds ())) {
 				LittleLoading.Open ();
 				GameSendMsg.C2SGetTopRank (topRankType);
 			}
 			return TopRankAll;
 		} else {
-			if (TopRank == null || GetData (LMDataType.TopRank, Game.GetServerTimeSeconds ())) {
+			if (TopRank == null || GetData (LMDataType.TopRank, Game.GetServerTimeMilliseconds ())) {
 				LittleLoading.Open ();
 				GameSendMsg.C2SGetTopRank (topRankType);
 			}

@@ -98,7 +98,7 @@ public class LeagueMatchPanel : ComponentBase
 			}
 			int battleTimeId = 0;
 			battleTimeId = Game.LeagueMatchMgr.GetCurrentDuelBean().GetBattleTimeId();
-			if (battleTimeId != 0 && Game.LeagueMatchMgr.GetCurrentDuelBean().GetEndTime() > Game.GetServerTimeSeconds()
+			if (battleTimeId != 0 && Game.LeagueMatchMgr.GetCurrentDuelBean().GetEndTime() > Game.GetServerTimeMilliseconds()
 			    && Game.LeagueMatchMgr.GetCurrentDuelBean().Find(allianceId) != null
 				&& Game.LeagueMatchMgr.GetBean().GetState() != LeagueMatchState.RaceCourse)
 			{

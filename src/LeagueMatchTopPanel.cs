@@ -220,7 +220,7 @@ public class LeagueMatchTopPanel : ComponentBase
     {
         // Times here are treated as milliseconds: the differences are divided by 1000 to get
         // seconds.
-        serverTime = Game.GetServerTimeSeconds();
+        serverTime = Game.GetServerTimeMilliseconds();
         if (openBattleTime > serverTime)
         {
             if (!OpenBattleCDObj.activeSelf)
@@ -335,9 +335,9 @@ public class LeagueMatchTopPanel : ComponentBase
         IntergalRankObj.SetActive(true);
         // Limits ranking requests to one per 60 * 1000 time units. clickTimeStamp starts at 0, so
         // the first click always sends.
-        if (Game.GetServerTimeSeconds() > clickTimeStamp + 60 * 1000)
+        if (Game.GetServerTimeMilliseconds() > clickTimeStamp + 60 * 1000)
         {
-            clickTimeStamp = Game.GetServerTimeSeconds();
+            clickTimeStamp = Game.GetServerTimeMilliseconds();
             if (Game.LeagueMatchMgr.GetCurrentDuelBean() != null)
             {
                 int serverId = Game.LeagueMatchMgr.GetServerId();

@@ -53,9 +53,9 @@ public class LeagueSettlementPanel : ComponentBase
         WorldUIMain.Instance.OpenUIWindowBase("Prefabs/LeagueMatch/ScoreRankingPanel", 0, 0);
         // The ranking request is sent at most once per throttle window, while the panel itself
         // opens on every click.
-        if (Game.GetServerTimeSeconds() > clickTimeStamp + 60000)
+        if (Game.GetServerTimeMilliseconds() > clickTimeStamp + 60000)
         {
-            clickTimeStamp=Game.GetServerTimeSeconds();
+            clickTimeStamp=Game.GetServerTimeMilliseconds();
             int serverId = Game.LeagueMatchMgr.GetServerId();
             GameSendMsg.C2S_BERMUDA_WAR_RANKING(serverId);
         }

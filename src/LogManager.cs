@@ -224,8 +224,8 @@ public void PushLoginLog()
     data[ROLEID] = Singleton<Game>.Instance.ClientRoleInfo.role_id;
     // The server time value is divided by 1000 and truncated to int before formatting. For example
     // 1500000000123 becomes 1500000000. Both time fields use the same computation.
-    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000));
-    data[EVENTTIMEINT] = (int)(Game.GetServerTimeSeconds() / 1000);
+    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000));
+    data[EVENTTIMEINT] = (int)(Game.GetServerTimeMilliseconds() / 1000);
     // iLevel is the level of the CVBase building, not a separate player level.
     data[LEVEL] = Game.CityMgr.BuildLevel(BuildingType.CVBase);
     data[VIPLEVEL] = Singleton<Game>.Instance.ClientRoleInfo.vip_level;
@@ -285,8 +285,8 @@ public void PushPayChargeLog(string productId, string productName, string orderI
     JsonData data = new JsonData();
     data[UID] = Singleton<Game>.Instance._UserID + "";
     data[ROLEID] = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000));
-    data[EVENTTIMEINT] = (int)(Game.GetServerTimeSeconds() / 1000);
+    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000));
+    data[EVENTTIMEINT] = (int)(Game.GetServerTimeMilliseconds() / 1000);
     data[LEVEL] = Game.CityMgr.BuildLevel(BuildingType.CVBase);
     data[VIPLEVEL] = Singleton<Game>.Instance.ClientRoleInfo.vip_level;
     data[TOTALPAY] = Singleton<Game>.Instance.ClientRoleInfo.total_charge;
@@ -401,8 +401,8 @@ public void PushLvLog(int oldLv)
     JsonData data = new JsonData();
     data[UID] = Singleton<Game>.Instance._UserID + "";
     data[ROLEID] = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000));
-    data[EVENTTIMEINT] = (int)(Game.GetServerTimeSeconds() / 1000);
+    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000));
+    data[EVENTTIMEINT] = (int)(Game.GetServerTimeMilliseconds() / 1000);
     data[LEVEL] = oldLv + 1;
     data[VIPLEVEL] = Singleton<Game>.Instance.ClientRoleInfo.vip_level;
     data[TOTALPAY] = Singleton<Game>.Instance.ClientRoleInfo.total_charge;
@@ -442,8 +442,8 @@ public void PushVIPLvLog(int oldLv,int updateExp,int type)
     JsonData data = new JsonData();
     data[UID] = Singleton<Game>.Instance._UserID + "";
     data[ROLEID] = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000));
-    data[EVENTTIMEINT] = (int)(Game.GetServerTimeSeconds() / 1000);
+    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000));
+    data[EVENTTIMEINT] = (int)(Game.GetServerTimeMilliseconds() / 1000);
     data[LEVEL] = Game.CityMgr.BuildLevel(BuildingType.CVBase);
     data[VIPLEVEL] = Singleton<Game>.Instance.ClientRoleInfo.vip_level;
     data[TOTALPAY] = Singleton<Game>.Instance.ClientRoleInfo.total_charge;
@@ -492,8 +492,8 @@ public void PushGuideLog(int guideId, int key)
     JsonData data = new JsonData();
     data[UID] = Singleton<Game>.Instance._UserID + "";
     data[ROLEID] = Singleton<Game>.Instance.ClientRoleInfo.role_id;
-    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000));
-    data[EVENTTIMEINT] = (int)(Game.GetServerTimeSeconds() / 1000);
+    data[EVENTTIMESTRING] = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000));
+    data[EVENTTIMEINT] = (int)(Game.GetServerTimeMilliseconds() / 1000);
     data[LEVEL] = Game.CityMgr.BuildLevel(BuildingType.CVBase);
     data[VIPLEVEL] = Singleton<Game>.Instance.ClientRoleInfo.vip_level;
     data[TOTALPAY] = Singleton<Game>.Instance.ClientRoleInfo.total_charge;

@@ -1302,7 +1302,7 @@ public class LoginMain : MonoBehaviour
 		GameSendMsg.C2SCheckVersion(GamePlayerConfig.ClientVersion);
 
 		// Records the server time at the moment the passport connects.
-		Singleton<Game>.Instance.CurrTime = Game.GetServerTimeSeconds();
+		Singleton<Game>.Instance.CurrTime = Game.GetServerTimeMilliseconds();
 		Singleton<Game>.Instance.BeginGetResList = true;
 
 		// The log is posted from the next Update rather than inside the socket callback.

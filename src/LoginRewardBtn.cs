@@ -126,7 +126,7 @@ public class LoginRewardBtn : MonoBehaviour {
 	/// value is only compared for change, never shown.
 	/// </summary>
 	int GetDay(){
-		string str = Game.FormatTime(Game.GetServerTimeSeconds(), "yyMMdd HH:mm:ss");
+		string str = Game.FormatTime(Game.GetServerTimeMilliseconds(), "yyMMdd HH:mm:ss");
 		string[] dateAndTime = str.Split(' ');
 		return int.Parse(dateAndTime[0]) + 1;
 	}

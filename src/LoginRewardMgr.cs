@@ -250,13 +250,13 @@ public class LoginRewardMgr
         {
             // _FristRewardTime here is the absolute unlock time of the next reward in seconds.
             // Server time is divided by 1000, so it is given in milliseconds.
-            countDown = _FristRewardTime - (int)(Game.GetServerTimeSeconds() / 1000);
+            countDown = _FristRewardTime - (int)(Game.GetServerTimeMilliseconds() / 1000);
         }
         else
         {
             // After day 7 the final reward lasts GetKeepDays(7) days. One day is already counted
             // in the base time, so it is subtracted: 3 keep days add 2*86400.
-            countDown = _FristRewardTime - (int)(Game.GetServerTimeSeconds() / 1000) + 24 * 3600 * ExlField_LoginReward.GetKeepDays(7) - 24 * 3600;
+            countDown = _FristRewardTime - (int)(Game.GetServerTimeMilliseconds() / 1000) + 24 * 3600 * ExlField_LoginReward.GetKeepDays(7) - 24 * 3600;
         }
         return countDown;
     }
@@ -310,7 +310,7 @@ public class LoginRewardMgr
         }
         if (_LastRewardDay != 0)
         {
-            int now_time = (int)(Game.GetServerTimeSeconds() / 1000);
+            int now_time = (int)(Game.GetServerTimeMilliseconds() / 1000);
             int interval = now_time - _FristRewardTime;
             // Elapsed hours are passed as a float, so 90 minutes is 1.5.
             float time = interval / 3600f;
@@ -334,7 +334,7 @@ public class LoginRewardMgr
             if (itemrow != null)
             {
                 int hur = (int)itemrow.GetRowField(ExlField_LoginReward.EndTime);
-                int now_time = (int)(Game.GetServerTimeSeconds() / 1000);
+                int now_time = (int)(Game.GetServerTimeMilliseconds() / 1000);
                
                 // EndTime is hours after the first reward time. For example, 48h with 30h elapsed
                 // leaves 64800 seconds.

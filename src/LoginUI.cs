@@ -198,7 +198,7 @@ public class LoginUI : MonoBehaviour
 
 			if (!string.IsNullOrEmpty(sSION.Token) && !string.IsNullOrEmpty(sSION.OrderId) && int.Parse(sSION.GetTime) != 0)
 			{
-				if ((Game.GetLocaleUTCTimeSeconds()/1000) > int.Parse(sSION.GetTime) + 15552000L)
+				if ((Game.GetLocaleUTCTimeMilliseconds()/1000) > int.Parse(sSION.GetTime) + 15552000L)
 				{
 					if (SpecialWarShips_SDK.Instance != null)
 					{
@@ -235,7 +235,7 @@ public class LoginUI : MonoBehaviour
 			    !string.IsNullOrEmpty(sSION.TokenSecret) && int.Parse(sSION.GetTime) != 0)
 			{
 
-				if ((Game.GetLocaleUTCTimeSeconds()/1000) > int.Parse(sSION.GetTime) + 15552000L)
+				if ((Game.GetLocaleUTCTimeMilliseconds()/1000) > int.Parse(sSION.GetTime) + 15552000L)
 				{
 					if (SpecialWarShips_SDK.Instance != null)
 					{
@@ -273,7 +273,7 @@ public class LoginUI : MonoBehaviour
 				GameDebug.Log("Game.Instance.WeChat TokenGetTime ==" + sSION.GetTime + ",," + "Game.Instance.WeChat AccountUserId==" + sSION.OrderId);
 			if (!string.IsNullOrEmpty(sSION.Token) && !string.IsNullOrEmpty(sSION.OrderId) && int.Parse(sSION.GetTime) != 0 &&  sSION.GetUserId > 0)
 			{
-				if ((Game.GetLocaleUTCTimeSeconds()/1000) > long.Parse(sSION.GetTime) + 15811200L)
+				if ((Game.GetLocaleUTCTimeMilliseconds()/1000) > long.Parse(sSION.GetTime) + 15811200L)
 				{
 					if (SpecialWarShips_SDK.Instance != null)
 					{
@@ -320,7 +320,7 @@ public class LoginUI : MonoBehaviour
 				GameDebug.Log("QQ TokenGetTime ==" + sSION.GetTime + ",,"+"QQ AccountUserId==" + sSION.OrderId);
 			if (!string.IsNullOrEmpty(sSION.Token) && !string.IsNullOrEmpty(sSION.OrderId) && int.Parse(sSION.GetTime) != 0)
 			{
-				if ((Game.GetLocaleUTCTimeSeconds()/1000) > int.Parse(sSION.GetTime) + 259200L)
+				if ((Game.GetLocaleUTCTimeMilliseconds()/1000) > int.Parse(sSION.GetTime) + 259200L)
 				{
 					if (SpecialWarShips_SDK.Instance != null)
 					{
@@ -388,7 +388,7 @@ public class LoginUI : MonoBehaviour
 		SDKLoginSession pSession = new SDKLoginSession();
 		pSession.Token = token;
 		pSession.OrderId = opendId;
-		pSession.GetTime = (Game.GetLocaleUTCTimeSeconds()/1000) + string.Empty;
+		pSession.GetTime = (Game.GetLocaleUTCTimeMilliseconds()/1000) + string.Empty;
 		Singleton<Game>.Instance.QQBindSession = pSession.GetSessionJson();
 
 		LittleLoading.Open(3f);
@@ -424,7 +424,7 @@ public class LoginUI : MonoBehaviour
         SDKLoginSession pSession = new SDKLoginSession();
         pSession.Token = token;
         pSession.OrderId = ssoid;
-        pSession.GetTime = (Game.GetLocaleUTCTimeSeconds() / 1000) + string.Empty;
+        pSession.GetTime = (Game.GetLocaleUTCTimeMilliseconds() / 1000) + string.Empty;
         Singleton<Game>.Instance.OPPOBindSession = pSession.GetSessionJson();
 
         LittleLoading.Open(3f);
@@ -530,7 +530,7 @@ public class LoginUI : MonoBehaviour
 		pSession.Token = token;
 		pSession.OrderId = opendId;
 		pSession.Refresh_Token = refresh_token;
-		pSession.GetTime = (Game.GetLocaleUTCTimeSeconds()/1000) + string.Empty;
+		pSession.GetTime = (Game.GetLocaleUTCTimeMilliseconds()/1000) + string.Empty;
 		Singleton<Game>.Instance.WeChatBindSession = pSession.GetSessionJson();
 		GameDebug.Log("==========login weichat success=======");
 		LittleLoading.Open(3f);
@@ -564,7 +564,7 @@ public class LoginUI : MonoBehaviour
 		SDKLoginSession pSession = new SDKLoginSession();
 		pSession.Token = accessToken;
 		pSession.OrderId = userId;
-		pSession.GetTime = (Game.GetLocaleUTCTimeSeconds()/1000) + string.Empty;
+		pSession.GetTime = (Game.GetLocaleUTCTimeMilliseconds()/1000) + string.Empty;
 		Singleton<Game>.Instance.FBAccountSession = pSession.GetSessionJson();
 
 		LittleLoading.Open(3f);
@@ -617,7 +617,7 @@ public class LoginUI : MonoBehaviour
 		pSession.Token = token;
 		pSession.OrderId = userId;
 		pSession.TokenSecret = tokenSecret;
-		pSession.GetTime = (Game.GetLocaleUTCTimeSeconds()/1000) + string.Empty;
+		pSession.GetTime = (Game.GetLocaleUTCTimeMilliseconds()/1000) + string.Empty;
 		Singleton<Game>.Instance.TwitterAccountSession = pSession.GetSessionJson();
 
 		LittleLoading.Open(3f);

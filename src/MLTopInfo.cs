@@ -52,7 +52,7 @@ public class MLTopInfo : MonoBehaviour
             timeRecord = UpdateRate;
 
             //赛季时间倒计时
-            serverTime = Game.GetServerTimeSeconds();
+            serverTime = Game.GetServerTimeMilliseconds();
             sbyte state = seasonBean.GetShowState(serverTime);
             // A negative state means the season is outside its show window, so the countdown shows
             // zero and the caller is told it is not active.
@@ -118,7 +118,7 @@ public class MLTopInfo : MonoBehaviour
         // and then it is only logged.
         if(curStageIndex < 0 || curStageIndex >= seasonBean.GetStageLength())
         {
-            if(seasonBean.GetShowEndTime() < Game.GetServerTimeSeconds())
+            if(seasonBean.GetShowEndTime() < Game.GetServerTimeMilliseconds())
             {
                 GameDebug.LogError("==Index 超出==" + curStageIndex, 1);
                 return;

@@ -99,8 +99,8 @@ public class MailList : MonoBehaviour
 	{
         if(Game.MailMgr.CheckGroupListContainKey(_curGroupId, _curArgId))
         {
-            long tick = Game.GetServerTimeSeconds();
-            // GetServerTimeSeconds is divided by 1000 before being compared with mail times, which
+            long tick = Game.GetServerTimeMilliseconds();
+            // GetServerTimeMilliseconds is divided by 1000 before being compared with mail times, which
             // are in seconds. For example, a tick of 1,700,000,000,000 with 24 configured hours
             // gives 1,700,000,000 - 86,400.
             int returnTime = (int)(tick / 1000d) - timeOutSecond * 60 * 60;
@@ -393,7 +393,7 @@ public class MailList : MonoBehaviour
             LabName.text = ExlField_Mail.GetMailTypeName(MailChildType);
 
         }
-		long tick = Game.GetServerTimeSeconds();
+		long tick = Game.GetServerTimeMilliseconds();
         timeOut = (int)(tick / 1000d) - timeOutSecond * 60 * 60;
         // Same expiry rule as GetRewarSuc, but applied to the incoming MailInfo before the row
         // state is taken from it.
@@ -598,7 +598,7 @@ public class MailList : MonoBehaviour
 		// row live at the same cutoff that InitMailList uses.
 		if (_mailState == 0 && _haveReward)
 		{
-			timeOut = (int)(Game.GetServerTimeSeconds() / 1000d) - timeOutSecond * 60 * 60;
+			timeOut = (int)(Game.GetServerTimeMilliseconds() / 1000d) - timeOutSecond * 60 * 60;
 			// time is in milliseconds, so the cutoff is scaled by 1000 as a long to avoid int
 			// overflow.
 			if(time < (long)timeOut * 1000)

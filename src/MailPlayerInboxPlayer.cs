@@ -437,7 +437,7 @@ public class MailPlayerInboxPlayer : ComponentBase
 	{
 		// A mute applies only while next_talking_time is later than the server time in seconds.
 		// Messages to members of one's own alliance are allowed even while muted.
-		if (playerThread && Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > 0L && Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > Game.GetServerTimeSeconds() / 1000L && !Game.AlliancesMgr.isInMyAlliance(this.curSendRoleID))
+		if (playerThread && Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > 0L && Singleton<Game>.Instance.ClientRoleInfo.next_talking_time > Game.GetServerTimeMilliseconds() / 1000L && !Game.AlliancesMgr.isInMyAlliance(this.curSendRoleID))
 		{
 			this.isGag = true;
 		}

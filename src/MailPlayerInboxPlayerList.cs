@@ -126,7 +126,7 @@ public class MailPlayerInboxPlayerList : MonoBehaviour
 
         // The server time is in milliseconds and the mail time in seconds, so dividing by 1000
         // gives elapsed seconds.
-        long time = Game.GetServerTimeSeconds() / 1000 - mailInfo.time;
+        long time = Game.GetServerTimeMilliseconds() / 1000 - mailInfo.time;
         TimeGone(time);
     }
 

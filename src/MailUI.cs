@@ -161,7 +161,7 @@ public class MailUI : ComponentBase
         LittleLoading.Close();
         int overTime = 0;
         int.TryParse(ExlField_GameConfig.GetArg1(501), out overTime);
-        long currTime = Game.GetServerTimeSeconds();
+        long currTime = Game.GetServerTimeMilliseconds();
         // Server time is divided by 1000 here, so it is treated as milliseconds, and overTime from
         // config 501 is in hours. Example: overTime 72 gives a cutoff 259200 seconds before now.
         int totalTime = (int)(currTime / 1000) - overTime * 60 * 60;
@@ -766,7 +766,7 @@ public class MailUI : ComponentBase
         int.TryParse(ExlField_GameConfig.GetArg1(501), out overTime);
         // Here the expiry cutoff is computed in milliseconds: overTime hours times 3600000,
         // subtracted from server time. CurTime is compared against it.
-        long currTime = Game.GetServerTimeSeconds() - overTime * 60*60*1000L;
+        long currTime = Game.GetServerTimeMilliseconds() - overTime * 60*60*1000L;
         //判断是否过时
         for (int i = 0; i < tempAllSelectId.Count; i++)
         {

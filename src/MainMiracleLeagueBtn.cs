@@ -32,7 +32,7 @@ public class MainMiracleLeagueBtn : MonoBehaviour
             }
             return;
         }
-        int cd = Game.MiracleLeagueMgr.GetMLShowCd(Game.GetServerTimeSeconds());
+        int cd = Game.MiracleLeagueMgr.GetMLShowCd(Game.GetServerTimeMilliseconds());
         // Shown only while the league show window is open and the player is not on the world map.
         bool curState = cd > 0 && !WorldUIMain.Instance.isInWorld;
         if (MainMLBtn.activeSelf != curState)

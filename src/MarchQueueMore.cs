@@ -1169,9 +1169,9 @@ public class MarchQueueMore : MonoBehaviour {
 			showType = 0;
 			gatheringTime = MarchInfo.scoutType * 1000L;
 			// gatheringTime is scoutType read as seconds and scaled to milliseconds, and the
-			// subtraction treats GetServerTimeSeconds as milliseconds too; integer division gives
+			// subtraction treats GetServerTimeMilliseconds as milliseconds too; integer division gives
 			// whole minutes. Example: 125000 ms elapsed gives 125 s, then 2 minutes.
-			int elapsedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - gatheringTime) / 1000) / 60);
+			int elapsedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeMilliseconds() - gatheringTime) / 1000) / 60);
 			// The cap is what was already gathered plus the points owed for the elapsed minutes.
 			// Example: getCount 10, 2 minutes, 2 points a minute gives 14.
 			tempMaxCount = (int)MarchInfo.getCount + elapsedMinutes * oneIntergal;
@@ -1298,7 +1298,7 @@ public class MarchQueueMore : MonoBehaviour {
 					showType++;
 					showType = showType % 3;
 				}
-			    leagueRssCd = (int)((gatheringTargetTime - Game.GetServerTimeSeconds()) / 1000);
+			    leagueRssCd = (int)((gatheringTargetTime - Game.GetServerTimeMilliseconds()) / 1000);
 			    int val = 0;
 			    // Any started minute that is still left counts as a full minute of points not yet
 			    // earned. Example: 61 s left rounds up to 2 minutes, which at 2 points a minute

@@ -96,7 +96,7 @@ public class MinMiracleEnterUI : MonoBehaviour
 		{
 			return;
 		}
-		string timeText = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 1);
+		string timeText = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000), 1);
 		DateTime dateTime = Convert.ToDateTime(timeText);
 		int hour = dateTime.Hour;
 		GameDebug.Log("==MinMiracleBtn curHour ===" + hour);
@@ -139,7 +139,7 @@ public class MinMiracleEnterUI : MonoBehaviour
 		{
 			return;
 		}
-		string timeText = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 0);
+		string timeText = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000), 0);
 		DateTime dateTime = Convert.ToDateTime(timeText);
 		int hour = dateTime.Hour;
 		GameDebug.Log("==MiracleBtn curHour ===" + hour);

@@ -250,7 +250,7 @@ public class MinMiracleReward : ComponentBase
 		{
 			if (pbRss.allianceId == 0L)
 			{
-				int openSecondsLeft = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+				int openSecondsLeft = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeMilliseconds() / 1000 - RealTime.deltaTime);
 				if (openSecondsLeft <= 0)
 				{
 					openSecondsLeft = 0;
@@ -263,7 +263,7 @@ public class MinMiracleReward : ComponentBase
 			}
 			else if (pbRss.state == 6 || pbRss.state == 7)
 			{
-				int nextOpenSecondsLeft = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+				int nextOpenSecondsLeft = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeMilliseconds() / 1000 - RealTime.deltaTime);
 				if (nextOpenSecondsLeft <= 0)
 				{
 					mirHeard.minMiracleTime.text = string.Empty;
@@ -276,7 +276,7 @@ public class MinMiracleReward : ComponentBase
 			else if (pbRss.state == 3)
 			{
 				InTime += RealTime.deltaTime;
-				int targetSecondsLeft = (int)((World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeSeconds()) / 1000);
+				int targetSecondsLeft = (int)((World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeMilliseconds()) / 1000);
 				if (targetSecondsLeft <= 0)
 				{
 					targetSecondsLeft = 0;

@@ -521,7 +521,7 @@ public class MiracleActioningUI : ComponentBase
         // Remaining seconds = server timer plus one, minus time elapsed since the server stamped
         // it; server time is in milliseconds, hence the divide by 1000. Example: timer 30,
         // server_timer 100, now 103000 ms gives 30 + 1 - 3 = 28.
-        updateTime = info.timer + 1 - (Game.GetServerTimeSeconds() / 1000 - info.server_timer);
+        updateTime = info.timer + 1 - (Game.GetServerTimeMilliseconds() / 1000 - info.server_timer);
 
         actionTime.color = MiracleMgr.redColor;
 
@@ -552,7 +552,7 @@ public class MiracleActioningUI : ComponentBase
 
         // Same countdown formula as the waiting state: timer + 1 minus seconds elapsed since
         // server_timer, with server time read in milliseconds.
-        updateTime = info.timer + 1 - (Game.GetServerTimeSeconds() / 1000 - info.server_timer);
+        updateTime = info.timer + 1 - (Game.GetServerTimeMilliseconds() / 1000 - info.server_timer);
 
         actionTime.color = MiracleMgr.blueColor;
 
@@ -689,7 +689,7 @@ public class MiracleActioningUI : ComponentBase
                             // difference is divided by 1000 before formatting as days, hours,
                             // minutes and seconds.
                             gTimeLab = string.Format(ExlDataMgr.GetText(2000724),DateTimeExtend.ToDayHourMinuteSecondString(
-                            (int)((World.Instance.defendTargetTime - Game.GetServerTimeSeconds())/1000)));
+                            (int)((World.Instance.defendTargetTime - Game.GetServerTimeMilliseconds())/1000)));
                         }
                         else
                         {
@@ -705,7 +705,7 @@ public class MiracleActioningUI : ComponentBase
                         // GetTargetTimeForPBRss is compared with server milliseconds and divided
                         // by 1000, unlike the targetTime/curTime branch above.
                         gTimeLab = ExlDataMgr.GetText(7026) + " " +DateTimeExtend.ToDayHourMinuteSecondString(
-                            (int)((World .Instance .GetTargetTimeForPBRss (Game.MiracleMgr.MriacleWorld)- Game.GetServerTimeSeconds())/1000));
+                            (int)((World .Instance .GetTargetTimeForPBRss (Game.MiracleMgr.MriacleWorld)- Game.GetServerTimeMilliseconds())/1000));
                     }
                 }
          

@@ -193,7 +193,7 @@ public class MiracleLeagueMgr
 			return null;
 		}
 		// In show state 3 the last stage's rewards are shown whatever index was passed.
-		if (this.seasonBean.GetShowState(Game.GetServerTimeSeconds()) == 3L)
+		if (this.seasonBean.GetShowState(Game.GetServerTimeMilliseconds()) == 3L)
 		{
 			index = this.seasonBean.GetStageLength() - 1;
 		}

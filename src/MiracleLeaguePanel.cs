@@ -72,7 +72,7 @@ public class MiracleLeaguePanel : ComponentBase
         MLDataType type = MLDataType.SeasonShow;
         if (btnType == MLBtnType.Week)
             type = MLDataType.StageShow;
-        if (Game.MiracleLeagueMgr.GetData(type, Game.GetServerTimeSeconds()))
+        if (Game.MiracleLeagueMgr.GetData(type, Game.GetServerTimeMilliseconds()))
         {
             LittleLoading.Open(10f);
             GameSendMsg.C2SSeasonRankingShow((int)type);

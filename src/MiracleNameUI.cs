@@ -396,7 +396,7 @@ public class MiracleNameUI : ComponentBase
         {
             // Server time is divided by 1000 to get seconds before adding NameCD. Example:
             // 1,700,000,000,000 / 1000 + 300 = 1,700,000,300.
-            GetMircaleName(Game.MiracleMgr.changName.newTitleID, true, Game.GetServerTimeSeconds() / 1000 + NameCD);
+            GetMircaleName(Game.MiracleMgr.changName.newTitleID, true, Game.GetServerTimeMilliseconds() / 1000 + NameCD);
             //卸载(称号ID：参数1)成功
             GetChangeInfo(Game.MiracleMgr.changName.newTitleID).SetNormalInfo();
         }
@@ -426,9 +426,9 @@ public class MiracleNameUI : ComponentBase
                     // The list entry keeps seconds, while the slot's nameCD below keeps
                     // milliseconds (server time + NameCD*1000), so the two units must not be
                     // mixed.
-                    mtmp.MiracleSingleTime = Game.GetServerTimeSeconds() / 1000 + NameCD;
+                    mtmp.MiracleSingleTime = Game.GetServerTimeMilliseconds() / 1000 + NameCD;
                     mtmp.MiracleNameInfo = new PBTitle();
-                    _newMiracleSingle.miracleSingInfo.nameCD = Game.GetServerTimeSeconds() + (NameCD)*1000;
+                    _newMiracleSingle.miracleSingInfo.nameCD = Game.GetServerTimeMilliseconds() + (NameCD)*1000;
                     mtmp.MiracleNameInfo.title = Game.MiracleMgr.changName.newTitleID;
                     mtmp.MiracleNameInfo.avatar = Game.MiracleMgr.OtherInfo.avatar;
                     mtmp.MiracleNameInfo.avatarCustom = Game.MiracleMgr.OtherInfo.avatarCustom;
@@ -443,7 +443,7 @@ public class MiracleNameUI : ComponentBase
                     if (_newMiracleSingle != null)
                     {
                         _newMiracleSingle.SetNormalInfo();
-                        GetMircaleName(Game.MiracleMgr.changName.oldTitleID, true, Game.GetServerTimeSeconds() / 1000 + NameCD);
+                        GetMircaleName(Game.MiracleMgr.changName.oldTitleID, true, Game.GetServerTimeMilliseconds() / 1000 + NameCD);
                     }
                 }
             }
@@ -471,7 +471,7 @@ public class MiracleNameUI : ComponentBase
 
                     IMiracleName mtmp = new MiracleNameData();
                     mtmp.MiracleNameInfo = new PBTitle();
-                    mtmp.MiracleSingleTime = Game.GetServerTimeSeconds() / 1000 + NameCD;
+                    mtmp.MiracleSingleTime = Game.GetServerTimeMilliseconds() / 1000 + NameCD;
                     mtmp.MiracleNameInfo.title = Game.MiracleMgr.changName.newTitleID;
                     mtmp.MiracleNameInfo.avatar = Game.MiracleMgr.OtherInfo.avatar;
                     mtmp.MiracleNameInfo.avatarCustom = Game.MiracleMgr.OtherInfo.avatarCustom;
@@ -486,7 +486,7 @@ public class MiracleNameUI : ComponentBase
                     if (_newMiracleSingle != null)
                     {
                         _newMiracleSingle.SetNormalInfo();
-                        GetMircaleName(Game.MiracleMgr.changName.oldTitleID, true, Game.GetServerTimeSeconds() / 1000 + NameCD);
+                        GetMircaleName(Game.MiracleMgr.changName.oldTitleID, true, Game.GetServerTimeMilliseconds() / 1000 + NameCD);
                     }
                 }
             }
@@ -716,7 +716,7 @@ public class MiracleNameUI : ComponentBase
         }
         else
         {
-            long end = Game.GetServerTimeSeconds() / 1000;
+            long end = Game.GetServerTimeMilliseconds() / 1000;
             // Stored seconds minus current seconds. Example: 1,700,000,300 - 1,700,000,100 = 200 s
             // still to wait.
             time = miraMsg.MiracleSingleTime - end;

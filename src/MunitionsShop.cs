@@ -109,7 +109,7 @@ public class MunitionsShop : ComponentBase
             ExchangeLib.UpdateConfig(ExlDataMgr.ActivityTab.GetRowById(i + 1));
             // Times are in milliseconds, so dividing by 1000 gives seconds; a start 90000 ms away
             // gives 90.
-            int sTime = (int)((ExchangeLib.GetStartTime() - Game.GetServerTimeSeconds()) / 1000);  //兑换开始时间
+            int sTime = (int)((ExchangeLib.GetStartTime() - Game.GetServerTimeMilliseconds()) / 1000);  //兑换开始时间
             // Rows with TabID 0 are skipped; 0 is also the id OnClickTypeItem.InitNull gives to
             // filler tabs.
             if (ID == 0)
@@ -143,8 +143,8 @@ public class MunitionsShop : ComponentBase
             if (Row != null)
             {
                 ExchangeLib.UpdateConfig(Row);
-                int sTime = (int)((ExchangeLib.GetStartTime() - Game.GetServerTimeSeconds()) / 1000);  //兑换开始时间
-                int eTime = (int)((ExchangeLib.GetEndTime() - Game.GetServerTimeSeconds()) / 1000); //兑换结束时间
+                int sTime = (int)((ExchangeLib.GetStartTime() - Game.GetServerTimeMilliseconds()) / 1000);  //兑换开始时间
+                int eTime = (int)((ExchangeLib.GetEndTime() - Game.GetServerTimeMilliseconds()) / 1000); //兑换结束时间
                 // A tab shows only after its start has passed (sTime < 0) and before its end
                 // (eTime > 0).
                 if (sTime < 0 && eTime > 0)
@@ -202,7 +202,7 @@ public class MunitionsShop : ComponentBase
         if (Time.realtimeSinceStartup > nextTime)
         {
             nextTime = Time.realtimeSinceStartup + 1.0f;
-            int eTime = (int)((ExchangeLib.GetEndTime() - Game.GetServerTimeSeconds()) / 1000);
+            int eTime = (int)((ExchangeLib.GetEndTime() - Game.GetServerTimeMilliseconds()) / 1000);
             // When the end passes, the label keeps its last value rather than showing zero or a
             // negative time.
             if (eTime > 0)    //时间大于0

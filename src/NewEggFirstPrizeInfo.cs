@@ -191,7 +191,7 @@ public class NewEggFirstPrizeInfo : MonoBehaviour
             nextTime = Time.realtimeSinceStartup + 1;
             // Times are in milliseconds, so dividing by 1000 gives seconds; for example, a start
             // 90,000 ms away shows 90 s.
-            int t = (int)((libBean.GetStartTime() - Game.GetServerTimeSeconds()) / 1000L);
+            int t = (int)((libBean.GetStartTime() - Game.GetServerTimeMilliseconds()) / 1000L);
             // Before the pool opens, a red countdown to opening is shown.
             if (t > 0)
             {
@@ -209,7 +209,7 @@ public class NewEggFirstPrizeInfo : MonoBehaviour
             {
                 // After it opens, a green countdown to closing is shown; once the end time passes,
                 // the label is hidden.
-                t = (int)((libBean.GetEndTime() - Game.GetServerTimeSeconds()) / 1000L);
+                t = (int)((libBean.GetEndTime() - Game.GetServerTimeMilliseconds()) / 1000L);
                 if (CdLabel.gameObject.activeSelf != (t > 0))
                 {
                     CdLabel.gameObject.SetActive(t > 0);

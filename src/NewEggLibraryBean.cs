@@ -87,7 +87,7 @@ public class NewEggLibraryBean
         }
 
         contentId = int.Parse(libLine.GetRowField(ExlField_BoxGacha.ContentId).ToString());
-        long curTime = Game.GetServerTimeSeconds();
+        long curTime = Game.GetServerTimeMilliseconds();
         InitFirstPrize(curTime);
         // Box content is only built once the pool is open and the current server is in its range.
         if (IsShow(curTime) != -1 && IsShow(curTime) != -4 && IsShow(curTime) != -3 && IsShow(curTime) != -2)

@@ -270,9 +270,9 @@ public class PayActivityConsume_2Panel : ComponentBase
             }
             else
             {
-                // GetServerTimeSeconds is divided by 1000 here and everywhere below, so it is
+                // GetServerTimeMilliseconds is divided by 1000 here and everywhere below, so it is
                 // compared as milliseconds against overTime in seconds.
-                if (promotePay.overTime - (Game.GetServerTimeSeconds() / 1000) > 0)
+                if (promotePay.overTime - (Game.GetServerTimeMilliseconds() / 1000) > 0)
                 {
                     isEnd = false;
                 }
@@ -427,7 +427,7 @@ public class PayActivityConsume_2Panel : ComponentBase
                             }
                             else
                             {
-                                Game.PayMsg.Consume_2_RewardItemTime = overTimeSecond - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Consume_2_RewardItemTime = overTimeSecond - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsConsume_2CD = true;
 
                                 string[] targetString = promotePayIdList[i].GetRowField(ExlField_CostRank.Goal).ToString().Split(',');
@@ -474,15 +474,15 @@ public class PayActivityConsume_2Panel : ComponentBase
                             if (promotePay.overTime <= 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Consume_2_RewardPlaneTime = overTimeSecond - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Consume_2_RewardPlaneTime = overTimeSecond - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsConsume_2CD = true;
                             }
                             else
                             {
-                                if (promotePay.overTime - (Game.GetServerTimeSeconds() / 1000) > 0)
+                                if (promotePay.overTime - (Game.GetServerTimeMilliseconds() / 1000) > 0)
                                 {
                                     isEnd = false;
-                                    Game.PayMsg.Consume_2_RewardPlaneTime = overTimeSecond - Game.GetServerTimeSeconds() / 1000;
+                                    Game.PayMsg.Consume_2_RewardPlaneTime = overTimeSecond - Game.GetServerTimeMilliseconds() / 1000;
                                     Game.PayMsg.IsConsume_2CD = true;
                                 }
                                 else
@@ -569,15 +569,15 @@ public class PayActivityConsume_2Panel : ComponentBase
                             if (promotePay.overTime <= 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Consume_2_RewardCVTime = overTimeSecond - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Consume_2_RewardCVTime = overTimeSecond - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsConsume_2CD = true;
                             }
                             else
                             {
-                                if (promotePay.overTime - (Game.GetServerTimeSeconds() / 1000) > 0)
+                                if (promotePay.overTime - (Game.GetServerTimeMilliseconds() / 1000) > 0)
                                 {
                                     isEnd = false;
-                                    Game.PayMsg.Consume_2_RewardCVTime = overTimeSecond - Game.GetServerTimeSeconds() / 1000;
+                                    Game.PayMsg.Consume_2_RewardCVTime = overTimeSecond - Game.GetServerTimeMilliseconds() / 1000;
                                     Game.PayMsg.IsConsume_2CD = true;
                                 }
                                 else

@@ -137,7 +137,7 @@ public class PayActivityContinuousPanel : MonoBehaviour
                 long beginDate = long.Parse(PayAcvitityList.endDateSeconds(tempPay.PromotePay.beginDate));
                 // Server time is in milliseconds, hence /1000. Integer division by 86400 gives
                 // whole days since begin; e.g. 90000 s elapsed is day 1 before the increment.
-                int day = (int)(Game.GetServerTimeSeconds() / 1000 - beginDate) / 86400;
+                int day = (int)(Game.GetServerTimeMilliseconds() / 1000 - beginDate) / 86400;
                 GameDebug.Log("activityType == 1  daiy curday ==" + day);
                 // Day becomes 1-based, so the countdown runs to the end of the current day:
                 // beginDate + day * 86400.
@@ -155,13 +155,13 @@ public class PayActivityContinuousPanel : MonoBehaviour
                     if (tempPay.PromotePay.overTime <= 0)
                     {
                         isEnd = false;
-                        Game.PayMsg.ContinuousPayCDTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                        Game.PayMsg.ContinuousPayCDTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                         Game.PayMsg.IsContinuousCD = true;
                     }
-                    else if (tempPay.PromotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                    else if (tempPay.PromotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                     {
                         isEnd = false;
-                        Game.PayMsg.ContinuousPayCDTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                        Game.PayMsg.ContinuousPayCDTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                         Game.PayMsg.IsContinuousCD = true;
                     }
                     else
@@ -343,13 +343,13 @@ public class PayActivityContinuousPanel : MonoBehaviour
                             if (promotePay.overTime <= 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Continuous_RewardItemTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Continuous_RewardItemTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsContinuousCD = true;
                             }
-                            else if (promotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                            else if (promotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Continuous_RewardItemTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Continuous_RewardItemTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsContinuousCD = true;
                             }
                             else
@@ -418,13 +418,13 @@ public class PayActivityContinuousPanel : MonoBehaviour
                             if (promotePay.overTime <= 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Continuous_RewardPlaneTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Continuous_RewardPlaneTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsContinuousCD = true;
                             }
-                            else if (promotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                            else if (promotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Continuous_RewardPlaneTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Continuous_RewardPlaneTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsContinuousCD = true;
                             }
                             else
@@ -517,13 +517,13 @@ public class PayActivityContinuousPanel : MonoBehaviour
                             if (promotePay.overTime <= 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Continuous_RewardCVTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Continuous_RewardCVTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsContinuousCD = true;
                             }
-                            else if (promotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                            else if (promotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                             {
                                 isEnd = false;
-                                Game.PayMsg.Continuous_RewardCVTime = overTime - Game.GetServerTimeSeconds() / 1000;
+                                Game.PayMsg.Continuous_RewardCVTime = overTime - Game.GetServerTimeMilliseconds() / 1000;
                                 Game.PayMsg.IsContinuousCD = true;
                             }
                             else

@@ -97,7 +97,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                 long TTTimeBegin = long.Parse(PayAcvitityList.endDateSeconds(tempPay.PromotePay.beginDate));// 当前周期活动开始时间
                 // This is a zero-based day count. For example, 90000 seconds after the start gives
                 // 90000 / 86400 = 1.
-                int curday = (int)(Game.GetServerTimeSeconds() / 1000 - TTTimeBegin) / (60 * 60 * 24);//当前是第几天
+                int curday = (int)(Game.GetServerTimeMilliseconds() / 1000 - TTTimeBegin) / (60 * 60 * 24);//当前是第几天
                 GameDebug.Log("activityType == 1  daiy curday ==" + curday);
                 // The day becomes one-based, so TTTime below falls on the end of the current day.
                 // With curday 2, TTTime is start + 172800.
@@ -111,7 +111,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                     TTTime = TTTimeBegin + curday * 24 * 60 * 60;
                     // A positive remainder of overTime sets isEnd and stops every countdown in
                     // Update.
-                    if (tempPay.PromotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                    if (tempPay.PromotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                     {
                         isEnd = true;
                         PromoteGiftCDTime = 0;
@@ -119,7 +119,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                     else
                     {
                         isEnd = false;
-                        PromoteGiftCDTime = TTTime - Game.GetServerTimeSeconds() / 1000;
+                        PromoteGiftCDTime = TTTime - Game.GetServerTimeMilliseconds() / 1000;
                     };
                 }
                 if (isEnd)
@@ -265,7 +265,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                                 // The deadline is the start time plus overTime days. For example,
                                 // with overTime = 7 it is start + 604800 seconds.
                                 semiTime = long.Parse(PayAcvitityList.endDateSeconds(promotePay.beginDate)) + overTime * 24 * 60 * 60;
-                                if (promotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                                if (promotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                                 {
                                     isEnd = true;
                                     PromoteGiftItemTime = 0;
@@ -273,7 +273,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                                 else
                                 {
                                     isEnd = false;
-                                    PromoteGiftItemTime = semiTime - Game.GetServerTimeSeconds() / 1000;
+                                    PromoteGiftItemTime = semiTime - Game.GetServerTimeMilliseconds() / 1000;
                                 };
                             }
                             if (isEnd)
@@ -332,7 +332,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                             if (overTime != -1)
                             {
                                 semiTime = long.Parse(PayAcvitityList.endDateSeconds(promotePay.beginDate)) + overTime * 24 * 60 * 60;
-                                if (promotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                                if (promotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                                 {
                                     isEnd = true;
                                     PromoteGiftPlaneTime = 0;
@@ -340,7 +340,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                                 else
                                 {
                                     isEnd = false;
-                                    PromoteGiftPlaneTime = semiTime - Game.GetServerTimeSeconds() / 1000;
+                                    PromoteGiftPlaneTime = semiTime - Game.GetServerTimeMilliseconds() / 1000;
                                 };
                             }
                             if (isEnd)
@@ -424,7 +424,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                             if (overTime != -1)
                             {
                                 semiTime = long.Parse(PayAcvitityList.endDateSeconds(promotePay.beginDate)) + overTime * 24 * 60 * 60;
-                                if (promotePay.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                                if (promotePay.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                                 {
                                     isEnd = true;
                                     PromoteGiftCVTime = 0;
@@ -432,7 +432,7 @@ public class PayActivityGiftgivingPanel : MonoBehaviour
                                 else
                                 {
                                     isEnd = false;
-                                    PromoteGiftCVTime = semiTime - Game.GetServerTimeSeconds() / 1000;
+                                    PromoteGiftCVTime = semiTime - Game.GetServerTimeMilliseconds() / 1000;
                                 };
                             }
                             if (isEnd)

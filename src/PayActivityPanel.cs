@@ -568,7 +568,7 @@ public class PayActivityPanel : ComponentBase
                         // adds 3 * 86400 = 259200. OverTime -1 leaves endtime1 at 0 and the
                         // countdown flag false.
                         endtime1 = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey0.PromotePay.beginDate)) + OverTime * 24 * 60 * 60;
-                        Game.PayMsg.promoteCDTime1 = endtime1 - (Game.GetServerTimeSeconds() / 1000);
+                        Game.PayMsg.promoteCDTime1 = endtime1 - (Game.GetServerTimeMilliseconds() / 1000);
                         Game.PayMsg.IsPromoteCDTime1 = true;
                     }
                 }
@@ -576,7 +576,7 @@ public class PayActivityPanel : ComponentBase
             else if (eventTpye == 2)
             {
                 BtnTimeLab1.gameObject.SetActive(true);
-                long timed = Game.GetServerTimeSeconds() / 1000;
+                long timed = Game.GetServerTimeMilliseconds() / 1000;
                 endtime1 = promotePayEntey0.PowerRankEvent.endTime;
                 Game.PayMsg.IsPromoteCDTime1 = false;
                 // An end time of -1, or one already past, leaves the countdown flag false.
@@ -606,7 +606,7 @@ public class PayActivityPanel : ComponentBase
                 if (OverTime != -1)
                 {
                     endtime2 = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey1.PromotePay.beginDate)) + OverTime * 24 * 60 * 60;
-                    Game.PayMsg.promoteCDTime2 = endtime2 - (Game.GetServerTimeSeconds() / 1000);
+                    Game.PayMsg.promoteCDTime2 = endtime2 - (Game.GetServerTimeMilliseconds() / 1000);
                     Game.PayMsg.IsPromoteCDTime2 = true;
                 }
             }
@@ -625,7 +625,7 @@ public class PayActivityPanel : ComponentBase
                 if (OverTime != -1)
                 {
                     endtime3 = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey2.PromotePay.beginDate)) + OverTime * 24 * 60 * 60;
-                    Game.PayMsg.promoteCDTime3 = endtime3 - (Game.GetServerTimeSeconds() / 1000);
+                    Game.PayMsg.promoteCDTime3 = endtime3 - (Game.GetServerTimeMilliseconds() / 1000);
                     Game.PayMsg.IsPromoteCDTime3 = true;
                 }
             }
@@ -642,7 +642,7 @@ public class PayActivityPanel : ComponentBase
                 if (OverTime != -1)
                 {
                     endtime4 = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey3.PromotePay.beginDate)) + OverTime * 24 * 60 * 60;
-                    Game.PayMsg.promoteCDTime4 = endtime4 - (Game.GetServerTimeSeconds() / 1000);
+                    Game.PayMsg.promoteCDTime4 = endtime4 - (Game.GetServerTimeMilliseconds() / 1000);
                     Game.PayMsg.IsPromoteCDTime4 = true;
                 }
             }
@@ -725,7 +725,7 @@ public class PayActivityPanel : ComponentBase
 
             return;
         }
-        int timed = (int)(Game.GetServerTimeSeconds() / 1000);
+        int timed = (int)(Game.GetServerTimeMilliseconds() / 1000);
         long time = 0;
         switch (curBtnType)
         {
@@ -801,7 +801,7 @@ public class PayActivityPanel : ComponentBase
                     long data = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey0.PromotePay.beginDate)) +
                             (ExlField_PromotePayNew.GetOverTime(promotePayId) * 24 * 60 * 60 + ExlField_PromotePayNew.GetOverShow(promotePayId));
 
-                    Game.PayMsg.promoteCDTime1 = data - Game.GetServerTimeSeconds() / 1000;
+                    Game.PayMsg.promoteCDTime1 = data - Game.GetServerTimeMilliseconds() / 1000;
                     promoteCDTime1 = Game.PayMsg.promoteCDTime1;
                     if (promoteCDTime1 > 0)
                     {
@@ -840,7 +840,7 @@ public class PayActivityPanel : ComponentBase
                 long data = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey1.PromotePay.beginDate)) +
                             (ExlField_PromotePayNew.GetOverTime(promotePayId) * 24 * 60 * 60 + ExlField_PromotePayNew.GetOverShow(promotePayId));
 
-                Game.PayMsg.promoteCDTime2 = data - Game.GetServerTimeSeconds() / 1000;
+                Game.PayMsg.promoteCDTime2 = data - Game.GetServerTimeMilliseconds() / 1000;
                 promoteCDTime2 = Game.PayMsg.promoteCDTime2;
                 if (promoteCDTime2 > 0)
                 {
@@ -875,7 +875,7 @@ public class PayActivityPanel : ComponentBase
                 long data = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey2.PromotePay.beginDate)) +
                             (ExlField_PromotePayNew.GetOverTime(promotePayId) * 24 * 60 * 60 + ExlField_PromotePayNew.GetOverShow(promotePayId));
 
-                Game.PayMsg.promoteCDTime3 = data - Game.GetServerTimeSeconds() / 1000;
+                Game.PayMsg.promoteCDTime3 = data - Game.GetServerTimeMilliseconds() / 1000;
                 promoteCDTime3 = Game.PayMsg.promoteCDTime3;
                 if (promoteCDTime3 > 0)
                 {
@@ -909,7 +909,7 @@ public class PayActivityPanel : ComponentBase
             {
                 long data = long.Parse(PayAcvitityList.endDateSeconds(promotePayEntey3.PromotePay.beginDate)) +
                             (ExlField_PromotePayNew.GetOverTime(promotePayId) * 24 * 60 * 60 + ExlField_PromotePayNew.GetOverShow(promotePayId));
-                Game.PayMsg.promoteCDTime4 = data - Game.GetServerTimeSeconds() / 1000;
+                Game.PayMsg.promoteCDTime4 = data - Game.GetServerTimeMilliseconds() / 1000;
                 promoteCDTime4 = Game.PayMsg.promoteCDTime4;
                 if (promoteCDTime4 > 0)
                 {

@@ -205,7 +205,7 @@ public class PayActivityPowerRankPanel : ComponentBase
         }
 
         //对结束对操作
-        if (powerRankEvent.endTime - Game.GetServerTimeSeconds() / 1000 > 0)
+        if (powerRankEvent.endTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
         {
             isEnd = false;
         }
@@ -222,7 +222,7 @@ public class PayActivityPowerRankPanel : ComponentBase
         }
         else
         {
-            if (powerRankEvent.overTime - Game.GetServerTimeSeconds() / 1000 > 0)
+            if (powerRankEvent.overTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
             {
                 isClose = false;
             }
@@ -368,7 +368,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                         }
                         else
                         {
-                            Game.PayMsg.PowerRank_RewardItemTime = endTime - Game.GetServerTimeSeconds() / 1000;
+                            Game.PayMsg.PowerRank_RewardItemTime = endTime - Game.GetServerTimeMilliseconds() / 1000;
                             Game.PayMsg.IsPowerRankCD = true;
                         }
                     }
@@ -406,7 +406,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                         endTime = powerRankEvent.endTime;
                         // The plane timer is set to 0 while the event runs and to endTime minus
                         // now after it ends.
-                        if (powerRankEvent.endTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                        if (powerRankEvent.endTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                         {
                             isEnd = false;
                             Game.PayMsg.PowerRank_RewardPlaneTime = 0;
@@ -414,7 +414,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                         else
                         {
                             isEnd = true;
-                            Game.PayMsg.PowerRank_RewardPlaneTime = endTime - Game.GetServerTimeSeconds() / 1000;
+                            Game.PayMsg.PowerRank_RewardPlaneTime = endTime - Game.GetServerTimeMilliseconds() / 1000;
                             Game.PayMsg.IsPowerRankCD = true;
                         }
                     }
@@ -491,7 +491,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                     if (overTime != -1)
                     {
                         endTime = powerRankEvent.endTime;
-                        if (powerRankEvent.endTime - Game.GetServerTimeSeconds() / 1000 > 0)
+                        if (powerRankEvent.endTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                         {
                             isEnd = false;
                             Game.PayMsg.PowerRank_RewardCVTime = 0;
@@ -500,7 +500,7 @@ public class PayActivityPowerRankPanel : ComponentBase
                         else
                         {
                             isEnd = true;
-                            Game.PayMsg.PowerRank_RewardCVTime = endTime - Game.GetServerTimeSeconds() / 1000;
+                            Game.PayMsg.PowerRank_RewardCVTime = endTime - Game.GetServerTimeMilliseconds() / 1000;
                             Game.PayMsg.IsPowerRankCD = true;
                         }
                     }

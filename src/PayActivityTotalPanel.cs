@@ -74,13 +74,13 @@ public class PayActivityTotalPanel : MonoBehaviour
                 if (tempPay.PromotePay.overTime <= 0)
                 {
                     isEnd = false;
-                    Game.PayMsg.TotalPayCDTime = time - Game.GetServerTimeSeconds() / 1000;
+                    Game.PayMsg.TotalPayCDTime = time - Game.GetServerTimeMilliseconds() / 1000;
                     Game.PayMsg.IsTotalPayCD = true;
                 }
-                else if (tempPay.PromotePay.overTime > Game.GetServerTimeSeconds() / 1000f)
+                else if (tempPay.PromotePay.overTime > Game.GetServerTimeMilliseconds() / 1000f)
                 {
                     isEnd = false;
-                    Game.PayMsg.TotalPayCDTime = time - Game.GetServerTimeSeconds() / 1000;
+                    Game.PayMsg.TotalPayCDTime = time - Game.GetServerTimeMilliseconds() / 1000;
                     Game.PayMsg.IsTotalPayCD = true;
                 }
                 else

@@ -101,7 +101,7 @@ public class PayAcvitityList : MonoBehaviour
 
     public static string xDateSeconds()
     {
-        return (Game.GetServerTimeSeconds() / 1000).ToString();
+        return (Game.GetServerTimeMilliseconds() / 1000).ToString();
     }
 
     private static PayAcvitityList _instance;             // 活动数据
@@ -461,8 +461,8 @@ public class PayAcvitityList : MonoBehaviour
 		try
 		{
 			DateTime myDate1 = Convert.ToDateTime(time);
-			long longnow = Game.GetServerTimeSeconds();
-			DateTime myDate2 = Convert.ToDateTime(Game.FormatTime(Game.GetServerTimeSeconds(), "yyyy/MM/dd HH:mm:ss"));
+			long longnow = Game.GetServerTimeMilliseconds();
+			DateTime myDate2 = Convert.ToDateTime(Game.FormatTime(Game.GetServerTimeMilliseconds(), "yyyy/MM/dd HH:mm:ss"));
 			TimeSpan end = myDate1.Subtract(myDate2);
 
 			long nextNow = longnow * 10000 + end.Ticks;

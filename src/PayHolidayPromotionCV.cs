@@ -881,7 +881,7 @@ public class PayHolidayPromotionCV : ComponentBase
                     // divided by 1000. Update counts this down with RealTime.deltaTime and calls
                     // SetGoodIdTex again when it reaches zero, which re-checks the state and may
                     // switch the screen to the buyable state.
-                    beginCdTimd = long.Parse(PayAcvitityList.endDateSeconds(reward.startingTime)) - Game.GetServerTimeSeconds() / 1000; //减去服务器上的时间
+                    beginCdTimd = long.Parse(PayAcvitityList.endDateSeconds(reward.startingTime)) - Game.GetServerTimeMilliseconds() / 1000; //减去服务器上的时间
                 }
                 else
                 {
@@ -896,7 +896,7 @@ public class PayHolidayPromotionCV : ComponentBase
                     // Server time is divided by 1000 to get seconds before it is compared with the
                     // parsed window bounds. The end bound is exclusive, so at exactly end the
                     // countdown does not start.
-                    int nowT = (int)(Game.GetServerTimeSeconds() / 1000);
+                    int nowT = (int)(Game.GetServerTimeMilliseconds() / 1000);
                     if (nowT >= begin && nowT < end)
                     {
                         isResTime = true;
@@ -924,7 +924,7 @@ public class PayHolidayPromotionCV : ComponentBase
                 if (payLine != null && NeedGoldID == payLine.GetRowField(ExlField_Pay.Goods_ID).ToString() && channel == payLine.GetRowField(ExlField_Pay.ClientChannel).ToString() && pa == payLine.GetRowField(ExlField_Pay.DealType).ToString())
                 {
                     net_pb.S2CPayReward reward = Game.PayMsg.GetPayRewardByGoodsId(payLine.GetRowField(ExlField_PayReward.Goods_ID).ToString());
-                    int nowT = (int)(Game.GetServerTimeSeconds() / 1000);
+                    int nowT = (int)(Game.GetServerTimeMilliseconds() / 1000);
                     long begin = 0;
                     long end = 0;
                     // reward is used without a null check here, unlike the branch above.
@@ -1060,7 +1060,7 @@ public class PayHolidayPromotionCV : ComponentBase
             return false;
         }
 
-        int nowT = (int)(Game.GetServerTimeSeconds() / 1000);
+        int nowT = (int)(Game.GetServerTimeMilliseconds() / 1000);
         string sCdT = CvRow.GetRowField(ExlField_CVData.Show_time).ToString();
         long cdT = 0;
         long endT = 0;

@@ -132,7 +132,7 @@ public class PayMgr
         {
             // Server time is divided by 1000 to get whole seconds, matching the overTime and
             // endTime values it is compared with.
-            int seconds = (int)(Game.GetServerTimeSeconds() / 1000);
+            int seconds = (int)(Game.GetServerTimeMilliseconds() / 1000);
             for (int i = 0; i < remoPromotePay.Count; i++)
             {
                 // The first expired pending removal turns canUpdate off, so this block stops
@@ -185,7 +185,7 @@ public class PayMgr
         // removal, and canUpdate makes the block above check it against overTime.
         if (isPowerRankEventCd)
         {
-            int seconds = (int)(Game.GetServerTimeSeconds() / 1000);
+            int seconds = (int)(Game.GetServerTimeMilliseconds() / 1000);
             for (int i = 0; i < sortPromotePay.Count; i++)
             {
                 if (sortPromotePay[i].EvetnType != 2)
@@ -1114,10 +1114,10 @@ public class PayMgr
         string[] cndTime = payreward.bornTime.Split(new char[]{','});
         if (cndTime.Length == 2)
         {
-            int createTime = (int)(Game.GetServerTimeSeconds()/1000f - LocalPushManager.instance.accountCreateTime);
+            int createTime = (int)(Game.GetServerTimeMilliseconds()/1000f - LocalPushManager.instance.accountCreateTime);
             int begin = int.Parse(cndTime[0]);
             int end = int.Parse(cndTime[1]);
-            string d2 = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds()/1000), 0);
+            string d2 = DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds()/1000), 0);
             string d1 = DateTimeExtend.ToTimeFormatStringByQuan(LocalPushManager.instance.accountCreateTime, 0);
             DateTime dt1 = Convert.ToDateTime(d1);
             GameDebug.Log("d1 string =="+ dt1.ToString());
@@ -1684,7 +1684,7 @@ public class PayMgr
     public int GetCurrentDay(string beginDate)
     {
         DateTime begin = Convert.ToDateTime(beginDate);
-        DateTime current = Convert.ToDateTime(DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeSeconds() / 1000), 0));
+        DateTime current = Convert.ToDateTime(DateTimeExtend.ToTimeFormatStringByQuan((int)(Game.GetServerTimeMilliseconds() / 1000), 0));
         TimeSpan ts = current.Subtract(begin);
         return ts.Days+1;
     }
@@ -1816,7 +1816,7 @@ public class PayMgr
                 }
                 if (sortPromotePay[i].PromotePay.promotePayId == removePromotePay.promotePayId)
                 {
-                    int seconds = (int)(Game.GetServerTimeSeconds() / 1000);
+                    int seconds = (int)(Game.GetServerTimeMilliseconds() / 1000);
                     sortPromotePay[i].PromotePay.overTime = removePromotePay.overTime;
                     canUpdate = true;
                 }
@@ -1914,12 +1914,12 @@ public class PayMgr
             return;
         }
         isPowerRankEventCd = false;
-        if (ays.overTime < Game.GetServerTimeSeconds() / 1000)
+        if (ays.overTime < Game.GetServerTimeMilliseconds() / 1000)
         {
             //除掉，已经过去了
             return;
         }
-        if (ays.endTime > Game.GetServerTimeSeconds() / 1000)
+        if (ays.endTime > Game.GetServerTimeMilliseconds() / 1000)
         {
             isPowerRankEventCd = true;
         }
@@ -1957,7 +1957,7 @@ public class PayMgr
             }
         }
         sortPromotePay.Sort(sortpro);
-        long time = Game.GetServerTimeSeconds() / 1000;
+        long time = Game.GetServerTimeMilliseconds() / 1000;
         if (time > ays.endTime && time < ays.overTime)
         {
             _removePowerRankEvent = ays;
@@ -2153,7 +2153,7 @@ public class PayMgr
             {
                 return true;
             }
-            long time = Game.GetServerTimeSeconds() / 1000;
+            long time = Game.GetServerTimeMilliseconds() / 1000;
             for (int i = 0; i < promotePay.PowerRankEvent.rewards.Count; i++)
             {
                 if (time >= promotePay.PowerRankEvent.endTime)
@@ -2227,7 +2227,7 @@ public class PayMgr
             {
                 if (_payRewardList[i].goodsId.Equals(goodsId))
                 {
-                    int currentTimer = (int)(Game.GetServerTimeSeconds() / 1000f);
+                    int currentTimer = (int)(Game.GetServerTimeMilliseconds() / 1000f);
                     long CND_Start_Time = 0;
                     long CND_END_TIME = 0;
                     CND_Start_Time = long.Parse(PayAcvitityList.endDateSeconds(_payRewardList[i].startingTime));

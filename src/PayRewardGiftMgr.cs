@@ -34,7 +34,7 @@ public class PayRewardGiftMgr : Singleton<PayRewardGiftMgr>
         GameDebug.Log("------------UpdateData state : " + state + "   itemIds : " + itemIds.Count);
         ValidState = state;
         ParseRewardToString(itemIds);
-        _CurrMinutesAndSeconds = Game.GetMinutesAndSecondsTimestamps(Game.GetServerTimeSeconds());
+        _CurrMinutesAndSeconds = Game.GetMinutesAndSecondsTimestamps(Game.GetServerTimeMilliseconds());
         // Negative: a refresh is sent once the time left is more than 10 s past zero.
         _SendTime = -REDUNDANCE_TIME;
     }
@@ -112,12 +112,12 @@ public class PayRewardGiftMgr : Singleton<PayRewardGiftMgr>
     public void SendC2SUpdatePayRewardGift()
     {
         GameDebug.Log("------------SendC2SUpdatePayRewardGift ： _CurrCount ： " + _CurrCount 
-            + "   Game.GetLocaleUTCTimeSeconds () - _CurrTime : " + (Game.GetLocaleUTCTimeSeconds() - _CurrTime));
+            + "   Game.GetLocaleUTCTimeMilliseconds () - _CurrTime : " + (Game.GetLocaleUTCTimeMilliseconds() - _CurrTime));
         // At most 3 requests, at least 10 s apart. The counter never resets.
         if (_CurrCount >= SEND_MESSAGE_MAX_COUNT
-            || Game.GetLocaleUTCTimeSeconds() - _CurrTime < REDUNDANCE_TIME * 1000) return;
+            || Game.GetLocaleUTCTimeMilliseconds() - _CurrTime < REDUNDANCE_TIME * 1000) return;
         GameSendMsg.C2SFirstRechargeWeek();
-        _CurrTime = Game.GetLocaleUTCTimeSeconds();
+        _CurrTime = Game.GetLocaleUTCTimeMilliseconds();
         _CurrCount++;
     }
 

@@ -13,7 +13,7 @@ public class PayRewardGiftUI : MonoBehaviour
 
     void OnEnable()
     {
-        _BeginTime = Game.GetLocaleUTCTimeSeconds();
+        _BeginTime = Game.GetLocaleUTCTimeMilliseconds();
         if (null == Game.PayRewardGiftManager)
         {
             Singleton<Game>.Instance._PayRewardGiftMgr = new PayRewardGiftMgr();
@@ -26,12 +26,12 @@ public class PayRewardGiftUI : MonoBehaviour
     {
         // Ticks the manager only after a full second has passed. It passes the real elapsed
         // milliseconds so that no time is lost.
-        long delte = Game.GetLocaleUTCTimeSeconds() - _BeginTime;
+        long delte = Game.GetLocaleUTCTimeMilliseconds() - _BeginTime;
         if (delte < 1000)
         {
             return;
         }
-        _BeginTime = Game.GetLocaleUTCTimeSeconds();
+        _BeginTime = Game.GetLocaleUTCTimeMilliseconds();
         if (null != Game.PayRewardGiftManager)
         {
             Game.PayRewardGiftManager.Update(delte);

@@ -105,8 +105,8 @@ using UnityEngine;
                 SalePromotionBtn.SetActive(true);
             }
 			
-            // Server time is divided by 1000 to give whole seconds, despite the method name.
-            long curTime = Game.GetServerTimeSeconds() / 1000;
+            // Server time is divided by 1000 to give whole seconds.
+            long curTime = Game.GetServerTimeMilliseconds() / 1000;
             GameDebug.Log("SPromotionReward=====11===== curTime" + curTime);
             string curDate = DateTimeExtend.ToTimeFormatStringByQuan((int)curTime,1);
             GameDebug.Log("SPromotionReward====222===== curDate" + curDate);

@@ -229,7 +229,7 @@ using System;
 
             // Same midnight countdown as the promotion button: seconds left until 23:59:59 of the
             // current server date.
-            long curTime = Game.GetServerTimeSeconds() / 1000;
+            long curTime = Game.GetServerTimeMilliseconds() / 1000;
             string curDate = DateTimeExtend.ToTimeFormatStringByQuan((int)curTime,1);
             string targetTime = curDate + " 23:59:59";
             double targetDate = double.Parse(PayAcvitityList.endDateSeconds(targetTime));

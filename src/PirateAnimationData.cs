@@ -37,13 +37,13 @@ public class PirateAnimationData
         // Seconds left in the current phase: 1 ends at endTime, 2 waits AttactTime after it, 3 is
         // the return trip, as long as the outward march, after that wait.
         if (Type == 1)
-            CountDown = info.endTime - Game.GetServerTimeSeconds() / 1000;
+            CountDown = info.endTime - Game.GetServerTimeMilliseconds() / 1000;
         else if (Type == 2)
-            CountDown = AttactTime - (Game.GetServerTimeSeconds() / 1000 - info.endTime);
+            CountDown = AttactTime - (Game.GetServerTimeMilliseconds() / 1000 - info.endTime);
         else if (Type == 3)
-            CountDown = info.endTime + AttactTime + (info.endTime - info.startTime) - Game.GetServerTimeSeconds() / 1000;
+            CountDown = info.endTime + AttactTime + (info.endTime - info.startTime) - Game.GetServerTimeMilliseconds() / 1000;
 
-        GameDebug.Log("倒计时为：" + CountDown + " info.endTime " + info.endTime + " Start:" + info.startTime + " Time " + Game.GetServerTimeSeconds() / 1000);
+        GameDebug.Log("倒计时为：" + CountDown + " info.endTime " + info.endTime + " Start:" + info.startTime + " Time " + Game.GetServerTimeMilliseconds() / 1000);
 
         if (PVEInfo.level != 0)
             Game.PirateMgr.SavePirateInfo(PointX, PointY, PVEInfo.level, PVEInfo.num, true);
@@ -236,13 +236,13 @@ public class PirateAnimationData
         // 当前路径上已用时间的百分比，用来显示当前物体所在位置
 
         if (Type == 1)
-            per = (Game.GetServerTimeSeconds() / 1000 - PVEInfo.startTime) / (float)(PVEInfo.endTime - PVEInfo.startTime);
+            per = (Game.GetServerTimeMilliseconds() / 1000 - PVEInfo.startTime) / (float)(PVEInfo.endTime - PVEInfo.startTime);
         else if (Type == 2)
             per = 1f;
         else if (Type == 3)
-            per = (Game.GetServerTimeSeconds() / 1000 - PVEInfo.endTime - AttactTime) / (PVEInfo.endTime - PVEInfo.startTime);
+            per = (Game.GetServerTimeMilliseconds() / 1000 - PVEInfo.endTime - AttactTime) / (PVEInfo.endTime - PVEInfo.startTime);
 
-        GameDebug.Log("当前进度" + per + "\n" + "当前时间：" + Game.GetServerTimeSeconds() / 1000 + "\n开始时间：" + PVEInfo.startTime + "\n结束时间：" + PVEInfo.endTime);
+        GameDebug.Log("当前进度" + per + "\n" + "当前时间：" + Game.GetServerTimeMilliseconds() / 1000 + "\n开始时间：" + PVEInfo.startTime + "\n结束时间：" + PVEInfo.endTime);
 
         // 物体当前位置
         float x = (end.x - start.x) * per + start.x;

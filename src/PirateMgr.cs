@@ -233,7 +233,7 @@ public class PirateMgr
         {
             // Cooldown end times are in seconds. The server clock is divided by 1000, so it is
             // read here as milliseconds.
-            float countdown = _PirateCD[i].time - (int)(Game.GetServerTimeSeconds() / 1000L);
+            float countdown = _PirateCD[i].time - (int)(Game.GetServerTimeMilliseconds() / 1000L);
             GameDebug.Log("倒计时剩余:" + ((int)countdown).ToSmartTimeFormatString());
             // Cooldowns that have already ended get a freshly rolled level and are collected.
             // SendBackEndTimes then reports them in one message.
@@ -353,7 +353,7 @@ public class PirateMgr
         if (data != null)
         {
             // Effects play only while the cooldown is still running.
-            int countdown = ((int)(info.time - Game.GetServerTimeSeconds() / 1000L));
+            int countdown = ((int)(info.time - Game.GetServerTimeMilliseconds() / 1000L));
             if (countdown > 0)
             {
                 if (data.worldLandObj != null && WorldUIMain.Instance.isInWorld)
@@ -381,7 +381,7 @@ public class PirateMgr
     {
         // A positive result means the base is still on cooldown. A point with no cooldown returns
         // 0 minus the current time, which is negative.
-        return GetCD(x, y) - (int)(Game.GetServerTimeSeconds() / 1000L);
+        return GetCD(x, y) - (int)(Game.GetServerTimeMilliseconds() / 1000L);
     }
 
     public int GetCD(int x, int y)
@@ -598,7 +598,7 @@ public class PirateMgr
 
     public void SomeOneAttackMe(S2CPirate info)
     {
-        GameDebug.Log(" 收到别海盗基地攻击的消息了，Type为：" + info.type + " starttime" + info.startTime + " level:" + info.level + " num:" + info.num + "时间：" + ((int)(Game.GetServerTimeSeconds() / 1000L) - info.startTime));
+        GameDebug.Log(" 收到别海盗基地攻击的消息了，Type为：" + info.type + " starttime" + info.startTime + " level:" + info.level + " num:" + info.num + "时间：" + ((int)(Game.GetServerTimeMilliseconds() / 1000L) - info.startTime));
 
         // Attacks are keyed by startTime. A repeat message replaces the stored one, so
         // ReSetPirateAttack replays each attack once.
@@ -1701,7 +1701,7 @@ public class PirateMgr
 
     public int GetDay()
     {
-        string time = Game.FormatTime(Game.GetServerTimeSeconds(), "yyMMdd HH:mm:ss");
+        string time = Game.FormatTime(Game.GetServerTimeMilliseconds(), "yyMMdd HH:mm:ss");
 
         string[] temp = time.Split(' ');
 

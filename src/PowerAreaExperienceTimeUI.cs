@@ -97,7 +97,7 @@ public class PowerAreaExperienceTimeUI : MonoBehaviour
 
         // Server time is in milliseconds and is divided to seconds. Elapsed training = now - start
         // + speed-ups + surplus.
-        AllUpgradeTime = (double)(Game.GetServerTimeSeconds() / 1000) - upgradeStartTime + speedUpTime + surplusTime;
+        AllUpgradeTime = (double)(Game.GetServerTimeMilliseconds() / 1000) - upgradeStartTime + speedUpTime + surplusTime;
 
         int OldTimer=0;
         AllNeedTime = 0;

@@ -407,7 +407,7 @@ public class PowerAreaMgr
         int resetHour = int.Parse(ExlField_GameConfig.GetArg1(172));
         // The time is formatted as "yy/MM/dd HH:mm:ss" and split back into parts. The splits
         // depend on exactly that format.
-        string time = Game.FormatTime(Game.GetServerTimeSeconds(), "yy/MM/dd HH:mm:ss");
+        string time = Game.FormatTime(Game.GetServerTimeMilliseconds(), "yy/MM/dd HH:mm:ss");
         string[] dateParts = time.Split(new char[]
 		{
 			'/'
@@ -935,7 +935,7 @@ public class PowerAreaMgr
         int surplusTime = buildinginfo.surplusTime;
         int upgradeTime = buildinginfo.upgradeTime;
         int upgSpeedUpTime = buildinginfo.upgSpeedUpTime;
-        double AllUpgradeTime = Game.GetServerTimeSeconds() / 1000L - (double)upgradeTime + upgSpeedUpTime + surplusTime;
+        double AllUpgradeTime = Game.GetServerTimeMilliseconds() / 1000L - (double)upgradeTime + upgSpeedUpTime + surplusTime;
         result = GetCountDownDetail(memberlevel, buildinginfo, AllUpgradeTime);
         // The countdown never goes below 10 seconds, even when training is already overdue, so
         // each request waits at least that long.

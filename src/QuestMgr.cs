@@ -679,10 +679,10 @@ public class QuestMgr
 
     public void Update()
     {
-        // GetServerTimeSeconds is divided by 1000 before it is compared with RefreshTime.
+        // GetServerTimeMilliseconds is divided by 1000 before it is compared with RefreshTime.
         // isDelegate makes sure only one refresh request goes out until UpdateDailyMission answers
         // and resets it.
-        if (RefreshTime - Game.GetServerTimeSeconds() / 1000 <= 0 && !isDelegate)
+        if (RefreshTime - Game.GetServerTimeMilliseconds() / 1000 <= 0 && !isDelegate)
         {
             GameSendMsg.C2SDailyMissionRefresh(0, 0);
             isDelegate = true;

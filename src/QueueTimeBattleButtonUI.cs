@@ -43,7 +43,7 @@ public class QueueTimeBattleButtonUI : MonoBehaviour {
             {
                 // Server time and leagueTargetTime are in milliseconds, so dividing by 1000 gives
                 // seconds.
-                leagueRssCd = (int)((leagueTargetTime - Game.GetServerTimeSeconds()) / 1000);
+                leagueRssCd = (int)((leagueTargetTime - Game.GetServerTimeMilliseconds()) / 1000);
                 tempCurrentCount = Mathf.CeilToInt(leagueRssCd / 60f) * oneIntergal;
                 BtUpdateSilder.value = (tempMaxCount - tempCurrentCount) / (float)tempMaxCount;
             }
@@ -192,7 +192,7 @@ public class QueueTimeBattleButtonUI : MonoBehaviour {
 
         // Whole minutes since gathering started. Example: 150000 ms elapsed gives 150 s, and
         // 150/60 gives 2 minutes.
-        int everySecond = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - gatheringTime) / 1000) / 60);
+        int everySecond = Mathf.FloorToInt((int)((Game.GetServerTimeMilliseconds() - gatheringTime) / 1000) / 60);
         // Predicted total points: points already held plus points for the minutes elapsed.
         tempMaxCount = (int)uptimeinfo.getCount + everySecond * oneIntergal;
 

@@ -162,7 +162,7 @@ public class QueueTimeBottomUI : MonoBehaviour {
         }
         // Server time is divided by 1000 so it can be compared with endTime, which is in seconds
         // like beginTime and finalTime.
-        lefttime = QueueTimeInfo.endTime - Game.GetServerTimeSeconds() / 1000;
+        lefttime = QueueTimeInfo.endTime - Game.GetServerTimeMilliseconds() / 1000;
 		// Clamped so the elapsed part is never negative. For example, AllTime 600 and 150 left
 		// gives a slider value of 0.75.
 		if (lefttime > AllTime) {

@@ -66,7 +66,7 @@ public class QueueTimeBuildList : MonoBehaviour
                         // Server time comes in milliseconds and endTime in seconds, so the server
                         // time is divided by 1000 first; the division is integer, so any
                         // fractional second is dropped.
-                        float Time = TimeInfo.endTime - Game.GetServerTimeSeconds() / 1000;
+                        float Time = TimeInfo.endTime - Game.GetServerTimeMilliseconds() / 1000;
                     d_delta = Time;
                     AllTime = TimeInfo.finalTime - TimeInfo.beginTime;
                 }
@@ -445,7 +445,7 @@ public class QueueTimeBuildList : MonoBehaviour
                     _agrs = -1;
                 }
                 IsHelp = info.is_helped;
-                float Time = info.endTime - Game.GetServerTimeSeconds() / 1000;
+                float Time = info.endTime - Game.GetServerTimeMilliseconds() / 1000;
                 d_delta = Time;
                 AllTime = info.finalTime - info.beginTime;
                 SetQueueTimeShowInfo();

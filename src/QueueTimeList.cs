@@ -299,7 +299,7 @@ public class QueueTimeList : MonoBehaviour
         // endTime is in seconds while the server clock is read in milliseconds, hence the division
         // by 1000. A queue that has already expired is held at zero instead of showing a negative
         // time.
-        d_delta = pbQueue.endTime - Game.GetServerTimeSeconds() / 1000;
+        d_delta = pbQueue.endTime - Game.GetServerTimeMilliseconds() / 1000;
         AllTime = pbQueue.finalTime - pbQueue.beginTime;
 
         if (d_delta <= 0)

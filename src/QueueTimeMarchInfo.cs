@@ -261,7 +261,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                     this.allianceRoleBiLi = ((float) int.Parse(rowById.GetRowField(ExlField_BattleBuilding.PerMinAlliancePoint).ToString())) / this.oneIntergal;
                 }
                 this.gatheringTime = this.MarchInfo.scoutType * 1000L;
-                int elapsedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 1000L) / 60);
+                int elapsedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeMilliseconds() - this.gatheringTime) / 1000L) / 60);
                 this.tempMaxCount = (int) (this.MarchInfo.getCount + (elapsedMinutes * this.oneIntergal));
                 this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 60000);
             }
@@ -300,7 +300,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                 this.allianceRoleBiLi = ((float) int.Parse(buildingRow.GetRowField(ExlField_BattleBuilding.PerMinAlliancePoint).ToString())) / this.oneIntergal;
             }
             this.gatheringTime = this.MarchInfo.scoutType * 1000L;
-            int passedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeSeconds() - this.gatheringTime) / 1000L) / 60);
+            int passedMinutes = Mathf.FloorToInt((int)((Game.GetServerTimeMilliseconds() - this.gatheringTime) / 1000L) / 60);
             this.tempMaxCount = (int) (this.MarchInfo.getCount + (passedMinutes * this.oneIntergal));
             this.gatheringTargetTime = this.gatheringTime + ((this.tempMaxCount / this.oneIntergal) * 60000);
         }
@@ -380,7 +380,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
                 this.showType++;
                 this.showType = this.showType % 3;
             }
-            this.leagueRssCd = (int) ((this.gatheringTargetTime - Game.GetServerTimeSeconds()) / 1000L);
+            this.leagueRssCd = (int) ((this.gatheringTargetTime - Game.GetServerTimeMilliseconds()) / 1000L);
             // Points still to come, with partial minutes rounded up. For example, 61 seconds left
             // at 2 a minute gives 4.
             this.tempCurrentCount = Mathf.CeilToInt(this.leagueRssCd / 60f) * this.oneIntergal;

@@ -67,10 +67,9 @@ public class QueueTimeMgr {
         {
             if (item.type == (int)Type)
             {
-                // Dividing GetServerTimeSeconds by 1000 gives seconds here, so it is in
-                // milliseconds despite the name. The result goes negative once the queue has
-                // ended, and only a missing queue returns 0.
-                return item.endTime - Game.GetServerTimeSeconds() / 1000;
+                // Dividing GetServerTimeMilliseconds by 1000 gives seconds here. The result goes negative
+                // once the queue has ended, and only a missing queue returns 0.
+                return item.endTime - Game.GetServerTimeMilliseconds() / 1000;
 			}
 		}
 		return 0;
@@ -90,7 +89,7 @@ public class QueueTimeMgr {
 				QueueFreeTime ();
 				// For example, an endTime of 1000 at a server time of 990500 ms leaves 9.5 s,
 				// which is within a 30 s free window.
-				float _count = QueueTimeList [i].endTime - Game.GetServerTimeSeconds () / 1000;
+				float _count = QueueTimeList [i].endTime - Game.GetServerTimeMilliseconds () / 1000;
 				if (FreeTime >= _count) 
 				{
 					return true;
@@ -347,7 +346,7 @@ public class QueueTimeMgr {
 				if (QueueTimeList[i].type == (int)QueueTimeType.QUEUE_BUILDING) 
 				{
 					QueueFreeTime ();
-					float _count = QueueTimeList[i].endTime - Game.GetServerTimeSeconds () / 1000;
+					float _count = QueueTimeList[i].endTime - Game.GetServerTimeMilliseconds () / 1000;
 					//总时长
 					AllTime = QueueTimeList[i].finalTime - QueueTimeList[i].beginTime;
 
@@ -375,7 +374,7 @@ public class QueueTimeMgr {
 		{
 			if(QueueTimeList[i] != null)
 			{
-				float _count = QueueTimeList[i].endTime - Game.GetServerTimeSeconds () / 1000;
+				float _count = QueueTimeList[i].endTime - Game.GetServerTimeMilliseconds () / 1000;
 				if (_count <= 0) 
 				{
 					if(QueueTimeList[i].type == (int)QueueTimeType.QUEUE_BUILDING && QueueTimeList[i].args != null) 
@@ -432,7 +431,7 @@ public class QueueTimeMgr {
 		if(info.type == (int)QueueTimeType.QUEUE_BUILDING)
 		{
 			QueueFreeTime ();
-			float _count = info.endTime - Game.GetServerTimeSeconds () / 1000;
+			float _count = info.endTime - Game.GetServerTimeMilliseconds () / 1000;
 			// Only builds that end after the free window get a notification. Shorter ones can be
 			// finished for free right away.
 			_isPush = _count > FreeTime;
@@ -461,7 +460,7 @@ public class QueueTimeMgr {
 		if(info.type == (int)QueueTimeType.QUEUE_BUILDING)
 		{
 			QueueFreeTime ();
-			float _count = info.endTime - Game.GetServerTimeSeconds () / 1000;
+			float _count = info.endTime - Game.GetServerTimeMilliseconds () / 1000;
 			if(_count <= FreeTime)
 			{
 				bool _IsBck = false;

@@ -628,7 +628,7 @@ public class QueueTimeSpeedUp : ComponentBase
         // Server time is divided by 1000, which gives seconds from milliseconds. For type 1, the
         // VIP free time is taken off and config arg 231 is added; a bad config value is only
         // logged.
-        double time = info.endTime - Game.GetServerTimeSeconds() / 1000;
+        double time = info.endTime - Game.GetServerTimeMilliseconds() / 1000;
         if (info.type == 1)
         {
             time -= Game.VIPMgr.GetVIPLimit(VIPEnum.FREE_TIME);

@@ -161,7 +161,7 @@ public class QueueTimeStudyList : MonoBehaviour
         index = TimeInfo.index;
         args = TimeInfo.args;
         IsHelp = TimeInfo.is_helped;
-        long nowTime = Game.GetServerTimeSeconds() / 1000;
+        long nowTime = Game.GetServerTimeMilliseconds() / 1000;
         // Seconds remaining are taken from server time, which was converted from milliseconds.
         d_delta = (float)(TimeInfo.endTime - nowTime);
         // Total duration for the progress bar; if it is zero, the division in Update yields NaN or
@@ -201,7 +201,7 @@ public class QueueTimeStudyList : MonoBehaviour
         index = TimeInfo.index;
         args = TimeInfo.args;
         IsHelp = TimeInfo.is_helped;
-        long nowTime = Game.GetServerTimeSeconds() / 1000;
+        long nowTime = Game.GetServerTimeMilliseconds() / 1000;
         d_delta = (float)(TimeInfo.endTime - nowTime);
         AllTime = TimeInfo.finalTime - TimeInfo.beginTime;
 

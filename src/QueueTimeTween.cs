@@ -259,7 +259,7 @@ public class QueueTimeTween : MonoBehaviour {
         // 统计任务队列
         if (GameFps.GetInstance() != null)
         {
-            GameFps.GetInstance().logPost(Singleton<Game>.Instance.ClientRoleInfo.role_id.ToString(), "7", Game.GetServerTimeSeconds().ToString());
+            GameFps.GetInstance().logPost(Singleton<Game>.Instance.ClientRoleInfo.role_id.ToString(), "7", Game.GetServerTimeMilliseconds().ToString());
         }
 
         // 在打开点击进去任意界面收起任务队列 

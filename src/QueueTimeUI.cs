@@ -244,7 +244,7 @@ public class QueueTimeUI : MonoBehaviour
                     FreeQueueTime = buildTemp[i];
                     // Server time is in milliseconds, so it is divided by 1000 to match endTime in
                     // seconds; an expired item falls back to its whole span finalTime - beginTime.
-                    d_delta = FreeQueueTime.endTime - ((Game.GetServerTimeSeconds() / 1000));
+                    d_delta = FreeQueueTime.endTime - ((Game.GetServerTimeMilliseconds() / 1000));
                     AllTime = FreeQueueTime.finalTime - buildTemp[i].beginTime;
                     if (d_delta <= 0)
                     {
@@ -298,7 +298,7 @@ public class QueueTimeUI : MonoBehaviour
             freeBtone = false;
             if (info.type == 1)
             {
-                float TimeDelta = info.endTime - Game.GetServerTimeSeconds() / 1000;
+                float TimeDelta = info.endTime - Game.GetServerTimeMilliseconds() / 1000;
 
                 if (TimeDelta < FreeTimes)
                 {
@@ -313,7 +313,7 @@ public class QueueTimeUI : MonoBehaviour
             freeBttwo = false;
             if (info.type == 1)
             {
-                float TimeDelta = info.endTime - Game.GetServerTimeSeconds() / 1000;
+                float TimeDelta = info.endTime - Game.GetServerTimeMilliseconds() / 1000;
 
                 if (TimeDelta < FreeTimes)
                 {

@@ -650,7 +650,7 @@ public class RallyDefendInfo : ComponentBase
             if (buff.id == (int)BufferType.CITY_PROTECT)
             {
                 // The server time is divided by 1000 before being compared with buff.end_time.
-                long NowTime = Game.GetServerTimeSeconds() / 1000;
+                long NowTime = Game.GetServerTimeMilliseconds() / 1000;
                 if (NowTime < buff.end_time)
                 {
                     return true;

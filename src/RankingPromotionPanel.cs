@@ -52,7 +52,7 @@ public class RankingPromotionPanel : ComponentBase
         // text and the button its last state.
         if (Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.WaitForRaceCourse)
         {
-            serverTime = Game.LeagueMatchMgr.GetBean().GetSignStartTime() - Game.GetServerTimeSeconds();
+            serverTime = Game.LeagueMatchMgr.GetBean().GetSignStartTime() - Game.GetServerTimeMilliseconds();
            // serverTime is in milliseconds and is turned into whole seconds before formatting.
            string dd = string.Format("{0}", DateTimeExtend.ToDayHourMinuteSecondString((int)(serverTime/1000)));
                CdTime.text = string.Format(ExlDataMgr.GetText(2001280), dd);
@@ -60,7 +60,7 @@ public class RankingPromotionPanel : ComponentBase
         }
         else if (Game.LeagueMatchMgr.GetBean().GetState() == LeagueMatchState.EndShow)
         {
-            serverTime = Game.LeagueMatchMgr.GetBean().GetShowEndTime() - Game.GetServerTimeSeconds();
+            serverTime = Game.LeagueMatchMgr.GetBean().GetShowEndTime() - Game.GetServerTimeMilliseconds();
             string dd = string.Format("{0}", DateTimeExtend.ToDayHourMinuteSecondString((int)(serverTime / 1000)));
             CdTime.text = string.Format(ExlDataMgr.GetText(2001180), dd);
             SelectTimeBtn.isEnabled = true;

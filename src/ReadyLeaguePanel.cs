@@ -41,7 +41,7 @@ public class ReadyLeaguePanel : ComponentBase
         }
         else 
         {
-            cdTime = Game.LeagueMatchMgr.GetBean().GetSignStartTime() - Game.GetServerTimeSeconds();
+            cdTime = Game.LeagueMatchMgr.GetBean().GetSignStartTime() - Game.GetServerTimeMilliseconds();
         }
        
         // Once sign-up opens this panel swaps itself for the main league panel; the check runs

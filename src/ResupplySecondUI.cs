@@ -265,7 +265,7 @@ public class ResupplySecondUI : ComponentBase
     {
         // An expired library is rejected locally with a message before any request is sent to the
         // server.
-        if (Game.ResupplyMgr.GetOpenedLib() != null && Game.ResupplyMgr.GetOpenedLib().GetEndTime()< Game.GetServerTimeSeconds())
+        if (Game.ResupplyMgr.GetOpenedLib() != null && Game.ResupplyMgr.GetOpenedLib().GetEndTime()< Game.GetServerTimeMilliseconds())
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127146);
             return;
@@ -287,7 +287,7 @@ public class ResupplySecondUI : ComponentBase
     /// </summary>
     public void OnFlushBtnClick()
     {
-        if (Game.ResupplyMgr.GetOpenedLib() != null && Game.ResupplyMgr.GetOpenedLib().GetEndTime() < Game.GetServerTimeSeconds())
+        if (Game.ResupplyMgr.GetOpenedLib() != null && Game.ResupplyMgr.GetOpenedLib().GetEndTime() < Game.GetServerTimeMilliseconds())
         {
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127146);
             return;

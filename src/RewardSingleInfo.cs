@@ -69,7 +69,7 @@ public class RewardSingleInfo : MonoBehaviour
         {
             nextTime = Time.realtimeSinceStartup + 1f;
 
-            serverTime = Game.GetServerTimeSeconds();
+            serverTime = Game.GetServerTimeMilliseconds();
             // IsShow returns 1 for open, -1 for not yet open and -2 for stopped; any other value
             // hides all three buttons.
             int showState = libBean.IsShow(serverTime);

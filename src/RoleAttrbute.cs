@@ -814,7 +814,7 @@ public class RoleAttrbute : ComponentBase
          RolePhotoPanel.SetActive(true);
          // The server time is divided by 1000 to get seconds, matching avatarCustomCD; a positive
          // difference is the remaining cooldown in seconds.
-         cooldownTimePhoto         = Singleton<Game>.Instance.ClientRoleInfo.avatarCustomCD - Game.GetServerTimeSeconds()/1000;
+         cooldownTimePhoto         = Singleton<Game>.Instance.ClientRoleInfo.avatarCustomCD - Game.GetServerTimeMilliseconds()/1000;
          //如果玩家从没选择自定义头像，则撒子都不显示，
          if (string.IsNullOrEmpty(Singleton<Game>.Instance.ClientRoleInfo.avatarCustom))
          {

@@ -493,7 +493,7 @@ public class SdkforWin
                                 continue;
                             // Server time is divided by 1000 here, which gives seconds only if it
                             // is returned in milliseconds.
-                            int curTime = (int)(Game.GetServerTimeSeconds() / 1000);
+                            int curTime = (int)(Game.GetServerTimeMilliseconds() / 1000);
                             long targetTime = 0;
                             long endTargetTime = 0;
                             targetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.PayMsg.PayRewardList[j].startingTime));
@@ -647,7 +647,7 @@ public class SdkforWin
                         {
                             if (Game.PayMsg.ExceptCndType(Game.PayMsg.PayRewardList[j].rewardCnd))
                                 continue;
-                            int curTime = (int)(Game.GetServerTimeSeconds() / 1000);
+                            int curTime = (int)(Game.GetServerTimeMilliseconds() / 1000);
                             long targetTime = 0;
                             long endTargetTime = 0;
                             targetTime = long.Parse(PayAcvitityList.endDateSeconds(Game.PayMsg.PayRewardList[j].startingTime));

@@ -14,7 +14,7 @@ public class SeasonPartBean
     
     public void Init(int activityId)
     {
-        ResetPart(activityId, Game.GetServerTimeSeconds());
+        ResetPart(activityId, Game.GetServerTimeMilliseconds());
     }
 
     /// <summary>

@@ -86,7 +86,7 @@ public class SeasonRanksInfo : MonoBehaviour
         MLDataType type = MLDataType.Season;
         if (mlBean.MiracleLeagueType == MiracleLeagueType.Stage)
             type = MLDataType.Stage;
-        if (Game.MiracleLeagueMgr.GetData(type, Game.GetServerTimeSeconds()))
+        if (Game.MiracleLeagueMgr.GetData(type, Game.GetServerTimeMilliseconds()))
         {
             LittleLoading.Open(10f);
             GameSendMsg.C2SSeasonRanking((int)mlBean.MiracleLeagueType);
@@ -105,9 +105,9 @@ public class SeasonRanksInfo : MonoBehaviour
         if (mlBean != null)
         {
             if (mlBean.MiracleLeagueType == MiracleLeagueType.Season)
-                script.InitMiracleAllRankDetail(mlBean.GetAllRankList(), Game.MiracleLeagueMgr.GetMLCd(Game.GetServerTimeSeconds()), mlBean.GetRank(), 2000860);
+                script.InitMiracleAllRankDetail(mlBean.GetAllRankList(), Game.MiracleLeagueMgr.GetMLCd(Game.GetServerTimeMilliseconds()), mlBean.GetRank(), 2000860);
             else
-                script.InitMiracleAllRankDetail(mlBean.GetAllRankList(), Game.MiracleLeagueMgr.GetStageBeanCd(Game.GetServerTimeSeconds()), mlBean.GetRank(), 2000859);
+                script.InitMiracleAllRankDetail(mlBean.GetAllRankList(), Game.MiracleLeagueMgr.GetStageBeanCd(Game.GetServerTimeMilliseconds()), mlBean.GetRank(), 2000859);
         }
         else
         {

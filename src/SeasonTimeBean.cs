@@ -28,7 +28,7 @@ public class SeasonTimeBean
 
     public void Init()
     {
-        ResetActivity(Game.GetServerTimeSeconds());
+        ResetActivity(Game.GetServerTimeMilliseconds());
     }
 
     /// <summary>

@@ -1603,7 +1603,7 @@ public class SpecialWarShips_SDK : MonoBehaviour
         sdkSession.OrderId = ssoid;
         // Local UTC milliseconds divided by 1000 give seconds. For example, 1700000000123 becomes
         // "1700000000".
-        sdkSession.GetTime = Game.GetLocaleUTCTimeSeconds() / 1000L + string.Empty;
+        sdkSession.GetTime = Game.GetLocaleUTCTimeMilliseconds() / 1000L + string.Empty;
         Singleton<Game>.Instance.OPPOBindSession = sdkSession.GetSessionJson();
         // This loading overlay is closed by BindTypeSuccess when the server answers the bind.
         LittleLoading.Open(3.0f);

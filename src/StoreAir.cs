@@ -55,7 +55,7 @@ public class StoreAir : MonoBehaviour
 		pBItem.num = 1;
 		// The chip expires when the store refresh does; server time is in milliseconds, so it is
 		// divided by 1000 to get seconds.
-		pBItem.destroy_time = (int)(Game.GetServerTimeSeconds() / 1000 + Game.StoreMgr.GetCountDown());
+		pBItem.destroy_time = (int)(Game.GetServerTimeMilliseconds() / 1000 + Game.StoreMgr.GetCountDown());
 		int currencyNum = (int)line.GetRowField(ExlField_SaleRandom.Cost);
 		int curTableID = (int)line.GetRowField(ExlField_SaleRandom.ID);
 		int currencyNumOriginal = (int)line.GetRowField(ExlField_SaleRandom.Qrginal_Cost);

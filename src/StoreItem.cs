@@ -214,7 +214,7 @@ public class StoreItem : MonoBehaviour
 		if (SaleItemID == 0 || SaleItemID == -1)
 			return;
 		// 设置物品icon和名字
-		long TodayTimeTen = Game.GetServerTimeSeconds() / 1000;
+		long TodayTimeTen = Game.GetServerTimeMilliseconds() / 1000;
 		string curTime = ((int)TodayTimeTen).ToTimeFormatStringByQuan(1);
 		curTime = curTime + " 23:59:59";
 		double TempTime = double.Parse (PayAcvitityList.endDateSeconds(curTime));

@@ -225,7 +225,7 @@ public class StoreMgr
     {
         // refTime is absolute in seconds. Server time is in milliseconds, hence the divide by
         // 1000.
-        InitCountDown((int)(info.refTime - (Game.GetServerTimeSeconds() / 1000)));
+        InitCountDown((int)(info.refTime - (Game.GetServerTimeMilliseconds() / 1000)));
 
         BlackMarketGoldGiftId = info.saleGoldId;
         if (info.saleGoldBuy == 1)
@@ -235,7 +235,7 @@ public class StoreMgr
         }
         else
         {
-            BlackMarketGiftCountdown = info.saleGoldCD - (Game.GetServerTimeSeconds() / 1000);
+            BlackMarketGiftCountdown = info.saleGoldCD - (Game.GetServerTimeMilliseconds() / 1000);
         }
         RefreshCount = info.refNum;
         InitBlackMarketItemList(info.goodId);
@@ -250,7 +250,7 @@ public class StoreMgr
         }
         else
         {
-            BlackMarketGiftCountdown = info.saleGoldCD - (Game.GetServerTimeSeconds() / 1000);
+            BlackMarketGiftCountdown = info.saleGoldCD - (Game.GetServerTimeMilliseconds() / 1000);
         }
         Game.RefreshBlackMarketGoldGift();
     }

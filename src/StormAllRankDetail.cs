@@ -96,7 +96,7 @@ public class StormAllRankDetail : ComponentBase
             {
                 if (countdown <= 0)
                 {
-                    if (Game.MiracleLeagueMgr.GetMLShowCd(Game.GetServerTimeSeconds()) < 0)
+                    if (Game.MiracleLeagueMgr.GetMLShowCd(Game.GetServerTimeMilliseconds()) < 0)
                     {
                         break;
                     }

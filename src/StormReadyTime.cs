@@ -65,7 +65,7 @@ public class StormReadyTime : ComponentBase
         {
             var time = new S2CBattleTopTime();
             time.battleTimeId = 1;
-            time.beginTime = Game.GetServerTimeSeconds().ToString();
+            time.beginTime = Game.GetServerTimeMilliseconds().ToString();
             time.endTime = String.Empty;
             for (int j = 0; j < 2; j++)
             {

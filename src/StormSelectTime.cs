@@ -50,7 +50,7 @@ public class StormSelectTime : ComponentBase
 			if (Time.realtimeSinceStartup > nextServerTime) {
 				nextServerTime = Time.realtimeSinceStartup + delayServerTime;
 				if (LblTime != null) {
-					LblTime.text = GetUtcTime (Game.GetServerTimeSeconds (),"yyyy/MM/dd") + " " +  GetUtcTime(Game.GetServerTimeSeconds(),"HH:mm:ss");
+					LblTime.text = GetUtcTime (Game.GetServerTimeMilliseconds (),"yyyy/MM/dd") + " " +  GetUtcTime(Game.GetServerTimeMilliseconds(),"HH:mm:ss");
 				}
 			}
     }

@@ -253,9 +253,9 @@ public class StrengthenOneSkill : ComponentBase
 	{
 		TimeOk = true;
 		// The free-research window is compared with server time in seconds, so
-		// GetServerTimeSeconds is divided by 1000. A positive value means the window is still
+		// GetServerTimeMilliseconds is divided by 1000. A positive value means the window is still
 		// running.
-		int freeSecondsLeft = QueueTimeUI.Instance.ResearchFreescount - (int)(Game.GetServerTimeSeconds() / 1000);
+		int freeSecondsLeft = QueueTimeUI.Instance.ResearchFreescount - (int)(Game.GetServerTimeMilliseconds() / 1000);
 		if (freeSecondsLeft > 0)
 		{
 			List<net_pb.PBQueueTimeInfo> buildingTimeInfo = Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_SCIENCE);

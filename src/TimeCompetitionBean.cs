@@ -375,7 +375,7 @@ public class TimeCompetitionBean
     {
         // Bounds are exclusive, and server seconds are compared directly with the stored start and
         // end values.
-        if (Game.GetServerTimeSeconds() > startTime && Game.GetServerTimeSeconds() < endTime)
+        if (Game.GetServerTimeMilliseconds() > startTime && Game.GetServerTimeMilliseconds() < endTime)
         {
             return true;
         }
@@ -602,7 +602,7 @@ public class TimeCompetitionBean
     /// </summary>
     public static int Sort(TimeCompetitionBean x, TimeCompetitionBean y)
     {
-        long now = Game.GetServerTimeSeconds();
+        long now = Game.GetServerTimeMilliseconds();
         bool xCurrent = x.startTime < now && x.endTime > now;
         bool yCurrent = y.startTime < now && y.endTime > now;
         if (xCurrent != yCurrent)

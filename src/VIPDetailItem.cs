@@ -124,7 +124,7 @@ public class VIPDetailItem : MonoBehaviour
 		{
 			// Server time is divided by 1000 to turn milliseconds into seconds before comparing
 			// with the expiry time.
-			long secondsLeft = Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time - Game.GetServerTimeSeconds() / 1000L;
+			long secondsLeft = Singleton<Game>.Instance.ClientRoleInfo.vip_expire_time - Game.GetServerTimeMilliseconds() / 1000L;
 			if (secondsLeft <= 0L)
 			{
 				this.activeBtn.gameObject.SetActive(true);

@@ -33,7 +33,7 @@ public class VIPMgr
         bool ifActive;
         // The expiry time is in seconds and server time is in milliseconds. Once it has expired,
         // the limits for level 0 apply.
-        long time = Game.Instance.ClientRoleInfo.vip_expire_time - (Game.GetServerTimeSeconds() / 1000);
+        long time = Game.Instance.ClientRoleInfo.vip_expire_time - (Game.GetServerTimeMilliseconds() / 1000);
         if (time <= 0)
         {
             ifActive = false;
@@ -57,7 +57,7 @@ public class VIPMgr
     public bool GetifActive()
     {
         bool ifActive;
-        long time = Game.Instance.ClientRoleInfo.vip_expire_time - (Game.GetServerTimeSeconds() / 1000);
+        long time = Game.Instance.ClientRoleInfo.vip_expire_time - (Game.GetServerTimeMilliseconds() / 1000);
         if (time <= 0)
         {
             ifActive = false;
@@ -73,7 +73,7 @@ public class VIPMgr
     {
         // This starts the countdown again from the role's expiry. If already expired, no end
         // message is sent.
-        CountDown = Game.Instance.ClientRoleInfo.vip_expire_time - (Game.GetServerTimeSeconds() / 1000);
+        CountDown = Game.Instance.ClientRoleInfo.vip_expire_time - (Game.GetServerTimeMilliseconds() / 1000);
         if (CountDown <= 0)
         {
             CountDown = 0;

@@ -90,7 +90,7 @@ public class WonderBubble : MonoBehaviour
 
         // Converts the seconds gap to milliseconds and adds the server clock, which this class
         // treats as milliseconds (it divides by 1000 elsewhere).
-        countDownAddDefendTime = (targetTime - curTime) * 1000 + Game.GetServerTimeSeconds();
+        countDownAddDefendTime = (targetTime - curTime) * 1000 + Game.GetServerTimeMilliseconds();
 
         this.addDefenceValue = addDefenceValue;
 
@@ -183,12 +183,12 @@ public class WonderBubble : MonoBehaviour
         }
 
         //合理避免小于0
-        if (countDownAddDefendTime < Game.GetServerTimeSeconds())
+        if (countDownAddDefendTime < Game.GetServerTimeMilliseconds())
         {
             return;
         }
 
-        int countDown = (int)(countDownAddDefendTime - Game.GetServerTimeSeconds())/1000;
+        int countDown = (int)(countDownAddDefendTime - Game.GetServerTimeMilliseconds())/1000;
 
         if (countDown < 0)
             countDown = 0;
@@ -238,7 +238,7 @@ public class WonderBubble : MonoBehaviour
         if (pbRss.allianceId == 0)
         {
             // wonderNextOpenTime is in seconds, so the server clock is divided to seconds first.
-            int nextTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+            int nextTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeMilliseconds() / 1000 - RealTime.deltaTime);
 
             if (nextTime <= 0)
             {
@@ -255,7 +255,7 @@ public class WonderBubble : MonoBehaviour
         {
             if (pbRss.state == 6 || pbRss.state == 7)
             {
-                int nextTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+                int nextTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeMilliseconds() / 1000 - RealTime.deltaTime);
 
                 if (nextTime <= 0)
                 {
@@ -277,7 +277,7 @@ public class WonderBubble : MonoBehaviour
             {
                 int nextTime = 0;
                 // Both times are in milliseconds here, so the difference is divided afterwards.
-                nextTime = (int)(( World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeSeconds() ) / 1000);
+                nextTime = (int)(( World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeMilliseconds() ) / 1000);
 
                 if (nextTime <= 0)
                 {

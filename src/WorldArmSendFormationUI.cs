@@ -64,7 +64,7 @@ public class WorldArmSendFormationUI : ComponentBase
         {
             if (mInfo.id == (int)ItemEnum.MoveCity)
             {
-                long timee = Game.GetServerTimeSeconds() / 1000;
+                long timee = Game.GetServerTimeMilliseconds() / 1000;
                 if (timee < mInfo.end_time)
                 {
                     return true;

@@ -70,7 +70,7 @@ public class WorldBossHistroyUI : ComponentBase
 			// An empty killer name on a boss whose end time has passed shows the text used for the
 			// escaped state. Server time is divided by 1000 here, so it is taken to be in
 			// milliseconds.
-			if (killername == string.Empty && info.worldBosses[i].endTime < Game.GetServerTimeSeconds()/1000)
+			if (killername == string.Empty && info.worldBosses[i].endTime < Game.GetServerTimeMilliseconds()/1000)
 			{
 				killername = ExlDataMgr.GetText(2000359);	
 			}

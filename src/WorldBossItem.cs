@@ -76,11 +76,11 @@ public class WorldBossItem : ComponentBase
             // added, counting on to the next start.
             if (Bossstate == (int)BossState.Alive)
             {
-                LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
+                LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeMilliseconds() / 1000);
             }
             else
             {
-                LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeSeconds() / 1000) + Addtime;
+                LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeMilliseconds() / 1000) + Addtime;
             }
             SetBossState();
             SetColor();
@@ -117,12 +117,12 @@ public class WorldBossItem : ComponentBase
 				if (Bossstate == BossState.Alive)
 				{
 					
-					temp = ((float)(BossInfo.endTime  - (int)(Game.GetServerTimeSeconds()/1000)))/3600;
+					temp = ((float)(BossInfo.endTime  - (int)(Game.GetServerTimeMilliseconds()/1000)))/3600;
 			
 				}
 				else
 				{
-                    temp = ((float)(BossInfo.endTime - (int)(Game.GetServerTimeSeconds() / 1000) + Addtime)) / 3600;
+                    temp = ((float)(BossInfo.endTime - (int)(Game.GetServerTimeMilliseconds() / 1000) + Addtime)) / 3600;
 				}
 
 			}

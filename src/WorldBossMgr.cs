@@ -94,7 +94,7 @@ public class WorldBossMgr
             AttackBossLeftCount = AllAttackCount - info.atkCount;
             // Server time is divided by 1000 to compare with cdEnd in seconds; e.g. cdEnd 1000600
             // at server time 1000000000 ms leaves 600.
-            RefreshTime = info.cdEnd - (int)(Game.GetServerTimeSeconds() / 1000.0); 
+            RefreshTime = info.cdEnd - (int)(Game.GetServerTimeMilliseconds() / 1000.0); 
         }
     }
 
@@ -137,7 +137,7 @@ public class WorldBossMgr
         {
             if (_WorldBossActivityList[i].state == 0)
             {
-                return _WorldBossActivityList[i].endTime - (int)(Game.GetServerTimeSeconds() / 1000.0);
+                return _WorldBossActivityList[i].endTime - (int)(Game.GetServerTimeMilliseconds() / 1000.0);
             }
         }
         return 0;
@@ -187,7 +187,7 @@ public class WorldBossMgr
                                 {
                                     // The delay is added to the server time, giving an absolute
                                     // time for the push.
-                                    diffInSecond += Game.GetServerTimeSeconds();
+                                    diffInSecond += Game.GetServerTimeMilliseconds();
                                     LocalPushManager.instance.AddPushMsg((int)LocalPushManager.PushMsgId.Ntf_WorldBossBeFallLocalNotification, (int)LocalPushManager.PushMsgKey.WorldBossBeFall, diffInSecond, true, bossName);
                                     // Only the first matching boss gets a reminder.
                                     break;
@@ -203,7 +203,7 @@ public class WorldBossMgr
                                 diffInSecond -= 300000L;
                                 if (diffInSecond > 0)
                                 {
-                                    diffInSecond += Game.GetServerTimeSeconds();
+                                    diffInSecond += Game.GetServerTimeMilliseconds();
                                     LocalPushManager.instance.AddPushMsg((int)LocalPushManager.PushMsgId.Ntf_WorldBossBeFallLocalNotification, (int)LocalPushManager.PushMsgKey.WorldBossBeFall, diffInSecond, true, bossName);
                                     break;
                                 }
@@ -223,7 +223,7 @@ public class WorldBossMgr
                                 diffInSecond -= 300000L;
                                 if (diffInSecond > 0)
                                 {
-                                    diffInSecond += Game.GetServerTimeSeconds();
+                                    diffInSecond += Game.GetServerTimeMilliseconds();
                                     LocalPushManager.instance.AddPushMsg((int)LocalPushManager.PushMsgId.Ntf_WorldBossBeFallLocalNotification, (int)LocalPushManager.PushMsgKey.WorldBossBeFall, diffInSecond, true, bossName);
                                     break;
                                 }
@@ -289,7 +289,7 @@ public class WorldBossMgr
             {
                 // Seconds left equal last attack time plus config 155 Arg2, less current server
                 // time, less boost 77; e.g. 1000 + 600 - 1300 - 60 gives 240.
-                return (int)(WorldBossCDList[i].lastCD + int.Parse(ExlField_GameConfig.GetArg2(155)) - Game.GetServerTimeSeconds() / 1000) - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(77);
+                return (int)(WorldBossCDList[i].lastCD + int.Parse(ExlField_GameConfig.GetArg2(155)) - Game.GetServerTimeMilliseconds() / 1000) - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(77);
             }
         }
         // -1 means no cooldown entry for this pair.
@@ -371,7 +371,7 @@ public class WorldBossMgr
         if (type == BossState.Start)
         {
             // A running boss uses its server end time, converted to hours.
-            Time = (bossActivity.endTime - (int)(Game.GetServerTimeSeconds() / 1000.0)) / 3600f;
+            Time = (bossActivity.endTime - (int)(Game.GetServerTimeMilliseconds() / 1000.0)) / 3600f;
         }
         else
         {

@@ -785,7 +785,7 @@ public class WorldBossUI : ComponentBase
             // endTime is in seconds. The server time is divided by 1000, which treats it as
             // milliseconds. For example, endTime 5000 at server time 4,990,000 gives 10 seconds
             // left.
-            LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
+            LeftTime = BossInfo.endTime - (int)(Game.GetServerTimeMilliseconds() / 1000);
         }
 
 

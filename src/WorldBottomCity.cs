@@ -440,7 +440,7 @@ public class WorldBottomCity : ComponentBase
         foreach (var helpInfo in Game.AlliancesMgr.AllianceInfo.helps)
         {
             if (helpInfo.role_id != Singleton<Game>.Instance.ClientRoleInfo.role_id
-                && helpInfo.end_time > (Game.GetServerTimeSeconds() / 1000))
+                && helpInfo.end_time > (Game.GetServerTimeMilliseconds() / 1000))
             {
                 count4Helps++;
             }
@@ -453,7 +453,7 @@ public class WorldBottomCity : ComponentBase
             // have helped.
             if (Game.AlliancesMgr.AllianceResOptInfoList[index].roleId != Singleton<Game>.Instance.ClientRoleInfo.role_id
                     &&
-                    Game.AlliancesMgr.AllianceResOptInfoList[index].endTime > (Game.GetServerTimeSeconds() / 1000)
+                    Game.AlliancesMgr.AllianceResOptInfoList[index].endTime > (Game.GetServerTimeMilliseconds() / 1000)
                     &&
                     Game.AlliancesMgr.AllianceResOptInfoList[index].helpedRoles.Count < (Game.AlliancesMgr.MaxResHelpCount + Game.AlliancesMgr.AllianceResOptInfoList[index].helpLimit4Boosts)
                     &&

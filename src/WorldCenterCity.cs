@@ -61,7 +61,7 @@ public class WorldCenterCity : MonoBehaviour
         foreach(var helpInfo in Game.AlliancesMgr.AllianceInfo.helps)
         {
             if(helpInfo.role_id != Singleton<Game>.Instance.ClientRoleInfo.role_id 
-                && helpInfo.end_time > (Game.GetServerTimeSeconds() / 1000))
+                && helpInfo.end_time > (Game.GetServerTimeMilliseconds() / 1000))
             {
                 count++;
             }

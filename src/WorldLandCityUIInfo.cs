@@ -597,7 +597,7 @@ public class WorldLandCityUIInfo:ComponentBase
 		if (rss.buffs != null) {
 			foreach (PBBoostsLimitCount item in rss.buffs) {
 				if (item.id == 58) {
-					long now = Game.GetServerTimeSeconds ()/1000;
+					long now = Game.GetServerTimeMilliseconds ()/1000;
 					if (now < item.end_time) {
 						return true;
 					}

@@ -208,7 +208,7 @@ public class WorldLandData
 
                 // The server time value is divided by 1000 here before it is compared with
                 // end_time.
-                long time = Game.GetServerTimeSeconds() / 1000;
+                long time = Game.GetServerTimeMilliseconds() / 1000;
                 if (time > currBuff.end_time)
                 {
                     EndPlayLimitBuff();
@@ -455,7 +455,7 @@ public class WorldLandData
         {
             if (a.id == 58)
             {
-                long time = Game.GetServerTimeSeconds() / 1000;
+                long time = Game.GetServerTimeMilliseconds() / 1000;
                 if (time < a.end_time)
                 {
                     currBuff = a;

@@ -205,7 +205,7 @@ public class WorldLandName : MonoBehaviour
 			this.SetSpr(this.NamePlateSpr, this.mlReward, ExlField_SeasonReward.NamePlate);
 			this.SetSpr(this.CenterSpr, this.mlReward, ExlField_SeasonReward.Crown);
 		}
-		this.isHaveNameIcon = (this.isHaveNameIcon && endTime * 1000L > Game.GetServerTimeSeconds());
+		this.isHaveNameIcon = (this.isHaveNameIcon && endTime * 1000L > Game.GetServerTimeMilliseconds());
 		if (this.NamePlateSpr.gameObject.activeSelf != this.isHaveNameIcon)
 		{
 			this.NamePlateSpr.gameObject.SetActive(this.isHaveNameIcon);
@@ -239,7 +239,7 @@ public class WorldLandName : MonoBehaviour
 	{
 		// The expiry check runs before the league colour step, so during a league match the league
 		// colour wins over the restored colour.
-		if (this.isHaveNameIcon && this.endTime * 1000L < Game.GetServerTimeSeconds())
+		if (this.isHaveNameIcon && this.endTime * 1000L < Game.GetServerTimeMilliseconds())
 		{
 			this.isHaveNameIcon = false;
 			this.LandNameLab.color = this.defaultColor;

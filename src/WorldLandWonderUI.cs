@@ -140,7 +140,7 @@ public class WorldLandWonderUI : ComponentBase
         {
             // Time values are in milliseconds, so the difference is divided by 1000 to get
             // seconds.
-            int cost = (int)((World.Instance.GetTargetTimeForPBRss(rss) - Game.GetServerTimeSeconds()) / 1000L);
+            int cost = (int)((World.Instance.GetTargetTimeForPBRss(rss) - Game.GetServerTimeMilliseconds()) / 1000L);
             if (cost <= 0)
             {
                 flashTime = false;
@@ -174,7 +174,7 @@ public class WorldLandWonderUI : ComponentBase
 
         if (rss != null)
         {
-            int cost = (int)((World.Instance.GetTargetTimeForPBRss(rss) - Game.GetServerTimeSeconds()) / 1000L);
+            int cost = (int)((World.Instance.GetTargetTimeForPBRss(rss) - Game.GetServerTimeMilliseconds()) / 1000L);
             // The remaining seconds are shown; when it goes negative the
             // info is asked for once and the countdown stops.
             int curtime = cost;
@@ -230,7 +230,7 @@ public class WorldLandWonderUI : ComponentBase
                 if (item.id == (int)BufferType.BufferProtect)
                 {
                     // Server time is in milliseconds, buff end times in seconds.
-                    long curTime = Game.GetServerTimeSeconds() / 1000;
+                    long curTime = Game.GetServerTimeMilliseconds() / 1000;
                     if (curTime < item.end_time)
                     {
                         return true;

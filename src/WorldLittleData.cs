@@ -92,7 +92,7 @@ public class WorldLittleData : MonoBehaviour
     public void Update()
     {
         // Server time is in milliseconds; countdowns divide by 1000 for seconds.
-        serverTime = Game.GetServerTimeSeconds();
+        serverTime = Game.GetServerTimeMilliseconds();
         if (bbBean != null)
         {
             if (bbBean.GetDefault())

@@ -144,7 +144,7 @@ public class WorldMiralceUI : MonoBehaviour
             if (Game.LeagueMatchMgr.GetJoinState() && Game.LeagueMatchMgr.GetCurrentDuelBean() != null && Game.LeagueMatchMgr.GetCurrentDuelBean() != null)
             {
                 long openBattleTime = Game.LeagueMatchMgr.GetCurrentDuelBean().GetOpenBattleTime();
-                if (openBattleTime > Game.GetServerTimeSeconds())
+                if (openBattleTime > Game.GetServerTimeMilliseconds())
                 {
                     Game.LeagueMatchMgr.ErrorTip(5);
                     return;
@@ -153,7 +153,7 @@ public class WorldMiralceUI : MonoBehaviour
                 long openTime = Game.LeagueMatchMgr.GetCurrentDuelBean().GetBuildingOpenTime((LeagueLandType)_miracleInfo.type);      //建筑开放时间
                 // Both times are treated as milliseconds, so dividing by 1000 gives the whole
                 // seconds left for the tip.
-                int time = (int)((openTime - Game.GetServerTimeSeconds()) / 1000);
+                int time = (int)((openTime - Game.GetServerTimeMilliseconds()) / 1000);
                 if (time > 0)
                 {
                     Game.LeagueMatchMgr.ErrorTip(8, time);
@@ -179,14 +179,14 @@ public class WorldMiralceUI : MonoBehaviour
             if (Game.LeagueMatchMgr.GetJoinState() && Game.LeagueMatchMgr.GetCurrentDuelBean() != null && Game.LeagueMatchMgr.GetCurrentDuelBean() != null)
             {
                 long openBattleTime = Game.LeagueMatchMgr.GetCurrentDuelBean().GetOpenBattleTime();
-                if (openBattleTime > Game.GetServerTimeSeconds())
+                if (openBattleTime > Game.GetServerTimeMilliseconds())
                 {
                     Game.LeagueMatchMgr.ErrorTip(5);
                     return;
                 }
 
                 long openTime = Game.LeagueMatchMgr.GetCurrentDuelBean().GetBuildingOpenTime((LeagueLandType)_miracleInfo.type);      //建筑开放时间
-                int time = (int)((openTime - Game.GetServerTimeSeconds()) / 1000);
+                int time = (int)((openTime - Game.GetServerTimeMilliseconds()) / 1000);
                 if (time > 0)
                 {
                     Game.LeagueMatchMgr.ErrorTip(8, time);

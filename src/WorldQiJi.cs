@@ -99,7 +99,7 @@ public class WorldQiJi : MonoBehaviour
         // targetTime - curTime is a span in seconds that is scaled by 1000 to match the
         // server-time units. For example, a 90 s span becomes 90000, and the /1000 in
         // UpdateCountDownLabel turns it back into 90.
-        countDownAddDefendTime = (targetTime - curTime) * 1000 + Game.GetServerTimeSeconds();
+        countDownAddDefendTime = (targetTime - curTime) * 1000 + Game.GetServerTimeMilliseconds();
         this.addDefenceValue = addDefenceValue;
         // State values are 0 lost, 1 original and 2 growing. Any other value leaves the previous
         // state text in place.
@@ -168,11 +168,11 @@ public class WorldQiJi : MonoBehaviour
             return;
         }
         // Once the target time has passed, the label keeps its last text.
-        if (countDownAddDefendTime < Game.GetServerTimeSeconds())
+        if (countDownAddDefendTime < Game.GetServerTimeMilliseconds())
         {
             return;
         }
-        int time = (int)(countDownAddDefendTime - Game.GetServerTimeSeconds()) / 1000;
+        int time = (int)(countDownAddDefendTime - Game.GetServerTimeMilliseconds()) / 1000;
         time = time < 0 ? 0 : time;
         string countDownTimeStr = state == 1
             ? string.Format(ExlDataMgr.GetText(2000724), time.ToDayHourMinuteSecondString())
@@ -258,7 +258,7 @@ public class WorldQiJi : MonoBehaviour
         {
             // The server time is divided by 1000 so it can be compared with wonderNextOpenTime.
             // The fractional deltaTime is truncated away by the int cast.
-            int curTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+            int curTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeMilliseconds() / 1000 - RealTime.deltaTime);
             if (curTime <= 0)
             {
                 curTime = 0;
@@ -271,7 +271,7 @@ public class WorldQiJi : MonoBehaviour
         }
         else if (pbRss.state == 6)
         {
-            int curTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+            int curTime = (int)(pbRss.wonderNextOpenTime - Game.GetServerTimeMilliseconds() / 1000 - RealTime.deltaTime);
             if (curTime <= 0)
             {
                 curTime = 0;
@@ -285,7 +285,7 @@ public class WorldQiJi : MonoBehaviour
         else if (pbRss.state == 3)
         {
             int time = 0;
-            time = (int)((World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeSeconds()) / 1000);
+            time = (int)((World.Instance.GetTargetTimeForPBRss(pbRss) - Game.GetServerTimeMilliseconds()) / 1000);
             if (time <= 0)
             {
                 time = 0;

@@ -1002,7 +1002,7 @@ public class WorldResInfo : MonoBehaviour
         // Server time is in milliseconds and is divided by 1000 to get seconds before the logout
         // time is subtracted; the difference is then turned into whole hours. The int cast happens
         // before the division. Example: logged out 7,500 s ago gives 2 hours.
-        int hoursOffline = (int)(Game.GetServerTimeSeconds() / 1000L - logoutTime) / 3600;
+        int hoursOffline = (int)(Game.GetServerTimeMilliseconds() / 1000L - logoutTime) / 3600;
         if (ExlField_GameConfig.CanKickOut(hoursOffline, rolePower) && inTowerRange)
         {
             if (type == 2)
@@ -1059,7 +1059,7 @@ public class WorldResInfo : MonoBehaviour
         long last_logout_time = info.last_logout_time;
         // Same hour computation as in ShowCity. Milliseconds are divided down to seconds, the
         // logout time is subtracted, and the result is divided by 3600.
-        int hoursOffline = (int)(Game.GetServerTimeSeconds() / 1000L - last_logout_time) / 3600;
+        int hoursOffline = (int)(Game.GetServerTimeMilliseconds() / 1000L - last_logout_time) / 3600;
         if (ExlField_GameConfig.CanKickOut(hoursOffline, power) && this.IfInCVp(this.Res.point))
         {
             if (Game.AlliancesMgr.AllianceState && ExlField_AllianceLimit.GetAllianceLimitRank(19, Game.AlliancesMgr.SelfRank) == 1)
@@ -1857,7 +1857,7 @@ public class WorldResInfo : MonoBehaviour
             string message = ExlDataMgr.GetText(183);
             if (bufferByID != null)
             {
-                int secondsLeft = (int)Mathf.Abs((float)(bufferByID.end_time - Game.GetServerTimeSeconds() / 1000L));
+                int secondsLeft = (int)Mathf.Abs((float)(bufferByID.end_time - Game.GetServerTimeMilliseconds() / 1000L));
                 string arg = DateTimeExtend.ToSmartTimeFormatString(secondsLeft);
                 message = string.Format(message, arg);
             }
@@ -2096,7 +2096,7 @@ public class WorldResInfo : MonoBehaviour
             {
                 if (pbboostsLimitCount.id == 58)
                 {
-                    long nowSeconds = Game.GetServerTimeSeconds() / 1000L;
+                    long nowSeconds = Game.GetServerTimeMilliseconds() / 1000L;
                     if (nowSeconds < (long)pbboostsLimitCount.end_time)
                     {
                         return true;
@@ -2969,9 +2969,9 @@ public class WorldResInfo : MonoBehaviour
         }
         int allianceWait = int.Parse(ExlField_GameConfig.GetArg1(164));
         int allianceReadyTime = Game.AlliancesMgr.AllianceInfo.create_time + allianceWait;
-        if (Game.GetServerTimeSeconds() / 1000L < (long)allianceReadyTime)
+        if (Game.GetServerTimeMilliseconds() / 1000L < (long)allianceReadyTime)
         {
-            int seconds = (int)((long)allianceReadyTime - Game.GetServerTimeSeconds() / 1000L);
+            int seconds = (int)((long)allianceReadyTime - Game.GetServerTimeMilliseconds() / 1000L);
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127052, false, new object[]
             {
                 DateTimeExtend.ToHourMinuteSecondString(seconds)
@@ -2980,9 +2980,9 @@ public class WorldResInfo : MonoBehaviour
         }
         int joinWait = int.Parse(ExlField_GameConfig.GetArg2(164));
         int joinReadyTime = Game.AlliancesMgr.SelfJoinTime + joinWait;
-        if (Game.GetServerTimeSeconds() / 1000L < (long)joinReadyTime)
+        if (Game.GetServerTimeMilliseconds() / 1000L < (long)joinReadyTime)
         {
-            int seconds2 = (int)((long)joinReadyTime - Game.GetServerTimeSeconds() / 1000L);
+            int seconds2 = (int)((long)joinReadyTime - Game.GetServerTimeMilliseconds() / 1000L);
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127052, false, new object[]
             {
                 DateTimeExtend.ToHourMinuteSecondString(seconds2)

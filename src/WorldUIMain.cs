@@ -259,7 +259,7 @@ public class WorldUIMain : MonoBehaviour
 			return;
 		}
 		ComponentBase go = null;
-		long nowtime = Game.GetServerTimeSeconds();
+		long nowtime = Game.GetServerTimeMilliseconds();
 		// Iterates backwards because entries are removed from _windowList during the loop.
 		for (int i = _windowList.Count - 1; i >= 0; --i)
 		{
@@ -268,7 +268,7 @@ public class WorldUIMain : MonoBehaviour
 			{
 				continue;
 			}
-			// Elapsed time compares server seconds from GetServerTimeSeconds with CloseTime.
+			// Elapsed time compares server seconds from GetServerTimeMilliseconds with CloseTime.
 			// Example: closed at 1000, now 5000, so 4000 < 10000 and the instance is kept.
 			if(CLOSE_MAX_TIME > nowtime - go.CloseTime)
 			{
@@ -402,7 +402,7 @@ public class WorldUIMain : MonoBehaviour
 			nextServerTime = Time.realtimeSinceStartup + delayServerTime;
 			if(ServerTimeLabel != null)
 			{
-				ServerTimeLabel.text = Game.FormatTime(Game.GetServerTimeSeconds(), "HH:mm:ss");
+				ServerTimeLabel.text = Game.FormatTime(Game.GetServerTimeMilliseconds(), "HH:mm:ss");
 			}
 		}
 	}
@@ -1207,7 +1207,7 @@ public class WorldUIMain : MonoBehaviour
 				continue;
 			}
 			data.MyComp.gameObject.SetActive(false);
-			data.MyComp.CloseTime = Game.GetServerTimeSeconds();
+			data.MyComp.CloseTime = Game.GetServerTimeMilliseconds();
 		}
 		this.uiWindowsStack.Clear();
 		
@@ -1226,7 +1226,7 @@ public class WorldUIMain : MonoBehaviour
 		if(closeWindowsComp != null && closeWindowsComp.Count > 0)
 		{
 			closeWindowsComp[0].gameObject.SetActive(false);
-			closeWindowsComp[0].CloseTime = Game.GetServerTimeSeconds();
+			closeWindowsComp[0].CloseTime = Game.GetServerTimeMilliseconds();
 			closeWindowsComp.Remove(closeWindowsComp[0]);
 		}
 
@@ -1384,7 +1384,7 @@ public class WorldUIMain : MonoBehaviour
 		if(winObj != null && winObj.MyComp != null)
 		{
 			winObj.MyComp.gameObject.SetActive(false);
-			winObj.MyComp.CloseTime = Game.GetServerTimeSeconds();
+			winObj.MyComp.CloseTime = Game.GetServerTimeMilliseconds();
 			winObj = null;
 		}
 		
@@ -1438,7 +1438,7 @@ public class WorldUIMain : MonoBehaviour
 		if(_CloseComp != null)
 		{
 			_CloseComp.gameObject.SetActive(false);
-			_CloseComp.CloseTime = Game.GetServerTimeSeconds();
+			_CloseComp.CloseTime = Game.GetServerTimeMilliseconds();
 		}
 		
 		if(uiPanelStack.Count <= 0)
@@ -1570,7 +1570,7 @@ public class WorldUIMain : MonoBehaviour
 					continue;
 				}
 				data.MyComp.gameObject.SetActive(false);
-				data.MyComp.CloseTime = Game.GetServerTimeSeconds();
+				data.MyComp.CloseTime = Game.GetServerTimeMilliseconds();
 			}
 		}
 		uiPanelStack.Clear();

@@ -39,7 +39,7 @@ public class ZeroGoldBuyMgr
         // Only buy state 1 has a live countdown until showEndTime.
         if (buyState == 1)
         {
-            CountDown = info.showEndTime - (int)(Game.GetServerTimeSeconds() / 1000.0);
+            CountDown = info.showEndTime - (int)(Game.GetServerTimeMilliseconds() / 1000.0);
         }
         else
         {

@@ -478,7 +478,7 @@ public class CityTests : GameSession
 				Array.ForEach(new[] { grid, screen, row, window[0], window[1] }, UnityEngine.Object.DestroyImmediate);
 			}
 		});
-		Assert.True(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.ITEM_USE).end_time > Game.GetServerTimeSeconds() / 1000L);
+		Assert.True(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.ITEM_USE).end_time > Game.GetServerTimeMilliseconds() / 1000L);
 		Assert.Null(BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_PEACE_TIME, BufferEnums.VIP));
 	}
 

@@ -219,7 +219,7 @@ public class EventsShopTests : GameSession
 	[Fact]
 	public void MunitionsExchangeTradesCoinsUpToItsLimit()
 	{
-		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		Assert.True(Pump(() => Game.GetServerTimeMilliseconds() > 0));
 		GameObject tab = StandInScene.CreateRoot("OnClickTypeItem", 1, typeof(OnClickTypeItem));
 		GameAssetCache.CachePrefabs["Prefabs/MunitionStore/OnClickTypeItem"] = tab;
 		GameObject goods = ItemTwoList();
@@ -858,7 +858,7 @@ public class EventsShopTests : GameSession
 	[Fact]
 	public void CapsuleToysButtonShowsAtTheLevelOfItsRow()
 	{
-		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0 && Game.CityMgr.BuildLevel(BuildingType.CVBase) > 0));
+		Assert.True(Pump(() => Game.GetServerTimeMilliseconds() > 0 && Game.CityMgr.BuildLevel(BuildingType.CVBase) > 0));
 		int level = int.Parse(ExlField_EggConfig.GetEggConfigArg1((int)Constants.GaChaEggConfig._boxLimieLevel));
 		// a level the headquarters has (a BaseUP row), above the new role's
 		Assert.NotNull(ExlDataMgr.BaseUP.GetRowById(level));
@@ -1129,8 +1129,8 @@ public class EventsShopTests : GameSession
 	{
 		Game.ResupplyMgr.InitResupplyMgr();
 		Game.BoxGaChaMgr.InitResupplyMgr();
-		Assert.True(Game.ResupplyMgr.IsShowNewEggBtn(Game.GetServerTimeSeconds()));
-		Assert.True(Game.BoxGaChaMgr.IsShowNewEggBtn(Game.GetServerTimeSeconds()));
+		Assert.True(Game.ResupplyMgr.IsShowNewEggBtn(Game.GetServerTimeMilliseconds()));
+		Assert.True(Game.BoxGaChaMgr.IsShowNewEggBtn(Game.GetServerTimeMilliseconds()));
 		Assert.Equal(1, Game.ResupplyMgr.GetCurrentLibCount());
 	}
 
@@ -1187,7 +1187,7 @@ public class EventsShopTests : GameSession
 	[Fact]
 	public void ZeroGoldOfferIsBoughtOnce()
 	{
-		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		Assert.True(Pump(() => Game.GetServerTimeMilliseconds() > 0));
 		Assert.True(Game.ZeroGoldBuyMgr.GetCountDown() > (EventsShopHandlers.ZERO_HOURS - 1) * 3600);
 		int told = 0;
 		Singleton<Game>.Instance.S2CZeroGoldInfoEve += () => told++;

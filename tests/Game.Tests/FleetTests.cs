@@ -195,7 +195,7 @@ public class FleetTests : GameSession
 			{
 				Replies.ClockOffset = TimeSpan.FromSeconds(queue.endTime - queue.beginTime);
 				Singleton<Game>.Instance.GetServerTimes();
-				Assert.True(Pump(() => Game.GetServerTimeSeconds() / 1000 >= queue.endTime));
+				Assert.True(Pump(() => Game.GetServerTimeMilliseconds() / 1000 >= queue.endTime));
 				// the row chosen again: its panel's queue bar counts from the clock now
 				row.GetInfo();
 				Assert.True(Frames(() => Game.BarrackMgr.GetShipNumById(1) == 4));
@@ -747,9 +747,9 @@ public class FleetTests : GameSession
 			// server clock, which no frame moves here: it is set again as the ping sets it, early in a
 			// second, so that the repair starts within the second the clock has
 			Assert.True(Pump(() => DateTime.UtcNow.Millisecond < 500));
-			long clock = Game.GetServerTimeSeconds();
+			long clock = Game.GetServerTimeMilliseconds();
 			Singleton<Game>.Instance.GetServerTimes();
-			Assert.True(Pump(() => Game.GetServerTimeSeconds() != clock));
+			Assert.True(Pump(() => Game.GetServerTimeMilliseconds() != clock));
 			dock.OnRepairBtn();
 			Assert.True(Pump(() => Game.HospitalMgr.GetCountDown() > healTime - 1 && !dock.RepairBottom.activeSelf));
 			Assert.True(Game.HospitalMgr.GetCountDown() <= healTime);

@@ -499,7 +499,7 @@ public class LeagueBossTests : WorldSession
 			Singleton<Game>.Instance.S2CBattleTopEvent -= told;
 		}
 		Singleton<Game>.Instance.GetServerTimes();
-		Assert.True(Pump(() => Math.Abs(Game.GetServerTimeSeconds() - new DateTimeOffset(time).ToUnixTimeMilliseconds()) < 60000));
+		Assert.True(Pump(() => Math.Abs(Game.GetServerTimeMilliseconds() - new DateTimeOffset(time).ToUnixTimeMilliseconds()) < 60000));
 	}
 
 	/// <summary>The sides (DuelAllianceInfo) of a duel's block (DuelFieldInfo) of a prefab with their labels, as the prefab holds them.</summary>

@@ -54,7 +54,7 @@ public class LoginTests : GameSession
 		Assert.Same(Singleton<Game>.Instance.ClientRoleInfo, Singleton<Game>.Instance.ays_EnterGame.roleInfo);
 		Assert.Contains(Singleton<Game>.Instance.ays_EnterGame.city_info.building_info, b => b.id == 1 && !b.is_empty);
 		// the session is followed by the server time request; its answer sets the game's clock
-		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		Assert.True(Pump(() => Game.GetServerTimeMilliseconds() > 0));
 		Assert.True(roleId > 0);
 	}
 

@@ -139,7 +139,7 @@ public class PayTests : GameSession
 	[Fact]
 	public void GiftPacksOnSaleReachThePayManager()
 	{
-		Assert.True(Pump(() => Game.GetServerTimeSeconds() > 0));
+		Assert.True(Pump(() => Game.GetServerTimeMilliseconds() > 0));
 		var charged = Game.Instance.ClientRoleInfo.total_charge;
 		new GameObject("Global").AddComponent<SpecialWarShips_SDK>();
 		// the game's own start step: log and charge addresses come from the settings

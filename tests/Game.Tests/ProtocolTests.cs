@@ -43,12 +43,12 @@ public class ProtocolTests
 		// the reply arrives in two reads, cut inside the body
 		reader.DidReadData(reply, 16);
 		reader.ProcessMsgHandle.ProcessMsg();
-		Assert.NotEqual(1700000000123, Game.GetServerTimeSeconds());
+		Assert.NotEqual(1700000000123, Game.GetServerTimeMilliseconds());
 		byte[] rest = new byte[reply.Length - 16];
 		Array.Copy(reply, 16, rest, 0, rest.Length);
 		reader.DidReadData(rest, rest.Length);
 		reader.ProcessMsgHandle.ProcessMsg();
-		Assert.Equal(1700000000123, Game.GetServerTimeSeconds());
+		Assert.Equal(1700000000123, Game.GetServerTimeMilliseconds());
 	}
 
 	[Fact]
@@ -71,7 +71,7 @@ public class ProtocolTests
 		{
 			Global.isPausd = false;
 		}
-		Assert.NotEqual(42, Game.GetServerTimeSeconds());
+		Assert.NotEqual(42, Game.GetServerTimeMilliseconds());
 		Assert.Equal(17, Singleton<Game>.Instance.ClientRoleInfo.kills);
 	}
 

@@ -1633,7 +1633,7 @@ public class SocialTests : GameSession
 		CityScreens();
 		CommentUI prompt = Screen<CommentUI>();
 		prompt.ClickLaterBtn();
-		Assert.True(Frames(() => Singleton<Game>.Instance.ClientRoleInfo.criticizeLaterCD > Game.GetServerTimeSeconds() / 1000));
+		Assert.True(Frames(() => Singleton<Game>.Instance.ClientRoleInfo.criticizeLaterCD > Game.GetServerTimeMilliseconds() / 1000));
 		Assert.Equal(SocialHandlers.COMMENT_LATER, Singleton<Game>.Instance.ClientRoleInfo.criticize);
 	}
 

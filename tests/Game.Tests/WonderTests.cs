@@ -301,7 +301,7 @@ public class WonderTests : WorldSession
 				// both waits over
 				Replies.ClockOffset = TimeSpan.FromSeconds(Math.Max(int.Parse(ExlField_GameConfig.GetArg1(164)), int.Parse(ExlField_GameConfig.GetArg2(164))) + 60);
 				Singleton<Game>.Instance.GetServerTimes();
-				Assert.True(Pump(() => Game.GetServerTimeSeconds() / 1000L > Game.AlliancesMgr.AllianceInfo.create_time + int.Parse(ExlField_GameConfig.GetArg1(164))));
+				Assert.True(Pump(() => Game.GetServerTimeMilliseconds() / 1000L > Game.AlliancesMgr.AllianceInfo.create_time + int.Parse(ExlField_GameConfig.GetArg1(164))));
 				World.Instance.OnClick(wonder);
 				World.Instance.GetWorldResInfoUI().OnLittleWonderAttack();
 				WorldArmSendFormationUI send = null;
