@@ -38,7 +38,7 @@ public class BuildingDeconstructUI : ComponentBase
         {
             time = (int)bRow.GetRowField(ExlField_UpgradeCommon.OriginalTime);
         }
-        int totalSpdUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(1);
+        int totalSpdUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_BUILDING_SPEED);
         // The boost is in ten-thousandths; for example, 3600 s with a 5000 boost gives 3600 / 1.5
         // = 2400 s.
         int newTime = (int)((time * 1.0f) / (1 + (totalSpdUp / 10000.0f)));

@@ -79,7 +79,7 @@ public class BuildingRequirementUpUI : MonoBehaviour
             originalTime = (int)rowBuildingUpgradeCommon.GetRowField(ExlField_BuildingUpgradeCommon.OriginalTime);
         }
         //加速
-        int accSecond = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(1);
+        int accSecond = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_BUILDING_SPEED);
         //建造减少的时间
         iRealTime = (int)(originalTime * 1.0f / (1.0f + accSecond / 10000.0f));
         RealTime.text = DateTimeExtend.ToSmartTimeFormatString(iRealTime);

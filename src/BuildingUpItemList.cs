@@ -525,7 +525,7 @@ public class BuildingUpItemList:MonoBehaviour
 				BuildingUI.Init (info, state, CityBuildNeedChecker.CheckBuildUpState (nextLine, null), totalGold, NeedtotalGold);
 				// The amount still to buy is need minus stock minus boost 81. Wood and stone both
 				// subtract boost 81 and silver subtracts nothing. The long result is cast to int.
-				BuildingUI.SetNeedBuyRes ((int)(Num1 - Game.LocalResMgr.GetLocalWood () - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (81)), (int)(Num2 - Game.LocalResMgr.GetLocalStone () - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (81)), (int)(Num3 - Game.LocalResMgr.GetLocalSilver ()));
+				BuildingUI.SetNeedBuyRes ((int)(Num1 - Game.LocalResMgr.GetLocalWood () - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.Skillful_Craftsman)), (int)(Num2 - Game.LocalResMgr.GetLocalStone () - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.Skillful_Craftsman)), (int)(Num3 - Game.LocalResMgr.GetLocalSilver ()));
 			}
 			int Boosts1 = (int)nextLine.GetRowField (ExlField_BuildingUpgradeCommon.Boosts_1);
 			int Boosts2 = (int)nextLine.GetRowField (ExlField_BuildingUpgradeCommon.Boosts_2);

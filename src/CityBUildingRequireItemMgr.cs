@@ -613,7 +613,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			{
 				// The reduction is read only when the CutDownRes panel exists, so rows without
 				// that panel compare against the full cost.
-				boost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(81);
+				boost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.Skillful_Craftsman);
 			}
 			break;
 		case ResourceType.EWood:
@@ -621,7 +621,7 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			_Currlogo = "Textures/Item/ICON-DJ-dianli";
 			if (CutDownRes != null)
 			{
-				boost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(81);
+				boost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.Skillful_Craftsman);
 			}
 			break;
 		}

@@ -92,14 +92,14 @@ public class CityBuildNeedChecker
 			int need = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
 			// Boost 81 is taken off both the NeedNum_1 and NeedNum_2 amounts before the check. For
 			// example, a need of 5000 with a boost of 1000 is checked as 4000.
-			need -= Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(81);
+			need -= Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.Skillful_Craftsman);
 			if(!CheckNeedResource(ResourceType.EWood, need))
 			{
 				checkRes = false;
 			}
 
 			int need1 = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
-			need1 -= Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(81);
+			need1 -= Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.Skillful_Craftsman);
 			if(!CheckNeedResource(ResourceType.EStone, need1))
 			{
 				checkRes = false;
@@ -262,7 +262,7 @@ public class CityBuildNeedChecker
 			needtime = (int)nextline.GetRowField(ExlField_BuildingUpgradeCommon.OriginalTime);
 		}
 
-		int ValueBuffer = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(1); 
+		int ValueBuffer = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_BUILDING_SPEED); 
 		// Boost 1 is in ten-thousandths of extra speed. For example, a time of 3000 with a boost
 		// of 5000 gives 3000 / 1.5 = 2000.
 		int needTimeBuff = (int)(needtime / (1.0f + ((float)ValueBuffer / 10000)));

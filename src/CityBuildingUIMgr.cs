@@ -58,7 +58,7 @@ public class CityBuildingUIMgr : MonoBehaviour
 		int origTime = (int)line.GetRowField(ExlField_UpgradeCommon.OriginalTime);
 		OriginalTime.text = DateTimeExtend.ToSmartTimeFormatString(origTime);
 
-		int addPropTime = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(1);
+		int addPropTime = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_BUILDING_SPEED);
 		// Boost is in hundredths of a percent: origTime 3600 with boost 5000 gives 3600 / 1.5 =
 		// 2400 seconds.
 		int realTime = (int)(origTime*1f / (1.0f + addPropTime/10000.0f));

@@ -400,7 +400,7 @@ public class StrengthenOneSkill : ComponentBase
 	private void ShowTime()
 	{
 		int needSecond = (int)NextLine.GetRowField(ExlField_Skill.OriginalTime);
-		long speedBoost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(2);
+		long speedBoost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_RESEARCH_SPEED);
 		// The boost total is in units of 1/10000, so the time is divided by one plus the boost.
 		// With 18000 seconds and a boost of 5000 the result is 18000 / 1.5 = 12000 seconds. A
 		// boost of zero leaves the original time unchanged.
@@ -484,7 +484,7 @@ public class StrengthenOneSkill : ComponentBase
 		// holding at least the required amount minus that boost.
 		if (Condition == 3 && ResType == 3)
 		{
-			boostReduction = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(78);
+			boostReduction = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.SkillTaleng);
 		}
 		if (thisnum < neednum - boostReduction)
 		{
