@@ -423,7 +423,7 @@ public partial class Game : Singleton<Game>
         int boostsValue = 0;
         if (RoleBoostsBufferMgr != null)
         {
-            boostsValue = RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(28);
+            boostsValue = RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.PowerCountDown);
         }
 
 		if (boostsValue == 0)

@@ -550,7 +550,7 @@ public class MarketplaceHelp : MonoBehaviour
     void InitTaxRate()
     {
         // Help capacity comes from boost 50 and is only shown, not enforced here.
-        int Boosts = Game.RoleBoostsBufferMgr.CommonBufferBoosts(50);
+        int Boosts = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_RESOURCES_HELP_CAPACITY);
         ResourcesHelpCapacity = Boosts;
         ResourcesLoadNum.text = "0" + "/" + GameCoinUtil.ToQianFenHaoString((int)ResourcesHelpCapacity);
     }

@@ -108,15 +108,15 @@ public class ResourceBuildingUIItem : MonoBehaviour
 		{
 		case BuildingType.PowerPlant:
 			income = (int)upgradeLine.GetRowField(ExlField_FarmUP.HourlyIncome);
-			buildBuffValue = Game.RoleBoostsBufferMgr.CommonBufferBoosts(8);
+			buildBuffValue = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.ECONOMICS_ENGRY_OUTPUT);
 			break;
 		case BuildingType.OilRig:
 			income = (int)upgradeLine.GetRowField(ExlField_QuarryUP.HourlyIncome);
-			buildBuffValue = Game.RoleBoostsBufferMgr.CommonBufferBoosts(9);
+			buildBuffValue = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.ECONOMICS_OIL_OUTPUT);
 			break;
 		case BuildingType.NuclearReactor:
 			income = (int)upgradeLine.GetRowField(ExlField_VillaUP.HourlyIncome);
-			buildBuffValue = Game.RoleBoostsBufferMgr.CommonBufferBoosts(11);
+			buildBuffValue = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.ECONOMICS_URANIUM_OUTPUT);
 			break;
 		default:
 			break;
@@ -133,13 +133,13 @@ public class ResourceBuildingUIItem : MonoBehaviour
 		case BuildingType.PowerPlant:
             // Capacity comes from the boost manager's total rather than the level table, so it
             // already includes every bonus.
-            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts(41);
+            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_ENGRY_CAPACITY);
             break;
 		case BuildingType.OilRig:
-            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts(39);
+            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_OIL_CAPACITY);
             break;
 		case BuildingType.NuclearReactor:
-            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts(33);
+            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_URANIUM_CAPACITY);
             break;
 		}
 		NumLab.text = GameCoinUtil.ToQianFenHaoString(capacity);
@@ -234,13 +234,13 @@ public class ResourceBuildingUIItem : MonoBehaviour
         switch ((BuildingType)info.type)
         {
             case BuildingType.PowerPlant:
-            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts(40);
+            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_ENGRY_HOURLYINCOME);
             break;
             case BuildingType.OilRig:
-            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts(38);
+            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_OIL_HOURLYINCOME);
             break;
             case BuildingType.NuclearReactor:
-            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts(32);
+            capacity = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_URANIUM_HOURLYINCOME);
             break;
         }
         NumLab.text = GameCoinUtil.ToQianFenHaoString(capacity);

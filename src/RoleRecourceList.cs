@@ -89,37 +89,37 @@ public class RoleRecourceList : MonoBehaviour
         {
             case 1:
                 line = ExlDataMgr.Building.GetRowById(11);
-                int oilcommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts(38);
-                int BuffOilSpeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(9);
+                int oilcommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_OIL_HOURLYINCOME);
+                int BuffOilSpeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_OIL_OUTPUT);
                 // Boost share of the total rate: with a total of 12000 and a bonus of 2000 (per
                 // ten thousand), 12000*2000/12000 = 2000 comes from the boost.
                 long oillimit = (oilcommon * (long)BuffOilSpeedUp) / (10000 + BuffOilSpeedUp);
                 RecourceSpeedLab.text = " " + GameCoinUtil.ToQianFenHaoString(oilcommon) + " " + ExlDataMgr.GetText(2000198);
                 long oilspeed = GetRecourceSpeed(BuildingType.OilRig);
                 SpeedBootsLab.text = "+" + GameCoinUtil.ToQianFenHaoString(oillimit) + ExlDataMgr.GetText(2000198);
-                TopLimitLab.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(39));
-                ProtectNum.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(53));
+                TopLimitLab.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_OIL_CAPACITY));
+                ProtectNum.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_STORAGE));
                 break;
             case 0:
                 line = ExlDataMgr.Building.GetRowById(12);
-                int eleCommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts(40);
-                int BuffEleSpeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(8);
+                int eleCommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_ENGRY_HOURLYINCOME);
+                int BuffEleSpeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_ENGRY_OUTPUT);
                 long eleBootsSpeed = (eleCommon * (long)BuffEleSpeedUp) / (10000 + BuffEleSpeedUp);
                 RecourceSpeedLab.text = " " + GameCoinUtil.ToQianFenHaoString(eleCommon) + " " + ExlDataMgr.GetText(2000198);
                 long eSpeed = GetRecourceSpeed(BuildingType.PowerPlant);
                 SpeedBootsLab.text = "+" + GameCoinUtil.ToQianFenHaoString(eleBootsSpeed) + ExlDataMgr.GetText(2000198);
-                TopLimitLab.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(41));
-                ProtectNum.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(53));
+                TopLimitLab.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_ENGRY_CAPACITY));
+                ProtectNum.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_STORAGE));
                 break;
             case 2:
                 line = ExlDataMgr.Building.GetRowById(10);
-                int uraniumCommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts(32);
-                int BuffuraniumSPeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(11);
+                int uraniumCommon = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_URANIUM_HOURLYINCOME);
+                int BuffuraniumSPeedUp = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_URANIUM_OUTPUT);
                 long uraniumLimt = (uraniumCommon * (long)BuffuraniumSPeedUp) / (10000 + BuffuraniumSPeedUp);
                 RecourceSpeedLab.text = " " + GameCoinUtil.ToQianFenHaoString(uraniumCommon) + " " + ExlDataMgr.GetText(2000198);
                 long uSpeed = GetRecourceSpeed(BuildingType.NuclearReactor);
                 SpeedBootsLab.text = "+" + GameCoinUtil.ToQianFenHaoString(uraniumLimt) + ExlDataMgr.GetText(2000198);
-                TopLimitLab.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(33));
+                TopLimitLab.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_URANIUM_CAPACITY));
                 int level = Game.CityMgr.BuildLevel(BuildingType.Storehouse);
                 string openlevel = ExlField_GameConfig.GetArg2(11);
                 // Below the storehouse level from the config, uranium protection shows 0; the
@@ -132,7 +132,7 @@ public class RoleRecourceList : MonoBehaviour
                 {
                     // The uranium protection is shown divided by 1000, unlike the other two
                     // resources.
-                    int protectnum = Game.RoleBoostsBufferMgr.CommonBufferBoosts(53) / 1000;
+                    int protectnum = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_STORAGE) / 1000;
                     ProtectNum.text = GameCoinUtil.ToQianFenHaoString(protectnum);
                 }
                 break;

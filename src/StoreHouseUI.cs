@@ -144,8 +144,8 @@ public class StoreHouseUI : ComponentBase
 
     void StoreHouseResource()
     {
-        ResourceNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(53));
-        ResourceNum[1].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(53));
+        ResourceNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_STORAGE));
+        ResourceNum[1].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_STORAGE));
 
         var mainCityLv = Game.CityMgr.BuildLevel(BuildingType.Storehouse);
         var arg = ExlField_GameConfig.GetArg1(11);
@@ -159,7 +159,7 @@ public class StoreHouseUI : ComponentBase
         else
         {
             // The same boost divided by 1000, so for example 25000 would show as 25.
-            var maxPro = Game.RoleBoostsBufferMgr.CommonBufferBoosts(53) / 1000;
+            var maxPro = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_STORAGE) / 1000;
             ResourceNum[2].text = GameCoinUtil.ToQianFenHaoString(maxPro);
         }
     }

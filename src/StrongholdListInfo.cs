@@ -205,11 +205,11 @@ public class StrongholdListInfo : MonoBehaviour
             this.LabNameDec.text = string.Format(ExlDataMgr.GetText(2235), ExlDataMgr.GetText(1614));
             this.TexIcon.mainTexture = GameAssetCache.LoadTexture("Textures/CommonIcons/combat",true, true, true, true, true, null, null);
 
-            this.BoostsValueType(this.LabNum[1], 55);
+            this.BoostsValueType(this.LabNum[1], (int)BoostsEnum.OTHER_MARCH_SLOTS);
 
             this.LabNum[4].text = GameCoinUtil.ToQianFenHaoString(Game.BarrackMgr.BarracksNum);
 
-            this.LabNum[5].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(49));
+            this.LabNum[5].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_HOSPITAL_CAPACITY));
             this.OwneCombat();
 
         }
@@ -221,23 +221,23 @@ public class StrongholdListInfo : MonoBehaviour
             this.LabNameDec.text = string.Format(ExlDataMgr.GetText(2235), ExlDataMgr.GetText(14));
             this.TexIcon.mainTexture = GameAssetCache.LoadTexture("Textures/Item/ICON-DJ-you", true, true, true, true, true, null, null);
          
-            this.LabNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(32)) + ExlDataMgr.GetText(147);
+            this.LabNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_URANIUM_HOURLYINCOME)) + ExlDataMgr.GetText(147);
             this.LabNum[1].text = GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalSilver());
 
             // Below the storehouse level configured in GameConfig arg 11, the bonus is shown as 0.
             if (Game.CityMgr.BuildLevel(BuildingType.Storehouse)>= int.Parse(ExlField_GameConfig.GetArg2(11)))
             {
-                BoostsValueType(this.LabNum[2], 53);
+                BoostsValueType(this.LabNum[2], (int)BoostsEnum.OTHER_STORAGE);
             }
             else
             {
                 this.LabNum[2].text = 0.ToString();
             }
 
-            this.BoostsStats(this.LabNum[3], 32, 1, 11);
-            this.BoostsStats(this.LabNum[4], 32, 2, 11);
-            this.BoostsStats(this.LabNum[5], 32, 3, 11);
-            this.BoostsStats(this.LabNum[6], 32, 4, 11);
+            this.BoostsStats(this.LabNum[3], (int)BoostsEnum.OTHER_URANIUM_HOURLYINCOME, 1, (int)BoostsEnum.ECONOMICS_URANIUM_OUTPUT);
+            this.BoostsStats(this.LabNum[4], (int)BoostsEnum.OTHER_URANIUM_HOURLYINCOME, 2, (int)BoostsEnum.ECONOMICS_URANIUM_OUTPUT);
+            this.BoostsStats(this.LabNum[5], (int)BoostsEnum.OTHER_URANIUM_HOURLYINCOME, 3, (int)BoostsEnum.ECONOMICS_URANIUM_OUTPUT);
+            this.BoostsStats(this.LabNum[6], (int)BoostsEnum.OTHER_URANIUM_HOURLYINCOME, 4, (int)BoostsEnum.ECONOMICS_URANIUM_OUTPUT);
             // The sum uses the four fields just written by BoostsStats above, so those calls must
             // come first.
             this.LabNum[7].text = GameCoinUtil.ToQianFenHaoString(this.CommonBoostsNum + this.HeroBoostsNum + this.TitleBoostsNum + this.GirlBoostsNum);
@@ -252,13 +252,13 @@ public class StrongholdListInfo : MonoBehaviour
             this.LabName.text = string.Format(ExlDataMgr.GetText(2234), ExlDataMgr.GetText(11));
             this.LabNameDec.text = string.Format(ExlDataMgr.GetText(2235), ExlDataMgr.GetText(11));
             this.TexIcon.mainTexture = GameAssetCache.LoadTexture("Textures/Item/ICON-DJ-dianli", true, true, true, true, true, null, null);
-            this.LabNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(40)) + ExlDataMgr.GetText(147);
+            this.LabNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_ENGRY_HOURLYINCOME)) + ExlDataMgr.GetText(147);
             this.LabNum[1].text = GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalWood());
-            this.BoostsValueType(LabNum[2], 53);
-            this.BoostsStats(this.LabNum[3], 40, 1, 8);
-            this.BoostsStats(this.LabNum[4], 40, 2, 8);
-            this.BoostsStats(this.LabNum[5], 40, 3, 8);
-            this.BoostsStats(this.LabNum[6], 40, 4, 8);
+            this.BoostsValueType(LabNum[2], (int)BoostsEnum.OTHER_STORAGE);
+            this.BoostsStats(this.LabNum[3], (int)BoostsEnum.OTHER_ENGRY_HOURLYINCOME, 1, (int)BoostsEnum.ECONOMICS_ENGRY_OUTPUT);
+            this.BoostsStats(this.LabNum[4], (int)BoostsEnum.OTHER_ENGRY_HOURLYINCOME, 2, (int)BoostsEnum.ECONOMICS_ENGRY_OUTPUT);
+            this.BoostsStats(this.LabNum[5], (int)BoostsEnum.OTHER_ENGRY_HOURLYINCOME, 3, (int)BoostsEnum.ECONOMICS_ENGRY_OUTPUT);
+            this.BoostsStats(this.LabNum[6], (int)BoostsEnum.OTHER_ENGRY_HOURLYINCOME, 4, (int)BoostsEnum.ECONOMICS_ENGRY_OUTPUT);
             this.LabNum[7].text = GameCoinUtil.ToQianFenHaoString(this.CommonBoostsNum + this.HeroBoostsNum + this.TitleBoostsNum + this.GirlBoostsNum);
             this.OwnedBuilding(BuildingType.Loggingcamp);
         }
@@ -269,13 +269,13 @@ public class StrongholdListInfo : MonoBehaviour
             this.LabName.text = string.Format(ExlDataMgr.GetText(2234), ExlDataMgr.GetText(10));
             this.LabNameDec.text = string.Format(ExlDataMgr.GetText(2235), ExlDataMgr.GetText(10));
             this.TexIcon.mainTexture = GameAssetCache.LoadTexture("Textures/Item/ICON-DJ-shiyou", true, true, true, true, true, null, null);
-            this.LabNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts(38)) + ExlDataMgr.GetText(147);
+            this.LabNum[0].text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_OIL_HOURLYINCOME)) + ExlDataMgr.GetText(147);
             this.LabNum[1].text = GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalStone());
-            this.BoostsValueType(this.LabNum[2], 53);
-            this.BoostsStats(this.LabNum[3], 38, 1, 9);
-            this.BoostsStats(this.LabNum[4], 38, 2, 9);
-            this.BoostsStats(this.LabNum[5], 38, 3, 9);
-            this.BoostsStats(this.LabNum[6], 38, 4, 9);
+            this.BoostsValueType(this.LabNum[2], (int)BoostsEnum.OTHER_STORAGE);
+            this.BoostsStats(this.LabNum[3], (int)BoostsEnum.OTHER_OIL_HOURLYINCOME, 1, (int)BoostsEnum.ECONOMICS_OIL_OUTPUT);
+            this.BoostsStats(this.LabNum[4], (int)BoostsEnum.OTHER_OIL_HOURLYINCOME, 2, (int)BoostsEnum.ECONOMICS_OIL_OUTPUT);
+            this.BoostsStats(this.LabNum[5], (int)BoostsEnum.OTHER_OIL_HOURLYINCOME, 3, (int)BoostsEnum.ECONOMICS_OIL_OUTPUT);
+            this.BoostsStats(this.LabNum[6], (int)BoostsEnum.OTHER_OIL_HOURLYINCOME, 4, (int)BoostsEnum.ECONOMICS_OIL_OUTPUT);
             this.LabNum[7].text = GameCoinUtil.ToQianFenHaoString(this.CommonBoostsNum + this.HeroBoostsNum + this.TitleBoostsNum + this.GirlBoostsNum);
             this.OwnedBuilding(BuildingType.Quarry);
 
