@@ -255,7 +255,7 @@ public class AirInfoUI : ComponentBase
         int NextId = (int)ExlField_AirPlane.GetPlaneRowByTypeIdAndQuality(typeId,quality).GetRowField(ExlField_AirPlane.PlaneID);
         NextId = (int)AirRow.GetRowField(ExlField_AirPlane.PlaneID);
 		// Boost 347 is added on top of the table's plane count for this level.
-		int AirNums = ExlField_AirPlane.GetAirPlaneNum(NextId, airItem.plane.level)+Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(347);
+		int AirNums = ExlField_AirPlane.GetAirPlaneNum(NextId, airItem.plane.level)+Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AirNums_ADD);
 		// OldAirNum is reset to 0 in InitAirInfoState, so the first fill after opening never shows
 		// a popup. Later rises show the difference: 120 going to 150 pops "+30".
 		if(AirNums > OldAirNum && OldAirNum!=0)

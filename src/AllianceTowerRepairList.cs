@@ -109,7 +109,7 @@ public class AllianceTowerRepairList : MonoBehaviour
 		// HealTime is scaled by 10000 / (10000 + boost), so the boost value works in units of one
 		// ten-thousandth: a HealTime of 60 with a boost of 2500 gives 60 * 10000 / 12500 = 48 per
 		// ship.
-		this.needtime = (int)rowById.GetRowField(ExlField_Ship.HealTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+		this.needtime = (int)rowById.GetRowField(ExlField_Ship.HealTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
 		this.SelectNum.text = "0";
 		this.AddedNum = 0;
 		this.SelectNum.gameObject.SetActive(false);

@@ -1604,21 +1604,21 @@ public class DockFormationInfo : ComponentBase
 				{
 					if (type == WorldMarchEnum.WorldBoss)
 					{
-						VIPSpeedAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(19);
+						VIPSpeedAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ATTACK_PIREATE_SPEED);
 					}
 					if ((SendFormationUI != null && SendFormationUI.pirateID > 0) || pirateID != 0 || IsAttackingPirates)
 					{
 						// A pirate target uses the config pirate speed plus boost 19.
 						// VIPSpeedAddOn is cleared here so boost 19 is not counted twice when the
 						// target is also a world boss.
-						PirateSpeed = int.Parse(ExlField_GameConfig.GetArg1(87)) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(19);
+						PirateSpeed = int.Parse(ExlField_GameConfig.GetArg1(87)) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ATTACK_PIREATE_SPEED);
 						VIPSpeedAddOn = 0;
 					}
 					// Speed is a flat sum multiplied by (10000 + basis-point bonuses) / 10000.
 					// Example: a flat total of 200 with 2500 basis points gives 200 * 12500 /
 					// 10000 = 250. The pirate and VIP terms are set just above, and only while
 					// OkBtn is active.
-					ACSpeed = (ExlField_CVData.GetSpeedRealValue(AC.infoId, AC.level) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 104) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(114) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(104) + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 0)) * (float)(10000 + Game.CVMgr.GetCVSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 204) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(214) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204) + GetSpeedAdditionByEquipment(AC.produceId) + GetSpeedAdditionByGenius() + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 1) + PirateSpeed + VIPSpeedAddOn) / 10000f;
+					ACSpeed = (ExlField_CVData.GetSpeedRealValue(AC.infoId, AC.level) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 114) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 104) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_SPEED_ADD) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ADD) + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 0)) * (float)(10000 + Game.CVMgr.GetCVSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVEquipSkillAdd(AC.produceId, 214) + Game.CVMgr.GetCVSkillAdd(AC.produceId, 204) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_SPEED_ECONOMICS) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ECONOMICS) + GetSpeedAdditionByEquipment(AC.produceId) + GetSpeedAdditionByGenius() + ExlField_CVQualityNew.GetQualityAttriValue(AC.infoId, AC.colorQuality, 4, 1) + PirateSpeed + VIPSpeedAddOn) / 10000f;
 					// The speed is truncated to whole units before display. GetSendTime also uses
 					// this truncated value, so the label and the march time agree.
 					ACSpeed = (int)ACSpeed;
@@ -1692,16 +1692,16 @@ public class DockFormationInfo : ComponentBase
 		switch (tempType)
 		{
 			case WorldMarchEnum.AttackCity:
-				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(322);
+				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.Base_SPEED_ECONOMICS);
 				break;
 			case WorldMarchEnum.WorldBoss:
-				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(19);
+				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ATTACK_PIREATE_SPEED);
 				break;
 			case WorldMarchEnum.QijiRally:
-				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(325);
+				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.Bermuda_SPEED_ECONOMICS);
 				break;
 			case WorldMarchEnum.LittleWonder:
-				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(325);
+				speedBoostAdd += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.Bermuda_SPEED_ECONOMICS);
 				break;
 		}
 		return speedBoostAdd;
@@ -2472,7 +2472,7 @@ public class DockFormationInfo : ComponentBase
 			// by (10000 + quality percent + boost 54 + equipment skill 54) / 10000, using integer
 			// division. Example: 1000 flat and 1500 basis points gives 1000 * 11500 / 10000 =
 			// 1150.
-			All = (ExlField_CVData.GetCommandRealValue(ThisAC.infoId, ThisAC.level) + ExlField_CVQualityNew.GetQualityAttriValue(ThisAC.infoId, ThisAC.colorQuality, 11, 0) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(119) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 119)) * (10000 + ExlField_CVQualityNew.GetQualityAttriValue(ThisAC.infoId, ThisAC.colorQuality, 11, 1) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(54) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 54)) / 10000;
+			All = (ExlField_CVData.GetCommandRealValue(ThisAC.infoId, ThisAC.level) + ExlField_CVQualityNew.GetQualityAttriValue(ThisAC.infoId, ThisAC.colorQuality, 11, 0) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_COMMAND_ADD) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 119)) * (10000 + ExlField_CVQualityNew.GetQualityAttriValue(ThisAC.infoId, ThisAC.colorQuality, 11, 1) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_EXPEDITION_UP_LIMIT_PER) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 54)) / 10000;
 			// Capacity covers six ship grids, so the per-grid value is multiplied by 6. A per-grid
 			// value of 1150 gives All = 6900. AddShipList and CanAdd divide All by 6 to get the
 			// per-grid cap back.
@@ -2541,7 +2541,7 @@ public class DockFormationInfo : ComponentBase
 					if (!DockUI.IsFristPeaceTime)
 					{
 						countText = countText + Green + "+" + Game.DockMgr.GetAllPrepare(0) + "[-]";
-						capacityText = capacityText + Green + "+" + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(46) * 6 + "[-]";
+						capacityText = capacityText + Green + "+" + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_EMBASSY_DEFENSE_BONUS) * 6 + "[-]";
 						FormationNumTip = NumTip2;
 					}
 				}
@@ -2959,7 +2959,7 @@ public class DockFormationInfo : ComponentBase
 		{
 			// Load is (base + skill and boost flats + ship load) times (10000 + basis points) /
 			// 10000. Example: 5000 with 2000 basis points gives 6000.
-			LoadNum.text = GameCoinUtil.ToQianFenHaoString((long)((ExlField_CVData.GetLoadRealValue(ThisAC.infoId, ThisAC.level) + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 115) + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 105) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 115) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(115) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(105) + GetShipLoad()) * ((10000L + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 215) + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 205) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 215) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(215) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(205)) / 10000d))) + " " + ExlDataMgr.GetText(4900);
+			LoadNum.text = GameCoinUtil.ToQianFenHaoString((long)((ExlField_CVData.GetLoadRealValue(ThisAC.infoId, ThisAC.level) + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 115) + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 105) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 115) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_LOAD_ADD) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_LOAD_ADD) + GetShipLoad()) * ((10000L + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 215) + Game.CVMgr.GetCVSkillAdd(ThisAC.produceId, 205) + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 215) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_LOAD_ECONOMICS) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_LOAD_ECONOMICS)) / 10000d))) + " " + ExlDataMgr.GetText(4900);
 			SetFormationNumColor();
 		}
 	}

@@ -715,19 +715,19 @@ public class DockFormationlist : MonoBehaviour
                         + Game.CVMgr.GetCVSkillAdd(info.produceId, 114)
                         + Game.CVMgr.GetCVEquipSkillAdd(info.produceId, 114)
                         + Game.CVMgr.GetCVSkillAdd(info.produceId, 104)
-                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(114)
-                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(104)
+                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_SPEED_ADD)
+                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ADD)
                         + ExlField_CVQualityNew.GetQualityAttriValue(info.infoId, info.colorQuality, (int)ExlField_CVQualityNew.cvqualitytype.ExtraAddition2, (int)ExlField_CVQualityNew.cvqualitybuffertype.skill)
                         ) * (10000
                         + Game.CVMgr.GetCVSkillAdd(info.produceId, 214)
                         + Game.CVMgr.GetCVEquipSkillAdd(info.produceId, 214)
                         + Game.CVMgr.GetCVSkillAdd(info.produceId, 204)
-                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(214)
+                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_SPEED_ECONOMICS)
                         + ExlField_CVQualityNew.GetQualityAttriValue(info.infoId, info.colorQuality, (int)ExlField_CVQualityNew.cvqualitytype.ExtraAddition2, (int)ExlField_CVQualityNew.cvqualitybuffertype.skillplus)
                         + GetSpeedAdditionByEquipment(info.produceId)
                         + pirateSpeed
                         + attackWorldBossSpeed
-                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204))
+                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ECONOMICS))
                         / 10000)
                         + " " + ExlDataMgr.GetText(4901);
 
@@ -742,8 +742,8 @@ public class DockFormationlist : MonoBehaviour
                         + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 115)
                         + ExlField_CVData.GetAddBuffer(info.infoId, 105)
                         + Game.CVMgr.GetCVSkillAdd(info.produceId, 105)
-                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(115)
-                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(105)
+                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_LOAD_ADD)
+                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_LOAD_ADD)
                         + GetShipLoad()
                         ) * ((10000
                         + ExlField_CVData.GetAddBuffer(info.infoId, 215)
@@ -751,8 +751,8 @@ public class DockFormationlist : MonoBehaviour
                         + Game.CVMgr.GetCVEquipSkillAdd(info.produceId, 215)
                         + ExlField_CVData.GetAddBuffer(info.infoId, 205)
                         + Game.CVMgr.GetCVSkillAdd(info.produceId, 205)
-                        + (long)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(215)
-                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(205))
+                        + (long)Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_LOAD_ECONOMICS)
+                        + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_LOAD_ECONOMICS))
                         / 10000d)))
                         + " " + ExlDataMgr.GetText(4900);
 
@@ -869,10 +869,10 @@ public class DockFormationlist : MonoBehaviour
 		// 720.
 		All = (ExlField_CVData.GetCommandRealValue (ThisAC.infoId, ThisAC.level) 
 		       + ExlField_CVQualityNew.GetQualityAttriValue(ThisAC.infoId, ThisAC.colorQuality, (int)ExlField_CVQualityNew.cvqualitytype.ExtraAddition3, (int)ExlField_CVQualityNew.cvqualitybuffertype.commander)
-		       + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(119)
+		       + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.AIRCRAFT_COMMAND_ADD)
 		       + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 119)
 		       ) 
-		       * (10000 + ExlField_CVQualityNew.GetQualityAttriValue(ThisAC.infoId, ThisAC.colorQuality, (int)ExlField_CVQualityNew.cvqualitytype.ExtraAddition3, (int)ExlField_CVQualityNew.cvqualitybuffertype.commanderplus) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(54)
+		       * (10000 + ExlField_CVQualityNew.GetQualityAttriValue(ThisAC.infoId, ThisAC.colorQuality, (int)ExlField_CVQualityNew.cvqualitytype.ExtraAddition3, (int)ExlField_CVQualityNew.cvqualitybuffertype.commanderplus) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_EXPEDITION_UP_LIMIT_PER)
 		           + Game.CVMgr.GetCVEquipSkillAdd(ThisAC.produceId, 54))
 		           / 10000;
 		
@@ -905,7 +905,7 @@ public class DockFormationlist : MonoBehaviour
 				if (!DockUI.IsFristPeaceTime)
 				{
 					CountStr += Green + "+" + Game.DockMgr.GetAllPrepare(0) + "[-]";
-					AllStr += Green + "+" + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(46) * 6 + "[-]";
+					AllStr += Green + "+" + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_EMBASSY_DEFENSE_BONUS) * 6 + "[-]";
 					FormationNumTip = NumTip2;
 				}
 			}

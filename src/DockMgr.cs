@@ -343,7 +343,7 @@ public class DockMgr
 			return 0;
 		}
 		// 增援自己的编队数
-		int InReinforceNum = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(43);
+		int InReinforceNum = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_REINFORCEMENT_CAPACITY);
 		// The boost value is multiplied by 6, apparently one per ship slot. For example, a boost
 		// of 2 gives 12. The carrier argument is checked only for null.
 		return InReinforceNum * 6;
@@ -369,7 +369,7 @@ public class DockMgr
 			}
 		}
 
-		int rallyAndReinforceNum = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(44);
+		int rallyAndReinforceNum = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_RALLY_CAPACITY);
 		return rallyAndReinforceNum * 6;
 	}
 	/// <summary>

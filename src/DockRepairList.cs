@@ -144,15 +144,15 @@ public class DockRepairList : MonoBehaviour
         {
             // Time per ship, reduced by boost 4 in ten-thousandths. For example a base of 100 s
             // with a boost of 2500 gives 100 * 10000 / 12500 = 80 s.
-            needtime = (int)shipRow.GetRowField(ExlField_Ship.MeleeTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+            needtime = (int)shipRow.GetRowField(ExlField_Ship.MeleeTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
         }
         else if (Game.LeagueMatchMgr.GetJoinState())
         {
-            needtime = (int)shipRow.GetRowField(ExlField_Ship.BattleTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+            needtime = (int)shipRow.GetRowField(ExlField_Ship.BattleTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
         }
         else
         {
-            needtime = (int)shipRow.GetRowField(ExlField_Ship.HealTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+            needtime = (int)shipRow.GetRowField(ExlField_Ship.HealTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
         }
         
         SelectNum.text = "0";

@@ -365,51 +365,51 @@ public class DockSelectShipNum : ComponentBase {
 		int on = 0;
 		if (ShipId % 3 == 2) {
 			if (index == 1) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (131);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.CC_ATTACK_ADD);
 			}
 			if (index == 2) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (132);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.CC_DEFENSE_ADD);
 			}
 			if (index == 3) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (133);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.CC_HP_ADD);
 			}
 			if (index == 4) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (134);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.CC_SPEED_ADD);
 			}
 			if (index == 5) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (135);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.CC_LOAD_ADD);
 			}
 		} else if (ShipId % 3 == 1) {
 			if (index == 1) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (121);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.BB_ATTACK_ADD);
 			}
 			if (index == 2) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (122);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.BB_DEFENSE_ADD);
 			}
 			if (index == 3) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (123);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.BB_HP_ADD);
 			}
 			if (index == 4) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (124);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.BB_SPEED_ADD);
 			}
 			if (index == 5) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (125);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.BB_LOAD_ADD);
 			}
 		} else {
 			if (index == 1) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (141);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.DD_ATTACK_ADD);
 			}
 			if (index == 2) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (142);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.DD_DEFENSE_ADD);
 			}
 			if (index == 3) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (143);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.DD_HP_ADD);
 			}
 			if (index == 4) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (144);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.DD_SPEED_ADD);
 			}
 			if (index == 5) {
-				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue (145);
+				on = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue ((int)BoostsEnum.DD_LOAD_ADD);
 			}
 		}
 		return on;

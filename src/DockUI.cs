@@ -186,8 +186,8 @@ public class DockUI : ComponentBase
 			RepairListPrefab = GameAssetCache.LoadPrefab("Prefabs/Dock/DockRepairList") as GameObject;
 		}
 
-		PrePareAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(46));
-		SupportAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(43));
+		PrePareAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_EMBASSY_DEFENSE_BONUS));
+		SupportAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_REINFORCEMENT_CAPACITY));
 	}
 	/// <summary>
 	/// The alert tab is hidden while the server reports first-peace-time. FristPeaceTime later
@@ -381,8 +381,8 @@ public class DockUI : ComponentBase
 
 	void BuildUpdate()
 	{
-		PrePareAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(46));
-		SupportAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(43));
+		PrePareAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_EMBASSY_DEFENSE_BONUS));
+		SupportAllLabel.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_REINFORCEMENT_CAPACITY));
 		
 		if (Game.CityMgr.BuildLevel(BuildingType.Dock) >= int.Parse(ExlField_GameConfig.GetArg2(79).ToString()))
 		{

@@ -227,7 +227,7 @@ public class RallyDefendInfo : ComponentBase
 
         // The flat speed bonuses are added first and the percent bonus is in basis points. For
         // example, base 100, flat 20, buff 500 gives 120*10500/10000 = 126.
-        float resultspeed = (TR + GetAddSpeedByShipID(currShipID) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(104)) * (10000 + GetAddSpeedBufferByShipID(currShipID) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204)) / 10000.0f;
+        float resultspeed = (TR + GetAddSpeedByShipID(currShipID) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ADD)) * (10000 + GetAddSpeedBufferByShipID(currShipID) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ECONOMICS)) / 10000.0f;
 
         WorldUnit MyC = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
         WorldUnit TargetC = World.TransformLandToUnit(march.origin.x, march.origin.y);
@@ -257,15 +257,15 @@ public class RallyDefendInfo : ComponentBase
     {
         if (id % 3 == 1)
         {
-            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(124);
+            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BB_SPEED_ADD);
         }
         else if (id % 3 == 2)
         {
-            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(134);
+            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CC_SPEED_ADD);
         }
         else
         {
-            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(144);
+            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.DD_SPEED_ADD);
         }
     }
 
@@ -273,15 +273,15 @@ public class RallyDefendInfo : ComponentBase
     {
         if (id % 3 == 1)
         {
-            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(224);
+            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BB_SPEED_ECONOMICS);
         }
         else if (id % 3 == 2)
         {
-            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(234);
+            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CC_SPEED_ECONOMICS);
         }
         else
         {
-            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(244);
+            return Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.DD_SPEED_ECONOMICS);
         }
     }
 

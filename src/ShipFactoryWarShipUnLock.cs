@@ -883,7 +883,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         NeedTime = int.Parse(_line.GetRowField(ExlField_Ship.MakeShipSpeed).ToString());
         // The build time per ship is divided by the speed boost, counted in ten-thousandths: 600 s
         // with a boost of 2000 gives 600 * 10000 / 12000 = 500 s.
-        NeedTrainingSpeed = NeedTime * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+        NeedTrainingSpeed = NeedTime * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
         upgredeNeedGoldNum = 0;
 
         if (nextline != null)
@@ -893,7 +893,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
             UpdateNeedElectricity = int.Parse(nextline.GetRowField(ExlField_Ship.NeedEnergy).ToString()) - NeedElectricity;
             upgredeNeedGoldNum += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood, UpdateNeedElectricity);
             UpdateNeedUranium = int.Parse(nextline.GetRowField(ExlField_Ship.NeedUranium).ToString()) - NeedUranium;
-            UpdateNeedTrainingSpeed = (int.Parse(nextline.GetRowField(ExlField_Ship.MakeShipSpeed).ToString()) - NeedTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+            UpdateNeedTrainingSpeed = (int.Parse(nextline.GetRowField(ExlField_Ship.MakeShipSpeed).ToString()) - NeedTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
         }
         // Outside the nextline block, so when there is no next rank it uses whatever
         // UpdateNeedUranium was left from before.
@@ -1672,7 +1672,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
         {
             troopMax = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)(PropertyChecker.DestoryShipStore));
         }
-        troopMax += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(42);
+        troopMax += Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAIN_CAPACITY);
         AllShipsNum  = troopMax ;
         makeShipsNum = GetCurrCanMakeMaxNumByRes(AllShipsNum);
         if (AllShipsNum < makeShipsNum)

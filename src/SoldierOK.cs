@@ -223,14 +223,14 @@ public class SoldierOK : MonoBehaviour
 			int makeshipspeed = (int)line.GetRowField(ExlField_Ship.MakeShipSpeed);
             // Per-ship build time shrinks with boost 4, read in parts per 10000. Example:
             // MakeShipSpeed 60 with a boost of 2500 gives 60*10000/12500 = 48 seconds.
-            NeedTrainingSpeed = (float)makeshipspeed * 10000 / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+            NeedTrainingSpeed = (float)makeshipspeed * 10000 / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
             if(nextline!=null){
             	// Upgrade cost is next row minus current row. A result of zero or less means
             	// ListPaiXu places no limit from that resource.
             	UpdateNeedOil = (int)nextline.GetRowField(ExlField_Ship.NeedOil)-NeedOil;
             	UpdateNeedElectricity = (int)nextline.GetRowField(ExlField_Ship.NeedEnergy)-NeedElectricity;
             	UpdateNeedUranium = (int)nextline.GetRowField(ExlField_Ship.NeedUranium)-NeedUranium;
-				UpdateNeedTrainingSpeed = ((int)nextline.GetRowField(ExlField_Ship.MakeShipSpeed)-makeshipspeed)*10000f/(10000+Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(4));
+				UpdateNeedTrainingSpeed = ((int)nextline.GetRowField(ExlField_Ship.MakeShipSpeed)-makeshipspeed)*10000f/(10000+Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
             }
             // This has to run before the labels below. It recomputes the cap and resets the slider
             // and the field, and the labels then read BuildBarracksNum.
@@ -420,11 +420,11 @@ public class SoldierOK : MonoBehaviour
         // further limited to ships owned. Example: cap 100, oil 5000 at 200, energy 900 at 30, no
         // uranium needed gives min(100, 25, 30, 100) = 25.
         if (!isUpdatePanel) {            
-            troopMax = Game.RoleBoostsBufferMgr.CommonBufferBoosts(42);
+            troopMax = Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.ECONOMICS_TRAIN_CAPACITY);
         }
         else
         {
-            troopMax = (long)Mathf.Min(AllUpdateShipNum, Game.RoleBoostsBufferMgr.CommonBufferBoosts(42));			
+            troopMax = (long)Mathf.Min(AllUpdateShipNum, Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.ECONOMICS_TRAIN_CAPACITY));			
         }
         long count1 =  troopMax,count2 = troopMax,count3 = troopMax,count4 = troopMax;
         if (!isUpdatePanel)

@@ -518,8 +518,8 @@ public class WarItemList : MonoBehaviour
 
         // Flat bonuses are added first, then the percent bonus in parts per 10000 is applied. For
         // example, (100 + 20 + 10) * (10000 + 500 + 500) / 10000 = 143.
-        float moveSpeed = (speed + RallyDefendInfo.GetAddSpeedByShipID(kind) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(104))
-          * (10000 + RallyDefendInfo.GetAddSpeedBufferByShipID(kind) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204)) / 10000f;
+        float moveSpeed = (speed + RallyDefendInfo.GetAddSpeedByShipID(kind) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ADD))
+          * (10000 + RallyDefendInfo.GetAddSpeedBufferByShipID(kind) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ECONOMICS)) / 10000f;
 
         WorldUnit UP = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
         WorldUnit OP = World.TransformLandToUnit(MarchInfos.origin.x, MarchInfos.origin.y);

@@ -86,8 +86,8 @@ public class WorldSupportArmyUI : ComponentBase
         }
 
         //行军速度公式
-        float SpeedSecond = (sucha + RallyDefendInfo.GetAddSpeedByShipID(tempid) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(104))
-            * (10000 + RallyDefendInfo.GetAddSpeedBufferByShipID(tempid) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204)) / 10000f;
+        float SpeedSecond = (sucha + RallyDefendInfo.GetAddSpeedByShipID(tempid) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ADD))
+            * (10000 + RallyDefendInfo.GetAddSpeedBufferByShipID(tempid) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ALL_SPEED_ECONOMICS)) / 10000f;
         // The time runs from the player's own city to the target Point. Both are converted from
         // land coordinates to world units first.
         WorldUnit unit = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);

@@ -77,19 +77,19 @@ public class WorldSupportShipDetail : ComponentBase
             switch (index)
             {
                 case 1:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(131);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CC_ATTACK_ADD);
                     break;
                 case 2:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(132);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CC_DEFENSE_ADD);
                     break;
                 case 3:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(133);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CC_HP_ADD);
                     break;
                 case 4:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(134);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CC_SPEED_ADD);
                     break;
                 case 5:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(135);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CC_LOAD_ADD);
                     break;
             }
         }
@@ -98,19 +98,19 @@ public class WorldSupportShipDetail : ComponentBase
             switch (index)
             {
                 case 1:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(121);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BB_ATTACK_ADD);
                     break;
                 case 2:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(122);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BB_DEFENSE_ADD);
                     break;
                 case 3:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(123);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BB_HP_ADD);
                     break;
                 case 4:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(124);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BB_SPEED_ADD);
                     break;
                 case 5:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(125);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BB_LOAD_ADD);
                     break;
             }
         }
@@ -119,19 +119,19 @@ public class WorldSupportShipDetail : ComponentBase
             switch (index)
             {
                 case 1:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(141);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.DD_ATTACK_ADD);
                     break;
                 case 2:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(142);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.DD_DEFENSE_ADD);
                     break;
                 case 3:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(143);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.DD_HP_ADD);
                     break;
                 case 4:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(144);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.DD_SPEED_ADD);
                     break;
                 case 5:
-                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(145);
+                    ProAddOn = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.DD_LOAD_ADD);
                     break;
             }
         }
