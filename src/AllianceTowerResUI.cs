@@ -451,7 +451,7 @@ public class AllianceTowerResUI : ComponentBase
 		MyHelpRateLab.text = helpCount * (int)ratePercent + "%";
 		// By default the cap is the config base plus the boost with id 23. If the player has an
 		// active store, that store's own cap replaces it.
-		int helpCap = int.Parse(ExlField_GameConfig.GetArg3(97)) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(23);
+		int helpCap = int.Parse(ExlField_GameConfig.GetArg3(97)) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.CVP_HELP_STORAGE_LIMIT);
 		for (int i = 0; i < Game.AlliancesMgr.AllianceResOptInfoList.Count; i++)
 		{
 			if (Game.AlliancesMgr.AllianceResOptInfoList[i].roleId == Singleton<Game>.Instance.ClientRoleInfo.role_id)

@@ -178,7 +178,7 @@ public class BlackMarketItem : MonoBehaviour
 			{
 				// Gold prices are reduced by boost 30, read in hundredths of a percent. Example:
 				// cost 200 with value 1500 gives 200 - 200*1500/10000 = 170.
-				finalCost = Mathf.RoundToInt(finalCost - finalCost * Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(30) / 10000f);
+				finalCost = Mathf.RoundToInt(finalCost - finalCost * Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BLACKMARKET_EXPERT) / 10000f);
 			}
 			// Boosts above 10000 would make the price negative, so it is clamped to 0.
 			if (finalCost < 0)

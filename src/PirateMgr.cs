@@ -467,7 +467,7 @@ public class PirateMgr
 
         // Scales the per-point recovery time by the boost value for buff 14, read as
         // ten-thousandths. Example: 600 s with a boost of 2500 gives 600 / 1.25 = 480 s.
-        AddEnergyNeedTime = (int)(AddEnergyNeedTime / (1.0f + (Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(14) / 10000f)));
+        AddEnergyNeedTime = (int)(AddEnergyNeedTime / (1.0f + (Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BODY_POWER_RECOVERY) / 10000f)));
 
         _EnergyRecoverCountDown = RecoverTime;
 
@@ -536,7 +536,7 @@ public class PirateMgr
 
                 // A change in the recovery boost is reported to the server even when no point was
                 // gained.
-                curEnergyBuff = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(14);
+                curEnergyBuff = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BODY_POWER_RECOVERY);
                 if (curEnergyBuff != lastEnergyBuff)
                 {
                     GameSendMsg.C2SAttackPirateEnergyChange(1);

@@ -188,7 +188,7 @@ public class PowerAreaFuseUI : ComponentBase
             int Bouns = GetFuseBuse();
             // All three values are in units of 1/10000. Example: show 5000, d_value 8000, boosts
             // 1000 + bonus 500 give 0.5 * 0.8 * 1.15 = 0.46.
-            float realpercent = show / 10000f * (d_value/10000f) * (1+ (Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(87)+Bouns)/10000f); //天赋百分比   
+            float realpercent = show / 10000f * (d_value/10000f) * (1+ (Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.GetGeniusFuseOn)+Bouns)/10000f); //天赋百分比   
             PercentNum.text = ExlField_GeniusDisplay.GetShowText(realpercent); //神将右侧百分比数值
             // Both heroes must be at least minlevel, or the button stays disabled.
             SetBtnEnable(info.level >= minlevel&&!(FuseInfo.level < minlevel));      

@@ -356,7 +356,7 @@ public class PowerAreaOperationHeroUI : ComponentBase
             // Boost 76 is read as a cut in ten-thousandths of the price. For example, a 200 gold
             // cost with a boost of 1500 gives 200 × 0.85 = 170. The cost label shows this reduced
             // price even when the find below turns out to be free.
-            FindNewGoldCost = Mathf.RoundToInt(FindNewGoldCost * (1f - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(76) / 10000f));
+            FindNewGoldCost = Mathf.RoundToInt(FindNewGoldCost * (1f - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.FindGeniusDiscount) / 10000f));
             FineNewCostLabel.text = GameCoinUtil.ToQianFenHaoString((FindNewGoldCost));
 
             // The find is free when the free count is below the configured limit or no daily free

@@ -371,7 +371,7 @@ public class VIPUI : ComponentBase {
                         day = maxday;
                     }
                     long nextTimeTotalPoints = (int)VIPPt.GetRowField(ExlField_VIPPt.BasePt) + (int)VIPPt.GetRowField(ExlField_VIPPt.ExtraAdd) * day;
-                    int VipBoost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(31);
+                    int VipBoost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.VIP_EXPERT);
                     nextTimeTotalPoints += VipBoost;
                     string nextlogin = GameCoinUtil.ToQianFenHaoString(nextTimeTotalPoints);
                     NextLogin.text = string.Format(ExlDataMgr.GetText(2614), nextlogin);

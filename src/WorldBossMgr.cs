@@ -289,7 +289,7 @@ public class WorldBossMgr
             {
                 // Seconds left equal last attack time plus config 155 Arg2, less current server
                 // time, less boost 77; e.g. 1000 + 600 - 1300 - 60 gives 240.
-                return (int)(WorldBossCDList[i].lastCD + int.Parse(ExlField_GameConfig.GetArg2(155)) - Game.GetServerTimeMilliseconds() / 1000) - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(77);
+                return (int)(WorldBossCDList[i].lastCD + int.Parse(ExlField_GameConfig.GetArg2(155)) - Game.GetServerTimeMilliseconds() / 1000) - Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.BossTimeCutDown);
             }
         }
         // -1 means no cooldown entry for this pair.

@@ -1853,7 +1853,7 @@ public class WorldResInfo : MonoBehaviour
         }
         if (this.myData.Data != null && this.myData.Data.landType == 2 && Game.BufferMgr.IsContainsBuff(BoostsEnum.OTHER_UNABLEIN))
         {
-            PBBoostsLimitCount bufferByID = BufferMgr.GetBufferByID(45, BufferEnums.ITEM_USE);
+            PBBoostsLimitCount bufferByID = BufferMgr.GetBufferByID((int)BoostsEnum.OTHER_UNABLEIN, BufferEnums.ITEM_USE);
             string message = ExlDataMgr.GetText(183);
             if (bufferByID != null)
             {
@@ -1941,7 +1941,7 @@ public class WorldResInfo : MonoBehaviour
         {
             return true;
         }
-        int maxMarchSlots = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(55);
+        int maxMarchSlots = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_MARCH_SLOTS);
         int marchCount = this.GetMarchCount();
         return marchCount < maxMarchSlots;
     }
