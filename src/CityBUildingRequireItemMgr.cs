@@ -423,12 +423,12 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 				}
 				else
 				{
-					ComponentBase componentBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/LabImproved/LabImprovedUI");
-					if (componentBase == null)
+					ComponentBase academyPanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/LabImproved/LabImprovedUI");
+					if (academyPanel == null)
 					{
 						return;
 					}
-					StrengthenAcademyUI obj = (StrengthenAcademyUI)(object)componentBase;
+					StrengthenAcademyUI obj = (StrengthenAcademyUI)(object)academyPanel;
 					obj.Init(item);
 					obj.InitPosition(NeedSkiillID);
 				}
@@ -441,17 +441,17 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 			{
 				if (buildingTimeInfo.Count == 1)
 				{
-					ComponentBase componentBase2 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
-					if (componentBase2 == null)
+					ComponentBase speedUpWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+					if (speedUpWindow == null)
 					{
 						return;
 					}
-					((QueueTimeSpeedUp)(object)componentBase2).InitQueueSpeedUp(buildingTimeInfo[0].type, buildingTimeInfo[0].index);
+					((QueueTimeSpeedUp)(object)speedUpWindow).InitQueueSpeedUp(buildingTimeInfo[0].type, buildingTimeInfo[0].index);
 				}
 				else if (buildingTimeInfo.Count == 2)
 				{
-					ComponentBase componentBase3 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
-					if (componentBase3 == null)
+					ComponentBase speedUpWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+					if (speedUpWindow == null)
 					{
 						return;
 					}
@@ -461,14 +461,14 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 					int secondDuration = buildingTimeInfo[1].endTime - buildingTimeInfo[1].beginTime;
 					if (firstDuration <= secondDuration)
 					{
-						QueueTimeSpeedUp speedUp = componentBase3.GetComponent<QueueTimeSpeedUp>();
+						QueueTimeSpeedUp speedUp = speedUpWindow.GetComponent<QueueTimeSpeedUp>();
 						// This expects args.values to hold at least four entries, with the fourth
 						// parseable as an int.
 						speedUp.InitQueueSpeedUp(buildingTimeInfo[0].type, buildingTimeInfo[0].index, int.Parse(buildingTimeInfo[0].args.values[3]));
 					}
 					else
 					{
-						QueueTimeSpeedUp speedUp = componentBase3.GetComponent<QueueTimeSpeedUp>();
+						QueueTimeSpeedUp speedUp = speedUpWindow.GetComponent<QueueTimeSpeedUp>();
 						speedUp.InitQueueSpeedUp(buildingTimeInfo[1].type, buildingTimeInfo[1].index, int.Parse(buildingTimeInfo[1].args.values[3]));
 					}
 				}
@@ -477,41 +477,41 @@ public class CityBUildingRequireItemMgr : MonoBehaviour
 		else if (needQueueTimeType == 7)
 		{
 			PBQueueTimeInfo queueTimeInfo = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BBSHIP);
-			ComponentBase componentBase4 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
-			if (componentBase4 == null)
+			ComponentBase speedUpWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+			if (speedUpWindow == null)
 			{
 				return;
 			}
-			((QueueTimeSpeedUp)(object)componentBase4).InitQueueSpeedUp(queueTimeInfo.type, queueTimeInfo.index);
+			((QueueTimeSpeedUp)(object)speedUpWindow).InitQueueSpeedUp(queueTimeInfo.type, queueTimeInfo.index);
 		}
 		else if (needQueueTimeType == 11)
 		{
 			PBQueueTimeInfo queueTimeInfo2 = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP);
-			ComponentBase componentBase5 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
-			if (componentBase5 == null)
+			ComponentBase speedUpWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+			if (speedUpWindow == null)
 			{
 				return;
 			}
-			((QueueTimeSpeedUp)(object)componentBase5).InitQueueSpeedUp(queueTimeInfo2.type, queueTimeInfo2.index);
+			((QueueTimeSpeedUp)(object)speedUpWindow).InitQueueSpeedUp(queueTimeInfo2.type, queueTimeInfo2.index);
 		}
 		else if (needQueueTimeType == 12)
 		{
 			PBQueueTimeInfo queueTimeInfo3 = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_DDSHIP);
-			ComponentBase componentBase6 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
-			if (componentBase6 == null)
+			ComponentBase speedUpWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+			if (speedUpWindow == null)
 			{
 				return;
 			}
-			((QueueTimeSpeedUp)(object)componentBase6).InitQueueSpeedUp(queueTimeInfo3.type, queueTimeInfo3.index);
+			((QueueTimeSpeedUp)(object)speedUpWindow).InitQueueSpeedUp(queueTimeInfo3.type, queueTimeInfo3.index);
 		}
 		else
 		{
-			ComponentBase componentBase7 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon");
-			if (componentBase7 == null)
+			ComponentBase itemShopWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon");
+			if (itemShopWindow == null)
 			{
 				return;
 			}
-			ItemCommon itemCommon = (ItemCommon)(object)componentBase7;
+			ItemCommon itemCommon = (ItemCommon)(object)itemShopWindow;
 			// The resource cases rely on nameLabel holding "owned/needed" text. The shortfall is
 			// needed minus owned, for example 1000 - 850 = 150.
 			string[] ownedAndNeeded = ((string.IsNullOrEmpty(nameLabel.text) && CutDownRes != null) ? (CutDownMyRes.text + CutDownNewNeedRes.text) : nameLabel.text).Split('/');

@@ -1056,12 +1056,12 @@ public class CityBuildingText : MonoBehaviour
 				}
 				if (Game.AlliancesMgr.AllianceState)
 				{
-					ComponentBase componentBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/DockArti/DockArtiUI");
-					if (componentBase == null)
+					ComponentBase dockArtiPanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/DockArti/DockArtiUI");
+					if (dockArtiPanel == null)
 					{
 						break;
 					}
-					((DockArtiUI)componentBase).Init(item);
+					((DockArtiUI)dockArtiPanel).Init(item);
 				}
 				else
 				{
@@ -1102,10 +1102,10 @@ public class CityBuildingText : MonoBehaviour
 			}
 			else
 			{
-				ComponentBase componentBase2 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Lottery/LotteryUI");
-				if (componentBase2 != null)
+				ComponentBase lotteryPanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Lottery/LotteryUI");
+				if (lotteryPanel != null)
 				{
-					LotteryUI lotteryUI = (LotteryUI)componentBase2;
+					LotteryUI lotteryUI = (LotteryUI)lotteryPanel;
 					lotteryUI.InitLottery();
 				}
 			}
@@ -1122,10 +1122,10 @@ public class CityBuildingText : MonoBehaviour
 			{
 				return;
 			}
-			ComponentBase componentBase3 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Store/StoreUI");
+			ComponentBase storePanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Store/StoreUI");
 			// The cast assumes the panel opened. This building is not null-checked, unlike the
 			// ones above.
-			StoreUI storeUI = (StoreUI)componentBase3;
+			StoreUI storeUI = (StoreUI)storePanel;
 			storeUI.Init();
 		}
 		else if (curBuildingId == 1)
@@ -1133,8 +1133,8 @@ public class CityBuildingText : MonoBehaviour
 			int cvBaseLevel = Game.CityMgr.BuildLevel(BuildingType.CVBase);
 			if (cvBaseLevel >= int.Parse(ExlField_GameConfig.GetArg1(180)))
 			{
-				ComponentBase componentBase4 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Base/BaseUI");
-				CVBaseUI cVBaseUI = (CVBaseUI)componentBase4;
+				ComponentBase basePanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Base/BaseUI");
+				CVBaseUI cVBaseUI = (CVBaseUI)basePanel;
 				cVBaseUI.InitStrongholdUI(curBuildInfo);
 				if (Game.CVMgr.CanReveice())
 				{
@@ -1192,12 +1192,12 @@ public class CityBuildingText : MonoBehaviour
 					Singleton<MessageTotalMgr>.Instance.PushMessage(-120012, false);
 					continue;
 				}
-				ComponentBase componentBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI");
-				if (componentBase == null)
+				ComponentBase dockPanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI");
+				if (dockPanel == null)
 				{
 					break;
 				}
-				DockUI dockUI = (DockUI)componentBase;
+				DockUI dockUI = (DockUI)dockPanel;
 				// Each panel must be prepared with StartOpen..., then Init, then Open..., in that
 				// order.
 				if (Game.DefenceMgr.IsBurning)
@@ -1228,12 +1228,12 @@ public class CityBuildingText : MonoBehaviour
 					Singleton<MessageTotalMgr>.Instance.PushMessage(-120013, false);
 					continue;
 				}
-				ComponentBase componentBase2 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/LabImproved/LabImprovedUI");
-				if (componentBase2 == null)
+				ComponentBase academyPanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/LabImproved/LabImprovedUI");
+				if (academyPanel == null)
 				{
 					break;
 				}
-				StrengthenAcademyUI strengthenAcademyUI = (StrengthenAcademyUI)componentBase2;
+				StrengthenAcademyUI strengthenAcademyUI = (StrengthenAcademyUI)academyPanel;
 				strengthenAcademyUI.Init(buildingInfo);
 			}
 			return;
@@ -1259,15 +1259,15 @@ public class CityBuildingText : MonoBehaviour
 						Singleton<MessageTotalMgr>.Instance.PushMessage(-127005, false);
 						continue;
 					}
-					ComponentBase componentBase3 = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Factory/FactoryUI");
-					if (componentBase3 == null)
+					ComponentBase factoryPanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Factory/FactoryUI");
+					if (factoryPanel == null)
 					{
 						break;
 					}
-					((AirPlaneUI)componentBase3).Init(buildingInfo);
+					((AirPlaneUI)factoryPanel).Init(buildingInfo);
 					if (AirBtnState == 2)
 					{
-						componentBase3.GetComponent<AirPlaneUI>().OpenChipPanel();
+						factoryPanel.GetComponent<AirPlaneUI>().OpenChipPanel();
 					}
 				}
 			}
@@ -1360,10 +1360,10 @@ public class CityBuildingText : MonoBehaviour
 		else if (curBuildingId == 46)
 		{
 			BackPanel.Close();
-			ComponentBase componentBase4 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/PowerArea/PowerAreaInfoUI");
-			if (componentBase4 != null)
+			ComponentBase powerAreaInfoWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/PowerArea/PowerAreaInfoUI");
+			if (powerAreaInfoWindow != null)
 			{
-				PowerAreaInfoUI powerAreaInfoUI = (PowerAreaInfoUI)componentBase4;
+				PowerAreaInfoUI powerAreaInfoUI = (PowerAreaInfoUI)powerAreaInfoWindow;
 				powerAreaInfoUI.InitPowerAreaInfoUI(false);
 			}
 		}

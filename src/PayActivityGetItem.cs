@@ -140,8 +140,8 @@ public class PayActivityGetItem : MonoBehaviour
 		{
 			if ((itemType >= 62 && itemType <= 64) || itemType == 68)
 			{
-				ComponentBase componentBase = WorldUIMain.Instance.OpenWindowsBase("Prefabs/PowerArea/PowerAreaHeroItemDetailUI", 0);
-				PowerAreaOtherHeroDetailUI powerAreaOtherHeroDetailUI = (PowerAreaOtherHeroDetailUI)componentBase;
+				ComponentBase heroDetailWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/PowerArea/PowerAreaHeroItemDetailUI", 0);
+				PowerAreaOtherHeroDetailUI powerAreaOtherHeroDetailUI = (PowerAreaOtherHeroDetailUI)heroDetailWindow;
 				int itemArg = ExlField_Item.GetItemArg1(this.itemID);
 				int heroLevel = ExlField_Item.GetItemArg2(this.itemID);
 				int itemArg2 = ExlField_Item.GetItemArg3(this.itemID);
@@ -196,8 +196,8 @@ public class PayActivityGetItem : MonoBehaviour
 			ExlRow rowById = ExlDataMgr.CVEquipment.GetRowById(this.itemID);
 			if (rowById != null)
 			{
-				ComponentBase componentBase2 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Decompose/DecomposeDec", 0);
-				DecomposeDec decomposeDec = (DecomposeDec)componentBase2;
+				ComponentBase decomposeWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Decompose/DecomposeDec", 0);
+				DecomposeDec decomposeDec = (DecomposeDec)decomposeWindow;
 				decomposeDec.InitDecomposeDec(this.itemID);
 				return;
 			}
@@ -213,14 +213,14 @@ public class PayActivityGetItem : MonoBehaviour
 				s2CAirCraftCarrier.infoId = itemArg3;
 				s2CAirCraftCarrier.level = 1;
 				s2CAirCraftCarrier.colorQuality = 1;
-				ComponentBase componentBase3 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVDesOtherPanel", 0);
-				((CVDesOtherPanel)componentBase3).Init(s2CAirCraftCarrier, true);
+				ComponentBase carrierWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVDesOtherPanel", 0);
+				((CVDesOtherPanel)carrierWindow).Init(s2CAirCraftCarrier, true);
 			}
 		}
 		else if (itemGroup == 9)
 		{
-			ComponentBase componentBase4 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/AirItemInfoUI", 0);
-			AirInfoUI airInfoUI = (AirInfoUI)componentBase4;
+			ComponentBase planeInfoWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/AirItemInfoUI", 0);
+			AirInfoUI airInfoUI = (AirInfoUI)planeInfoWindow;
 			net_pb.PBItem pbitem = new net_pb.PBItem();
 			net_pb.PBPlaneInfo pbplaneInfo = new net_pb.PBPlaneInfo();
 			pbplaneInfo.level = 1;
