@@ -1986,8 +1986,8 @@ public class DockFormationInfo : ComponentBase
 						Singleton<MessageTotalMgr>.Instance.PushMessage(-11006, false);
 						return;
 					}
-					MessageCase messageCase = new MessageCase();
-					messageCase.Show(string.Format(ExlDataMgr.GetText(2000697), needStr, needNum), WorldUIMain.Instance.CenterCityUI, ConfirmMakeSkill, null, null, null, string.Empty, 0);
+					MessageCase makeSkillBox = new MessageCase();
+					makeSkillBox.Show(string.Format(ExlDataMgr.GetText(2000697), needStr, needNum), WorldUIMain.Instance.CenterCityUI, ConfirmMakeSkill, null, null, null, string.Empty, 0);
 				}
 				else
 				{
@@ -1996,8 +1996,8 @@ public class DockFormationInfo : ComponentBase
 					// carrier and planes in storage asks for confirmation before marching.
 					if (cvBaseLevel >= int.Parse(ExlField_GameConfig.GetArg1(125)) && HaveEmptAirInAC() && ISAttack() && HaveEmptAir())
 					{
-						MessageCase messageCase2 = new MessageCase();
-						messageCase2.Show(ExlDataMgr.GetText(2000243), WorldUIMain.Instance.CenterCityUI, ConfirmToSendArmy, null, null, null, string.Empty, 0);
+						MessageCase emptyAirBox = new MessageCase();
+						emptyAirBox.Show(ExlDataMgr.GetText(2000243), WorldUIMain.Instance.CenterCityUI, ConfirmToSendArmy, null, null, null, string.Empty, 0);
 						return;
 					}
 					// Alliance-boss marches go through this screen's own OnMarchGo even when a
@@ -2132,8 +2132,8 @@ public class DockFormationInfo : ComponentBase
 		int cvBaseLevel = Game.CityMgr.BuildLevel(BuildingType.CVBase);
 		if (cvBaseLevel >= int.Parse(ExlField_GameConfig.GetArg1(125)) && HaveEmptAirInAC() && ISAttack() && HaveEmptAir())
 		{
-			MessageCase messageCase2 = new MessageCase();
-			messageCase2.Show(ExlDataMgr.GetText(2000243), WorldUIMain.Instance.CenterCityUI, ConfirmToSendArmy, null, null, null, string.Empty, 0);
+			MessageCase emptyAirBox = new MessageCase();
+			emptyAirBox.Show(ExlDataMgr.GetText(2000243), WorldUIMain.Instance.CenterCityUI, ConfirmToSendArmy, null, null, null, string.Empty, 0);
 			return;
 		}
 		if (SendFormationUI != null)
@@ -2252,8 +2252,8 @@ public class DockFormationInfo : ComponentBase
 		{
 			if (FprmationInfo.formationId != Game.DockMgr.AlertFormationID)
 			{
-				MessageCase messageCase = new MessageCase();
-				messageCase.Show(ExlDataMgr.GetText(2163), WorldUIMain.Instance.CenterCityUI, WillHaveNoAC, null, null, null, string.Empty, 0);
+				MessageCase noCarrierBox = new MessageCase();
+				noCarrierBox.Show(ExlDataMgr.GetText(2163), WorldUIMain.Instance.CenterCityUI, WillHaveNoAC, null, null, null, string.Empty, 0);
 			}
 			else
 			{
@@ -2324,22 +2324,22 @@ public class DockFormationInfo : ComponentBase
 		}
 		if (dcl.ThisAC.state != 0 && dcl.ThisAC.state != 3 && FprmationInfo.formationId != dcl.ThisAC.formationId && ThisAC == null)
 		{
-			MessageCase messageCase2 = new MessageCase();
-			messageCase2.Show(ExlDataMgr.GetText(2164), WorldUIMain.Instance.CenterCityUI, ChangeCV, null, null, null, string.Empty, 0);
+			MessageCase otherFormationBox = new MessageCase();
+			otherFormationBox.Show(ExlDataMgr.GetText(2164), WorldUIMain.Instance.CenterCityUI, ChangeCV, null, null, null, string.Empty, 0);
 			return;
 		}
 		if (dcl.ThisAC.state == 3 && FprmationInfo.formationId != dcl.ThisAC.formationId && dcl.ThisAC.formationId == 0)
 		{
-			MessageCase messageCase3 = new MessageCase();
-			messageCase3.Show(ExlDataMgr.GetText(2165), WorldUIMain.Instance.CenterCityUI, ChangeCV, null, null, null, string.Empty, 0);
+			MessageCase damagedCarrierBox = new MessageCase();
+			damagedCarrierBox.Show(ExlDataMgr.GetText(2165), WorldUIMain.Instance.CenterCityUI, ChangeCV, null, null, null, string.Empty, 0);
 			return;
 		}
 		// A damaged carrier (state 3) in another formation takes two confirmations: RepairAC shows
 		// the second box before ChangeCV sends.
 		if (dcl.ThisAC.state == 3 && FprmationInfo.formationId != dcl.ThisAC.formationId && dcl.ThisAC.formationId != 0)
 		{
-			MessageCase messageCase4 = new MessageCase();
-			messageCase4.Show(ExlDataMgr.GetText(2164), WorldUIMain.Instance.CenterCityUI, RepairAC, null, null, null, string.Empty, 0);
+			MessageCase otherFormationBox = new MessageCase();
+			otherFormationBox.Show(ExlDataMgr.GetText(2164), WorldUIMain.Instance.CenterCityUI, RepairAC, null, null, null, string.Empty, 0);
 			return;
 		}
 		ResetAirObj();
@@ -2348,8 +2348,8 @@ public class DockFormationInfo : ComponentBase
 
 	private void RepairAC(object obj)
 	{
-		MessageCase messageCase4 = new MessageCase();
-		messageCase4.Show(ExlDataMgr.GetText(2165), WorldUIMain.Instance.CenterCityUI, ChangeCV, null, null, null, string.Empty, 0);
+		MessageCase damagedCarrierBox = new MessageCase();
+		damagedCarrierBox.Show(ExlDataMgr.GetText(2165), WorldUIMain.Instance.CenterCityUI, ChangeCV, null, null, null, string.Empty, 0);
 	}
 
 	private void ChangeCV(object obj)
@@ -2416,13 +2416,13 @@ public class DockFormationInfo : ComponentBase
 							{
 								if (Game.DockMgr.GetAllReinforcesArmy(0) <= 0)
 								{
-									MessageCase messageCase = new MessageCase();
-									messageCase.Show(ExlDataMgr.GetText(2150), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
+									MessageCase gridMismatchBox = new MessageCase();
+									gridMismatchBox.Show(ExlDataMgr.GetText(2150), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
 								}
 								else
 								{
-									MessageCase messageCase2 = new MessageCase();
-									messageCase2.Show(ExlDataMgr.GetText(2149), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
+									MessageCase gridMismatchReinforcementsBox = new MessageCase();
+									gridMismatchReinforcementsBox.Show(ExlDataMgr.GetText(2149), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
 								}
 								return;
 							}
@@ -2435,12 +2435,12 @@ public class DockFormationInfo : ComponentBase
 		}
 		if (Game.DockMgr.GetAllReinforcesArmy(0) <= 0)
 		{
-			MessageCase messageCase3 = new MessageCase();
-			messageCase3.Show(ExlDataMgr.GetText(2150), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
+			MessageCase noReinforcementsBox = new MessageCase();
+			noReinforcementsBox.Show(ExlDataMgr.GetText(2150), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
 			return;
 		}
-		MessageCase messageCase4 = new MessageCase();
-		messageCase4.Show(ExlDataMgr.GetText(2149), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
+		MessageCase reinforcementsBox = new MessageCase();
+		reinforcementsBox.Show(ExlDataMgr.GetText(2149), WorldUIMain.Instance.CenterCityUI, ChangeState, null, null, null, string.Empty, 0);
 	}
 
 	private void ChangeState(object obj)

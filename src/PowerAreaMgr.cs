@@ -327,8 +327,8 @@ public class PowerAreaMgr
                 // first. A value of 0 sends the request straight away.
                 if (Singleton<Game>.Instance.RoleData[209] != 0L)
                 {
-                    MessageCase messageCase = new MessageCase();
-                    messageCase.Show(string.Format(ExlDataMgr.GetText(222), GameCoinUtil.ToQianFenHaoString(itemCost)), WorldUIMain.Instance.CenterCityUI, delegate( object obj)
+                    MessageCase goldCostBox = new MessageCase();
+                    goldCostBox.Show(string.Format(ExlDataMgr.GetText(222), GameCoinUtil.ToQianFenHaoString(itemCost)), WorldUIMain.Instance.CenterCityUI, delegate( object obj)
                     {
                         GameSendMsg.C2SPeculiarGeniusAuthenticate(info.BulidId, info.memberId);
                     }, null, null, null, string.Empty, 0);
@@ -342,8 +342,8 @@ public class PowerAreaMgr
         else
         {
             string confirmFormat = ExlDataMgr.GetText(2001103);
-            MessageCase messageCase2 = new MessageCase();
-            messageCase2.Show(string.Format(confirmFormat, GameCoinUtil.ToQianFenHaoString(1L)), WorldUIMain.Instance.CenterCityUI, delegate(object obj)
+            MessageCase useItemBox = new MessageCase();
+            useItemBox.Show(string.Format(confirmFormat, GameCoinUtil.ToQianFenHaoString(1L)), WorldUIMain.Instance.CenterCityUI, delegate(object obj)
             {
                 GameSendMsg.C2SPeculiarGeniusAuthenticate(info.BulidId, info.memberId);
             }, null, null, null, string.Empty, 0);
