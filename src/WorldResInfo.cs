@@ -2008,8 +2008,8 @@ public class WorldResInfo : MonoBehaviour
         int alliAnceState = this.GetAlliAnceState(this.Res);
         if (alliAnceState == 2)
         {
-            MessageCase messageCase = new MessageCase();
-            messageCase.ShowSingleBtn(ExlDataMgr.GetText(3931), WorldUIMain.Instance.CenterCityUI);
+            MessageCase noAllianceBox = new MessageCase();
+            noAllianceBox.ShowSingleBtn(ExlDataMgr.GetText(3931), WorldUIMain.Instance.CenterCityUI);
             return;
         }
         if (!Game.AlliancesMgr.AllianceState)
@@ -2021,21 +2021,21 @@ public class WorldResInfo : MonoBehaviour
         {
             if (Game.AlliancesMgr.isInMyAlliance(this.Res.roleId))
             {
-                MessageCase messageCase2 = new MessageCase();
-                messageCase2.ShowSingleBtn(ExlDataMgr.GetText(199), WorldUIMain.Instance.CenterCityUI);
+                MessageCase ownAllianceBox = new MessageCase();
+                ownAllianceBox.ShowSingleBtn(ExlDataMgr.GetText(199), WorldUIMain.Instance.CenterCityUI);
                 return;
             }
         }
         else if (!this.ifMaxMarchSlots())
         {
-            MessageCase messageCase3 = new MessageCase();
-            messageCase3.ShowSingleBtn(ExlDataMgr.GetText(1231), WorldUIMain.Instance.CenterCityUI);
+            MessageCase marchSlotsBox = new MessageCase();
+            marchSlotsBox.ShowSingleBtn(ExlDataMgr.GetText(1231), WorldUIMain.Instance.CenterCityUI);
             return;
         }
         if (!Game.CityMgr.IfUnlock(BuildingType.ArtiDock))
         {
-            MessageCase messageCase4 = new MessageCase();
-            messageCase4.ShowSingleBtn(ExlDataMgr.GetText(1204), WorldUIMain.Instance.CenterCityUI);
+            MessageCase noTradeDockBox = new MessageCase();
+            noTradeDockBox.ShowSingleBtn(ExlDataMgr.GetText(1204), WorldUIMain.Instance.CenterCityUI);
             return;
         }
         if (this.IsCityInProtect())
@@ -2055,15 +2055,15 @@ public class WorldResInfo : MonoBehaviour
                 {
                     message = ExlDataMgr.GetText(1203);
                 }
-                MessageCase messageCase5 = new MessageCase();
-                messageCase5.ShowSingleBtn(message, WorldUIMain.Instance.CenterCityUI);
+                MessageCase shieldedTargetBox = new MessageCase();
+                shieldedTargetBox.ShowSingleBtn(message, WorldUIMain.Instance.CenterCityUI);
                 return;
             }
         }
         else if (Game.BufferMgr.IsMyCityInProtect())
         {
-            MessageCase messageCase6 = new MessageCase();
-            messageCase6.Show(ExlDataMgr.GetText(1224), WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(this.DoRally), null, null, null, string.Empty, 0);
+            MessageCase breakShieldBox = new MessageCase();
+            breakShieldBox.Show(ExlDataMgr.GetText(1224), WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(this.DoRally), null, null, null, string.Empty, 0);
             return;
         }
         this.DoRally(null);
@@ -2734,12 +2734,12 @@ public class WorldResInfo : MonoBehaviour
             if (this.Res != null)
             {
                 string arg = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
-                ComponentBase componentBase = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldAllianceArmyUI", 0, 0);
-                if (componentBase == null)
+                ComponentBase allianceArmyWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldAllianceArmyUI", 0, 0);
+                if (allianceArmyWindow == null)
                 {
                     return;
                 }
-                componentBase.GetComponent<WorldAllianceArmyUI>().InitWorldAllianceArmy(this.Res.roleId, this.Res.userId, arg, defencer);
+                allianceArmyWindow.GetComponent<WorldAllianceArmyUI>().InitWorldAllianceArmy(this.Res.roleId, this.Res.userId, arg, defencer);
                 GameDebug.Log("Res.roleId" + this.Res.roleId);
                 return;
             }
@@ -2747,12 +2747,12 @@ public class WorldResInfo : MonoBehaviour
         else if (!Singleton<Game>.Instance.IsAllianceShipHelp && this.Res != null)
         {
             string arg2 = "(" + this.Res.allianceTag + ")" + this.Res.roleName;
-            ComponentBase componentBase2 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldAllianceArmyUI", 0, 0);
-            if (componentBase2 == null)
+            ComponentBase allianceArmyWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldAllianceArmyUI", 0, 0);
+            if (allianceArmyWindow == null)
             {
                 return;
             }
-            componentBase2.GetComponent<WorldAllianceArmyUI>().InitWorldAllianceArmy(this.Res.roleId, this.Res.userId, arg2, defencer);
+            allianceArmyWindow.GetComponent<WorldAllianceArmyUI>().InitWorldAllianceArmy(this.Res.roleId, this.Res.userId, arg2, defencer);
         }
     }
 
@@ -2808,32 +2808,32 @@ public class WorldResInfo : MonoBehaviour
         {
             if (this.myMarch.marchType == 10)
             {
-                ComponentBase componentBase = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldSupportRes", 0, 0);
-                if (componentBase == null)
+                ComponentBase supportResWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldSupportRes", 0, 0);
+                if (supportResWindow == null)
                 {
                     return;
                 }
-                componentBase.GetComponent<WorldSupportRes>().InitSupportRes(this.myMarch);
+                supportResWindow.GetComponent<WorldSupportRes>().InitSupportRes(this.myMarch);
                 return;
             }
             else if (this.myMarch.marchType == 7 || this.myMarch.marchType == 9 || this.myMarch.marchType == 12 || this.myMarch.marchType == 15 || this.myMarch.marchType == 22)
             {
-                ComponentBase componentBase2 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldSupportArmy", 0, 0);
-                componentBase2.GetComponent<WorldSupportArmy>().InitSupportArmy(this.myMarch);
+                ComponentBase supportArmyWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldSupportArmy", 0, 0);
+                supportArmyWindow.GetComponent<WorldSupportArmy>().InitSupportArmy(this.myMarch);
                 return;
             }
             else if (this.myMarch.marchType == 23 || this.myMarch.marchType == 24)
             {
-                ComponentBase componentBase3 = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldSupportRes", 0, 0);
-                componentBase3.GetComponent<WorldSupportRes>().InitSupportRes(this.myMarch);
+                ComponentBase supportResWindow = WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldSupportRes", 0, 0);
+                supportResWindow.GetComponent<WorldSupportRes>().InitSupportRes(this.myMarch);
                 return;
             }
             foreach (S2CWarShipFormation s2CWarShipFormation in Game.DockMgr.WarShipFormation)
             {
                 if (s2CWarShipFormation.formationId == this.myMarch.formationId)
                 {
-                    ComponentBase componentBase4 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
-                    DockFormationInfo formationInfo = componentBase4.GetComponent<DockFormationInfo>();
+                    ComponentBase formationWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
+                    DockFormationInfo formationInfo = formationWindow.GetComponent<DockFormationInfo>();
                     if (this.myMarch.marchType == 20)
                     {
                         formationInfo.IsAttackingPirates = true;
@@ -2854,8 +2854,8 @@ public class WorldResInfo : MonoBehaviour
             {
                 if (s2CWarShipFormation2.formationId == this.Resmarch.formationId)
                 {
-                    ComponentBase componentBase5 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
-                    DockFormationInfo formationInfo = componentBase5.GetComponent<DockFormationInfo>();
+                    ComponentBase formationWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
+                    DockFormationInfo formationInfo = formationWindow.GetComponent<DockFormationInfo>();
                     formationInfo.InitFormationInfo(s2CWarShipFormation2, s2CWarShipFormation2.formationId, false, true, -1, false, 0);
                     formationInfo.SetBtnsFalse();
                 }
@@ -2873,8 +2873,8 @@ public class WorldResInfo : MonoBehaviour
             {
                 if (s2CWarShipFormation3.formationId == battleMarchByMarchType.formationId)
                 {
-                    ComponentBase componentBase6 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
-                    DockFormationInfo formationInfo = componentBase6.GetComponent<DockFormationInfo>();
+                    ComponentBase formationWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo", 0);
+                    DockFormationInfo formationInfo = formationWindow.GetComponent<DockFormationInfo>();
                     formationInfo.InitFormationInfo(s2CWarShipFormation3, s2CWarShipFormation3.formationId, false, true, -1, false, 0);
                     formationInfo.SetBtnsFalse();
                     if (this.myMarch != null)
@@ -2971,10 +2971,10 @@ public class WorldResInfo : MonoBehaviour
         int allianceReadyTime = Game.AlliancesMgr.AllianceInfo.create_time + allianceWait;
         if (Game.GetServerTimeMilliseconds() / 1000L < (long)allianceReadyTime)
         {
-            int seconds = (int)((long)allianceReadyTime - Game.GetServerTimeMilliseconds() / 1000L);
+            int allianceSecondsLeft = (int)((long)allianceReadyTime - Game.GetServerTimeMilliseconds() / 1000L);
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127052, false, new object[]
             {
-                DateTimeExtend.ToHourMinuteSecondString(seconds)
+                DateTimeExtend.ToHourMinuteSecondString(allianceSecondsLeft)
             });
             return;
         }
@@ -2982,10 +2982,10 @@ public class WorldResInfo : MonoBehaviour
         int joinReadyTime = Game.AlliancesMgr.SelfJoinTime + joinWait;
         if (Game.GetServerTimeMilliseconds() / 1000L < (long)joinReadyTime)
         {
-            int seconds2 = (int)((long)joinReadyTime - Game.GetServerTimeMilliseconds() / 1000L);
+            int joinSecondsLeft = (int)((long)joinReadyTime - Game.GetServerTimeMilliseconds() / 1000L);
             Singleton<MessageTotalMgr>.Instance.PushMessage(-127052, false, new object[]
             {
-                DateTimeExtend.ToHourMinuteSecondString(seconds2)
+                DateTimeExtend.ToHourMinuteSecondString(joinSecondsLeft)
             });
             return;
         }
@@ -3052,15 +3052,15 @@ public class WorldResInfo : MonoBehaviour
         this.SetFalse();
         if (this.Res.state == 3)
         {
-            ComponentBase componentBase = null;
-            componentBase = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Miracle/MiracleActioningUI", 0);
-            MiracleActioningUI actioningUI = componentBase.GetComponent<MiracleActioningUI>();
+            ComponentBase actioningPanel = null;
+            actioningPanel = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Miracle/MiracleActioningUI", 0);
+            MiracleActioningUI actioningUI = actioningPanel.GetComponent<MiracleActioningUI>();
             actioningUI.InitMiracleRss(this.Res);
             return;
         }
-        ComponentBase componentBase2 = null;
-        componentBase2 = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Miracle/MiracleHistoryUI", 0);
-        MiracleHistoryUI historyUI = componentBase2.GetComponent<MiracleHistoryUI>();
+        ComponentBase historyWindow = null;
+        historyWindow = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Miracle/MiracleHistoryUI", 0);
+        MiracleHistoryUI historyUI = historyWindow.GetComponent<MiracleHistoryUI>();
         historyUI.InitVideoRss(this.Res, null);
     }
 
@@ -3096,14 +3096,14 @@ public class WorldResInfo : MonoBehaviour
         }
         if (!Game.CityMgr.IfUnlock(BuildingType.ArtiDock))
         {
-            MessageCase messageCase = new MessageCase();
-            messageCase.ShowSingleBtn(ExlDataMgr.GetText(1204), WorldUIMain.Instance.CenterCityUI);
+            MessageCase noTradeDockBox = new MessageCase();
+            noTradeDockBox.ShowSingleBtn(ExlDataMgr.GetText(1204), WorldUIMain.Instance.CenterCityUI);
             return;
         }
         if (Game.BufferMgr.IsMyCityInProtect())
         {
-            MessageCase messageCase2 = new MessageCase();
-            messageCase2.Show(ExlDataMgr.GetText(1224), WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(this.DoWonderRally), null, null, null, string.Empty, 0);
+            MessageCase breakShieldBox = new MessageCase();
+            breakShieldBox.Show(ExlDataMgr.GetText(1224), WorldUIMain.Instance.CenterCityUI, new MessageCase.OnOK(this.DoWonderRally), null, null, null, string.Empty, 0);
             return;
         }
         this.DoWonderRally(null);
