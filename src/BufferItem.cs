@@ -140,51 +140,51 @@ public class BufferItem : MonoBehaviour
 					{
 						// State checks later in the chain win; states 1 and 11 share the same
 						// text.
-						bool flag7 = buffMarch.marchType == 20 || buffMarch.marchType == 22 || buffMarch.marchType == 21;
-						if (flag7)
+						bool isPveMarch = buffMarch.marchType == (int)WorldMarchEnum.PVEAttack || buffMarch.marchType == (int)WorldMarchEnum.PVERallyJoin || buffMarch.marchType == (int)WorldMarchEnum.PVERally;
+						if (isPveMarch)
 						{
-							bool flag8 = buffMarch.state == 1;
-							if (flag8)
+							bool isMarching = buffMarch.state == (int)WorldMarchStateEnum.Marching;
+							if (isMarching)
 							{
 								this._strctText = ExlDataMgr.GetText(6039);
 							}
-							bool flag9 = buffMarch.state == 6;
-							if (flag9)
+							bool isReturning = buffMarch.state == (int)WorldMarchStateEnum.Returning;
+							if (isReturning)
 							{
 								this._strctText = ExlDataMgr.GetText(6040);
 							}
-							bool flag10 = buffMarch.state == 9;
-							if (flag10)
+							bool isAttacking = buffMarch.state == (int)WorldMarchStateEnum.Attack;
+							if (isAttacking)
 							{
 								this._strctText = ExlDataMgr.GetText(6043);
 							}
-							bool flag11 = buffMarch.state == 7;
-							if (flag11)
+							bool isRallying = buffMarch.state == (int)WorldMarchStateEnum.Rally;
+							if (isRallying)
 							{
 								this._strctText = ExlDataMgr.GetText(6044);
 							}
-							bool flag12 = buffMarch.state == 1;
-							if (flag12)
+							bool isMarchingRecheck = buffMarch.state == (int)WorldMarchStateEnum.Marching;
+							if (isMarchingRecheck)
 							{
 								this._strctText = ExlDataMgr.GetText(6039);
 							}
-							bool flag13 = buffMarch.state == 6;
-							if (flag13)
+							bool isReturningRecheck = buffMarch.state == (int)WorldMarchStateEnum.Returning;
+							if (isReturningRecheck)
 							{
 								this._strctText = ExlDataMgr.GetText(6040);
 							}
-							bool flag14 = buffMarch.state == 9;
-							if (flag14)
+							bool isAttackingRecheck = buffMarch.state == (int)WorldMarchStateEnum.Attack;
+							if (isAttackingRecheck)
 							{
 								this._strctText = ExlDataMgr.GetText(6043);
 							}
-							bool flag15 = buffMarch.state == 7;
-							if (flag15)
+							bool isRallyingRecheck = buffMarch.state == (int)WorldMarchStateEnum.Rally;
+							if (isRallyingRecheck)
 							{
 								this._strctText = ExlDataMgr.GetText(6044);
 							}
-							bool flag16 = buffMarch.state == 11;
-							if (flag16)
+							bool isRallyMarchLeave = buffMarch.state == (int)WorldMarchStateEnum.RallyMarchLeave;
+							if (isRallyMarchLeave)
 							{
 								this._strctText = ExlDataMgr.GetText(6039);
 							}
