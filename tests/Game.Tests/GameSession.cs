@@ -13,6 +13,69 @@ public abstract class GameSession : IDisposable
 {
 	protected readonly StandInServer Server = new StandInServer(Console.WriteLine);
 
+	/// <summary>
+	/// What the game (GameDebug, through the engine stand-in's Debug) and the stand-in print goes on to the console;
+	/// its last lines of errors, requests and closed connections are kept, to tell where a login's wait stopped.
+	/// </summary>
+	private sealed class PrintedLines : System.IO.TextWriter
+	{
+		private readonly System.IO.TextWriter _Console;
+		private readonly System.Collections.Generic.Queue<string> _Kept = new System.Collections.Generic.Queue<string>();
+
+		internal PrintedLines(System.IO.TextWriter console)
+		{
+			_Console = console;
+		}
+
+		public override System.Text.Encoding Encoding
+		{
+			get { return _Console.Encoding; }
+		}
+
+		public override void Write(char value)
+		{
+			_Console.Write(value);
+		}
+
+		public override void WriteLine(string value)
+		{
+			_Console.WriteLine(value);
+			if (value != null && (value.Contains("error") || value.Contains(" <- ") || value.Contains(" closed") || value.Contains("no answer")))
+			{
+				lock (_Kept)
+				{
+					_Kept.Enqueue(value.Length > 300 ? value.Substring(0, 300) : value);
+					if (_Kept.Count > 12)
+					{
+						_Kept.Dequeue();
+					}
+				}
+			}
+		}
+
+		public override string ToString()
+		{
+			lock (_Kept)
+			{
+				return string.Join(Environment.NewLine, _Kept);
+			}
+		}
+	}
+
+	private static readonly PrintedLines Printed = new PrintedLines(Console.Out);
+
+	static GameSession()
+	{
+		Console.SetOut(Printed);
+	}
+
+	/// <summary>Where a login stands, and the last lines printed, for a wait that failed.</summary>
+	private static string LoginState(string waitedFor)
+	{
+		return "no " + waitedFor + " in 10 s; connected " + Game.ClientNetWork._SocketNetWork.Connected + ", user " + Singleton<Game>.Instance._UserID
+			+ ", entered " + (Singleton<Game>.Instance.ays_EnterGame != null) + Environment.NewLine + Printed;
+	}
+
 	protected GameSession()
 	{
 		Singleton<GameClientConfig>.Instance.Init();
@@ -182,7 +245,7 @@ public abstract class GameSession : IDisposable
 		login.auth_type = 1;
 		login.devicecode = device;
 		Assert.True(Game.ClientNetWork.SendNetMessage<C2SLogin>(C2S_ActionEnumEnum.C2S_LOGIN, login));
-		Assert.True(Pump(() => Singleton<Game>.Instance._UserID != 0));
+		Assert.True(Pump(() => Singleton<Game>.Instance._UserID != 0), LoginState("login answer"));
 		Assert.Equal(StandInServer.SERVER_ID, Singleton<Game>.Instance.LastLoginServerId);
 
 		GameIpConfig.LoginServerPort = 0;
@@ -207,7 +270,7 @@ public abstract class GameSession : IDisposable
 			Singleton<Game>.Instance.ays_EnterGame = null;
 			Connect(GameIpConfig.LoginServerIp, GameIpConfig.LoginServerPort);
 			// the entry ends with the after-enter-game answer
-			Assert.True(Pump(() => after));
+			Assert.True(Pump(() => after), LoginState("after-enter-game answer"));
 		}
 		finally
 		{
