@@ -98,11 +98,11 @@ public class ClientControlMgr
         //先判定是否有存在的项
         int index = 1;
 
-        // A second building slot is used when any building entry exists, local or not, so a third
-        // build still gets slot 2.
+        // The second building slot is used when a building entry, local or not, holds slot 1
+        // (its fourth arg), so a build after slot 1 has finished gets slot 1 again.
         foreach (var e in Game.QueTimeMgr.QueueTimeList)
         {
-            if (e.type == (int)QueueTimeType.QUEUE_BUILDING)
+            if (e.type == (int)QueueTimeType.QUEUE_BUILDING && int.Parse(e.args.values[3]) == 1)
             {
                 //如果存在则走2号队列
                 index = 2;
