@@ -361,9 +361,9 @@ public class CityTimePan : MonoBehaviour
         int count1 = 0;
         foreach (S2CBuildingInfo info in Game.CityMgr.MainCityInfo.building_info)
         {
-            // && binds tighter than ||, so this reads as "guild hall above level 1" OR "all four
-            // building-type conditions together".
-            if (info.type == (int)BuildingType.BUILDING_GUILDHALL && info.level > 1 || info.type == (int)BuildingType.BUILDING_AIRPORT && info.level > 0 && info.type == (int)BuildingType.BUILDING_AIRMILITARY && info.level > 0 && info.type == (int)BuildingType.BUILDING_AIRTANK && info.level > 0)
+            // && binds tighter than ||, so this reads as "guild hall above level 1" OR "an airport,
+            // air military or air tank building above level 0".
+            if (info.type == (int)BuildingType.BUILDING_GUILDHALL && info.level > 1 || info.type == (int)BuildingType.BUILDING_AIRPORT && info.level > 0 || info.type == (int)BuildingType.BUILDING_AIRMILITARY && info.level > 0 || info.type == (int)BuildingType.BUILDING_AIRTANK && info.level > 0)
             {
                 count1 = 3;
             }
