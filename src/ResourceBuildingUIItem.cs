@@ -121,9 +121,9 @@ public class ResourceBuildingUIItem : MonoBehaviour
 		default:
 			break;
 		}
-		// Integer division: the boost only counts in whole multiples of 10000, so with 5000 the
-		// result is income*1, and with 10000 it is income*2.
-		NumLab.text = GameCoinUtil.ToQianFenHaoString(income*(buildBuffValue/10000+1));
+		// The boost is in ten-thousandths, so with 5000 the result is income*1.5, and with 10000
+		// it is income*2.
+		NumLab.text = GameCoinUtil.ToQianFenHaoString((long)(income*((double)buildBuffValue/10000+1)));
 	}
 	private void SetCapacity()
 	{
