@@ -102,14 +102,13 @@ public class LoginRewardNewUI  : ComponentBase {
 		bool CanGet;
 		for(int i=0;i<LiginRewardList.Count;i++)
 		{
-			// List index i is passed as the reward ID, which relies on table order matching IDs.
-			CanGet = Game.LoginRewardMgr.IfCanGet(i);
+			// Row i shows day i+1, which relies on table order matching IDs.
+			CanGet = Game.LoginRewardMgr.IfCanGet(i+1);
 
-			// Index 7 is the hidden copy of the last row, so it follows the same claim state as
-			// index 6.
+			// Index 7 is the copy of the last row, so it follows the same claim state as day 7.
 			if(i==7)
 			{
-				CanGet = Game.LoginRewardMgr.IfCanGet(6);
+				CanGet = Game.LoginRewardMgr.IfCanGet(7);
 			}
 
 			if(CanGet)

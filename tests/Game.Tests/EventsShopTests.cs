@@ -391,7 +391,7 @@ public class EventsShopTests : GameSession
 	/// The login reward screen (LoginRewardNewUI; its row prefab LoginRewardItem a blank
 	/// placeholder) lays out the LoginReward days: the first day's row offers its reward, the
 	/// second day's, not unlocked yet, does not; the first day's button takes the reward into the
-	/// bag and LoginRewardMgr shows it taken.
+	/// bag and LoginRewardMgr shows it taken, and its row no longer keeps room for the button.
 	/// </summary>
 	[Fact]
 	public void LoginRewardOfAnUnlockedDayIsTaken()
@@ -425,6 +425,7 @@ public class EventsShopTests : GameSession
 			Assert.False(Game.LoginRewardMgr.IfCanGet(2));
 			Assert.Equal(2, Game.ItemsMgr.ItemOwnCount(2001));
 			Assert.False(first.CanGetBtn.activeSelf);
+			Assert.Equal(0f, first.transform.localPosition.y);
 		}
 		finally
 		{
