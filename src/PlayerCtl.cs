@@ -287,9 +287,9 @@ using UnityEngine.UI;
             if (( (this.Pos > 0 && this.Pos < 4) ||( this.Pos > 10 && this.Pos < 14)) && _FixedNumList != null && _MaxNumList != null)
             {
                 int fixedCount = 1;
-                // The loop runs from the last threshold down to the first, so the smallest
-                // threshold at or below CurrNum wins. Example: thresholds {10,20} with fixed {2,3}
-                // and CurrNum 25 give 2. If CurrNum is below every threshold, fixedCount stays 1.
+                // The loop runs from the last threshold down to the first and stops at the first
+                // one at or below CurrNum. Example: thresholds {10,20} with fixed {2,3} and CurrNum
+                // 25 give 3. If CurrNum is below every threshold, fixedCount stays 1.
                 for(int i = _MaxNumList.Length; i > 0; i--)
                 {
                     if (CurrNum < _MaxNumList[i - 1])
@@ -297,6 +297,7 @@ using UnityEngine.UI;
                         continue;
                     }
                     fixedCount = _FixedNumList[i - 1];
+                    break;
                 }
                 BulletCreateCtrl.CreateBullet(_PosDir, _BulletMinCount, _BulletInterval, _SBulletIds, targetPlayers, _AttackMode, true,fixedCount);
             }
