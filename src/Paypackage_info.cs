@@ -273,10 +273,10 @@ public class Paypackage_info : MonoBehaviour {
     public void InitItemList(net_pb.PBReward reward, Game.OnClickCvDes onclickcvDes = null)
     {
 
-        // The icon type is looked up from itemID before itemID is taken from the reward, so it
-        // uses the previous slot's ID. arg1 is the item ID and arg2 is the count.
+        // The icon type is looked up from the reward's item before itemID is taken from it.
+        // arg1 is the item ID and arg2 is the count.
         _CurrIconAsset = RewardTools.GetRewardIconPath(reward).ToString();
-        _Itemtype = ExlField_Item.GetItemType(itemID);
+        _Itemtype = ExlField_Item.GetItemType((int)reward.arg1);
         SetItemIcon(_Itemtype, _CurrIconAsset);
         itemID = (int)reward.arg1;
         itemCcount = reward.arg2;
