@@ -134,10 +134,6 @@ public class ACEvolutionUI : ComponentBase
     int Evolutoionid;
     public UIRadioButton[] CVBtns;
     public UILabel[] Btnlabel;
-    /// <summary>
-    /// Path 1 differs from the others: after the Up/Buy choice is made, the Up button is hidden
-    /// again. Paths 2 to 4 leave it as SetUpBtnActivy set it.
-    /// </summary>
     private void OnClickBtn1()
     {
         SetRadioBtn(0);
@@ -157,7 +153,6 @@ public class ACEvolutionUI : ComponentBase
             SetUpNeedItem(1);
         }
         SetUpBtnActivy();
-        UpBtn.gameObject.SetActive(false);
     }
 
     private void OnClickBtn2()

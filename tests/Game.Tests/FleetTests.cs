@@ -834,6 +834,43 @@ public class FleetTests : GameSession
 		Assert.Equal(3, Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality);
 	}
 
+	/// <summary>The carrier refit screen (ACEvolutionUI) with its prefab's parts, shown.</summary>
+	private ACEvolutionUI RefitScreen()
+	{
+		GameObject screen = StandInScene.CreateRoot("ACEvolutionUI", 2, typeof(ACEvolutionUI));
+		_Screens.Add(screen);
+		ACEvolutionUI refit = screen.GetComponent<ACEvolutionUI>();
+		// the prefab's four tier tabs and their labels, its stars, its attribute diagram's labels
+		refit.CVBtns = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Tab", 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>());
+		Array.ForEach(refit.CVBtns, tab => tab.transform.parent = refit.UpTable.transform);
+		refit.Btnlabel = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Label", 0, typeof(UILabel)).GetComponent<UILabel>());
+		refit.Stars = new GameObject[0];
+		refit.AttrDiagramMgr.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
+		refit.AttrDiagramMgr.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
+		refit.UpTable.transform.parent.gameObject.AddComponent<UIScrollView>();
+		screen.SetActive(true);
+		return refit;
+	}
+
+	/// <summary>
+	/// The carrier refit screen opened on a WorkContent row whose first tier is refitted to (from
+	/// the role's carrier, for no item) offers its refit button there as at the other tiers.
+	/// </summary>
+	[Fact]
+	public void ARefitAtTheFirstTierOffersItsButton()
+	{
+		Prefab("Prefabs/Base/ACEvolutionNeedItem", typeof(ACEvolutionNeedItem));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
+		WithCityScreen(() =>
+		{
+			ACEvolutionUI refit = RefitScreen();
+			refit.InitACEvolutionUI(new EvolutionInfo { ContentId = 3, ContentType = 1, FrisInitClass = 1 });
+			Assert.True(refit.UpBtn.gameObject.activeSelf);
+			Assert.False(refit.BuyBtn.activeSelf);
+		});
+	}
+
 	/// <summary>
 	/// The carrier refit screen (ACEvolutionUI, opened on the carrier refit's WorkContent row at its
 	/// second tier, the first being the kind refitted from) shows the tier's items; its refit button
@@ -857,18 +894,7 @@ public class FleetTests : GameSession
 		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
 		WithCityScreen(() =>
 		{
-			GameObject screen = StandInScene.CreateRoot("ACEvolutionUI", 2, typeof(ACEvolutionUI));
-			_Screens.Add(screen);
-			ACEvolutionUI refit = screen.GetComponent<ACEvolutionUI>();
-			// the prefab's four tier tabs and their labels, its stars, its attribute diagram's labels
-			refit.CVBtns = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Tab", 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>());
-			Array.ForEach(refit.CVBtns, tab => tab.transform.parent = refit.UpTable.transform);
-			refit.Btnlabel = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Label", 0, typeof(UILabel)).GetComponent<UILabel>());
-			refit.Stars = new GameObject[0];
-			refit.AttrDiagramMgr.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
-			refit.AttrDiagramMgr.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
-			refit.UpTable.transform.parent.gameObject.AddComponent<UIScrollView>();
-			screen.SetActive(true);
+			ACEvolutionUI refit = RefitScreen();
 			refit.InitACEvolutionUI(new EvolutionInfo { ContentId = 1, ContentType = 1, FrisInitClass = 2 });
 			refit.OnUpBtnClick();
 			WorldUIMain.Instance.GetComponentInChildren<ItemCostUI>().OnclickCostBtn();
