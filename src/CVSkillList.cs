@@ -442,15 +442,15 @@ public class CVSkillList : MonoBehaviour
         {
             if (liangLine1)
             {
-                SkillTopXians[0].spriteName = "TY_qianghua_lianxian2";
+                SkillTopXians[0].spriteName = "TY-qianghuaguangtiao";
             }
             if (liangLine2)
             {
-                SkillTopXians[1].spriteName = "TY_qianghua_lianxian2";
+                SkillTopXians[1].spriteName = "TY-qianghuaguangtiao";
             }
             if (liangLine3)
             {
-                SkillTopXians[2].spriteName = "TY_qianghua_lianxian2";
+                SkillTopXians[2].spriteName = "TY-qianghuaguangtiao";
             }
             for (int i = 0; i < TopIconPoints.Length; i++)
             {
@@ -467,15 +467,15 @@ public class CVSkillList : MonoBehaviour
         {
             if (liangLine1)
             {
-                SkillTopXians[0].spriteName = "TY_qianghua_lianxian2";
+                SkillTopXians[0].spriteName = "TY-qianghuaguangtiao";
             }
             if (liangLine2)
             {
-                SkillTopXians[1].spriteName = "TY_qianghua_lianxian2";
+                SkillTopXians[1].spriteName = "TY-qianghuaguangtiao";
             }
             if (liangLine3)
             {
-                SkillTopXians[2].spriteName = "TY_qianghua_lianxian2";
+                SkillTopXians[2].spriteName = "TY-qianghuaguangtiao";
             }
             for (int i = 0; i < TopIconPoints.Length; i++)
             {

@@ -261,6 +261,29 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The carrier's skill tree (CVSkillPanel.InitCVSkillTree) shows a learned skill's node
+	/// unlocked, its link line lit (the bright sprite, not the locked grey one).
+	/// </summary>
+	[Fact]
+	public void ALearnedSkillsLinkLineIsLit()
+	{
+		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
+		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1));
+		// the skill tree's node, its link points and lines
+		Prefab("Prefabs/Base/CVSkillList", typeof(CVSkillList));
+		CVSkillList node = _Prefabs["Prefabs/Base/CVSkillList"].GetComponent<CVSkillList>();
+		node.TopIconPoints = new[] { node.BottomIconPoint };
+		node.SkillTopXians = new[] { node.BottomIconPoint };
+		GameObject tree = StandInScene.CreateRoot("CVSkillPanel", 2, typeof(UIScrollView));
+		_Screens.Add(tree);
+		StandInScene.FillReferences(tree.AddComponent<CVSkillPanel>(), 2);
+		tree.SetActive(true);
+		tree.GetComponent<CVSkillPanel>().InitCVSkillTree(CV, FleetHandlers.FIRST_CV_INFO_ID);
+		CVSkillList learned = tree.GetComponentInChildren<CVSkillList>(true);
+		Assert.Equal("TY-qianghuaguangtiao", learned.SkillTopXians[0].spriteName);
+	}
+
+	/// <summary>
 	/// Four attribute rows as the prefabs hold them: a row with the boost's name label (on the row
 	/// or its first child) and its value's label (a child).
 	/// </summary>
