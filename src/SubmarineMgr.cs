@@ -16,8 +16,7 @@ public class SubmarineMgr
         public PBSubmarine SubInfo;
 
         /// <summary>
-        /// Orders by ascending SubStar. Equal stars return -1 either way, so two submarines with
-        /// the same star have no stable order between them.
+        /// Orders by ascending SubStar; equal stars compare equal.
         /// </summary>
         public int Compare(SubItem x, SubItem y)
         {
@@ -25,10 +24,11 @@ public class SubmarineMgr
             {
                 return 1;
             }
-            else
+            else if (x.SubStar < y.SubStar)
             {
                 return -1;
             }
+            return 0;
         }
 
         int IComparer.Compare(object x, object y)

@@ -371,6 +371,25 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// A role with seventeen submarines, several of a star, enters the game: the after-enter
+	/// answer (S2CAfterEnterGameSubmarines) lists them all in star order.
+	/// </summary>
+	[Fact]
+	public void ManySubmarinesOfOneStarAreListedInStarOrder()
+	{
+		PBSubmarines subs = new PBSubmarines();
+		for (int id = 1; id <= 17; id++)
+		{
+			subs.datas.Add(new PBSubmarine { produceId = id, dataId = id % 2 + 1 });
+		}
+		System.IO.MemoryStream body = new System.IO.MemoryStream();
+		ProtoBuf.Serializer.Serialize(body, subs);
+		new GameProcessMsg().S2CAfterEnterGameSubmarines(new MessageStruct { MessageId = S2C_ActionEnumEnum.S2CAfterEnterGameSubmarines, MessageBody = body });
+		Assert.Equal(17, Game.SubmarineMgr.SubmarineInfos.Count);
+		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Game.SubmarineMgr.SubmarineInfos.ConvertAll(s => s.SubStar));
+	}
+
+	/// <summary>
 	/// The submarine's smelt window (SubmarinePropertyFreshen, as its info screen's ShowFreshPanel
 	/// opens it) shows the buffs the submarine was made with (its Sub row's BuffGroup, each at its
 	/// BuffData row's Arg); the second, chosen (its row's select), is smelted for its Buff_price of the
