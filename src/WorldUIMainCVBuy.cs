@@ -323,7 +323,7 @@ public class WorldUIMainCVBuy : MonoBehaviour
             AirOrACStates[Index].time > 0)
         {
             ShowAc(AirOrACStates[Index].active, AirOrACStates[Index].time, AirOrACStates[Index].resId,
-                AirOrACStates[Index].isUpgrard, AirOrACStates[Index]._isNewBuy);
+                AirOrACStates[Index].isUpgrard, AirOrACStates[Index]._isNewBuy, AirOrACStates[Index].IsAir);
 
             if (Widget != null)
             {
@@ -347,10 +347,10 @@ public class WorldUIMainCVBuy : MonoBehaviour
     }
 
     /// <summary>
-    /// For non-new-buy entries the label time is read again from the gold carrier info, so a zero
-    /// buy or upgrade time hides the button at once.
+    /// For non-new-buy carrier entries the label time is read again from the gold carrier info, so a
+    /// zero buy or upgrade time hides the button at once; the air and evolution slots keep their own.
     /// </summary>
-    private void ShowAc(bool active, int time = 0, int resId = 0, bool isUpgrard = false,bool _isNewBuy = false)
+    private void ShowAc(bool active, int time = 0, int resId = 0, bool isUpgrard = false,bool _isNewBuy = false, bool isAir = false)
     {
         gameObject.SetActive(true);
 
@@ -393,7 +393,7 @@ public class WorldUIMainCVBuy : MonoBehaviour
             {
                 NewBuyCVIcon.SetActive(false);
             }
-            if (!Game.CVMgr.isNewBuy)
+            if (!isAir && !Game.CVMgr.isNewBuy)
             {
                 if (Game.CVMgr.GoldCvStrctInfoC.IsBuy)
                 {

@@ -2095,6 +2095,27 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The city's timer button (WorldUIMainCVBuy) given a plane timer (JudgeShowAir) beside the
+	/// new role's gold carrier upgrade offer: its rotation (judgeShowAirOrAC) shows the plane's time.
+	/// </summary>
+	[Fact]
+	public void TheTimerButtonShowsThePlanesOwnTime()
+	{
+		Assert.True(Pump(() => Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
+		GameObject bar = StandInScene.CreateRoot("TimerBar", 0, typeof(UIGrid));
+		_Screens.Add(bar);
+		GameObject button = StandInScene.CreateRoot("WorldUIMainCVBuy", 1, typeof(WorldUIMainCVBuy));
+		button.transform.parent = bar.transform;
+		bar.SetActive(true);
+		button.SetActive(true);
+		WorldUIMainCVBuy timer = button.GetComponent<WorldUIMainCVBuy>();
+		timer.JudgeShowAir(100);
+		timer.judgeShowAirOrAC();
+		Assert.True(timer.TimeLabel.gameObject.activeSelf);
+		Assert.Equal(100.ToDayHourMinuteSecondString(), timer.TimeLabel.text);
+	}
+
+	/// <summary>
 	/// The research window (StrengthenOneSkill) over the city's screen, with its need rows and the
 	/// city screen's queue bar, whose free research time it reads.
 	/// </summary>
