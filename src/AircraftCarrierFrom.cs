@@ -24,8 +24,6 @@ public class AircraftCarrierFrom : MonoBehaviour
         SetStar(level);
 
         Title.text = string.Format(ExlDataMgr.GetText(2001369), level);
-        if (null == rows || rows.Count <= 0)
-            return;
 
         // Hides every pooled line first so leftovers from a longer earlier table do not stay
         // visible.
@@ -33,6 +31,8 @@ public class AircraftCarrierFrom : MonoBehaviour
         {
             fromLineInfos[i].gameObject.SetActive(false);
         }
+        if (null == rows || rows.Count <= 0)
+            return;
 
         if (ChildItem == null)
             ChildItem = GameAssetCache.LoadPrefab("Prefabs/Miracle/AircraftCarrierFormLine") as GameObject;

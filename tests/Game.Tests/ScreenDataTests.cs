@@ -301,4 +301,31 @@ public class ScreenDataTests : GameSession
 			Assert.Equal(2 * ExlDataMgr.MinMiracleIntegralData.GetRowCount(), ways.Length);
 		}, "Prefabs/Miracle/MiracleRewardUI", screen, "Prefabs/Activity/ActivityGetWayList", way, "Prefabs/CommonPrefab/CommonUITitleSmall", Asset("CommonUITitleSmall", 1, typeof(CommonUITitleSmall)));
 	}
+
+	/// <summary>
+	/// The wonder reward screen's carrier point tables (FromInfo, as MiracleReward's point ways open
+	/// them with the carrier loss points on: a table a star level, GameConfig 227) opened for the
+	/// large wonder (CvIntegralExplain: lines at star 2) and then for the small one (CVTabulation:
+	/// none at star 2): the star 2 table shows no line of the large wonder's.
+	/// </summary>
+	[Fact]
+	public void TheCarrierPointTableKeepsNoLineOfTheOtherWonder()
+	{
+		GameObject table = Asset("AircraftCarrierFrom", 1, typeof(AircraftCarrierFrom));
+		table.GetComponent<AircraftCarrierFrom>().ItemParent.AddComponent<UIGrid>();
+		table.GetComponent<AircraftCarrierFrom>().StartParent.AddComponent<UIGrid>();
+		GameObject line = Asset("AircraftCarrierFormLine", 1, typeof(FromLineInfo));
+		// the prefab's seven column labels
+		line.GetComponent<FromLineInfo>().FormText = Array.ConvertAll(new int[7], i => line.GetComponent<FromLineInfo>().LastLineWidget.gameObject.AddComponent<UILabel>());
+		WithMainScreen(() =>
+		{
+			FromInfo points = Asset("AircraftCarrierIntegral", 1, typeof(FromInfo)).GetComponent<FromInfo>();
+			points.ItemParent.AddComponent<UITable>();
+			points.Init(true, true);
+			Assert.Equal(2, points.ItemParent.GetComponentsInChildren<FromLineInfo>().Length);
+			points.Init(true, false);
+			Assert.Empty(points.ItemParent.GetComponentsInChildren<FromLineInfo>());
+			UnityEngine.Object.DestroyImmediate(points.gameObject);
+		}, "Prefabs/Miracle/AircraftCarrierFrom", table, "Prefabs/Miracle/AircraftCarrierFormLine", line, "Prefabs/Base/CVBaseStarsPrefab", Asset("CVBaseStarsPrefab", 0));
+	}
 }
