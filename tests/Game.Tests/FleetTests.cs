@@ -261,6 +261,29 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The carrier's skill tree (CVSkillPanel.InitCVSkillTree) shows a learned skill's node
+	/// unlocked, its link line lit (the bright sprite, not the locked grey one).
+	/// </summary>
+	[Fact]
+	public void ALearnedSkillsLinkLineIsLit()
+	{
+		Assert.True(GameSendMsg.C2SCVSkillUP(CV, 101));
+		Assert.True(Pump(() => Game.CVMgr.GetSkillLv(CV, 101) == 1));
+		// the skill tree's node, its link points and lines
+		Prefab("Prefabs/Base/CVSkillList", typeof(CVSkillList));
+		CVSkillList node = _Prefabs["Prefabs/Base/CVSkillList"].GetComponent<CVSkillList>();
+		node.TopIconPoints = new[] { node.BottomIconPoint };
+		node.SkillTopXians = new[] { node.BottomIconPoint };
+		GameObject tree = StandInScene.CreateRoot("CVSkillPanel", 2, typeof(UIScrollView));
+		_Screens.Add(tree);
+		StandInScene.FillReferences(tree.AddComponent<CVSkillPanel>(), 2);
+		tree.SetActive(true);
+		tree.GetComponent<CVSkillPanel>().InitCVSkillTree(CV, FleetHandlers.FIRST_CV_INFO_ID);
+		CVSkillList learned = tree.GetComponentInChildren<CVSkillList>(true);
+		Assert.Equal("TY-qianghuaguangtiao", learned.SkillTopXians[0].spriteName);
+	}
+
+	/// <summary>
 	/// Four attribute rows as the prefabs hold them: a row with the boost's name label (on the row
 	/// or its first child) and its value's label (a child).
 	/// </summary>
@@ -345,6 +368,25 @@ public class FleetTests : GameSession
 
 		Assert.True(GameSendMsg.C2SSubmarineTakeOff(FleetHandlers.FIRST_SUB_PRODUCE_ID));
 		Assert.True(Pump(() => Submarine().SubInfo.airCraftProduceId == 0));
+	}
+
+	/// <summary>
+	/// A role with seventeen submarines, several of a star, enters the game: the after-enter
+	/// answer (S2CAfterEnterGameSubmarines) lists them all in star order.
+	/// </summary>
+	[Fact]
+	public void ManySubmarinesOfOneStarAreListedInStarOrder()
+	{
+		PBSubmarines subs = new PBSubmarines();
+		for (int id = 1; id <= 17; id++)
+		{
+			subs.datas.Add(new PBSubmarine { produceId = id, dataId = id % 2 + 1 });
+		}
+		System.IO.MemoryStream body = new System.IO.MemoryStream();
+		ProtoBuf.Serializer.Serialize(body, subs);
+		new GameProcessMsg().S2CAfterEnterGameSubmarines(new MessageStruct { MessageId = S2C_ActionEnumEnum.S2CAfterEnterGameSubmarines, MessageBody = body });
+		Assert.Equal(17, Game.SubmarineMgr.SubmarineInfos.Count);
+		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1, 1, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Game.SubmarineMgr.SubmarineInfos.ConvertAll(s => s.SubStar));
 	}
 
 	/// <summary>
@@ -834,6 +876,43 @@ public class FleetTests : GameSession
 		Assert.Equal(3, Game.CVMgr.GetCVInfoByProduceId(CV).colorQuality);
 	}
 
+	/// <summary>The carrier refit screen (ACEvolutionUI) with its prefab's parts, shown.</summary>
+	private ACEvolutionUI RefitScreen()
+	{
+		GameObject screen = StandInScene.CreateRoot("ACEvolutionUI", 2, typeof(ACEvolutionUI));
+		_Screens.Add(screen);
+		ACEvolutionUI refit = screen.GetComponent<ACEvolutionUI>();
+		// the prefab's four tier tabs and their labels, its stars, its attribute diagram's labels
+		refit.CVBtns = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Tab", 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>());
+		Array.ForEach(refit.CVBtns, tab => tab.transform.parent = refit.UpTable.transform);
+		refit.Btnlabel = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Label", 0, typeof(UILabel)).GetComponent<UILabel>());
+		refit.Stars = new GameObject[0];
+		refit.AttrDiagramMgr.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
+		refit.AttrDiagramMgr.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
+		refit.UpTable.transform.parent.gameObject.AddComponent<UIScrollView>();
+		screen.SetActive(true);
+		return refit;
+	}
+
+	/// <summary>
+	/// The carrier refit screen opened on a WorkContent row whose first tier is refitted to (from
+	/// the role's carrier, for no item) offers its refit button there as at the other tiers.
+	/// </summary>
+	[Fact]
+	public void ARefitAtTheFirstTierOffersItsButton()
+	{
+		Prefab("Prefabs/Base/ACEvolutionNeedItem", typeof(ACEvolutionNeedItem));
+		Prefab("Prefabs/ResourceMgr/CreateModelHelper", typeof(CreateModelHelper));
+		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
+		WithCityScreen(() =>
+		{
+			ACEvolutionUI refit = RefitScreen();
+			refit.InitACEvolutionUI(new EvolutionInfo { ContentId = 3, ContentType = 1, FrisInitClass = 1 });
+			Assert.True(refit.UpBtn.gameObject.activeSelf);
+			Assert.False(refit.BuyBtn.activeSelf);
+		});
+	}
+
 	/// <summary>
 	/// The carrier refit screen (ACEvolutionUI, opened on the carrier refit's WorkContent row at its
 	/// second tier, the first being the kind refitted from) shows the tier's items; its refit button
@@ -857,18 +936,7 @@ public class FleetTests : GameSession
 		Prefab("Prefabs/AttrDiagram/AttrDiagramPoint");
 		WithCityScreen(() =>
 		{
-			GameObject screen = StandInScene.CreateRoot("ACEvolutionUI", 2, typeof(ACEvolutionUI));
-			_Screens.Add(screen);
-			ACEvolutionUI refit = screen.GetComponent<ACEvolutionUI>();
-			// the prefab's four tier tabs and their labels, its stars, its attribute diagram's labels
-			refit.CVBtns = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Tab", 1, typeof(UIRadioButton)).GetComponent<UIRadioButton>());
-			Array.ForEach(refit.CVBtns, tab => tab.transform.parent = refit.UpTable.transform);
-			refit.Btnlabel = Array.ConvertAll(new int[4], i => StandInScene.CreateRoot("Label", 0, typeof(UILabel)).GetComponent<UILabel>());
-			refit.Stars = new GameObject[0];
-			refit.AttrDiagramMgr.DiagramAttrs_5 = new AttrDiagramMgr.DiagramLabels[0];
-			refit.AttrDiagramMgr.DiagramAttrs_6 = new AttrDiagramMgr.DiagramLabels[0];
-			refit.UpTable.transform.parent.gameObject.AddComponent<UIScrollView>();
-			screen.SetActive(true);
+			ACEvolutionUI refit = RefitScreen();
 			refit.InitACEvolutionUI(new EvolutionInfo { ContentId = 1, ContentType = 1, FrisInitClass = 2 });
 			refit.OnUpBtnClick();
 			WorldUIMain.Instance.GetComponentInChildren<ItemCostUI>().OnclickCostBtn();
@@ -2024,6 +2092,27 @@ public class FleetTests : GameSession
 			Assert.True(Game.CVMgr.GetCVHpByCvId(Game.CVMgr.GetCVInfoByProduceId(carrier)) > 1);
 			UnityEngine.Object.DestroyImmediate(box);
 		});
+	}
+
+	/// <summary>
+	/// The city's timer button (WorldUIMainCVBuy) given a plane timer (JudgeShowAir) beside the
+	/// new role's gold carrier upgrade offer: its rotation (judgeShowAirOrAC) shows the plane's time.
+	/// </summary>
+	[Fact]
+	public void TheTimerButtonShowsThePlanesOwnTime()
+	{
+		Assert.True(Pump(() => Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0));
+		GameObject bar = StandInScene.CreateRoot("TimerBar", 0, typeof(UIGrid));
+		_Screens.Add(bar);
+		GameObject button = StandInScene.CreateRoot("WorldUIMainCVBuy", 1, typeof(WorldUIMainCVBuy));
+		button.transform.parent = bar.transform;
+		bar.SetActive(true);
+		button.SetActive(true);
+		WorldUIMainCVBuy timer = button.GetComponent<WorldUIMainCVBuy>();
+		timer.JudgeShowAir(100);
+		timer.judgeShowAirOrAC();
+		Assert.True(timer.TimeLabel.gameObject.activeSelf);
+		Assert.Equal(100.ToDayHourMinuteSecondString(), timer.TimeLabel.text);
 	}
 
 	/// <summary>
