@@ -101,10 +101,10 @@ public class AllianceManageInvite : ComponentBase
         LittleLoading.Close();
 
         TipLab.gameObject.SetActive(false);
-        // With no sent invites, the tip shows and the method returns before the old rows are
-        // cleared, so earlier rows stay visible.
+        // With no sent invites, the old rows are cleared and the tip shows.
         if (Game.AlliancesMgr.SentInvites.Count == 0)
         {
+            ClearChild(SentInvitesParents);
             TipLab.gameObject.SetActive(true);
             // The tip text is formatted with the current search input.
             TipLab.text = string.Format( ExlDataMgr.GetText(3802), SendInvitesInput.value);
@@ -149,7 +149,7 @@ public class AllianceManageInvite : ComponentBase
         LittleLoading.Close();
 
         TipLab.gameObject.SetActive(false);
-        // Unlike the sent list, an empty result still falls through to clear the old rows.
+        // An empty result still falls through to clear the old rows.
         if (Game.AlliancesMgr.SendInvites.Count == 0)
         {
             TipLab.gameObject.SetActive(true);
