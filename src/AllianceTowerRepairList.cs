@@ -122,8 +122,8 @@ public class AllianceTowerRepairList : MonoBehaviour
 			this.AllNum.gameObject.SetActive(true);
 			this.AllNum.text = GameCoinUtil.CoinFormat(info.count);
 			this.AddQueueBtn.isEnabled = true;
-			this.CheckHealNum();
 			this.ResetDate();
+			this.CheckHealNum();
 		}
 		else
 		{

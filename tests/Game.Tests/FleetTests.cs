@@ -772,6 +772,41 @@ public class FleetTests : GameSession
 	}
 
 	/// <summary>
+	/// The alliance tower's repair screen (AllianceTowerRepairUI, as it opens) lists the wounded BB1s
+	/// (AllianceTowerRepairList) with the count that its heal queue already holds for them.
+	/// </summary>
+	[Fact]
+	public void TowerRepairRowShowsTheQueuedCount()
+	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		Assert.True(GameSendMsg.C2SCreatAlliance("Repair Fleet", "RF", "1"));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Repair Fleet"));
+		Assert.True(GameSendMsg.C2SAllianceOperate(SocialHandlers.TOWER_PLACE, 0L, string.Empty, string.Empty, null, string.Empty, new PBPoint { x = role.point.x, y = role.point.y + 4 }));
+		Assert.True(Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null));
+		// the tower's heal queue of two of the four, as the after-enter answer's queues hand it over
+		PBQueueTimeInfo heal = new PBQueueTimeInfo { type = (int)net_pb.QueueTimeType.QueueTimeType_New_Heal, args = new PBStrings() };
+		heal.args.values.Add("1:2");
+		Game.QueTimeMgr.InitQueueTimeList(new List<PBQueueTimeInfo> { heal });
+		Prefab("Prefabs/Alliance/AllianceTowerRepairList", typeof(AllianceTowerRepairList), typeof(UIDragScrollView));
+		_Prefabs["Prefabs/Alliance/AllianceTowerRepairList"].GetComponent<AllianceTowerRepairList>().Photo.gameObject.AddComponent<UIDragScrollView>();
+		WithCityScreen(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("AllianceTowerRepairUI", 2, typeof(AllianceTowerRepairUI));
+			_Screens.Add(screen);
+			AllianceTowerRepairUI tower = screen.GetComponent<AllianceTowerRepairUI>();
+			tower.FreeRepairPanel.AddComponent<UIScrollView>();
+			tower.FreeRepairTable.AddComponent<UITable>();
+			// the rows' prefab active, as an asset is, while the screen makes its rows
+			_Prefabs["Prefabs/Alliance/AllianceTowerRepairList"].SetActive(true);
+			screen.SetActive(true);
+			_Prefabs["Prefabs/Alliance/AllianceTowerRepairList"].SetActive(false);
+			AllianceTowerRepairList row = tower.FreeRepairTable.GetComponentInChildren<AllianceTowerRepairList>();
+			Assert.Equal("2", row.SelectNum.text);
+			UnityEngine.Object.DestroyImmediate(screen);
+		});
+	}
+
+	/// <summary>
 	/// The dock's countdown ticked by whole seconds, as Global's frame loop ticks it, stops at 0
 	/// and never asks for the repair's end (HospitalMgr asks only below 0): the server ends the due
 	/// repair by itself and the ships come back to the barracks.
