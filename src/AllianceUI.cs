@@ -78,7 +78,7 @@ public class AllianceUI : MonoBehaviour
         {
             GameSendMsg.C2SGetAlliacnePartList(3);
         }
-        if (Game.AlliancesMgr.AllianceInfo.helps != null && Game.AlliancesMgr.AllianceInfo.helps.Count == 0)
+        if (Game.AlliancesMgr.AllianceResOptInfoList.Count == 0)
         {
             GameSendMsg.C2SGetAlliacnePartList(4);
         }

@@ -557,6 +557,21 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
+	/// The alliance screen (AllianceUI, as it opens) asks for the tower's resource list while it is
+	/// empty, though the help list is filled.
+	/// </summary>
+	[Fact]
+	public void AllianceScreenAsksForTheTowerStores()
+	{
+		JoinOldAlliance();
+		Assert.NotEmpty(Game.AlliancesMgr.AllianceInfo.helps);
+		Game.AlliancesMgr.AllianceResOptInfoList.Clear();
+		CityScreens();
+		Screen<AllianceUI>();
+		Assert.True(Frames(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.marchId == SocialHandlers.OLD_STORE_MARCH)));
+	}
+
+	/// <summary>
 	/// Helping a member's resources in the alliance tower (the tower screen's row of them,
 	/// AllianceTowerResOptList, its help button) counts the role among their helpers, once: the
 	/// screen's help of all counts him no second time.
