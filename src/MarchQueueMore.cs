@@ -1482,6 +1482,7 @@ public class MarchQueueMore : MonoBehaviour {
 			{
 				// The answer comes back through Instance_HallWarAllianceMarches. The loading
 				// overlay covers the wait for up to 3 seconds.
+				isBtnClick = true;
 				GameSendMsg.SendGetRallyPoint(MarchInfo.rallyId);
 				LittleLoading.Open(3f);
 			}

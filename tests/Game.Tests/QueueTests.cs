@@ -333,6 +333,30 @@ public class QueueTests : GameSession
 	}
 
 	/// <summary>
+	/// A join waiting in a rally (a march row, MarchQueueMore, of a CityRallyJoin in the Rally state):
+	/// its icon's click (PosAndTimeIcon) asks for the rally, whose answer the row takes: it closes
+	/// the loading cover.
+	/// </summary>
+	[Fact]
+	public void WaitingRallyRowTakesTheRallysAnswer()
+	{
+		GameObject row = StandInScene.CreateRoot("MarchQueueMore", 2, typeof(MarchQueueMore));
+		try
+		{
+			row.SetActive(true);
+			MarchQueueMore more = row.GetComponent<MarchQueueMore>();
+			more.InitQueueTimeMarchInfo(new PBMarchInfo { marchType = (int)WorldMarchEnum.CityRallyJoin, state = (int)WorldMarchStateEnum.Rally, rallyId = 1, target = new PBPoint() });
+			more.PosAndTimeIcon();
+			Assert.NotNull(GameObject.Find("LittleLoading"));
+			Assert.True(Pump(() => GameObject.Find("LittleLoading") == null));
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(row);
+		}
+	}
+
+	/// <summary>
 	/// The role's attribute screen (RoleAttrbute, as the city's role button opens it) lists on its
 	/// statistics tab one row (the RoleAttrbuteList prefab) for each RoleStats row shown, with the
 	/// role's data: the attacks won (key 1) as a number, the win rate from keys 1 and 2, the
