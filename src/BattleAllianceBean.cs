@@ -88,7 +88,7 @@ public class BattleAllianceBean
         occupyTime = tempAlliance.occupyWonderTime;
         teleportCount = tempAlliance.teleportCount;
         tag = tempAlliance.allianceTag;
-        power = tempAlliance.memberCount;
+        // The message carries no power, so the power set before (SetAlliance, SetPower) is kept.
     }
 
     /// <summary>

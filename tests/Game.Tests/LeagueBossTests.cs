@@ -593,11 +593,14 @@ public class LeagueBossTests : WorldSession
 				Assert.True(Pump(() => Game.LeagueMatchMgr.GetJoinState()));
 				Assert.Equal(WorldWarHandlers.ArenaZone(WorldWarHandlers.LEAGUE_TIMES[0]), Game.LeagueMatchMgr.GetServerId());
 				Assert.Equal(int.Parse(ExlDataMgr.BattleConfig.GetRowById(WorldWarHandlers.CONFIG_ARENA).GetRowField(ExlField_BattleConfig.Arg1).ToString()), Me().point.x);
+				// the blue side's power as the duel's sides gave it, which the arena's end (it carries no power) keeps
+				long power = Game.LeagueMatchMgr.GetCurrentDuelBean().GetBlueBABean().GetPower();
 
 				MoveClockTo(At(ExlDataMgr.BattleTime, WorldWarHandlers.LEAGUE_TIMES[0], ExlField_BattleTime.EndTime, 30), false);
 				LeagueSettlementPanel settlement = null;
 				Assert.True(Pump(() => (settlement = WorldUIMain.Instance.GetComponentInChildren<LeagueSettlementPanel>()) != null));
 				Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Game.LeagueMatchMgr.GetCurrentDuelBean().GetBlueBABean().GetAllianceId());
+				Assert.Equal(power, Game.LeagueMatchMgr.GetCurrentDuelBean().GetBlueBABean().GetPower());
 				Assert.StartsWith("(LF)League Fleet", settlement.DuelFieldInfo.blueAllianceInfo.NameLabel.text);
 			}
 			finally
