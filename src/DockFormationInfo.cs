@@ -786,7 +786,7 @@ public class DockFormationInfo : ComponentBase
 			// A pirate tile with no cached pirate data returns early. In that case type keeps its
 			// previous value, and roleId and userId are not updated.
 			WorldUnit worldUnit = World.TransformLandToUnit(rss.point.x, rss.point.y);
-            PirateData aDictionary = Game.PirateMgr.GetADictionary("Pirate" + worldUnit.x + worldUnit.y);
+            PirateData aDictionary = Game.PirateMgr.GetADictionary("Pirate" + worldUnit.x + "_" + worldUnit.y);
             if (aDictionary == null)
             {
                 return;
@@ -840,7 +840,7 @@ public class DockFormationInfo : ComponentBase
 		userId = rss.userId;
 		if (type == WorldMarchEnum.PVERally)
 		{
-			PirateData aDictionary = Game.PirateMgr.GetADictionary("Pirate" + xIndex + yIndex);
+			PirateData aDictionary = Game.PirateMgr.GetADictionary("Pirate" + xIndex + "_" + yIndex);
 			if (aDictionary != null)
 			{
 				pirateID = ExlField_PirateData.GetPirateID(aDictionary.num, aDictionary.Level);

@@ -617,13 +617,13 @@ public class PirateFindItem : ComponentBase
     bool JudgeOk(WorldUnit unit, int num, int lv)
     {
          
-        // The key joins x and y with no separator, so (1,23) and (12,3) produce the same key.
-        if (Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y) != null)
+        // The key joins x and y with a "_" between, so (1,23) and (12,3) get keys of their own.
+        if (Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y) != null)
         {
-            int SLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).Level;
-            int SNum = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).num;
-            int SStrongholddLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).StrongholdLevel;
-            int SDayTime = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).DayTime;
+            int SLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).Level;
+            int SNum = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).num;
+            int SStrongholddLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).StrongholdLevel;
+            int SDayTime = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).DayTime;
 
             if (SStrongholddLevel == Game.PirateMgr.StrongHoldLevelForPirate &&
                 SDayTime == Game.PirateMgr.GetDay() && SLevel == lv && SNum == num)
@@ -631,13 +631,13 @@ public class PirateFindItem : ComponentBase
                 return JudgeOk(unit);
             }
         }
-        string res = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + unit.y);
+        string res = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + "_" + unit.y);
         if (string.IsNullOrEmpty(res))
         {
-            res = PlayerPrefs.GetString("Pirate" + unit.x + unit.y);
+            res = PlayerPrefs.GetString("Pirate" + unit.x + "_" + unit.y);
             if (!string.IsNullOrEmpty(res))
             {
-                Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + unit.y, res);
+                Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + "_" + unit.y, res);
             }
         }
         if (!string.IsNullOrEmpty(res))

@@ -105,9 +105,9 @@ public class PirateFirstBloodMgr
     public bool IfFirstAttack(WorldLandData landdata)
     {
         int _PirateId = 0;
-        // The key joins x and y with no separator, so different coordinates can yield the same
+        // The key joins x and y with a "_" between, so different coordinates never yield the same
         // string, for example (1,23) and (12,3).
-        PirateData parData = Game.PirateMgr.GetADictionary("Pirate" + landdata.xIndex + landdata.yIndex);
+        PirateData parData = Game.PirateMgr.GetADictionary("Pirate" + landdata.xIndex + "_" + landdata.yIndex);
         if (parData != null)
         {
             int _Lvl = parData.Level;

@@ -159,8 +159,8 @@ public class PirateFirstVictoryUI : ComponentBase
         PriateIsHere.HidePriateISHer();
         PriateFinger.ClosePirateFinger();
         PirateLandData = landdata;
-        // Pirate key is "Pirate" + x + y concatenated; with no record the window stays unfilled.
-        PirateData piratedata = Game.PirateMgr.GetADictionary("Pirate" + landdata.xIndex + landdata.yIndex);
+        // Pirate key is "Pirate" + x + "_" + y; with no record the window stays unfilled.
+        PirateData piratedata = Game.PirateMgr.GetADictionary("Pirate" + landdata.xIndex + "_" + landdata.yIndex);
         if (piratedata == null)
         {
             return;

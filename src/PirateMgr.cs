@@ -788,14 +788,14 @@ public class PirateMgr
 
                     // Lookup order is the memory cache, then PlayerPrefs. A hit in PlayerPrefs is
                     // copied into the cache.
-                    string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + unit.y);
+                    string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + "_" + unit.y);
 
                     if (string.IsNullOrEmpty(save))
                     {
-                        save = UnityEngine.PlayerPrefs.GetString("Pirate" + unit.x + unit.y);
+                        save = UnityEngine.PlayerPrefs.GetString("Pirate" + unit.x + "_" + unit.y);
                         if (!string.IsNullOrEmpty(save))
                         {
-                            Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + unit.y, save);
+                            Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + "_" + unit.y, save);
 
                         }
                     }
@@ -886,13 +886,13 @@ public class PirateMgr
                         continue;
                     }
 
-                    string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + (ClientRoleInfoUnitY + j));
+                    string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + "_" + (ClientRoleInfoUnitY + j));
                     if (string.IsNullOrEmpty(save))
                     {
-                        save = UnityEngine.PlayerPrefs.GetString("Pirate" + (ClientRoleInfoUnitX + i) + (ClientRoleInfoUnitY + j));
+                        save = UnityEngine.PlayerPrefs.GetString("Pirate" + (ClientRoleInfoUnitX + i) + "_" + (ClientRoleInfoUnitY + j));
                         if (!string.IsNullOrEmpty(save))
                         {
-                            Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + (ClientRoleInfoUnitY + j), save);
+                            Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + "_" + (ClientRoleInfoUnitY + j), save);
 
                         }
                     }
@@ -972,13 +972,13 @@ public class PirateMgr
                         continue;
                     }
 
-                    string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + (ClientRoleInfoUnitY + j));
+                    string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + "_" + (ClientRoleInfoUnitY + j));
                     if (string.IsNullOrEmpty(save))
                     {
-                        save = UnityEngine.PlayerPrefs.GetString("Pirate" + (ClientRoleInfoUnitX + i) + (ClientRoleInfoUnitY + j));
+                        save = UnityEngine.PlayerPrefs.GetString("Pirate" + (ClientRoleInfoUnitX + i) + "_" + (ClientRoleInfoUnitY + j));
                         if (!string.IsNullOrEmpty(save))
                         {
-                            Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + (ClientRoleInfoUnitY + j), save);
+                            Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + (ClientRoleInfoUnitX + i) + "_" + (ClientRoleInfoUnitY + j), save);
 
                         }
                     }
@@ -1211,13 +1211,13 @@ public class PirateMgr
 
         // Stale entries and missing entries are overwritten with the requested level and count,
         // and the base is accepted. Current entries must match exactly.
-        if (Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y) != null)
+        if (Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y) != null)
         {
-            int templevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).Level;
-            int tempnum = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).num;
+            int templevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).Level;
+            int tempnum = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).num;
 
-            int tempStrongHoldLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).StrongholdLevel;
-            int tempDayTime = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).DayTime;
+            int tempStrongHoldLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).StrongholdLevel;
+            int tempDayTime = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).DayTime;
 
             if (tempStrongHoldLevel == Game.PirateMgr.StrongHoldLevelForPirate && tempDayTime == GetDay())
             {
@@ -1236,14 +1236,14 @@ public class PirateMgr
         }
         else
         {
-            string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + unit.y);
+            string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + "_" + unit.y);
 
             if (string.IsNullOrEmpty(save))
             {
-                save = UnityEngine.PlayerPrefs.GetString("Pirate" + unit.x + unit.y);
+                save = UnityEngine.PlayerPrefs.GetString("Pirate" + unit.x + "_" + unit.y);
                 if (!string.IsNullOrEmpty(save))
                 {
-                    Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + unit.y, save);
+                    Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + "_" + unit.y, save);
 
                 }
             }
@@ -1472,13 +1472,13 @@ public class PirateMgr
         }
 
 
-        if (Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y) != null)
+        if (Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y) != null)
         {
-            lvtemp = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).Level;
-            ownertemp = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).num;
+            lvtemp = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).Level;
+            ownertemp = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).num;
 
-            int tempStrongHoldLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).StrongholdLevel;
-            int tempDayTime = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y).DayTime;
+            int tempStrongHoldLevel = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).StrongholdLevel;
+            int tempDayTime = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y).DayTime;
 
             if (tempStrongHoldLevel == Game.PirateMgr.StrongHoldLevelForPirate && tempDayTime == GetDay())
             {
@@ -1508,14 +1508,14 @@ public class PirateMgr
         }
         else
         {
-            string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + unit.y);
+            string save = Singleton<CacheDataManager>.Instance.GetCachePirateData("Pirate" + unit.x + "_" + unit.y);
 
             if (string.IsNullOrEmpty(save))
             {
-                save = UnityEngine.PlayerPrefs.GetString("Pirate" + unit.x + unit.y);
+                save = UnityEngine.PlayerPrefs.GetString("Pirate" + unit.x + "_" + unit.y);
                 if (!string.IsNullOrEmpty(save))
                 {
-                    Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + unit.y, save);
+                    Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + unit.x + "_" + unit.y, save);
 
                 }
             }
@@ -1691,12 +1691,12 @@ public class PirateMgr
         // gone after a restart.
         if (SavePrefs)
         {
-            UnityEngine.PlayerPrefs.SetString("Pirate" + x + y, save);
+            UnityEngine.PlayerPrefs.SetString("Pirate" + x + "_" + y, save);
         }
-        Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + x + y, save);
+        Singleton<CacheDataManager>.Instance.SaveCachePirateData("Pirate" + x + "_" + y, save);
 
 
-        Game.PirateMgr.SetADictionary("Pirate" + x + y, x, y, (short)level, (short)num);
+        Game.PirateMgr.SetADictionary("Pirate" + x + "_" + y, x, y, (short)level, (short)num);
     }
 
     public int GetDay()

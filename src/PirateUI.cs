@@ -103,9 +103,9 @@ public class PirateUI : ComponentBase
         InitAwake();
         PriateFinger.ClosePirateFinger();
         PirateLandData = landdata;
-        // The key is the two indices joined as text with no separator, so (1,23) and (12,3) give
-        // the same key.
-        PirateData data = Game.PirateMgr.GetADictionary("Pirate" + landdata.xIndex + landdata.yIndex);
+        // The key is the two indices joined as text with a "_" between, so (1,23) and (12,3) give
+        // keys of their own.
+        PirateData data = Game.PirateMgr.GetADictionary("Pirate" + landdata.xIndex + "_" + landdata.yIndex);
         if (data == null)
             return;
         int Level = data.Level;

@@ -198,10 +198,10 @@ public class WorldArmSendFormationUI : ComponentBase
         }
         else if (rss.type == 11)
         {
-            // Pirate lookup keys join unit x and y with no separator, so for example (1, 23) and
-            // (12, 3) give the same key.
+            // Pirate lookup keys join unit x and y with a "_" between, so for example (1, 23) and
+            // (12, 3) give keys of their own.
             WorldUnit unit = World.TransformLandToUnit(rss.point.x, rss.point.y);
-            PirateData pirate = Game.PirateMgr.GetADictionary("Pirate" + unit.x + unit.y);
+            PirateData pirate = Game.PirateMgr.GetADictionary("Pirate" + unit.x + "_" + unit.y);
             // When no pirate is found, Init returns before roleId, the formation list and the tips
             // are set.
             if (pirate == null)
@@ -263,7 +263,7 @@ public class WorldArmSendFormationUI : ComponentBase
 
         if (type == WorldMarchEnum.PVERally)
         {
-            PirateData pirate = Game.PirateMgr.GetADictionary("Pirate" + xIndex + yIndex);
+            PirateData pirate = Game.PirateMgr.GetADictionary("Pirate" + xIndex + "_" + yIndex);
             if (pirate != null)
             {
                 pirateID = ExlField_PirateData.GetPirateID(pirate.num, pirate.Level);

@@ -175,7 +175,7 @@ public class WorldLandObj : ComponentBase
                     else
                     {
                         PirateData level = Game.PirateMgr.GetADictionary(
-                        "Pirate" + worldLandData.xIndex + worldLandData.yIndex);
+                        "Pirate" + worldLandData.xIndex + "_" + worldLandData.yIndex);
                         int PirateID = ExlField_PirateData.GetPirateID(level.num, level.Level);
                         int type = ExlField_PirateData.GetPirateType(PirateID);
                         if (type == 4 || type == 5)
@@ -558,10 +558,10 @@ public class WorldLandObj : ComponentBase
         GameDebug.Log("播放闪光 ");
         // Pirates needing more than one rally skip the flash and only open the info circle.
         if (worldLandData.Data != null && LandType == 11
-            && Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + worldLandData.Data.yIndex) != null)
+            && Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + "_" + worldLandData.Data.yIndex) != null)
         {
-            int level = Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + worldLandData.Data.yIndex).Level;
-            int pirateNum = Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + worldLandData.Data.yIndex).num;
+            int level = Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + "_" + worldLandData.Data.yIndex).Level;
+            int pirateNum = Game.PirateMgr.GetADictionary("Pirate" + worldLandData.Data.xIndex + "_" + worldLandData.Data.yIndex).num;
             if (ExlField_PirateData.GetRallyCountByID(ExlField_PirateData.GetPirateID(pirateNum, level)) > 1)
             {
                 OpenCircle();
@@ -2360,15 +2360,15 @@ public class WorldLandObj : ComponentBase
                 {
                     worldLandData.SetPirateEffect(cd);
                     nowFire = true;
-                    if (Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex) != null)
+                    if (Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex) != null)
                     {
-                        level = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex).Level;
-                        index = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex).num;
+                        level = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex).Level;
+                        index = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex).num;
                         Game.PirateMgr.SavePirateInfo(build.xIndex, build.yIndex, level, index, true);
                     }
                     else
                     {
-                        string pirateInfo = PlayerPrefs.GetString("Pirate" + build.xIndex + build.yIndex);
+                        string pirateInfo = PlayerPrefs.GetString("Pirate" + build.xIndex + "_" + build.yIndex);
                         if (!string.IsNullOrEmpty(pirateInfo))
                         {
                             Hashtable value = (Hashtable)NGUIJson.jsonDecode(pirateInfo);
@@ -2388,17 +2388,17 @@ public class WorldLandObj : ComponentBase
 
 
             }
-            if (Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex) != null)
+            if (Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex) != null)
             {
-                int strongholdLevel = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex).StrongholdLevel;
-                int OpenDay = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex).DayTime;
+                int strongholdLevel = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex).StrongholdLevel;
+                int OpenDay = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex).DayTime;
                 // A cached pirate is kept only while both the stronghold level and the day match
                 // the current ones; otherwise a new level and kind are rolled and saved. This
                 // makes each cell's pirate stable within one day.
                 if (strongholdLevel == Game.PirateMgr.StrongHoldLevelForPirate && OpenDay == Game.PirateMgr.GetDay())
                 {
-                    level = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex).Level;
-                    index = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + build.yIndex).num;
+                    level = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex).Level;
+                    index = Game.PirateMgr.GetADictionary("Pirate" + build.xIndex + "_" + build.yIndex).num;
                 }
                 else
                 {
@@ -2411,7 +2411,7 @@ public class WorldLandObj : ComponentBase
             else
             {
                 
-                string pirateInfo = PlayerPrefs.GetString("Pirate" + build.xIndex + build.yIndex);
+                string pirateInfo = PlayerPrefs.GetString("Pirate" + build.xIndex + "_" + build.yIndex);
                 if (string.IsNullOrEmpty(pirateInfo))
                 {
                     level = GetPirateLevel(Game.PirateMgr.Min, Game.PirateMgr.Max);

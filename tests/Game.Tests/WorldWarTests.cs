@@ -1917,6 +1917,8 @@ public class WorldWarTests : WorldSession
 				// a pirate land (type 11, as WorldLandObj.OnClick opens this popup for)
 				Assert.Equal(11, World.GetTransformLandType(land.Data.landType));
 				Game.PirateMgr.SavePirateInfo(land.xIndex, land.yIndex, 1, 0, false);
+				// and a legion's for a base whose coordinates join to the same digits (x's last digit moved to the front of y)
+				Game.PirateMgr.SavePirateInfo(land.xIndex / 10, int.Parse(land.xIndex % 10 + "" + land.yIndex), 1, 1, false);
 				PirateUI pirate = StandInScene.CreateRoot("PirateUI", 1, typeof(PirateUI)).GetComponent<PirateUI>();
 				// the drops' slots, as its prefab holds them (none here)
 				pirate.GetDetail = new PirateGetDetail[0];
