@@ -139,20 +139,21 @@ public class PayActivityPowerRankPanel : ComponentBase
             // The bar is split evenly per milestone, so it is not linear in power. With 4
             // milestones at 100/200/300/400 and power 250: 1/4 + 1/4 * (250-200)/(300-200) =
             // 0.375.
+            // Only the filled slots are read: a goal the server does not list leaves its slot empty.
             int preValue = 0;
             int nextValue = 0;
-            for(int i = 0; i<rewardItems.Length; i++)
+            for(int i = 0; i<rewardItems.Length && rewardItems[i] != null; i++)
             {
                 if (myPower >= rewardItems[i].TatgetPoint)
                 {
                     preValue = rewardItems[i].TatgetPoint;
-                    if (i + 1 < rewardItems.Length)
+                    if (i + 1 < rewardItems.Length && rewardItems[i + 1] != null)
                     {
                         nextValue = rewardItems[i + 1].TatgetPoint;
                     }
                     else
                     {
-                        // Power at or above the last milestone fills the bar and ends Init.
+                        // Power at or above the last milestone shown fills the bar and ends Init.
                         PowerTargetSlider.value = 1;
                         return;
                     }

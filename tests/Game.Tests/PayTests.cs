@@ -320,6 +320,21 @@ public class PayTests : GameSession
 	}
 
 	/// <summary>
+	/// A power goal of the client's table that the server's race does not list (its goal 2 missing) gets no
+	/// mark on the race's tab, which still opens: the role past the goals listed, its bar is full.
+	/// </summary>
+	[Fact]
+	public void PowerRaceTabOpensWithAGoalTheServerDoesNotList()
+	{
+		Game.PayMsg.PromotePayNew.Find(e => e.PowerRankEvent != null).PowerRankEvent.rewards.RemoveAll(r => r.rewardId == 2);
+		WithPayActivities((panel, main) =>
+		{
+			Assert.True(panel.powerRankPanel.gameObject.activeSelf);
+			Assert.Equal(1f, panel.powerRankPanel.PowerTargetSlider.value);
+		});
+	}
+
+	/// <summary>
 	/// The power race over (its seven days passed, still shown its OverShow day): its tab's claim button
 	/// (PayActivityPowerRankPanel.OnClickDailyGetBtn) takes the prize of its first (its Type 3 row), the
 	/// carrier its item names: the carrier comes into the role's fleet and the prize shows taken.
