@@ -405,18 +405,18 @@ public class PayActivityPowerRankPanel : ComponentBase
                     if (overTime != -1)
                     {
                         endTime = powerRankEvent.endTime;
-                        // The plane timer is set to 0 while the event runs and to endTime minus
-                        // now after it ends.
+                        // The plane timer counts down to endTime while the event runs and is 0
+                        // after it ends.
                         if (powerRankEvent.endTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                         {
                             isEnd = false;
-                            Game.PayMsg.PowerRank_RewardPlaneTime = 0;
+                            Game.PayMsg.PowerRank_RewardPlaneTime = endTime - Game.GetServerTimeMilliseconds() / 1000;
+                            Game.PayMsg.IsPowerRankCD = true;
                         }
                         else
                         {
                             isEnd = true;
-                            Game.PayMsg.PowerRank_RewardPlaneTime = endTime - Game.GetServerTimeMilliseconds() / 1000;
-                            Game.PayMsg.IsPowerRankCD = true;
+                            Game.PayMsg.PowerRank_RewardPlaneTime = 0;
                         }
                     }
 
