@@ -495,14 +495,14 @@ public class PayActivityPowerRankPanel : ComponentBase
                         if (powerRankEvent.endTime - Game.GetServerTimeMilliseconds() / 1000 > 0)
                         {
                             isEnd = false;
-                            Game.PayMsg.PowerRank_RewardCVTime = 0;
-                            Game.PayMsg.IsPowerRankCD = false;
+                            Game.PayMsg.PowerRank_RewardCVTime = endTime - Game.GetServerTimeMilliseconds() / 1000;
+                            Game.PayMsg.IsPowerRankCD = true;
                         }
                         else
                         {
                             isEnd = true;
-                            Game.PayMsg.PowerRank_RewardCVTime = endTime - Game.GetServerTimeMilliseconds() / 1000;
-                            Game.PayMsg.IsPowerRankCD = true;
+                            Game.PayMsg.PowerRank_RewardCVTime = 0;
+                            Game.PayMsg.IsPowerRankCD = false;
                         }
                     }
 

@@ -320,6 +320,22 @@ public class PayTests : GameSession
 	}
 
 	/// <summary>
+	/// While the power race runs, its tab counts down its prize's time (a carrier, its Type 3 row): the time left
+	/// to the race's end, the countdown on.
+	/// </summary>
+	[Fact]
+	public void PowerRacePrizeCountsDownWhileTheRaceRuns()
+	{
+		WithPayActivities((panel, main) =>
+		{
+			net_pb.S2CPower7DaysEvent race = Game.PayMsg.PromotePayNew.Find(e => e.PowerRankEvent != null).PowerRankEvent;
+			long left = race.endTime - Game.GetServerTimeMilliseconds() / 1000;
+			Assert.InRange(Game.PayMsg.PowerRank_RewardCVTime, left - 5, left);
+			Assert.True(Game.PayMsg.IsPowerRankCD);
+		});
+	}
+
+	/// <summary>
 	/// A power goal of the client's table that the server's race does not list (its goal 2 missing) gets no
 	/// mark on the race's tab, which still opens: the role past the goals listed, its bar is full.
 	/// </summary>
