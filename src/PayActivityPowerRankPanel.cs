@@ -322,12 +322,14 @@ public class PayActivityPowerRankPanel : ComponentBase
                     // Old reward icons are removed before up to three are added; item ids 0 and -1
                     // mean an empty slot.
                     NGUITools.ClearChildren(PowerRank_ItemTable.transform, false);
+                    if (payitemListPrefab == null)
+                    {
+                        payitemListPrefab = GameAssetCache.LoadPrefab("Prefabs/Pay/PayActivityItemList") as GameObject;
+                    }
 
                     int itemId_1 = (int)expRankList[i].GetRowField(ExlField_PowerRankDetail.RewardID_1);
                     if (itemId_1 != 0 && itemId_1 != -1)
                     {
-                        // payitemListPrefab is never assigned in this class, so AddChild receives
-                        // null here.
                         GameObject obj = NGUITools.AddChild(PowerRank_ItemTable, payitemListPrefab);
                         if (obj != null)
                         {
