@@ -591,21 +591,19 @@ public class PopupControlMgr
 
                 break;
             case 10:       //回归礼包
-                IsOpening = true;
-
-                // IsOpening is set even when the reward list is null, so the queue waits for
-                // OverCallNext although no panel opened.
+                // With no reward list, IsOpening stays false and the entry stays at the head of
+                // the queue, as the activity gift does.
                 if (Game.PayMsg.ReturnRewardInfoList != null)
                 {
+                    IsOpening = true;
                     ReturnToTheReward.OpenRewardPanel(Game.PayMsg.ReturnRewardInfoList, Game.PayMsg.ReturnRewardMailId, ReturnGiftBag.ReturnToThePlayer);
                 }
 
                 break;
             case 11:       //新手福利
-                IsOpening = true;
-
                 if (Game.PayMsg.ReturnRewardInfoList != null)
                 {
+                    IsOpening = true;
                     ReturnToTheReward.OpenRewardPanel(Game.PayMsg.ReturnRewardInfoList, Game.PayMsg.ReturnRewardMailId, ReturnGiftBag.TheNovicePlayers);
                 }
 
