@@ -106,6 +106,7 @@ public class UpdateForbid : ComponentBase
 		this.BackBool = false;
 		this.CallBack = callBack;
 		this.text = text;
+		this.text1 = text1;
 		this.ForbidCount = ExlDataMgr.Forbid.GetRowCount();
 		this.Coroutine = base.StartCoroutine(this.BoolEnumeratorTwo());
 	}
@@ -116,7 +117,7 @@ public class UpdateForbid : ComponentBase
 		for (int i = 0; i < this.ForbidCount; i++)
 		{
 			this.line = ExlDataMgr.Forbid.GetRowByIndex(i);
-            if (this.line != null && this.text.Contains(this.line.GetRowField(ExlField_Forbid.Forbid).ToString()))
+            if (this.line != null && (this.text.Contains(this.line.GetRowField(ExlField_Forbid.Forbid).ToString()) || this.text1.Contains(this.line.GetRowField(ExlField_Forbid.Forbid).ToString())))
 			{
 				this.BackBool = true;
 				this.CallBack(this);

@@ -247,8 +247,8 @@ public class SocialTests : GameSession
 	}
 
 	/// <summary>
-	/// Creating an alliance (AllianceJoinUI's create button) with no name, or another alliance's, shows
-	/// its tip; past the name check it takes the gold that the screen shows and makes the role its leader in AllianceMgr.
+	/// Creating an alliance (AllianceJoinUI's create button) with no name, another alliance's, or a banned
+	/// word in its tag, shows its tip; past the name check it takes the gold that the screen shows and makes the role its leader in AllianceMgr.
 	/// </summary>
 	[Fact]
 	public void CreatedAllianceIsTheRolesAlliance()
@@ -266,7 +266,11 @@ public class SocialTests : GameSession
 		create.gameObject.SendMessage("ClickCreateAlliance");
 		Assert.True(Frames(() => ErrorText() == ExlField_Cue.GetMessageById(SocialHandlers.NAME_TAKEN)));
 		Assert.False(Game.AlliancesMgr.AllianceState);
+		// a banned word in the tag alone is refused with its tip
 		create.ChooseName.value = "Blue Fleet";
+		create.AllianceTag.value = "GM";
+		create.gameObject.SendMessage("ClickCreateAlliance");
+		Assert.True(Frames(() => ErrorText() == ExlField_Cue.GetMessageById(-127105)));
 		create.AllianceTag.value = "BF";
 		create.gameObject.SendMessage("ClickCreateAlliance");
 		Assert.True(Frames(() => Game.AlliancesMgr.AllianceInfo != null && Game.AlliancesMgr.AllianceInfo.name == "Blue Fleet"));
