@@ -338,8 +338,8 @@ public class PowerAreaHeroDetailUI : ComponentBase
     private void InitGeniusCloneBtn(PBPeculiarMemberInfo currenthero)
     {
        
-        // The clone button is left unchanged when the module is open but function 28 is off.
-        if (Game.FunctionMgr.IsOpenModule(FunctionSwitchType.GeniusClone) && ExlField_FunctionSwitch.IsOpenFunctionbyId(28) == false) 
+        // The clone button is left unchanged when the module is closed or function 28 is off.
+        if (!Game.FunctionMgr.IsOpenModule(FunctionSwitchType.GeniusClone) || ExlField_FunctionSwitch.IsOpenFunctionbyId(28) == false) 
         {
             return;
         }

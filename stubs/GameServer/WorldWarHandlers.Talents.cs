@@ -45,7 +45,7 @@ namespace GameServer
 		};
 
 		/// <summary>
-		/// The switches of the talents' modules that this part serves, the fuse and the appraisal (module id, 1 on),
+		/// The switches of the talents' modules that this part serves, the fuse, the appraisal and the clone (module id, 1 on),
 		/// as the enter-game answers carry them.
 		/// </summary>
 		public static S2CFunctionSwitch TalentSwitches()
@@ -53,6 +53,7 @@ namespace GameServer
 			S2CFunctionSwitch switches = new S2CFunctionSwitch { funcSwitchs = new PBIntMap() };
 			switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.FuseGenius, value = 1 });
 			switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.AppraiseHero, value = 1 });
+			switches.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.GeniusClone, value = 1 });
 			return switches;
 		}
 

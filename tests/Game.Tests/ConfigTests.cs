@@ -13,7 +13,7 @@ public class ConfigTests
 	public void SwitchAndTextAreReadFromTheShippedTables()
 	{
 		Assert.True(ExlField_FunctionSwitch.IsOpenFunctionbyId(45));
-		Assert.False(ExlField_FunctionSwitch.IsOpenFunctionbyId(28));
+		Assert.False(ExlField_FunctionSwitch.IsOpenFunctionbyId(29));
 		Assert.Equal("Please enter an account name.", ExlDataMgr.GetText(2));
 	}
 

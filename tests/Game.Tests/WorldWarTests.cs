@@ -517,7 +517,7 @@ public class WorldWarTests : WorldSession
 	/// A talent's clone: a talent trained to the highest level a talent reaches (3, its building
 	/// raised twice for the role's oil, the training sped up with three 5-minute items) shows the
 	/// detail screen's clone button (PowerAreaHeroDetailUI.InitGeniusCloneBtn, from GameConfig 224's
-	/// level); the button (ClickGeniusReproductionBtn) opens the clone window (GeniusReproductionUI) on
+	/// level, while the server has the clone module switched on: hidden when it is off); the button (ClickGeniusReproductionBtn) opens the clone window (GeniusReproductionUI) on
 	/// the talent's GeniusClone items, the first chosen; its OK takes GameConfig 224's count of it from
 	/// the bag. With none left, the window's own check refuses it (-10106) and sends nothing: the
 	/// window stays open.
@@ -548,6 +548,14 @@ public class WorldWarTests : WorldSession
 			GameObject detail = StandInScene.CreateRoot("PowerAreaHeroDetailUI", 2, typeof(PowerAreaHeroDetailUI));
 			PowerAreaHeroDetailUI ui = TalentBuffers<PowerAreaHeroDetailUI>(detail);
 			detail.SetActive(true);
+			// with the clone module switched off, the button stays hidden as the prefab holds it
+			S2CFunctionSwitch closed = new S2CFunctionSwitch { funcSwitchs = new PBIntMap() };
+			closed.funcSwitchs.entry.Add(new PBIntKeyValue { key = (int)FunctionSwitchType.GeniusClone, value = 0 });
+			Game.FunctionMgr.AddFuncSwitchs(closed);
+			ui.BottomBtns2.ObjGeniusCloneBtn.SetActive(false);
+			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
+			Assert.False(ui.BottomBtns2.ObjGeniusCloneBtn.activeSelf);
+			Game.FunctionMgr.AddFuncSwitchs(WorldWarHandlers.TalentSwitches());
 			ui.InitPowerAreaHeroDetailUI(null, 0, Game.PowerAreaMgr.GetBuildingInfo(building), 1, 0);
 			Assert.True(ui.BottomBtns2.ObjGeniusCloneBtn.activeSelf);
 			ui.ClickGeniusReproductionBtn();
