@@ -76,9 +76,8 @@ public class DuelFieldBean
     }
 
     /// <summary>
-    /// startTime and endTime are compared with GetServerTimeMilliseconds in GetEnd, but the open times
-    /// add config seconds times 1000 to startTime. The same field is therefore treated as seconds
-    /// in one place and milliseconds in the other.
+    /// startTime and endTime are in milliseconds: GetEnd compares them with GetServerTimeMilliseconds,
+    /// and the open times add config seconds times 1000 to startTime.
     /// </summary>
     public DuelFieldBean(int battleTimeId, long startTime, long endTime, string startTimeStr)
     {
