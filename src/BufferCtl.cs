@@ -206,9 +206,7 @@ public class BufferCtl : MonoBehaviour
     //处理buffer4逻辑
     private bool ProcessBuffer4(BufferParams buffer)
     {
-        // Type 4 passes only if EffectType is 2, but AddBufferProcess sends only type 4 here, so
-        // this always returns false and does nothing.
-        if (buffer.EffectType != 2)
+        if (buffer.EffectType != 4)
         {
             return false;
         }
