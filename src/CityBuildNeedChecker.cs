@@ -35,16 +35,14 @@ public class CityBuildNeedChecker
 			}
 
 	
-			// The resource types here differ from CheckBuildUpState, which checks NeedNum_1
-			// against wood and NeedNum_2 against stone.
 			int needBullet = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
-			if(!CheckNeedResource(ResourceType.EStone,needBullet))
+			if(!CheckNeedResource(ResourceType.EWood,needBullet))
 			{
 				return false;
 			}
 			
 			int neeFood = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
-			if(!CheckNeedResource(ResourceType.EWood,neeFood))
+			if(!CheckNeedResource(ResourceType.EStone,neeFood))
 			{
 				return false;
 			}
