@@ -340,7 +340,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
                     buildingId = int.Parse(arrayStr[0]);
                     buildingName = ExlField_Building.GetBuildingName(buildingId);
                 }
-                Desc = string.Format(desc, buildingName);
+                Desc = FString.Format(desc, buildingName);
                 // The building name fills {0} first. A second argument is then formatted into the
                 // result, so it must use the next placeholder that is still left.
                 if (arrayStr.Count > 1)
