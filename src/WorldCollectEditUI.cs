@@ -27,6 +27,15 @@ public class WorldCollectEditUI : ComponentBase
         this.y = tmp.y;
         Des.text = " X:" + this.x + "    Y:" + this.y;
         Name.text = name;
+        // An edit keeps the bookmark's own type, shown on its type button, until another is pressed.
+        if (id != -1)
+        {
+            collectType = Game.BookMarkMgr.bookMarkInfoList.Find(b => b.id == id).type;
+            foreach (UIRadioButton typeBtn in GetComponentsInChildren<UIRadioButton>(true))
+            {
+                typeBtn.Set(typeBtn.SendData == collectType);
+            }
+        }
     }
 
     void OnRadioBtnClick(int id)

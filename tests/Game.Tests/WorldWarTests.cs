@@ -1608,7 +1608,7 @@ public class WorldWarTests : WorldSession
 
 	/// <summary>
 	/// A bookmark's edit button on its row of the list (WorldCollectItemUI.OnEdit) opens the bookmark screen at
-	/// its point: renamed there, the bookmark keeps its point.
+	/// its point: renamed there, the bookmark keeps its point and its type (a hostile one, 3).
 	/// </summary>
 	[Fact]
 	public void BookmarkEditedFromItsRowKeepsItsPoint()
@@ -1619,7 +1619,7 @@ public class WorldWarTests : WorldSession
 			Assert.True(Pump(() => Game.BookMarkMgr.hasInit && Game.BookMarkMgr.bookMarkInfoList.Count == 0));
 			WorldUnit unit = World.TransformLandToUnit(MyCity().x, MyCity().y);
 			WorldUnit view = World.TransformUnitToViewUnit(unit.x, unit.y);
-			Assert.True(GameSendMsg.C2SBookMarkAdd("home", 1, view.x, view.y));
+			Assert.True(GameSendMsg.C2SBookMarkAdd("home", 3, view.x, view.y));
 			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList.Count == 1));
 			GameObject row = StandInScene.CreateRoot("WorldCollectItemUI", 1, typeof(WorldCollectItemUI));
 			row.SetActive(true);
@@ -1631,6 +1631,7 @@ public class WorldWarTests : WorldSession
 			Assert.True(Pump(() => Game.BookMarkMgr.bookMarkInfoList[0].name == "harbour"));
 			Assert.Equal(view.x, Game.BookMarkMgr.bookMarkInfoList[0].point.x);
 			Assert.Equal(view.y, Game.BookMarkMgr.bookMarkInfoList[0].point.y);
+			Assert.Equal(3, Game.BookMarkMgr.bookMarkInfoList[0].type);
 			UnityEngine.Object.DestroyImmediate(row);
 		}, "Prefabs/WorldUI/WorldCollectEditUI", new[] { typeof(WorldCollectEditUI) }, "Prefabs/UpdateForbid/UpdateForbid", new[] { typeof(UpdateForbid) }, "Prefabs/CommonPrefab/BackPanel", new[] { typeof(BackPanel) });
 	}
