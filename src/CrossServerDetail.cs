@@ -143,6 +143,8 @@ public class CrossServerDetail : ComponentBase
     }
 
     int page = 1;
+    // Places in a page of the reply, so page 2 starts at place 21.
+    const int CountInPage = 20;
     List<PBRanker> RankList = new List<PBRanker>();
     public void GetCurrentPage()
     {
@@ -197,9 +199,10 @@ public class CrossServerDetail : ComponentBase
         {
             RankList.Clear();
         }
-        // Rows are numbered from the list index (i + 1), so the number shown is the position
-        // within this reply.
+        // Rows are numbered from the page's first place on (first + i + 1), so the number shown is
+        // the place in the whole ranking.
         RankList.AddRange(info.ranking);
+        int first = (page - 1) * CountInPage;
 
         // The title row is created once and kept, as the first child of the table.
         if (TitleUI == null)
@@ -228,14 +231,14 @@ public class CrossServerDetail : ComponentBase
                     ItemList[i].gameObject.SetActive(true);
                 }
 
-                // The own row is highlighted when its list position matches selfrank.
-                if (i + 1 == selfrank)
+                // The own row is highlighted when its place matches selfrank.
+                if (first + i + 1 == selfrank)
                 {
-                    ItemList[i].InitCrossWorldHistroyItem((i + 1).ToString(), name, dameg, i, true, true);
+                    ItemList[i].InitCrossWorldHistroyItem((first + i + 1).ToString(), name, dameg, first + i, true, true);
                 }
                 else
                 {
-                    ItemList[i].InitCrossWorldHistroyItem((i + 1).ToString(), name, dameg, i, false, false);
+                    ItemList[i].InitCrossWorldHistroyItem((first + i + 1).ToString(), name, dameg, first + i, false, false);
                 }
             }
             else
@@ -243,13 +246,13 @@ public class CrossServerDetail : ComponentBase
                 GameObject go = NGUITools.AddChild(table.gameObject, ItemPrefab);
                 WorldBossHistroyItem item = go.GetComponent<WorldBossHistroyItem>();
 
-                if (i + 1 == selfrank)
+                if (first + i + 1 == selfrank)
                 {
-                    item.InitCrossWorldHistroyItem((i + 1).ToString(), name, dameg, i, true, true);
+                    item.InitCrossWorldHistroyItem((first + i + 1).ToString(), name, dameg, first + i, true, true);
                 }
                 else
                 {
-                    item.InitCrossWorldHistroyItem((i + 1).ToString(), name, dameg, i, false, false);
+                    item.InitCrossWorldHistroyItem((first + i + 1).ToString(), name, dameg, first + i, false, false);
                 }
 
                 ItemList.Add(item);

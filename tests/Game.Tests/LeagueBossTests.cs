@@ -723,6 +723,51 @@ public class LeagueBossTests : WorldSession
 		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
 	}
 
+	/// <summary>
+	/// A war zone of 21 roles, the role last with no points: the ranking window (CrossServerDetail, opened with the zone's
+	/// scores as the cross-server screen's button opens it) pulled to its next page (GetNextPage) shows that page's one row,
+	/// the role's, as place 21 and marks it as the role's own.
+	/// </summary>
+	[Fact]
+	public void TheCrossServerRankingsNextPageGoesOnFromTheFirst()
+	{
+		Assert.True(GMCommon.Execute("additem " + WorldWarHandlers.MELEE_PASS + " 1"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(WorldWarHandlers.MELEE_PASS) == 1));
+		Assert.True(GameSendMsg.C2SJoinUniverseWar(1));
+		int zone = (int)WorldMarchType.MeleeWorldOne;
+		Assert.True(Pump(() => Game.CrossServerMgr.CurrentWorldServer == zone));
+		WorldWarHandlers.Shared world = ServerWorld();
+		world.ZonePoints[zone] = new System.Collections.Generic.Dictionary<long, long>();
+		for (int i = 1; i <= WorldWarHandlers.MELEE_PAGE; i++)
+		{
+			new WorldWarHandlers(world).PlaceCity(new PBRoleInfo { role_id = 900000 + i, city_name = "Rival " + i, zone = zone });
+			world.ZonePoints[zone][900000 + i] = 100 * i;
+		}
+		S2CCommonRanking scores = null;
+		Game.OnS2CCrossServerRankShow got = r => scores = r;
+		Singleton<Game>.Instance.OnS2CCrossServerRankShowEve += got;
+		Assert.True(GameSendMsg.C2SUniverseRankShow(zone));
+		Assert.True(Pump(() => scores != null));
+		Singleton<Game>.Instance.OnS2CCrossServerRankShowEve -= got;
+		WorldWarTests.WithWorldWindows(() =>
+		{
+			GameObject screen = StandInScene.CreateRoot("CrossServerDetail", 2, typeof(CrossServerDetail));
+			CrossServerDetail detail = screen.GetComponent<CrossServerDetail>();
+			detail.MyRanks = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("MyRank", 1, typeof(WorldBossHistroyItem)).GetComponent<WorldBossHistroyItem>());
+			screen.SetActive(true);
+			detail.InitCrossWorldRankDetailUI(zone, scores);
+			Assert.True(Pump(() => detail.table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 1 + WorldWarHandlers.MELEE_PAGE));
+			detail.GetNextPage();
+			Assert.True(Pump(() => detail.table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 2));
+			WorldBossHistroyItem row = detail.table.GetComponentsInChildren<WorldBossHistroyItem>()[1];
+			Assert.Contains(Me().city_name, row.Dec2.text);
+			Assert.Equal("21", row.Dec1.text);
+			// the own row's colour
+			Assert.Equal(new Color(255.0f / 255.0f, 152.0f / 255.0f, 83.0f / 255.0f), row.Dec1.color);
+			UnityEngine.Object.DestroyImmediate(screen);
+		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
+	}
+
 	/// <summary>The role's alliance picks the storm war's first time (C2SSetBattleSelectTime), which enters it in the race course.</summary>
 	private static void PickStormTime()
 	{
