@@ -74,10 +74,10 @@ public class CrossServerDetail : ComponentBase
             MyRanks[i].gameObject.SetActive(false);
         }
 
-        // selfRank is read before the null test, so ranks must not be null here.
-        selfrank = ranks.selfRank;
+        // ranks is null when the zone's scores have not come yet; then there is no own place.
+        selfrank = ranks != null ? ranks.selfRank : 0;
         //服务器也可能返回个人的排名为0 给自己指定的名次
-        if (ranks != null || ranks.selfData != null)
+        if (ranks != null && ranks.selfData != null)
         {
             SetMyRank(MyRanks[0], selfrank, ranks.selfData);
 

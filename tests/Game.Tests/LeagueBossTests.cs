@@ -724,9 +724,9 @@ public class LeagueBossTests : WorldSession
 	}
 
 	/// <summary>
-	/// A war zone of 21 roles, the role last with no points: the ranking window (CrossServerDetail, opened with the zone's
-	/// scores as the cross-server screen's button opens it) pulled to its next page (GetNextPage) shows that page's one row,
-	/// the role's, as place 21 and marks it as the role's own.
+	/// A war zone of 21 roles, the role last with no points: the ranking window (CrossServerDetail, opened as the
+	/// cross-server screen's button opens it, with no scores of the zone cached and with them) lists the first page; pulled
+	/// to its next page (GetNextPage) it shows that page's one row, the role's, as place 21 and marks it as the role's own.
 	/// </summary>
 	[Fact]
 	public void TheCrossServerRankingsNextPageGoesOnFromTheFirst()
@@ -754,6 +754,11 @@ public class LeagueBossTests : WorldSession
 			GameObject screen = StandInScene.CreateRoot("CrossServerDetail", 2, typeof(CrossServerDetail));
 			CrossServerDetail detail = screen.GetComponent<CrossServerDetail>();
 			detail.MyRanks = Array.ConvertAll(new int[3], i => StandInScene.CreateRoot("MyRank", 1, typeof(WorldBossHistroyItem)).GetComponent<WorldBossHistroyItem>());
+			screen.SetActive(true);
+			// first with no scores of the zone cached, as the button opens it before they come, then shown again with them
+			detail.InitCrossWorldRankDetailUI(zone, null);
+			Assert.True(Pump(() => detail.table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 1 + WorldWarHandlers.MELEE_PAGE));
+			screen.SetActive(false);
 			screen.SetActive(true);
 			detail.InitCrossWorldRankDetailUI(zone, scores);
 			Assert.True(Pump(() => detail.table.GetComponentsInChildren<WorldBossHistroyItem>().Length == 1 + WorldWarHandlers.MELEE_PAGE));
