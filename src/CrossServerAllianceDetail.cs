@@ -19,6 +19,8 @@ public class CrossServerAllianceDetail : ComponentBase
     private int WarZone;
 
     private int page = 1;
+    // Places in a page of the reply, so page 2 starts at place 21.
+    const int CountInPage = 20;
     List<PBRanker> RankList = new List<PBRanker>();
     void Awake()
     {
@@ -126,6 +128,7 @@ public class CrossServerAllianceDetail : ComponentBase
         
         // Rows beyond the new list are switched off before the list is refilled.
         SetAllFalse();
+        int first = (page - 1) * CountInPage;
         for (int i = 0; i < RankList.Count; i++)
         {
             if (i < ItemList.Count)
@@ -134,14 +137,15 @@ public class CrossServerAllianceDetail : ComponentBase
                 {
                     ItemList[i].gameObject.SetActive(true);
                 }
-                // Ranks are counted from 1 within the list received, not from the page offset.
-                ItemList[i].InitCrossServerAllianceRankItem(i + 1, RankList[i]);
+                // Ranks are counted on from the page's first place, so the rank shown is the place in
+                // the whole ranking.
+                ItemList[i].InitCrossServerAllianceRankItem(first + i + 1, RankList[i]);
             }
             else
             {
                 GameObject obj = NGUITools.AddChild(table.gameObject, ItemPrefab);
                 CrossServerAllianceRankItem item = obj.GetComponent<CrossServerAllianceRankItem>();
-                item.InitCrossServerAllianceRankItem(i + 1, RankList[i]);
+                item.InitCrossServerAllianceRankItem(first + i + 1, RankList[i]);
                 ItemList.Add(item);
             }
         }
