@@ -64,11 +64,10 @@ public class MiracleChangeInfo : ComponentBase
 
             }
 
-            // Cancel shows only for the king on a non-king title. Cancel is dereferenced here
-            // without the null check used elsewhere.
+            // Cancel shows only for the king on a non-king title, on a panel that has one.
             if (Singleton<Game>.Instance.ClientRoleInfo.title == 1 && miracleSingInfo.titleId != 1)
             {
-                if (!Cancel.gameObject.activeSelf)
+                if (Cancel != null && !Cancel.gameObject.activeSelf)
                 {
                     Cancel.gameObject.SetActive(true);
                 }

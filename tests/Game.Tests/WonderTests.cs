@@ -443,7 +443,7 @@ public class WonderTests : WorldSession
 
 	/// <summary>
 	/// The king grants a title from a role's title row (RoleTitlePanelList, its button and the confirm's OK): the title
-	/// list holds it and the role, on its next entry, holds the title. That role, no king, granting one from its own row is
+	/// list holds it, the king's info panel of the title names its holder, and the role, on its next entry, holds the title. That role, no king, granting one from its own row is
 	/// refused with the client's code (the tip of a feature not open to it).
 	/// </summary>
 	[Fact]
@@ -472,6 +472,14 @@ public class WonderTests : WorldSession
 		Assert.True(GameSendMsg.C2SGetTitles());
 		Assert.True(Pump(() => Game.MiracleMgr.MiracleNameList != null));
 		Assert.Equal(other.role_id, Game.MiracleMgr.MiracleNameList.Find(t => t.MiracleNameInfo.title == 101).MiracleNameInfo.roleId);
+		// the king's info panel of that title (MiracleChangeInfo, as a title's slot opens it), one with no Cancel button, names the holder
+		GameObject panel = StandInScene.CreateRoot("MiraclePlayerInfoPop", 1, typeof(MiracleChangeInfo));
+		MiracleChangeInfo info = panel.GetComponent<MiracleChangeInfo>();
+		info.Cancel = null;
+		info.miracleSingInfo = new MiracleSingInfo { titleId = 101, roleId = other.role_id, playerName = other.city_name, IsOpenName = true, Res = "Textures/HeadIcons/1" };
+		info.InitInfo();
+		Assert.Equal(other.city_name, info.PlayerName.text);
+		UnityEngine.Object.DestroyImmediate(panel);
 
 		PBRoleInfo me = Singleton<Game>.Instance.ClientRoleInfo;
 		Beside("device-title-other", () =>
