@@ -34,12 +34,16 @@ public class MiracleLeagueBean
             stBean.Init();
             if(stageBean == null)
                 stageBean = new MiracleLeagueBean(MiracleLeagueType.Stage);
+            // The manager holds no season bean yet while it builds this one, so the stage parts are
+            // read again from this season's row.
+            stageBean.spBean.Init(stBean.ActivityId);
         }
         else
         {
             spBean = new SeasonPartBean();
             // The stage parts are read from the row whose id the manager reports as the season id,
-            // at the current server time.
+            // at the current server time (-1 while the manager builds its season bean, which then
+            // reads them again).
             spBean.Init(Game.MiracleLeagueMgr.GetSeasonId());
         }
     }
