@@ -459,7 +459,16 @@ namespace GameServer
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CUniverseWarRankingShow, shown));
 						break;
 					case C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_ALLIANCE_RANKING:
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CUniverseAllianceRank, AllianceRanking(Read<C2SUniverseWarRanking>(body).zone)));
+						// the page asked for, as the roles' ranking gives it
+						C2SUniverseWarRanking alliancePage = Read<C2SUniverseWarRanking>(body);
+						S2CUniverseWarRankingTop alliancesRanked = AllianceRanking(alliancePage.zone);
+						int skipped = Math.Min((Math.Max(1, alliancePage.page) - 1) * MELEE_PAGE, alliancesRanked.ranking.Count);
+						alliancesRanked.ranking.RemoveRange(0, skipped);
+						if (alliancesRanked.ranking.Count > MELEE_PAGE)
+						{
+							alliancesRanked.ranking.RemoveRange(MELEE_PAGE, alliancesRanked.ranking.Count - MELEE_PAGE);
+						}
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CUniverseAllianceRank, alliancesRanked));
 						break;
 					case C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_RANKING_TOP:
 						// the mini-map's badges: the zone's top roles and where their cities stand

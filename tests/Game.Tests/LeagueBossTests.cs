@@ -727,6 +727,7 @@ public class LeagueBossTests : WorldSession
 	/// A war zone of 21 roles, the role last with no points: the ranking window (CrossServerDetail, opened as the
 	/// cross-server screen's button opens it, with no scores of the zone cached and with them) lists the first page; pulled
 	/// to its next page (GetNextPage) it shows that page's one row, the role's, as place 21 and marks it as the role's own.
+	/// The alliances' ranking (CrossServerAllianceDetail), with a 21st alliance, shows it as place 21 on its next page.
 	/// </summary>
 	[Fact]
 	public void TheCrossServerRankingsNextPageGoesOnFromTheFirst()
@@ -740,7 +741,10 @@ public class LeagueBossTests : WorldSession
 		world.ZonePoints[zone] = new System.Collections.Generic.Dictionary<long, long>();
 		for (int i = 1; i <= WorldWarHandlers.MELEE_PAGE; i++)
 		{
-			new WorldWarHandlers(world).PlaceCity(new PBRoleInfo { role_id = 900000 + i, city_name = "Rival " + i, zone = zone });
+			WorldWarHandlers rival = new WorldWarHandlers(world);
+			rival.PlaceCity(new PBRoleInfo { role_id = 900000 + i, city_name = "Rival " + i, zone = zone });
+			PBAlliance own = new PBAlliance { id = 800000 + i, tag = "R" + i, name = "Rivals " + i };
+			rival.Alliance = () => own;
 			world.ZonePoints[zone][900000 + i] = 100 * i;
 		}
 		S2CCommonRanking scores = null;
@@ -770,7 +774,21 @@ public class LeagueBossTests : WorldSession
 			// the own row's colour
 			Assert.Equal(new Color(255.0f / 255.0f, 152.0f / 255.0f, 83.0f / 255.0f), row.Dec1.color);
 			UnityEngine.Object.DestroyImmediate(screen);
-		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) });
+			// the alliances' ranking, a 21st alliance on its second page
+			WorldWarHandlers last = new WorldWarHandlers(world);
+			last.PlaceCity(new PBRoleInfo { role_id = 900100, city_name = "Rival last", zone = zone });
+			last.Alliance = () => new PBAlliance { id = 800100, tag = "RL", name = "Rivals last" };
+			world.ZonePoints[zone][900100] = 1;
+			GameObject alliances = StandInScene.CreateRoot("CrossServerAllianceDetail", 2, typeof(CrossServerAllianceDetail));
+			alliances.SetActive(true);
+			CrossServerAllianceDetail allianceDetail = alliances.GetComponent<CrossServerAllianceDetail>();
+			allianceDetail.InitCrossWorldRankDetailUI(zone, null);
+			Assert.True(Pump(() => allianceDetail.table.GetComponentsInChildren<CrossServerAllianceRankItem>().Length == WorldWarHandlers.MELEE_PAGE));
+			allianceDetail.GetNextPage();
+			Assert.True(Pump(() => allianceDetail.table.GetComponentsInChildren<CrossServerAllianceRankItem>()[0].propertyName.text.Contains("Rivals last")));
+			Assert.Equal("21", allianceDetail.table.GetComponentsInChildren<CrossServerAllianceRankItem>()[0].RankLabel.text);
+			UnityEngine.Object.DestroyImmediate(alliances);
+		}, "Prefabs/WorldBoss/WorldBossHistroyItem", new[] { typeof(WorldBossHistroyItem) }, "Prefabs/CrossServer/CrossServerAllianceRankItem", new[] { typeof(CrossServerAllianceRankItem) });
 	}
 
 	/// <summary>The role's alliance picks the storm war's first time (C2SSetBattleSelectTime), which enters it in the race course.</summary>
