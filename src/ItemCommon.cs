@@ -258,7 +258,7 @@ public class ItemCommon : ComponentBase {
     }
     /// <summary>
     /// Resource, speed and electric/uranium/oil boxes buy and use in one step. With a carrier set,
-    /// buy-and-use targets it only when the max level is below its level; otherwise the item is
+    /// buy-and-use targets it only while its level is below the max level; otherwise the item is
     /// only bought.
     /// </summary>
     private void ClickBuyItem2(object obj)
@@ -270,7 +270,7 @@ public class ItemCommon : ComponentBase {
             LittleLoading.Open(10);
             if (ProduceId != -1)
             {
-                if (ExlField_CVLevel.GetMaxCVLevel() < _CurrCVBase.CurLevel)
+                if (_CurrCVBase.CurLevel < ExlField_CVLevel.GetMaxCVLevel())
                 {
                     GameSendMsg.C2SItemBuyAndUse(ThisItemId, ProduceId);
                 }

@@ -915,6 +915,33 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
+	/// The item window on a carrier's speed box (ItemCommon.InitBaseLevelUI, ItemBox 13) for a carrier of level
+	/// 1, below the CVLevel table's last level: an unowned row's buy button (ClickBuyItem) buys the item and uses
+	/// it at once (C2S_ITEM_BUY_AND_USE): the oil item gives its 1,000 oil and does not stay in the bag.
+	/// </summary>
+	[Fact]
+	public void CarrierBoxBuysAndUsesTheItem()
+	{
+		PBRoleInfo role = Singleton<Game>.Instance.ClientRoleInfo;
+		long oil = role.oil;
+		int owned = Game.ItemsMgr.ItemOwnCount(1003);
+		GameObject[] window = ItemWindow();
+		window[0].SetActive(true);
+		try
+		{
+			window[0].GetComponent<ItemCommon>().InitBaseLevelUI(new S2CAirCraftCarrier { produceId = 1, infoId = 10001, level = 1 }, (int)ItemBox.ResourcesSpeed);
+			window[0].SendMessage("ClickBuyItem", 1003, SendMessageOptions.RequireReceiver);
+			Assert.True(Pump(() => role.oil == oil + 1000 && Game.ItemsMgr.ItemOwnCount(1003) == owned));
+		}
+		finally
+		{
+			LittleLoading.Close();
+			GameAssetCache.CachePrefabs.Remove("Prefabs/Items/ItemList");
+			Array.ForEach(window, UnityEngine.Object.DestroyImmediate);
+		}
+	}
+
+	/// <summary>
 	/// The electricity items' window (ItemCommon), opened for 2,000 electricity that a build lacks
 	/// (as a requirement row's get button opens it, CityBUildingRequireItemMgr), lists the owned
 	/// electricity items (1004, 1,000 each) under its one-click row (the OneClickUseItem prefab);
