@@ -1164,6 +1164,9 @@ public class ItemCommon : ComponentBase {
             return;
         }
         int i = 1;
+        // The difference is taken down on a copy, so that a second press (after the confirm window
+        // was closed) trims the list that the first left by the same difference.
+        long difference = ResouseDifference;
         // The list was sorted in AddChild with GetItemTypeState items last, so the final entry is
         // the one whose own owned count is the amount. It is then sent with a count of 1, and the
         // walk below starts one entry earlier (i = 2).
@@ -1183,7 +1186,7 @@ public class ItemCommon : ComponentBase {
             }
             // Otherwise its amount is taken off both the difference and the total before the
             // fixed-value items are trimmed.
-            ResouseDifference -= ResouseNotes[ResouseNotes.Count - 1].ResouseCount;
+            difference -= ResouseNotes[ResouseNotes.Count - 1].ResouseCount;
             TotalCount -= ResouseNotes[ResouseNotes.Count - 1].ResouseCount;
             ResouseNotes[ResouseNotes.Count - 1].ResouseCount = 1;
         }
@@ -1198,7 +1201,7 @@ public class ItemCommon : ComponentBase {
         {
             item = ExlDataMgr.Item.GetRowById(ResouseNotes[j].ResouseItemID);
             OneResouse = (int)item.GetRowField(ExlField_Item.Arg1);
-            ResouseTotal = TotalCount - ResouseDifference;
+            ResouseTotal = TotalCount - difference;
             if (ResouseTotal <= 0)
             {
                 // Once there is no surplus left, every entry still listed is needed.

@@ -991,6 +991,60 @@ public class CityTests : GameSession
 	}
 
 	/// <summary>
+	/// The oil items' window opened for 2,000 oil that a build lacks, with two oil items (1003, 1,000 each) and a
+	/// stack of 500 oil (1005, its count in its name) owned and its one-click switch off: the one-click row opens
+	/// the confirm window (QueueTimeOneKeySpeedUpUI), which is closed; the row pressed again opens it again, and
+	/// its OK uses both oil items and the stack, which the shortfall needs.
+	/// </summary>
+	[Fact]
+	public void OneClickUseAgainAfterItsConfirmWindowIsClosed()
+	{
+		Assert.True(GMCommon.Execute("additem 1003 2") && GMCommon.Execute("additem 1005 500"));
+		Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1003) == 2 && Game.ItemsMgr.ItemOwnCount(1005) == 500));
+		GameObject[] itemWindow = ItemWindow();
+		GameObject window = itemWindow[0];
+		GameObject oneClick = StandInScene.CreateRoot("OneClickUseItem", 1, typeof(OneClickUseItemUI));
+		GameObject confirm = StandInScene.CreateRoot("QueueTimeOneKeySpeedUpUI", 2, typeof(QueueTimeOneKeySpeedUpUI));
+		GameObject confirmRow = StandInScene.CreateRoot("QueueTimeOneKeyItem", 2, typeof(QueueTimeOneKeyItem));
+		oneClick.SetActive(true);
+		confirmRow.SetActive(true);
+		GameAssetCache.CachePrefabs["Prefabs/Items/OneClickUseItem"] = oneClick;
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeOneKeySpeedUpUI"] = confirm;
+		GameAssetCache.CachePrefabs["Prefabs/QueueTimePrefab/QueueTimeOneKeyItem"] = confirmRow;
+		GameAssetCache.CachePrefabs["Prefabs/CommonPrefab/BackPanel"] = new GameObject("BackPanel");
+		WithCityScene(() =>
+		{
+			ItemCommon items = window.GetComponent<ItemCommon>();
+			items.RadionBtn = Array.ConvertAll(new int[3], i => NGUITools.AddChild<UILabel>(window).gameObject.AddComponent<UIRadioButton>());
+			items.NumBg = Array.ConvertAll(new int[3], i => new GameObject("NumBg").AddComponent<UISprite>());
+			items.ResSpr = Array.ConvertAll(new int[3], i => new GameObject("ResSpr").AddComponent<UISprite>());
+			items.ResouseToggle.AddComponent<UIToggle>().value = false;
+			window.SetActive(true);
+			try
+			{
+				items.ResouseDifference = 2000;
+				items.InitItemResources(ItemBox.ResourcesStone);
+				OneClickUseItemUI use = null;
+				Assert.True(Frames(() => (use = Array.Find(items.ItemParents.GetComponentsInChildren<OneClickUseItemUI>(), u => u.gameObject != oneClick)) != null));
+				use.OneClickUse();
+				QueueTimeOneKeySpeedUpUI opened = Array.Find(WorldUIMain.Instance.GetComponentsInChildren<QueueTimeOneKeySpeedUpUI>(), w => w.gameObject != confirm);
+				opened.CloseWindows();
+				use.OneClickUse();
+				opened.ClickOkBtn();
+				Assert.True(Pump(() => Game.ItemsMgr.ItemOwnCount(1003) == 0 && Game.ItemsMgr.ItemOwnCount(1005) == 499));
+			}
+			finally
+			{
+				foreach (string prefab in new[] { "Items/ItemList", "Items/OneClickUseItem", "QueueTimePrefab/QueueTimeOneKeySpeedUpUI", "QueueTimePrefab/QueueTimeOneKeyItem", "CommonPrefab/BackPanel" })
+				{
+					GameAssetCache.CachePrefabs.Remove("Prefabs/" + prefab);
+				}
+				Array.ForEach(new[] { window, itemWindow[1], oneClick, confirm, confirmRow }, UnityEngine.Object.DestroyImmediate);
+			}
+		});
+	}
+
+	/// <summary>
 	/// Quest 1004 (build the aircraft factory) is done once the factory stands, and the next entry
 	/// carries it done (QuestMgr lists it finished, after LoginMain has listed the quests from the
 	/// table). The quest row's collect button (EmpireQuestItemMgr.OnCollectBtnClick) gives its 50
