@@ -320,23 +320,23 @@ public class EquipmentDetailsOperation_Upgrade : ComponentBase
         switch (needResourceId)
         {
             case 1:
-                // This is a strict less-than, so owning exactly the needed amount does not pass.
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.gold)
+                // Owning exactly the needed amount passes.
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.gold)
                     return true;
                 break;
             case 2:
 
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.uranium)
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.uranium)
                     return true;
                 break;
             case 3:
 
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.electric)
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.electric)
                     return true;
                 break;
             case 4:
 
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.oil)
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.oil)
                     return true;
                 break;
         }
