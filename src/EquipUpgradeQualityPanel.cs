@@ -213,10 +213,10 @@ public class EquipUpgradeQualityPanel : ComponentBase
 		switch(needResourceId){
 		case 1:
 			BtnSpr.spriteName = "ICON-DJ-jinbi";
-			// The comparison is strict, so holding exactly needNum still turns the cost red.
+			// Holding exactly needNum keeps the cost grey.
 			// JudgeResourceSatisfied uses the same rule, so the colour matches what a click will
 			// do.
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.gold){
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.gold){
 				BtnLab.color = new Color(0.7411765f,0.7411765f,0.7411765f,1);
 			}else{
 
@@ -225,7 +225,7 @@ public class EquipUpgradeQualityPanel : ComponentBase
 			break;
 		case 2:
 			BtnSpr.spriteName ="ICON-DJ-you";
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.uranium){
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.uranium){
 				BtnLab.color = new Color(0.7411765f,0.7411765f,0.7411765f,1);
 			}else{
 				BtnLab.color = new Color(1f,0,0,1);
@@ -235,7 +235,7 @@ public class EquipUpgradeQualityPanel : ComponentBase
 			break;			
 		case 3:
 			BtnSpr.spriteName = "ICON-DJ-dianli";
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.electric){
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.electric){
 				BtnLab.color = new Color(0.7411765f,0.7411765f,0.7411765f,1);
 			}else{
 				BtnLab.color = new Color(1f,0,0,1);
@@ -245,7 +245,7 @@ public class EquipUpgradeQualityPanel : ComponentBase
 			break;			
 		case 4:
 			BtnSpr.spriteName = "ICON-DJ-shiyou";
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.oil){
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.oil){
 				BtnLab.color = new Color(0.7411765f,0.7411765f,0.7411765f,1);
 			}else{
 				BtnLab.color = new Color(1f,0,0,1);
@@ -503,25 +503,25 @@ public class EquipUpgradeQualityPanel : ComponentBase
 		switch(needResourceId)
 		{
 		case 1:
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.gold)
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.gold)
 			{
 				return true;
 			}
 			break;
 		case 2:
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.uranium)
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.uranium)
 			{
 				return true;
 			}
 			break;			
 		case 3:
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.electric)
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.electric)
 			{
 				return true;
 			}
 			break;		
 		case 4:
-			if(needNum < Singleton<Game>.Instance.ClientRoleInfo.oil)
+			if(needNum <= Singleton<Game>.Instance.ClientRoleInfo.oil)
 			{
 				return true;
 			}

@@ -482,21 +482,20 @@ public class EquipmentItem : MonoBehaviour
         switch (needResourceId)
         {
             case 1:
-                // The comparison is strict, so the owned amount must be greater than the amount
-                // needed. Equal is not enough.
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.gold)
+                // Owning exactly the amount needed is enough.
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.gold)
                     return true;
                 break;
             case 2:
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.uranium)
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.uranium)
                     return true;
                 break;
             case 3:
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.electric)
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.electric)
                     return true;
                 break;
             case 4:
-                if (needNum < Singleton<Game>.Instance.ClientRoleInfo.oil)
+                if (needNum <= Singleton<Game>.Instance.ClientRoleInfo.oil)
                     return true;
                 break;
         }

@@ -264,8 +264,7 @@ public class EquipmentItem_Props : MonoBehaviour
 		return true;
 	}
 	/// <summary>
-	/// Ids below 1 mean no cost, and unknown ids fail. The comparison is strict, so an exact
-	/// balance is not enough.
+	/// Ids below 1 mean no cost, and unknown ids fail. An exact balance is enough.
 	/// </summary>
 	bool JudgeResourceSatisfied (int needResourceId, int needNum)
 	{
@@ -274,19 +273,19 @@ public class EquipmentItem_Props : MonoBehaviour
 		
 		switch (needResourceId) {
 		case 1:
-			if (needNum < Game.Instance.ClientRoleInfo.gold)
+			if (needNum <= Game.Instance.ClientRoleInfo.gold)
 				return true;
 			break;
 		case 2:
-			if (needNum < Game.Instance.ClientRoleInfo.uranium)
+			if (needNum <= Game.Instance.ClientRoleInfo.uranium)
 				return true;
 			break;
 		case 3:
-			if (needNum < Game.Instance.ClientRoleInfo.electric)
+			if (needNum <= Game.Instance.ClientRoleInfo.electric)
 				return true;
 			break;
 		case 4:
-			if (needNum < Game.Instance.ClientRoleInfo.oil)
+			if (needNum <= Game.Instance.ClientRoleInfo.oil)
 				return true;
 			break;
 		}

@@ -134,9 +134,9 @@ public class EquipmentUpgradePanel : ComponentBase
         {
             case 1:
                 BtnSpr.spriteName = "ICON-DJ-jinbi";
-                // Strictly less than: holding exactly the needed amount counts as unaffordable,
-                // the same rule JudgeResourceSatisfied uses.
-                if (needNum < Game.Instance.ClientRoleInfo.gold)
+                // Holding exactly the needed amount counts as affordable, the same rule
+                // JudgeResourceSatisfied uses.
+                if (needNum <= Game.Instance.ClientRoleInfo.gold)
                 {
                     BtnLab.color = new Color(189f / 255f, 189f / 255f, 189f / 255f, 1f);
                 }
@@ -147,7 +147,7 @@ public class EquipmentUpgradePanel : ComponentBase
                 break;
             case 2:
                 BtnSpr.spriteName = "ICON-DJ-you";
-                if (needNum < Game.Instance.ClientRoleInfo.uranium)
+                if (needNum <= Game.Instance.ClientRoleInfo.uranium)
                 {
                     BtnLab.color = new Color(189f / 255f, 189f / 255f, 189f / 255f, 1f);
                 }
@@ -158,7 +158,7 @@ public class EquipmentUpgradePanel : ComponentBase
                 break;
             case 3:
                 BtnSpr.spriteName = "ICON-DJ-dianli";
-                if (needNum < Game.Instance.ClientRoleInfo.electric)
+                if (needNum <= Game.Instance.ClientRoleInfo.electric)
                 {
                     BtnLab.color = new Color(189f / 255f, 189f / 255f, 189f / 255f, 1f);
                 }
@@ -169,7 +169,7 @@ public class EquipmentUpgradePanel : ComponentBase
                 break;
             case 4:
                 BtnSpr.spriteName = "ICON-DJ-shiyou";
-                if (needNum < Game.Instance.ClientRoleInfo.oil)
+                if (needNum <= Game.Instance.ClientRoleInfo.oil)
                 {
                     BtnLab.color = new Color(189f / 255f, 189f / 255f, 189f / 255f, 1f);
                 }
@@ -323,25 +323,25 @@ public class EquipmentUpgradePanel : ComponentBase
         switch (needResourceId)
         {
             case 1:
-                if (needNum < Game.Instance.ClientRoleInfo.gold)
+                if (needNum <= Game.Instance.ClientRoleInfo.gold)
                 {
                     return true;
                 }
                 break;
             case 2:
-                if (needNum < Game.Instance.ClientRoleInfo.uranium)
+                if (needNum <= Game.Instance.ClientRoleInfo.uranium)
                 {
                     return true;
                 }
                 break;
             case 3:
-                if (needNum < Game.Instance.ClientRoleInfo.electric)
+                if (needNum <= Game.Instance.ClientRoleInfo.electric)
                 {
                     return true;
                 }
                 break;
             case 4:
-                if (needNum < Game.Instance.ClientRoleInfo.oil)
+                if (needNum <= Game.Instance.ClientRoleInfo.oil)
                 {
                     return true;
                 }

@@ -1187,7 +1187,7 @@ public class FleetTests : GameSession
 	/// <summary>
 	/// The back panel's prefab and the path's material (3201) held; on the city screen, the drop-down panel (DropDown)
 	/// opened as given opens the panel T (its prefab the test's), whose button's label shows the uranium it takes; the
-	/// button's press turns the piece into the next piece given, for that uranium and the material.
+	/// button's press, with just that uranium held, turns the piece into the next piece given, for that uranium and the material.
 	/// </summary>
 	private void UpgradeFromTheDropDown<T>(Action<DropDownPanel> open, Func<T, UILabel> label, Action<T> press, int next) where T : Component
 	{
@@ -1202,6 +1202,8 @@ public class FleetTests : GameSession
 			T panel = WorldUIMain.Instance.GetComponentInChildren<T>();
 			int shown = int.Parse(label(panel).text, System.Globalization.NumberStyles.AllowThousands);
 			Assert.True(shown > 0);
+			// holding just the uranium it takes is enough (the panel's own check; the stand-in keeps its stock)
+			Singleton<Game>.Instance.ClientRoleInfo.uranium = shown;
 			press(panel);
 			Assert.True(Pump(() => Game.CVMgr.GetOwnEquipmentNum(next) == 1 && Singleton<Game>.Instance.ClientRoleInfo.uranium == uranium - shown));
 			Assert.Equal(1, Game.CVMgr.GetOwnEquipmentNum(EQUIP));
