@@ -371,6 +371,10 @@ public class PayActivityConsume_2Panel : ComponentBase
                         // Clears earlier reward icons so repeated Init calls do not stack
                         // duplicates.
                         NGUITools.ClearChildren(Consume_2_ItemTable.transform);
+                        if (payitemListPrefab == null)
+                        {
+                            payitemListPrefab = GameAssetCache.LoadPrefab("Prefabs/Pay/PayActivityItemList") as GameObject;
+                        }
                         int RewardID_1 = (int)promotePayIdList[i].GetRowField(ExlField_CostRank.RewardID_1);
                         // Both 0 and -1 mark an empty reward slot in the table.
                         if (RewardID_1 != 0 && RewardID_1 != -1)
