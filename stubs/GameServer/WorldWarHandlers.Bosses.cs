@@ -260,11 +260,7 @@ namespace GameServer
 				rank.selfRank = own + 1;
 				rank.selfData = all[own];
 			}
-			int first = (Math.Max(1, ask.page) - 1) * page;
-			if (first < all.Count)
-			{
-				rank.ranking.AddRange(all.GetRange(first, Math.Min(page, all.Count - first)));
-			}
+			rank.ranking.AddRange(Page(all, ask.page, page));
 			replies.Add(Reply(S2C_ActionEnumEnum.S2CAllianceBossKillTimeRank, rank));
 		}
 

@@ -453,22 +453,14 @@ namespace GameServer
 						// the screen's score block: the top rows, the role's own points and its alliance's
 						int zone = Read<PBInt>(body).value;
 						S2CCommonRanking shown = ZoneRanking(zone, role, 1, MELEE_SHOWN);
-						S2CUniverseWarRankingTop alliances = AllianceRanking(zone);
+						S2CUniverseWarRankingTop alliances = AllianceRanking(zone, 1, int.MaxValue);
 						PBRanker own = alliance == null ? null : alliances.ranking.Find(a => a.allianceId == alliance.id);
 						shown.selfAlliancePoint = own == null ? -1 : (int)own.value;
 						replies.Add(Reply(S2C_ActionEnumEnum.S2CUniverseWarRankingShow, shown));
 						break;
 					case C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_ALLIANCE_RANKING:
-						// the page asked for, as the roles' ranking gives it
 						C2SUniverseWarRanking alliancePage = Read<C2SUniverseWarRanking>(body);
-						S2CUniverseWarRankingTop alliancesRanked = AllianceRanking(alliancePage.zone);
-						int skipped = Math.Min((Math.Max(1, alliancePage.page) - 1) * MELEE_PAGE, alliancesRanked.ranking.Count);
-						alliancesRanked.ranking.RemoveRange(0, skipped);
-						if (alliancesRanked.ranking.Count > MELEE_PAGE)
-						{
-							alliancesRanked.ranking.RemoveRange(MELEE_PAGE, alliancesRanked.ranking.Count - MELEE_PAGE);
-						}
-						replies.Add(Reply(S2C_ActionEnumEnum.S2CUniverseAllianceRank, alliancesRanked));
+						replies.Add(Reply(S2C_ActionEnumEnum.S2CUniverseAllianceRank, AllianceRanking(alliancePage.zone, alliancePage.page, MELEE_PAGE)));
 						break;
 					case C2S_ActionEnumEnum.C2S_UNIVERSE_WAR_RANKING_TOP:
 						// the mini-map's badges: the zone's top roles and where their cities stand
@@ -676,32 +668,37 @@ namespace GameServer
 				ranking.selfRank = own + 1;
 				ranking.selfData = all[own];
 			}
-			int first = (Math.Max(1, page) - 1) * perPage;
-			if (first < all.Count)
-			{
-				ranking.ranking.AddRange(all.GetRange(first, Math.Min(perPage, all.Count - first)));
-			}
+			ranking.ranking.AddRange(Page(all, page, perPage));
 			return ranking;
 		}
 
-		/// <summary>The alliances of a zone's roles, ranked by their members' points there, most first.</summary>
-		private S2CUniverseWarRankingTop AllianceRanking(int zone)
+		/// <summary>The rows of a ranking's page (1 the first), perPage a page.</summary>
+		private static List<PBRanker> Page(List<PBRanker> all, int page, int perPage)
+		{
+			int first = Math.Min((Math.Max(1, page) - 1) * perPage, all.Count);
+			return all.GetRange(first, Math.Min(perPage, all.Count - first));
+		}
+
+		/// <summary>The alliances of a zone's roles, ranked by their members' points there, most first: a page of them.</summary>
+		private S2CUniverseWarRankingTop AllianceRanking(int zone, int page, int perPage)
 		{
 			S2CUniverseWarRankingTop ranking = new S2CUniverseWarRankingTop();
+			List<PBRanker> all = new List<PBRanker>();
 			foreach (PBRanker member in ZoneRanking(zone, _Role, 1, int.MaxValue).ranking)
 			{
 				if (member.allianceId == 0)
 				{
 					continue;
 				}
-				PBRanker alliance = ranking.ranking.Find(a => a.allianceId == member.allianceId);
+				PBRanker alliance = all.Find(a => a.allianceId == member.allianceId);
 				if (alliance == null)
 				{
-					ranking.ranking.Add(alliance = new PBRanker { allianceId = member.allianceId, aliance_tag = member.aliance_tag, aliance_name = member.aliance_name });
+					all.Add(alliance = new PBRanker { allianceId = member.allianceId, aliance_tag = member.aliance_tag, aliance_name = member.aliance_name });
 				}
 				alliance.value += member.value;
 			}
-			ranking.ranking.Sort((a, b) => b.value.CompareTo(a.value));
+			all.Sort((a, b) => b.value.CompareTo(a.value));
+			ranking.ranking.AddRange(Page(all, page, perPage));
 			return ranking;
 		}
 
